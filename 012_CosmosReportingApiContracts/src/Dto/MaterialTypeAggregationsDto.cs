@@ -1,0 +1,9 @@
+namespace Cosmos.ReportingApi.Contracts.Dto;
+
+/// <summary>
+/// Aggregates grouped by material type.
+/// </summary>
+public class MaterialTypeAggregationsDto
+{
+    public List<MaterialTypeSampleCountAggregationDto>? MaterialTypes { get; set; }
+}

@@ -1,0 +1,9 @@
+namespace Cosmos.ReportingApi.Contracts
+{
+    /// <summary>
+    /// Abstract root for plan metadata types.
+    /// </summary>
+    public abstract class PlanMetadataBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Cosmos.ReportingApi.Contracts;
+
+/// <summary>
+/// Wrapper carrying the temperature dashboards of several plans.
+/// </summary>
+public class TemperatureDashboardArray
+{
+    public List<TemperatureDashboard>? Dashboards { get; set; }
+}

@@ -1,0 +1,9 @@
+namespace Cosmos.ReportingApi.Contracts;
+
+/// <summary>
+/// Wrapper carrying the water presence dashboards of several plans.
+/// </summary>
+public class WaterPresenceDashboardArray
+{
+    public List<WaterPresenceDashboard>? Dashboards { get; set; }
+}

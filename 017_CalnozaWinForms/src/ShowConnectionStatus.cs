@@ -1,0 +1,7 @@
+namespace Calnoza.WinForms
+{
+  /// <summary>
+  /// Takes only a ServerConnectionStatus, so no error detail reaches the display.
+  /// </summary>
+  public delegate void ShowConnectionStatusDelegate(ServerConnectionStatus status);
+}

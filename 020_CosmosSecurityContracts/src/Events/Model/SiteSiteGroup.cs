@@ -1,0 +1,9 @@
+using System;
+
+namespace Cosmos.Security.Contracts.Events.Model
+{
+    public class SiteSiteGroup
+    {
+        public Guid Id { get; set; }
+    }
+}

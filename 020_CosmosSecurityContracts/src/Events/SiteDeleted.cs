@@ -1,0 +1,9 @@
+namespace Cosmos.Security.Contracts.Events
+{
+    /// <summary>
+    /// Carries the full site state; IsDeleted is still sent with it.
+    /// </summary>
+    public class SiteDeleted: SiteSaved
+    {
+    }
+}

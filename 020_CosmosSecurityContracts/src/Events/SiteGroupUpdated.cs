@@ -1,0 +1,9 @@
+namespace Cosmos.Security.Contracts.Events
+{
+    /// <summary>
+    /// Carries the full site group state after a change.
+    /// </summary>
+    public class SiteGroupUpdated : SiteGroupSaved
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Cosmos.Security.Contracts.Events
+{
+    /// <summary>
+    /// Carries the full site state after a restore.
+    /// </summary>
+    public class SiteUndeleted : SiteSaved
+    {
+    }
+}

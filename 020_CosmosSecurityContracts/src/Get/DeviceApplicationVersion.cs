@@ -1,0 +1,7 @@
+namespace Cosmos.Security.Contracts.Get
+{
+    public class DeviceApplicationVersion
+    {
+        public string ApplicationVersion { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using Cosmos.Security.Contracts.Session.Resource;
+
+namespace Cosmos.Security.Contracts.Post
+{
+	/// <summary>
+	/// Role given to a user within the site group.
+	/// </summary>
+	public class SiteGroupUserPost
+	{
+		public ResourceRole Role { get; set; }
+	}
+}

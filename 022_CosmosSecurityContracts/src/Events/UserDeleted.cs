@@ -1,0 +1,4 @@
+namespace Cosmos.Security.Contracts.Events
+{
+    public class UserDeleted : UserSaved { }
+}

@@ -1,0 +1,31 @@
+namespace Cosmos.Holes.Contracts.Get
+{
+    using System;
+
+    /// <summary>
+    /// Same as DeckMeasuredActual but without a variant.
+    /// </summary>
+    public class DeckMeasuredV4
+    {
+        public int Number { get; set; }
+
+        public Guid? ProductId { get; set; }
+
+        public decimal? Weight { get; set; }
+
+        public decimal? Length { get; set; }
+
+        public decimal? Horizon { get; set; }
+
+        public int? ItemCount { get; set; }
+
+        public bool NotLoaded { get; set; }
+
+        public decimal? LoadedNotMeasuredLength { get; set; }
+
+        /// <summary>
+        /// Deck number 0 is the backfill.
+        /// </summary>
+        public bool IsBackfill => Number == 0;
+    }
+}

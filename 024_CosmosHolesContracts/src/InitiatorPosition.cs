@@ -1,0 +1,15 @@
+namespace Cosmos.Holes.Contracts
+{
+	/// <summary>
+	/// Same names and values as Events.InitiatorPosition; change both together.
+	/// </summary>
+	public enum InitiatorPosition
+	{
+		Unknown = 0,
+		Top = 1,
+		Middle = 2,
+		Bottom = 3,
+		Grade = 4,
+		PercentageDepth = 5
+	}
+}

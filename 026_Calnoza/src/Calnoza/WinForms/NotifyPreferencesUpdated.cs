@@ -1,0 +1,6 @@
+namespace Calnoza.WinForms {
+  public class NotifyPreferencesUpdated : NotificationMessage {
+    public NotifyPreferencesUpdated() {
+    }
+  }
+}

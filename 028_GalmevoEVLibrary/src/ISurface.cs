@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace Galmevo.EVLibrary
+{
+    /// <summary>
+    /// Surface identified by an SPSurfaceType, onto which points, segments and polylines can be
+    /// projected.
+    /// </summary>
+    public interface ISurface
+    {
+        SPSurfaceType SurfaceID { get; set; }
+        /// <summary>
+        /// triFound is passed by ref, so its value goes in and the implementation may change it.
+        /// </summary>
+        int FindLineIntercept(PolarVector Vec, bool forwardOnly, out T3DVector intP, ref int triFound);
+        bool DrapePointOnSurface(T3DVector p);
+        int CreateSegment(T3DVector P1, T3DVector P2, out List<T3DVector> resultCol);
+        void CreatePolySegment(List<T3DVector> poly, out List<T3DVector> resultCol, bool closePoly);
+    }
+}

@@ -1,0 +1,15 @@
+namespace Galmevo.EVLibrary
+{
+    public interface ITextureProvider
+    {
+        /// <summary>
+        /// Returns an int for index i; FreeGlResources releases the OpenGL side of the provider.
+        /// </summary>
+        int GetTexture(int i);
+
+        /// <summary>
+        /// Releases OpenGL resources associated with the <see cref="ITextureProvider"/>.
+        /// </summary>
+        void FreeGlResources();
+    }
+}

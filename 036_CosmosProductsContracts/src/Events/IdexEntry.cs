@@ -1,0 +1,18 @@
+namespace Cosmos.Products.Contracts.Events
+{
+    /// <summary>
+    /// One row of tabulated results, keyed only by rock density, unlike CpexEntry, which is also
+    /// keyed by diameter.
+    /// </summary>
+    public class IdexEntry
+    {
+        public decimal RockDensity { get; set; }
+        public decimal YM { get; set; }
+        public decimal VOD { get; set; }
+        public decimal PCJ { get; set; }
+        public decimal PEQ { get; set; }
+        public decimal ESH { get; set; }
+        public decimal EST { get; set; }
+        public decimal EG { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Linq;
+using Cosmos.Products.Contracts.Get.Variants;
+using Newtonsoft.Json;
+
+namespace Cosmos.Products.Contracts.Get
+{
+    /// <summary>
+    /// Msc product with delay variants.
+    /// </summary>
+    public class Msc : Product, IVariantableProduct
+    {
+        public override ProductType Type => ProductType.Msc;
+
+        public MscVariant[] Variants { get; set; }
+
+        /// <summary>
+        /// Not serialized; a null Variants array gives null.
+        /// </summary>
+        [JsonIgnore]
+        Variant[] IVariantableProduct.Variants => Variants?.Select(x => (Variant) x).ToArray();
+    }
+}

@@ -1,0 +1,22 @@
+using System.Linq;
+using Cosmos.Products.Contracts.Post.Variants;
+using Newtonsoft.Json;
+
+namespace Cosmos.Products.Contracts.Post
+{
+    /// <summary>
+    /// Create request for an Msc product with variants.
+    /// </summary>
+    public class MscPost : ProductPost, IVariantableProductPost
+    {
+        public override ProductType Type => ProductType.Msc;
+
+        public MscVariantPost[] Variants { get; set; }
+
+        /// <summary>
+        /// Excluded from JSON, this upcasts the variants. It is null when Variants is null.
+        /// </summary>
+        [JsonIgnore]
+        public VariantPost[] VariantPosts => Variants?.Select(x => (VariantPost) x).ToArray();
+    }
+}

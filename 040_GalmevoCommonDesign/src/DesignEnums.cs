@@ -1,0 +1,175 @@
+using System;
+
+namespace Galmevo.CommonDesign
+{
+    public enum ActualInitiatorType
+    {
+        Special,
+        Booster,
+        Detonator,
+        SurfaceConnector,
+        Accessory,
+        CombinationDetonator,
+        DetonatingCord,
+        WirelessAssembly
+    }
+
+    /// <summary>
+    /// Bit flags can be combined; All (2047) is the OR of every flag from Comments through
+    /// NotDrilled.
+    /// </summary>
+    [Flags]
+    public enum ClearActualsOptions
+    {
+        None = 0,
+        Comments = 1,
+        DipLength = 2,
+        DrilledLength = 4,
+        Water = 8,
+        Temperature = 16,
+        ActualLoading = 32,
+        DrillActuals = 64,
+        MeasuredCollar = 128,
+        MeasuredDiameter = 256,
+        Abandoned = 512,
+        NotDrilled = 1024,
+        All = 2047
+    }
+
+    public enum CollarTieMethod
+    {
+        All,
+        BottomUp,
+        TopDown
+    }
+
+    public enum CountHoleTypes
+    {
+        nHoles,
+        nBlast,
+        nIkon,
+        nDummy,
+        nNotFire,
+        nNotConn,
+        nNoLeadin,
+        nNoLogger,
+        nEBSSurfNoLog,
+        nCharged,
+        nAbandoned,
+        nNotDrilled,
+        nOther,
+        nPotentialMisfire,
+        nRedrillOf
+    }
+
+    public enum DeckExplosiveType
+    {
+        Empty,
+        BulkStemming,
+        AirBagDeck,
+        DecoupledPackaged,
+        CoupledPackaged,
+        DecoupledBulk,
+        Bulk,
+        PackagedPrimer,
+        Primer,
+        StemmingDevice
+    }
+
+    /// <summary>
+    /// Bit flags can be combined; each value is a distinct power of two.
+    /// </summary>
+    [Flags]
+    public enum DeckProperties
+    {
+        None = 0,
+        Horizon = 1,
+        NItems = 2,
+        Weight = 4,
+        NameExpl = 8,
+        Length = 16,
+        Cosmos = 32
+    }
+
+    public enum DelayFiringMethod
+    {
+        Up,
+        Down,
+        None
+    }
+
+    public enum DesignModeType
+    {
+        Design,
+        Updated,
+        Actual
+    }
+
+    public enum DesignStateType
+    {
+        Design,
+        UpdatedDesign,
+        DesignAndActuals
+    }
+
+    public enum DrillingMethodType
+    {
+        DrillToLength,
+        DrillToBenchHeight,
+        DrillToRL,
+        DrillToFloor
+    }
+
+    public enum HoleDeckType
+    {
+        Unknown,
+        Standard,
+        Pillow,
+        BackFill,
+        CoalBackFill
+    }
+
+    public enum HoleFiringType
+    {
+        None,
+        No,
+        Yes,
+        Question,
+        Cross,
+        DetFire,
+        DetSmoke,
+        DeckFire,
+        Exclamation,
+        Electric
+    }
+
+    public enum HoleLoadingType
+    {
+        Template,
+        Design,
+        Actual
+    }
+
+    public enum HoleProgramState
+    {
+        Unprogrammed,
+        Manual,
+        Auto
+    }
+
+    public enum HoleStateType
+    {
+        Designed,
+        Dipped,
+        Released,
+        Loaded,
+        All
+    }
+
+    public enum HotSpotMovementDir
+    {
+        Vertical,
+        Horizontal,
+        None
+    }
+}

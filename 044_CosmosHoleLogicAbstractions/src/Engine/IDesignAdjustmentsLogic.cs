@@ -1,0 +1,7 @@
+namespace Cosmos.HoleLogic.Abstractions.Engine
+{
+    public interface IDesignAdjustmentsLogic
+    {
+        void Apply(ProcessedHole processedHole, Plan plan, LogicProductSet logicProductSet);
+    }
+}

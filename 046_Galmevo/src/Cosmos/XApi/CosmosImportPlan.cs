@@ -1,0 +1,1888 @@
+using Newtonsoft.Json;
+using Galmevo.CommonDesign;
+using Galmevo.CommonDesign.Classes;
+using Galmevo.EVLibrary;
+using Galmevo.EVLibrary.Classes;
+using Galmevo.RMLibrary;
+using Galmevo.SPCommon;
+using QuateLio;
+using Cosmos.Holes.Contracts;
+using Cosmos.Holes.Contracts.Get;
+using Cosmos.HoleLogic.Abstractions.Enums;
+using Cosmos.HoleLogic.Abstractions.Rules;
+using Cosmos.HoleLogic.DesignAdjustments;
+using Cosmos.HoleLogic.DesignAdjustments.Json;
+using Cosmos.Products.Contracts.Serialization;
+using Galmevo.SPCommon.Classes;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+namespace Cosmos.XApi;
+
+public class CosmosImportPlan
+{
+    private readonly SPBlast Blast;
+
+    private SimplePlane? _FitCollarPlane;
+
+    public readonly HashSet<MissingProduct> _MissingProducts;
+
+    public CosmosImportPlan(SPBlast blast)
+    {
+        _MissingProducts = new HashSet<MissingProduct>();
+        Blast = blast;
+    }
+
+    public NotifyCosmosImport ImportPlan(string json, HoleMeasurementArray meas = null, PlanNoteArray planNotes = null, PlanAccessoryPlacementArray planAccessories = null, HoleCommentArray holeComments = null, bool importActualsWherePresent = true, bool importTolerancesWherePresent = false, bool importLoadingRulesWherePresent = false, RemoveHoles removeHolesNotPresentInPlan = RemoveHoles.All, bool overwriteShotplusHoleType = false, bool overwriteShotplusMaterialType = false, string undoTransactionTitle = "")
+    {
+        return ImportPlan(FromJson(json), meas, planNotes, planAccessories, holeComments, importActualsWherePresent, importTolerancesWherePresent, importLoadingRulesWherePresent, removeHolesNotPresentInPlan, overwriteShotplusHoleType, overwriteShotplusMaterialType, undoTransactionTitle);
+    }
+
+    internal NotifyCosmosImport ImportPlan(Plan plan, HoleMeasurementArray? holeMeasurements = null, PlanNoteArray? planNotes = null, PlanAccessoryPlacementArray? planAccessories = null, HoleCommentArray? holeComments = null, bool importActualsWherePresent = true, bool importTolerancesWherePresent = false, bool importLoadingRulesWherePresent = false, RemoveHoles removeHolesNotPresentInPlan = RemoveHoles.All, bool overwriteShotplusHoleType = false, bool overwriteShotplusMaterialType = false, string undoTransactionTitle = "")
+    {
+        bool recalculateMissingStrata = false;
+        bool? didCalculate = null;
+        bool outIsJoint = false;
+        NotifyCosmosImport result = new NotifyCosmosImport();
+        bool hasStrataSurfaces = Blast.HasStrataSurfaces();
+        int waterConflictHoleCount = 0;
+        string originalBackfillRID = ((IBaseDesignContext)Blast.SPDesignData).BackfillRID;
+        // Snapshot of every hole type's tolerances, backfill flag and primary flag, taken before
+        // the undo transaction opens. If the import throws, ResetSettings uses it to put the
+        // hole-type settings back.
+        var originalSPHoleTypes = Blast.SPDesignData.HoleDefaults.HoleTypes.Select((HoleDesignData x, int i) => new SpHoleType
+        {
+            ID = i,
+            Name = x.Name,
+            BackfillTolerance = x.BackfillTolerance,
+            RedrillTolerance = x.RedrillTolerance,
+            UseBackfill = x.UseBackfill,
+            WetStateTolerance = x.WetStateTolerance,
+            IsDefault = x.Primary
+        }).ToDictionary(x => x.ID, x => x);
+        Blast.UndoManager.BeginTransaction(undoTransactionTitle);
+        try
+        {
+            // Maps hole type name to index. When two hole types share a name, the lowest index
+            // wins, so the plan's type names always resolve to the first matching hole type.
+            Dictionary<string, int> spHoleTypes = (from x in Blast.SPDesignData.HoleDefaults.HoleTypes.Select((HoleDesignData x, int i) => new
+                    {
+                        ID = i,
+                        Name = x.Name
+                    })
+                         group x by x.Name into x
+                         select x).ToDictionary((x) => x.Key, (x) => (from y in x
+                                                                      select y.ID).Min());
+            // Same name-to-index rule for material types: a duplicate name maps to its lowest
+            // index.
+            Dictionary<string, int> spMaterialTypes = (from x in Blast.SPDefaultValues.MaterialTypes.Select((string x, int i) => new
+                    {
+                        ID = i,
+                        Name = x
+                    })
+                                                       group x by x.Name into x
+                                                       select x).ToDictionary((x) => x.Key, (x) => (from y in x
+                                                                                                    select y.ID).Min());
+            ISurface surface = (Blast.SurfaceMgr.BenchSurfaceAvailable ? Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.PERIMETER_MARKER) : null);
+            // Points for the collar reference plane: every existing hole collar plus each plan
+            // hole's best location that is not null. Later, collars that arrive without an
+            // elevation are draped onto this plane when no bench surface takes them.
+            List<T3DVector> collarCoords = (from x in Blast.Nodes.OfType<SPHole>()
+                                            select ((BasePoint)x).Coords).Concat(from x in plan.Holes.Select((Hole x) => x.BestLocation())
+                                                                    where x != null
+                                                                    select x).ToList();
+            // A least-squares plane needs more than three points. With one to three points a
+            // horizontal plane through their centre is used instead. With none, _FitCollarPlane is
+            // left as it was.
+            if (collarCoords.Count > 3)
+            {
+                EVGeometricAlgor.OrthogonalPlaneFit(collarCoords, out var normal, out var basePoint);
+                _FitCollarPlane = new SimplePlane(normal, basePoint);
+            }
+            else if (collarCoords.Count > 0)
+            {
+                _FitCollarPlane = new SimplePlane(new T3DVector(0.0, 0.0, 1.0), EVGeometricAlgor.Centre3D(collarCoords));
+            }
+            // A null plan counts as not fired. Note that later steps dereference plan without a
+            // null check.
+            Blast.BlastHeader.CosmosSettings.IsFired = plan?.IsFired ?? false;
+            if (importTolerancesWherePresent)
+            {
+                // Tolerances and loading rules change blast-wide settings before any hole is
+                // touched. The per-hole rule reapplication below therefore sees the imported
+                // values.
+                LoadTolerances(plan, result);
+            }
+            if (importLoadingRulesWherePresent)
+            {
+                LoadHoleLoadingRules(plan, spHoleTypes, spMaterialTypes, result);
+            }
+            BuildPlanNotes(planNotes);
+            BuildPlanAccessories(planAccessories);
+            result.HolesImported = new NotifyHolesImported();
+            // Only named plan holes take part in matching, adding and removal. If the plan has no
+            // named holes, no holes are deleted, even with RemoveHoles.All.
+            if (plan?.Holes?.Where((Hole x) => x?.Name != null) is { } source3 && source3.Any())
+            {
+                // Existing holes grouped by HoleID, compared case-insensitively. A name can map to
+                // several local holes; name matching uses only the first, but removal deletes them
+                // all.
+                Dictionary<string, List<SPHole>> spHoles = (from x in Blast.NodesOfType<SPHole>(includeSpecialNodes: false)
+                                                            group x by x.HoleID).ToDictionary((x) => x.Key, (x) => x.ToList(), StringComparer.OrdinalIgnoreCase);
+                result.HolesImported.HolesMissingCollarZDraped = 0;
+                result.HolesImported.HolesMissingCollarZPlane = 0;
+                result.HolesImported.HolesMissingCollarZNoElevation = 0;
+                foreach (Hole cosHole in source3)
+                {
+                    // Taken once per plan hole, so the design and adjusted-design loading of a new
+                    // hole get the same DesignTime.
+                    DateTime now = DateTime.Now;
+                    string value = "BIQUSR";
+                    bool flag3 = false;
+                    bool flag4 = false;
+                    bool flag5 = false;
+                    bool HasHoleMeasurements()
+                    {
+                        return holeMeasurements?.Measurements?.Any((HoleMeasurement x) => x.HoleName == cosHole.Name) ?? false;
+                    }
+                    // A collar counts as missing its elevation only when Z is absent and the
+                    // collar is also flagged approximate. The adjusted-design collar is preferred
+                    // over the actual collar. Each such hole adds to exactly one of the three
+                    // counters: draped on the bench surface, draped on the fitted plane, or left
+                    // without an elevation.
+                    bool actualCollarMissingZ = cosHole.Actual?.Collar != null && !cosHole.Actual.Collar.Z.HasValue && cosHole.Actual.Collar.IsApproximate;
+                    bool adjustedCollarMissingZ = cosHole.AdjustedDesign?.Collar != null && !cosHole.AdjustedDesign.Collar.Z.HasValue && cosHole.AdjustedDesign.Collar.IsApproximate;
+                    if (actualCollarMissingZ || adjustedCollarMissingZ)
+                    {
+                        // The draped vector here only feeds the counters. Positions actually
+                        // assigned to holes go through BestPosition, which drapes again.
+                        T3DVector vector = (adjustedCollarMissingZ ? cosHole.AdjustedDesign.Collar.ToT3DVector() : cosHole.Actual.Collar.ToT3DVector());
+                        if (surface != null && surface.DrapePointOnSurface(vector))
+                        {
+                            result.HolesImported.HolesMissingCollarZDraped++;
+                        }
+                        else if (_FitCollarPlane != null && _FitCollarPlane.DrapePointVertically(vector))
+                        {
+                            result.HolesImported.HolesMissingCollarZPlane++;
+                        }
+                        else
+                        {
+                            result.HolesImported.HolesMissingCollarZNoElevation++;
+                        }
+                    }
+                    // Matching order: first by CosmosGuid; otherwise by hole name. A name match
+                    // that is already linked to a different CosmosGuid is left alone and the plan
+                    // hole is skipped entirely, so no duplicate is added.
+                    SPHole spHole = Blast.NodesOfType<SPHole>(includeSpecialNodes: false).FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.Id);
+                    if (spHole == null)
+                    {
+                        if (spHoles.TryGetValue(cosHole.Name, out var value2))
+                        {
+                            spHole = value2.First();
+                        }
+                        if (spHole?.CosmosGuid != null && spHole.CosmosGuid != cosHole.Id)
+                        {
+                            continue;
+                        }
+                    }
+                    if (spHole != null)
+                    {
+                        // CosmosGuid is set before MarkForEditUndo and again after it, so the link
+                        // holds both in the undo record and on the live hole.
+                        spHole.CosmosGuid = cosHole.Id;
+                        // Records whether the hole was already invalid before this import. Line
+                        // 822 then does not count an already-broken hole as one this import made
+                        // invalid.
+                        flag5 = !((BaseEntity)spHole).Verify(new List<string>());
+                        Blast.UndoManager.MarkForEditUndo(spHole);
+                        spHole.CosmosGuid = cosHole.Id;
+                        spHole.SaveIkonProperties();
+                        // Type overwrites happen only when asked for, when the name is non-empty
+                        // and known locally, and when it actually differs. An unknown name leaves
+                        // the current type in place.
+                        if (overwriteShotplusHoleType && !string.IsNullOrEmpty(cosHole.HoleType) && spHoleTypes.ContainsKey(cosHole.HoleType) && spHole.HoleType != spHoleTypes[cosHole.HoleType])
+                        {
+                            spHole.HoleType = spHoleTypes[cosHole.HoleType];
+                            flag4 = true;
+                        }
+                        if (overwriteShotplusMaterialType && !string.IsNullOrEmpty(cosHole.MaterialType) && spMaterialTypes.ContainsKey(cosHole.MaterialType) && spHole.MaterialType != spMaterialTypes[cosHole.MaterialType])
+                        {
+                            spHole.MaterialType = spMaterialTypes[cosHole.MaterialType];
+                            flag4 = true;
+                        }
+                        // Blocks rule reapplication while the import edits the hole. The flag is
+                        // cleared for this hole at line 759 and for every hole after the loop,
+                        // including on paths that skip a hole.
+                        spHole._CosmosPreventReapplyRules = spHole.CosmosDisableChangeDesignRules || spHole.Loading.IsInvalidCosmosRule();
+                        if (cosHole.DrillActual != null)
+                        {
+                            bool flag6 = false;
+                            // Drilled values change only when they differ from the current value
+                            // by more than 0.1 after unit conversion, so a re-import of the same
+                            // data does not mark the hole modified.
+                            if (cosHole.DrillActual.Angle.HasValue && (!spHole.DrilledAngle.HasValue || Math.Abs(spHole.DrilledAngle.Value - UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Angle.Value, UnitType.Angle)) > 0.1))
+                            {
+                                spHole.DrilledAngle = UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Angle.Value, UnitType.Angle);
+                                flag6 = true;
+                            }
+                            if (cosHole.DrillActual.Bearing.HasValue && (!spHole.DrilledBearing.HasValue || Math.Abs(spHole.DrilledBearing.Value - UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Bearing.Value, UnitType.Angle)) > 0.1))
+                            {
+                                spHole.DrilledBearing = UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Bearing.Value, UnitType.Angle);
+                                flag6 = true;
+                            }
+                            if (cosHole.DrillActual.Collar != null && (spHole.DrilledCoords == null || T3DVector.Distance3D(cosHole.DrillActual.Collar.ToT3DVector(), spHole.DrilledCoords) > 0.1))
+                            {
+                                // A new drilled collar locks the collar. With manual intercepts
+                                // the strata intercepts depend on the collar and are invalidated.
+                                spHole.CollarLocked = true;
+                                spHole.DrilledCoords = cosHole.DrillActual.Collar.ToT3DVector();
+                                if (spHole.UseManualIntercepts)
+                                {
+                                    ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_STRATA_SURF);
+                                }
+                                flag6 = true;
+                            }
+                            if (cosHole.DrillActual.Diameter.HasValue && (!spHole.DrilledDiameter.HasValue || Math.Abs(spHole.DrilledDiameter.Value - cosHole.DrillActual.DiameterMM()) > 0.1))
+                            {
+                                spHole.DrilledDiameter = cosHole.DrillActual.DiameterMM();
+                                flag6 = true;
+                            }
+                            // DrilledLength is not nullable on the plan side, so a DrillActual
+                            // always provides a length to compare.
+                            if (!spHole.DrilledLength.HasValue || Math.Abs(spHole.DrilledLength.Value - (double)cosHole.DrillActual.Length) > 0.1)
+                            {
+                                spHole.DrilledLength = (double)cosHole.DrillActual.Length;
+                                flag6 = true;
+                            }
+                            // Penetration rate is written whenever present, without any change
+                            // test, so it always marks the hole modified.
+                            if (cosHole.DrillActual.AveragePenetrationRate.HasValue)
+                            {
+                                spHole.PenetrationRate = (double)cosHole.DrillActual.AveragePenetrationRate.Value;
+                                flag6 = true;
+                            }
+                            if (flag6)
+                            {
+                                spHole.DrillDataUtc = DateTime.UtcNow;
+                                spHole.UpdateBestAvailableData(forceUpdate: false, manualOnly: false);
+                                flag4 = true;
+                            }
+                        }
+                        // Redrill links resolve only against holes already in the blast. A parent
+                        // that appears later in the same plan is not linked on this pass.
+                        if (cosHole.RedrillOfHoleId.HasValue && Blast.Holes().OfType<SPHole>().FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.RedrillOfHoleId) is SPHole sPHole2 && spHole.RedrillOf != sPHole2)
+                        {
+                            spHole.RedrillOf = sPHole2;
+                        }
+                        // The adjusted design is applied to an existing hole only when hole
+                        // measurements exist for that hole name. Each value fills in only where
+                        // the hole has no design value of its own.
+                        if (cosHole.AdjustedDesign != null && HasHoleMeasurements())
+                        {
+                            spHole.EnterUpdatedMode(everySet: true);
+                            if (!spHole.DesignAngle.HasValue)
+                            {
+                                // Angle is converted with UnitType.Angle but bearing below uses
+                                // UnitType.Bearing; the drilled and new-hole paths use Angle for
+                                // both.
+                                spHole.Angle = UnitsMgr.ConvertExternal((double)cosHole.AdjustedDesign.Angle, UnitType.Angle);
+                            }
+                            if (!spHole.DesignDiameter.HasValue)
+                            {
+                                spHole.DesignDiameter = cosHole.AdjustedDesign.DiameterMM();
+                            }
+                            if (!spHole.DesignBearing.HasValue)
+                            {
+                                spHole.Bearing = UnitsMgr.ConvertExternal((double)cosHole.AdjustedDesign.Bearing, UnitType.Bearing);
+                            }
+                            if (!spHole.DesignLength.HasValue && Math.Abs(spHole.Length - (double)cosHole.AdjustedDesign.Length) > 0.1)
+                            {
+                                spHole.Length = (double)cosHole.AdjustedDesign.Length;
+                            }
+                            if (cosHole.AdjustedDesign.Comment != null)
+                            {
+                                spHole.Comment = cosHole.AdjustedDesign.Comment;
+                            }
+                            if (cosHole.AdjustedDesign.Collar != null && spHole.DesignCoords == null)
+                            {
+                                // The collar comparison uses a 0.01 tolerance. When the plan
+                                // collar has no Z, the hole's current Z is used, so a missing Z
+                                // alone never triggers the strata invalidation.
+                                if (!((BasePoint)spHole).Coords.Equals(new T3DVector((double)cosHole.AdjustedDesign.Collar.X, (double)cosHole.AdjustedDesign.Collar.Y, (double?)cosHole.AdjustedDesign.Collar.Z ?? ((BasePoint)spHole).Coords.Z), 0.01) && spHole.UseManualIntercepts)
+                                {
+                                    ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_STRATA_SURF);
+                                }
+                                ((BasePoint)spHole).Coords.AssignValues(BestPosition(cosHole.AdjustedDesign.Collar));
+                            }
+                        }
+                    }
+                    else
+                    {
+                        // Collar source for a new hole, in order: design, then adjusted design
+                        // (draped if it has no Z), then actual (draped). With none of them the
+                        // hole is placed at the default vector.
+                        T3DVector collarPosition = new T3DVector();
+                        if (cosHole.Design != null && cosHole.Design.Collar != null)
+                        {
+                            collarPosition = cosHole.Design.Collar.ToT3DVector();
+                        }
+                        else if (cosHole.AdjustedDesign?.Collar != null)
+                        {
+                            collarPosition = BestPosition(cosHole.AdjustedDesign.Collar);
+                        }
+                        else if (cosHole.Actual?.Collar != null)
+                        {
+                            collarPosition = BestPosition(cosHole.Actual.Collar);
+                        }
+                        HoleDesignData holeDesignData = new HoleDesignData
+                        {
+                            Angle = UnitsMgr.ConvertExternal(Convert.ToDouble(cosHole.Design?.Angle ?? cosHole.AdjustedDesign?.Angle ?? 0m), UnitType.Angle),
+                            DrillDiameter = Convert.ToDouble(cosHole.Design?.DiameterMM() ?? cosHole.AdjustedDesign?.DiameterMM()),
+                            Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(cosHole.Design?.Bearing ?? cosHole.AdjustedDesign?.Bearing ?? 0m), UnitType.Angle),
+                            Length = (double)(cosHole.Design?.Length ?? cosHole.AdjustedDesign?.Length ?? cosHole.DrillActual?.Length ?? cosHole.Actual?.Length ?? 0m)
+                        };
+                        HoleDesignData holeDesignData2 = holeDesignData;
+                        holeDesignData2.HoleType = Blast.SPDesignData.HoleDefaults.PrimaryHoleType;
+                        HoleDesignData holeDesignData3 = holeDesignData2;
+                        if (!string.IsNullOrEmpty(cosHole.HoleType))
+                        {
+                            // New holes trim the type name before the lookup. The overwrite path
+                            // for existing holes does not trim. A name that is not found keeps the
+                            // primary hole type.
+                            if (spHoleTypes.ContainsKey(cosHole.HoleType.Trim()))
+                            {
+                                holeDesignData3.HoleType = spHoleTypes[cosHole.HoleType.Trim()];
+                            }
+                        }
+                        else
+                        {
+                            // An empty type is reported even when the hole is then skipped because
+                            // of its invalid_hole tag.
+                            result.HasEmptyHoleType.Add(cosHole.Name);
+                        }
+                        if (!string.IsNullOrEmpty(cosHole.MaterialType))
+                        {
+                            if (spMaterialTypes.ContainsKey(cosHole.MaterialType.Trim()))
+                            {
+                                holeDesignData3.MaterialType = spMaterialTypes[cosHole.MaterialType.Trim()];
+                            }
+                        }
+                        else
+                        {
+                            result.HasEmptyMaterialType.Add(cosHole.Name);
+                        }
+                        // Holes tagged invalid_hole are never created, but an existing hole
+                        // carrying the tag is still updated.
+                        if (cosHole.Tags.Contains("invalid_hole"))
+                        {
+                            continue;
+                        }
+                        spHole = SPHole.AddHole(Blast, collarPosition, holeDesignData3, Guid.NewGuid(), false);
+                        // Cleared here and set again only if the plan carries GradeZ.
+                        spHole.DesignGradeRL = null;
+                        spHole.HoleID = cosHole.Name;
+                        spHole.CosmosGuid = cosHole.Id;
+                        // A hole with no plan design is marked as added by the service, and all of
+                        // its design values are cleared below.
+                        spHole.CosmosMeasurements.AddedByCosmos = cosHole.Design == null;
+                        spHole.DrillMethod = DrillingMethodType.STANDARD;
+                        // The new hole starts with empty loading, so the plan decks fully define
+                        // it rather than being merged into template decks.
+                        spHole.Loading.EmptyHole();
+                        if (cosHole.Design != null)
+                        {
+                            spHole.DesignAngle = UnitsMgr.ConvertExternal((double)cosHole.Design.Angle, UnitType.Angle);
+                            spHole.DesignBearing = UnitsMgr.ConvertExternal((double)cosHole.Design.Bearing, UnitType.Angle);
+                            spHole.Comment = cosHole.Design.Comment;
+                            spHole.DesignLength = (double)cosHole.Design.Length;
+                            spHole.DesignDiameter = cosHole.Design.DiameterMM();
+                            BuildLoading(cosHole.Design, spHole.Loading);
+                            spHole.Loading.DesignTime = now;
+                            spHole.Loading.UpdateLoading();
+                        }
+                        else
+                        {
+                            spHole.DesignCoords = null;
+                            spHole.DesignAngle = null;
+                            spHole.DesignBearing = null;
+                            spHole.DesignLength = null;
+                            spHole.DesignDiameter = null;
+                            spHole.DesignBenchHeight = null;
+                            spHole.DesignSubDrill = null;
+                        }
+                        // Empty loading is still forced to manual, which keeps later rule
+                        // reapplication from filling it from a template.
+                        if (spHole.Loading.IsEmpty)
+                        {
+                            spHole.Loading.ForceManualEditted();
+                        }
+                        else
+                        {
+                            spHole.Loading.SetManualLoading(recalc: false);
+                        }
+                        if (cosHole.RedrillOfHoleId.HasValue && Blast.Holes().OfType<SPHole>().FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.RedrillOfHoleId) is SPHole sPHole3 && spHole.RedrillOf != sPHole3)
+                        {
+                            spHole.RedrillOf = sPHole3;
+                        }
+                        // Subdrill from grade. Example: collar Z 105 and GradeZ 100 give 5; with
+                        // Angle 0 and Length 12, subdrill = -5 / cos 0 + 12 = 7. It is only
+                        // computed when the collar lies between 0 and 100 above grade.
+                        if (cosHole.GradeZ.HasValue)
+                        {
+                            spHole.DesignGradeRL = (double)cosHole.GradeZ.Value;
+                            double result2 = ((BasePoint)spHole).Coords.Z - (double)cosHole.GradeZ.Value;
+                            if (result2 > 0.0 && result2 < 100.0)
+                            {
+                                spHole.DesignSubDrill = -result2 / Math.Cos(spHole.Angle) + spHole.Length;
+                            }
+                        }
+                        // The design snapshot is taken before any drilled or actual data is
+                        // written, so it holds the pure plan design.
+                        spHole.MakeSnapshot(HoleUpdateSource.COSMOS_IMPORT, null, null, null, true);
+                        spHole.UpdateBestAvailableData(forceUpdate: true, manualOnly: false);
+                        if (cosHole.DrillActual != null)
+                        {
+                            bool flag7 = false;
+                            if (cosHole.DrillActual.Angle.HasValue && (!spHole.DrilledAngle.HasValue || Math.Abs(spHole.DrilledAngle.Value - UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Angle.Value, UnitType.Angle)) > 0.1))
+                            {
+                                spHole.DrilledAngle = UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Angle.Value, UnitType.Angle);
+                                flag7 = true;
+                            }
+                            if (cosHole.DrillActual.Bearing.HasValue && (!spHole.DrilledBearing.HasValue || Math.Abs(spHole.DrilledBearing.Value - UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Bearing.Value, UnitType.Angle)) > 0.1))
+                            {
+                                spHole.DrilledBearing = UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Bearing.Value, UnitType.Angle);
+                                flag7 = true;
+                            }
+                            if (cosHole.DrillActual.Collar != null && (spHole.DrilledCoords == null || T3DVector.Distance3D(cosHole.DrillActual.Collar.ToT3DVector(), spHole.DrilledCoords) > 0.1))
+                            {
+                                spHole.CollarLocked = true;
+                                spHole.DrilledCoords = cosHole.DrillActual.Collar.ToT3DVector();
+                                if (spHole.UseManualIntercepts)
+                                {
+                                    ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_STRATA_SURF);
+                                }
+                                flag7 = true;
+                            }
+                            if (cosHole.DrillActual.Diameter.HasValue && (!spHole.DrilledDiameter.HasValue || Math.Abs(spHole.DrilledDiameter.Value - cosHole.DrillActual.DiameterMM()) > 0.1))
+                            {
+                                spHole.DrilledDiameter = cosHole.DrillActual.DiameterMM();
+                                flag7 = true;
+                            }
+                            if (!spHole.DrilledLength.HasValue || Math.Abs(spHole.DrilledLength.Value - (double)cosHole.DrillActual.Length) > 0.1)
+                            {
+                                spHole.DrilledLength = (double)cosHole.DrillActual.Length;
+                                flag7 = true;
+                            }
+                            if (cosHole.DrillActual.AveragePenetrationRate.HasValue)
+                            {
+                                spHole.PenetrationRate = (double)cosHole.DrillActual.AveragePenetrationRate.Value;
+                                flag7 = true;
+                            }
+                            if (flag7)
+                            {
+                                spHole.DrillDataUtc = DateTime.UtcNow;
+                                spHole.UpdateBestAvailableData(forceUpdate: false, manualOnly: false);
+                            }
+                        }
+                        // For new holes the adjusted-design loading, including initiators,
+                        // replaces the design loading, but only when it has at least one deck.
+                        if (cosHole.AdjustedDesign != null && cosHole.AdjustedDesign.Decks != null && cosHole.AdjustedDesign.Decks.Count > 0)
+                        {
+                            spHole.Comment = cosHole.AdjustedDesign.Comment;
+                            BuildLoading(cosHole.AdjustedDesign, spHole.Loading);
+                            spHole.Loading.DesignTime = now;
+                            BuildInitiationLoading(cosHole.AdjustedDesign, spHole.Loading);
+                            spHole.Loading.UpdateLoading();
+                        }
+                        if (spHole.Loading.IsEmpty)
+                        {
+                            spHole.Loading.ForceManualEditted();
+                        }
+                        else
+                        {
+                            spHole.Loading.SetManualLoading(recalc: false);
+                        }
+                        // A second snapshot records the actuals state, but only when the hole is
+                        // already in actuals mode.
+                        if (spHole.DesignMode == DesignModeType.ACTUALS)
+                        {
+                            spHole.MakeSnapshot(HoleUpdateSource.COSMOS_ACTUALS_IMPORT, null, null, null, true);
+                        }
+                        // flag3 marks a hole added by this import. It suppresses the update
+                        // snapshot, the modified count and the rule reapplication for manual
+                        // loading. flag4 marks a change.
+                        flag3 = true;
+                        flag4 = true;
+                        result.HolesImported.HolesAdded++;
+                        if (cosHole.Design?.Decks?.Count > 0 || cosHole.AdjustedDesign?.Decks?.Count > 0)
+                        {
+                            result.HolesImported.HolesAddedWithLoading++;
+                        }
+                        // A hole counts as having no location only when there is no design collar
+                        // and neither the adjusted nor the actual collar carries a Z.
+                        if (!PositionIsValid(cosHole?.Design?.Collar) && !PositionIsValidOptionalZ(cosHole?.AdjustedDesign?.Collar) && !PositionIsValidOptionalZ(cosHole?.Actual?.Collar))
+                        {
+                            result.HolesImported.HolesAddedWithNoLocation++;
+                        }
+                        // A hole with no design, no adjusted design and no actual diameter is
+                        // counted invalid here. flag5 then stops it from being counted a second
+                        // time at line 822.
+                        if (cosHole.Design == null && cosHole.AdjustedDesign == null && (cosHole.Actual == null || !cosHole.Actual.Diameter.HasValue))
+                        {
+                            result.HolesImported.HolesGivenInvalidPropertyValues++;
+                            flag5 = true;
+                        }
+                    }
+                    bool flag8 = false;
+                    if (importActualsWherePresent && cosHole.Actual != null)
+                    {
+                        // Water placement is reset before reading actuals. Holes marked not
+                        // drilled skip the block that refills it, so they end with no water-after
+                        // deck.
+                        spHole.WaterAfter = null;
+                        spHole.WaterStart = 0.0;
+                        // didCalculate is shared across holes. Once ImportIntercepts sets it to
+                        // false, no later hole imports intercepts during this call. Only the first
+                        // intercept slot is filled.
+                        if (cosHole.Actual.DepthToFirstIntercept.HasValue && (!didCalculate.HasValue || didCalculate.Value))
+                        {
+                            spHole.EnterUpdatedMode(everySet: false);
+                            double?[] intercepts = new double?[CDDefinitions.MAX_STRATA];
+                            intercepts[0] = (double)cosHole.Actual.DepthToFirstIntercept.Value;
+                            if (spHole.ImportIntercepts(intercepts, ref didCalculate, ref outIsJoint))
+                            {
+                                flag4 = true;
+                                recalculateMissingStrata = true;
+                            }
+                        }
+                        if (cosHole.Actual?.Comment != null && spHole.LoadingComment != cosHole.Actual.Comment)
+                        {
+                            spHole.LoadingComment = cosHole.Actual.Comment;
+                            flag4 = true;
+                        }
+                        if (cosHole.Actual.DiameterMM().HasValue)
+                        {
+                            spHole.EnterUpdatedMode(everySet: false);
+                            spHole.MeasuredDiameter = cosHole.Actual.DiameterMM().Value;
+                        }
+                        spHole.IsPotentialMisfire = cosHole.Actual.PotentialMisfire;
+                        if (cosHole.Actual.NotDrilled || HoleTags.Contains(cosHole.Tags, HoleTagsEnum.not_drilled))
+                        {
+                            // NotDrilled is first set from the flag alone to empty the loading,
+                            // then set again from the flag or the tag on the next line.
+                            spHole.NotDrilled = cosHole.Actual.NotDrilled;
+                            spHole.EnterUpdatedMode(everySet: false);
+                            spHole.Loading.EmptyHole();
+                        }
+                        spHole.NotDrilled = cosHole.Actual.NotDrilled || HoleTags.Contains(cosHole.Tags, HoleTagsEnum.not_drilled);
+                        if (cosHole.Actual.Abandoned || HoleTags.Contains(cosHole.Tags, HoleTagsEnum.abandoned))
+                        {
+                            spHole.EnterUpdatedMode(everySet: false);
+                            spHole.Loading.EmptyHole();
+                        }
+                        spHole.IsAbandoned = cosHole.Actual.Abandoned || HoleTags.Contains(cosHole.Tags, HoleTagsEnum.abandoned);
+                        if (cosHole.Actual.FirstLength.HasValue)
+                        {
+                            spHole.EnterUpdatedMode(everySet: false);
+                            spHole.FirstLength = (double?)cosHole.Actual.FirstLength;
+                        }
+                        // Everything below, including actual decks, water, collar and tags,
+                        // applies only to holes that are drilled.
+                        if (!spHole.NotDrilled)
+                        {
+                            if (cosHole.Actual.DepthToWater.HasValue)
+                            {
+                                if (!spHole.DepthToWater.HasValue || Math.Abs(spHole.DepthToWater.Value - (double)cosHole.Actual.DepthToWater.Value) > 0.01)
+                                {
+                                    flag4 = true;
+                                }
+                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.DepthToWaterEx = (double)cosHole.Actual.DepthToWater.Value;
+                                spHole.AssumeWetEx = false;
+                            }
+                            else if (spHole.DepthToWaterEx.HasValue)
+                            {
+                                spHole.DepthToWaterEx = null;
+                                flag4 = true;
+                            }
+                            if (cosHole.Actual.DepthToWetSides.HasValue)
+                            {
+                                // The stored wet sides are turned into a depth, clamped to
+                                // 0..Length, before comparing with the plan's depth. Example:
+                                // Length 12 and WetSides 3 give depth 9. The value stored is
+                                // LengthOfWetSides, which is read with .Value and must be present
+                                // whenever DepthToWetSides is.
+                                if (!spHole.WetSides.HasValue || Math.Abs(Math.Min(Math.Max(0.0, spHole.Length - spHole.WetSides.Value), spHole.Length) - (double)cosHole.Actual.DepthToWetSides.Value) > 0.01)
+                                {
+                                    flag4 = true;
+                                }
+                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.WetSidesEx = (double)cosHole.Actual.LengthOfWetSides.Value;
+                            }
+                            else if (spHole.WetSidesEx.HasValue)
+                            {
+                                spHole.WetSidesEx = null;
+                                flag4 = true;
+                            }
+                            if (cosHole.Actual.Collar != null)
+                            {
+                                spHole.CollarLocked = true;
+                                if (!((BasePoint)spHole).Coords.Equals(new T3DVector((double)cosHole.Actual.Collar.X, (double)cosHole.Actual.Collar.Y, (double?)cosHole.Actual.Collar.Z ?? ((BasePoint)spHole).Coords.Z), 0.01) && spHole.UseManualIntercepts)
+                                {
+                                    ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_STRATA_SURF);
+                                }
+                                spHole.EnterUpdatedMode(everySet: false);
+                                // An actual collar locks the collar and replaces its position,
+                                // draped when Z is missing.
+                                spHole.SetCollar(BestPosition(cosHole.Actual.Collar), fromUI: false);
+                            }
+                            if (cosHole.Actual.Length.HasValue && (!spHole.MeasuredLength.HasValue || Math.Abs(spHole.MeasuredLength.Value - (double)cosHole.Actual.Length.Value) > 0.1))
+                            {
+                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.MeasuredLength = (double)cosHole.Actual.Length.Value;
+                                spHole.ActualLoading.Length = (double)cosHole.Actual.Length.Value;
+                                flag4 = true;
+                            }
+                            else
+                            {
+                                // With no actual length, or one within 0.1 of the measured length,
+                                // the actual loading takes the hole's design length.
+                                spHole.ActualLoading.Length = spHole.Length;
+                            }
+                            bool flag9 = false;
+                            if (cosHole.Actual.Decks != null && cosHole.Actual.Decks.Any())
+                            {
+                                // Actual decks replace the actual loading completely. num2 is the
+                                // 1-based number of the next deck to fill, and the first deck
+                                // reuses the deck that EmptyHole leaves.
+                                spHole.EnterActualsMode();
+                                int num2 = 1;
+                                spHole.ActualLoading.EmptyHole();
+                                spHole.ActualLoading.Inconsistent = false;
+                                spHole.ActualLoading.Diameter = spHole.Diameter;
+                                // Length used to turn horizons into deck lengths: actual length,
+                                // then adjusted, then design, then the hole's own length.
+                                double loadedLength = (double?)(cosHole.Actual.Length ?? cosHole.AdjustedDesign?.Length ?? cosHole.Design?.Length) ?? spHole.Length;
+                                spHole.ActualLoading.Length = loadedLength;
+                                // If the plan marks the first deck as backfill, that deck becomes
+                                // stemming and the backfill length rules below apply.
+                                flag9 = cosHole.Actual.Decks[0].IsBackfill;
+                                bool flag10 = false;
+                                double num3 = 0.0;
+                                foreach (DeckActual item2 in cosHole.Actual.Decks)
+                                {
+                                    // A deck numbered 0 with no product, variant or measured
+                                    // length is a placeholder. It creates no deck and cancels
+                                    // backfill handling.
+                                    if (item2.Number == 0 && !item2.ProductId.HasValue && !item2.VariantId.HasValue && (!item2.Length.HasValue || item2.IsLengthInferred))
+                                    {
+                                        flag9 = false;
+                                    }
+                                    else
+                                    {
+                                        // Decks that were not loaded are skipped without advancing
+                                        // num2. If the first deck is not loaded, backfill handling
+                                        // is cancelled.
+                                        if (item2.NotLoaded)
+                                        {
+                                            if (num2 == 1)
+                                            {
+                                                flag9 = false;
+                                            }
+                                            continue;
+                                        }
+                                        // Once a deck ends at horizon 0, the hole is full to the
+                                        // collar and later plan decks are ignored.
+                                        if (!flag10)
+                                        {
+                                            BaseResource product = GetProduct(item2?.ProductId, item2?.VariantId);
+                                            HoleLoadingDeck holeLoadingDeck = ((num2 == 1) ? spHole.ActualLoading.Decks[0] : spHole.ActualLoading.AddDeck(0, HoleDeckType.EXPLOSIVE));
+                                            holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.PROP_POSITION;
+                                            if (num2 == 1 && flag9)
+                                            {
+                                                holeLoadingDeck.DeckType = HoleDeckType.STEMMING;
+                                            }
+                                            else
+                                            {
+                                                holeLoadingDeck.DeckType = HoleDeckType.EXPLOSIVE;
+                                            }
+                                            double? num4;
+                                            if (flag9)
+                                            {
+                                                // Deck length precedence: a measured (not inferred)
+                                                // length, then loadedLength minus horizon minus the
+                                                // length already placed, then values derived from
+                                                // the adjusted design. The backfill branches read
+                                                // Design and AdjustedDesign without null checks.
+                                                if (item2.Length.HasValue && !item2.IsLengthInferred)
+                                                {
+                                                    num4 = (double?)item2.Length;
+                                                }
+                                                else if (item2.Horizon.HasValue)
+                                                {
+                                                    // Example: loadedLength 12, horizon 4 and 5 m
+                                                    // already placed give a deck of 3 m.
+                                                    num4 = loadedLength - (double)item2.Horizon.Value - num3;
+                                                }
+                                                else if (num2 == 1)
+                                                {
+                                                    num4 = (double)cosHole.Actual.Length.GetValueOrDefault() - (double)cosHole.Design.Length;
+                                                }
+                                                else if (num2 == 2)
+                                                {
+                                                    num4 = (double)cosHole.AdjustedDesign.Length - cosHole.AdjustedDesign.Horizon(num2 - 2);
+                                                }
+                                                else if (num2 > cosHole.AdjustedDesign.Decks.Count)
+                                                {
+                                                    num4 = cosHole.AdjustedDesign.Horizon(num2 - 3);
+                                                }
+                                                else
+                                                {
+                                                    num4 = cosHole.AdjustedDesign.Horizon(num2 - 2) - cosHole.AdjustedDesign.Horizon(num2 - 1);
+                                                }
+                                            }
+                                            else if (item2.Length.HasValue && !item2.IsLengthInferred)
+                                            {
+                                                num4 = (double?)item2.Length;
+                                            }
+                                            else if (item2.Horizon.HasValue)
+                                            {
+                                                double num7;
+                                                if (num2 == 1)
+                                                {
+                                                    num7 = loadedLength - (double)item2.Horizon.Value;
+                                                }
+                                                else
+                                                {
+                                                    num7 = loadedLength - (double)item2.Horizon.Value - num3;
+                                                }
+                                                num4 = num7;
+                                            }
+                                            else
+                                            {
+                                                double value3 = ((num2 == 1) ? ((double)cosHole.AdjustedDesign.Length - cosHole.AdjustedDesign.Horizon(num2)) : (cosHole.AdjustedDesign.Horizon(num2 - 1) - cosHole.AdjustedDesign.Horizon(num2)));
+                                                num4 = value3;
+                                            }
+                                            // Negative derived lengths become 0. num3 is the
+                                            // running total of placed deck lengths, used by the
+                                            // next horizon calculation.
+                                            holeLoadingDeck.Length = Math.Max(num4.GetValueOrDefault(), 0.0);
+                                            num3 += holeLoadingDeck.Length;
+                                            if (product != null)
+                                            {
+                                                // Weight and item count are recorded only when the
+                                                // product is known locally.
+                                                if (item2.Weight.HasValue)
+                                                {
+                                                    holeLoadingDeck.Weight = (double)item2.Weight.Value;
+                                                    holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.PROP_WEIGHT;
+                                                    flag4 = true;
+                                                }
+                                                if (item2.ItemCount.HasValue)
+                                                {
+                                                    holeLoadingDeck.NItems = (double)item2.ItemCount.Value;
+                                                    holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.PROP_UNITS;
+                                                    flag4 = true;
+                                                }
+                                            }
+                                            if (item2.Horizon.HasValue)
+                                            {
+                                                // Only a horizon that was measured is flagged as
+                                                // entered. An inferred horizon still marks the hole
+                                                // changed.
+                                                if (!item2.IsHorizonInferred)
+                                                {
+                                                    holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.PROP_HORIZON;
+                                                }
+                                                flag4 = true;
+                                            }
+                                            if (product != null)
+                                            {
+                                                holeLoadingDeck.Explosive = product as ExplResource;
+                                                holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.PROP_PRODUCT;
+                                                flag4 = true;
+                                            }
+                                            num2++;
+                                            if (item2.Horizon.HasValue)
+                                            {
+                                                flag10 = item2.Horizon.Value == decimal.Zero;
+                                            }
+                                            holeLoadingDeck.CosmosNotLoaded = item2.NotLoaded;
+                                            holeLoadingDeck.CosmosLoadedNotMeasured = item2.LoadedNotMeasured;
+                                        }
+                                    }
+                                }
+                                // If the decks fall short of the expected length by more than
+                                // 0.001, one extra explosive deck fills the gap. Example: decks
+                                // totalling 9.5 against an expected 10 add a 0.5 deck.
+                                double num8 = spHole.ActualLoading.Length + 0.001;
+                                double expectedLength = (double?)cosHole.Actual.Length ?? (double?)cosHole.AdjustedDesign?.Length ?? (double?)cosHole.Design?.Length ?? spHole.Length;
+                                if (num8 < expectedLength)
+                                {
+                                    spHole.ActualLoading.AddDeck(0, HoleDeckType.EXPLOSIVE).Length = expectedLength - spHole.ActualLoading.Length;
+                                }
+                            }
+                            // A water conflict is any of the three conflict tags. In that case the
+                            // plan's water-after-deck is stored as-is, with water starting at 0.
+                            spHole.WaterConflict = HoleTags.Contains(cosHole.Tags, HoleTagsEnum.conflict_water_after_deck_horizon_above_water) || HoleTags.Contains(cosHole.Tags, HoleTagsEnum.conflict_water_after_deck_no_deck) || HoleTags.Contains(cosHole.Tags, HoleTagsEnum.conflict_water_after_deck_no_horizon);
+                            if (spHole.WaterConflict)
+                            {
+                                waterConflictHoleCount++;
+                            }
+                            if (cosHole.Actual.WaterAfterDeck.HasValue)
+                            {
+                                if (spHole.WaterConflict)
+                                {
+                                    spHole.WaterAfter = cosHole.Actual.WaterAfterDeck;
+                                    spHole.WaterStart = 0.0;
+                                }
+                                else
+                                {
+                                    // The plan counts decks including the backfill deck. Without
+                                    // backfill the number is lowered by one before indexing from
+                                    // the bottom deck. Example: WaterAfterDeck 1, no backfill, 3
+                                    // decks: index 0 is the last deck, and WaterStart = loading
+                                    // length - that deck's start. Out-of-range values are ignored.
+                                    int num9 = cosHole.Actual.WaterAfterDeck.Value;
+                                    if (!flag9)
+                                    {
+                                        num9--;
+                                    }
+                                    if (num9 < spHole.ActualLoading.Decks.Count)
+                                    {
+                                        spHole.WaterAfter = cosHole.Actual.WaterAfterDeck;
+                                        spHole.WaterStart = spHole.ActualLoading.Length - spHole.ActualLoading.Decks[spHole.ActualLoading.Decks.Count - 1 - num9].DeckStart;
+                                    }
+                                }
+                            }
+                            // A depth to water within 0.01 of the hole length or beyond it is
+                            // cleared.
+                            if (spHole.DepthToWaterEx.HasValue && spHole.DepthToWaterEx.Value > spHole.Length - 0.01)
+                            {
+                                spHole.DepthToWaterEx = null;
+                            }
+                            // Temperature is replaced when presence differs or the values differ
+                            // by more than 0.1, so a plan without temperature clears it.
+                            if (cosHole.Actual.Temperature.HasValue != spHole.Temperature.HasValue || (cosHole.Actual.Temperature.HasValue && spHole.Temperature.HasValue && Math.Abs(spHole.Temperature.Value - (double)cosHole.Actual.Temperature.Value) > 0.1))
+                            {
+                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.Temperature = (double?)cosHole.Actual.Temperature;
+                                flag4 = true;
+                            }
+                            if (cosHole.Actual?.Accessories != null)
+                            {
+                                // Unknown initiator products are gathered into _MissingProducts,
+                                // which lives across calls on this instance.
+                                if (spHole.CosmosMeasurements.AddInitiators(cosHole.Actual.Accessories, out var missingProducts))
+                                {
+                                    flag8 = true;
+                                }
+                                foreach (MissingProduct item in missingProducts)
+                                {
+                                    if (item != null && !_MissingProducts.Contains(item))
+                                    {
+                                        _MissingProducts.Add(item);
+                                    }
+                                }
+                            }
+                            // Drilled or measured holes switch to actuals mode unless they are in
+                            // planning mode.
+                            if (spHole.DesignMode != DesignModeType.PLANNING && (HasHoleMeasurements() || cosHole.DrillActual != null))
+                            {
+                                spHole.DesignMode = DesignModeType.ACTUALS;
+                            }
+                            // Tags are the final authority: NotDrilled and IsAbandoned are
+                            // recomputed from the tags alone, overriding the earlier values that
+                            // also considered the actual flags.
+                            spHole.CosmosMeasurements.HoleTags = cosHole.Tags.ToArray();
+                            spHole.NotDrilled = HoleTags.Contains(cosHole.Tags, HoleTagsEnum.not_drilled);
+                            if (spHole.NotDrilled)
+                            {
+                                spHole.EnterUpdatedMode(everySet: false);
+                            }
+                            spHole.IsAbandoned = HoleTags.Contains(cosHole.Tags, HoleTagsEnum.abandoned);
+                            if (spHole.IsAbandoned)
+                            {
+                                spHole.EnterUpdatedMode(everySet: false);
+                            }
+                        }
+                    }
+                    if (flag4)
+                    {
+                        // Strata and intercepts are invalidated only when intercepts were
+                        // imported, the blast has strata surfaces and the import reported a joint.
+                        if (recalculateMissingStrata && hasStrataSurfaces && outIsJoint)
+                        {
+                            ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_STRATA_SURF);
+                            ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_INTERCEPTS);
+                        }
+                        ((BaseEntity)spHole).InvalidateDisplay();
+                        ((BaseEntity)spHole).InvalidateCalculations();
+                        if (spHole.DrillMethod == DrillingMethodType.SURFACE && SPSurfaceMgr.IsStrataSurface(SPSurfaceMgr.DrillSurfIndexToID(spHole.DrillSurface)))
+                        {
+                            ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_DRILLSURFACES);
+                        }
+                    }
+                    // Logged detonators are copied to actuals before rule reapplication and the
+                    // update snapshot.
+                    spHole.AddLoggedDetsToActual();
+                    // Rule reapplication must be re-enabled before ReapplyRules below, or the call
+                    // would be blocked.
+                    spHole._CosmosPreventReapplyRules = false;
+                    spHole.UpdateBestAvailableData(forceUpdate: false, manualOnly: false);
+                    // Manually loaded existing holes still get rules reapplied; new holes keep the
+                    // plan's loading as imported. Holes with change-design rules disabled are only
+                    // reported.
+                    if (spHole.Loading.ManuallyEditted)
+                    {
+                        result.HolesImported.HolesExportedAsManuallyLoaded++;
+                        if (!flag3)
+                        {
+                            spHole.ReapplyRules(true, true);
+                        }
+                    }
+                    else if (spHole.CosmosDisableChangeDesignRules)
+                    {
+                        if (spHole.CosmosGuid.HasValue)
+                        {
+                            result.HolesImported.HolesWithDisableRulesTrueIds.Add(spHole.CosmosGuid.Value);
+                        }
+                        result.HolesImported.HolesWithDisableRulesTrue++;
+                    }
+                    else
+                    {
+                        spHole.ReapplyRules(true, true);
+                    }
+                    spHole.RestoreIkonProperties();
+                    spHole.CalcInholeTiming();
+                    bool flag11 = false;
+                    if (!flag3)
+                    {
+                        // The non-short-circuit | makes sure MakeSnapshot always runs; a new
+                        // initiator also counts as a change even when the snapshot reports none.
+                        flag11 = spHole.MakeSnapshot(HoleUpdateSource.COSMOS_UPDATE, null, null, null, false) | flag8;
+                    }
+                    if (flag11)
+                    {
+                        ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_VOLUME_CALC);
+                    }
+                    // Measurements are matched by hole name, and comments below by CosmosGuid. For
+                    // manually loaded holes the result lists whether each received any.
+                    if (holeMeasurements != null && spHole.CosmosMeasurements.MergeMeasurements(from x in holeMeasurements.Measurements
+                                                                                                where x.HoleName == spHole.HoleID
+                                                                                                select x))
+                    {
+                        flag11 = true;
+                        if (spHole.Loading.ManuallyEditted)
+                        {
+                            result.HolesImported.HolesReceiveMeasurement.Add(spHole.CosmosGuid.Value);
+                        }
+                    }
+                    else if (spHole.Loading.ManuallyEditted)
+                    {
+                        result.HolesImported.HolesNotReceiveMeasurement.Add(spHole.CosmosGuid.Value);
+                    }
+                    if (holeComments != null && spHole.HoleComments.MergeComments(from x in holeComments.Comments
+                                                                                  where x.HoleId == spHole.CosmosGuid
+                                                                                  select x))
+                    {
+                        flag11 = true;
+                    }
+                    // Added holes are counted only as added, never as modified.
+                    if ((flag11 || flag4) && !flag3)
+                    {
+                        result.HolesImported.HolesModified++;
+                    }
+                    // Added holes get a default comment naming how they were added, unless the
+                    // actuals carry their own comment. This overwrites any design comment.
+                    if (flag3 && Blast.UserSettings.DipImportHoleComment && cosHole.Actual?.Comment == null)
+                    {
+                        string text2 = (PositionIsValid(cosHole.Design?.Collar) || PositionIsValidOptionalZ(cosHole.Actual?.Collar) ? Galmevo.SPCommon.Properties.StrResources.stDipHoleAddedByRemoteClient : Galmevo.SPCommon.Properties.StrResources.stDipHoleAddedByRemoteClientWithoutLocation);
+                        string comment = text2 + " " + value;
+                        spHole.Comment = comment;
+                    }
+                    // A hole is counted invalid here only if it was added or changed, was not
+                    // already counted or invalid beforehand, and now fails verification.
+                    if ((flag3 || flag4) && !flag5 && !((BaseEntity)spHole).Verify(new List<string>()))
+                    {
+                        result.HolesImported.HolesGivenInvalidPropertyValues++;
+                    }
+                }
+                // Local holes whose name does not appear among the named plan holes, compared
+                // case-insensitively. Every hole sharing such a name is included.
+                List<SPHole> list3 = (from x in spHoles.Keys.Except(from x in source3
+                                                                    select x.Name, StringComparer.OrdinalIgnoreCase).SelectMany((string x) => spHoles[x])
+                                      select x).ToList();
+                // RemoveHoles.None is 0. WithoutActuals keeps any hole that is partially loaded;
+                // removed holes lose their snapshots and drill data.
+                if (list3.Any() && removeHolesNotPresentInPlan != 0)
+                {
+                    if (removeHolesNotPresentInPlan == RemoveHoles.WithoutActuals)
+                    {
+                        list3.RemoveAll((SPHole x) => ((BaseNode)x).IsPartiallyLoaded());
+                    }
+                    foreach (SPHole item3 in list3)
+                    {
+                        ((BaseEntity)item3).Delete(removeSnapShots: true, wipeDrillData: true);
+                        result.HolesImported.HolesRemoved++;
+                    }
+                }
+            }
+            // Clears the rule-reapplication guard on every hole, including holes skipped by
+            // continue.
+            foreach (BaseHole hole in Blast.Holes())
+            {
+                hole._CosmosPreventReapplyRules = false;
+            }
+            // An import that changed nothing is aborted, so it leaves no empty undo step.
+            if (result.AnyChanges())
+            {
+                Blast.UndoManager.CommitTransaction();
+            }
+            else
+            {
+                Blast.UndoManager.AbortTransaction();
+            }
+        }
+        catch (Exception exception)
+        {
+            // On failure the transaction is aborted and the blast-wide tolerance and backfill
+            // settings are restored from the snapshot before rethrowing. Notes, accessories and
+            // rules are not restored here.
+            Blast.UndoManager.AbortTransaction();
+            ResetSettings(result, originalBackfillRID, originalSPHoleTypes);
+            Console.WriteLine(exception.ToString());
+            throw;
+        }
+        // An optional-Z position only counts as located when it has a Z.
+        bool PositionIsValidOptionalZ(PositionOptionalZ position)
+        {
+            if (position == null)
+            {
+                return false;
+            }
+            return position.Z.HasValue;
+        }
+        bool PositionIsValid(Position position)
+        {
+            return position != null;
+        }
+        // The water-conflict count is reported only when at least one hole had a conflict.
+        if (waterConflictHoleCount > 0)
+        {
+            result.NumHoleWaterConflict = waterConflictHoleCount;
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Returns points only, without touching the blast. The collar source order is actual,
+    /// adjusted, design, the reverse of the order used for new holes. Collars without Z are placed
+    /// at Z 0. Toes use the collar and length of the same source.
+    /// </summary>
+    internal List<T3DVector> ImportPlanHolesOnly(Plan plan, bool importCollars, bool importToes)
+    {
+        List<T3DVector> results = new List<T3DVector>();
+        // plan or plan.Holes being null makes Where throw; this method expects both.
+        foreach (Hole item in plan?.Holes?.Where((Hole x) => x?.Name != null))
+        {
+            if (importCollars)
+            {
+                if (item.Actual?.Collar != null)
+                {
+                    results.Add(PositionToVector(item.Actual.Collar));
+                }
+                else if (item.AdjustedDesign?.Collar != null)
+                {
+                    results.Add(PositionToVector(item.AdjustedDesign?.Collar));
+                }
+                else if (item.Design != null)
+                {
+                    results.Add(PositionToVector(item.Design.Collar));
+                }
+            }
+            if (!importToes)
+            {
+                continue;
+            }
+            if (item.Actual?.Collar != null && item.Actual.Length.HasValue)
+            {
+                // Angle and bearing come from the adjusted design, then the design; a hole with
+                // actuals but neither of those throws.
+                results.Add(ToeFromHole(item.Actual.Collar, (double)item.Actual.Length.Value, (double)(item.AdjustedDesign?.Angle ?? item.Design.Angle), (double)(item.AdjustedDesign?.Bearing ?? item.Design.Bearing)));
+            }
+            else if (item.AdjustedDesign != null)
+            {
+                results.Add(ToeFromHole(item.AdjustedDesign.Collar, (double)item.AdjustedDesign.Length, (double)(item.AdjustedDesign?.Angle ?? item.Design.Angle), (double)(item.AdjustedDesign?.Bearing ?? item.Design.Bearing)));
+            }
+            else if (item.Design != null)
+            {
+                results.Add(ToeFromHole(item.Design.Collar, (double)item.Design.Length, (double)item.Design.Angle, (double)item.Design.Bearing));
+            }
+        }
+        return results;
+    }
+
+    /// <summary>
+    /// Elevation fallback order: own Z, perimeter-marker surface, fitted collar plane, then 0.
+    /// </summary>
+    private double BestElevation(PositionOptionalZ pos)
+    {
+        if (pos.Z.HasValue)
+        {
+            return (double)pos.Z.Value;
+        }
+        T3DVector tp = new T3DVector((double)pos.X, (double)pos.Y, 0.0);
+        if (Blast.SurfaceMgr.BenchSurfaceAvailable)
+        {
+            ISurface iSurface = Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.PERIMETER_MARKER);
+            if (iSurface != null && iSurface.DrapePointOnSurface(tp))
+            {
+                return tp.Z;
+            }
+        }
+        if (_FitCollarPlane != null && _FitCollarPlane.DrapePointVertically(tp))
+        {
+            return tp.Z;
+        }
+        return 0.0;
+    }
+
+    /// <summary>
+    /// Same fallback order as BestElevation, returning the whole position; an undrapable point ends
+    /// at Z 0.
+    /// </summary>
+    private T3DVector BestPosition(PositionOptionalZ pos)
+    {
+        if (pos.Z.HasValue)
+        {
+            return pos.ToT3DVector();
+        }
+        T3DVector tp = new T3DVector((double)pos.X, (double)pos.Y, 0.0);
+        if (Blast.SurfaceMgr.BenchSurfaceAvailable)
+        {
+            ISurface iSurface = Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.PERIMETER_MARKER);
+            if (iSurface != null && iSurface.DrapePointOnSurface(tp))
+            {
+                return tp;
+            }
+        }
+        if (_FitCollarPlane != null && _FitCollarPlane.DrapePointVertically(tp))
+        {
+            return tp;
+        }
+        return new T3DVector((double)pos.X, (double)pos.Y, 0.0);
+    }
+
+    private T3DVector ToeFromHole(Position pos, double length, double angle, double bearing)
+    {
+        return ToeFromHole(pos.ToT3DVector(), length, angle, bearing);
+    }
+
+    private T3DVector ToeFromHole(PositionOptionalZ pos, double length, double angle, double bearing)
+    {
+        return ToeFromHole(PositionDto.FromPositionOptionalZ(pos), length, angle, bearing);
+    }
+
+    /// <summary>
+    /// Angle is in degrees from vertical and bearing in degrees clockwise from +Y. Example: length
+    /// 10, angle 0 gives a toe 10 below the collar; angle 90 with bearing 90 gives a toe 10 along
+    /// +X at collar height.
+    /// </summary>
+    private T3DVector ToeFromHole(T3DVector pos, double length, double angle, double bearing)
+    {
+        double num = angle * Math.PI / 180.0;
+        double num2 = bearing * Math.PI / 180.0;
+        double num3 = length * Math.Sin(num);
+        return new T3DVector(pos.X + num3 * Math.Sin(num2), pos.Y + num3 * Math.Cos(num2), pos.Z - length * Math.Cos(num));
+    }
+
+    private T3DVector PositionToVector(Position position)
+    {
+        return new T3DVector((double)position.X, (double)position.Y, (double)position.Z);
+    }
+
+    private T3DVector PositionToVector(PositionOptionalZ position)
+    {
+        return new T3DVector((double)position.X, (double)position.Y, (double)(position.Z ?? 0m));
+    }
+
+    /// <summary>
+    /// Reuses the last deck if it is already stemming, otherwise appends a stemming deck using the
+    /// blast backfill product when one is set. The template is reset from the resulting loading,
+    /// and the template name is kept. Requires an actual length.
+    /// </summary>
+    private void AddBackfillDeck(SPHole spHole, Hole cosHole, double deckLength)
+    {
+        string text = spHole.Loading.TemplateName;
+        HoleLoadingDeck holeLoadingDeck;
+        if (spHole.Loading.Decks[spHole.Loading.NumDecks - 1].IsStemming && spHole.Loading.Decks[spHole.Loading.NumDecks - 1].DeckType == HoleDeckType.STEMMING)
+        {
+            holeLoadingDeck = spHole.Loading.Decks[spHole.Loading.NumDecks - 1];
+        }
+        else
+        {
+            holeLoadingDeck = spHole.Loading.AddDeck(spHole.Loading.NumDecks, HoleDeckType.STEMMING);
+            if (BlastContext.Context.BaseDesignData.BackfillRID != "")
+            {
+                holeLoadingDeck.Explosive = ((RMResourceMgr)BlastContext.Context.Resources).GetResource(BlastContext.Context.BaseDesignData.BackfillRID) as ExplResource;
+            }
+        }
+        spHole.LoadingTemplate.EmptyHole();
+        spHole.MeasuredLength = (double)cosHole.Actual.Length.Value;
+        spHole.Length = (double)cosHole.Actual.Length.Value;
+        holeLoadingDeck.Length = deckLength;
+        spHole.Loading.TemplateName = text;
+        spHole.Loading.UpdatePositions();
+        spHole.LoadingTemplate.AssignData(spHole.Loading);
+    }
+
+    /// <summary>
+    /// A hole with no water reading counts as dry. It is wet only when the water amount is strictly
+    /// above the hole type's wet tolerance.
+    /// </summary>
+    private bool IsHoleDry(Hole hole, int spHoleType)
+    {
+        decimal? amountOfWater = hole.Actual?.AmountOfWater;
+        if (amountOfWater.HasValue)
+        {
+            HoleDesignData holeDesignData = Blast.SPDesignData.HoleDefaults.HoleTypes[spHoleType];
+            if ((double)amountOfWater.Value > holeDesignData.WetStateTolerance)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Same rule as IsHoleDry, applied to the length of wet sides.
+    /// </summary>
+    private bool IsWetSidesHoleDry(Hole hole, int spHoleType)
+    {
+        decimal? lengthOfWetSides = hole.Actual?.LengthOfWetSides;
+        if (lengthOfWetSides.HasValue)
+        {
+            HoleDesignData holeDesignData = Blast.SPDesignData.HoleDefaults.HoleTypes[spHoleType];
+            if ((double)lengthOfWetSides.Value > holeDesignData.WetStateTolerance)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    private BaseResource GetProduct(Guid? productId, Guid? variantId)
+    {
+        return GetProduct(productId, variantId, stemmingOnly: false);
+    }
+
+    /// <summary>
+    /// A missing product id gives null. An id not known locally is recorded in _MissingProducts as
+    /// "unknown" and gives null. With stemmingOnly, a known explosive that is not stemming throws.
+    /// </summary>
+    private BaseResource GetProduct(Guid? productId, Guid? variantId, bool stemmingOnly)
+    {
+        if (!productId.HasValue)
+        {
+            return null;
+        }
+        if (!((RMResourceMgr)BlastContext.Context.Resources).CheckResource(RMResourceMgr.BuildGrid(productId, variantId)))
+        {
+            MissingProduct item = new MissingProduct(productId, variantId, "unknown");
+            if (!_MissingProducts.Contains(item))
+            {
+                _MissingProducts.Add(item);
+            }
+            return null;
+        }
+        BaseResource resource = ((RMResourceMgr)BlastContext.Context.Resources).GetResource(RMResourceMgr.BuildGrid(productId, variantId));
+        if (stemmingOnly && resource is ExplResource explResource && !explResource.Stemming)
+        {
+            throw new InvalidOperationException(string.Format(Galmevo.SPCommon.Properties.StrResources.stTheSpecifiedProductIsNotValidToUseAsBackfill, resource.Abbrev));
+        }
+        return resource;
+    }
+
+    /// <summary>
+    /// Runs only if tolerances or hole types were changed. Primary is only ever set back to true,
+    /// never cleared, and UseBackfill is not restored.
+    /// </summary>
+    private void ResetSettings(NotifyCosmosImport result, string originalBackfillRID, Dictionary<int, SpHoleType> originalSPHoleTypes)
+    {
+        if (result.TolerancesImported || result.HoleTypesModified > 0)
+        {
+            ((IBaseDesignContext)Blast.SPDesignData).BackfillRID = originalBackfillRID;
+            result.HoleTypesModified = 0;
+            result.TolerancesImported = false;
+            result.TolerancesChanged = false;
+            result.HasEmptyHoleType.Clear();
+            result.HasEmptyMaterialType.Clear();
+            foreach (int key in originalSPHoleTypes.Keys)
+            {
+                SpHoleType spHoleType = originalSPHoleTypes[key];
+                HoleDesignData holeDesignData = Blast.SPDesignData.HoleDefaults.HoleTypes[key];
+                holeDesignData.Name = spHoleType.Name;
+                holeDesignData.BackfillTolerance = spHoleType.BackfillTolerance;
+                holeDesignData.RedrillTolerance = spHoleType.RedrillTolerance;
+                holeDesignData.WetStateTolerance = spHoleType.WetStateTolerance;
+                if (spHoleType.IsDefault)
+                {
+                    holeDesignData.Primary = true;
+                }
+            }
+        }
+    }
+
+    private void BuildLoading(HoleDesign cosLoading, HoleLoading loading)
+    {
+        IEnumerable<CosmosLoadingDeck> decks = cosLoading.Decks.Select((DeckDesign x) => new CosmosLoadingDeck
+        {
+            ProductId = x.ProductId,
+            VariantId = x.VariantId,
+            Length = (double)x.Length,
+            IsVariable = x.IsVariable,
+            IsBackfill = x.IsBackfill
+        });
+        BuildLoading((double)cosLoading.Length, cosLoading.DiameterMM(), decks, loading);
+    }
+
+    private void BuildLoading(HoleAdjustedDesign cosLoading, HoleLoading loading)
+    {
+        IEnumerable<CosmosLoadingDeck> decks = cosLoading.Decks.Select((DeckAdjustedDesign x) => new CosmosLoadingDeck
+        {
+            ProductId = x.ProductId,
+            VariantId = x.VariantId,
+            Length = (double)x.Length,
+            IsVariable = x.IsVariable,
+            IsBackfill = x.IsBackfill
+        });
+        BuildLoading((double)cosLoading.Length, cosLoading.DiameterMM(), decks, loading);
+    }
+
+    /// <summary>
+    /// Rebuilds the loading from plan decks. The length defaults to 10 and the diameter to 100 when
+    /// absent. The manual flag, template name and cloned logged detonators are saved before
+    /// EmptyHole and restored afterwards, so logged initiation survives a reload.
+    /// </summary>
+    private void BuildLoading(double? length, double? diameterMM, IEnumerable<CosmosLoadingDeck> decks, HoleLoading loading)
+    {
+        int num = 1;
+        HoleLoadingDeck holeLoadingDeck = null;
+        loading.Length = length.GetValueOrDefault(10.0);
+        loading.Diameter = diameterMM.GetValueOrDefault(100.0);
+        bool manuallyEditted = loading.ManuallyEditted;
+        string templateName = loading.TemplateName;
+        List<InitiationPoint> list = null;
+        if (loading.ContainsLoggedDets())
+        {
+            list = loading.InitPoints.Select((InitiationPoint x) => (InitiationPoint)x.Clone()).ToList();
+        }
+        loading.EmptyHole();
+        foreach (CosmosLoadingDeck decks2 in decks)
+        {
+            // The first deck reuses the deck left by EmptyHole. A backfill deck with no product,
+            // variant or length stays as the empty stemming first deck without advancing num, so
+            // the next deck is inserted rather than reusing it.
+            HoleLoadingDeck holeLoadingDeck2 = ((num == 1) ? loading.Decks[0] : loading.AddDeck(0, HoleDeckType.EXPLOSIVE));
+            if (decks2.IsBackfill ?? false)
+            {
+                holeLoadingDeck2.DeckType = HoleDeckType.STEMMING;
+                if (!decks2.ProductId.HasValue && !decks2.VariantId.HasValue && !decks2.Length.HasValue)
+                {
+                    continue;
+                }
+            }
+            BaseResource product = GetProduct(decks2?.ProductId, decks2?.VariantId);
+            if (product != null)
+            {
+                holeLoadingDeck2.Explosive = product as ExplResource;
+                holeLoadingDeck2.Explosive.AddRef();
+            }
+            else
+            {
+                ((RMResourceMgr)Blast.Resources).GetAirResource();
+            }
+            if (holeLoadingDeck2.Explosive.Packaged)
+            {
+                holeLoadingDeck2._Decoupled = true;
+            }
+            if (decks2.Length.HasValue)
+            {
+                holeLoadingDeck2.LengthSetter = decks2.Length.Value;
+            }
+            // Only the first variable deck becomes the loading's variable deck.
+            if ((decks2.IsVariable ?? false) && holeLoadingDeck == null)
+            {
+                holeLoadingDeck = holeLoadingDeck2;
+            }
+            num++;
+            holeLoadingDeck2.UpdateDeckWeightNitems();
+        }
+        if (holeLoadingDeck != null)
+        {
+            loading.SetVariableDeck(holeLoadingDeck);
+        }
+        // For mixed loading, a deck total that differs from the hole length by more than 0.01 is
+        // absorbed by the variable deck. If that would leave it under 0.1, the last deck that can
+        // absorb it is used instead. Example: decks 9.4 in a 10 hole add 0.6.
+        if (loading.LoadingType == HoleLoadingType.MIXED)
+        {
+            double num2 = loading.Decks.Sum((HoleLoadingDeck x) => x.Length);
+            if (Math.Abs(num2 - loading.Length) > 0.01)
+            {
+                double amountToAdjust = loading.Length - num2;
+                HoleLoadingDeck holeLoadingDeck3 = loading.Decks.FirstOrDefault((HoleLoadingDeck x) => x.Variable);
+                if (holeLoadingDeck3 != null && holeLoadingDeck3.Length + amountToAdjust >= 0.1)
+                {
+                    holeLoadingDeck3.LengthSetter = holeLoadingDeck3.Length + amountToAdjust;
+                }
+                else
+                {
+                    holeLoadingDeck3 = loading.Decks.LastOrDefault((HoleLoadingDeck x) => x.Length + amountToAdjust >= 0.1);
+                    if (holeLoadingDeck3 != null)
+                    {
+                        holeLoadingDeck3.LengthSetter = holeLoadingDeck3.Length + amountToAdjust;
+                    }
+                }
+            }
+        }
+        if (manuallyEditted)
+        {
+            loading.SetManualLoading(recalc: false);
+        }
+        else
+        {
+            loading.TemplateName = templateName;
+        }
+        if (list != null)
+        {
+            OldHoleLoadingRules.RestoreIS(loading, list);
+        }
+        loading.UpdatePositions();
+    }
+
+    /// <summary>
+    /// Replaces all initiation points. An initiator is added only if its product is a known
+    /// initiation resource with a selector; it attaches to the deck nearest its depth.
+    /// </summary>
+    private void BuildInitiationLoading(HoleAdjustedDesign cosLoading, HoleLoading loading)
+    {
+        loading.InitPoints.Clear();
+        if (cosLoading.Initiators == null)
+        {
+            return;
+        }
+        foreach (InitiatorDesign initiator in cosLoading.Initiators)
+        {
+            if (GetProduct(initiator.InitiatorProductId, initiator.InitiatorVariantId) is ISResource isResource && Blast.Resources.GetSelector(isResource.GetGRID(), true) is RMISSelector selector)
+            {
+                loading.AddInitPt(new InitiationPoint
+                {
+                    Depth = Convert.ToDouble(initiator.Depth),
+                    Position = InitPointPosition.DEPTH,
+                    PercentageDepth = Convert.ToDouble(initiator.PercentageDepth),
+                    DesignOffset = (double)initiator.EbsOffset,
+                    PrimerCount = initiator.BoosterCount,
+                    Drx = GetProduct(initiator.WirelessAssemblyId, null) as ISResource,
+                    Primer = GetProduct(initiator.BoosterProductId, initiator.BoosterVariantId) as ExplResource,
+                    Selector = selector
+                }, loading.GetNearestDeckAtDepth(Convert.ToDouble(initiator.Depth)).DeckInx);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Any value not listed, including null, maps to a tie point.
+    /// </summary>
+    private InitPointPosition FromCosmosPosition(InitiatorPosition? pos)
+    {
+        if (pos.HasValue)
+        {
+            switch (pos.GetValueOrDefault())
+            {
+                case InitiatorPosition.MULTIPLE:
+                    return InitPointPosition.MULTI;
+                case InitiatorPosition.AT_DEPTH:
+                    return InitPointPosition.DEPTH;
+                case InitiatorPosition.DOWN_THE_HOLE:
+                    return InitPointPosition.COLLAR;
+                case InitiatorPosition.ON_SURFACE:
+                    return InitPointPosition.TOE;
+            }
+        }
+        return InitPointPosition.TIE_POINT;
+    }
+
+    /// <summary>
+    /// Uses the REST client serializer with UTC ISO dates. The custom converters handle hole
+    /// actions, unknown enum strings and product types.
+    /// </summary>
+    private static Plan FromJson(string json)
+    {
+        var settings = new JsonSerializerSettings
+        {
+            ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
+            DateFormatHandling = DateFormatHandling.IsoDateFormat,
+            DateTimeZoneHandling = DateTimeZoneHandling.Utc,
+            NullValueHandling = NullValueHandling.Include,
+            ReferenceLoopHandling = ReferenceLoopHandling.Serialize,
+            ContractResolver = new Microsoft.Rest.Serialization.ReadOnlyJsonContractResolver(),
+            Converters = new JsonConverter[] {
+                new Microsoft.Rest.Serialization.Iso8601TimeSpanConverter(),
+                new HoleActionConverter(),
+                new Galmevo.SPCosmos.Classes.UnknownStringEnumConverter(),
+                new ProductJsonCreationConverter()
+            }
+        };
+
+        return Microsoft.Rest.Serialization.SafeJsonConvert.DeserializeObject<Plan>(json, settings);
+    }
+
+    private void BuildPlanNotes(PlanNoteArray planNotes)
+    {
+        Blast.CosmosPlanNoteMgr.MergeCosmosPlanNotes(planNotes);
+    }
+
+    private void BuildPlanAccessories(PlanAccessoryPlacementArray planAccessories)
+    {
+        Blast.CosmosPlanLevelAccessories.MergeCosmosAccessories(planAccessories);
+    }
+
+    /// <summary>
+    /// Applies per-hole-type tolerances. An empty tolerance list changes nothing, and a null list
+    /// throws. The first non-null backfill product across all entries becomes the blast backfill
+    /// and must be stemming, otherwise this throws.
+    /// </summary>
+    private void LoadTolerances(Plan plan, NotifyCosmosImport result)
+    {
+        bool flag = true;
+        if (plan.Tolerances.Any())
+        {
+            bool hasChange = false;
+            Guid? id2 = plan.Tolerances.Select(delegate (HoleTypeTolerances x)
+            {
+                Guid? backfillProductId = x.BackfillProductId;
+                return backfillProductId.HasValue ? new Guid?(backfillProductId.GetValueOrDefault()) : ((Guid?)null);
+            }).FirstOrDefault((Guid? x) => x.HasValue);
+            BaseResource product = GetProduct(id2, null, stemmingOnly: true);
+            string expectedBackfillRID;
+            if (product == null)
+            {
+                expectedBackfillRID = null;
+            }
+            else
+            {
+                string gRID = product.GetGRID();
+                expectedBackfillRID = ((gRID != null) ? gRID : null);
+            }
+            string text = expectedBackfillRID;
+            if (text != null && !string.Equals(text, ((IBaseDesignContext)Blast.SPDesignData).BackfillRID))
+            {
+                ((IBaseDesignContext)Blast.SPDesignData).BackfillRID = text;
+                hasChange = true;
+            }
+            // Each setting takes the first non-null value among entries whose hole type name
+            // matches exactly. Most values need to differ by more than 0.09 to count as changed;
+            // underweight kg and overweight percent use 0.009.
+            for (int holeTypeIndex = 0; holeTypeIndex < CDDefinitions.MAX_HOLE_TYPES; holeTypeIndex++)
+            {
+                HoleDesignData holeType = Blast.SPDesignData.HoleDefaults.HoleTypes[holeTypeIndex];
+                double? num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? backfill = x.Backfill;
+                    return backfill.HasValue ? new double?((double)backfill) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                // Backfill is always written when present, even if unchanged, so
+                // TolerancesImported becomes true. It is cleared only for hole types that use
+                // backfill.
+                if (num.HasValue)
+                {
+                    if (!holeType.BackfillTolerance.HasValue || Math.Abs(holeType.BackfillTolerance.Value - num.Value) > 0.09)
+                    {
+                        result.TolerancesChanged |= flag;
+                    }
+                    holeType.BackfillTolerance = num.Value;
+                    hasChange = true;
+                }
+                else if (holeType.UseBackfill)
+                {
+                    if (holeType.BackfillTolerance.HasValue)
+                    {
+                        result.TolerancesChanged |= flag;
+                    }
+                    holeType.BackfillTolerance = null;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? redrill = x.Redrill;
+                    return redrill.HasValue ? new double?((double)redrill) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                if (ValueDifferenceExceedsTolerance(num, holeType.RedrillTolerance, 0.09))
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.RedrillTolerance = num;
+                    hasChange = true;
+                }
+                else if (!num.HasValue && holeType.RedrillTolerance.HasValue)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.RedrillTolerance = null;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? wet = x.Wet;
+                    return wet.HasValue ? new double?((double)wet) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                // Wet tolerance is only ever raised or lowered, never cleared, because it is not
+                // nullable.
+                if (num.HasValue && Math.Abs(num.Value - holeType.WetStateTolerance) > 0.09)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.WetStateTolerance = num.Value;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? overdrill = x.Overdrill;
+                    return overdrill.HasValue ? new double?((double)overdrill) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                if (ValueDifferenceExceedsTolerance(num, holeType.OverdrillTolerance, 0.09))
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.OverdrillTolerance = num;
+                    hasChange = true;
+                }
+                else if (!num.HasValue && holeType.OverdrillTolerance.HasValue)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.OverdrillTolerance = null;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? underdrill = x.Underdrill;
+                    return underdrill.HasValue ? new double?((double)underdrill) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                if (ValueDifferenceExceedsTolerance(num, holeType.UnderdrillTolerance, 0.09))
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.UnderdrillTolerance = num;
+                    hasChange = true;
+                }
+                else if (!num.HasValue && holeType.UnderdrillTolerance.HasValue)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.UnderdrillTolerance = null;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? collarXY = x.CollarXY;
+                    return collarXY.HasValue ? new double?((double)collarXY) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                if (ValueDifferenceExceedsTolerance(num, holeType.CollarXYTolerance, 0.09))
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.CollarXYTolerance = num;
+                    hasChange = true;
+                }
+                else if (!num.HasValue && holeType.CollarXYTolerance.HasValue)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.CollarXYTolerance = null;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? overweight = x.Overweight;
+                    return overweight.HasValue ? new double?((double)overweight) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                if (ValueDifferenceExceedsTolerance(num, holeType.OverweightKgTolerance, 0.09))
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.OverweightKgTolerance = num;
+                    hasChange = true;
+                }
+                else if (!num.HasValue && holeType.OverweightKgTolerance.HasValue)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.OverweightKgTolerance = null;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? underweight = x.Underweight;
+                    return underweight.HasValue ? new double?((double)underweight) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                if (ValueDifferenceExceedsTolerance(num, holeType.UnderweightKgTolerance, 0.009))
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.UnderweightKgTolerance = num;
+                    hasChange = true;
+                }
+                else if (!num.HasValue && holeType.UnderweightKgTolerance.HasValue)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.UnderweightKgTolerance = null;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? overweightPercentage = x.OverweightPercentage;
+                    return overweightPercentage.HasValue ? new double?((double)overweightPercentage) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                if (ValueDifferenceExceedsTolerance(num, holeType.OverweightPCTolerance, 0.009))
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.OverweightPCTolerance = num;
+                    hasChange = true;
+                }
+                else if (!num.HasValue && holeType.OverweightPCTolerance.HasValue)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.OverweightPCTolerance = null;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? underweightPercentage = x.UnderweightPercentage;
+                    return underweightPercentage.HasValue ? new double?((double)underweightPercentage) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                if (ValueDifferenceExceedsTolerance(num, holeType.UnderweightPCTolerance, 0.09))
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.UnderweightPCTolerance = num;
+                    hasChange = true;
+                }
+                else if (!num.HasValue && holeType.UnderweightPCTolerance.HasValue)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.UnderweightPCTolerance = null;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? understemmed = x.Understemmed;
+                    return understemmed.HasValue ? new double?((double)understemmed) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                if (ValueDifferenceExceedsTolerance(num, holeType.UnderstemmedTolerance, 0.09))
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.UnderstemmedTolerance = num;
+                    hasChange = true;
+                }
+                else if (!num.HasValue && holeType.UnderstemmedTolerance.HasValue)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.UnderstemmedTolerance = null;
+                    hasChange = true;
+                }
+                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                {
+                    decimal? overstemmed = x.Overstemmed;
+                    return overstemmed.HasValue ? new double?((double)overstemmed) : ((double?)null);
+                }).FirstOrDefault((double? x) => x.HasValue);
+                if (ValueDifferenceExceedsTolerance(num, holeType.OverstemmedTolerance, 0.09))
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.OverstemmedTolerance = num;
+                    hasChange = true;
+                }
+                else if (!num.HasValue && holeType.OverstemmedTolerance.HasValue)
+                {
+                    result.TolerancesChanged |= flag;
+                    holeType.OverstemmedTolerance = null;
+                    hasChange = true;
+                }
+            }
+            // TolerancesImported means at least one setting was written; TolerancesChanged means a
+            // value moved past its threshold.
+            result.TolerancesImported = hasChange;
+        }
+    }
+
+    private void LoadHoleLoadingRules(Plan plan, Dictionary<string, int> spHoleTypes, Dictionary<string, int> spMaterialTypes, NotifyCosmosImport result)
+    {
+        // Rules without a name are dropped. Existing rules are replaced only when at least one
+        // rule converts; the count reported is the blast's total rule count after the replacement.
+        List<HoleRule> cosmosRulesList = plan?.Rules?.Where((HoleRule x) => x != null)?.Where((HoleRule x) => !string.IsNullOrWhiteSpace(x.Name))?.ToList();
+
+        List<HoleLoadingRule> shotplusRulesFromCosmos = HoleRuleDto.GetShotplusRulesFromCosmos(cosmosRulesList, spHoleTypes, spMaterialTypes, GetProduct);
+        if (shotplusRulesFromCosmos.Any())
+        {
+            Blast.SetRules(shotplusRulesFromCosmos);
+            result.RulesImported = new NotifyLoadingRulesImported();
+            result.RulesImported.RulesModified = Blast.LoadingRules.Count;
+        }
+    }
+
+    /// <summary>
+    /// A value present on only one side always counts as exceeding. Two nulls never exceed, and the
+    /// threshold is exclusive.
+    /// </summary>
+    internal static bool ValueDifferenceExceedsTolerance(double? a, double? b, double tolerance)
+    {
+        if (a.HasValue != b.HasValue)
+        {
+            return true;
+        }
+        if (a.HasValue && Math.Abs(a.Value - b.Value) > tolerance)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// None must stay 0; ImportPlan compares against 0 to skip removal.
+    /// </summary>
+    public enum RemoveHoles
+    {
+        None,
+        WithoutActuals,
+        All
+    }
+
+    private class CosmosLoadingDeck
+    {
+        public Guid? ProductId { get; set; }
+
+        public Guid? VariantId { get; set; }
+
+        public double? Length { get; set; }
+
+        public bool? IsVariable { get; set; }
+
+        public bool? IsBackfill { get; set; }
+    }
+
+    /// <summary>
+    /// Copy of hole-type settings used to restore them after a failed import.
+    /// </summary>
+    private class SpHoleType
+    {
+        public int ID { get; set; }
+
+        public string Name { get; set; }
+
+        public double? BackfillTolerance { get; set; }
+
+        public double? RedrillTolerance { get; set; }
+
+        public bool UseBackfill { get; set; }
+
+        public double WetStateTolerance { get; set; }
+
+        public bool IsDefault { get; set; }
+    }
+
+    public class DifferentHoleMaterialType
+    {
+        public Guid Id { get; set; }
+
+        public int newType { get; set; }
+    }
+}

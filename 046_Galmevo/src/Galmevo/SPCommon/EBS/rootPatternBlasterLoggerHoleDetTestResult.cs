@@ -1,0 +1,51 @@
+using System;
+using System.Xml.Serialization;
+using System.Windows.Forms;
+using System.Xml.Schema;
+using System.CodeDom.Compiler;
+
+namespace Galmevo.SPCommon.EBS
+{
+	/// <remarks/>
+	[GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+	[SerializableAttribute()]
+	[XmlTypeAttribute(AnonymousType = true)]
+	public enum rootPatternBlasterLoggerHoleDetTestResult
+	{
+		/// <remarks/>
+		Ok,
+
+		/// <remarks/>
+		NoReply,
+
+		/// <remarks/>
+		Faulty,
+
+		/// <remarks/>
+		NotTested,
+
+		/// <remarks/>
+		NotProg,
+
+		/// <remarks/>
+		DataError,
+
+		/// <remarks/>
+		LowVolt,
+
+		/// <remarks/>
+		Prog,
+
+		/// <remarks/>
+		Unlogged,
+
+		/// <remarks/>
+		Undefined,
+
+		/// <remarks/>
+		Fusehead,
+
+		/// <remarks/>
+		Testing,
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Xml.Serialization;
+using System.Windows.Forms;
+using System.Xml.Schema;
+using System.CodeDom.Compiler;
+
+namespace Galmevo.SPCommon.EBS
+{
+	/// <remarks/>
+	[GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+	[SerializableAttribute()]
+	[XmlTypeAttribute(AnonymousType = true)]
+	public enum rootPatternBlasterLoggerLogMode
+	{
+		/// <remarks/>
+		Auto,
+
+		/// <remarks/>
+		Manual,
+
+		/// <remarks/>
+		ManualInc,
+
+		/// <remarks/>
+		DelayNo,
+
+		/// <remarks/>
+		SP5,
+	}
+}

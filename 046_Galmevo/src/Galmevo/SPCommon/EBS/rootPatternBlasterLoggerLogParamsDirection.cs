@@ -1,0 +1,21 @@
+using System;
+using System.Xml.Serialization;
+using System.Windows.Forms;
+using System.Xml.Schema;
+using System.CodeDom.Compiler;
+
+namespace Galmevo.SPCommon.EBS
+{
+	/// <remarks/>
+	[GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+	[SerializableAttribute()]
+	[XmlTypeAttribute(AnonymousType = true)]
+	public enum rootPatternBlasterLoggerLogParamsDirection
+	{
+		/// <remarks/>
+		up,
+
+		/// <remarks/>
+		down,
+	}
+}

@@ -1,0 +1,54 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Galmevo.EVLibrary;
+using Calnoza.WinForms;
+using DevExpress.XtraEditors;
+using RestSharp;
+using Newtonsoft.Json;
+using Cosmos.ExternalApi.Contracts.Api;
+using Galmevo.SPCommon.Domain.Draw.Contracts;
+using Cosmos.Products.Contracts.Api;
+using Cosmos.PlanMetadata.Contracts.Api;
+using Cosmos.PlanMetadata.Contracts.Response;
+using Cosmos.Contracts.Api;
+using SPCosmos.DataModel;
+using Cosmos.HoleLogic.Abstractions.Interfaces;
+using Galmevo.SPCommon.ApiClient;
+using Cosmos.Files.Contracts.Enums;
+using Cosmos.Security.Contracts.Enum;
+using Cosmos.PlanLob.Contracts.Response;
+
+namespace Galmevo.SPCommon.Forms
+{
+    public partial class frmAnalyticsView : XtraForm, IFloatingWindow, IDataView, INotifyObserver, IFormTranslationCheck, IScalePrint
+    {
+        public static string _UniqueID = "EXCEPTION_WINDOW";
+
+        #region IFormTranslationCheck Members
+        /// <summary>
+        /// Explicit implementations are reachable only through an IFormTranslationCheck reference,
+        /// so the translation checker can drive the window without exposing new public members.
+        /// </summary>
+        void IFormTranslationCheck.Hide()
+        {
+            // Inside the class, this.Hide() binds to the inherited Form.Hide, not back to this
+            // explicit member, so it does not recurse.
+            this.Hide();
+        }
+
+        void IFormTranslationCheck.Close()
+        {
+            this.Close();
+        }
+
+        /// <summary>
+        /// Forwards to the form's own Location, so reads and writes move the actual window.
+        /// </summary>
+        System.Drawing.Point IFormTranslationCheck.Location
+        {
+            get { return this.Location; }
+            set { this.Location = value; }
+        }
+        #endregion
+    }
+}

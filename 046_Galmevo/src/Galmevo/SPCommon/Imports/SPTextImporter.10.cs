@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Galmevo.CommonDesign;
+using Galmevo.SPCommon.Interfaces;
+using QuateLio;
+using Galmevo.EVLibrary;
+using QuateLio.SystemIO;
+using Galmevo.RMLibrary;
+using Galmevo.SPCommon;
+using SPReporting.Business_Layer.Common;
+using Galmevo.SPCommon.Imports.Text;
+using Galmevo.SPDesign.Interfaces;
+using SPReporting;
+using Galmevo.SPCommon.Business.Actuals;
+using Galmevo.SPCommon.Imports.Entities;
+
+namespace Galmevo.SPCommon.Imports
+{
+    public partial class SPTextImporter
+    {
+
+        #region Import MWD Class
+        private class MwdImportClass: IComparable
+        {
+            public string HoleID;
+            public double DepthDownHole;
+            public double MwdValue;
+
+            /// <summary>
+            /// Orders by hole ID, then by depth down the hole, so readings for one hole sort
+            /// together from collar to toe. Any other object compares as equal.
+            /// </summary>
+            public int CompareTo(object obj)
+            {
+                if (obj is MwdImportClass)
+                {
+                    int nHoleId = HoleID.CompareTo(((MwdImportClass)obj).HoleID);
+                    if (nHoleId == 0)
+                        return DepthDownHole.CompareTo(((MwdImportClass)obj).DepthDownHole);
+                    else
+                        return nHoleId;
+                }
+                else
+                {
+                    return 0;
+                }
+            }
+        }
+
+        #endregion
+
+        public enum ImportType
+        {
+            polyline = 0,
+            blastholes = 1,
+            points = 2,
+            measureWhileDrilling = 3
+        }
+
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
+        private struct HorizonState
+
+        {
+
+            public double currentHorizon;
+    }
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
+        private struct EntityContext
+
+        {
+
+            public string DisplayText;
+            public SPBaseBlast project;
+    }
+        private static void AddPointOrPolyline(Galmevo.EVLibrary.ILayer aLayer, ref SPTextImporter.EntityContext a, ref SPTextImporter.CoordsState b)
+        {
+            if (aLayer != null)
+            {
+                // A single coordinate becomes a point and two or more become a polyline; an empty
+                // list adds nothing.
+                if (b.coordsList.Count == 1)
+                {
+                    Galmevo.EVLibrary.PointClass pointClass = new Galmevo.EVLibrary.PointClass(b.coordsList[0], aLayer);
+                    pointClass.DisplayText = a.DisplayText;
+                    // Each entity is registered for undo right after it is added so the import can
+                    // be reversed.
+                    a.project.AddEntity((Galmevo.EVLibrary.BaseEntity)pointClass, false);
+                    a.project.UndoManager.MarkForAddUndo((QuateLio.IUndoDataObject)pointClass);
+                    int num = b.pointsAdded;
+                    b.pointsAdded = num + 1;
+                }
+                else
+                {
+                    if (b.coordsList.Count <= 1)
+                    {
+                        return;
+                    }
+                    Galmevo.EVLibrary.PolylineClass polylineClass = new Galmevo.EVLibrary.PolylineClass(Galmevo.EVLibrary.PolylineClassType.Polyline, aLayer);
+                    ((Galmevo.EVLibrary.BasePolyline)polylineClass).CoordsList = b.coordsList;
+                    polylineClass.DisplayText = a.DisplayText;
+                    a.project.AddEntity((Galmevo.EVLibrary.BaseEntity)polylineClass, false);
+                    a.project.UndoManager.MarkForAddUndo((QuateLio.IUndoDataObject)polylineClass);
+                    int num = b.linesAdded;
+                    b.linesAdded = num + 1;
+                }
+            }
+            
+        }
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
+        private struct CoordsState
+
+        {
+
+            public System.Collections.Generic.List<Galmevo.EVLibrary.T3DVector> coordsList;
+
+            public int pointsAdded;
+
+            public int linesAdded;
+    }
+
+        private sealed class RowImportContext
+
+        {
+
+            public string strValue;
+
+            public Galmevo.CommonDesign.BaseHole hole;
+
+            public SPTextImporter importer;
+
+            public string[] row;
+
+            public int lineNum;
+
+            internal bool MatchesStrValue(string x)
+            {
+            // The stored value must already be lower case and trimmed, since only the candidate is
+            // normalised here.
+            return x.ToLower().Trim() == this.strValue;
+            }
+
+            internal bool MatchesStrValueSecond(string x)
+            {
+            return x.ToLower().Trim() == this.strValue;
+            }
+
+            internal bool IsSameHoleNotRedrilled(Galmevo.CommonDesign.BaseHole x)
+            {
+            // Redrilled holes are skipped so readings attach to the hole in use, not the one it
+            // replaced.
+            return x.HoleID == this.hole.HoleID && !x.IsRedrilled;
+            }
+
+            internal bool MatchesStrValueThird(string x)
+            {
+            return x.ToLower().Trim() == this.strValue;
+            }
+            /// <summary>
+            /// Adds one actual backfill deck at the bottom of the hole from the row's product,
+            /// length and horizon cells. Returns false when the row must be rejected.
+            /// </summary>
+            internal bool AddActualBackfillDeck(ref SPTextImporter.HorizonState a)
+            {
+                Galmevo.RMLibrary.ExplResource explResource = ((Galmevo.RMLibrary.RMResourceMgr)this.importer._Project.Resources).GetResource(((Galmevo.CommonDesign.IBaseDesignContext)this.importer._Project.SPDesignData).BackfillRID) as Galmevo.RMLibrary.ExplResource;
+                double? num = null;
+                double? num2 = null;
+                string text = null;
+                // The resource fetched from the project's default backfill is discarded here, so a
+                // deck is added only when the row names its own product.
+                explResource = null;
+                if (this.importer._Parser.Format.HasField(Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillProduct))
+                {
+                    text = this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillProduct) ;
+                    // A missing product cell is treated as success with no deck added, unlike a
+                    // blank one, which fails below.
+                    if (text == null)
+                    {
+                        return true;
+                    }
+                    text = text.Trim() ;
+                    if (!string.IsNullOrWhiteSpace(text))
+                    {
+                        explResource = ((Galmevo.RMLibrary.RMResourceMgr)this.importer._Project.Resources).GetResource(this.importer._Lookup.GetLookup(text)) as Galmevo.RMLibrary.ExplResource;
+                    }
+                    // An empty product cell or a name with no matching explosive resource fails
+                    // the row without adding an error message.
+                    if (explResource == null)
+                    {
+                        return false;
+                    }
+                    // Only products flagged as stemming count as inert backfill; anything else is
+                    // reported with the line number and hole ID and the row is rejected.
+                    if (!explResource.Stemming)
+                    {
+                        this.importer._Errors.Add(string.Format(Galmevo.SPCommon.Properties.StrResources.stBackfillNotInert, this.lineNum, this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ID)));
+                        return false;
+                    }
+                }
+                num = null;
+                if (this.importer._Parser.Format.HasField(Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillLength) && this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillLength) != null)
+                {
+                    // Lengths are read in the file's units and converted to internal units before
+                    // use.
+                    num=new double?( QuateLio.UnitsMgr.ConvertExternal(this.importer.LocalParse(this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillLength)), QuateLio.UnitType.Length));
+                }
+                num2 = null;
+                if (this.importer._Parser.Format.HasField(Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillHorizon) && this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillHorizon) != null)
+                {
+                    num2 = new double?(QuateLio.UnitsMgr.ConvertExternal(this.importer.LocalParse(this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillHorizon)), QuateLio.UnitType.Length));
+                }
+                // A horizon at or beyond the hole length would give a zero or negative deck, so it
+                // is ignored; an explicit length always takes precedence over the horizon.
+                if (explResource != null && (num.HasValue || (num2.HasValue && num2.Value < this.hole.Length)))
+                {
+                    // Deck index 0 puts the backfill at the toe, below any charge decks.
+                    Galmevo.CommonDesign.HoleLoadingDeck holeLoadingDeck = this.hole.ActualLoading.AddDeck(0, Galmevo.CommonDesign.HoleDeckType.Backfill);
+                    holeLoadingDeck.Explosive = explResource;
+                    // Flags mark which deck properties came from actual data rather than the
+                    // design.
+                    holeLoadingDeck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Explosive;
+                    if (num.HasValue)
+                    {
+                        holeLoadingDeck.Length = num.Value;
+                        holeLoadingDeck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Length;
+                    }
+                    else if (num2.HasValue)
+                    {
+                        // The horizon is a depth from the collar, so the deck fills from there to
+                        // the toe: hole length 12 and horizon 9 give a 3 long deck.
+                        holeLoadingDeck.Length = this.hole.Length - num2.Value;
+                        holeLoadingDeck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Length;
+                    }
+                    // The caller's horizon moves up by the deck length so later decks are placed
+                    // above this backfill.
+                    a.currentHorizon -= holeLoadingDeck.Length;
+                }
+                return true;
+            }
+    }
+        private sealed class HoleIdMatcher
+
+        {
+
+            public string holeId;
+
+            internal bool Matches(Galmevo.CommonDesign.BaseHole x)
+            {
+            // Hole IDs match ignoring case and surrounding spaces on both sides.
+            return x.HoleID.Trim().ToUpper() == this.holeId.Trim().ToUpper();
+            }
+    }
+        private sealed class TempValueMatcher
+
+        {
+
+            public string tempValue;
+
+            internal bool Matches(string x)
+            {
+            // Match is case-insensitive with no trimming, so padded values do not match.
+            return string.Equals(this.tempValue, x, System.StringComparison.OrdinalIgnoreCase) ;
+            }
+    }
+        private sealed class OtherTempValueMatcher
+
+        {
+
+            public string tempValue;
+
+            internal bool Matches(string x)
+            {
+            return string.Equals(this.tempValue, x, System.StringComparison.OrdinalIgnoreCase) ;
+            }
+    }
+    }
+}

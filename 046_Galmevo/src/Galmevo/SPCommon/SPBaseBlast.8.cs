@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Linq;
+using Cosmos.Holes;
+using Cosmos.HoleLogic.Abstractions.Models;
+using Galmevo.CommonDesign;
+using Galmevo.CommonDesign.Classes;
+using Galmevo.CommonDesign.Classes.Suggested;
+using Galmevo.CommonDesign.Exceptions;
+using Galmevo.CommonDesign.Interfaces;
+using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
+
+namespace Galmevo.SPCommon
+{
+    public abstract partial class SPBaseBlast : BaseEntityOwner, INodeOwner, IHoleOwner, IScalePrint, IResourceOwner, IHoleVisibilityOwner
+    {
+        /// <summary>
+        ///     Returns the DRX IDs of all init points against a blast hole that have designated EBS leadins.
+        /// </summary>
+        internal static IEnumerable<string> EBSDrx(BaseHole hole)
+        {
+            // Init points not flagged EBS, and those with a null or empty DRX ID, are dropped;
+            // duplicate IDs are kept. The query is lazy, so it reads hole.InitPoints when
+            // enumerated, not when this is called.
+            var drxs = hole.InitPoints.Where(y => y.EBS).Where(y => !string.IsNullOrEmpty(y.InitPt.DrxID)).Select(y => y.InitPt.DrxID);
+            return drxs;
+        }
+
+        /// <summary>
+        ///     Returns the booster IDs of all init points against a blast hole that have designated EBS leadins.
+        /// </summary>
+        internal static IEnumerable<string> EBSBoosters(BaseHole hole)
+        {
+            // Same filter as EBSDrx but on BoosterID, so a point can contribute a DRX ID without a
+            // booster ID or the reverse.
+            var drxs = hole.InitPoints.Where(y => y.EBS).Where(y => !string.IsNullOrEmpty(y.InitPt.BoosterID)).Select(y => y.InitPt.BoosterID);
+            return drxs;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SabFrag
+{
+   /// <inheritdoc />
+   public class Stemming : Deck
+   {
+   }
+}
