@@ -1,10 +1,10 @@
 namespace Galmevo.Fragmentation.Fitting.Common
 {
-    /// <summary>
-    /// No constructor sets Value, so every instance holds zero.
-    /// </summary>
     public readonly struct Percent
     {
         public double Value { get; }
+
+        public Percent(double value)
+            => Value = value;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using MathNet.Numerics.LinearAlgebra;
+using Galmevo.Fragmentation.Fitting.Common;
 
 namespace Galmevo.Fragmentation.Fitting.RosinRammler.Ols
 {
