@@ -105,10 +105,10 @@ namespace Cosmos.HoleLogic.Calculators
 
             switch (product.DensityMode)
             {
-                case DensityMode.Constant:
+                case DensityMode.Nominal:
                     return (product.Density, DensityCalculationResult.Success);
 
-                case DensityMode.UndergroundFormulae:
+                case DensityMode.Calculated:
                     var (val, res) = CalculateDensityUG(product, holeDiameter, holeAngle, deckLength);
                     // With this option on, the vertical-length check replaces the critical density
                     // result, but only when both the limit and the angle are known; otherwise the
@@ -125,7 +125,7 @@ namespace Cosmos.HoleLogic.Calculators
                     }
                     return (val, res);
 
-                case DensityMode.Table:
+                case DensityMode.CalculatedUsingTable:
                     var (density, _, tableResult) = CalculateDensityUsingTable(product, holeDiameter, holeAngle, deckLength);
                     return (density, tableResult);
 
@@ -167,7 +167,7 @@ namespace Cosmos.HoleLogic.Calculators
                 throw new ArgumentNullException(nameof(product));
 
             if (product.CalculatedDensity == null)
-                throw new ArgumentException($"{nameof(product)}.{nameof(DensityMode)} is '{DensityMode.UndergroundFormulae}', but {nameof(product)}.{nameof(product.CalculatedDensity)} is null.", nameof(product));
+                throw new ArgumentException($"{nameof(product)}.{nameof(DensityMode)} is '{DensityMode.Calculated}', but {nameof(product)}.{nameof(product.CalculatedDensity)} is null.", nameof(product));
 
             if (holeDiameter <= decimal.Zero)
                 throw new ArgumentException($"{nameof(holeDiameter)} must be greater than zero (0).", nameof(holeDiameter));
@@ -292,7 +292,7 @@ namespace Cosmos.HoleLogic.Calculators
             var table = product.CalculatedDensityTable;
             // At least two rows are needed to form an interpolation pair.
             if (table == null || table.Count < 2)
-                throw new ArgumentException($"Product {nameof(DensityMode)} is {DensityMode.Table}, but {nameof(product.CalculatedDensityTable)} is null or contains less than 2 items.");
+                throw new ArgumentException($"Product {nameof(DensityMode)} is {DensityMode.CalculatedUsingTable}, but {nameof(product.CalculatedDensityTable)} is null or contains less than 2 items.");
 
             var angle = ConvertAngleToRadians(holeAngle.GetValueOrDefault());
 

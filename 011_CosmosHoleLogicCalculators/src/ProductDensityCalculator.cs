@@ -49,13 +49,13 @@ namespace Cosmos.HoleLogic.Calculators
                 throw new ArgumentNullException(nameof(product));
             }
 
-            if (product.DensityMode == DensityMode.Dynamic && product.CalculatedDensity == null)
+            if (product.DensityMode == DensityMode.Calculated && product.CalculatedDensity == null)
             {
-                throw new ArgumentException($"{nameof(product)}.{nameof(product.DensityMode)} is '{DensityMode.Dynamic}', but {nameof(product)}.{nameof(product.CalculatedDensity)} is null.", nameof(product));
+                throw new ArgumentException($"{nameof(product)}.{nameof(product.DensityMode)} is '{DensityMode.Calculated}', but {nameof(product)}.{nameof(product.CalculatedDensity)} is null.", nameof(product));
             }
             // Static products and non-positive deck lengths skip the profile and return the stored
             // density, never flagged.
-            if (product.DensityMode == DensityMode.Static || deckLength <= 0)
+            if (product.DensityMode == DensityMode.Nominal || deckLength <= 0)
             {
                 return (product.Density, false);
             }

@@ -25,6 +25,14 @@ namespace Cosmos.HoleLogic.DesignAdjustments
         /// <summary>
         /// Regular expression
         /// </summary>
-        RegEx
+        RegEx,
+
+        NotEqualTo,
+
+        GreaterThanOrEqualTo,
+
+        LessThan,
+
+        Like
     }
 }

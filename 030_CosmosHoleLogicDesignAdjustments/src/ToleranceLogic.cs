@@ -93,7 +93,7 @@ public class ToleranceLogic : IToleranceLogic
 
     private void EvaluateOverdrillStatus(Abstractions.ProcessedHole processedHole, HoleTypeTolerances holeTypeTolerances)
     {
-        if (holeTypeTolerances is null || holeTypeTolerances.OverdrillStatus is null)
+        if (holeTypeTolerances is null || holeTypeTolerances.Overdrill is null)
             return;
 
         decimal? holeRemovedAmount = holeLengthCalculator.OverdrillLength(
@@ -103,7 +103,7 @@ public class ToleranceLogic : IToleranceLogic
             processedHole.DrillActual?.Length);
 
         if (holeRemovedAmount is null ||
-            holeRemovedAmount <= holeTypeTolerances.OverdrillStatus)
+            holeRemovedAmount <= holeTypeTolerances.Overdrill)
             return;
 
         processedHole.Tags.Add("overdrill_status");

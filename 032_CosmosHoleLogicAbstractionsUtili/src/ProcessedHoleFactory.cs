@@ -37,10 +37,10 @@ namespace Cosmos.HoleLogic.Abstractions.Utilities
                 // is left to the calculator.
                 adjustedDesignLength = holeLengthCalculator.AdjustedDesignLength(
                     designCollarZ: unprocessedHole.Design?.Collar?.Z,
-                    designDipAngle: unprocessedHole.Design?.Angle,
+                    designAngle: unprocessedHole.Design?.Angle,
                     designLength: unprocessedHole.Design?.Length,
-                    drillHoleZ: unprocessedHole.DrillActual?.Collar?.Z,
-                    drillHoleDipAngle: unprocessedHole.DrillActual?.Angle);
+                    actualCollarZ: unprocessedHole.DrillActual?.Collar?.Z,
+                    actualAngle: unprocessedHole.DrillActual?.Angle);
             }
 
             // Deep copies keep later changes to the processed hole from reaching the unprocessed

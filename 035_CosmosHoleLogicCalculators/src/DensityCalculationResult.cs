@@ -11,6 +11,7 @@ namespace Cosmos.HoleLogic.Calculators
         ExceedsCriticalDensity,
         ProductDiameterOutOfRange,
         DeckHeightOutOfDensityTable,
-        HoleDiameterBelowMinDiameter
+        HoleDiameterBelowMinDiameter,
+        ExceedsMaxVerticalChargeLength
     }
 }

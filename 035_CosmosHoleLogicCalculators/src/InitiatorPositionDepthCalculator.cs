@@ -60,7 +60,7 @@ namespace Cosmos.HoleLogic.Calculators
                     return holeSection.Length*0.5m;
                 case InitiatorPosition.Bottom:
                     return holeSection.Length*0.1m;
-                case InitiatorPosition.PrimingDepth:
+                case InitiatorPosition.Grade:
                     // A grade below the section pins the primer to its bottom, and a grade above
                     // pins it to its top.
                     if (depthToGrade > holeSection.BottomHorizon)
@@ -72,7 +72,7 @@ namespace Cosmos.HoleLogic.Calculators
                         return holeSection.Length;
                     }
                     return holeSection.BottomHorizon - depthToGrade;
-                case InitiatorPosition.Custom:
+                case InitiatorPosition.PercentageDepth:
                     // percentageDepth is a fraction down from the top, for example 0.25 on a
                     // length of 8 gives 6 up from the bottom.
                     return holeSection.Length - (holeSection.Length*percentageDepth);

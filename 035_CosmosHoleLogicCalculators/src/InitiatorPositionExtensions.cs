@@ -8,7 +8,7 @@ namespace Cosmos.HoleLogic.Calculators
         public static bool IsValid(this InitiatorPosition position)
         {
             // Rejects None and any value that the enum does not define.
-            return ((position != InitiatorPosition.None) && (Enum.IsDefined(typeof(InitiatorPosition), position)));
+            return ((position != InitiatorPosition.Unknown) && (Enum.IsDefined(typeof(InitiatorPosition), position)));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Cosmos.HoleLogic.Abstractions;
+using Cosmos.HoleLogic.Abstractions.Engine;
 
 namespace Cosmos.HoleLogic.Calculators
 {
@@ -9,7 +10,7 @@ namespace Cosmos.HoleLogic.Calculators
         /// Returns null and adds a tag when the density cannot be settled; only a static density
         /// works without a deck length.
         /// </summary>
-        public static decimal? Calculate(ProcessedHole processedHole, DeckProduct product, decimal deckHorizon, decimal? deckLength)
+        public static decimal? Calculate(ProcessedHole processedHole, DeckProduct product, decimal deckHorizon, decimal? deckLength, LogicOptions logicOptions)
         {
             var diameter = processedHole.BestAvailable.Diameter;
             var density = product.Density;
@@ -20,7 +21,7 @@ namespace Cosmos.HoleLogic.Calculators
                 return null;
             }
 
-            if (product.DensityMode == DensityMode.Static)
+            if (product.DensityMode == DensityMode.Nominal)
                 return CalculateAndRound(diameter, density, deckHorizon);
             
             if (deckLength == null)
@@ -32,7 +33,7 @@ namespace Cosmos.HoleLogic.Calculators
             // A computed density of zero counts as failure too, since Calculate throws on a
             // density of zero or less.
             var (calculatedDensity, result) = BulkProductCalculator.CalculateDensity(product, diameter,
-                processedHole.BestAvailable.Angle, deckLength.Value);
+                processedHole.BestAvailable.Angle, deckLength.Value, logicOptions);
 
             if (result != DensityCalculationResult.Success || calculatedDensity == 0)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cosmos.HoleLogic.Abstractions;
+using Cosmos.HoleLogic.Abstractions.Engine;
 using Cosmos.HoleLogic.Utilities;
 
 namespace Cosmos.HoleLogic.Calculators
@@ -13,9 +14,11 @@ namespace Cosmos.HoleLogic.Calculators
         private readonly WetSides wetSides;
         private readonly LogicProductSet logicProductSet;
         private readonly PlanSettings planSettings;
+        private readonly LogicOptions logicOptions;
 
-        public WetSidesDecksCalculator(WetSides wetSides, LogicProductSet logicProductSet, PlanSettings planSettings)
+        public WetSidesDecksCalculator(WetSides wetSides, LogicProductSet logicProductSet, PlanSettings planSettings, LogicOptions logicOptions)
         {
+            this.logicOptions = logicOptions;
             this.wetSides = wetSides;
             this.logicProductSet = logicProductSet;
             this.planSettings = planSettings;
@@ -53,7 +56,7 @@ namespace Cosmos.HoleLogic.Calculators
                     Number = consecutiveDecks.Min(x => x.Number),
                     ProductId = this.wetSides.ProductId,
                     Length = totalLength,
-                    Weight = BulkProductCalculator.CalculateDeckWeight(hole, wetSidesDeckProduct, totalLength, DefaultLoadingFactor),
+                    Weight = BulkProductCalculator.CalculateDeckWeight(hole, wetSidesDeckProduct, totalLength, DefaultLoadingFactor, logicOptions),
                     IsVariable = consecutiveDecks.Any(x => x.IsVariable)
                 };
             });
@@ -135,9 +138,9 @@ namespace Cosmos.HoleLogic.Calculators
                     targetDeck.Length -= dryDeckLength;
                     deckAboveTargetDeck = deckAbove.DeepCopy();
                     deckAboveTargetDeck.Length += dryDeckLength;
-                    deckAboveTargetDeck.Weight = BulkProductCalculator.CalculateDeckWeight(hole, deckAboveProduct, deckAboveTargetDeck.Length, DefaultLoadingFactor);
+                    deckAboveTargetDeck.Weight = BulkProductCalculator.CalculateDeckWeight(hole, deckAboveProduct, deckAboveTargetDeck.Length, DefaultLoadingFactor, logicOptions);
                 }
-                targetDeck.Weight = BulkProductCalculator.CalculateDeckWeight(hole, wetSidesDeckProduct, targetDeck.Length, DefaultLoadingFactor);
+                targetDeck.Weight = BulkProductCalculator.CalculateDeckWeight(hole, wetSidesDeckProduct, targetDeck.Length, DefaultLoadingFactor, logicOptions);
             }
             else
             {
@@ -163,12 +166,12 @@ namespace Cosmos.HoleLogic.Calculators
                         Number = targetDeck.Number,
                         ProductId = this.wetSides.ProductId,
                         Length = wetSidesDeckLength,
-                        Weight = BulkProductCalculator.CalculateDeckWeight(hole, wetSidesDeckProduct, wetSidesDeckLength, DefaultLoadingFactor),
+                        Weight = BulkProductCalculator.CalculateDeckWeight(hole, wetSidesDeckProduct, wetSidesDeckLength, DefaultLoadingFactor, logicOptions),
                     };
                         
                     targetDeck.Number++;
                     targetDeck.Length = dryDeckLength;
-                    targetDeck.Weight = BulkProductCalculator.CalculateDeckWeight(hole, targetDeckProduct, dryDeckLength, DefaultLoadingFactor);
+                    targetDeck.Weight = BulkProductCalculator.CalculateDeckWeight(hole, targetDeckProduct, dryDeckLength, DefaultLoadingFactor, logicOptions);
                 }
             }
 
@@ -180,7 +183,7 @@ namespace Cosmos.HoleLogic.Calculators
                     if (logicProductSet.GetDeckProduct(xDeepCopy.ProductId)?.IsExplosive ?? false)
                     {
                         xDeepCopy.ProductId = wetSides.ProductId;
-                        xDeepCopy.Weight = BulkProductCalculator.CalculateDeckWeight(hole, wetSidesDeckProduct, xDeepCopy.Length, DefaultLoadingFactor);
+                        xDeepCopy.Weight = BulkProductCalculator.CalculateDeckWeight(hole, wetSidesDeckProduct, xDeepCopy.Length, DefaultLoadingFactor, logicOptions);
                     }
                     return xDeepCopy;
                 }).ToList();

@@ -1,10 +1,8 @@
-using Cosmos.HoleLogic.Abstractions.Xs;
 
 namespace Cosmos.HoleLogic.Abstractions.Utilities
 {
     using System.Linq;
     using Cosmos.HoleLogic.Abstractions.Engine;
-    using Cosmos.HoleLogic.Abstractions.Xs;
     using Cosmos.HoleLogic.Calculators;
 
     /// <summary>

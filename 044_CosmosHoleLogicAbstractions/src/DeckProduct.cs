@@ -21,6 +21,11 @@ namespace Cosmos.HoleLogic.Abstractions
 
 		public decimal Density { get; set; }
 
+		/// <summary>
+		/// Longest vertical height a deck of this product may have; null when there is no limit.
+		/// </summary>
+		public decimal? MaxVerticalChargeLength { get; set; }
+
 		public CalculatedDensity CalculatedDensity { get; set; }
 
 		/// <summary>

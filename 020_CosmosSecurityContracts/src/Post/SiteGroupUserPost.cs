@@ -1,4 +1,3 @@
-using Cosmos.Security.Contracts.Session.Resource;
 
 namespace Cosmos.Security.Contracts.Post
 {

@@ -1,3 +1,4 @@
+using Position = Cosmos.Holes.Contracts.Get.Position;
 using System;
 
 namespace Cosmos.Holes.Contracts.Events

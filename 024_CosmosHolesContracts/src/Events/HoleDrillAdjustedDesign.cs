@@ -1,3 +1,4 @@
+using Position = Cosmos.Holes.Contracts.Get.Position;
 namespace Cosmos.Holes.Contracts.Events
 {
     /// <summary>

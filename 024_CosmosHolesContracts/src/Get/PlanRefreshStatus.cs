@@ -1,4 +1,3 @@
-using Cosmos.Holes.Contracts.Enum;
 
 namespace Cosmos.Holes.Contracts.Get
 {

@@ -27,6 +27,11 @@ namespace Cosmos.Contracts.Api.Swagger
             this.miningMethod = miningMethod;
         }
 
+        public MiningMethodSpecificAttribute(string miningMethod)
+            : this((MiningMethod)Enum.Parse(typeof(MiningMethod), miningMethod, true))
+        {
+        }
+
         public bool IsIncluded(MiningMethod targetMiningMethod)
         {
             // Plain equality: only the configured method includes the resource.

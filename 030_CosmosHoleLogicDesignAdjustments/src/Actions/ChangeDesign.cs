@@ -46,7 +46,7 @@ namespace Cosmos.HoleLogic.DesignAdjustments.Actions
 	public class ChangeDesignHoleAction : IHoleAction
 	{
 		public string Name => "ChangeDesign";
-		public HoleActionPrecedence Precedence => HoleActionPrecedence.DesignChanges;
+		public HoleActionPrecedence Precedence => HoleActionPrecedence.ChangeDesign;
 
 		public ChangeDesignDeck[] Decks { get; set; }
 

@@ -17,7 +17,7 @@ namespace Cosmos.HoleLogic.DesignAdjustments.Actions
     public class ChangeInitiatorDesignHoleAction : IHoleAction
     {
         public string Name => "ChangeInitiatorDesign";
-        public HoleActionPrecedence Precedence => HoleActionPrecedence.SecondToLast;
+        public HoleActionPrecedence Precedence => HoleActionPrecedence.ChangeInitiatorDesign;
 
         public ChangeDesignInitiatorRange[] Ranges { get; set; }
 
@@ -236,7 +236,7 @@ namespace Cosmos.HoleLogic.DesignAdjustments.Actions
 
                 // NotSet counts as invalid even though it is an enum member. Values cast from
                 // outside the enum are caught as well.
-                var availablePositions = ((InitiatorPosition[])Enum.GetValues(typeof(InitiatorPosition))).Where(x => x != InitiatorPosition.NotSet).ToArray();
+                var availablePositions = ((InitiatorPosition[])Enum.GetValues(typeof(InitiatorPosition))).Where(x => x != InitiatorPosition.Unknown).ToArray();
                 var invalidPositions = currentRange.Initiators.Where(x => !availablePositions.Contains(x.Position));
 
                 if (invalidPositions.Any())
@@ -581,25 +581,25 @@ namespace Cosmos.HoleLogic.DesignAdjustments.Actions
 
             // PercentageDepth is a fraction of 0–1, not 0–100; 0.5 means halfway. It must be 0 for
             // every other position.
-            if (initiator.Position == InitiatorPosition.Percentage)
+            if (initiator.Position == InitiatorPosition.PercentageDepth)
             {
                 if (initiator.PercentageDepth < 0 || initiator.PercentageDepth > 1)
                 {
                     message = $"{nameof(initiator.PercentageDepth)} " +
                               $"must be between 0 (zero) and 1 (one) inclusive " +
                               $"in initiator {initiator.Number} " +
-                              $"when {nameof(initiator.Position)} is {InitiatorPosition.Percentage}. " +
+                              $"when {nameof(initiator.Position)} is {InitiatorPosition.PercentageDepth}. " +
                               $"(Found {initiator.PercentageDepth})";
 
                     return false;
                 }
             }
 
-            if (initiator.Position != InitiatorPosition.Percentage && initiator.PercentageDepth != 0)
+            if (initiator.Position != InitiatorPosition.PercentageDepth && initiator.PercentageDepth != 0)
             {
                 message = $"{nameof(initiator.PercentageDepth)} " +
                           $"must be 0 (zero) in initiator {initiator.Number} " +
-                          $"when {nameof(initiator.Position)} is not {InitiatorPosition.Percentage}. " +
+                          $"when {nameof(initiator.Position)} is not {InitiatorPosition.PercentageDepth}. " +
                           $"(Found {initiator.PercentageDepth})";
 
                 return false;

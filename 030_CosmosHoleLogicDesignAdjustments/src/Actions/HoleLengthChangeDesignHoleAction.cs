@@ -27,7 +27,7 @@ namespace Cosmos.HoleLogic.DesignAdjustments.Actions
 
         public string Name => "HoleLengthChangeDesign";
 
-        public HoleActionPrecedence Precedence => HoleActionPrecedence.Normal;
+        public HoleActionPrecedence Precedence => HoleActionPrecedence.ChangeDesign;
         public ChangeDesignRange[] Ranges { get; set; }
         public WetSides WetSides { get; set; }
 

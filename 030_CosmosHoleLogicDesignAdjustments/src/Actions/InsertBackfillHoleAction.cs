@@ -11,7 +11,7 @@ namespace Cosmos.HoleLogic.DesignAdjustments.Actions
     {
         public string Name => "InsertBackfill";
 
-        public HoleActionPrecedence Precedence => HoleActionPrecedence.None;
+        public HoleActionPrecedence Precedence => HoleActionPrecedence.Unknown;
 
         /// <summary>
         /// Guid of backfill <see cref="DeckProduct"/>

@@ -15,7 +15,7 @@ namespace Cosmos.HoleLogic.DesignAdjustments.Actions
         /// </summary>
         public string Name { get; set; }
 
-        public HoleActionPrecedence Precedence => HoleActionPrecedence.None;
+        public HoleActionPrecedence Precedence => HoleActionPrecedence.Unknown;
 
         public InvalidHoleAction(string name)
         {

@@ -13,7 +13,7 @@ namespace Cosmos.HoleLogic.DesignAdjustments.Actions
     {
         public string Name => "TagHole";
 
-        public HoleActionPrecedence Precedence => HoleActionPrecedence.None;
+        public HoleActionPrecedence Precedence => HoleActionPrecedence.Unknown;
 
         /// <summary>
         /// Tag for the list of <see cref="DesignAdjustmentsHole.Tags"/>

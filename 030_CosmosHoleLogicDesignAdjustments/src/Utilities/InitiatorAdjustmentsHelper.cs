@@ -1,5 +1,6 @@
 using Cosmos.HoleLogic.Abstractions;
 using Cosmos.HoleLogic.Calculators;
+using Cosmos.HoleLogic.Calculators.Models;
 using Cosmos.HoleLogic.Utilities;
 using Microsoft.Extensions.Logging;
 using System;

@@ -7,5 +7,11 @@ namespace Cosmos.HoleLogic.Abstractions.Engine
         /// choose its own defaults.
         /// </summary>
         public bool CalculateAdjustedDesignLength { get; set; } = true;
+
+        /// <summary>
+        /// Underground formula densities are checked against the product's maximum vertical
+        /// charge length instead of its critical density.
+        /// </summary>
+        public bool UseMaxVerticalChargeLengthInsteadOfCriticalDensity { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using Cosmos.HoleLogic.Abstractions.Engine;
+
 namespace Cosmos.HoleLogic.Abstractions.Rules
 {
     public interface IHoleAction
@@ -12,7 +14,8 @@ namespace Cosmos.HoleLogic.Abstractions.Rules
         void Apply(
             DesignAdjustmentsHole designAdjustmentsHole,
             PlanSettings planSettings,
-            LogicProductSet logicProductSet);
+            LogicProductSet logicProductSet,
+            LogicOptions logicOptions);
 
         /// <summary>
         /// Returns IHoleAction, so callers get the interface type back and must cast to reach the
