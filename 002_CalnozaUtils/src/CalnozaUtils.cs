@@ -590,7 +590,7 @@ namespace Calnoza.Utils
       return filename;
     }
 
-    public static void BracketData(ref double ax, ref double bx, out double cx, FunctionOfX F, object dataBlock)
+    public static void BracketData(ref double ax, ref double bx, ref double cx, FunctionOfX F, object dataBlock)
     {
       const double gold = 1.618034;
 
@@ -666,7 +666,7 @@ namespace Calnoza.Utils
     }
 
 
-    public static double FunctionMin(double ax, double bx, double cx, double tol, FunctionOfX F, out double xmin, object DataBlock)
+    public static double FunctionMin(double ax, double bx, double cx, double tol, FunctionOfX F, ref double xmin, object DataBlock)
     {
       const double cgold = 0.381966;
 

@@ -2,13 +2,13 @@ using System;
 
 namespace Calnoza.Utils {
     /// <summary>
-    /// Function interface 
-    /// </summary>
-    public delegate double FunctionOfX(double x, double[] Param);
-    /// <summary>
     /// Curve fitter Class.
     /// </summary>
     public class CurveFit {
+        /// <summary>
+        /// Function interface 
+        /// </summary>
+        public delegate double FunctionOfX(double x, double[] Param);
         /// <summary>
         /// The FunctionFit Method finds the least squares fit of a function to a set of points (x,y).
         /// It uses the Levenberg-Marquardt method.
