@@ -1,0 +1,10 @@
+namespace Galmevo.Common.Units
+{
+    public enum AreaUnit
+    {
+        SquareMeters,
+        SquareMillimeters,
+        SquareFeet,
+        SquareInches
+    }
+}
