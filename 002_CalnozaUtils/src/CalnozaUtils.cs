@@ -472,8 +472,14 @@ namespace Calnoza.Utils
 
 
 
-    [DllImport("shell32.dll", SetLastError = true)]
-    internal static extern bool SHGetSpecialFolderPath(IntPtr hwndOwner, System.Text.StringBuilder lpszPath, int nFolder, bool fCreate);
+    // CSIDL values are the values of Environment.SpecialFolder, so the folder is found where
+    // shell32 is absent too.
+    internal static bool SHGetSpecialFolderPath(IntPtr hwndOwner, System.Text.StringBuilder lpszPath, int nFolder, bool fCreate)
+    {
+      lpszPath.Append(Environment.GetFolderPath((Environment.SpecialFolder)nFolder,
+        fCreate ? Environment.SpecialFolderOption.Create : Environment.SpecialFolderOption.None));
+      return lpszPath.Length > 0;
+    }
 
     public static string ApplicationDataFolderPath(int folderIndex, string company, string product, string version)
     {

@@ -778,11 +778,16 @@ namespace Calnoza.Utils.IO
 		const int CSIDL_COMMON_APPDATA = 0x0023;
 
 		/// <summary>
-		/// Specialized Win32 API for getting protected system directories.
+		/// Gets a protected system directory by its CSIDL value (Environment.SpecialFolder carries
+		/// the same values), so that it also runs where shell32 is absent.
 		/// </summary>
-		[DllImport("shell32.dll", SetLastError = true)]
-		internal static extern bool SHGetSpecialFolderPath([In] IntPtr hwndOwner,
-			[Out] StringBuilder lpszPath, [In] int nFolder, [In] bool fCreate);
+		internal static bool SHGetSpecialFolderPath(IntPtr hwndOwner,
+			StringBuilder lpszPath, int nFolder, bool fCreate)
+		{
+			lpszPath.Append(Environment.GetFolderPath((Environment.SpecialFolder)nFolder,
+				fCreate ? Environment.SpecialFolderOption.Create : Environment.SpecialFolderOption.None));
+			return lpszPath.Length > 0;
+		}
 		#endregion
 	}
 }

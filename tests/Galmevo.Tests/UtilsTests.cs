@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Text;
+using Calnoza.Utils;
+using Calnoza.Utils.IO;
+using Galmevo.Common.IO.INI;
+using Galmevo.Common.Units;
+using Galmevo.Services.OIDs;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    public class UtilsTests
+    {
+        private class Item : OIDContainer
+        {
+            public Item(string name) { OID = new OID(name); }
+        }
+
+        [Fact]
+        public void ObjectWrittenWithXmlExtendedWriterIsReadBack()
+        {
+            var date = new HolidayDate(new DateTime(2024, 12, 25), "Christmas");
+            var stream = new MemoryStream();
+            var writer = new XmlExtendedWriter(stream, Encoding.UTF8) { XmlRootName = "Holidays" };
+            writer.BeginDoc();
+            writer.WriteValue("Day", date);
+            writer.EndDoc();
+            writer.Flush();
+
+            stream.Position = 0;
+            var reader = new XmlExtendedReader(stream);
+            reader.AddDefaultClasses(typeof(HolidayDate).Assembly);
+            reader.XmlRootName = "Holidays";
+            reader.BeginDoc();
+            var read = (HolidayDate)reader.ReadObjectValue("Day");
+            reader.EndDoc();
+
+            Assert.Equal(new DateTime(2024, 12, 25), read.Date);
+            Assert.Equal("Christmas", read.Description);
+        }
+
+        [Fact]
+        public void PreferencesAreStoredAndReadBack()
+        {
+            string app = "UtilsTests" + Guid.NewGuid().ToString("N");
+            var mgr = new XmlUserPreferenceMgr("GalmevoTests", app, "");
+            mgr.InternalRootNode["User"].AddNew("Grid").SetValue("Spacing", 2.5);
+            mgr.InternalUpdateStore();
+
+            try
+            {
+                var again = new XmlUserPreferenceMgr("GalmevoTests", app, "");
+                again.InternalReadStore();
+                Assert.Equal(2.5, again.InternalRootNode["User"]["Grid"].asDouble("Spacing"));
+            }
+            finally
+            {
+                string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GalmevoTests", app);
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void IniFileIsParsedIntoSectionsAndTypedSettings()
+        {
+            var ini = IniFile.FromString("; comment\r\n[Blast]\r\nHoles = 42\r\nEBS=true\r\n\r\n[Site]\r\nName=North Pit\r\n");
+
+            Assert.Equal(2, ini.Sections.Count);
+            Assert.Equal(42, ini["Blast"].GetSetting("Holes", 0));
+            Assert.True(ini["Blast"].GetSetting("EBS", false));
+            Assert.Equal(7, ini["Blast"].GetSetting("Missing", 7));
+            Assert.Equal("North Pit", ini.GetSection("Site")["Name"]);
+            Assert.Throws<IniFileException>(() => IniFile.FromString("Key=Value"));
+        }
+
+        [Fact]
+        public void LengthAndMassConvertThroughSiUnits()
+        {
+            Assert.Equal(1.5, Length.ToSiUnit(LengthUnit.Millimeters, 1500.0), 12);
+            Assert.Equal(3.048, Length.ToSiUnit(LengthUnit.Feet, 10.0), 12);
+            Assert.Equal(2.54m, Length.ToSiUnit(LengthUnit.Inches, 100m));
+            Assert.Equal(1000.0, Length.FromSiUnit(LengthUnit.Millimeters, 1.0), 9);
+            Assert.Equal(4.5359237, Mass.ToSiUnit(MassUnit.Pounds, 10.0), 12);
+            Assert.Equal(10.0, Mass.FromSiUnit(MassUnit.Pounds, 4.5359237), 12);
+        }
+
+        [Fact]
+        public void OidIncrementsItsLastPartAndComparesByParts()
+        {
+            Assert.Equal("A10", new OID("A9").Increment().Name);
+            Assert.Equal("ROW1B", new OID("ROW1A").Increment().Name);
+            Assert.True(new OIDComparer<Item>().Compare(new Item("A9"), new Item("A10")) < 0);
+            Assert.True(new OID("9").CompareTo(new OID("10")) < 0);
+            var oid = new OID("B1");
+            Assert.Equal(oid, (OID)oid.Clone());
+            Assert.NotEqual(oid, new OID("B1"));
+        }
+    }
+}
