@@ -3,7 +3,7 @@ using System;
 namespace Galmevo.Common.IO
 {
     /// <summary>
-    /// Thrown when a file was written in a version newer than its reader supports.
+    /// Thrown when a file is of a version this program cannot read.
     /// </summary>
     public class UnsupportedFileVersionException : Exception
     {
