@@ -1,0 +1,53 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+using System.Drawing;
+
+namespace DevExpress.Utils
+{
+  /// <summary>Colours and font of a control; Changed tells the owner to apply them.</summary>
+  public class AppearanceObject
+  {
+    private Color _BackColor = Color.Empty;
+    private Color _ForeColor = Color.Empty;
+    private Font _Font;
+
+    public event EventHandler Changed;
+
+    public AppearanceOptions Options { get; } = new AppearanceOptions();
+
+    public Color BackColor
+    {
+      get { return _BackColor; }
+      set { _BackColor = value; Options.UseBackColor = !value.IsEmpty; OnChanged(); }
+    }
+
+    public Color BackColor2 { get; set; } = Color.Empty;
+
+    public Color BorderColor { get; set; } = Color.Empty;
+
+    public Color ForeColor
+    {
+      get { return _ForeColor; }
+      set { _ForeColor = value; Options.UseForeColor = !value.IsEmpty; OnChanged(); }
+    }
+
+    public Font Font
+    {
+      get { return _Font; }
+      set { _Font = value; Options.UseFont = value != null; OnChanged(); }
+    }
+
+    protected void OnChanged()
+    {
+      Changed?.Invoke(this, EventArgs.Empty);
+    }
+
+    /// <summary>Puts the colours and font in use on a Windows Forms control.</summary>
+    public void ApplyTo(System.Windows.Forms.Control control)
+    {
+      control.ForeColor = _ForeColor;
+      if (Options.UseBackColor) control.BackColor = _BackColor;
+      if (_Font != null) control.Font = _Font;
+    }
+  }
+}

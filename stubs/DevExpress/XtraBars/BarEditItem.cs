@@ -1,0 +1,38 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraBars
+{
+  /// <summary>An editor on a bar: shows EditValue in a text box and takes what the user types.</summary>
+  public class BarEditItem : BarItem
+  {
+    private object _EditValue;
+
+    public event EventHandler EditValueChanged;
+
+    public RepositoryItem Edit { get; set; }
+
+    public object EditValue
+    {
+      get { return _EditValue; }
+      set
+      {
+        if( Equals( _EditValue, value ) ) return;
+        _EditValue = value;
+        foreach( ToolStripItem t in Shown )
+          if( t is ToolStripTextBox box ) box.Text = Convert.ToString( value );
+        EditValueChanged?.Invoke( this, EventArgs.Empty );
+      }
+    }
+
+    protected override ToolStripItem CreateToolStripItem( BarItemLink link, bool inMenu )
+    {
+      ToolStripTextBox box = new ToolStripTextBox();
+      box.Text = Convert.ToString( _EditValue );
+      box.Leave += ( s, e ) => EditValue = box.Text;
+      return box;
+    }
+  }
+}

@@ -1,0 +1,14 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+namespace DevExpress.XtraBars
+{
+  /// <summary>One place (bar, menu or sub menu) where a bar item is shown.</summary>
+  public class BarItemLink
+  {
+    public BarItemLink( BarItem item )
+    {
+      Item = item;
+    }
+
+    public BarItem Item { get; }
+  }
+}

@@ -1,0 +1,26 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+using System.Collections.Generic;
+
+namespace DevExpress.XtraBars
+{
+  /// <summary>The links of a bar, popup menu or sub item; Changed tells the owner to rebuild what it shows.</summary>
+  public class BarItemLinkCollection : List<BarItemLink>
+  {
+    public event EventHandler Changed;
+
+    public new BarItemLink Add( BarItem item )
+    {
+      BarItemLink link = new BarItemLink( item );
+      base.Add( link );
+      Changed?.Invoke( this, EventArgs.Empty );
+      return link;
+    }
+
+    public new void Clear()
+    {
+      base.Clear();
+      Changed?.Invoke( this, EventArgs.Empty );
+    }
+  }
+}

@@ -1,0 +1,28 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System.Collections.Generic;
+
+namespace DevExpress.XtraBars
+{
+  /// <summary>The bars of a BarManager.</summary>
+  public class Bars : List<Bar>
+  {
+    private readonly BarManager _Manager;
+
+    public Bars( BarManager manager )
+    {
+      _Manager = manager;
+    }
+
+    public new void Add( Bar bar )
+    {
+      base.Add( bar );
+      bar.Manager = _Manager;
+      bar.Attach();
+    }
+
+    public new void AddRange( IEnumerable<Bar> bars )
+    {
+      foreach( Bar bar in bars ) Add( bar );
+    }
+  }
+}

@@ -1,0 +1,106 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+  /// <summary>
+  /// An editor: holds its EditValue and shows it on an inner Windows Forms control that fills it.
+  /// Subclasses make the inner control (CreateInner), show a value on it (ShowValue) and call
+  /// SetValueFromInner when the user changes it.
+  /// </summary>
+  public class BaseEdit : Control, ISupportInitialize
+  {
+    private RepositoryItem _Properties;
+    private object _EditValue;
+    private int _Showing;
+    private Control _Inner;
+
+    public event EventHandler EditValueChanged;
+
+    public BaseEdit()
+    {
+      _Inner = CreateInner();
+      if( _Inner != null )
+      {
+        _Inner.Dock = DockStyle.Fill;
+        Controls.Add( _Inner );
+      }
+    }
+
+    /// <summary>The name under which the editor is registered.</summary>
+    public virtual string EditorTypeName { get { return GetType().Name; } }
+
+    public RepositoryItem Properties
+    {
+      get
+      {
+        if( _Properties == null )
+        {
+          _Properties = CreateRepositoryItem();
+          _Properties.OwnerEdit = this;
+          _Properties.PropertiesChanged += ( s, e ) => ApplyProperties();
+          ApplyProperties();
+        }
+        return _Properties;
+      }
+    }
+
+    public virtual object EditValue
+    {
+      get { return _EditValue; }
+      set
+      {
+        if( Equals( _EditValue, value ) ) return;
+        _EditValue = value;
+        ShowInner();
+        OnEditValueChanged();
+      }
+    }
+
+    protected Control Inner { get { return _Inner; } }
+
+    protected virtual Control CreateInner() { return null; }
+
+    protected virtual RepositoryItem CreateRepositoryItem() { return new RepositoryItem(); }
+
+    /// <summary>Shows the value on the inner control.</summary>
+    protected virtual void ShowValue( object value ) { }
+
+    /// <summary>Shows the settings on the inner control.</summary>
+    protected virtual void OnPropertiesChanged() { ShowValue( _EditValue ); }
+
+    protected virtual void OnEditValueChanged()
+    {
+      EditValueChanged?.Invoke( this, EventArgs.Empty );
+    }
+
+    /// <summary>Takes a value the user entered in the inner control.</summary>
+    protected void SetValueFromInner( object value )
+    {
+      if( _Showing > 0 ) return;
+      if( Equals( _EditValue, value ) ) return;
+      _EditValue = value;
+      OnEditValueChanged();
+    }
+
+    private void ShowInner()
+    {
+      _Showing++;
+      try { ShowValue( _EditValue ); }
+      finally { _Showing--; }
+    }
+
+    private void ApplyProperties()
+    {
+      _Showing++;
+      try { OnPropertiesChanged(); }
+      finally { _Showing--; }
+    }
+
+    public virtual void BeginInit() { }
+    public virtual void EndInit() { }
+  }
+}

@@ -1,0 +1,54 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+  /// <summary>A check box; EditValue and Checked are its state, Properties.Caption its text.</summary>
+  public class CheckEdit : BaseEdit
+  {
+    public event EventHandler CheckedChanged;
+
+    public CheckEdit()
+    {
+      EditValue = false;
+    }
+
+    private CheckBox Box { get { return (CheckBox)Inner; } }
+
+    public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
+
+    public bool Checked
+    {
+      get { return EditValue is bool && (bool)EditValue; }
+      set { EditValue = value; }
+    }
+
+    protected override Control CreateInner()
+    {
+      CheckBox box = new CheckBox();
+      box.CheckedChanged += ( s, e ) => SetValueFromInner( box.Checked );
+      return box;
+    }
+
+    protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemCheckEdit(); }
+
+    protected override void ShowValue( object value )
+    {
+      Box.Checked = value is bool && (bool)value;
+    }
+
+    protected override void OnPropertiesChanged()
+    {
+      Box.Text = Properties.Caption;
+      base.OnPropertiesChanged();
+    }
+
+    protected override void OnEditValueChanged()
+    {
+      base.OnEditValueChanged();
+      CheckedChanged?.Invoke( this, EventArgs.Empty );
+    }
+  }
+}

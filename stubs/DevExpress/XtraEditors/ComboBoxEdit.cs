@@ -1,0 +1,50 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+  /// <summary>A combo box on a ComboBox: Properties.Items are the choices, EditValue the chosen item.</summary>
+  public class ComboBoxEdit : BaseEdit
+  {
+    private ComboBox Combo { get { return (ComboBox)Inner; } }
+
+    public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)base.Properties; } }
+
+    public int SelectedIndex
+    {
+      get { return Properties.Items.IndexOf( EditValue ); }
+      set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value] : null; }
+    }
+
+    public object SelectedItem
+    {
+      get { return SelectedIndex >= 0 ? EditValue : null; }
+      set { EditValue = value; }
+    }
+
+    protected override Control CreateInner()
+    {
+      ComboBox combo = new ComboBox();
+      combo.SelectedIndexChanged += ( s, e ) => SetValueFromInner( combo.SelectedItem );
+      combo.TextUpdate += ( s, e ) => SetValueFromInner( combo.Text );
+      return combo;
+    }
+
+    protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemComboBox(); }
+
+    protected override void ShowValue( object value )
+    {
+      int index = Properties.Items.IndexOf( value );
+      Combo.SelectedIndex = index < Combo.Items.Count ? index : -1;
+      if( index < 0 ) Combo.Text = value == null ? "" : value.ToString();
+    }
+
+    protected override void OnPropertiesChanged()
+    {
+      Combo.Items.Clear();
+      foreach( object item in Properties.Items ) Combo.Items.Add( item );
+      base.OnPropertiesChanged();
+    }
+  }
+}

@@ -1,0 +1,50 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+  /// <summary>A group of radio buttons, one a Properties.Items entry; EditValue is the chosen item's Value.</summary>
+  public class RadioGroup : BaseEdit
+  {
+    public new RepositoryItemRadioGroup Properties { get { return (RepositoryItemRadioGroup)base.Properties; } }
+
+    public int SelectedIndex
+    {
+      get { return Properties.Items.GetItemIndexByValue( EditValue ); }
+      set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+    }
+
+    protected override Control CreateInner()
+    {
+      FlowLayoutPanel panel = new FlowLayoutPanel();
+      panel.FlowDirection = FlowDirection.TopDown;
+      return panel;
+    }
+
+    protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemRadioGroup(); }
+
+    protected override void ShowValue( object value )
+    {
+      int index = Properties.Items.GetItemIndexByValue( value );
+      for( int i = 0; i < Inner.Controls.Count; i++ )
+        ( (RadioButton)Inner.Controls[i] ).Checked = i == index;
+    }
+
+    protected override void OnPropertiesChanged()
+    {
+      Inner.Controls.Clear();
+      foreach( RadioGroupItem item in Properties.Items )
+      {
+        RadioButton button = new RadioButton();
+        button.Text = item.Description;
+        button.AutoSize = true;
+        RadioGroupItem chosen = item;
+        button.CheckedChanged += ( s, e ) => { if( button.Checked ) SetValueFromInner( chosen.Value ); };
+        Inner.Controls.Add( button );
+      }
+      base.OnPropertiesChanged();
+    }
+  }
+}

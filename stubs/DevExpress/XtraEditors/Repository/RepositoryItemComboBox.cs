@@ -1,0 +1,19 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors.Repository
+{
+  /// <summary>Settings of a ComboBoxEdit: the items to choose from.</summary>
+  public class RepositoryItemComboBox : RepositoryItemTextEdit
+  {
+    private readonly ComboBoxItemCollection _Items;
+
+    public RepositoryItemComboBox()
+    {
+      _Items = new ComboBoxItemCollection();
+      _Items.CollectionChanged += ( s, e ) => OnPropertiesChanged();
+    }
+
+    public ComboBoxItemCollection Items { get { return _Items; } }
+  }
+}

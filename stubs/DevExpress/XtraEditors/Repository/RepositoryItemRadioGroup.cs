@@ -1,0 +1,19 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors.Repository
+{
+  /// <summary>Settings of a RadioGroup: its choices.</summary>
+  public class RepositoryItemRadioGroup : RepositoryItem
+  {
+    private readonly RadioGroupItemCollection _Items;
+
+    public RepositoryItemRadioGroup()
+    {
+      _Items = new RadioGroupItemCollection();
+      _Items.CollectionChanged += ( s, e ) => OnPropertiesChanged();
+    }
+
+    public RadioGroupItemCollection Items { get { return _Items; } }
+  }
+}

@@ -1,0 +1,65 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace DevExpress.XtraGrid
+{
+  /// <summary>A grid on a DataGridView: shows the rows of DataSource the way its MainView says.</summary>
+  public class GridControl : Control, ISupportInitialize
+  {
+    public const int InvalidRowHandle = -2147483648;
+
+    private readonly DataGridView _Grid;
+    private BaseView _MainView;
+    private object _DataSource;
+
+    public GridControl()
+    {
+      _Grid = new DataGridView();
+      _Grid.Dock = DockStyle.Fill;
+      _Grid.ReadOnly = true;
+      _Grid.AllowUserToAddRows = false;
+      _Grid.AllowUserToDeleteRows = false;
+      _Grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+      _Grid.MultiSelect = false;
+      Controls.Add( _Grid );
+    }
+
+    public BaseView MainView
+    {
+      get { return _MainView; }
+      set
+      {
+        _MainView = value;
+        if( value != null )
+        {
+          value.GridControl = this;
+          value.Bind();
+        }
+      }
+    }
+
+    public object DataSource
+    {
+      get { return _DataSource; }
+      set
+      {
+        _DataSource = value;
+        _MainView?.Bind();
+      }
+    }
+
+    internal DataGridView Grid { get { return _Grid; } }
+
+    /// <summary>The rows of DataSource (a list, a DataTable, a DataSet's first table, a BindingSource).</summary>
+    internal IList Rows
+    {
+      get { return _DataSource == null ? null : ListBindingHelper.GetList( _DataSource ) as IList; }
+    }
+
+    public void BeginInit() { }
+    public void EndInit() { }
+  }
+}

@@ -1,0 +1,38 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraTab
+{
+  /// <summary>A tab control of XtraTabPages; SelectedPageChanged tells which page is now shown.</summary>
+  public class XtraTabControl : TabControl, ISupportInitialize
+  {
+    private XtraTabPage _Shown;
+
+    public event TabPageChangedEventHandler SelectedPageChanged;
+
+    public XtraTabPage SelectedTabPage
+    {
+      get { return SelectedTab as XtraTabPage; }
+      set { SelectedTab = value; }
+    }
+
+    public int SelectedTabPageIndex
+    {
+      get { return SelectedIndex; }
+      set { SelectedIndex = value; }
+    }
+
+    protected override void OnSelectedIndexChanged( EventArgs e )
+    {
+      base.OnSelectedIndexChanged( e );
+      XtraTabPage prev = _Shown;
+      _Shown = SelectedTabPage;
+      SelectedPageChanged?.Invoke( this, new TabPageChangedEventArgs( prev, _Shown ) );
+    }
+
+    public void BeginInit() { }
+    public void EndInit() { }
+  }
+}
