@@ -498,27 +498,6 @@ namespace Galmevo.EVLibrary
         }
         #endregion PublicMethods
         #region Private Attributes
-        private enum ViewType
-        {
-	        Skew = 0,
-	        SkewPlan,
-	        Elev,
-	        Plan,
-			YAxisPlus,
-			XAxisPlus,
-	        YAxisMinus,
-	        XAxisMinus
-        }
-
-        private enum TunnelsViewType
-        {
-            Skew = 0,
-            Plan,
-            ZAxisMinus,
-            XAxisMinus,
-            ZAxisPlus,
-            Top
-        }
         #endregion Private Attributes
 
         #region Printing Routines

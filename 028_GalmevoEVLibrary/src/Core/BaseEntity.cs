@@ -1,0 +1,264 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Text;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+using Calnoza.Utils.IO;
+using QuateLio;
+using QuateLio.UndoManager;
+
+namespace Galmevo.EVLibrary
+{
+    /// <summary>
+    /// Anything drawn in a model: it lives on one layer of its owner, can be selected, moved by its
+    /// grips, edited, undone, printed and written to XML.
+    /// </summary>
+    public abstract class BaseEntity : IUndoDataObject, IXmlSerializable, ICloneable
+    {
+        protected ILayer _Layer;
+        protected IEntityOwner _Owner;
+        private int _LayerID = -1;
+        private bool _DisplayInvalid = true;
+
+        public ILayer Layer
+        {
+            get { return _Layer; }
+            set
+            {
+                _Layer = value;
+                if (value != null) _LayerID = value.ID;
+            }
+        }
+
+        public IEntityOwner Owner
+        {
+            get { return _Owner; }
+            set { _Owner = value; }
+        }
+
+        /// <summary>The group entity this entity was put in, if any.</summary>
+        public BaseEntity Group { get; set; }
+
+        public bool Immobile { get; set; }
+        public bool UnSelectable { get; set; }
+        public bool MovedFlag { get; set; }
+        public bool DeletedFlag { get; set; }
+        public bool DisplayInvalid => _DisplayInvalid;
+
+        public string ClassName => GetType().Name;
+
+        /// <summary>True while the owner holds this entity in its selection.</summary>
+        public bool Selected
+        {
+            get { return _Owner != null && _Owner.IsSelected(this); }
+            set
+            {
+                if (_Owner == null) return;
+                if (value) _Owner.Select(this, false, false);
+                else _Owner.Deselect(this, false);
+            }
+        }
+
+        public virtual IEnumerable<BaseEntity> SubEntities
+        {
+            get { yield break; }
+        }
+
+        public IList Collection => null;
+
+        public bool IsVisible() => _Layer == null || _Layer.Visible;
+
+        public virtual bool CanGroup() => true;
+
+        /// <summary>Puts this entity on its layer, so the layer's views draw it.</summary>
+        public void AddToLayer()
+        {
+            _Layer?.Add(this);
+            DeletedFlag = false;
+        }
+
+        /// <summary>Takes the entity off its layer and out of the owner; undoable unless silent.</summary>
+        public virtual void Delete(bool provUndo)
+        {
+            if (provUndo && _Owner != null) _Owner.UndoManager.MarkForDeleteUndo(this);
+            _Layer?.Delete(this);
+            DeletedFlag = true;
+            _Owner?.RemoveEntity(this, !provUndo);
+            InvalidateCalculations();
+        }
+
+        public void InvalidateDisplay()
+        {
+            _DisplayInvalid = true;
+        }
+
+        public void ValidateDisplay()
+        {
+            _DisplayInvalid = false;
+        }
+
+        public void InvalidateCalculations()
+        {
+            _Owner?.Invalidate(SPInvalidationSet.INVLD_ADDDELETE);
+        }
+
+        /// <summary>The colour to draw with: black for black-and-white output, else the layer's.</summary>
+        public virtual Color GetColor(bool blackAndWhite, bool useLayerColor)
+        {
+            if (blackAndWhite) return Color.Black;
+            return _Layer != null ? _Layer.LayerColor : Color.Black;
+        }
+
+        #region Geometry
+
+        public abstract T3DVector GetOrigin();
+
+        public virtual IEnumerable<T3DVector> Grips()
+        {
+            yield return GetOrigin();
+        }
+
+        public virtual int GripCount() => 1;
+
+        public virtual T3DVector GetGrip(int grip) => GetOrigin();
+
+        public virtual IEnumerable<T3DVector> GetExtentPoints() => Grips();
+
+        public virtual void GetExtents(T3DRectPrism extents)
+        {
+            foreach (T3DVector p in GetExtentPoints()) extents.Include(p);
+        }
+
+        public virtual IEnumerable<Classes.SimpleLineSegment> GetLineSegments()
+        {
+            yield break;
+        }
+
+        public virtual bool CheckForViewCulling(IEditView editor) => false;
+
+        /// <summary>Records the entity for undo before a move; subclasses shift their points.</summary>
+        public virtual void Move(T3DVector offset, int grip)
+        {
+            _Owner?.UndoManager.MarkForEditUndo(this);
+        }
+
+        public virtual void TransformMove(T3DTransform aMoveTrans, double scale, double angle, T3DTransform rotate, bool provUndo)
+        {
+            if (provUndo) _Owner?.UndoManager.MarkForEditUndo(this);
+        }
+
+        public virtual void AfterMove()
+        {
+            MovedFlag = true;
+            InvalidateDisplay();
+            InvalidateCalculations();
+        }
+
+        #endregion
+
+        #region Display, text and printing
+
+        public abstract IViewObject GetViewObject(IDataView viewer);
+
+        public virtual string GetStatusString() => GetType().Name;
+
+        public virtual void AddInformation(List<string> info, int grip)
+        {
+            if (_Layer != null) info.Add(_Layer.Name);
+        }
+
+        public virtual string CopyText() => GetStatusString();
+
+        public virtual bool Edit(ToolManager manager, List<BaseEntity> group, IViewObject editViewObj, int grip) => false;
+
+        public virtual void PrintRender(Graphics gr, Rectangle rect, IScalePrintViewport viewport, float screenPrint)
+        {
+        }
+
+        public virtual bool WriteDXF(StringBuilder sb, int bestColor) => false;
+
+        /// <summary>Drawing order among entities: lower ranks are drawn first.</summary>
+        protected virtual int GetRank() => 0;
+
+        public int Rank => GetRank();
+
+        #endregion
+
+        #region Undo
+
+        public virtual void AssignData(object anObj)
+        {
+            AssignData(anObj, AssignDataType.Clone);
+        }
+
+        public virtual void AssignData(object anObj, AssignDataType assignType)
+        {
+            if (anObj is BaseEntity other)
+            {
+                Layer = other.Layer;
+                _Owner = other._Owner;
+                Immobile = other.Immobile;
+                UnSelectable = other.UnSelectable;
+                Group = other.Group;
+            }
+            InvalidateDisplay();
+        }
+
+        public abstract object Clone();
+
+        public virtual int UndoSize() => 1;
+
+        public void Link()
+        {
+            AddToLayer();
+        }
+
+        public void Unlink()
+        {
+            _Layer?.Delete(this);
+        }
+
+        public void MarkEdit()
+        {
+            _Owner?.UndoManager.MarkForEditUndo(this);
+        }
+
+        public void Invalidate(UndoOperation.UndoOperationType utype)
+        {
+            InvalidateDisplay();
+            InvalidateCalculations();
+        }
+
+        #endregion
+
+        #region XML
+
+        public XmlSchema GetSchema() => null;
+
+        /// <summary>Reads the layer number; the entity is put on that layer when its owner is set.</summary>
+        public virtual void ReadXml(XmlReader reader)
+        {
+            if (reader is XmlExtendedReader xr)
+            {
+                _LayerID = xr.ReadInt("Layer", -1);
+                Immobile = xr.ReadBool("Immobile", false);
+            }
+        }
+
+        public virtual void WriteXml(XmlWriter writer)
+        {
+            if (writer is XmlExtendedWriter xw)
+            {
+                xw.WriteValue("Layer", _Layer != null ? _Layer.ID : _LayerID);
+                xw.WriteValue("Immobile", Immobile);
+            }
+        }
+
+        public int LayerID => _LayerID;
+
+        #endregion
+    }
+}

@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace Galmevo.EVLibrary
+{
+    /// <summary>
+    /// A layer holding entities in the order they were added, with the colour and line, point and
+    /// fill styles its entities are drawn with.
+    /// </summary>
+    public class BaseLayer : ILayer
+    {
+        public enum LayerLineStyle { Solid, Dashed, Dotted, DotDash, Invisible, Custom }
+        public enum LayerPointStyle { None, Cross, Dot, Square, Triangle, Circle }
+        public enum LayerBrushStyle { None, Solid }
+
+        private readonly List<BaseEntity> _Entities = new List<BaseEntity>();
+
+        public BaseLayer(int id, string name)
+        {
+            ID = id;
+            Name = name;
+        }
+
+        public BaseLayer(int id, string name, Color color, LayerLineStyle lineStyle, LayerPointStyle pointStyle,
+            LayerBrushStyle brushStyle, bool inFillPolys, bool showText) : this(id, name)
+        {
+            LayerColor = color;
+            LineStyle = lineStyle;
+            PointStyle = pointStyle;
+            BrushStyle = brushStyle;
+            InFillPolygons = inFillPolys;
+            ShowLabels = showText;
+        }
+
+        public int ID { get; }
+        public string Name { get; set; }
+        public ILayerGroup Group { get; set; }
+        public Color LayerColor { get; set; } = Color.Black;
+        public LayerLineStyle LineStyle { get; set; } = LayerLineStyle.Solid;
+        public LayerPointStyle PointStyle { get; set; } = LayerPointStyle.Cross;
+        public LayerBrushStyle BrushStyle { get; set; } = LayerBrushStyle.None;
+        public float LineWeight { get; set; } = 1.0f;
+        public bool InFillPolygons { get; set; }
+        public bool ShowLabels { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool Locked { get; set; }
+        public bool Frozen { get; set; }
+        public IInvalidationSet Mask { get; set; }
+
+        public int Count => _Entities.Count;
+
+        public void Add(BaseEntity entity)
+        {
+            if (!_Entities.Contains(entity)) _Entities.Add(entity);
+        }
+
+        public bool Contains(BaseEntity entity) => _Entities.Contains(entity);
+
+        public void Delete(BaseEntity entity)
+        {
+            _Entities.Remove(entity);
+        }
+
+        public IEnumerable<BaseEntity> Entities() => _Entities;
+
+        /// <summary>Marks the layer's entities for redrawing when the mask touches this layer.</summary>
+        public void Invalidate(IInvalidationSet mask)
+        {
+            if (Mask == null || Mask.IsInvalid(mask))
+            {
+                foreach (BaseEntity entity in _Entities) entity.InvalidateDisplay();
+            }
+        }
+
+        public override string ToString() => Name;
+    }
+}

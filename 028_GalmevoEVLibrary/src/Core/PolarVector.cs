@@ -1,0 +1,120 @@
+using System;
+
+namespace Galmevo.EVLibrary
+{
+    /// <summary>
+    /// A ray from a start point: unit direction (a, b, c) and a length. Bearing is measured from +Y
+    /// towards +X and the vertical angle from +Z, as T3DVector.HorzAngle and VertAngle do.
+    /// </summary>
+    public class PolarVector : ICloneable
+    {
+        public T3DVector StartPt = new T3DVector();
+        public double a;
+        public double b;
+        public double c;
+        public double Length;
+
+        public PolarVector()
+        {
+        }
+
+        public PolarVector(PolarVector other)
+        {
+            StartPt = new T3DVector(other.StartPt);
+            a = other.a; b = other.b; c = other.c;
+            Length = other.Length;
+        }
+
+        public PolarVector(T3DVector start, T3DVector end)
+        {
+            AssignStart(start);
+            AssignEnd(end);
+        }
+
+        public PolarVector(double bearing, double vertAngle, double length)
+        {
+            AssignFromAngles(bearing, vertAngle, length);
+        }
+
+        public PolarVector(T3DVector start, double bearing, double vertAngle, double length)
+        {
+            AssignStart(start);
+            AssignFromAngles(bearing, vertAngle, length);
+        }
+
+        public double Magnitude => Length;
+
+        public T3DVector EndPoint => GetEndPoint();
+
+        public void AssignStart(T3DVector start)
+        {
+            StartPt = new T3DVector(start);
+        }
+
+        /// <summary>Points the vector at the end point, keeping the start.</summary>
+        public void AssignEnd(T3DVector end)
+        {
+            double dx = end.X - StartPt.X, dy = end.Y - StartPt.Y, dz = end.Z - StartPt.Z;
+            Length = Math.Sqrt(dx * dx + dy * dy + dz * dz);
+            if (Length > 0)
+            {
+                a = dx / Length; b = dy / Length; c = dz / Length;
+            }
+            else
+            {
+                a = b = c = 0;
+            }
+        }
+
+        public void AssignFromAngles(double bearing, double vertAngle, double length)
+        {
+            a = Math.Sin(vertAngle) * Math.Sin(bearing);
+            b = Math.Sin(vertAngle) * Math.Cos(bearing);
+            c = Math.Cos(vertAngle);
+            Length = length;
+        }
+
+        /// <summary>Sets the start point and the direction and length from a displacement.</summary>
+        public void AssignValues(T3DVector start, T3DVector direction)
+        {
+            AssignStart(start);
+            AssignEnd(start + direction);
+        }
+
+        public double HorzAngle()
+        {
+            return Math.Atan2(a, b);
+        }
+
+        public double VertAngle()
+        {
+            return Math.Atan2(Math.Sqrt(a * a + b * b), c);
+        }
+
+        public T3DVector GetPointAtDist(double dist)
+        {
+            return new T3DVector(StartPt.X + a * dist, StartPt.Y + b * dist, StartPt.Z + c * dist);
+        }
+
+        public T3DVector GetEndPoint()
+        {
+            return GetPointAtDist(Length);
+        }
+
+        public void GetEndPoint(T3DVector result)
+        {
+            result.AssignValues(GetPointAtDist(Length));
+        }
+
+        /// <summary>The displacement from start to end.</summary>
+        public T3DVector ToVector()
+        {
+            return new T3DVector(a * Length, b * Length, c * Length);
+        }
+
+        public object Clone()
+        {
+            return new PolarVector(this);
+        }
+    }
+}

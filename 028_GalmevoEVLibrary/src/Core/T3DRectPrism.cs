@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+
+namespace Galmevo.EVLibrary
+{
+    /// <summary>An axis-aligned box that grows to include points; empty until the first one.</summary>
+    public class T3DRectPrism
+    {
+        public double MinX, MinY, MinZ, MaxX, MaxY, MaxZ;
+        private bool _Empty = true;
+
+        public T3DRectPrism()
+        {
+        }
+
+        public T3DRectPrism(IEnumerable<T3DVector> points)
+        {
+            foreach (T3DVector p in points) Include(p);
+        }
+
+        public bool IsEmpty => _Empty;
+
+        public T3DVector MinPt => new T3DVector(MinX, MinY, MinZ);
+        public T3DVector MaxPt => new T3DVector(MaxX, MaxY, MaxZ);
+        public T3DVector Centre => new T3DVector((MinX + MaxX) / 2, (MinY + MaxY) / 2, (MinZ + MaxZ) / 2);
+
+        public double Width => MaxX - MinX;
+        public double Height => MaxY - MinY;
+        public double Depth => MaxZ - MinZ;
+
+        public void Clear()
+        {
+            _Empty = true;
+            MinX = MinY = MinZ = MaxX = MaxY = MaxZ = 0;
+        }
+
+        public void Include(double x, double y, double z)
+        {
+            if (_Empty)
+            {
+                MinX = MaxX = x; MinY = MaxY = y; MinZ = MaxZ = z;
+                _Empty = false;
+                return;
+            }
+            if (x < MinX) MinX = x; if (x > MaxX) MaxX = x;
+            if (y < MinY) MinY = y; if (y > MaxY) MaxY = y;
+            if (z < MinZ) MinZ = z; if (z > MaxZ) MaxZ = z;
+        }
+
+        public void Include(T3DVector p)
+        {
+            if (p != null) Include(p.X, p.Y, p.Z);
+        }
+
+        public void Include(T3DRectPrism other)
+        {
+            if (other == null || other.IsEmpty) return;
+            Include(other.MinX, other.MinY, other.MinZ);
+            Include(other.MaxX, other.MaxY, other.MaxZ);
+        }
+
+        public void Include(ICoordinateList list)
+        {
+            foreach (T3DVector p in list.CoordsList) Include(p);
+        }
+
+        public bool Contains(T3DVector p)
+        {
+            return !_Empty && p.X >= MinX && p.X <= MaxX && p.Y >= MinY && p.Y <= MaxY && p.Z >= MinZ && p.Z <= MaxZ;
+        }
+    }
+}
