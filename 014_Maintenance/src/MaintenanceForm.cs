@@ -21,6 +21,10 @@ namespace Maintenance
         private static string SAVE_PATH_UPDATER = "Galmevo\\Updater";
         private static string UPDATER_LOG_FILE = "Calnoza\\UpdateAndRestart\\UpdateAndRestart00.log";
 
+        // The machine's text and folder viewers: Notepad and Explorer on Windows, the desktop's opener elsewhere
+        private static string TEXT_VIEWER = Environment.OSVersion.Platform == PlatformID.Win32NT ? "Notepad" : "xdg-open";
+        private static string FOLDER_VIEWER = Environment.OSVersion.Platform == PlatformID.Win32NT ? "explorer" : "xdg-open";
+
         private string[] _Args;
 
         [DllImport("shell32.dll", EntryPoint = "SHGetSpecialFolderPath", SetLastError = true)]
@@ -140,9 +144,9 @@ namespace Maintenance
             {
                 Process file = new Process();
                 file.EnableRaisingEvents = false;
-                file.StartInfo.FileName = "Notepad";
-                file.StartInfo.Arguments = dir;
-                file.Start();
+                file.StartInfo.FileName = TEXT_VIEWER;
+                file.StartInfo.Arguments = "\"" + dir.Replace('\\', Path.DirectorySeparatorChar) + "\"";
+                StartViewer(file);
             }
 
             // Session.log
@@ -151,9 +155,9 @@ namespace Maintenance
             {
                 Process file = new Process();
                 file.EnableRaisingEvents = false;
-                file.StartInfo.FileName = "Notepad";
-                file.StartInfo.Arguments = dir;
-                file.Start();
+                file.StartInfo.FileName = TEXT_VIEWER;
+                file.StartInfo.Arguments = "\"" + dir.Replace('\\', Path.DirectorySeparatorChar) + "\"";
+                StartViewer(file);
             }
 
             // Session.prev.log
@@ -162,9 +166,9 @@ namespace Maintenance
             {
                 Process file = new Process();
                 file.EnableRaisingEvents = false;
-                file.StartInfo.FileName = "Notepad";
-                file.StartInfo.Arguments = dir;
-                file.Start();
+                file.StartInfo.FileName = TEXT_VIEWER;
+                file.StartInfo.Arguments = "\"" + dir.Replace('\\', Path.DirectorySeparatorChar) + "\"";
+                StartViewer(file);
             }
         }
 
@@ -175,9 +179,9 @@ namespace Maintenance
             {
                 Process file = new Process();
                 file.EnableRaisingEvents = false;
-                file.StartInfo.FileName = "Notepad";
-                file.StartInfo.Arguments = dir;
-                file.Start();
+                file.StartInfo.FileName = TEXT_VIEWER;
+                file.StartInfo.Arguments = "\"" + dir.Replace('\\', Path.DirectorySeparatorChar) + "\"";
+                StartViewer(file);
             }
         }
 
@@ -246,7 +250,17 @@ namespace Maintenance
             SecurityIdentifier refSid = new SecurityIdentifier(WellKnownSidType.AuthenticatedUserSid, null);
             NTAccount account = refSid.Translate(typeof(NTAccount)) as NTAccount;
             string nameSID = account.ToString();
-            bool set = CheckForFullControl(dir, nameSID);
+            bool set;
+            try
+            {
+                set = CheckForFullControl(dir, nameSID);
+            }
+            catch (PlatformNotSupportedException ex)
+            {
+                // Folder rights (ACLs) exist only on Windows; elsewhere the runtime can neither read nor set them
+                MessageBox.Show("Folder rights of '" + dir + "' cannot be set on this machine: " + ex.Message, "Maintenance", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             if (set)
                 return;
 
@@ -268,10 +282,30 @@ namespace Maintenance
             Directory.SetAccessControl(dir, newFileSecurity);
         }
 
+        private static void StartViewer(Process viewer)
+        {
+            try
+            {
+                viewer.Start();
+            }
+            catch (System.ComponentModel.Win32Exception ex)
+            {
+                MessageBox.Show("Cannot open " + viewer.StartInfo.Arguments + ": no viewer '" + viewer.StartInfo.FileName + "' on this machine (" + ex.Message + ")", "Maintenance", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
         private static string GetSpecialFolder(int csidl)
         {
             StringBuilder path = new StringBuilder(255);
-            SHGetSpecialFolderPath(IntPtr.Zero, path, csidl, true);
+            try
+            {
+                SHGetSpecialFolderPath(IntPtr.Zero, path, csidl, true);
+            }
+            catch (DllNotFoundException)
+            {
+                // No shell32 outside Windows: the framework knows the same folders (CSIDL values are SpecialFolder values)
+                return Environment.GetFolderPath((Environment.SpecialFolder)csidl, Environment.SpecialFolderOption.Create);
+            }
             return path.ToString();
         }
 
@@ -451,13 +485,13 @@ namespace Maintenance
         private void btnFindMachineSettings_Click(object sender, EventArgs e)
         {
             string folder = GetSpecialFolder(CSIDL_COMMON_APPDATA) + GetCompanyAppFolders(_Args[0]);
-            Process.Start(folder);
+            StartViewer(new Process { StartInfo = { FileName = FOLDER_VIEWER, Arguments = "\"" + folder.Replace('\\', Path.DirectorySeparatorChar) + "\"" } });
         }
 
         private void btnFindUserSettings_Click(object sender, EventArgs e)
         {
             string folder = GetSpecialFolder(CSIDL_LOCAL_APPDATA) + GetCompanyAppFolders(_Args[0]);
-            Process.Start(folder);
+            StartViewer(new Process { StartInfo = { FileName = FOLDER_VIEWER, Arguments = "\"" + folder.Replace('\\', Path.DirectorySeparatorChar) + "\"" } });
         }
 
         private void btnUserSettings_Click(object sender, EventArgs e)
@@ -470,9 +504,9 @@ namespace Maintenance
                 MessageBox.Show(file, "Contents copied to clipboard", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 Process fileL = new Process();
                 fileL.EnableRaisingEvents = false;
-                fileL.StartInfo.FileName = "Notepad";
-                fileL.StartInfo.Arguments = file;
-                fileL.Start();
+                fileL.StartInfo.FileName = TEXT_VIEWER;
+                fileL.StartInfo.Arguments = "\"" + file.Replace('\\', Path.DirectorySeparatorChar) + "\"";
+                StartViewer(fileL);
             }
             else
                 MessageBox.Show(file, "Maintenance - File not found", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -488,9 +522,9 @@ namespace Maintenance
                 MessageBox.Show(file, "Contents copied to clipboard", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 Process fileL = new Process();
                 fileL.EnableRaisingEvents = false;
-                fileL.StartInfo.FileName = "Notepad";
-                fileL.StartInfo.Arguments = file;
-                fileL.Start();
+                fileL.StartInfo.FileName = TEXT_VIEWER;
+                fileL.StartInfo.Arguments = "\"" + file.Replace('\\', Path.DirectorySeparatorChar) + "\"";
+                StartViewer(fileL);
             }
             else
                 MessageBox.Show(file, "Maintenance - File not found", MessageBoxButtons.OK, MessageBoxIcon.Error);
