@@ -63,8 +63,8 @@ namespace Galmevo.ShotPlus
             AppUtils.UserDocFolderFormat = "{0}";
 
 
-            AppUtils.CompileConfiguration compile = AppUtils.CompileConfiguration.Release_Prod;
-            AppUtils.TestConfiguration test = AppUtils.TestConfiguration.FullCosmos;
+            AppUtils.CompileConfiguration compile = AppUtils.CompileConfiguration.Release;
+            AppUtils.TestConfiguration test = AppUtils.TestConfiguration.Production;
 
             AppUtils.Start(args, ApplicationName, compile, test, true);
             AppUtils.LogSession("AppUtils start complete");
@@ -117,7 +117,7 @@ namespace Galmevo.ShotPlus
 
 
             // Setup for license check - could be Beta but never BlastIQ
-            SPFeatures.Variant = SPFeatures.SPVariant.ShotPlus;
+            SPFeatures.Variant = SPFeatures.SPVariant.Shotplus;
 
             //Register Icons to XtraMessageBox
             XtraMessageBox.Icons[MessageBoxIcon.Hand] = Resources.BlastIQ_Error;
@@ -195,8 +195,8 @@ namespace Galmevo.ShotPlus
                 AppUtils.SplashStatus = StrResources.stCheckProxySettings;
                 // The proxy check is not awaited, and the empty continuation discards its result.
                 // " Proxy checked" is logged as soon as the check has started.
-                WebServiceConnector
-                    .CheckProxy(Cosmos.Authentication.CosmosConfiguration.AuthorityUri().AbsoluteUri)
+                Task.Run(() => WebServiceConnector
+                    .CheckProxy())
                     .ContinueWith(t => { });
                 AppUtils.LogSession(" Proxy checked");
             }
@@ -262,7 +262,7 @@ namespace Galmevo.ShotPlus
             if (Debugger.IsAttached)
             {
                 // When debugging, force full version - do not use beta 
-                SPFeatures.Variant = SPFeatures.SPVariant.BlastIQ;
+                SPFeatures.Variant = SPFeatures.SPVariant.ShotplusGalmevo;
                 Cosmos.Authentication.CosmosConfiguration.SetEnvironmentFromSettings();
             }
 
@@ -276,7 +276,7 @@ namespace Galmevo.ShotPlus
             AnalyticsService.Instance.Properties["Environment"] = ApplicationInfo.GetEnvironment();
 
             // If this is SHOTPlus then remove external reporting features
-            if (SPFeatures.Variant == SPFeatures.SPVariant.ShotPlus)
+            if (SPFeatures.Variant == SPFeatures.SPVariant.Shotplus)
             {
                 // Remove external reporting features
                 AppSettingsMgr.DeRegisterModule(Galmevo.SPReporting.Reporting.Instance);

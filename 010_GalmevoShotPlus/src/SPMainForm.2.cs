@@ -409,7 +409,7 @@ namespace Galmevo.ShotPlus
 
 			// The premium variant gets monitor points even when the vibration model feature is
 			// off.
-			if (QuateLio.SPFeatures.VibrationModel || QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5PremV24)
+			if (QuateLio.SPFeatures.VibrationModel || QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem)
 			{
 				_ToolManager.AddTool(new SPMonitorPointTool(mnuMonitorPtTool));
 			}
@@ -443,7 +443,7 @@ namespace Galmevo.ShotPlus
 
 			if (QuateLio.SPFeatures.Variant ==
 				QuateLio.SPFeatures.SPVariant.IKONBlaster
-				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5PremV24
+				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem
 				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5ProV24)
 			{
 				// The field is kept as well as the registration, so other code can reach this
@@ -480,12 +480,12 @@ namespace Galmevo.ShotPlus
 
 		private bool VersionIsPrem()
 		{
-			return QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5PremV24;
+			return QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem;
 		}
 
 		private bool VersionIsProOrPrem()
 		{
-			return QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5ProV24 || QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5PremV24;
+			return QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5ProV24 || QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem;
 		}
 
 		#endregion

@@ -4,13 +4,17 @@ using System.Diagnostics;
 
 namespace QuateLio
 {
-    public class SPFeatures
+    public partial class SPFeatures
     {
 		public enum SPVariant
 		{
 			Shotplus,
 			ShotplusPrem, // SP5 equiv
-			ShotplusGalmevo
+			ShotplusGalmevo,
+			Professional,
+			TPremier,
+			TProfessional,
+			T
 		}
 
         private SPFeatures()
@@ -276,7 +280,7 @@ namespace QuateLio
 		{
 			// Both branches give the same IDs, so the build configuration does not change the
 			// result. An enum value outside the three names throws in either branch.
-			if( Calnoza.WinForms.AppUtils.AppTestConfiguration != Calnoza.WinForms.AppUtils.TestConfiguration.Release)
+			if( Calnoza.WinForms.AppUtils.AppTestConfiguration != Calnoza.WinForms.AppUtils.TestConfiguration.Production)
 			{
 				switch(Variant)
 				{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Calnoza.Utils.Helpers;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using QuateLio;

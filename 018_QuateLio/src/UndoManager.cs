@@ -317,7 +317,7 @@ namespace QuateLio
 			if (_DefaultTransaction == null)
 			{
 				BeginTransaction(StrResources.stAddItem);
-				if (AppUtils.AppTestConfiguration != AppUtils.TestConfiguration.Test)
+				if (AppUtils.AppTestConfiguration != AppUtils.TestConfiguration.Alpha)
 					MessageBox.Show("Warning: Call to Mark object for undo while not in undo transaction. Please report the warning");
 			}
 
@@ -333,7 +333,7 @@ namespace QuateLio
 			if (_DefaultTransaction == null)
 			{
 				BeginTransaction(StrResources.stDeleteItem);
-				if (AppUtils.AppTestConfiguration != AppUtils.TestConfiguration.Test)
+				if (AppUtils.AppTestConfiguration != AppUtils.TestConfiguration.Alpha)
 					MessageBox.Show("Warning: Call to Mark object for delete while not in undo transaction. Please report the warning");
 			}
 
@@ -349,7 +349,7 @@ namespace QuateLio
 			if (_DefaultTransaction == null)
 			{
 				BeginTransaction(StrResources.stEditItem);
-				if (AppUtils.AppTestConfiguration != AppUtils.TestConfiguration.Test)
+				if (AppUtils.AppTestConfiguration != AppUtils.TestConfiguration.Alpha)
 					MessageBox.Show("Warning: Call to Mark object for edit while not in undo transaction. Please report the warning");
 			}
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using Calnoza.Utils.Logging;
 using QuateLio;
 
 namespace QuateLio

@@ -7,7 +7,6 @@ using CommDlgOpen = System.Windows.Forms.OpenFileDialog;
 using CommDlgSave = System.Windows.Forms.SaveFileDialog;
 using QuateLio.Forms;
 using QuateLio.Properties;
-using QuateLio.Xml.AnfoReader;
 
 namespace QuateLio
 {

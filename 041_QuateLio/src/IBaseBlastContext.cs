@@ -1,4 +1,5 @@
 using System;
+using Galmevo.RMLibrary;
 
 namespace QuateLio
 {

@@ -273,7 +273,7 @@ namespace QuateLio
         public static void CheckProxy()
         {
             // Only auto-proxy mode is tested and possibly switched to the fallback.
-            if (InternetConnection.Instance.ProxyCredentials.ProxyAccessType != ProxyCredentialType.AutoProxy)
+            if (InternetConnection.Instance.ProxyCredentials.ProxyAccessType != ProxyCredentialType.AutoRemoteProxy)
                 return;
 
             AppUtils.LogSession("Checking proxy in auto proxy mode - attempt connect");

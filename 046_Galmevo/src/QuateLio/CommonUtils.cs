@@ -3,8 +3,6 @@ namespace QuateLio
 {
     using System.Text;
 
-    using Galmevo.Resources;
-    using Galmevo.SHOTLibrary;
 
     /// <summary>
     /// Common utilities
@@ -26,7 +24,7 @@ namespace QuateLio
             var builder = new StringBuilder();
             switch (SPFeatures.Variant)
             {
-                case SPFeatures.SPVariant.Premier:
+                case SPFeatures.SPVariant.ShotplusPrem:
                     builder.Append("SHOTPlus Premier");
                     break;
                 case SPFeatures.SPVariant.Professional:

@@ -216,16 +216,16 @@ namespace Galmevo.SPCommon.Cosmos
             // get the LE variant then get the extra licences
             if (cosLicence.LicenseDetails.ApplicationCode == SP6_ORI)
             {
-                SPFeatures.Variant = SPFeatures.SPVariant.LE;
+                SPFeatures.Variant = SPFeatures.SPVariant.ShotplusGalmevo;
             }
             else
                 if (cosLicence.LicenseDetails.ApplicationCode == SP6_PRM)
             {
-                SPFeatures.Variant = SPFeatures.SPVariant.PRM;
+                SPFeatures.Variant = SPFeatures.SPVariant.ShotplusPrem;
             }
             else
             {
-                SPFeatures.Variant = SPFeatures.SPVariant.STD;
+                SPFeatures.Variant = SPFeatures.SPVariant.Shotplus;
             }
 
             if (oldSpVariant != SPFeatures.Variant)

@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Xml;
+
+namespace QuateLio
+{
+    /// <summary>
+    /// Shared helpers of the QuateLio classes: file dialog filters, token reading and the standard
+    /// Result/Reason reply of the maker's web services.
+    /// </summary>
+    public static class Utilities
+    {
+        /// <summary>
+        /// Preference node that general QuateLio settings live under.
+        /// </summary>
+        public const string PREF_NODENAME = "General";
+
+        /// <summary>
+        /// Builds a file dialog filter from description and pattern pairs, e.g.
+        /// ("Data files", "*.DAT", "Text files", "*.TXT") gives "Data files (*.DAT)|*.DAT|Text files (*.TXT)|*.TXT".
+        /// </summary>
+        public static string BuildFilter(params string[] descriptionAndPattern)
+        {
+            var filter = new StringBuilder();
+            for (int i = 0; i + 1 < descriptionAndPattern.Length; i += 2)
+            {
+                if (filter.Length > 0)
+                    filter.Append('|');
+                filter.Append(descriptionAndPattern[i]).Append(" (").Append(descriptionAndPattern[i + 1]).Append(")|").Append(descriptionAndPattern[i + 1]);
+            }
+            return filter.ToString();
+        }
+
+        /// <summary>
+        /// One description over all the patterns given, followed by an "All files" entry.
+        /// </summary>
+        public static string BuildFilterAllFiles(string description, params string[] patterns)
+        {
+            string joined = string.Join(";", patterns);
+            return description + " (" + joined + ")|" + joined + "|All files (*.*)|*.*";
+        }
+
+        /// <summary>
+        /// Returns the text before the first separator and removes it, with the separator, from
+        /// str. Without a separator the whole rest is returned and str becomes empty.
+        /// </summary>
+        public static string GetToken(ref string str, char separator)
+        {
+            int index = str.IndexOf(separator);
+            string token;
+            if (index < 0)
+            {
+                token = str;
+                str = "";
+            }
+            else
+            {
+                token = str.Substring(0, index);
+                str = str.Substring(index + 1);
+            }
+            return token.Trim();
+        }
+
+        /// <summary>
+        /// Deletes a file if it exists; a failure to delete is ignored.
+        /// </summary>
+        public static void SafeDeleteFile(string fileName)
+        {
+            try
+            {
+                if (File.Exists(fileName))
+                    File.Delete(fileName);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Drops the characters XML 1.0 does not allow, so a service reply can be loaded.
+        /// </summary>
+        public static string MakeXMLCompliant(string xmlIn)
+        {
+            if (xmlIn == null)
+                return null;
+            var result = new StringBuilder(xmlIn.Length);
+            foreach (char c in xmlIn)
+            {
+                if (XmlConvert.IsXmlChar(c) || char.IsSurrogate(c))
+                    result.Append(c);
+            }
+            return result.ToString();
+        }
+
+        public static XmlElement CreateXMLDocument(string xmlIn)
+        {
+            XmlDocument xmlUnwrap = new XmlDocument();
+            xmlUnwrap.XmlResolver = null;
+            xmlUnwrap.LoadXml(xmlIn);
+            return xmlUnwrap.DocumentElement;
+        }
+
+        /// <summary>
+        /// Reads the Result code and Reason text of a service reply. False when either is missing.
+        /// </summary>
+        public static bool GetStandardResponseCodes(XmlElement root, out int result, out string reason)
+        {
+            result = 1;
+            reason = "";
+
+            XmlNode node = root.GetElementsByTagName("Result")[0];
+            if (node == null)
+                return false;
+            result = Convert.ToInt32(node.ChildNodes[0].Value);
+
+            node = root.GetElementsByTagName("Reason")[0];
+            if (node == null)
+                return false;
+            reason = node.ChildNodes.Count == 0 ? "" : node.ChildNodes[0].Value;
+            return true;
+        }
+    }
+}
