@@ -155,7 +155,7 @@ namespace QuateLio
 			{
 				// Rolls back the changes recorded so far and restores the state captured at begin.
 				// This is skipped when nothing was marked.
-				object PrevState = _DefaultTransaction.Perform(this, false);
+				UndoOwnerState PrevState = _DefaultTransaction.Perform(this, false);
 				_Owner.SetSystemState(PrevState);
 
 				if (_Owner != null)
@@ -194,7 +194,7 @@ namespace QuateLio
 				// write into _DefaultRedo during the undo.
 				_DefaultRedo = new UndoTransaction(Undo.Description, _Owner.GetSystemState(), Undo);
 
-				object PrevState = Undo.Perform(this, true);
+				UndoOwnerState PrevState = Undo.Perform(this, true);
 					_Owner.SetSystemState(PrevState);
 
 				_Redos.Insert(0, _DefaultRedo);
@@ -226,7 +226,7 @@ namespace QuateLio
 			{
 				UndoTransaction Redo = _Redos[0];
 					_Redos.RemoveAt(0);
-				object PrevState = Redo.Perform(this, false);
+				UndoOwnerState PrevState = Redo.Perform(this, false);
 
 				_Owner.SetSystemState(PrevState);
 

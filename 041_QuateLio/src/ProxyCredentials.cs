@@ -10,7 +10,7 @@ using System.Net;
 
 namespace QuateLio
 {
-    public class ProxyCredentials
+    public partial class ProxyCredentials
     {
         private ProxyCredentialType2 _ProxyCredentialType2 = ProxyCredentialType2.NoCredentials;
         private ProxyCredentialType _ProxyCredentialType;

@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 
-using QuateLio = QuateLio.Utilities;
 using Calnoza.Utils;
 using Calnoza.WinForms;
 
@@ -57,10 +56,10 @@ namespace QuateLio
                 string response = WebServiceConnector.WebService.TestResourceConnection(Environment.MachineName, Environment.UserName, out strTimeStamp);
                 strResult = "Version: " + strTimeStamp + "\r\n";
 
-                XmlElement DataDoc = QuateLio.CreateXMLDocument(QuateLio.MakeXMLCompliant(response));
+                XmlElement DataDoc = Utilities.CreateXMLDocument(Utilities.MakeXMLCompliant(response));
 
                 // Get response codes from Xml
-                if (!QuateLio.GetStandardResponseCodes(DataDoc, out int intResponse, out string strResponse))
+                if (!Utilities.GetStandardResponseCodes(DataDoc, out int intResponse, out string strResponse))
                     throw new Exception("Web service response poorly formed");
 
                 if (intResponse == 0) // No failures.
@@ -154,10 +153,10 @@ namespace QuateLio
                     string tempStr = GetWebServiceResponse(BuildDataRequest());
 
                     // Create and parse of the response
-                    XmlElement DataDoc = QuateLio.CreateXMLDocument(tempStr);
+                    XmlElement DataDoc = Utilities.CreateXMLDocument(tempStr);
 
                     // Get response codes from Xml
-                    if (!QuateLio.GetStandardResponseCodes(DataDoc, out int intResponse, out string strResponse))
+                    if (!Utilities.GetStandardResponseCodes(DataDoc, out int intResponse, out string strResponse))
                         throw new Exception("Web service response poorly formed");
                     if (intResponse != 0)
                         throw new Exception("Failed with reason: " + strResponse);
@@ -236,10 +235,10 @@ namespace QuateLio
             string tempStr = GetWebServiceResponse(BuildDataRequest());
 
             // Create and parse of the response
-            XmlElement DataDoc = QuateLio.CreateXMLDocument(tempStr);
+            XmlElement DataDoc = Utilities.CreateXMLDocument(tempStr);
 
             // Get response codes from Xml
-            if (!QuateLio.GetStandardResponseCodes(DataDoc, out var intResponse, out var strResponse))
+            if (!Utilities.GetStandardResponseCodes(DataDoc, out var intResponse, out var strResponse))
                 throw new Exception("Web service response poorly formed");
             if (intResponse != 0)
                 throw new Exception("Failed with reason: " + strResponse);
@@ -374,10 +373,10 @@ namespace QuateLio
                 string Response = WebServiceConnector.WebService.RequestDataManagerFlags(Environment.MachineName, Environment.UserName);
 
                 // Create and parse of the response
-                XmlElement ResponseDoc = QuateLio.CreateXMLDocument(Response);
+                XmlElement ResponseDoc = Utilities.CreateXMLDocument(Response);
 
                 // Get response codes from Xml
-                if (!QuateLio.GetStandardResponseCodes(ResponseDoc, out var intResponse, out var strResponse))
+                if (!Utilities.GetStandardResponseCodes(ResponseDoc, out var intResponse, out var strResponse))
                     throw new Exception("Web service response poorly formed");
                 if (intResponse != 0)
                     throw new Exception("Failed with reason: " + strResponse);

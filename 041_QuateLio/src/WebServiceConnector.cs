@@ -11,7 +11,6 @@ using QuateLio.Forms;
 using QuateLio.Properties;
 using QuateLio.WebServices;
 using QuateLio.GalmevoServices;
-using QuateLio = QuateLio.Utilities;
 
 namespace QuateLio
 {
@@ -227,10 +226,10 @@ namespace QuateLio
                     {
                         var response = WebService.TestResourceConnection(Environment.MachineName, Environment.UserName,
                             out _);
-                        var DataDoc = QuateLio.CreateXMLDocument(QuateLio.MakeXMLCompliant(response));
+                        var DataDoc = Utilities.CreateXMLDocument(Utilities.MakeXMLCompliant(response));
 
                         // Get response codes from Xml
-                        if (QuateLio.GetStandardResponseCodes(DataDoc, out var intResponse,
+                        if (Utilities.GetStandardResponseCodes(DataDoc, out var intResponse,
                                 out var strResponse))
                         {
                             return intResponse == 0
