@@ -17,7 +17,7 @@ using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.ViewModels;
 using QuateLio;
-using QuateLio.UndoOperation;
+using static QuateLio.UndoOperation;
 using SHOTPlus.Shared.Simulation;
 using SPT_NCVIB_Data.Parameters;
 using System;

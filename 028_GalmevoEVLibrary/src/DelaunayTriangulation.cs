@@ -11,7 +11,7 @@ using Calnoza.Utils;
 using Calnoza.Utils.IO;
 
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using QuateLio.MathUtil;
 using QuateLio.Geometry;
 

@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using OpenTK.Graphics.OpenGL;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.EVLibrary
 {

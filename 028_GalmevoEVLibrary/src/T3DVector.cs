@@ -5,7 +5,7 @@ using System.Xml;
 using Calnoza.Utils.IO;
 using Calnoza.Utils;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 
 namespace Galmevo.EVLibrary

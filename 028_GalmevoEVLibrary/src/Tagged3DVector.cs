@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Xml;
 using Calnoza.Utils.IO;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.EVLibrary
 {

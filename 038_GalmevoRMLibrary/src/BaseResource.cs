@@ -8,8 +8,8 @@ namespace Galmevo.RMLibrary
     using System.Windows.Forms;
     using System.Collections;
     using QuateLio;
-    using QuateLio.UndoManager;
-    using QuateLio.UndoOperation;
+    using static QuateLio.UndoManager;
+    using static QuateLio.UndoOperation;
     using System.Xml.Schema;
     using System.Xml.Serialization;
 

@@ -3,7 +3,7 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 using Calnoza.Utils.IO;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.RMLibrary.Forms;
 using Galmevo.RMLibrary.Properties;
 using QuateLio;

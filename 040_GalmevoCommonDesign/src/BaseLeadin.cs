@@ -5,7 +5,7 @@ using System.Xml;
 using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.CommonDesign
 {

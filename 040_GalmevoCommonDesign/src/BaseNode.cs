@@ -8,7 +8,7 @@ using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.CommonDesign
 {

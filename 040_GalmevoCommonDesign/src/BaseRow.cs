@@ -5,7 +5,7 @@ using Galmevo.EVLibrary.Classes;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Utils;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Calnoza.Utils.IO;
 
 namespace Galmevo.CommonDesign

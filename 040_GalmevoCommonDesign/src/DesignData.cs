@@ -8,7 +8,7 @@ using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using Galmevo.RMLibrary;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.CommonDesign
 {

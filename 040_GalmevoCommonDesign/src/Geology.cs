@@ -8,8 +8,8 @@ using System.Xml.Serialization;
 using System.Xml;
 using System.Xml.Schema;
 using Calnoza.Utils;
-using QuateLio.UndoOperation;
-using QuateLio.UndoManager;
+using static QuateLio.UndoOperation;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.CommonDesign
 {

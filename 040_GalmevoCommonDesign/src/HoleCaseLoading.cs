@@ -7,8 +7,8 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using Calnoza.Utils;
 using Calnoza.WinForms;
-using QuateLio.UndoOperation;
-using QuateLio.UndoManager;
+using static QuateLio.UndoOperation;
+using static QuateLio.UndoManager;
 
 
 namespace Galmevo.CommonDesign

@@ -7,7 +7,7 @@ using System.Xml;
 using System.Collections;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 using Galmevo.CommonDesign;
 

@@ -4,7 +4,7 @@ using System.Xml.Schema;
 using System.Xml;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.CommonDesign
 {

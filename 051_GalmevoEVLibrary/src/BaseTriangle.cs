@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Xml.Schema;
 using Calnoza.Utils.IO;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System.Xml.Serialization;
 using System.IO;
 using QuateLio;

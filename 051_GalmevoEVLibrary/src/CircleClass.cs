@@ -9,7 +9,7 @@ using System.Text;
 
 using OpenTK.Graphics.OpenGL;
 
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 using Galmevo.WinForms.Controls;
 using Galmevo.WinForms.OpenGL;

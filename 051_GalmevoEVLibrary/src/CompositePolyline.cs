@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Text;
 
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 using QuateLio;
 using Calnoza.WinForms;

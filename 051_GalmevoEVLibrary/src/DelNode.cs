@@ -1,6 +1,6 @@
 using System;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.EVLibrary
 {

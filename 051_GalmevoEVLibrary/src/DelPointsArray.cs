@@ -6,7 +6,7 @@ using System.Xml;
 using System.Xml.Schema;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System.Xml.Serialization;
 
 namespace Galmevo.EVLibrary

@@ -8,7 +8,7 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Drawing;
 using Galmevo.RMLibrary.Classes;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.RMLibrary
 {

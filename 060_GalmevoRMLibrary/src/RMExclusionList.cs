@@ -1,5 +1,5 @@
 using Calnoza.Utils.IO;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 using Galmevo.EVLibrary;
 using Galmevo.CommonDesign;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.SPTunnels.Entities;
 using Calnoza.Utils.IO;
 using System.Linq;

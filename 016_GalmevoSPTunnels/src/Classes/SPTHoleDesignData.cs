@@ -4,7 +4,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Collections;
 
-using QuateLio.UndoOperation;
+using static QuateLio.UndoOperation;
 using Calnoza.Utils.IO;
 
 using QuateLio;

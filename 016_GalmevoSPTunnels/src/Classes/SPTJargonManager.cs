@@ -5,7 +5,7 @@ using Calnoza.Utils.IO;
 using Calnoza.Utils;
 using Calnoza.WinForms;
 using DevExpress.XtraEditors;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.Properties;
 

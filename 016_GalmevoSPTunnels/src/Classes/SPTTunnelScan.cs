@@ -11,7 +11,7 @@ using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.SPTunnels.Entities;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.CommonDesign;
 using Galmevo.SPReporting.Classes;
 using QuateLio;

@@ -1,6 +1,6 @@
 using Calnoza.Utils.IO;
 using Calnoza.Utils;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System;
 using System.Collections.Generic;
 using System.Xml.Schema;

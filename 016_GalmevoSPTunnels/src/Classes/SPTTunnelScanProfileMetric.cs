@@ -1,6 +1,6 @@
 using System;
 using Calnoza.Utils.IO;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Xml;

@@ -12,7 +12,7 @@ using Galmevo.EVLibrary.Classes;
 using Galmevo.SPTunnels.Properties;
 using Galmevo.SPTunnels.Printing;
 using Galmevo.SPTunnels.ViewObjects;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.SPTunnels.Entities
 {

@@ -23,7 +23,7 @@ using Galmevo.SPTunnels.Properties;
 using Galmevo.SPTunnels.Tools;
 using Galmevo.SPTunnels.ViewObjects;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using SPTunnels.Classes;
 
 namespace Galmevo.SPTunnels.Entities

@@ -5,7 +5,7 @@ using System.Xml;
 using Calnoza.Utils.IO;
 
 using Galmevo.EVLibrary;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.SPTunnels.ViewObjects;
 using Galmevo.SPTunnels.Printing;
 using Galmevo.SPTunnels.Entities;

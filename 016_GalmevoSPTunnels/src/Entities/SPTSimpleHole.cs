@@ -8,7 +8,7 @@ using Galmevo.EVLibrary;
 using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.Properties;
 using Galmevo.SPTunnels.ViewObjects;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 
 namespace Galmevo.SPTunnels.Entities;

@@ -6,7 +6,7 @@ using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using Galmevo.EVLibrary;
 using Galmevo.SPTunnels.Forms;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.SPTunnels.Entities;
 

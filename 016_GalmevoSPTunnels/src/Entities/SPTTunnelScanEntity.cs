@@ -7,7 +7,7 @@ using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
 using Galmevo.SPTunnels.Classes;
 using Galmevo.SPTunnels.ViewObjects;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.SPTunnels.Entities;
 

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using QuateLio;
 using Galmevo.EVLibrary;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using QuateLio;
 using Galmevo.SPTunnels.Properties;
 using Galmevo.SPTunnels.Classes;

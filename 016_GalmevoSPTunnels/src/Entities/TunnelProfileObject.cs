@@ -5,7 +5,7 @@ using QuateLio;
 using System.Xml.Serialization;
 using Galmevo.EVLibrary;
 using Galmevo.SPTunnels.ViewObjects;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.Controls;

@@ -10,7 +10,7 @@ namespace Galmevo.SPTunnels.Forms
 	using Galmevo.SPTunnels.Entities;
 	using Galmevo.SPTunnels.Properties;
 	using QuateLio;
-	using QuateLio.UndoOperation;
+	using static QuateLio.UndoOperation;
 	using Galmevo.WinForms;
 	using System;
 	using System.Collections.Generic;

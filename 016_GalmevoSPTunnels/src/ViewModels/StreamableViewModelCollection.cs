@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.SPTunnels.ViewModels
 {

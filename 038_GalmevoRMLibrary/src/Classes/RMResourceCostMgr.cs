@@ -12,7 +12,7 @@ using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using Galmevo.RMLibrary.Properties;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.RMLibrary.Classes
 {

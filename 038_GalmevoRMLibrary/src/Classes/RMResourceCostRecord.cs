@@ -5,7 +5,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 
 using Calnoza.Utils.IO;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.RMLibrary.Properties;
 using QuateLio;
 using Calnoza.Utils;

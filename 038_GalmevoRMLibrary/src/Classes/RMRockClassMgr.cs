@@ -13,7 +13,7 @@ using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 
 using Galmevo.Common;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.RMLibrary.Classes {
     /// <summary>

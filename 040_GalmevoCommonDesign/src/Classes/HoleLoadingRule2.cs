@@ -10,7 +10,7 @@ using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
 using EV;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.GalmevoWinForms.CalnozaExtensions;
 using GalmevoWinForms;
 

@@ -8,7 +8,7 @@ using Calnoza.WinForms.AppUtils;
 using Galmevo.CommonDesign.Controls;
 using Galmevo.CommonDesign.Properties;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.CommonDesign.Classes
 {

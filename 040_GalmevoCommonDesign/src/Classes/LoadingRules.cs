@@ -15,7 +15,7 @@ using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
 using Galmevo.RMLibrary.Interface;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.CommonDesign.Interfaces;
 
 

@@ -8,7 +8,7 @@ using System.Xml.Serialization;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.CommonDesign.Classes
 {

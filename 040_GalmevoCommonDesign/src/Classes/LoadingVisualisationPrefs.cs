@@ -5,7 +5,7 @@ using System.Linq;
 using QuateLio;
 using Galmevo.RMLibrary.Classes;
 using System.Xml.Serialization;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Calnoza.Utils;
 using Calnoza.WinForms;
 using Galmevo.RMLibrary;

@@ -3,7 +3,7 @@ using System.Xml;
 using QuateLio;
 using Galmevo.RMLibrary.Classes;
 using System.Xml.Serialization;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Calnoza.Utils;
 using System.Drawing;
 using Galmevo.RMLibrary;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System.Xml;
 using Galmevo.RMLibrary;
 using Calnoza.Utils.IO;

@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System.Xml;
 using Galmevo.RMLibrary;
 using Calnoza.Utils.IO;

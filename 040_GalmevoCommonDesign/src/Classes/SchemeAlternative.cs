@@ -7,8 +7,8 @@ using Calnoza.Utils;
 using Calnoza.Utils.IO;
 
 using QuateLio;
-using QuateLio.UndoManager;
-using QuateLio.UndoOperation;
+using static QuateLio.UndoManager;
+using static QuateLio.UndoOperation;
 using Galmevo.RMLibrary;
 
 using System.Xml;

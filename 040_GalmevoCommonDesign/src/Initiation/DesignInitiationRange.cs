@@ -1,5 +1,5 @@
 using System;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 using System.Collections.Generic;
 using Calnoza.Utils;

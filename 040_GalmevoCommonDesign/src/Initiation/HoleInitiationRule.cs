@@ -5,7 +5,7 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Schema;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
 

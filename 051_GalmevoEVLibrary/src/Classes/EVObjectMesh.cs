@@ -10,7 +10,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System.Xml.Serialization;
 using System.Xml;
 

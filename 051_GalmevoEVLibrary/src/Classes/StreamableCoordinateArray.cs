@@ -6,7 +6,7 @@ namespace Galmevo.EVLibrary.Classes
     using System.Xml.Schema;
     using System.Xml.Serialization;
     using Calnoza.Utils.IO;
-    using QuateLio.UndoManager;
+    using static QuateLio.UndoManager;
 
     // This class is a simple container for multiple T3DVectors. The coordinates are stored as doubles and can be easily streamed.
     [XSerializable]

@@ -5,7 +5,7 @@ namespace Galmevo.EVLibrary.Classes
     using System.Xml;
     using System.Xml.Serialization;
     using Calnoza.Utils.IO;
-    using QuateLio.UndoManager;
+    using static QuateLio.UndoManager;
 
     // This class is a simple container for multiple Tagged3DVectors. The coordinates are stored as doubles and can be easily streamed.
     [XSerializable]

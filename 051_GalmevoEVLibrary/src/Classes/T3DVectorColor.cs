@@ -4,7 +4,7 @@ namespace Galmevo.EVLibrary.Classes
     using System.Xml;
     using System.Xml.Serialization;
     using Calnoza.Utils.IO;
-    using QuateLio.UndoManager;
+    using static QuateLio.UndoManager;
     using ICloneable = System.ICloneable;
 
     // This class is a simple extension to the normal 3D Vector class. This adds a defined colour to the vector.

@@ -9,7 +9,7 @@ using Calnoza.Utils.IO;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.EVLibrary.Properties;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 
 namespace Galmevo.EVLibrary.Entities

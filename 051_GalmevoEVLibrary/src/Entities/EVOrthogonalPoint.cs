@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using Galmevo.EVLibrary.Properties;
 using Galmevo.EVLibrary.ViewObjects;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 
 namespace Galmevo.EVLibrary.Entities

@@ -12,8 +12,8 @@ using Galmevo.CommonDesign.CDDefinitions;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
-using QuateLio.UndoManager;
-using QuateLio.UndoOperation;
+using static QuateLio.UndoManager;
+using static QuateLio.UndoOperation;
 
 namespace Galmevo.SPCommon
 {

@@ -1,7 +1,7 @@
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Calnoza.Utils.IO;
 
 namespace Galmevo.SPCommon

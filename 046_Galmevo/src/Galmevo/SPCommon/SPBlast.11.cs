@@ -12,7 +12,7 @@ using Galmevo.CommonDesign.Imports;
 using Calnoza.Utils.IO;
 
 using QuateLio;
-using QuateLio.UndoOperation;
+using static QuateLio.UndoOperation;
 using System.Collections;
 using Galmevo.SPCommon.Imports;
 using Galmevo.SPCommon.Imports.DeviGyro;

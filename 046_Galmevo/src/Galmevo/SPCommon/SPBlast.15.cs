@@ -54,7 +54,7 @@ using Galmevo.SPCommon.Wizards;
 using Galmevo.SPReporting;
 using Galmevo.SPReporting.Reports;
 using QuateLio;
-using QuateLio.UndoOperation;
+using static QuateLio.UndoOperation;
 using Galmevo.WinForms.Classes;
 using Galmevo.WinForms.Dialogs;
 using Galmevo.WinForms.Dialogs.UserEntry;

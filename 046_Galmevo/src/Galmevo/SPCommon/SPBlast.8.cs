@@ -20,7 +20,7 @@ using Galmevo.SPCommon.Utils;
 using Galmevo.SPCommon.Vibration;
 using Galmevo.SPReporting;
 using QuateLio;
-using QuateLio.UndoOperation;
+using static QuateLio.UndoOperation;
 using CommonCollection = System.Collections.Generic.List<Galmevo.PlanLob.Contracts.CommonCollection>;
 using CommonManuals = System.Collections.Generic.List<Galmevo.PlanLob.Contracts.CommonManual>;
 using CommonDesignParams = Galmevo.PlanLob.Contracts.CommonDesignParams;

@@ -8,7 +8,7 @@ using DevExpress.XtraEditors;
 using Galmevo.WinForms;
 using QuateLio;
 using Calnoza.WinForms;
-using QuateLio.UndoOperation;
+using static QuateLio.UndoOperation;
 
 namespace Galmevo.SPCommon
 {

@@ -7,8 +7,8 @@ using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.CommonDesign;
 using QuateLio;
-using QuateLio.UndoManager;
-using QuateLio.UndoOperation;
+using static QuateLio.UndoManager;
+using static QuateLio.UndoOperation;
 
 namespace Galmevo.SPCommon
 {

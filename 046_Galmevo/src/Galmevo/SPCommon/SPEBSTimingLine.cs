@@ -19,7 +19,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
 using Galmevo.SPCommon.Properties;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System.Xml.Serialization;
 using System.Linq;
 

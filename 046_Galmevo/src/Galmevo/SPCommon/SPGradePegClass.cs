@@ -8,7 +8,7 @@ using C5;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 
 namespace Galmevo.SPCommon

@@ -8,7 +8,7 @@ using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Forms;
 using QuateLio.Exceptions;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 
 namespace Galmevo.SPCommon

@@ -36,7 +36,7 @@ using Galmevo.SPCommon.ResourceManager;
 using Galmevo.SPCommon.Undo;
 using Galmevo.SPReporting.Forms;
 using QuateLio;
-using QuateLio.UndoOperation;
+using static QuateLio.UndoOperation;
 using Galmevo.ClientSecurity;
 using Galmevo.ShotplusBlisData.BlisHoleData;
 using Galmevo.ShotplusBlisData.BlisTips;

@@ -9,7 +9,7 @@ using Calnoza.Utils.IO;
 
 using DevExpress.XtraBars.Docking;
 
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 using Galmevo.EVLibrary;
 

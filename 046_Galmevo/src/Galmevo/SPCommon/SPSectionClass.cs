@@ -6,7 +6,7 @@ using System.Xml;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using Galmevo.EVLibrary;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using QuateLio;
 using Galmevo.WinForms;
 using Galmevo.SPCommon.Properties;

@@ -11,8 +11,8 @@ using System.Drawing.Drawing2D;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using QuateLio;
-using QuateLio.UndoOperation;
-using QuateLio.UndoManager;
+using static QuateLio.UndoOperation;
+using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 using Galmevo.Localisation;
 

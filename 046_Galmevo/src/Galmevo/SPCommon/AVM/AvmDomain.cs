@@ -2,7 +2,7 @@ using Cosmos.Avm.Model;
 using Calnoza.Utils;
 using Galmevo.EVLibrary;
 using QuateLio.CollectionUtils;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System;
 using System.Collections.Generic;
 using System.IO;

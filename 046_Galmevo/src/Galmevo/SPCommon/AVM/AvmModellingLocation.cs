@@ -1,7 +1,7 @@
 using Cosmos.Avm.Model;
 using Calnoza.Utils;
 using Galmevo.EVLibrary;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System;
 using System.Windows.Forms;
 using System.Xml;

@@ -6,7 +6,7 @@ using System.Xml;
 using QuateLio;
 using Calnoza.Utils.IO;
 using Calnoza.Utils;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using SPCommon.DataAccess;
 
 namespace Galmevo.SPCommon.Classes

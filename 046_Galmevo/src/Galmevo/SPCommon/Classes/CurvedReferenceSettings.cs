@@ -2,7 +2,7 @@ using System;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using Calnoza.Utils.IO;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.SPCommon.Classes
 {

@@ -4,7 +4,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using Calnoza.Utils.IO;
 using Cosmos.Holes.Contracts.Get;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 
 namespace Galmevo.SPCommon.Classes

@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 using Cosmos.Holes.Contracts.Get;
 using System.Xml.Schema;
 using System.Xml;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Cosmos.Holes.Contracts.Common;
 
 namespace Galmevo.SPCommon.Classes

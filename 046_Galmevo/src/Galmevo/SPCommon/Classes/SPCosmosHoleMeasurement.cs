@@ -6,7 +6,7 @@ namespace Galmevo.SPCommon.Classes
 
   using Calnoza.Utils.IO;
   using Galmevo.SPCommon.Properties;
-  using QuateLio.UndoManager;
+  using static QuateLio.UndoManager;
 
   using XmlWriter = System.Xml.XmlWriter;
   using XmlReader = System.Xml.XmlReader;

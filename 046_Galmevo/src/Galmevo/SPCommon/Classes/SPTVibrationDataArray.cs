@@ -8,7 +8,7 @@ using System.Xml.Serialization;
 using Calnoza.Utils.IO;
 
 using Galmevo.SPCommon.Properties;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.SPCommon.Classes
 {

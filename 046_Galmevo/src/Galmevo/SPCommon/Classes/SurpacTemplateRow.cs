@@ -2,7 +2,7 @@ namespace Galmevo.SPCommon.Classes
 {
     using System;
     using Galmevo.SPCommon.Imports.Text;
-    using QuateLio.UndoManager;
+    using static QuateLio.UndoManager;
 
     /// <summary>
     /// Holds a single field-to-column pairing. Index is -1 until a column is assigned.

@@ -5,7 +5,7 @@ using Calnoza.Utils.IO;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.ViewObjects;
 using Galmevo.EVLibrary;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.SPCommon.Entities
 {

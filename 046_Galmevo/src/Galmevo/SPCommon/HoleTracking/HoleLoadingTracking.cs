@@ -13,8 +13,8 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using QuateLio;
-using QuateLio.UndoManager;
-using QuateLio.UndoOperation;
+using static QuateLio.UndoManager;
+using static QuateLio.UndoOperation;
 
 namespace Galmevo.SPCommon.HoleTracking
 {

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using Calnoza.Utils.IO;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Classes;

@@ -7,7 +7,7 @@ namespace Galmevo.SPCommon.IREDES
     using System.Xml.Schema;
     using System.Xml.Serialization;
     using Calnoza.Utils;
-    using QuateLio.UndoManager;
+    using static QuateLio.UndoManager;
     using Calnoza.Utils.IO;
     /// <summary>
     /// Wraps a list of profile line segments and converts each between the in-app line type and the

@@ -1,7 +1,7 @@
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,7 +1,7 @@
 using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System;
 using System.Xml;
 using System.Xml.Schema;

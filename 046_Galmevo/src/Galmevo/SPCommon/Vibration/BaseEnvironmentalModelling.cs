@@ -2,7 +2,7 @@ using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

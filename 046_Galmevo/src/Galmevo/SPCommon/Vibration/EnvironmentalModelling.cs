@@ -1,6 +1,6 @@
 using Calnoza.Utils.IO;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System;
 using System.Xml;
 using System.Xml.Schema;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using QuateLio.BlueBlisWebService;
 using Calnoza.Utils;
 using Newtonsoft.Json.Linq;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Xml;
 using Galmevo.EVLibrary;
 using System.Globalization;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 
 namespace Galmevo.SPCommon.Vibration
     {

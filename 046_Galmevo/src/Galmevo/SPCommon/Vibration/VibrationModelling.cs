@@ -2,7 +2,7 @@ using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Classes;
 using QuateLio;
-using QuateLio.UndoManager;
+using static QuateLio.UndoManager;
 using System;
 using System.Xml;
 using System.Xml.Schema;
