@@ -1,5 +1,8 @@
 using System.Xml.Serialization;
 
+// The spt_ncvib schema's copies of BlisBlastDomainType and BlastDescription, which 019 defines more
+// fully (GalmevoBlis/ShotplusBlisData.cs, BlisData.cs); the program uses 019's.
+namespace SptNcvibSchema {
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -342,6 +345,7 @@ public class BlastDescription {
         }
     }
 }
+} // end of SptNcvibSchema: copies of BlisBlastDomainType and BlastDescription
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
 [System.SerializableAttribute()]
@@ -397,6 +401,8 @@ public class SptNcvibProjectData {
     }
 }
 
+// The spt_ncvib schema's copies of enums that 019_Galmevo/src/BlisData.Designer.cs defines; the program uses 019's.
+namespace SptNcvibSchema {
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
 [System.SerializableAttribute()]
 [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.galmevo.com/namespaces/spt_ncvib")]
@@ -470,6 +476,7 @@ public enum BlisTieTableTypeBend {
     
     Anticlockwise,
 }
+} // end of SptNcvibSchema: copies of the enums 019 builds
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
 [System.SerializableAttribute()]

@@ -1,4 +1,3 @@
-namespace GalmevoBlis {
     using System.Xml.Serialization;
     
     
@@ -1201,4 +1200,3 @@ namespace GalmevoBlis {
             }
         }
     }
-}

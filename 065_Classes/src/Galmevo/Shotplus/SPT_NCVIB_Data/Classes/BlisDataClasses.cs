@@ -4,6 +4,7 @@ using System.Text;
 using System.IO.Compression;
 using System.Xml.Serialization;
 using Ionic.Zip;
+using ZipFile = Ionic.Zip.ZipFile;
 using System.Linq;
 
 namespace Galmevo.Shotplus.SPT_NCVIB_Data.Classes
