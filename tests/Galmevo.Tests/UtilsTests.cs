@@ -6,6 +6,8 @@ using Calnoza.Utils.IO;
 using Galmevo.Common.IO.INI;
 using Galmevo.Common.Units;
 using Galmevo.Services.OIDs;
+using Galmevo.Shotplus.BlisData;
+using System.IO.Compression;
 using Xunit;
 
 namespace Galmevo.Tests
@@ -96,6 +98,44 @@ namespace Galmevo.Tests
             var oid = new OID("B1");
             Assert.Equal(oid, (OID)oid.Clone());
             Assert.NotEqual(oid, new OID("B1"));
+        }
+
+        [Fact]
+        public void BlisFileIsLoadedFromItsZip()
+        {
+            const string xml =
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?>" +
+                "<BlisBlastData xmlns=\"http://www.galmevo.com/namespaces/blis\">" +
+                "<BlastIdentification><BlastTitle>Bench 12</BlastTitle></BlastIdentification>" +
+                "<BlastBounds IsClosed=\"true\">" +
+                "<Coordinate><X>0</X><Y>0</Y><Z>100</Z></Coordinate>" +
+                "<Coordinate><X>20</X><Y>0</Y><Z>100</Z></Coordinate>" +
+                "<Coordinate><X>20</X><Y>10</Y><Z>100</Z></Coordinate>" +
+                "</BlastBounds>" +
+                "<Holes><Hole><HoleId>A1</HoleId><DesignLength>12.5</DesignLength></Hole></Holes>" +
+                "</BlisBlastData>";
+            string file = Path.Combine(Path.GetTempPath(), "blis" + Guid.NewGuid().ToString("N") + ".zip");
+            try
+            {
+                using (var zip = ZipFile.Open(file, ZipArchiveMode.Create))
+                using (var writer = new StreamWriter(zip.CreateEntry("BlisData.Xml").Open(), new UTF8Encoding(false)))
+                    writer.Write(xml);
+
+                BlisBlastData data = BlisDataHelpers.LoadBlisData(file);
+
+                Assert.Equal("Bench 12", data.BlastIdentification.BlastTitle);
+                Assert.True(data.BlastBounds.IsClosed);
+                Assert.Equal(3, data.BlastBounds.Coordinate.Length);
+                Assert.Equal(20.0, data.BlastBounds.Coordinate[2].X);
+                Assert.Equal("A1", data.Holes.Hole[0].HoleId);
+                Assert.Equal(12.5, data.Holes.Hole[0].DesignLength);
+                // The polygon streams as X, Y, Z doubles per coordinate.
+                Assert.Equal(3 * 3 * sizeof(double), BlisDataHelpers.BlisPolygonToStream(data.BlastBounds).Length);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }
