@@ -184,7 +184,7 @@ namespace Calnoza.WinForms
         // Any failure while restoring is ignored. The finally still adds the item, so its current
         // value is saved on the next Save.
         if (PreferenceMgr.UserData.DoesPathExist(_PrefRoot + "/" + path))
-          ReflectUtils.SetFieldValue(target, property, PreferenceMgr.UserData.NavigatePath(_PrefRoot + "/" + path).Value);
+          ReflectUtils.SetFieldValue(target, property, PreferenceMgr.UserData.NavigatePath(_PrefRoot + "/" + path).Value, null);
       }
       catch
       {
@@ -239,10 +239,10 @@ namespace Calnoza.WinForms
       foreach (UIItems item in _SaveItems)
       {
         if (item.Target is Form)
-          PreferenceMgr.UserData.NavigatePath(_PrefRoot).SetValue(item.Field.Replace('/', '_'), ReflectUtils.GetFieldValue(item.Target, item.Field));
+          PreferenceMgr.UserData.NavigatePath(_PrefRoot).SetValue(item.Field.Replace('/', '_'), ReflectUtils.GetFieldValue(item.Target, item.Field, null));
         else if (item.Target is Control)
         {
-          PreferenceMgr.UserData.NavigatePath(_PrefRoot).SetValue((item.Target as Control).Name + "." + item.Field, ReflectUtils.GetFieldValue(item.Target, item.Field));
+          PreferenceMgr.UserData.NavigatePath(_PrefRoot).SetValue((item.Target as Control).Name + "." + item.Field, ReflectUtils.GetFieldValue(item.Target, item.Field, null));
         }
         else
         {
@@ -254,7 +254,7 @@ namespace Calnoza.WinForms
           string name = item.Field.Replace('/', '_');
           if (index > -1)
             field = item.Field.Substring(index + 1);
-          PreferenceMgr.UserData.NavigatePath(_PrefRoot).SetValue(name, ReflectUtils.GetFieldValue(item.Target, field));
+          PreferenceMgr.UserData.NavigatePath(_PrefRoot).SetValue(name, ReflectUtils.GetFieldValue(item.Target, field, null));
         }
       }
 

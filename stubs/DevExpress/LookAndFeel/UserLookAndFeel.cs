@@ -4,11 +4,8 @@ namespace DevExpress.LookAndFeel
   /// <summary>Skin settings of a control; only stored (looks).</summary>
   public class UserLookAndFeel
   {
-    private static readonly UserLookAndFeel _Default = new UserLookAndFeel();
-
-    public static UserLookAndFeel Default { get { return _Default; } }
-
     public bool UseDefaultLookAndFeel { get; set; } = true;
-    public string SkinName { get; set; } = "";
+    public bool UseWindowsXPTheme { get; set; }
+    public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
   }
 }

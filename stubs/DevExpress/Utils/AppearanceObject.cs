@@ -15,6 +15,8 @@ namespace DevExpress.Utils
 
     public AppearanceOptions Options { get; } = new AppearanceOptions();
 
+    public TextOptions TextOptions { get; } = new TextOptions();
+
     public Color BackColor
     {
       get { return _BackColor; }

@@ -8,5 +8,6 @@ namespace DevExpress.Utils
     public bool UseForeColor { get; set; }
     public bool UseFont { get; set; }
     public bool UseBorderColor { get; set; }
+    public bool UseTextOptions { get; set; }
   }
 }

@@ -42,6 +42,7 @@ namespace DevExpress.XtraEditors
           _Properties = CreateRepositoryItem();
           _Properties.OwnerEdit = this;
           _Properties.PropertiesChanged += ( s, e ) => ApplyProperties();
+          _Properties.Appearance.Changed += ( s, e ) => { if( _Inner != null ) _Properties.Appearance.ApplyTo( _Inner ); };
           ApplyProperties();
         }
         return _Properties;

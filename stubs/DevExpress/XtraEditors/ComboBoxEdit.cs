@@ -1,5 +1,7 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
 using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -8,6 +10,8 @@ namespace DevExpress.XtraEditors
   public class ComboBoxEdit : BaseEdit
   {
     private ComboBox Combo { get { return (ComboBox)Inner; } }
+
+    public event EventHandler SelectedIndexChanged;
 
     public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)base.Properties; } }
 
@@ -40,8 +44,15 @@ namespace DevExpress.XtraEditors
       if( index < 0 ) Combo.Text = value == null ? "" : value.ToString();
     }
 
+    protected override void OnEditValueChanged()
+    {
+      base.OnEditValueChanged();
+      SelectedIndexChanged?.Invoke( this, EventArgs.Empty );
+    }
+
     protected override void OnPropertiesChanged()
     {
+      Combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
       Combo.Items.Clear();
       foreach( object item in Properties.Items ) Combo.Items.Add( item );
       base.OnPropertiesChanged();

@@ -1,13 +1,23 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors
 {
-  /// <summary>A text label; Appearance colours are put on the label when set.</summary>
+  /// <summary>
+  /// A text label; Appearance colours are put on the label when set. With AllowHtmlString the
+  /// tags are taken out of the shown text and a click raises HyperlinkClick with the text's first link.
+  /// </summary>
   public class LabelControl : Label
   {
+    private static readonly Regex LinkTag = new Regex( @"<href\s*=\s*([^>]*)>", RegexOptions.IgnoreCase );
+    private static readonly Regex AnyTag = new Regex( "<[^>]*>" );
     private readonly AppearanceObject _Appearance = new AppearanceObject();
+    private string _Html;
+
+    public event HyperlinkClickEventHandler HyperlinkClick;
 
     public LabelControl()
     {
@@ -15,5 +25,28 @@ namespace DevExpress.XtraEditors
     }
 
     public AppearanceObject Appearance { get { return _Appearance; } }
+
+    public bool AllowHtmlString { get; set; }
+
+    public LabelAutoSizeMode AutoSizeMode { get; set; }
+
+    public override string Text
+    {
+      get { return AllowHtmlString && _Html != null ? _Html : base.Text; }
+      set
+      {
+        _Html = value;
+        base.Text = AllowHtmlString && value != null ? AnyTag.Replace( value, "" ) : value;
+      }
+    }
+
+    protected override void OnClick( EventArgs e )
+    {
+      base.OnClick( e );
+      if( !AllowHtmlString || _Html == null ) return;
+      Match m = LinkTag.Match( _Html );
+      if( m.Success )
+        HyperlinkClick?.Invoke( this, new HyperlinkClickEventArgs { Link = m.Groups[1].Value.Trim( '"', '\'', ' ' ), Text = base.Text } );
+    }
   }
 }

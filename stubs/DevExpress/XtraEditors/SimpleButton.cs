@@ -5,10 +5,12 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors
 {
-  /// <summary>A push button; Appearance colours are put on the button when set.</summary>
+  /// <summary>A push button; Appearance colours are put on the button when set, ToolTip is shown by its ToolTipController.</summary>
   public class SimpleButton : Button
   {
     private readonly AppearanceObject _Appearance = new AppearanceObject();
+    private ToolTipController _ToolTipController;
+    private string _ToolTip = "";
 
     public SimpleButton()
     {
@@ -18,5 +20,17 @@ namespace DevExpress.XtraEditors
     public AppearanceObject Appearance { get { return _Appearance; } }
 
     public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+    public ToolTipController ToolTipController
+    {
+      get { return _ToolTipController; }
+      set { _ToolTipController = value; _ToolTipController?.SetToolTip( this, _ToolTip ); }
+    }
+
+    public string ToolTip
+    {
+      get { return _ToolTip; }
+      set { _ToolTip = value; _ToolTipController?.SetToolTip( this, value ); }
+    }
   }
 }

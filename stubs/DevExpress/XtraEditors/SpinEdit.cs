@@ -15,6 +15,8 @@ namespace DevExpress.XtraEditors
 
     private NumericUpDown Spin { get { return (NumericUpDown)Inner; } }
 
+    public event EventHandler ValueChanged;
+
     public new RepositoryItemSpinEdit Properties { get { return (RepositoryItemSpinEdit)base.Properties; } }
 
     public decimal Value
@@ -38,6 +40,12 @@ namespace DevExpress.XtraEditors
     {
       decimal v = value == null ? 0m : Convert.ToDecimal( value );
       Spin.Value = Math.Max( Spin.Minimum, Math.Min( Spin.Maximum, v ) );
+    }
+
+    protected override void OnEditValueChanged()
+    {
+      base.OnEditValueChanged();
+      ValueChanged?.Invoke( this, EventArgs.Empty );
     }
 
     protected override void OnPropertiesChanged()

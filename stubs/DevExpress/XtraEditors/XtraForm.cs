@@ -13,7 +13,10 @@ namespace DevExpress.XtraEditors
     public XtraForm()
     {
       _Appearance.Changed += ( s, e ) => _Appearance.ApplyTo( this );
+      IconOptions = new FormIconOptions( this );
     }
+
+    public FormIconOptions IconOptions { get; }
 
     public AppearanceObject Appearance { get { return _Appearance; } }
 

@@ -25,6 +25,16 @@ namespace DevExpress.XtraGrid
       _Grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
       _Grid.MultiSelect = false;
       Controls.Add( _Grid );
+      // Drag and drop over the table is the grid control's.
+      _Grid.DragEnter += ( s, e ) => OnDragEnter( e );
+      _Grid.DragOver += ( s, e ) => OnDragOver( e );
+      _Grid.DragDrop += ( s, e ) => OnDragDrop( e );
+    }
+
+    public override bool AllowDrop
+    {
+      get { return base.AllowDrop; }
+      set { base.AllowDrop = value; _Grid.AllowDrop = value; }
     }
 
     public BaseView MainView
@@ -49,6 +59,14 @@ namespace DevExpress.XtraGrid
         _DataSource = value;
         _MainView?.Bind();
       }
+    }
+
+    public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
+
+    /// <summary>Shows the data source's rows anew.</summary>
+    public void RefreshDataSource()
+    {
+      _MainView?.Bind();
     }
 
     internal DataGridView Grid { get { return _Grid; } }

@@ -120,7 +120,7 @@ namespace Calnoza.WinForms
             {
                 // A provisional level until preferences load, so that start-up messages are still
                 // filtered.
-                LogFile.Instance.DiagnosticLevel = LogLevel.Info;
+                LogFile.Instance.DiagnosticLevel = LogLevel.Information;
             }
             else
             {
@@ -162,7 +162,7 @@ namespace Calnoza.WinForms
             }
 
             // Now that preferences are valid, set it from user settings.
-            LogFile.Instance.DiagnosticLevel = (LogLevel)UserData.NavigatePath("Logs").asEnum("DiagnosticLevel", typeof(LogLevel), LogLevel.Info);
+            LogFile.Instance.DiagnosticLevel = (LogLevel)UserData.NavigatePath("Logs").asEnum("DiagnosticLevel", typeof(LogLevel), LogLevel.Information);
             // This overrides the provisional level above with the saved user preference, falling
             // back to Info.
             LogSession($"Preferences initialised [{PreferenceMgr.Instance.GetType()}]");
@@ -230,7 +230,7 @@ namespace Calnoza.WinForms
             {
                 string userDocFolder = GetUserDocSubFolder(StrResources.strExamples);
                 int count = 0;
-                CalnozaUtils.UpdateFolder(surfacer8AppDataFolder, userDocFolder, ref count);
+                CalnozaUtils.UpdateFolder(surfacer8AppDataFolder, userDocFolder, out count);
                 LogSession($"Checked examples folder and copied {count} example files.");
                 if (count > 0)
                 {
@@ -242,7 +242,7 @@ namespace Calnoza.WinForms
             {
                 string userDocFolder = GetUserDocSubFolder(StrResources.strExamples);
                 int count = 0;
-                CalnozaUtils.UpdateFolder(surfacer8AppDataFolder, userDocFolder, ref count);
+                CalnozaUtils.UpdateFolder(surfacer8AppDataFolder, userDocFolder, out count);
                 LogSession($"Checked examples folder and copied {count} example files.");
                 if (count > 0)
                 {
@@ -334,7 +334,7 @@ namespace Calnoza.WinForms
 
         public static void LogInfo(string item)
         {
-            LogFile.Add(LogLevel.Info, item);
+            LogFile.Add(LogLevel.Information, item);
         }
 
         public static void LogDebug(string item)
@@ -434,7 +434,7 @@ namespace Calnoza.WinForms
             msg += ex.StackTrace;
             try
             {
-                LogFile.Instance.Log(LogLevel.Fatal, msg);
+                LogFile.Instance.Log(LogLevel.Exception, msg);
                 LogSession(msg);
 
                 // The worst case is an IDE exception, so lets guard against that.

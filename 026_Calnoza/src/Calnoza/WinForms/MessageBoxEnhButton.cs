@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DevExpress.Skins;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 

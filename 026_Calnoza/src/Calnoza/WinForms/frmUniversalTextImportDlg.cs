@@ -17,7 +17,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.BandedGrid;
 
 using Calnoza.Utils.IO;
 using Calnoza.Utils;
@@ -562,7 +561,7 @@ namespace Calnoza.WinForms
                                 if (t != "")
                                 {
                                     double af = 0.0;
-                                    if (!CalnozaUtils.TryParseDoubleAU(t, ref af))
+                                    if (!CalnozaUtils.TryParseDoubleAU(t, out af))
                                     {
                                         MessageBoxEnh.Show(String.Format(Properties.StrResources.stImportColError, t, _FieldsMap[j], Properties.StrResources.stFloatingNumber),
                                             Properties.StrResources.stImportFormatError);
@@ -665,7 +664,7 @@ namespace Calnoza.WinForms
                                 if (s != "")
                                 {
                                     double f = 0.0;
-                                    if (!CalnozaUtils.TryParseDoubleAU(s, ref f))
+                                    if (!CalnozaUtils.TryParseDoubleAU(s, out f))
                                     {
                                         res = false;
                                         error = string.Format(Properties.StrResources.stImportColError, s, _FieldNames[j],
@@ -679,7 +678,7 @@ namespace Calnoza.WinForms
                                 if (s != "")
                                 {
                                     double d = 0.0;
-                                    if (!CalnozaUtils.TryParseDoubleAU(s, ref d))
+                                    if (!CalnozaUtils.TryParseDoubleAU(s, out d))
                                     {
                                         res = false;
                                         error = string.Format(Properties.StrResources.stImportColError, s, _FieldNames[j], 

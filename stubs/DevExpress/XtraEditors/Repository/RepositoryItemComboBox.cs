@@ -4,7 +4,7 @@ using DevExpress.XtraEditors.Controls;
 namespace DevExpress.XtraEditors.Repository
 {
   /// <summary>Settings of a ComboBoxEdit: the items to choose from.</summary>
-  public class RepositoryItemComboBox : RepositoryItemTextEdit
+  public class RepositoryItemComboBox : RepositoryItemButtonEdit
   {
     private readonly ComboBoxItemCollection _Items;
 

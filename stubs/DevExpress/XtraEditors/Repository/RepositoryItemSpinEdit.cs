@@ -2,7 +2,7 @@
 namespace DevExpress.XtraEditors.Repository
 {
   /// <summary>Settings of a SpinEdit: the range and step of its value.</summary>
-  public class RepositoryItemSpinEdit : RepositoryItemTextEdit
+  public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
   {
     private decimal _MinValue;
     private decimal _MaxValue;

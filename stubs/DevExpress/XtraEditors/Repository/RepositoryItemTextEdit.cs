@@ -1,4 +1,6 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using DevExpress.XtraEditors.Mask;
+
 namespace DevExpress.XtraEditors.Repository
 {
   /// <summary>Settings of a TextEdit.</summary>
@@ -11,5 +13,7 @@ namespace DevExpress.XtraEditors.Repository
       get { return _MaxLength; }
       set { _MaxLength = value; OnPropertiesChanged(); }
     }
+
+    public MaskSettings MaskSettings { get; } = new MaskSettings();
   }
 }

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 using System.ComponentModel;
+using DevExpress.XtraGrid.Views.Grid;
 
 namespace DevExpress.XtraGrid.Columns
 {
@@ -8,10 +9,28 @@ namespace DevExpress.XtraGrid.Columns
   {
     private bool _Visible;
     private int _VisibleIndex = -1;
+    private string _Caption = "";
+    private int _Width = 75;
+
+    /// <summary>The view the column belongs to.</summary>
+    public GridView View { get; internal set; }
+
+    /// <summary>The column's index in its view's Columns.</summary>
+    public int ColumnHandle { get { return View == null ? -1 : View.Columns.IndexOf( this ); } }
 
     public string FieldName { get; set; } = "";
 
-    public string Caption { get; set; } = "";
+    public string Caption
+    {
+      get { return _Caption; }
+      set { _Caption = value; View?.ShowColumn( this ); }
+    }
+
+    public int Width
+    {
+      get { return _Width; }
+      set { _Width = value; View?.ShowColumn( this ); }
+    }
 
     public bool Visible
     {

@@ -8,6 +8,8 @@ namespace DevExpress.XtraGrid.Views.Base
   {
     private GridControl _GridControl;
 
+    public string Name { get; set; }
+
     public GridControl GridControl
     {
       get { return _GridControl; }

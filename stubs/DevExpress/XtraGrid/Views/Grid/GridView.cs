@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
@@ -16,17 +17,73 @@ namespace DevExpress.XtraGrid.Views.Grid
   {
     private int _FocusedRowHandle = GridControl.InvalidRowHandle;
     private bool _Syncing;
+    private int _UpdateDepth;
 
     public event FocusedRowChangedEventHandler FocusedRowChanged;
 
-    public GridView() { }
+    public GridView()
+    {
+      Columns = new GridColumnCollection( this );
+    }
 
-    public GridView( GridControl grid )
+    public GridView( GridControl grid ) : this()
     {
       GridControl = grid;
     }
 
-    public GridColumnCollection Columns { get; } = new GridColumnCollection();
+    public GridColumnCollection Columns { get; }
+
+    public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
+    public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
+    public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
+    public GridOptionsFilter OptionsFilter { get; } = new GridOptionsFilter();
+    public GridOptionsFind OptionsFind { get; } = new GridOptionsFind();
+    public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
+    public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
+    public GridOptionsView OptionsView { get; } = new GridOptionsView();
+
+    /// <summary>Holds back showing column changes until EndUpdate.</summary>
+    public void BeginUpdate()
+    {
+      _UpdateDepth++;
+    }
+
+    public void EndUpdate()
+    {
+      if( _UpdateDepth > 0 ) _UpdateDepth--;
+      if( _UpdateDepth == 0 ) Bind();
+    }
+
+    internal void ColumnsChanged()
+    {
+      if( _UpdateDepth == 0 ) Bind();
+    }
+
+    /// <summary>Shows a column's caption and width anew.</summary>
+    internal void ShowColumn( GridColumn column )
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null ) return;
+      foreach( DataGridViewColumn c in grid.Columns )
+      {
+        if( c.Tag != column ) continue;
+        c.HeaderText = string.IsNullOrEmpty( column.Caption ) ? column.FieldName : column.Caption;
+        c.Width = column.Width;
+      }
+    }
+
+    /// <summary>What lies at a point given in the grid control's client coordinates.</summary>
+    public GridHitInfo CalcHitInfo( System.Drawing.Point pt )
+    {
+      GridHitInfo info = new GridHitInfo();
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null ) return info;
+      DataGridView.HitTestInfo hit = grid.HitTest( pt.X - grid.Left, pt.Y - grid.Top );
+      if( hit.ColumnIndex >= 0 ) info.Column = grid.Columns[hit.ColumnIndex].Tag as GridColumn;
+      info.InColumnPanel = hit.Type == DataGridViewHitTestType.ColumnHeader;
+      if( hit.RowIndex >= 0 ) info.RowHandle = hit.RowIndex;
+      return info;
+    }
 
     public int RowCount
     {
@@ -95,6 +152,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         DataGridViewTextBoxColumn c = new DataGridViewTextBoxColumn();
         c.DataPropertyName = col.FieldName;
         c.HeaderText = string.IsNullOrEmpty( col.Caption ) ? col.FieldName : col.Caption;
+        c.Width = col.Width;
+        c.Tag = col;
         grid.Columns.Add( c );
       }
       grid.DataSource = GridControl.Rows;

@@ -1,0 +1,19 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors.Repository
+{
+  /// <summary>Settings of an editor with buttons: the buttons and whether text may be typed.</summary>
+  public class RepositoryItemButtonEdit : RepositoryItemTextEdit
+  {
+    private TextEditStyles _TextEditStyle;
+
+    public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
+
+    public TextEditStyles TextEditStyle
+    {
+      get { return _TextEditStyle; }
+      set { _TextEditStyle = value; OnPropertiesChanged(); }
+    }
+  }
+}

@@ -1,0 +1,14 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using DevExpress.XtraGrid.Columns;
+
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+  /// <summary>What lies at a point of a grid view: a column header (InColumnPanel, Column) or a row.</summary>
+  public class GridHitInfo
+  {
+    public bool InColumnPanel { get; internal set; }
+    public GridColumn Column { get; internal set; }
+    public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
+    public bool InRow { get { return RowHandle != GridControl.InvalidRowHandle; } }
+  }
+}
