@@ -1,0 +1,109 @@
+using System.IO;
+using System.Windows.Forms;
+using Calnoza.WinForms;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    public class CalnozaWinFormsTests
+    {
+        private const string ProgramName = "CalnozaWinFormsTestProgram";
+        private static readonly object StartLock = new object();
+        private static bool _Started;
+
+        private static void StartProgram()
+        {
+            lock (StartLock)
+            {
+                if (_Started) return;
+                AppUtils.Start(new string[0], ProgramName, AppUtils.CompileConfiguration.Release, AppUtils.TestConfiguration.Production, false);
+                _Started = true;
+            }
+        }
+
+        [Fact]
+        public void StartMakesTheUserAndMachineDataFolders()
+        {
+            StartProgram();
+            Assert.True(Directory.Exists(CalnozaWinUtils.AppDataFolder(ProgramName, false)));
+            Assert.True(Directory.Exists(CalnozaWinUtils.UserAppDataFolder(ProgramName, false)));
+            Assert.NotNull(AppUtils.UserData);
+        }
+
+        private class Page : UserControl, IModuleAppSettingsPage
+        {
+            public string GetSettingsCaption() { return "Page"; }
+            public bool AcceptChanges(ref bool restartRequired) { return true; }
+            public void SetDataContainer(object dataContainer) { }
+            public bool ProgramOnly() { return true; }
+            public void CopyFromProgramSettings() { }
+        }
+
+        private class Module : IModuleAppSettings
+        {
+            public readonly object Container = new object();
+            public IModuleAppSettingsPage CreateSettingsPage(string name) { return name == "Blast" ? new Page() : null; }
+            public ModuleAppSettingsItem[] GetSettingPageNames()
+            {
+                return new[] { new ModuleAppSettingsItem { PageName = "Blast", DataContainer = Container } };
+            }
+        }
+
+        private class CountingDlg : IAppSettingsDlg
+        {
+            public int Pages;
+            public void AddPage(IModuleAppSettingsPage page) { Pages++; }
+            public DialogResult ShowDialog() { return DialogResult.OK; }
+            public bool ShowSinglePage { get; set; }
+            public bool ShowRestoreDefaults { get; set; }
+        }
+
+        [Fact]
+        public void ModuleSettingsPagesRegisterAndDeregister()
+        {
+            Module module = new Module();
+            AppSettingsMgr.RegisterModule(module);
+            CountingDlg shown = new CountingDlg();
+            AppSettingsMgr.EditSettings(shown, true, false, "Blast", module.Container);
+            Assert.Equal(1, shown.Pages);
+
+            AppSettingsMgr.DeRegisterModule(module);
+            CountingDlg after = new CountingDlg();
+            AppSettingsMgr.EditSettings(after, true, false, "Blast", module.Container);
+            Assert.Equal(0, after.Pages);
+        }
+
+        [Fact]
+        public void TextImportTemplateSplitsIntoAssignedFields()
+        {
+            // delimiter; header lines; then the field of each column ("?" for a column not used)
+            string template = ",;1;Easting;?;Northing;";
+            Assert.Equal(2, frmUniversalTextImportDlg.NumAssignedFields(template));
+            Assert.Equal(2, frmUniversalTextImportDlg.MapFields(template, "Id;Easting;Northing", 1));
+            Assert.Equal(-1, frmUniversalTextImportDlg.MapFields(template, "Id;Easting;Northing", 2));
+        }
+
+        [Fact]
+        public void MruListKeepsNewestFirstAndDropsOldest()
+        {
+            StartProgram();
+            string[] files = new string[3];
+            for (int i = 0; i < files.Length; i++) files[i] = Path.GetTempFileName();
+            try
+            {
+                MRUFileOpen mru = new MRUFileOpen(2, "Test/MRU");
+                mru.Add(files[0]);
+                mru.Add(files[1]);
+                mru.Add(files[2]);
+                Assert.Equal(new[] { files[2], files[1] }, mru.StringArray);
+
+                mru.Add(files[1]);
+                Assert.Equal(new[] { files[1], files[2] }, mru.StringArray);
+            }
+            finally
+            {
+                foreach (string f in files) File.Delete(f);
+            }
+        }
+    }
+}
