@@ -23,12 +23,17 @@ namespace Calnoza.WinForms
 
 		#region Dll Imports
 		/// <summary>
-		/// Takes a CSIDL value as nFolder; SetLastError lets Marshal.GetLastWin32Error read a
-		/// failure code after the call.
+		/// Takes a CSIDL value as nFolder and appends the folder's path to lpszPath.
 		/// </summary>
-		[DllImport("shell32.dll", SetLastError = true)]
-		internal static extern bool SHGetSpecialFolderPath(IntPtr hwndOwner,
-			StringBuilder lpszPath, int nFolder, bool fCreate);
+		// CSIDL values are the values of Environment.SpecialFolder, so the folder is found where
+		// shell32 is absent too.
+		internal static bool SHGetSpecialFolderPath(IntPtr hwndOwner,
+			StringBuilder lpszPath, int nFolder, bool fCreate)
+		{
+			lpszPath.Append(Environment.GetFolderPath((Environment.SpecialFolder)nFolder,
+				fCreate ? Environment.SpecialFolderOption.Create : Environment.SpecialFolderOption.None));
+			return lpszPath.Length > 0;
+		}
 		#endregion Dll Imports
 
 		#region Public Methods
@@ -180,6 +185,9 @@ namespace Calnoza.WinForms
 		/// <returns></returns>
 		public static bool CheckForFullControl(string folder, string nameSID)
 		{
+			// Where the platform keeps no Windows access lists, the file system's own permissions
+			// apply and there is nothing to grant.
+			if (Environment.OSVersion.Platform == PlatformID.Unix) return true;
 			// GetAccessControl throws when the folder does not exist, so callers create the folder
 			// before checking it.
 			DirectorySecurity ds = Directory.GetAccessControl(folder);
