@@ -4,9 +4,9 @@ using System.Windows.Forms;
 
 namespace SHOTPlus.Utils
 {
-    public class StringManipulation
+    public static class StringManipulation
     {
-        public static string GetFormNameForDisplay(Form form)
+        public static string GetFormNameForDisplay(this Form form)
         {
             string result = null;
 
