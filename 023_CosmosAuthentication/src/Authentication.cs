@@ -8,7 +8,7 @@ namespace Cosmos.Authentication {
     /// <summary>
     /// Provides access to the configured Cosmos environments.
     /// </summary>
-    public static class CosmosConfiguration {
+    public static partial class CosmosConfiguration {
         const string CONFIGURATION_SECTION = "cosmos";
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace Cosmos.Authentication {
     /// Represents a CosmosEnvironmentElement in app.config.
     /// </summary>
     /// <seealso cref="System.Configuration.ConfigurationElement" />
-    public class CosmosEnvironmentElement : ConfigurationElement {
+    public partial class CosmosEnvironmentElement : ConfigurationElement {
         /// <summary>
         /// These names are the XML attribute names in app.config and are also quoted in the error
         /// messages, so renaming one breaks existing configuration files.

@@ -1,7 +1,6 @@
 using Cosmos.Authentication;
 using Cosmos.Contracts.Api;
 using Cosmos.Holes.Contracts.Get;
-using Cosmos.Holes.Contracts.Patch;
 using Cosmos.Holes.Contracts.Post;
 using Galmevo.SPCosmos.Services;
 using System;

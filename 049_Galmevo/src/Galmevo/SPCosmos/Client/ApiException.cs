@@ -1,0 +1,25 @@
+using System;
+
+namespace Galmevo.SPCosmos.Client
+{
+    /// <summary>
+    /// A failed API call: the HTTP status (or 0 when no answer came) and the body the server sent.
+    /// </summary>
+    public class ApiException : Exception
+    {
+        public int ErrorCode { get; set; }
+
+        public object ErrorContent { get; private set; }
+
+        public ApiException(int errorCode, string message) : base(message)
+        {
+            ErrorCode = errorCode;
+        }
+
+        public ApiException(int errorCode, string message, object errorContent) : base(message)
+        {
+            ErrorCode = errorCode;
+            ErrorContent = errorContent;
+        }
+    }
+}
