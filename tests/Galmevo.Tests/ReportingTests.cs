@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using Cosmos.Holes.Contracts.Post;
+using Galmevo.SPCosmos.Api;
+using Galmevo.SPCosmos.Client;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    public class ReportingTests
+    {
+        /// <summary>
+        /// Answers one request on 127.0.0.1 with the given status and body, and hands back what came in.
+        /// </summary>
+        private sealed class OneShotServer : IDisposable
+        {
+            private readonly HttpListener _listener = new HttpListener();
+            public string BaseUrl { get; }
+            public string Method, Path, Body, Authorization;
+            private readonly Task _serving;
+
+            public OneShotServer(int status, string answer)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                BaseUrl = "http://127.0.0.1:" + port + "/api/";
+                _listener.Prefixes.Add(BaseUrl);
+                _listener.Start();
+                _serving = Task.Run(() =>
+                {
+                    var ctx = _listener.GetContext();
+                    Method = ctx.Request.HttpMethod;
+                    Path = ctx.Request.Url.AbsolutePath;
+                    Authorization = ctx.Request.Headers["Authorization"];
+                    using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
+                        Body = reader.ReadToEnd();
+                    byte[] bytes = Encoding.UTF8.GetBytes(answer);
+                    ctx.Response.StatusCode = status;
+                    ctx.Response.ContentType = "application/json";
+                    ctx.Response.ContentLength64 = bytes.Length;
+                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    ctx.Response.Close();
+                });
+            }
+
+            public void Dispose()
+            {
+                _serving.Wait(5000);
+                _listener.Close();
+            }
+        }
+
+        [Fact]
+        public async Task CloudClientSendsAPlanAndReadsTheAnswer()
+        {
+            Guid siteId = Guid.NewGuid(), planId = Guid.NewGuid();
+            using (var server = new OneShotServer(200, "{\"id\":\"" + planId + "\",\"designUpdateId\":\"" + planId + "\",\"hasDuplicateCollars\":true}"))
+            {
+                var api = new PlanApi(server.BaseUrl);
+                api.Configuration.AccessToken = "token-1";
+
+                PlanCreated created = await api.CreatePlanAsync(siteId, new PlanPost { Name = "Bench 12", IsUnderground = false });
+
+                Assert.Equal(planId, created.Id);
+                Assert.True(created.HasDuplicateCollars);
+                server.Dispose(); // waits until the request has been read
+                Assert.Equal("POST", server.Method);
+                Assert.Equal("/api/v3/" + siteId + "/plans", server.Path);
+                Assert.Equal("Bearer token-1", server.Authorization);
+                Assert.Contains("\"name\":\"Bench 12\"", server.Body);
+            }
+        }
+
+        [Fact]
+        public async Task CloudClientTurnsAServerErrorIntoAnApiException()
+        {
+            using (var server = new OneShotServer(500, "{\"error\":\"boom\"}"))
+            {
+                var api = new PlanApi(server.BaseUrl);
+                var ex = await Assert.ThrowsAsync<ApiException>(() => api.CreatePlanAsync(Guid.NewGuid(), new PlanPost { Name = "x" }));
+                Assert.Equal(500, ex.ErrorCode);
+            }
+        }
+    }
+}
