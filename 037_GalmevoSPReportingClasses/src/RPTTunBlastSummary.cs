@@ -1,4 +1,3 @@
-using Galmevo.SPReporting.ReportManager;
 using QuateLio;
 
 using Calnoza.Utils;

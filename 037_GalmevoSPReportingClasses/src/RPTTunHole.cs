@@ -7,7 +7,6 @@ using System.Drawing;
 
 using Calnoza.Utils;
 
-using Galmevo.SPReporting.ReportManager;
 using QuateLio;
 
 namespace Galmevo.SPReporting.Classes

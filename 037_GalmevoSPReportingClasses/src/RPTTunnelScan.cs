@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Galmevo.SPReporting.ReportManager;
 
 using Calnoza.Utils;
 

@@ -1,6 +1,5 @@
 using System;
 
-using Galmevo.SPReporting.ReportManager;
 
 using Calnoza.Utils;
 
