@@ -4,7 +4,11 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using System.Collections.Generic;
+using System.Linq;
 using Cosmos.Holes.Contracts.Post;
+using Galmevo.SPReporting;
+using Galmevo.SPReporting.Classes;
 using Galmevo.SPCosmos.Api;
 using Galmevo.SPCosmos.Client;
 using Xunit;
@@ -86,6 +90,38 @@ namespace Galmevo.Tests
                 var ex = await Assert.ThrowsAsync<ApiException>(() => api.CreatePlanAsync(Guid.NewGuid(), new PlanPost { Name = "x" }));
                 Assert.Equal(500, ex.ErrorCode);
             }
+        }
+
+        /// <summary>
+        /// The blast model (046) is not in the build yet, so the report's data comes from the
+        /// sample data generator the report designer uses, one list per report data class.
+        /// </summary>
+        [Fact]
+        public void ReportDataIsFilledPerDataSource()
+        {
+            var data = new List<ReportDataCollection>();
+            new ReportSampleDataGenerator().GetReportDataSources("RPTSPUGHoleSummary", data);
+
+            var rows = (List<RPTSPUGHoleSummary>)data.Single(d => d.Name == "RPTSPUGHoleSummary").Data;
+            Assert.Equal(10, rows.Count);
+            Assert.Equal("Hole type 3", rows[3].HoleTypeName);
+            Assert.Equal(6, rows[3].NoOfHoles);
+        }
+
+        [Fact]
+        public void AllDataSourcesSkipASourceWhoseSampleCannotBeMade()
+        {
+            var data = new List<ReportDataCollection> { new ReportDataCollection("stale", null) };
+            new ReportSampleDataGenerator().GetReportDataSources(null, data);
+
+            var names = data.Select(d => d.Name).ToList();
+            Assert.DoesNotContain("stale", names);
+            Assert.Contains("RPTSPUGBlastSummary", names);
+            Assert.Contains("RPTTunnelScan", names);
+            // RPTHole's sample reads a hole image beside the program, which is not there
+            Assert.DoesNotContain("RPTHole", names);
+            // RPTExplosiveProduct carries no [ReportDataSet]
+            Assert.DoesNotContain("RPTExplosiveProduct", names);
         }
     }
 }
