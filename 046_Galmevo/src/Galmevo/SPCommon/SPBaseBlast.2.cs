@@ -403,9 +403,9 @@ namespace Galmevo.SPCommon
       // The dialog defaults to selected holes when any SPHole is selected, and to visible holes
       // otherwise.
       if (Selected<SPHole>().Any())
-        itemSelection = ItemSelection.SELECTED;
+        itemSelection = ItemSelection.Selected;
       else
-        itemSelection = ItemSelection.VISIBLE;
+        itemSelection = ItemSelection.Visible;
       if (frmAllOrVisibleOrSelectedDlg.Execute(AppUtils.MainForm,
                                                out itemSelection,
                                                StrResources.stApplyLoadingRulesTo,
@@ -453,9 +453,9 @@ namespace Galmevo.SPCommon
     {
       ItemSelection itemSelection;
       if (Selected<SPHole>().Any())
-        itemSelection = ItemSelection.SELECTED;
+        itemSelection = ItemSelection.Selected;
       else
-        itemSelection = ItemSelection.VISIBLE;
+        itemSelection = ItemSelection.Visible;
       if (frmAllOrVisibleOrSelectedDlg.Execute(AppUtils.MainForm,
                                                out itemSelection,
                                                StrResources.stApplyLoadingRulesTo,

@@ -529,10 +529,10 @@ namespace Galmevo.SPCommon
             case FindHoleMode.ByEBSInitID:
                 found = FindMatchingHolesByEBSInitID(id, allowWildcards, null, visibleOnly, FindHoleMode.ByEBSInitID);
                 break;
-            case FindHoleMode.FindWirelessBoosterID:
+            case FindHoleMode.ByWirelessBoosterID:
                 found = FindMatchingHolesByWirelessBoosterID(id, allowWildcards, null, visibleOnly);
                 break;
-            case FindHoleMode.FindWirelessDrxID:
+            case FindHoleMode.ByWirelessDrxID:
                 found = FindMatchingHolesByWirelessDrxID(id, allowWildcards, null, visibleOnly);
                 break;
             default:

@@ -38,10 +38,10 @@ namespace Galmevo.SPCommon
                 case FindHoleMode.ByEBSInitID:
                     matchingHoles = FindMatchingHolesByEBSInitID(ebsInitID, allowWildcards, null, visibleOnly);
                     break;
-                case FindHoleMode.FindWirelessBoosterID:
+                case FindHoleMode.ByWirelessBoosterID:
                     matchingHoles = this.FindMatchingHolesByWirelessBoosterID(ebsInitID, allowWildcards, null, visibleOnly);
                     break;
-                case FindHoleMode.FindWirelessDrxID:
+                case FindHoleMode.ByWirelessDrxID:
                     matchingHoles = this.FindMatchingHolesByWirelessDrxID(ebsInitID, allowWildcards, null, visibleOnly);
                     break;
 
@@ -93,7 +93,7 @@ namespace Galmevo.SPCommon
                     }
 
                     break;
-                case FindHoleMode.FindWirelessBoosterID:
+                case FindHoleMode.ByWirelessBoosterID:
                     foreach (BaseHole selectedHole in this.FindMatchingHolesByWirelessBoosterID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
                     {
                         foundIndex = matchingHoles.LastIndexOf(selectedHole);
@@ -113,7 +113,7 @@ namespace Galmevo.SPCommon
                     }
 
                     break;
-                case FindHoleMode.FindWirelessDrxID:
+                case FindHoleMode.ByWirelessDrxID:
                     foreach (BaseHole selectedHole in this.FindMatchingHolesByWirelessDrxID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
                     {
                         foundIndex = matchingHoles.LastIndexOf(selectedHole);
@@ -610,10 +610,10 @@ namespace Galmevo.SPCommon
                     case FindHoleMode.ByEBSInitID: 
                         pred = x => GetSurfaceInitIDs(x).Any(y => rgx.IsMatch(y));
                         break;
-                    case FindHoleMode.FindWirelessBoosterID:
+                    case FindHoleMode.ByWirelessBoosterID:
                         pred = x => GetSurfaceWirelessBoosterIDs(x).Any(y => rgx.IsMatch(y));
                         break;
-                    case FindHoleMode.FindWirelessDrxID:
+                    case FindHoleMode.ByWirelessDrxID:
                         pred = x => GetSurfaceWirelessDrxIDs(x).Any(y => rgx.IsMatch(y));
                         break;
                     // A mode this method does not handle gives an empty result rather than a match
@@ -631,10 +631,10 @@ namespace Galmevo.SPCommon
                         // ignoring case.
                         pred = x => GetSurfaceInitIDs(x).Any(y => string.Equals(y, ebsInitID, StringComparison.OrdinalIgnoreCase));
                         break;
-                    case FindHoleMode.FindWirelessBoosterID:
+                    case FindHoleMode.ByWirelessBoosterID:
                         pred = x => GetSurfaceWirelessBoosterIDs(x).Any(y => string.Equals(y, ebsInitID, StringComparison.OrdinalIgnoreCase));
                         break;
-                    case FindHoleMode.FindWirelessDrxID:
+                    case FindHoleMode.ByWirelessDrxID:
                         pred = x => GetSurfaceWirelessDrxIDs(x).Any(y => string.Equals(y, ebsInitID, StringComparison.OrdinalIgnoreCase));
                         break;
 

@@ -24,7 +24,7 @@ namespace Galmevo.SPCommon
     /// <summary>
     /// Class to contain a blast in the StemPlus system.
     /// </summary>
-    public partial class SPBlast : SPBaseBlast, ITieOwner, IBlastContext, IBaseBlastContext, IModuleAppSettings, IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, IMSWVibrationProvider
+    public partial class SPBlast : SPBaseBlast, ITieOwner, IBlastContext, Galmevo.RMLibrary.IBaseBlastContext, IModuleAppSettings, IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, IMSWVibrationProvider
     {
         #region Printing / Reporting
 

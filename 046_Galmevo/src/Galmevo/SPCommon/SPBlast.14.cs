@@ -42,7 +42,7 @@ namespace Galmevo.SPCommon
 	/// <summary>
 	/// Concrete Blast class containing Survey Station data and other data. Also implements IReportDataGenerator
 	/// </summary>
-    public partial class SPBlast : SPBaseBlast, ITieOwner, IBlastContext, IBaseBlastContext, IModuleAppSettings, IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, IMSWVibrationProvider
+    public partial class SPBlast : SPBaseBlast, ITieOwner, IBlastContext, Galmevo.RMLibrary.IBaseBlastContext, IModuleAppSettings, IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, IMSWVibrationProvider
 	{
         #region protected methods
 

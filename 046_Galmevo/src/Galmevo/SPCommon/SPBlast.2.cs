@@ -52,7 +52,7 @@ using TimingEqClass = Galmevo.CommonDesign.Classes.TimingEquation;
 
 namespace Galmevo.SPCommon
 {
-    public partial class SPBlast : SPBaseBlast, ITieOwner, IBlastContext, IBaseBlastContext, IModuleAppSettings, IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, IMSWVibrationProvider
+    public partial class SPBlast : SPBaseBlast, ITieOwner, IBlastContext, Galmevo.RMLibrary.IBaseBlastContext, IModuleAppSettings, IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, IMSWVibrationProvider
     {
         public void ExportDeckHistories(string filename)
         {

@@ -33,7 +33,7 @@ using Galmevo.SPCommon.CommandProcessing;
 
 namespace Galmevo.SPCommon
 {
-    public partial class SPBlast : Galmevo.SPCommon.SPBaseBlast, ITieOwner, IBlastContext, IBaseBlastContext, IModuleAppSettings, Galmevo.SPReporting.IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, IMSWVibrationProvider
+    public partial class SPBlast : Galmevo.SPCommon.SPBaseBlast, ITieOwner, IBlastContext, Galmevo.RMLibrary.IBaseBlastContext, IModuleAppSettings, Galmevo.SPReporting.IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, IMSWVibrationProvider
     {
         /// <summary>
         /// Validates the tie graph against the linked-list limits. It returns false with a user

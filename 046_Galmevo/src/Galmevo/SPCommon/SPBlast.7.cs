@@ -39,7 +39,7 @@ namespace Galmevo.SPCommon
 	/// Progression Blast
 	/// </summary>
 	public partial class SPBlast : SPBaseBlast, ITieOwner
-		   , IBlastContext, IBaseBlastContext
+		   , IBlastContext, Galmevo.RMLibrary.IBaseBlastContext
 		   , IModuleAppSettings
 		   ,IReportDataGenerator
 		   ,ITimingCalculation

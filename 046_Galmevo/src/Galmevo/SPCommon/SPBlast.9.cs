@@ -61,7 +61,7 @@ namespace Galmevo.SPCommon
     public partial class SPBlast : SPBaseBlast,
         ITieOwner,
         IBlastContext,
-        IBaseBlastContext,
+        Galmevo.RMLibrary.IBaseBlastContext,
         IModuleAppSettings,
         IReportDataGenerator,
         ITimingCalculation,

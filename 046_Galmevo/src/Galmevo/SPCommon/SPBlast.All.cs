@@ -48,7 +48,7 @@ using Point = System.Drawing.Point;
 
 namespace Galmevo.SPCommon
 {
-    public partial class SPBlast : SPBaseBlast, ITieOwner, IBlastContext, IBaseBlastContext, IModuleAppSettings, IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, Vibration.IMSWVibrationProvider
+    public partial class SPBlast : SPBaseBlast, ITieOwner, IBlastContext, Galmevo.RMLibrary.IBaseBlastContext, IModuleAppSettings, IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, Vibration.IMSWVibrationProvider
     {
         #region Blast Bounds
 

@@ -30,7 +30,7 @@ namespace Galmevo.SPCommon
 	/// Class that contains business logic relating to a blast design
 	/// </summary>
 	[Calnoza.Utils.IO.XSerializable]
-	public partial class SPBlast : SPBaseBlast, ITieOwner, IBlastContext, IBaseBlastContext, IModuleAppSettings, IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, Vibration.IMSWVibrationProvider
+	public partial class SPBlast : SPBaseBlast, ITieOwner, IBlastContext, Galmevo.RMLibrary.IBaseBlastContext, IModuleAppSettings, IReportDataGenerator, ITimingCalculation, IHoleVisibilityOwner, Vibration.IMSWVibrationProvider
 	{
 		#region Public and internal declarations
 		public const string DEFAULT_EXTENSION = "spf";

@@ -1,0 +1,10 @@
+namespace Galmevo.SPCommon
+{
+    /// <summary>
+    /// The cord initiation angle of a BDA template.
+    /// </summary>
+    public enum BDACordInitiationAngle
+    {
+        V0
+    }
+}
