@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.BlastContext;
+using Context = Galmevo.CommonDesign.BlastContext;
 using Galmevo.CommonDesign.ExtensionMethods;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;

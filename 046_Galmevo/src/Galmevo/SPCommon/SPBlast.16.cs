@@ -30,7 +30,7 @@ using Galmevo.GalmevoWinForms.Fragmentation.Actions;
 using Newtonsoft.Json.Linq;
 using SabFrag.Core;
 using Path = System.IO.Path;
-using Galmevo.RMLibrary.RMConsumption;
+using static Galmevo.RMLibrary.RMConsumption;
 using AppUtils = Galmevo.CommonDesign.AppUtils;
 using Cosmos.ExternalApi.Contracts.Comparer;
 using Cosmos.PlanLob.Messages.Plan.MiningBlast.ConsumptionByBlast;

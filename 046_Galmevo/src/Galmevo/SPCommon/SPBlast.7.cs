@@ -8,7 +8,7 @@ using System.Drawing.Drawing2D;
 using Calnoza.WinForms;
 using System.Windows.Forms;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.RMConsumption;
+using static Galmevo.RMLibrary.RMConsumption;
 using Cosmos.ExternalApi.Contracts;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;

@@ -2,7 +2,7 @@ using Calnoza.WinForms;
 
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.BankRockAdditionalProduct;
-using Galmevo.CommonDesign.BlastContext;
+using static Galmevo.CommonDesign.BlastContext;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Dialog;
 using Galmevo.CommonDesign.Forms;

@@ -3,7 +3,7 @@ namespace Galmevo.SPCommon
     using Calnoza.Utils;
     using Calnoza.Utils.IO;
     using Galmevo.CommonDesign;
-    using Galmevo.CommonDesign.BlastContext;
+    using static Galmevo.CommonDesign.BlastContext;
     using Galmevo.CommonDesign.Calcs;
     using Galmevo.CommonDesign.Classes;
     using Galmevo.CommonDesign.GeometryAnalysis3;

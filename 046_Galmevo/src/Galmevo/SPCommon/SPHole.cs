@@ -13,7 +13,7 @@ using Galmevo.EVLibrary.Classes;
 using Galmevo.EVLibrary.Drivers;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Forms.ucFilterAndSearch;
+using static Galmevo.SPCommon.Forms.ucFilterAndSearch;
 using Galmevo.SPCommon.HoleTracking;
 using QuateLio;
 using Galmevo.CommonDesign.Interfaces;

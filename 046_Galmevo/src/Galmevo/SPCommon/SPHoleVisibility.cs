@@ -20,7 +20,7 @@ using Calnoza.WinForms;
 using Calnoza.Utils.IO;
 
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.BlastContext;
+using static Galmevo.CommonDesign.BlastContext;
 
 using Galmevo.EVLibrary;
 
