@@ -27,7 +27,6 @@ namespace Galmevo.SPCommon {
     public abstract partial class SPBaseBlast : BaseEntityOwner, INodeOwner, IHoleOwner, IScalePrint,
                                         Galmevo.CommonDesign.Interfaces.IResourceOwner, IHoleVisibilityOwner {
 
-        public abstract void AddHolesAlongSelectedLines();
 
         public void AddHolesAlongSelectedLines( object holeData, double spacing ) {
             int holeCount = 0;

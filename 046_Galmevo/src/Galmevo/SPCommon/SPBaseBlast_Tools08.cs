@@ -17,7 +17,6 @@ namespace Galmevo.SPCommon
 {
 	public abstract partial class SPBaseBlast
 	{
-		public abstract void AddHolesAlongSelectedLines();
 
 		public void MoveCopyEntities(T3DVector offset, bool keepOriginals)
 		{
