@@ -91,7 +91,7 @@ namespace QuateLio
         public static void Initialize(bool ConsoleApp)
         {
             if (!ConsoleApp)
-                AppSettingsMgr.RegisterModule(Instance, null);
+                AppSettingsMgr.RegisterModule(Instance);
 
             // The default server is set even for console apps, which get no settings page.
             InternetConnection.Instance.InternetSettings.SetDefault(PREF_SERVER, DEF_SERVER);

@@ -84,16 +84,16 @@ namespace Galmevo.Updater
         {
             switch (alevel)
             {
-                case LogLevel.DebugLog:
+                case LogLevel.Debug:
                     AppUtils.LogDebug(s);
                     break;
-                case LogLevel.Status:
+                case LogLevel.Warning:
                     LogFile.Instance.Log(alevel, s);
                     break;
-                case LogLevel.ErrorLog:
+                case LogLevel.Error:
                     AppUtils.LogError(s);
                     break;
-                case LogLevel.StdoutLog:
+                case LogLevel.Information:
                     AppUtils.LogInfo(s);
                     break;
             }
@@ -192,7 +192,7 @@ namespace Galmevo.Updater
 
         private int privateGetLatestPatch()
         {
-            LogProgress(LogLevel.StdoutLog, "GetLatestPatch");
+            LogProgress(LogLevel.Information, "GetLatestPatch");
 
             string httpResult = WebServiceConnector.WebService.
                     GetLatestPatch(Environment.MachineName, Environment.UserName, _AppGUID, _AppPromotion);
@@ -207,7 +207,7 @@ namespace Galmevo.Updater
 
             if (!GetStandardResponseCodes(root, out result, out reason))
             {
-                LogProgress(LogLevel.ErrorLog, StrResources.stUnknownCode);
+                LogProgress(LogLevel.Error, StrResources.stUnknownCode);
                 return 3;
             }
             
@@ -230,7 +230,7 @@ namespace Galmevo.Updater
                     break;
 
                 case 1:
-                    LogProgress(LogLevel.ErrorLog, StrResources.stProblemLatest+reason);
+                    LogProgress(LogLevel.Error, StrResources.stProblemLatest+reason);
                     break;
 
                 case 2:
@@ -248,7 +248,7 @@ namespace Galmevo.Updater
                                 System.Xml.XmlDateTimeSerializationMode.Local);
                     }
 
-                    LogProgress(LogLevel.ErrorLog, "**** " + reason);
+                    LogProgress(LogLevel.Error, "**** " + reason);
                     break;
             }
 
@@ -257,7 +257,7 @@ namespace Galmevo.Updater
 
         private int GetLatestPatch()
         {
-            LogProgress(LogLevel.StdoutLog, StrResources.stRetrievingPatch);
+            LogProgress(LogLevel.Information, StrResources.stRetrievingPatch);
             int result = privateGetLatestPatch();
 
             if ((result == 1) ||
@@ -269,10 +269,10 @@ namespace Galmevo.Updater
 
             result = 0;
 
-            LogProgress(LogLevel.StdoutLog, string.Format("Patch ID: {0:d}", _LatestPatchID));
-            LogProgress(LogLevel.StdoutLog, string.Format("Patch Number: {0:d}", _PatchNumber));
-            LogProgress(LogLevel.StdoutLog, string.Format("Patch Description: {0}", _PatchDescription));
-            LogProgress(LogLevel.StdoutLog, string.Format("Patch Date: {0}", _PatchDate.ToString("hh:mm:ss dd/MM/yyyy")));
+            LogProgress(LogLevel.Information, string.Format("Patch ID: {0:d}", _LatestPatchID));
+            LogProgress(LogLevel.Information, string.Format("Patch Number: {0:d}", _PatchNumber));
+            LogProgress(LogLevel.Information, string.Format("Patch Description: {0}", _PatchDescription));
+            LogProgress(LogLevel.Information, string.Format("Patch Date: {0}", _PatchDate.ToString("hh:mm:ss dd/MM/yyyy")));
 
             GetPatchList();
 
@@ -281,12 +281,12 @@ namespace Galmevo.Updater
 
         private void GetPatchList()
         {
-            LogProgress(LogLevel.StdoutLog, "GetPatchList");
+            LogProgress(LogLevel.Information, "GetPatchList");
             _PatchFiles.Clear();
 
             if (_LatestPatchID == -1)
             {
-                LogProgress(LogLevel.StdoutLog, "Latest patch not defined");
+                LogProgress(LogLevel.Information, "Latest patch not defined");
                 return;
             }
 
@@ -316,7 +316,7 @@ namespace Galmevo.Updater
 
             foreach (RemoteFileInformation file in _PatchFiles)
             {
-                LogProgress(LogLevel.DebugLog, file.FileID.ToString() + ": " + file.FileName);
+                LogProgress(LogLevel.Debug, file.FileID.ToString() + ": " + file.FileName);
             }
         }
 
@@ -334,7 +334,7 @@ namespace Galmevo.Updater
 
         private MemoryStream GetFileByID(int id)
         {
-            LogProgress(LogLevel.DebugLog, "GetFileByID " + id.ToString());
+            LogProgress(LogLevel.Debug, "GetFileByID " + id.ToString());
             RemoteFileInformation fileInfo;
             Byte[] fileData = null;
             string result;
@@ -342,7 +342,7 @@ namespace Galmevo.Updater
             result = WebServiceConnector.WebService.DownloadFileCompressedDirect(Environment.MachineName, Environment.UserName, id, out fileInfo, out fileData);
             if (result != "")
             {
-                LogProgress(LogLevel.ErrorLog, "Failed to read file " + fileInfo.FileName + ": " + result);
+                LogProgress(LogLevel.Error, "Failed to read file " + fileInfo.FileName + ": " + result);
                 return null;
             }
 
@@ -358,7 +358,7 @@ namespace Galmevo.Updater
                 if (!Directory.Exists(fullPath))
                     Directory.CreateDirectory(fullPath);
 
-                LogProgress(LogLevel.DebugLog, "Saving to " + saveFile);
+                LogProgress(LogLevel.Debug, "Saving to " + saveFile);
 
                 // Decompress and check CRC
                 System.IO.MemoryStream msCompressed = new System.IO.MemoryStream(fileData);
@@ -384,7 +384,7 @@ namespace Galmevo.Updater
 
         private void GetFiles()
         {
-            LogProgress(LogLevel.StdoutLog, "GetFiles");
+            LogProgress(LogLevel.Information, "GetFiles");
             
             foreach (RemoteFileInformation fileInfo in _PatchFiles)
             {
@@ -395,7 +395,7 @@ namespace Galmevo.Updater
                 result = WebServiceConnector.WebService.DownloadFileCompressedDirect(Environment.MachineName, Environment.UserName, fileInfo.FileID, out f, out fileData);
                 if (result != "")
                 {
-                    LogProgress(LogLevel.ErrorLog, "Failed to read file " + fileInfo.FileName + ": " + result);
+                    LogProgress(LogLevel.Error, "Failed to read file " + fileInfo.FileName + ": " + result);
                 }
 
                 if (fileData != null)
@@ -407,7 +407,7 @@ namespace Galmevo.Updater
                     if (!Directory.Exists(saveFolder))
                         Directory.CreateDirectory(saveFolder);
 
-                    LogProgress(LogLevel.StdoutLog, "Saving to " + saveFile);
+                    LogProgress(LogLevel.Information, "Saving to " + saveFile);
 
                     // Decompress and check CRC
                     System.IO.MemoryStream msCompressed = new System.IO.MemoryStream(fileData);
@@ -446,7 +446,7 @@ namespace Galmevo.Updater
 
                 result = aFile.FileCRC != local_CRC;
                 if (result == true)
-                    LogProgress(LogLevel.StdoutLog, string.Format(StrResources.stFileDiffCRC + " ({1:X},{2:X})", 
+                    LogProgress(LogLevel.Information, string.Format(StrResources.stFileDiffCRC + " ({1:X},{2:X})", 
                         aFile.Location + aFile.FileName, aFile.FileCRC, local_CRC));
             }
             else
@@ -462,7 +462,7 @@ namespace Galmevo.Updater
             {
                 if (FileNeedsUpdate(_AppPath, _PatchFiles[i]))
                 {
-                    LogProgress(LogLevel.DebugLog, StrResources.stFoundLocalFile + _PatchFiles[i].FileName);
+                    LogProgress(LogLevel.Debug, StrResources.stFoundLocalFile + _PatchFiles[i].FileName);
                     i++;
                 }
                 else
@@ -477,7 +477,7 @@ namespace Galmevo.Updater
             {
                 if (FileNeedsUpdate(_UpdateFolder, _PatchFiles[i]))
                 {
-                    LogProgress(LogLevel.DebugLog, StrResources.stFoundDownloadedFile + _PatchFiles[i].FileName);
+                    LogProgress(LogLevel.Debug, StrResources.stFoundDownloadedFile + _PatchFiles[i].FileName);
                     i++;
                 }
                 else
@@ -494,7 +494,7 @@ namespace Galmevo.Updater
         
         private bool UpdateLocalFiles()
         {
-            LogProgress(LogLevel.StdoutLog, StrResources.stDownloadingFile);
+            LogProgress(LogLevel.Information, StrResources.stDownloadingFile);
 
             if (!Directory.Exists(_UpdateFolder))
                 Directory.CreateDirectory(_UpdateFolder);
@@ -503,7 +503,7 @@ namespace Galmevo.Updater
             {
                 RemoteFileInformation file = _PatchFiles[i];
 
-                LogProgress(LogLevel.DebugLog, string.Format(StrResources.stDownloading, file.Location + file.FileName));
+                LogProgress(LogLevel.Debug, string.Format(StrResources.stDownloading, file.Location + file.FileName));
 
                 string targetFolder = PathInsideFolder(_UpdateFolder, file.Location);
                 string targetFile = PathInsideFolder(_UpdateFolder, file.Location + file.FileName);
@@ -515,7 +515,7 @@ namespace Galmevo.Updater
                 if (ms == null)
                 {
                     // File download error
-                    LogProgress(LogLevel.ErrorLog, string.Format(StrResources.stErrorDownloading, file.Location + file.FileName));
+                    LogProgress(LogLevel.Error, string.Format(StrResources.stErrorDownloading, file.Location + file.FileName));
                     throw new RemoteException(string.Format(StrResources.stErrorDownloading, file.FileName));
                 }
 
@@ -532,13 +532,13 @@ namespace Galmevo.Updater
                 }
                 catch (Exception)
                 {
-                    LogProgress(LogLevel.ErrorLog, string.Format(StrResources.stErrorSavingFile, file.Location + file.FileName));
+                    LogProgress(LogLevel.Error, string.Format(StrResources.stErrorSavingFile, file.Location + file.FileName));
                     throw new RemoteException(string.Format(StrResources.stErrorSavingFile, file.FileName));
                 }
 
                 if (_Terminated)
                 {
-                    LogProgress(LogLevel.StdoutLog, StrResources.stTerminated);
+                    LogProgress(LogLevel.Information, StrResources.stTerminated);
                     return false;
                 }
             }
@@ -548,27 +548,27 @@ namespace Galmevo.Updater
 
         private bool TestConnect()
         {
-            LogProgress(LogLevel.StdoutLog, string.Format(StrResources.stTestingConnection, WebServiceConnector.Instance.ServerAddress));
-            LogProgress(LogLevel.StdoutLog, InternetConnection.Instance.ProxyCredentials.ProxyLongDescription());
+            LogProgress(LogLevel.Information, string.Format(StrResources.stTestingConnection, WebServiceConnector.Instance.ServerAddress));
+            LogProgress(LogLevel.Information, InternetConnection.Instance.ProxyCredentials.ProxyLongDescription());
 
             try
             {
                 bool result = WebServiceConnector.WebService.echoString("test connect") == "test connect";
                 if (result)
-                    LogProgress(LogLevel.StdoutLog, StrResources.stConnectionSuccess);
+                    LogProgress(LogLevel.Information, StrResources.stConnectionSuccess);
 
                 return result;
             }
             catch (Exception e)
             {
-                LogProgress(LogLevel.ErrorLog, string.Format(StrResources.stCantConnect, e.Message));
+                LogProgress(LogLevel.Error, string.Format(StrResources.stCantConnect, e.Message));
                 return false;
             }
         }
 
         public void CreateBatchFile()
         {
-            LogProgress(LogLevel.StdoutLog, StrResources.stCreatingBatchFile);
+            LogProgress(LogLevel.Information, StrResources.stCreatingBatchFile);
 
             string fileName = Path.GetFileName(_AppName);
 
@@ -580,7 +580,7 @@ namespace Galmevo.Updater
         }
         public void RunBatchFile()
         {
-            LogProgress(LogLevel.StdoutLog, StrResources.stRunningBatchFile);
+            LogProgress(LogLevel.Information, StrResources.stRunningBatchFile);
 
             try
             {
@@ -598,7 +598,7 @@ namespace Galmevo.Updater
             }
             catch (Exception ex)
             {
-                LogProgress(LogLevel.ErrorLog, ex.Message);
+                LogProgress(LogLevel.Error, ex.Message);
             }
         }
 
@@ -618,12 +618,12 @@ namespace Galmevo.Updater
         /// <returns>True if successful</returns>
         public bool RemoteConnectTest(string Server, string Proxy, string User, string Password, bool UseProxy)
         {
-            LogProgress(LogLevel.StdoutLog, "Remote Connect Test");
+            LogProgress(LogLevel.Information, "Remote Connect Test");
             try
             {
                 string BuildVersion = "";
                 string httpResult = WebServiceConnector.WebService.TestConnection(Environment.MachineName, Environment.UserName, out BuildVersion);
-                LogProgress(LogLevel.StdoutLog, "Web service version: " + BuildVersion);
+                LogProgress(LogLevel.Information, "Web service version: " + BuildVersion);
 
                 System.Xml.XmlElement root = CreateXMLDocument(MakeXMLCompliant(httpResult));
 
@@ -632,25 +632,25 @@ namespace Galmevo.Updater
 
                 if (!GetStandardResponseCodes(root, out replyCode, out reason))
                 {
-                    LogProgress(LogLevel.ErrorLog, "Web service response poorly formed");
+                    LogProgress(LogLevel.Error, "Web service response poorly formed");
                     return false;
                 }
 
                 if (replyCode == 0)
                 {
-                    LogProgress(LogLevel.StdoutLog, "Successful!");
+                    LogProgress(LogLevel.Information, "Successful!");
                     return true;
                 }
                 else
                 {
-                    LogProgress(LogLevel.StdoutLog, "Failed with reason: " + reason);
+                    LogProgress(LogLevel.Information, "Failed with reason: " + reason);
                     return false;
                 }
             }
             catch (System.Exception e)
             {
                 _UpdateStatus = UpdateStatus.usException;
-                LogProgress(LogLevel.ErrorLog, StrResources.stUnableComplete + e.Message);
+                LogProgress(LogLevel.Error, StrResources.stUnableComplete + e.Message);
                 return false;
             }
         }
@@ -662,7 +662,7 @@ namespace Galmevo.Updater
                 if (!TestConnect())
                 {
                     _UpdateStatus = UpdateStatus.usCantConnect;
-                    LogProgress(LogLevel.ErrorLog, StrResources.stCantConnect);
+                    LogProgress(LogLevel.Error, StrResources.stCantConnect);
                     return;
                 }
 
@@ -671,7 +671,7 @@ namespace Galmevo.Updater
                     if (GetLatestPatch() != 0)
                     {
                         _UpdateStatus = UpdateStatus.usCantConnect;
-                        LogProgress(LogLevel.ErrorLog, StrResources.stProblemLatest);
+                        LogProgress(LogLevel.Error, StrResources.stProblemLatest);
                         return;
                     }
 
@@ -681,7 +681,7 @@ namespace Galmevo.Updater
                     if (_PatchFiles.Count == 0)
                     {
                         _UpdateStatus = UpdateStatus.usFilesUpToDate;
-                        LogProgress(LogLevel.ErrorLog, StrResources.stNoDetectedFiles);
+                        LogProgress(LogLevel.Error, StrResources.stNoDetectedFiles);
                         return;
                     }
 
@@ -690,13 +690,13 @@ namespace Galmevo.Updater
 
                     if (_PatchFiles.Count != 0)
                     {
-                        LogProgress(LogLevel.StdoutLog, StrResources.stDetectedFiles);
+                        LogProgress(LogLevel.Information, StrResources.stDetectedFiles);
                         _UpdateStatus = UpdateStatus.usCopyingFiles;
 
                         if (!UpdateLocalFiles())
                         {
                             _UpdateStatus = UpdateStatus.usTerminated;
-                            LogProgress(LogLevel.StdoutLog, StrResources.stTerminated);
+                            LogProgress(LogLevel.Information, StrResources.stTerminated);
                             return;
                         }
                     }
@@ -704,17 +704,17 @@ namespace Galmevo.Updater
                 catch (RemoteException e)
                 {
                     _UpdateStatus = UpdateStatus.usException;
-                    LogProgress(LogLevel.ErrorLog, StrResources.stUnableComplete + e.Message);
+                    LogProgress(LogLevel.Error, StrResources.stUnableComplete + e.Message);
                     return;
                 }
 
                 _UpdateStatus = UpdateStatus.usAllFilesCopied;
-                LogProgress(LogLevel.StdoutLog, StrResources.stCompletedDownload);
+                LogProgress(LogLevel.Information, StrResources.stCompletedDownload);
             }
             catch (System.Exception e)
             {
                 _UpdateStatus = UpdateStatus.usException;
-                LogProgress(LogLevel.ErrorLog, StrResources.stUnableComplete+e.Message);
+                LogProgress(LogLevel.Error, StrResources.stUnableComplete+e.Message);
                 if (!_HandleExceptions)
                     throw e;
             }
