@@ -2,10 +2,12 @@
 // build, so each call fails at once with a connection error (no request is sent, nothing blocks); the callers
 // catch it and go on as when the server is down.
 using System.Net;
+using System.Web.Services;
 using System.Web.Services.Protocols;
 
 namespace QuateLio.GalmevoServices
 {
+    [WebServiceBinding(Name = "Service1Soap", Namespace = "http://tempuri.org/")]
     public class Service1 : SoapHttpClientProtocol
     {
         public Service1()
