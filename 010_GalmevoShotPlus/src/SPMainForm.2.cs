@@ -78,35 +78,22 @@ namespace Galmevo.ShotPlus
 	public partial class SPMainForm : XtraForm, ISynchronizeInvoke, INotifyObserver, IProgressStatusControl, IHasToolManager
 	{
 		#region "Interface"
-		/// <summary>
-		/// A custom window message number. The number is given as a constant so another process can
-		/// send it to this window to make it close.
-		/// </summary>
-		public const int WMAPP_FORCECLOSE = 0x8006;
 		private readonly ToolManager _ToolManager = new ToolManager();
 		private string _FileName = "";
 		private string _LastFilePath = "";
 		private readonly string helpAddress = "https://support.vendor-help.example/hc/en-us/categories/203684468-Knowledge-Base";
 		private readonly string releaseNotesAddress = "https://www.vendor-help.example/link/release-notes";
 
-		private SPBlast _Project;
 		private readonly string _AppPath = "";
 		private readonly List<string> _MRUFiles = new List<string>();
 		private readonly List<BarButtonItem> _RecentTools = new List<BarButtonItem>();
-		private BarButtonItem mnuSetHorizon;
-		private BarButtonItem mnuSetTopIntercept;
-		private BarButtonItem mnuCreateMidPoint;
 		/// <summary>
 		/// Starting an hour in the past means the first licence revocation check is already due,
 		/// rather than waiting a full interval.
 		/// </summary>
 		private DateTime _LastLicenceRevocationCheck = DateTime.Now.AddHours(-1);
 
-		private SPMainSelectTool _SelectTool;
-		private SPEncodingPathTool _EncodingPathTool;
-		private SPEBSAdvTimingLineTool _EBSAdvTimingLineTool;
 		private string _LayoutDefaultsRestore = "";
-		private readonly UserInterfacePrefsMgr _UIPrefs;
 		private string _LastTaskbarNotifierCaption = "";
 		private string _LastTaskbarNotifierMessage = "";
 		private readonly int _PrintCopies = 1;
@@ -114,7 +101,6 @@ namespace Galmevo.ShotPlus
 		private bool _UserSetBarVisibility = true;
 		private readonly Dictionary<Bar, bool> _BarVisibility = new Dictionary<Bar, bool>();
 		private readonly RMRockClassMgr _RockClassMgr = new RMRockClassMgr();
-		private SPRelabelDuplTool _RelabelDuplTool = null;
 		private Color _DisplayPolygonColor = Color.Red;
 		private Color _DisplaySurfaceColor = Color.Red;
 

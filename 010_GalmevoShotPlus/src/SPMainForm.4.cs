@@ -352,7 +352,7 @@ namespace Galmevo.ShotPlus
             }
         }
 
-        private void NewFile(Boolean showNewFileDialog = true, Boolean ignoreUserOverride = false)
+        private void NewFile(bool showNewFileDialog = true, bool ignoreUserOverride = false)
         {
             AppUtils.LogInfo("Begin NewFile()");
             AppUtils.LogSession("Begin NewFile()");

@@ -25,10 +25,8 @@ namespace Galmevo.ShotPlus
     public partial class SPMainForm : DevExpress.XtraEditors.XtraForm
     {
 
-        private const int DOCK_PANEL_HEADER_HEIGHT = 46;
 
         #region private properties
-        private Galmevo.SPCommon.SPBlast _Project = null;
 
         #endregion
 
@@ -334,30 +332,10 @@ namespace Galmevo.ShotPlus
 
         #region Member variables
         
-        private readonly EVLibrary.ToolManager _ToolManager;
-        private string _FileName = null;
-        private string _LastFilePath = null;
-        private readonly System.Collections.Generic.List<string> _MRUFiles = new System.Collections.Generic.List<string>();
-        private DevExpress.XtraBars.BarManager barManager1;
-        private DevExpress.XtraBars.BarListItem mnuFileRecentFiles;
-        private DevExpress.LookAndFeel.DefaultLookAndFeel defaultLookAndFeel1;
-        private DevExpress.XtraBars.Docking.DockManager dockManager1;
-        private DevExpress.XtraBars.Bar barEBSTools;
-        private DevExpress.XtraBars.Docking.DockPanel dockISPalette;
-        private EVOpenGLControl glControl1;
-        public Galmevo.SPCommon.Forms.ucISPalette ucISPalette1;
-        private DevExpress.XtraBars.Docking.DockPanel dockEBSHoleView;
-        private DevExpress.XtraBars.Docking.DockPanel dockEBSControls;
-        private DevExpress.XtraEditors.SpinEdit spinTargetRadius;
-        private Galmevo.SPCommon.Forms.ucViewCustomData ucViewCustomData2;
-        private Galmevo.SPCommon.Forms.ucFilterAndSearch ucFilterAndSearch1;
-        private DevExpress.XtraBars.Docking.DockPanel dockEncodingPath;
 
-        private readonly Dictionary<DevExpress.XtraBars.Bar, bool> _BarVisibility = new Dictionary<DevExpress.XtraBars.Bar, bool>();
 
         #endregion
 
-        private int _LeftTopLegendOffset = 0;
     }
     #endregion //SPMainForm
 }
