@@ -22,7 +22,6 @@ using Cosmos.Products.Contracts;
 using DevExpress.Printing;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Export.Web;
-using FisUpdater;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.NewHoleDesignObjects;

@@ -27,7 +27,6 @@ using Calnoza.Win32;
 using QuateLio;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
-using GALMEVO_Updating;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Cosmos;
@@ -171,9 +170,9 @@ namespace Galmevo.ShotPlus
 
       // The wait form must be closed before any message box so the box is not hidden behind it.
       SplashScreenManager.CloseForm();
-      if (result == Fis.Updater.UpdateCheckResult.Failed || result == Fis.Updater.UpdateCheckResult.CancelCheck)        
+      if (result == Fis.Updater.UpdateCheckResult.CheckFailed || result == Fis.Updater.UpdateCheckResult.Cancelled)        
         XtraMessageBox.Show(AppUtils.MainForm, StrResources.stAppUpdateFailOrTimedOut, StrResources.stApplicationUpdates, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-      else if (result == Fis.Updater.UpdateCheckResult.CheckFinished)
+      else if (result == Fis.Updater.UpdateCheckResult.UpdatesAvailable)
       {
         int userResponse = Galmevo.ShotPlus.Classes.ApplicationUpdater.GetUserResponse();
         // A response of 1 means the user agreed to update; the flag is saved before Close so the
