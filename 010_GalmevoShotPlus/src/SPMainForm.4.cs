@@ -323,7 +323,7 @@ namespace Galmevo.ShotPlus
         /// Fire-and-forget: callers do not await it, so it returns at the first await. Exceptions
         /// are caught here and logged, and shown only when not silent.
         /// </summary>
-        private async void CheckForBMSProductSubstitution(bool showQuestion, bool silent)
+        private async void CheckForBMSProductSubstitution(bool showQuestion, bool silent = false)
         {
             try
             {

@@ -202,7 +202,7 @@ namespace Galmevo.ShotPlus
       if (CosmosLicenceMgr.RequestLicence())
       {
         CosmosLicenceResult licenceResult = CosmosLicenceMgr.VerifyLicence();
-        if (licenceResult.VerificationResult == CosmosLicenceResult.CosmosLicenceVerifyResult.Warn_ExpiringSoon)
+        if (licenceResult.VerificationResult == CosmosLicenceResult.CosmosLicenceVerifyResult.WarnExpiry)
           CheckLicenceExpiry(licenceResult.Message);
       }
       HideUnwantedOptions();
