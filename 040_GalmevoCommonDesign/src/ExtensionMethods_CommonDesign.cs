@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Galmevo.RMLibrary;
-using IkonFramework;
 
 namespace Galmevo.CommonDesign
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Firing;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.RMLibrary;
 

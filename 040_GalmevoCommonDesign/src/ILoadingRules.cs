@@ -1,11 +1,9 @@
 using Calnoza.Utils;
-using Galmevo.CommonDesign.Analysis;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.RMLibrary;
 using QuateLio;
-using static Galmevo.CommonDesign.Analysis.PrimarySolver;
 
 namespace Galmevo.CommonDesign
 {

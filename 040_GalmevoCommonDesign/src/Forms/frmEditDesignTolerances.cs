@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using QuateLio;
-using Galmevo.CommonDesign.Data;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.WinForms;
-using Galmevo.CommonDesign.Data.HoleTypes;
 using Galmevo.CommonDesign.Properties;
 using Calnoza.WinForms;
 
