@@ -8,7 +8,7 @@ using System.Drawing.Drawing2D;
 using Calnoza.WinForms;
 using System.Windows.Forms;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.RMConsumption;
+using static Galmevo.RMLibrary.RMConsumption;
 using Cosmos.ExternalApi.Contracts;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
@@ -39,7 +39,7 @@ namespace Galmevo.SPCommon
 	/// Progression Blast
 	/// </summary>
 	public partial class SPBlast : SPBaseBlast, ITieOwner
-		   , IBlastContext, IBaseBlastContext
+		   , IBlastContext, Galmevo.RMLibrary.IBaseBlastContext
 		   , IModuleAppSettings
 		   ,IReportDataGenerator
 		   ,ITimingCalculation
