@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using System.Text;
 using Calnoza.WinForms;
 using Newtonsoft.Json;
+using Cosmos.Security.Contracts.Get;
 
 namespace Cosmos.Authentication {
     /// <summary>
