@@ -14,7 +14,7 @@ namespace Galmevo.SHOTPlusUG
     /// <summary>
     /// Class that contains routines for product key and licencing
     /// </summary>
-    internal class BDInterrogate
+    public class BDInterrogate
     {
 
         /// <summary> Check product key and set application mode</summary>

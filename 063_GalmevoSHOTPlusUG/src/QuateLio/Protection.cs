@@ -528,7 +528,7 @@ namespace QuateLio
 			try
 			{
 				// Decrypt data
-				Aes crypt = new Aes(Calnoza.Utils.Aes.KeySize.Bits256, BDInstallationID.AesKey(encrypted));
+				Aes crypt = new Aes(Calnoza.Utils.Aes.KeySize.s256, BDInstallationID.AesKey(encrypted));
 				MemoryStream ms2 = new MemoryStream();
 
 				crypt.InvCipherStream(ms, ms2);
@@ -706,7 +706,7 @@ namespace QuateLio
 					bw.Write(_ActivationKey.FirstActivation);
 
 					ms.Position = 0;
-					Aes crypt = new Aes(Calnoza.Utils.Aes.KeySize.Bits256, BDInstallationID.AesKey(true));
+					Aes crypt = new Aes(Calnoza.Utils.Aes.KeySize.s256, BDInstallationID.AesKey(true));
 					MemoryStream ms2 = new MemoryStream();
 					crypt.CipherStream(ms, ms2);
 					ms2.Position = 0;
