@@ -7,7 +7,6 @@ using QuateLio;
 using Calnoza.Utils.IO;
 using Calnoza.Utils;
 using static QuateLio.UndoManager;
-using SPCommon.DataAccess;
 
 namespace Galmevo.SPCommon.Classes
 {

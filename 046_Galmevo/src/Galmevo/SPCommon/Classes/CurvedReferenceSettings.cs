@@ -136,7 +136,7 @@ namespace Galmevo.SPCommon.Classes
 
         public void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.Normal);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galmevo.SPCommon.Classes;
-using Galmevo.ShotPlus.Data;
 using Galmevo.EVLibrary;
 using System.Xml.Serialization;
 using System.Xml.Schema;

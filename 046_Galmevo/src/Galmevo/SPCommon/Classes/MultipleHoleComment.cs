@@ -3,7 +3,7 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using Calnoza.Utils.IO;
-using Cosmos.Holes.Contracts.Get;
+using global::Cosmos.Holes.Contracts.Get;
 using static QuateLio.UndoManager;
 
 
@@ -165,32 +165,32 @@ namespace Galmevo.SPCommon.Classes
 		/// <summary>
 		/// Any task value not listed falls through to Unknown rather than throwing.
 		/// </summary>
-		public static BlastIQCommentTask FromCosmosHoleCommentTask(Cosmos.Holes.Contracts.HoleCommentTask task)
+		public static BlastIQCommentTask FromCosmosHoleCommentTask(global::Cosmos.Holes.Contracts.HoleCommentTask task)
 		{
 			switch (task)
 			{
-				case Cosmos.Holes.Contracts.HoleCommentTask.Design: return BlastIQCommentTask.Design;
-				case Cosmos.Holes.Contracts.HoleCommentTask.Drill: return BlastIQCommentTask.Drill;
-				case Cosmos.Holes.Contracts.HoleCommentTask.Load: return BlastIQCommentTask.Load;
-				case Cosmos.Holes.Contracts.HoleCommentTask.Measure: return BlastIQCommentTask.Measure;
+				case global::Cosmos.Holes.Contracts.HoleCommentTask.Design: return BlastIQCommentTask.Design;
+				case global::Cosmos.Holes.Contracts.HoleCommentTask.Drill: return BlastIQCommentTask.Drill;
+				case global::Cosmos.Holes.Contracts.HoleCommentTask.Load: return BlastIQCommentTask.Load;
+				case global::Cosmos.Holes.Contracts.HoleCommentTask.Measure: return BlastIQCommentTask.Measure;
 				default:
-				case Cosmos.Holes.Contracts.HoleCommentTask.Unknown: return BlastIQCommentTask.Unknown;
+				case global::Cosmos.Holes.Contracts.HoleCommentTask.Unknown: return BlastIQCommentTask.Unknown;
 			}
 		}
 
 		/// <summary>
 		/// Mirror of FromCosmosHoleCommentTask; keep both switches in step when a task is added.
 		/// </summary>
-		public static Cosmos.Holes.Contracts.HoleCommentTask ToCosmosHoleCommentTask(BlastIQCommentTask task)
+		public static global::Cosmos.Holes.Contracts.HoleCommentTask ToCosmosHoleCommentTask(BlastIQCommentTask task)
 		{
 			switch (task)
 			{
-				case BlastIQCommentTask.Design: return Cosmos.Holes.Contracts.HoleCommentTask.Design;
-				case BlastIQCommentTask.Drill: return Cosmos.Holes.Contracts.HoleCommentTask.Drill;
-				case BlastIQCommentTask.Load: return Cosmos.Holes.Contracts.HoleCommentTask.Load;
-				case BlastIQCommentTask.Measure: return Cosmos.Holes.Contracts.HoleCommentTask.Measure;
+				case BlastIQCommentTask.Design: return global::Cosmos.Holes.Contracts.HoleCommentTask.Design;
+				case BlastIQCommentTask.Drill: return global::Cosmos.Holes.Contracts.HoleCommentTask.Drill;
+				case BlastIQCommentTask.Load: return global::Cosmos.Holes.Contracts.HoleCommentTask.Load;
+				case BlastIQCommentTask.Measure: return global::Cosmos.Holes.Contracts.HoleCommentTask.Measure;
 				default:
-				case BlastIQCommentTask.Unknown: return Cosmos.Holes.Contracts.HoleCommentTask.Unknown;
+				case BlastIQCommentTask.Unknown: return global::Cosmos.Holes.Contracts.HoleCommentTask.Unknown;
 			}
 		}
 
@@ -269,7 +269,7 @@ namespace Galmevo.SPCommon.Classes
 		public object Clone()
 		{
 			var clone = new MultipleHoleComment();
-			clone.AssignData(this, AssignDataType.Full);
+			clone.AssignData(this, AssignDataType.Clone);
 			return clone;
 		}
 

@@ -176,7 +176,7 @@ namespace Galmevo.SPCommon.Classes
 		public object Clone()
 		{
 			var clone = new MultipleHoleComments(); ;
-			clone.AssignData(this, AssignDataType.Full);
+			clone.AssignData(this, AssignDataType.Clone);
 			return clone;
 		}
 

@@ -6,7 +6,6 @@ using Cosmos.Holes.Contracts.Get;
 using System.Xml.Schema;
 using System.Xml;
 using static QuateLio.UndoManager;
-using Cosmos.Holes.Contracts.Common;
 
 namespace Galmevo.SPCommon.Classes
 {
@@ -97,7 +96,7 @@ namespace Galmevo.SPCommon.Classes
 
 		public void AssignData(object anObj)
 		{
-			AssignData(anObj, AssignDataType.Normal);
+			AssignData(anObj, AssignDataType.Clone);
 		}
 
 		public void AssignData(object anObj, AssignDataType assignType)

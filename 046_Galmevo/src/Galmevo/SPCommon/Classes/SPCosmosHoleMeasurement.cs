@@ -141,7 +141,7 @@ namespace Galmevo.SPCommon.Classes
 
     public void AssignData(object anObj)
     {
-      AssignData(anObj, AssignDataType.None);
+      AssignData(anObj, AssignDataType.Clone);
     }
 
     /// <summary>

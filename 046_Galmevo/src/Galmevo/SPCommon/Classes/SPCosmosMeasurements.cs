@@ -665,7 +665,7 @@ namespace Galmevo.SPCommon.Classes
 
         public void AssignData(object anObj)
         {
-            AssignData(anObj, UndoManager.AssignDataType.All);
+            AssignData(anObj, UndoManager.AssignDataType.Clone);
         }
 
         public void AssignData(object anObj, UndoManager.AssignDataType assignType)

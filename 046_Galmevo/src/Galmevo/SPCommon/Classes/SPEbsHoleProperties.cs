@@ -74,7 +74,7 @@ namespace Galmevo.SPCommon.Classes
 
         public void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.Deep);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
         /// <summary>

@@ -152,7 +152,7 @@ namespace Galmevo.SPCommon.Classes
         /// </summary>
         public override void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.DeepCopy);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
         /// <summary>
@@ -331,7 +331,7 @@ namespace Galmevo.SPCommon.Classes
         {
             // The clone is a deep copy made through AssignData, so it also keeps CopiedFrom.
             SPGammaLog newObj = new SPGammaLog();
-            newObj.AssignData(this, AssignDataType.DeepCopy);
+            newObj.AssignData(this, AssignDataType.Clone);
             return newObj;
         }
 
@@ -456,7 +456,7 @@ namespace Galmevo.SPCommon.Classes
         public object Clone()
         {
             HoleLogDataItem newObj = new HoleLogDataItem();
-            newObj.AssignData(this, AssignDataType.DeepCopy);
+            newObj.AssignData(this, AssignDataType.Clone);
             return newObj;
         }
 
@@ -583,7 +583,7 @@ namespace Galmevo.SPCommon.Classes
         public object Clone()
         {
             GammaLogReading newObj = new GammaLogReading();
-            newObj.AssignData(this, AssignDataType.DeepCopy);
+            newObj.AssignData(this, AssignDataType.Clone);
             return newObj;
         }
         #endregion

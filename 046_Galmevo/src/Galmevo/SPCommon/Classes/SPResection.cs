@@ -296,7 +296,7 @@ namespace Galmevo.SPCommon.Classes
         public object Clone()
         {
             SPResectionPrimitive newObj = new SPResectionPrimitive();
-            newObj.AssignData(this, QuateLio.UndoManager.AssignDataType.DeepCopy);
+            newObj.AssignData(this, QuateLio.UndoManager.AssignDataType.Clone);
             return newObj;
         }
         #endregion

@@ -47,7 +47,7 @@ namespace Galmevo.SPCommon.Classes
         public object Clone()
         {
             SPTVibrationDataArray c = new SPTVibrationDataArray();
-            c.AssignData(this, AssignDataType.Standard);
+            c.AssignData(this, AssignDataType.Clone);
             return c;
         }
 
