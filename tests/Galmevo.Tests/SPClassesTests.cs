@@ -57,5 +57,40 @@ namespace Galmevo.Tests
             Assert.Equal(TimingOverlapSettings.DesignStateType.UpdatedDesign, read.DesignState);
             Assert.Equal(12.0, read.TimeEnvelope);
         }
+            [Fact]
+        public void HoleLogIsReadBackFromItsSavedDataWithRangesAndInterpolation()
+        {
+            var log = new HoleLogData("Gamma", SPGammaLog.GammaLogDataSource.LAS);
+            log.Data.Add(new HoleLogDataItem(2, 10));
+            log.Data.Add(new HoleLogDataItem(4, 20));
+            log.Data.Add(new HoleLogDataItem(6, 30));
+
+            var read = (HoleLogData)Read(Save(log));
+
+            Assert.Equal("Gamma", read.DataName);
+            Assert.Equal(SPGammaLog.GammaLogDataSource.LAS, read.DataSource);
+            Assert.Equal(3, read.Data.Count);
+            Assert.Equal(10, read.MinValue);
+            Assert.Equal(30, read.MaxValue);
+            Assert.Equal(50, read.Data[1].Percent, 6);
+            Assert.Equal(15, read.GetValue(3), 6);
+            Assert.Equal(-1, read.GetValue(1));
+            Assert.Equal(30, read.GetValue(9));
+            Assert.Equal(6, read.MaxDepth());
+        }
+
+        [Fact]
+        public void HoleLogRangeLeavesOutValuesBelowTheNegatedLargest()
+        {
+            var log = new HoleLogData("Gamma", SPGammaLog.GammaLogDataSource.XML);
+            log.Data.Add(new HoleLogDataItem(1, 5));
+            log.Data.Add(new HoleLogDataItem(2, -3));
+            log.Data.Add(new HoleLogDataItem(3, -9));
+
+            log.SetRanges();
+
+            Assert.Equal(-3, log.MinValue);
+            Assert.Equal(5, log.MaxValue);
+        }
     }
 }

@@ -67,7 +67,7 @@ namespace Galmevo.SPCommon.Classes
 
 		public SPCosmosDeckMeasurement(DeckMeasurement deckMeasurement) : this()
 		{
-			Property = deckMeasurement.Property;
+			Property = (DeckPropertyEnum)deckMeasurement.Property;
 			Id = deckMeasurement.Id;
 			SiteId = deckMeasurement.SiteId;
 			PlanId =deckMeasurement.PlanId;
