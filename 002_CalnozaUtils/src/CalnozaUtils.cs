@@ -472,8 +472,14 @@ namespace Calnoza.Utils
 
 
 
-    [DllImport("shell32.dll", SetLastError = true)]
-    internal static extern bool SHGetSpecialFolderPath(IntPtr hwndOwner, System.Text.StringBuilder lpszPath, int nFolder, bool fCreate);
+    // CSIDL values are the values of Environment.SpecialFolder, so the folder is found where
+    // shell32 is absent too.
+    internal static bool SHGetSpecialFolderPath(IntPtr hwndOwner, System.Text.StringBuilder lpszPath, int nFolder, bool fCreate)
+    {
+      lpszPath.Append(Environment.GetFolderPath((Environment.SpecialFolder)nFolder,
+        fCreate ? Environment.SpecialFolderOption.Create : Environment.SpecialFolderOption.None));
+      return lpszPath.Length > 0;
+    }
 
     public static string ApplicationDataFolderPath(int folderIndex, string company, string product, string version)
     {
@@ -590,7 +596,7 @@ namespace Calnoza.Utils
       return filename;
     }
 
-    public static void BracketData(ref double ax, ref double bx, out double cx, FunctionOfX F, object dataBlock)
+    public static void BracketData(ref double ax, ref double bx, ref double cx, FunctionOfX F, object dataBlock)
     {
       const double gold = 1.618034;
 
@@ -666,7 +672,7 @@ namespace Calnoza.Utils
     }
 
 
-    public static double FunctionMin(double ax, double bx, double cx, double tol, FunctionOfX F, out double xmin, object DataBlock)
+    public static double FunctionMin(double ax, double bx, double cx, double tol, FunctionOfX F, ref double xmin, object DataBlock)
     {
       const double cgold = 0.381966;
 

@@ -3,7 +3,7 @@ using System;
 namespace Galmevo.Common.IO
 {
     /// <summary>
-    /// Thrown when a file read does not have the layout its reader expects.
+    /// Thrown when a file being read does not have the expected layout or content.
     /// </summary>
     public class InvalidFileFormatException : Exception
     {

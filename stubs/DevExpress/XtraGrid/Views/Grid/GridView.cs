@@ -1,0 +1,190 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System.Collections;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+  /// <summary>
+  /// Shows the grid control's rows in a table, one column a GridColumn (every field when it has none);
+  /// a row handle is the row's index in the data source. FocusedRowChanged tells a change of the focused row.
+  /// </summary>
+  public class GridView : BaseView
+  {
+    private int _FocusedRowHandle = GridControl.InvalidRowHandle;
+    private bool _Syncing;
+    private int _UpdateDepth;
+
+    public event FocusedRowChangedEventHandler FocusedRowChanged;
+
+    public GridView()
+    {
+      Columns = new GridColumnCollection( this );
+    }
+
+    public GridView( GridControl grid ) : this()
+    {
+      GridControl = grid;
+    }
+
+    public GridColumnCollection Columns { get; }
+
+    public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
+    public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
+    public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
+    public GridOptionsFilter OptionsFilter { get; } = new GridOptionsFilter();
+    public GridOptionsFind OptionsFind { get; } = new GridOptionsFind();
+    public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
+    public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
+    public GridOptionsView OptionsView { get; } = new GridOptionsView();
+
+    /// <summary>Holds back showing column changes until EndUpdate.</summary>
+    public void BeginUpdate()
+    {
+      _UpdateDepth++;
+    }
+
+    public void EndUpdate()
+    {
+      if( _UpdateDepth > 0 ) _UpdateDepth--;
+      if( _UpdateDepth == 0 ) Bind();
+    }
+
+    internal void ColumnsChanged()
+    {
+      if( _UpdateDepth == 0 ) Bind();
+    }
+
+    /// <summary>Shows a column's caption and width anew.</summary>
+    internal void ShowColumn( GridColumn column )
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null ) return;
+      foreach( DataGridViewColumn c in grid.Columns )
+      {
+        if( c.Tag != column ) continue;
+        c.HeaderText = string.IsNullOrEmpty( column.Caption ) ? column.FieldName : column.Caption;
+        c.Width = column.Width;
+      }
+    }
+
+    /// <summary>What lies at a point given in the grid control's client coordinates.</summary>
+    public GridHitInfo CalcHitInfo( System.Drawing.Point pt )
+    {
+      GridHitInfo info = new GridHitInfo();
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null ) return info;
+      DataGridView.HitTestInfo hit = grid.HitTest( pt.X - grid.Left, pt.Y - grid.Top );
+      if( hit.ColumnIndex >= 0 ) info.Column = grid.Columns[hit.ColumnIndex].Tag as GridColumn;
+      info.InColumnPanel = hit.Type == DataGridViewHitTestType.ColumnHeader;
+      if( hit.RowIndex >= 0 ) info.RowHandle = hit.RowIndex;
+      return info;
+    }
+
+    public int RowCount
+    {
+      get { IList rows = GridControl?.Rows; return rows == null ? 0 : rows.Count; }
+    }
+
+    public int FocusedRowHandle
+    {
+      get { return _FocusedRowHandle; }
+      set
+      {
+        if( value != GridControl.InvalidRowHandle )
+          value = RowCount == 0 ? GridControl.InvalidRowHandle : System.Math.Max( 0, System.Math.Min( RowCount - 1, value ) );
+        if( value == _FocusedRowHandle ) return;
+        int prev = _FocusedRowHandle;
+        _FocusedRowHandle = value;
+        ShowFocus();
+        FocusedRowChanged?.Invoke( this, new FocusedRowChangedEventArgs( prev, value ) );
+      }
+    }
+
+    public bool IsValidRowHandle( int rowHandle )
+    {
+      return rowHandle >= 0 && rowHandle < RowCount;
+    }
+
+    public object GetRow( int rowHandle )
+    {
+      return IsValidRowHandle( rowHandle ) ? GridControl.Rows[rowHandle] : null;
+    }
+
+    public object GetFocusedRow()
+    {
+      return GetRow( _FocusedRowHandle );
+    }
+
+    public object GetRowCellValue( int rowHandle, GridColumn column )
+    {
+      return GetRowCellValue( rowHandle, column.FieldName );
+    }
+
+    public object GetRowCellValue( int rowHandle, string fieldName )
+    {
+      object row = GetRow( rowHandle );
+      if( row == null ) return null;
+      PropertyDescriptor p = TypeDescriptor.GetProperties( row ).Find( fieldName, true );
+      return p == null ? null : p.GetValue( row );
+    }
+
+    /// <summary>Shows the data source's rows anew.</summary>
+    public void RefreshData()
+    {
+      Bind();
+    }
+
+    internal protected override void Bind()
+    {
+      if( GridControl == null || GridControl.MainView != this ) return;
+      DataGridView grid = GridControl.Grid;
+      grid.CurrentCellChanged -= Grid_CurrentCellChanged;
+      grid.DataSource = null;
+      grid.Columns.Clear();
+      grid.AutoGenerateColumns = Columns.Count == 0;
+      foreach( GridColumn col in Columns.Where( c => c.Visible ).OrderBy( c => c.VisibleIndex ) )
+      {
+        DataGridViewTextBoxColumn c = new DataGridViewTextBoxColumn();
+        c.DataPropertyName = col.FieldName;
+        c.HeaderText = string.IsNullOrEmpty( col.Caption ) ? col.FieldName : col.Caption;
+        c.Width = col.Width;
+        c.Tag = col;
+        grid.Columns.Add( c );
+      }
+      grid.DataSource = GridControl.Rows;
+      grid.CurrentCellChanged += Grid_CurrentCellChanged;
+      int focused = _FocusedRowHandle;
+      _FocusedRowHandle = GridControl.InvalidRowHandle;
+      FocusedRowHandle = RowCount == 0 ? GridControl.InvalidRowHandle : ( focused < 0 ? 0 : focused );
+    }
+
+    private void ShowFocus()
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null || _Syncing ) return;
+      if( !IsValidRowHandle( _FocusedRowHandle ) || _FocusedRowHandle >= grid.Rows.Count || grid.Columns.Count == 0 ) return;
+      _Syncing = true;
+      try
+      {
+        DataGridViewColumn first = grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault( c => c.Visible );
+        if( first != null ) grid.CurrentCell = grid.Rows[_FocusedRowHandle].Cells[first.Index];
+      }
+      finally { _Syncing = false; }
+    }
+
+    private void Grid_CurrentCellChanged( object sender, System.EventArgs e )
+    {
+      if( _Syncing ) return;
+      DataGridViewCell cell = GridControl.Grid.CurrentCell;
+      if( cell == null ) return;
+      _Syncing = true;
+      try { FocusedRowHandle = cell.RowIndex; }
+      finally { _Syncing = false; }
+    }
+  }
+}
