@@ -10,7 +10,6 @@ using Galmevo.RMLibrary.Forms;
 using Galmevo.RMLibrary.Properties;
 using QuateLio;
 using Galmevo.WinForms;
-using Galmevo.WinForms.Validation;
 
 namespace Galmevo.RMLibrary
 {
@@ -230,10 +229,10 @@ namespace Galmevo.RMLibrary
 
 		public static DrillResource CreateCustomDrill(RMResourceMgr mgr)
 		{
-			double diameter;
+			double diameter = 0;
 			// Returns null if the user cancels the dialog. Otherwise the lookup by identifier may
 			// also return whatever the manager gives for an unknown identifier.
-			if (frmCustomDrill.Execute(null, out diameter))
+			if (frmCustomDrill.Execute(null, ref diameter))
 				return (DrillResource)mgr.GetResource(GetCustomDrillRid("AUS", diameter));
 
 			return null;

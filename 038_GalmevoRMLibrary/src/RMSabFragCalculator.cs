@@ -86,7 +86,7 @@ namespace Galmevo.RMLibrary
         }
 
         /// <summary>
-        /// run swFit calc - result is in the working folder
+        /// run the swebrec curve fit of the calibration data
         /// </summary>
         public static bool RunCurveFit(List<FragmentationPair> calFragmentationData, out double swB, out double swX50, out double swFitMax, out double sumOfSquares, out double residStdDev,
             out string errorMsg)
@@ -95,23 +95,40 @@ namespace Galmevo.RMLibrary
 
             try
             {
-                PrepareCalculation();
-                // Old input and log files are removed first so a failed run cannot leave a
-                // previous log to be read back as if it were this run's result.
-                DeleteOldFiles();
-
-                //create input file
-                CreateFitInputFile(calFragmentationData);
-
-                // The input file name is passed relative to the working directory, which is why
-                // the process is started with WorkingPath as its working folder.
-                if (!RunExeProgram(Path.Combine(WorkingPath, SABFIT_EXE), WorkingPath, "-cmdapp 1 " + FIT_INPUT_FILE,
-                     out errorMsg, true))
+                // The curve fit that the SWFit program made is done by the project's own Swebrec
+                // fit; its sizes come back in mesh units, and SWFit's in mesh size / 10 (as in
+                // CreateFitInputFile).
+                if (!Classes.FragmentationGalmevoOLS.Solve(calFragmentationData, out swX50, out swB, out swFitMax))
+                {
+                    errorMsg = Properties.StrResources.stSwFitInvalidFitDetected;
                     return false;
+                }
+                swX50 /= 10;
+                swFitMax /= 10;
 
-                // A completed process is not taken as success; success depends only on what the
-                // log file contains.
-                return ReadFitResults(out swB, out swX50, out swFitMax, out sumOfSquares, out residStdDev, out errorMsg);
+                // Residuals are the size errors of the fitted curve at each measured percentage.
+                var prms = new global::SabFrag.SwebrecParameters { Beta = swB, X50 = swX50, XMax = swFitMax };
+                int count = 0;
+                foreach (var pair in calFragmentationData)
+                {
+                    if (pair.PercentPassing <= 0 || pair.PercentPassing >= 100)
+                        continue;
+                    var point = new global::SabFrag.SwebrecFunction { Percentage = pair.PercentPassing / 100, TargetPassingSize = pair.MeshSize / 10 };
+                    double error = point.GetError(prms);
+                    sumOfSquares += error * error;
+                    count++;
+                }
+                // Three parameters are fitted, so the residuals have count - 3 degrees of freedom.
+                residStdDev = count > 3 ? Math.Sqrt(sumOfSquares / (count - 3)) : 0;
+
+                if (Double.IsNaN(swB) || Double.IsNaN(swFitMax) || Double.IsNaN(swX50) ||
+                    Double.IsNaN(sumOfSquares) || Double.IsNaN(residStdDev))
+                {
+                    errorMsg = Properties.StrResources.stSwFitInvalidFitDetected;
+                    return false;
+                }
+                errorMsg = "";
+                return true;
             }
             catch (Exception ex)
             {

@@ -95,11 +95,16 @@ namespace Galmevo.RMLibrary
             return GetRID();
         }
 
+        public override string GetGRID()
+        {
+            return CosmosID.HasValue ? CosmosID.Value.ToString() : "";
+        }
+
         /// <summary>
         /// Read the database for this resource
         /// </summary>
         /// <returns>true if it was read OK</returns>
-        public override bool ReadDatabase()
+        public bool ReadDatabase()
         {
             // Looks up by _Source and _Name and overwrites SubType, Group, Abbrev, ICICode, Cost
             // and ID through ref. Returns the interface's success flag.
