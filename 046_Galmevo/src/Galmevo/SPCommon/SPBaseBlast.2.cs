@@ -40,11 +40,8 @@ namespace Galmevo.SPCommon
 {
   public abstract partial class SPBaseBlast : BaseEntityOwner, INodeOwner, IHoleOwner, IScalePrint, IResourceOwner, IHoleVisibilityOwner
   {
-    public abstract void ApplyRules(ItemSelection itemSelection, out int holeCount, out int successLoading, out int successInitiating, out int unprogrammedEBSInitCount, bool provUndo);
 
-    public abstract void ApplyInitRules(ItemSelection itemSelection, out int holeCount, out int successCount, out int unprogrammedEBSInitCount, bool provUndo);
 
-    public abstract void ApplyRules(ItemSelection itemSelection, out int holeCount, out int successCount, out int unprogrammedEBSInitCount, bool provUndo, bool retainTiming);
 
     #region Item selection stuff
 
@@ -403,9 +400,9 @@ namespace Galmevo.SPCommon
       // The dialog defaults to selected holes when any SPHole is selected, and to visible holes
       // otherwise.
       if (Selected<SPHole>().Any())
-        itemSelection = ItemSelection.SELECTED;
+        itemSelection = ItemSelection.Selected;
       else
-        itemSelection = ItemSelection.VISIBLE;
+        itemSelection = ItemSelection.Visible;
       if (frmAllOrVisibleOrSelectedDlg.Execute(AppUtils.MainForm,
                                                out itemSelection,
                                                StrResources.stApplyLoadingRulesTo,
@@ -453,9 +450,9 @@ namespace Galmevo.SPCommon
     {
       ItemSelection itemSelection;
       if (Selected<SPHole>().Any())
-        itemSelection = ItemSelection.SELECTED;
+        itemSelection = ItemSelection.Selected;
       else
-        itemSelection = ItemSelection.VISIBLE;
+        itemSelection = ItemSelection.Visible;
       if (frmAllOrVisibleOrSelectedDlg.Execute(AppUtils.MainForm,
                                                out itemSelection,
                                                StrResources.stApplyLoadingRulesTo,
