@@ -80,14 +80,14 @@ namespace Galmevo.RMLibrary
         public List<CompressDataRec> CompressData { get { return _CompressData; } set { _CompressData = value; } }
         public List<Data4D> Data4D { get { return _Data4D; } set { _Data4D = value; } }
 
-        public bool HasCpexRecords { get { return _CpexDataRecs != null && _CpexDataRecs.Count > 0; } }
+        public bool HasCpexRecords() { return _CpexDataRecs != null && _CpexDataRecs.Count > 0; }
 
-        public bool IsAir { get { return GetGRID() == GRID_AIR || GetRID() == RID_AIR; } }
+        public bool IsAir() { return GetGRID() == GRID_AIR || GetRID() == RID_AIR; }
 
         /// <summary>An air bag is a packaged, decoupled stemming product.</summary>
-        public bool IsAirBag { get { return _Stemming && _Packaged && _Decoupled; } }
+        public bool IsAirBag() { return _Stemming && _Packaged && _Decoupled; }
 
-        public bool IsCompressible { get { return _CompressData != null && _CompressData.Count > 0; } }
+        public bool IsCompressible() { return _CompressData != null && _CompressData.Count > 0; }
 
         public override void ReadXml(XmlReader reader)
         {
