@@ -26,13 +26,13 @@ namespace Galmevo.EVLibrary
         public double Z { get { return zCoord; } set { zCoord = value; } }
 
         // soft Real values
-        public double RealX { get { return UnitsMgr.Convert(xCoord, UnitType.Distance); } set { xCoord = UnitsMgr.ConvertExternal(value, UnitType.Distance); } }
+        public double RealX { get { return UnitsMgr.Convert(xCoord, UnitType.Length); } set { xCoord = UnitsMgr.ConvertExternal(value, UnitType.Length); } }
         /// <summary>
         /// Setting RealY stores the internal value, so a get straight after a set returns the
         /// converted value rather than the exact number assigned.
         /// </summary>
-        public double RealY { get { return UnitsMgr.Convert(yCoord, UnitType.Distance); } set { yCoord = UnitsMgr.ConvertExternal(value, UnitType.Distance); } }
-        public double RealZ { get { return UnitsMgr.Convert(zCoord, UnitType.Distance); } set { zCoord = UnitsMgr.ConvertExternal(value, UnitType.Distance); } }
+        public double RealY { get { return UnitsMgr.Convert(yCoord, UnitType.Length); } set { yCoord = UnitsMgr.ConvertExternal(value, UnitType.Length); } }
+        public double RealZ { get { return UnitsMgr.Convert(zCoord, UnitType.Length); } set { zCoord = UnitsMgr.ConvertExternal(value, UnitType.Length); } }
 
         public T3DVector()
         {
@@ -598,7 +598,7 @@ namespace Galmevo.EVLibrary
         /// </summary>
         public string asTextFmt(string FormatStr)
         {
-            return string.Format(FormatStr, UnitsMgr.Convert(xCoord, UnitType.Distance), UnitsMgr.Convert(yCoord, UnitType.Distance), UnitsMgr.Convert(zCoord, UnitType.Distance));
+            return string.Format(FormatStr, UnitsMgr.Convert(xCoord, UnitType.Length), UnitsMgr.Convert(yCoord, UnitType.Length), UnitsMgr.Convert(zCoord, UnitType.Length));
         }
 
         public string asText()
@@ -631,7 +631,7 @@ namespace Galmevo.EVLibrary
         // default implementations 
         public virtual void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.Deep);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
         /// <summary>
@@ -658,7 +658,7 @@ namespace Galmevo.EVLibrary
         public virtual object Clone()
         {
             T3DVector v = new T3DVector();
-            v.AssignData(this, AssignDataType.Deep);
+            v.AssignData(this, AssignDataType.Clone);
             return v;
         }
 

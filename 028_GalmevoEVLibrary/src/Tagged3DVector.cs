@@ -82,7 +82,7 @@ namespace Galmevo.EVLibrary
         public override object Clone()
         {
             Tagged3DVector v = new Tagged3DVector();
-            v.AssignData(this, AssignDataType.Deep);
+            v.AssignData(this, AssignDataType.Clone);
             return v;
         }
 

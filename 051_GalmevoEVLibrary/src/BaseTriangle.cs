@@ -278,7 +278,7 @@ namespace Galmevo.EVLibrary
         public virtual object Clone()
         {
             BaseTriangle cln = new BaseTriangle();
-            cln.AssignData(this, AssignDataType.Duplicate);
+            cln.AssignData(this, AssignDataType.Clone);
             return cln;
         }
         #endregion

@@ -34,7 +34,7 @@ namespace Galmevo.EVLibrary
         public object Clone()
         {
             DelConstraint cln = new DelConstraint();
-            cln.AssignData(this, AssignDataType.Duplicate);
+            cln.AssignData(this, AssignDataType.Clone);
             return cln;
         }
         #endregion

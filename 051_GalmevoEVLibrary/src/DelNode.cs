@@ -32,7 +32,7 @@ namespace Galmevo.EVLibrary
         public object Clone()
         {
             DelNode cln = new DelNode();
-            cln.AssignData(this, AssignDataType.Duplicate);
+            cln.AssignData(this, AssignDataType.Clone);
             return cln;
         }
         #endregion

@@ -102,7 +102,7 @@ namespace Galmevo.EVLibrary
         public object Clone()
         {
             DelPointsArray cln = new DelPointsArray();
-            cln.AssignData(this, AssignDataType.Duplicate);
+            cln.AssignData(this, AssignDataType.Clone);
             return cln;
         }
         #endregion

@@ -157,7 +157,7 @@ namespace Galmevo.EVLibrary.Classes
         {
             ObjVertexClass newObj = new ObjVertexClass();
 
-            newObj.AssignData(this, AssignDataType.Normal);
+            newObj.AssignData(this, AssignDataType.Clone);
 
             return newObj;
         }
@@ -262,7 +262,7 @@ namespace Galmevo.EVLibrary.Classes
         {
             ObjTriangleClass newObj = new ObjTriangleClass();
 
-            newObj.AssignData(this, AssignDataType.Normal);
+            newObj.AssignData(this, AssignDataType.Clone);
 
             return newObj;
         }
@@ -338,7 +338,7 @@ namespace Galmevo.EVLibrary.Classes
         {
             ObjTriangleClassList newObj = new ObjTriangleClassList();
 
-            newObj.AssignData(this, AssignDataType.Normal);
+            newObj.AssignData(this, AssignDataType.Clone);
 
             return newObj;
         }
@@ -449,7 +449,7 @@ namespace Galmevo.EVLibrary.Classes
         {
             ObjQuadClass newObj = new ObjQuadClass();
 
-            newObj.AssignData(this, AssignDataType.Normal);
+            newObj.AssignData(this, AssignDataType.Clone);
 
             return newObj;
         }
@@ -535,7 +535,7 @@ namespace Galmevo.EVLibrary.Classes
         public object Clone()
         {
             EVMeshTriRef newObj = new EVMeshTriRef();
-            newObj.AssignData(this, AssignDataType.Normal);
+            newObj.AssignData(this, AssignDataType.Clone);
 
             return newObj;
         }

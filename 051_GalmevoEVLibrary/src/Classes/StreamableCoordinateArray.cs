@@ -89,7 +89,7 @@ namespace Galmevo.EVLibrary.Classes
 
         public virtual void AssignData(object anObj)
         {
-            this.AssignData(anObj, AssignDataType.CopyData);
+            this.AssignData(anObj, AssignDataType.Clone);
         }
 
         public virtual void AssignData(object anObj, AssignDataType assignType)

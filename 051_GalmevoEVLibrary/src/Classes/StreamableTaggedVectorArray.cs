@@ -78,7 +78,7 @@ namespace Galmevo.EVLibrary.Classes
 
         public override void AssignData(object anObj)
         {
-            this.AssignData(anObj, AssignDataType.CopyData);
+            this.AssignData(anObj, AssignDataType.Clone);
         }
 
         public override void AssignData(object anObj, AssignDataType assignType)

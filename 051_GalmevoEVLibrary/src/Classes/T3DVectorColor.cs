@@ -66,7 +66,7 @@ namespace Galmevo.EVLibrary.Classes
         public override object Clone()
         {
             T3DVectorColor cPoint = new T3DVectorColor();
-            cPoint.AssignData(this, AssignDataType.CopyData);
+            cPoint.AssignData(this, AssignDataType.Clone);
             return cPoint;
         }
     }

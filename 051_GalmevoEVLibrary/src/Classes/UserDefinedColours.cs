@@ -192,7 +192,7 @@ namespace Galmevo.EVLibrary.Classes
         public object Clone()
         {
             UserDefinedColours c = new UserDefinedColours();
-            c.AssignData(this, AssignDataType.CopyData);
+            c.AssignData(this, AssignDataType.Clone);
             return c;
         }
 

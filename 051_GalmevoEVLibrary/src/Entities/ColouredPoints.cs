@@ -129,7 +129,7 @@ namespace Galmevo.EVLibrary.Entities
         public override Object Clone()
         {
             ColouredPoints aPts = new ColouredPoints();
-            aPts.AssignData(this, AssignDataType.Full);
+            aPts.AssignData(this, AssignDataType.Clone);
             return aPts;
         }
     }

@@ -1,0 +1,55 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Calnoza.Utils
+{
+    /// <summary>
+    /// A set of flags or values, made from the members it is given.
+    /// </summary>
+    public class Set<T> : IEnumerable<T>
+    {
+        private readonly HashSet<T> _Items;
+
+        public Set()
+        {
+            _Items = new HashSet<T>();
+        }
+
+        public Set(params T[] items)
+        {
+            _Items = new HashSet<T>(items);
+        }
+
+        public Set(IEnumerable<T> items)
+        {
+            _Items = new HashSet<T>(items);
+        }
+
+        public bool IsEmpty { get { return _Items.Count == 0; } }
+
+        public void Add(T item)
+        {
+            _Items.Add(item);
+        }
+
+        public void Remove(T item)
+        {
+            _Items.Remove(item);
+        }
+
+        public bool Contains(T item)
+        {
+            return _Items.Contains(item);
+        }
+
+        public IEnumerator<T> GetEnumerator()
+        {
+            return _Items.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return _Items.GetEnumerator();
+        }
+    }
+}
