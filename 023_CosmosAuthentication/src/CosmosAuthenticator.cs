@@ -2,7 +2,7 @@ namespace Cosmos.Authentication {
     /// <summary>
     /// Holds the Cosmos sign-in of this session. ActiveLogin stays null until a sign-in succeeds.
     /// </summary>
-    public class CosmosAuthenticator {
+    public partial class CosmosAuthenticator {
         public static CosmosAuthenticator Instance { get; } = new CosmosAuthenticator();
 
         public ActiveLogin ActiveLogin { get; set; }

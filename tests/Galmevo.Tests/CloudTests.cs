@@ -1,0 +1,144 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Cosmos.Authentication;
+using Cosmos.Holes.Contracts.Post;
+using Cosmos.Security.Contracts.Post;
+using CosmosService;
+using Galmevo.SPCosmos.Api;
+using Galmevo.SPCosmos.Client;
+using Galmevo.SPCosmos.Services;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    /// <summary>
+    /// Starts the local cloud service stand-in on a free 127.0.0.1 port and points the program's
+    /// cosmos settings (the test's App.config) at it.
+    /// </summary>
+    public sealed class CloudServiceFixture : IDisposable
+    {
+        public CosmosServiceHost Host { get; }
+
+        public CloudServiceFixture()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Host = new CosmosServiceHost(port);
+            Host.Start();
+
+            string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), @"http://127\.0\.0\.1:\d+/", Host.BaseUrl));
+            ConfigurationManager.RefreshSection("cosmos");
+        }
+
+        public void Dispose() => Host.Dispose();
+    }
+
+    public class CloudTests : IClassFixture<CloudServiceFixture>
+    {
+        private readonly CloudServiceFixture _service;
+
+        public CloudTests(CloudServiceFixture service)
+        {
+            _service = service;
+        }
+
+        private static async Task<string> SignIn()
+        {
+            LoginResult login = await CosmosAuthenticator.Instance.AuthenticateWithUserLogin(null, true);
+            Assert.Equal(LoginResultStatus.Success, login.Status);
+            return login.ActiveLogin.AccessToken;
+        }
+
+        private static PlanApi Plans(string token)
+        {
+            var api = new PlanApi(CosmosConfiguration.ExternalApiUri().AbsoluteUri);
+            api.Configuration.AccessToken = token;
+            return api;
+        }
+
+        [Fact]
+        public async Task SiteProductsAreListedFromTheService()
+        {
+            string token = await SignIn();
+            Guid siteId = Guid.NewGuid();
+            using (var client = new HttpClient())
+            {
+                client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                string products = "{\"products\":[{\"type\":\"bulk\",\"name\":\"Emulsion 70\"},{\"type\":\"packaged\",\"name\":\"Cartridge 32\"},{\"type\":\"bulk\",\"name\":\"Old ANFO\",\"isDeleted\":true}]}";
+                var posted = await client.PostAsync(CosmosConfiguration.ExternalApiUri().AbsoluteUri + "v3/" + siteId + "/products", new StringContent(products, Encoding.UTF8, "application/json"));
+                Assert.True(posted.IsSuccessStatusCode);
+            }
+
+            var listed = await ProductService.GetProducts(siteId);
+            Assert.Equal(new[] { "Emulsion 70", "Cartridge 32" }, listed.Products.Select(p => p.Name));
+            Assert.IsType<Cosmos.Products.Contracts.Get.Packaged>(listed.Products[1]);
+
+            var bulkOnly = await ProductService.GetProducts(siteId, new System.Collections.Generic.List<string> { "bulk" }, true);
+            Assert.Equal(new[] { "Emulsion 70", "Old ANFO" }, bulkOnly.Products.Select(p => p.Name));
+        }
+
+        [Fact]
+        public async Task PlanNoteIsPostedAndRead()
+        {
+            string token = await SignIn();
+            Guid siteId = Guid.NewGuid();
+            PlanApi plans = Plans(token);
+            PlanCreated plan = await plans.CreatePlanAsync(siteId, new PlanPost { Name = "Bench 40 north" });
+
+            var created = await plans.CreatePlanNoteAsync(siteId, plan.Id, new PlanNotePost { Note = "Wet holes on row 3" });
+            var notes = await new PlanNoteApi().GetPlanNotesAsync(siteId, plan.Id);
+
+            var note = Assert.Single(notes.Notes);
+            Assert.Equal(created.Id, note.Id);
+            Assert.Equal(plan.Id, note.PlanId);
+            Assert.Equal("Wet holes on row 3", note.Note);
+        }
+
+        [Fact]
+        public async Task PlanIsCreatedAndReadBack()
+        {
+            string token = await SignIn();
+            Guid siteId = Guid.NewGuid();
+            PlanApi plans = Plans(token);
+            var post = new PlanPost { Name = "Bench 12 south", IsUnderground = false };
+            post.Holes.Add(new HolePost { Name = "A1", HoleType = "Production", Design = new HoleDesignPost { Collar = new PositionPost(100.5m, 200m, 50m) } });
+            post.Holes.Add(new HolePost { Name = "A2", HoleType = "Production", Design = new HoleDesignPost { Collar = new PositionPost(104.5m, 200m, 50m) } });
+
+            PlanCreated created = await plans.CreatePlanAsync(siteId, post);
+            var read = await plans.GetPlanAsync(siteId, created.Id, true);
+
+            Assert.False(created.HasDuplicateCollars);
+            Assert.Equal("Bench 12 south", read.Name);
+            Assert.Equal(siteId, read.SiteId);
+            Assert.Equal(new[] { "A1", "A2" }, read.Holes.Select(h => h.Name));
+            Assert.Equal(104.5m, read.Holes[1].Design.Collar.X);
+            Assert.Equal(created.HoleSummaries.Select(s => s.Id), read.Holes.Select(h => h.Id));
+            var list = await plans.GetPlanListAsync(siteId);
+            Assert.Equal(created.Id, Assert.Single(list.Plans).Id);
+        }
+
+        [Fact]
+        public async Task LicenceActivationIsRefusedByTheLicenceServer()
+        {
+            string token = await SignIn();
+            var licensing = new DesktopLicensingApi(CosmosConfiguration.DesktopLicensingApiUri().AbsoluteUri);
+            licensing.Configuration.AccessToken = token;
+            var activation = new DesktopInstallationLicenseActivation { LicenseId = Guid.NewGuid(), ComputerName = Environment.MachineName };
+
+            var refused = await Assert.ThrowsAsync<ApiException>(() => licensing.ActivateDesktopInstallationWithHttpInfoAsync(Guid.NewGuid(), activation));
+            Assert.Equal(402, refused.ErrorCode);
+        }
+    }
+}
