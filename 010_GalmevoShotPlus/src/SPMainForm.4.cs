@@ -22,7 +22,6 @@ using Cosmos.Products.Contracts;
 using DevExpress.Printing;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Export.Web;
-using FisUpdater;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.NewHoleDesignObjects;
@@ -324,7 +323,7 @@ namespace Galmevo.ShotPlus
         /// Fire-and-forget: callers do not await it, so it returns at the first await. Exceptions
         /// are caught here and logged, and shown only when not silent.
         /// </summary>
-        private async void CheckForBMSProductSubstitution(bool showQuestion, bool silent)
+        private async void CheckForBMSProductSubstitution(bool showQuestion, bool silent = false)
         {
             try
             {
@@ -352,7 +351,7 @@ namespace Galmevo.ShotPlus
             }
         }
 
-        private void NewFile(Boolean showNewFileDialog = true, Boolean ignoreUserOverride = false)
+        private void NewFile(bool showNewFileDialog = true, bool ignoreUserOverride = false)
         {
             AppUtils.LogInfo("Begin NewFile()");
             AppUtils.LogSession("Begin NewFile()");
