@@ -40,6 +40,15 @@ namespace Galmevo.Tests
             string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
             File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), @"http://127\.0\.0\.1:\d+/", Host.BaseUrl));
             ConfigurationManager.RefreshSection("cosmos");
+            // Mono reads the configuration file once and refreshes no section; its sections can be set
+            var environment = ((CosmosConfigurationSection)ConfigurationManager.GetSection("cosmos")).Environments[CosmosEnvironment.Production];
+            if (environment.ExternalApiUri.Port != port)
+            {
+                environment.AuthorityUri = new Uri(Host.BaseUrl);
+                environment.ExternalApiUri = new Uri(Host.BaseUrl + "api/");
+                environment.OdsplatformApiUri = environment.DesktopLicensingApiUri = new Uri(Host.BaseUrl + "licensing/");
+                environment.AvmApiUri = new Uri(Host.BaseUrl + "avm/");
+            }
         }
 
         public void Dispose() => Host.Dispose();

@@ -145,10 +145,10 @@ namespace Cosmos.XApi
                 case LoginResultStatus.Success:
                     Execute(parent, blast);
                     return true;
-                case LoginResultStatus.Fail:
+                case LoginResultStatus.Error:
                     XtraMessageBox.Show(loginResult.Error);
                     return false;
-                case LoginResultStatus.Cancel:
+                case LoginResultStatus.Cancelled:
                 // A cancelled or unknown login status ends quietly with no message.
                 default:
                     return false;

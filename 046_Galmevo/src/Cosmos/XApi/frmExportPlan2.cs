@@ -174,12 +174,12 @@ namespace Cosmos.XApi
                     // Execute directly when the OK/Cancel result matters.
                     Execute(parent, blast);
                     return true;
-                case LoginResultStatus.Failure:
+                case LoginResultStatus.Error:
                     XtraMessageBox.Show(loginResult.Error);
                     return false;
-                // Unconfirmed and any future status are treated as a quiet cancel, with no message
+                // Cancelled and any future status are treated as a quiet cancel, with no message
                 // shown.
-                case LoginResultStatus.Unconfirmed:
+                case LoginResultStatus.Cancelled:
                 default:
                     return false;
             }

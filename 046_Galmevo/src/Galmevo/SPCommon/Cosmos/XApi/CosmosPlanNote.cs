@@ -3,7 +3,6 @@ using System.Linq;
 using Cosmos.Holes.Contracts.Get;
 using Calnoza.Utils.IO;
 using System.Xml;
-using Cosmos.Holes.Contracts.Shared;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 

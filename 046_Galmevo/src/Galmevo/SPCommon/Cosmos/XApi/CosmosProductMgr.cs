@@ -380,7 +380,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
         {
             switch (CosmosConfiguration.Environment)
             {
-                case CosmosEnvironment.Beta:
+                case CosmosEnvironment.Test:
                     return CalnozaWinUtils.AppDataFolder(CosmosProductMgr.BETA_PRODUCTS_CACHE, false);
                 case CosmosEnvironment.Production:
                     return CalnozaWinUtils.AppDataFolder(CosmosProductMgr.PRODUCTION_PRODUCTS_CACHE, false);
