@@ -36,24 +36,56 @@ namespace Galmevo.Tests
             probe.Stop();
             Host = new CosmosServiceHost(port);
             Host.Start();
+            PointSettingsAtHost();
+        }
 
-            string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-            File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), @"http://127\.0\.0\.1:\d+/", Host.BaseUrl));
-            ConfigurationManager.RefreshSection("cosmos");
-            // Mono reads the configuration file once and refreshes no section; its sections can be set
-            var environment = ((CosmosConfigurationSection)ConfigurationManager.GetSection("cosmos")).Environments[CosmosEnvironment.Production];
-            if (environment.ExternalApiUri.Port != port)
+        /// <summary>
+        /// Puts the stand-in's address into the cosmos settings; again before each test, as other
+        /// tests' start-up code may have the settings read anew.
+        /// </summary>
+        public void PointSettingsAtHost()
+        {
+            if (ConfigurationManager.GetSection("cosmos") == null)
+                UseTheProgramsConfigurationAgain();
+            try
             {
+                // Mono reads the configuration file once and refreshes no section, but lets its sections be set
+                var environment = ((CosmosConfigurationSection)ConfigurationManager.GetSection("cosmos")).Environments[CosmosEnvironment.Production];
                 environment.AuthorityUri = new Uri(Host.BaseUrl);
                 environment.ExternalApiUri = new Uri(Host.BaseUrl + "api/");
                 environment.OdsplatformApiUri = environment.DesktopLicensingApiUri = new Uri(Host.BaseUrl + "licensing/");
                 environment.AvmApiUri = new Uri(Host.BaseUrl + "avm/");
             }
+            catch (ConfigurationErrorsException)
+            {
+                // .NET Framework keeps sections read-only but reads a refreshed section again
+                string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+                File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), @"http://127\.0\.0\.1:\d+/", Host.BaseUrl));
+                ConfigurationManager.RefreshSection("cosmos");
+            }
+        }
+
+        /// <summary>
+        /// Under Mono, a web service proxy made by another test (QuateLio's) puts System.Web's
+        /// configuration system in place of the program's, which knows no cosmos section; the
+        /// program's own one is put back.
+        /// </summary>
+        private static void UseTheProgramsConfigurationAgain()
+        {
+            var field = typeof(ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            var clientSystem = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+            if (field != null && clientSystem != null)
+                field.SetValue(null, Activator.CreateInstance(clientSystem, true));
         }
 
         public void Dispose() => Host.Dispose();
     }
 
+    /// <summary>The settings are process-wide: these tests run alone.</summary>
+    [CollectionDefinition("Cloud", DisableParallelization = true)]
+    public class CloudCollection { }
+
+    [Collection("Cloud")]
     public class CloudTests : IClassFixture<CloudServiceFixture>
     {
         private readonly CloudServiceFixture _service;
@@ -61,6 +93,7 @@ namespace Galmevo.Tests
         public CloudTests(CloudServiceFixture service)
         {
             _service = service;
+            service.PointSettingsAtHost();
         }
 
         private static async Task<string> SignIn()
