@@ -4,7 +4,7 @@ namespace Cosmos.Authentication {
     /// <summary>
     /// The tokens and identity of the signed-in Cosmos user.
     /// </summary>
-    public class ActiveLogin {
+    public partial class ActiveLogin {
         public string Username { get; set; }
 
         public string AccessToken { get; set; }

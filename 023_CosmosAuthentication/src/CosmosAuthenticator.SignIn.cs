@@ -13,7 +13,7 @@ namespace Cosmos.Authentication {
                 return new LoginResult { Status = LoginResultStatus.Error, Error = "Cosmos could not be reached." };
             }
             if (ActiveLogin == null || skipCache) {
-                ActiveLogin = new ActiveLogin { Username = Environment.UserName, AccessToken = Guid.NewGuid().ToString("N") };
+                ActiveLogin = new ActiveLogin { Username = Environment.UserName, AccessToken = Guid.NewGuid().ToString("N"), Authority = CosmosConfiguration.AuthorityUri().AbsoluteUri };
             }
             return new LoginResult { Status = LoginResultStatus.Success, ActiveLogin = ActiveLogin };
         }

@@ -284,7 +284,7 @@ namespace Galmevo.SPCommon.Cosmos
             }
             savedAppCode = license.LicenseDetails.ApplicationCode;
 
-            XApi.frmRenewLicence.Execute(parent ?? AppUtils.MainForm, license, withRetry, out var renewed, silent);
+            frmRenewLicence.Execute(parent ?? AppUtils.MainForm, license, withRetry, out var renewed);
             license = GetCurrentLicence();
 
             if (license == null || !renewed)
@@ -392,7 +392,7 @@ namespace Galmevo.SPCommon.Cosmos
                 {
                     // Ask to renew.
                     if (MessageBoxEnh.Show(parent, string.Format(StrResources.stAppLicWillExpire, expiryDays),
-                        StrResources.stLicenseExpiry, true, null, MessageBoxIcon.Asterisk, new MessageBoxEnhButton(StrResources.stRenew, DialogResult.OK, "", true)) == -1)
+                        StrResources.stLicenseExpiry, true, null, MessageBoxIcon.Asterisk, new[] { new MessageBoxEnhButton(StrResources.stRenew, (int)DialogResult.OK, "", true, false) }) == -1)
                         return;
                     RenewLicence(parent, true, out _);
                 }
@@ -513,7 +513,7 @@ namespace Galmevo.SPCommon.Cosmos
             try
             {
                 // force the production API url                
-                CosmosConfiguration.Environment = CosmosEnvironment.DevProd;
+                CosmosConfiguration.Environment = CosmosEnvironment.Production;
 
                 var client = new DesktopLicensingApi(CosmosConfiguration.OdsplatformApiUri().AbsoluteUri);
                 var result = client.CheckDesktopInstallationIsValidWithHttpInfo(currentLicense.LicenseDetails.DesktopInstallationId);

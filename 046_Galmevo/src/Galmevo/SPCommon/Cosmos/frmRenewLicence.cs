@@ -99,8 +99,8 @@ namespace Galmevo.SPCommon.Cosmos
                 newLicenceDetails.ComputerName = machineName;
                 newLicenceDetails.LocalUsername = user;
                 newLicenceDetails.LicenseId = licenseId;
-                newLicenceDetails.ApplicationVersion = CosmosLicence.GetVersion();
-                newLicenceDetails.ApplicationStage = CosmosLicence.GetStage();
+                newLicenceDetails.ApplicationVersion = CosmosLicenceMgr.GetVersion();
+                newLicenceDetails.ApplicationStage = CosmosLicenceMgr.GetStage();
                 newLicenceDetails.SigningThumbprint = CosmosLicence.GetThumbprint();
                 var rsp = await licensingApi.ActivateDesktopInstallationWithHttpInfoAsync(siteId, newLicenceDetails);
 

@@ -25,7 +25,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
         {
             // Find all known and defined cosmos URIs and map their hosts to the corresponding environment. In this way
             // we can detect if authorities are the same regardless of their protocol, port or path.
-            CosmosEnvironment[] environments = { CosmosEnvironment.Production, CosmosEnvironment.Staging, CosmosEnvironment.QualityAssurance, CosmosEnvironment.Development };
+            CosmosEnvironment[] environments = { CosmosEnvironment.Production, CosmosEnvironment.Test, CosmosEnvironment.Development };
             // A host listed under more than one environment keeps the environment assigned last in
             // this loop.
             foreach (CosmosEnvironment environment in environments)
