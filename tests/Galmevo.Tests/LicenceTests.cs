@@ -5,7 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Calnoza.Utils.IO;
 using Condor;
+using Cosmos.Authentication;
 using Cosmos.Security.Contracts.Get;
+using CosmosService;
 using Galmevo.SPCommon.Cosmos;
 using Xunit;
 
@@ -95,8 +97,21 @@ namespace Galmevo.Tests
         }
     }
 
+    /// <summary>
+    /// The licence server stand-in on the port the settings name as they were read at start (the
+    /// settings are not read again under Mono).
+    /// </summary>
+    public sealed class LicenceServerFixture : IDisposable
+    {
+        private readonly CosmosServiceHost _host = new CosmosServiceHost(CosmosConfiguration.OdsplatformApiUri().Port);
+
+        public LicenceServerFixture() => _host.Start();
+
+        public void Dispose() => _host.Dispose();
+    }
+
     [CollectionDefinition("Licence server", DisableParallelization = true)]
-    public class LicenceServerCollection : ICollectionFixture<CloudServiceFixture>
+    public class LicenceServerCollection : ICollectionFixture<LicenceServerFixture>
     {
     }
 
@@ -121,6 +136,7 @@ namespace Galmevo.Tests
                     ComputerHash = "another computer",
                     ApplicationCode = CosmosLicenceMgr.SP6_STD,
                     ApplicationVersion = "1.0.0",
+                    SigningThumbprint = CosmosLicence.GetThumbprint(),
                     ExpiryDate = DateTime.UtcNow.AddDays(-1),
                     Addons = new List<string>()
                 },
