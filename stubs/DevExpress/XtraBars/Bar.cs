@@ -1,12 +1,23 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
-  /// <summary>A tool bar: once its manager has a form, shows its item links on a ToolStrip there.</summary>
+  /// <summary>
+  /// A tool bar: once its manager has a form, shows its item links on a ToolStrip there (a MenuStrip for
+  /// the manager's main menu, a StatusStrip for its status bar), in the BarDockControl of its side if
+  /// the manager has one.
+  /// </summary>
   public class Bar
   {
     private ToolStrip _Strip;
+    private bool _Visible = true;
+    private BarDockStyle _DockStyle = BarDockStyle.Top;
+    private List<BarItem> _Defaults;
+
+    public event EventHandler VisibleChanged;
 
     public Bar()
     {
@@ -26,23 +37,80 @@ namespace DevExpress.XtraBars
 
     public string Text { get; set; }
 
+    public BarOptions OptionsBar { get; } = new BarOptions();
+
     public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+
+    public BarDockStyle DockStyle
+    {
+      get { return _DockStyle; }
+      set { _DockStyle = value; Attach(); }
+    }
+
+    public bool Visible
+    {
+      get { return _Visible; }
+      set
+      {
+        if( _Visible == value ) return;
+        _Visible = value;
+        if( _Strip != null ) _Strip.Visible = value;
+        VisibleChanged?.Invoke( this, EventArgs.Empty );
+      }
+    }
 
     public BarItemLink AddItem( BarItem item )
     {
       return ItemLinks.Add( item );
     }
 
+    /// <summary>Puts back the links the bar had when its manager was initialized, and shows it.</summary>
+    public void Reset()
+    {
+      if( _Defaults != null )
+      {
+        ItemLinks.Clear();
+        foreach( BarItem item in _Defaults ) ItemLinks.Add( item );
+      }
+      Visible = true;
+    }
+
+    /// <summary>Remembers the present links as the ones Reset puts back.</summary>
+    internal void KeepDefaults()
+    {
+      _Defaults = new List<BarItem>();
+      foreach( BarItemLink link in ItemLinks ) _Defaults.Add( link.Item );
+    }
+
+    private bool IsMainMenu { get { return Manager != null && Manager.MainMenu == this; } }
+
+    private bool IsStatusBar { get { return Manager != null && Manager.StatusBar == this; } }
+
     /// <summary>Puts the bar's ToolStrip on the manager's form.</summary>
     internal void Attach()
     {
       if( Manager == null || Manager.Form == null ) return;
+      Type kind = IsMainMenu ? typeof( MenuStrip ) : IsStatusBar ? typeof( StatusStrip ) : typeof( ToolStrip );
+      if( _Strip != null && _Strip.GetType() != kind )
+      {
+        _Strip.Parent?.Controls.Remove( _Strip );
+        _Strip.Dispose();
+        _Strip = null;
+      }
       if( _Strip == null )
       {
-        _Strip = new ToolStrip();
-        _Strip.Dock = DockStyle.Top;
+        _Strip = (ToolStrip)Activator.CreateInstance( kind );
+        _Strip.Visible = _Visible;
       }
-      if( _Strip.Parent != Manager.Form ) Manager.Form.Controls.Add( _Strip );
+      switch( _DockStyle )
+      {
+        case BarDockStyle.Bottom: _Strip.Dock = System.Windows.Forms.DockStyle.Bottom; break;
+        case BarDockStyle.Left: _Strip.Dock = System.Windows.Forms.DockStyle.Left; break;
+        case BarDockStyle.Right: _Strip.Dock = System.Windows.Forms.DockStyle.Right; break;
+        default: _Strip.Dock = System.Windows.Forms.DockStyle.Top; break;
+      }
+      Control place = Manager.DockControlAt( _Strip.Dock ) ?? Manager.Form;
+      if( _Strip.Parent != place ) place.Controls.Add( _Strip );
       Fill();
     }
 
@@ -50,7 +118,8 @@ namespace DevExpress.XtraBars
     {
       if( _Strip == null ) return;
       _Strip.Items.Clear();
-      foreach( BarItemLink link in ItemLinks ) _Strip.Items.Add( link.Item.MakeToolStripItem( link, false ) );
+      bool inMenu = _Strip is MenuStrip;
+      foreach( BarItemLink link in ItemLinks ) _Strip.Items.Add( link.Item.MakeToolStripItem( link, inMenu ) );
     }
   }
 }

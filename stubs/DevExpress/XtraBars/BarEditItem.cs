@@ -22,17 +22,34 @@ namespace DevExpress.XtraBars
         if( Equals( _EditValue, value ) ) return;
         _EditValue = value;
         foreach( ToolStripItem t in Shown )
+        {
           if( t is ToolStripTextBox box ) box.Text = Convert.ToString( value );
+          else if( t is ToolStripProgressBar bar ) ShowProgress( bar );
+        }
         EditValueChanged?.Invoke( this, EventArgs.Empty );
       }
     }
 
     protected override ToolStripItem CreateToolStripItem( BarItemLink link, bool inMenu )
     {
+      if( Edit is RepositoryItemProgressBar progress )
+      {
+        ToolStripProgressBar bar = new ToolStripProgressBar();
+        bar.Minimum = progress.Minimum;
+        bar.Maximum = progress.Maximum;
+        ShowProgress( bar );
+        return bar;
+      }
       ToolStripTextBox box = new ToolStripTextBox();
       box.Text = Convert.ToString( _EditValue );
       box.Leave += ( s, e ) => EditValue = box.Text;
       return box;
+    }
+
+    private void ShowProgress( ToolStripProgressBar bar )
+    {
+      int v = _EditValue == null ? bar.Minimum : Convert.ToInt32( _EditValue );
+      bar.Value = Math.Max( bar.Minimum, Math.Min( bar.Maximum, v ) );
     }
   }
 }

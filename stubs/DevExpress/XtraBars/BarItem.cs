@@ -13,6 +13,8 @@ namespace DevExpress.XtraBars
   {
     private string _Caption = "";
     private bool _Enabled = true;
+    private BarItemVisibility _Visibility = BarItemVisibility.Always;
+    private string _Hint = "";
     private readonly List<ToolStripItem> _Shown = new List<ToolStripItem>();
 
     public event ItemClickEventHandler ItemClick;
@@ -30,6 +32,26 @@ namespace DevExpress.XtraBars
       get { return _Enabled; }
       set { _Enabled = value; foreach( ToolStripItem t in _Shown ) t.Enabled = value; }
     }
+
+    public string Name { get; set; }
+
+    public object Tag { get; set; }
+
+    /// <summary>Never and OnlyInCustomizing hide the item wherever it is shown.</summary>
+    public BarItemVisibility Visibility
+    {
+      get { return _Visibility; }
+      set { _Visibility = value; foreach( ToolStripItem t in _Shown ) t.Visible = IsShown; }
+    }
+
+    /// <summary>The tool tip of the item.</summary>
+    public string Hint
+    {
+      get { return _Hint; }
+      set { _Hint = value ?? ""; foreach( ToolStripItem t in _Shown ) t.ToolTipText = _Hint; }
+    }
+
+    private bool IsShown { get { return _Visibility == BarItemVisibility.Always || _Visibility == BarItemVisibility.OnlyInRuntime; } }
 
     /// <summary>Raises ItemClick as a click on the item does.</summary>
     public void PerformClick()
@@ -49,6 +71,8 @@ namespace DevExpress.XtraBars
       ToolStripItem t = CreateToolStripItem( link, inMenu );
       if( !( t is ToolStripTextBox ) ) t.Text = _Caption;
       t.Enabled = _Enabled;
+      t.Visible = IsShown;
+      if( _Hint.Length > 0 ) t.ToolTipText = _Hint;
       _Shown.Add( t );
       t.Disposed += ( s, e ) => _Shown.Remove( t );
       return t;

@@ -1,20 +1,37 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 using System.ComponentModel;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-  /// <summary>Owns the bars and items of a form; its ItemClick is raised for a click on any of its items.</summary>
+  /// <summary>
+  /// Owns the bars and items of a form; its ItemClick is raised for a click on any of its items.
+  /// Its layout (each bar's visibility and side and the items it shows, by name) can be saved as XML and
+  /// restored; restoring a layout saved under another LayoutVersion raises LayoutUpgrade.
+  /// </summary>
   public class BarManager : Component, ISupportInitialize
   {
     private Control _Form;
+    private Bar _MainMenu;
+    private Bar _StatusBar;
+    private bool _Initialized;
 
     public event ItemClickEventHandler ItemClick;
+
+    public event LayoutUpgradeEventHandler LayoutUpgrade;
+
+    /// <summary>Raised when the customization form is to be made (the stand-in offers no customization, so never).</summary>
+    public event CreateCustomizationFormEventHandler CreateCustomizationForm;
 
     public BarManager()
     {
       Bars = new Bars( this );
       Items = new BarManagerItems( this );
+      DockControls = new BarDockControlCollection( this );
     }
 
     public BarManager( IContainer container ) : this()
@@ -25,6 +42,17 @@ namespace DevExpress.XtraBars
     public Bars Bars { get; }
 
     public BarManagerItems Items { get; }
+
+    public BarDockControlCollection DockControls { get; }
+
+    public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
+
+    public Docking.DockManager DockManager { get; set; }
+
+    public BarAndDockingController Controller { get; set; }
+
+    /// <summary>The version written with a saved layout.</summary>
+    public string LayoutVersion { get; set; } = "";
 
     /// <summary>The form (or other control) the bars are shown on.</summary>
     public Control Form
@@ -37,12 +65,117 @@ namespace DevExpress.XtraBars
       }
     }
 
+    /// <summary>The bar shown as the form's menu.</summary>
+    public Bar MainMenu
+    {
+      get { return _MainMenu; }
+      set { _MainMenu = value; value?.Attach(); }
+    }
+
+    /// <summary>The bar shown as the form's status bar.</summary>
+    public Bar StatusBar
+    {
+      get { return _StatusBar; }
+      set { _StatusBar = value; value?.Attach(); }
+    }
+
+    public BarAndDockingController GetController()
+    {
+      if( Controller == null ) Controller = new BarAndDockingController();
+      return Controller;
+    }
+
+    /// <summary>Ends initialization now: shows the bars and keeps their links as the ones Bar.Reset puts back.</summary>
+    public void ForceInitialize()
+    {
+      if( _Initialized ) return;
+      _Initialized = true;
+      foreach( Bar bar in Bars )
+      {
+        bar.Attach();
+        bar.KeepDefaults();
+      }
+    }
+
+    public void SaveLayoutToXml( string xmlFile )
+    {
+      using( FileStream stream = File.Create( xmlFile ) ) SaveLayoutToStream( stream );
+    }
+
+    public void RestoreLayoutFromXml( string xmlFile )
+    {
+      using( FileStream stream = File.OpenRead( xmlFile ) ) RestoreLayoutFromStream( stream );
+    }
+
+    public void SaveLayoutToStream( Stream stream )
+    {
+      XmlWriterSettings settings = new XmlWriterSettings();
+      settings.Indent = true;
+      settings.CloseOutput = false;
+      using( XmlWriter w = XmlWriter.Create( stream, settings ) )
+      {
+        w.WriteStartElement( "BarLayout" );
+        w.WriteAttributeString( "Version", LayoutVersion ?? "" );
+        foreach( Bar bar in Bars )
+        {
+          w.WriteStartElement( "Bar" );
+          w.WriteAttributeString( "Name", bar.BarName ?? "" );
+          w.WriteAttributeString( "Visible", XmlConvert.ToString( bar.Visible ) );
+          w.WriteAttributeString( "DockStyle", bar.DockStyle.ToString() );
+          foreach( BarItemLink link in bar.ItemLinks )
+          {
+            w.WriteStartElement( "Link" );
+            w.WriteAttributeString( "Item", link.Item.Name ?? "" );
+            w.WriteEndElement();
+          }
+          w.WriteEndElement();
+        }
+        w.WriteEndElement();
+      }
+    }
+
+    /// <summary>
+    /// Gives each saved bar back its visibility, side and links (links to items no longer known are
+    /// dropped); bars not in the layout keep theirs.
+    /// </summary>
+    public void RestoreLayoutFromStream( Stream stream )
+    {
+      XmlDocument doc = new XmlDocument();
+      doc.Load( stream );
+      XmlElement root = doc.DocumentElement;
+      foreach( XmlElement e in root.SelectNodes( "Bar" ) )
+      {
+        Bar bar = Bars.Find( b => b.BarName == e.GetAttribute( "Name" ) );
+        if( bar == null ) continue;
+        bar.ItemLinks.Clear();
+        foreach( XmlElement l in e.SelectNodes( "Link" ) )
+        {
+          BarItem item = Items.Find( i => i.Name == l.GetAttribute( "Item" ) );
+          if( item != null ) bar.ItemLinks.Add( item );
+        }
+        if( System.Enum.TryParse( e.GetAttribute( "DockStyle" ), out BarDockStyle dock ) ) bar.DockStyle = dock;
+        bar.Visible = XmlConvert.ToBoolean( e.GetAttribute( "Visible" ) );
+      }
+      string previous = root.GetAttribute( "Version" );
+      if( previous != ( LayoutVersion ?? "" ) ) LayoutUpgrade?.Invoke( this, new LayoutUpgradeEventArgs( previous ) );
+    }
+
+    internal Control DockControlAt( DockStyle side )
+    {
+      foreach( BarDockControl c in DockControls ) if( c.Dock == side ) return c;
+      return null;
+    }
+
     internal void RaiseItemClick( ItemClickEventArgs e )
     {
       ItemClick?.Invoke( this, e );
     }
 
     public void BeginInit() { }
-    public void EndInit() { }
+
+    public void EndInit()
+    {
+      ForceInitialize();
+    }
   }
 }

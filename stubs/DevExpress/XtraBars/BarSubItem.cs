@@ -1,4 +1,5 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
@@ -6,7 +7,18 @@ namespace DevExpress.XtraBars
   /// <summary>A sub menu: shows its own item links in a drop down.</summary>
   public class BarSubItem : BarItem
   {
+    /// <summary>Raised each time the sub menu opens, before its links are shown.</summary>
+    public event EventHandler Popup;
+
     public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+
+    /// <summary>Whether the item has a link in this sub menu or in one of its sub menus.</summary>
+    public bool ContainsItem( BarItem item )
+    {
+      foreach( BarItemLink l in ItemLinks )
+        if( l.Item == item || ( l.Item is BarSubItem sub && sub.ContainsItem( item ) ) ) return true;
+      return false;
+    }
 
     public BarItemLink AddItem( BarItem item )
     {
@@ -19,6 +31,7 @@ namespace DevExpress.XtraBars
       // The drop down is filled each time it opens, so links added later show too.
       t.DropDownOpening += ( s, e ) =>
       {
+        Popup?.Invoke( this, EventArgs.Empty );
         t.DropDownItems.Clear();
         foreach( BarItemLink l in ItemLinks ) t.DropDownItems.Add( l.Item.MakeToolStripItem( l, true ) );
       };

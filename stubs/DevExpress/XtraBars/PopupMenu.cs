@@ -2,13 +2,17 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraBars
 {
   /// <summary>A context menu of bar item links, shown at a screen point by ShowPopup.</summary>
-  public class PopupMenu : Component, ISupportInitialize
+  public class PopupMenu : Component, ISupportInitialize, IDXDropDownControl
   {
     private ContextMenuStrip _Strip;
+
+    /// <summary>Raised before the menu shows; setting Cancel keeps it closed.</summary>
+    public event CancelEventHandler BeforePopup;
 
     public PopupMenu() { }
 
@@ -19,6 +23,10 @@ namespace DevExpress.XtraBars
 
     public BarManager Manager { get; set; }
 
+    public string Name { get; set; }
+
+    public bool Visible { get { return _Strip != null && _Strip.Visible; } }
+
     public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
 
     public BarItemLink AddItem( BarItem item )
@@ -26,8 +34,16 @@ namespace DevExpress.XtraBars
       return ItemLinks.Add( item );
     }
 
+    public void ClearLinks()
+    {
+      ItemLinks.Clear();
+    }
+
     public void ShowPopup( Point p )
     {
+      CancelEventArgs e = new CancelEventArgs();
+      BeforePopup?.Invoke( this, e );
+      if( e.Cancel ) return;
       if( _Strip == null ) _Strip = new ContextMenuStrip();
       _Strip.Items.Clear();
       foreach( BarItemLink link in ItemLinks ) _Strip.Items.Add( link.Item.MakeToolStripItem( link, true ) );
@@ -37,6 +53,16 @@ namespace DevExpress.XtraBars
     public void HidePopup()
     {
       _Strip?.Close();
+    }
+
+    void IDXDropDownControl.Show( Control control, Point pos )
+    {
+      ShowPopup( control.PointToScreen( pos ) );
+    }
+
+    void IDXDropDownControl.Hide()
+    {
+      HidePopup();
     }
 
     protected override void Dispose( bool disposing )

@@ -1,4 +1,5 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -8,12 +9,20 @@ namespace DevExpress.XtraEditors
   /// <summary>A group of radio buttons, one a Properties.Items entry; EditValue is the chosen item's Value.</summary>
   public class RadioGroup : BaseEdit
   {
+    public event EventHandler SelectedIndexChanged;
+
     public new RepositoryItemRadioGroup Properties { get { return (RepositoryItemRadioGroup)base.Properties; } }
 
     public int SelectedIndex
     {
       get { return Properties.Items.GetItemIndexByValue( EditValue ); }
       set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+    }
+
+    protected override void OnEditValueChanged()
+    {
+      base.OnEditValueChanged();
+      SelectedIndexChanged?.Invoke( this, EventArgs.Empty );
     }
 
     protected override Control CreateInner()

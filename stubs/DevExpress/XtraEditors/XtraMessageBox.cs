@@ -1,4 +1,5 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors
@@ -6,6 +7,58 @@ namespace DevExpress.XtraEditors
   /// <summary>Shows a message box and returns the answer.</summary>
   public static class XtraMessageBox
   {
+    /// <summary>Shows a box with the given icon and one button a result; returns the result of the button pressed.</summary>
+    public static DialogResult Show( XtraMessageBoxArgs args )
+    {
+      using( Form form = new Form() )
+      {
+        form.Text = args.Caption ?? "";
+        form.FormBorderStyle = FormBorderStyle.FixedDialog;
+        form.MinimizeBox = false;
+        form.MaximizeBox = false;
+        form.ShowInTaskbar = false;
+        form.StartPosition = args.Owner != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
+        form.AutoSize = true;
+        form.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+        form.Padding = new Padding( 12 );
+        TableLayoutPanel table = new TableLayoutPanel();
+        table.AutoSize = true;
+        table.ColumnCount = 2;
+        table.RowCount = 2;
+        if( args.Icon != null )
+        {
+          PictureBox picture = new PictureBox();
+          picture.Image = new Icon( args.Icon, 32, 32 ).ToBitmap();
+          picture.SizeMode = PictureBoxSizeMode.AutoSize;
+          table.Controls.Add( picture, 0, 0 );
+        }
+        Label label = new Label();
+        label.Text = args.Text ?? "";
+        label.AutoSize = true;
+        label.MaximumSize = new Size( 600, 0 );
+        label.Margin = new Padding( 8 );
+        table.Controls.Add( label, 1, 0 );
+        FlowLayoutPanel buttons = new FlowLayoutPanel();
+        buttons.AutoSize = true;
+        buttons.FlowDirection = FlowDirection.RightToLeft;
+        buttons.Dock = DockStyle.Fill;
+        DialogResult[] results = args.Buttons != null && args.Buttons.Length > 0 ? args.Buttons : new[] { DialogResult.OK };
+        for( int i = results.Length - 1; i >= 0; i-- )
+        {
+          Button b = new Button();
+          b.Text = results[i].ToString();
+          b.DialogResult = results[i];
+          buttons.Controls.Add( b );
+          if( i == 0 ) form.AcceptButton = b;
+          if( results[i] == DialogResult.Cancel || results[i] == DialogResult.No ) form.CancelButton = b;
+        }
+        table.Controls.Add( buttons, 0, 1 );
+        table.SetColumnSpan( buttons, 2 );
+        form.Controls.Add( table );
+        return form.ShowDialog( args.Owner );
+      }
+    }
+
     public static DialogResult Show( string text )
     {
       return MessageBox.Show( text );

@@ -1,34 +1,114 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 using System;
+using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.XtraWaitForm;
 
 namespace DevExpress.XtraSplashScreen
 {
-  /// <summary>Shows one splash or wait form at a time and closes it.</summary>
+  /// <summary>
+  /// Shows a splash or wait form of a given type over a parent form and closes it. The form is shown on
+  /// the calling thread and repainted whenever its caption or description changes. The static ShowForm
+  /// and CloseForm work through Default.
+  /// </summary>
   public class SplashScreenManager
   {
-    private static Form _Form;
+    private readonly Form _Parent;
+    private readonly Type _FormType;
+    private Form _Form;
+
+    public SplashScreenManager( Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut )
+    {
+      _Parent = parentForm;
+      _FormType = splashFormType;
+    }
+
+    /// <summary>The manager of the form the static ShowForm showed.</summary>
+    public static SplashScreenManager Default { get; private set; }
+
+    /// <summary>Milliseconds to wait before closing; only stored.</summary>
+    public int ClosingDelay { get; set; }
+
+    public bool IsSplashFormVisible { get { return _Form != null && _Form.Visible; } }
 
     /// <summary>Makes a form of the given type and shows it over the parent form.</summary>
     public static void ShowForm( Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, bool throwExceptionIfAlreadyOpened )
     {
-      if( _Form != null )
+      if( Default != null && Default.IsSplashFormVisible )
       {
         if( throwExceptionIfAlreadyOpened ) throw new InvalidOperationException( "A splash form is already shown." );
         return;
       }
-      _Form = (Form)Activator.CreateInstance( splashFormType );
-      _Form.StartPosition = parentForm != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
-      _Form.Show( parentForm );
-      _Form.Refresh();
+      Default = new SplashScreenManager( parentForm, splashFormType, useFadeIn, useFadeOut );
+      Default.ShowWaitForm();
+    }
+
+    /// <summary>As ShowForm; a Manual start position puts the form at location.</summary>
+    public static void ShowForm( Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, bool throwExceptionIfAlreadyOpened, SplashFormStartPosition startPos, Point location, int pendingTime, ParentFormState parentFormState )
+    {
+      ShowForm( parentForm, splashFormType, useFadeIn, useFadeOut, throwExceptionIfAlreadyOpened );
+      if( startPos == SplashFormStartPosition.Manual && Default?._Form != null ) Default._Form.Location = location;
     }
 
     public static void CloseForm()
+    {
+      Default?.CloseWaitForm();
+      Default = null;
+    }
+
+    public static IOverlaySplashScreenHandle ShowOverlayForm( Control owner )
+    {
+      return new OverlayHandle( owner );
+    }
+
+    public static void CloseOverlayForm( IOverlaySplashScreenHandle handle )
+    {
+      handle?.Close();
+    }
+
+    public void ShowWaitForm()
+    {
+      if( IsSplashFormVisible ) return;
+      _Form = (Form)Activator.CreateInstance( _FormType );
+      _Form.StartPosition = _Parent != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
+      _Form.ShowInTaskbar = false;
+      if( _Parent != null && _Parent.Visible ) _Form.Show( _Parent );
+      else _Form.Show();
+      _Form.Refresh();
+    }
+
+    public void CloseWaitForm()
     {
       if( _Form == null ) return;
       _Form.Close();
       _Form.Dispose();
       _Form = null;
+    }
+
+    /// <summary>Returns once the form is closed; the form is closed on the calling thread, so at once.</summary>
+    public void WaitForSplashFormClose() { }
+
+    public void SetWaitFormCaption( string caption )
+    {
+      if( _Form == null ) return;
+      if( _Form is WaitForm wait ) wait.SetCaption( caption );
+      else _Form.Text = caption;
+      _Form.Refresh();
+    }
+
+    public void SetWaitFormDescription( string description )
+    {
+      if( _Form is WaitForm wait )
+      {
+        wait.SetDescription( description );
+        wait.Refresh();
+      }
+    }
+
+    /// <summary>Repaints the form.</summary>
+    public void Invalidate()
+    {
+      _Form?.Refresh();
     }
   }
 }

@@ -8,13 +8,21 @@ namespace DevExpress.XtraEditors.Repository
   /// <summary>The settings of an editor; PropertiesChanged tells the editor to show them.</summary>
   public class RepositoryItem : Component, ISupportInitialize
   {
+    private int _Updating;
+    private bool _Changed;
+
     public event EventHandler PropertiesChanged;
+
+    /// <summary>The delay of buffered EditValueChanged events, in milliseconds; only stored (the stand-in raises them at once).</summary>
+    public static int EditValueChangedFiringDelay { get; set; }
 
     /// <summary>The editor that owns these settings (null for settings of a grid column or bar item).</summary>
     public BaseEdit OwnerEdit { get; internal set; }
 
     /// <summary>The name under which the editor of these settings is registered.</summary>
     public virtual string EditorTypeName { get { return GetType().Name.Replace( "RepositoryItem", "" ); } }
+
+    public string Name { get; set; }
 
     public AppearanceObject Appearance { get; } = new AppearanceObject();
 
@@ -23,8 +31,22 @@ namespace DevExpress.XtraEditors.Repository
     public void BeginInit() { }
     public void EndInit() { }
 
+    /// <summary>Holds back PropertiesChanged until the matching EndUpdate.</summary>
+    public void BeginUpdate()
+    {
+      _Updating++;
+    }
+
+    public void EndUpdate()
+    {
+      if( _Updating > 0 ) _Updating--;
+      if( _Updating == 0 && _Changed ) OnPropertiesChanged();
+    }
+
     protected void OnPropertiesChanged()
     {
+      _Changed = _Updating > 0;
+      if( _Changed ) return;
       PropertiesChanged?.Invoke( this, EventArgs.Empty );
     }
   }

@@ -8,6 +8,11 @@ namespace DevExpress.XtraEditors.Repository
   {
     private TextEditStyles _TextEditStyle;
 
+    public RepositoryItemButtonEdit()
+    {
+      Buttons.Changed += ( s, e ) => OnPropertiesChanged();
+    }
+
     public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
 
     public TextEditStyles TextEditStyle
