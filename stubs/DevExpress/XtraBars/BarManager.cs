@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using DevExpress.Utils;
+using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
@@ -13,7 +14,7 @@ namespace DevExpress.XtraBars
   /// Its layout (each bar's visibility and side and the items it shows, by name) can be saved as XML and
   /// restored; restoring a layout saved under another LayoutVersion raises LayoutUpgrade.
   /// </summary>
-  public class BarManager : Component, ISupportInitialize
+  public class BarManager : Component, ISupportInitialize, IDXMenuManager
   {
     private Control _Form;
     private Bar _MainMenu;

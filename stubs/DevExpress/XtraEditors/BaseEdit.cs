@@ -2,6 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -29,6 +30,8 @@ namespace DevExpress.XtraEditors
         Controls.Add( _Inner );
       }
     }
+
+    public IDXMenuManager MenuManager { get; set; }
 
     /// <summary>The name under which the editor is registered.</summary>
     public virtual string EditorTypeName { get { return GetType().Name; } }

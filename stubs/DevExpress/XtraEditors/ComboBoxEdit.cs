@@ -11,7 +11,16 @@ namespace DevExpress.XtraEditors
   {
     private ComboBox Combo { get { return (ComboBox)Inner; } }
 
+    private ListBoxDrawItemEventHandler _DrawItem;
+
     public event EventHandler SelectedIndexChanged;
+
+    /// <summary>Raised for each item of the drop-down list to be drawn; items a handler leaves unhandled are drawn as usual.</summary>
+    public event ListBoxDrawItemEventHandler DrawItem
+    {
+      add { _DrawItem += value; Combo.DrawMode = DrawMode.OwnerDrawFixed; }
+      remove { _DrawItem -= value; if( _DrawItem == null ) Combo.DrawMode = DrawMode.Normal; }
+    }
 
     public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)base.Properties; } }
 
@@ -32,7 +41,19 @@ namespace DevExpress.XtraEditors
       ComboBox combo = new ComboBox();
       combo.SelectedIndexChanged += ( s, e ) => SetValueFromInner( combo.SelectedItem );
       combo.TextUpdate += ( s, e ) => SetValueFromInner( combo.Text );
+      combo.DrawItem += ( s, e ) => DrawComboItem( e );
       return combo;
+    }
+
+    private void DrawComboItem( DrawItemEventArgs e )
+    {
+      if( e.Index < 0 ) return;
+      object item = Combo.Items[e.Index];
+      e.DrawBackground();
+      ListBoxDrawItemEventArgs args = new ListBoxDrawItemEventArgs( e.Graphics, Properties.Appearance, e.Bounds, item, e.Index, e.State );
+      _DrawItem?.Invoke( this, args );
+      if( !args.Handled ) TextRenderer.DrawText( e.Graphics, Convert.ToString( item ), e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter );
+      e.DrawFocusRectangle();
     }
 
     protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemComboBox(); }

@@ -1,6 +1,7 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 using System.ComponentModel;
 using System.Windows.Forms;
+using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraBars.Docking
 {
@@ -22,6 +23,8 @@ namespace DevExpress.XtraBars.Docking
     public ContainerControl Form { get; set; }
 
     public BarAndDockingController Controller { get; set; }
+
+    public IDXMenuManager MenuManager { get; set; }
 
     public AutoHideContainerCollection AutoHideContainers { get; } = new AutoHideContainerCollection();
 
