@@ -39,6 +39,15 @@ namespace DevExpress.XtraBars
 
     public BarOptions OptionsBar { get; } = new BarOptions();
 
+    private StandaloneBarDockControl _Standalone;
+
+    /// <summary>Where the bar is placed when its DockStyle is Standalone.</summary>
+    public StandaloneBarDockControl StandaloneBarDockControl
+    {
+      get { return _Standalone; }
+      set { _Standalone = value; Attach(); }
+    }
+
     public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
 
     public BarDockStyle DockStyle
@@ -109,7 +118,7 @@ namespace DevExpress.XtraBars
         case BarDockStyle.Right: _Strip.Dock = System.Windows.Forms.DockStyle.Right; break;
         default: _Strip.Dock = System.Windows.Forms.DockStyle.Top; break;
       }
-      Control place = Manager.DockControlAt( _Strip.Dock ) ?? Manager.Form;
+      Control place = _DockStyle == BarDockStyle.Standalone && _Standalone != null ? _Standalone : Manager.DockControlAt( _Strip.Dock ) ?? Manager.Form;
       if( _Strip.Parent != place ) place.Controls.Add( _Strip );
       Fill();
     }

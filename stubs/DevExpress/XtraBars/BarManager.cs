@@ -163,7 +163,7 @@ namespace DevExpress.XtraBars
 
     internal Control DockControlAt( DockStyle side )
     {
-      foreach( BarDockControl c in DockControls ) if( c.Dock == side ) return c;
+      foreach( BarDockControl c in DockControls ) if( c.Dock == side && !( c is StandaloneBarDockControl ) ) return c;
       return null;
     }
 

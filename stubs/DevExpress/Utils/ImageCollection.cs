@@ -1,0 +1,32 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System.ComponentModel;
+using System.Drawing;
+
+namespace DevExpress.Utils
+{
+  /// <summary>A list of images (of one size) that buttons and editors take their pictures from.</summary>
+  public class ImageCollection : Component
+  {
+    public ImageCollection() { }
+
+    public ImageCollection( IContainer container )
+    {
+      container?.Add( this );
+    }
+
+    public ImageCollectionImages Images { get; } = new ImageCollectionImages();
+
+    public Size ImageSize { get; set; } = new Size( 16, 16 );
+
+    /// <summary>Puts the images kept in resources in place of the present ones.</summary>
+    public ImageCollectionStreamer ImageStream
+    {
+      get { return new ImageCollectionStreamer( Images.ToArray() ); }
+      set
+      {
+        Images.Clear();
+        if( value != null ) Images.AddRange( value.Images );
+      }
+    }
+  }
+}
