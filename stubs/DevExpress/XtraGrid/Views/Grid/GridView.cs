@@ -1,6 +1,9 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Drawing;
+using DevExpress.Utils;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
@@ -20,6 +23,14 @@ namespace DevExpress.XtraGrid.Views.Grid
     private int _UpdateDepth;
 
     public event FocusedRowChangedEventHandler FocusedRowChanged;
+
+    /// <summary>Raised for each cell shown; the colours and font a handler sets are used for it.</summary>
+    public event RowCellStyleEventHandler RowCellStyle;
+
+    public event RowCellClickEventHandler RowCellClick;
+
+    /// <summary>Raised for each cell painted; a handler may paint it (Handled) or change its text.</summary>
+    public event RowCellCustomDrawEventHandler CustomDrawCell;
 
     public GridView()
     {
@@ -144,6 +155,9 @@ namespace DevExpress.XtraGrid.Views.Grid
       if( GridControl == null || GridControl.MainView != this ) return;
       DataGridView grid = GridControl.Grid;
       grid.CurrentCellChanged -= Grid_CurrentCellChanged;
+      grid.CellFormatting -= Grid_CellFormatting;
+      grid.CellMouseClick -= Grid_CellMouseClick;
+      grid.CellPainting -= Grid_CellPainting;
       grid.DataSource = null;
       grid.Columns.Clear();
       grid.AutoGenerateColumns = Columns.Count == 0;
@@ -158,6 +172,9 @@ namespace DevExpress.XtraGrid.Views.Grid
       }
       grid.DataSource = GridControl.Rows;
       grid.CurrentCellChanged += Grid_CurrentCellChanged;
+      grid.CellFormatting += Grid_CellFormatting;
+      grid.CellMouseClick += Grid_CellMouseClick;
+      grid.CellPainting += Grid_CellPainting;
       int focused = _FocusedRowHandle;
       _FocusedRowHandle = GridControl.InvalidRowHandle;
       FocusedRowHandle = RowCount == 0 ? GridControl.InvalidRowHandle : ( focused < 0 ? 0 : focused );
@@ -175,6 +192,46 @@ namespace DevExpress.XtraGrid.Views.Grid
         if( first != null ) grid.CurrentCell = grid.Rows[_FocusedRowHandle].Cells[first.Index];
       }
       finally { _Syncing = false; }
+    }
+
+    private GridColumn ColumnAt( int index )
+    {
+      return index < 0 ? null : GridControl.Grid.Columns[index].Tag as GridColumn;
+    }
+
+    private void Grid_CellFormatting( object sender, DataGridViewCellFormattingEventArgs e )
+    {
+      if( RowCellStyle == null || e.RowIndex < 0 ) return;
+      AppearanceObject appearance = new AppearanceObject();
+      RowCellStyle( this, new RowCellStyleEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.Value, appearance ) );
+      if( !appearance.BackColor.IsEmpty ) e.CellStyle.BackColor = appearance.BackColor;
+      if( !appearance.ForeColor.IsEmpty ) e.CellStyle.ForeColor = appearance.ForeColor;
+      if( appearance.Font != null ) e.CellStyle.Font = appearance.Font;
+    }
+
+    private void Grid_CellMouseClick( object sender, DataGridViewCellMouseEventArgs e )
+    {
+      if( e.RowIndex < 0 || e.ColumnIndex < 0 ) return;
+      object value = GridControl.Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+      RowCellClick?.Invoke( this, new RowCellClickEventArgs( e, e.RowIndex, ColumnAt( e.ColumnIndex ), value ) );
+    }
+
+    private void Grid_CellPainting( object sender, DataGridViewCellPaintingEventArgs e )
+    {
+      if( CustomDrawCell == null || e.RowIndex < 0 || e.ColumnIndex < 0 ) return;
+      AppearanceObject appearance = new AppearanceObject();
+      appearance.BackColor = e.CellStyle.BackColor;
+      appearance.ForeColor = e.CellStyle.ForeColor;
+      RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs( e.Graphics, e.CellBounds, appearance, e.RowIndex, ColumnAt( e.ColumnIndex ), e.Value, Convert.ToString( e.FormattedValue ) );
+      CustomDrawCell( this, args );
+      if( args.Handled )
+      {
+        e.Handled = true;
+        return;
+      }
+      e.PaintBackground( e.CellBounds, true );
+      TextRenderer.DrawText( e.Graphics, args.DisplayText, e.CellStyle.Font, e.CellBounds, appearance.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter );
+      e.Handled = true;
     }
 
     private void Grid_CurrentCellChanged( object sender, System.EventArgs e )
