@@ -490,10 +490,10 @@ namespace Galmevo.WinForms
 
             // z is multiplied by UnitsMgr.ZDirection before conversion, so the elevation is shown
             // in the user's chosen up/down sense. x and y are not flipped.
-            return string.Format(formatStr, UnitsMgr.Convert(x, UnitType.DistanceUnits).ToString("f" + numDecimal.ToString()),
-                                            UnitsMgr.Convert(y, UnitType.DistanceUnits).ToString("f" + numDecimal.ToString()),
-                                            UnitsMgr.Convert(z * UnitsMgr.ZDirection, UnitType.DistanceUnits).ToString("f" + numDecimal.ToString()),
-                                            UnitsMgr.UnitStr(UnitType.DistanceUnits)
+            return string.Format(formatStr, UnitsMgr.Convert(x, UnitType.Length).ToString("f" + numDecimal.ToString()),
+                                            UnitsMgr.Convert(y, UnitType.Length).ToString("f" + numDecimal.ToString()),
+                                            UnitsMgr.Convert(z * UnitsMgr.ZDirection, UnitType.Length).ToString("f" + numDecimal.ToString()),
+                                            UnitsMgr.UnitStr(UnitType.Length)
                                             );
         }
 
@@ -526,10 +526,10 @@ namespace Galmevo.WinForms
             }
 
 
-            return string.Format(formatStr, UnitsMgr.Convert(x, UnitType.DistanceUnits).ToString("f" + numDecimal.ToString()),
-                                            UnitsMgr.Convert(y, UnitType.DistanceUnits).ToString("f" + numDecimal.ToString()),
-                                            UnitsMgr.Convert(z * UnitsMgr.ZDirection, UnitType.DistanceUnits).ToString("f" + numDecimal.ToString()),
-                                            UnitsMgr.UnitStr(UnitType.DistanceUnits)
+            return string.Format(formatStr, UnitsMgr.Convert(x, UnitType.Length).ToString("f" + numDecimal.ToString()),
+                                            UnitsMgr.Convert(y, UnitType.Length).ToString("f" + numDecimal.ToString()),
+                                            UnitsMgr.Convert(z * UnitsMgr.ZDirection, UnitType.Length).ToString("f" + numDecimal.ToString()),
+                                            UnitsMgr.UnitStr(UnitType.Length)
                                             );
         }
 
@@ -573,12 +573,12 @@ namespace Galmevo.WinForms
             }
 
 
-            return string.Format(formatStr, UnitsMgr.Convert(length, UnitType.DistanceUnits).ToString("f" + numDecimal.ToString()),
-                                            UnitsMgr.UnitStr(UnitType.DistanceUnits),
-                                            UnitsMgr.Convert(bearing, UnitType.BearingUnits).ToString("f" + numDecimalBearing.ToString()),
-                                            UnitsMgr.UnitStr(UnitType.BearingUnits),
-                                            UnitsMgr.Convert(dip, UnitType.BearingUnits).ToString("f" + numDecimalDip.ToString()),
-                                            UnitsMgr.UnitStr(UnitType.BearingUnits)
+            return string.Format(formatStr, UnitsMgr.Convert(length, UnitType.Length).ToString("f" + numDecimal.ToString()),
+                                            UnitsMgr.UnitStr(UnitType.Length),
+                                            UnitsMgr.Convert(bearing, UnitType.Bearing).ToString("f" + numDecimalBearing.ToString()),
+                                            UnitsMgr.UnitStr(UnitType.Bearing),
+                                            UnitsMgr.Convert(dip, UnitType.Bearing).ToString("f" + numDecimalDip.ToString()),
+                                            UnitsMgr.UnitStr(UnitType.Bearing)
                                             );
         }
 
@@ -605,7 +605,7 @@ namespace Galmevo.WinForms
             }
 
 
-            return string.Format(formatStr, UnitsMgr.Convert(x, UnitType.DistanceUnits).ToString("f" + numDecimal.ToString()), UnitsMgr.UnitStr(UnitType.DistanceUnits));
+            return string.Format(formatStr, UnitsMgr.Convert(x, UnitType.Length).ToString("f" + numDecimal.ToString()), UnitsMgr.UnitStr(UnitType.Length));
         }
 
         /// <summary>
@@ -631,7 +631,7 @@ namespace Galmevo.WinForms
             }
 
 
-            return string.Format(formatStr, UnitsMgr.Convert(x, UnitType.DistanceUnits).ToString("f" + numDecimal.ToString()), UnitsMgr.UnitStr(UnitType.DistanceUnits));
+            return string.Format(formatStr, UnitsMgr.Convert(x, UnitType.Length).ToString("f" + numDecimal.ToString()), UnitsMgr.UnitStr(UnitType.Length));
         }
 
         public static string ShowHoleMeasure(string formatStr, double x)
@@ -653,7 +653,7 @@ namespace Galmevo.WinForms
             }
 
 
-            return string.Format(formatStr, UnitsMgr.Convert(x, UnitType.DistanceUnits).ToString("f" + numDecimal.ToString()), UnitsMgr.UnitStr(UnitType.DistanceUnits));
+            return string.Format(formatStr, UnitsMgr.Convert(x, UnitType.Length).ToString("f" + numDecimal.ToString()), UnitsMgr.UnitStr(UnitType.Length));
         }
 
         /// <summary>
@@ -666,16 +666,16 @@ namespace Galmevo.WinForms
         }
         public static string DisplayLengthValue(double value, string uiClass)
         {
-            return DisplayValue(value, uiClass, UnitType.DistanceUnits);
+            return DisplayValue(value, uiClass, UnitType.Length);
         }
         public static string DisplayAngleValue(double value, string uiClass)
         {
-            return DisplayValue(value, uiClass, UnitType.BearingUnits);
+            return DisplayValue(value, uiClass, UnitType.Bearing);
         }
         public static string DisplayDrillAngleValue(double value, string uiClass)
         {
             // Drill angles use HoleAngleUnits, which are kept separate from bearing units.
-            return DisplayValue(value, uiClass, UnitType.HoleAngleUnits);
+            return DisplayValue(value, uiClass, UnitType.DrillAngle);
         }
 
         /// <summary>

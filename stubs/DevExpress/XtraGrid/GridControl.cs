@@ -63,6 +63,22 @@ namespace DevExpress.XtraGrid
 
     public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
 
+    /// <summary>The main view and the views of ViewCollection.</summary>
+    public System.Collections.Generic.List<BaseView> Views
+    {
+      get
+      {
+        var views = new System.Collections.Generic.List<BaseView>();
+        if( _MainView != null ) views.Add( _MainView );
+        foreach( BaseView v in ViewCollection )
+          if( !views.Contains( v ) ) views.Add( v );
+        return views;
+      }
+    }
+
+    /// <summary>The editor settings the grid's columns share.</summary>
+    public System.Collections.Generic.List<DevExpress.XtraEditors.Repository.RepositoryItem> RepositoryItems { get; } = new System.Collections.Generic.List<DevExpress.XtraEditors.Repository.RepositoryItem>();
+
     /// <summary>Shows the data source's rows anew.</summary>
     public void RefreshDataSource()
     {

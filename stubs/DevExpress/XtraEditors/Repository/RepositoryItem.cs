@@ -20,6 +20,8 @@ namespace DevExpress.XtraEditors.Repository
 
     public bool AutoWidth { get; set; }
 
+    public object Tag { get; set; }
+
     public void BeginInit() { }
     public void EndInit() { }
 

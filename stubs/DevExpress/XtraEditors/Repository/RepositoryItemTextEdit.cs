@@ -15,5 +15,18 @@ namespace DevExpress.XtraEditors.Repository
     }
 
     public MaskSettings MaskSettings { get; } = new MaskSettings();
+
+    public DevExpress.Utils.FormatInfo DisplayFormat { get; } = new DevExpress.Utils.FormatInfo();
+
+    public DevExpress.Utils.FormatInfo EditFormat { get; } = new DevExpress.Utils.FormatInfo();
+
+    public MaskProperties Mask { get; } = new MaskProperties();
+
+    /// <summary>The mask string of Mask.</summary>
+    public string EditMask
+    {
+      get { return Mask.EditMask; }
+      set { Mask.EditMask = value; OnPropertiesChanged(); }
+    }
   }
 }

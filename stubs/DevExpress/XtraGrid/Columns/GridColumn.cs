@@ -20,6 +20,10 @@ namespace DevExpress.XtraGrid.Columns
 
     public string FieldName { get; set; } = "";
 
+    public object Tag { get; set; }
+
+    public DevExpress.Utils.FormatInfo DisplayFormat { get; } = new DevExpress.Utils.FormatInfo();
+
     public string Caption
     {
       get { return _Caption; }
