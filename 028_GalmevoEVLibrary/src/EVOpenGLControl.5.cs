@@ -237,7 +237,7 @@ namespace Galmevo.EVLibrary {
             OpenGLPolygonTessellatorLibTess tessellator;
 
             // Calculate the vertices for the polygon always in clockwise direction
-            if (EVGeometricAlgor.PoylgonIsClockwise(coords)) {
+            if (EVGeometricAlgor.PolygonIsClockwise(coords)) {
                 for (int i = 0; i < coords.Count; i++) {
                     vertices[coords.Count - i - 1] = new Vector3((float)(coords[i].X - Origin.X), (float)(coords[i].Y - Origin.Y), (float)(coords[i].Z - Origin.Z));
                 }

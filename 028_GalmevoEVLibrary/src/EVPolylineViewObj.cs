@@ -85,7 +85,7 @@ namespace Galmevo.EVLibrary
             _TessellationVertices = new Vector3[_Polyline.CoordsList.Count];
             // A clockwise polygon is stored in reverse so the tessellator always receives one
             // winding. With four points, input index 0 goes to slot 3 and index 3 goes to slot 0.
-            if (EVGeometricAlgor.PoylgonIsClockwise(_Polyline.CoordsList))
+            if (EVGeometricAlgor.PolygonIsClockwise(_Polyline.CoordsList))
             {
                 for (int i = 0; i < _Polyline.CoordsList.Count; i++)
                 {

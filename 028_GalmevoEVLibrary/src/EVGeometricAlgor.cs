@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+
+namespace Galmevo.EVLibrary
+{
+    /// <summary>
+    /// Plane and space geometry on T3DVector points: distances, angles, polygon area, centre,
+    /// orientation and containment, and the closest approach of a point to a line.
+    /// Angles are in radians; 2D work uses X and Y only.
+    /// </summary>
+    public static class EVGeometricAlgor
+    {
+        public const double PI = Math.PI;
+        public const double PI2 = 2 * Math.PI;
+        public const double PI_2 = Math.PI / 2;
+
+        public static double Distance2D(T3DVector a, T3DVector b)
+        {
+            double dx = b.X - a.X, dy = b.Y - a.Y;
+            return Math.Sqrt(dx * dx + dy * dy);
+        }
+
+        public static double Distance3D(T3DVector a, T3DVector b)
+        {
+            double dx = b.X - a.X, dy = b.Y - a.Y, dz = b.Z - a.Z;
+            return Math.Sqrt(dx * dx + dy * dy + dz * dz);
+        }
+
+        /// <summary>The angle brought into [0, 2 pi).</summary>
+        public static double LimitAngle(double angle)
+        {
+            angle %= PI2;
+            if (angle < 0) angle += PI2;
+            return angle;
+        }
+
+        /// <summary>The sum of two angles, in [0, 2 pi).</summary>
+        public static double AngleAdd(double a, double b)
+        {
+            return LimitAngle(a + b);
+        }
+
+        /// <summary>Turns (x, y) about (xc, yc) by angle, anticlockwise for a positive angle.</summary>
+        public static void RotatePointAroundCentre(double x, double y, double xc, double yc, double angle, out double newX, out double newY)
+        {
+            double c = Math.Cos(angle), s = Math.Sin(angle);
+            double dx = x - xc, dy = y - yc;
+            newX = xc + dx * c - dy * s;
+            newY = yc + dx * s + dy * c;
+        }
+
+        public static double Det3x3(double a11, double a12, double a13, double a21, double a22, double a23, double a31, double a32, double a33)
+        {
+            return a11 * (a22 * a33 - a23 * a32) - a12 * (a21 * a33 - a23 * a31) + a13 * (a21 * a32 - a22 * a31);
+        }
+
+        /// <summary>The signed area of the polygon in plan: positive when its points run anticlockwise.</summary>
+        public static double Get2DArea(List<T3DVector> polygon)
+        {
+            double area = 0;
+            for (int i = 0; i < polygon.Count; i++)
+            {
+                T3DVector p = polygon[i], q = polygon[(i + 1) % polygon.Count];
+                area += p.X * q.Y - q.X * p.Y;
+            }
+            return area / 2;
+        }
+
+        public static bool PolygonIsClockwise(List<T3DVector> polygon)
+        {
+            return Get2DArea(polygon) < 0;
+        }
+
+        /// <summary>True when every corner of the polygon turns the same way in plan.</summary>
+        public static bool PolygonIsConvex(List<T3DVector> polygon)
+        {
+            int n = polygon.Count;
+            if (n < 4) return true;
+            int sign = 0;
+            for (int i = 0; i < n; i++)
+            {
+                T3DVector a = polygon[i], b = polygon[(i + 1) % n], c = polygon[(i + 2) % n];
+                double cross = (b.X - a.X) * (c.Y - b.Y) - (b.Y - a.Y) * (c.X - b.X);
+                if (Math.Abs(cross) < 1e-12) continue;
+                int s = Math.Sign(cross);
+                if (sign == 0) sign = s;
+                else if (s != sign) return false;
+            }
+            return true;
+        }
+
+        /// <summary>True when c lies to the right of the line from a to b, seen in plan.</summary>
+        public static bool IsRight(T3DVector a, T3DVector b, T3DVector c)
+        {
+            return (b.X - a.X) * (c.Y - a.Y) - (b.Y - a.Y) * (c.X - a.X) < 0;
+        }
+
+        /// <summary>
+        /// True when pt lies inside the polygon in plan, or within tol of one of its edges.
+        /// </summary>
+        public static bool Is2DPtInside(List<T3DVector> polygon, T3DVector pt, double tol)
+        {
+            int n = polygon.Count;
+            if (n < 3) return false;
+            bool inside = false;
+            for (int i = 0, j = n - 1; i < n; j = i++)
+            {
+                T3DVector a = polygon[i], b = polygon[j];
+                if (DistanceToSegment2D(pt, a, b) <= tol) return true;
+                if ((a.Y > pt.Y) != (b.Y > pt.Y)
+                    && pt.X < (b.X - a.X) * (pt.Y - a.Y) / (b.Y - a.Y) + a.X)
+                    inside = !inside;
+            }
+            return inside;
+        }
+
+        private static double DistanceToSegment2D(T3DVector p, T3DVector a, T3DVector b)
+        {
+            double dx = b.X - a.X, dy = b.Y - a.Y;
+            double len2 = dx * dx + dy * dy;
+            double t = len2 > 0 ? ((p.X - a.X) * dx + (p.Y - a.Y) * dy) / len2 : 0;
+            t = Math.Max(0, Math.Min(1, t));
+            double ex = a.X + t * dx - p.X, ey = a.Y + t * dy - p.Y;
+            return Math.Sqrt(ex * ex + ey * ey);
+        }
+
+        /// <summary>The mean of the points.</summary>
+        public static T3DVector Centroid(List<T3DVector> points)
+        {
+            var c = new T3DVector(0, 0, 0);
+            if (points.Count == 0) return c;
+            foreach (var p in points)
+                c.AddOffset(p.X, p.Y, p.Z);
+            c.Scale(1.0 / points.Count);
+            return c;
+        }
+
+        /// <summary>
+        /// The centre of the area the polygon encloses in plan, at the points' mean Z; the mean of
+        /// the points when the polygon has no area.
+        /// </summary>
+        public static T3DVector CentreOfMass(List<T3DVector> polygon)
+        {
+            T3DVector mean = Centroid(polygon);
+            double area = Get2DArea(polygon);
+            if (Math.Abs(area) < 1e-12) return mean;
+            double cx = 0, cy = 0;
+            for (int i = 0; i < polygon.Count; i++)
+            {
+                T3DVector p = polygon[i], q = polygon[(i + 1) % polygon.Count];
+                double f = p.X * q.Y - q.X * p.Y;
+                cx += (p.X + q.X) * f;
+                cy += (p.Y + q.Y) * f;
+            }
+            return new T3DVector(cx / (6 * area), cy / (6 * area), mean.Z);
+        }
+
+        /// <summary>
+        /// Projects pt onto the line through p1 and p2: result gets the foot, ratio its place
+        /// along p1-p2 (0 at p1, 1 at p2, outside 0..1 beyond the ends). Returns the distance
+        /// from pt to the foot.
+        /// </summary>
+        public static double FindClosestApproach3D(T3DVector pt, T3DVector p1, T3DVector p2, T3DVector result, out double ratio)
+        {
+            double dx = p2.X - p1.X, dy = p2.Y - p1.Y, dz = p2.Z - p1.Z;
+            double len2 = dx * dx + dy * dy + dz * dz;
+            ratio = len2 > 0 ? ((pt.X - p1.X) * dx + (pt.Y - p1.Y) * dy + (pt.Z - p1.Z) * dz) / len2 : 0;
+            result.AssignValues(p1.X + ratio * dx, p1.Y + ratio * dy, p1.Z + ratio * dz);
+            return Distance3D(pt, result);
+        }
+
+        /// <summary>
+        /// As FindClosestApproach3D, but the foot is kept on the segment (ratio in 0..1).
+        /// </summary>
+        public static double FindClosestApproachSegment(T3DVector pt, T3DVector p1, T3DVector p2, T3DVector result, out double ratio)
+        {
+            FindClosestApproach3D(pt, p1, p2, result, out ratio);
+            if (ratio < 0 || ratio > 1)
+            {
+                ratio = Math.Max(0, Math.Min(1, ratio));
+                result.AssignValues(p1.X + ratio * (p2.X - p1.X), p1.Y + ratio * (p2.Y - p1.Y), p1.Z + ratio * (p2.Z - p1.Z));
+            }
+            return Distance3D(pt, result);
+        }
+
+        /// <summary>Removes each point lying within tol of the point kept before it.</summary>
+        public static void RemoveDuplicates(List<T3DVector> points, double tol)
+        {
+            int i = 1;
+            while (i < points.Count)
+            {
+                if (Distance3D(points[i - 1], points[i]) <= tol)
+                    points.RemoveAt(i);
+                else
+                    i++;
+            }
+        }
+
+        /// <summary>
+        /// Splits the closed polygon's edges by inserting points until no edge is longer than
+        /// spacing.
+        /// </summary>
+        public static void SetPolygonMinSpacing(List<T3DVector> polygon, double spacing)
+        {
+            if (spacing <= 0) return;
+            int i = 0;
+            while (i < polygon.Count && polygon.Count > 1)
+            {
+                T3DVector a = polygon[i], b = polygon[(i + 1) % polygon.Count];
+                double len = Distance3D(a, b);
+                int parts = (int)Math.Ceiling(len / spacing);
+                for (int k = 1; k < parts; k++)
+                    polygon.Insert(i + k, T3DVector.FindIntermediate(a, b, (double)k / parts));
+                i += Math.Max(parts, 1);
+            }
+        }
+    }
+}
