@@ -98,29 +98,14 @@ namespace Galmevo.Tests
     }
 
     /// <summary>
-    /// The licence server stand-in on the port the settings name as they were read at start (the
-    /// settings are not read again under Mono).
+    /// Runs in the cloud tests' collection, against the stand-in that its fixture starts and points
+    /// the settings at.
     /// </summary>
-    public sealed class LicenceServerFixture : IDisposable
+    [Collection("Cloud")]
+    public class LicenceServerTests : IClassFixture<CloudServiceFixture>
     {
-        private readonly CosmosServiceHost _host = new CosmosServiceHost(CosmosConfiguration.OdsplatformApiUri().Port);
+        public LicenceServerTests(CloudServiceFixture service) => service.PointSettingsAtHost();
 
-        public LicenceServerFixture() => _host.Start();
-
-        public void Dispose() => _host.Dispose();
-    }
-
-    [CollectionDefinition("Licence server", DisableParallelization = true)]
-    public class LicenceServerCollection : ICollectionFixture<LicenceServerFixture>
-    {
-    }
-
-    /// <summary>
-    /// Runs alone, after the other tests, against its own licence server stand-in.
-    /// </summary>
-    [Collection("Licence server")]
-    public class LicenceServerTests
-    {
         [Fact]
         public void StoredLicenceIsRefusedByTheLicenceServer()
         {
