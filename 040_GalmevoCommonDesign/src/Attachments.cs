@@ -93,7 +93,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             Attachments cloned = new Attachments();
-            cloned.AssignData(this, UndoManager.AssignDataType.DeepCopy);
+            cloned.AssignData(this, UndoManager.AssignDataType.Clone);
             return cloned;
         }
         #endregion
@@ -228,7 +228,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             FileAttachment cloned = new FileAttachment();
-            cloned.AssignData(this, UndoManager.AssignDataType.DeepCopy);
+            cloned.AssignData(this, UndoManager.AssignDataType.Clone);
             return cloned;
         }
         #endregion

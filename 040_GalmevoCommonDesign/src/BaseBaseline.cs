@@ -188,7 +188,7 @@ namespace Galmevo.CommonDesign
                 throw new System.ArgumentException("BaseBaseLine.AssignData anObj is not a BaseBaseline");
             // Rows and the move flag are only copied on a deep copy; other assign types take only
             // the base data. CopyList copies the row references, not the rows.
-            if (assignType == UndoManager.AssignDataType.DeepCopy)
+            if (assignType == UndoManager.AssignDataType.Clone)
             {
                 _AllowMoves = anotherBaseline._AllowMoves;
                 CalnozaUtils.CopyList(_Rows, anotherBaseline._Rows);

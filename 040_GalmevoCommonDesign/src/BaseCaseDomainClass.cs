@@ -8,7 +8,6 @@ using QuateLio;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.RMLibrary;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.DataTemplates;
 using Galmevo.RMLibrary.Classes;
 using Galmevo.EVLibrary;
 using Calnoza.Utils.IO;
@@ -665,7 +664,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             BaseCaseDomainClass cl = new BaseCaseDomainClass();
-            cl.AssignData(this, UndoManager.AssignDataType.DeepCopy);
+            cl.AssignData(this, UndoManager.AssignDataType.Clone);
             return cl;
         }
 

@@ -10,11 +10,7 @@ using Galmevo;
 using QuateLio;
 using Galmevo.RMLibrary;
 using Galmevo.EVLibrary;
-using Galmevo.Kyoto.CosmosMgr;
-using Galmevo.CommonDesign.Utils;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.TraceTie;
-using Galmevo.CommonDesign.History;
 using Galmevo.CommonDesign.Interfaces;
 
 namespace Galmevo.CommonDesign

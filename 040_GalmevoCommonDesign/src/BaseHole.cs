@@ -15,12 +15,8 @@ using QuateLio;
 using Galmevo.WinForms;
 using Galmevo.RMLibrary;
 using Galmevo.EVLibrary;
-using Galmevo.Kyoto.CosmosMgr;
-using Galmevo.CommonDesign.Utils;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.TraceTie;
-using Galmevo.CommonDesign.History;
 
 namespace Galmevo.CommonDesign
 {

@@ -386,7 +386,7 @@ namespace Galmevo.CommonDesign
 			// A new copy takes the tie lists and row as they are; other assignment kinds go
 			// through Row to relink the node in the row list and then move ties and lead-in with
 			// the node.
-			if (assignType == AssignDataType.New)
+			if (assignType == AssignDataType.Clone)
 			{
 				_Row = tmpObj._Row;
 				_BackwardTies.CopyList(tmpObj.BackwardTies);

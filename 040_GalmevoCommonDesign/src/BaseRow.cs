@@ -3,7 +3,6 @@ using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.Utils;
 using QuateLio;
 using static QuateLio.UndoManager;
 using System;
@@ -378,7 +377,7 @@ namespace Galmevo.CommonDesign
             }
 
             this._ID = row._ID;
-            if (assignType == AssignDataType.UndoSnapshot)
+            if (assignType == AssignDataType.Undo)
             {
                 _Baseline = row._Baseline;
                 CalnozaUtils.CopyList(_Holes, row._Holes);

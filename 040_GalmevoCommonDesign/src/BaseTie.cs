@@ -1,7 +1,6 @@
 using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.Utils;
 using QuateLio;
 using static QuateLio.UndoManager;
 using System;

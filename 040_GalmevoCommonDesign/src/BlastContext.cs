@@ -20,7 +20,7 @@ namespace Galmevo.CommonDesign
             {
                 _Context = value;
                 // The value must also implement IBaseBlastContext, or this cast throws.
-                BaseBlastContext.Context = (IBaseBlastContext)value;
+                BaseBlastContext.Context = (Galmevo.RMLibrary.IBaseBlastContext)value;
                 if (value != null && value.Resources != null)
                 {
                     BaseBlastContext.Context.CheckForSiteResources = value.Resources.ContainsSiteProductGRID;

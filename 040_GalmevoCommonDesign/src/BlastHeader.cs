@@ -317,7 +317,7 @@ namespace Galmevo.CommonDesign
 		public object Clone()
 		{
 			BlastHeader clone = new BlastHeader();
-			clone.AssignData(this, AssignDataType.anAssignAsIs);
+			clone.AssignData(this, AssignDataType.Clone);
 			return clone;
 		}
 	

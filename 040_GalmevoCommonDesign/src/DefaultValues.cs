@@ -18,7 +18,7 @@ using QuateLio;
 namespace Galmevo.CommonDesign
 {
     [XSerializable]
-    public class DefaultValues : IXmlSerializable, ICloneable, IUndoDataObject, IDefaultsContext, IModuleAppSettings
+    public class DefaultValues : IXmlSerializable, ICloneable, IUndoDataObject, IDefaultsContext, IModuleAppSettings, IAppSettingsController
     {
         #region Constants
 
@@ -1235,7 +1235,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             DefaultValues dValues = new DefaultValues();
-            dValues.AssignData(this, UndoManager.AssignDataType.TypeLoad);
+            dValues.AssignData(this, UndoManager.AssignDataType.Clone);
             return dValues;
         }
 

@@ -607,7 +607,7 @@ namespace Galmevo.CommonDesign
 	    public object Clone()
 	    {
 	        DesignData nd = new DesignData();
-	        nd.AssignData(this,AssignDataType.adtNormal);
+	        nd.AssignData(this,AssignDataType.Clone);
 	        return nd;
 	    }
 	    #endregion

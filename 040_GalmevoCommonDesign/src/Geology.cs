@@ -696,7 +696,7 @@ namespace Galmevo.CommonDesign
             // its identity. If reading throws, this object's data is untouched.
             GeologyStrata newStrata = (GeologyStrata)r.ReadObjectValue("Strata");
             r.EndDoc();
-            AssignData(newStrata, UndoManager.AssignDataType.adInit);
+            AssignData(newStrata, UndoManager.AssignDataType.Clone);
         }
 
         /// <summary>
@@ -758,7 +758,7 @@ namespace Galmevo.CommonDesign
         {
             // Deep copy through AssignData, unlike GeologyLayer.Clone, which is shallow.
             GeologyStrata copy = new GeologyStrata();
-            copy.AssignData(this, UndoManager.AssignDataType.adInit);
+            copy.AssignData(this, UndoManager.AssignDataType.Clone);
             return copy;
         }
 

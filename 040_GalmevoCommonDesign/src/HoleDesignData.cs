@@ -344,7 +344,7 @@ namespace Galmevo.CommonDesign
 		public object Clone()
 		{
 			HoleDesignData c = new HoleDesignData();
-			c.AssignData(this, UndoManager.AssignDataType.AssignAll);
+			c.AssignData(this, UndoManager.AssignDataType.Clone);
 			return c;
 		}
 

@@ -11,7 +11,6 @@ using QuateLio;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
 using Galmevo.CommonDesign.Initiation;
-using Galmevo.CommonDesign.Logging;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Classes;
 using Calnoza.Utils;
@@ -2226,7 +2225,7 @@ namespace Galmevo.CommonDesign
 
         public void AssignData(object anObj)
         {
-            AssignData(anObj, UndoManager.AssignDataType.DB);
+            AssignData(anObj, UndoManager.AssignDataType.Clone);
         }
 
         public void AssignLoading(HoleLoading loading)

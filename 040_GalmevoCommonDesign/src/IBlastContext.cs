@@ -10,7 +10,7 @@ namespace Galmevo.CommonDesign
     /// Everything a design view needs from an open blast: resources, undo, design data, defaults,
     /// attachments and surfaces.
     /// </summary>
-    public interface IBlastContext : IBaseBlastContext
+    public interface IBlastContext : Galmevo.RMLibrary.IBaseBlastContext
     {
         RMSelectorMgr Resources { get; set; }
 

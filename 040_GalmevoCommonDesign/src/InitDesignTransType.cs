@@ -106,7 +106,7 @@ namespace Galmevo.CommonDesign
             InitDesignTransType inst = new InitDesignTransType();
 
             //Assign values from this record
-            inst.AssignData(this, UndoManager.AssignDataType.amCopy);
+            inst.AssignData(this, UndoManager.AssignDataType.Clone);
 
             return inst;
         }

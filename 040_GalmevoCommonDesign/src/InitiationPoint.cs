@@ -3,7 +3,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using Calnoza.Utils.IO;
-using Galmevo.CommonDesign.Extensions;
 using Galmevo.RMLibrary;
 using QuateLio;
 using DevExpress.XtraEditors;

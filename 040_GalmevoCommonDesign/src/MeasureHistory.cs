@@ -462,7 +462,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             var newObj = new MeasureHistory<T>();
-            newObj.AssignData(this, AssignDataType.DeepCopy);
+            newObj.AssignData(this, AssignDataType.Clone);
             return newObj;
         }
         #endregion

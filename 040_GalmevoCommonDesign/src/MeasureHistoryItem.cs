@@ -195,7 +195,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             MeasureHistoryItem<T> newObj = new MeasureHistoryItem<T>();
-            newObj.AssignData(this, AssignDataType.DeepCopy);
+            newObj.AssignData(this, AssignDataType.Clone);
             return newObj;
         }
         #endregion

@@ -89,7 +89,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             DeckTransType newObj = new DeckTransType();
-            newObj.AssignData(this, AssignDataType.DeepCopy);
+            newObj.AssignData(this, AssignDataType.Clone);
             return newObj;
         }
         #endregion
@@ -159,7 +159,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             IntersectTransType newObj = new IntersectTransType();
-            newObj.AssignData(this, AssignDataType.DeepCopy);
+            newObj.AssignData(this, AssignDataType.Clone);
             return newObj;
         }
         #endregion
@@ -231,7 +231,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             InitTransType newObj = new InitTransType();
-            newObj.AssignData(this, AssignDataType.DeepCopy);
+            newObj.AssignData(this, AssignDataType.Clone);
             return newObj;
         }
         #endregion
@@ -303,7 +303,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             DeckDesignTransType newObj = new DeckDesignTransType();
-            newObj.AssignData(this, AssignDataType.DeepCopy);
+            newObj.AssignData(this, AssignDataType.Clone);
             return newObj;
         }
         #endregion

@@ -20,8 +20,6 @@ using Galmevo.CommonDesign.Forms;
 using Galmevo.CommonDesign.Properties;
 using Galmevo.CommonDesign.Interfaces;
 using Calnoza.WinForms;
-using Galmevo.RMLibrary.Parsing;
-using QuateLio.Maths;
 
 namespace Galmevo.CommonDesign
 {
@@ -875,7 +873,7 @@ namespace Galmevo.CommonDesign
 
             //Use the assign data function to load the current rules
             //this way the list object doesn't change location
-            this.AssignData(rules2, UndoManager.AssignDataType.UndoData);
+            this.AssignData(rules2, UndoManager.AssignDataType.Undo);
         }
 
         private void CreateProfileAlternatives()
@@ -1499,7 +1497,7 @@ namespace Galmevo.CommonDesign
         public object Clone()
         {
             OldHoleLoadingRules clone = new OldHoleLoadingRules();
-            clone.AssignData(this, UndoManager.AssignDataType.UndoData);
+            clone.AssignData(this, UndoManager.AssignDataType.Undo);
 
             return clone;
         }

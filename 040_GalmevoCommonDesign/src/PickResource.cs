@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 using Calnoza.WinForms;
 using QuateLio;
 using Galmevo.RMLibrary;
-using Galmevo.RMGraphics;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Drawing;
 using SHOTPlus.Services;

@@ -17,7 +17,7 @@ namespace Galmevo.CommonDesign
     /// Test context implementing the blast, header, design, defaults, attachment and file header
     /// interfaces on one object; the section accessors return this.
     /// </summary>
-    public class TestBlastContext : IBlastContext, IBaseBlastContext, IBlastHeaderContext, IBaseDesignContext, ISPDesignContext, IDefaultsContext, IAttachmentsContext, IFileHeader
+    public class TestBlastContext : IBlastContext, Galmevo.RMLibrary.IBaseBlastContext, IBlastHeaderContext, IBaseDesignContext, ISPDesignContext, IDefaultsContext, IAttachmentsContext, IFileHeader
     {
         /// <summary>
         /// Names run "Hole type 1" to "Hole type N" while the array index is zero based, so index 0
@@ -768,6 +768,46 @@ namespace Galmevo.CommonDesign
         public bool IsEBSLeadinInUse(int id)
         {
             return true;
+        }
+        public bool IsEBSLIILeadinInUse()
+        {
+            return false;
+        }
+        public bool IsEBSNoneLIILeadinInUse()
+        {
+            return false;
+        }
+        public bool DoSubMSLIILoggersExist()
+        {
+            return false;
+        }
+        public void RemoveSubMSModeForAllLIILoggers()
+        {
+        }
+        public bool IsNonWirelessInUse()
+        {
+            return false;
+        }
+        public bool IsWirelessInUse()
+        {
+            return false;
+        }
+        public void RemoveNonWireless()
+        {
+        }
+        public void RemoveWireless()
+        {
+        }
+        public MwdRockStrataDefinition RockStrataDefinition { get; } = new MwdRockStrataDefinition();
+        bool[] _QuantitiesIncludeBlastLevel = new bool[MAX_HOLE_TYPES];
+        public bool GetQuantitiesIncludeBlastLevel(int index)
+        {
+            return index > -1 && index < _QuantitiesIncludeBlastLevel.Length && _QuantitiesIncludeBlastLevel[index];
+        }
+        public void SetQuantitiesIncludeBlastLevel(int index, bool value)
+        {
+            if (index > -1 && index < _QuantitiesIncludeBlastLevel.Length)
+                _QuantitiesIncludeBlastLevel[index] = value;
         }
         /// <summary>
         /// This overload returns 24 while the one without arguments returns 8.

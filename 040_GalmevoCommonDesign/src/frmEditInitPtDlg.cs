@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
-using Galmevo.CommonPackage;
-using Galmevo.EvolveLibrary;
 using Galmevo.RMLibrary;
 using DevExpress.XtraEditors;
-using Galmevo.MiningCommonPackage;
 using Calnoza.WinForms;
 using SHOTPlus.Services;
 

@@ -10,7 +10,7 @@ using System.Xml;
 using Calnoza.Utils;
 using Calnoza.WinForms;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Classes.MwdRockStrataDefinition;
+using static Galmevo.CommonDesign.Classes.MwdRockStrataDefinition;
 using Galmevo.CommonDesign.Controls;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Properties;

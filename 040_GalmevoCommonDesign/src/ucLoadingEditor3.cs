@@ -1,5 +1,4 @@
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.ControlModels;
 using Calnoza.WinForms;
 using Galmevo.WinForms;
 using Calnoza.Utils;

@@ -6,7 +6,6 @@ using System.Xml.Schema;
 
 using Calnoza.Utils.IO;
 using QuateLio;
-using QuateLio.Collections;
 
 namespace Galmevo.CommonDesign.Classes
 {

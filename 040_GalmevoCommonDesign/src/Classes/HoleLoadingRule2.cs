@@ -8,11 +8,8 @@ using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
-using EV;
 using QuateLio;
 using static QuateLio.UndoManager;
-using Galmevo.GalmevoWinForms.CalnozaExtensions;
-using GalmevoWinForms;
 
 namespace Galmevo.CommonDesign.Classes
 {
@@ -461,7 +458,7 @@ namespace Galmevo.CommonDesign.Classes
 			HoleLoadingRule2 copy = new HoleLoadingRule2();
 			// Clone builds the default schemes and then replaces them through AssignData, and it
 			// keeps the same RuleID as the source.
-			copy.AssignData(this, AssignDataType.Copy);
+			copy.AssignData(this, AssignDataType.Clone);
 			return copy; // no need to link
 		}
 
@@ -942,7 +939,7 @@ namespace Galmevo.CommonDesign.Classes
 			if (_FirstIntercept > 0 && first > _FirstIntercept) {
 				// in this case we are replacing the upper strata with lower ones so shift the collar region loading to the start
 				for (int i = 0; i < last - first + 1; i++) {
-					this._Schemes[i].AssignData(this._Schemes[i + diff], AssignDataType.Copy);
+					this._Schemes[i].AssignData(this._Schemes[i + diff], AssignDataType.Clone);
 				}
 				// Copying over scheme 0 brings in a strata type, so the collar type is set back.
 				_Schemes[0].SchemeType = LoadingSchemeType.CollarRegion;
@@ -953,7 +950,7 @@ namespace Galmevo.CommonDesign.Classes
 				// old first intercept, so the copies are read before they are overwritten. The toe
 				// type is then restored on the last scheme.
 				for (int i = CDDefinitions.MAX_HORIZONS - 1; i >= _FirstIntercept; i--) {
-					this._Schemes[i].AssignData(this._Schemes[i - diff], AssignDataType.Copy);
+					this._Schemes[i].AssignData(this._Schemes[i - diff], AssignDataType.Clone);
 				}
 				_Schemes[CDDefinitions.MAX_HORIZONS - 1].SchemeType = LoadingSchemeType.ToeRegion;
 			}

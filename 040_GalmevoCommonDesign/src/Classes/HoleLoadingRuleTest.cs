@@ -6,7 +6,6 @@ using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.CommonDesign.Properties;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.GeotechnicalModelling;
 using QuateLio;
 using System.Xml;
 using System.Xml.Serialization;
@@ -270,7 +269,7 @@ namespace Galmevo.CommonDesign.Classes
         public Object Clone()
         {
             HoleLoadingRuleTest clonedObj = new HoleLoadingRuleTest();
-            clonedObj.AssignData(this, QuateLio.UndoManager.AssignDataType.CopyData);
+            clonedObj.AssignData(this, QuateLio.UndoManager.AssignDataType.Clone);
             return (clonedObj);
         }
 

@@ -4,7 +4,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using Calnoza.Utils.IO;
-using Calnoza.WinForms.AppUtils;
+using static Calnoza.WinForms.AppUtils;
 using Galmevo.CommonDesign.Controls;
 using Galmevo.CommonDesign.Properties;
 using QuateLio;
@@ -296,7 +296,7 @@ namespace Galmevo.CommonDesign.Classes
         public object Clone()
         {
             LoadingChartPrefs clonedObj = new LoadingChartPrefs();
-            clonedObj.AssignData(this, AssignDataType.CopyData);
+            clonedObj.AssignData(this, AssignDataType.Clone);
             return (clonedObj);
         }
 

@@ -13,7 +13,6 @@ using Calnoza.WinForms;
 using Galmevo.CommonDesign.Properties;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
-using Galmevo.RMLibrary.Interface;
 using QuateLio;
 using static QuateLio.UndoManager;
 using Galmevo.CommonDesign.Interfaces;
@@ -265,7 +264,7 @@ namespace Galmevo.CommonDesign.Classes
         public object Clone()
         {
             var newObject = new LoadingRules();
-            newObject.AssignData(this, AssignDataType.UndoRedo);
+            newObject.AssignData(this, AssignDataType.Undo);
             return newObject;
         }
 
@@ -358,7 +357,7 @@ namespace Galmevo.CommonDesign.Classes
 
             rules.SetNewManager(mgr);
 
-            AssignData(rules, AssignDataType.UndoRedo);
+            AssignData(rules, AssignDataType.Undo);
         }
 
         private void SetNewManager(RMSelectorMgr mgr)

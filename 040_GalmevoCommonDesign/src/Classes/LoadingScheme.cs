@@ -175,7 +175,7 @@ namespace Galmevo.CommonDesign.Classes
 		public object Clone()
 		{
 			var newObject = new LoadingScheme();
-			newObject.AssignData(this, AssignDataType.UndoRedo);
+			newObject.AssignData(this, AssignDataType.Undo);
 			return newObject;
 		}
 

@@ -152,7 +152,7 @@ namespace Galmevo.CommonDesign.Classes
         {
             LoadingVisualisationPrefs r = new LoadingVisualisationPrefs();
 
-            r.AssignData(this, AssignDataType.Copy);
+            r.AssignData(this, AssignDataType.Clone);
 
             return r;
         }

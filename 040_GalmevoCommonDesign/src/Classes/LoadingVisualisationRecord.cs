@@ -111,7 +111,7 @@ namespace Galmevo.CommonDesign.Classes
         {
             LoadingVisualisationRecord r = new LoadingVisualisationRecord();
 
-            r.AssignData(this, AssignDataType.Copy);
+            r.AssignData(this, AssignDataType.Clone);
 
             return r;
         }

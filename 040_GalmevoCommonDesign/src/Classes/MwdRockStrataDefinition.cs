@@ -455,7 +455,7 @@ namespace Galmevo.CommonDesign.Classes
 
         public void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.Copy);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
         public void AssignData(object anObj, AssignDataType assignType)

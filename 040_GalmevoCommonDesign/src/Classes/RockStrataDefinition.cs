@@ -8,7 +8,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
-using Galmevo.CommonDesign.AxShotFIREProxy;
+using Galmevo.CommonDesign.IkonDigitalData;
 using QuateLio;
 
 namespace Galmevo.CommonDesign.Classes
@@ -115,7 +115,7 @@ namespace Galmevo.CommonDesign.Classes
         #endregion
         public void AssignData(Object anObj)
         {
-            this.AssignData(anObj, UndoManager.AssignDataType.AssignAndReplace);
+            this.AssignData(anObj, UndoManager.AssignDataType.Clone);
         }
         public void AssignData(Object anObj, UndoManager.AssignDataType assignType)
         {
@@ -560,7 +560,7 @@ namespace Galmevo.CommonDesign.Classes
         public Object Clone()
         {
             SchemeAlternative schemeDutyAlternate = new SchemeAlternative();
-            schemeDutyAlternate.AssignData(this, UndoManager.AssignDataType.AssignAndReplace);
+            schemeDutyAlternate.AssignData(this, UndoManager.AssignDataType.Clone);
             return schemeDutyAlternate;
         }
 

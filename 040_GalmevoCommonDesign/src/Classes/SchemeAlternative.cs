@@ -149,7 +149,7 @@ namespace Galmevo.CommonDesign.Classes
 		public object Clone()
 		{
 			var lsi = new LoadingSchemeItem();
-			lsi.AssignData(this, AssignDataType.Full);
+			lsi.AssignData(this, AssignDataType.Clone);
 			return lsi;
 		}
 
@@ -1451,7 +1451,7 @@ namespace Galmevo.CommonDesign.Classes
 		public object Clone()
 		{
 			var lsr = new LoadingSchemeRange();
-			lsr.AssignData(this, AssignDataType.Full);
+			lsr.AssignData(this, AssignDataType.Clone);
 			return lsr;
 		}
 

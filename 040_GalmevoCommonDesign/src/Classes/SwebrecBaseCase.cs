@@ -7,11 +7,9 @@ using System.Windows.Forms;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.RMLibrary;
-using Galmevo.WinUI;
 using DevExpress.Data.Async.Helpers;
 using System.Xml;
 using System.IO;
-using Galmevo.RMLibrary.NSwebSolver;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using MathNet.Numerics;
@@ -276,7 +274,7 @@ namespace Galmevo.CommonDesign.Classes
         /// </summary>
         public void AssignData(object anObj)
         {
-            AssignData(anObj, UndoManager.AssignDataType.None);
+            AssignData(anObj, UndoManager.AssignDataType.Clone);
         }
 
         public void AssignData(object anObj, UndoManager.AssignDataType assignType)

@@ -14,7 +14,6 @@ using Galmevo.RMLibrary;
 using QuateLio;
 using Galmevo.WinForms;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Codes;
 using Galmevo.CommonDesign.Controls;
 using Galmevo.CommonDesign.Forms;
 using Galmevo.CommonDesign.Interfaces;

@@ -126,7 +126,7 @@ namespace Galmevo.CommonDesign.Forms
         DialogResult dr = XtraMessageBox.Show(StrResources.stCopyLoadingOfAlternative, StrResources.stCopyAlternate, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if (dr == DialogResult.Yes)
         {
-          alt.AssignData(_Scheme.Alternates[iCopyRow], UndoManager.AssignDataType.Copy);
+          alt.AssignData(_Scheme.Alternates[iCopyRow], UndoManager.AssignDataType.Clone);
         }
       }
 

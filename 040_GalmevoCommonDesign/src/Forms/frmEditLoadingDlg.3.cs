@@ -18,7 +18,6 @@ using Calnoza.Utils;
 using Calnoza.WinForms;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
-using Galmevo.CommonDesign.User;
 using QuateLio;
 using Galmevo.CommonDesign.Properties;
 

@@ -1007,7 +1007,7 @@ namespace Galmevo.CommonDesign.Forms
 			HoleInitiationRule holeInitiationRule2 = (HoleInitiationRule)holeInitiationRule.Clone();
 			if (frmEditInitiationRuleDlg.Execute(this, holeInitiationRule2, this._LoadingRules.InitiationRules.InitRules))
 			{
-				holeInitiationRule.AssignData(holeInitiationRule2, UndoManager.AssignDataType.Edit);
+				holeInitiationRule.AssignData(holeInitiationRule2, UndoManager.AssignDataType.Clone);
 				holeInitiationRule.ConsolidateRanges();
 				holeInitiationRule.SortRanges();
 				this._LoadingRules.InitiationRules.AddRule(holeInitiationRule);
@@ -1395,7 +1395,7 @@ namespace Galmevo.CommonDesign.Forms
 			HoleLoadingRule2 holeLoadingRule2 = (HoleLoadingRule2)holeLoadingRule.Clone();
 			if (frmEditGUIRuleDlg.Execute(this, holeLoadingRule2, this._LoadingRules.LoadingRules.Rules, this._LoadingRules.ProfileAlternatives))
 			{
-				holeLoadingRule.AssignData(holeLoadingRule2, UndoManager.AssignDataType.Edit);
+				holeLoadingRule.AssignData(holeLoadingRule2, UndoManager.AssignDataType.Clone);
 				this._LoadingRules.LoadingRules.Rules.Add(holeLoadingRule);
 				this._LoadingRules.LoadingRules.Sort();
 				this.UpdateGUIRuleTable();
@@ -1711,7 +1711,7 @@ namespace Galmevo.CommonDesign.Forms
 			HoleLoadingRule2 holeLoadingRule2 = (HoleLoadingRule2)holeLoadingRule.Clone();
 			if (frmEditGUIRuleDlg.Execute(this, holeLoadingRule2, this._LoadingRules.LoadingRules.StrataRules, this._LoadingRules.ProfileAlternatives))
 			{
-				holeLoadingRule.AssignData(holeLoadingRule2, UndoManager.AssignDataType.Edit);
+				holeLoadingRule.AssignData(holeLoadingRule2, UndoManager.AssignDataType.Clone);
 				this._LoadingRules.LoadingRules.StrataRules.Add(holeLoadingRule);
 				this._LoadingRules.LoadingRules.Sort();
 				this.UpdateStrataRuleTable();

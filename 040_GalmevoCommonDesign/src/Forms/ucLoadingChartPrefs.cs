@@ -1,6 +1,6 @@
 using Galmevo.CommonDesign.Classes;
 using Calnoza.WinForms;
-using Calnoza.WinForms.AppUtils;
+using static Calnoza.WinForms.AppUtils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using Galmevo.CommonDesign.Controls;

@@ -7,7 +7,6 @@ using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 
-using Galmevo.QuateLio;
 
 namespace Galmevo.CommonDesign.Forms
 {

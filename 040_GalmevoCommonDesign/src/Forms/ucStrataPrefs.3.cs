@@ -1,7 +1,6 @@
 using System;
 
 using QuateLio;
-using Galmevo.EVCore;
 using Galmevo.EVLibrary.Classes;
 
 
@@ -12,7 +11,6 @@ using System.Windows.Forms;
 using Galmevo.CommonDesign.Properties;
 using DevExpress.XtraEditors.Repository;
 using Calnoza.Utils.IO;
-using Galmevo.RM;
 using Calnoza.WinForms;
 
 namespace Galmevo.CommonDesign.Forms

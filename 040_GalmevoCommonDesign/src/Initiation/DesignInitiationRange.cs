@@ -77,7 +77,7 @@ namespace Galmevo.CommonDesign.Initiation
         public object Clone()
         {
 			DesignInitiationRange pt = new DesignInitiationRange();
-			pt.AssignData(this, AssignDataType.Full);
+			pt.AssignData(this, AssignDataType.Clone);
 
 			return pt;
         }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using System.Xml.Schema;
+using System.Xml.Serialization;
 using QuateLio;
 using static QuateLio.UndoManager;
 using Galmevo.RMLibrary;
@@ -335,7 +336,7 @@ namespace Galmevo.CommonDesign.Initiation
 		public object Clone()
 		{
 			var rule = new HoleInitiationRule();
-			rule.AssignData(this, AssignDataType.EntireObject);
+			rule.AssignData(this, AssignDataType.Clone);
 			return rule;
 		}
 

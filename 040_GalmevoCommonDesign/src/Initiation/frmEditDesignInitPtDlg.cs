@@ -1,8 +1,6 @@
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
-using Galmevo.RMLibrary.Reports;
 using Galmevo.WinForms;
-using Galmevo.WinForms.ChartHelpers;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-namespace Galmevo.SPCommon.EBS {
+namespace Galmevo.CommonDesign.Classes {
     using System.Xml.Serialization;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
