@@ -8,13 +8,8 @@ using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Exports;
-using Galmevo.EVLibrary.Exports.Images;
-using Galmevo.EVLibrary.Exports.Images.GeoTiff;
 using Galmevo.EVLibrary.Forms;
-using Galmevo.EVLibrary.Import;
 
-using Galmevo.SLA.RockMass;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Exports;
 using Galmevo.SPCommon.Exports.DXF;

@@ -11,23 +11,17 @@ namespace Galmevo.ShotPlus
     using DevExpress.XtraEditors;            // for XtraForm
     using Galmevo.EVLibrary;
     using Galmevo.EVLibrary.Forms;
-    using Galmevo.EVLibrary.CrossSections;
     using Galmevo.SPCommon;
     using Galmevo.SPCommon.Classes;
     using Galmevo.SPCommon.Imports;
     using Galmevo.SPReporting;
-    using Galmevo.SPReporting.BlastDesign;
     using QuateLio;
     using Calnoza.WinForms;
     using Galmevo.ShotPlus.Properties;
-    using Galmevo.EVLibrary.Extensions;
     
     using ISynchronizeInvoke = System.ComponentModel.ISynchronizeInvoke;
-    using Galmevo.SPCommon.BlastData;
     using Galmevo.SPCommon.Forms;
-    using Galmevo.Cosmos.Security.Contracts;
     using static Galmevo.SPCommon.Classes.ADBlastReportExporter;
-    using Galmevo.Cosmos.Products.Contracts;
     using static Galmevo.EVLibrary.Extensions.MessageBoxHelper;
     using Galmevo.SPCommon.Imports.MWD;
 

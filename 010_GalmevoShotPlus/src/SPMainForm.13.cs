@@ -1,46 +1,18 @@
 using Calnoza.WinForms;
-using C5;
 using Cosmos.Authentication;
-using DevExpress.Skins;
 using DevExpress.Utils;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Helpers;
-using DevExpress.XtraBars.Ribbon.ViewInfo;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraSplashScreen;
 using Fis.Updater;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
-using Galmevo.Geometry;
-using Galmevo.Geometry.Core;
-using Galmevo.Geometry.Enums;
-using Galmevo.Geometry.GeometryProvider;
-using Galmevo.Geometry.Shapes;
-using Galmevo.InspectorProt.CS.ZentaTec;
-using Galmevo.GalmevoWinForms;
-using Galmevo.ProductRules;
-using Galmevo.ProductRules.Contracts;
 using Galmevo.RMLibrary;
-using Galmevo.Shared.UISessionLogger;
-using Galmevo.SHOTPlus.Services;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Enums;
-using Galmevo.SPCommon.Extensions;
-using Galmevo.SPCommon.Features;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.IkonDigital;
-using Galmevo.SPCommon.Measured;
-using Galmevo.SPCommon.Settings;
-using Galmevo.SPCommon.Utilities;
-using Galmevo.SPCommon.Utilities.Ctrl;
-using Galmevo.SPCommon.Visitors;
 using Galmevo.SPCosmos.Classes;
-using Galmevo.SPCosmos.Managers;
-using Galmevo.SPReports;
-using Galmevo.ThreeDModel;
 using QuateLio;
 using QuateLio;
 using System;
@@ -54,15 +26,11 @@ using Task = System.Threading.Tasks.Task;
 using CommonPaths = SPCommon.Classes.Paths;
 using Galmevo.SPCommon.Cosmos.XApi;
 using System.Drawing.Printing;
-using Galmevo.ProductRules.Helpers;
-using Galmevo.SHOTPlus.Features;
-using Galmevo.Geometry.Utilities;
 using System.Drawing.Drawing2D;
-using Galmevo.SPCommon.Settings.Properties;
 
 namespace Galmevo.ShotPlus
 {
-    public partial class SPMainForm : DevExpress.XtraEditors.XtraForm, ISynchronizeInvoke, INotifyObserver, IProgressStatusControl, IHasToolManager
+    public partial class SPMainForm : DevExpress.XtraEditors.XtraForm, System.ComponentModel.ISynchronizeInvoke, INotifyObserver, IProgressStatusControl, IHasToolManager
     {
         #region Event handlers
 

@@ -7,16 +7,11 @@ using System.Threading.Tasks;
 
 using System.Linq;
 
-using DevExpress.XtraCharts;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraSplashScreen;
-using DevExpress.XtraMap;
-using DevExpress.XtraMap.Drawing;
 using DevExpress.XtraBars.Docking;
-using DevExpress.BarCodes;
 
 using Calnoza.WinForms;
 
@@ -27,41 +22,27 @@ using Calnoza.Utils;
 using Cosmos.XApi;
 
 using Galmevo.EVLibrary;
-using Galmevo.GLLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.CommonDesign;
 
-using Galmevo.GRUPLib;
 
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Forms;
-using Galmevo.SPCommon.Outlook;
 using Galmevo.SPCommon.Classes;
 
-using Galmevo.GIS;
-using Galmevo.GIS.Forms;
-using Galmevo.GIS.Controls;
 
 using Galmevo.ShotPlus.Forms;
 using Galmevo.ShotPlus.Properties;
-using Galmevo.SPCommon.UpdateWeb;
 
-using SHOTPlus.Shared;
 using Galmevo.WinForms.Classes;
 using Galmevo.SPCommon.AVM;
-using Galmevo.SPCosmos.Services.Authentication;
 using Cosmos.Authentication;
 using Galmevo.SPCosmos.Services;
 using Galmevo.SPCosmos;
 using Galmevo.SPCommon.Cosmos;
 using Cosmos.XApi;
-using Cosmos.Security.Contracts.DTO;
 using Galmevo.SPCommon.Cosmos.XApi;
-using Galmevo.SPCosmos.Services.AVM;
-using Galmevo.SPCommon.Cosmos.Eddy;
-using Cosmos.Eddy;
 using Cosmos.Security.Contracts;
-using Cosmos.Authentication.Models;
 
 
 namespace Galmevo.ShotPlus

@@ -11,19 +11,13 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Menu;
-using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraBars.Customization;
-using DevExpress.XtraPrinting.Preview;
 
 using OpenTK;
 
-using Calnoza.Win32;
 using QuateLio;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
@@ -36,10 +30,8 @@ using Galmevo.ShotPlus.Forms;
 using Galmevo.SPCommon.Forms;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Forms;
-using Galmevo.RockMechanics;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Forms;
-using Galmevo.SPReporting.Forms;
 
 namespace Galmevo.ShotPlus
 {

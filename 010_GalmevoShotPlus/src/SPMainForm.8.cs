@@ -9,7 +9,6 @@ using Calnoza.Utils;
 using Calnoza.WinForms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;

@@ -7,22 +7,17 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.Skins;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using OpenTK;
 using Calnoza.WinForms;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.PlatformFactory;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Delays;
 using Galmevo.ShotPlus.Properties;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Forms;
-using Galmevo.SPCommon.ISPaletteHandlers;
-using Galmevo.SPCommon.Undo;
 using Galmevo.SPReporting;
 
 namespace Galmevo.ShotPlus 

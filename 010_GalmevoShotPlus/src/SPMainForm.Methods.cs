@@ -5,53 +5,31 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.Data.Mask;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraBars.Docking;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
-using DevExpress.XtraLayout;
 using System.Text;
-using DevExpress.BonusSkins;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using Calnoza;
 using Calnoza.WinForms;
-using Calnoza.Helpers;
-using SHOTPlus.Shared;
 
 using Cosmos.Authentication;
 using Cosmos.XApi;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
-using Galmevo.SPCommon.Dialogs;
 using Galmevo.SPCommon.Tools;
 using Galmevo.SPCommon.Cosmos;
-using Galmevo.SPCommon.Cosmos.Filters;
-using Galmevo.SPCosmos.Search.Controls;
 using Galmevo.SPCommon.Cosmos.XApi;
 using Galmevo.SPCommon.Imports;
 using Galmevo.SPCommon.Exports;
-using Galmevo.SPCommon.Calcs;
-using Galmevo.CommonDesign.TimingDiagram;
-using Galmevo.SPCommon.Reports;
-using Galmevo.SPCommon.ViewBlast;
-using Galmevo.SPCommon.Dialogs.ColourRuleset;
-using Galmevo.SPReporting.Dialogs;
-using Galmevo.SPReporting.Configuration;
-using Galmevo.SPReporting.Controls;
-using Galmevo.SPReporting.ReportDesigner;
-using Galmevo.ExplosiveReference;
-using Galmevo.SPCommon.ExplosiveReferenceTool;
-using Galmevo.SPCommon.Documentation;
 using Galmevo.SPCosmos.Services;
 using Cosmos.Products.Contracts;
 using Cosmos.Products.Contracts.Get;
 using Galmevo.SPCommon.CountryResources;
-using Galmevo.SPCommon.Cosmos.XApi.Reliability;
 
 namespace Galmevo.ShotPlus
 {

@@ -10,7 +10,6 @@ using QuateLio;
 
 using Calnoza.WinForms;
 
-using DevExpress.XtraBars.Navigation;
 
 using Galmevo.CommonDesign;
 using Galmevo.SPCommon.Classes;
