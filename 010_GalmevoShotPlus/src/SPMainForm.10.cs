@@ -331,13 +331,13 @@ namespace Galmevo.ShotPlus
                 // 400-wide dialog, X = 100 + 400 = 500.
                 findByEBSInitIDDialog.Location = new Point(Location.X + ((Width - findByEBSInitIDDialog.Width) / 2), Location.Y + ((Height - findByEBSInitIDDialog.Height) / 2));
                 var lastCriteria = ((lastFindHoleCriteria == null) ||
-                                    (lastFindHoleCriteria.Item1 != FindHoleMode.ByEbsInitID) ||
+                                    (lastFindHoleCriteria.Item1 != FindHoleMode.ByEBSInitID) ||
                                     (_Project.Selected().OfType<SPHole>().Any()))
                                        ? null
                                        : new Tuple<string, bool>(
                                              lastFindHoleCriteria.Item2,
                                              lastFindHoleCriteria.Item3);
-                findByEBSInitIDDialog.Show(this, _Project, FindHoleMode.ByEbsInitID, AfterFindMatchingHoleByEBSInitID, lastCriteria);
+                findByEBSInitIDDialog.Show(this, _Project, FindHoleMode.ByEBSInitID, AfterFindMatchingHoleByEBSInitID, lastCriteria);
             }
         }
         #endregion
@@ -482,10 +482,10 @@ namespace Galmevo.ShotPlus
                             matchDetails.Item2,
                             matchDetails.Item1);
                     }
-                    else if (lastFindHoleCriteria.Item1 == FindHoleMode.ByEbsInitID)
+                    else if (lastFindHoleCriteria.Item1 == FindHoleMode.ByEBSInitID)
                     {
                         var matchDetails = _Project.FindNextMatchingHoleByEBSInitID(
-                            lastFindHoleCriteria.Item2, lastFindHoleCriteria.Item3, findMode: FindHoleMode.ByEbsInitID);
+                            lastFindHoleCriteria.Item2, lastFindHoleCriteria.Item3, findMode: FindHoleMode.ByEBSInitID);
                         AfterFindMatchingHoleByEBSInitID(
                             lastFindHoleCriteria.Item2,
                             lastFindHoleCriteria.Item3,
@@ -611,7 +611,7 @@ namespace Galmevo.ShotPlus
 
         private void AfterFindMatchingHoleByEBSInitID(string criteria, bool wildcardsAllowed, int numMatches, int? matchIndex = null)
         {
-            lastFindHoleCriteria = new Tuple<FindHoleMode, string, bool>(FindHoleMode.ByEbsInitID, criteria, wildcardsAllowed);
+            lastFindHoleCriteria = new Tuple<FindHoleMode, string, bool>(FindHoleMode.ByEBSInitID, criteria, wildcardsAllowed);
             string message = (matchIndex.HasValue && (numMatches > 0)) ?
                 string.Format(StrResources.stAfterFindNextMatchingHoleByEBSInitID, matchIndex, numMatches, criteria) :
                 string.Format(StrResources.stAfterFindAllMatchingHolesByEBSInitID, numMatches, criteria);

@@ -269,7 +269,7 @@ namespace Galmevo.ShotPlus
             // The choice defaults to the current selection when anything is selected, and to all
             // items otherwise.
             if (!frmAllOrVisibleOrSelectedDlg.Execute(this, out itemSelection, null, null,
-                _Project.SelectionCount > 0 ? ItemSelection.eSelection : ItemSelection.eAll, true))
+                _Project.SelectionCount > 0 ? ItemSelection.Selected : ItemSelection.All, true))
             {
                 return;
             }
@@ -299,7 +299,7 @@ namespace Galmevo.ShotPlus
 
             ItemSelection itemSelection;
             if (!frmAllOrVisibleOrSelectedDlg.Execute(this, out itemSelection, null, null,
-                _Project.SelectionCount > 0 ? ItemSelection.eSelection : ItemSelection.eAll, true))
+                _Project.SelectionCount > 0 ? ItemSelection.Selected : ItemSelection.All, true))
             {
                 return;
             }

@@ -394,7 +394,7 @@ namespace Galmevo.ShotPlus
 			if (QuateLio.SPFeatures.Variant ==
 				QuateLio.SPFeatures.SPVariant.IKONBlaster
 				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem
-				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5ProV24)
+				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.Professional)
 			{
 				// The field is kept as well as the registration, so other code can reach this
 				// tool. It stays null for variants outside these three.
@@ -435,7 +435,7 @@ namespace Galmevo.ShotPlus
 
 		private bool VersionIsProOrPrem()
 		{
-			return QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5ProV24 || QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+			return QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.Professional || QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem;
 		}
 
 		#endregion

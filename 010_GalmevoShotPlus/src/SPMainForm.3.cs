@@ -57,8 +57,8 @@ namespace Galmevo.ShotPlus
 			var drVis = FromBool(QuateLio.SPFeatures.DesignReports);
 			var ldsVis = FromBool(QuateLio.SPFeatures.LaserSurvey);
 			var mgsVis = FromBool(QuateLio.SPFeatures.ReportMgr);
-			var premVis = FromBool(QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.Premium);			
-			var netPremVis = FromBool(debugging && QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.Premium);
+			var premVis = FromBool(QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem);			
+			var netPremVis = FromBool(debugging && QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem);
 			var proVis = FromBool(premOrPro);
 			var pyroVis = FromBool(!QuateLio.SPFeatures.PyrotechnicsOnly);
 			var sbVis = FromBool(QuateLio.SPFeatures.StrataBlasting);
