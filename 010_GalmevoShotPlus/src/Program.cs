@@ -183,7 +183,7 @@ namespace Galmevo.ShotPlus
 
 #pragma warning disable CS0162 // Unreachable code detected
 
-            LogFile.Instance.Log(LogLevel.Info, "Running web service initialise...");
+            LogFile.Instance.Log(LogLevel.Information, "Running web service initialise...");
             AppUtils.LogSession("Start WebServiceConnector inialize");
             WebServiceConnector.Initialize(false);
 
