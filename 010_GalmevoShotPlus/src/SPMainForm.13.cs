@@ -8,6 +8,7 @@ using Fis.Updater;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
+using SHOTPlus.Services;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Forms;
