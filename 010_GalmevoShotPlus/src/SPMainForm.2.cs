@@ -6,55 +6,25 @@ using System.Linq;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
-using Galmevo.Cosmos.Security.Authentication;
-using Galmevo.Cosmos.Security.Authentication.WinForms;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Contracts;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Printing;
 using Galmevo.SPCommon.Reporting.SurveyAssessment;
-using Galmevo.SPCommon.Reporting.SSPS;
 using Galmevo.SPCommon.Tools;
 using System.Media;
-using Galmevo.SPReporting.DataSets;
-using Galmevo.SPReporting.Reports;
-using Galmevo.SPReporting.Reports.Blast;
 using Galmevo.WinForms;
 using System.Drawing;
 using System.ComponentModel;
-using QuateLio.WinForms;
-using DevExpress.XtraPrinting;
 using System.Drawing.Imaging;
 using QuateLio;
-using Galmevo.ShotPlus.Gateway;
-using Galmevo.ShotPlus.Licensing.Cosmos.Authentication;
 using Calnoza.Utils.IO;
 using System.Diagnostics;
-using Galmevo.ShotPlus.Updates;
 using Galmevo.RMLibrary.Classes;
-using Galmevo.CommonDesign.BlastModule;
-using DevExpress.XtraRichEdit.Model;
-using Galmevo.SPReporting.Reports.PrepareLoad;
-using QuateLio.IO;
-using Galmevo.SPReporting.Reports.EncodingPath;
-using Galmevo.SPReporting.Reports.General;
-using Galmevo.SPReporting.Reports.Survey;
-using Galmevo.SPReporting.Reports.Drill;
-using Galmevo.SPReporting.RenderBeta;
-using DevExpress.XtraReports.UI;
-using Galmevo.ShotPlus.Synchronization;
-using Galmevo.ShotPlus.Synchronization.MenuItemDelegates;
 using Galmevo.SPCommon.Forms;
-using Galmevo.ShotPlus.Licensing;
-using Galmevo.SPReporting.Reports.Blast.BlastIQ;
 using Galmevo.ShotPlus.Properties;
-using Galmevo.Gateway;
-using Galmevo.Gateway.BlastIQ;
-using Galmevo.CommonDesign.Entities;
 using Galmevo.SPCommon.Reporting;
-using Galmevo.SPCommon.Reporting.BlastIq.Wizard;
 using Galmevo.SPCommon.Reporting.BlastIq;
 using Form = System.Windows.Forms.Form;
 using Galmevo.EVLibrary.Entities;
@@ -63,12 +33,6 @@ using Galmevo.RMLibrary;
 using Calnoza.WinForms;
 using System.Text;
 using Fis.Updater;
-using Galmevo.ShotPlus.Licensing.Bindings.BlastIQ;
-using Galmevo.SPCommon.Forms.Ribbon;
-using DevExpress.XtraBars.Ribbon;
-using Galmevo.Cosmos.Products.Client;
-using Galmevo.Cosmos.Security.Authentication.Bindings;
-using Galmevo.ShotPlus.Licensing.Cosmos.Authentication.Bindings;
 using DevExpress.XtraSplashScreen;
 
 #endregion
@@ -430,7 +394,7 @@ namespace Galmevo.ShotPlus
 			if (QuateLio.SPFeatures.Variant ==
 				QuateLio.SPFeatures.SPVariant.IKONBlaster
 				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem
-				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5ProV24)
+				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.Professional)
 			{
 				// The field is kept as well as the registration, so other code can reach this
 				// tool. It stays null for variants outside these three.
@@ -471,7 +435,7 @@ namespace Galmevo.ShotPlus
 
 		private bool VersionIsProOrPrem()
 		{
-			return QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotPlusV5ProV24 || QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+			return QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.Professional || QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem;
 		}
 
 		#endregion
