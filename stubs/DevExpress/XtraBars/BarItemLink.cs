@@ -10,5 +10,8 @@ namespace DevExpress.XtraBars
     }
 
     public BarItem Item { get; }
+
+    /// <summary>The caption shown for the link: its item's.</summary>
+    public string Caption { get { return Item.Caption; } }
   }
 }

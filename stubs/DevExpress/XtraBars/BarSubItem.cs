@@ -5,12 +5,19 @@ using System.Windows.Forms;
 namespace DevExpress.XtraBars
 {
   /// <summary>A sub menu: shows its own item links in a drop down.</summary>
-  public class BarSubItem : BarItem
+  public class BarSubItem : BarLinkContainerItem
   {
+    public BarSubItem() { }
+
+    public BarSubItem( BarManager manager, string caption )
+    {
+      Manager = manager;
+      Caption = caption;
+      manager?.Items.Add( this );
+    }
+
     /// <summary>Raised each time the sub menu opens, before its links are shown.</summary>
     public event EventHandler Popup;
-
-    public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
 
     /// <summary>Whether the item has a link in this sub menu or in one of its sub menus.</summary>
     public bool ContainsItem( BarItem item )
@@ -18,11 +25,6 @@ namespace DevExpress.XtraBars
       foreach( BarItemLink l in ItemLinks )
         if( l.Item == item || ( l.Item is BarSubItem sub && sub.ContainsItem( item ) ) ) return true;
       return false;
-    }
-
-    public BarItemLink AddItem( BarItem item )
-    {
-      return ItemLinks.Add( item );
     }
 
     protected override ToolStripItem CreateToolStripItem( BarItemLink link, bool inMenu )

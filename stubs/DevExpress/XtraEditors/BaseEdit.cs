@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -20,6 +21,9 @@ namespace DevExpress.XtraEditors
     private Control _Inner;
 
     public event EventHandler EditValueChanged;
+
+    /// <summary>Raised before EditValue changes; Cancel keeps the old value.</summary>
+    public event ChangingEventHandler EditValueChanging;
 
     public BaseEdit()
     {
@@ -58,6 +62,7 @@ namespace DevExpress.XtraEditors
       set
       {
         if( Equals( _EditValue, value ) ) return;
+        if( !AllowChange( value ) ) return;
         _EditValue = value;
         ShowInner();
         OnEditValueChanged();
@@ -86,8 +91,22 @@ namespace DevExpress.XtraEditors
     {
       if( _Showing > 0 ) return;
       if( Equals( _EditValue, value ) ) return;
+      if( !AllowChange( value ) )
+      {
+        ShowInner();
+        return;
+      }
       _EditValue = value;
       OnEditValueChanged();
+    }
+
+    /// <summary>Raises EditValueChanging (the editor's and its settings'); false when a handler cancels.</summary>
+    private bool AllowChange( object value )
+    {
+      ChangingEventArgs e = new ChangingEventArgs( _EditValue, value );
+      EditValueChanging?.Invoke( this, e );
+      if( !e.Cancel && _Properties != null ) _Properties.RaiseEditValueChanging( this, e );
+      return !e.Cancel;
     }
 
     private void ShowInner()

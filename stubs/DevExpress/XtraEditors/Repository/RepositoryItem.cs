@@ -2,6 +2,7 @@
 using System;
 using System.ComponentModel;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
 {
@@ -12,6 +13,14 @@ namespace DevExpress.XtraEditors.Repository
     private bool _Changed;
 
     public event EventHandler PropertiesChanged;
+
+    /// <summary>Raised before the value of an editor with these settings changes; Cancel keeps the old value.</summary>
+    public event ChangingEventHandler EditValueChanging;
+
+    internal void RaiseEditValueChanging( object editor, ChangingEventArgs e )
+    {
+      EditValueChanging?.Invoke( editor, e );
+    }
 
     /// <summary>The delay of buffered EditValueChanged events, in milliseconds; only stored (the stand-in raises them at once).</summary>
     public static int EditValueChangedFiringDelay { get; set; }

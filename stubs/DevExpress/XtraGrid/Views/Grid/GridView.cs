@@ -16,7 +16,7 @@ namespace DevExpress.XtraGrid.Views.Grid
   /// Shows the grid control's rows in a table, one column a GridColumn (every field when it has none);
   /// a row handle is the row's index in the data source. FocusedRowChanged tells a change of the focused row.
   /// </summary>
-  public class GridView : BaseView
+  public class GridView : ColumnView
   {
     private int _FocusedRowHandle = GridControl.InvalidRowHandle;
     private bool _Syncing;
@@ -32,6 +32,19 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// <summary>Raised for each cell painted; a handler may paint it (Handled) or change its text.</summary>
     public event RowCellCustomDrawEventHandler CustomDrawCell;
 
+    /// <summary>Raised after the user or SetRowCellValue changed a cell's value.</summary>
+    public event CellValueChangedEventHandler CellValueChanged;
+
+    /// <summary>Raised when the user has entered a new value in a cell, before it is stored.</summary>
+    public event CellValueChangedEventHandler CellValueChanging;
+
+    /// <summary>Raised for a cell about to be edited; the editor a handler sets is only stored in the args (cells edit as text).</summary>
+    public event CustomRowCellEditEventHandler CustomRowCellEdit;
+
+    public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
+
+    public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
+
     public GridView()
     {
       Columns = new GridColumnCollection( this );
@@ -41,8 +54,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
       GridControl = grid;
     }
-
-    public GridColumnCollection Columns { get; }
 
     public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
     public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
@@ -144,6 +155,30 @@ namespace DevExpress.XtraGrid.Views.Grid
       return p == null ? null : p.GetValue( row );
     }
 
+    /// <summary>Row handles are the rows' indexes in the data source.</summary>
+    public int GetDataSourceRowIndex( int rowHandle )
+    {
+      return rowHandle;
+    }
+
+    public void SetRowCellValue( int rowHandle, GridColumn column, object value )
+    {
+      SetRowCellValue( rowHandle, column.FieldName, value );
+    }
+
+    /// <summary>Stores a value in a row's field, shows it and raises CellValueChanged.</summary>
+    public void SetRowCellValue( int rowHandle, string fieldName, object value )
+    {
+      object row = GetRow( rowHandle );
+      if( row == null ) return;
+      PropertyDescriptor p = TypeDescriptor.GetProperties( row ).Find( fieldName, true );
+      if( p == null || p.IsReadOnly ) return;
+      p.SetValue( row, value );
+      DataGridView grid = GridControl?.Grid;
+      if( grid != null && rowHandle < grid.Rows.Count ) grid.InvalidateRow( rowHandle );
+      CellValueChanged?.Invoke( this, new CellValueChangedEventArgs( rowHandle, Columns.FirstOrDefault( c => c.FieldName == fieldName ), value ) );
+    }
+
     /// <summary>Shows the data source's rows anew.</summary>
     public void RefreshData()
     {
@@ -158,6 +193,11 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.CellFormatting -= Grid_CellFormatting;
       grid.CellMouseClick -= Grid_CellMouseClick;
       grid.CellPainting -= Grid_CellPainting;
+      grid.CellValidating -= Grid_CellValidating;
+      grid.CellValueChanged -= Grid_CellValueChanged;
+      grid.CellBeginEdit -= Grid_CellBeginEdit;
+      grid.SelectionChanged -= Grid_SelectionChanged;
+      grid.ReadOnly = !OptionsBehavior.Editable;
       grid.DataSource = null;
       grid.Columns.Clear();
       grid.AutoGenerateColumns = Columns.Count == 0;
@@ -175,6 +215,10 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.CellFormatting += Grid_CellFormatting;
       grid.CellMouseClick += Grid_CellMouseClick;
       grid.CellPainting += Grid_CellPainting;
+      grid.CellValidating += Grid_CellValidating;
+      grid.CellValueChanged += Grid_CellValueChanged;
+      grid.CellBeginEdit += Grid_CellBeginEdit;
+      grid.SelectionChanged += Grid_SelectionChanged;
       int focused = _FocusedRowHandle;
       _FocusedRowHandle = GridControl.InvalidRowHandle;
       FocusedRowHandle = RowCount == 0 ? GridControl.InvalidRowHandle : ( focused < 0 ? 0 : focused );
@@ -207,6 +251,32 @@ namespace DevExpress.XtraGrid.Views.Grid
       if( !appearance.BackColor.IsEmpty ) e.CellStyle.BackColor = appearance.BackColor;
       if( !appearance.ForeColor.IsEmpty ) e.CellStyle.ForeColor = appearance.ForeColor;
       if( appearance.Font != null ) e.CellStyle.Font = appearance.Font;
+    }
+
+    private void Grid_CellBeginEdit( object sender, DataGridViewCellCancelEventArgs e )
+    {
+      if( e.RowIndex < 0 ) return;
+      CustomRowCellEdit?.Invoke( this, new CustomRowCellEditEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), null ) );
+      CustomRowCellEditForEditing?.Invoke( this, new CustomRowCellEditEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), null ) );
+    }
+
+    private void Grid_CellValidating( object sender, DataGridViewCellValidatingEventArgs e )
+    {
+      DataGridView grid = GridControl.Grid;
+      if( CellValueChanging == null || e.RowIndex < 0 || !grid.IsCurrentCellDirty ) return;
+      CellValueChanging( this, new CellValueChangedEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.FormattedValue ) );
+    }
+
+    private void Grid_CellValueChanged( object sender, DataGridViewCellEventArgs e )
+    {
+      if( e.RowIndex < 0 || e.ColumnIndex < 0 ) return;
+      object value = GridControl.Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+      CellValueChanged?.Invoke( this, new CellValueChangedEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), value ) );
+    }
+
+    private void Grid_SelectionChanged( object sender, EventArgs e )
+    {
+      SelectionChanged?.Invoke( this, new DevExpress.Data.SelectionChangedEventArgs() );
     }
 
     private void Grid_CellMouseClick( object sender, DataGridViewCellMouseEventArgs e )
