@@ -8,56 +8,23 @@ using System.Management;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
-using Calnoza.Licensing;
-using DevExpress.Persistent.Base;
-using DevExpress.Printing;
-using DevExpress.Skins;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Ribbon.ViewInfo;
-using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraNavBar;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Preview;
-using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.API.Native;
-using DevExpress.XtraRichEdit.Export.Rtf;
-using DevExpress.XtraSpellChecker;
 using Microsoft.Win32;
-using Microsoft.Win32.TaskScheduler;
-using Galmevo.DrillRigLibraries;
 using Galmevo.EVLibrary;
-using Galmevo.ProductContracts;
-using Galmevo.Security.Recording;
 using Galmevo.ShotPlus.Properties;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Classes.CrashReport;
 using Galmevo.SPCommon.Forms;
-using Galmevo.SPCommon.FRED.Controls;
-using Galmevo.SPCommon.FRED.Forms;
-using Galmevo.SPCommon.Helpers;
-using Galmevo.SPCommon.Helpers.CustomControls;
 using Galmevo.SPCommon.Properties;
 using Galmevo.SPCosmos;
-using Galmevo.SPCosmos.Management;
-using Galmevo.SPCosmos.Utilities.Processor;
-using SPReporting.ListPresenters.UI;
 using DevExpress.XtraGrid.Columns;
 using ICSharpCode.SharpZipLib.Zip;
-using DevExpress.Utils.Serializing;
-using Galmevo.SPCommon.Helpers.BoosterCalcs;
-using galmevo.SPCommon.Helpers.CustomControls.Contracts;
-using Galmevo.SPCosmos.Forms;
-using Galmevo.SPCommon.Klepper;
-using Galmevo.SPCosmos.Utilities.Processor.Klepper;
 using KleppMessageType = Galmevo.SPCosmos.Utilities.Processor.Klepper.KleppMessageType;
-using Galmevo.SPCommon.Klepper.Models;
 
 #endregion
 
@@ -364,13 +331,13 @@ namespace Galmevo.ShotPlus
                 // 400-wide dialog, X = 100 + 400 = 500.
                 findByEBSInitIDDialog.Location = new Point(Location.X + ((Width - findByEBSInitIDDialog.Width) / 2), Location.Y + ((Height - findByEBSInitIDDialog.Height) / 2));
                 var lastCriteria = ((lastFindHoleCriteria == null) ||
-                                    (lastFindHoleCriteria.Item1 != FindHoleMode.ByEbsInitID) ||
+                                    (lastFindHoleCriteria.Item1 != FindHoleMode.ByEBSInitID) ||
                                     (_Project.Selected().OfType<SPHole>().Any()))
                                        ? null
                                        : new Tuple<string, bool>(
                                              lastFindHoleCriteria.Item2,
                                              lastFindHoleCriteria.Item3);
-                findByEBSInitIDDialog.Show(this, _Project, FindHoleMode.ByEbsInitID, AfterFindMatchingHoleByEBSInitID, lastCriteria);
+                findByEBSInitIDDialog.Show(this, _Project, FindHoleMode.ByEBSInitID, AfterFindMatchingHoleByEBSInitID, lastCriteria);
             }
         }
         #endregion
@@ -515,10 +482,10 @@ namespace Galmevo.ShotPlus
                             matchDetails.Item2,
                             matchDetails.Item1);
                     }
-                    else if (lastFindHoleCriteria.Item1 == FindHoleMode.ByEbsInitID)
+                    else if (lastFindHoleCriteria.Item1 == FindHoleMode.ByEBSInitID)
                     {
                         var matchDetails = _Project.FindNextMatchingHoleByEBSInitID(
-                            lastFindHoleCriteria.Item2, lastFindHoleCriteria.Item3, findMode: FindHoleMode.ByEbsInitID);
+                            lastFindHoleCriteria.Item2, lastFindHoleCriteria.Item3, findMode: FindHoleMode.ByEBSInitID);
                         AfterFindMatchingHoleByEBSInitID(
                             lastFindHoleCriteria.Item2,
                             lastFindHoleCriteria.Item3,
@@ -644,7 +611,7 @@ namespace Galmevo.ShotPlus
 
         private void AfterFindMatchingHoleByEBSInitID(string criteria, bool wildcardsAllowed, int numMatches, int? matchIndex = null)
         {
-            lastFindHoleCriteria = new Tuple<FindHoleMode, string, bool>(FindHoleMode.ByEbsInitID, criteria, wildcardsAllowed);
+            lastFindHoleCriteria = new Tuple<FindHoleMode, string, bool>(FindHoleMode.ByEBSInitID, criteria, wildcardsAllowed);
             string message = (matchIndex.HasValue && (numMatches > 0)) ?
                 string.Format(StrResources.stAfterFindNextMatchingHoleByEBSInitID, matchIndex, numMatches, criteria) :
                 string.Format(StrResources.stAfterFindAllMatchingHolesByEBSInitID, numMatches, criteria);

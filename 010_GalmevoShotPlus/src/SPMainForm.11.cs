@@ -8,13 +8,8 @@ using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Exports;
-using Galmevo.EVLibrary.Exports.Images;
-using Galmevo.EVLibrary.Exports.Images.GeoTiff;
 using Galmevo.EVLibrary.Forms;
-using Galmevo.EVLibrary.Import;
 
-using Galmevo.SLA.RockMass;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Exports;
 using Galmevo.SPCommon.Exports.DXF;
@@ -274,7 +269,7 @@ namespace Galmevo.ShotPlus
             // The choice defaults to the current selection when anything is selected, and to all
             // items otherwise.
             if (!frmAllOrVisibleOrSelectedDlg.Execute(this, out itemSelection, null, null,
-                _Project.SelectionCount > 0 ? ItemSelection.eSelection : ItemSelection.eAll, true))
+                _Project.SelectionCount > 0 ? ItemSelection.Selected : ItemSelection.All, true))
             {
                 return;
             }
@@ -304,7 +299,7 @@ namespace Galmevo.ShotPlus
 
             ItemSelection itemSelection;
             if (!frmAllOrVisibleOrSelectedDlg.Execute(this, out itemSelection, null, null,
-                _Project.SelectionCount > 0 ? ItemSelection.eSelection : ItemSelection.eAll, true))
+                _Project.SelectionCount > 0 ? ItemSelection.Selected : ItemSelection.All, true))
             {
                 return;
             }
