@@ -13,7 +13,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static Calnoza.Utils.DebugUtils;
 
 namespace Galmevo.SPTunnels
 {
@@ -100,7 +99,7 @@ namespace Galmevo.SPTunnels
                 }
                 catch (Exception e)
                 {
-                    e.HandleException(true, "CheckForDefaultCountry", parent);
+                    CosmosHandleException.HandleException(e, true, "CheckForDefaultCountry", parent);
                     XtraMessageBox.Show(
                         parent,
                         String.Format(strResources.stUnableToGetProducts, _CountryCode),
@@ -170,7 +169,7 @@ namespace Galmevo.SPTunnels
             }
             catch (Exception e)
             {
-                e.HandleException(true, "TrySaveCountryResources", parent);
+                CosmosHandleException.HandleException(e, true, "TrySaveCountryResources", parent);
                 XtraMessageBox.Show(
                     parent,
                     strResources.stUnableToSaveProducts,

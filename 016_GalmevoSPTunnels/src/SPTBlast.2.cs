@@ -25,7 +25,7 @@ using System.Text;
 
 namespace Galmevo.SPTunnels
 {
-    public partial class SPTBlast : SPBaseBlast, IBlastContext, IBaseBlastContext, IModuleAppSettings, IScalePrint, IReportDataGenerator,
+    public partial class SPTBlast : SPBaseBlast, IBlastContext, QuateLio.IBaseBlastContext, IModuleAppSettings, IScalePrint, IReportDataGenerator,
         ITimingCalculation, IBaseTunnelOwner, IHoleVisibilityOwner, IEdevOwner, ITieOwner, IVoidCalculatorOwner,
         IPowderFactorOwner, ISurfaceMgr, IPrintManagerTitleSource, IMonitorPointOwner
     {

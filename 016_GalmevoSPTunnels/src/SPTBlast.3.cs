@@ -21,7 +21,7 @@ using Galmevo.SPTunnels.Properties;
 namespace Galmevo.SPTunnels
 
 {
-    public partial class SPTBlast : SPBaseBlast, IBlastContext, IBaseBlastContext, IModuleAppSettings, IScalePrint, IReportDataGenerator, ITimingCalculation, IBaseTunnelOwner, IHoleVisibilityOwner, IEdevOwner, ITieOwner, IVoidCalculatorOwner, IPowderFactorOwner, ISurfaceMgr, IPrintManagerTitleSource, IMonitorPointOwner
+    public partial class SPTBlast : SPBaseBlast, IBlastContext, QuateLio.IBaseBlastContext, IModuleAppSettings, IScalePrint, IReportDataGenerator, ITimingCalculation, IBaseTunnelOwner, IHoleVisibilityOwner, IEdevOwner, ITieOwner, IVoidCalculatorOwner, IPowderFactorOwner, ISurfaceMgr, IPrintManagerTitleSource, IMonitorPointOwner
     {
         #region Predictions
 

@@ -14,12 +14,8 @@ using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Properties;
 using Galmevo.SPCommon;
-using Galmevo.SPTunnels.Designer;
 using Galmevo.SPTunnels.Classes;
-using AnotoXml;
 using Galmevo.SPReporting;
-using Galmevo.SPTunnels.Reports;
-using Galmevo.SPTunnels.Options;
 using QuateLio;
 using Galmevo.WinForms;
 using Galmevo.CommonDesign;
@@ -32,22 +28,16 @@ using DevExpress.XtraEditors.Controls;
 using Calnoza.Utils;
 using C5;
 
-using Galmevo.SPTunnels.Vibration;
 using Galmevo.SPCommon.Vibration;
-using Galmevo.SPTunnels.HoleDesign;
 
 
 using Calnoza.Utils.IO;
 using AnotoSettings = Galmevo.SPCommon.AnotoSettings;
-using Galmevo.SPCommon.InteropEcera;
-using Galmevo.Products;
 using Galmevo.SPCommon.Printing;
-using Galmevo.SPCommon.iTrack;
-using Galmevo.SPTunnels.VibrationEngine;
 
 namespace Galmevo.SPTunnels
 {
-    public partial class SPTBlast : SPBaseBlast, IBlastContext, IBaseBlastContext, IModuleAppSettings, IScalePrint,
+    public partial class SPTBlast : SPBaseBlast, IBlastContext, QuateLio.IBaseBlastContext, IModuleAppSettings, IScalePrint,
                             IReportDataGenerator, ITimingCalculation, IBaseTunnelOwner, IHoleVisibilityOwner, IEdevOwner,
                             ITieOwner, IVoidCalculatorOwner, IPowderFactorOwner, ISurfaceMgr, IPrintManagerTitleSource,
                             IMonitorPointOwner

@@ -2,14 +2,12 @@ using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using C5;
 using Galmevo.CommonDesign;
-using Galmevo.Cosmos.Authentication;
 using Galmevo.EVLibrary;
 using Galmevo.IREDES;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Printing;
-using Galmevo.SPCommon.Simulation;
 using Galmevo.SPCommon.Vibration;
 using Galmevo.SPReporting;
 using Galmevo.SPTunnels.Classes;
@@ -18,8 +16,6 @@ using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.ViewModels;
 using QuateLio;
 using static QuateLio.UndoOperation;
-using SHOTPlus.Shared.Simulation;
-using SPT_NCVIB_Data.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -28,7 +24,7 @@ using System.Xml;
 
 namespace Galmevo.SPTunnels
 {
-    public partial class SPTBlast : SPBaseBlast, IBlastContext, IBaseBlastContext, IModuleAppSettings, IScalePrint, IReportDataGenerator, ITimingCalculation, IBaseTunnelOwner, IHoleVisibilityOwner, IEdevOwner, ITieOwner, IVoidCalculatorOwner, IPowderFactorOwner, ISurfaceMgr, IPrintManagerTitleSource, IMonitorPointOwner
+    public partial class SPTBlast : SPBaseBlast, IBlastContext, QuateLio.IBaseBlastContext, IModuleAppSettings, IScalePrint, IReportDataGenerator, ITimingCalculation, IBaseTunnelOwner, IHoleVisibilityOwner, IEdevOwner, ITieOwner, IVoidCalculatorOwner, IPowderFactorOwner, ISurfaceMgr, IPrintManagerTitleSource, IMonitorPointOwner
     {
         #region XML -----------------------------------------------------------
 

@@ -8,10 +8,8 @@ using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Import;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
-using Galmevo.SPCommon.CrossSection;
 using Galmevo.SPReporting;
 using QuateLio;
 using Galmevo.SPTunnels.Entities;
@@ -25,7 +23,7 @@ namespace Galmevo.SPTunnels
 	public partial class SPTBlast : 
         SPBaseBlast,
         CommonDesign.IBlastContext,
-        IBaseBlastContext,
+        QuateLio.IBaseBlastContext,
         IModuleAppSettings,
         IScalePrint, 
         IReportDataGenerator,

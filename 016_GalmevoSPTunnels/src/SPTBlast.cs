@@ -27,7 +27,7 @@ using QuateLio;
 namespace Galmevo.SPTunnels
 {
   [XSerializable]
-  public partial class SPTBlast : SPBaseBlast, IBlastContext, IBaseBlastContext, IModuleAppSettings, IScalePrint, IReportDataGenerator, ITimingCalculation, IBaseTunnelOwner, IHoleVisibilityOwner, IEdevOwner, ITieOwner, IVoidCalculatorOwner, IPowderFactorOwner, ISurfaceMgr, IPrintManagerTitleSource, IMonitorPointOwner
+  public partial class SPTBlast : SPBaseBlast, IBlastContext, QuateLio.IBaseBlastContext, IModuleAppSettings, IScalePrint, IReportDataGenerator, ITimingCalculation, IBaseTunnelOwner, IHoleVisibilityOwner, IEdevOwner, ITieOwner, IVoidCalculatorOwner, IPowderFactorOwner, ISurfaceMgr, IPrintManagerTitleSource, IMonitorPointOwner
   {
     private bool MIC_SINGLE_HOLE = true;
     private SPTProject _Project = (SPTProject) null;
@@ -130,11 +130,11 @@ namespace Galmevo.SPTunnels
       this._DesignData = new DesignData();
       // Registered in this order. The loading rules are cast with "as", so a value that is not
       // OldHoleLoadingRules is registered as null.
-      AppSettingsMgr.RegisterModule((IModuleAppSettings) this._Defaults, (object) this);
-      AppSettingsMgr.RegisterModule((IModuleAppSettings) this._DesignData, (object) this);
-      AppSettingsMgr.RegisterModule((IModuleAppSettings) (this._DesignData.LoadingRules as OldHoleLoadingRules), (object) this);
-      AppSettingsMgr.RegisterModule((IModuleAppSettings) this._UserSettings, (object) this);
-      AppSettingsMgr.RegisterModule((IModuleAppSettings) this, (object) this);
+      AppSettingsMgr.RegisterModule((IModuleAppSettings) this._Defaults);
+      AppSettingsMgr.RegisterModule((IModuleAppSettings) this._DesignData);
+      AppSettingsMgr.RegisterModule((IModuleAppSettings) (this._DesignData.LoadingRules as OldHoleLoadingRules));
+      AppSettingsMgr.RegisterModule((IModuleAppSettings) this._UserSettings);
+      AppSettingsMgr.RegisterModule((IModuleAppSettings) this);
       this.AttachCalculation((ICalculation) this._EBSTimingCalc);
       this.AttachCalculation((ICalculation) this._TimingCalc);
       this.AttachCalculation((ICalculation) this._ISDelaunayCalc);
@@ -187,11 +187,11 @@ namespace Galmevo.SPTunnels
       this._DesignData = new DesignData();
       if (attach)
       {
-        AppSettingsMgr.RegisterModule((IModuleAppSettings) this._Defaults, (object) this);
-        AppSettingsMgr.RegisterModule((IModuleAppSettings) this._DesignData, (object) this);
-        AppSettingsMgr.RegisterModule((IModuleAppSettings) (this._DesignData.LoadingRules as OldHoleLoadingRules), (object) this);
-        AppSettingsMgr.RegisterModule((IModuleAppSettings) this._UserSettings, (object) this);
-        AppSettingsMgr.RegisterModule((IModuleAppSettings) this, (object) this);
+        AppSettingsMgr.RegisterModule((IModuleAppSettings) this._Defaults);
+        AppSettingsMgr.RegisterModule((IModuleAppSettings) this._DesignData);
+        AppSettingsMgr.RegisterModule((IModuleAppSettings) (this._DesignData.LoadingRules as OldHoleLoadingRules));
+        AppSettingsMgr.RegisterModule((IModuleAppSettings) this._UserSettings);
+        AppSettingsMgr.RegisterModule((IModuleAppSettings) this);
       }
       this.AttachCalculation((ICalculation) this._EBSTimingCalc);
       this.AttachCalculation((ICalculation) this._TimingCalc);
@@ -767,9 +767,9 @@ namespace Galmevo.SPTunnels
     {
       // Re-registers only design data, loading rules and the blast itself. Defaults and user
       // settings are not re-registered here.
-      AppSettingsMgr.RegisterModule((IModuleAppSettings) this._DesignData, (object) this);
-      AppSettingsMgr.RegisterModule((IModuleAppSettings) (this._DesignData.LoadingRules as OldHoleLoadingRules), (object) this);
-      AppSettingsMgr.RegisterModule((IModuleAppSettings) this, (object) this);
+      AppSettingsMgr.RegisterModule((IModuleAppSettings) this._DesignData);
+      AppSettingsMgr.RegisterModule((IModuleAppSettings) (this._DesignData.LoadingRules as OldHoleLoadingRules));
+      AppSettingsMgr.RegisterModule((IModuleAppSettings) this);
     }
 
     public void ClearInstanceData()

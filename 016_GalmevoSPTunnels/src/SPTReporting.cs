@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Galmevo.CommonDesign.Report;
 using System.IO;
 using System.Media;
 using FastReport;
@@ -8,7 +7,6 @@ using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using Galmevo.CommonDesign;
 using Galmevo.SPCommon;
-using Galmevo.CommonDesign.Config;
 using Galmevo.SPReporting;
 using Galmevo.SPReporting.Classes;
 

@@ -9,7 +9,6 @@ using DevExpress.XtraEditors;
 using Newtonsoft.Json;
 using Galmevo.CommonDesign;
 using Galmevo.SPCommon.Cosmos;
-using Galmevo.SPCommon.Services;
 using Galmevo.SPCosmos.Api;
 using Galmevo.SPCosmos.Services;
 using Galmevo.SPReporting;
@@ -23,9 +22,7 @@ using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Cosmos.Products.Contracts.Get;
-using Cosmos.Products.Contracts.Request;
 using Galmevo.SPCommon.Forms;
-using Galmevo.SPCosmos.Config;
 using SHOTPlus.Services;
 
 namespace Galmevo.SPTunnels;

@@ -4,13 +4,10 @@ using System.Xml.Schema;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
-using Galmevo.RockMechLib;
 using Galmevo.SPTunnels.Forms;
 using System.Windows.Forms;
 using Galmevo.SPTunnels.Properties;
 using Calnoza.WinForms;
-using Calnoza.GalmevoWinForms;
-using Calnoza.QuateLio;
 using QuateLio;
 using System.Security.Cryptography;
 

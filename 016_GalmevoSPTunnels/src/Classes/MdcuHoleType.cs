@@ -3,7 +3,6 @@
 using System.Xml;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Forms;
 using Galmevo.IREDES;
 using Galmevo.SPCommon;
 using Galmevo.SPTunnels.Entities;

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using CommonDesign.LibraryItems;
 using Galmevo.CommonDesign;
 using Galmevo.IREDES;
 using Galmevo.RMLibrary;

@@ -7,8 +7,6 @@ using System.Xml.Serialization;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Forms;
-using Galmevo.EVLibrary.Visualise;
 using Galmevo.SPTunnels.Classes;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;

@@ -16,7 +16,6 @@ using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Forms;
 using Galmevo.SPCommon.Cosmos;
 
-using Galmevo.CommonDesign.UI;
 using Galmevo.RMLibrary;
 using QuateLio;
 using Galmevo.EVLibrary;
@@ -26,25 +25,20 @@ using DevExpress.XtraEditors;
 
 using Galmevo.SPTunnels.Properties;
 
-using SPCommon;
 using Galmevo.RMLibrary.Classes;
 using SPTunnels.Classes;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
-using Calnoza.Win;
 using Galmevo.SPCommon.Entities;
-using Calnoza.Utils.OOP;
 using System.Xml.Serialization;
-using Calnoza.Utils.SVG;
-using Calnoza.Comms;
 using Cosmos.Authentication;
 
 
 namespace Galmevo.SPTunnels.Classes
 {
     [XSerializable]
-    public class SPTCutOwner : BaseEntityOwner, IXmlSerializable, INodeOwner, IBaseTunnelOwner, IScalePrint, IHoleVisibilityOwner, IBlastContext, IBaseBlastContext, IEdevOwner, IVoidCalculatorOwner, IPowderFactorOwner, IModuleAppSettings, ISurfaceMgr, IResourceOwner, IProjectContext
+    public class SPTCutOwner : BaseEntityOwner, IXmlSerializable, INodeOwner, IBaseTunnelOwner, IScalePrint, IHoleVisibilityOwner, IBlastContext, QuateLio.IBaseBlastContext, IEdevOwner, IVoidCalculatorOwner, IPowderFactorOwner, IModuleAppSettings, ISurfaceMgr, IResourceOwner, IProjectContext
     {
         private FileHeader _FileHeader;
         private BlastHeader _BlastHeader;

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Linq;
 
 using Galmevo.IREDES;
-using Galmevo.IREDES.Operation;
 
 
 using QuateLio;

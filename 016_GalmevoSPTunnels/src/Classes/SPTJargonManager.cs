@@ -33,7 +33,7 @@ namespace Galmevo.SPTunnels.Classes
 
         public static void Initialize()
         {
-            AppSettingsMgr.RegisterModule(Instance, null);
+            AppSettingsMgr.RegisterModule(Instance);
             // The constructor takes mining before civil, so the resource order here must match
             // that parameter order. Calling Initialize a second time throws, because
             // Dictionary.Add rejects the duplicate key.

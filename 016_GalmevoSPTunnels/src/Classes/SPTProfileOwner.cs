@@ -69,7 +69,7 @@ namespace Galmevo.SPTunnels.Classes
         public string SiteName { get { return CosmosSettings?.SiteName; } }
         public Guid? SiteId { get { return CosmosSettings?.SiteID; } }
         public BlastCosmosSettings CosmosSettings { get { return BlastContext.Context?.CosmosSettings; } set { } }
-        public CheckForSiteResourceHandler CheckForSiteResources { get; set; }
+        public Galmevo.RMLibrary.CheckForSiteResourceHandler CheckForSiteResources { get; set; }
         public IProjectContext ProjectContext { get; set; }
 
         #endregion

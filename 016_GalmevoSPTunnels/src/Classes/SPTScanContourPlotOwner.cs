@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Galmevo.EVLibrary;
-using Galmevo.Reporting;
 using Galmevo.SPTunnels.Controls;
 
 namespace Galmevo.SPTunnels.Classes

@@ -16,7 +16,6 @@ using Galmevo.CommonDesign;
 using Galmevo.SPReporting.Classes;
 using QuateLio;
 using Galmevo.SPTunnels.Classes;
-using QuateLio.Render;
 
 namespace Galmevo.SPTunnels.Classes
 {

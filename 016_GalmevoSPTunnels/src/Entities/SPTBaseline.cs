@@ -2,7 +2,6 @@ using Calnoza.Utils.IO;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.SPTunnels.Classes;
-using Galmevo.SPTunnels.Enums;
 using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.Tools;
 using Galmevo.SPTunnels.ViewObjects;

@@ -9,14 +9,12 @@ using Calnoza.WinForms;
 
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.MapInfo;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.IREDES;
 using Galmevo.SPCommon.Printing;
 using Galmevo.SPCommon.ViewObjects;
 using Galmevo.SPTunnels.Classes;
-using Galmevo.SPTunnels.DblParser;
 using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.Printing;
 using Galmevo.SPTunnels.Properties;

@@ -6,7 +6,6 @@ using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.GL;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;

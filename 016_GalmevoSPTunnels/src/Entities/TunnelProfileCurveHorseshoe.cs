@@ -10,7 +10,7 @@ using Calnoza.Utils.IO;
 using DevExpress.XtraEditors;
 
 using Galmevo.EVLibrary;
-using Galmevo.SPTunnels.Classes.SPTCurveHorseshoeCalc;
+using static Galmevo.SPTunnels.Classes.SPTCurveHorseshoeCalc;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;
 

@@ -7,7 +7,7 @@ using static QuateLio.UndoManager;
 using QuateLio;
 using Galmevo.SPTunnels.Properties;
 using Galmevo.SPTunnels.Classes;
-using Galmevo.SPTunnels.Classes.SPTHorseshoeCalc;
+using static Galmevo.SPTunnels.Classes.SPTHorseshoeCalc;
 using Calnoza.Utils.IO;
 using System.Xml.Serialization;
 using System.Xml;

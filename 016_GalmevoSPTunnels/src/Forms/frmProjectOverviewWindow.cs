@@ -1100,7 +1100,7 @@ namespace Galmevo.SPTunnels.Forms
         /// </summary>
         private void EditProjectProperties()
         {
-            AppSettingsMgr.RegisterModule(_Project, null);
+            AppSettingsMgr.RegisterModule(_Project);
             if (AppSettingsMgr.EditDataCaption(strResources.stProjectProperties, "", _Project) == DialogResult.OK)
             {
                 this._Project.SetModified();
