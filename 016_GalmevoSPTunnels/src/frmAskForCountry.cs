@@ -48,7 +48,7 @@ namespace Galmevo.SPTunnels
             // editors and the country list are skipped.
             if (_TransCheck) return;
 
-            _UIPrefs.RememberForm();
+            _UIPrefs.RememberForm(false);
 
             Galmevo.WinForms.UIEditControlsMgr.SetUIEditors(this);
 

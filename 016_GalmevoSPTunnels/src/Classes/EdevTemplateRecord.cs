@@ -199,7 +199,7 @@ namespace Galmevo.SPTunnels.Classes
     public object Clone()
     {
       EdevTemplateRecord retCopy = new EdevTemplateRecord();
-      retCopy.AssignData(this, UndoManager.AssignDataType.adtMinimal);
+      retCopy.AssignData(this, UndoManager.AssignDataType.Clone);
       return retCopy;
     }
 

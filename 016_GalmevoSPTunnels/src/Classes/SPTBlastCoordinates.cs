@@ -135,7 +135,7 @@ namespace Galmevo.SPTunnels.Classes
         /// </summary>
         public void AssignData(object anObj)
         {
-            AssignData(anObj, UndoManager.AssignDataType.None);
+            AssignData(anObj, UndoManager.AssignDataType.Clone);
         }
 
         /// <summary>

@@ -541,7 +541,7 @@ namespace Galmevo.SPTunnels.Classes
         /// </summary>
         public void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.INFO);
+            AssignData(anObj, AssignDataType.Clone);
         }
         /// <summary>
         /// The assign type is ignored. Links are deep-cloned into a new list, so the copy never

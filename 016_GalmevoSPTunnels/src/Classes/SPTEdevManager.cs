@@ -823,7 +823,7 @@ namespace Galmevo.SPTunnels.Classes
         public object Clone()
         {
             SPTEdevManager result = new SPTEdevManager();
-            result.AssignData(this, UndoManager.AssignDataType.adCloneData);
+            result.AssignData(this, UndoManager.AssignDataType.Clone);
             return result;
         }
 

@@ -435,7 +435,7 @@ namespace Galmevo.SPTunnels.Classes
       _IsFace = aSPTEndPlane._IsFace;
       _FacePoints = Calnoza.Utils.CalnozaUtils.DeepCloneList<T3DVector>(aSPTEndPlane._FacePoints);
       // The mesh is copied into this plane's own mesh object, so this plane must already have one.
-      _Delaunay.AssignData(aSPTEndPlane._Delaunay, QuateLio.UndoManager.AssignDataType.adtMinimal);
+      _Delaunay.AssignData(aSPTEndPlane._Delaunay, QuateLio.UndoManager.AssignDataType.Clone);
     }
 
     public override object Clone()

@@ -265,7 +265,7 @@ namespace Galmevo.SPTunnels.Classes {
 
         public object Clone() {
             SPTHoleDesignData c = new SPTHoleDesignData();
-            c.AssignData(this, UndoManager.AssignDataType.AssignAll);
+            c.AssignData(this, UndoManager.AssignDataType.Clone);
             return c;
         }
 

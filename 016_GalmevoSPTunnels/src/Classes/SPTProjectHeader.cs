@@ -306,7 +306,7 @@ namespace Galmevo.SPTunnels.Classes
         public object Clone()
         {
             SPTProjectHeader obj = new SPTProjectHeader();
-            obj.AssignData(this, UndoManager.AssignDataType.Complete);
+            obj.AssignData(this, UndoManager.AssignDataType.Clone);
             return obj;
         }
 

@@ -69,12 +69,12 @@ namespace Galmevo.SPTunnels.Classes
         /// </summary>
         public void SaveTransform()
         {
-            _SaveTransform.AssignData(_Transform, QuateLio.UndoManager.AssignDataType.Default);
+            _SaveTransform.AssignData(_Transform, QuateLio.UndoManager.AssignDataType.Clone);
         }
 
         public void RestoreTransform()
         {
-            _Transform.AssignData(_SaveTransform, QuateLio.UndoManager.AssignDataType.Default);
+            _Transform.AssignData(_SaveTransform, QuateLio.UndoManager.AssignDataType.Clone);
         }
 
         public bool GetValidTransform(SPTBlastCoordinates blastCoordinates)
@@ -465,7 +465,7 @@ namespace Galmevo.SPTunnels.Classes
         }
         public void AssignData(object anObj)
         {
-            AssignData(anObj, QuateLio.UndoManager.AssignDataType.Default);
+            AssignData(anObj, QuateLio.UndoManager.AssignDataType.Clone);
         }
 
         /// <summary>

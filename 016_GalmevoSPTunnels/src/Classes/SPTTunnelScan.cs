@@ -1218,7 +1218,7 @@ namespace Galmevo.SPTunnels.Classes
 		//-------------------------------------------------------
 		public void AssignData(object anObj)
 		{
-			AssignData(anObj, AssignDataType.CopyPaste);
+			AssignData(anObj, AssignDataType.Clone);
 		}
 
 		//-------------------------------------------------------

@@ -98,7 +98,7 @@ namespace Galmevo.SPTunnels.Classes
 
         public void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.DirectAssign);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
         public void AssignData(object anObj, AssignDataType assignType)

@@ -256,7 +256,7 @@ namespace Galmevo.SPTunnels.Classes
 
         public void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.DirectAssign);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
 

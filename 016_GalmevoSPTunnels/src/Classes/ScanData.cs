@@ -143,7 +143,7 @@ namespace Galmevo.SPTunnels.Classes
         /// <param name="anObj"></param>
         public void AssignData(object anObj)
         {
-            AssignData(anObj, UndoManager.AssignDataType.None);
+            AssignData(anObj, UndoManager.AssignDataType.Clone);
         }
 
 		/// <summary>

@@ -179,7 +179,7 @@ namespace Galmevo.SPTunnels.Entities
         public override object Clone()
         {
             TunnelProfileObject res = new TunnelProfileArchRoof();
-            res.AssignData(this, UndoManager.AssignDataType.Duplicate);
+            res.AssignData(this, UndoManager.AssignDataType.Clone);
             return res;
         }
 

@@ -160,7 +160,7 @@ namespace Galmevo.SPTunnels.Entities
         public override object Clone()
         {
             TunnelProfileObject res = new TunnelProfileCurveHorseshoe();
-            res.AssignData(this, UndoManager.AssignDataType.Duplicate);
+            res.AssignData(this, UndoManager.AssignDataType.Clone);
             return res;
         }
 

@@ -121,7 +121,7 @@ namespace Galmevo.SPTunnels.Entities
         public override object Clone()
         {
             TunnelProfileCustom result = new TunnelProfileCustom();
-            result.AssignData(this, UndoManager.AssignDataType.Generic);
+            result.AssignData(this, UndoManager.AssignDataType.Clone);
             return result;
         }
 

@@ -180,7 +180,7 @@ namespace Galmevo.SPTunnels.Entities
 		public override object Clone()
 		{
 			TunnelProfileEllipse result = new TunnelProfileEllipse();
-			result.AssignData(this, UndoManager.AssignDataType.Generic);
+			result.AssignData(this, UndoManager.AssignDataType.Clone);
 			return result;
 		}
 

@@ -218,7 +218,7 @@ namespace Galmevo.SPTunnels.Entities
         public override object Clone()
 		{
             TunnelProfileHalfRound result = new TunnelProfileHalfRound();
-			result.AssignData(this, UndoManager.AssignDataType.Generic);
+			result.AssignData(this, UndoManager.AssignDataType.Clone);
 			return result;
 		}
 

@@ -180,7 +180,7 @@ namespace Galmevo.SPTunnels.Entities
         public override object Clone()
         {
             TunnelProfileHorseshoe obj = new TunnelProfileHorseshoe();
-            obj.AssignData(this, AssignDataType.ExactCopy);
+            obj.AssignData(this, AssignDataType.Clone);
             return obj;
         }
 

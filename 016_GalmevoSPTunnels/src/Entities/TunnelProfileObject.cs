@@ -224,7 +224,7 @@ namespace Galmevo.SPTunnels.Entities
         public override object Clone()
         {
             TunnelProfileObject obj = new TunnelProfileObject();
-            obj.AssignData(this, AssignDataType.ExactCopy);
+            obj.AssignData(this, AssignDataType.Clone);
             return obj;
         }
 

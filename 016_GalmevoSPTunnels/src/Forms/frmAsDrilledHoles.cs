@@ -68,7 +68,7 @@ namespace Galmevo.SPTunnels.Forms
                         else if (en is SPTAsDrilled asDrilled && !asDrilled.Existing)
                         {
                             asDrilled.AsDrilled.AssignData(asDrilled.AsDrilled.InvTransform(blast.Project.TunnelCoordinates.Transform),
-                                UndoManager.AssignDataType.vdAll);
+                                UndoManager.AssignDataType.Clone);
                             // The layer is cleared before the blast layer is assigned, so the
                             // entity leaves the dialog owner's layer first. SetBlast uses the same
                             // null-then-set order.
@@ -301,7 +301,7 @@ namespace Galmevo.SPTunnels.Forms
                 SPTAsDrilled hole = (SPTAsDrilled) h.Clone();
                 hole.Layer = null;
                 hole.Layer = _Owner.LayerManager.LayerByID(AsDrilledEntityOwner.LAYER_AS_DRILLED);
-                hole.AsDrilled.AssignData(h.AsDrilled.Transform(_Project.TunnelCoordinates.Transform), UndoManager.AssignDataType.vdAll);
+                hole.AsDrilled.AssignData(h.AsDrilled.Transform(_Project.TunnelCoordinates.Transform), UndoManager.AssignDataType.Clone);
                 hole.Existing = true;
                 _Owner.AddEntity(hole);
             }

@@ -347,7 +347,7 @@ namespace Galmevo.SPTunnels.Forms
             // view, zoomed to fit.
             if (_CutDesign.UIDefaults.MainWindowState != null)
             {
-                glControl1.Viewport.AssignData(_CutDesign.UIDefaults.MainWindowState, UndoManager.AssignDataType.SameLocation);
+                glControl1.Viewport.AssignData(_CutDesign.UIDefaults.MainWindowState, UndoManager.AssignDataType.Clone);
                 glControl1.ProjectionChanged();
                 glControl1.SetupViewport();
             }
@@ -359,7 +359,7 @@ namespace Galmevo.SPTunnels.Forms
 
             // The saved grade line is only applied when the view's grade line is active.
             if (_CutDesign.UIDefaults.GradeLineObject != null && glControl1.GradeLineActive)
-                glControl1.GradeLineObject.AssignData(_CutDesign.UIDefaults.GradeLineObject, UndoManager.AssignDataType.SameLocation);
+                glControl1.GradeLineObject.AssignData(_CutDesign.UIDefaults.GradeLineObject, UndoManager.AssignDataType.Clone);
 
             glControl1.InitialiseMouseReference();
             glControl1.Invalidate();

@@ -35,7 +35,7 @@ namespace Galmevo.SPTunnels.Forms
 				if (frm.ShowDialog(owner) == DialogResult.OK)
 				{
 					holeData = new SPTHoleDesignData();
-					holeData.AssignData(frm._HoleData, UndoManager.AssignDataType.All);
+					holeData.AssignData(frm._HoleData, UndoManager.AssignDataType.Clone);
 					holeData.Loading.LoadingType = HoleLoadingType.SPD;
 
 					return true;
@@ -57,7 +57,7 @@ namespace Galmevo.SPTunnels.Forms
 			{
 				if (holeData != null)
 				{
-					frm._HoleData.AssignData(holeData, UndoManager.AssignDataType.All);
+					frm._HoleData.AssignData(holeData, UndoManager.AssignDataType.Clone);
 					frm._HoleData.Loading.LoadingType = HoleLoadingType.SPD;
 					frm._Edit = true;
 				}
@@ -70,7 +70,7 @@ namespace Galmevo.SPTunnels.Forms
 					}
 
 
-					holeData.AssignData(frm._HoleData, UndoManager.AssignDataType.All);
+					holeData.AssignData(frm._HoleData, UndoManager.AssignDataType.Clone);
 
 					return true;
 				}

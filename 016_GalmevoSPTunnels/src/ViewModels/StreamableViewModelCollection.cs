@@ -163,7 +163,7 @@ namespace Galmevo.SPTunnels.ViewModels
 
         public void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.FullAssignment);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
         public void AssignData(object anObj, AssignDataType assignType)
