@@ -38,5 +38,35 @@ namespace Galmevo.Tests
             Assert.Equal(0.0, x, 2);
             Assert.Equal(-2.0, y, 2);
         }
+
+        // The horseshoe profile (roof radius R on a wall height H): its top, R above the
+        // springline, lies a wall arc plus a quarter roof round the perimeter, and the length to
+        // that height is the same distance; the whole path is two wall arcs and the roof.
+        [Fact]
+        public void HorseshoeCrownLiesAQuarterRoofPastTheWall()
+        {
+            double wall = 6.0 * Math.Asin(4.0 / 6.0);
+            double toCrown = wall + Math.PI * 3.0 / 2;
+
+            SPTHorseshoeCalc.GetPointAroundPerimeter(3.0, 4.0, 0.0, toCrown, out double x, out double y);
+            Assert.Equal(0.0, x, 6);
+            Assert.Equal(new SPTHorseshoeCalc.Horseshoe(4.0, 3.0).ProfileMaxHeight(), y, 6);
+            Assert.Equal(toCrown, SPTHorseshoeCalc.GetPerimeterLengthToHeight(3.0, 4.0, 0.0, y), 6);
+            Assert.Equal(2 * wall + Math.PI * 3.0, SPTHorseshoeCalc.GetPartialPerimeterLength(3.0, 4.0, 0.0), 9);
+        }
+
+        // The arch roof profile: half way round its walls and arch is the crown at full height,
+        // and the length to the crown height is half the perimeter.
+        [Fact]
+        public void ArchRoofCrownIsHalfWayRound()
+        {
+            double perimeter = SPTArchRoofCalc.GetPartialPerimeterLength(5.0, 4.0, 6.0, 0.0);
+            Assert.Equal(2 * 3.0 + 10.0 * Math.Asin(0.6), perimeter, 9);
+
+            SPTArchRoofCalc.GetPointAroundPerimeter(5.0, 4.0, 6.0, 0.0, perimeter / 2, out double x, out double y);
+            Assert.Equal(0.0, x, 6);
+            Assert.Equal(4.0, y, 6);
+            Assert.Equal(perimeter / 2, SPTArchRoofCalc.GetPerimeterLengthToHeight(5.0, 4.0, 6.0, 0.0, 4.0), 6);
+        }
     }
 }
