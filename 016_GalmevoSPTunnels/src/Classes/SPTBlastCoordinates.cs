@@ -7,8 +7,6 @@ using System.Xml.Serialization;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Forms;
-using Galmevo.EVLibrary.Visualise;
 using Galmevo.SPTunnels.Classes;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;
@@ -137,7 +135,7 @@ namespace Galmevo.SPTunnels.Classes
         /// </summary>
         public void AssignData(object anObj)
         {
-            AssignData(anObj, UndoManager.AssignDataType.None);
+            AssignData(anObj, UndoManager.AssignDataType.Clone);
         }
 
         /// <summary>

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galmevo.CommonDesign;
-using Galmevo.SPTunnels.Commands;
-using Galmevo.Drillholes.DataModels;
-using Galmevo.Drillholes;
 using Galmevo.EVLibrary;
 using Calnoza.Utils.IO;
 using System.IO;
@@ -13,7 +10,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Windows.Forms;
 using Galmevo.SPTunnels.Entities;
-using Galmevo.Vixie;
 using Calnoza.Utils;
 using QuateLio;
 using Galmevo.SPCommon;
@@ -827,7 +823,7 @@ namespace Galmevo.SPTunnels.Classes
         public object Clone()
         {
             SPTEdevManager result = new SPTEdevManager();
-            result.AssignData(this, UndoManager.AssignDataType.adCloneData);
+            result.AssignData(this, UndoManager.AssignDataType.Clone);
             return result;
         }
 

@@ -7,7 +7,7 @@ using static QuateLio.UndoManager;
 using QuateLio;
 using Galmevo.SPTunnels.Properties;
 using Galmevo.SPTunnels.Classes;
-using Galmevo.SPTunnels.Classes.SPTHorseshoeCalc;
+using static Galmevo.SPTunnels.Classes.SPTHorseshoeCalc;
 using Calnoza.Utils.IO;
 using System.Xml.Serialization;
 using System.Xml;
@@ -180,7 +180,7 @@ namespace Galmevo.SPTunnels.Entities
         public override object Clone()
         {
             TunnelProfileHorseshoe obj = new TunnelProfileHorseshoe();
-            obj.AssignData(this, AssignDataType.ExactCopy);
+            obj.AssignData(this, AssignDataType.Clone);
             return obj;
         }
 

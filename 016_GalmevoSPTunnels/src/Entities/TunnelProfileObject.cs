@@ -8,14 +8,13 @@ using Galmevo.SPTunnels.ViewObjects;
 using static QuateLio.UndoManager;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
-using Galmevo.Controls;
 using Galmevo.CommonDesign;
 using Galmevo.SPTunnels.Properties;
 using Galmevo.SPTunnels.Classes;
 using System.Xml;
 using System.Xml.Schema;
 using System.Text;
-using Galmevo.SPTunnels.Classes.SPTHorseshoeCalc;
+using static Galmevo.SPTunnels.Classes.SPTHorseshoeCalc;
 using System.Collections;
 using System.Linq;
 using Galmevo.EVLibrary.Classes;
@@ -225,7 +224,7 @@ namespace Galmevo.SPTunnels.Entities
         public override object Clone()
         {
             TunnelProfileObject obj = new TunnelProfileObject();
-            obj.AssignData(this, AssignDataType.ExactCopy);
+            obj.AssignData(this, AssignDataType.Clone);
             return obj;
         }
 
