@@ -17,7 +17,6 @@ using System.Xml.Serialization;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
-using Calnoza.WinForms.Dialogs;
 
 using QuateLio;
 using Galmevo.EVLibrary.Forms;

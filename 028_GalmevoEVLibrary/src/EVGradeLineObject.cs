@@ -14,8 +14,8 @@ namespace Galmevo.EVLibrary
   [XSerializable]
   public class EVGradeLineObject : IXmlSerializable, ICloneable
   {
-    private Boolean _GradeVisible = false;
-    private Boolean _CentreVisible = false;
+    private bool _GradeVisible = false;
+    private bool _CentreVisible = false;
     private Double _GradeLocation = 0;
     private Double _CentreLocation = 0;
     private Double _GradeSpacing = 0.25, _CentreSpacing = 0.25;
@@ -26,13 +26,13 @@ namespace Galmevo.EVLibrary
     /// </summary>
     public EVGradeLineObject() { FromPreferences(); }
 
-    public Boolean GradeVisible
+    public bool GradeVisible
     {
       get { return _GradeVisible; }
       set { _GradeVisible = value; }
     }
 
-    public Boolean CentreVisible
+    public bool CentreVisible
     {
       get { return _CentreVisible; }
       set { _CentreVisible = value; }

@@ -4,7 +4,6 @@ using System.Text;
 using Calnoza.Utils;
 using Calnoza.WinForms;
 using QuateLio;
-using Galmevo.Views.Properties;
 using Galmevo.WinForms;
 
 using OpenTK.Graphics.OpenGL;

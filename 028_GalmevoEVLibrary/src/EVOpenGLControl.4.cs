@@ -8,7 +8,6 @@ using OpenTK.Graphics.OpenGL;
 using OpenTK.Graphics;
 
 using Galmevo.EVLibrary;
-using Galmevo.QuateLio;
 
 
 namespace Galmevo.EVLibrary

@@ -1,5 +1,4 @@
 using Calnoza.Utils;
-using Calnoza.QuateLio;
 using System.Drawing;
 using System.Collections.Generic;
 using System;

@@ -8,13 +8,9 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
-using Galmevo.Properties;
 
-using Galmevo.EVTreeList;
 using QuateLio;
 using Calnoza.Utils;
-using SHOTPlus.Shared;
-using Galmevo.Centrix;
 
 using OpenTK;
 using OpenTK.Graphics;
@@ -22,7 +18,7 @@ using OpenTK.Graphics.OpenGL;
 using OpenTK.Platform;
 using OpenTK.Platform.Windows;
 using Calnoza.WinForms;
-using OpenTK.Platform.Utilities;
+using static OpenTK.Platform.Utilities;
 using DevExpress.XtraPrinting;
 
 namespace Galmevo.EVLibrary

@@ -3,7 +3,6 @@ using System.Linq;
 using Calnoza.Utils;
 using Calnoza.WinForms;
 using QuateLio;
-using Galmevo.Views.Properties;
 using Galmevo.WinForms;
 
 using OpenTK.Graphics.OpenGL;

@@ -11,7 +11,7 @@ using OpenTK.Graphics.OpenGL;
 #endif
 
 using Calnoza.Utils;
-using BaseLayer;
+using static Galmevo.EVLibrary.BaseLayer;
 
 namespace Galmevo.EVLibrary
 {

@@ -13,7 +13,7 @@ using Galmevo.EVLibrary.Classes;
 #endif
 
 using Calnoza.Utils;
-using BaseLayer;
+using static Galmevo.EVLibrary.BaseLayer;
 
 namespace Galmevo.EVLibrary
 {   

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Galmevo.EVLibrary.Entities;
-using Galmevo.Gfx;
 using OpenTK.Graphics.OpenGL;
 using System.Drawing;
 using System.Runtime.InteropServices;

@@ -10,7 +10,7 @@ using OpenTK;
 #endif
 
 using Calnoza.Utils;
-using BaseLayer;
+using static Galmevo.EVLibrary.BaseLayer;
 using Galmevo.EVLibrary.Classes;
 
 namespace Galmevo.EVLibrary.ViewObjects

@@ -1,7 +1,6 @@
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
-using Galmevo.EVLibrary.Enums;
 using Galmevo.EVLibrary.Properties;
 using OpenTK;
 using System;

@@ -7,7 +7,7 @@ namespace Galmevo.EVLibrary.Classes
     using System.Xml;
     using System.Xml.Serialization;
     using Calnoza.Utils.IO;
-    using Calnoza.WinForms.AppUtils;
+    using static Calnoza.WinForms.AppUtils;
     using static QuateLio.UndoManager;
 
     // This class provides a method to the application to offer the operator a simple method of defining contoured colour bands when gridding an EVField.

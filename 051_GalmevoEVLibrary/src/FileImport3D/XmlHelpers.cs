@@ -1,5 +1,4 @@
 using Calnoza.Utils.IO;
-using QuateLio.Unit;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
