@@ -32,6 +32,19 @@ namespace Calnoza.Utils
             _Items.Add(item);
         }
 
+        /// <summary>
+        /// Adds every member of items.
+        /// </summary>
+        public void Add(Set<T> items)
+        {
+            _Items.UnionWith(items);
+        }
+
+        public void Clear()
+        {
+            _Items.Clear();
+        }
+
         public void Remove(T item)
         {
             _Items.Remove(item);

@@ -475,7 +475,7 @@ namespace Galmevo.RMLibrary
         {
             // Delegates with the Normal assign type, so overrides of the two-argument form also
             // run for this call.
-            AssignData(anObj, AssignDataType.Normal);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
         /// <summary>

@@ -126,7 +126,7 @@ namespace Galmevo.RMLibrary
 
 		public string DisplayStr()
 		{
-			return string.Format("{0} {1}{2}", _Name, UnitsMgr.Convert(_Diameter, UnitType.DiaRel), UnitsMgr.UnitStr(UnitType.DiaRel));
+			return string.Format("{0} {1}{2}", _Name, UnitsMgr.Convert(_Diameter, UnitType.Diameter), UnitsMgr.UnitStr(UnitType.Diameter));
 		}
 
 		public override object Clone()
@@ -177,8 +177,8 @@ namespace Galmevo.RMLibrary
 				Source,
 				Abbrev,
 				StrResources.stDiameter,
-				UnitsMgr.DisplayStr(_Diameter, UnitType.DiaRel, "F1"),
-				UnitsMgr.UnitStr(UnitType.DiaRel));
+				UnitsMgr.DisplayStr(_Diameter, UnitType.Diameter, "F1"),
+				UnitsMgr.UnitStr(UnitType.Diameter));
 		}
 
 		public override bool Verify(List<string> messages)
@@ -224,7 +224,7 @@ namespace Galmevo.RMLibrary
 
 		public string DiameterStr()
 		{
-			return UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Diameter, UnitType.DiaRel);
+			return UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Diameter, UnitType.Diameter);
 		}
 
 		public static DrillResource CreateCustomDrill(RMResourceMgr mgr)

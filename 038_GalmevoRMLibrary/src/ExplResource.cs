@@ -80,7 +80,10 @@ namespace Galmevo.RMLibrary
         public List<CompressDataRec> CompressData { get { return _CompressData; } set { _CompressData = value; } }
         public List<Data4D> Data4D { get { return _Data4D; } set { _Data4D = value; } }
 
-        public bool HasCpexRecords() { return _CpexDataRecs != null && _CpexDataRecs.Count > 0; }
+        /// <summary>CPEX rows are keyed by a charge diameter; IDEX rows share the list with a diameter of -1.</summary>
+        public bool HasCpexRecords() { return _CpexDataRecs != null && _CpexDataRecs.Exists(r => r.Diam >= 0); }
+
+        public bool HasIdexRecords() { return _CpexDataRecs != null && _CpexDataRecs.Exists(r => r.Diam < 0); }
 
         public bool IsAir() { return GetGRID() == GRID_AIR || GetRID() == RID_AIR; }
 

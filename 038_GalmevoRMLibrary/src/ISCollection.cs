@@ -445,7 +445,7 @@ namespace Galmevo.RMLibrary
         public override object Clone()
         {
             ISResource resource = new ISResource();
-            resource.AssignData(this, AssignDataType.kShallow);
+            resource.AssignData(this, AssignDataType.Clone);
             return resource;
         }
 
@@ -592,8 +592,9 @@ namespace Galmevo.RMLibrary
         /// </summary>
         public double GetNumericDelayNum()
         {
-            double result = double.NaN;
-            DelayNum.TryParseDoubleAU(ref result);
+            double result;
+            if (!CalnozaUtils.TryParseDoubleAU(DelayNum, out result))
+                result = double.NaN;
             return result;
         }
 

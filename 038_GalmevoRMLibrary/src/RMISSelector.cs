@@ -477,7 +477,7 @@ namespace Galmevo.RMLibrary
                     {
                         if (!first)
                             s += ", ";
-                        s += UnitsMgr.DisplayStrWithUnits(_ResPtrs[i].UnitLength, UnitType.Unitless, "F1");
+                        s += UnitsMgr.DisplayStrWithUnits(_ResPtrs[i].UnitLength, UnitType.Length, "F1");
                         first = false;
                     }
             }
@@ -873,7 +873,7 @@ namespace Galmevo.RMLibrary
         public object Clone()
         {
             var result = new RMISSelector();
-            result.AssignData(this, UndoManager.AssignDataType.general);
+            result.AssignData(this, UndoManager.AssignDataType.Clone);
             return result;
 
         }

@@ -205,7 +205,7 @@ namespace Galmevo.RMLibrary
                             // as "Name (   25ms)". DelayNum is passed but not shown. The last flag
                             // is true only for tie type 13.
                             list.AddItem(string.Format("{0} ({1,5:F0}ms)", disp, delay.Nom1, delay.DelayNum), delay.GetGRID(), delay.CosmosRID, delay.Nom1.ToString("F0"),
-                                delay.IsValidCosmos, delay.TieType == (int)InitTieType.Ebs13ms);
+                                delay.IsValidCosmos, delay.TieType == (int)ISResource.TTEBS);
                             items.Add(grid, grid);
                         }
                     }
@@ -544,7 +544,7 @@ namespace Galmevo.RMLibrary
                     // delay pairs stay separate.
                     if (Contains(qualifiers, GetNoPackages) && initSys.SoldInLengths())
                     {
-                        if (initSys.TieType == (int)InitTieType.Comb2Del)
+                        if (initSys.TieType == (int)ISResource.TTGOLDDET)
                             grid = ISResource.GetIdOnlyFromGRID(initSys.GetGRID()) + "-" + initSys.Nom1.ToString() + "-" + initSys.Nom2.ToString();
                         else grid = ISResource.GetIdOnlyFromGRID(initSys.GetGRID()) + "-" + initSys.Nom1.ToString();
                     }
@@ -570,14 +570,14 @@ namespace Galmevo.RMLibrary
                                                    initSys.GetGRID() + @"\\" + field.Value.GetGRID(), gridData,
                                                    initSys.EbsFamily.ToString(),
                                                    initSys.IsValidCosmos,
-                                                   initSys.TieType == (int)InitTieType.Ebs13ms);
+                                                   initSys.TieType == (int)ISResource.TTEBS);
                                 }
                             }
                         }
                         else
                         {
                             gridData = initSys.GetResourceData();
-                            result.AddItem(FormatISName(initSys, qualifiers), initSys.GetGRID(), gridData, initSys.EbsFamily.ToString(), initSys.IsValidCosmos, initSys.TieType == (int)InitTieType.Ebs13ms);
+                            result.AddItem(FormatISName(initSys, qualifiers), initSys.GetGRID(), gridData, initSys.EbsFamily.ToString(), initSys.IsValidCosmos, initSys.TieType == (int)ISResource.TTEBS);
                         }
                         // The key is recorded even when the cord expansion added nothing, so the
                         // same tie from the site pass is not listed either.
@@ -637,7 +637,7 @@ namespace Galmevo.RMLibrary
                         {
                             gridData = initSys.GetResourceData();
                             result.AddItem(FormatISName(initSys, qualifiers), initSys.GetGRID(), gridData,
-                                initSys.EbsFamily.ToString(), initSys.IsValidCosmos, initSys.TieType == (int)InitTieType.Ebs13ms);
+                                initSys.EbsFamily.ToString(), initSys.IsValidCosmos, initSys.TieType == (int)ISResource.TTEBS);
                         }
                         items.Add(grid, grid);
                     }
@@ -777,25 +777,25 @@ namespace Galmevo.RMLibrary
         {
             // A resource matches if any requested group covers its tie type. Type 2 is reachable
             // through both GetSigDets and GetGoldets.
-            if ((Contains(qual, GetSigDets) && (res.TieType == (int)InitTieType.Sbe3ms || res.TieType == (int)InitTieType.Comb2Del || res.TieType == (int)InitTieType.NonE1)) ||
-                (Contains(qual, GetElectrics) && res.TieType == (int)InitTieType.Electric4) ||
+            if ((Contains(qual, GetSigDets) && (res.TieType == (int)ISResource.TTSIGDET || res.TieType == (int)ISResource.TTGOLDDET || res.TieType == (int)ISResource.TTSURFDET)) ||
+                (Contains(qual, GetElectrics) && res.TieType == (int)ISResource.TTELECT) ||
                 (Contains(qual, GetDetCords) && res.TieType == 8) ||
-                (Contains(qual, GetWires) && res.TieType == (int)InitTieType.Lead5) ||
-                (Contains(qual, GetCordTies) && res.TieType == (int)InitTieType.CordTie9) ||
-                (Contains(qual, GetCordEnds) && res.TieType == (int)InitTieType.CordEnd11) ||
-                (Contains(qual, GetEBS) && res.TieType == (int)InitTieType.Ebs13ms) ||
-                (Contains(qual, GetSpecialIS) && res.TieType == (int)InitTieType.Booster14) ||
-                (Contains(qual, GetGoldets) && res.TieType == (int)InitTieType.Comb2Del)
+                (Contains(qual, GetWires) && res.TieType == (int)ISResource.TTWIRE) ||
+                (Contains(qual, GetCordTies) && res.TieType == (int)ISResource.TTCORDTIE) ||
+                (Contains(qual, GetCordEnds) && res.TieType == (int)ISResource.TTCORDEND) ||
+                (Contains(qual, GetEBS) && res.TieType == (int)ISResource.TTEBS) ||
+                (Contains(qual, GetSpecialIS) && res.TieType == (int)ISResource.TTSPECIAL) ||
+                (Contains(qual, GetGoldets) && res.TieType == (int)ISResource.TTGOLDDET)
                 )
             {
                 // In-hole lists exclude surface-only products, except combination detonators,
                 // which are allowed in-hole. GetNoGoldDets then removes combination detonators
                 // even if GetSigDets admitted them.
-                if (Contains(qual, GetInhole) && res.SurfaceOnly && res.TieType != (int)InitTieType.Comb2Del)
+                if (Contains(qual, GetInhole) && res.SurfaceOnly && res.TieType != (int)ISResource.TTGOLDDET)
                 {
                     return false;
                 }
-                else if (Contains(qual, GetNoGoldDets) && res.TieType == (int)InitTieType.Comb2Del)
+                else if (Contains(qual, GetNoGoldDets) && res.TieType == (int)ISResource.TTGOLDDET)
                 {
                     return false;
                 }
@@ -812,7 +812,7 @@ namespace Galmevo.RMLibrary
             string disp;
             // EBS, cord and lead products show their name only, with no delay. GetNoPackages
             // chooses Name, and otherwise PackName is used.
-            if (InitSys.TieType == (int)InitTieType.Ebs13ms || InitSys.TieType == 8 || InitSys.TieType == (int)InitTieType.Lead5)
+            if (InitSys.TieType == (int)ISResource.TTEBS || InitSys.TieType == 8 || InitSys.TieType == (int)ISResource.TTWIRE)
             {
                 if (Contains(qual, GetNoPackages))
                     disp = string.Format("{0}", InitSys.Name);
@@ -824,7 +824,7 @@ namespace Galmevo.RMLibrary
                 // Cord-primed entries return their bare name, without the deleted suffix.
                 if (InitSys.PackName == ISResource.RID_CORDPRIMED)
                     return InitSys.Name;
-                else if (Contains(qual, GetInhole) && InitSys.TieType == (int)InitTieType.Comb2Del)
+                else if (Contains(qual, GetInhole) && InitSys.TieType == (int)ISResource.TTGOLDDET)
                 {
                     if (Contains(qual, GetNoPackages))
                         disp = string.Format("{0} ({2,3:F0}/{1,4:F0}ms)", InitSys.Name, InitSys.Nom2, InitSys.Nom1);

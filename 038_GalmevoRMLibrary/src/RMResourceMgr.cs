@@ -572,7 +572,7 @@ namespace Galmevo.RMLibrary
             res.Name = StrResources.stDirectInit;
             res.Source = "AUS";
             res.Abbrev = StrResources.stCordPrimed;
-            res.TieType = (int)BaseConnector.TIETYPES.TT_CDPR;
+            res.TieType = (int)ISResource.TTSPECIAL;
             res.ICICode = StrResources.stSpecial;
             // not sure why ENGLISH/"Direct Initiation" is used for the Language Invariant class...maybe because PackName is set to Display name as well?
             // thus RIDs relying on PackName  with this resource become language specific but CosmosId will work irrespective of language
@@ -617,7 +617,7 @@ namespace Galmevo.RMLibrary
             res.Name = StrResources.stDirectInit;
             res.Source = "AUS";
             res.Abbrev = StrResources.stUser;
-            res.TieType = (int)BaseConnector.TIETYPES.TT_CDPR;
+            res.TieType = (int)ISResource.TTSPECIAL;
             res.ICICode = StrResources.stSpecial;
             res.PackName = StrResources.stUserDefName;
 
@@ -1055,10 +1055,10 @@ namespace Galmevo.RMLibrary
             }
             else if (res is ISResource)
             {
-                // Connectors need a variant unless their tie type is TT_NONDET or TT_CDPR. Drills
+                // Connectors need a variant unless their tie type is TTWIRELESS or TTSPECIAL. Drills
                 // always need one.
-                requiresVariant = (res as ISResource).TieType != (int)BaseConnector.TIETYPES.TT_NONDET &&
-                                  (res as ISResource).TieType != (int)BaseConnector.TIETYPES.TT_CDPR;
+                requiresVariant = (res as ISResource).TieType != (int)ISResource.TTWIRELESS &&
+                                  (res as ISResource).TieType != (int)ISResource.TTSPECIAL;
             }
             else if (res is DrillResource)
             {
@@ -1093,8 +1093,8 @@ namespace Galmevo.RMLibrary
                 }
                 else if (resource is ISResource)
                 {
-                    requiresVariant = (resource as ISResource).TieType != (int)BaseConnector.TIETYPES.TT_NONDET &&
-                                      (resource as ISResource).TieType != (int)BaseConnector.TIETYPES.TT_CDPR;
+                    requiresVariant = (resource as ISResource).TieType != (int)ISResource.TTWIRELESS &&
+                                      (resource as ISResource).TieType != (int)ISResource.TTSPECIAL;
 
                     // Tie type 13 products that are wireless or WebGen100/WebGen200 get no
                     // variant, even though the tie type rule above would give them one.
@@ -1248,7 +1248,7 @@ namespace Galmevo.RMLibrary
             res.Name = "Surface ST det";
             res.PackName = "Surface ST det package";
             res.SurfaceOnly = true;
-            res.TieType = (int)BaseConnector.TIETYPES.TT_STDET;
+            res.TieType = (int)ISResource.TTSIGDET;
             res.DelayNum = "1";
             res.Nom1 = 400;
             resList.Add(res);
@@ -1256,7 +1256,7 @@ namespace Galmevo.RMLibrary
             res = new ISResource();
             res.Name = "Inhole ST det";
             res.PackName = "Inhole ST det package 5m";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_STDET;
+            res.TieType = (int)ISResource.TTSIGDET;
             res.DelayNum = "1";
             res.Nom1 = 400;
             resList.Add(res);
@@ -1264,7 +1264,7 @@ namespace Galmevo.RMLibrary
             res = new ISResource();
             res.Name = "Inhole ST det";
             res.PackName = "Inhole ST det package 10m";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_STDET;
+            res.TieType = (int)ISResource.TTSIGDET;
             res.DelayNum = "1";
             res.Nom1 = 400;
             resList.Add(res);
@@ -1272,7 +1272,7 @@ namespace Galmevo.RMLibrary
             res = new ISResource();
             res.Name = "Inhole ST det";
             res.PackName = "Inhole ST det package 15m";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_STDET;
+            res.TieType = (int)ISResource.TTSIGDET;
             res.DelayNum = "1";
             res.Nom1 = 400;
             resList.Add(res);
@@ -1281,7 +1281,7 @@ namespace Galmevo.RMLibrary
             res.Source = "AUS";
             res.Name = "Exel Enduradet";
             res.PackName = "Exel Enduradet  9m";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_STDET;
+            res.TieType = (int)ISResource.TTSIGDET;
             res.DelayNum = "15.5";
             res.Nom1 = 650;
             res.UnitLength = 9;
@@ -1291,7 +1291,7 @@ namespace Galmevo.RMLibrary
             res.Source = "AUS";
             res.Name = "Exel Enduradet";
             res.PackName = "Exel Enduradet 12m";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_STDET;
+            res.TieType = (int)ISResource.TTSIGDET;
             res.DelayNum = "15";
             res.Nom1 = 600;
             res.UnitLength = 12;
@@ -1301,7 +1301,7 @@ namespace Galmevo.RMLibrary
             res.Source = "AUS";
             res.Name = "Exel Enduradet";
             res.PackName = "Exel Enduradet 18m";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_STDET;
+            res.TieType = (int)ISResource.TTSIGDET;
             res.DelayNum = "15";
             res.Nom1 = 600;
             res.UnitLength = 18;
@@ -1313,7 +1313,7 @@ namespace Galmevo.RMLibrary
             res.PackName = "Electric package";
             res.DelayNum = "1";
             res.Nom1 = 10;
-            res.TieType = (int)BaseConnector.TIETYPES.TT_ED;
+            res.TieType = (int)ISResource.TTELECT;
             resList.Add(res);
 
             // create ebs
@@ -1321,7 +1321,7 @@ namespace Galmevo.RMLibrary
             res.Name = "EBS";
             res.PackName = "EBS package 5m";
             res.DelayNum = "1";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_EBS;
+            res.TieType = (int)ISResource.TTEBS;
             res.EbsFamily = EBSFamily.Ikon;
             resList.Add(res);
 
@@ -1329,7 +1329,7 @@ namespace Galmevo.RMLibrary
             res.Name = "EBS";
             res.DelayNum = "1";
             res.PackName = "EBS package 8m";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_EBS;
+            res.TieType = (int)ISResource.TTEBS;
             res.EbsFamily = EBSFamily.Ikon;
             resList.Add(res);
 
@@ -1337,7 +1337,7 @@ namespace Galmevo.RMLibrary
             res.Name = "EBS";
             res.DelayNum = "1";
             res.PackName = "EBS package 10m";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_EBS;
+            res.TieType = (int)ISResource.TTEBS;
             res.EbsFamily = EBSFamily.Ikon;
             resList.Add(res);
 
@@ -1345,7 +1345,7 @@ namespace Galmevo.RMLibrary
             res.DelayNum = "1";
             res.Name = "EBS";
             res.PackName = "EBS package 20m";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_EBS;
+            res.TieType = (int)ISResource.TTEBS;
             res.EbsFamily = EBSFamily.Ikon;
             resList.Add(res);
 
@@ -1353,27 +1353,27 @@ namespace Galmevo.RMLibrary
             res = new ISResource();
             res.Name = "Wire";
             res.PackName= "Wire package";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_WIRE;
+            res.TieType = (int)ISResource.TTWIRE;
             resList.Add(res);
 
             // create cord packages
             res = new ISResource();
             res.Name = "Cord";
             res.PackName = "Cord package";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_CORD;
+            res.TieType = (int)ISResource.TTCORD;
             resList.Add(res);
 
             res = new ISResource();
             res.Name = "Cord2";
             res.PackName = "Cord2 package";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_CORD;
+            res.TieType = (int)ISResource.TTCORD;
             resList.Add(res);
 
             // create cord tail packages
             res = new ISResource();
             res.Name = "Cord end";
             res.PackName = "Cord end package";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_CCON;
+            res.TieType = (int)ISResource.TTCORDEND;
             res.DelayNum = "1";
             res.Nom1 = 30;
             resList.Add(res);
@@ -1382,7 +1382,7 @@ namespace Galmevo.RMLibrary
             res = new ISResource();
             res.Name = "Cord tie";
             res.PackName = "Cord tie package";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_TCON;
+            res.TieType = (int)ISResource.TTCORDTIE;
             res.DelayNum = "1";
             res.Nom1 = 30;
             res.SurfaceOnly = true;
@@ -1391,7 +1391,7 @@ namespace Galmevo.RMLibrary
             res = new ISResource();
             res.Name = "Cord tie";
             res.PackName = "Cord tie package";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_TCON;
+            res.TieType = (int)ISResource.TTCORDTIE;
             res.DelayNum = "2";
             res.Nom1 = 60;
             res.SurfaceOnly = true;
@@ -1401,7 +1401,7 @@ namespace Galmevo.RMLibrary
             res = new ISResource();
             res.Name = "Gold det";
             res.PackName = "Gold det package";
-            res.TieType = (int)BaseConnector.TIETYPES.TT_onCOR;
+            res.TieType = (int)ISResource.TTGOLDDET;
             res.DelayNum = "1";
             res.Nom1 = 30;
             res.Nom2 = 400;
@@ -1428,7 +1428,7 @@ namespace Galmevo.RMLibrary
                 res.Mean1 = 25;
                 res.Std1 = 1;
                 res.SurfaceOnly = true;
-                res.TieType = (int)BaseConnector.TIETYPES.TT_STDET;
+                res.TieType = (int)ISResource.TTSIGDET;
                 return true;
             }
 
@@ -1439,7 +1439,7 @@ namespace Galmevo.RMLibrary
                 res.Mean1 = 326;
                 res.Std1 = 2;
                 res.Abbrev = @"ST det";
-                res.TieType = (int)BaseConnector.TIETYPES.TT_STDET;
+                res.TieType = (int)ISResource.TTSIGDET;
                 res.PropCV = 0.1;
                 res.PropDel = 0.45;
                 res.BlockColor = Color.Yellow;
@@ -1478,7 +1478,7 @@ namespace Galmevo.RMLibrary
                 res.Nom1 = 50;
                 res.Mean1 = 50;
                 res.Std1 = 1;
-                res.TieType = (int)BaseConnector.TIETYPES.TT_ED;
+                res.TieType = (int)ISResource.TTELECT;
                 return true;
             }
 
@@ -1486,7 +1486,7 @@ namespace Galmevo.RMLibrary
             {
                 res.EbsFamily = EBSFamily.Ikon;
 
-                res.TieType = (int)BaseConnector.TIETYPES.TT_EBS;
+                res.TieType = (int)ISResource.TTEBS;
                 res.DelayNum = "1";
                 res.Abbrev = @"EBS det";
                 res.PropCV = 0.1;
@@ -1525,7 +1525,7 @@ namespace Galmevo.RMLibrary
                 res.PackName = "Wire package";
                 res.Abbrev = @"Wire";
                 res.DelayNum = "1";
-                res.TieType = (int)BaseConnector.TIETYPES.TT_WIRE;
+                res.TieType = (int)ISResource.TTWIRE;
                 return true;
             }
 
@@ -1538,7 +1538,7 @@ namespace Galmevo.RMLibrary
                 res.PropDel = 0.2;
                 res.PropCV = 0.5;
 
-                res.TieType = (int)BaseConnector.TIETYPES.TT_CORD;
+                res.TieType = (int)ISResource.TTCORD;
                 return true;
             }
 
@@ -1551,7 +1551,7 @@ namespace Galmevo.RMLibrary
                 res.PropDel = 0.2;
                 res.PropCV = 0.5;
 
-                res.TieType = (int)BaseConnector.TIETYPES.TT_CORD;
+                res.TieType = (int)ISResource.TTCORD;
                 return true;
             }
 
@@ -1564,7 +1564,7 @@ namespace Galmevo.RMLibrary
                 res.Nom1 = 30;
                 res.Mean1 = 30;
                 res.Std1 = 1;
-                res.TieType = (int)BaseConnector.TIETYPES.TT_CCON;
+                res.TieType = (int)ISResource.TTCORDEND;
                 return true;
             }
 
@@ -1577,7 +1577,7 @@ namespace Galmevo.RMLibrary
                 res.Mean1 = 30;
                 res.Std1 = 1;
                 res.SurfaceOnly = true;
-                res.TieType = (int)BaseConnector.TIETYPES.TT_TCON;
+                res.TieType = (int)ISResource.TTCORDTIE;
                 return true;
             }
 
@@ -1590,7 +1590,7 @@ namespace Galmevo.RMLibrary
                 res.Mean1 = 70;
                 res.Std1 = 1;
                 res.SurfaceOnly = true;
-                res.TieType = (int)BaseConnector.TIETYPES.TT_TCON;
+                res.TieType = (int)ISResource.TTCORDTIE;
                 return true;
             }
 
@@ -1608,7 +1608,7 @@ namespace Galmevo.RMLibrary
                 res.Std2 = 10;
                 res.PropCV = 0.1;
                 res.PropDel = 0.45;
-                res.TieType = (int)BaseConnector.TIETYPES.TT_onCOR;
+                res.TieType = (int)ISResource.TTGOLDDET;
                 return true;
             }
 
@@ -1617,7 +1617,7 @@ namespace Galmevo.RMLibrary
                 res.Abbrev = "ED";
                 res.PropCV = .1;
                 res.PropDel = .45;
-                res.TieType = (int)BaseConnector.TIETYPES.TT_STDET;
+                res.TieType = (int)ISResource.TTSIGDET;
                 // "*" maps to the 18m Enduradet package, but the pack name is left as "*".
                 if (res.PackName == @"Exel Enduradet 18m" || res.PackName == "*")
                 {

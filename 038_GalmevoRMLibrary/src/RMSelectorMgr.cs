@@ -16,7 +16,7 @@ namespace Galmevo.RMLibrary
     /// removed; any selectors after them are in-hole selectors added and removed on demand.
     /// </summary>
     [XSerializable]
-    public class RMSelectorMgr : RMResourceMgr
+    public partial class RMSelectorMgr : RMResourceMgr
     {
         public static int NUMBER_SURFITEMS = 12;
 
@@ -201,7 +201,7 @@ namespace Galmevo.RMLibrary
             if (det == null) return null;
             // A surface tie type overrides mustUseInhole, so such products always go into a
             // surface slot.
-            bool forceOntoSurface = (det.TieType == (int)TieTypeEnum.TIETYPE_SURFACE);
+            bool forceOntoSurface = (det.TieType == (int)ISResource.TTSURFDET);
             // Check first for existing selector containing product.
             RMISSelector resultSelector = null;
             int i = 1;

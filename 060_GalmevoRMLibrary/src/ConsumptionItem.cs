@@ -93,21 +93,21 @@ namespace Galmevo.RMLibrary
                     ISResource isres = _Resource as ISResource;
                     // Lengths of this kind show the number of items per case followed by the meter
                     // unit.
-                    if (isres.TieType == ISResource.LTTIETYPE || isres.TieType == ISResource.PFCTIETYPE)
-                        return String.Format("{0}, {1}{2}", isres.PackName, isres.ItemsPerCase.ToString(), UnitsMgr.UnitStr(UnitType.Meter));
-                    else if (isres.TieType == ISResource.SUPRA_NTTIETYPE || isres.TieType == ISResource.SUPRA_GTTIETYPE || isres.TieType == ISResource.NEURA_NTTIETYPE || isres.TieType == ISResource.OPTIMA_BLOCK_NTTIETYPE)
+                    if (isres.TieType == ISResource.TTCORD || isres.TieType == ISResource.TTWIRE)
+                        return String.Format("{0}, {1}{2}", isres.PackName, isres.ItemsPerCase.ToString(), UnitsMgr.UnitStr(UnitType.Length));
+                    else if (isres.TieType == ISResource.TTEBS || isres.TieType == ISResource.TTWIRELESS || isres.TieType == ISResource.TTCORDTIE || isres.TieType == ISResource.TTCORDEND)
                         return String.Format("{0}", isres.PackName);
-                    else if (isres.TieType == ISResource.TIMEBREAK_TIETYPE || isres.TieType == ISResource.TIMER_TIETYPE)
+                    else if (isres.TieType == ISResource.TTSURFDET || isres.TieType == ISResource.TTSPECIAL)
                     {
                         // Delays are formatted with InvariantCulture and no decimals, so the text
                         // does not change with the user's locale.
                         return String.Format("{0}, #{1} {2}ms", isres.PackName, isres.DelayNum, isres.Nom1.ToString("F0", System.Globalization.CultureInfo.InvariantCulture));
                     }
-                    else if (isres.TieType == ISResource.INTERVALTIMER_TIETYPE)
+                    else if (isres.TieType == ISResource.TTGOLDDET)
                     {
                         return String.Format("{0}, {1}-{2}ms", isres.PackName, isres.Nom1.ToString("F0", System.Globalization.CultureInfo.InvariantCulture), isres.Nom2.ToString("F0", System.Globalization.CultureInfo.InvariantCulture));
                     }
-                    else if (isres.TieType == ISResource.SIGNALTUBE_TIETYPE || isres.TieType == ISResource.TIMER_CAP_TIETYPE)
+                    else if (isres.TieType == ISResource.TTSIGDET || isres.TieType == ISResource.TTELECT)
                     {
                         return String.Format("{0}, #{1} {2}ms", isres.PackName, isres.DelayNum, isres.Nom1.ToString("F0", System.Globalization.CultureInfo.InvariantCulture));
                     }
@@ -217,7 +217,7 @@ namespace Galmevo.RMLibrary
                     // before ConversionFactor is applied; every other case uses the same unit as
                     // Units.
                     if (!expl.Packaged && !expl.Primer && !expl.Stemming && !expl.Decoupled)
-                        return UnitsMgr.UnitStr(UnitType.ExplWeightUSQ);
+                        return UnitsMgr.UnitStr(UnitType.DeckWeight);
                 }
                 return this.Units;
             }
@@ -239,21 +239,21 @@ namespace Galmevo.RMLibrary
                     else if (expl.Stemming)
                         return UnitsMgr.UnitStr(UnitType.Volume);
                     else if (expl.Decoupled && expl.Packaged)
-                        return UnitsMgr.UnitStr(UnitType.Meter);
+                        return UnitsMgr.UnitStr(UnitType.Length);
                     else
-                        return UnitsMgr.UnitStr(UnitType.ExplWeight);
+                        return UnitsMgr.UnitStr(UnitType.BulkWeight);
                 }
                 else if (_Resource is ISResource)
                 {
                     ISResource isres = _Resource as ISResource;
-                    if (isres.TieType == ISResource.LTTIETYPE)
-                        return UnitsMgr.UnitStr(UnitType.Meter);
-                    else if (isres.TieType == ISResource.PFCTIETYPE)
-                        return UnitsMgr.UnitStr(UnitType.Meter);
+                    if (isres.TieType == ISResource.TTCORD)
+                        return UnitsMgr.UnitStr(UnitType.Length);
+                    else if (isres.TieType == ISResource.TTWIRE)
+                        return UnitsMgr.UnitStr(UnitType.Length);
                     return Properties.StrResources.stItem;
                 }
                 else if (_Resource == null)
-                    return UnitsMgr.UnitStr(UnitType.Meter);
+                    return UnitsMgr.UnitStr(UnitType.Length);
                 return "";
             }
         }
@@ -282,9 +282,9 @@ namespace Galmevo.RMLibrary
                 else if (_Resource is ISResource)
                 {
                     ISResource isres = _Resource as ISResource;
-                    if (isres.TieType == ISResource.LTTIETYPE)
+                    if (isres.TieType == ISResource.TTCORD)
                         return "m";
-                    else if (isres.TieType == ISResource.PFCTIETYPE)
+                    else if (isres.TieType == ISResource.TTWIRE)
                         return "m";
                     return "item";
                 }
@@ -360,21 +360,21 @@ namespace Galmevo.RMLibrary
                     else if (expl.Stemming)
                         return UnitType.Volume;
                     else if (expl.Decoupled && expl.Packaged)
-                        return UnitType.Meter;
+                        return UnitType.Length;
                     else
-                        return UnitType.ExplWeight;
+                        return UnitType.BulkWeight;
                 }
                 if (_Resource is ISResource isres)
                 {
-                    if (isres.TieType == ISResource.LTTIETYPE)
-                        return UnitType.Meter;
-                    else if (isres.TieType == ISResource.PFCTIETYPE)
-                        return UnitType.Meter;
+                    if (isres.TieType == ISResource.TTCORD)
+                        return UnitType.Length;
+                    else if (isres.TieType == ISResource.TTWIRE)
+                        return UnitType.Length;
                     return UnitType.Item;
                 }
                 else if (_Resource == null)
-                    return UnitType.Meter;
-                return UnitType.Meter;
+                    return UnitType.Length;
+                return UnitType.Length;
             }
         }
 
@@ -443,9 +443,9 @@ namespace Galmevo.RMLibrary
             else if (res is ISResource)
             {
                 ISResource isres = res as ISResource;
-                if (isres.TieType == ISResource.LTTIETYPE)
+                if (isres.TieType == ISResource.TTCORD)
                     return RMConsumptionType.ISLength;
-                else if (isres.TieType == ISResource.PFCTIETYPE)
+                else if (isres.TieType == ISResource.TTWIRE)
                     return RMConsumptionType.ISLength;
                 return RMConsumptionType.ISItems;
             }
@@ -467,7 +467,7 @@ namespace Galmevo.RMLibrary
             // The parameterless constructor followed by a Copy assignment gives the same shared
             // references as AssignData.
             ConsumptionItem newobj = new ConsumptionItem();
-            newobj.AssignData(this, UndoManager.AssignDataType.Copy);
+            newobj.AssignData(this, UndoManager.AssignDataType.Clone);
             return newobj;
         }
 

@@ -274,7 +274,7 @@ namespace Galmevo.RMLibrary
 
         public void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.AssignNormal);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
         /// <summary>

@@ -13,6 +13,7 @@ using Calnoza.WinForms;
 using Calnoza.Utils.IO;
 
 using DevExpress.XtraEditors;
+using QuateLio.Forms;
 
 namespace Galmevo.RMLibrary
 {
@@ -904,7 +905,7 @@ namespace Galmevo.RMLibrary
 				try
 				{
 					overviewFrm.IsProgress = true;
-					overviewFrm.FormCaption = Properties.StrResources.stLoadingResources;
+					overviewFrm.Text = Properties.StrResources.stLoadingResources;
 
 					SetStatusBar(Properties.StrResources.stLoadingResources);
 					// The options are marked as read before the loop runs. Files that fail to load

@@ -86,7 +86,7 @@ namespace Galmevo.RMLibrary.Classes
                 if (double.TryParse(items[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) &&
                     double.TryParse(items[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out p))
                 {
-                    results.Add(new FragmentationPair(d.ConvertExternal(UnitType.Materials), p));
+                    results.Add(new FragmentationPair(UnitsMgr.ConvertExternal(d, UnitType.FragmentationMeasure), p));
                 }
                 items = csv.GetCSVLine();
             }
@@ -115,7 +115,7 @@ namespace Galmevo.RMLibrary.Classes
 
                         if (double.TryParse(vals[0], out d) && double.TryParse(vals[1], out p))
                         {
-                            results.Add(new FragmentationPair(d.ConvertExternal(UnitType.Materials), p));
+                            results.Add(new FragmentationPair(UnitsMgr.ConvertExternal(d, UnitType.FragmentationMeasure), p));
                         }
                     }
                 }

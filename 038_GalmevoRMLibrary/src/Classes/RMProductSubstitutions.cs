@@ -156,7 +156,7 @@ namespace Galmevo.RMLibrary.Classes
             else if (sel.ItemType == SelectorType.ISPAL_EBS && !WirelessResources.ResourceIsWireless(sel.Resources[0]) && sel.Resources[0].EbsFamily != EBSFamily.WebGen100 && sel.Resources[0].EbsFamily != EBSFamily.WebGen200) aSubstitute.ResourceType = RMSubstitutionResource.Ebs;
             else if (sel.ItemType == SelectorType.ISPAL_GOLDDET) aSubstitute.ResourceType = RMSubstitutionResource.CombinationDet;
             else if (sel.ItemType == SelectorType.ISPAL_WIRE) aSubstitute.ResourceType = RMSubstitutionResource.Harness;
-            else if (sel.ItemType == SelectorType.ISPAL_INHOLE && sel.IsSurface()) aSubstitute.ResourceType = RMSubstitutionResource.SurfaceSelector;
+            else if (sel.ItemType == SelectorType.ISPAL_SIGTUBE && sel.IsSurface()) aSubstitute.ResourceType = RMSubstitutionResource.SurfaceSelector;
             else if (WirelessResources.IsWirelessInitiator(sel.Resources[0].PackName) ||
                 (sel.ItemType == SelectorType.ISPAL_EBS && (sel.Resources[0].EbsFamily == EBSFamily.WebGen100 || sel.Resources[0].EbsFamily == EBSFamily.WebGen200))) aSubstitute.ResourceType = RMSubstitutionResource.Webgen;
             else if (sel.ItemType == SelectorType.ISPAL_WIRELESS) aSubstitute.ResourceType = RMSubstitutionResource.DRX;

@@ -124,7 +124,7 @@ namespace Galmevo.RMLibrary.Classes
                             resourceDisplayName = string.Format(@"{0}, {1:f2}", (r as ExplResource).Name, (r as ExplResource).Density);
                         }
                         if ((r as ExplResource).Packaged) aUnit = aCurrency + @"/" + StrResources.stItem;
-                        else aUnit = aCurrency + @"/" + UnitsMgr.UnitStr(UnitType.Mass);
+                        else aUnit = aCurrency + @"/" + UnitsMgr.UnitStr(UnitType.ProductWeight);
                     }
                 }
                 else if ((r as ISResource) != null)
@@ -304,7 +304,7 @@ namespace Galmevo.RMLibrary.Classes
         /// <param name="anObj">The object to assign from</param>
         public void AssignData(object anObj)
         {
-            AssignData(anObj, AssignDataType.Full);
+            AssignData(anObj, AssignDataType.Clone);
         }
 
         /// <summary>
@@ -329,7 +329,7 @@ namespace Galmevo.RMLibrary.Classes
         public object Clone()
         {
             RMResourceCostMgr aRecord = new RMResourceCostMgr();
-            aRecord.AssignData(this, AssignDataType.Full);
+            aRecord.AssignData(this, AssignDataType.Clone);
             return aRecord;
         }
     }

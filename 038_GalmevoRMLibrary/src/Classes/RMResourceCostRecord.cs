@@ -152,7 +152,7 @@ namespace Galmevo.RMLibrary.Classes
         public object Clone()
         {
             RMResourceCostRecord aRecord = new RMResourceCostRecord();
-            aRecord.AssignData(this, AssignDataType.Full);
+            aRecord.AssignData(this, AssignDataType.Clone);
             return aRecord;
         }
     }

@@ -107,7 +107,7 @@ namespace Galmevo.RMLibrary.Classes {
         }
         private void LoadLibrary() {
             // Creating the folder may fail silently, so existence is checked again below.
-            CalnozaWinUtils.MakeMachineAppDataFolder(ROCKS_FOLDER, migrateToMachineSpecific: false);
+            CalnozaWinUtils.MakeMachineAppDataFolder(ROCKS_FOLDER, inclVersion: false);
             if (!Directory.Exists(CalnozaWinUtils.AppDataFolder(ROCKS_FOLDER, false))) {
                 MessageBox.Show("Unable to create folder " + CalnozaWinUtils.AppDataFolder(ROCKS_FOLDER, false));
                 return;

@@ -65,7 +65,7 @@ namespace Galmevo.RMLibrary.Forms
 
 		private void frmSwapProducts_Load(object sender, EventArgs e)
 		{
-			_UIPrefs.RememberForm(UIPrefsFormResize.LocationAndSize);
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
 			// For primer rules the second type entry is dropped. Otherwise the first entry is
 			// relabelled and selected, which also fires SetupLists through SelectedIndexChanged

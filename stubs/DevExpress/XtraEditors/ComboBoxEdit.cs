@@ -61,7 +61,7 @@ namespace DevExpress.XtraEditors
     protected override void ShowValue( object value )
     {
       int index = Properties.Items.IndexOf( value );
-      Combo.SelectedIndex = index < Combo.Items.Count ? index : -1;
+      Combo.SelectedIndex = index >= 0 ? Combo.Items.IndexOf( value ) : -1;
       if( index < 0 ) Combo.Text = value == null ? "" : value.ToString();
     }
 
@@ -75,6 +75,7 @@ namespace DevExpress.XtraEditors
     {
       Combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
       Combo.Items.Clear();
+      Combo.Sorted = Properties.Sorted;
       foreach( object item in Properties.Items ) Combo.Items.Add( item );
       base.OnPropertiesChanged();
     }

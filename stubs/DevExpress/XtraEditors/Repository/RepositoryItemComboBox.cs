@@ -15,5 +15,14 @@ namespace DevExpress.XtraEditors.Repository
     }
 
     public ComboBoxItemCollection Items { get { return _Items; } }
+
+    private bool _Sorted;
+
+    /// <summary>True to list the items in alphabetical order.</summary>
+    public bool Sorted
+    {
+      get { return _Sorted; }
+      set { _Sorted = value; OnPropertiesChanged(); }
+    }
   }
 }
