@@ -24,7 +24,6 @@ using Galmevo.SPCommon.Properties;
 using Galmevo.SPCosmos;
 using DevExpress.XtraGrid.Columns;
 using ICSharpCode.SharpZipLib.Zip;
-using KleppMessageType = Galmevo.SPCosmos.Utilities.Processor.Klepper.KleppMessageType;
 
 #endregion
 
@@ -485,7 +484,7 @@ namespace Galmevo.ShotPlus
                     else if (lastFindHoleCriteria.Item1 == FindHoleMode.ByEBSInitID)
                     {
                         var matchDetails = _Project.FindNextMatchingHoleByEBSInitID(
-                            lastFindHoleCriteria.Item2, lastFindHoleCriteria.Item3, findMode: FindHoleMode.ByEBSInitID);
+                            lastFindHoleCriteria.Item2, lastFindHoleCriteria.Item3, findType: FindHoleMode.ByEBSInitID);
                         AfterFindMatchingHoleByEBSInitID(
                             lastFindHoleCriteria.Item2,
                             lastFindHoleCriteria.Item3,

@@ -199,7 +199,7 @@ namespace Galmevo.ShotPlus
 
             double searchRadius;
 
-            searchRadius = UnitsMgr.ConvertExternal((double)spinTargetRadius.Value, UnitType.eDimension);
+            searchRadius = UnitsMgr.ConvertExternal((double)spinTargetRadius.Value, UnitType.Length);
             // The spin value is converted to internal dimension units first and then clamped. A
             // zero or tiny entry becomes 0.05 internal units, which is the value that is stored
             // and shown.

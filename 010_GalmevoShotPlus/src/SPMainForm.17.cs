@@ -658,7 +658,7 @@ namespace Galmevo.ShotPlus
 				case LoginResultStatus.Error:
 					XtraMessageBox.Show(this, lr.Error, "Test Cosmos Resource Manager", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return false;
-				case LoginResultStatus.Cancel:
+				case LoginResultStatus.Cancelled:
 					return false;
 				default:
 					break;

@@ -94,7 +94,7 @@ namespace Galmevo.ShotPlus
 
 			// Full diagnostic logging is turned on only while a debugger is attached.
 			if (Debugger.IsAttached)
-				LogFile.Instance.DiagnosticLevel = LogLevel.Detailed;
+				LogFile.Instance.DiagnosticLevel = LogLevel.Debug;
 
 			AppUtils.SplashStatus = StrResources.stInitializing;
 
@@ -120,7 +120,7 @@ namespace Galmevo.ShotPlus
 			{
 				// The stored value is converted into the current display distance units. A missing
 				// preference is treated as 1.
-				spinTargetRadius.Value = (decimal)UnitsMgr.Convert(PreferenceMgr.UserData.asDouble("AutoConnectDist", 1), UnitType.Distance);
+				spinTargetRadius.Value = (decimal)UnitsMgr.Convert(PreferenceMgr.UserData.asDouble("AutoConnectDist", 1), UnitType.Length);
 			}
 			catch (Exception) { }
 

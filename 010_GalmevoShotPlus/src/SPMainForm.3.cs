@@ -40,9 +40,9 @@ namespace Galmevo.ShotPlus
 		private void HideUnwantedOptions()
 		{
 
-			// Debug build only; debugging below is also true for ReleaseCandidate.
-			var deconfiguring = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Debug;
-			var moreDebugging = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.ReleaseCandidate;
+			// Alpha (debug) build only; debugging below is also true for Beta (release candidate).
+			var deconfiguring = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Alpha;
+			var moreDebugging = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Beta;
 			var debugging = deconfiguring || moreDebugging;
 			var premType = VersionIsPrem();
 			var premOrPro = VersionIsProOrPrem();
@@ -409,7 +409,7 @@ namespace Galmevo.ShotPlus
 			//
 			// Add item
 			//
-			list.Strings.Insert(0, name.LimitFilePathToNChars(50));
+			list.Strings.Insert(0, CalnozaUtils.LimitFilePathToNChars(name, 50));
 			_MRUFiles.Insert(0, name);
 		}
 

@@ -124,7 +124,7 @@ namespace Galmevo.ShotPlus
             // Views are refreshed before the relabel dialog so it works on the merged state, and
             // again afterwards to show any renamed holes.
             _Project.RefreshViews(false);
-            spinTargetRadius.Value = (decimal)UnitsMgr.Convert(BlastContext.Context.SPDefaultValues.AutoConnectDist, UnitType.Default);
+            spinTargetRadius.Value = (decimal)UnitsMgr.Convert(BlastContext.Context.SPDefaultValues.AutoConnectDist, UnitType.Length);
             frmRelabelSpecificDuplicatesDlg.Execute(this, _Project, holes1, holes2);
 
             _Project.RefreshViews(false);
@@ -186,7 +186,7 @@ namespace Galmevo.ShotPlus
             AppUtils.LogSession("Begin SaveUserPreferences()");
 
             AppUtils.UserData.SetValue("Files/LastFilePath", _LastFilePath);
-            // Skipped under a debugger so the forced Detailed level is not persisted as the user's
+            // Skipped under a debugger so the forced Debug level is not persisted as the user's
             // preference.
             if (!Debugger.IsAttached)
             {
@@ -248,15 +248,15 @@ namespace Galmevo.ShotPlus
                 UserLookAndFeel.Default.Style =
                     this.defaultLookAndFeel1.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.Skin;
                 UserLookAndFeel.Default.SkinName = this.defaultLookAndFeel1.LookAndFeel.SkinName = "Office 2016 Colorful";
-                // Under a debugger logging is forced to Detailed, and the matching save path skips
+                // Under a debugger logging is forced to Debug, and the matching save path skips
                 // storing the level, so a debug session never overwrites the user's chosen level.
                 if (Debugger.IsAttached)
                 {
-                    LogFile.Instance.DiagnosticLevel = LogLevel.Detailed;
+                    LogFile.Instance.DiagnosticLevel = LogLevel.Debug;
                 }
                 else
                 {
-                    LogFile.Instance.DiagnosticLevel = (LogLevel)AppUtils.UserData.asEnum("LogLevel", typeof(LogLevel), LogLevel.Normal);
+                    LogFile.Instance.DiagnosticLevel = (LogLevel)AppUtils.UserData.asEnum("LogLevel", typeof(LogLevel), LogLevel.Information);
                 }
 
                 string[] mruFiles = AppUtils.UserData.asStringArray("Files/MainFileMRU");

@@ -373,7 +373,7 @@ namespace Galmevo.ShotPlus
 			AppUtils.LogSession("Tool manager and layout start..");
 
 			/* Just to be safe */
-			_UIPrefs.RememberForm(UIPrefsFormResize.Default); // Fix for Max3 Form Flickering
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize); // Fix for Max3 Form Flickering
 
 			/* Init stuff that needs the main form shown.. */
 			glControl1.TextureProvider = new SPHoleBitmaps(glControl1);
@@ -450,7 +450,7 @@ namespace Galmevo.ShotPlus
 				// The Cosmos environment is switched only for the renewal login and is restored in
 				// finally, even when the login throws.
 				var saved = CosmosConfiguration.Environment;
-				CosmosConfiguration.Environment = CosmosEnvironment.Dev;
+				CosmosConfiguration.Environment = CosmosEnvironment.Development;
 				LoginResult result;
 				try
 				{
@@ -458,7 +458,7 @@ namespace Galmevo.ShotPlus
 
 					AppUtils.LogSession(".. " + result);
 
-					if (result.Status == LoginResultStatus.ValidForProduct)
+					if (result.Status == LoginResultStatus.Success)
 						CosmosLicenceMgr.SilentRenewActivation(true); // Just in case
 				}
 				finally

@@ -240,7 +240,7 @@ namespace Galmevo.ShotPlus
 
     private void mnuHelpLogfile_Popup(object sender, EventArgs e)
     {
-      mnuHelpLogfileDebug.Checked = LogFile.Instance.DiagnosticLevel == LogLevel.Diagnostic;
+      mnuHelpLogfileDebug.Checked = LogFile.Instance.DiagnosticLevel == LogLevel.Debug;
     }
 
     private void mnuHelpLogfileFind_ItemClick(object sender, ItemClickEventArgs e)
@@ -250,10 +250,10 @@ namespace Galmevo.ShotPlus
 
     private void mnuHelpLogfileDebug_ItemClick(object sender, ItemClickEventArgs e)
     {
-      if (LogFile.Instance.DiagnosticLevel == LogLevel.Diagnostic) 
-        LogFile.Instance.DiagnosticLevel = LogLevel.Debug;
+      if (LogFile.Instance.DiagnosticLevel == LogLevel.Debug) 
+        LogFile.Instance.DiagnosticLevel = LogLevel.Information;
       else
-        LogFile.Instance.DiagnosticLevel = LogLevel.Diagnostic;
+        LogFile.Instance.DiagnosticLevel = LogLevel.Debug;
     }
 
     private void mnuHelpTestException_ItemClick(object sender, ItemClickEventArgs e)

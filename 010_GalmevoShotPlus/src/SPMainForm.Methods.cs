@@ -63,7 +63,7 @@ namespace Galmevo.ShotPlus
 					loginResult = await CosmosAuthenticator.Instance.AuthenticateWithUserLogin(this, true);
 
 					// Silent renewal of certificate, if its still under grace period
-					if (loginResult.Status == LoginResultStatus.Successful)
+					if (loginResult.Status == LoginResultStatus.Success)
 					{
 						CosmosLicenceMgr.SilentRenewActivation(false);
 					}
@@ -75,13 +75,13 @@ namespace Galmevo.ShotPlus
 					return;
 				}
 
-				// Statuses other than InvalidLogin and Successful fall through with no message and
+				// Statuses other than Error and Success fall through with no message and
 				// no change to the project.
-				if (loginResult.Status == LoginResultStatus.InvalidLogin)
+				if (loginResult.Status == LoginResultStatus.Error)
 				{
 					XtraMessageBox.Show(this, loginResult.Error, Properties.StrResources.stBlastIQUpdateProducts, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
-				else if (loginResult.Status == LoginResultStatus.Successful)
+				else if (loginResult.Status == LoginResultStatus.Success)
 				{
 					try
 					{

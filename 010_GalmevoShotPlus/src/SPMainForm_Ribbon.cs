@@ -119,7 +119,7 @@ namespace Galmevo.ShotPlus
             mnuFrontRowTool.Enabled = projOpen;
             mnuViewSetBlastOrientation.Enabled = projOpen;
             mnuViewSummaryBlock.Enabled = projOpen;
-            mnuViewSummaryBlock.Down = _Project != null && _Project.UserSettings.SummaryBlockPosition != SummaryBlockSettings.eSummaryBlockPosition.SBPos_None;
+            mnuViewSummaryBlock.Down = _Project != null && _Project.UserSettings.SummaryBlockPosition != 0; // 0: the summary block is not shown
 
             // Tools
             mnuCalculations.Enabled = projOpen;
