@@ -16,7 +16,6 @@ using Galmevo.CommonDesign;
 using Galmevo.SPReporting.Classes;
 using QuateLio;
 using Galmevo.SPTunnels.Classes;
-using QuateLio.Render;
 
 namespace Galmevo.SPTunnels.Classes
 {
@@ -1219,7 +1218,7 @@ namespace Galmevo.SPTunnels.Classes
 		//-------------------------------------------------------
 		public void AssignData(object anObj)
 		{
-			AssignData(anObj, AssignDataType.CopyPaste);
+			AssignData(anObj, AssignDataType.Clone);
 		}
 
 		//-------------------------------------------------------

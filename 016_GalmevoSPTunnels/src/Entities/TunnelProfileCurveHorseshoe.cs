@@ -10,7 +10,7 @@ using Calnoza.Utils.IO;
 using DevExpress.XtraEditors;
 
 using Galmevo.EVLibrary;
-using Galmevo.SPTunnels.Classes.SPTCurveHorseshoeCalc;
+using static Galmevo.SPTunnels.Classes.SPTCurveHorseshoeCalc;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;
 
@@ -160,7 +160,7 @@ namespace Galmevo.SPTunnels.Entities
         public override object Clone()
         {
             TunnelProfileObject res = new TunnelProfileCurveHorseshoe();
-            res.AssignData(this, UndoManager.AssignDataType.Duplicate);
+            res.AssignData(this, UndoManager.AssignDataType.Clone);
             return res;
         }
 
