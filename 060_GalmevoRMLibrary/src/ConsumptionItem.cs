@@ -179,8 +179,8 @@ namespace Galmevo.RMLibrary
                     return String.Format("DRILL {0:F0}", _DrillDiameter);
                 }
                 if (_Resource is ISResource)
-                    return (_Resource as ISResource).GetRIDNoPack();
-                return _Resource.GetRID(); 
+                    return (_Resource as ISResource).GetGRID();
+                return _Resource.GetGRID(); 
             }
         }
 

@@ -1,5 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
+using Calnoza.Utils.IO;
+using Calnoza.WinForms;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
 using Xunit;
@@ -32,6 +37,139 @@ namespace Galmevo.Tests
             var data = new List<FragmentationPair> { new FragmentationPair(1000, 50) };
             Assert.False(RMSabFragCalculator.RunCurveFit(data, out _, out _, out _, out _, out _, out string errorMsg));
             Assert.False(string.IsNullOrEmpty(errorMsg));
+        }
+
+        private static RMRockClass NewRock()
+        {
+            return new RMRockClass
+            {
+                GlobalId = Guid.NewGuid(),
+                Name = "Test rock " + Guid.NewGuid().ToString("N"),
+                RockDensity = 2.65,
+                YoungsModulus = 45,
+            };
+        }
+
+        // A rock added to the library is written by UpdateLibrary and found again, with its
+        // values, by a manager that reads the rocks folder afresh.
+        [Fact]
+        public void RockClassSavedIsReadBackByANewLibrary()
+        {
+            var rock = NewRock();
+            var library = new RMRockClassMgr();
+            library.AddNew(rock);
+            library.UpdateLibrary();
+
+            var read = new RMRockClassMgr().GetRock(rock.GlobalId);
+            Assert.NotNull(read);
+            Assert.Equal(rock.Name, read.Name);
+            Assert.Equal(2.65, read.RockDensity);
+            Assert.Equal(45, read.YoungsModulus);
+        }
+
+        // A rock left in the old per-program folder is moved into the common rocks folder (made
+        // when the library was first opened) and is then part of the library.
+        [Fact]
+        public void RockClassInTheOldFolderIsMigratedToTheCommonFolder()
+        {
+            new RMRockClassMgr();
+            var rock = NewRock();
+            string oldFile = RMRockClassMgr.GetFileName(rock);
+            rock.SaveToFile(oldFile);
+
+            RMRockClassMgr.MigrateToCommonAppFolder();
+
+            Assert.False(File.Exists(oldFile));
+            Assert.True(File.Exists(RMRockClassMgr.GetFileName(CalnozaWinUtils.AppDataFolder(RMRockClassMgr.ROCKS_FOLDER, false), rock)));
+            Assert.NotNull(new RMRockClassMgr().GetRock(rock.GlobalId));
+        }
+
+        // The product library of a blast is written to XML and read back; a product is then
+        // found by its product and variant ids.
+        [Fact]
+        public void ProductLibraryReadFromXmlFindsAProductById()
+        {
+            var library = new RMResourceMgr();
+            var product = new ExplResource
+            {
+                Name = "Test emulsion", PackName = "Test emulsion 65mm", Density = 1.2, Packaged = true,
+                CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid(),
+            };
+            library.AddResource(product);
+
+            var stream = new MemoryStream();
+            var writer = new XmlExtendedWriter(stream, Encoding.UTF8) { XmlRootName = "Blast" };
+            writer.BeginDoc();
+            writer.WriteValue("ResourceMgr", library);
+            writer.EndDoc();
+            writer.Flush();
+
+            stream.Position = 0;
+            var reader = new XmlExtendedReader(stream);
+            reader.AddDefaultClasses(typeof(RMResourceMgr).Assembly);
+            reader.XmlRootName = "Blast";
+            reader.BeginDoc();
+            var read = (RMResourceMgr)reader.ReadObjectValue("ResourceMgr");
+            reader.EndDoc();
+
+            Assert.True(read.TryGetValue(product.CosmosID, product.CosmosVariantID, out BaseResource found));
+            var explosive = Assert.IsType<ExplResource>(found);
+            Assert.Equal("Test emulsion 65mm", explosive.PackName);
+            Assert.Equal(1.2, explosive.Density);
+            Assert.False(read.TryGetValue(Guid.NewGuid(), null, out _));
+        }
+
+        private static ISResource NewDetonator(string name)
+        {
+            return new ISResource
+            {
+                Name = name, PackName = name + " 9m", Source = "AUS", DelayNum = "1", Nom1 = 25, Mean1 = 25,
+                TieType = ISResource.TTSIGDET, UnitLength = 9, CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid(),
+            };
+        }
+
+        // A surface delay that is no Cosmos product is offered for substitution; once a new
+        // product is chosen for it, applying the substitutions puts that product into the
+        // blast's selector.
+        [Fact]
+        public void ProductSubstitutionReplacesTheProductOfASelector()
+        {
+            var selectors = new RMSelectorMgr();
+            var oldDet = NewDetonator("Old det");
+            oldDet.IsCosmosProduct = false;
+            var newDet = NewDetonator("New det");
+            selectors.AddResource(oldDet);
+            selectors.AddResource(newDet);
+            selectors.SelectAt(oldDet.GetGRID(), 0);
+
+            var substitutions = new RMProductSubstitutions();
+            selectors.FindProductSubstitutions(substitutions);
+            var substitution = Assert.Single(substitutions.GetAllSubstitutions());
+            Assert.Equal(oldDet.GetGRID(), substitution.OldProductGRID);
+            substitution.NewProductGRID = newDet.GetGRID();
+
+            selectors.ApplyProductSubstitutions(substitutions);
+
+            Assert.Equal(newDet.GetGRID(), selectors.GetSelector(0).GetGRID());
+            Assert.Same(newDet, selectors.GetSelector(0).Resources[0]);
+        }
+
+        // The cost records made from a blast's products are keyed as consumptions are, so the
+        // cost of a consumed product is its record's cost; an unpriced product costs nothing.
+        [Fact]
+        public void CostOfAConsumptionComesFromTheProductsCostRecord()
+        {
+            var bulk = new ExplResource { Name = "Test ANFO", Density = 0.8, CosmosID = Guid.NewGuid(), Cost = 1.25 };
+            var other = new ExplResource { Name = "Test other", Density = 1.1, CosmosID = Guid.NewGuid() };
+            var costs = new RMResourceCostMgr();
+            costs.LoadFromResources(new BaseResource[] { bulk });
+
+            var consumption = new RMConsumption();
+            consumption.Add(bulk, 2500, RMConsumptionType.ExplWeight, false, 4);
+            consumption.Add(other, 100, RMConsumptionType.ExplWeight, false, 1);
+
+            Assert.Equal(1.25, costs.GetCost(consumption[bulk]));
+            Assert.Equal(0.0, costs.GetCost(consumption[other]));
         }
     }
 }
