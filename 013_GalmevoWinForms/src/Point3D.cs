@@ -21,19 +21,19 @@ namespace Galmevo.WinForms {
 		/// </summary>
 		public double RealX {
 			get {
-				return UnitsMgr.Convert(_x, UnitType.Distance);
+				return UnitsMgr.Convert(_x, UnitType.Length);
 			}
 			set {
-				_x = UnitsMgr.ConvertExternal(value, UnitType.Distance);
+				_x = UnitsMgr.ConvertExternal(value, UnitType.Length);
 			}
 		}
 
 		public double RealY {
 			get {
-				return UnitsMgr.Convert(_y, UnitType.Distance);
+				return UnitsMgr.Convert(_y, UnitType.Length);
 			}
 			set {
-				_y = UnitsMgr.ConvertExternal(value, UnitType.Distance);
+				_y = UnitsMgr.ConvertExternal(value, UnitType.Length);
 			}
 		}
 
@@ -41,12 +41,12 @@ namespace Galmevo.WinForms {
 			get {
 				// ZDirection is applied before converting, so a value of -1 flips elevation sign
 				// between stored and displayed Z.
-				return UnitsMgr.Convert(_z * UnitsMgr.ZDirection, UnitType.Distance);
+				return UnitsMgr.Convert(_z * UnitsMgr.ZDirection, UnitType.Length);
 			}
 			set {
 				// The same ZDirection factor is applied on input, so writing RealZ and reading it
 				// back returns the value that was written.
-				_z = UnitsMgr.ConvertExternal(value * UnitsMgr.ZDirection, UnitType.Distance);
+				_z = UnitsMgr.ConvertExternal(value * UnitsMgr.ZDirection, UnitType.Length);
 			}
 		}
 

@@ -63,19 +63,19 @@ namespace Galmevo.WinForms
         /// </summary>
         public double Value
         {
-            get { return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_LENGTH); }
-            set { spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_LENGTH); }
+            get { return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.Length); }
+            set { spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.Length); }
         }
 
         public double AngleValue
         {
-            get { return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_ANGLE); }
-            set { spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_ANGLE); }
+            get { return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.Angle); }
+            set { spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.Angle); }
         }
         public double DiaValue
         {
-            get { return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_HOLE_DIA); }
-            set { spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_HOLE_DIA); }
+            get { return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.Diameter); }
+            set { spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.Diameter); }
         }
 
         public double? NullableAngleValue
@@ -84,7 +84,7 @@ namespace Galmevo.WinForms
             {
                 // Checks EditValue before reading Value so that an empty editor yields null.
                 if (spinEdit.EditValue == null) return null;
-                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_ANGLE);
+                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.Angle);
             }
             set
             {
@@ -93,7 +93,7 @@ namespace Galmevo.WinForms
                 if (!value.HasValue)
                     SetNullValue();
                 else
-                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_ANGLE).Value;
+                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.Angle).Value;
             }
         }
         public double? NullableBearingValue
@@ -101,14 +101,14 @@ namespace Galmevo.WinForms
             get
             {
                 if (spinEdit.EditValue == null) return null;
-                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_BEARING);
+                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.Bearing);
             }
             set
             {
                 if (!value.HasValue)
                     SetNullValue();
                 else
-                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_BEARING).Value;
+                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.Bearing).Value;
             }
         }
 
@@ -117,7 +117,7 @@ namespace Galmevo.WinForms
             get
             {
                 if (spinEdit.EditValue == null) return null;
-                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_DRILL_ANGLE);
+                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.DrillAngle);
             }
             set
             {
@@ -127,7 +127,7 @@ namespace Galmevo.WinForms
                 }
                 else
                 {
-                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_DRILL_ANGLE).Value;
+                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.DrillAngle).Value;
                 }
             }
         }
@@ -136,14 +136,14 @@ namespace Galmevo.WinForms
             get
             {
                 if (spinEdit.EditValue == null) return null;
-                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_HOLE_DIA);
+                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.Diameter);
             }
             set
             {
                 if (!value.HasValue)
                     SetNullValue();
                 else
-                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_HOLE_DIA).Value;
+                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.Diameter).Value;
             }
         }
 
@@ -152,14 +152,14 @@ namespace Galmevo.WinForms
             get
             {
                 if (spinEdit.EditValue == null) return null;
-                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_TEMPERATURE);
+                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.Temperature);
             }
             set
             {
                 if (!value.HasValue)
                     SetNullValue();
                 else
-                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_TEMPERATURE).Value;
+                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.Temperature).Value;
             }
         }
 
@@ -168,14 +168,14 @@ namespace Galmevo.WinForms
             get
             {
                 if (spinEdit.EditValue == null) return null;
-                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_ENERGY);
+                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.EnergyFactor);
             }
             set
             {
                 if (!value.HasValue)
                     SetNullValue();
                 else
-                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_ENERGY).Value;
+                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.EnergyFactor).Value;
             }
         }
 
@@ -184,21 +184,21 @@ namespace Galmevo.WinForms
             get
             {
                 if (spinEdit.EditValue == null) return null;
-                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_LENGTH);
+                return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.Length);
             }
             set
             {
                 if (!value.HasValue)
                     SetNullValue();
                 else
-                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_LENGTH).Value;
+                    spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.Length).Value;
             }
         }
 
         public double DrillAngleValue
         {
-            get { return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.UT_DRILL_ANGLE); }
-            set { spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.UT_DRILL_ANGLE); }
+            get { return UnitsMgr.ConvertExternal((double)spinEdit.Value, UnitType.DrillAngle); }
+            set { spinEdit.Value = (decimal)UnitsMgr.Convert(value, UnitType.DrillAngle); }
         }
 
         /// <summary>
