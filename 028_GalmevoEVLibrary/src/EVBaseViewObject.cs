@@ -33,6 +33,9 @@ namespace Galmevo.EVLibrary
         public virtual bool Join(int mouseX, int mouseY, int targetGrip, ref T3DVector coords) { return false; }
         public virtual void FreeGlResources() { }
 
+        /// <summary>Frees the OpenGL resources the object holds; the view calls it when it closes.</summary>
+        public virtual void Dispose() { FreeGlResources(); }
+
         /// <summary>Objects that can be drawn in one batch with others of their kind.</summary>
         public virtual bool AccelerateDraw() { return false; }
         public virtual void DrawFast(Set<ViewObjectMode> mode, ref int flags) { Draw(mode); }

@@ -446,7 +446,7 @@ public partial class EVOpenGLControl : GLControl, IEditView, IDataView, IScalePr
         }
         else
         {
-            if (_Zoomable == ZoomMode.ZoomMouse)
+            if (_Zoomable == ZoomMode.Full)
             {
                 var mouse = new T3DVector();
                 ScreenToViewPlane(mouseLocation.X, mouseLocation.Y, mouse);

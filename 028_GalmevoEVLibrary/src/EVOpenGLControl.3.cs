@@ -623,7 +623,7 @@ namespace Galmevo.EVLibrary
 			GL.Enable(EnableCap.Blend);
 			// This is the standard alpha blend. Colours set with Color4 then mix by their alpha
 			// until SetBlendOff is called.
-			GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+			GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 		}
 
 		/// <summary>

@@ -716,7 +716,7 @@ namespace Galmevo.EVLibrary
 
 			GL.Color4( GetColor( color ) );
 			GL.Enable( EnableCap.Blend );
-			GL.BlendFunc( BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha );
+			GL.BlendFunc( BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha );
 
 			GL.Begin( PrimitiveType.Quads );
 

@@ -392,7 +392,7 @@ namespace Galmevo.EVLibrary
 
             OpenTK.Graphics.OpenGL.GL.Enable(EnableCap.DepthTest);
             OpenTK.Graphics.OpenGL.GL.Enable(EnableCap.Blend);
-            OpenTK.Graphics.OpenGL.GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            OpenTK.Graphics.OpenGL.GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             OpenTK.Graphics.OpenGL.GL.RenderMode(RenderingMode.Render);
 
             OpenTK.Graphics.OpenGL.GL.Viewport(0, 0, Width, Height);
@@ -549,7 +549,7 @@ namespace Galmevo.EVLibrary
                     return Color.White;
             }
             if (_BlackAndWhite)
-                return Utilities.ColorToGray(color);
+                return QuateLio.Utilities.ColorToGray(color);
             return color;
         }
         public Color GetBackgroundColor(Color color)
@@ -561,7 +561,7 @@ namespace Galmevo.EVLibrary
                     return Color.Black;
             }
             if (_BlackAndWhite)
-                return Utilities.ColorToGray(color);
+                return QuateLio.Utilities.ColorToGray(color);
             return color;
         }
 

@@ -17,6 +17,16 @@ namespace QuateLio
         public const string PREF_NODENAME = "General";
 
         /// <summary>
+        /// The grey of the colour's brightness (0.299 R + 0.587 G + 0.114 B), alpha kept; used
+        /// for black-and-white printing.
+        /// </summary>
+        public static System.Drawing.Color ColorToGray(System.Drawing.Color color)
+        {
+            int grey = (int)System.Math.Round(0.299 * color.R + 0.587 * color.G + 0.114 * color.B);
+            return System.Drawing.Color.FromArgb(color.A, grey, grey, grey);
+        }
+
+        /// <summary>
         /// Builds a file dialog filter from description and pattern pairs, e.g.
         /// ("Data files", "*.DAT", "Text files", "*.TXT") gives "Data files (*.DAT)|*.DAT|Text files (*.TXT)|*.TXT".
         /// </summary>

@@ -21,11 +21,27 @@ namespace Galmevo.EVLibrary
 
         public T3DVector MinPt => new T3DVector(MinX, MinY, MinZ);
         public T3DVector MaxPt => new T3DVector(MaxX, MaxY, MaxZ);
-        public T3DVector Centre => new T3DVector((MinX + MaxX) / 2, (MinY + MaxY) / 2, (MinZ + MaxZ) / 2);
+        public T3DVector Centre() => new T3DVector((MinX + MaxX) / 2, (MinY + MaxY) / 2, (MinZ + MaxZ) / 2);
 
         public double Width => MaxX - MinX;
         public double Height => MaxY - MinY;
         public double Depth => MaxZ - MinZ;
+        public double XExtent => MaxX - MinX;
+        public double YExtent => MaxY - MinY;
+        public double ZExtent => MaxZ - MinZ;
+
+        /// <summary>Grows the box by the distance on every side.</summary>
+        public void Inflate(double distance)
+        {
+            MinX -= distance; MinY -= distance; MinZ -= distance;
+            MaxX += distance; MaxY += distance; MaxZ += distance;
+        }
+
+        /// <summary>Includes a screen point as (X, Y, 0).</summary>
+        public void Include(System.Drawing.Point p)
+        {
+            Include(p.X, p.Y, 0);
+        }
 
         public void Clear()
         {

@@ -79,6 +79,16 @@ namespace Galmevo.EVLibrary
         }
 
         /// <summary>Computes the inverse of the steps added so far.</summary>
+        /// <summary>Turns space so the given unit axes become X, Y and Z.</summary>
+        public void RotateToAxes(T3DVector x, T3DVector y, T3DVector z)
+        {
+            var t = Identity();
+            t[0, 0] = x.X; t[0, 1] = x.Y; t[0, 2] = x.Z;
+            t[1, 0] = y.X; t[1, 1] = y.Y; t[1, 2] = y.Z;
+            t[2, 0] = z.X; t[2, 1] = z.Y; t[2, 2] = z.Z;
+            Then(t);
+        }
+
         public void ReadyToUse()
         {
             // The upper 3x3 block is inverted by its adjugate; the translation follows from it.

@@ -7,5 +7,8 @@ namespace DevExpress.XtraPrinting
   public class LinkBase : Component
   {
     public PrintingSystemBase PrintingSystemBase { get; set; }
+
+    /// <summary>Makes the document's pages anew.</summary>
+    public virtual void CreateDocument() { }
   }
 }
