@@ -12,7 +12,6 @@ using Galmevo.RMLibrary;
 using QuateLio;
 using Galmevo.CommonDesign.Controls;
 using Calnoza.WinForms;
-using CDDefinitions = Galmevo.CommonDesign.Utils.Definitions;
 
 namespace Galmevo.CommonDesign.Forms
 {

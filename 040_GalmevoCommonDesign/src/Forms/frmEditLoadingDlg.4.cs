@@ -15,9 +15,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Galmevo.WinForms;
-using IAResources = Galmevo.CommonDesign.Resources;
-using RMResources = Galmevo.RMLibrary.Resources;
-using Dialog = Galmevo.WinForms.Dialog;
 using DialogResult = System.Windows.Forms.DialogResult;
 using Control = System.Windows.Forms.Control;
 

@@ -9,7 +9,9 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
+using Galmevo.CommonDesign.Classes;
 using Galmevo.RMLibrary;
+using Galmevo.RMLibrary.Classes;
 using QuateLio;
 using static QuateLio.UndoManager;
 
