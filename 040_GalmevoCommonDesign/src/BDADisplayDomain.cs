@@ -30,10 +30,10 @@ namespace Galmevo.CommonDesign
             {
                 this.NRows += "*";
             }
-            this.Burden = UnitsMgr.Convert(burden, UnitType.Distance);
-            this.Spacing = UnitsMgr.Convert(spacing, UnitType.Distance);
-            this.Length = UnitsMgr.Convert(length, UnitType.Distance);
-            this.Subdrill = UnitsMgr.Convert(subdrill, UnitType.Distance);
+            this.Burden = UnitsMgr.Convert(burden, UnitType.Length);
+            this.Spacing = UnitsMgr.Convert(spacing, UnitType.Length);
+            this.Length = UnitsMgr.Convert(length, UnitType.Length);
+            this.Subdrill = UnitsMgr.Convert(subdrill, UnitType.Length);
             this.Angle = UnitsMgr.Convert(angle, UnitType.Angle);
             this.Diameter = UnitsMgr.Convert(diameter, UnitType.Diameter);
         }

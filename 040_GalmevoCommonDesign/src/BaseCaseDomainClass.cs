@@ -568,9 +568,9 @@ namespace Galmevo.CommonDesign
         public void AddInformation(List<string> info)
         {
             info.Add("Domain-->");
-            info.Add("Burden=" + UnitsMgr.DisplayStr(_Burden, UnitType.Linear, "f1"));
-            info.Add("Spacing=" + UnitsMgr.DisplayStr(_Spacing, UnitType.Linear, "f1"));
-            info.Add("Diameter=" + UnitsMgr.DisplayStr(_Diameter, UnitType.DrillHoleDiameter, "f0"));
+            info.Add("Burden=" + UnitsMgr.DisplayStr(_Burden, UnitType.Length, "f1"));
+            info.Add("Spacing=" + UnitsMgr.DisplayStr(_Spacing, UnitType.Length, "f1"));
+            info.Add("Diameter=" + UnitsMgr.DisplayStr(_Diameter, UnitType.Diameter, "f0"));
             info.Add("Staggered=" + _Staggered.ToString());
             _Loading.AddInformation(info);
         }

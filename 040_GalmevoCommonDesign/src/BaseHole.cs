@@ -925,13 +925,13 @@ namespace Galmevo.CommonDesign
                 horizon = 0;
             initPoints[ipt].AutoTime = horizonProgramState[horizon] == HoleProgramState.Auto;
 
-            if (initPt.Selector == null || initPt.Selector.ItemType == SelectorType.NONEL ||
-                initPt.Selector.ItemType == SelectorType.SAFETY_NONEL)
+            if (initPt.Selector == null || initPt.Selector.ItemType == SelectorType.ISPAL_INSTANT ||
+                initPt.Selector.ItemType == SelectorType.ISPAL_OTHER)
             {
                 // no action to take ... simply next shocktube out
             }
-            else if (initPt.Selector.ItemType == SelectorType.EBS_DIRECT ||
-                initPt.Selector.ItemType == SelectorType.EBS_TEST)
+            else if (initPt.Selector.ItemType == SelectorType.ISPAL_EBS ||
+                initPt.Selector.ItemType == SelectorType.ISPAL_WIRELESS)
             {
                 initPoints[ipt].EBS = true;
                 initPoints[ipt].IkonID = initPt.IkonID;
@@ -944,7 +944,7 @@ namespace Galmevo.CommonDesign
                 if (initPoints[ipt].Variance < Math.Pow(initPt.Selector.DeviceResource.PropDel, 2))    //Variance can't be 0 coz its a divisor
                     initPoints[ipt].Variance = Math.Pow(initPt.Selector.DeviceResource.PropDel, 2);
             }
-            else if (initPt.Selector.ItemType == SelectorType.GOLD_DETONATOR)
+            else if (initPt.Selector.ItemType == SelectorType.ISPAL_GOLDDET)
             {
                 // With delayAtNode the surface delay is added to the running node totals, so later
                 // initiators in the tie order build on it.
@@ -962,12 +962,12 @@ namespace Galmevo.CommonDesign
                 initPoints[ipt].Variance = nodeVariance + Math.Pow(initPt.Selector.DeviceResource.Std2, 2)
                     + Math.Pow(initPt.Depth * initPt.Selector.DeviceResource.PropDel * initPt.Selector.DeviceResource.PropCV / 100.0, 2);
             }
-            else if (initPt.Selector.ItemType == SelectorType.SAFETY_DET ||
-                initPt.Selector.ItemType == SelectorType.DETONATOR ||
-                initPt.Selector.ItemType == SelectorType.DET_ELEC)
+            else if (initPt.Selector.ItemType == SelectorType.ISPAL_USERDEF ||
+                initPt.Selector.ItemType == SelectorType.ISPAL_SIGTUBE ||
+                initPt.Selector.ItemType == SelectorType.ISPAL_ELECTRIC)
             {
                 initPoints[ipt].NomTime = initPt.Selector.DeviceResource.Nom1;
-                if (initPt.Selector.ItemType == SelectorType.DETONATOR)
+                if (initPt.Selector.ItemType == SelectorType.ISPAL_SIGTUBE)
                 {
                     initPoints[ipt].MeanTime = initPt.Selector.DeviceResource.Mean1 +
                         (initPt.Depth - initPt.Selector.CompensationLength) * initPt.Selector.DeviceResource.PropDel;
@@ -981,7 +981,7 @@ namespace Galmevo.CommonDesign
                 initPoints[ipt].Variance = Math.Pow(initPt.Selector.DeviceResource.Std1, 2) +
                     Math.Pow(initPt.Depth * initPt.Selector.DeviceResource.PropDel * initPt.Selector.DeviceResource.PropCV / 100.0, 2);
             }
-            else if (initPt.Selector.ItemType == SelectorType.CORD)
+            else if (initPt.Selector.ItemType == SelectorType.ISPAL_CORD)
             {
                 initPoints[ipt].CordInit = true;
                 // Cord-initiated points stay undefined here; the cord tracing pass in
@@ -989,16 +989,16 @@ namespace Galmevo.CommonDesign
                 initPoints[ipt].NomTime = ISResource.EBS_UNDEF_TIME;
                 initPoints[ipt].MeanTime = ISResource.EBS_UNDEF_TIME;
             }
-            else if (initPt.Selector.ItemType == SelectorType.GOLD_BOOSTER ||
-                initPt.Selector.ItemType == SelectorType.BOOSTER)
+            else if (initPt.Selector.ItemType == SelectorType.ISPAL_CORDDEL ||
+                initPt.Selector.ItemType == SelectorType.ISPAL_CORDINIT)
             {
                 InitiationPoint dlDet = null;
                 // Boosters take their timing from the next deeper initiator that is not a booster,
                 // treated as the downline detonator.
                 for (int i = ipt + 1; i < pts.Count; i++)
                 {
-                    if (pts[i].Selector != null && pts[i].Selector.ItemType != SelectorType.GOLD_BOOSTER &&
-                        pts[i].Selector.ItemType != SelectorType.BOOSTER)
+                    if (pts[i].Selector != null && pts[i].Selector.ItemType != SelectorType.ISPAL_CORDDEL &&
+                        pts[i].Selector.ItemType != SelectorType.ISPAL_CORDINIT)
                     {
                         dlDet = pts[i];
                         break;
@@ -1006,7 +1006,7 @@ namespace Galmevo.CommonDesign
                 }
                 if (dlDet != null && loading.UseUplines)
                 {
-                    if (dlDet.Selector.ItemType == SelectorType.GOLD_DETONATOR)
+                    if (dlDet.Selector.ItemType == SelectorType.ISPAL_GOLDDET)
                     {
                         initPoints[ipt].MeanTime = dlDet.Selector.DeviceResource.Mean2 + dlDet.Depth * dlDet.Selector.PropagationDelay;
                         initPoints[ipt].NomTime = dlDet.Selector.DeviceResource.Nom2;
@@ -1024,7 +1024,7 @@ namespace Galmevo.CommonDesign
                     initPoints[ipt].MeanTime += ((dlDet.Depth - initPt.Depth) * initPt.Selector.CordResource.PropDel);
                     initPoints[ipt].Variance += Math.Pow((dlDet.Depth - initPt.Depth) * initPt.Selector.CordResource.PropDel *
                         initPt.Selector.CordResource.PropCV / 100.0, 2);
-                    if (initPt.Selector.ItemType == SelectorType.GOLD_BOOSTER)
+                    if (initPt.Selector.ItemType == SelectorType.ISPAL_CORDDEL)
                     {
                         initPoints[ipt].NomTime = initPoints[ipt].NomTime + initPt.Selector.DeviceResource.Nom1;
                         initPoints[ipt].MeanTime = initPoints[ipt].MeanTime + initPt.Selector.DeviceResource.Mean1;
@@ -1039,7 +1039,7 @@ namespace Galmevo.CommonDesign
                     initPoints[ipt].MeanTime = (initPt.Depth) * initPt.Selector.CordResource.PropDel;
                     initPoints[ipt].Variance = Math.Pow(initPt.Depth * initPt.Selector.CordResource.PropDel *
                         initPt.Selector.CordResource.PropCV / 100.0, 2);
-                    if (initPt.Selector.ItemType == SelectorType.GOLD_BOOSTER)
+                    if (initPt.Selector.ItemType == SelectorType.ISPAL_CORDDEL)
                     {
                         initPoints[ipt].NomTime = initPoints[ipt].NomTime + initPt.Selector.DeviceResource.Nom1;
                         initPoints[ipt].MeanTime = initPoints[ipt].MeanTime + initPt.Selector.DeviceResource.Mean1;
@@ -2100,9 +2100,9 @@ namespace Galmevo.CommonDesign
                 HoleLoadingDeck deck = loading.Decks[loading.Decks.Count - ideck - 1 - backfillOffset];
                 product = deck.Explosive?.Abbrev;
                 IsValid = deck.Explosive?.IsValidCosmos;
-                length = UnitsMgr.Convert(deck.Length, UnitType.Length1000);
-                weight = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
-                horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Length1000);
+                length = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                weight = UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight);
+                horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Length);
             }
 
             if (ideck + actualBackfillOffset >= 0 && ideck + actualBackfillOffset < ActualLoading.Decks.Count)
@@ -2130,18 +2130,18 @@ namespace Galmevo.CommonDesign
                     // NB: backdoor hack for long decks entered on the top.
                     if (adeck.CosmosLoadedNotMeasured != true)
                     {
-                        actlength = bottomdeck - UnitsMgr.Convert(adeck.DeckStart, UnitType.Length1000);
+                        actlength = bottomdeck - UnitsMgr.Convert(adeck.DeckStart, UnitType.Length);
                     }
                 }
                 if (adeck.ActualsEnteredForProperties.HasFlag(DeckProperties.Weight))
                 {
-                    actweight = UnitsMgr.Convert(adeck.Weight, UnitType.Weight);
+                    actweight = UnitsMgr.Convert(adeck.Weight, UnitType.DeckWeight);
                 }
                 if (adeck.ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon))
                 {
                     if (adeck.CosmosLoadedNotMeasured != true)
                     {
-                        acthorizon = UnitsMgr.Convert(adeck.DeckStart, UnitType.Length1000);
+                        acthorizon = UnitsMgr.Convert(adeck.DeckStart, UnitType.Length);
                     }
                 }
             }
@@ -3168,7 +3168,7 @@ namespace Galmevo.CommonDesign
             {
                 gr.DrawString(deck.Explosive.Abbrev, font, Brushes.Black, new PointF(tabs[4],
                     middle - sz.Height));
-                string s = "? " + UnitsMgr.UnitStr(UnitType.Weight);
+                string s = "? " + UnitsMgr.UnitStr(UnitType.DeckWeight);
                 int decs;
                 if (UnitsMgr.IsMetric)
                 {
@@ -3183,8 +3183,8 @@ namespace Galmevo.CommonDesign
                 {
                     decs = decs + 1;
                 }
-                s = String.Format("{0:F" + decs.ToString() + "} {1}", UnitsMgr.Convert(deck.Weight, UnitType.Weight),
-                    UnitsMgr.UnitStr(UnitType.Weight));
+                s = String.Format("{0:F" + decs.ToString() + "} {1}", UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight),
+                    UnitsMgr.UnitStr(UnitType.DeckWeight));
                 gr.DrawString(s, font, Brushes.Black, new PointF(tabs[4], middle));
             }
         }
@@ -4284,7 +4284,7 @@ namespace Galmevo.CommonDesign
                 bool hasDetonators = false;
                 foreach (InitPointInfo ipi in initPoints)
                 {
-                    if (ipi.InitPt.Selector.ItemType != SelectorType.CORD && ipi.MeanTime != ISResource.EBS_UNDEF_TIME)
+                    if (ipi.InitPt.Selector.ItemType != SelectorType.ISPAL_CORD && ipi.MeanTime != ISResource.EBS_UNDEF_TIME)
                     {
                         hasDetonators = true;
                         for (int i = ipi.InitPt.DeckInx; i < loading.NumDecks; i++)
@@ -4297,7 +4297,7 @@ namespace Galmevo.CommonDesign
                             {
                                 double time = ipi.MeanTime + Math.Abs((ipi.InitPt.Depth - ipi2.InitPt.Depth)) *
                                     loading.CordTracing.PropDel;
-                                if (ipi != ipi2 && ipi2.InitPt.Selector.ItemType == SelectorType.CORD &&
+                                if (ipi != ipi2 && ipi2.InitPt.Selector.ItemType == SelectorType.ISPAL_CORD &&
                                     ipi2.InitPt.DeckInx == i)
                                 {
                                     if (ipi2.MeanTime == ISResource.EBS_UNDEF_TIME ||
@@ -4326,7 +4326,7 @@ namespace Galmevo.CommonDesign
                             {
                                 double time = ipi.MeanTime + Math.Abs((ipi.InitPt.Depth - ipi2.InitPt.Depth)) *
                                     loading.CordTracing.PropDel;
-                                if (ipi != ipi2 && ipi2.InitPt.Selector.ItemType == SelectorType.CORD &&
+                                if (ipi != ipi2 && ipi2.InitPt.Selector.ItemType == SelectorType.ISPAL_CORD &&
                                     ipi2.InitPt.DeckInx == i)
                                 {
                                     if (ipi2.MeanTime == ISResource.EBS_UNDEF_TIME ||
@@ -4356,7 +4356,7 @@ namespace Galmevo.CommonDesign
                         foreach (InitPointInfo ipi2 in initPoints)
                         {
                             double time = nodeMean + ipi2.InitPt.Depth * loading.CordTracing.PropDel;
-                            if (ipi2.InitPt.Selector.ItemType == SelectorType.CORD && ipi2.InitPt.DeckInx == i)
+                            if (ipi2.InitPt.Selector.ItemType == SelectorType.ISPAL_CORD && ipi2.InitPt.DeckInx == i)
                             {
                                 if (ipi2.MeanTime == ISResource.EBS_UNDEF_TIME ||
                                     ipi2.MeanTime > time)
@@ -5027,7 +5027,7 @@ namespace Galmevo.CommonDesign
             for (int i = ForwardTies.Count - 1; i >= 0; i--)
             {
                 BaseTie tie = ForwardTies[i];
-                if (tie.InitiationPt != null && tie.GetSelector().ItemType == SelectorType.GOLD_DETONATOR)
+                if (tie.InitiationPt != null && tie.GetSelector().ItemType == SelectorType.ISPAL_GOLDDET)
                 {
                     InitiationPoint det = null;
                     det = GetUnassignedGolddet(tie.GetSelector());
@@ -5041,7 +5041,7 @@ namespace Galmevo.CommonDesign
                     }
                 }
                 else if (tie.InitiationPt != null && tie.TieType == BaseTie.InholeTieType.Downline &&
-                    tie.GetSelector().ItemType == SelectorType.DETONATOR)
+                    tie.GetSelector().ItemType == SelectorType.ISPAL_SIGTUBE)
                 {
                     InitiationPoint bst = null;
                     foreach (InitiationPoint point in Loading.InitPoints)
@@ -5066,7 +5066,7 @@ namespace Galmevo.CommonDesign
             {
                 BaseTie tie = BackwardTies[i];
                 if (tie.TieType == BaseTie.InholeTieType.Downline &&
-                    tie.GetSelector().ItemType == SelectorType.DETONATOR)
+                    tie.GetSelector().ItemType == SelectorType.ISPAL_SIGTUBE)
                 {
                     InitiationPoint bst = null;
                     foreach (InitiationPoint point in Loading.InitPoints)
@@ -5102,7 +5102,7 @@ namespace Galmevo.CommonDesign
             int bottom = -1;
             for (int i = 0; i < Loading.NumInitPoints; i++)
             {
-                if (Loading.InitPoints[i].Selector.ItemType == SelectorType.GOLD_DETONATOR)
+                if (Loading.InitPoints[i].Selector.ItemType == SelectorType.ISPAL_GOLDDET)
                 {
                     if (selector == null || Loading.InitPoints[i].Selector == selector)
                     {

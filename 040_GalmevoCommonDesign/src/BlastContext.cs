@@ -37,7 +37,7 @@ namespace Galmevo.CommonDesign
         {
             _Context = new TestBlastContext();
             ((RMResourceMgr)_Context.Resources).AddTestResources();
-            BaseBlastContext.Context = (IBaseBlastContext)_Context;
+            BaseBlastContext.Context = (Galmevo.RMLibrary.IBaseBlastContext)_Context;
             return _Context;
         }
     }

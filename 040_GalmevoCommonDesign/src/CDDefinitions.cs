@@ -21,6 +21,10 @@ namespace Galmevo.CommonDesign
         public static int MAX_DECKS = 50;
         public static int MAX_HOLE_TYPES = 24;
         public static int MAX_MATERIAL_TYPES = 24;
+        // rule values that match any hole type, material type or water state
+        public const int HOLETYPE_ANY = 999;
+        public const int MATERIALTYPE_ANY = 999;
+        public const int HOLEWATER_ANY = 999;
         /// <summary>
         /// These static fields initialize in textual order, so MAX_STRATA must stay declared above
         /// MAX_INTERCEPTS. MAX_HORIZONS is one more than MAX_INTERCEPTS: with 24 intercepts that

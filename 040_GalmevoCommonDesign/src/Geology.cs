@@ -98,11 +98,11 @@ namespace Galmevo.CommonDesign
         {
             get
             {
-                return UnitsMgr.Convert(_Thickness, UnitType.utMetre);
+                return UnitsMgr.Convert(_Thickness, UnitType.Length);
             }
             set
             {
-                Thickness = UnitsMgr.ConvertExternal(value, UnitType.utMetre);
+                Thickness = UnitsMgr.ConvertExternal(value, UnitType.Length);
             }
         }
 
@@ -114,12 +114,12 @@ namespace Galmevo.CommonDesign
                 // Thickness measured along the dip: _Thickness / cos(dip), with cos floored at
                 // 0.001 so a near-vertical dip gives a large value instead of dividing by zero.
                 // For example, 5 m at a dip of 60 degrees shows as 10 m.
-                return UnitsMgr.Convert(_Thickness / Math.Max(Math.Cos(_Strata.DipAngle), 0.001), UnitType.utMetre);	// Design mode
+                return UnitsMgr.Convert(_Thickness / Math.Max(Math.Cos(_Strata.DipAngle), 0.001), UnitType.Length);	// Design mode
             }
             set
             {
                 // This setter multiplies by cos(dip) without the 0.001 floor.
-                Thickness = UnitsMgr.ConvertExternal(value, UnitType.utMetre) * Math.Cos(_Strata.DipAngle);	// Design mode
+                Thickness = UnitsMgr.ConvertExternal(value, UnitType.Length) * Math.Cos(_Strata.DipAngle);	// Design mode
             }
         }
 
@@ -129,7 +129,7 @@ namespace Galmevo.CommonDesign
             {
                 if (_Depth != null)
                 {
-                    return UnitsMgr.Convert(_Depth.Value, UnitType.utMetre);
+                    return UnitsMgr.Convert(_Depth.Value, UnitType.Length);
                 }
                 return null;
             }
@@ -138,7 +138,7 @@ namespace Galmevo.CommonDesign
                 // Assigning null is ignored; the current depth stays.
                 if (value != null)
                 {
-                    Depth = UnitsMgr.ConvertExternal(value.Value, UnitType.utMetre);
+                    Depth = UnitsMgr.ConvertExternal(value.Value, UnitType.Length);
                 }
             }
         }

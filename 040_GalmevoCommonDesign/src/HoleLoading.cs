@@ -1352,7 +1352,7 @@ namespace Galmevo.CommonDesign
             {
                 // D-line points outside upline decks add the distance to the nearest upline; a
                 // result of zero or below means none was found.
-                if (pt.Selector.ItemType == SelectorType.DLine && !Decks[pt.DeckInx].Upline)
+                if (pt.Selector.ItemType == SelectorType.ISPAL_CORD && !Decks[pt.DeckInx].Upline)
                 {
                     double del = pt.GetNearestUpline();
                     if (del > 0.0)
@@ -1361,7 +1361,7 @@ namespace Galmevo.CommonDesign
                     }
                 }
 
-                if (pt.Selector.ItemType != SelectorType.DLine)
+                if (pt.Selector.ItemType != SelectorType.ISPAL_CORD)
                 {
                     hasNonDLine = true;
                 }
@@ -1391,7 +1391,7 @@ namespace Galmevo.CommonDesign
             {
                 info.Add(string.Format(
                     "Deck [{0:d}]: {1}, {2}", i + 1, _Decks[i].Explosive.Name,
-                    UnitsMgr.DisplayStrWithUnits(_Decks[i].Length, UnitType.Distance, "f1")));
+                    UnitsMgr.DisplayStrWithUnits(_Decks[i].Length, UnitType.Length, "f1")));
             }
 
             // should add init points but this may be covered in the cord prepare
@@ -2443,15 +2443,15 @@ namespace Galmevo.CommonDesign
             //Check for MixedInitModes
             foreach (InitiationPoint p in _InitPoints)
             {
-                if (p.Selector.ItemType == SelectorType.Cord)
+                if (p.Selector.ItemType == SelectorType.ISPAL_CORD)
                 {
                     numCord++;
                 }
-                else if (p.Selector.ItemType == SelectorType.Wireless)
+                else if (p.Selector.ItemType == SelectorType.ISPAL_WIRELESS)
                 {
                     numWireless++;
                 }
-                else if (p.Selector.ItemType != SelectorType.DLine)
+                else if (p.Selector.ItemType != SelectorType.ISPAL_CORD)
                 {
                     numIs++;
                 }
@@ -2690,7 +2690,7 @@ namespace Galmevo.CommonDesign
 
             if (_CordTracing != null)
             {
-                consumption.Add(_CordTracing, GetUplineLength(), RMConsumptionType.Other, false, 1, null, 0);
+                consumption.Add(_CordTracing, GetUplineLength(), RMConsumptionType.ISLength, false, 1, null, 0);
             }
 
         } //UpdateComsumption

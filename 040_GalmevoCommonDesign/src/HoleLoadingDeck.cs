@@ -355,15 +355,15 @@ namespace Galmevo.CommonDesign
 
         public double? DisplayMaxWeight
         {
-            get { return UnitsMgr.Convert(_MaxWeight, UnitType.Weight); }
-            set { _MaxWeight = UnitsMgr.ConvertExternal(value, UnitType.Weight); }
+            get { return UnitsMgr.Convert(_MaxWeight, UnitType.DeckWeight); }
+            set { _MaxWeight = UnitsMgr.ConvertExternal(value, UnitType.DeckWeight); }
         }
 
 		/// <summary></summary>
 		public double DisplayWeight
 		{
-			get { return UnitsMgr.Convert(Weight, UnitType.Weight); }
-            set { Weight = UnitsMgr.ConvertExternal(value, UnitType.Weight); }
+			get { return UnitsMgr.Convert(Weight, UnitType.DeckWeight); }
+            set { Weight = UnitsMgr.ConvertExternal(value, UnitType.DeckWeight); }
 		}
 
         /// <summary>If true, this is a backfill deck which means its length should remain invariant as the load is altered.</summary>
@@ -654,9 +654,9 @@ namespace Galmevo.CommonDesign
 			string s = _Explosive.PackName;
 			if (actual)
 			{
-                string horiz = ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon) ? UnitsMgr.DisplayStr(_DeckStart, UnitType.Length1, "F1") : StrResources.stInferredValuePlaceholder;
-                string weight = ActualsEnteredForProperties.HasFlag(DeckProperties.Weight) ? UnitsMgr.DisplayStr(Weight, UnitType.Weight, "F1") : StrResources.stInferredValuePlaceholder;
-                s += Environment.NewLine + String.Format("Horizon {0}{2} weight {1}{3}", horiz, weight, UnitsMgr.UnitStr(UnitType.Length1), UnitsMgr.UnitStr(UnitType.Weight));
+                string horiz = ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon) ? UnitsMgr.DisplayStr(_DeckStart, UnitType.Length, "F1") : StrResources.stInferredValuePlaceholder;
+                string weight = ActualsEnteredForProperties.HasFlag(DeckProperties.Weight) ? UnitsMgr.DisplayStr(Weight, UnitType.DeckWeight, "F1") : StrResources.stInferredValuePlaceholder;
+                s += Environment.NewLine + String.Format("Horizon {0}{2} weight {1}{3}", horiz, weight, UnitsMgr.UnitStr(UnitType.Length), UnitsMgr.UnitStr(UnitType.DeckWeight));
                 if (Explosive.Packaged)
                 {
                     string nitems = ActualsEnteredForProperties.HasFlag(DeckProperties.NItems) ? _NItems.ToString() : StrResources.stInferredValuePlaceholder;                   
@@ -668,7 +668,7 @@ namespace Galmevo.CommonDesign
 			else
 			{
 				s += Environment.NewLine + String.Format("Length {0:F1}{2} weight {1:F1}{3}",
-                    UnitsMgr.Convert(_Length, UnitType.Length1), UnitsMgr.Convert(Weight, UnitType.Weight), UnitsMgr.UnitStr(UnitType.Length1), UnitsMgr.UnitStr(UnitType.Weight));
+                    UnitsMgr.Convert(_Length, UnitType.Length), UnitsMgr.Convert(Weight, UnitType.DeckWeight), UnitsMgr.UnitStr(UnitType.Length), UnitsMgr.UnitStr(UnitType.DeckWeight));
                 if (Explosive.Packaged)
 				{
 					s += Environment.NewLine + String.Format("Number of items {0:F2}", _NItems);
@@ -753,14 +753,14 @@ namespace Galmevo.CommonDesign
             {
                 // Packaged items and primers are counted as rounded items, stemming by volume and
                 // bulk by weight.
-                consumption.Add(_Explosive, RoundedNItems, RMConsumptionType.kItem, false, RoundedNItems * _Explosive.PackWght, numHoles);
+                consumption.Add(_Explosive, RoundedNItems, RMConsumptionType.ExplItems, false, RoundedNItems * _Explosive.PackWght, numHoles);
             }
             // stemming
             else if (_Explosive.Stemming)
-				consumption.Add(_Explosive, DeckVolume(), RMConsumptionType.kVolume, false, numHoles);
+				consumption.Add(_Explosive, DeckVolume(), RMConsumptionType.ExplVolume, false, numHoles);
             // bulk explosives
             else
-                consumption.Add(_Explosive, _Weight, RMConsumptionType.kWeight, false, numHoles);
+                consumption.Add(_Explosive, _Weight, RMConsumptionType.ExplWeight, false, numHoles);
         }
 
 		/// <summary></summary>
@@ -1067,7 +1067,7 @@ namespace Galmevo.CommonDesign
             // SetLengthNodelete always passes.
             if (_Loading != null && Loading.LoadingType != HoleLoadingType.Actual)
             {
-                if (Loading.LoadingType == HoleLoadingType.AirLoad)
+                if (Loading.LoadingType == HoleLoadingType.Template)
                     _Loading.SetDeckLength(this, length, true);
                 else
                     _Loading.SetDeckLength(this, length, false);

@@ -1,4 +1,5 @@
 using Calnoza.Utils.IO;
+using QuateLio;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -285,7 +286,7 @@ namespace Galmevo.CommonDesign
             {
                 table.Columns.Add(new DataColumn(string.Format("Seg{0}", irec + 1), typeof(double)));
                 table.Columns[irec + 1].Caption = string.Format("{0:" + Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("DECK_LENGTH") + "} ({1})",
-                    Utils.UnitsMgr.Convert(_Records[irec].SegmentLength, Utils.UnitType.Length), Utils.UnitsMgr.UnitStr(Utils.UnitType.Length));
+                    UnitsMgr.Convert(_Records[irec].SegmentLength, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
             }
             for (var deck = 0; deck < _NDecks; deck++)
             {
@@ -299,7 +300,7 @@ namespace Galmevo.CommonDesign
 
                 for (var irec = 0; irec < _Records.Count; irec++)
                 {
-                    row[irec + 1] = Utils.UnitsMgr.Convert(_Records[irec][deck], Utils.UnitType.Length);
+                    row[irec + 1] = UnitsMgr.Convert(_Records[irec][deck], UnitType.Length);
                 }
                 table.Rows.Add(row);
             }
@@ -433,7 +434,7 @@ namespace Galmevo.CommonDesign
             table.Columns.Add(new DataColumn("Deck", typeof(string)));
             table.Columns[0].Caption = "Deck";
             table.Columns.Add(new DataColumn("Length", typeof(double)));
-            table.Columns[1].Caption = string.Format("Length ({0})", Utils.UnitsMgr.UnitStr(Utils.UnitType.Length));
+            table.Columns[1].Caption = string.Format("Length ({0})", UnitsMgr.UnitStr(UnitType.Length));
 
             for (var idk = 0; idk < _DeckLengths.Length; idk++)
             {
@@ -441,7 +442,7 @@ namespace Galmevo.CommonDesign
                 // Every deck in range must have an explosive; a null Decks entry or Explosive
                 // throws here.
                 row[0] = loading.Decks[idk + deckOfs].Explosive.PackName;
-                row[1] = Utils.UnitsMgr.Convert(_DeckLengths[idk], Utils.UnitType.Length);
+                row[1] = UnitsMgr.Convert(_DeckLengths[idk], UnitType.Length);
                 table.Rows.Add(row);
             }
 
@@ -459,7 +460,7 @@ namespace Galmevo.CommonDesign
             {
                 if (irow < _DeckLengths.Length)
                 {
-                    _DeckLengths[irow] = Utils.UnitsMgr.ConvertExternal((double)row[1], Utils.UnitType.Length);
+                    _DeckLengths[irow] = UnitsMgr.ConvertExternal((double)row[1], UnitType.Length);
                 }
                 irow++;
             }

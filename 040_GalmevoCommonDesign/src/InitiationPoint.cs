@@ -457,8 +457,8 @@ namespace Galmevo.CommonDesign
                 string name = Selector?.Resources[0].Name;
                 if (Selector != null)
                     {
-                    if (Selector.ItemType == SelectorType.EBS4
-                        || Selector.ItemType == SelectorType.Logger2)
+                    if (Selector.ItemType == SelectorType.ISPAL_EBS
+                        || Selector.ItemType == SelectorType.ISPAL_WIRELESS)
                         {
                         // EBS4 and Logger2 selectors show the programmed time, or (?) when it is
                         // undefined. Other types show the nominal delay.
@@ -1113,8 +1113,8 @@ namespace Galmevo.CommonDesign
                 res += Environment.NewLine +
                     string.Format ("{0} {1:F1}{2}", Primer.Abbrev, 
                                    UnitsMgr.Convert (Primer.PackWght * PrimerCount, 
-                                                    UnitType.Weight),
-                                   UnitsMgr.UnitStr (UnitType.Weight));
+                                                    UnitType.ProductWeight),
+                                   UnitsMgr.UnitStr (UnitType.ProductWeight));
                 }
 
             return res;
@@ -1332,36 +1332,36 @@ namespace Galmevo.CommonDesign
                 {
                 switch (_Selector.ItemType)
                     {
-                    case SelectorType.PYRO:
-                    case SelectorType.EBS4:
-                    case SelectorType.NONEL:
-                    case SelectorType.ELECTRIC:
-                    case SelectorType.Logger2:
+                    case SelectorType.ISPAL_GOLDDET:
+                    case SelectorType.ISPAL_EBS:
+                    case SelectorType.ISPAL_SIGTUBE:
+                    case SelectorType.ISPAL_ELECTRIC:
+                    case SelectorType.ISPAL_WIRELESS:
                         // An index outside the selector's range consumes the longest available
                         // product instead, and the fourth argument is passed as true.
                         if (_ISLengthInx < 0 || _ISLengthInx >= _Selector.Count)
                             {
-                            consumption.Add (_Selector [_Selector.LongestAvailable ()], 1, RMConsumptionType.ANY, true,
+                            consumption.Add (_Selector [_Selector.LongestAvailable ()], 1, RMConsumptionType.ISItems, true,
                                             numHoles, _Selector);
                             }
                         else
                             {
                             // Use ByDeck consumption.
-                            consumption.Add (_Selector [_ISLengthInx], 1, RMConsumptionType.ANY, false, 
+                            consumption.Add (_Selector [_ISLengthInx], 1, RMConsumptionType.ISItems, false, 
                                             numHoles, _Selector);
                             }
                         break;
-                    case SelectorType.CORD:
-                    case SelectorType.CORDPYRO:
+                    case SelectorType.ISPAL_CORD:
+                    case SelectorType.ISPAL_CORDINIT:
                         // Cord consumption is the depth with in-hole waste plus the surface tail,
                         // counted as surface use.
                         consumption.Add (_Selector [0],
                                         _Depth * (1 + BlastContext.Context.BaseDesignData.InholeWastePC / 100) + 
-                                        BlastContext.Context.BaseDesignData.SurfaceTail, RMConsumptionType.SURFACE,
+                                        BlastContext.Context.BaseDesignData.SurfaceTail, RMConsumptionType.ISLength,
                                         false, numHoles, _Selector);
                         break;
-                    case SelectorType.CORDDELAY:
-                        consumption.Add (_Selector.CordDelayResource, 1, RMConsumptionType.ANY, false, numHoles,
+                    case SelectorType.ISPAL_CORDDEL:
+                        consumption.Add (_Selector.CordDelayResource, 1, RMConsumptionType.ISItems, false, numHoles,
                                         _Selector);
                         // InitPointsByDepthIndexOf gives a position in depth order. The non-upline
                         // branch below uses the same value to index InitPoints.
@@ -1374,7 +1374,7 @@ namespace Galmevo.CommonDesign
                                 {
                                 consumption.Add (_Selector.CordResource, _Loading.InitPointsByDepth (inx + 1)._Depth *
                                                 (1 + BlastContext.Context.BaseDesignData.InholeWastePC / 100) +
-                                                BlastContext.Context.BaseDesignData.SurfaceTail, RMConsumptionType.ANY,
+                                                BlastContext.Context.BaseDesignData.SurfaceTail, RMConsumptionType.ISLength,
                                                 false, numHoles, _Selector);
                                 }
                             }
@@ -1384,7 +1384,7 @@ namespace Galmevo.CommonDesign
                                 {
                                 consumption.Add (_Selector.CordResource, _Depth * 
                                                 (1 + BlastContext.Context.BaseDesignData.InholeWastePC / 100) +
-                                                BlastContext.Context.BaseDesignData.SurfaceTail, RMConsumptionType.ANY,
+                                                BlastContext.Context.BaseDesignData.SurfaceTail, RMConsumptionType.ISLength,
                                                 false, numHoles, _Selector);
                                 }
                             else
@@ -1407,7 +1407,7 @@ namespace Galmevo.CommonDesign
                                     {
                                     consumption.Add (_Selector.CordResource, _Depth *
                                                     (1 + BlastContext.Context.BaseDesignData.InholeWastePC / 100) +
-                                                    BlastContext.Context.BaseDesignData.SurfaceTail, RMConsumptionType.ANY,
+                                                    BlastContext.Context.BaseDesignData.SurfaceTail, RMConsumptionType.ISLength,
                                                     false, numHoles, _Selector);
                                     }
                                 }
@@ -1426,7 +1426,7 @@ namespace Galmevo.CommonDesign
             {
             if (_Primer != null)
                 {
-                consumption.Add (_Primer, _PrimerCount, RMConsumptionType.WEIGHT,
+                consumption.Add (_Primer, _PrimerCount, RMConsumptionType.ExplItems,
                                 false, _Primer.PackWght, numHoles);
                 }
             }
@@ -1439,7 +1439,7 @@ namespace Galmevo.CommonDesign
 			{
             if (_Drx != null)
                 {
-                consumption.Add (_Drx, 1, RMConsumptionType.ANY,
+                consumption.Add (_Drx, 1, RMConsumptionType.ISItems,
                                 false, numHoles);
                 }
 			}

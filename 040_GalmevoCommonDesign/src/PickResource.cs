@@ -75,7 +75,7 @@ namespace Galmevo.CommonDesign
             // controls.
             if (BlastContext.Context == null) return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.ResizeMinMax);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             _ExplPicklist = BlastContext.Context.PickLists.GetPickList(RMPickListMgr.GetExplosives, false, false);
 
@@ -407,7 +407,7 @@ namespace Galmevo.CommonDesign
         {
             if (BlastContext.Context == null) return;
 
-            _UIPrefs.RememberForm( UIPrefsFormResize.ResizeMinMax);
+            _UIPrefs.RememberForm( UIPrefsFormResize.PositionAndSize);
 
             // Only in-hole initiation systems are listed, with packages left out.
             _ISPicklist = BlastContext.Context.PickLists.GetPickList( RMPickListMgr.GetAnyIS | RMPickListMgr.GetInhole | RMPickListMgr.GetNoPackages, false, false);

@@ -207,8 +207,8 @@ namespace Galmevo.CommonDesign
                 case EBSBlasterType.BLASTER_UNITRONIC2:
                     return 10000;
 
-                case EBSBlasterType.BLASTER_NOBEL:
-                case EBSBlasterType.BLASTER_NOBEL_PORT:
+                case EBSBlasterType.WEBGEN_100:
+                case EBSBlasterType.WEBGEN_200:
                     return 16000;
 
                 default:
@@ -234,7 +234,7 @@ namespace Galmevo.CommonDesign
                     return 200;
 
                 case EBSLoggerType.IKON_LOGGER_II:
-                case EBSLoggerType.IKON_LOGGER_II_CORESCAN:
+                case EBSLoggerType.IKON_LOGGER_II_NS:
                     return 500;
 
                 case EBSLoggerType.UNI_SCANNER:
@@ -265,7 +265,7 @@ namespace Galmevo.CommonDesign
                     return 210;
 
                 case EBSLoggerType.IKON_LOGGER_II:
-                case EBSLoggerType.IKON_LOGGER_II_CORESCAN:
+                case EBSLoggerType.IKON_LOGGER_II_NS:
                     return 500;
 
                 case EBSLoggerType.UNI_SCANNER:

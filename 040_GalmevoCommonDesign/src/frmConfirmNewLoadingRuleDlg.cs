@@ -57,7 +57,7 @@ namespace Galmevo.CommonDesign
             if (BlastContext.Context == null)
                 return; // Don't do UIPrefs in design mode!!
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.All);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             // The restored checkbox value is what the caller receives unless the user changes it.
             _UIPrefs.RememberProperty(chkPlaceBelowSelected, "Checked");
 

@@ -104,7 +104,7 @@ namespace Galmevo.CommonDesign
       // Without a blast context or a deck there is nothing to show, so the editors keep their
       // designer defaults.
       if (BlastContext.Context == null || _Deck == null) return;
-      _UIPrefs.RememberForm(UIPrefsFormResize.ufrSaveLocationAndSize);
+      _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
       // Common controls
       UIEditControlsMgr.SetUIEditors(this);
@@ -122,10 +122,10 @@ namespace Galmevo.CommonDesign
       // Set the units label for the imperial unit if necessary
       if (!UnitsMgr.IsMetric)
       {
-        labUnits1.Text = "(" + UnitsMgr.UnitStr(UnitType.utLength) + ")";
-        labUnits2.Text = "(" + UnitsMgr.UnitStr(UnitType.utLength) + ")";
-        labUnits6.Text = "(" + UnitsMgr.UnitStr(UnitType.utLength) + ")";
-        labUnits3.Text = "(" + UnitsMgr.UnitStr(UnitType.utMass) + ")";
+        labUnits1.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+        labUnits2.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+        labUnits6.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+        labUnits3.Text = "(" + UnitsMgr.UnitStr(UnitType.DeckWeight) + ")";
       }
 
       if (_Deck.DeckInx == 0)
@@ -159,11 +159,11 @@ namespace Galmevo.CommonDesign
       try
       {
         editWeight.Value = Convert.ToDecimal(UnitsMgr.Convert(_Deck.Weight,
-                                             UnitType.utMass));
+                                             UnitType.DeckWeight));
         editLength.Value = Convert.ToDecimal(UnitsMgr.Convert(_Deck.Length,
-                                             UnitType.utLength));
+                                             UnitType.Length));
         editHorizon.Value = Convert.ToDecimal(UnitsMgr.Convert(_Deck.DeckStart,
-                                              UnitType.utLength));
+                                              UnitType.Length));
         editItems.Value = Convert.ToDecimal(_Deck.NItems);
         editLoadingFactor.Value = Convert.ToDecimal(_Deck.LoadingFactor);
 
@@ -269,7 +269,7 @@ namespace Galmevo.CommonDesign
       // The deck holds internal units. ConvertExternal turns the displayed metric or imperial
       // value back into them before storing.
       _Deck.Length = UnitsMgr.ConvertExternal(Convert.ToDouble(editLength.Value),
-                                      UnitType.utLength);
+                                      UnitType.Length);
       UpdateWeights();
     }
 
@@ -277,7 +277,7 @@ namespace Galmevo.CommonDesign
     {
       if (_Updating) return;
       _Deck.Weight = UnitsMgr.ConvertExternal(Convert.ToDouble(editWeight.Value),
-                                      UnitType.utMass);
+                                      UnitType.DeckWeight);
       UpdateWeights();
     }
 
@@ -348,7 +348,7 @@ namespace Galmevo.CommonDesign
     private void editHorizon_EditValueChanged(object sender, System.EventArgs e)
     {
       if (_Updating) return;
-      _Deck.SetHorizon(UnitsMgr.ConvertExternal(Convert.ToDouble(editHorizon.Value), UnitType.utLength));
+      _Deck.SetHorizon(UnitsMgr.ConvertExternal(Convert.ToDouble(editHorizon.Value), UnitType.Length));
       UpdateWeights();
     }
 

@@ -45,7 +45,7 @@ namespace Galmevo.CommonDesign
       if (_InitPt == null || BlastContext.Context == null)
         return;
 
-      _UIPrefs.RememberForm(UIPrefsFormResize.Yes);
+      _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
       var isDragon = BlastContext.Context.SPDefaultValues.IsDragonDet();
       var isWebGen = BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100 || BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200;

@@ -1727,7 +1727,7 @@ namespace Galmevo.CommonDesign
 
                                     // to show weight part of label
                                     if ((showActual && useActualWeight) && !_ShowInferredValues)
-                                        wgt = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.Weight);
+                                        wgt = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
                                     else
                                     {
                                         if (deck.Explosive.Stemming)
@@ -1737,7 +1737,7 @@ namespace Galmevo.CommonDesign
                                             // show the weight and the number of packages for a product deck
                                             if (deck.Weight < 10)
                                                 fnum++;
-                                            wgt = string.Format("{0:F" + fnum.ToString() + "} {1}", UnitsMgr.Convert(deck.Weight, UnitType.Weight), UnitsMgr.UnitStr(UnitType.Weight));
+                                            wgt = string.Format("{0:F" + fnum.ToString() + "} {1}", UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight), UnitsMgr.UnitStr(UnitType.DeckWeight));
 
                                             if (deck.Explosive.Packaged)
                                                 primers = string.Format("{0} {1}", deck.RoundedNItems, StrResources.stlcItems);
@@ -1862,7 +1862,7 @@ namespace Galmevo.CommonDesign
                                 y2 = YPosDepth(point.Depth);
 
                                 // draw upline indicator
-                                if (point.Selector != null && point.Selector.ItemType == SelectorType.IniCord && loading.CordTracing != null && !loading.Decks[point.DeckInx].Upline)
+                                if (point.Selector != null && point.Selector.ItemType == SelectorType.ISPAL_CORDINIT && loading.CordTracing != null && !loading.Decks[point.DeckInx].Upline)
                                 {
                                     double depth = point.GetNearestUpline();
                                     if ((depth > 0) && YVisibleDepth(point.Depth, depth))
@@ -1959,7 +1959,7 @@ namespace Galmevo.CommonDesign
                                                 pname = pname + "(" + StrResources.stDeleted + ")";
 
                                             primesStr = string.Format("{0} x{3} {1:" + UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT") + "}{2}",
-                                                pname, UnitsMgr.Convert(point.Primer.PackWght * point.PrimerCount, UnitType.Mass), UnitsMgr.UnitStr(UnitType.Mass), point.PrimerCount);
+                                                pname, UnitsMgr.Convert(point.Primer.PackWght * point.PrimerCount, UnitType.DeckWeight), UnitsMgr.UnitStr(UnitType.DeckWeight), point.PrimerCount);
                                             if (!point.Primer.IsValidCosmos)
                                             {
                                                 sizeText = g.MeasureString(primesStr, Font);

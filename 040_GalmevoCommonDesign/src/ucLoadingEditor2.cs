@@ -424,11 +424,11 @@ namespace Galmevo.CommonDesign
 
 				if (!UnitsMgr.IsMetric)
 				{
-					_BurdenSeries.YScaleData(UnitsMgr.Convert(1, UnitType.DIST_LONG));
-					_BurdenXSeries.YScaleData(UnitsMgr.Convert(1, UnitType.DIST_LONG));
-					_BurdenSqSeries.YScaleData(UnitsMgr.Convert(1, UnitType.DIST_LONG));
-					_SpacingSeries.YScaleData(UnitsMgr.Convert(1, UnitType.DIST_LONG));
-					_AreaSeries.YScaleData(UnitsMgr.Convert(1, UnitType.DIST_LONG_SQ));
+					_BurdenSeries.YScaleData(UnitsMgr.Convert(1, UnitType.Length));
+					_BurdenXSeries.YScaleData(UnitsMgr.Convert(1, UnitType.Length));
+					_BurdenSqSeries.YScaleData(UnitsMgr.Convert(1, UnitType.Length));
+					_SpacingSeries.YScaleData(UnitsMgr.Convert(1, UnitType.Length));
+					_AreaSeries.YScaleData(UnitsMgr.Convert(1, UnitType.Area));
 				}
 			}
 		}
@@ -1417,7 +1417,7 @@ namespace Galmevo.CommonDesign
 					// Hole ID and Diameter
 					if (this.ShowDiameter || this.ShowHoleID)
 					{
-						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.DIST_SHORT, UIEditControlsMgr.UINumberFormat("DIAMETER"));
+						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.Length, UIEditControlsMgr.UINumberFormat("DIAMETER"));
 						s = g.MeasureString(diameter, this.Font);
 						if (this.ShowDiameter)
 						{
@@ -1448,7 +1448,7 @@ namespace Galmevo.CommonDesign
 							// collar and half a hole below the bottom.
 							if (interceptValue >= -0.5 && interceptValue <= 1.5 && YVisible(interceptValue))
 							{
-								double value = UnitsMgr.Convert(DepthOfY(interceptValue, loading.Length), UnitType.DIST_LONG);
+								double value = UnitsMgr.Convert(DepthOfY(interceptValue, loading.Length), UnitType.Length);
 								String iStr = value.ToString(UIEditControlsMgr.UINumberFormat("INTERCEPT"));
 								String name = ((char)(Convert.ToInt32('A') + i)).ToString();
 								if ((_StrataStar != null) && _StrataStar[i])
@@ -1538,9 +1538,9 @@ namespace Galmevo.CommonDesign
 						// is replaced by the design collar when one is set.
 						if (showRL && loading.LoadingType != HoleLoadingType.Actual)
 						{
-							string topRL = UnitsMgr.Convert(_CollarRL, UnitType.DIST_LONG).ToString(digits) + "RL";
+							string topRL = UnitsMgr.Convert(_CollarRL, UnitType.Length).ToString(digits) + "RL";
 							if (_ShowDesign && _DesignCollar.HasValue)
-								topRL = UnitsMgr.Convert(_DesignCollar.Value, UnitType.DIST_LONG).ToString(digits) + "RL";
+								topRL = UnitsMgr.Convert(_DesignCollar.Value, UnitType.Length).ToString(digits) + "RL";
 							s = g.MeasureString(topRL, this.Font);
 							int width = Convert.ToInt32(s.Width);
 							x = (RLPosition == LoadDiaShowPosition.ShowOnLeft) ? _HoleOutline.Left - TAPE_WIDTH - 4 - width : _HoleOutline.Right + TAPE_WIDTH + 4;
@@ -1555,7 +1555,7 @@ namespace Galmevo.CommonDesign
 							{
 								if (_Hole is BaseHole && (_Hole as BaseHole).MeasuredLength.HasValue && YVisibleDepth(loading.Length, loading.Length))
 								{
-									string s1 = UnitsMgr.Convert(loading.Length, UnitType.DIST_LONG).ToString(digits);
+									string s1 = UnitsMgr.Convert(loading.Length, UnitType.Length).ToString(digits);
 									x = _HoleOutline.Left - 4;
 									s = g.MeasureString(s1, this.Font);
 									x = x - Convert.ToInt32(s.Width);
@@ -1685,7 +1685,7 @@ namespace Galmevo.CommonDesign
 									string weight;
 									string items = "";
 									if (inferredNameAndDimensions && inferredWeightItems && !ShowInferredValues)
-										weight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.MASS_LONG);
+										weight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
 									else if (deck.Explosive.Stemming)
 										weight = "";
 									else
@@ -1696,8 +1696,8 @@ namespace Galmevo.CommonDesign
 										if (deck.Weight < 10)
 											++decimals;
 										weight = string.Format("{0:F" + decimals.ToString() + "} {1}",
-													UnitsMgr.Convert(deck.Weight, UnitType.MASS_LONG),
-													UnitsMgr.UnitStr(UnitType.MASS_LONG));
+													UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight),
+													UnitsMgr.UnitStr(UnitType.DeckWeight));
 										if (deck.Explosive.Packaged)
 											items = string.Format("{0} {1}", deck.RoundedNItems, StrResources.stlcItems);
 									}
@@ -1752,7 +1752,7 @@ namespace Galmevo.CommonDesign
 											FontStyle itStyle = (isLengthOnlyProvided && ShowInferredValues) ? FontStyle.Italic : FontStyle.Regular;
 											using (Font f = new Font(this.Font, itStyle))
 											{
-												string actual = (isLengthOnlyProvided && !ShowInferredValues) ? StrResources.stInferredValueLoadingChart + UnitsMgr.UnitStr(UnitType.DIST_LONG) : UnitsMgr.Convert(deck.DeckStart, UnitType.DIST_LONG).ToString(digits);
+												string actual = (isLengthOnlyProvided && !ShowInferredValues) ? StrResources.stInferredValueLoadingChart + UnitsMgr.UnitStr(UnitType.Length) : UnitsMgr.Convert(deck.DeckStart, UnitType.Length).ToString(digits);
 												s = g.MeasureString(actual, f);
 												x = _HoleOutline.Left - 4 - Convert.ToInt32(s.Width);
 												y = YPosDepth(deck.DeckStart, loading.Length, _HoleOutline) - lineHeight2;
@@ -1765,7 +1765,7 @@ namespace Galmevo.CommonDesign
 								if (YVisibleDepth(deck.DeckEnd, loading.Length))
 								{
 									// design
-									string s1 = UnitsMgr.Convert(deck.DeckEnd, UnitType.DIST_LONG).ToString(digits);
+									string s1 = UnitsMgr.Convert(deck.DeckEnd, UnitType.Length).ToString(digits);
 									s = g.MeasureString(s1, this.Font);
 									x = _HoleOutline.Left - 4 - Convert.ToInt32(s.Width);
 									y = y2 - lineHeight2;
@@ -1774,9 +1774,9 @@ namespace Galmevo.CommonDesign
 									if (showRL)
 									{
 										// deck end RL
-										s1 = UnitsMgr.Convert(_CollarRL - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.DIST_LONG).ToString(digits) + "RL";
+										s1 = UnitsMgr.Convert(_CollarRL - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.Length).ToString(digits) + "RL";
 										if (_ShowDesign && _DesignCollar.HasValue)
-											s1 = UnitsMgr.Convert(_DesignCollar.Value - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.DIST_LONG).ToString(digits) + "RL";
+											s1 = UnitsMgr.Convert(_DesignCollar.Value - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.Length).ToString(digits) + "RL";
 										s = g.MeasureString(s1, this.Font);
 										x = (RLPosition == LoadDiaShowPosition.ShowOnLeft) ? _HoleOutline.Left - 4 - Convert.ToInt32(s.Width) : _HoleOutline.Right + 4;
 										Brush c = (deck.Variable) ? Brushes.Red : Brushes.Black;
@@ -1800,7 +1800,7 @@ namespace Galmevo.CommonDesign
 							foreach (InitiationPoint ip in loading.InitPointsByDepth())
 							{
 								int y1 = YPosDepth(ip.Depth, loading.Length, _HoleOutline);
-								if (ip.Selector != null && ip.Selector.ItemType == Galmevo.RMLibrary.SelectorType.CORD &&
+								if (ip.Selector != null && ip.Selector.ItemType == Galmevo.RMLibrary.SelectorType.ISPAL_CORD &&
 									loading.CordTracing != null && !loading.Decks[ip.DeckInx].Upline)
 								{
 									double upline = ip.GetNearestUpline();
@@ -1869,7 +1869,7 @@ namespace Galmevo.CommonDesign
 										else
 											initDesc = String.Format("{0}", iName);
 										if (ip.Selector.HasLengths())
-											initDesc += String.Format(" {0:F0}{1}", UnitsMgr.Convert(ip.Selector.GetLengthUsed(ip.ISLengthInx), UnitType.DIST_LONG), UnitsMgr.UnitStr(UnitType.DIST_LONG));
+											initDesc += String.Format(" {0:F0}{1}", UnitsMgr.Convert(ip.Selector.GetLengthUsed(ip.ISLengthInx), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
 									}
 									else
 										initDesc = "";
@@ -1894,7 +1894,7 @@ namespace Galmevo.CommonDesign
 										string pName = ip.Primer.PackName;
 										if (ip.Primer.IsDeleted)
 											pName = pName + "(" + StrResources.stDeleted + ")";
-										label2 = string.Format("{0} x{3} {1:" + UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT") + "}{2}", pName, UnitsMgr.Convert((ip.Primer.PackWght * ip.PrimerCount), UnitType.MASS_SHORT), UnitsMgr.UnitStr(UnitType.MASS_SHORT), ip.PrimerCount);
+										label2 = string.Format("{0} x{3} {1:" + UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT") + "}{2}", pName, UnitsMgr.Convert((ip.Primer.PackWght * ip.PrimerCount), UnitType.ProductWeight), UnitsMgr.UnitStr(UnitType.ProductWeight), ip.PrimerCount);
 										if (!ip.Primer.IsValidCosmos)
 										{
 											SizeF iNameSize = g.MeasureString(label2, this.Font);
@@ -1926,7 +1926,7 @@ namespace Galmevo.CommonDesign
 								{
 									if (loading.GradeRL != null)
 									{
-										string label1 = UnitsMgr.DisplayStr(loading.GradeRL.Value, UnitType.DIST_LONG, UIEditControlsMgr.UINumberFormat("GRADERL")) + "RL";
+										string label1 = UnitsMgr.DisplayStr(loading.GradeRL.Value, UnitType.Length, UIEditControlsMgr.UINumberFormat("GRADERL")) + "RL";
 										if (RLPosition == LoadDiaShowPosition.ShowOnLeft)
 										{
 											x = _HoleOutline.Left - 4;
@@ -1957,7 +1957,7 @@ namespace Galmevo.CommonDesign
 						_MouseState == HotspotMouseStates.DragVert)
 					{
 						if (_ActiveHotSpot != null && _MouseLoc.X > 0)
-							_ActiveHotSpot.Draw(g, _MouseLoc, UnitsMgr.Convert(YFromScreen(_MouseLoc.Y, _HoleOutline) * _HoleLength, UnitType.DIST_LONG), _HoleOutline.Right + TAPE_WIDTH, this.Font);
+							_ActiveHotSpot.Draw(g, _MouseLoc, UnitsMgr.Convert(YFromScreen(_MouseLoc.Y, _HoleOutline) * _HoleLength, UnitType.Length), _HoleOutline.Right + TAPE_WIDTH, this.Font);
 					}
 
 					if (_MouseState == HotspotMouseStates.InsertPt ||
@@ -2032,7 +2032,7 @@ namespace Galmevo.CommonDesign
 					// Hole ID and Diameter
 					if (this.ShowDiameter || this.ShowHoleID)
 					{
-						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.DIST_SHORT, UIEditControlsMgr.UINumberFormat("DIAMETER"));
+						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.Length, UIEditControlsMgr.UINumberFormat("DIAMETER"));
 						s = g.MeasureString(diameter, this.Font);
 						if (this.ShowDiameter)
 						{
@@ -2056,9 +2056,9 @@ namespace Galmevo.CommonDesign
 						string digits = UIEditControlsMgr.UINumberFormat("HOLE_LENGTH");
 						if (showRL && loading.LoadingType != HoleLoadingType.Actual)
 						{
-							string topRL = UnitsMgr.Convert(_CollarRL, UnitType.DIST_LONG).ToString(digits) + "RL";
+							string topRL = UnitsMgr.Convert(_CollarRL, UnitType.Length).ToString(digits) + "RL";
 							if (_ShowDesign && _DesignCollar.HasValue)
-								topRL = UnitsMgr.Convert(_DesignCollar.Value, UnitType.DIST_LONG).ToString(digits) + "RL";
+								topRL = UnitsMgr.Convert(_DesignCollar.Value, UnitType.Length).ToString(digits) + "RL";
 							s = g.MeasureString(topRL, this.Font);
 							int width = Convert.ToInt32(s.Width);
 							x = (RLPosition == LoadDiaShowPosition.ShowOnLeft) ? _DesignHoleOutline.Left - TAPE_WIDTH - 4 - width : _DesignHoleOutline.Right + TAPE_WIDTH + 4;
@@ -2073,7 +2073,7 @@ namespace Galmevo.CommonDesign
 							{
 								if (_Hole is BaseHole && (_Hole as BaseHole).MeasuredLength.HasValue && YVisibleDepth(loading.Length, loading.Length))
 								{
-									string s1 = UnitsMgr.Convert(loading.Length, UnitType.DIST_LONG).ToString(digits);
+									string s1 = UnitsMgr.Convert(loading.Length, UnitType.Length).ToString(digits);
 									x = _DesignHoleOutline.Left - 4;
 									s = g.MeasureString(s1, this.Font);
 									x = x - Convert.ToInt32(s.Width);
@@ -2174,7 +2174,7 @@ namespace Galmevo.CommonDesign
 									}
 									string weight;
 									if (inferredNameAndDimensions && inferredWeightItems && !ShowInferredValues)
-										weight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.MASS_LONG);
+										weight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
 									else if (deck.Explosive.Stemming)
 										weight = "";
 									else
@@ -2182,8 +2182,8 @@ namespace Galmevo.CommonDesign
 										if (deck.Weight < 10)
 											++decimals;
 										weight = string.Format("{0:F" + decimals.ToString() + "} {1}",
-													UnitsMgr.Convert(deck.Weight, UnitType.MASS_LONG),
-													UnitsMgr.UnitStr(UnitType.MASS_LONG));
+													UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight),
+													UnitsMgr.UnitStr(UnitType.DeckWeight));
 										if (deck.Explosive.Packaged)
 											weight += string.Format(" {0} {1}", deck.RoundedNItems, StrResources.stlcItems);
 									}
@@ -2224,7 +2224,7 @@ namespace Galmevo.CommonDesign
 											FontStyle itStyle = (isLengthOnlyProvided && ShowInferredValues) ? FontStyle.Italic : FontStyle.Regular;
 											using (Font f = new Font(this.Font, itStyle))
 											{
-												string actual = (isLengthOnlyProvided && !ShowInferredValues) ? StrResources.stInferredValueLoadingChart + UnitsMgr.UnitStr(UnitType.DIST_LONG) : UnitsMgr.Convert(deck.DeckStart, UnitType.DIST_LONG).ToString(digits);
+												string actual = (isLengthOnlyProvided && !ShowInferredValues) ? StrResources.stInferredValueLoadingChart + UnitsMgr.UnitStr(UnitType.Length) : UnitsMgr.Convert(deck.DeckStart, UnitType.Length).ToString(digits);
 												s = g.MeasureString(actual, f);
 												x = _DesignHoleOutline.Left - 4 - Convert.ToInt32(s.Width);
 												y = YPosDepth(deck.DeckStart, loading.Length, _DesignHoleOutline) - lineHeight2;
@@ -2237,7 +2237,7 @@ namespace Galmevo.CommonDesign
 								if (YVisibleDepth(deck.DeckEnd, loading.Length))
 								{
 									// design
-									string s1 = UnitsMgr.Convert(deck.DeckEnd, UnitType.DIST_LONG).ToString(digits);
+									string s1 = UnitsMgr.Convert(deck.DeckEnd, UnitType.Length).ToString(digits);
 									s = g.MeasureString(s1, this.Font);
 									x = _DesignHoleOutline.Left - 4 - Convert.ToInt32(s.Width);
 									y = YPosDepth(deck.DeckEnd, loading.Length, _DesignHoleOutline) - lineHeight2;
@@ -2246,9 +2246,9 @@ namespace Galmevo.CommonDesign
 									if (showRL)
 									{
 										// deck end RL
-										s1 = UnitsMgr.Convert(_CollarRL - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.DIST_LONG).ToString(digits) + "RL";
+										s1 = UnitsMgr.Convert(_CollarRL - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.Length).ToString(digits) + "RL";
 										if (_ShowDesign && _DesignCollar.HasValue)
-											s1 = UnitsMgr.Convert(_DesignCollar.Value - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.DIST_LONG).ToString(digits) + "RL";
+											s1 = UnitsMgr.Convert(_DesignCollar.Value - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.Length).ToString(digits) + "RL";
 										s = g.MeasureString(s1, this.Font);
 										x = (RLPosition == LoadDiaShowPosition.ShowOnLeft) ? _DesignHoleOutline.Left - 4 - Convert.ToInt32(s.Width) : _DesignHoleOutline.Right + 4;
 										Brush c = (deck.Variable) ? Brushes.Red : Brushes.Black;
@@ -2273,7 +2273,7 @@ namespace Galmevo.CommonDesign
 							foreach (InitiationPoint ip in loading.InitPointsByDepth())
 							{
 								int y1 = YPosDepth(ip.Depth, loading.Length, _DesignHoleOutline);
-								if (ip.Selector != null && ip.Selector.ItemType == Galmevo.RMLibrary.SelectorType.CORD &&
+								if (ip.Selector != null && ip.Selector.ItemType == Galmevo.RMLibrary.SelectorType.ISPAL_CORD &&
 									loading.CordTracing != null && !loading.Decks[ip.DeckInx].Upline)
 								{
 									double upline = ip.GetNearestUpline();
@@ -2331,7 +2331,7 @@ namespace Galmevo.CommonDesign
 										else
 											initDesc = String.Format("{0}", iName);
 										if (ip.Selector.HasLengths())
-											initDesc += String.Format(" {0:F0}{1}", UnitsMgr.Convert(ip.Selector.GetLengthUsed(ip.ISLengthInx), UnitType.DIST_LONG), UnitsMgr.UnitStr(UnitType.DIST_LONG));
+											initDesc += String.Format(" {0:F0}{1}", UnitsMgr.Convert(ip.Selector.GetLengthUsed(ip.ISLengthInx), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
 									}
 									else
 										initDesc = "";
@@ -2342,7 +2342,7 @@ namespace Galmevo.CommonDesign
 									}
 									if (ip.Primer != null)
 									{
-										label2 = string.Format("{0} x{3} {1:" + UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT") + "}{2}", ip.Primer.PackName, UnitsMgr.Convert((ip.Primer.PackWght * ip.PrimerCount), UnitType.MASS_SHORT), UnitsMgr.UnitStr(UnitType.MASS_SHORT), ip.PrimerCount);
+										label2 = string.Format("{0} x{3} {1:" + UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT") + "}{2}", ip.Primer.PackName, UnitsMgr.Convert((ip.Primer.PackWght * ip.PrimerCount), UnitType.ProductWeight), UnitsMgr.UnitStr(UnitType.ProductWeight), ip.PrimerCount);
 										g.DrawString(label2, this.Font, Brushes.Black, new PointF(textX, y));
 										y += iShiftDecHight;
 									}
@@ -2363,7 +2363,7 @@ namespace Galmevo.CommonDesign
 								{
 									if (loading.GradeRL != null)
 									{
-										string label1 = UnitsMgr.DisplayStr(loading.GradeRL.Value, UnitType.DIST_LONG, UIEditControlsMgr.UINumberFormat("GRADERL")) + "RL";
+										string label1 = UnitsMgr.DisplayStr(loading.GradeRL.Value, UnitType.Length, UIEditControlsMgr.UINumberFormat("GRADERL")) + "RL";
 										if (RLPosition == LoadDiaShowPosition.ShowOnLeft)
 										{
 											x = _HoleOutline.Left - 4;
@@ -2489,7 +2489,7 @@ namespace Galmevo.CommonDesign
 					// Hole ID and Diameter
 					if (this.ShowDiameter || this.ShowHoleID)
 					{
-						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.DIST_SHORT, UIEditControlsMgr.UINumberFormat("DIAMETER"));
+						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.Length, UIEditControlsMgr.UINumberFormat("DIAMETER"));
 						s = g.MeasureString(diameter, this.Font);
 						if (this.ShowDiameter)
 						{
@@ -2513,9 +2513,9 @@ namespace Galmevo.CommonDesign
 						string digits = UIEditControlsMgr.UINumberFormat("HOLE_LENGTH");
 						if (showRL && loading.LoadingType != HoleLoadingType.Actual)
 						{
-							string topRL = UnitsMgr.Convert(_CollarRL, UnitType.DIST_LONG).ToString(digits) + "RL";
+							string topRL = UnitsMgr.Convert(_CollarRL, UnitType.Length).ToString(digits) + "RL";
 							if (_ShowDesign && _DesignCollar.HasValue)
-								topRL = UnitsMgr.Convert(_DesignCollar.Value, UnitType.DIST_LONG).ToString(digits) + "RL";
+								topRL = UnitsMgr.Convert(_DesignCollar.Value, UnitType.Length).ToString(digits) + "RL";
 							s = g.MeasureString(topRL, this.Font);
 							int width = Convert.ToInt32(s.Width);
 							x = (RLPosition == LoadDiaShowPosition.ShowOnLeft) ? _ActualHoleOutline.Left - TAPE_WIDTH - 4 - width : _ActualHoleOutline.Right + TAPE_WIDTH + 4;
@@ -2530,7 +2530,7 @@ namespace Galmevo.CommonDesign
 							{
 								if (_Hole is BaseHole && (_Hole as BaseHole).MeasuredLength.HasValue && YVisibleDepth(loading.Length, loading.Length))
 								{
-									string s1 = UnitsMgr.Convert(loading.Length, UnitType.DIST_LONG).ToString(digits);
+									string s1 = UnitsMgr.Convert(loading.Length, UnitType.Length).ToString(digits);
 									x = _ActualHoleOutline.Left - 4;
 									s = g.MeasureString(s1, this.Font);
 									x = x - Convert.ToInt32(s.Width);
@@ -2631,7 +2631,7 @@ namespace Galmevo.CommonDesign
 									}
 									string weight;
 									if (inferredNameAndDimensions && inferredWeightItems && !ShowInferredValues)
-										weight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.MASS_LONG);
+										weight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
 									else if (deck.Explosive.Stemming)
 										weight = "";
 									else
@@ -2639,8 +2639,8 @@ namespace Galmevo.CommonDesign
 										if (deck.Weight < 10)
 											++decimals;
 										weight = string.Format("{0:F" + decimals.ToString() + "} {1}",
-													UnitsMgr.Convert(deck.Weight, UnitType.MASS_LONG),
-													UnitsMgr.UnitStr(UnitType.MASS_LONG));
+													UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight),
+													UnitsMgr.UnitStr(UnitType.DeckWeight));
 										if (deck.Explosive.Packaged)
 											weight += string.Format(" {0} {1}", deck.RoundedNItems, StrResources.stlcItems);
 									}
@@ -2679,12 +2679,12 @@ namespace Galmevo.CommonDesign
 										{
 											if (!deck.ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon) && _ShowInferredValues)
 											{
-												txtToPrint = UnitsMgr.DisplayStrWithUnits(deck.DeckStart, UnitType.DIST_LONG, digits);
+												txtToPrint = UnitsMgr.DisplayStrWithUnits(deck.DeckStart, UnitType.Length, digits);
 												it = FontStyle.Italic;
 											}
 											else
 											{
-												txtToPrint = UnitsMgr.DisplayStrWithUnits(deck.DeckStart, UnitType.DIST_LONG, digits);
+												txtToPrint = UnitsMgr.DisplayStrWithUnits(deck.DeckStart, UnitType.Length, digits);
 											}
 										}
 										if (txtToPrint != null)
@@ -2705,7 +2705,7 @@ namespace Galmevo.CommonDesign
 								if (YVisibleDepth(deck.DeckEnd, loading.Length))
 								{
 									// design
-									string s1 = UnitsMgr.Convert(deck.DeckEnd, UnitType.DIST_LONG).ToString(digits);
+									string s1 = UnitsMgr.Convert(deck.DeckEnd, UnitType.Length).ToString(digits);
 									s = g.MeasureString(s1, this.Font);
 									x = _ActualHoleOutline.Left - 4 - Convert.ToInt32(s.Width);
 									y = y2 - lineHeight2;
@@ -2714,9 +2714,9 @@ namespace Galmevo.CommonDesign
 									if (showRL)
 									{
 										// deck end RL
-										s1 = UnitsMgr.Convert(_CollarRL - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.DIST_LONG).ToString(digits) + "RL";
+										s1 = UnitsMgr.Convert(_CollarRL - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.Length).ToString(digits) + "RL";
 										if (_ShowDesign && _DesignCollar.HasValue)
-											s1 = UnitsMgr.Convert(_DesignCollar.Value - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.DIST_LONG).ToString(digits) + "RL";
+											s1 = UnitsMgr.Convert(_DesignCollar.Value - deck.DeckEnd * Math.Cos(_HoleAngle), UnitType.Length).ToString(digits) + "RL";
 										s = g.MeasureString(s1, this.Font);
 										x = (RLPosition == LoadDiaShowPosition.ShowOnLeft) ? _ActualHoleOutline.Left - 4 - Convert.ToInt32(s.Width) : _ActualHoleOutline.Right + 4;
 										Brush c = (deck.Variable) ? Brushes.Red : Brushes.Black;
@@ -2734,7 +2734,7 @@ namespace Galmevo.CommonDesign
 								inferredHoleLength = !bh.MeasuredLength.HasValue;
 							// Without a measured length, the as-loaded hole length is inferred and
 							// shown as a placeholder or in italics.
-							string s1 = (inferredHoleLength && !ShowInferredValues) ? StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DIST_LONG) : UnitsMgr.Convert(loading.Length, UnitType.DIST_LONG).ToString(UIEditControlsMgr.UINumberFormat("HOLE_LENGTH"));
+							string s1 = (inferredHoleLength && !ShowInferredValues) ? StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.Length) : UnitsMgr.Convert(loading.Length, UnitType.Length).ToString(UIEditControlsMgr.UINumberFormat("HOLE_LENGTH"));
 							FontStyle holeLengthStyle = (inferredHoleLength && ShowInferredValues) ? FontStyle.Italic : FontStyle.Regular;
 							using (Font f = new Font(this.Font, holeLengthStyle))
 							{
@@ -2759,7 +2759,7 @@ namespace Galmevo.CommonDesign
 							foreach (InitiationPoint ip in loading.InitPointsByDepth())
 							{
 								int y1 = YPosDepth(ip.Depth, loading.Length, _ActualHoleOutline);
-								if (ip.Selector != null && ip.Selector.ItemType == Galmevo.RMLibrary.SelectorType.CORD &&
+								if (ip.Selector != null && ip.Selector.ItemType == Galmevo.RMLibrary.SelectorType.ISPAL_CORD &&
 									loading.CordTracing != null && !loading.Decks[ip.DeckInx].Upline)
 								{
 									double upline = ip.GetNearestUpline();
@@ -2816,7 +2816,7 @@ namespace Galmevo.CommonDesign
 									else
 										initDesc = String.Format("{0}", iName);
 									if (ip.Selector.HasLengths())
-										initDesc += String.Format(" {0:F0}{1}", UnitsMgr.Convert(ip.Selector.GetLengthUsed(ip.ISLengthInx), UnitType.DIST_LONG), UnitsMgr.UnitStr(UnitType.DIST_LONG));
+										initDesc += String.Format(" {0:F0}{1}", UnitsMgr.Convert(ip.Selector.GetLengthUsed(ip.ISLengthInx), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
 								}
 								else
 									initDesc = "";
@@ -2838,7 +2838,7 @@ namespace Galmevo.CommonDesign
 								}
 								if (ip.Primer != null)
 								{
-									label2 = string.Format("{0} x{3} {1:" + UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT") + "}{2}", ip.Primer.PackName, UnitsMgr.Convert((ip.Primer.PackWght * ip.PrimerCount), UnitType.MASS_SHORT), UnitsMgr.UnitStr(UnitType.MASS_SHORT), ip.PrimerCount);
+									label2 = string.Format("{0} x{3} {1:" + UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT") + "}{2}", ip.Primer.PackName, UnitsMgr.Convert((ip.Primer.PackWght * ip.PrimerCount), UnitType.ProductWeight), UnitsMgr.UnitStr(UnitType.ProductWeight), ip.PrimerCount);
 									if (!ip.Primer.IsValidCosmos)
 									{
 										SizeF iNameSize = g.MeasureString(label2, this.Font);
@@ -3483,7 +3483,7 @@ namespace Galmevo.CommonDesign
 				{
 					ExplResource r = (ExplResource)BlastContext.Context.Resources.GetResource(rid);
 					if (r != null)
-						this.Name = string.Format("{0} {1}{2}", r.PackName, UnitsMgr.Convert(this.Length, UnitType.DIST_LONG), UnitsMgr.UnitStr(UnitType.DIST_LONG));
+						this.Name = string.Format("{0} {1}{2}", r.PackName, UnitsMgr.Convert(this.Length, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
 				}
 			}
 
@@ -3531,7 +3531,7 @@ namespace Galmevo.CommonDesign
 							ExplResource r = (ExplResource)BlastContext.Context.Resources.GetResource(expl.XRID);
 							if (r != null)
 							{
-								expl.Name = string.Format("{0} {1}{2}", r.PackName, UnitsMgr.Convert(expl.Length, UnitType.DIST_LONG), UnitsMgr.UnitStr(UnitType.DIST_LONG));
+								expl.Name = string.Format("{0} {1}{2}", r.PackName, UnitsMgr.Convert(expl.Length, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
 								res.Add(expl);
 							}
 						}

@@ -955,7 +955,7 @@ namespace Galmevo.CommonDesign
 
                 if (ShowDiameter)
                 {
-                    String label = "ø" + UnitsMgr.DisplayStrWithUnits(_Loading.Diameter, UnitType.BLDIAM,
+                    String label = "ø" + UnitsMgr.DisplayStrWithUnits(_Loading.Diameter, UnitType.Diameter,
                         UIEditControlsMgr.UINumberFormat("DIAMETER"));
                     
                     SizeF dimension = g.MeasureString(label, this.Font);
@@ -1135,7 +1135,7 @@ namespace Galmevo.CommonDesign
                                 if (isHoleComingFromActuals && weightInferred)
                                 {
                                     label2 = Galmevo.CommonDesign.Properties.StrResources.stInferredValuePlaceholder +
-                                        UnitsMgr.UnitStr(UnitType.BLWEIGHT);
+                                        UnitsMgr.UnitStr(UnitType.DeckWeight);
                                 }
                                 else
                                 {
@@ -1152,8 +1152,8 @@ namespace Galmevo.CommonDesign
                                             numD++;
                                         }
                                         label2 = String.Format("{0:F" + numD.ToString() + "} {1}",
-                                            UnitsMgr.Convert(deck.Weight, UnitType.BLWEIGHT),
-                                            UnitsMgr.UnitStr(UnitType.BLWEIGHT));
+                                            UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight),
+                                            UnitsMgr.UnitStr(UnitType.DeckWeight));
                                         if (deck.Explosive.Packaged)
                                         {
                                             // p is reused here for the item count, so after this
@@ -1201,7 +1201,7 @@ namespace Galmevo.CommonDesign
                                         g.DrawString(label3, this.Font, Brushes.Black, new PointF(x, y1));
                                     }
                                     
-                                    double ld = UnitsMgr.Convert(deck.Length, UnitType.BLLENGTH);
+                                    double ld = UnitsMgr.Convert(deck.Length, UnitType.Length);
                                     String label = ld.ToString(format);
                                     // The deck length is drawn beside the hole on the line used
                                     // for the last label, so it sits level with the item count
@@ -1213,7 +1213,7 @@ namespace Galmevo.CommonDesign
                                 //Draw the depth of the end of the deck
                                 if (YVisibleDepth(deck.DeckEnd))
                                 {
-                                    double ld = UnitsMgr.Convert(deck.DeckEnd, UnitType.BLLENGTH);
+                                    double ld = UnitsMgr.Convert(deck.DeckEnd, UnitType.Length);
                                     String label = ld.ToString(format);
                                     SizeF textSize = g.MeasureString(label, this.Font);
                                     x = (_HoleOutline.Left - 4) - Convert.ToInt32(textSize.Width);
@@ -1233,7 +1233,7 @@ namespace Galmevo.CommonDesign
                         // limits.
                         if (_ActiveHotSpot != null && _MouseLoc.X > 0)
                         {
-                            _ActiveHotSpot.Draw(g, _MouseLoc, UnitsMgr.Convert(YFromScreen(_MouseLoc.Y) * holeLoading.Length, UnitType.BLLENGTH), _HoleOutline.Right + TAPE_WIDTH, this.Font);
+                            _ActiveHotSpot.Draw(g, _MouseLoc, UnitsMgr.Convert(YFromScreen(_MouseLoc.Y) * holeLoading.Length, UnitType.Length), _HoleOutline.Right + TAPE_WIDTH, this.Font);
                         }
                     }
                     if (_MouseState == HotspotMouseStates.InsertPt || _MouseState == HotspotMouseStates.InsertDeck)

@@ -582,10 +582,10 @@ namespace Galmevo.CommonDesign.Classes
 			// A minimum with no maximum is shown as an exact diameter. A maximum with no minimum
 			// falls through to the all-diameters label.
 			if (_MinDiameter.HasValue && !_MaxDiameter.HasValue)
-				str = "=" + UnitsMgr.DisplayStr(_MinDiameter.Value, UnitType.HoleDiameter, "F0");
+				str = "=" + UnitsMgr.DisplayStr(_MinDiameter.Value, UnitType.Diameter, "F0");
 			else if (_MinDiameter.HasValue && _MaxDiameter.HasValue)
-				str = UnitsMgr.DisplayStr(_MinDiameter.Value, UnitType.HoleDiameter, "F0") + "-" +
-				UnitsMgr.DisplayStr(_MaxDiameter.Value, UnitType.HoleDiameter, "F0");
+				str = UnitsMgr.DisplayStr(_MinDiameter.Value, UnitType.Diameter, "F0") + "-" +
+				UnitsMgr.DisplayStr(_MaxDiameter.Value, UnitType.Diameter, "F0");
 
 			if (_Rules != null) {
 				int index = _Rules.IndexOf(this);
@@ -601,12 +601,12 @@ namespace Galmevo.CommonDesign.Classes
 		private string GetTemperatureStr() {
 			string str = Properties.StrResources.stAllTemperatures;
 			if (_MinTemp.HasValue && !_MaxTemp.HasValue)
-				str = ">" + UnitsMgr.DisplayStr(_MinTemp.Value, UnitType.ExtTemperature, "F0");
+				str = ">" + UnitsMgr.DisplayStr(_MinTemp.Value, UnitType.Temperature, "F0");
 			else if (!_MinTemp.HasValue && _MaxTemp.HasValue)
-				str = "<" + UnitsMgr.DisplayStr(_MaxTemp.Value, UnitType.ExtTemperature, "F0");
+				str = "<" + UnitsMgr.DisplayStr(_MaxTemp.Value, UnitType.Temperature, "F0");
 			else if (_MinTemp.HasValue && _MaxTemp.HasValue)
-				str = UnitsMgr.DisplayStr(_MinTemp.Value, UnitType.ExtTemperature, "F0") + "-" +
-				UnitsMgr.DisplayStr(_MaxTemp.Value, UnitType.ExtTemperature, "F0");
+				str = UnitsMgr.DisplayStr(_MinTemp.Value, UnitType.Temperature, "F0") + "-" +
+				UnitsMgr.DisplayStr(_MaxTemp.Value, UnitType.Temperature, "F0");
 
 			if (_Rules != null) {
 				int index = _Rules.IndexOf(this);
@@ -651,8 +651,8 @@ namespace Galmevo.CommonDesign.Classes
 		private string GetLengthRangeStr() {
 			// The length range comes only from the first (collar) scheme.
 			if (_Schemes.Count > 0)
-				return ">" + UnitsMgr.DisplayStrWithUnits(_Schemes[0].MinHeight, UnitType.Distance, "F1") +
-					" - " + UnitsMgr.DisplayStrWithUnits(_Schemes[0].Height, UnitType.Distance, "F1");
+				return ">" + UnitsMgr.DisplayStrWithUnits(_Schemes[0].MinHeight, UnitType.Length, "F1") +
+					" - " + UnitsMgr.DisplayStrWithUnits(_Schemes[0].Height, UnitType.Length, "F1");
 			return Properties.StrResources.stUnknown;
 		}
 

@@ -163,7 +163,7 @@ namespace Galmevo.CommonDesign.Classes
                 case RuleDataValue.HoleAngle:
                     // The value is stored in degrees and turned into radians before conversion, so
                     // UnitsMgr is taking radians here; for example 90 becomes about 1.571.
-                    dataValue = UnitsMgr.Convert(dataValue / 180 * Math.PI, UnitType.Degree);
+                    dataValue = UnitsMgr.Convert(dataValue / 180 * Math.PI, UnitType.Angle);
                     valDisp = dataValue.ToString("F1");
                     // For angles, less-than and greater-than are shown with inclination wording
                     // rather than the plain comparison names.
@@ -185,7 +185,7 @@ namespace Galmevo.CommonDesign.Classes
                     valDisp = dataValue.ToString("F1");
                     break;
                 case RuleDataValue.HoleDiameter:
-                    dataValue = UnitsMgr.Convert(dataValue, UnitType.HoleDiameter);
+                    dataValue = UnitsMgr.Convert(dataValue, UnitType.Diameter);
                     valDisp = dataValue.ToString("F1");
                     break;
                 case RuleDataValue.Temperature:
@@ -196,12 +196,12 @@ namespace Galmevo.CommonDesign.Classes
                 case RuleDataValue.MinProfile:
                 case RuleDataValue.AverageProfile:
                 case RuleDataValue.SpecificEnergy:
-                    dataValue = UnitsMgr.Convert(dataValue, UnitType.DAXProfilePressure);
+                    dataValue = UnitsMgr.Convert(dataValue, UnitType.RockIndex);
                     valDisp = dataValue.ToString("F1");
                     break;
                 // Any parameter not listed above is treated as a depth or length in metres.
                 default:
-                    dataValue = UnitsMgr.Convert(dataValue, UnitType.MetresDepth);
+                    dataValue = UnitsMgr.Convert(dataValue, UnitType.Depth);
                     valDisp = dataValue.ToString("F1");
                     break;
             }

@@ -25,7 +25,7 @@ namespace Galmevo.CommonDesign.Classes
         /// Preference names and defaults are public static fields so that other code can read and
         /// write the same keys.
         /// </summary>
-        public static string OPTION_PAGE_SETTINGS = @"LoadingChartPrefs";
+        public const string OPTION_PAGE_SETTINGS = @"LoadingChartPrefs";
 
         /// <summary>
         /// Each preference key is this node name, then "/", then the item name; for example

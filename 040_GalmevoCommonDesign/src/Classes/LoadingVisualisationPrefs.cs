@@ -20,7 +20,7 @@ namespace Galmevo.CommonDesign.Classes
     [XSerializableAttribute]
     public class LoadingVisualisationPrefs : IXmlSerializable, ICloneable
     {
-        public static string OPTION_PAGE_SETTINGS = "LoadingVisualisationPrefs";
+        public const string OPTION_PAGE_SETTINGS = "LoadingVisualisationPrefs";
         public static string PREF_NODENAME = "LoadingChartVisualisation";
         public static string PREF_EnableCustomColours = "EnableCustomColours";
         public static string PREF_CustomColours2 = "CustomColours2";

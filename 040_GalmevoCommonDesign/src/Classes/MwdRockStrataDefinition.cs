@@ -115,7 +115,7 @@ namespace Galmevo.CommonDesign.Classes
             // wins. Conditions other than these two never match.
             foreach(RockStrataDefinition def in _StrataDefinitions)
             {
-                if((def.Condition == RuleCondition.rcLessThanOrEqual) && (value <= def.Value))
+                if((def.Condition == RuleCondition.rcLessThan) && (value <= def.Value))
                 {
                     return def.Color;
                 }
@@ -131,7 +131,7 @@ namespace Galmevo.CommonDesign.Classes
         {
             foreach (RockStrataDefinition def in _StrataDefinitions)
             {
-                if ((def.Condition == RuleCondition.rcLessThanOrEqual) && (value <= def.Value))
+                if ((def.Condition == RuleCondition.rcLessThan) && (value <= def.Value))
                 {
                     return def.IsCoal;
                 }
@@ -147,7 +147,7 @@ namespace Galmevo.CommonDesign.Classes
         {
             foreach (RockStrataDefinition def in _StrataDefinitions)
             {
-                if ((def.Condition == RuleCondition.rcLessThanOrEqual) && (value <= def.Value))
+                if ((def.Condition == RuleCondition.rcLessThan) && (value <= def.Value))
                 {
                     return def.RockName;
                 }

@@ -418,10 +418,10 @@ namespace Galmevo.CommonDesign.Classes
             // pi*0.04/4*10*1200 ≈ 377 if the density is in kg/m³. Angle is passed to Math.Cos, so
             // it must be in radians.
             double chargeMass = Math.PI * _Domain.Diameter * _Domain.Diameter / 4000 * (_Domain.FaceHeight / Math.Cos(_Domain.Angle) + _Domain.Subdrill - _Domain.Stemming) * _Domain.ExplosiveDensity;
-            AppUtils.LogDebug("Charge mass = " + UnitsMgr.DisplayStrWithUnits(chargeMass, UnitType.Mass, "f0"));
+            AppUtils.LogDebug("Charge mass = " + UnitsMgr.DisplayStrWithUnits(chargeMass, UnitType.DeckWeight, "f0"));
             double rockMassPerHole = _Domain.FaceHeight * _Domain.Burden * _Domain.Spacing;
             double powderFactor = rockMassPerHole == 0.0 ? 0.0 : chargeMass / rockMassPerHole;
-            AppUtils.LogDebug("Powder factor = " + UnitsMgr.DisplayStrWithUnits(powderFactor, UnitType.PowderFactor, "f2"));
+            AppUtils.LogDebug("Powder factor = " + UnitsMgr.DisplayStrWithUnits(powderFactor, UnitType.PF, "f2"));
 
             // XMax in cm is the smaller of the pattern's equivalent square side and the in-situ
             // block size, times 100. E.g. 5 m × 6 m gives sqrt(30) ≈ 5.48 m, so 548 cm.

@@ -750,7 +750,7 @@ namespace Galmevo.CommonDesign.Controls
                             else
                             {
 
-                                string weight = "--" + UnitsMgr.UnitStr(UnitType.Mass);
+                                string weight = "--" + UnitsMgr.UnitStr(UnitType.DeckWeight);
                                 {
                                     int dp = 1;
                                     if (UnitsMgr.IsMetric)
@@ -765,14 +765,14 @@ namespace Galmevo.CommonDesign.Controls
                                         if (deck.Weight < 10)
                                             dp += 1;
 
-                                        weight = string.Format("{0:F" + dp.ToString() + "} " + UnitsMgr.UnitStr(UnitType.Mass), UnitsMgr.Convert(deck.Weight, UnitType.Mass));
+                                        weight = string.Format("{0:F" + dp.ToString() + "} " + UnitsMgr.UnitStr(UnitType.DeckWeight), UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight));
                                     }
                                     else
                                     {
                                         if (deck.Weight < 10)
                                             dp += 1;
 
-                                        weight = string.Format("{0:F" + dp.ToString() + "} " + UnitsMgr.UnitStr(UnitType.Mass), UnitsMgr.Convert(deck.Weight, UnitType.Mass));
+                                        weight = string.Format("{0:F" + dp.ToString() + "} " + UnitsMgr.UnitStr(UnitType.DeckWeight), UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight));
                                     }
                                 }
 
@@ -791,7 +791,7 @@ namespace Galmevo.CommonDesign.Controls
                             string text1 = f1.ToString("F1");
                             // Plan loadings show a sentinel limit as its rule ("D", "D-25%")
                             // rather than the computed number; actual loadings show the number.
-                            if (loading.LoadingType == HoleLoadingType.Plan)
+                            if (loading.LoadingType == HoleLoadingType.Design)
                             {
                                 if (deck.MinLimit == -2)
                                     text1 = "D";
@@ -809,7 +809,7 @@ namespace Galmevo.CommonDesign.Controls
                             else if (deck.MaxLimit == -1)
                                 f2 = -1;
                             string text2 = f2.ToString("F1");
-                            if (loading.LoadingType == HoleLoadingType.Plan)
+                            if (loading.LoadingType == HoleLoadingType.Design)
                             {
                                 if (deck.MaxLimit == -2)
                                     text2 = "D";
@@ -870,7 +870,7 @@ namespace Galmevo.CommonDesign.Controls
                                             string explosiveString = (IsInferred && _ShowExplosivesLabel) ?
                                                 _StrDeckDescrip[0] + " " + _StrDeckDescrip[1] :
                                                     StrResources.stInferredValuePlaceholder +
-                                                            UnitsMgr.UnitStr(UnitType.Mass);
+                                                            UnitsMgr.UnitStr(UnitType.DeckWeight);
 
                                             gr.DrawString(explosiveString, MyBoldFont, Brushes.Black, x1, yTop);
 
@@ -888,7 +888,7 @@ namespace Galmevo.CommonDesign.Controls
                                     {
                                         string explosiveString = (IsInferred && _ShowExplosivesLabel) ?
                                             (_StrDeckDescrip[0] + " " + _StrDeckDescrip[1] + " " + _StrDeckDescrip[2]) :
-                                                    StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.Mass);
+                                                    StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
 
                                         // A product that fails the IsValidCosmos check is marked
                                         // with a red cross and a faint red box behind its label.
@@ -967,7 +967,7 @@ namespace Galmevo.CommonDesign.Controls
                     }
 
                     // PADL thing - draw up connections
-                    if (h.Selector != null && h.Selector.ItemType == SelectorType.PadlockClips)
+                    if (h.Selector != null && h.Selector.ItemType == SelectorType.ISPAL_OTHER)
                     {
                         // Padlock clips get a red link up to the nearest upline, taken from the
                         // left loading's decks by this initiator's deck index.
@@ -1023,7 +1023,7 @@ namespace Galmevo.CommonDesign.Controls
                         if (h.Primer != null)
                         {
                             string wght = UnitsMgr.DisplayStrWithUnits((Double)(h.Primer.PackWght * h.PrimerCount),
-                                                                UnitType.SmallMass,
+                                                                UnitType.ProductWeight,
                                                                 UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT"));
                             string primerAbbrev = h.Primer.PackName;
                             if (h.Primer.IsDeleted)

@@ -822,7 +822,7 @@ namespace Galmevo.CommonDesign.Controls
                 // Draw Diameter
                 if (_ShowDiam && loading != null)
                 {
-                    string dmDiam = "ø" + UnitsMgr.DisplayStrWithUnits(loading.Diameter, UnitType.BLKHOLE_DIAM, UIEditControlsMgr.UINumberFormat("DIAMETER"));
+                    string dmDiam = "ø" + UnitsMgr.DisplayStrWithUnits(loading.Diameter, UnitType.Diameter, UIEditControlsMgr.UINumberFormat("DIAMETER"));
                     size = gr.MeasureString(dmDiam, Font);
                     y1 = GetDepthY(loading.Length) + Convert.ToInt32(size.Height / 2);
                     x1 = _HoleCentre - Convert.ToInt32(size.Width / 2);
@@ -851,7 +851,7 @@ namespace Galmevo.CommonDesign.Controls
                         {
                             if (loading.GradeRL.HasValue)
                             {
-                                string sRL = UnitsMgr.DisplayStr(loading.GradeRL.Value, UnitType.LENGTH, UIEditControlsMgr.UINumberFormat("GRADERL")) + "RL";
+                                string sRL = UnitsMgr.DisplayStr(loading.GradeRL.Value, UnitType.Length, UIEditControlsMgr.UINumberFormat("GRADERL")) + "RL";
                                 if (_RLPosition == LoadDiaShowPosition.ShowOnLeft)
                                 {
                                     x1 = _HoleLeft - 4 - Convert.ToInt32(gr.MeasureString(sRL, Font).Width);
@@ -1042,12 +1042,12 @@ namespace Galmevo.CommonDesign.Controls
                                             numDec = ((UINumberEditSettings)UIEditControlsMgr.GetUIClassSettings("DECK_LENGTH")).NumDecimalImperial;
                                         }
 
-                                        sOut[1] = string.Format("{0:F" + numDec.ToString() + "} {1}", UnitsMgr.Convert(Deck.Length, UnitType.LENGTH), UnitsMgr.UnitStr(UnitType.LENGTH));
+                                        sOut[1] = string.Format("{0:F" + numDec.ToString() + "} {1}", UnitsMgr.Convert(Deck.Length, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
                                     }
                                 }
                                 else
                                 {
-                                    string sWeight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BULK_WEIGHT);
+                                    string sWeight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BulkWeight);
                                     int numDec;
                                     if (UnitsMgr.IsMetric)
                                     {
@@ -1068,7 +1068,7 @@ namespace Galmevo.CommonDesign.Controls
                                             numDec++;
                                         }
 
-                                        sWeight = String.Format("{0:F" + numDec.ToString() + "} {1}", UnitsMgr.Convert(Deck.Weight, UnitType.BULK_WEIGHT), UnitsMgr.UnitStr(UnitType.BULK_WEIGHT));
+                                        sWeight = String.Format("{0:F" + numDec.ToString() + "} {1}", UnitsMgr.Convert(Deck.Weight, UnitType.BulkWeight), UnitsMgr.UnitStr(UnitType.BulkWeight));
                                         if (Deck.Explosive.Packaged)
                                         {
                                             sOut[3] = string.Format("{0} {1}", Deck.RoundedNItems, StrResources.stlcItems);
@@ -1083,7 +1083,7 @@ namespace Galmevo.CommonDesign.Controls
 
                                         if (!Actual)
                                         {
-                                            sWeight = String.Format("{0:F" + numDec.ToString() + "} {1}", UnitsMgr.Convert(Deck.Weight, UnitType.BULK_WEIGHT), UnitsMgr.UnitStr(UnitType.BULK_WEIGHT));
+                                            sWeight = String.Format("{0:F" + numDec.ToString() + "} {1}", UnitsMgr.Convert(Deck.Weight, UnitType.BulkWeight), UnitsMgr.UnitStr(UnitType.BulkWeight));
                                             if (Deck.Explosive.Packaged)
                                             {
                                                 sOut[3] = string.Format("{0} {1}", Deck.RoundedNItems, StrResources.stlcItems);
@@ -1097,7 +1097,7 @@ namespace Galmevo.CommonDesign.Controls
                                         }
                                         else
                                         {
-                                            sWeight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BULK_WEIGHT);
+                                            sWeight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BulkWeight);
                                         }
                                     }
 
@@ -1105,12 +1105,12 @@ namespace Galmevo.CommonDesign.Controls
                                 }
 
                                 //show the constraint
-                                double dMinText = UnitsMgr.Convert(Deck.MinLimit, UnitType.LENGTH);
+                                double dMinText = UnitsMgr.Convert(Deck.MinLimit, UnitType.Length);
 
                                 if (Deck.MinLimit == -2)
-                                    dMinText = UnitsMgr.Convert(Deck.Length, UnitType.LENGTH);
+                                    dMinText = UnitsMgr.Convert(Deck.Length, UnitType.Length);
                                 else if (Deck.MinLimit == -3)
-                                    dMinText = UnitsMgr.Convert(Deck.Length * (1 - (Deck.MinLimitPC / 100)), UnitType.LENGTH);
+                                    dMinText = UnitsMgr.Convert(Deck.Length * (1 - (Deck.MinLimitPC / 100)), UnitType.Length);
                                 else if (Deck.MinLimit == -1)
                                     dMinText = -1;
 
@@ -1133,9 +1133,9 @@ namespace Galmevo.CommonDesign.Controls
                                 double dMaxText = Deck.MaxLimit;
 
                                 if (Deck.MaxLimit == -2)
-                                    dMaxText = UnitsMgr.Convert(Deck.Length, UnitType.LENGTH);
+                                    dMaxText = UnitsMgr.Convert(Deck.Length, UnitType.Length);
                                 else if (Deck.MaxLimit == -3)
-                                    dMaxText = UnitsMgr.Convert(Deck.Length * (1 + (Deck.MaxLimitPC / 100)), UnitType.LENGTH);
+                                    dMaxText = UnitsMgr.Convert(Deck.Length * (1 + (Deck.MaxLimitPC / 100)), UnitType.Length);
                                 else if (Deck.MaxLimit == -1)
                                     dMaxText = -1;
 
@@ -1203,7 +1203,7 @@ namespace Galmevo.CommonDesign.Controls
                                         {
                                             if (_Reporting)
                                             {
-                                                string sLine1 = bShowInferred ? sOut[0] + " " + sOut[1] : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BULK_WEIGHT);
+                                                string sLine1 = bShowInferred ? sOut[0] + " " + sOut[1] : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BulkWeight);
                                                 gr.DrawString(sLine1, txt, Brushes.Black, x1, y1);
                                                 if (!string.IsNullOrEmpty(sOut[2]) && bShowInferred)
                                                 {
@@ -1223,7 +1223,7 @@ namespace Galmevo.CommonDesign.Controls
                                             }
                                             else
                                             {
-                                                string sLine1 = bShowInferred ? string.Format("{0} {1} {2}", sOut[0], sOut[1], sOut[2]) : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BULK_WEIGHT);
+                                                string sLine1 = bShowInferred ? string.Format("{0} {1} {2}", sOut[0], sOut[1], sOut[2]) : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BulkWeight);
                                                 // Products that fail the check get a red cross after
                                                 // the text and a pale red box behind it. The box is
                                                 // drawn before the text so the text stays readable.
@@ -1309,7 +1309,7 @@ namespace Galmevo.CommonDesign.Controls
                             //CHAIN connection from surface semtex
                             if (initPoint.Selector != null)
                             {
-                                if (initPoint.Selector.ItemType == RMLibrary.SelectorType.DetCord)
+                                if (initPoint.Selector.ItemType == RMLibrary.SelectorType.ISPAL_CORD)
                                 {
                                     // A det-cord point on a deck that has no upline of its own
                                     // gets a red line up to the nearest upline depth.
@@ -1354,7 +1354,7 @@ namespace Galmevo.CommonDesign.Controls
                                         sBuf = string.Format("{0}", sName);
 
                                     if (initPoint.Selector.HasLengths())
-                                        sBuf += string.Format(" {0:" + sFormatNum + "}{1}", UnitsMgr.Convert(initPoint.Selector.GetLengthUsed(initPoint.ISLengthInx), UnitType.LENGTH), UnitsMgr.UnitStr(UnitType.LENGTH));
+                                        sBuf += string.Format(" {0:" + sFormatNum + "}{1}", UnitsMgr.Convert(initPoint.Selector.GetLengthUsed(initPoint.ISLengthInx), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
                                 }
                                 else
                                     sBuf = "";
@@ -1392,7 +1392,7 @@ namespace Galmevo.CommonDesign.Controls
                                 if (initPoint.Primer != null)
                                 {
                                     // The weight string is built but not used in the label below.
-                                    string w = UnitsMgr.DisplayStrWithUnits(initPoint.Primer.PackWght * initPoint.PrimerCount, UnitType.PACK_WEIGHT, UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT"));
+                                    string w = UnitsMgr.DisplayStrWithUnits(initPoint.Primer.PackWght * initPoint.PrimerCount, UnitType.ProductWeight, UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT"));
                                     string resourceName = initPoint.Primer.PackName;
                                     if (initPoint.Primer.IsDeleted) // ER# 2934 Mark as Inventory Deleted
                                     {
@@ -1439,8 +1439,8 @@ namespace Galmevo.CommonDesign.Controls
                                     AssumedMeasuredLength = !baseHole.MeasuredLength.HasValue;
                                 }
 
-                                string sBuf = (!AssumedMeasuredLength || ShowInferredValues ) ? UnitsMgr.Convert(loading.Length, UnitType.LENGTH).ToString(UIEditControlsMgr.UINumberFormat("HOLE_LENGTH")) : StrResources.stInferredValueLoadingChart;
-                                sBuf += UnitsMgr.UnitStr(UnitType.LENGTH);
+                                string sBuf = (!AssumedMeasuredLength || ShowInferredValues ) ? UnitsMgr.Convert(loading.Length, UnitType.Length).ToString(UIEditControlsMgr.UINumberFormat("HOLE_LENGTH")) : StrResources.stInferredValueLoadingChart;
+                                sBuf += UnitsMgr.UnitStr(UnitType.Length);
                                 Font actualfnt = AssumedMeasuredLength ? txt_it : Font;
                                 size = gr.MeasureString(sBuf, actualfnt);
                                 y1 = GetDepthY(loading.Length) - (Convert.ToInt32(size.Height) / 2);
@@ -1466,12 +1466,12 @@ namespace Galmevo.CommonDesign.Controls
                                         }
                                         if ((deck.ActualsEnteredForProperties & DeckProperties.Horizon) == 0 && _ShowInferredValues)
                                         {
-                                            sBuf = UnitsMgr.DisplayStrWithUnits(deck.DeckStart, UnitType.LENGTH, UIEditControlsMgr.UINumberFormat("HOLE_LENGTH"));
+                                            sBuf = UnitsMgr.DisplayStrWithUnits(deck.DeckStart, UnitType.Length, UIEditControlsMgr.UINumberFormat("HOLE_LENGTH"));
                                             actualfnt = txt_it;
                                         }
                                         else
                                         {
-                                            sBuf = UnitsMgr.DisplayStrWithUnits(deck.DeckStart, UnitType.LENGTH, UIEditControlsMgr.UINumberFormat("HOLE_LENGTH"));
+                                            sBuf = UnitsMgr.DisplayStrWithUnits(deck.DeckStart, UnitType.Length, UIEditControlsMgr.UINumberFormat("HOLE_LENGTH"));
                                             actualfnt = Font;
                                         }
                                     }
@@ -1504,8 +1504,8 @@ namespace Galmevo.CommonDesign.Controls
                         {
                             foreach (var deck in decks)
                             {
-                                string sBuf = UnitsMgr.Convert(deck.DeckEnd, UnitType.LENGTH).ToString(UIEditControlsMgr.UINumberFormat("HOLE_LENGTH"));
-                                sBuf += UnitsMgr.UnitStr(UnitType.LENGTH);
+                                string sBuf = UnitsMgr.Convert(deck.DeckEnd, UnitType.Length).ToString(UIEditControlsMgr.UINumberFormat("HOLE_LENGTH"));
+                                sBuf += UnitsMgr.UnitStr(UnitType.Length);
                                 size = gr.MeasureString(sBuf, Font);
                                 y1 = GetDepthY(deck.DeckEnd) - (Convert.ToInt32(size.Height) / 2);
                                 x1 = _DepthPosition == LoadDiaShowPosition.ShowOnLeft ? _HoleLeft - 4 - Convert.ToInt32(size.Width) : _HoleRight + 4;
@@ -1528,7 +1528,7 @@ namespace Galmevo.CommonDesign.Controls
                             // The vertical drop is the deck depth times the cosine of the hole
                             // angle, which Math.Cos takes in radians. Example: collar 100, depth
                             // 10, angle 0 gives 90.
-                            string sRL = string.Format("{0:" + UIEditControlsMgr.UINumberFormat("HOLE_LENGTH") + "}RL", UnitsMgr.Convert(_HoleData.CollarRL - (deck.DeckEnd * Math.Cos(_HoleData.Angle)), UnitType.LENGTH));
+                            string sRL = string.Format("{0:" + UIEditControlsMgr.UINumberFormat("HOLE_LENGTH") + "}RL", UnitsMgr.Convert(_HoleData.CollarRL - (deck.DeckEnd * Math.Cos(_HoleData.Angle)), UnitType.Length));
                             size = gr.MeasureString(sRL, Font);
                             if (_RLPosition == LoadDiaShowPosition.ShowOnLeft)
                                 x1 = _HoleLeft - 4 - Convert.ToInt32(size.Width);
@@ -1540,7 +1540,7 @@ namespace Galmevo.CommonDesign.Controls
 
                     //draw collar hole
                     y1 = GetDepthY(0) - (TextHeight / 2);
-                    string sBuf = string.Format("{0:" + UIEditControlsMgr.UINumberFormat("HOLE_LENGTH") + "}RL", UnitsMgr.Convert(_HoleData.CollarRL, UnitType.ELEVATION));
+                    string sBuf = string.Format("{0:" + UIEditControlsMgr.UINumberFormat("HOLE_LENGTH") + "}RL", UnitsMgr.Convert(_HoleData.CollarRL, UnitType.Length));
                     size = gr.MeasureString(sBuf, Font);
                     if (_RLPosition == LoadDiaShowPosition.ShowOnLeft)
                         x1 = _HoleLeft - (holeWidth / 2) - 4 - Convert.ToInt32(size.Width);
@@ -1577,9 +1577,9 @@ namespace Galmevo.CommonDesign.Controls
                                 // Strata are lettered A, B, C and so on by index. A configured
                                 // name shorter than 10 characters replaces the letter. The star
                                 // comes from the matching StrataStar flag.
-                                string interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", (char)(Convert.ToInt32('A') + INX), UnitsMgr.Convert(strataEnd, UnitType.LENGTH), (_StrataStar != null ? (_StrataStar[INX] ? "*" : "") : ""));
+                                string interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", (char)(Convert.ToInt32('A') + INX), UnitsMgr.Convert(strataEnd, UnitType.Length), (_StrataStar != null ? (_StrataStar[INX] ? "*" : "") : ""));
                                 if (BlastContext.Context.SPDefaultValues.InterceptNames[INX].Length < 10)
-                                    interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", BlastContext.Context.SPDefaultValues.InterceptNames[INX], UnitsMgr.Convert(strataEnd, UnitType.LENGTH), (_StrataStar != null ? (_StrataStar[INX] ? "*" : "") : ""));
+                                    interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", BlastContext.Context.SPDefaultValues.InterceptNames[INX], UnitsMgr.Convert(strataEnd, UnitType.Length), (_StrataStar != null ? (_StrataStar[INX] ? "*" : "") : ""));
                                 gr.DrawString(interceptText, Font, Brushes.Blue, rect.Left + 11, GetDepthY(strataEnd) - (TextHeight / 2));
                             }
 
@@ -1631,9 +1631,9 @@ namespace Galmevo.CommonDesign.Controls
                                 double strataEnd = deck.DeckStart;
                                 if (strataEnd >= 0 && strataEnd <= maxLen)
                                 {
-                                    string interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", (char)(Convert.ToInt32('A') + (int)deck.Strata - 1), UnitsMgr.Convert(strataEnd, UnitType.LENGTH), (_StrataStar != null ? (_StrataStar[deck.Strata - 1] ? "*" : "") : ""));
+                                    string interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", (char)(Convert.ToInt32('A') + (int)deck.Strata - 1), UnitsMgr.Convert(strataEnd, UnitType.Length), (_StrataStar != null ? (_StrataStar[deck.Strata - 1] ? "*" : "") : ""));
                                     if (BlastContext.Context.SPDefaultValues.InterceptNames[deck.Strata - 1].Length < 10)
-                                        interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", BlastContext.Context.SPDefaultValues.InterceptNames[deck.Strata - 1], UnitsMgr.Convert(strataEnd, UnitType.LENGTH), (_StrataStar != null ? (_StrataStar[deck.Strata - 1] ? "*" : "") : ""));
+                                        interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", BlastContext.Context.SPDefaultValues.InterceptNames[deck.Strata - 1], UnitsMgr.Convert(strataEnd, UnitType.Length), (_StrataStar != null ? (_StrataStar[deck.Strata - 1] ? "*" : "") : ""));
                                     gr.DrawString(interceptText, Font, Brushes.Blue, rect.Left + 11, GetDepthY(strataEnd) - (TextHeight / 2));
                                 }
                                 if (strataEnd >= prevInt)
@@ -1745,9 +1745,9 @@ namespace Galmevo.CommonDesign.Controls
                         double strataEnd = _HoleData.GetIntercept(INX + 1);
                         if (strataEnd >= 0 && strataEnd <= maxLen)
                         {
-                            string interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", (char)(Convert.ToInt32('A') + INX), UnitsMgr.Convert(strataEnd, UnitType.LENGTH), (_StrataStar != null ? (_StrataStar[INX] ? "*" : "") : ""));
+                            string interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", (char)(Convert.ToInt32('A') + INX), UnitsMgr.Convert(strataEnd, UnitType.Length), (_StrataStar != null ? (_StrataStar[INX] ? "*" : "") : ""));
                             if (BlastContext.Context.SPDefaultValues.InterceptNames[INX].Length < 10)
-                                interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", BlastContext.Context.SPDefaultValues.InterceptNames[INX], UnitsMgr.Convert(strataEnd, UnitType.LENGTH), (_StrataStar != null ? (_StrataStar[INX] ? "*" : "") : ""));
+                                interceptText = string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "} {0}{2}>", BlastContext.Context.SPDefaultValues.InterceptNames[INX], UnitsMgr.Convert(strataEnd, UnitType.Length), (_StrataStar != null ? (_StrataStar[INX] ? "*" : "") : ""));
                             gr.DrawString(interceptText, Font, Brushes.Blue, rect.Right - priLegendWidth - 5, GetDepthY(strataEnd) - (TextHeight / 2));
                         }
 

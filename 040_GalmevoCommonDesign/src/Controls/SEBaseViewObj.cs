@@ -153,7 +153,7 @@ namespace Galmevo.CommonDesign.Controls
 
 
             // Labels are converted to the current display units and shown with one decimal place.
-            var n = string.Format("{0:F1}", UnitsMgr.Convert(depth, QuateLio.UnitType.Distance));
+            var n = string.Format("{0:F1}", UnitsMgr.Convert(depth, QuateLio.UnitType.Length));
 
             if (first)
                 n = ">" + n;
@@ -317,7 +317,7 @@ namespace Galmevo.CommonDesign.Controls
             canvas.Graphics.FillPolygon(canvas.DepthMarkerBrush, vers);
             canvas.Graphics.DrawPolygon(canvas.DepthMarkerPen, vers);
 
-            var n = string.Format("{0:F1}", UnitsMgr.Convert(z, QuateLio.UnitType.Distance));
+            var n = string.Format("{0:F1}", UnitsMgr.Convert(z, QuateLio.UnitType.Length));
             var size = canvas.Graphics.MeasureString(n, canvas.GradeFont);
 
             // The label is drawn rotated -45 degrees around a point just left of the diamond.

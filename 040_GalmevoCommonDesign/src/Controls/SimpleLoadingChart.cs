@@ -798,7 +798,7 @@ namespace Galmevo.CommonDesign.Controls
                             }
                             else
                             {
-                                string infoWeightVol = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.Weight);
+                                string infoWeightVol = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
                                 int numDecimal;
                                 if (UnitsMgr.IsMetric)
                                     numDecimal = (UIEditControlsMgr.GetUIClassSettings("DECK_WEIGHT") as UINumberEditSettings).NumDecimal;
@@ -810,7 +810,7 @@ namespace Galmevo.CommonDesign.Controls
                                     // place so small charges do not round away.
                                     if (deck.Weight < 10)
                                         numDecimal++;
-                                    infoWeightVol = string.Format("{0:F" + numDecimal.ToString() + "} {1}", UnitsMgr.Convert(deck.Weight, UnitType.Weight), UnitsMgr.UnitStr(UnitType.Weight));
+                                    infoWeightVol = string.Format("{0:F" + numDecimal.ToString() + "} {1}", UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight), UnitsMgr.UnitStr(UnitType.DeckWeight));
 
                                     if (deck.Explosive.Packaged)
                                         info[3] = String.Format("{0} {1}", deck.RoundedNItems, StrResources.stlcItems);
@@ -825,11 +825,11 @@ namespace Galmevo.CommonDesign.Controls
                                     }
                                     else if (inferredWgtVolume && !_ShowInferredValues)
                                     {
-                                        infoWeightVol = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.Weight);
+                                        infoWeightVol = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
                                     }
                                     else
                                     {
-                                        infoWeightVol = string.Format("{0:F" + numDecimal.ToString() + "} {1}", UnitsMgr.Convert(deck.Weight, UnitType.Weight), UnitsMgr.UnitStr(UnitType.Weight));
+                                        infoWeightVol = string.Format("{0:F" + numDecimal.ToString() + "} {1}", UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight), UnitsMgr.UnitStr(UnitType.DeckWeight));
 
                                         if (deck.Explosive.Packaged)
                                             info[3] = String.Format("{0} {1}", deck.RoundedNItems, StrResources.stlcItems);
@@ -916,7 +916,7 @@ namespace Galmevo.CommonDesign.Controls
                                         // label so crowded labels do not overlap.
                                         if (deck.Length > loading.Length * 0.02)
                                         {
-                                            string txt = userShowValues ? info[0] + " " + info[1] : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.Weight);
+                                            string txt = userShowValues ? info[0] + " " + info[1] : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
                                             gr.DrawString(txt, productFont, Brushes.Black, rightMargin2, yTop);
                                             if (!string.IsNullOrEmpty(info[2]) & userShowValues)
                                             {
@@ -937,7 +937,7 @@ namespace Galmevo.CommonDesign.Controls
                                     }
                                     else // display
                                     {
-                                        string txt = userShowValues ? string.Format("{0} {1} {2}", info[0], info[1], info[2]) : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.Weight);
+                                        string txt = userShowValues ? string.Format("{0} {1} {2}", info[0], info[1], info[2]) : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
                                         // Products that are not valid for this purpose get their
                                         // label tinted red and a red cross drawn after it.
                                         if (!deck.Explosive.IsValidCosmos)
@@ -1017,7 +1017,7 @@ namespace Galmevo.CommonDesign.Controls
                                 gr.DrawLine(alertPen, leftMargin2 - 3, yCoord + 4, leftMargin2 + 5, yCoord - 4);
                             }
                             // joining cord
-                            if (point.Selector != null && point.Selector.ItemType == SelectorType.CordLink)
+                            if (point.Selector != null && point.Selector.ItemType == SelectorType.ISPAL_CORD)
                             {
                                 // Cord tracing reads _Loading, not the local loading. The red line
                                 // runs from the nearest upline down to the point, and only when

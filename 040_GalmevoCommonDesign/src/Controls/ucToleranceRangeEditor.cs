@@ -207,9 +207,9 @@ namespace Galmevo.CommonDesign.Controls
             }
             else
             {
-                var imperialTol = UnitsMgr.Convert(tolerance, UnitType.Distance);
+                var imperialTol = UnitsMgr.Convert(tolerance, UnitType.Length);
                 imperialTol = Math.Round(imperialTol, 1);
-                return UnitsMgr.ConvertExternal(imperialTol, UnitType.Distance);
+                return UnitsMgr.ConvertExternal(imperialTol, UnitType.Length);
             }
         }
 
@@ -324,8 +324,8 @@ namespace Galmevo.CommonDesign.Controls
 
             // The label shows the value converted to display units with a forced sign, so zero
             // shows as +0.0.
-            DrawIndicator(gr, GetDepthY(_MinTolerance), UnitsMgr.Convert(_MinTolerance, UnitType.Distance).ToString("+0.0;-0.0;+0.0"));
-            DrawIndicator(gr, GetDepthY(_MaxTolerance), UnitsMgr.Convert(_MaxTolerance, UnitType.Distance).ToString("+0.0;-0.0;+0.0"));
+            DrawIndicator(gr, GetDepthY(_MinTolerance), UnitsMgr.Convert(_MinTolerance, UnitType.Length).ToString("+0.0;-0.0;+0.0"));
+            DrawIndicator(gr, GetDepthY(_MaxTolerance), UnitsMgr.Convert(_MaxTolerance, UnitType.Length).ToString("+0.0;-0.0;+0.0"));
         }
 
         private void DrawTape(Graphics gr)

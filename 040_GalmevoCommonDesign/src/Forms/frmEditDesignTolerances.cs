@@ -55,12 +55,12 @@ namespace Galmevo.CommonDesign.Forms
 				// A null tolerance stays null instead of becoming zero, so the grid shows an empty
 				// cell. WetState is not nullable and is always converted.
 				_Tolerances.Add(new DesignTolerances { HoleTypeNumber = i, HoleTypeName = data.Name, 
-					Backfill = data.BackfillTolerance == null ? (double?)null : UnitsMgr.Convert(data.BackfillTolerance.Value, UnitType.Metres),
-					Redrill = data.RedrillTolerance == null ? (double?)null : UnitsMgr.Convert(data.RedrillTolerance.Value, UnitType.Metres),
-					CollarXY = data.CollarXYTolerance == null ? (double?)null : UnitsMgr.Convert(data.CollarXYTolerance.Value, UnitType.Metres),
-					Overdrill = data.OverdrillTolerance == null ? (double?)null : UnitsMgr.Convert(data.OverdrillTolerance.Value, UnitType.Metres),
-					Underdrill = data.UnderdrillTolerance == null ? (double?)null : UnitsMgr.Convert(data.UnderdrillTolerance.Value, UnitType.Metres),
-					WetState = UnitsMgr.Convert(data.WetStateTolerance, UnitType.Metres)
+					Backfill = data.BackfillTolerance == null ? (double?)null : UnitsMgr.Convert(data.BackfillTolerance.Value, UnitType.Length),
+					Redrill = data.RedrillTolerance == null ? (double?)null : UnitsMgr.Convert(data.RedrillTolerance.Value, UnitType.Length),
+					CollarXY = data.CollarXYTolerance == null ? (double?)null : UnitsMgr.Convert(data.CollarXYTolerance.Value, UnitType.Length),
+					Overdrill = data.OverdrillTolerance == null ? (double?)null : UnitsMgr.Convert(data.OverdrillTolerance.Value, UnitType.Length),
+					Underdrill = data.UnderdrillTolerance == null ? (double?)null : UnitsMgr.Convert(data.UnderdrillTolerance.Value, UnitType.Length),
+					WetState = UnitsMgr.Convert(data.WetStateTolerance, UnitType.Length)
 				});
 				i++;
 			}
@@ -78,14 +78,14 @@ namespace Galmevo.CommonDesign.Forms
 				// the same order and count while the dialog is open, or edits land on the wrong
 				// hole type.
 				HoleDesignData data = _HoleDesignDefaults.HoleTypes[tol.HoleTypeNumber];
-				data.BackfillTolerance = tol.Backfill == null ? (double?)null : UnitsMgr.ConvertExternal(tol.Backfill.Value, UnitType.Metres);
-				data.RedrillTolerance = tol.Redrill == null ? (double?)null : UnitsMgr.ConvertExternal(tol.Redrill.Value, UnitType.Metres);
-				data.CollarXYTolerance = tol.CollarXY == null ? (double?)null : UnitsMgr.ConvertExternal(tol.CollarXY.Value, UnitType.Metres);
-				data.OverdrillTolerance = tol.Overdrill == null ? (double?)null : UnitsMgr.ConvertExternal(tol.Overdrill.Value, UnitType.Metres);
-				data.UnderdrillTolerance = tol.Underdrill == null ? (double?)null : UnitsMgr.ConvertExternal(tol.Underdrill.Value, UnitType.Metres);
+				data.BackfillTolerance = tol.Backfill == null ? (double?)null : UnitsMgr.ConvertExternal(tol.Backfill.Value, UnitType.Length);
+				data.RedrillTolerance = tol.Redrill == null ? (double?)null : UnitsMgr.ConvertExternal(tol.Redrill.Value, UnitType.Length);
+				data.CollarXYTolerance = tol.CollarXY == null ? (double?)null : UnitsMgr.ConvertExternal(tol.CollarXY.Value, UnitType.Length);
+				data.OverdrillTolerance = tol.Overdrill == null ? (double?)null : UnitsMgr.ConvertExternal(tol.Overdrill.Value, UnitType.Length);
+				data.UnderdrillTolerance = tol.Underdrill == null ? (double?)null : UnitsMgr.ConvertExternal(tol.Underdrill.Value, UnitType.Length);
 				// The ConvertExternal calls reverse the Convert calls in SetControls, so the
 				// stored values return to the units they were read in.
-				data.WetStateTolerance = UnitsMgr.ConvertExternal(tol.WetState, UnitType.Metres);
+				data.WetStateTolerance = UnitsMgr.ConvertExternal(tol.WetState, UnitType.Length);
 			}
 		}
 
@@ -93,7 +93,7 @@ namespace Galmevo.CommonDesign.Forms
 		{
 			// This is the same unit type used by the conversions, so the captions name the unit
 			// the cells show.
-			UnitType holeLengthUnits = UnitType.Metres;
+			UnitType holeLengthUnits = UnitType.Length;
 
 			gridColumnBackfill.Caption = StrResources.stBackFill + " (" + UnitsMgr.UnitStr(holeLengthUnits) + ")";
 			gridColumnRedrill.Caption = StrResources.stRedrill + " (" + UnitsMgr.UnitStr(holeLengthUnits) + ")";
@@ -110,7 +110,7 @@ namespace Galmevo.CommonDesign.Forms
 
         private void frmEditDesignTolerances_Load(object sender, EventArgs e)
 		{
-			_UIPrefs.RememberForm(UIPrefsFormResize.LimitMinMax);
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			UIEditControlsMgr.SetUIEditors(this);
 			SetUnits();
 		}

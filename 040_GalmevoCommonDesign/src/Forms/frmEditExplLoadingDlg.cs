@@ -188,7 +188,7 @@ namespace Galmevo.CommonDesign.Forms
 
 		void Form1_Load(object sender, EventArgs e)
 		{
-			_UIPrefs.RememberForm(UIPrefsFormResize.OnResizeDlg);
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			_UIPrefs.RememberProperty(this, "_LastISXRID");
 			_UIPrefs.RememberProperty(this, "_LastDRXXRID");
 			_UIPrefs.RememberProperty(this, "_SearchDir");
@@ -268,7 +268,7 @@ namespace Galmevo.CommonDesign.Forms
 					labelFirstIntercept.Visible = false;
 					cbxFirstIntercept.Visible = false;
 				}
-				else if (_Loading.LoadingType == HoleLoadingType.Explosives)
+				else if (_Loading.LoadingType == HoleLoadingType.Actual)
 				{
 					gridExplView.Columns[2].Visible = true;
 					gridExplView.Columns[12].Visible = true;
@@ -946,14 +946,14 @@ namespace Galmevo.CommonDesign.Forms
 		private void btnSetDiam_Click(object sender, EventArgs e)
 		{
 			string newDiam = "";
-			if (InputBoxEnh.Show(string.Format(StrResources.stEnterNewDia, UnitsMgr.UnitStr(UnitType.MetresSmall)), StrResources.stSetTemplateDia,
+			if (InputBoxEnh.Show(string.Format(StrResources.stEnterNewDia, UnitsMgr.UnitStr(UnitType.Length)), StrResources.stSetTemplateDia,
 				MessageBoxButtons.OKCancel, MessageBoxIcon.Question, ref newDiam) == DialogResult.OK)
 			{
 				// Only values between 0 and 1000 in the user's small length unit are accepted.
 				// They are then converted to internal units.
 				if (double.TryParse(newDiam, out double newDiamVal) && newDiamVal > 0 && newDiamVal < 1000)
 				{
-					_Loading.Diameter = UnitsMgr.ConvertExternal(newDiamVal, UnitType.MetresSmall);
+					_Loading.Diameter = UnitsMgr.ConvertExternal(newDiamVal, UnitType.Length);
 					gridExpl.RefreshDataSource();
 					loadingChart1.Refresh();
 				}

@@ -152,7 +152,7 @@ namespace Galmevo.CommonDesign.Forms
               case RuleDataValue.AverageProfile:
               case RuleDataValue.SpecificEnergy:
                 // Profile values and specific energy share the energy unit type.
-                paramValue = UnitsMgr.Convert( paramValue, UnitType.Energy );
+                paramValue = UnitsMgr.Convert( paramValue, UnitType.EnergyFactor );
                 dlg.editValue.Text = paramValue.ToString( "F1" );
                 break;
 
@@ -165,13 +165,13 @@ namespace Galmevo.CommonDesign.Forms
                 dlg.editValue.Text = paramValue.ToString( "F2" );
                 break;
               case RuleDataValue.HoleDiameter:
-                paramValue = UnitsMgr.Convert( paramValue, UnitType.SmallDistance );
+                paramValue = UnitsMgr.Convert( paramValue, UnitType.Length );
                 dlg.editValue.Text = paramValue.ToString( "F2" );
                 break;
               // Every parameter without its own case, such as lengths, burden, spacing and segment
               // lengths, is treated as a distance.
               default:
-                paramValue = UnitsMgr.Convert( paramValue, UnitType.Distance );
+                paramValue = UnitsMgr.Convert( paramValue, UnitType.Length );
                 dlg.editValue.Text = paramValue.ToString( "F2" );
                 break;
 
@@ -315,7 +315,7 @@ namespace Galmevo.CommonDesign.Forms
                 case RuleDataValue.MinProfile:
                 case RuleDataValue.AverageProfile:
                 case RuleDataValue.SpecificEnergy:
-                  paramValue = UnitsMgr.ConvertExternal( paramValue, UnitType.Energy );
+                  paramValue = UnitsMgr.ConvertExternal( paramValue, UnitType.EnergyFactor );
                   value = System.Xml.XmlConvert.ToString( paramValue );
                   break;
 
@@ -328,13 +328,13 @@ namespace Galmevo.CommonDesign.Forms
                   value = System.Xml.XmlConvert.ToString( paramValue );
                   break;
                 case RuleDataValue.HoleDiameter:
-                  paramValue = UnitsMgr.ConvertExternal( paramValue, UnitType.SmallDistance );
+                  paramValue = UnitsMgr.ConvertExternal( paramValue, UnitType.Length );
                   value = System.Xml.XmlConvert.ToString( paramValue );
                   break;
                 default:
                   // Any parameter without its own case is converted back as a distance, matching
                   // the display step.
-                  paramValue = UnitsMgr.ConvertExternal( paramValue, UnitType.Distance );
+                  paramValue = UnitsMgr.ConvertExternal( paramValue, UnitType.Length );
                   value = System.Xml.XmlConvert.ToString( paramValue );
                   break;
 

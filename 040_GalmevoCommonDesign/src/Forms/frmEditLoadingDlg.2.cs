@@ -56,9 +56,9 @@ namespace Galmevo.CommonDesign.Forms
             if (isWireless)
             {
                 if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100)
-                    _DrxPickList.Items.RemoveAll(x => !Galmevo.RMLibrary.Classes.WirelessResources.WirelessDrxIs100(x.Name) && x.SubType != EBSFamily.EBSCableless.ToString());
+                    _DrxPickList.Items.RemoveAll(x => !Galmevo.RMLibrary.Classes.WirelessResources.WirelessDrxIs100(x.Name) && x.SubType != EBSFamily.WebGen100.ToString());
                 else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
-                    _DrxPickList.Items.RemoveAll(x => !Galmevo.RMLibrary.Classes.WirelessResources.WirelessDrxIs200(x.Name) && x.SubType != EBSFamily.EBSCableless2.ToString());
+                    _DrxPickList.Items.RemoveAll(x => !Galmevo.RMLibrary.Classes.WirelessResources.WirelessDrxIs200(x.Name) && x.SubType != EBSFamily.WebGen200.ToString());
             }
             // Pyrotechnics-only mode asks for any pyrotechnic inhole product instead of any
             // initiation system. Without EL_INC_TIES, cord ties are left out in both branches.
@@ -81,15 +81,15 @@ namespace Galmevo.CommonDesign.Forms
             if (isWireless)
             {
                 if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100)
-                    _ISPickList.Items.RemoveAll(x => !Galmevo.RMLibrary.Classes.WirelessResources.WirelessInitiatorIs100(x.Name) && x.SubType != EBSFamily.EBSCableless.ToString());
+                    _ISPickList.Items.RemoveAll(x => !Galmevo.RMLibrary.Classes.WirelessResources.WirelessInitiatorIs100(x.Name) && x.SubType != EBSFamily.WebGen100.ToString());
                 else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
-                    _ISPickList.Items.RemoveAll(x => !Galmevo.RMLibrary.Classes.WirelessResources.WirelessInitiatorIs200(x.Name) && x.SubType != EBSFamily.EBSCableless2.ToString());
+                    _ISPickList.Items.RemoveAll(x => !Galmevo.RMLibrary.Classes.WirelessResources.WirelessInitiatorIs200(x.Name) && x.SubType != EBSFamily.WebGen200.ToString());
             }
             // The Dragon filter runs after the wireless filter, so only DragonTail items that
             // survived it remain. This can leave the list empty, which btnAddInit_Click checks
             // for.
             if (IsDragon)
-                _ISPickList.Items.RemoveAll(x => x.SubType != EBSFamily.DragonTail.ToString());
+                _ISPickList.Items.RemoveAll(x => x.SubType != EBSFamily.DragonDet.ToString());
 
             // The blank first entry lets the user clear the booster. In
             // gridISView_CellValueChanged an empty booster value resets PrimerCount to 0.

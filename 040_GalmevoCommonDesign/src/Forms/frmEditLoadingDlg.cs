@@ -286,7 +286,7 @@ namespace Galmevo.CommonDesign.Forms
         List<String> webGenBoosters = new List<string>() { "PENTEX W 16 - 454", "PENTEX W 8 - 227" };
         private void Form1_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizeAndPosition);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			_UIPrefs.RememberProperty(this, "_LastISXRID");
 			_UIPrefs.RememberProperty(this, "_LastDRXXRID");
 			_UIPrefs.RememberProperty(this, "_SearchDir");

@@ -59,8 +59,8 @@ namespace Galmevo.CommonDesign.Forms {
 
 			editDescription.EditValue = _BaseCase.Description;
 
-			spinBurden.EditValue = _Domain.Burden.Convert(UnitType.Distance);
-			spinSpacing.EditValue = _Domain.Spacing.Convert(UnitType.Distance);
+			spinBurden.EditValue = _Domain.Burden.Convert(UnitType.Length);
+			spinSpacing.EditValue = _Domain.Spacing.Convert(UnitType.Length);
 			spinRatio.EditValue = _Domain.Spacing / _Domain.Burden;
 
 			chkStaggered.Checked = _Domain.Staggered;
@@ -69,9 +69,9 @@ namespace Galmevo.CommonDesign.Forms {
 			// 0.5236 is shown as 30.
 			spinHoleAngle.EditValue = _Domain.Angle * 180 / System.Math.PI;
 			spinSubdrill.EditValue = _Domain.Subdrill.Convert(UnitType.Length);
-			spinFaceHeight.EditValue = _Domain.FaceHeight.Convert(UnitType.Distance);
+			spinFaceHeight.EditValue = _Domain.FaceHeight.Convert(UnitType.Length);
 			spinDiameter.EditValue = _Domain.Diameter.Convert(UnitType.Diameter);
-			editSDDrillAccuracy.EditValue = (_Domain.StdDevDrillAccuracy).Convert(UnitType.Distance);
+			editSDDrillAccuracy.EditValue = (_Domain.StdDevDrillAccuracy).Convert(UnitType.Length);
 
 			radSpecifyParameters.Checked = _BaseCase.RockQualityMethod == 0;
 			radCalculateFromRock.Checked = _BaseCase.RockQualityMethod == 1;
@@ -85,11 +85,11 @@ namespace Galmevo.CommonDesign.Forms {
 			// The model value is multiplied by 10 before the DistanceMilli conversion, and
 			// GetControls divides by 10 after converting back. These two scalings must stay paired
 			// or the size doubles or shrinks on each open and OK.
-			spinMaxSize.EditValue = Math.Round((_BaseCase.SwebrecXMax * 10.0).Convert(UnitType.DistanceMilli), DecPlaces);
+			spinMaxSize.EditValue = Math.Round((_BaseCase.SwebrecXMax * 10.0).Convert(UnitType.FragmentationMeasure), DecPlaces);
 			spinUndulationParameter.EditValue = _BaseCase.SwebrecUndulation;
 			// This uses the same times-10 scaling as the maximum size, rounded to 0 decimals in
 			// metric and 2 otherwise to match the edit mask set just above.
-			spinX50.EditValue = Math.Round((_BaseCase.SwebrecX50 * 10.0).Convert(UnitType.DistanceMilli), DecPlaces);
+			spinX50.EditValue = Math.Round((_BaseCase.SwebrecX50 * 10.0).Convert(UnitType.FragmentationMeasure), DecPlaces);
 
 			// The flag is cleared only here, so every assignment above runs with the handlers
 			// muted.
@@ -100,16 +100,16 @@ namespace Galmevo.CommonDesign.Forms {
 		void GetControls() {
 			_BaseCase.Description = editDescription.Text;
 
-			_Domain.Burden = ((double)spinBurden.Value).ConvertExternal(UnitType.Distance);
-			_Domain.Spacing = ((double)spinSpacing.Value).ConvertExternal(UnitType.Distance);
+			_Domain.Burden = ((double)spinBurden.Value).ConvertExternal(UnitType.Length);
+			_Domain.Spacing = ((double)spinSpacing.Value).ConvertExternal(UnitType.Length);
 
 			_Domain.Staggered = chkStaggered.Checked;
 
 			_Domain.Angle = ((double)spinHoleAngle.Value).ConvertExternal(UnitType.Angle);
-			_Domain.Subdrill = ((double)spinSubdrill.Value).ConvertExternal(UnitType.Distance);
-			_Domain.FaceHeight = ((double)spinFaceHeight.Value).ConvertExternal(UnitType.Distance);
+			_Domain.Subdrill = ((double)spinSubdrill.Value).ConvertExternal(UnitType.Length);
+			_Domain.FaceHeight = ((double)spinFaceHeight.Value).ConvertExternal(UnitType.Length);
 			_Domain.Diameter = ((double)spinDiameter.Value).ConvertExternal(UnitType.Diameter);
-			_Domain.StdDevDrillAccuracy = Convert.ToDouble(editSDDrillAccuracy.Value).ConvertExternal(UnitType.Distance);
+			_Domain.StdDevDrillAccuracy = Convert.ToDouble(editSDDrillAccuracy.Value).ConvertExternal(UnitType.Length);
 
 			// The curve parameters are read from the spins only in specify mode. In the other
 			// modes the values already stored by the calculation or calibration are kept.
@@ -117,8 +117,8 @@ namespace Galmevo.CommonDesign.Forms {
 				_BaseCase.SwebrecUndulation = Convert.ToDouble(spinUndulationParameter.Value);
 				// This reverses the times-10 scaling from SetControls. For example, a spin value
 				// that converts back to 500 is stored as 50.
-				_BaseCase.SwebrecX50 = Convert.ToDouble(spinX50.Value).ConvertExternal(UnitType.DistanceMilli) / 10.0;
-				_BaseCase.SwebrecXMax = Convert.ToDouble(spinMaxSize.Value).ConvertExternal(UnitType.DistanceMilli) / 10.0;
+				_BaseCase.SwebrecX50 = Convert.ToDouble(spinX50.Value).ConvertExternal(UnitType.FragmentationMeasure) / 10.0;
+				_BaseCase.SwebrecXMax = Convert.ToDouble(spinMaxSize.Value).ConvertExternal(UnitType.FragmentationMeasure) / 10.0;
 			}
 
 			if (radSpecifyParameters.Checked) {
@@ -134,7 +134,7 @@ namespace Galmevo.CommonDesign.Forms {
 
 		private void frmEditSwebrecRock_Load(object sender, System.EventArgs e) {
 			_UIPrefs.RememberForm();
-			var meshUnit = UnitsMgr.UnitStr(UnitType.DistanceMilli);
+			var meshUnit = UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
 			var meshUnitFormat = UnitsMgr.IsMetric ? "F0" : "F2";
 			var chartDia = (DevExpress.XtraCharts.XYDiagram)chartSwebrecResults.Diagram;
 			// The crosshair pattern is built from the designer's axis title before the next line
@@ -142,14 +142,14 @@ namespace Galmevo.CommonDesign.Forms {
 			chartSwebrecResults.Series[0].CrosshairLabelPattern = string.Format(Properties.StrResources.stFragmentationMapGraphLabelFormat, chartDia.AxisX.Title.Text, meshUnit, chartDia.AxisY.Title.Text, meshUnitFormat);
 			chartDia.AxisX.Title.Text = string.Format(Properties.StrResources.stFragmentationMapMeshSizeAxisTitle, meshUnit);
 			chartDia.AxisX.WholeRange.SideMarginsValue = 0;
-			lblBurdenUnit.Text = UnitsMgr.UnitStr(UnitType.Distance);
-			lblSpacingUnit.Text = UnitsMgr.UnitStr(UnitType.Distance);
-			labelUnitSubdrill.Text = UnitsMgr.UnitStr(UnitType.Distance);
-			labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Distance);
+			lblBurdenUnit.Text = UnitsMgr.UnitStr(UnitType.Length);
+			lblSpacingUnit.Text = UnitsMgr.UnitStr(UnitType.Length);
+			labelUnitSubdrill.Text = UnitsMgr.UnitStr(UnitType.Length);
+			labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Length);
 			labelUnitStrDiam.Text = UnitsMgr.UnitStr(UnitType.Diameter);
-			labelUnitStr16.Text = UnitsMgr.UnitStr(UnitType.Distance);
-			lblUnitMaxSize.Text = UnitsMgr.UnitStr(UnitType.DistanceMilli);
-			lblUnitX50.Text = UnitsMgr.UnitStr(UnitType.DistanceMilli);
+			labelUnitStr16.Text = UnitsMgr.UnitStr(UnitType.Length);
+			lblUnitMaxSize.Text = UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
+			lblUnitX50.Text = UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
 
 			PopulateRockCombo();
 			// SetControls must run before SetLoadingChartLength, because the hole length and grade
@@ -212,7 +212,7 @@ namespace Galmevo.CommonDesign.Forms {
 
 			// A null result set gives no points, and the series is simply cleared.
 			var points = results?.Select(r => {
-				return new DevExpress.XtraCharts.SeriesPoint(r.MeshSize.Convert(UnitType.DistanceMilli), r.Passing) {
+				return new DevExpress.XtraCharts.SeriesPoint(r.MeshSize.Convert(UnitType.FragmentationMeasure), r.Passing) {
 					Tag = r.Id
 				};
 			}).ToArray();
@@ -272,8 +272,8 @@ namespace Galmevo.CommonDesign.Forms {
 		void SetLoadingChartLength() {
 			// The grade and hole length are computed in display units and converted back before
 			// they are stored on the loading.
-			_Domain.Loading.Grade = Grade.ConvertExternal(UnitType.Distance);
-			_Domain.Loading.Length = HoleLength.ConvertExternal(UnitType.Distance);
+			_Domain.Loading.Grade = Grade.ConvertExternal(UnitType.Length);
+			_Domain.Loading.Length = HoleLength.ConvertExternal(UnitType.Length);
 			loadingChart1.Refresh();
 		}
 
@@ -315,7 +315,7 @@ namespace Galmevo.CommonDesign.Forms {
 		}
 
 		private void btnEditLoading_Click(object sender, EventArgs e) {
-			_Domain.Loading.Length = HoleLength.ConvertExternal(UnitType.Distance);
+			_Domain.Loading.Length = HoleLength.ConvertExternal(UnitType.Length);
 			_Domain.Loading.Diameter = ((double)spinDiameter.Value).ConvertExternal(UnitType.Diameter);
 			var undErd = 96;
 			frmEditLoadingDlg.Execute(this, _Domain.Loading, undErd, null, Properties.StrResources.stEditLoading, null);
@@ -326,9 +326,9 @@ namespace Galmevo.CommonDesign.Forms {
 			if (frmFragmentationData.Execute(this, _BaseCase)) {
 				// Unlike SetControls, these values are not rounded, so the spins may hold more
 				// decimals than their display format shows.
-				spinMaxSize.EditValue = (_BaseCase.SwebrecXMax * 10.0).Convert(UnitType.DistanceMilli);
+				spinMaxSize.EditValue = (_BaseCase.SwebrecXMax * 10.0).Convert(UnitType.FragmentationMeasure);
 				spinUndulationParameter.EditValue = _BaseCase.SwebrecUndulation;
-				spinX50.EditValue = (_BaseCase.SwebrecX50 * 10.0).Convert(UnitType.DistanceMilli);
+				spinX50.EditValue = (_BaseCase.SwebrecX50 * 10.0).Convert(UnitType.FragmentationMeasure);
 				PopulateGraphFromModel();
 			}
 		}
@@ -373,9 +373,9 @@ namespace Galmevo.CommonDesign.Forms {
 			// is on screen. This writes to the base case before OK is pressed.
 			GetControls();
 			_BaseCase.CalculateSwebrec();
-			spinMaxSize.EditValue = (_BaseCase.SwebrecXMax * 10.0).Convert(UnitType.DistanceMilli);
+			spinMaxSize.EditValue = (_BaseCase.SwebrecXMax * 10.0).Convert(UnitType.FragmentationMeasure);
 			spinUndulationParameter.EditValue = _BaseCase.SwebrecUndulation;
-			spinX50.EditValue = (_BaseCase.SwebrecX50 * 10.0).Convert(UnitType.DistanceMilli);
+			spinX50.EditValue = (_BaseCase.SwebrecX50 * 10.0).Convert(UnitType.FragmentationMeasure);
 			UpdateEnableState();
 		}
 
@@ -386,7 +386,7 @@ namespace Galmevo.CommonDesign.Forms {
 		private void PopulateGraphFromControls() {
 			// The graph is drawn straight from the spin values with the same divide-by-10 scaling
 			// as GetControls, so the chart can be previewed without changing the base case.
-			var swb = new FragmentationResultItem(Convert.ToDouble(spinUndulationParameter.Value), Convert.ToDouble(spinX50.Value).ConvertExternal(UnitType.DistanceMilli) / 10.0, Convert.ToDouble(spinMaxSize.Value).ConvertExternal(UnitType.DistanceMilli) / 10.0);
+			var swb = new FragmentationResultItem(Convert.ToDouble(spinUndulationParameter.Value), Convert.ToDouble(spinX50.Value).ConvertExternal(UnitType.FragmentationMeasure) / 10.0, Convert.ToDouble(spinMaxSize.Value).ConvertExternal(UnitType.FragmentationMeasure) / 10.0);
 			PopulateGraph(swb.Results, chartSwebrecResults);
 		}
 

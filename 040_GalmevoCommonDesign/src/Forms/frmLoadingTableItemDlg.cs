@@ -122,7 +122,7 @@ namespace Galmevo.CommonDesign.Forms
             if (_Item == null)
                 return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.EnableResize);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             // The three solver inputs are remembered between openings. On the bottom deck, the
             // restored above ratio is then overwritten with 1 further down.
@@ -135,8 +135,8 @@ namespace Galmevo.CommonDesign.Forms
 
             labelUnitStr1.Text = QuateLio.UnitsMgr.UnitStr(QuateLio.UnitType.Length);
             labelUnitStr2.Text = QuateLio.UnitsMgr.UnitStr(QuateLio.UnitType.Length);
-            labelUnitStr3.Text = QuateLio.UnitsMgr.UnitStr(QuateLio.UnitType.DepthOfBurialScalar);
-            labelUnitStr4.Text = QuateLio.UnitsMgr.UnitStr(QuateLio.UnitType.DepthOfBurialScalar);
+            labelUnitStr3.Text = QuateLio.UnitsMgr.UnitStr(QuateLio.UnitType.ScaledDepthOfBurial);
+            labelUnitStr4.Text = QuateLio.UnitsMgr.UnitStr(QuateLio.UnitType.ScaledDepthOfBurial);
 
             // Each table row is one deck. Column 1 holds its length in display units, which later
             // code converts with ConvertExternal.
@@ -301,7 +301,7 @@ namespace Galmevo.CommonDesign.Forms
             // The charge's explosive density comes from _ExplDensity, not from the edited row.
             var res = HoleLoading.CalcScaledDepthOfBurial(stemLength, chargeLength, holeDiameter, _ExplDensity);
 
-            labelScaledDepthOfBurial.Text =  QuateLio.UnitsMgr.DisplayStr(res, QuateLio.UnitType.DepthOfBurialScalar, "F2");
+            labelScaledDepthOfBurial.Text =  QuateLio.UnitsMgr.DisplayStr(res, QuateLio.UnitType.ScaledDepthOfBurial, "F2");
         }
 
         private void gridView1_CellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
@@ -345,7 +345,7 @@ namespace Galmevo.CommonDesign.Forms
             // Internal lengths
             double totalLength = QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), QuateLio.UnitType.Length);
 
-            double target = QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinScaledDepthOfBurial.Value), QuateLio.UnitType.DepthOfBurialScalar);
+            double target = QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinScaledDepthOfBurial.Value), QuateLio.UnitType.ScaledDepthOfBurial);
 
             SolveTwoRows(totalLength, target);
 
@@ -373,7 +373,7 @@ namespace Galmevo.CommonDesign.Forms
             // Internal lengths
             double totalLength = QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), QuateLio.UnitType.Length);
 
-            double target = QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinScaledDepthOfBurial.Value), QuateLio.UnitType.DepthOfBurialScalar);
+            double target = QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinScaledDepthOfBurial.Value), QuateLio.UnitType.ScaledDepthOfBurial);
 
             SolveThreeRows(totalLength, target);
 

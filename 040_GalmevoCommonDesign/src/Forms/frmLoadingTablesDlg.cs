@@ -478,7 +478,7 @@ namespace Galmevo.CommonDesign.Forms
       if (Loading != null)
       {
         CollarAPage.PageVisible = true;
-        _UIPrefs.RememberForm(UIPrefsFormResize.Size);
+        _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
         _UIPrefs.RememberProperty(this, "_SearchDir");
 
         UpdateView();

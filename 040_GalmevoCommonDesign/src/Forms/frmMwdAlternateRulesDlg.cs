@@ -71,16 +71,16 @@ namespace Galmevo.CommonDesign.Forms
 		}
 		private void frmDeckProfileRulesDlg_Load(object sender, EventArgs e)
 		{
-			this._UIPrefs.RememberForm(UIPrefsFormResize.All);
+			this._UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
 			this._ExplPickList = BlastContext.Context.PickLists.GetPickList(RMPickListMgr.GetExplosives, false, false);
 			this.lookupExplosive.DataSource = this._ExplPickList.Items;
 
 			this.gridControl1.DataSource = this._Alternates;
 
-			this.labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.DeckLength);
-			this.labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.DeckLength);
-			this.labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.DepthOfBurial);
+			this.labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
+			this.labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Length);
+			this.labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.ScaledDepthOfBurial);
 
 			this.UpdateTabs();
 			this.TabControl.SelectedTabPageIndex = 0;
@@ -201,9 +201,9 @@ namespace Galmevo.CommonDesign.Forms
 		{
 			// Values are stored in internal units and converted for display; GetControls converts
 			// them back with ConvertExternal.
-			this.editMinDeck.Value = Convert.ToDecimal(UnitsMgr.Convert(this._MinDeckLength, UnitType.DeckLength));
-			this.editMinTrigger.Value = Convert.ToDecimal(UnitsMgr.Convert(this._Alternative.TriggerDist, UnitType.DeckLength));
-			this.spinScaledDepthOfBurial.Value = Convert.ToDecimal(UnitsMgr.Convert(this._Alternative.SdobTarget, UnitType.DepthOfBurial));
+			this.editMinDeck.Value = Convert.ToDecimal(UnitsMgr.Convert(this._MinDeckLength, UnitType.Length));
+			this.editMinTrigger.Value = Convert.ToDecimal(UnitsMgr.Convert(this._Alternative.TriggerDist, UnitType.Length));
+			this.spinScaledDepthOfBurial.Value = Convert.ToDecimal(UnitsMgr.Convert(this._Alternative.SdobTarget, UnitType.ScaledDepthOfBurial));
 			this.checkSetFromSdob.Checked = this._Alternative.SetStemmingFromSdob;
 			this.chkDefault.Checked = this._Alternative.IsDefault;
 			this.editName.Text = this._Alternative.Name;
@@ -222,9 +222,9 @@ namespace Galmevo.CommonDesign.Forms
 		private void GetControls()
 		{
 			this._Alternative.Name = this.editName.Text;
-			this._MinDeckLength = UnitsMgr.ConvertExternal(Convert.ToDouble(this.editMinDeck.Value), UnitType.DeckLength);
-			this._Alternative.TriggerDist = UnitsMgr.ConvertExternal(Convert.ToDouble(this.editMinTrigger.Value), UnitType.DeckLength);
-			this._Alternative.SdobTarget = UnitsMgr.ConvertExternal(Convert.ToDouble(this.spinScaledDepthOfBurial.Value), UnitType.DepthOfBurial);
+			this._MinDeckLength = UnitsMgr.ConvertExternal(Convert.ToDouble(this.editMinDeck.Value), UnitType.Length);
+			this._Alternative.TriggerDist = UnitsMgr.ConvertExternal(Convert.ToDouble(this.editMinTrigger.Value), UnitType.Length);
+			this._Alternative.SdobTarget = UnitsMgr.ConvertExternal(Convert.ToDouble(this.spinScaledDepthOfBurial.Value), UnitType.ScaledDepthOfBurial);
 			this._Alternative.SetStemmingFromSdob = this.checkSetFromSdob.Checked;
 			// Reorder keeps the rule's loadings in its own order after edits.
 			this._Alternative.Reorder();

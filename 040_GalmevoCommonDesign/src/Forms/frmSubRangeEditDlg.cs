@@ -89,7 +89,7 @@ namespace Galmevo.CommonDesign.Forms
 		{
             SHOTPlus.Services.AnalyticsService.Instance.TrackFormView(this);
 
-			_UIPrefs.RememberForm(UIPrefsFormResize.SizeableWithSizingGrip);
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			_UIPrefs.RememberProperty(spinScaledDepthOfBurial, "Value");
 			_UIPrefs.RememberProperty(spinAboveCharge, "Value");
 			_UIPrefs.RememberProperty(spinBelowCharge, "Value");
@@ -99,24 +99,24 @@ namespace Galmevo.CommonDesign.Forms
 			UIEditControlsMgr.SetUIEditors(this);
 
 			// Set up label unit strings
-			labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.StemDesignLength);
-			labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.StemDesignLength);
-			labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.ScaledDepthOfBurialUnit);
-			labelUnitStr4.Text = UnitsMgr.UnitStr(UnitType.ScaledDepthOfBurialUnit);
+			labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
+			labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Length);
+			labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.ScaledDepthOfBurial);
+			labelUnitStr4.Text = UnitsMgr.UnitStr(UnitType.ScaledDepthOfBurial);
 
 			// Set up required length spin control range
-			spinRequiredLength.Properties.MinValue = (decimal)UnitsMgr.Convert(_MinValue, UnitType.StemDesignLength);
-			spinRequiredLength.Properties.MaxValue = (decimal)UnitsMgr.Convert(_MaxValue, UnitType.StemDesignLength);
+			spinRequiredLength.Properties.MinValue = (decimal)UnitsMgr.Convert(_MinValue, UnitType.Length);
+			spinRequiredLength.Properties.MaxValue = (decimal)UnitsMgr.Convert(_MaxValue, UnitType.Length);
 
             if(_Edit)
 			{
-				spinRequiredLength.EditValue = UnitsMgr.Convert(_Depth, UnitType.StemDesignLength);
+				spinRequiredLength.EditValue = UnitsMgr.Convert(_Depth, UnitType.Length);
 			}
 			else
 			{
 				// A new range starts at the midpoint of the allowed range. For example, 4 and 12
 				// give 8.
-				spinRequiredLength.EditValue = UnitsMgr.Convert((_MaxValue + _MinValue) / 2, UnitType.StemDesignLength);
+				spinRequiredLength.EditValue = UnitsMgr.Convert((_MaxValue + _MinValue) / 2, UnitType.Length);
 			}
 
             // Copy current lengths values into data, and convert to from working units to display units
@@ -181,17 +181,17 @@ namespace Galmevo.CommonDesign.Forms
 			table.Columns[0].Caption = StrResources.stDeck;
 
 			table.Columns.Add(new DataColumn("Length", typeof(double)));
-			table.Columns[1].Caption = string.Format(StrResources.stLengthCaption, UnitsMgr.UnitStr(UnitType.StemDesignLength));
+			table.Columns[1].Caption = string.Format(StrResources.stLengthCaption, UnitsMgr.UnitStr(UnitType.Length));
 
 			table.Columns.Add(new DataColumn("Weight", typeof(double)));
-			table.Columns[2].Caption = string.Format(StrResources.stWeightCaption, UnitsMgr.UnitStr(UnitType.ExplosiveDesignMass));
+			table.Columns[2].Caption = string.Format(StrResources.stWeightCaption, UnitsMgr.UnitStr(UnitType.DeckWeight));
 			
 			for(int i = 0; i < _Loading.Decks.Count;i++ )
 			{
 				var row = table.NewRow();
 				row[0] = _Loading.Decks[i].Explosive.PackName;
-				row[1] = UnitsMgr.Convert(_Lengths[i], UnitType.StemDesignLength);
-				row[2] = UnitsMgr.Convert(_Weights[i], UnitType.ExplosiveDesignMass);
+				row[1] = UnitsMgr.Convert(_Lengths[i], UnitType.Length);
+				row[2] = UnitsMgr.Convert(_Weights[i], UnitType.DeckWeight);
 				table.Rows.Add(row);
 			}
 
@@ -205,10 +205,10 @@ namespace Galmevo.CommonDesign.Forms
             {
                 // On OK the deck lengths must add up to the required depth within 0.1 working
                 // units. Otherwise closing is cancelled.
-                if (Math.Abs(_ConsumedLength - UnitsMgr.ConvertExternal((double)spinRequiredLength.Value, UnitType.StemDesignLength)) > 0.1)
+                if (Math.Abs(_ConsumedLength - UnitsMgr.ConvertExternal((double)spinRequiredLength.Value, UnitType.Length)) > 0.1)
                 {
                     e.Cancel = true;
-                    XtraMessageBox.Show(this, string.Format(StrResources.stBadConsumedLen, (double)spinRequiredLength.Value, UnitsMgr.UnitStr(UnitType.StemDesignLength)), StrResources.stInvalidDepth);
+                    XtraMessageBox.Show(this, string.Format(StrResources.stBadConsumedLen, (double)spinRequiredLength.Value, UnitsMgr.UnitStr(UnitType.Length)), StrResources.stInvalidDepth);
                 }
 				else if(Math.Abs(_ConsumedLength - _MinValue) < 0.1 && !_Edit)
 				{
@@ -226,7 +226,7 @@ namespace Galmevo.CommonDesign.Forms
 					for(int i = 0; i < _Data.Rows.Count; i++)
 					{
 						// Lengths are written back from the grid only when every check has passed.
-						_Lengths[i] = UnitsMgr.ConvertExternal((double)_Data.Rows[i].ItemArray[1], UnitType.StemDesignLength);
+						_Lengths[i] = UnitsMgr.ConvertExternal((double)_Data.Rows[i].ItemArray[1], UnitType.Length);
 					}
 				}
 			}
@@ -279,11 +279,11 @@ namespace Galmevo.CommonDesign.Forms
             }
 
             var sdob = HoleLoading.CalcScaledDepthOfBurial(
-                UnitsMgr.ConvertExternal((double)_Data.Rows[0][1], UnitType.StemDesignLength),
-                UnitsMgr.ConvertExternal((double)_Data.Rows[1][1], UnitType.StemDesignLength),
+                UnitsMgr.ConvertExternal((double)_Data.Rows[0][1], UnitType.Length),
+                UnitsMgr.ConvertExternal((double)_Data.Rows[1][1], UnitType.Length),
                 _Loading.Diameter, _ExplDensity);
 
-            labelScaledDepthOfBurial.Text = UnitsMgr.DisplayStr(sdob, UnitType.ScaledDepthOfBurialUnit, "F2");
+            labelScaledDepthOfBurial.Text = UnitsMgr.DisplayStr(sdob, UnitType.ScaledDepthOfBurial, "F2");
 
 		}
 
@@ -316,13 +316,13 @@ namespace Galmevo.CommonDesign.Forms
             gridControl1.DataSource = _Data;
 
             // Update counter
-            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.StemDesignLength);
+            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.Length);
             // The consumed length is recalculated here so that the check on closing sees the
             // dragged lengths.
             _ConsumedLength = 0.0;
             foreach (DataRow row in _Data.Rows)
             {
-                _ConsumedLength += UnitsMgr.ConvertExternal((double)row[1], UnitType.StemDesignLength);
+                _ConsumedLength += UnitsMgr.ConvertExternal((double)row[1], UnitType.Length);
             }
             labelRemainingLength.Text = UIEditControlsMgr.DisplayLengthValue(target - _ConsumedLength, "HOLE_LENGTH");
 
@@ -440,9 +440,9 @@ namespace Galmevo.CommonDesign.Forms
 
         private void SolveTwoRows()
         {
-            var totalLength = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.StemDesignLength);
+            var totalLength = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.Length);
 
-            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinScaledDepthOfBurial.Value), UnitType.ScaledDepthOfBurialUnit);
+            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinScaledDepthOfBurial.Value), UnitType.ScaledDepthOfBurial);
             
             SolveTwoRows(totalLength, target);
         }
@@ -453,7 +453,7 @@ namespace Galmevo.CommonDesign.Forms
             // leaves the decks below it untouched.
             var totalLength = _Loading.Decks[1].DeckEnd;
 
-            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinScaledDepthOfBurial.Value), UnitType.ScaledDepthOfBurialUnit);
+            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinScaledDepthOfBurial.Value), UnitType.ScaledDepthOfBurial);
 
             SolveTwoRows(totalLength, target);
         }
@@ -466,12 +466,12 @@ namespace Galmevo.CommonDesign.Forms
             {
                 // Grid rows and loading decks are both updated, so the two stay in step. The
                 // weights are then re-read because they follow from the new lengths.
-                _Data.Rows[0][1] = UnitsMgr.Convert(stemLength, UnitType.StemDesignLength);
-                _Data.Rows[1][1] = UnitsMgr.Convert(totalLength - stemLength, UnitType.StemDesignLength);
+                _Data.Rows[0][1] = UnitsMgr.Convert(stemLength, UnitType.Length);
+                _Data.Rows[1][1] = UnitsMgr.Convert(totalLength - stemLength, UnitType.Length);
                 _Loading.Decks[0].Length = stemLength;
                 _Loading.Decks[1].Length = totalLength - stemLength;
-                _Data.Rows[0][2] = UnitsMgr.Convert(_Loading.Decks[0].Weight, UnitType.ExplosiveDesignMass);
-                _Data.Rows[1][2] = UnitsMgr.Convert(_Loading.Decks[1].Weight, UnitType.ExplosiveDesignMass);
+                _Data.Rows[0][2] = UnitsMgr.Convert(_Loading.Decks[0].Weight, UnitType.DeckWeight);
+                _Data.Rows[1][2] = UnitsMgr.Convert(_Loading.Decks[1].Weight, UnitType.DeckWeight);
                 
                 ShowSdobSuccess();
             }
@@ -485,9 +485,9 @@ namespace Galmevo.CommonDesign.Forms
         private void SolveThreeRows()
         {
 
-            var totalLength = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.StemDesignLength);
+            var totalLength = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.Length);
 
-            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinScaledDepthOfBurial.Value), UnitType.ScaledDepthOfBurialUnit);
+            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinScaledDepthOfBurial.Value), UnitType.ScaledDepthOfBurial);
 
             SolveThreeRows(totalLength, target);
         }
@@ -519,15 +519,15 @@ namespace Galmevo.CommonDesign.Forms
                 // the narrow-stemming layout below.
                 if (HxMid > 10.0 * _Loading.Diameter / 1000.0)
                 {
-                    _Data.Rows[0][1] = UnitsMgr.Convert(HxFirst, UnitType.StemDesignLength);
-                    _Data.Rows[1][1] = UnitsMgr.Convert(HxMid, UnitType.StemDesignLength);
-                    _Data.Rows[2][1] = UnitsMgr.Convert(HxSecond, UnitType.StemDesignLength);
+                    _Data.Rows[0][1] = UnitsMgr.Convert(HxFirst, UnitType.Length);
+                    _Data.Rows[1][1] = UnitsMgr.Convert(HxMid, UnitType.Length);
+                    _Data.Rows[2][1] = UnitsMgr.Convert(HxSecond, UnitType.Length);
                     _Loading.Decks[0].Length = HxFirst;
                     _Loading.Decks[1].Length = HxMid;
                     _Loading.Decks[2].Length = HxSecond;
-                    _Data.Rows[0][2] = UnitsMgr.Convert(_Loading.Decks[0].Weight, UnitType.ExplosiveDesignMass);
-                    _Data.Rows[1][2] = UnitsMgr.Convert(_Loading.Decks[1].Weight, UnitType.ExplosiveDesignMass);
-                    _Data.Rows[2][2] = UnitsMgr.Convert(_Loading.Decks[2].Weight, UnitType.ExplosiveDesignMass);
+                    _Data.Rows[0][2] = UnitsMgr.Convert(_Loading.Decks[0].Weight, UnitType.DeckWeight);
+                    _Data.Rows[1][2] = UnitsMgr.Convert(_Loading.Decks[1].Weight, UnitType.DeckWeight);
+                    _Data.Rows[2][2] = UnitsMgr.Convert(_Loading.Decks[2].Weight, UnitType.DeckWeight);
 
                     ShowSdobSuccess();
                     return;
@@ -545,15 +545,15 @@ namespace Galmevo.CommonDesign.Forms
                 (_ExplDensity * Math.PI * diameter * diameter);
             double HxStem = totalLength - StemMid;
 
-            _Data.Rows[0][1] = UnitsMgr.Convert(HxStem * t1 / (t1 + t2), UnitType.StemDesignLength);
-            _Data.Rows[1][1] = UnitsMgr.Convert(StemMid, UnitType.StemDesignLength);
-            _Data.Rows[2][1] = UnitsMgr.Convert(HxStem * t2 / (t1 + t2), UnitType.StemDesignLength);
+            _Data.Rows[0][1] = UnitsMgr.Convert(HxStem * t1 / (t1 + t2), UnitType.Length);
+            _Data.Rows[1][1] = UnitsMgr.Convert(StemMid, UnitType.Length);
+            _Data.Rows[2][1] = UnitsMgr.Convert(HxStem * t2 / (t1 + t2), UnitType.Length);
             _Loading.Decks[0].Length = HxStem * t1 / (t1 + t2);
             _Loading.Decks[1].Length = StemMid;
             _Loading.Decks[2].Length = HxStem * t2 / (t1 + t2);
-            _Data.Rows[0][2] = UnitsMgr.Convert(_Loading.Decks[0].Weight, UnitType.ExplosiveDesignMass);
-            _Data.Rows[1][2] = UnitsMgr.Convert(_Loading.Decks[1].Weight, UnitType.ExplosiveDesignMass);
-            _Data.Rows[2][2] = UnitsMgr.Convert(_Loading.Decks[2].Weight, UnitType.ExplosiveDesignMass);
+            _Data.Rows[0][2] = UnitsMgr.Convert(_Loading.Decks[0].Weight, UnitType.DeckWeight);
+            _Data.Rows[1][2] = UnitsMgr.Convert(_Loading.Decks[1].Weight, UnitType.DeckWeight);
+            _Data.Rows[2][2] = UnitsMgr.Convert(_Loading.Decks[2].Weight, UnitType.DeckWeight);
             
             ShowSdobSuccess();
         }
@@ -617,13 +617,13 @@ namespace Galmevo.CommonDesign.Forms
                 return;
             }
 
-            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.StemDesignLength);
+            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.Length);
 
             
             _ConsumedLength = 0.0;
             foreach(DataRow row in _Data.Rows)
             {
-                _ConsumedLength += UnitsMgr.ConvertExternal((double)row[1], UnitType.StemDesignLength);
+                _ConsumedLength += UnitsMgr.ConvertExternal((double)row[1], UnitType.Length);
             }
             labelRemainingLength.Text = UIEditControlsMgr.DisplayLengthValue(target - _ConsumedLength, "HOLE_LENGTH");
 
@@ -632,7 +632,7 @@ namespace Galmevo.CommonDesign.Forms
             {
                 // Grid values are the source here. They are copied into _Lengths and pushed to the
                 // diagram, then the weights the diagram derives from them are read back.
-                _Lengths[i] = UnitsMgr.ConvertExternal((double)_Data.Rows[i].ItemArray[1], UnitType.StemDesignLength);
+                _Lengths[i] = UnitsMgr.ConvertExternal((double)_Data.Rows[i].ItemArray[1], UnitType.Length);
             }
 
             ucLoadingEditor31.UpdateLengths(_Lengths);
@@ -649,24 +649,24 @@ namespace Galmevo.CommonDesign.Forms
         #region Grid events
         private void gridView1_CellValueChanged(object sender, CellValueChangedEventArgs e)
         {
-            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.StemDesignLength);
+            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.Length);
 
             var rowHandle = gridView1.FocusedRowHandle;
             var index = gridView1.GetDataSourceRowIndex(rowHandle);
 
             if(e.Column.FieldName == "Weight")
             {
-                _Loading.Decks[index].Weight = UnitsMgr.ConvertExternal((double) e.Value, UnitType.ExplosiveDesignMass);
+                _Loading.Decks[index].Weight = UnitsMgr.ConvertExternal((double) e.Value, UnitType.DeckWeight);
                 // After a weight edit the deck recalculates its length, so the length cell is
                 // refreshed from the deck.
-                _Data.Rows[index][1] = UnitsMgr.Convert(_Loading.Decks[index].Length, UnitType.StemDesignLength);
+                _Data.Rows[index][1] = UnitsMgr.Convert(_Loading.Decks[index].Length, UnitType.Length);
             }
             else
             {
-                _Loading.Decks[index].Length = UnitsMgr.ConvertExternal((double)e.Value, UnitType.StemDesignLength);
+                _Loading.Decks[index].Length = UnitsMgr.ConvertExternal((double)e.Value, UnitType.Length);
                 // After a length edit the weight cell is refreshed from the deck's recalculated
                 // weight.
-                _Data.Rows[index][2] = UnitsMgr.Convert(_Loading.Decks[index].Weight, UnitType.ExplosiveDesignMass);
+                _Data.Rows[index][2] = UnitsMgr.Convert(_Loading.Decks[index].Weight, UnitType.DeckWeight);
                 
             }
 
@@ -676,15 +676,15 @@ namespace Galmevo.CommonDesign.Forms
                 // Update complimentary cell if there are only 2
                 if (index == 0)
                 {
-                    _Data.Rows[1][1] = Math.Max(0.0, UnitsMgr.Convert(target, UnitType.StemDesignLength) - (double)_Data.Rows[0][1]);
-					_Loading.Decks[1].Length = UnitsMgr.ConvertExternal((double)_Data.Rows[1][1], UnitType.StemDesignLength);
-                    _Data.Rows[1][2] = UnitsMgr.Convert(_Loading.Decks[1].Weight, UnitType.ExplosiveDesignMass);
+                    _Data.Rows[1][1] = Math.Max(0.0, UnitsMgr.Convert(target, UnitType.Length) - (double)_Data.Rows[0][1]);
+					_Loading.Decks[1].Length = UnitsMgr.ConvertExternal((double)_Data.Rows[1][1], UnitType.Length);
+                    _Data.Rows[1][2] = UnitsMgr.Convert(_Loading.Decks[1].Weight, UnitType.DeckWeight);
 				}
                 else
                 {
-                    _Data.Rows[0][1] = Math.Max(0.0, UnitsMgr.Convert(target, UnitType.StemDesignLength) - (double)_Data.Rows[1][1]);
-					_Loading.Decks[0].Length = UnitsMgr.ConvertExternal((double)_Data.Rows[0][1], UnitType.StemDesignLength);
-					_Data.Rows[0][2] = UnitsMgr.Convert(_Loading.Decks[0].Weight, UnitType.ExplosiveDesignMass);
+                    _Data.Rows[0][1] = Math.Max(0.0, UnitsMgr.Convert(target, UnitType.Length) - (double)_Data.Rows[1][1]);
+					_Loading.Decks[0].Length = UnitsMgr.ConvertExternal((double)_Data.Rows[0][1], UnitType.Length);
+					_Data.Rows[0][2] = UnitsMgr.Convert(_Loading.Decks[0].Weight, UnitType.DeckWeight);
 				}
             }
 
@@ -703,7 +703,7 @@ namespace Galmevo.CommonDesign.Forms
         /// </summary>
         private void gridView1_CellValueChanging(object sender, CellValueChangedEventArgs e)
         {
-            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.StemDesignLength);
+            var target = UnitsMgr.ConvertExternal(Convert.ToDouble(spinRequiredLength.Value), UnitType.Length);
 
             var rowHandle = gridView1.FocusedRowHandle;
             var index = gridView1.GetDataSourceRowIndex(rowHandle);
@@ -721,14 +721,14 @@ namespace Galmevo.CommonDesign.Forms
 
             if(e.Column.FieldName == "Weight")
             {
-                _Loading.Decks[index].Weight = UnitsMgr.ConvertExternal(editValue, UnitType.ExplosiveDesignMass);
-                _Data.Rows[index][1] = UnitsMgr.Convert(_Loading.Decks[index].Length, UnitType.StemDesignLength);
+                _Loading.Decks[index].Weight = UnitsMgr.ConvertExternal(editValue, UnitType.DeckWeight);
+                _Data.Rows[index][1] = UnitsMgr.Convert(_Loading.Decks[index].Length, UnitType.Length);
             }
             else
             {
-                _Loading.Decks[index].Length = UnitsMgr.ConvertExternal(editValue, UnitType.StemDesignLength);
-                _Data.Rows[index][1] = UnitsMgr.Convert(_Loading.Decks[index].Length, UnitType.StemDesignLength);
-                _Data.Rows[index][2] = UnitsMgr.Convert(_Loading.Decks[index].Weight, UnitType.ExplosiveDesignMass);
+                _Loading.Decks[index].Length = UnitsMgr.ConvertExternal(editValue, UnitType.Length);
+                _Data.Rows[index][1] = UnitsMgr.Convert(_Loading.Decks[index].Length, UnitType.Length);
+                _Data.Rows[index][2] = UnitsMgr.Convert(_Loading.Decks[index].Weight, UnitType.DeckWeight);
                 
             }
 
@@ -738,15 +738,15 @@ namespace Galmevo.CommonDesign.Forms
                 // Update complimentary cell if there are only 2
                 if (index == 0)
                 {
-                    _Data.Rows[1][1] = Math.Max(0.0, UnitsMgr.Convert(target, UnitType.StemDesignLength) - (double)_Data.Rows[0][1]);
-					_Loading.Decks[1].Length = UnitsMgr.ConvertExternal((double)_Data.Rows[1][1], UnitType.StemDesignLength);
-					_Data.Rows[1][2] = UnitsMgr.Convert(_Loading.Decks[1].Weight, UnitType.ExplosiveDesignMass);
+                    _Data.Rows[1][1] = Math.Max(0.0, UnitsMgr.Convert(target, UnitType.Length) - (double)_Data.Rows[0][1]);
+					_Loading.Decks[1].Length = UnitsMgr.ConvertExternal((double)_Data.Rows[1][1], UnitType.Length);
+					_Data.Rows[1][2] = UnitsMgr.Convert(_Loading.Decks[1].Weight, UnitType.DeckWeight);
 				}
                 else
                 {
-					_Data.Rows[0][1] = Math.Max(0.0, UnitsMgr.Convert(target, UnitType.StemDesignLength) - (double)_Data.Rows[1][1]);
-					_Loading.Decks[0].Length = UnitsMgr.ConvertExternal((double)_Data.Rows[0][1], UnitType.StemDesignLength);
-					_Data.Rows[0][2] = UnitsMgr.Convert(_Loading.Decks[0].Weight, UnitType.ExplosiveDesignMass);
+					_Data.Rows[0][1] = Math.Max(0.0, UnitsMgr.Convert(target, UnitType.Length) - (double)_Data.Rows[1][1]);
+					_Loading.Decks[0].Length = UnitsMgr.ConvertExternal((double)_Data.Rows[0][1], UnitType.Length);
+					_Data.Rows[0][2] = UnitsMgr.Convert(_Loading.Decks[0].Weight, UnitType.DeckWeight);
 				}
             }
 

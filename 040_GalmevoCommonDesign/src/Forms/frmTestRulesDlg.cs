@@ -189,7 +189,7 @@ namespace Galmevo.CommonDesign.Forms
             {
                 // Converted as a Distance. In FormInitialize the preferred length is converted to
                 // display units as a Length.
-                return UnitsMgr.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.Distance);
+                return UnitsMgr.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.Length);
             }
         }
 
@@ -241,7 +241,7 @@ namespace Galmevo.CommonDesign.Forms
         {
             get
             {
-                return UnitsMgr.ConvertExternal(Convert.ToDouble(editGrade.Value), UnitType.Distance);
+                return UnitsMgr.ConvertExternal(Convert.ToDouble(editGrade.Value), UnitType.Length);
             }
         }
 
@@ -253,7 +253,7 @@ namespace Galmevo.CommonDesign.Forms
         {
             get
             {
-                return UnitsMgr.ConvertExternal(Convert.ToDouble(editGrade.Value), UnitType.Distance);
+                return UnitsMgr.ConvertExternal(Convert.ToDouble(editGrade.Value), UnitType.Length);
             }
         }
 
@@ -265,7 +265,7 @@ namespace Galmevo.CommonDesign.Forms
         {
             get
             {
-                return UnitsMgr.ConvertExternal(Convert.ToDouble(editWater.Value), UnitType.Distance);
+                return UnitsMgr.ConvertExternal(Convert.ToDouble(editWater.Value), UnitType.Length);
             }
         }
 
@@ -298,7 +298,7 @@ namespace Galmevo.CommonDesign.Forms
         {
             get
             {
-                return UnitsMgr.ConvertExternal(Convert.ToDouble(editWetSides.Value), UnitType.Distance);
+                return UnitsMgr.ConvertExternal(Convert.ToDouble(editWetSides.Value), UnitType.Length);
             }
         }
 
@@ -311,7 +311,7 @@ namespace Galmevo.CommonDesign.Forms
         {
             get
             {
-                return UnitsMgr.ConvertExternal(Convert.ToDouble(editBackfill.Value), UnitType.Distance);
+                return UnitsMgr.ConvertExternal(Convert.ToDouble(editBackfill.Value), UnitType.Length);
             }
         }
 
@@ -323,7 +323,7 @@ namespace Galmevo.CommonDesign.Forms
         {
             get
             {
-                return UnitsMgr.ConvertExternal(Convert.ToDouble(editLoadingFactor.Value), UnitType.Distance);
+                return UnitsMgr.ConvertExternal(Convert.ToDouble(editLoadingFactor.Value), UnitType.Length);
             }
         }
 
@@ -389,7 +389,7 @@ namespace Galmevo.CommonDesign.Forms
             get
             {
                 return editSpecificEnergy.EditValue != null
-                    ? UnitsMgr.ConvertExternal(Convert.ToDouble(editSpecificEnergy.Value), UnitType.SpecificEnergy)
+                    ? UnitsMgr.ConvertExternal(Convert.ToDouble(editSpecificEnergy.Value), UnitType.RockIndex)
                     : (double?)null;
             }
         }

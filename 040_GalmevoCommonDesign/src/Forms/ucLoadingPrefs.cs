@@ -36,8 +36,8 @@ namespace Galmevo.CommonDesign.Forms
             chkPrimerWeight.Visible = true;
 
             // Shows the user's current length unit beside the tail and primer editors.
-            labelControl5.Text = "(" + UnitsMgr.UnitStr(UnitType.UnitLength) + ")";
-            labelControl6.Text = "(" + UnitsMgr.UnitStr(UnitType.UnitLength) + ")";
+            labelControl5.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+            labelControl6.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
 
             // Item order matters: comboItemCountRounding_SelectedIndexChanged treats index 2 as
             // the round-to-half option.
@@ -54,9 +54,9 @@ namespace Galmevo.CommonDesign.Forms
             if (_Settings == null)
             {
                 editTail.Value = Convert.ToDecimal(UnitsMgr.Convert(PreferenceMgr.UserData.asDouble(
-                    RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_SURFACEMINTAIL, RMSelectorMgr.DEF_MIN_TAIL), UnitType.UnitLength));
+                    RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_SURFACEMINTAIL, RMSelectorMgr.DEF_MIN_TAIL), UnitType.Length));
                 editPrimer.Value = Convert.ToDecimal(UnitsMgr.Convert(PreferenceMgr.UserData.asDouble(
-                    RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_MAXPRIMERSTANDOFF, RMSelectorMgr.DEF_MIN_PRIMER_STANDOFF), UnitType.UnitLength));
+                    RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_MAXPRIMERSTANDOFF, RMSelectorMgr.DEF_MIN_PRIMER_STANDOFF), UnitType.Length));
                 // Waste values are percentages and are read without unit conversion, unlike the
                 // tail and primer lengths above.
                 editInHole.Value = Convert.ToDecimal(PreferenceMgr.UserData.asDouble(
@@ -80,8 +80,8 @@ namespace Galmevo.CommonDesign.Forms
             }
             else
             {
-                editTail.Value = Convert.ToDecimal(UnitsMgr.Convert(BlastContext.Context.BaseDesignData.SurfaceTail, UnitType.UnitLength));
-                editPrimer.Value = Convert.ToDecimal(UnitsMgr.Convert(BlastContext.Context.BaseDesignData.MaxPrimerOffset, UnitType.UnitLength));
+                editTail.Value = Convert.ToDecimal(UnitsMgr.Convert(BlastContext.Context.BaseDesignData.SurfaceTail, UnitType.Length));
+                editPrimer.Value = Convert.ToDecimal(UnitsMgr.Convert(BlastContext.Context.BaseDesignData.MaxPrimerOffset, UnitType.Length));
                 editInHole.Value = Convert.ToDecimal(BlastContext.Context.BaseDesignData.InholeWastePC);
                 editSurface.Value = Convert.ToDecimal(BlastContext.Context.BaseDesignData.SurfaceWastePC);
                 chkUseBackfillTolerance.Checked = BlastContext.Context.SPDesignData.UseBackfillTolerance;
@@ -106,10 +106,10 @@ namespace Galmevo.CommonDesign.Forms
                 // Lengths are converted from display units to internal units before storing,
                 // matching the Convert call used when reading them, so a stored value survives a
                 // change of the user's unit setting.
-                PreferenceMgr.UserData.SetValue(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_SURFACEMINTAIL, UnitsMgr.ConvertExternal(Convert.ToDouble(editTail.Value), UnitType.UnitLength));
+                PreferenceMgr.UserData.SetValue(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_SURFACEMINTAIL, UnitsMgr.ConvertExternal(Convert.ToDouble(editTail.Value), UnitType.Length));
                 PreferenceMgr.UserData.SetValue(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_SURFACEWASTE, Convert.ToDouble(editSurface.Value));
                 PreferenceMgr.UserData.SetValue(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_INHOLEWASTE, Convert.ToDouble(editInHole.Value));
-                PreferenceMgr.UserData.SetValue(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_MAXPRIMERSTANDOFF, UnitsMgr.ConvertExternal(Convert.ToDouble(editPrimer.Value), UnitType.UnitLength));
+                PreferenceMgr.UserData.SetValue(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_MAXPRIMERSTANDOFF, UnitsMgr.ConvertExternal(Convert.ToDouble(editPrimer.Value), UnitType.Length));
 
                 PreferenceMgr.UserData.SetValue(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_USEPILLOWDECKS, chkUsePillowDecks.Checked);
                 PreferenceMgr.UserData.SetValue("SPDesignData/UseBackfillTolerance", chkUseBackfillTolerance.Checked);
@@ -136,13 +136,13 @@ namespace Galmevo.CommonDesign.Forms
                 // threshold is in internal length units, not in what the user typed. Primer
                 // standoff is not compared, so changing it alone never posts a product lengths
                 // update.
-                if (Math.Abs(BlastContext.Context.BaseDesignData.SurfaceTail - UnitsMgr.ConvertExternal(Convert.ToDouble(editTail.Value), UnitType.UnitLength)) > 0.1)
+                if (Math.Abs(BlastContext.Context.BaseDesignData.SurfaceTail - UnitsMgr.ConvertExternal(Convert.ToDouble(editTail.Value), UnitType.Length)) > 0.1)
                     reapplyLineup = true;
 
                 BlastContext.Context.BaseDesignData.InholeWastePC = Convert.ToDouble(editInHole.Value);
                 BlastContext.Context.BaseDesignData.SurfaceWastePC = Convert.ToDouble(editSurface.Value);
-                BlastContext.Context.BaseDesignData.SurfaceTail = UnitsMgr.ConvertExternal(Convert.ToDouble(editTail.Value), UnitType.UnitLength);
-                BlastContext.Context.BaseDesignData.MaxPrimerOffset = UnitsMgr.ConvertExternal(Convert.ToDouble(editPrimer.Value), UnitType.UnitLength);
+                BlastContext.Context.BaseDesignData.SurfaceTail = UnitsMgr.ConvertExternal(Convert.ToDouble(editTail.Value), UnitType.Length);
+                BlastContext.Context.BaseDesignData.MaxPrimerOffset = UnitsMgr.ConvertExternal(Convert.ToDouble(editPrimer.Value), UnitType.Length);
 
                 BlastContext.Context.SPDesignData.UseBackfillTolerance = chkUseBackfillTolerance.Checked;
                 BlastContext.Context.SPDesignData.UsePillowDecks = chkUsePillowDecks.Checked;
@@ -231,9 +231,9 @@ namespace Galmevo.CommonDesign.Forms
         public void CopyFromProgramSettings()
         {
             editTail.Value = Convert.ToDecimal(UnitsMgr.Convert(PreferenceMgr.UserData.asDouble(
-                RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_SURFACEMINTAIL, RMSelectorMgr.DEF_MIN_TAIL), UnitType.UnitLength));
+                RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_SURFACEMINTAIL, RMSelectorMgr.DEF_MIN_TAIL), UnitType.Length));
             editPrimer.Value = Convert.ToDecimal(UnitsMgr.Convert(PreferenceMgr.UserData.asDouble(
-                RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_MAXPRIMERSTANDOFF, RMSelectorMgr.DEF_MIN_PRIMER_STANDOFF), UnitType.UnitLength));
+                RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_MAXPRIMERSTANDOFF, RMSelectorMgr.DEF_MIN_PRIMER_STANDOFF), UnitType.Length));
             editInHole.Value = Convert.ToDecimal(PreferenceMgr.UserData.asDouble(
                 RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_INHOLEWASTE, RMSelectorMgr.DEF_INHOLE_WASTE));
             editSurface.Value = Convert.ToDecimal(PreferenceMgr.UserData.asDouble(

@@ -96,18 +96,18 @@ namespace Galmevo.CommonDesign.Forms
                 {
                     HoleTypeNumber   = holeType,
                     HoleTypeName     = data.Name,
-                    Backfill         = data.BackfillTolerance.HasValue ? (double?)UnitsMgr.Convert(data.BackfillTolerance.Value, UnitType.Distance) : null,
-                    Redrill          = data.RedrillTolerance.HasValue ? (double?)UnitsMgr.Convert(data.RedrillTolerance.Value, UnitType.Distance) : null,
-                    CollarXY         = data.CollarXYTolerance.HasValue ? (double?)UnitsMgr.Convert(data.CollarXYTolerance.Value, UnitType.Distance) : null,
-                    Overdrill        = data.OverdrillTolerance.HasValue ? (double?)UnitsMgr.Convert(data.OverdrillTolerance.Value, UnitType.Distance) : null,
-                    Underdrill       = data.UnderdrillTolerance.HasValue ? (double?)UnitsMgr.Convert(data.UnderdrillTolerance.Value, UnitType.Distance) : null,
-                    WetState         = UnitsMgr.Convert(data.WetStateTolerance, UnitType.Distance),
-                    OverweightKg     = data.OverweightKgTolerance.HasValue ? (double?)UnitsMgr.Convert(data.OverweightKgTolerance.Value, UnitType.Mass) : null,
-                    UnderweightKg    = data.UnderweightKgTolerance.HasValue ? (double?)UnitsMgr.Convert(data.UnderweightKgTolerance.Value, UnitType.Mass) : null,
+                    Backfill         = data.BackfillTolerance.HasValue ? (double?)UnitsMgr.Convert(data.BackfillTolerance.Value, UnitType.Length) : null,
+                    Redrill          = data.RedrillTolerance.HasValue ? (double?)UnitsMgr.Convert(data.RedrillTolerance.Value, UnitType.Length) : null,
+                    CollarXY         = data.CollarXYTolerance.HasValue ? (double?)UnitsMgr.Convert(data.CollarXYTolerance.Value, UnitType.Length) : null,
+                    Overdrill        = data.OverdrillTolerance.HasValue ? (double?)UnitsMgr.Convert(data.OverdrillTolerance.Value, UnitType.Length) : null,
+                    Underdrill       = data.UnderdrillTolerance.HasValue ? (double?)UnitsMgr.Convert(data.UnderdrillTolerance.Value, UnitType.Length) : null,
+                    WetState         = UnitsMgr.Convert(data.WetStateTolerance, UnitType.Length),
+                    OverweightKg     = data.OverweightKgTolerance.HasValue ? (double?)UnitsMgr.Convert(data.OverweightKgTolerance.Value, UnitType.DeckWeight) : null,
+                    UnderweightKg    = data.UnderweightKgTolerance.HasValue ? (double?)UnitsMgr.Convert(data.UnderweightKgTolerance.Value, UnitType.DeckWeight) : null,
                     OverweightPC     = data.OverweightPCTolerance.HasValue ? data.OverweightPCTolerance : null,
                     UnderweightPC    = data.UnderweightPCTolerance.HasValue ? data.UnderweightPCTolerance : null,
-                    Understemmed     = data.UnderstemmedTolerance.HasValue ? (double?)UnitsMgr.Convert(data.UnderstemmedTolerance.Value, UnitType.Distance) : null,
-                    Overstemmed      = data.OverstemmedTolerance.HasValue ? (double?)UnitsMgr.Convert(data.OverstemmedTolerance.Value, UnitType.Distance) : null
+                    Understemmed     = data.UnderstemmedTolerance.HasValue ? (double?)UnitsMgr.Convert(data.UnderstemmedTolerance.Value, UnitType.Length) : null,
+                    Overstemmed      = data.OverstemmedTolerance.HasValue ? (double?)UnitsMgr.Convert(data.OverstemmedTolerance.Value, UnitType.Length) : null
                 } );
                 ++holeType;
             }
@@ -129,18 +129,18 @@ namespace Galmevo.CommonDesign.Forms
             {
                 // The index comes from SetControls, so the rows must still line up with HoleTypes.
                 HoleDesignData holedata = _Settings.HoleDefaults.HoleTypes[data.HoleTypeNumber];
-                holedata.BackfillTolerance = data.Backfill.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Backfill.Value, UnitType.Distance) : null;
-                holedata.RedrillTolerance = data.Redrill.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Redrill.Value, UnitType.Distance) : null;
-                holedata.CollarXYTolerance = data.CollarXY.HasValue ? (double?)UnitsMgr.ConvertExternal(data.CollarXY.Value, UnitType.Distance) : null;
-                holedata.OverdrillTolerance = data.Overdrill.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Overdrill.Value, UnitType.Distance) : null;
-                holedata.UnderdrillTolerance = data.Underdrill.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Underdrill.Value, UnitType.Distance) : null;
-                holedata.WetStateTolerance = UnitsMgr.ConvertExternal(data.WetState, UnitType.Distance);
-                holedata.OverweightKgTolerance = data.OverweightKg.HasValue ? (double?)UnitsMgr.ConvertExternal(data.OverweightKg.Value, UnitType.Mass) : null;
-                holedata.UnderweightKgTolerance = data.UnderweightKg.HasValue ? (double?)UnitsMgr.ConvertExternal(data.UnderweightKg.Value, UnitType.Mass) : null;
+                holedata.BackfillTolerance = data.Backfill.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Backfill.Value, UnitType.Length) : null;
+                holedata.RedrillTolerance = data.Redrill.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Redrill.Value, UnitType.Length) : null;
+                holedata.CollarXYTolerance = data.CollarXY.HasValue ? (double?)UnitsMgr.ConvertExternal(data.CollarXY.Value, UnitType.Length) : null;
+                holedata.OverdrillTolerance = data.Overdrill.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Overdrill.Value, UnitType.Length) : null;
+                holedata.UnderdrillTolerance = data.Underdrill.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Underdrill.Value, UnitType.Length) : null;
+                holedata.WetStateTolerance = UnitsMgr.ConvertExternal(data.WetState, UnitType.Length);
+                holedata.OverweightKgTolerance = data.OverweightKg.HasValue ? (double?)UnitsMgr.ConvertExternal(data.OverweightKg.Value, UnitType.DeckWeight) : null;
+                holedata.UnderweightKgTolerance = data.UnderweightKg.HasValue ? (double?)UnitsMgr.ConvertExternal(data.UnderweightKg.Value, UnitType.DeckWeight) : null;
                 holedata.OverweightPCTolerance = data.OverweightPC.HasValue ? data.OverweightPC : null;
                 holedata.UnderweightPCTolerance = data.UnderweightPC.HasValue ? data.UnderweightPC : null;
-                holedata.UnderstemmedTolerance = data.Understemmed.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Understemmed.Value, UnitType.Distance) : null;
-                holedata.OverstemmedTolerance = data.Overstemmed.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Overstemmed.Value, UnitType.Distance) : null;
+                holedata.UnderstemmedTolerance = data.Understemmed.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Understemmed.Value, UnitType.Length) : null;
+                holedata.OverstemmedTolerance = data.Overstemmed.HasValue ? (double?)UnitsMgr.ConvertExternal(data.Overstemmed.Value, UnitType.Length) : null;
             }
         }
 
@@ -150,18 +150,18 @@ namespace Galmevo.CommonDesign.Forms
         /// </summary>
         private void SetUnits()
         {
-            gridColumnBackfill.Caption = StrResources.stBackFill + " (" + UnitsMgr.UnitStr( UnitType.Distance ) + ")";
-            gridColumnRedrill.Caption = StrResources.stRedrill + " (" + UnitsMgr.UnitStr( UnitType.Distance ) + ")";
-            gridColumnOverdrill.Caption = StrResources.stOverdrill + " (" + UnitsMgr.UnitStr( UnitType.Distance ) + ")";
-            gridColumnUnderdrill.Caption = StrResources.stUnderdrill + " (" + UnitsMgr.UnitStr( UnitType.Distance ) + ")";
-            gridColumnWetState.Caption = StrResources.stWetState + " (" + UnitsMgr.UnitStr( UnitType.Distance ) + ")";
-            gridColumnCollarXY.Caption = StrResources.stCollarXY + " (" + UnitsMgr.UnitStr( UnitType.Distance ) + ")";
-            gridColumnOverweightKg.Caption = StrResources.stOverweight + " (" + UnitsMgr.UnitStr( UnitType.Mass ) + ")";
-            gridColumnUnderweightKg.Caption = StrResources.stUnderweight + " (" + UnitsMgr.UnitStr( UnitType.Mass ) + ")";
-            gridColumnOverstemmed.Caption = StrResources.stOverstemmed + " (" + UnitsMgr.UnitStr( UnitType.Distance ) + ")";
-            gridColumnUnderstemmed.Caption = StrResources.stUnderstemmed + " (" + UnitsMgr.UnitStr( UnitType.Distance ) + ")";
-            UIEditControlsMgr.UpdateUIEditorMetric( repositoryItemSpinEditOverweightKg, UnitType.Mass );
-            UIEditControlsMgr.UpdateUIEditorMetric( repositoryItemSpinEditUnderweightKg, UnitType.Mass );
+            gridColumnBackfill.Caption = StrResources.stBackFill + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")";
+            gridColumnRedrill.Caption = StrResources.stRedrill + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")";
+            gridColumnOverdrill.Caption = StrResources.stOverdrill + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")";
+            gridColumnUnderdrill.Caption = StrResources.stUnderdrill + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")";
+            gridColumnWetState.Caption = StrResources.stWetState + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")";
+            gridColumnCollarXY.Caption = StrResources.stCollarXY + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")";
+            gridColumnOverweightKg.Caption = StrResources.stOverweight + " (" + UnitsMgr.UnitStr( UnitType.DeckWeight ) + ")";
+            gridColumnUnderweightKg.Caption = StrResources.stUnderweight + " (" + UnitsMgr.UnitStr( UnitType.DeckWeight ) + ")";
+            gridColumnOverstemmed.Caption = StrResources.stOverstemmed + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")";
+            gridColumnUnderstemmed.Caption = StrResources.stUnderstemmed + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")";
+            UIEditControlsMgr.UpdateUIEditorMetric( repositoryItemSpinEditOverweightKg, UnitType.DeckWeight );
+            UIEditControlsMgr.UpdateUIEditorMetric( repositoryItemSpinEditUnderweightKg, UnitType.DeckWeight );
         }
 
         /// <summary>

@@ -292,7 +292,7 @@ namespace Galmevo.CommonDesign.Initiation
 
                             if(pt.Primer!=null)
                             {
-                                var strPrimWght = UnitsMgr.DisplayStrWithUnits(pt.Primer.PackWght * pt.PrimerCount, UnitType.AbsWeight, UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT"));
+                                var strPrimWght = UnitsMgr.DisplayStrWithUnits(pt.Primer.PackWght * pt.PrimerCount, UnitType.ProductWeight, UIEditControlsMgr.UINumberFormat("PRIMER_WEIGHT"));
                                 p2 = string.Format("{0} x{1}",pt.Primer.PackName, pt.PrimerCount);
                                 if (!pt.Primer.IsValidCosmos)
                                 {

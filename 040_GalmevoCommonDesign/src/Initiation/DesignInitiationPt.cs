@@ -270,7 +270,7 @@ namespace Galmevo.CommonDesign.Initiation
 
             if (_Primer != null)
                 s = s + System.Environment.NewLine + 
-                    string.Format("{0} {1:F1}{2}", Primer.Abbrev, UnitsMgr.Convert(Primer.PackWght*PrimerCount, UnitType.AbsWeight), UnitsMgr.UnitStr(UnitType.AbsWeight));
+                    string.Format("{0} {1:F1}{2}", Primer.Abbrev, UnitsMgr.Convert(Primer.PackWght*PrimerCount, UnitType.ProductWeight), UnitsMgr.UnitStr(UnitType.ProductWeight));
 
 			return s;
 		}

@@ -424,7 +424,7 @@ namespace Galmevo.CommonDesign.Initiation
 
 			// Both bounds are needed; a rule with only one bound still shows All Diameters.
 			if (_MinDiameter.HasValue && _MaxDiameter.HasValue)
-				str = UnitsMgr.DisplayStr(_MinDiameter.Value, UnitType.HoleDiameter, "F1") + " - " + UnitsMgr.DisplayStrWithUnits(_MaxDiameter.Value, UnitType.HoleDiameter, "F1");
+				str = UnitsMgr.DisplayStr(_MinDiameter.Value, UnitType.Diameter, "F1") + " - " + UnitsMgr.DisplayStrWithUnits(_MaxDiameter.Value, UnitType.Diameter, "F1");
 
 			// check if already displayed in earlier one - show only if first for this type
 			if (_Rules != null)

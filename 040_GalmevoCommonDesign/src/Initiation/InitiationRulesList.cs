@@ -9,6 +9,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
+using Calnoza.WinForms;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
@@ -211,7 +212,6 @@ namespace Galmevo.CommonDesign.Initiation
             switch (designPt.Position)
             {
                 case InitPointPosition.Top:
-                case InitPointPosition.Surface:
                     return charge.FirstDeck;
                 case InitPointPosition.Bottom:
                     return charge.LastDeck;

@@ -77,7 +77,7 @@ namespace Galmevo.CommonDesign.Initiation
             // While _Setup is true the selector and DRX change handlers return early, so filling
             // lists and restoring the point does not overwrite the remembered last-used IDs.
             _Setup = true;
-            _UIPrefs.RememberForm(UIPrefsFormResize.FormSizable);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             // These two fields are persisted by name through reflection-style property memory, so
             // renaming them breaks restoring the last choice.
             _UIPrefs.RememberProperty(this, "_LastISXRID");
@@ -129,18 +129,18 @@ namespace Galmevo.CommonDesign.Initiation
             if (isWireless)
             {
                 if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100)
-                    _PrimerPickList.Items.RemoveAll(x => !WirelessResources.WirelessBoosterIs100(x.Name) && x.SubType != EBSFamily.WebGenUnibooster.ToString());
+                    _PrimerPickList.Items.RemoveAll(x => !WirelessResources.WirelessBoosterIs100(x.Name) && x.SubType != EBSFamily.WebGen100.ToString());
                 else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
-                    _PrimerPickList.Items.RemoveAll(x => !WirelessResources.WirelessBoosterIs200(x.Name) && x.SubType != EBSFamily.DigitalUnibooster.ToString());
+                    _PrimerPickList.Items.RemoveAll(x => !WirelessResources.WirelessBoosterIs200(x.Name) && x.SubType != EBSFamily.WebGen200.ToString());
             }
             _CordPickList = BlastContext.Context.PickLists.GetPickList(RMPickListMgr.GetDetCords, false, false);
             _DrxPickList = BlastContext.Context.PickLists.GetPickList(RMPickListMgr.GetOther, true, false);
             if (isWireless)
             {
                 if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100)
-                    _DrxPickList.Items.RemoveAll(x => !WirelessResources.WirelessDrxIs100(x.Name) && x.SubType != EBSFamily.WebGenUnibooster.ToString());
+                    _DrxPickList.Items.RemoveAll(x => !WirelessResources.WirelessDrxIs100(x.Name) && x.SubType != EBSFamily.WebGen100.ToString());
                 else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
-                    _DrxPickList.Items.RemoveAll(x => !WirelessResources.WirelessDrxIs200(x.Name) && x.SubType != EBSFamily.DigitalUnibooster.ToString());
+                    _DrxPickList.Items.RemoveAll(x => !WirelessResources.WirelessDrxIs200(x.Name) && x.SubType != EBSFamily.WebGen200.ToString());
             }
 
             // The rules type chooses which family of in-hole devices is offered; any unmatched
@@ -159,9 +159,9 @@ namespace Galmevo.CommonDesign.Initiation
             if (isWireless)
             {
                 if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100)
-                    _ISPickList.Items.RemoveAll(x => !WirelessResources.WirelessInitiatorIs100(x.Name) && x.SubType != EBSFamily.WebGenUnibooster.ToString());
+                    _ISPickList.Items.RemoveAll(x => !WirelessResources.WirelessInitiatorIs100(x.Name) && x.SubType != EBSFamily.WebGen100.ToString());
                 else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
-                    _ISPickList.Items.RemoveAll(x => !WirelessResources.WirelessInitiatorIs200(x.Name) && x.SubType != EBSFamily.DigitalUnibooster.ToString());
+                    _ISPickList.Items.RemoveAll(x => !WirelessResources.WirelessInitiatorIs200(x.Name) && x.SubType != EBSFamily.WebGen200.ToString());
             }
 
             // Inserted after all filtering so the blank "no booster" entry is always index 0;

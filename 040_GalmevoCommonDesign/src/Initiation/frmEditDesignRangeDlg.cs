@@ -102,8 +102,8 @@ namespace Galmevo.CommonDesign.Initiation
             // ChargeInx. For example, with 5 charges a ChargeInx of 1 shows as 4. FormClosing
             // applies the same subtraction to convert back.
             editChargeInx.Value = _MaxCharges - _Range.ChargeInx;
-            editMaxLength.Value = (decimal)UnitsMgr.Convert(_Range.MaxLength, UnitType.Distance);
-            editMinLength.Value = (decimal)UnitsMgr.Convert(_Range.MinLength, UnitType.Distance);
+            editMaxLength.Value = (decimal)UnitsMgr.Convert(_Range.MaxLength, UnitType.Length);
+            editMinLength.Value = (decimal)UnitsMgr.Convert(_Range.MinLength, UnitType.Length);
             gridPoints.DataSource = _Range.Points;
             gridViewPoints.RefreshData();
             gridPoints.Refresh();
@@ -164,8 +164,8 @@ namespace Galmevo.CommonDesign.Initiation
             _Range.ChargeInx = _MaxCharges - (int)editChargeInx.Value;
             // The spin edits hold display units. ConvertExternal turns them back into the stored
             // units.
-            _Range.MaxLength = UnitsMgr.ConvertExternal((float)editMaxLength.Value, UnitType.Distance);
-            _Range.MinLength = UnitsMgr.ConvertExternal((float)editMinLength.Value, UnitType.Distance);
+            _Range.MaxLength = UnitsMgr.ConvertExternal((float)editMaxLength.Value, UnitType.Length);
+            _Range.MinLength = UnitsMgr.ConvertExternal((float)editMinLength.Value, UnitType.Length);
 
             _UIPrefs.Save();
         }
@@ -184,7 +184,7 @@ namespace Galmevo.CommonDesign.Initiation
         {
             // These remembered values carry the last-used product, primer, count and offset over
             // to later sessions. They seed new points when the grid has no focused row.
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizeXY);
+            _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
             _UIPrefs.RememberProperty(this, "_ProductRID");
             _UIPrefs.RememberProperty(this, "_PrimerRID");
             _UIPrefs.RememberProperty(this, "_PrimerCount");
@@ -192,8 +192,8 @@ namespace Galmevo.CommonDesign.Initiation
 
             UIEditControlsMgr.SetUIEditors(this);
 
-            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Distance);
-            labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Distance);
+            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Length);
 
             // Used by RowCellStyle to dim depths of non-custom points. It is built from the form
             // font so size and family match the grid.

@@ -103,7 +103,7 @@ namespace Galmevo.CommonDesign.Initiation
 
         private void Form1_Load(object sender, EventArgs e)
         {
-            this._UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.UseMinimumSize);
+            this._UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.PositionAndSize);
             // This adds the leading "all" entry. The offsets used when selecting items depend on
             // it being first.
             this.cbxHoleType.Properties.Items.Add(new Calnoza.WinForms.ListItemHelper<int>(StrResources.stAllHoleTypesItem, 0x3e7));
@@ -159,10 +159,10 @@ namespace Galmevo.CommonDesign.Initiation
                 // The cord is matched by its GRID, not by its list position.
                 this.cbxCordTracing.SelectedIndex = Galmevo.RMLibrary.PickListItem.SearchPickList(this.cbxCordTracing.Properties.Items, this._Rule.CordTracing.GetGRID());
             }
-            this.editDiameter.EditValue = UnitsMgr.Convert(this._Rule.MaxDiameter, UnitType.DiameterMM);
-            this.editMinDiameter.EditValue = UnitsMgr.Convert(this._Rule.MinDiameter, UnitType.DiameterMM);
+            this.editDiameter.EditValue = UnitsMgr.Convert(this._Rule.MaxDiameter, UnitType.Diameter);
+            this.editMinDiameter.EditValue = UnitsMgr.Convert(this._Rule.MinDiameter, UnitType.Diameter);
             this.editNumCharges.Value = this._Rule.NumberCharges;
-            this.editTemperature.EditValue = UnitsMgr.Convert(this._Rule.Temperature, UnitType.TemperatureC);
+            this.editTemperature.EditValue = UnitsMgr.Convert(this._Rule.Temperature, UnitType.Temperature);
             // These indices must match the reverse mapping in FormClosing: 0 All, 1 BottomUp, 2
             // TopDown. Any other value leaves the radio group as it is.
             switch (this._Rule.CollarTieUp)
@@ -179,8 +179,8 @@ namespace Galmevo.CommonDesign.Initiation
                     this.rgpGoldDet.SelectedIndex = 2;
                     break;
             }
-            this.labUnits1.Text = "(" + UnitsMgr.UnitStr(UnitType.DiameterMM) + ")";
-            this.labUnits2.Text = "(" + UnitsMgr.UnitStr(UnitType.TemperatureC) + ")";
+            this.labUnits1.Text = "(" + UnitsMgr.UnitStr(UnitType.Diameter) + ")";
+            this.labUnits2.Text = "(" + UnitsMgr.UnitStr(UnitType.Temperature) + ")";
             // Collar tie-up is shown only for pyrotechnic rules.
             this.labelControl2.Visible = this._Rule.RulesType == InitiationRules.RULE_TYPE_PYRO;
             this.rgpGoldDet.Visible = this._Rule.RulesType == InitiationRules.RULE_TYPE_PYRO;
@@ -226,19 +226,19 @@ namespace Galmevo.CommonDesign.Initiation
                         // ConvertExternal turns the displayed value in user units back into the
                         // internal millimetre value. This is the reverse of the Convert call used
                         // on load.
-                        this._Rule.MaxDiameter = new double?(UnitsMgr.ConvertExternal((float) this.editDiameter.Value, UnitType.DiameterMM));
+                        this._Rule.MaxDiameter = new double?(UnitsMgr.ConvertExternal((float) this.editDiameter.Value, UnitType.Diameter));
                     }
                     this._Rule.MinDiameter = null;
                     if (this.editMinDiameter.EditValue != null)
                     {
-                        this._Rule.MinDiameter = new double?(UnitsMgr.ConvertExternal((float) this.editMinDiameter.Value, UnitType.DiameterMM));
+                        this._Rule.MinDiameter = new double?(UnitsMgr.ConvertExternal((float) this.editMinDiameter.Value, UnitType.Diameter));
                     }
                     this._Rule.Temperature = null;
                     if (this.editTemperature.EditValue != null)
                     {
                         // Temperature is converted the same way, from user units back to the
                         // internal Celsius value.
-                        this._Rule.Temperature = new double?(UnitsMgr.ConvertExternal((float) this.editTemperature.Value, UnitType.TemperatureC));
+                        this._Rule.Temperature = new double?(UnitsMgr.ConvertExternal((float) this.editTemperature.Value, UnitType.Temperature));
                     }
                     this._Rule.NumberCharges = (int) this.editNumCharges.Value;
                     // Any index other than 0 or 1 is stored as TopDown. This includes a hidden
