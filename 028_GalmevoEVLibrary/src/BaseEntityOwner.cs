@@ -991,7 +991,7 @@ namespace Galmevo.EVLibrary
                     //  invalidate the calcs for the entities
                     foreach (BaseEntity itmSelEnt in activeGroup)
                     {
-                        itmSelEnt.Invalidate(UndoOperation.UndoOperationType.uotEdit);
+                        itmSelEnt.Invalidate(UndoOperation.UndoOperationType.Edit);
                     }
 
 

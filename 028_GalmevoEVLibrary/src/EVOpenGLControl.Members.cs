@@ -265,6 +265,10 @@ namespace Galmevo.EVLibrary
             data = null;
             if (!IsHandleCreated || Width <= 0 || Height <= 0) return false;
             MakeCurrent();
+            // The pick is made with the view's own viewport and camera, whatever was drawn last.
+            GL.Viewport(0, 0, Width, Height);
+            GL.MatrixMode(MatrixMode.Modelview);
+            GL.LoadMatrix(ref _ModelViewMatrix);
             int hit = SelectAt(new Rectangle(x, Height - y, 2 * PickTolerance, 2 * PickTolerance), selectedOnly);
             if (hit < 0 || hit >= _SelectionData.Count) return false;
             picked = _SelectionData[hit].obj;
@@ -292,6 +296,62 @@ namespace Galmevo.EVLibrary
                 }
             }
             return false;
+        }
+
+        private const int SYMBOL_HALF_SIZE = 4;
+
+        /// <summary>A cross of lines at the point's place on the screen; 2D graphics must be open.</summary>
+        public void DrawStandardCrossRaw(T3DVector p)
+        {
+            if (!WorldToGLScreen(p.X, p.Y, p.Z, out Point pt)) return;
+            GL.Begin(PrimitiveType.Lines);
+            GL.Vertex2(pt.X - SYMBOL_HALF_SIZE, pt.Y); GL.Vertex2(pt.X + SYMBOL_HALF_SIZE + 1, pt.Y);
+            GL.Vertex2(pt.X, pt.Y - SYMBOL_HALF_SIZE); GL.Vertex2(pt.X, pt.Y + SYMBOL_HALF_SIZE + 1);
+            GL.End();
+        }
+
+        /// <summary>A square outline round the point's place on the screen; 2D graphics must be open.</summary>
+        public void DrawStandardSquareRaw(T3DVector p)
+        {
+            if (!WorldToGLScreen(p.X, p.Y, p.Z, out Point pt)) return;
+            GL.Begin(PrimitiveType.LineLoop);
+            GL.Vertex2(pt.X - SYMBOL_HALF_SIZE, pt.Y - SYMBOL_HALF_SIZE);
+            GL.Vertex2(pt.X + SYMBOL_HALF_SIZE, pt.Y - SYMBOL_HALF_SIZE);
+            GL.Vertex2(pt.X + SYMBOL_HALF_SIZE, pt.Y + SYMBOL_HALF_SIZE);
+            GL.Vertex2(pt.X - SYMBOL_HALF_SIZE, pt.Y + SYMBOL_HALF_SIZE);
+            GL.End();
+        }
+
+        /// <summary>A triangle outline round the point's place on the screen; 2D graphics must be open.</summary>
+        public void DrawStandardTriangleRaw(T3DVector p)
+        {
+            if (!WorldToGLScreen(p.X, p.Y, p.Z, out Point pt)) return;
+            GL.Begin(PrimitiveType.LineLoop);
+            GL.Vertex2(pt.X - SYMBOL_HALF_SIZE, pt.Y - SYMBOL_HALF_SIZE);
+            GL.Vertex2(pt.X + SYMBOL_HALF_SIZE, pt.Y - SYMBOL_HALF_SIZE);
+            GL.Vertex2(pt.X, pt.Y + SYMBOL_HALF_SIZE);
+            GL.End();
+        }
+
+        public void DrawStandardCross(T3DVector p)
+        {
+            Prepare2DGraphics();
+            DrawStandardCrossRaw(p);
+            End2DGraphics();
+        }
+
+        public void DrawStandardSquare(T3DVector p)
+        {
+            Prepare2DGraphics();
+            DrawStandardSquareRaw(p);
+            End2DGraphics();
+        }
+
+        public void DrawStandardTriangle(T3DVector p)
+        {
+            Prepare2DGraphics();
+            DrawStandardTriangleRaw(p);
+            End2DGraphics();
         }
 
         /// <summary>Draws a circle of the given radius in pixels around a screen point.</summary>

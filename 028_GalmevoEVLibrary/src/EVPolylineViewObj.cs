@@ -185,7 +185,7 @@ namespace Galmevo.EVLibrary
                             Color layerColor = Color.FromArgb(32, glControl.GetColor(this.Entity.GetColor(glControl.BlackAndWhite, glControl.UseLayerColor)));
                             GL.Color4(layerColor);
                             GL.Enable(EnableCap.Blend);
-                            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+                            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
                         }
                         else
                         {
@@ -224,7 +224,7 @@ namespace Galmevo.EVLibrary
                         }
                         else
                         {
-                            if (_TessellationState == TessellationState.NoTessellationTried)
+                            if (_TessellationState == TessellationState.NoTessellation)
                             {
                                 MakeTessellation();
                             }

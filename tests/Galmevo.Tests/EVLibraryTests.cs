@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Drawing;
+using System.Windows.Forms;
+using OpenTK.Graphics.OpenGL;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.EVLibrary.Coordinates;
@@ -53,6 +56,106 @@ namespace Galmevo.Tests
                 Assert.Equal(5, p.Z, 6);
                 // Right of the line: below the first leg or east of the second.
                 Assert.True(p.Y < 0 || p.X > 10);
+            }
+        }
+
+        [Fact]
+        public void PointsAreTriangulatedIntoASurfaceCoveringTheirHull()
+        {
+            // A 10 x 10 square with two points inside: the hull's area is 100.
+            var points = new[]
+            {
+                new T3DVector(0, 0, 1), new T3DVector(10, 0, 2), new T3DVector(10, 10, 3), new T3DVector(0, 10, 4),
+                new T3DVector(4, 5, 5), new T3DVector(7, 3, 6), new T3DVector(4, 5, 9)
+            };
+            var surface = new EVDelaunay(points, true);
+
+            Assert.Equal(6, surface.NumPoints);
+            // A triangulation of n points with h on the hull has 2n - h - 2 triangles.
+            Assert.Equal(2 * 6 - 4 - 2, surface.Triangles.Count);
+            double area = 0;
+            foreach (DelTriangle t in surface.Triangles)
+            {
+                Assert.True(t.IsValid());
+                var tri = new System.Collections.Generic.List<T3DVector> { surface.GetWorldPoint(t.GetV(1)), surface.GetWorldPoint(t.GetV(2)), surface.GetWorldPoint(t.GetV(3)) };
+                double a = EVGeometricAlgor.Get2DArea(tri);
+                Assert.True(a > 0);
+                area += a;
+            }
+            Assert.Equal(100, area, 6);
+            // The surface carries the points' heights: halfway along the bottom edge Z is 1.5.
+            Assert.True(surface.CalcElevation(5, 0, out double z));
+            Assert.Equal(1.5, z, 6);
+            Assert.False(surface.CalcElevation(11, 5, out _));
+        }
+
+        private static EVOpenGLControl ShowView(Form form, BaseEntityOwner owner)
+        {
+            // The view reads the user's display settings, as in the program.
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "EVLibraryTests", "");
+            var view = new EVOpenGLControl { Dock = DockStyle.Fill, BackColor = Color.White };
+            form.ClientSize = new Size(200, 200);
+            form.Controls.Add(view);
+            form.Show();
+            Application.DoEvents();
+            owner.AttachView(view);
+            view.InvalidateView();
+            view.ZoomAll();
+            return view;
+        }
+
+        [Fact]
+        public void OpenGLViewDrawsALineIntoItsFrame()
+        {
+            var owner = new BaseEntityOwner();
+            ILayer layer = owner.LayerManager.DefaultLayer;
+            layer.LayerColor = Color.Red;
+            var line = new PolylineClass(PolylineClassType.Polyline, layer, new[] { new T3DVector(0, 50, 0), new T3DVector(100, 50, 0) });
+            owner.AddEntity(line, true);
+            owner.SelectNone(false);
+
+            using (var form = new Form())
+            {
+                EVOpenGLControl view = ShowView(form, owner);
+                // The frame is read back after the scene is drawn, before it is shown.
+                int red = -1;
+                view.AfterRender = gl =>
+                {
+                    Point mid = gl.WorldToScreen(new T3DVector(50, 50, 0));
+                    var pixels = new byte[gl.Width * 3];
+                    GL.ReadBuffer(ReadBufferMode.Back);
+                    GL.ReadPixels(0, gl.Height - 1 - mid.Y, gl.Width, 1, OpenTK.Graphics.OpenGL.PixelFormat.Rgb, PixelType.UnsignedByte, pixels);
+                    red = 0;
+                    for (int x = 0; x < gl.Width; x++)
+                        if (pixels[3 * x] > 200 && pixels[3 * x + 1] < 80 && pixels[3 * x + 2] < 80) red++;
+                };
+                view.DoPaint();
+
+                Assert.True(red > view.Width / 2, "red pixels on the line's row: " + red);
+            }
+        }
+
+        [Fact]
+        public void PointAddedToALayerIsPickedAtItsPlace()
+        {
+            var owner = new BaseEntityOwner();
+            ILayer layer = owner.LayerManager.DefaultLayer;
+            var a = new PointClass(new T3DVector(10, 10, 0), layer);
+            var b = new PointClass(new T3DVector(90, 80, 0), layer);
+            owner.AddEntity(a, true);
+            owner.AddEntity(b, true);
+            owner.SelectNone(false);
+            Assert.Contains(a, layer.Entities());
+
+            using (var form = new Form())
+            {
+                EVOpenGLControl view = ShowView(form, owner);
+                Point at = view.WorldToScreen(b.Coords);
+
+                Assert.True(view.TestPickObject(at.X, at.Y, out object picked, out _, false));
+                Assert.Same(b, ((EVBaseViewObject)picked).Entity);
+                Point between = view.WorldToScreen(new T3DVector(50, 45, 0));
+                Assert.False(view.TestPickObject(between.X, between.Y, out _, out _, false));
             }
         }
     }

@@ -16,7 +16,7 @@ namespace Galmevo.EVLibrary
     /// Anything drawn in a model: it lives on one layer of its owner, can be selected, moved by its
     /// grips, edited, undone, printed and written to XML.
     /// </summary>
-    public abstract class BaseEntity : IUndoDataObject, IXmlSerializable, ICloneable
+    public abstract class BaseEntity : IEntity, IUndoDataObject, IXmlSerializable, ICloneable
     {
         protected ILayer _Layer;
         protected IEntityOwner _Owner;
@@ -88,6 +88,37 @@ namespace Galmevo.EVLibrary
             DeletedFlag = true;
             _Owner?.RemoveEntity(this, !provUndo);
             InvalidateCalculations();
+        }
+
+        /// <summary>As Delete; massive deletes leave the owner's per-entity updates to one notice afterwards.</summary>
+        public virtual void Delete(bool provUndo, bool massive)
+        {
+            if (provUndo && _Owner != null) _Owner.UndoManager.MarkForDeleteUndo(this);
+            _Layer?.Delete(this);
+            DeletedFlag = true;
+            _Owner?.RemoveEntity(this, massive);
+            if (!massive) InvalidateCalculations();
+        }
+
+        /// <summary>"Select like": an entity of the same kind.</summary>
+        public virtual bool IsLike(IEntity testEntity) => testEntity != null && testEntity.GetType() == GetType();
+
+        /// <summary>"Select exact": an entity of the same kind on the same layer.</summary>
+        public virtual bool IsExact(IEntity testEntity) => IsLike(testEntity) && testEntity.Layer == Layer;
+
+        /// <summary>Called before a pasted entity joins its new owner.</summary>
+        public virtual void BeforePaste() { }
+
+        /// <summary>Called once all pasted entities have joined.</summary>
+        public virtual void AfterPaste() { }
+
+        /// <summary>Called once all entities of a load or paste are in their owner.</summary>
+        public virtual void AfterLoad() { }
+
+        /// <summary>Moves the entity to another owner (after a paste or merge).</summary>
+        public virtual void SetNewManager(IEntityOwner newOwner)
+        {
+            _Owner = newOwner;
         }
 
         public void InvalidateDisplay()

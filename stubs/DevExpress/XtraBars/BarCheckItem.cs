@@ -10,6 +10,15 @@ namespace DevExpress.XtraBars
 
     public event ItemClickEventHandler CheckedChanged;
 
+    public BarCheckItem() { }
+
+    public BarCheckItem( BarManager manager, bool check )
+    {
+      Manager = manager;
+      _Checked = check;
+      manager?.Items.Add( this );
+    }
+
     public bool Checked
     {
       get { return _Checked; }

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+using Calnoza.Utils.IO;
+using QuateLio;
+using static QuateLio.UndoManager;
+
+namespace Galmevo.EVLibrary
+{
+    /// <summary>
+    /// A line through points on a layer: loose points, an open polyline or a closed polygon
+    /// (PolylineType); every point is a grip.
+    /// </summary>
+    public class PolylineClass : BaseEntity, ICoordinateList
+    {
+        private List<T3DVector> _CoordsList = new List<T3DVector>();
+
+        public PolylineClass() : this(PolylineClassType.Polyline)
+        {
+        }
+
+        public PolylineClass(PolylineClassType type)
+        {
+            PolylineType = type;
+        }
+
+        public PolylineClass(PolylineClassType type, ILayer layer) : this(type)
+        {
+            Layer = layer;
+        }
+
+        public PolylineClass(PolylineClassType type, ILayer layer, IEnumerable<T3DVector> coords) : this(type, layer)
+        {
+            foreach (T3DVector p in coords) _CoordsList.Add(new T3DVector(p));
+        }
+
+        public PolylineClassType PolylineType { get; set; }
+
+        public List<T3DVector> CoordsList => _CoordsList;
+
+        public bool Closed => PolylineType == PolylineClassType.Polygon;
+
+        /// <summary>Text drawn at the line when its layer shows labels.</summary>
+        public string DisplayText { get; set; }
+
+        /// <summary>The grip being edited, drawn highlighted; -1 for none.</summary>
+        public int FocusedGrip { get; set; } = -1;
+
+        /// <summary>Length along the points (back to the first for a polygon).</summary>
+        public double Length
+        {
+            get
+            {
+                double len = 0;
+                for (int i = 1; i < _CoordsList.Count; i++) len += T3DVector.Distance3D(_CoordsList[i - 1], _CoordsList[i]);
+                if (Closed && _CoordsList.Count > 2) len += T3DVector.Distance3D(_CoordsList[_CoordsList.Count - 1], _CoordsList[0]);
+                return len;
+            }
+        }
+
+        public override T3DVector GetOrigin() => _CoordsList.Count > 0 ? _CoordsList[0] : new T3DVector(0, 0, 0);
+
+        public override IEnumerable<T3DVector> Grips() => _CoordsList;
+
+        public override int GripCount() => _CoordsList.Count;
+
+        public override T3DVector GetGrip(int grip) => grip >= 0 && grip < _CoordsList.Count ? _CoordsList[grip] : GetOrigin();
+
+        public override IEnumerable<Classes.SimpleLineSegment> GetLineSegments()
+        {
+            if (PolylineType == PolylineClassType.Points) yield break;
+            for (int i = 1; i < _CoordsList.Count; i++)
+                yield return new Classes.SimpleLineSegment(_CoordsList[i - 1], _CoordsList[i]);
+            if (Closed && _CoordsList.Count > 2)
+                yield return new Classes.SimpleLineSegment(_CoordsList[_CoordsList.Count - 1], _CoordsList[0]);
+        }
+
+        /// <summary>Moves one point (grip), or the whole line when grip is -1.</summary>
+        public override void Move(T3DVector offset, int grip)
+        {
+            base.Move(offset, grip);
+            if (grip >= 0 && grip < _CoordsList.Count)
+                _CoordsList[grip].AddOffset(offset.X, offset.Y, offset.Z);
+            else
+                foreach (T3DVector p in _CoordsList) p.AddOffset(offset.X, offset.Y, offset.Z);
+        }
+
+        public override void TransformMove(T3DTransform aMoveTrans, double scale, double angle, T3DTransform rotate, bool provUndo)
+        {
+            base.TransformMove(aMoveTrans, scale, angle, rotate, provUndo);
+            foreach (T3DVector p in _CoordsList) aMoveTrans.ApplyTransform(p);
+        }
+
+        public override IViewObject GetViewObject(IDataView viewer)
+        {
+            return viewer is EVOpenGLControl ? new EVPolylineViewObj(this, viewer) : null;
+        }
+
+        public override string GetStatusString()
+        {
+            return (Closed ? Galmevo.EVLibrary.Properties.strResources.stPolygonTool : Galmevo.EVLibrary.Properties.strResources.stPolyLineTool)
+                + " (" + _CoordsList.Count + ")";
+        }
+
+        public override void AddInformation(List<string> info, int grip)
+        {
+            if (grip >= 0 && grip < _CoordsList.Count) info.Add(_CoordsList[grip].asCoordsText());
+            if (!string.IsNullOrEmpty(DisplayText)) info.Add(DisplayText);
+            base.AddInformation(info, grip);
+        }
+
+        public override void AssignData(object anObj, AssignDataType assignType)
+        {
+            if (!(anObj is PolylineClass other))
+                throw new ArgumentException("Attempted AssignData from non PolylineClass object");
+            base.AssignData(anObj, assignType);
+            PolylineType = other.PolylineType;
+            DisplayText = other.DisplayText;
+            _CoordsList = other._CoordsList.Select(p => new T3DVector(p)).ToList();
+        }
+
+        public override object Clone()
+        {
+            var clone = new PolylineClass(PolylineType);
+            clone.AssignData(this, AssignDataType.Clone);
+            return clone;
+        }
+
+        public override void ReadXml(XmlReader reader)
+        {
+            base.ReadXml(reader);
+            if (reader is XmlExtendedReader xr)
+            {
+                PolylineType = (PolylineClassType)xr.ReadInt("Type", (int)PolylineClassType.Polyline);
+                DisplayText = xr.ReadString("Text", null);
+                _CoordsList.Clear();
+                xr.ReadList("Points", _CoordsList);
+            }
+        }
+
+        public override void WriteXml(XmlWriter writer)
+        {
+            base.WriteXml(writer);
+            if (writer is XmlExtendedWriter xw)
+            {
+                xw.WriteValue("Type", (int)PolylineType);
+                if (DisplayText != null) xw.WriteValue("Text", DisplayText);
+                xw.WriteList("Points", _CoordsList);
+            }
+        }
+    }
+}
