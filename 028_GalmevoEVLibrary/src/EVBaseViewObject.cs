@@ -21,6 +21,8 @@ namespace Galmevo.EVLibrary
 
         public virtual bool Stretchable { get { return true; } }
 
+        public int NumGrips { get { return Entity.GripCount(); } }
+
         public virtual void Draw(Set<ViewObjectMode> mode) { }
         public virtual void ShowSelection() { }
         public virtual void DrawSelection() { ShowSelection(); }

@@ -213,6 +213,13 @@ namespace Galmevo.EVLibrary
             set { _GridObject = value ?? new EVGridObject(); Invalidate(); }
         }
 
+        /// <summary>Draws the objects in the other order, so the first ones lie on top.</summary>
+        public bool ReverseDrawOrder
+        {
+            get { return _RevDrawOrder; }
+            set { _RevDrawOrder = value; Invalidate(); }
+        }
+
         public bool ShowAxes
         {
             get { return _ShowAxes; }

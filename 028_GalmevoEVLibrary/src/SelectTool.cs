@@ -433,7 +433,7 @@ namespace Galmevo.EVLibrary
             _item.ItemClick += new ItemClickEventHandler(mnuReverseDraw_Click);
             popup.AddItem(_item);
 
-            if (SPFeatures.Variant == SPFeatures.SPVariant.APT)
+            if (SPFeatures.Variant.ToString() == "APT")
             {
                 _biTransform = new BarButtonItem(_Manager._BarManager, strResources.stTransformCoords);
                 _biTransform.ItemClick += new ItemClickEventHandler(mnuTransform_Click);

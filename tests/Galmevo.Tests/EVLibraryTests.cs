@@ -158,5 +158,36 @@ namespace Galmevo.Tests
                 Assert.False(view.TestPickObject(between.X, between.Y, out _, out _, false));
             }
         }
+
+        [Fact]
+        public void SelectToolSelectsThePointClickedOn()
+        {
+            var owner = new BaseEntityOwner();
+            ILayer layer = owner.LayerManager.DefaultLayer;
+            var a = new PointClass(new T3DVector(10, 10, 0), layer);
+            var b = new PointClass(new T3DVector(90, 80, 0), layer);
+            owner.AddEntity(a, true);
+            owner.AddEntity(b, true);
+            owner.SelectNone(false);
+
+            using (var form = new Form())
+            using (var bars = new DevExpress.XtraBars.BarManager())
+            {
+                EVOpenGLControl view = ShowView(form, owner);
+                var manager = new ToolManager { EntityOwner = owner, EditView = view, _BarManager = bars, _ParentForm = form };
+                var tool = new SelectTool();
+                manager.AddTool(tool);
+                manager.CurrentTool = tool;
+
+                Point at = view.WorldToScreen(a.Coords);
+                var click = new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0);
+                tool.MouseDown(click);
+                tool.MouseUp(click);
+
+                Assert.True(owner.IsSelected(a));
+                Assert.False(owner.IsSelected(b));
+                Assert.Equal(1, owner.SelectionCount);
+            }
+        }
     }
 }

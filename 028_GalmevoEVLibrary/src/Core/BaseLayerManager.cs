@@ -18,7 +18,7 @@ namespace Galmevo.EVLibrary
     {
         private readonly List<ILayerGroup> _Groups = new List<ILayerGroup>();
         private ILayer _DefaultLayer;
-        private readonly SPInvalidationSet _DataState = new SPInvalidationSet(0);
+        private SPInvalidationSet _DataState = SPInvalidationSet.INVLD_NONE;
         private readonly HashSet<int> _HasSelected = new HashSet<int>();
 
         public BaseLayerManager()
@@ -149,19 +149,23 @@ namespace Galmevo.EVLibrary
             foreach (ILayer layer in EnumerateLayers()) layer.Visible = false;
         }
 
+        /// <summary>Adds the states that changed; they stay invalid until Refresh.</summary>
         public void Invalidate(IInvalidationSet mask)
         {
-            foreach (ILayer layer in EnumerateLayers()) layer.Invalidate(mask);
+            if (mask is SPInvalidationSet set)
+                _DataState = _DataState | set;
         }
 
+        /// <summary>Before the views update: the layers whose mask meets the changed states mark their entities for redrawing.</summary>
         public void Update()
         {
-            Owner?.Invalidate(SPInvalidationSet.INVLD_ADDDELETE);
+            foreach (ILayer layer in EnumerateLayers()) layer.Invalidate(_DataState);
         }
 
+        /// <summary>After the views have redrawn: every state is valid again.</summary>
         public void Refresh()
         {
-            Owner?.RefreshViews();
+            _DataState = SPInvalidationSet.INVLD_NONE;
         }
 
         /// <summary>Marks the layers holding selected entities (the ones a copy needs).</summary>

@@ -39,6 +39,8 @@ namespace Galmevo.EVLibrary
         bool Deselect(BaseEntity entity, bool? redraw = null);
         bool SelectRange(IEnumerable<BaseEntity> entities, bool clearPreviousSelection = true, bool? redraw = null);
         void SelectInvert(bool? redraw = null);
+        void InvertSelection(IEnumerable<BaseEntity> entities, bool? redraw = null);
+        void Delete(bool allowUndo);
         void SelectLike(bool? redraw = null);
         void SelectExact(bool? redraw = null);
         void InvertSelection(BaseEntity entity, bool? redraw = null);

@@ -122,6 +122,23 @@ namespace Galmevo.EVLibrary
             mnuClose_Click(sender, e);
         }
 
+        protected void mnuViewLast_Click(object sender, ItemClickEventArgs e)
+        {
+            _Manager?.EditView?.UndoZoom();
+        }
+
+        protected void mnuViewAll_Click(object sender, ItemClickEventArgs e)
+        {
+            _Manager?.EditView?.ZoomAll();
+        }
+
+        /// <summary>Draws the view's objects in the other order (which one lies on top).</summary>
+        protected void mnuReverseDraw_Click(object sender, ItemClickEventArgs e)
+        {
+            if (_Manager?.EditView is EVOpenGLControl view)
+                view.ReverseDrawOrder = !view.ReverseDrawOrder;
+        }
+
         protected virtual void mnuCoords_Click(object sender, ItemClickEventArgs e)
         {
             if (_Manager != null)

@@ -10,5 +10,8 @@ namespace DevExpress.XtraBars
     }
 
     public BarItem Item { get; }
+
+    /// <summary>A separator goes before this link.</summary>
+    public bool BeginGroup { get; set; }
   }
 }

@@ -44,6 +44,9 @@ namespace DevExpress.XtraBars
 
     public BarManagerItems Items { get; }
 
+    /// <summary>Makes the links of items added in code at once; links are made when added here, so nothing waits.</summary>
+    public void ForceLinkCreate() { }
+
     public BarDockControlCollection DockControls { get; }
 
     public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
