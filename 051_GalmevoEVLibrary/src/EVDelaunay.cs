@@ -33,6 +33,11 @@ namespace Galmevo.EVLibrary
         private readonly List<Tagged3DVector> _Points = new List<Tagged3DVector>();
         private readonly List<DelTriangle> _Triangles = new List<DelTriangle>();
 
+        public EVDelaunay(IEnumerable<T3DVector> points)
+            : this(points, false)
+        {
+        }
+
         /// <summary>Triangulates the points; with dropDuplicates, a point within 1 mm in plan of one kept before is left out.</summary>
         public EVDelaunay(IEnumerable<T3DVector> points, bool dropDuplicates)
         {
@@ -41,7 +46,8 @@ namespace Galmevo.EVLibrary
                 if (p == null) continue;
                 if (dropDuplicates && _Points.Any(q => Math.Abs(q.X - p.X) < DuplicateTolerance && Math.Abs(q.Y - p.Y) < DuplicateTolerance))
                     continue;
-                _Points.Add(new Tagged3DVector(p, DelPointID.Original));
+                // A tagged point is kept as given, so its payload can be found from the surface.
+                _Points.Add(p as Tagged3DVector ?? new Tagged3DVector(p, DelPointID.Original));
             }
             Triangulate();
         }
