@@ -28,6 +28,9 @@ namespace Galmevo.EVLibrary
         T3DVector ScreenToWorld(int xs, int ys);
         T3DVector ScreenToWorld(Point p);
         Point WorldToScreen(T3DVector p);
+        OpenTK.Vector3 WorldToScreen(double x, double y, double z);
+        bool WorldToScreen(T3DVector coords, out float xs, out float ys);
+        bool CheckPointInClipBox(T3DVector pt);
         bool WorldToScreen(double x, double y, double z, out Point point);
         bool SetMouseRefPoint(T3DVector refPoint);
         bool SetMouseRefPoint(T3DVector refPoint, bool moveCursor);

@@ -1,3 +1,4 @@
+using Calnoza.Utils;
 using OpenTK;
 using OpenTK.Graphics.OpenGL;
 using System;

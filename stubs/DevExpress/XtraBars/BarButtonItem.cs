@@ -10,7 +10,7 @@ namespace DevExpress.XtraBars
   /// with ButtonStyle DropDown it has an arrow that opens DropDownControl (a click on the button itself
   /// opens it too when ActAsDropDown is set).
   /// </summary>
-  public class BarButtonItem : BarItem
+  public class BarButtonItem : BarBaseButtonItem
   {
     private bool _Down;
 

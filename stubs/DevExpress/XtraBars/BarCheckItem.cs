@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace DevExpress.XtraBars
 {
   /// <summary>A two-state button: a click toggles Checked and raises CheckedChanged and ItemClick.</summary>
-  public class BarCheckItem : BarItem
+  public class BarCheckItem : BarBaseButtonItem
   {
     private bool _Checked;
 

@@ -8,6 +8,9 @@ namespace DevExpress.XtraBars
   {
     private readonly BarManager _Manager;
 
+    /// <summary>The item of that name; null when there is none.</summary>
+    public BarItem this[string name] { get { return Find( i => i.Name == name ); } }
+
     public BarManagerItems( BarManager manager )
     {
       _Manager = manager;
