@@ -214,5 +214,70 @@ namespace Galmevo.EVLibrary
                 i += Math.Max(parts, 1);
             }
         }
+
+        /// <summary>Length along the points, first to last.</summary>
+        public static double Get3DLength(IEnumerable<T3DVector> points)
+        {
+            double len = 0;
+            T3DVector prev = null;
+            foreach (T3DVector p in points)
+            {
+                if (prev != null) len += Distance3D(prev, p);
+                prev = p;
+            }
+            return len;
+        }
+
+        /// <summary>Length round the points and back to the first.</summary>
+        public static double Get3DPerimeter(IList<T3DVector> points)
+        {
+            double len = Get3DLength(points);
+            if (points.Count > 2) len += Distance3D(points[points.Count - 1], points[0]);
+            return len;
+        }
+
+        /// <summary>Distance from p to the (endless) line through a and b.</summary>
+        public static double DistancePointToLine(T3DVector p, T3DVector a, T3DVector b)
+        {
+            return FindClosestApproach3D(p, a, b, new T3DVector(), out _);
+        }
+
+        /// <summary>Distance from p to the segment a-b.</summary>
+        public static double DistancePointToLineSegment(T3DVector p, T3DVector a, T3DVector b)
+        {
+            return FindClosestApproachSegment(p, a, b, new T3DVector(), out _);
+        }
+
+        /// <summary>The mean of the points.</summary>
+        public static T3DVector Centre3D(List<T3DVector> points)
+        {
+            return Centroid(points);
+        }
+
+        /// <summary>The centre of the area the polygon encloses in plan.</summary>
+        public static T3DVector Get2DPolygonCentroid(List<T3DVector> polygon)
+        {
+            return CentreOfMass(polygon);
+        }
+
+        /// <summary>
+        /// Points of a circle of the radius round the origin, in the plane square to the axis
+        /// (the XY plane for a zero axis), segments points a turn.
+        /// </summary>
+        public static List<T3DVector> GetCirclePoints(T3DVector axis, double radius, int segments)
+        {
+            T3DVector n = axis.Magnitude() > 1e-12 ? axis.Normalized() : new T3DVector(0, 0, 1);
+            T3DVector u = Math.Abs(n.Z) < 0.9 ? n.CrossProduct(new T3DVector(0, 0, 1)) : n.CrossProduct(new T3DVector(1, 0, 0));
+            u.Normalize();
+            T3DVector v = n.CrossProduct(u);
+            var pts = new List<T3DVector>(segments);
+            for (int i = 0; i < segments; i++)
+            {
+                double a = 2 * Math.PI * i / segments;
+                double c = radius * Math.Cos(a), s = radius * Math.Sin(a);
+                pts.Add(new T3DVector(c * u.X + s * v.X, c * u.Y + s * v.Y, c * u.Z + s * v.Z));
+            }
+            return pts;
+        }
     }
 }
