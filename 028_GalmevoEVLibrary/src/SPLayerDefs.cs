@@ -561,7 +561,7 @@ namespace Galmevo.EVLibrary
             manager.EnsureLayerExists(LAYOUT_GROUP, TEXT_LAYER, Galmevo.EVLibrary.Properties.strResources.stTextLayerName, Color.Black, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.Cross, BaseLayer.LayerBrushStyle.None, false).Locked = false;
             // Only the line weight is set on this layer, and that is redone each run. Its lock
             // state is not touched.
-            manager.EnsureLayerExists(LAYOUT_GROUP, TUN_AS_DRILLED_LAYER, Galmevo.EVLibrary.Properties.strResources.stAsDrilledLayerName, Color.Green, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.Cross, BaseLayer.LayerBrushStyle.None, false, true).LineWeight = LayerLineWeight.Weight55;
+            manager.EnsureLayerExists(LAYOUT_GROUP, TUN_AS_DRILLED_LAYER, Galmevo.EVLibrary.Properties.strResources.stAsDrilledLayerName, Color.Green, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.Cross, BaseLayer.LayerBrushStyle.None, false, true).LineWeight = 2;
             manager.EnsureLayerExists(LAYOUT_GROUP, TUN_PROFILE_LAYER, Galmevo.EVLibrary.Properties.strResources.stProfileLayerName, Color.Red, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.Cross, BaseLayer.LayerBrushStyle.None, false, true).Locked = false;
             manager.EnsureLayerExists(LAYOUT_GROUP, TUN_CONSTRUCTION_LAYER, Galmevo.EVLibrary.Properties.strResources.stConstructionLayer, Color.Cyan, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.Cross, BaseLayer.LayerBrushStyle.None, false).Locked = false;
             // The hole track layer is kept both locked and frozen. Each run undoes any user change
