@@ -4,11 +4,20 @@ using System.Windows.Forms;
 namespace DevExpress.XtraBars
 {
   /// <summary>A two-state button: a click toggles Checked and raises CheckedChanged and ItemClick.</summary>
-  public class BarCheckItem : BarItem
+  public class BarCheckItem : BarBaseButtonItem
   {
     private bool _Checked;
 
     public event ItemClickEventHandler CheckedChanged;
+
+    public BarCheckItem() { }
+
+    public BarCheckItem( BarManager manager, bool check )
+    {
+      Manager = manager;
+      _Checked = check;
+      manager?.Items.Add( this );
+    }
 
     public bool Checked
     {
