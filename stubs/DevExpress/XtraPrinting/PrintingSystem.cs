@@ -3,16 +3,11 @@ using System.ComponentModel;
 
 namespace DevExpress.XtraPrinting
 {
-  /// <summary>Makes printed documents and prints them through System.Drawing.Printing.</summary>
-  public class PrintingSystem : Component
+  /// <summary>The printing system of Windows Forms applications (see PrintingSystemBase).</summary>
+  public class PrintingSystem : PrintingSystemBase
   {
-    public event PrintDocumentEventHandler StartPrint;
-
     public PrintingSystem() { }
 
-    public PrintingSystem( IContainer container )
-    {
-      container?.Add( this );
-    }
+    public PrintingSystem( IContainer container ) : base( container ) { }
   }
 }

@@ -1,0 +1,11 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+namespace DevExpress.XtraPrinting
+{
+  public enum BrickAlignment
+  {
+    None,
+    Near,
+    Center,
+    Far
+  }
+}
