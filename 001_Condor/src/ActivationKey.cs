@@ -12,6 +12,8 @@ namespace Condor
     //    encrypted using the product key.
     public class ActivationKey
     {
+        public const int SECBLOCK_SIZE = 20;
+
         public byte[] data = new byte[20];
   
         // Default constructor

@@ -6,6 +6,8 @@ namespace Condor
     // 16 bytes of installation identification followed by the request sequence number, then a CRC.
     public class ActivationRequest
     {
+        public const int REQUEST_BLOCK_SIZE = 20;
+
         public byte[] data = new byte[20];
 
         // Code block for the installation identification

@@ -32,6 +32,8 @@ namespace Condor
 
 		#region Data
 
+		public const int PRODUCT_BLOCK_SIZE = 14;
+
 		public byte[] data = new byte[14];
 
 		#endregion

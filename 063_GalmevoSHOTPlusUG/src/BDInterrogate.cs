@@ -5,7 +5,7 @@ using QuateLio;
 
 using Calnoza.WinForms;
 
-using Galmevo.SPUground.Cosmos;
+using Galmevo.SPCommon.Cosmos;
 using Cosmos.Security.Contracts;
 using Galmevo.SHOTPlusUG.Properties;
 
@@ -30,13 +30,13 @@ namespace Galmevo.SHOTPlusUG
             {
                 CosmosLicenceResult result = CosmosLicenceMgr.VerifyLicence();
 
-                if (result.VerificationResult == CosmosLicenceResult.CosmosLicenceVerifyResult.Success
-                    || result.VerificationResult == CosmosLicenceResult.CosmosLicenceVerifyResult.SuccessLegacy
-                    || result.VerificationResult == CosmosLicenceResult.CosmosLicenceVerifyResult.SuccessLegacyOverride)
+                if (result.VerificationResult == CosmosLicenceResult.CosmosLicenceVerifyResult.Licensed
+                    || result.VerificationResult == CosmosLicenceResult.CosmosLicenceVerifyResult.WarnExpiry)
                 {
                     return true;
                 }
-                else if (result.VerificationResult == CosmosLicenceResult.CosmosLicenceVerifyResult.Failure)
+                else if (result.VerificationResult == CosmosLicenceResult.CosmosLicenceVerifyResult.InvalidLicence
+                    || result.VerificationResult == CosmosLicenceResult.CosmosLicenceVerifyResult.ExpiredLicence)
                 {
                     return false;
                 }
@@ -74,13 +74,13 @@ namespace Galmevo.SHOTPlusUG
                 //enterprise variant. However, if the license key entered is only standard, then the application should act
                 //accordingly.
                 if (prot.ProductID == "SPUG2STD")
-                    SPFeatures.Variant = SPFeatures.SPVariant.SPUGroundStd;
+                    SPFeatures.Variant = SPFeatures.SPVariant.Shotplus;
                 else if (prot.ProductID == "SPUG2PRM")
-                    SPFeatures.Variant = SPFeatures.SPVariant.SPUGPremier;
+                    SPFeatures.Variant = SPFeatures.SPVariant.ShotplusPrem;
                 else if (prot.ProductID == "SPUG2PRO" || prot.ProductID == "SPUGPROB")
-                    SPFeatures.Variant = SPFeatures.SPVariant.SPUGEnterprise;
+                    SPFeatures.Variant = SPFeatures.SPVariant.Professional;
                 else
-                    SPFeatures.Variant = SPFeatures.SPVariant.SPUGroundStd; // default
+                    SPFeatures.Variant = SPFeatures.SPVariant.Shotplus; // default
 
                 AppUtils.LogSession("Product key confirmed version as " + SPFeatures.AppDisplayName);
                 return true;
@@ -92,8 +92,8 @@ namespace Galmevo.SHOTPlusUG
             var result = MessageBoxEnh.Show(strResources.stPickLicenceSystem, strResources.stPickLicenceSystemCaption,
                     null,
                     System.Windows.Forms.MessageBoxIcon.Asterisk,
-                    new MessageBoxEnhButton(strResources.stBlastIQLicence, (int)DialogResult.OK, strResources.stBlastIQLicenceHint, true, false),
-                    new MessageBoxEnhButton(strResources.stProductKey, (int)DialogResult.Cancel, strResources.stProductKeyHint, false, true)
+                    new[] { new MessageBoxEnhButton(strResources.stBlastIQLicence, (int)DialogResult.OK, strResources.stBlastIQLicenceHint, true, false),
+                    new MessageBoxEnhButton(strResources.stProductKey, (int)DialogResult.Cancel, strResources.stProductKeyHint, false, true) }
                 );
 
             if(result == (int)DialogResult.OK)
@@ -148,13 +148,13 @@ namespace Galmevo.SHOTPlusUG
                 //enterprise variant. However, if the license key entered is only standard, then the application should act
                 //accordingly.
                 if (prot.ProductID == "SPUG2STD")
-                    SPFeatures.Variant = SPFeatures.SPVariant.SPUGroundStd;
+                    SPFeatures.Variant = SPFeatures.SPVariant.Shotplus;
                 else if (prot.ProductID == "SPUG2PRM")
-                    SPFeatures.Variant = SPFeatures.SPVariant.SPUGPremier;
+                    SPFeatures.Variant = SPFeatures.SPVariant.ShotplusPrem;
                 else if (prot.ProductID == "SPUG2PRO" || prot.ProductID == "SPUGPROB")
-                    SPFeatures.Variant = SPFeatures.SPVariant.SPUGEnterprise;
+                    SPFeatures.Variant = SPFeatures.SPVariant.Professional;
                 else
-                    SPFeatures.Variant = SPFeatures.SPVariant.SPUGroundStd; // default
+                    SPFeatures.Variant = SPFeatures.SPVariant.Shotplus; // default
 
                 return true;
             }

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Media;
 using System.Windows.Forms;
 
-using Calnoza.QuateLio;
 using Calnoza.WinForms;
 
 using DevExpress.XtraEditors;
@@ -18,7 +17,7 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using Galmevo.RMLibrary;
 using Galmevo.SHOTPlusUG.Properties;
-using Galmevo.SPUground.Cosmos;
+using Galmevo.SPCommon.Cosmos;
 using QuateLio;
 
 #endregion
@@ -70,7 +69,7 @@ namespace Galmevo.SHOTPlusUG.Forms
                 btnRenew.Visible = false;
                 btnDeleteLicence.Visible = false;
 
-                string fullName = (UserProfile.FirstName + " " + UserProfile.LastName).Trim();
+                string fullName = UserProfile.FullName?.Trim();
                 if (string.IsNullOrEmpty(fullName))
                 {
                     lblUserName.Text = strResources.stUnknownUser;
@@ -88,7 +87,7 @@ namespace Galmevo.SHOTPlusUG.Forms
                 else
                     lblEmailAddress.Text = email;
 
-                string org = UserProfile.Organisation?.Trim();
+                string org = null; // the program's user profile keeps no organisation
                 if (string.IsNullOrEmpty(org))
                 {
                     lblOrganization.Text = strResources.stUnknownOrganization;
@@ -160,8 +159,8 @@ namespace Galmevo.SHOTPlusUG.Forms
             // The tiers nest: Standard is ticked for all three variants, Premier for Advanced and
             // Professional. The Professional row is only added, never shown unticked, so other
             // variants list one row fewer.
-            bool isS = SPFeatures.Variant == SPFeatures.SPVariant.Standard;
-            bool isA = SPFeatures.Variant == SPFeatures.SPVariant.Advanced;
+            bool isS = SPFeatures.Variant == SPFeatures.SPVariant.Shotplus;
+            bool isA = SPFeatures.Variant == SPFeatures.SPVariant.ShotplusPrem;
             bool isP = SPFeatures.Variant == SPFeatures.SPVariant.Professional;
 
             List<Feature> features = new List<Feature>
@@ -312,7 +311,7 @@ namespace Galmevo.SHOTPlusUG.Forms
 
         private void btnDeleteLicence_Click(object sender, EventArgs e)
         {
-            CosmosLicenceMgr.DeleteLicence(out bool terminate, false);
+            CosmosLicenceMgr.DeleteLicenceFile(out bool terminate);
             // The flag is kept so Execute can hand it back after the modal dialog closes.
             _Terminate = terminate;
             Close();
@@ -320,7 +319,7 @@ namespace Galmevo.SHOTPlusUG.Forms
 
         private void btnRenew_Click(object sender, EventArgs e)
         {
-            if (CosmosLicenceMgr.RenewLicence(this, true))
+            if (CosmosLicenceMgr.RenewLicence(this, true, out _))
             {
                 CosmosLicence licence = CosmosLicenceMgr.GetCurrentLicence();
                 if (licence != null)

@@ -180,7 +180,7 @@ namespace QuateLio
         /// </summary>
         public int Release(BDProtection protection)
         {
-            AppUtils.ShowConnectionStatus(ServerConnectionStatus.Connecting);
+            AppUtils.ShowConnectionStatus(ServerConnectionStatus.Handshake);
             AppUtils.ShowStatusMessage("Attemptiong to release " + _ProductID);
             Application.DoEvents();
 
@@ -218,7 +218,7 @@ namespace QuateLio
                 return 2;
             }
 
-			AppUtils.ShowConnectionStatus(ServerConnectionStatus.OK);
+			AppUtils.ShowConnectionStatus(ServerConnectionStatus.Connected);
 			AppUtils.ShowStatusMessage("Successfully released");
 			AppUtils.LogInfo("Clearing activation request " + _ProductKey.ToString());
 			
@@ -243,7 +243,7 @@ namespace QuateLio
 			int ret = 0;
 			try
 			{
-				AppUtils.ShowConnectionStatus(ServerConnectionStatus.Connecting);
+				AppUtils.ShowConnectionStatus(ServerConnectionStatus.Handshake);
 				AppUtils.ShowStatusMessage("Attempting to activate " + _ProductID);
 				Application.DoEvents();
 
@@ -301,7 +301,7 @@ namespace QuateLio
 
 			try
 			{
-				AppUtils.ShowConnectionStatus(ServerConnectionStatus.Connecting);
+				AppUtils.ShowConnectionStatus(ServerConnectionStatus.Handshake);
 				AppUtils.ShowStatusMessage("Attemptiong to activate " + _ProductID);
 				Application.DoEvents();
 
@@ -324,10 +324,11 @@ namespace QuateLio
 				AppUtils.LogDebug("Attempting to ActivateKey " + BDServiceConnector.WebService.Url);
   				ret = BDServiceConnector.WebService.ActivateKey(Environment.MachineName,
 																UserProfile.Email,
-																UserProfile.FirstName,
-																UserProfile.LastName,
-																UserProfile.Organisation,
-																UserProfile.RegionCode,
+																// the program's user profile keeps the full name and email only
+																UserProfile.FullName,
+																"",
+																"",
+																"",
 																_ProductKey.ToString(),
 																_ActivationRequest.ToString(),
 																out secret);
@@ -351,7 +352,7 @@ namespace QuateLio
 				return RPR_CONSTANTS.EC_UNKNOWNERR;
 			}
 
-			AppUtils.ShowConnectionStatus(ServerConnectionStatus.OK);
+			AppUtils.ShowConnectionStatus(ServerConnectionStatus.Connected);
             AppUtils.ShowStatusMessage("Activating...");
 
 			AppUtils.LogInfo("Returned response code " + ret);
@@ -499,7 +500,7 @@ namespace QuateLio
 							try
 							{
 								fileS.Position = 0;
-								Utilities.CopyStream(fileS, ms);
+								CalnozaUtils.CopyStream(fileS, ms);
 								ms.Position = 0;
 							}
 							finally

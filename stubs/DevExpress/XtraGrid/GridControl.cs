@@ -37,6 +37,9 @@ namespace DevExpress.XtraGrid
       set { base.AllowDrop = value; _Grid.AllowDrop = value; }
     }
 
+    /// <summary>The navigator bar under the grid; not shown by this stand-in.</summary>
+    public DevExpress.XtraEditors.ControlNavigator EmbeddedNavigator { get; } = new DevExpress.XtraEditors.ControlNavigator();
+
     public BaseView MainView
     {
       get { return _MainView; }

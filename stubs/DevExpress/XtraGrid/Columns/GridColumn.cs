@@ -20,6 +20,10 @@ namespace DevExpress.XtraGrid.Columns
 
     public string FieldName { get; set; } = "";
 
+    public string Name { get; set; } = "";
+
+    public int MinWidth { get; set; } = 20;
+
     public object Tag { get; set; }
 
     public DevExpress.Utils.FormatInfo DisplayFormat { get; } = new DevExpress.Utils.FormatInfo();

@@ -70,6 +70,18 @@ namespace Galmevo.SPCommon.Cosmos
 
         public static CosmosLicenceMgr Instance => _Instance;
 
+        // true when the user chose the older product key licencing over the Cosmos licence; kept
+        // with the machine's preferences like the retained certificates
+        public static bool UsingLegacyProductKey
+        {
+            get => PreferenceMgr.MachineData.asBool("UsingLegacyProductKey", false);
+            set
+            {
+                PreferenceMgr.MachineData.SetValue("UsingLegacyProductKey", value);
+                PreferenceMgr.UpdateStore();
+            }
+        }
+
 
         //========================================================================
         // static static methods

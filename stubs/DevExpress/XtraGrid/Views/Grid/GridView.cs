@@ -53,6 +53,12 @@ namespace DevExpress.XtraGrid.Views.Grid
     public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
     public GridOptionsView OptionsView { get; } = new GridOptionsView();
 
+    // looks, only stored
+    public int DetailHeight { get; set; } = 350;
+    public DrawFocusRectStyle FocusRectStyle { get; set; }
+    public int LevelIndent { get; set; } = -1;
+    public int PreviewIndent { get; set; } = -1;
+
     /// <summary>Holds back showing column changes until EndUpdate.</summary>
     public void BeginUpdate()
     {
