@@ -9,6 +9,7 @@ using Cosmos.Authentication;
 using Cosmos.Security.Contracts.Get;
 using CosmosService;
 using Galmevo.SPCommon.Cosmos;
+using Galmevo.SHOTPlusUG;
 using Xunit;
 
 namespace Galmevo.Tests
@@ -94,6 +95,23 @@ namespace Galmevo.Tests
 
             Assert.False(valid);
             Assert.False(retry);
+        }
+
+        [Fact]
+        public void ProductKeyCheckRefusesWhenNoProductKeyIsInstalled()
+        {
+            XmlUserPreferenceMgr.Initialize("GalmevoTests", "LicenceTests", "");
+            CosmosLicenceMgr.UsingLegacyProductKey = true;
+            try
+            {
+                // the product key dialog it shows is closed unanswered
+                bool accepted = ClosingMessageBoxes(() => BDInterrogate.Interrogate(true));
+                Assert.False(accepted);
+            }
+            finally
+            {
+                CosmosLicenceMgr.UsingLegacyProductKey = false;
+            }
         }
     }
 
