@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Calnoza.Utils.IO;
 using Condor;
@@ -10,6 +11,8 @@ using Cosmos.Security.Contracts.Get;
 using CosmosService;
 using Galmevo.SPCommon.Cosmos;
 using Galmevo.SHOTPlusUG;
+using Galmevo.SHOTPlusUG.Forms;
+using QuateLio;
 using Xunit;
 
 namespace Galmevo.Tests
@@ -112,6 +115,44 @@ namespace Galmevo.Tests
             {
                 CosmosLicenceMgr.UsingLegacyProductKey = false;
             }
+        }
+
+        private static IEnumerable<string> Texts(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child.Text;
+                foreach (string text in Texts(child))
+                    yield return text;
+            }
+        }
+
+        [Fact]
+        public void AboutBoxShowsTheProgramsNameAndVersion()
+        {
+            XmlUserPreferenceMgr.Initialize("GalmevoTests", "LicenceTests", "");
+            var texts = new List<string>();
+            using (var mainWindow = new Form())
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    frmAbout about = System.Windows.Forms.Application.OpenForms.OfType<frmAbout>().FirstOrDefault();
+                    if (about == null || !about.Visible)
+                        return;
+                    timer.Stop();
+                    texts.AddRange(Texts(about));
+                    about.Close();
+                };
+                timer.Start();
+                frmAbout.Execute(out bool close, mainWindow);
+                Assert.False(close);
+            }
+
+            Assert.Contains(SPFeatures.AppDisplayName, texts);
+            // the version the program's assemblies carry
+            string version = typeof(frmAbout).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+            Assert.Contains(texts, t => t.Contains(version));
         }
     }
 
