@@ -32,6 +32,8 @@ using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Forms;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Forms;
+using Galmevo.SHOTPlusUG;
+using Galmevo.SHOTPlusUG.Forms;
 
 namespace Galmevo.ShotPlus
 {
