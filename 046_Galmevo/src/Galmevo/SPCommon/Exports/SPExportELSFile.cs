@@ -341,10 +341,10 @@ namespace Galmevo.SPCommon.Exports
                 HoleData hd = new HoleData();
 
                 hd._Product = isc.Explosive.Name;
-                hd._Amount = UnitsMgr.Convert(isc.Weight, UnitType.Kg);
-                hd._AmountUnit = UnitsMgr.UnitStr(UnitType.Kg);
-                hd._Length = UnitsMgr.Convert(isc.Length, UnitType.Metre);
-                hd._Horizon = UnitsMgr.Convert(isc.DeckStart, UnitType.Metre);
+                hd._Amount = UnitsMgr.Convert(isc.Weight, UnitType.ProductWeight);
+                hd._AmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                hd._Length = UnitsMgr.Convert(isc.Length, UnitType.Length);
+                hd._Horizon = UnitsMgr.Convert(isc.DeckStart, UnitType.Length);
                 hd._IsStemming = isc.IsStemming;
 
                 holeData.Add(hd);
@@ -405,28 +405,28 @@ namespace Galmevo.SPCommon.Exports
                     {
                         // For a stemming product the amount is given as a length in the level
                         // unit, not as a weight.
-                        amountUnit = UnitsMgr.UnitStr(UnitType.Rl);
-                        amount = UnitsMgr.Convert(isc.Length, UnitType.Rl);
-                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.Kg);
-                        bulkStr = UnitsMgr.UnitStr(UnitType.Kg);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.Length);
+                        amount = UnitsMgr.Convert(isc.Length, UnitType.Length);
+                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.ProductWeight);
+                        bulkStr = UnitsMgr.UnitStr(UnitType.ProductWeight);
                     }
                     else if (isc.Explosive.Packaged)
                     {
-                        amountUnit = UnitsMgr.UnitStr(UnitType.ItemCountFormat);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.Item);
                         // Packaged products give a rounded item count as the amount, not a weight.
                         amount = isc.RoundedNItems;
-                        bulkStr = UnitsMgr.UnitStr(UnitType.Kg);
-                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.Kg);
+                        bulkStr = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.ProductWeight);
                     }
                     else
                     {
-                        amountUnit = UnitsMgr.UnitStr(UnitType.Kg);
-                        amount = UnitsMgr.Convert(isc.Weight, UnitType.Kg);
-                        bulkStr = UnitsMgr.UnitStr(UnitType.Kg);
-                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.Kg);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        amount = UnitsMgr.Convert(isc.Weight, UnitType.ProductWeight);
+                        bulkStr = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.ProductWeight);
                     }
-                    length = UnitsMgr.Convert(isc.Length, UnitType.Rl);
-                    horizon = UnitsMgr.Convert(isc.DeckStart, UnitType.Rl);
+                    length = UnitsMgr.Convert(isc.Length, UnitType.Length);
+                    horizon = UnitsMgr.Convert(isc.DeckStart, UnitType.Length);
                     isPillow = isc.IsPillow;
                     isBulkEmulsion = isc.Explosive.Packaged;
                     isStemming = isc.Explosive.Stemming;
@@ -523,27 +523,27 @@ namespace Galmevo.SPCommon.Exports
                     abbrev = isc.Explosive.Abbrev;
                     if (isc.Explosive.Stemming)
                     {
-                        amountUnit = UnitsMgr.UnitStr(UnitType.Rl);
-                        amount = UnitsMgr.Convert(isc.Length, UnitType.Rl);
-                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.Kg);
-                        bulkStr = UnitsMgr.UnitStr(UnitType.Kg);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.Length);
+                        amount = UnitsMgr.Convert(isc.Length, UnitType.Length);
+                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.ProductWeight);
+                        bulkStr = UnitsMgr.UnitStr(UnitType.ProductWeight);
                     }
                     else if (isc.Explosive.Packaged)
                     {
-                        amountUnit = UnitsMgr.UnitStr(UnitType.ItemCountFormat);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.Item);
                         amount = isc.RoundedNItems;
-                        bulkStr = UnitsMgr.UnitStr(UnitType.Kg);
-                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.Kg);
+                        bulkStr = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.ProductWeight);
                     }
                     else
                     {
-                        amountUnit = UnitsMgr.UnitStr(UnitType.Kg);
-                        amount = UnitsMgr.Convert(isc.Weight, UnitType.Kg);
-                        bulkStr = UnitsMgr.UnitStr(UnitType.Kg);
-                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.Kg);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        amount = UnitsMgr.Convert(isc.Weight, UnitType.ProductWeight);
+                        bulkStr = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        bulkLenVal = UnitsMgr.Convert(isc.Weight, UnitType.ProductWeight);
                     }
-                    length = UnitsMgr.Convert(isc.Length, UnitType.Rl);
-                    horizon = UnitsMgr.Convert(isc.DeckStart, UnitType.Rl);
+                    length = UnitsMgr.Convert(isc.Length, UnitType.Length);
+                    horizon = UnitsMgr.Convert(isc.DeckStart, UnitType.Length);
                     isPillow = isc.IsPillow;
                     isBulkEmulsion = isc.Explosive.Packaged;
                     isStemming = isc.Explosive.Stemming;

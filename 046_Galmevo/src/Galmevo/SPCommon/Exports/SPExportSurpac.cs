@@ -74,10 +74,10 @@ namespace Galmevo.SPCommon.Exports
                     case SPTextImporterFieldType.Angle:
                         // Angle is converted to degrees and offset by -90; for example an angle of
                         // 0 writes -90.00 and an angle of 90 degrees writes 0.00.
-                        results.Add($"{-90.0 + UnitsMgr.Convert(hole.Angle, UnitType.Radians):f2}");
+                        results.Add($"{-90.0 + UnitsMgr.Convert(hole.Angle, UnitType.Angle):f2}");
                         break;
                     case SPTextImporterFieldType.Bearing:
-                        results.Add($"{UnitsMgr.Convert(hole.Bearing, UnitType.Degrees):f2}");
+                        results.Add($"{UnitsMgr.Convert(hole.Bearing, UnitType.Bearing):f2}");
                         break;
                     case SPTextImporterFieldType.Length:
                         results.Add($"{hole.Length:f3}");

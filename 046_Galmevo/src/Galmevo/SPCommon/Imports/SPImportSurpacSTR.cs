@@ -5,7 +5,6 @@ using Galmevo.EVLibrary;
 using System.Drawing;
 using Calnoza.WinForms;
 using DevExpress.XtraEditors;
-using Galmevo.Properties;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.SPCommon.Forms;
@@ -156,7 +155,7 @@ namespace Galmevo.SPCommon.Imports
 			if (ImportDiam)
 			{
 				_HoleData = new HoleDesignData();
-				_HoleData.AssignData(owner.SPDesignData.HoleDefaults.PrimaryDesignData(), UndoManager.AssignDataType.SPName);
+				_HoleData.AssignData(owner.SPDesignData.HoleDefaults.PrimaryDesignData(), UndoManager.AssignDataType.Clone);
 				_HoleData.DrillDiameter = 0;
 			}
 			else if (!frmDefaultHoleProps.Execute(AppUtils.MainForm, out _HoleData,false)) //Not using the "_Template.Diameter" so prompt for diameter
@@ -234,7 +233,7 @@ namespace Galmevo.SPCommon.Imports
 
 			if (!eof)
 			{
-				T3DVector newPoint = new T3DVector(UnitsMgr.ConvertExternal(XCoord, UnitType.Distance), UnitsMgr.ConvertExternal(YCoord, UnitType.Distance), UnitsMgr.ConvertExternal(ZCoord, UnitType.Distance));
+				T3DVector newPoint = new T3DVector(UnitsMgr.ConvertExternal(XCoord, UnitType.Length), UnitsMgr.ConvertExternal(YCoord, UnitType.Length), UnitsMgr.ConvertExternal(ZCoord, UnitType.Length));
 				// An all-zero row closes the current string: one buffered point becomes a point
 				// entity, two or more become a line or outline, and an empty buffer is skipped so
 				// repeated separators add nothing.
@@ -342,7 +341,7 @@ namespace Galmevo.SPCommon.Imports
 
 			if (!eof)
 			{
-				T3DVector newPoint = new T3DVector(UnitsMgr.ConvertExternal(XCoord, UnitType.Distance), UnitsMgr.ConvertExternal(YCoord, UnitType.Distance), UnitsMgr.ConvertExternal(ZCoord, UnitType.Distance));
+				T3DVector newPoint = new T3DVector(UnitsMgr.ConvertExternal(XCoord, UnitType.Length), UnitsMgr.ConvertExternal(YCoord, UnitType.Length), UnitsMgr.ConvertExternal(ZCoord, UnitType.Length));
 				if ((strNo == 0) && (XCoord == 0) && (YCoord == 0) && (ZCoord == 0))
 				{
 					if (pointCol.Count == 0)
@@ -363,7 +362,7 @@ namespace Galmevo.SPCommon.Imports
 							{
 								_HoleData.Angle = UnitsMgr.ConvertExternal(Angle, UnitType.Angle);
 								_HoleData.Bearing = UnitsMgr.ConvertExternal(Bearing, UnitType.Bearing);
-								_HoleData.Length = UnitsMgr.ConvertExternal(Length, UnitType.Distance);
+								_HoleData.Length = UnitsMgr.ConvertExternal(Length, UnitType.Length);
 								SPHole newHole = SPHole.AddHole(_Blast, newPoint, _HoleData, Guid.NewGuid(), false);
 								if (newHole != null)
 								{
@@ -386,7 +385,7 @@ namespace Galmevo.SPCommon.Imports
 										// The design data is reset to the defaults with diameter 0
 										// after every hole, so a diameter read for one string
 										// never carries into the next.
-										_HoleData.AssignData(_Blast.SPDesignData.HoleDefaults.PrimaryDesignData(), UndoManager.AssignDataType.SPName);
+										_HoleData.AssignData(_Blast.SPDesignData.HoleDefaults.PrimaryDesignData(), UndoManager.AssignDataType.Clone);
 										_HoleData.DrillDiameter = 0;
 									}
 									// Hole type is the ID offset from the type-one ID; for
@@ -411,7 +410,7 @@ namespace Galmevo.SPCommon.Imports
 								 (double.TryParse(splitStr[_Template.ToeY], System.Globalization.NumberStyles.Float, ci, out fromY)) &&
 								 (double.TryParse(splitStr[_Template.ToeZ], System.Globalization.NumberStyles.Float, ci, out fromZ)))
 							{
-								T3DVector from = new T3DVector(UnitsMgr.ConvertExternal(fromX, UnitType.Distance), UnitsMgr.ConvertExternal(fromY, UnitType.Distance), UnitsMgr.ConvertExternal(fromZ, UnitType.Distance));
+								T3DVector from = new T3DVector(UnitsMgr.ConvertExternal(fromX, UnitType.Length), UnitsMgr.ConvertExternal(fromY, UnitType.Length), UnitsMgr.ConvertExternal(fromZ, UnitType.Length));
 
 								// With ReverseHoleCoordinates set, the toe-column point is passed
 								// first and the string point second.
@@ -432,7 +431,7 @@ namespace Galmevo.SPCommon.Imports
 									_nHoles += 1;
 									if (this.ImportDiam)
 									{
-										_HoleData.AssignData(_Blast.SPDesignData.HoleDefaults.PrimaryDesignData(), UndoManager.AssignDataType.SPName);
+										_HoleData.AssignData(_Blast.SPDesignData.HoleDefaults.PrimaryDesignData(), UndoManager.AssignDataType.Clone);
 										_HoleData.DrillDiameter = 0;
 									}
 									if (_ImportIDStringsAsHoleTypes && _id >= _IDStringOfHoleTypeOne && _id <= _IDStringOfHoleTypeMax)
@@ -464,7 +463,7 @@ namespace Galmevo.SPCommon.Imports
 							_nHoles += 1;
 							if (this.ImportDiam)
 							{
-								_HoleData.AssignData(_Blast.SPDesignData.HoleDefaults.PrimaryDesignData(), UndoManager.AssignDataType.SPName);
+								_HoleData.AssignData(_Blast.SPDesignData.HoleDefaults.PrimaryDesignData(), UndoManager.AssignDataType.Clone);
 								_HoleData.DrillDiameter = 0;
 							}
 							if (_ImportIDStringsAsHoleTypes && _id >= _IDStringOfHoleTypeOne && _id <= _IDStringOfHoleTypeMax)
@@ -485,7 +484,7 @@ namespace Galmevo.SPCommon.Imports
 						{
 							double diam;
 							if (double.TryParse(splitStr[_Template.Diameter], System.Globalization.NumberStyles.Float, ci, out diam))
-								_HoleData.DrillDiameter = UnitsMgr.ConvertExternal(diam * 1000, UnitType.HoleDiameter);
+								_HoleData.DrillDiameter = UnitsMgr.ConvertExternal(diam * 1000, UnitType.Diameter);
 							else
 								return false;
 						}

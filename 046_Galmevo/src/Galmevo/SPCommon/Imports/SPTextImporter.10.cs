@@ -3,18 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Galmevo.CommonDesign;
-using Galmevo.SPCommon.Interfaces;
 using QuateLio;
 using Galmevo.EVLibrary;
-using QuateLio.SystemIO;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
-using SPReporting.Business_Layer.Common;
 using Galmevo.SPCommon.Imports.Text;
-using Galmevo.SPDesign.Interfaces;
-using SPReporting;
-using Galmevo.SPCommon.Business.Actuals;
-using Galmevo.SPCommon.Imports.Entities;
 
 namespace Galmevo.SPCommon.Imports
 {

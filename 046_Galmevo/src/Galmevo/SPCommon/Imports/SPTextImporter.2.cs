@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Galmevo.SPCommon.Imports.Excel;
-using Galmevo.SPCommon.Imports.FlightLogs;
 using Galmevo.SPCommon.Imports.Text;
 using QuateLio;
 

@@ -6,28 +6,20 @@ using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using DevExpress.Data.Extensions;
-using SPCommon.Remediation;
-using Calnoza.AuthenticatedRESTClient;
 using Calnoza.WinForms;
 using C5;
 using Cosmos.HoleLogic.Abstractions;
 using Cosmos.HoleLogic.DesignAdjustments;
-using Cosmos.Products.Measurement.Classes.MultiLoop;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.Etm;
 using Galmevo.CommonDesign.Forms;
-using Galmevo.CommonDesign.Timing;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Properties;
 using Galmevo.SPCommon.Imports.Text;
-using Galmevo.SPCommon.Widgets.Camera_Measurement;
 using QuateLio;
 using RestSharp.Extensions;
-using SPCosmos._3DDigInContracts.Client;
-using SPCosmos._3DDigInContracts.Models;
 
 #endregion
 

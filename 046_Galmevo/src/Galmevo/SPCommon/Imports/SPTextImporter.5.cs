@@ -321,7 +321,7 @@ namespace Galmevo.SPCommon.Imports
 
 							// The 0.1 minimum is tested on the value after ConvertExternal, not on
 							// the raw cell text.
-							if (string.IsNullOrWhiteSpace(sLengthIn) || Utils.UnitsMgr.ConvertExternal(LocalParse(sLengthIn), Utils.UnitType.stuDistance) < 0.1)
+							if (string.IsNullOrWhiteSpace(sLengthIn) || UnitsMgr.ConvertExternal(LocalParse(sLengthIn), UnitType.Length) < 0.1)
 							{
 								_Errors.Add(String.Format(StrResources.stValidateDecking3, lineNumber, sHoleID, i + 1));
 								bRow = false;
@@ -341,7 +341,7 @@ namespace Galmevo.SPCommon.Imports
 							{
 								string sMassIn = _Parser.Cell(row, DeckField(SPTextImporterFieldType.DesignDeckWeight1, i));
 
-								if (string.IsNullOrWhiteSpace(sMassIn) || Utils.UnitsMgr.ConvertExternal(LocalParse(sMassIn), Utils.UnitType.stuMass) < 0.1)
+								if (string.IsNullOrWhiteSpace(sMassIn) || UnitsMgr.ConvertExternal(LocalParse(sMassIn), UnitType.ProductWeight) < 0.1)
 								{
 									_Errors.Add(String.Format(StrResources.stValidateDecking4, lineNumber, sHoleID, i + 1));
 									bRow = false;
@@ -454,7 +454,7 @@ namespace Galmevo.SPCommon.Imports
 						{
 							string sLengthIn = _Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckLength1, i));
 
-							if (string.IsNullOrWhiteSpace(sLengthIn) || Utils.UnitsMgr.ConvertExternal(LocalParse(sLengthIn), Utils.UnitType.stuDistance) < 0.1)
+							if (string.IsNullOrWhiteSpace(sLengthIn) || UnitsMgr.ConvertExternal(LocalParse(sLengthIn), UnitType.Length) < 0.1)
 							{
 								_Errors.Add(String.Format(StrResources.stValidateDecking9, lineNumber, sHoleID, i + 1));
 								bRow = false;
@@ -468,7 +468,7 @@ namespace Galmevo.SPCommon.Imports
 						{
 							string sMassIn = _Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckWeight1, i));
 
-							if (string.IsNullOrWhiteSpace(sMassIn) || Utils.UnitsMgr.ConvertExternal(LocalParse(sMassIn), Utils.UnitType.stuMass) < 0.1)
+							if (string.IsNullOrWhiteSpace(sMassIn) || UnitsMgr.ConvertExternal(LocalParse(sMassIn), UnitType.ProductWeight) < 0.1)
 							{
 								_Errors.Add(String.Format(StrResources.stValidateDecking10, lineNumber, sHoleID, i + 1));
 								bRow = false;
@@ -495,7 +495,7 @@ namespace Galmevo.SPCommon.Imports
 							// A horizon under 0.1 (after unit conversion) is allowed only when
 							// IsLastDeck is true for this index. A blank horizon is rejected for
 							// every deck.
-							if (string.IsNullOrWhiteSpace(sHorizonIn) || (!IsLastDeck(i, row, iNumActualDecks - 1) && Utils.UnitsMgr.ConvertExternal(LocalParse(sHorizonIn), Utils.UnitType.stuDistance) < 0.1))
+							if (string.IsNullOrWhiteSpace(sHorizonIn) || (!IsLastDeck(i, row, iNumActualDecks - 1) && UnitsMgr.ConvertExternal(LocalParse(sHorizonIn), UnitType.Length) < 0.1))
 							{
 								_Errors.Add(String.Format(StrResources.stValidateDecking12, lineNumber, sHoleID, i + 1));
 								bRow = false;

@@ -3,75 +3,18 @@ using System.Linq;
 using System.Globalization;
 using System.Drawing;
 using DevExpress.XtraEditors;
-using Galmevo.Cosmos.HoleLogic.Contracts;
 using Galmevo.EVLibrary;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.Rules;
-using Galmevo.CommonDesign.Blasting;
-using Galmevo.CommonDesign.Blasting.Methodology;
-using Galmevo.CommonDesign.Drillhole;
-using Galmevo.CommonDesign.Drillhole.Interfaces;
-using Galmevo.CommonDesign.Initiator;
-using Galmevo.SPCommon.Drillhole;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.Markers;
 using QuateLio;
-using QuateLio.Extensions;
-using QuateLio.Geometry;
-using Galmevo.CommonDesign.Regions;
-using Galmevo.SPCommon.Rules;
 using System.Windows.Forms;
-using Galmevo.SPCommon.Drillhole.Interfaces;
-using Galmevo.EVLibrary.BlastGeometry;
-using Galmevo.Cosmos.HoleLogic.Abstractions;
-using Galmevo.SPCommon.App;
-using Galmevo.SPCommon.BlastGeometry;
-using Galmevo.SPCommon.ViewModel;
 using System.Xml.Serialization;
-using Galmevo.CommonDesign.UILoader;
-using Galmevo.CommonDesign.Blasting.BlastUnitDesignAdjustments;
-using Galmevo.CommonDesign.Blasting.BlastUnitCreationAdjustments;
-using Galmevo.CommonDesign.Blasting.HoleDesignAdjustments;
-using Galmevo.CommonDesign.UnitConverter;
-using Galmevo.CommonDesign.Blasting.DeckPlacementAdjustments;
-using Galmevo.Products.SPCommon;
-using Galmevo.SPCommon.Blasting.DeckPlacementAdjustments;
-using Galmevo.SPCommon.HoleDesign;
-using Galmevo.CommonDesign.Constraints;
-using Galmevo.SPCommon.Constraints;
-using Galmevo.SPCommon.Regions;
-using Galmevo.CommonDesign.Blasting.Initiator;
-using Galmevo.SPCommon.Blending;
-using Galmevo.CommonDesign.Markers.DeckPlacement;
-using Galmevo.CommonDesign.Foam;
-using Galmevo.CommonDesign.ImportExport;
-using Galmevo.SPCommon.Import;
-using Galmevo.SPCommon.Imports.SurpacExcel;
 using Galmevo.SPCommon.Reporting;
-using Galmevo.SPCommon.Reporting.Data;
-using Galmevo.CommonDesign.HoleSetups;
 using System.ComponentModel.DataAnnotations;
-using Galmevo.CommonDesign.LayoutData;
-using Galmevo.CommonDesign.IO;
 using ListExtensions = QuateLio.Extensions.ListExtensions;
 using Galmevo.SPCommon.Imports;
-using Galmevo.SPCommon.Drillhole.Initiator;
-using Galmevo.SPCommon.Explosive;
-using Galmevo.Cosmos.Products;
-using Galmevo.Cosmos.SiteConfig;
-using Galmevo.SPCommon.Blasting;
-using Galmevo.Cosmos.FrontEnd.Client.View;
 using Galmevo.SPCommon.Imports.Text;
 using Galmevo.SPCommon.Properties;
-using Galmevo.CommonDesign.Drill;
-using Galmevo.SPCommon.Import.DxfImporter;
-using Galmevo.SPCommon.Import.KMLImporter;
-using Galmevo.SPCommon.Import.ReportToExcelImporter;
-using Galmevo.SPCommon.Import.SpdcsImporter;
-using Galmevo.SPCommon.Import.SQLitte;
-using Galmevo.SPCommon.Import.SurpacExcel;
-using Galmevo.SPCommon.Import.SurpacTxtImporter;
-using Galmevo.SPCommon.Import.TextImporter;
 
 namespace Galmevo.SPCommon.Imports
 {
@@ -205,7 +148,7 @@ namespace Galmevo.SPCommon.Imports
 					bearing = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.Bearing)), UnitType.Angle);
 				text = _Parser.Cell(row, SPTextImporterFieldType.DesignLength);
 				if (text != null && text.Trim() != "")
-					designLength = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.DesignLength)), UnitType.Distance);
+					designLength = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.DesignLength)), UnitType.Length);
 
 				// If any of angle, bearing or length is blank, this step is skipped and the code
 				// falls through to the hole's own design values below.
@@ -259,7 +202,7 @@ namespace Galmevo.SPCommon.Imports
 			var z = fields.Length > 2 ? NullableLocalParse(_Parser.Cell(row, fields[2])) : 0.0;
 			if (!z.HasValue)
 				return null;
-			return new T3DVector(UnitsMgr.ConvertExternal(x.Value, UnitType.Distance), UnitsMgr.ConvertExternal(y.Value, UnitType.Distance), UnitsMgr.ConvertExternal(z.Value, UnitType.Distance));
+			return new T3DVector(UnitsMgr.ConvertExternal(x.Value, UnitType.Length), UnitsMgr.ConvertExternal(y.Value, UnitType.Length), UnitsMgr.ConvertExternal(z.Value, UnitType.Length));
 		}
 			#endregion
 
@@ -276,9 +219,9 @@ namespace Galmevo.SPCommon.Imports
 				{
 					//Work out "design from actual" measure toe point  
 					var toePoint = new T3DVector(
-							UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeX)), UnitType.Distance),
-							UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeY)), UnitType.Distance),
-							UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeZ)), UnitType.Distance));
+							UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeX)), UnitType.Length),
+							UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeY)), UnitType.Length),
+							UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeZ)), UnitType.Length));
 
 					// get the unit vector from our angle and bearing
 					var vDir = new T3DVector(0, 0, hole.DesignLength.Value);
@@ -313,9 +256,9 @@ namespace Galmevo.SPCommon.Imports
 
 				//Work out "design from actual" measure toe point  
 				var toePoint = new T3DVector(
-						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeX)), UnitType.Distance),
-						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeY)), UnitType.Distance),
-						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeZ)), UnitType.Distance));
+						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeX)), UnitType.Length),
+						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeY)), UnitType.Length),
+						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeZ)), UnitType.Length));
 
 				T3DVector p2;
 
@@ -352,9 +295,9 @@ namespace Galmevo.SPCommon.Imports
 
 					//Work out "design from actual" measure toe point  
 					var toePoint = new T3DVector(
-						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeX)), UnitType.Distance),
-						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeY)), UnitType.Distance),
-						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeZ)), UnitType.Distance));
+						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeX)), UnitType.Length),
+						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeY)), UnitType.Length),
+						UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.ToeZ)), UnitType.Length));
 
 					// From here on, toePoint holds the collar-to-toe vector and is no longer the
 					// toe itself.

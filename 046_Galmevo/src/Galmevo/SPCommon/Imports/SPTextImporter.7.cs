@@ -5,9 +5,7 @@ using Galmevo.CommonDesign.Interfaces;
 using Galmevo.RMLibrary;
 using QuateLio;
 using Galmevo.SPCommon.Imports.Text;
-using Galmevo.CommonDesign.DataAccess;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Dialogs;
 using Galmevo.SPCommon.Properties;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
@@ -165,7 +163,7 @@ namespace Galmevo.SPCommon.Imports
                             if (strValue != null && strValue.Trim() != "")
                             {
                                 // Negative design angles are clamped to 0.
-                                hole.DesignAngle = Math.Max(0, UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.Angle)), UnitType.Degrees));
+                                hole.DesignAngle = Math.Max(0, UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.Angle)), UnitType.Angle));
                                 holeUpdated = true;
                             }
                         }
@@ -331,7 +329,7 @@ namespace Galmevo.SPCommon.Imports
                                 if (UnitsMgr.IsMetric && diameter < 1)
                                     diameter = diameter * 1000;
 
-                                hole.DesignDiameter = UnitsMgr.ConvertExternal(diameter, UnitType.HoleDiameter);
+                                hole.DesignDiameter = UnitsMgr.ConvertExternal(diameter, UnitType.Diameter);
                                 holeUpdated = true;
                             }
                         }
@@ -365,7 +363,7 @@ namespace Galmevo.SPCommon.Imports
                                         double? weight = null;
                                         if (_Parser.Cell(row, DeckField(SPTextImporterFieldType.DesignDeckWeight1, i)) != null)
                                         {
-                                            weight = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, DeckField(SPTextImporterFieldType.DesignDeckWeight1, i))), UnitType.KgPerMetre);
+                                            weight = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, DeckField(SPTextImporterFieldType.DesignDeckWeight1, i))), UnitType.DeckWeight);
                                         }
                                         double? horizon = null;
                                         if (_Parser.Cell(row, DeckField(SPTextImporterFieldType.DesignDeckHorizon1, i)) != null)
@@ -641,7 +639,7 @@ namespace Galmevo.SPCommon.Imports
                     if (!string.IsNullOrWhiteSpace(strValue))
                     {
                         hole.EnterUpdatedMode(true);
-                        hole.DrilledAngle = Math.Max(0, UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.DrilledAngle)), UnitType.Degrees));
+                        hole.DrilledAngle = Math.Max(0, UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, SPTextImporterFieldType.DrilledAngle)), UnitType.Angle));
                         hole.DrillDataUtc = timeDone.ToUniversalTime();
                         hole.Invalidate(SPInvalidationSet.INVLD_INTERCEPTS);
                         holeUpdated = true;
@@ -873,7 +871,7 @@ namespace Galmevo.SPCommon.Imports
                             drilledDiameter = drilledDiameter * 1000;
 
                         hole.EnterUpdatedMode(true);
-                        hole.DrilledDiameter = UnitsMgr.ConvertExternal(drilledDiameter, UnitType.HoleDiameter);
+                        hole.DrilledDiameter = UnitsMgr.ConvertExternal(drilledDiameter, UnitType.Diameter);
                         hole.DrillDataUtc = timeDone.ToUniversalTime();
                         holeUpdated = true;
                         hasMeasurement = true;
@@ -893,7 +891,7 @@ namespace Galmevo.SPCommon.Imports
                             measuredDiameter = measuredDiameter * 1000;
 
                         hole.EnterUpdatedMode(true);
-                        hole.MeasuredDiameter = UnitsMgr.ConvertExternal(measuredDiameter, UnitType.HoleDiameter);
+                        hole.MeasuredDiameter = UnitsMgr.ConvertExternal(measuredDiameter, UnitType.Diameter);
                         holeUpdated = true;
                         hasMeasurement = true;
                     }
@@ -1246,7 +1244,7 @@ namespace Galmevo.SPCommon.Imports
                                 double? weight = null;
                                 if (_Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckWeight1, i)) != null)
                                 {
-                                    weight = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckWeight1, i))), UnitType.KgPerMetre);
+                                    weight = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckWeight1, i))), UnitType.DeckWeight);
                                 }
                                 double? horizon = null;
                                 if (_Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckHorizon1, i)) != null)

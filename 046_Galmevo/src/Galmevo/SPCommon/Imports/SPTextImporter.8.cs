@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SPCommonDesign;
 using QuateLio;
 using Galmevo.EVLibrary;
 using System.Linq;

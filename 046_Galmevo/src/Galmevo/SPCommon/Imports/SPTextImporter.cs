@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Calnoza;
-using Calnoza.Table;
-using Calnoza.Enums;
 
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Imports.Text;
@@ -13,38 +11,19 @@ using QuateLio;
 using System.IO;
 using static System.FormattableString;
 
-using Galmevo.Cosmos.Contracts;
 using Galmevo.CommonDesign;
-using Calnoza.Extensions;
 using Holes = Galmevo.Cosmos.Contracts.Holes;
-using Galmevo.EVLibrary.Holes;
-using Galmevo.SPCommon.Data.Rules;
-using Galmevo.Cosmos.Contracts.Constraints;
-using Galmevo.SPCommon.Data.Rules.Export;
 using Data = Galmevo.SPCommon.Data;
-using Galmevo.SPCommon.Geometry;
-using QuateLio.Geometry;
-using Galmevo.SPCommon.DesignModule;
 using System.Linq;
-using Galmevo.SPCommon.Models.Import;
 
 using static Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType;
 using static Galmevo.SPCommon.ImportRules.RuleEvaluationType;
 using static Galmevo.SPCommon.Utilities.ListUtility;
-using Calnoza.IO;
 using static Calnoza.IO.CsvHelpers;
-using Galmevo.SPCommon.DeckModels;
-using Galmevo.SPCommon.Data.Rules.Constraints;
 using static Galmevo.SPCommon.Import.BenchUtils;
 using Cosmos.Contracts;
 using static Galmevo.EVLibrary.EVBase;
-using Galmevo.Cosmos.ExternalApi.Contracts;
-using Galmevo.SPCommon.Common;
-using Galmevo.SPCommon.Common.Enums;
-using Galmevo.SPCommon.Geometry.Models;
 using System.Xml.Linq;
-using Galmevo.SPCommon.Common.Services;
-using Galmevo.SPCommon.Common.Services.Import;
 
 namespace Galmevo.SPCommon.Imports
 {

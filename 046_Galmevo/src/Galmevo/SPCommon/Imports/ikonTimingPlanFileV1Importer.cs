@@ -1,6 +1,6 @@
 using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.CDDefinitions;
+using static Galmevo.CommonDesign.CDDefinitions;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;

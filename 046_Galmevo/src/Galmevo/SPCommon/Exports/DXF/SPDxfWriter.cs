@@ -10,7 +10,6 @@ using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
 
 using Calnoza.WinForms;
-using RMLibrary.Classes;
 using QuateLio;
 
 namespace Galmevo.SPCommon.Exports.DXF
@@ -197,11 +196,11 @@ namespace Galmevo.SPCommon.Exports.DXF
             {
                 if (code == "")
                 {
-                    WriteGroup(sb, 999, string.Format("CS: {0},{1},{2},{3},{4},{5},{6}", "custom", QuateLio.UnitsMgr.Convert(1, QuateLio.UnitType.Meter), xref, yref, bearing, latitude, longitude));
+                    WriteGroup(sb, 999, string.Format("CS: {0},{1},{2},{3},{4},{5},{6}", "custom", QuateLio.UnitsMgr.Convert(1, QuateLio.UnitType.Length), xref, yref, bearing, latitude, longitude));
                 }
                 else
                 {
-                    WriteGroup(sb, 999, string.Format("CS: {0},{1},{2},{3},{4},{5},{6}", code, QuateLio.UnitsMgr.Convert(1, QuateLio.UnitType.Meter), 0, 0, 0, 0, 0));
+                    WriteGroup(sb, 999, string.Format("CS: {0},{1},{2},{3},{4},{5},{6}", code, QuateLio.UnitsMgr.Convert(1, QuateLio.UnitType.Length), 0, 0, 0, 0, 0));
                 }
             }
 
@@ -233,13 +232,13 @@ namespace Galmevo.SPCommon.Exports.DXF
             if (extents != null)
             {
                 WriteGroup(sb, 9, "$EXTMIN");
-                WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(extents.MinX, QuateLio.UnitType.Meter)));
-                WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(extents.MinY, QuateLio.UnitType.Meter)));
-                WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(extents.MinZ, QuateLio.UnitType.Meter)));
+                WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(extents.MinX, QuateLio.UnitType.Length)));
+                WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(extents.MinY, QuateLio.UnitType.Length)));
+                WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(extents.MinZ, QuateLio.UnitType.Length)));
                 WriteGroup(sb, 9, "$EXTMax");
-                WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxX, QuateLio.UnitType.Meter)));
-                WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxY, QuateLio.UnitType.Meter)));
-                WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxZ, QuateLio.UnitType.Meter)));
+                WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxX, QuateLio.UnitType.Length)));
+                WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxY, QuateLio.UnitType.Length)));
+                WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxZ, QuateLio.UnitType.Length)));
             }
 
 

@@ -12,8 +12,6 @@ using netDxf.Tables;
 using netDxf.Entities;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.SPInterfaces;
-using Galmevo.SabreControl.Blast;
 using QuateLio;
 using Galmevo.WinForms;
 
@@ -143,9 +141,9 @@ namespace Galmevo.SPCommon.Exports.DXF
 		private static netDxf.Vector3 ToVector3(T3DVector p)
 		{
 			return new netDxf.Vector3(
-				UnitsMgr.Convert(p.X, UnitType.HoleDepth),
-				UnitsMgr.Convert(p.Y, UnitType.HoleDepth),
-				UnitsMgr.Convert(p.Z, UnitType.HoleDepth));
+				UnitsMgr.Convert(p.X, UnitType.Depth),
+				UnitsMgr.Convert(p.Y, UnitType.Depth),
+				UnitsMgr.Convert(p.Z, UnitType.Depth));
 		}
 		
 		private static netDxf.Vector3 ToVector3Raw(T3DVector p)
@@ -261,7 +259,7 @@ namespace Galmevo.SPCommon.Exports.DXF
 					new netDxf.Entities.Circle
 					{
 						Center = ToVector3(circle.Coords),
-						Radius = UnitsMgr.Convert(circle.Radius, UnitType.HoleDepth),
+						Radius = UnitsMgr.Convert(circle.Radius, UnitType.Depth),
 						Normal = ToVector3Raw(circle.Normal.Normalized()),
 					}
 				};
@@ -272,7 +270,7 @@ namespace Galmevo.SPCommon.Exports.DXF
 				new netDxf.Entities.Arc
 				{
 					Center = ToVector3(circle.Coords),
-					Radius = UnitsMgr.Convert(circle.Radius, UnitType.HoleDepth),
+					Radius = UnitsMgr.Convert(circle.Radius, UnitType.Depth),
 					StartAngle = UnitsMgr.Convert(circle.StartAngle, UnitType.Angle),
 					EndAngle = UnitsMgr.Convert(circle.EndAngle, UnitType.Angle),
 					Normal = ToVector3Raw(circle.Normal.Normalized()),
@@ -319,7 +317,7 @@ namespace Galmevo.SPCommon.Exports.DXF
 			// Imperial feet-and-inches uses the unit-aware formatter. All other settings use the
 			// generic measure display.
 			var displayText = !UnitsMgr.IsMetric && UnitsMgr.ImperialFeetAndInches ?
-				UnitsMgr.DisplayStrWithUnits(dist, UnitType.HoleDepth, "f2") : UIEditControlsMgr.ShowMeasure("{0}{1}", dist);
+				UnitsMgr.DisplayStrWithUnits(dist, UnitType.Depth, "f2") : UIEditControlsMgr.ShowMeasure("{0}{1}", dist);
 			
 			return new EntityObject[]
 			{

@@ -1348,7 +1348,7 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportGradeRL, hole.DesignGradeRL is null ? "" : UnitsMgr.Convert((double)hole.DesignGradeRL).ToString("F2"));
             results.Add(Properties.StrResources.stExportDiameter, UnitsMgr.Convert(hole.Diameter, UnitType.Diameter).ToString(UIEditControlsMgr.DecimalFormatStr("DIAMETER")));
             results.Add(Properties.StrResources.stExportBearing, UnitsMgr.Convert(hole.Bearing, UnitType.Bearing).ToString(FMT_DRILLED_BEARING));
-            results.Add(Properties.StrResources.stExportHoleWeight, UnitsMgr.Convert(hole.ExplWeight, UnitType.Weight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportHoleWeight, UnitsMgr.Convert(hole.ExplWeight, UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
             results.Add(Properties.StrResources.stExportHoleTime, hole.FirstFiringTime.ToString("F1"));
             results.Add(Properties.StrResources.stExportLayer, hole.Layer.Name);
             results.Add(Properties.StrResources.stExportHorizontalAngle, UnitsMgr.Convert(hole.HorizontalAngle, UnitType.Angle).ToString(FMT_DRILLED_BEARING));
@@ -1494,11 +1494,11 @@ namespace Galmevo.SPCommon.Exports.Text
                 HoleLoadingDeck deck = holeLoading.Decks[i];
 
                 lengths.Add(UnitsMgr.Convert(deck.Length).ToString(FMT_DECK_LENGTH));
-                weights.Add(UnitsMgr.Convert(deck.Weight, UnitType.Weight).ToString(FMT_DECK_LENGTH));
+                weights.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_LENGTH));
                 expStr.Add(deck.Explosive.Name);
 
                 fullDeckStr.Add(UnitsMgr.Convert(deck.Length).ToString(FMT_DECK_LENGTH));
-                fullDeckStr.Add(UnitsMgr.Convert(deck.Weight, UnitType.Weight).ToString(FMT_DECK_WEIGHT));
+                fullDeckStr.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
                 fullDeckStr.Add(UnitsMgr.Convert(deck.DeckStart).ToString(FMT_DECK_LENGTH));
                 fullDeckStr.Add(deck.Explosive.Name);
             }
@@ -1518,11 +1518,11 @@ namespace Galmevo.SPCommon.Exports.Text
                 HoleLoadingDeck deck = holeDesignLoading.Decks[i];
 
                 lengths2.Add(UnitsMgr.Convert(deck.Length).ToString(FMT_DECK_LENGTH));
-                weights2.Add(UnitsMgr.Convert(deck.Weight, UnitType.Weight).ToString(FMT_DECK_LENGTH));
+                weights2.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_LENGTH));
                 expStr2.Add(deck.Explosive.Name);
 
                 fullDeckStr2.Add(UnitsMgr.Convert(deck.Length).ToString(FMT_DECK_LENGTH));
-                fullDeckStr2.Add(UnitsMgr.Convert(deck.Weight, UnitType.Weight).ToString(FMT_DECK_WEIGHT));
+                fullDeckStr2.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
                 fullDeckStr2.Add(UnitsMgr.Convert(deck.DeckStart).ToString(FMT_DECK_LENGTH));
                 fullDeckStr2.Add(deck.Explosive.Name);
             }
@@ -1570,7 +1570,7 @@ namespace Galmevo.SPCommon.Exports.Text
                 if (hole as SPHole is SPHole holeData)
                 {
                     double? totalWeight = holeActualLoading.GetActualWeight(deckInx);
-                    asLoaded.Add(totalWeight is null ? null : UnitsMgr.Convert(totalWeight.Value, UnitType.Weight).ToString(FMT_DECK_WEIGHT));
+                    asLoaded.Add(totalWeight is null ? null : UnitsMgr.Convert(totalWeight.Value, UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
 
                     double? totalLength = holeActualLoading.GetActualHorizon(deckInx);
                     asLoaded.Add(totalLength is null ? null : UnitsMgr.Convert(totalLength.Value).ToString(FMT_DECK_LENGTH));
@@ -1685,18 +1685,18 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportDeckQty11, GetValidDeckQty(holeDesignLoading, 10).ToString(FMT_FLOAT_1));
             results.Add(Properties.StrResources.stExportDeckQty12, GetValidDeckQty(holeDesignLoading, 11).ToString(FMT_FLOAT_1));
 
-            results.Add(Properties.StrResources.stExportDeckWeight1, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 0), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight2, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 1), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight3, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 2), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight4, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 3), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight5, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 4), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight6, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 5), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight7, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 6), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight8, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 7), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight9, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 8), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight10, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 9), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight11, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 10), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportDeckWeight12, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 11), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight1, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 0), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight2, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 1), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight3, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 2), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight4, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 3), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight5, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 4), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight6, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 5), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight7, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 6), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight8, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 7), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight9, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 8), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight10, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 9), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight11, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 10), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportDeckWeight12, UnitsMgr.Convert(GetValidDeckWeight(holeDesignLoading, 11), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
             results.Add(Properties.StrResources.stExportUpdatedDeckProduct1, GetValidExplosiveName(holeLoading, 0));
             results.Add(Properties.StrResources.stExportUpdatedDeckProduct2, GetValidExplosiveName(holeLoading, 1));
             results.Add(Properties.StrResources.stExportUpdatedDeckProduct3, GetValidExplosiveName(holeLoading, 2));
@@ -1745,18 +1745,18 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportUpdatedDeckQty10, GetValidDeckQty(holeLoading, 9).ToString(FMT_FLOAT_1));
             results.Add(Properties.StrResources.stExportUpdatedDeckQty11, GetValidDeckQty(holeLoading, 10).ToString(FMT_FLOAT_1));
             results.Add(Properties.StrResources.stExportUpdatedDeckQty12, GetValidDeckQty(holeLoading, 11).ToString(FMT_FLOAT_1));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight1, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 0), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight2, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 1), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight3, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 2), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight4, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 3), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight5, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 4), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight6, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 5), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight7, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 6), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight8, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 7), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight9, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 8), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight10, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 9), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight11, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 10), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportUpdatedDeckWeight12, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 11), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight1, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 0), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight2, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 1), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight3, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 2), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight4, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 3), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight5, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 4), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight6, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 5), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight7, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 6), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight8, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 7), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight9, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 8), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight10, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 9), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight11, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 10), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportUpdatedDeckWeight12, UnitsMgr.Convert(GetValidDeckWeight(holeLoading, 11), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
             results.Add(Properties.StrResources.stExportUpdatedDeckComment1, GetValidDeckComment(holeLoading, 0));
             results.Add(Properties.StrResources.stExportUpdatedDeckComment2, GetValidDeckComment(holeLoading, 1));
             results.Add(Properties.StrResources.stExportUpdatedDeckComment3, GetValidDeckComment(holeLoading, 2));
@@ -1819,18 +1819,18 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportActDeckQty10, GetValidDeckQty(holeActualLoading, 9).ToString(FMT_FLOAT_1));
             results.Add(Properties.StrResources.stExportActDeckQty11, GetValidDeckQty(holeActualLoading, 10).ToString(FMT_FLOAT_1));
             results.Add(Properties.StrResources.stExportActDeckQty12, GetValidDeckQty(holeActualLoading, 11).ToString(FMT_FLOAT_1));
-            results.Add(Properties.StrResources.stExportActDeckWeight1, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 0), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight2, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 1), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight3, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 2), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight4, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 3), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight5, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 4), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight6, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 5), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight7, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 6), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight8, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 7), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight9, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 8), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight10, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 9), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight11, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 10), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
-            results.Add(Properties.StrResources.stExportActDeckWeight12, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 11), UnitType.Weight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight1, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 0), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight2, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 1), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight3, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 2), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight4, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 3), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight5, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 4), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight6, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 5), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight7, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 6), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight8, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 7), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight9, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 8), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight10, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 9), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight11, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 10), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
+            results.Add(Properties.StrResources.stExportActDeckWeight12, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 11), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
             // Reads the first stored deck of the actual loading as stemming, so that loading must
             // have at least one deck.
             results.Add(Properties.StrResources.stExportActStemming, UnitsMgr.Convert(holeActualLoading.Decks[0].Length).ToString(FMT_DECK_LENGTH));

@@ -1016,7 +1016,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 					throw new EDXFIOerror(String.Format(Properties.StrResources.stDXFInvalidNumber, Value));
 				}
 				// Coordinates are multiplied by the scale factor before unit conversion.
-				return UnitsMgr.ConvertExternal(value * _ScaleFactor, UnitType.Coordinate);
+				return UnitsMgr.ConvertExternal(value * _ScaleFactor, UnitType.Length);
 			}
 
 			/// <summary>
@@ -1312,7 +1312,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 					}
 					// The radius is raised to at least 0.1.
 					var circle = new CircleClass(new T3DVector(pointX, pointY, pointZ), new T3DVector(RadX, RadY, RadZ).Normalized(), Math.Max(radius, 0.1), entityLayer,
-						UnitsMgr.ConvertExternal(startAngleInRadians, UnitType.DXFAngle), UnitsMgr.ConvertExternal(endAngleInRadians, UnitType.DXFAngle));
+						UnitsMgr.ConvertExternal(startAngleInRadians, UnitType.Angle), UnitsMgr.ConvertExternal(endAngleInRadians, UnitType.Angle));
 
 					// now rotate to arbitrary x,y plane
 					if (Math.Abs(RadX) > 0.0001 || Math.Abs(RadY) > 0.0001)
@@ -1962,7 +1962,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 					newText.Text = ParseText(text);
 					newText.TextSize = textSize;
 					newText.Normal = new T3DVector(0.0, 0.0, 1.0);
-					Double angleRotation = UnitsMgr.ConvertExternal(RotationAngle, UnitType.DXFAngle);
+					Double angleRotation = UnitsMgr.ConvertExternal(RotationAngle, UnitType.Angle);
 					// The up vector is the Y axis turned by the rotation angle, so 0 gives
 					// (0,1,0).
 					newText.UpVector = new T3DVector(Math.Sin(-angleRotation), Math.Cos(-angleRotation), 0.0);

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Calnoza.WinForms.AppUtils;
+using static Calnoza.WinForms.AppUtils;
 using netDxf;
 using netDxf.Entities;
 using netDxf.Tables;
@@ -420,23 +420,23 @@ namespace Galmevo.SPCommon.Imports.DXF
     {
       // Scale is applied in file units before the unit conversion. For example, x = 2500 with
       // scale 0.001 converts 2.5.
-      return new T3DVector(UnitsMgr.ConvertExternal(x * _ScaleFactor, UnitType.Dist),
-        UnitsMgr.ConvertExternal(y * _ScaleFactor, UnitType.Dist),
-        UnitsMgr.ConvertExternal(z * _ScaleFactor, UnitType.Dist));
+      return new T3DVector(UnitsMgr.ConvertExternal(x * _ScaleFactor, UnitType.Length),
+        UnitsMgr.ConvertExternal(y * _ScaleFactor, UnitType.Length),
+        UnitsMgr.ConvertExternal(z * _ScaleFactor, UnitType.Length));
     }
 
     private T3DVector FromVector3(Vector3 p)
     {
-      return new T3DVector(UnitsMgr.ConvertExternal(p.X * _ScaleFactor, UnitType.Dist),
-        UnitsMgr.ConvertExternal(p.Y * _ScaleFactor, UnitType.Dist),
-        UnitsMgr.ConvertExternal(p.Z * _ScaleFactor, UnitType.Dist));
+      return new T3DVector(UnitsMgr.ConvertExternal(p.X * _ScaleFactor, UnitType.Length),
+        UnitsMgr.ConvertExternal(p.Y * _ScaleFactor, UnitType.Length),
+        UnitsMgr.ConvertExternal(p.Z * _ScaleFactor, UnitType.Length));
     }
 
     private T3DVector FromVector2(Vector2 p, double elevation)
     {
-      return new T3DVector(UnitsMgr.ConvertExternal(p.X * _ScaleFactor, UnitType.Dist),
-        UnitsMgr.ConvertExternal(p.Y * _ScaleFactor, UnitType.Dist),
-        UnitsMgr.ConvertExternal(elevation * _ScaleFactor, UnitType.Dist));
+      return new T3DVector(UnitsMgr.ConvertExternal(p.X * _ScaleFactor, UnitType.Length),
+        UnitsMgr.ConvertExternal(p.Y * _ScaleFactor, UnitType.Length),
+        UnitsMgr.ConvertExternal(elevation * _ScaleFactor, UnitType.Length));
     }
 
     private ILayer SetLayer(string layerName, Color layerColor)

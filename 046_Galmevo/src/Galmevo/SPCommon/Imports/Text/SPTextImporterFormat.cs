@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
-using SPCommon.Imports;
 
 namespace Galmevo.SPCommon.Imports.Text
 {
