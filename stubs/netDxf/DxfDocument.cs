@@ -57,7 +57,7 @@ namespace netDxf
                     _Layers.Add(entity.Layer);
             }
 
-            using (var stream = new StreamWriter(file, false, Encoding.UTF8))
+            using (var stream = new StreamWriter(file, false, new UTF8Encoding(false)))
             {
                 var w = new DxfWriter(stream);
                 w.Write(0, "SECTION");
