@@ -3,14 +3,19 @@ using System;
 
 namespace DevExpress.XtraPrinting
 {
-  /// <summary>A page margin that changed and its new value.</summary>
+  /// <summary>A page margin changed: Side names it, Value is its new width (1/100 inch).</summary>
   public class MarginsChangeEventArgs : EventArgs
   {
-    public MarginsChangeEventArgs( System.Drawing.Printing.Margins margins )
+    public MarginsChangeEventArgs( System.Windows.Forms.Padding side, float value )
     {
-      Margins = margins;
+      Value = value;
     }
 
-    public System.Drawing.Printing.Margins Margins { get; }
+    public MarginsChangeEventArgs( float value )
+    {
+      Value = value;
+    }
+
+    public float Value { get; }
   }
 }

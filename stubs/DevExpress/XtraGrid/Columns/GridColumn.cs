@@ -18,7 +18,14 @@ namespace DevExpress.XtraGrid.Columns
     /// <summary>The column's index in its view's Columns.</summary>
     public int ColumnHandle { get { return View == null ? -1 : View.Columns.IndexOf( this ); } }
 
+    /// <summary>The column's index in its view's Columns.</summary>
+    public int AbsoluteIndex { get { return ColumnHandle; } }
+
     public string FieldName { get; set; } = "";
+
+    public string Name { get; set; } = "";
+
+    public int MinWidth { get; set; } = 20;
 
     public object Tag { get; set; }
 
