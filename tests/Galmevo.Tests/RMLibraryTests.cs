@@ -74,14 +74,29 @@ namespace Galmevo.Tests
         {
             new RMRockClassMgr();
             var rock = NewRock();
-            string oldFile = RMRockClassMgr.GetFileName(rock);
+            string oldFile = RMRockClassMgr.GetFileName(AppUtils.GetAppDataSubfolder(RMRockClassMgr.ROCKS_FOLDER), rock);
             rock.SaveToFile(oldFile);
 
             RMRockClassMgr.MigrateToCommonAppFolder();
 
             Assert.False(File.Exists(oldFile));
-            Assert.True(File.Exists(RMRockClassMgr.GetFileName(CalnozaWinUtils.AppDataFolder(RMRockClassMgr.ROCKS_FOLDER, false), rock)));
+            Assert.True(File.Exists(RMRockClassMgr.GetFileName(rock)));
             Assert.NotNull(new RMRockClassMgr().GetRock(rock.GlobalId));
+        }
+
+        // A rock removed from the library loses its file in the common folder, so it does not
+        // come back when the library is read again.
+        [Fact]
+        public void RockClassRemovedIsGoneFromANewLibrary()
+        {
+            var rock = NewRock();
+            var library = new RMRockClassMgr();
+            library.AddNew(rock);
+            library.UpdateLibrary();
+
+            library.Remove(rock);
+
+            Assert.Null(new RMRockClassMgr().GetRock(rock.GlobalId));
         }
 
         // The product library of a blast is written to XML and read back; a product is then

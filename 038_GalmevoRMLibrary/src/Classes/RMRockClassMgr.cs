@@ -44,12 +44,10 @@ namespace Galmevo.RMLibrary.Classes {
             SaveChanges();
         }
         /// <summary>
-        /// This overload uses AppUtils.GetAppDataSubfolder, while SaveRock and LoadLibrary use
-        /// CalnozaWinUtils.AppDataFolder, so Remove may look in a different folder from where the
-        /// file was saved.
+        /// The rock's file in the common rocks folder, where SaveRock writes and LoadLibrary reads.
         /// </summary>
         public static string GetFileName(RMRockClass rock) {
-            return GetFileName(AppUtils.GetAppDataSubfolder(ROCKS_FOLDER), rock);
+            return GetFileName(CalnozaWinUtils.AppDataFolder(ROCKS_FOLDER, false), rock);
         }
         /// <summary>
         /// Ensure valid filename from Galmevo Cosmos CaSE / RMRockClass Name.
