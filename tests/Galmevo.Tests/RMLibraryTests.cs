@@ -134,6 +134,54 @@ namespace Galmevo.Tests
             Assert.False(read.TryGetValue(Guid.NewGuid(), null, out _));
         }
 
+        // An explosive in the cached XML resource files is read for the chosen region, one record
+        // per package, and looked up by source, name, package and density; the lookup gives the
+        // product's id (its file name) and the package values.
+        [Fact]
+        public void ResourceLibraryReadFromXmlFindsAnExplosiveAndItsId()
+        {
+            string folder = CalnozaWinUtils.AppDataFolder("Resources", false) + "\\";
+            Directory.CreateDirectory(folder);
+            Guid id = Guid.NewGuid();
+            string region = "T" + id.ToString("N").Substring(0, 6).ToUpper();
+            string file = folder + id + ".xml";
+            File.WriteAllText(file,
+                "<Record REC_TYPE=\"1\"><FLAGS><Region>" + region + "</Region><Status>PRODUCTION</Status></FLAGS>" +
+                "<EXPLOSNAME>Test emulsion</EXPLOSNAME><ABBREV>TE</ABBREV><GROUPNAME>Emulsion</GROUPNAME>" +
+                "<PACKAGED>Y</PACKAGED><DENSITY>1.2</DENSITY>" +
+                "<EXPLPACK><EXPLPACKREC><PACKAGENAME>TE 65x400</PACKAGENAME><DIA>65</DIA><PACKLENGTH>400</PACKLENGTH>" +
+                "<WEIGHT>1500</WEIGHT><ITEMSPERCASE>20</ITEMSPERCASE></EXPLPACKREC>" +
+                "<EXPLPACKREC><PACKAGENAME>TE 80x400</PACKAGENAME><DIA>80</DIA><PACKLENGTH>400</PACKLENGTH>" +
+                "<WEIGHT>2400</WEIGHT><ITEMSPERCASE>12</ITEMSPERCASE></EXPLPACKREC></EXPLPACK></Record>");
+
+            var library = new RMXMLInterface(region);
+            library.RefreshCache();
+
+            string group = "", abbrev = "", iciCode = "", newGroup = "";
+            bool wet = false, packaged = false, primer = false, stemming = false, decoupled = false;
+            double above = 0, below = 0, primDia = 0, maxDepth = 0, minDia = 0, energy = 0, packDiam = 0, packLen = 0, packWght = 0, cost = 0;
+            int itemsPerCase = 0;
+            var cpex = new List<CpexDataRec>();
+            var compress = new List<CompressDataRec>();
+            var data4D = new List<Data4D>();
+            Guid foundId = Guid.Empty;
+            Guid? cosmosId = null;
+            EBSFamily family = EBSFamily.None;
+            Assert.True(library.GetExplData(region, "Test emulsion", "TE 80x400", 1.15, ref group, ref abbrev, ref iciCode, ref newGroup,
+                ref wet, ref packaged, ref primer, ref stemming, ref decoupled, ref above, ref below, ref primDia, ref maxDepth,
+                ref minDia, ref energy, ref packDiam, ref packLen, ref packWght, ref itemsPerCase, ref cpex, ref cost,
+                ref compress, ref data4D, ref foundId, ref cosmosId, ref family));
+
+            Assert.Equal(id, foundId);
+            Assert.Equal("Emulsion", group);
+            Assert.True(packaged);
+            Assert.Equal(80, packDiam);
+            Assert.Equal(2.4, packWght, 6);
+            Assert.Equal(12, itemsPerCase);
+            Assert.Equal(2, library.GetExplPickListData(region).Count);
+            File.Delete(file);
+        }
+
         private static ISResource NewDetonator(string name)
         {
             return new ISResource
