@@ -6,55 +6,26 @@ using System.Linq;
 using System.ComponentModel;
 using System.IO;
 using System.Text;
-using DevExpress.BonusSkins;
 using DevExpress.LookAndFeel;
-using DevExpress.Skins;
-using DevExpress.UserSkins;
-using DevExpress.Utils.Gesture;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraPrinting.Preview;
 using DevExpress.XtraTab;
-using Galmevo.EV.Core.ViewIntegration;
 using Galmevo.EVLibrary;
 using Calnoza.WinForms;
 using Calnoza.Utils;
 using Cosmos.Authentication;
 using Cosmos.Security;
 using Fis.Updater;
-using Galmevo.EBSToolbar;
-using Galmevo.EBSToolbar.EBSDrift;
-using Galmevo.EVControls;
-using Galmevo.Feng2;
-using Galmevo.ShotPlus.AriesEbsSetup;
 using Galmevo.ShotPlus.Properties;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Data.Blasts;
-using Galmevo.SPReports.Forms;
 using Galmevo.SPCosmos;
-using Galmevo.SPCosmos.ApiClasses;
-using Galmevo.SPReports.Classes;
 using QuateLio;
-using QuateLio.Data;
 using DevExpress.Utils;
-using EVLibrary;
-using Galmevo.CosmosIntegration;
-using Galmevo.EVControls.VisualDesign;
-using Galmevo.SPCommon.Avm;
-using Galmevo.SPCommon.Blaster;
-using Calnoza.Utils.Database;
 using Galmevo.SPCommon;
-using Galmevo.EVLibrary.UndoRedoStructs;
-using Galmevo.ShotPlus.FirstTimeStartupScreens;
-using Galmevo.ShotPlus.Survey.Asset;
-using Galmevo.ShotPlus.Survey.Traceability;
-using Galmevo.SPCommon.Data.Logging;
-using CommonDesign;
-using CommonDesign.Forms;
 
 namespace Galmevo.ShotPlus
 {
@@ -69,9 +40,9 @@ namespace Galmevo.ShotPlus
 		private void HideUnwantedOptions()
 		{
 
-			// Debug build only; debugging below is also true for ReleaseCandidate.
-			var deconfiguring = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Debug;
-			var moreDebugging = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.ReleaseCandidate;
+			// Alpha (debug) build only; debugging below is also true for Beta (release candidate).
+			var deconfiguring = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Alpha;
+			var moreDebugging = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Beta;
 			var debugging = deconfiguring || moreDebugging;
 			var premType = VersionIsPrem();
 			var premOrPro = VersionIsProOrPrem();
@@ -86,8 +57,8 @@ namespace Galmevo.ShotPlus
 			var drVis = FromBool(QuateLio.SPFeatures.DesignReports);
 			var ldsVis = FromBool(QuateLio.SPFeatures.LaserSurvey);
 			var mgsVis = FromBool(QuateLio.SPFeatures.ReportMgr);
-			var premVis = FromBool(QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.Premium);			
-			var netPremVis = FromBool(debugging && QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.Premium);
+			var premVis = FromBool(QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem);			
+			var netPremVis = FromBool(debugging && QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem);
 			var proVis = FromBool(premOrPro);
 			var pyroVis = FromBool(!QuateLio.SPFeatures.PyrotechnicsOnly);
 			var sbVis = FromBool(QuateLio.SPFeatures.StrataBlasting);
@@ -438,7 +409,7 @@ namespace Galmevo.ShotPlus
 			//
 			// Add item
 			//
-			list.Strings.Insert(0, name.LimitFilePathToNChars(50));
+			list.Strings.Insert(0, CalnozaUtils.LimitFilePathToNChars(name, 50));
 			_MRUFiles.Insert(0, name);
 		}
 

@@ -11,19 +11,13 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Menu;
-using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraBars.Customization;
-using DevExpress.XtraPrinting.Preview;
 
 using OpenTK;
 
-using Calnoza.Win32;
 using QuateLio;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
@@ -36,10 +30,8 @@ using Galmevo.ShotPlus.Forms;
 using Galmevo.SPCommon.Forms;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Forms;
-using Galmevo.RockMechanics;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Forms;
-using Galmevo.SPReporting.Forms;
 
 namespace Galmevo.ShotPlus
 {
@@ -248,7 +240,7 @@ namespace Galmevo.ShotPlus
 
     private void mnuHelpLogfile_Popup(object sender, EventArgs e)
     {
-      mnuHelpLogfileDebug.Checked = LogFile.Instance.DiagnosticLevel == LogLevel.Diagnostic;
+      mnuHelpLogfileDebug.Checked = LogFile.Instance.DiagnosticLevel == LogLevel.Debug;
     }
 
     private void mnuHelpLogfileFind_ItemClick(object sender, ItemClickEventArgs e)
@@ -258,10 +250,10 @@ namespace Galmevo.ShotPlus
 
     private void mnuHelpLogfileDebug_ItemClick(object sender, ItemClickEventArgs e)
     {
-      if (LogFile.Instance.DiagnosticLevel == LogLevel.Diagnostic) 
-        LogFile.Instance.DiagnosticLevel = LogLevel.Debug;
+      if (LogFile.Instance.DiagnosticLevel == LogLevel.Debug) 
+        LogFile.Instance.DiagnosticLevel = LogLevel.Information;
       else
-        LogFile.Instance.DiagnosticLevel = LogLevel.Diagnostic;
+        LogFile.Instance.DiagnosticLevel = LogLevel.Debug;
     }
 
     private void mnuHelpTestException_ItemClick(object sender, ItemClickEventArgs e)

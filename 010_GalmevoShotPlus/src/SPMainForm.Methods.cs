@@ -5,53 +5,31 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.Data.Mask;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraBars.Docking;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
-using DevExpress.XtraLayout;
 using System.Text;
-using DevExpress.BonusSkins;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using Calnoza;
 using Calnoza.WinForms;
-using Calnoza.Helpers;
-using SHOTPlus.Shared;
 
 using Cosmos.Authentication;
 using Cosmos.XApi;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
-using Galmevo.SPCommon.Dialogs;
 using Galmevo.SPCommon.Tools;
 using Galmevo.SPCommon.Cosmos;
-using Galmevo.SPCommon.Cosmos.Filters;
-using Galmevo.SPCosmos.Search.Controls;
 using Galmevo.SPCommon.Cosmos.XApi;
 using Galmevo.SPCommon.Imports;
 using Galmevo.SPCommon.Exports;
-using Galmevo.SPCommon.Calcs;
-using Galmevo.CommonDesign.TimingDiagram;
-using Galmevo.SPCommon.Reports;
-using Galmevo.SPCommon.ViewBlast;
-using Galmevo.SPCommon.Dialogs.ColourRuleset;
-using Galmevo.SPReporting.Dialogs;
-using Galmevo.SPReporting.Configuration;
-using Galmevo.SPReporting.Controls;
-using Galmevo.SPReporting.ReportDesigner;
-using Galmevo.ExplosiveReference;
-using Galmevo.SPCommon.ExplosiveReferenceTool;
-using Galmevo.SPCommon.Documentation;
 using Galmevo.SPCosmos.Services;
 using Cosmos.Products.Contracts;
 using Cosmos.Products.Contracts.Get;
 using Galmevo.SPCommon.CountryResources;
-using Galmevo.SPCommon.Cosmos.XApi.Reliability;
 
 namespace Galmevo.ShotPlus
 {
@@ -85,7 +63,7 @@ namespace Galmevo.ShotPlus
 					loginResult = await CosmosAuthenticator.Instance.AuthenticateWithUserLogin(this, true);
 
 					// Silent renewal of certificate, if its still under grace period
-					if (loginResult.Status == LoginResultStatus.Successful)
+					if (loginResult.Status == LoginResultStatus.Success)
 					{
 						CosmosLicenceMgr.SilentRenewActivation(false);
 					}
@@ -97,13 +75,13 @@ namespace Galmevo.ShotPlus
 					return;
 				}
 
-				// Statuses other than InvalidLogin and Successful fall through with no message and
+				// Statuses other than Error and Success fall through with no message and
 				// no change to the project.
-				if (loginResult.Status == LoginResultStatus.InvalidLogin)
+				if (loginResult.Status == LoginResultStatus.Error)
 				{
 					XtraMessageBox.Show(this, loginResult.Error, Properties.StrResources.stBlastIQUpdateProducts, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
-				else if (loginResult.Status == LoginResultStatus.Successful)
+				else if (loginResult.Status == LoginResultStatus.Success)
 				{
 					try
 					{

@@ -1,5 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Calnoza.Utils.IO;
 using Condor;
+using Cosmos.Authentication;
+using Cosmos.Security.Contracts.Get;
+using CosmosService;
+using Galmevo.SPCommon.Cosmos;
 using Xunit;
 
 namespace Galmevo.Tests
@@ -53,6 +62,82 @@ namespace Galmevo.Tests
         {
             ProductKey productKey = new ProductKey("TESTPROD", 42);
             Assert.False(new ActivationKey().Valid(new byte[16], productKey, new ActivationRequest(), CopyProtection.BaseDate));
+        }
+    
+        /// <summary>
+        /// Runs a call that may show message boxes, closing each box the call opens.
+        /// </summary>
+        internal static T ClosingMessageBoxes<T>(Func<T> call)
+        {
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+                        form.Close();
+                };
+                timer.Start();
+                return call();
+            }
+        }
+
+        [Fact]
+        public void StartLicenceCheckRefusesAMachineWithNoLicenceFile()
+        {
+            XmlUserPreferenceMgr.Initialize("GalmevoTests", "LicenceTests", "");
+            CosmosLicenceMgr.CreateLicenceMgr("LicenceTests-" + Guid.NewGuid().ToString("N"), CosmosLicenceMgr.SP6_APPLICATION_CODES,
+                CosmosLicenceMgr.WARNING_DAYS, new Dictionary<string, string>());
+            Assert.Null(CosmosLicenceMgr.GetCurrentLicence());
+
+            bool retry = true;
+            bool valid = ClosingMessageBoxes(() => LicenseValidCheck.CheckProtectionIsValid(out retry));
+
+            Assert.False(valid);
+            Assert.False(retry);
+        }
+    }
+
+    /// <summary>
+    /// Runs in the cloud tests' collection, against the stand-in that its fixture starts and points
+    /// the settings at.
+    /// </summary>
+    [Collection("Cloud")]
+    public class LicenceServerTests : IClassFixture<CloudServiceFixture>
+    {
+        public LicenceServerTests(CloudServiceFixture service) => service.PointSettingsAtHost();
+
+        [Fact]
+        public void StoredLicenceIsRefusedByTheLicenceServer()
+        {
+            XmlUserPreferenceMgr.Initialize("GalmevoTests", "LicenceTests", "");
+            CosmosLicenceMgr.CreateLicenceMgr("LicenceTests-" + Guid.NewGuid().ToString("N"), CosmosLicenceMgr.SP6_APPLICATION_CODES,
+                CosmosLicenceMgr.WARNING_DAYS, new Dictionary<string, string>());
+            // a licence file of another computer, expired and unsigned: it passes no check here
+            CosmosLicenceMgr.SaveLicence(new CosmosLicence
+            {
+                LicenseDetails = new DesktopInstallationLicenseDetailsV2
+                {
+                    DesktopInstallationId = Guid.NewGuid(),
+                    ComputerHash = "another computer",
+                    ApplicationCode = CosmosLicenceMgr.SP6_STD,
+                    ApplicationVersion = "1.0.0",
+                    SigningThumbprint = CosmosLicence.GetThumbprint(),
+                    ExpiryDate = DateTime.UtcNow.AddDays(-1),
+                    Addons = new List<string>()
+                },
+                LicenseSignature = ""
+            });
+            try
+            {
+                Assert.NotNull(CosmosLicenceMgr.GetCurrentLicence());
+                Assert.NotEqual(CosmosLicenceResult.CosmosLicenceVerifyResult.Licensed, CosmosLicenceMgr.VerifyLicence().VerificationResult);
+
+                Assert.False(CosmosLicenceMgr.Instance.VerifyLicenceWithServer());
+            }
+            finally
+            {
+                CosmosLicenceMgr.DeleteLicenceFile(out _);
+            }
         }
     }
 }

@@ -1,0 +1,72 @@
+using System;
+using Galmevo.SPTunnels.Classes;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    public class TunnelsTests
+    {
+        // The elliptical profile's perimeter: a circle (no eccentricity) is 2πr.
+        [Fact]
+        public void EllipsePerimeterOfACircleIsTwoPiR()
+        {
+            Assert.Equal(2 * Math.PI * 2.5, SPTEllipseCalc.GetPerimeterLength(2.5, 2.5), 9);
+        }
+
+        // A flat ellipse (minor under 0.28 of the major) goes through the Cayley series; it must
+        // agree with Ramanujan's close approximation, whichever axis is given first.
+        [Fact]
+        public void FlatEllipsePerimeterAgreesWithRamanujanEitherWayRound()
+        {
+            double expected = SPTEllipseCalc.RamanujanApproximationII(4.0, 0.8);
+            Assert.Equal(expected, SPTEllipseCalc.GetPerimeterLength(4.0, 0.8), 4);
+            Assert.Equal(expected, SPTEllipseCalc.GetPerimeterLength(0.8, 4.0), 4);
+        }
+
+        // Perimeter holes are placed by distance around the ellipse from (major, 0): a quarter of
+        // the way round lands on the crown (0, minor), and a negative distance wraps round.
+        [Fact]
+        public void PointAQuarterRoundTheEllipseIsTheCrown()
+        {
+            double perimeter = SPTEllipseCalc.GetPerimeterLength(3.0, 2.0);
+
+            SPTEllipseCalc.GetPointAroundPerimeter(3.0, 2.0, perimeter / 4, out double x, out double y);
+            Assert.Equal(0.0, x, 2);
+            Assert.Equal(2.0, y, 2);
+
+            SPTEllipseCalc.GetPointAroundPerimeter(3.0, 2.0, -perimeter / 4, out x, out y);
+            Assert.Equal(0.0, x, 2);
+            Assert.Equal(-2.0, y, 2);
+        }
+
+        // The horseshoe profile (roof radius R on a wall height H): its top, R above the
+        // springline, lies a wall arc plus a quarter roof round the perimeter, and the length to
+        // that height is the same distance; the whole path is two wall arcs and the roof.
+        [Fact]
+        public void HorseshoeCrownLiesAQuarterRoofPastTheWall()
+        {
+            double wall = 6.0 * Math.Asin(4.0 / 6.0);
+            double toCrown = wall + Math.PI * 3.0 / 2;
+
+            SPTHorseshoeCalc.GetPointAroundPerimeter(3.0, 4.0, 0.0, toCrown, out double x, out double y);
+            Assert.Equal(0.0, x, 6);
+            Assert.Equal(new SPTHorseshoeCalc.Horseshoe(4.0, 3.0).ProfileMaxHeight(), y, 6);
+            Assert.Equal(toCrown, SPTHorseshoeCalc.GetPerimeterLengthToHeight(3.0, 4.0, 0.0, y), 6);
+            Assert.Equal(2 * wall + Math.PI * 3.0, SPTHorseshoeCalc.GetPartialPerimeterLength(3.0, 4.0, 0.0), 9);
+        }
+
+        // The arch roof profile: half way round its walls and arch is the crown at full height,
+        // and the length to the crown height is half the perimeter.
+        [Fact]
+        public void ArchRoofCrownIsHalfWayRound()
+        {
+            double perimeter = SPTArchRoofCalc.GetPartialPerimeterLength(5.0, 4.0, 6.0, 0.0);
+            Assert.Equal(2 * 3.0 + 10.0 * Math.Asin(0.6), perimeter, 9);
+
+            SPTArchRoofCalc.GetPointAroundPerimeter(5.0, 4.0, 6.0, 0.0, perimeter / 2, out double x, out double y);
+            Assert.Equal(0.0, x, 6);
+            Assert.Equal(4.0, y, 6);
+            Assert.Equal(perimeter / 2, SPTArchRoofCalc.GetPerimeterLengthToHeight(5.0, 4.0, 6.0, 0.0, 4.0), 6);
+        }
+    }
+}
