@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
+using QuateLio;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
 using Xunit;
@@ -180,6 +181,44 @@ namespace Galmevo.Tests
             Assert.Equal(12, itemsPerCase);
             Assert.Equal(2, library.GetExplPickListData(region).Count);
             File.Delete(file);
+        }
+
+        private static string ExplosiveRecord(string region, string name)
+        {
+            return "<Record REC_TYPE=\"1\"><FLAGS><Region>" + region + "</Region><Status>PRODUCTION</Status></FLAGS>" +
+                "<EXPLOSNAME>" + name + "</EXPLOSNAME><DENSITY>1.1</DENSITY><EXPLPACK><EXPLPACKREC><PACKAGENAME>" + name +
+                "</PACKAGENAME></EXPLPACKREC></EXPLPACK></Record>";
+        }
+
+        // With a region tree in the flags file, the products of the chosen region's parent region
+        // are read too, and those of other regions are not.
+        [Fact]
+        public void ResourceLibraryReadsTheParentRegionsProducts()
+        {
+            string folder = CalnozaWinUtils.AppDataFolder("Resources", false) + "\\";
+            string flags = folder + RMDefinitions.RMFlagOffset + RMDefinitions.RMFlagCacheFile;
+            Directory.CreateDirectory(Path.GetDirectoryName(flags));
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            File.WriteAllText(flags, "<RequestDataManagerFlags><Result>OK</Result><Reason></Reason><Flags>" +
+                "<Flag><PK_FLAGGROUPSID>1</PK_FLAGGROUPSID><FLAGNAME>REGION</FLAGNAME><DATATYPE>LIST</DATATYPE><DEFAULTVALUE></DEFAULTVALUE>" +
+                "<Values><Value>C" + tag + "</Value></Values></Flag></Flags><Regions>" +
+                "<Region regionid=\"1\" regionname=\"P" + tag + "\" parentid=\"-1\" />" +
+                "<Region regionid=\"2\" regionname=\"C" + tag + "\" parentid=\"1\" />" +
+                "<Region regionid=\"3\" regionname=\"O" + tag + "\" parentid=\"-1\" /></Regions></RequestDataManagerFlags>");
+            string parentFile = folder + Guid.NewGuid() + ".xml";
+            string otherFile = folder + Guid.NewGuid() + ".xml";
+            File.WriteAllText(parentFile, ExplosiveRecord("P" + tag, "Parent product"));
+            File.WriteAllText(otherFile, ExplosiveRecord("O" + tag, "Other product"));
+
+            var library = new RMXMLInterface("C" + tag);
+            library.RefreshCache();
+            var names = library.GetExplPickListData("C" + tag).Select(x => x.Name).ToList();
+            File.Delete(flags);
+            File.Delete(parentFile);
+            File.Delete(otherFile);
+
+            Assert.Equal(new[] { "Parent product" }, names);
+            Assert.Contains("C" + tag, library.GetRegionCodes());
         }
 
         private static ISResource NewDetonator(string name)
