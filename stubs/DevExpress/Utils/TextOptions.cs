@@ -5,5 +5,6 @@ namespace DevExpress.Utils
   public class TextOptions
   {
     public HorzAlignment HAlignment { get; set; }
+    public VertAlignment VAlignment { get; set; }
   }
 }

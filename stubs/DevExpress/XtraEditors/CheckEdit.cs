@@ -1,6 +1,7 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 using System;
 using System.Windows.Forms;
+using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -42,6 +43,8 @@ namespace DevExpress.XtraEditors
     protected override void OnPropertiesChanged()
     {
       Box.Text = Properties.Caption;
+      Box.CheckAlign = Properties.GlyphAlignment == HorzAlignment.Far ? System.Drawing.ContentAlignment.MiddleRight
+        : Properties.GlyphAlignment == HorzAlignment.Center ? System.Drawing.ContentAlignment.MiddleCenter : System.Drawing.ContentAlignment.MiddleLeft;
       base.OnPropertiesChanged();
     }
 

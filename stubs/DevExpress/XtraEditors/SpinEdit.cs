@@ -57,6 +57,7 @@ namespace DevExpress.XtraEditors
       Spin.Maximum = ranged ? p.MaxValue : decimal.MaxValue;
       Spin.Increment = p.Increment;
       Spin.DecimalPlaces = p.IsFloatValue ? 2 : 0;
+      Spin.Enabled = !p.ReadOnly;
       base.OnPropertiesChanged();
     }
   }

@@ -27,6 +27,9 @@ namespace DevExpress.XtraEditors
 
     protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemTextEdit(); }
 
+    /// <summary>Selects the whole text.</summary>
+    public void SelectAll() { Box.SelectAll(); }
+
     protected override void ShowValue( object value )
     {
       Box.Text = value == null ? "" : Convert.ToString( value );

@@ -30,6 +30,18 @@ namespace DevExpress.XtraEditors.Repository
 
     public object Tag { get; set; }
 
+    private bool _ReadOnly;
+
+    /// <summary>True to show the value without letting it be changed.</summary>
+    public bool ReadOnly
+    {
+      get { return _ReadOnly; }
+      set { _ReadOnly = value; OnPropertiesChanged(); }
+    }
+
+    /// <summary>Whether the value may be cleared to null; only stored.</summary>
+    public DefaultBoolean AllowNullInput { get; set; }
+
     public void BeginInit() { }
     public void EndInit() { }
 

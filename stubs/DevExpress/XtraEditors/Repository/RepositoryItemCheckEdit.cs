@@ -1,4 +1,6 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using DevExpress.Utils;
+
 namespace DevExpress.XtraEditors.Repository
 {
   /// <summary>Settings of a CheckEdit: its caption.</summary>
@@ -10,6 +12,15 @@ namespace DevExpress.XtraEditors.Repository
     {
       get { return _Caption; }
       set { _Caption = value; OnPropertiesChanged(); }
+    }
+
+    private HorzAlignment _GlyphAlignment;
+
+    /// <summary>Where the check box stands beside the caption.</summary>
+    public HorzAlignment GlyphAlignment
+    {
+      get { return _GlyphAlignment; }
+      set { _GlyphAlignment = value; OnPropertiesChanged(); }
     }
   }
 }

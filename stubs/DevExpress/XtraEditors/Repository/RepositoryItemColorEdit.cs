@@ -2,7 +2,7 @@
 namespace DevExpress.XtraEditors.Repository
 {
   /// <summary>Settings of a ColorEdit.</summary>
-  public class RepositoryItemColorEdit : RepositoryItem
+  public class RepositoryItemColorEdit : RepositoryItemButtonEdit
   {
   }
 }

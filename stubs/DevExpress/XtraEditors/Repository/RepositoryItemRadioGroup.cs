@@ -15,5 +15,8 @@ namespace DevExpress.XtraEditors.Repository
     }
 
     public RadioGroupItemCollection Items { get { return _Items; } }
+
+    /// <summary>The number of columns of buttons; only stored (the stand-in lists the buttons in one column).</summary>
+    public int Columns { get; set; }
   }
 }
