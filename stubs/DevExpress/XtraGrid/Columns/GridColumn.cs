@@ -18,6 +18,9 @@ namespace DevExpress.XtraGrid.Columns
     /// <summary>The column's index in its view's Columns.</summary>
     public int ColumnHandle { get { return View == null ? -1 : View.Columns.IndexOf( this ); } }
 
+    /// <summary>The column's position in the view's Columns, whether shown or not.</summary>
+    public int AbsoluteIndex { get { return View == null ? -1 : View.Columns.IndexOf( this ); } }
+
     public string FieldName { get; set; } = "";
 
     public object Tag { get; set; }

@@ -16,7 +16,7 @@ namespace DevExpress.XtraGrid.Views.Grid
   /// Shows the grid control's rows in a table, one column a GridColumn (every field when it has none);
   /// a row handle is the row's index in the data source. FocusedRowChanged tells a change of the focused row.
   /// </summary>
-  public class GridView : BaseView
+  public class GridView : ColumnView
   {
     private int _FocusedRowHandle = GridControl.InvalidRowHandle;
     private bool _Syncing;
@@ -41,8 +41,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
       GridControl = grid;
     }
-
-    public GridColumnCollection Columns { get; }
 
     public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
     public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
