@@ -11,7 +11,6 @@ namespace Galmevo.SPTunnels.Forms
     using DevExpress.XtraBars;
     using DevExpress.XtraCharts;
     using DevExpress.XtraCharts.Printing;
-    using DevExpress.XtraCharts.Wizard;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.Repository;
