@@ -17,7 +17,7 @@ namespace Galmevo.SPCommon
         public double DisplayVolume
         {
             // Only Volume is converted for display; MinVolume and MaxVolume stay in stored units.
-            get => QuateLio.UnitsMgr.Convert(Volume, QuateLio.UnitType.utKgTonne);
+            get => QuateLio.UnitsMgr.Convert(Volume, QuateLio.UnitType.PF);
         }
 
     }

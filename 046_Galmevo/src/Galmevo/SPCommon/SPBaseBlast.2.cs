@@ -381,7 +381,7 @@ namespace Galmevo.SPCommon
           // Each rule is created through LoadingRules.AddRule and then filled from the source. The
           // source objects are never added directly.
           HoleLoadingRule rule = LoadingRules.AddRule();
-          rule.AssignData(r, UndoManager.AssignDataType.enUndoRedo);
+          rule.AssignData(r, UndoManager.AssignDataType.Undo);
         }
       }
     }

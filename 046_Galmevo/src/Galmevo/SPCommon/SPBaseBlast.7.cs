@@ -807,14 +807,14 @@ namespace Galmevo.SPCommon
                         if (mic_event != null)
                         {
                             mic_event.Node = node;
-                            mic_event.Weight = h.Charges[i].ExplWeight.Convert(UnitType.WEIGHT_KILOGRAM);
+                            mic_event.Weight = h.Charges[i].ExplWeight.Convert(UnitType.ProductWeight);
                             EventSeries.Add(mic_event);
                             // The end event carries the same weight as its bang, so each charge
                             // adds and removes an equal amount.
                             SPFiringEvent vib_event =
                                 new SPFiringEvent(FiringEventType.VibrationEnd, mic_event.Time + VibEnvTime + 0.001);
                             vib_event.Node = node;
-                            vib_event.Weight = h.Charges[i].ExplWeight.Convert(UnitType.WEIGHT_KILOGRAM);
+                            vib_event.Weight = h.Charges[i].ExplWeight.Convert(UnitType.ProductWeight);
                             EventSeries.Add(vib_event);
                         }
                     }

@@ -392,7 +392,7 @@ namespace Galmevo.SPCommon
         public override object Clone()
         {
             SPBaseline newObj = new SPBaseline();
-            newObj.AssignData(this, UndoManager.AssignDataType.uadtUndo);
+            newObj.AssignData(this, UndoManager.AssignDataType.Undo);
             return newObj;
         }
 
@@ -493,7 +493,7 @@ namespace Galmevo.SPCommon
         public override string GetStatusString()
         {
             return string.Format(StrResources.stBaselineStatus,
-                ID, UnitsMgr.Convert(Length), UnitsMgr.UnitStr(UnitType.Distance),
+                ID, UnitsMgr.Convert(Length), UnitsMgr.UnitStr(UnitType.Length),
                 UnitsMgr.Convert(HorizontalAnglePlus90(), UnitType.Angle), UnitsMgr.Convert(FirstRowOfs), Count);
         }
 
@@ -504,11 +504,11 @@ namespace Galmevo.SPCommon
             info.Add(_LeftMarkerID + " " + UIEditControlsMgr.ShowCoords(null, _StartCoords.X, _StartCoords.Y, _StartCoords.Z));
             info.Add(_RightMarkerID + " " + UIEditControlsMgr.ShowCoords(null, _EndCoords.X, _EndCoords.Y, _EndCoords.Z));
             info.Add(string.Format(StrResources.stBaselineInfo1,
-                                    UIEditControlsMgr.DisplayLengthValue(Length, "MEASURE"), UnitsMgr.UnitStr(UnitType.Distance),
+                                    UIEditControlsMgr.DisplayLengthValue(Length, "MEASURE"), UnitsMgr.UnitStr(UnitType.Length),
                                     UIEditControlsMgr.DisplayAngleValue(HorizontalAnglePlus90(), "BEARING")));
             info.Add(string.Format(StrResources.stBaselineInfo2,
                                     UIEditControlsMgr.DisplayLengthValue(FirstRowOfs, "HOLE_MEASURE"),
-                                    UnitsMgr.UnitStr(UnitType.Distance), Count));
+                                    UnitsMgr.UnitStr(UnitType.Length), Count));
                                     
             info.Add(string.Format(StrResources.stBaselineInfo3, _ReferFromRight, _StaggerRows, _RearBaseline));
             base.AddInformation(info, grip);
@@ -896,7 +896,7 @@ namespace Galmevo.SPCommon
                     TextBlock rightBlock = TextBlock.CreateRightBlock();
                     if ((Owner as SPBaseBlast).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Elevation))
                     {
-                        rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("COORD", _Coords.Z, UnitType.Distance), printColor, Color.White);
+                        rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("COORD", _Coords.Z, UnitType.Length), printColor, Color.White);
                     }
 
                     Point apos = viewport.WorldToRect(_Coords, rect);

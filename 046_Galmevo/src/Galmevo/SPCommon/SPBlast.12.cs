@@ -202,10 +202,10 @@ namespace Galmevo.SPCommon
 				 BlastHeader.Mine, BlastHeader.Location, BlastHeader.Customer, BlastHeader.Comment, BlastHeader.ProfileComment,
 				 BlastHeader.ShotFirer, BlastHeader.Surveyer, BlastHeader.Boretracker,
 				 BlastHeader.BlastType, BlastHeader.RockType, BlastHeader.OrderNo,
-				 UnitsMgr.UnitStr(UnitType.Distance), UnitsMgr.UnitStr(UnitType.Depth), UnitsMgr.UnitStr(UnitType.Diameter),
-				 UnitsMgr.UnitStr(UnitType.Mass), UnitsMgr.UnitStr(UnitType.VoD), UnitsMgr.UnitStr(UnitType.Velocity),
-				 UnitsMgr.UnitStr(UnitType.BenchHeight), UnitsMgr.UnitStr(UnitType.Volume), UnitsMgr.UnitStr(UnitType.PF), UnitsMgr.UnitStr(UnitType.Unknown),
-				 UnitsMgr.UnitStr(UnitType.Tonnage),
+				 UnitsMgr.UnitStr(UnitType.Length), UnitsMgr.UnitStr(UnitType.Depth), UnitsMgr.UnitStr(UnitType.Diameter),
+				 UnitsMgr.UnitStr(UnitType.ProductWeight), UnitsMgr.UnitStr(UnitType.PWaveVelocity), UnitsMgr.UnitStr(UnitType.PWaveVelocity),
+				 UnitsMgr.UnitStr(UnitType.Length), UnitsMgr.UnitStr(UnitType.Volume), UnitsMgr.UnitStr(UnitType.PF), UnitsMgr.UnitStr(UnitType.Item),
+				 UnitsMgr.UnitStr(UnitType.BulkWeight),
 				 BlastHeader.FiringTime, firingDate, firingTime,
 				 img1, img2, UserSettings.RockDensity, appIcon, BlastHeader.SurveyTime, BlastHeader.BoretrackTime, BlastHeader.Descriptor1, BlastHeader.Descriptor2);
 		}
@@ -304,7 +304,7 @@ namespace Galmevo.SPCommon
 					rptItem.ItemSubType = "DEVICE";
 					rptItem.StemmingTag = true;
 					rptItem.AmountDesignAlt = 0.0;
-					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Delay);		// hack to get packs 
+					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Item);		// hack to get packs 
 				}
 				else if (expl.Stemming)
 				{
@@ -313,7 +313,7 @@ namespace Galmevo.SPCommon
 					rptItem.StemmingTag = true;
 					// Density is in g/cc and quantity is in m3. For example, 1.2 * 2.0 * 1000 =
 					// 2400 kg.
-					rptItem.AmountDesignAlt = UnitsMgr.Convert(expl.Density * item.Quantity * 1000.0, UnitType.Mass);	// Density in g/cc * m3 -> kg
+					rptItem.AmountDesignAlt = UnitsMgr.Convert(expl.Density * item.Quantity * 1000.0, UnitType.ProductWeight);	// Density in g/cc * m3 -> kg
 					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Volume);
 				}
 				else if (expl.Primer)
@@ -324,14 +324,14 @@ namespace Galmevo.SPCommon
 					rptItem.InitTag = true;
 					rptItem.ItemType = StrResources.stIS;
 					rptItem.ItemSubType = "PRIMER";
-					rptItem.AmountDesignAlt = UnitsMgr.Convert(item.PackWeight * item.Quantity, UnitType.Mass);
-					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Delay);		// hack to get packs 
+					rptItem.AmountDesignAlt = UnitsMgr.Convert(item.PackWeight * item.Quantity, UnitType.ProductWeight);
+					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Item);		// hack to get packs 
 				}
 				else if (expl.Packaged)
 				{
 					rptItem.ItemSubType = "PACKAGED";
-					rptItem.AmountDesignAlt = UnitsMgr.Convert(item.PackWeight * item.Quantity, UnitType.Mass);
-					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Delay);		// hack to get packs 
+					rptItem.AmountDesignAlt = UnitsMgr.Convert(item.PackWeight * item.Quantity, UnitType.ProductWeight);
+					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Item);		// hack to get packs 
 				}
 				else
 				{
@@ -339,7 +339,7 @@ namespace Galmevo.SPCommon
 					// Bulk quantity is already a mass, so the alternate amount is stored
 					// unconverted.
 					rptItem.AmountDesignAlt = item.Quantity;	// kg
-					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Mass);
+					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.ProductWeight);
 				}
 			}
 			else
@@ -353,31 +353,31 @@ namespace Galmevo.SPCommon
 					{
 						rptItem.Name = isr.Name;
 						rptItem.ItemSubType = "CORD";
-						rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Distance);
+						rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Length);
 					}
 					else if (isr.TieType == (int)ISTieType.WIRE)
 					{
 						rptItem.Name = isr.Name;
 						rptItem.ItemSubType = "WIRE";
-						rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Distance);
+						rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Length);
 					}
 					else if (isr.TieType == (int)ISTieType.INHOLE2)
 					{
 						rptItem.Name = string.Format("{0} {1}/{2}ms", isr.PackName, isr.Nom1, isr.Nom2);
 						rptItem.ItemSubType = "DELAY2";
-						rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Delay);
+						rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Item);
 					}
 					else if (isr.SurfaceOnly)
 					{
 						rptItem.Name = string.Format("{0} {1}ms", isr.PackName, isr.Nom1);
 						rptItem.ItemSubType = "SURF";
-						rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Delay);
+						rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Item);
 					}
 					else
 					{
 						rptItem.Name = string.Format("{0} #{1} {2}ms", isr.PackName, isr.DelayNum, isr.Nom1);
 						rptItem.ItemSubType = "INHOLE";
-						rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Delay);
+						rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Item);
 					}
 					rptItem.InitTag = true;
 					rptItem.SAPCode = isr.ICICode;
@@ -388,7 +388,7 @@ namespace Galmevo.SPCommon
 					rptItem.ItemSubType = "DRILL";
 					rptItem.Name = string.Format("{0} {1}", Galmevo.RMLibrary.Properties.StrResources.stDrill, UnitsMgr.DisplayStrWithUnits(item.DrillDiameter, UnitType.Diameter, UIEditControlsMgr.DecimalFormatStr("DIAMETER")));
 					rptItem.DrillTag = true;
-					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Distance);
+					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Length);
 				}
 				else if (item.Resource is CustomResource)
 				{
@@ -423,7 +423,7 @@ namespace Galmevo.SPCommon
 					rptItem.UNClass = cst.Group;
 					rptItem.SAPCode = cst.ICICode;
 					// Custom resource quantities are reported as counts.
-					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Delay);
+					rptItem.AmountDesign = UnitsMgr.Convert(item.Quantity, UnitType.Item);
 				}
 				else if (item.Resource is ExtraResource)
 				{
@@ -521,25 +521,25 @@ namespace Galmevo.SPCommon
 							// count, and anything else as a mass.
 							if (deck.Explosive.Stemming)
 							{
-								rptDeck.AmountUnit = UnitsMgr.UnitStr(UnitType.Distance);
-								rptDeck.Amount = UnitsMgr.Convert(deck.Length, UnitType.Distance);
+								rptDeck.AmountUnit = UnitsMgr.UnitStr(UnitType.Length);
+								rptDeck.Amount = UnitsMgr.Convert(deck.Length, UnitType.Length);
 							}
 							else if (deck.Explosive.Packaged)
 							{
-								rptDeck.AmountUnit = UnitsMgr.UnitStr(UnitType.Delay);    // hack to get "items"
+								rptDeck.AmountUnit = UnitsMgr.UnitStr(UnitType.Item);    // hack to get "items"
 								rptDeck.Amount = deck.RoundedNItems;
 							}
 							else
 							{
-								rptDeck.AmountUnit = UnitsMgr.UnitStr(UnitType.Mass);
-								rptDeck.Amount = UnitsMgr.Convert(deck.Weight, UnitType.Mass);
+								rptDeck.AmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+								rptDeck.Amount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
 							}
 							rptDeck.SAPCode = deck.Explosive.ICICode;
 							rptDeck.UNClass = deck.Explosive.Group;
-							rptDeck.DeckStart = UnitsMgr.Convert(deck.DeckStart, UnitType.Distance);
-							rptDeck.DeckEnd = UnitsMgr.Convert(deck.DeckEnd, UnitType.Distance);
+							rptDeck.DeckStart = UnitsMgr.Convert(deck.DeckStart, UnitType.Length);
+							rptDeck.DeckEnd = UnitsMgr.Convert(deck.DeckEnd, UnitType.Length);
 							rptDeck.RWEE = deck.Explosive.EffEnergy;
-							rptDeck.Length = UnitsMgr.Convert(deck.Length, UnitType.Distance);
+							rptDeck.Length = UnitsMgr.Convert(deck.Length, UnitType.Length);
 							// Bulk means neither packaged nor stemming, matching the final branch
 							// above.
 							rptDeck.Bulk = deck.Explosive.Packaged == false && deck.Explosive.Stemming == false;
@@ -560,59 +560,59 @@ namespace Galmevo.SPCommon
 			var bulkDefault = _DesignData.HoleDefaults[0];
 			var designData = _DesignData.HoleDefaults.PrimaryDesignData();
 			((List<RPTDesignData>)dataItems).Add(new RPTDesignData(
-				UnitsMgr.Convert(designData.Burden, UnitType.Distance),
-				UnitsMgr.Convert(designData.Spacing, UnitType.Distance),
+				UnitsMgr.Convert(designData.Burden, UnitType.Length),
+				UnitsMgr.Convert(designData.Spacing, UnitType.Length),
 				UnitsMgr.Convert(designData.Angle, UnitType.Angle),
-				UnitsMgr.Convert(designData.Subdrill, UnitType.Distance),
-				UnitsMgr.Convert(designData.BenchHeight ?? 20.0, UnitType.Distance),
-				UnitsMgr.Convert(designData.TargetPF, UnitType.TargetPF),
-				UnitsMgr.Convert(designData.Stemming, UnitType.Distance),
-				UnitsMgr.Convert(designData.MaxBurden, UnitType.Distance),
-				UnitsMgr.Convert(designData.MaxSpacing, UnitType.Distance),
+				UnitsMgr.Convert(designData.Subdrill, UnitType.Length),
+				UnitsMgr.Convert(designData.BenchHeight ?? 20.0, UnitType.Length),
+				UnitsMgr.Convert(designData.TargetPF, UnitType.PF),
+				UnitsMgr.Convert(designData.Stemming, UnitType.Length),
+				UnitsMgr.Convert(designData.MaxBurden, UnitType.Length),
+				UnitsMgr.Convert(designData.MaxSpacing, UnitType.Length),
 				UnitsMgr.Convert(designData.MaxAngle, UnitType.Angle),
-				UnitsMgr.Convert(designData.MaxSubdrill, UnitType.Distance),
-				UnitsMgr.Convert(designData.MaxBenchHeight, UnitType.Distance),
-				UnitsMgr.Convert(designData.MaxTargetPF, UnitType.TargetPF),
-				UnitsMgr.Convert(designData.MaxStemming, UnitType.Distance),
-				UnitsMgr.Convert(designData.MaxSideAngle, UnitType.Slope),
-				UnitsMgr.Convert(designData.MinBurden, UnitType.Distance),
-				UnitsMgr.Convert(designData.MinSpacing, UnitType.Distance),
+				UnitsMgr.Convert(designData.MaxSubdrill, UnitType.Length),
+				UnitsMgr.Convert(designData.MaxBenchHeight, UnitType.Length),
+				UnitsMgr.Convert(designData.MaxTargetPF, UnitType.PF),
+				UnitsMgr.Convert(designData.MaxStemming, UnitType.Length),
+				UnitsMgr.Convert(designData.MaxSideAngle, UnitType.Angle),
+				UnitsMgr.Convert(designData.MinBurden, UnitType.Length),
+				UnitsMgr.Convert(designData.MinSpacing, UnitType.Length),
 				UnitsMgr.Convert(designData.MinAngle, UnitType.Angle),
-				UnitsMgr.Convert(designData.MinSubdrill, UnitType.Distance),
-				UnitsMgr.Convert(designData.MinBenchHeight, UnitType.Distance),
-				UnitsMgr.Convert(designData.MinTargetPF, UnitType.TargetPF),
-				UnitsMgr.Convert(designData.MinStemming, UnitType.Distance),
-				UnitsMgr.Convert(designData.MinSideAngle, UnitType.Slope),
-				UnitsMgr.Convert(designData.BackfillTolerance ?? 0, UnitType.Distance),
-				UnitsMgr.Convert(designData.RedrillTolerance ?? 0, UnitType.Distance),
+				UnitsMgr.Convert(designData.MinSubdrill, UnitType.Length),
+				UnitsMgr.Convert(designData.MinBenchHeight, UnitType.Length),
+				UnitsMgr.Convert(designData.MinTargetPF, UnitType.PF),
+				UnitsMgr.Convert(designData.MinStemming, UnitType.Length),
+				UnitsMgr.Convert(designData.MinSideAngle, UnitType.Angle),
+				UnitsMgr.Convert(designData.BackfillTolerance ?? 0, UnitType.Length),
+				UnitsMgr.Convert(designData.RedrillTolerance ?? 0, UnitType.Length),
 				Galmevo.RMLibrary.Properties.StrResources.stDrill,
 				UnitsMgr.Convert(designData.DrillDiameter, UnitType.Diameter),
 
-				UnitsMgr.Convert(bulkDefault.Burden, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.Spacing, UnitType.Distance),
+				UnitsMgr.Convert(bulkDefault.Burden, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.Spacing, UnitType.Length),
 				UnitsMgr.Convert(bulkDefault.Angle, UnitType.Angle),
-				UnitsMgr.Convert(bulkDefault.Subdrill, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.BenchHeight ?? 20.0, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.TargetPF, UnitType.TargetPF),
-				UnitsMgr.Convert(bulkDefault.Stemming, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.MaxBurden, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.MaxSpacing, UnitType.Distance),
+				UnitsMgr.Convert(bulkDefault.Subdrill, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.BenchHeight ?? 20.0, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.TargetPF, UnitType.PF),
+				UnitsMgr.Convert(bulkDefault.Stemming, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.MaxBurden, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.MaxSpacing, UnitType.Length),
 				UnitsMgr.Convert(bulkDefault.MaxAngle, UnitType.Angle),
-				UnitsMgr.Convert(bulkDefault.MaxSubdrill, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.MaxBenchHeight, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.MaxTargetPF, UnitType.TargetPF),
-				UnitsMgr.Convert(bulkDefault.MaxStemming, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.MaxSideAngle, UnitType.Slope),
-				UnitsMgr.Convert(bulkDefault.MinBurden, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.MinSpacing, UnitType.Distance),
+				UnitsMgr.Convert(bulkDefault.MaxSubdrill, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.MaxBenchHeight, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.MaxTargetPF, UnitType.PF),
+				UnitsMgr.Convert(bulkDefault.MaxStemming, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.MaxSideAngle, UnitType.Angle),
+				UnitsMgr.Convert(bulkDefault.MinBurden, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.MinSpacing, UnitType.Length),
 				UnitsMgr.Convert(bulkDefault.MinAngle, UnitType.Angle),
-				UnitsMgr.Convert(bulkDefault.MinSubdrill, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.MinBenchHeight, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.MinTargetPF, UnitType.TargetPF),
-				UnitsMgr.Convert(bulkDefault.MinStemming, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.MinSideAngle, UnitType.Slope),
-				UnitsMgr.Convert(bulkDefault.BackfillTolerance ?? 0, UnitType.Distance),
-				UnitsMgr.Convert(bulkDefault.RedrillTolerance ?? 0, UnitType.Distance),
+				UnitsMgr.Convert(bulkDefault.MinSubdrill, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.MinBenchHeight, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.MinTargetPF, UnitType.PF),
+				UnitsMgr.Convert(bulkDefault.MinStemming, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.MinSideAngle, UnitType.Angle),
+				UnitsMgr.Convert(bulkDefault.BackfillTolerance ?? 0, UnitType.Length),
+				UnitsMgr.Convert(bulkDefault.RedrillTolerance ?? 0, UnitType.Length),
 				Galmevo.RMLibrary.Properties.StrResources.stDrill,
 				UnitsMgr.Convert(designData.DrillDiameter, UnitType.Diameter),
 				_UserSettings.ExceptionLoadingTolerancePc,

@@ -42,7 +42,7 @@ namespace Galmevo.SPCommon
             // units here. Counts, ratings and comments pass through unchanged.
             RPTEnvSummary EnvSummaryData = new RPTEnvSummary(_BlastOutcomes.CloudCover,
                                                               UnitsMgr.Convert(_BlastOutcomes.WindSpeed, UnitType.Length),
-                                                              UnitsMgr.Convert(_BlastOutcomes.MIC, UnitType.Weight),
+                                                              UnitsMgr.Convert(_BlastOutcomes.MIC, UnitType.ProductWeight),
                                                               _BlastOutcomes.Direction,
                                                               UnitsMgr.Convert(_BlastOutcomes.MaxDimLT, UnitType.Length),
                                                               UnitsMgr.Convert(_BlastOutcomes.MaxDimBetween, UnitType.Length),
@@ -70,7 +70,7 @@ namespace Galmevo.SPCommon
                                                               _BlastOutcomes.KPIEnviromentalsComment,
                                                               _BlastOutcomes.KPIScheduleFiringComment,
                                                               _BlastOutcomes.NoBlastholes,
-                                                              UnitsMgr.Convert(_BlastOutcomes.Diameter, UnitType.HoleLength),
+                                                              UnitsMgr.Convert(_BlastOutcomes.Diameter, UnitType.Diameter),
                                                               UnitsMgr.Convert(_BlastOutcomes.BenchHeight, UnitType.Length),
                                                               UnitsMgr.Convert(_BlastOutcomes.Burden, UnitType.Length),
                                                               UnitsMgr.Convert(_BlastOutcomes.Spacing, UnitType.Length),
@@ -81,7 +81,7 @@ namespace Galmevo.SPCommon
                                                               UnitsMgr.Convert(_BlastOutcomes.DrillMetres, UnitType.Length),
                                                               UnitsMgr.Convert(_BlastOutcomes.HoleAngle, UnitType.Angle),
                                                               _BlastOutcomes.NoBlastholesAct,
-                                                              UnitsMgr.Convert(_BlastOutcomes.DiameterAct, UnitType.HoleLength),
+                                                              UnitsMgr.Convert(_BlastOutcomes.DiameterAct, UnitType.Diameter),
                                                               UnitsMgr.Convert(_BlastOutcomes.BenchHeightAct, UnitType.Length),
                                                               UnitsMgr.Convert(_BlastOutcomes.BurdenAct, UnitType.Length),
                                                               UnitsMgr.Convert(_BlastOutcomes.SpacingAct, UnitType.Length),
@@ -89,7 +89,7 @@ namespace Galmevo.SPCommon
                                                               UnitsMgr.Convert(_BlastOutcomes.SubdrillAct, UnitType.Length),
                                                               UnitsMgr.Convert(_BlastOutcomes.PowderFactorAct, UnitType.PF),
                                                               UnitsMgr.Convert(_BlastOutcomes.BlastVolumeAct, UnitType.Volume),
-                                                              UnitsMgr.Convert(_BlastOutcomes.MICAct, UnitType.Weight),
+                                                              UnitsMgr.Convert(_BlastOutcomes.MICAct, UnitType.ProductWeight),
                                                               UnitsMgr.Convert(_BlastOutcomes.DrillMetresAct, UnitType.Length),
                                                               UnitsMgr.Convert(_BlastOutcomes.HoleAngleAct, UnitType.Angle),
                                                               _BlastOutcomes.BlastClass,
@@ -261,24 +261,24 @@ namespace Galmevo.SPCommon
                             // For stemming, Quantity is a volume. Density times volume times 1000
                             // gives a weight for the alternate total, while stemmingTotal keeps
                             // the volume itself.
-                            stemmingTotalAlt += UnitsMgr.Convert(explRes.Density * item.Quantity * 1000, UnitType.WtShotHole);
+                            stemmingTotalAlt += UnitsMgr.Convert(explRes.Density * item.Quantity * 1000, UnitType.ProductWeight);
                             stemmingTotal += UnitsMgr.Convert(item.Quantity, UnitType.Volume);
                         }
                         else if (explRes.Primer == true)
                         {
                             // Primers are counted in packs, so the weight is pack weight times the
                             // number of packs.
-                            primedExpl += UnitsMgr.Convert(item.PackWeight * (double)item.Quantity, UnitType.WtShotHole);
+                            primedExpl += UnitsMgr.Convert(item.PackWeight * (double)item.Quantity, UnitType.ProductWeight);
                         }
                         else if (explRes.Packaged == true)
                         {
-                            packagedExpl += UnitsMgr.Convert(item.PackWeight * (double)item.Quantity, UnitType.WtShotHole);
+                            packagedExpl += UnitsMgr.Convert(item.PackWeight * (double)item.Quantity, UnitType.ProductWeight);
                         }
                         else
                         {
                             // For bulk product, Quantity is already a weight and is converted
                             // directly.
-                            packagedExpl += UnitsMgr.Convert((double)item.Quantity, UnitType.WtShotHole);
+                            packagedExpl += UnitsMgr.Convert((double)item.Quantity, UnitType.ProductWeight);
                         }
                     }
                 }

@@ -76,7 +76,7 @@ namespace Galmevo.SPCommon
 		{
 		    // The dip bin width is converted to short-length display units. The later sub-metre
 		    // series use fixed bin widths of 0.1 and 5 instead.
-		    var binWidthInDisplayUnits = UnitsMgr.Convert(this.UserSettings.DipHistogramBinWidth, UnitType.LengthShort);
+		    var binWidthInDisplayUnits = UnitsMgr.Convert(this.UserSettings.DipHistogramBinWidth, UnitType.Length);
 
 			List<double> dipHoleLevel =  new List<double>();
 
@@ -332,12 +332,12 @@ namespace Galmevo.SPCommon
 
 			var blastRpt = new RPTBlastFragmentation()
 			{
-				PercentPassing = UnitsMgr.Convert(blastPassing, UnitType.None),
-				PercentPassingStr = UnitsMgr.DisplayStrWithUnits(blastPassing, UnitType.None, "F0"),
+				PercentPassing = UnitsMgr.Convert(blastPassing, UnitType.Item),
+				PercentPassingStr = UnitsMgr.DisplayStrWithUnits(blastPassing, UnitType.Item, "F0"),
 				SizePassing = blastSize,
 				SizePassingStr = (blastSize / 100.0).ToString("P0"), // I'm not sure why this is special cased
 				MappingSizePassing = _FragmentationModelling.Results.MappingSizePassing,
-				MappingSizePassingStr = UnitsMgr.DisplayStrWithUnits(_FragmentationModelling.Results.MappingSizePassing, UnitType.None, "F0"),
+				MappingSizePassingStr = UnitsMgr.DisplayStrWithUnits(_FragmentationModelling.Results.MappingSizePassing, UnitType.Item, "F0"),
 				MappingPercentagePassing = _FragmentationModelling.Results.MappingPercentagePassing,
 				MappingPercentagePassingStr = string.Format("{0:F0}%", _FragmentationModelling.Results.MappingPercentagePassing)
 			};
@@ -361,8 +361,8 @@ namespace Galmevo.SPCommon
 					holes.Add(new RPTHoleFragmentation()
 					{
 						HoleID = hole.HoleID,
-						PercentPassing = UnitsMgr.Convert(blastPassing, UnitType.None),
-						PercentPassingStr = UnitsMgr.DisplayStrWithUnits(blastPassing, UnitType.None, "F0"),
+						PercentPassing = UnitsMgr.Convert(blastPassing, UnitType.Item),
+						PercentPassingStr = UnitsMgr.DisplayStrWithUnits(blastPassing, UnitType.Item, "F0"),
 						SizePassing = blastSize,
 						SizePassingStr = (blastSize / 100.0).ToString("P0")
 					});
@@ -400,7 +400,7 @@ namespace Galmevo.SPCommon
 						MeasType = "depth",
 						MeasTime = v.Timestamp,
 						SetBy = v.User,
-						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.LengthShort)
+						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.Length)
 					});
 				}
 
@@ -426,7 +426,7 @@ namespace Galmevo.SPCommon
 						MeasType = "depthToWater",
 						MeasTime = v.Timestamp,
 						SetBy = v.User,
-						AsDouble = UnitsMgr.Convert(h.Length - v.Value.Value, UnitType.LengthShort),
+						AsDouble = UnitsMgr.Convert(h.Length - v.Value.Value, UnitType.Length),
 					});
 				}
 
@@ -441,7 +441,7 @@ namespace Galmevo.SPCommon
 						MeasType = "wetSide",
 						MeasTime = v.Timestamp,
 						SetBy = v.User,
-						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.LengthShort),
+						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.Length),
 					});
 				}
 
@@ -456,7 +456,7 @@ namespace Galmevo.SPCommon
 						MeasType = "wetState",
 						MeasTime = v.Timestamp,
 						SetBy = v.User,
-						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.LengthShort),
+						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.Length),
 					});
 				}
 

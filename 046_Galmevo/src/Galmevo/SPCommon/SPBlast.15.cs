@@ -139,7 +139,7 @@ namespace Galmevo.SPCommon
             holeData.Bearing = (holeData.Angle < 0.0017453292519943296) ? 0.0f : Math.PI / 2 - Math.Atan2(y, x);
             holeData.Length = len;
             holeData.HoleType = holeType;
-            holeData.DrillMethod = DrillingMethodType.RotaryPercussion;
+            holeData.DrillMethod = DrillingMethodType.DrillToLength;
             holeData.DrillDiameter = aDiam;
             SPHole aHole = MakeHoleAtPoint(aPt, holeData) as SPHole;
             aHole.HoleID = anID;

@@ -331,22 +331,22 @@ namespace Galmevo.SPCommon
             double Incl = c3 * Roll + c4 * Pitch;
             // Unlike the other methods, the first step is scaled by the cosine of heading rather
             // than inclination.
-            double Delta = (Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Degree)) * aLength);
-            rec.XOffset = lastRec.XOffset + (Math.Sin(UnitsMgr.ConvertExternal(Incl, UnitType.Degree)) * Delta);
-            rec.ZOffset = lastRec.ZOffset + (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Degree)) * Delta);
-            Delta = (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Degree)) * aLength);
-            rec.YOffset = lastRec.YOffset + (Math.Sin(UnitsMgr.ConvertExternal(Head, UnitType.Degree)) * Delta);
+            double Delta = (Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Angle)) * aLength);
+            rec.XOffset = lastRec.XOffset + (Math.Sin(UnitsMgr.ConvertExternal(Incl, UnitType.Angle)) * Delta);
+            rec.ZOffset = lastRec.ZOffset + (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Angle)) * Delta);
+            Delta = (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Angle)) * aLength);
+            rec.YOffset = lastRec.YOffset + (Math.Sin(UnitsMgr.ConvertExternal(Head, UnitType.Angle)) * Delta);
             rec.Offset = Math.Sqrt(rec.XOffset * rec.XOffset + rec.YOffset * rec.YOffset);
             return new T3DVector(rec.XOffset, rec.YOffset, -rec.ZOffset);
         }
 
         private T3DVector CalcBorePoint(BoretrakProcessedInfoRec rec, BoretrakProcessedInfoRec lastRec, double Roll, double Pitch, double aLength)
         {
-            double Delta = (Math.Cos(UnitsMgr.ConvertExternal(Roll, UnitType.Degree)) * aLength);
-            rec.XOffset = lastRec.XOffset + (Math.Sin(UnitsMgr.ConvertExternal(Pitch, UnitType.Degree)) * Delta);
-            rec.ZOffset = lastRec.ZOffset + (Math.Cos(UnitsMgr.ConvertExternal(Pitch, UnitType.Degree)) * Delta);
-            Delta = (Math.Cos(UnitsMgr.ConvertExternal(Pitch, UnitType.Degree)) * aLength);
-            rec.YOffset = lastRec.YOffset + (Math.Sin(UnitsMgr.ConvertExternal(Roll, UnitType.Degree)) * Delta);
+            double Delta = (Math.Cos(UnitsMgr.ConvertExternal(Roll, UnitType.Angle)) * aLength);
+            rec.XOffset = lastRec.XOffset + (Math.Sin(UnitsMgr.ConvertExternal(Pitch, UnitType.Angle)) * Delta);
+            rec.ZOffset = lastRec.ZOffset + (Math.Cos(UnitsMgr.ConvertExternal(Pitch, UnitType.Angle)) * Delta);
+            Delta = (Math.Cos(UnitsMgr.ConvertExternal(Pitch, UnitType.Angle)) * aLength);
+            rec.YOffset = lastRec.YOffset + (Math.Sin(UnitsMgr.ConvertExternal(Roll, UnitType.Angle)) * Delta);
             rec.Offset = Math.Sqrt(rec.XOffset * rec.XOffset + rec.YOffset * rec.YOffset);
             return new T3DVector(rec.XOffset, rec.YOffset, -rec.ZOffset);
         }
@@ -368,13 +368,13 @@ namespace Galmevo.SPCommon
                 Head = Roll;
                 Incl = Pitch;
             }
-            double Delta = (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Degree)) * aLength);
-            rec.XOffset = lastRec.XOffset + (Math.Sin(UnitsMgr.ConvertExternal(Head, UnitType.Degree)) * Delta);
-            rec.ZOffset = lastRec.ZOffset + (Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Degree)) * Delta);
+            double Delta = (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Angle)) * aLength);
+            rec.XOffset = lastRec.XOffset + (Math.Sin(UnitsMgr.ConvertExternal(Head, UnitType.Angle)) * Delta);
+            rec.ZOffset = lastRec.ZOffset + (Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Angle)) * Delta);
             // The Y step is scaled by the cosine of Roll, which is the raw value and not the
             // rotated heading.
-            Delta = (Math.Cos(UnitsMgr.ConvertExternal(Roll, UnitType.Degree)) * aLength);
-            rec.YOffset = lastRec.YOffset + (Math.Sin(UnitsMgr.ConvertExternal(Incl, UnitType.Degree)) * Delta);
+            Delta = (Math.Cos(UnitsMgr.ConvertExternal(Roll, UnitType.Angle)) * aLength);
+            rec.YOffset = lastRec.YOffset + (Math.Sin(UnitsMgr.ConvertExternal(Incl, UnitType.Angle)) * Delta);
             rec.Offset = Math.Sqrt(rec.XOffset * rec.XOffset + rec.YOffset * rec.YOffset);
             return new T3DVector(rec.XOffset, rec.YOffset, -rec.ZOffset);
         }
@@ -385,13 +385,13 @@ namespace Galmevo.SPCommon
             LookUpCode(Azi, out c1, out c2, out c3, out c4);
             double Head = c1 * Roll + c2 * Pitch;
             double Incl = c3 * Roll + c4 * Pitch;
-            double Delta = (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Degree)) * aLength);
-            rec.XOffset = lastRec.XOffset + (Math.Sin(UnitsMgr.ConvertExternal(Head, UnitType.Degree)) * Delta);
+            double Delta = (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Angle)) * aLength);
+            rec.XOffset = lastRec.XOffset + (Math.Sin(UnitsMgr.ConvertExternal(Head, UnitType.Angle)) * Delta);
             // The Z step applies the cosine of inclination twice, once here and once inside Delta.
-            rec.ZOffset = lastRec.ZOffset + (Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Degree)) *
-                (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Degree)) * Delta));
-            Delta = (Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Degree)) * aLength);
-            rec.YOffset = lastRec.YOffset + (Math.Sin(UnitsMgr.ConvertExternal(Incl, UnitType.Degree)) * Delta);
+            rec.ZOffset = lastRec.ZOffset + (Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Angle)) *
+                (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Angle)) * Delta));
+            Delta = (Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Angle)) * aLength);
+            rec.YOffset = lastRec.YOffset + (Math.Sin(UnitsMgr.ConvertExternal(Incl, UnitType.Angle)) * Delta);
             rec.Offset = Math.Sqrt(rec.XOffset * rec.XOffset + rec.YOffset * rec.YOffset);
             return new T3DVector(rec.XOffset, rec.YOffset, -rec.ZOffset);
         }
@@ -402,10 +402,10 @@ namespace Galmevo.SPCommon
         /// </summary>
         private T3DVector CalcBorePoint4(BoretrakProcessedInfoRec rec, BoretrakProcessedInfoRec lastRec, double Incl, double Head, double aLength)
         {
-            double Delta = (Math.Sin(UnitsMgr.ConvertExternal(Incl, UnitType.Degree)) * aLength);
-            rec.XOffset = lastRec.XOffset + (Math.Sin(UnitsMgr.ConvertExternal(Head, UnitType.Degree)) * Delta);
-            rec.YOffset = lastRec.YOffset + (Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Degree)) * Delta);
-            rec.ZOffset = lastRec.ZOffset + (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Degree)) *
+            double Delta = (Math.Sin(UnitsMgr.ConvertExternal(Incl, UnitType.Angle)) * aLength);
+            rec.XOffset = lastRec.XOffset + (Math.Sin(UnitsMgr.ConvertExternal(Head, UnitType.Angle)) * Delta);
+            rec.YOffset = lastRec.YOffset + (Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Angle)) * Delta);
+            rec.ZOffset = lastRec.ZOffset + (Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Angle)) *
                 aLength);
             rec.Offset = Math.Sqrt(rec.XOffset * rec.XOffset + rec.YOffset * rec.YOffset);
             return new T3DVector(rec.XOffset, rec.YOffset, -rec.ZOffset);
@@ -418,10 +418,10 @@ namespace Galmevo.SPCommon
             double Head = c1 * Roll + c2 * Pitch;
             double Incl = c3 * Roll + c4 * Pitch;
 
-            double cHd = -Math.Sin(UnitsMgr.ConvertExternal(Incl, UnitType.Degree));
-            double sHd = Math.Sin(UnitsMgr.ConvertExternal(Head, UnitType.Degree));
-            double cIn = Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Degree));
-            double sIn = Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Degree));
+            double cHd = -Math.Sin(UnitsMgr.ConvertExternal(Incl, UnitType.Angle));
+            double sHd = Math.Sin(UnitsMgr.ConvertExternal(Head, UnitType.Angle));
+            double cIn = Math.Cos(UnitsMgr.ConvertExternal(Incl, UnitType.Angle));
+            double sIn = Math.Cos(UnitsMgr.ConvertExternal(Head, UnitType.Angle));
 
             // When cIn is 0, the ratio becomes infinite and dxy becomes 0. The same happens to dzy
             // when sIn is 0.
@@ -748,7 +748,7 @@ namespace Galmevo.SPCommon
         {
             get
             {
-                return UnitsMgr.Convert(_Length, UnitType.Meter);
+                return UnitsMgr.Convert(_Length, UnitType.Length);
             }
         }
 

@@ -148,7 +148,7 @@ namespace Galmevo.SPCommon
             Exception_DrillTo_Names.Add(new Exception_DrillTo_Name { SurfaceIndex = -2, ShortName = "Len", Name = StrResources.stExceptLegendDrillToLength });
             Exception_DrillTo_Names.Add(new Exception_DrillTo_Name { SurfaceIndex = -3, ShortName = "BH", Name = StrResources.stExceptLegendDrillToBenchHeight });
 
-            foreach (int surfaceIndex in (from SPHole hole in Nodes.OfType<SPHole>() where hole.DrillMethod == DrillingMethodType.DRILLTO_SURFACE select hole.DrillSurface).Distinct().OrderBy(x => x))
+            foreach (int surfaceIndex in (from SPHole hole in Nodes.OfType<SPHole>() where hole.DrillMethod == DrillingMethodType.DrillToFloor select hole.DrillSurface).Distinct().OrderBy(x => x))
             {
                 Exception_DrillTo_Names.Add(new Exception_DrillTo_Name { SurfaceIndex = surfaceIndex, ShortName = SPSurfaceMgr.SurfaceNameShort(SPSurfaceMgr.DrillSurfIndexToID(surfaceIndex)), Name = SPSurfaceMgr.SurfaceName(SPSurfaceMgr.DrillSurfIndexToID(surfaceIndex)) });
             }

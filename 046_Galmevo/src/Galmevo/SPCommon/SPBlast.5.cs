@@ -63,7 +63,7 @@ namespace Galmevo.SPCommon
                 if (nodes.Any(n => !n.HasFiringEvent()) || nodes.OfType<SPHole>().Any(n => !n.HasInHoleFiringEvent()))
                 {
                     totalNodes = 0;
-                    str.AppendLine($"{0:d},{0:d},{UnitsMgr.Convert(grd, UnitType.Distance, isMetric).ToString("f3", fmt)}");
+                    str.AppendLine($"{0:d},{0:d},{UnitsMgr.Convert(grd, UnitType.Length, isMetric).ToString("f3", fmt)}");
                     str.AppendLine();
                     str.AppendLine();
                     str.AppendLine($"{StrResources.stNumHolesIs} {totalNodes:d}");
@@ -112,14 +112,14 @@ namespace Galmevo.SPCommon
 
             if (firstHole > 0)
             {
-                str.AppendLine($"{firstHole:d},{nodes.Count:d},{UnitsMgr.Convert(grd, UnitType.Distance, isMetric).ToString("f3", fmt)}");
+                str.AppendLine($"{firstHole:d},{nodes.Count:d},{UnitsMgr.Convert(grd, UnitType.Length, isMetric).ToString("f3", fmt)}");
             }
             else
             {
                 // Uses this.Nodes.Count rather than the filtered list's count, and the lead-in
                 // node's IndexValue is only what this method assigned if that node is in the
                 // filtered list.
-                str.AppendLine($@"{this._Leadins[idx].Node.IndexValue:d},{this.Nodes.Count:d},{UnitsMgr.Convert(grd, UnitType.Distance, isMetric).ToString("f3", fmt)}");
+                str.AppendLine($@"{this._Leadins[idx].Node.IndexValue:d},{this.Nodes.Count:d},{UnitsMgr.Convert(grd, UnitType.Length, isMetric).ToString("f3", fmt)}");
             }
 
             double inhole1 = 0, inhole2 = 0, inhole3 = 0, inhole4 = 0;
@@ -244,7 +244,7 @@ namespace Galmevo.SPCommon
                     if (n is SPHole && !sp.IsAbandoned && !sp.NotDrilled)
                     {
                         double holedepth;
-                        holedepth = UnitsMgr.Convert(sp.StemmingDepth(), UnitType.Distance, isMetric);
+                        holedepth = UnitsMgr.Convert(sp.StemmingDepth(), UnitType.Length, isMetric);
                         if (sp.HoleID != "")
                         {
                             str.AppendLine(string.Join(",", (i + 1).ToString(), tieCount.ToString(), Nocharge.ToString(), sp.HoleID, sp.GetCosX().ToString("f5", fmt), sp.GetCosY().ToString("f5", fmt), sp.GetCosZ().ToString("f5", fmt), holedepth.ToString("f1", fmt)));
@@ -264,14 +264,14 @@ namespace Galmevo.SPCommon
                     if (n is SPHole && !sp.IsAbandoned && !sp.NotDrilled)
                     {
                         double holedepth;
-                        holedepth = UnitsMgr.Convert(sp.StemmingDepth(), UnitType.Distance, isMetric);
+                        holedepth = UnitsMgr.Convert(sp.StemmingDepth(), UnitType.Length, isMetric);
                         string holename;
                         holename = sp.HoleID != "" ? sp.HoleID : (i + 1).ToString();
 
                         // In this format the charge count is the number of non-stemming decks in
                         // sp.Loading, which matches the deck lines written below from the
                         // design-state loading.
-                        str.AppendLine(string.Join(",", (i + 1).ToString(), tieCount.ToString(), sp.Loading.Decks.Where(x => !x.IsStemming).Count().ToString(), holename, sp.GetCosX().ToString("f5", fmt), sp.GetCosY().ToString("f5", fmt), sp.GetCosZ().ToString("f5", fmt), holedepth.ToString("f1", fmt), UnitsMgr.Convert(sp.Diameter, UnitType.HoleDiam, isMetric).ToString("f2", fmt)));
+                        str.AppendLine(string.Join(",", (i + 1).ToString(), tieCount.ToString(), sp.Loading.Decks.Where(x => !x.IsStemming).Count().ToString(), holename, sp.GetCosX().ToString("f5", fmt), sp.GetCosY().ToString("f5", fmt), sp.GetCosZ().ToString("f5", fmt), holedepth.ToString("f1", fmt), UnitsMgr.Convert(sp.Diameter, UnitType.Diameter, isMetric).ToString("f2", fmt)));
                     }
                     else
                     {
@@ -345,11 +345,11 @@ namespace Galmevo.SPCommon
                             {
                                 sp.CalcNotionalChargeCoord(charges[j], ref x1, ref x2, ref x3, ref len);
                                 double energy = di.ExplWeight;
-                                x1 = UnitsMgr.Convert(x1, UnitType.Distance, isMetric);
-                                x2 = UnitsMgr.Convert(x2, UnitType.Distance, isMetric);
-                                x3 = UnitsMgr.Convert(x3, UnitType.Distance, isMetric);
-                                len = UnitsMgr.Convert(len, UnitType.Distance, isMetric);
-                                energy = UnitsMgr.Convert(energy, UnitType.ExplWeight, isMetric);
+                                x1 = UnitsMgr.Convert(x1, UnitType.Length, isMetric);
+                                x2 = UnitsMgr.Convert(x2, UnitType.Length, isMetric);
+                                x3 = UnitsMgr.Convert(x3, UnitType.Length, isMetric);
+                                len = UnitsMgr.Convert(len, UnitType.Length, isMetric);
+                                energy = UnitsMgr.Convert(energy, UnitType.ProductWeight, isMetric);
                                 str.AppendLine(string.Join(",",
                                     x1.ToString("f3", fmt),
                                     x2.ToString("f3", fmt),
@@ -386,12 +386,12 @@ namespace Galmevo.SPCommon
                             var programTime = sp.Loading.InitPoints.Count(x => x.DeckInx == deck.DeckInx);
 
                             str.AppendLine(string.Join(",",
-                                UnitsMgr.Convert(pos.X, UnitType.Distance, isMetric).ToString("f3", fmt),
-                                UnitsMgr.Convert(pos.Y, UnitType.Distance, isMetric).ToString("f3", fmt),
-                                UnitsMgr.Convert(pos.Z, UnitType.Distance, isMetric).ToString("f3", fmt),
-                                UnitsMgr.Convert(deck.Length, UnitType.Distance, isMetric).ToString("f3", fmt),
-                                UnitsMgr.Convert(deck.Weight, UnitType.ExplWeight, isMetric).ToString("f4", fmt),
-                                UnitsMgr.Convert(sp.Diameter, UnitType.HoleDiam, isMetric).ToString("f2", fmt),
+                                UnitsMgr.Convert(pos.X, UnitType.Length, isMetric).ToString("f3", fmt),
+                                UnitsMgr.Convert(pos.Y, UnitType.Length, isMetric).ToString("f3", fmt),
+                                UnitsMgr.Convert(pos.Z, UnitType.Length, isMetric).ToString("f3", fmt),
+                                UnitsMgr.Convert(deck.Length, UnitType.Length, isMetric).ToString("f3", fmt),
+                                UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight, isMetric).ToString("f4", fmt),
+                                UnitsMgr.Convert(sp.Diameter, UnitType.Diameter, isMetric).ToString("f2", fmt),
                                 (ee?.Density ?? 1).ToString("f2", fmt),
                                 (ee?.EffEnergy ?? 0).ToString("f1", fmt),
                                 edetHeight.ToString("f1", fmt),
@@ -407,9 +407,9 @@ namespace Galmevo.SPCommon
                                 // A negative variance is written as a standard deviation of 0.
                                 var v = (p.Selector.Variance >= 0) ? Math.Sqrt(p.Selector.Variance) : 0;
                                 str.AppendLine(string.Join(",",
-                                    UnitsMgr.Convert(inHolePoint.X, UnitType.Distance, isMetric).ToString("f3", fmt),
-                                    UnitsMgr.Convert(inHolePoint.Y, UnitType.Distance, isMetric).ToString("f3", fmt),
-                                    UnitsMgr.Convert(inHolePoint.Z, UnitType.Distance, isMetric).ToString("f3", fmt),
+                                    UnitsMgr.Convert(inHolePoint.X, UnitType.Length, isMetric).ToString("f3", fmt),
+                                    UnitsMgr.Convert(inHolePoint.Y, UnitType.Length, isMetric).ToString("f3", fmt),
+                                    UnitsMgr.Convert(inHolePoint.Z, UnitType.Length, isMetric).ToString("f3", fmt),
                                     pt.ToString("f1", fmt),
                                     v.ToString("f1", fmt)));
                             }
@@ -420,9 +420,9 @@ namespace Galmevo.SPCommon
                 }
                 else
                 {
-                    double x = UnitsMgr.Convert(n.Coords.X, UnitType.Distance, isMetric);
-                    double y = UnitsMgr.Convert(n.Coords.Y, UnitType.Distance, isMetric);
-                    double z = UnitsMgr.Convert(n.Coords.Z, UnitType.Distance, isMetric);
+                    double x = UnitsMgr.Convert(n.Coords.X, UnitType.Length, isMetric);
+                    double y = UnitsMgr.Convert(n.Coords.Y, UnitType.Length, isMetric);
+                    double z = UnitsMgr.Convert(n.Coords.Z, UnitType.Length, isMetric);
                     // This dummy charge sits at the node coordinates with a weight of 0.001 and
                     // zero timing. Its fields are separated by ", " rather than ",".
                     str.AppendLine($"{x.ToString(@"f3", fmt)}, {y.ToString(@"f3", fmt)}, {z.ToString(@"f3", fmt)}, {stemminglength.ToString(@"f1", fmt)}, {0.001.ToString(@"f3", fmt)}, {stemminglength.ToString(@"f1", fmt)}, {stemminglength.ToString(@"f1", fmt)}");

@@ -292,12 +292,12 @@ namespace Galmevo.SPCommon
                             // units.
                             if (useScales)				// convert to user scale
                             {
-                                relx = UnitsMgr.Convert(relx, UnitType.Mtr);
-                                rely = UnitsMgr.Convert(rely, UnitType.Mtr);
-                                lenbeloweg = UnitsMgr.Convert(lenbeloweg, UnitType.Mtr);
-                                hgtdollyeg = UnitsMgr.Convert(hgtdollyeg, UnitType.Mtr);
+                                relx = UnitsMgr.Convert(relx, UnitType.Length);
+                                rely = UnitsMgr.Convert(rely, UnitType.Length);
+                                lenbeloweg = UnitsMgr.Convert(lenbeloweg, UnitType.Length);
+                                hgtdollyeg = UnitsMgr.Convert(hgtdollyeg, UnitType.Length);
 
-                                explWeight = UnitsMgr.Convert(explWeight, UnitType.KGS);
+                                explWeight = UnitsMgr.Convert(explWeight, UnitType.ProductWeight);
                             }
                             sw.AppendLine(String.Join(",", relx.ToString("f3", Invariant), rely.ToString("f3", Invariant), lenbeloweg.ToString("f3", Invariant), hgtdollyeg.ToString("f3", Invariant),
                                 explWeight.ToString("f4", Invariant), Math.Abs(cht.MeanInholeTime).ToString("f2", Invariant), Math.Sqrt(cht.VarianceInholeTime).ToString("f2", Invariant)));
@@ -312,9 +312,9 @@ namespace Galmevo.SPCommon
 
                     if (useScales)
                     {
-                        relx = UnitsMgr.Convert(relx, UnitType.Mtr);
-                        rely = UnitsMgr.Convert(rely, UnitType.Mtr);
-                        hgtdollyeg = UnitsMgr.Convert(hgtdollyeg, UnitType.Mtr);
+                        relx = UnitsMgr.Convert(relx, UnitType.Length);
+                        rely = UnitsMgr.Convert(rely, UnitType.Length);
+                        hgtdollyeg = UnitsMgr.Convert(hgtdollyeg, UnitType.Length);
                     }
                     // A surface point is written as a notional charge of 0.001 with zero timing,
                     // so each node contributes at least one charge line.

@@ -118,12 +118,12 @@ namespace Galmevo.SPCommon
                             // items" when set, "(12.0m) +items" when not.
                             if (lItem.Error == true)
                                 lStrList.Append(string.Format("{0},\"({1}{2})+ {3}\"", Math.Round(lItem.Quantity).ToString("f0", lCultureInfo),
-                                        UnitsMgr.Convert(lRes.UnitLength, UnitType.distShort).ToString("f1", lCultureInfo),
-                                        UnitsMgr.UnitStr(UnitType.distShort), StrResources.stQuantItems));
+                                        UnitsMgr.Convert(lRes.UnitLength, UnitType.Length).ToString("f1", lCultureInfo),
+                                        UnitsMgr.UnitStr(UnitType.Length), StrResources.stQuantItems));
                             else
                                 lStrList.Append(string.Format("{0},\"({1}{2}) +{3}\"", Math.Round(lItem.Quantity).ToString("f0", lCultureInfo),
-                                        UnitsMgr.Convert(lRes.UnitLength, UnitType.distShort).ToString("f1", lCultureInfo),
-                                        UnitsMgr.UnitStr(UnitType.distShort), StrResources.stQuantItems));
+                                        UnitsMgr.Convert(lRes.UnitLength, UnitType.Length).ToString("f1", lCultureInfo),
+                                        UnitsMgr.UnitStr(UnitType.Length), StrResources.stQuantItems));
                             lStrList.AppendLine();
 
                         }
@@ -143,7 +143,7 @@ namespace Galmevo.SPCommon
 						// is none.
 						lStrList.AppendLine(string.Format("{0:d},{1:d},\"{2}\",\"{3}\",{4},\"{5}\"", 
 										lItemNum, (int)lItem.Type, lRes.PackName, StrResources.stQuantNoDelay,
-										UnitsMgr.Convert(lItem.Quantity, UnitType.distShort).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(UnitType.distShort)));
+										UnitsMgr.Convert(lItem.Quantity, UnitType.Length).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(UnitType.Length)));
 					}
 					lItemNum++;
 				}
@@ -176,7 +176,7 @@ namespace Galmevo.SPCommon
 						// This is the only amount in the export formatted without the invariant
 						// culture, so its decimal separator follows the current culture.
 						lStrList.AppendLine(string.Format("{0},\"{1}\"", 
-										UnitsMgr.Convert(lItem.Quantity, UnitType.mass).ToString("f1"), UnitsMgr.UnitStr(UnitType.mass)));
+										UnitsMgr.Convert(lItem.Quantity, UnitType.ProductWeight).ToString("f1"), UnitsMgr.UnitStr(UnitType.ProductWeight)));
 						lItemNum++;
 					}
 					else if (lItem.Type == RMConsumptionType.Booster)
@@ -186,7 +186,7 @@ namespace Galmevo.SPCommon
 						lStrList.Append(string.Format("\"{0} g/cc\",", lExp.Density.ToString("f2", lCultureInfo)));
 						// Booster quantity is converted as a short distance, not as a mass.
 						lStrList.AppendLine(string.Format("{0},\"{1}\"", 
-										UnitsMgr.Convert(lItem.Quantity, UnitType.distShort).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(UnitType.distShort)));
+										UnitsMgr.Convert(lItem.Quantity, UnitType.Length).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(UnitType.Length)));
 						lItemNum++;
 					}
                     else if (lItem.Type == RMConsumptionType.GrainLoaded)
@@ -197,7 +197,7 @@ namespace Galmevo.SPCommon
                             lStrList.Append(string.Format("{0:d},{1:d},\"{2}\",", lItemNum, (int)lItem.Type, lExp.PackName));
                             lStrList.Append(string.Format("\"{0} g/cc\",", lExp.Density.ToString("f2", lCultureInfo)));
                             lStrList.AppendLine(string.Format("{0},\"{1}\"",
-                                            UnitsMgr.Convert(lItem.Quantity, UnitType.packktamper).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(UnitType.packktamper)));
+                                            UnitsMgr.Convert(lItem.Quantity, UnitType.Item).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(UnitType.Item)));
                             lItemNum++;
                         }
                     }
@@ -219,8 +219,8 @@ namespace Galmevo.SPCommon
 						// precision under the current culture, unlike the other columns.
 						lStrList.AppendLine(string.Format("{0:d},{1:d},\"{2}\",\"{3}{4}\",{5},\"{6}\"", 
 								lItemNum, (int)lItem.Type, 
-								RMLibrary.Properties.StrResources.stDrill, UnitsMgr.Convert(lItem.DrillDiameter, QuateLio.UnitType.distMicro).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(QuateLio.UnitType.distMicro),
-								UnitsMgr.Convert(lItem.Quantity, UnitType.distShort), UnitsMgr.UnitStr(UnitType.distShort)));
+								RMLibrary.Properties.StrResources.stDrill, UnitsMgr.Convert(lItem.DrillDiameter, QuateLio.UnitType.Diameter).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(QuateLio.UnitType.Diameter),
+								UnitsMgr.Convert(lItem.Quantity, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
 						lItemNum++;
 					}
 				}
@@ -329,7 +329,7 @@ namespace Galmevo.SPCommon
 			foreach (SPHole lHole in lSIDs)
 			{
 				lStrList.Append(lHole.HoleID);
-				lStrList.Append(lComma + UnitsMgr.Convert(lHole.Length, UnitType.distShort).ToString("f2"));
+				lStrList.Append(lComma + UnitsMgr.Convert(lHole.Length, UnitType.Length).ToString("f2"));
 				lStmgOffSet = 0;
 				double lStrLength;
 				if (lHole.Loading != null)
@@ -362,9 +362,9 @@ namespace Galmevo.SPCommon
 					{
 						lStrList.Append(lComma + lHole.Loading.Decks[lNum].Explosive.Abbrev);
 					}
-					lStrList.Append(lComma + UnitsMgr.Convert(lHole.Loading.Decks[lNum].Length, UnitType.distShort).ToString("f2"));
-					lStrList.Append(lComma + UnitsMgr.Convert(lHole.Loading.Decks[lNum].Weight, UnitType.mass).ToString("f2"));
-					lStrList.Append(lComma + UnitsMgr.Convert(lHole.Loading.Decks[lNum].DeckStart, UnitType.distShort).ToString("f2"));
+					lStrList.Append(lComma + UnitsMgr.Convert(lHole.Loading.Decks[lNum].Length, UnitType.Length).ToString("f2"));
+					lStrList.Append(lComma + UnitsMgr.Convert(lHole.Loading.Decks[lNum].Weight, UnitType.ProductWeight).ToString("f2"));
+					lStrList.Append(lComma + UnitsMgr.Convert(lHole.Loading.Decks[lNum].DeckStart, UnitType.Length).ToString("f2"));
 				}
 				// Pads the row with empty 4-column groups up to 8 decks. With 3 decks and stemming
 				// it starts at 3, giving 6 empty groups. More than 8 decks make the row longer
@@ -373,7 +373,7 @@ namespace Galmevo.SPCommon
 				{
 					lStrList.Append(lComma + lComma + lComma + lComma);
 				}
-				lStrList.Append(lComma + UnitsMgr.Convert(lStrLength, UnitType.distShort).ToString("f2"));
+				lStrList.Append(lComma + UnitsMgr.Convert(lStrLength, UnitType.Length).ToString("f2"));
 				lStrList.AppendLine();
 			}
 			return lStrList.ToString();
@@ -582,7 +582,7 @@ namespace Galmevo.SPCommon
 							lHole.Invalidate(SPInvalidationSet.INVLD_INTERCEPTS);
 							// Face-drilled holes on a strata surface depend on intercepts for
 							// their drill surface, so that surface is invalidated as well.
-							if (lHole.DrillMethod == DrillingMethodType.FaceDrilled
+							if (lHole.DrillMethod == DrillingMethodType.DrillToFloor
 								&& SPSurfaceMgr.IsStrataSurface(SPSurfaceMgr.DrillSurfIndexToID(lHole.DrillSurface)))
 							{
 								lHole.Invalidate(SPInvalidationSet.INVLD_DRILLSURFACES);

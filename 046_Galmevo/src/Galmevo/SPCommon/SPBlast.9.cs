@@ -437,17 +437,16 @@ namespace Galmevo.SPCommon
 
         protected override void MakeDefaultLayers()
         {
-            // Each variant gets its own layer set; Premium and Development share one set, and
+            // Each variant gets its own layer set, and
             // unknown variants get the Professional set.
             switch (SPFeatures.Variant)
             {
-                case SPFeatures.SPVariant.Standard:
+                case SPFeatures.SPVariant.Shotplus:
                     SPLayerDefs.EnsureSPILayersPresent(LayerManager);
                     SPLayerDefs.EnsureSPStandardLayersPresent(LayerManager);
                     break;
 
-                case SPFeatures.SPVariant.Premium:
-                case SPFeatures.SPVariant.Development:
+                case SPFeatures.SPVariant.ShotplusPrem:
                     SPLayerDefs.EnsureSPPremLayersPresent(LayerManager, SPFeatures.Allow12Intercepts, SPFeatures.Allow24Intercepts);
                     break;
 

@@ -230,8 +230,8 @@ namespace Galmevo.SPCommon
                 info.Add(string.Format(StrResources.stRegisteredSurfAs, SPSurfaceMgr.SurfaceName(_SurfaceID)));
 
             // The angle is shown both as a percent slope and in degrees.
-            info.Add(string.Format(StrResources.stBearingDip, UnitsMgr.Convert(_Bearing, UnitType.Angle_DMS).ToString("f0"), Percent.ToString("f1"), 
-                UnitsMgr.Convert(_Dip, UnitType.Angle_Deg).ToString("f1")));
+            info.Add(string.Format(StrResources.stBearingDip, UnitsMgr.Convert(_Bearing, UnitType.Angle).ToString("f0"), Percent.ToString("f1"), 
+                UnitsMgr.Convert(_Dip, UnitType.Angle).ToString("f1")));
 
             base.AddInformation(info, grip);
         }
@@ -241,8 +241,8 @@ namespace Galmevo.SPCommon
         public override string CopyText()
         {
             return string.Format("{0:f3}\t{1:f3}\t{2:f3}\t{3}\t{4}\t{5}\t{6}", _Coords.X, _Coords.Y, _Coords.Z,
-                                                                                                                                 UnitsMgr.Convert(_Bearing, UnitType.Angle_DMS).ToString("f0"),
-                                                                                                                                 UnitsMgr.Convert(_Dip,     UnitType.Angle_Deg).ToString("f0"),
+                                                                                                                                 UnitsMgr.Convert(_Bearing, UnitType.Angle).ToString("f0"),
+                                                                                                                                 UnitsMgr.Convert(_Dip,     UnitType.Angle).ToString("f0"),
                                                                                                                                  StrResources.stGradePeg, Layer.Name);
         }
 

@@ -275,7 +275,7 @@ namespace Galmevo.SPCommon
         {
             SPHarness retVal = new SPHarness();
 
-            retVal.AssignData(this, UndoManager.AssignDataType.AssignAll);
+            retVal.AssignData(this, UndoManager.AssignDataType.Clone);
 
             return retVal;
         }

@@ -524,12 +524,12 @@ namespace Galmevo.SPCommon
                 case SPHoleException.DrillingDrillToMethod:
                     switch (DrillMethod)
                     {
-                        case DrillingMethodType.Collar: _HoleException = 1; break;
-                        case DrillingMethodType.Horizon: _HoleException = 2; break;
-                        case DrillingMethodType.Backfill: _HoleException = 3; break;
+                        case DrillingMethodType.DrillToLength: _HoleException = 1; break;
+                        case DrillingMethodType.DrillToRL: _HoleException = 2; break;
+                        case DrillingMethodType.DrillToBenchHeight: _HoleException = 3; break;
                         // Drill-to-depth holes are numbered after their surface index plus 1.
                         // Their range overlaps codes 1-3 of the other methods.
-                        case DrillingMethodType.DrillToDepth: _HoleException = ((SPBlast)Owner).GetDrillToSurfaceIndex(DrillSurface) + 1;
+                        case DrillingMethodType.DrillToFloor: _HoleException = ((SPBlast)Owner).GetDrillToSurfaceIndex(DrillSurface) + 1;
                             break;
                     }
                     break;

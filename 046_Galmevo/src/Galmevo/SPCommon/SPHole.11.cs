@@ -318,7 +318,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 
 									if (flag)
 									{
-										displayString = QuateLio.UnitsMgr.DisplayStrWithUnits((double)diff, UnitType.Mass, "f1");
+										displayString = QuateLio.UnitsMgr.DisplayStrWithUnits((double)diff, UnitType.ProductWeight, "f1");
 										if (blast.UserSettings.ExceptionLoadingShowTols)
 										{
 											if (isPercentage)
@@ -326,15 +326,15 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 												// Percentage tolerances are converted to mass so the
 												// bracket always shows mass limits. A missing
 												// tolerance is shown as "-".
-												var lower = (tol != null) ? QuateLio.UnitsMgr.DisplayStr((double)(tol * designWeight), UnitType.Mass, "f1") : "-";
-												var upper = (oTol != null) ? QuateLio.UnitsMgr.DisplayStr((double)(oTol * designWeight), UnitType.Mass, "f1") : "-";
-												displayString += " [" + lower + "/" + upper + " " + QuateLio.UnitsMgr.UnitStr(UnitType.Mass) + "]";
+												var lower = (tol != null) ? QuateLio.UnitsMgr.DisplayStr((double)(tol * designWeight), UnitType.ProductWeight, "f1") : "-";
+												var upper = (oTol != null) ? QuateLio.UnitsMgr.DisplayStr((double)(oTol * designWeight), UnitType.ProductWeight, "f1") : "-";
+												displayString += " [" + lower + "/" + upper + " " + QuateLio.UnitsMgr.UnitStr(UnitType.ProductWeight) + "]";
 											}
 											else
 											{
-												var lower = (tol != null) ? QuateLio.UnitsMgr.DisplayStr((double)tol, UnitType.Mass, "f1") : "-";
-												var upper = (oTol != null) ? QuateLio.UnitsMgr.DisplayStr((double)oTol, UnitType.Mass, "f1") : "-";
-												displayString += " [" + lower + "/" + upper + " " + QuateLio.UnitsMgr.UnitStr(UnitType.Mass) + "]";
+												var lower = (tol != null) ? QuateLio.UnitsMgr.DisplayStr((double)tol, UnitType.ProductWeight, "f1") : "-";
+												var upper = (oTol != null) ? QuateLio.UnitsMgr.DisplayStr((double)oTol, UnitType.ProductWeight, "f1") : "-";
+												displayString += " [" + lower + "/" + upper + " " + QuateLio.UnitsMgr.UnitStr(UnitType.ProductWeight) + "]";
 											}
 										}
 									}
@@ -373,21 +373,21 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 
 										if (flag)
 										{
-											displayString = QuateLio.UnitsMgr.DisplayStrWithUnits(diff, UnitType.Mass, "f1");
+											displayString = QuateLio.UnitsMgr.DisplayStrWithUnits(diff, UnitType.ProductWeight, "f1");
 											if (blast.UserSettings.ExceptionLoadingShowTols)
 											{
 												if (isPercentage)
 												{
 													designWeight = dcs[cidx].ExplWeight;
-													var lower = (tol != null) ? QuateLio.UnitsMgr.DisplayStr((double)(tol * designWeight), UnitType.Mass, "f1") : "-";
-													var upper = (oTol != null) ? QuateLio.UnitsMgr.DisplayStr((double)(oTol * designWeight), UnitType.Mass, "f1") : "-";
-													displayString += " [" + lower + "/" + upper + " " + QuateLio.UnitsMgr.UnitStr(UnitType.Mass) + "]";
+													var lower = (tol != null) ? QuateLio.UnitsMgr.DisplayStr((double)(tol * designWeight), UnitType.ProductWeight, "f1") : "-";
+													var upper = (oTol != null) ? QuateLio.UnitsMgr.DisplayStr((double)(oTol * designWeight), UnitType.ProductWeight, "f1") : "-";
+													displayString += " [" + lower + "/" + upper + " " + QuateLio.UnitsMgr.UnitStr(UnitType.ProductWeight) + "]";
 												}
 												else
 												{
-													var lower = (tol != null) ? QuateLio.UnitsMgr.DisplayStr((double)tol, UnitType.Mass, "f1") : "-";
-													var upper = (oTol != null) ? QuateLio.UnitsMgr.DisplayStr((double)oTol, UnitType.Mass, "f1") : "-";
-													displayString += " [" + lower + "/" + upper + " " + QuateLio.UnitsMgr.UnitStr(UnitType.Mass) + "]";
+													var lower = (tol != null) ? QuateLio.UnitsMgr.DisplayStr((double)tol, UnitType.ProductWeight, "f1") : "-";
+													var upper = (oTol != null) ? QuateLio.UnitsMgr.DisplayStr((double)oTol, UnitType.ProductWeight, "f1") : "-";
+													displayString += " [" + lower + "/" + upper + " " + QuateLio.UnitsMgr.UnitStr(UnitType.ProductWeight) + "]";
 												}
 											}
 										}
@@ -421,13 +421,13 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 				{
 					double pf = DesignPowderFactor();
 					// Values above 900 are displayed as "??" instead of a number.
-					string str = (pf > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(pf, UnitType.PowderFactor, "f2");
+					string str = (pf > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(pf, UnitType.PF, "f2");
 					tb.Add(str, foreColor, backColor);
 				}
 				else if (settings.ExceptionPowderFactorMode == 1)
 				{
 					double pf = ActualPowderFactor();
-					string str = (pf > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(pf, UnitType.PowderFactor, "f2");
+					string str = (pf > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(pf, UnitType.PF, "f2");
 					tb.Add(str, foreColor, backColor);
 				}
 				else
@@ -435,9 +435,9 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 					// Mode 0 shows design only, mode 1 shows actual only, and any other value
 					// shows "design/actual".
 					double designFactor = DesignPowderFactor();
-					string str1 = (designFactor > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(designFactor, UnitType.PowderFactor, "f2");
+					string str1 = (designFactor > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(designFactor, UnitType.PF, "f2");
 					double actualFactor = ActualPowderFactor();
-					string str2 = (actualFactor > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(actualFactor, UnitType.PowderFactor, "f2");
+					string str2 = (actualFactor > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(actualFactor, UnitType.PF, "f2");
 					string str = str1 + "/" + str2;
 					tb.Add(str, foreColor, backColor);
 				}
@@ -493,7 +493,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 				break;
 
 			case SPHoleException.DrillingDiameter:
-				tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits((double)Diameter, UnitType.LengthSmall, UIEditControlsMgr.DecimalFormatStr("DIAMETER")), foreColor, backColor);
+				tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits((double)Diameter, UnitType.Length, UIEditControlsMgr.DecimalFormatStr("DIAMETER")), foreColor, backColor);
 				break;
 
 			case SPHoleException.DrillingDrillToMethod:

@@ -809,7 +809,7 @@ namespace Galmevo.SPCommon
                 sPHole.Coords.Z = holeData.RL;
             }
             owner.AddEntity(sPHole, deleteLib: false);
-            if (sPHole.DrillMethod != DrillingMethodType.Vertical)
+            if (sPHole.DrillMethod != DrillingMethodType.DrillToRL)
             {
                 // Grade RL is the collar height less the vertical drop of the length without
                 // subdrill, capped at the collar height.

@@ -83,7 +83,7 @@ namespace Galmevo.SPCommon
             // The shared counter moves on only after this hole has taken the current ID, so the
             // next hole created gets the following one.
             BlastContext.Context.SPDesignData.NextHoleID = ChangeHoleIDHole(BlastContext.Context.SPDesignData.NextHoleID, 1);
-            hole.DrillMethod = DrillingMethodType.Vertical;
+            hole.DrillMethod = DrillingMethodType.DrillToRL;
             hole.DesignLength = T3DVector.Distance3D(location, toeLocation);
             hole.Length = hole.DesignLength.Value;
             // This is the angle from vertical: the drop in Z over the 3D length. For example, a

@@ -50,7 +50,7 @@ namespace Galmevo.SPCommon
             EVLibrary.TextBlock lf = EVLibrary.TextBlock.CreateLeftBlock();
             var visMgr = (this.Owner as IHoleVisibilityOwner)?.HoleVisibilityMgr;
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.ExplosivesPerHole))
-                lf.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", this.ExplWeight, Utils.UnitType.Mass), foreColor, backColor);
+                lf.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", this.ExplWeight, Utils.UnitType.ProductWeight), foreColor, backColor);
 
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.Sequence))
             {
@@ -69,7 +69,7 @@ namespace Galmevo.SPCommon
             for (int i = 0; i < Charges.Length; i++)
             {
                 if (i != 0) wt += ",";
-                wt += Utils.UnitsMgr.Convert(Charges[i].ExplWeight, Utils.UnitType.Mass).ToString(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT"));
+                wt += Utils.UnitsMgr.Convert(Charges[i].ExplWeight, Utils.UnitType.ProductWeight).ToString(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT"));
                 if (i != 0) sq += ",";
                 if (Charges[i].Sequence < 0)
                     sq += "?";
@@ -303,7 +303,7 @@ namespace Galmevo.SPCommon
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.HoleToeRL))
                 rt.Add(UIEditControlsMgr.DecimalFormatStr("COORD", this.ToePt.Z, Utils.UnitType.Length), foreColor, backColor);
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.Diameter))
-                rt.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", this.Diameter, Utils.UnitType.HoleLength), foreColor, backColor);
+                rt.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", this.Diameter, Utils.UnitType.Diameter), foreColor, backColor);
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.Depth))
                 rt.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", this.Length, Utils.UnitType.Length) + degreeSymbol, foreColor, backColor);
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.Bearing))

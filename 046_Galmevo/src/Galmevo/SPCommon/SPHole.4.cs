@@ -38,13 +38,13 @@ namespace Galmevo.SPCommon
             {
                 canvas.DrawLine(Pens.Black, 0,vtabs[2] + (float)Math.Round(startDepth*lengthScale), tabs[2], vtabs[2] + (float)(startDepth*lengthScale) );
                 // The label is lifted by one text height so it sits just above its boundary line.
-                canvas.DrawString( UnitsMgr.DisplayStrWithUnits(startDepth, UnitType.LENGTH, "f1"), font,Brushes.Black, tabs[0], vtabs[2] + (float)(startDepth*lengthScale)-canvas.MeasureString("0", font).Height );
+                canvas.DrawString( UnitsMgr.DisplayStrWithUnits(startDepth, UnitType.Length, "f1"), font,Brushes.Black, tabs[0], vtabs[2] + (float)(startDepth*lengthScale)-canvas.MeasureString("0", font).Height );
             }
 
             if(endDepth >=0 && endDepth <= Length)
             {
                 canvas.DrawLine(Pens.Black, 0,vtabs[2] + (float)(endDepth*lengthScale),  tabs[2], vtabs[2] + (float)(endDepth*lengthScale) );
-                canvas.DrawString( UnitsMgr.DisplayStrWithUnits(endDepth, UnitType.LENGTH, "f1"), font,Brushes.Black, tabs[0], vtabs[2] + (float)(endDepth*lengthScale)-canvas.MeasureString("0", font).Height );
+                canvas.DrawString( UnitsMgr.DisplayStrWithUnits(endDepth, UnitType.Length, "f1"), font,Brushes.Black, tabs[0], vtabs[2] + (float)(endDepth*lengthScale)-canvas.MeasureString("0", font).Height );
             }
             if(startDepth < 0)
                 startDepth = 0;
@@ -175,7 +175,7 @@ namespace Galmevo.SPCommon
                         // WaterStart, so it sits at a different height from the line above it
                         // whenever WaterStart is not zero.
                         canvas.DrawString( StrResources.stWater, font, Brushes.Black, tabs[0], vtabs[2]+(float)((Length-(double)AmtWater)*lenScale) - fontHeight);
-                        canvas.DrawString( UnitsMgr.DisplayStrWithUnits(Length-(double)AmtWater-WaterStart, UnitType.LENGTH, "f1"), font,Brushes.Black, tabs[0], vtabs[2]+(float)((Length-(double)AmtWater-WaterStart)*lenScale) );
+                        canvas.DrawString( UnitsMgr.DisplayStrWithUnits(Length-(double)AmtWater-WaterStart, UnitType.Length, "f1"), font,Brushes.Black, tabs[0], vtabs[2]+(float)((Length-(double)AmtWater-WaterStart)*lenScale) );
                     }
 
                     for (var i = 0; i < Loading.NumDecks; i++)
@@ -189,7 +189,7 @@ namespace Galmevo.SPCommon
                         if (depth >= 0 && depth <= Loading.Length)
                         {
                             canvas.DrawString(
-                                string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "}{0}>", (char)(System.Convert.ToInt32('A') + i), UnitsMgr.Convert(depth, UnitType.LENGTH)),
+                                string.Format("{1:" + UIEditControlsMgr.UINumberFormat("INTERCEPT") + "}{0}>", (char)(System.Convert.ToInt32('A') + i), UnitsMgr.Convert(depth, UnitType.Length)),
                                 font,
                                 Brushes.Blue,
                                 new PointF(tabs[0], vtabs[2] + System.Convert.ToInt32(depth * lenScale) - stringSize.Height / 2));
@@ -281,7 +281,7 @@ namespace Galmevo.SPCommon
                                 initLabel = string.Format("{0}", item.Selector.DeviceResource.Abbrev);
                             if (item.Selector.HasLengths())
                                 initLabel += string.Format(" {0:" + ebs_x_Format + "}{1}",
-                                    UnitsMgr.Convert(item.Selector.GetLengthUsed(item.ISLengthInx), UnitType.LENGTH), UnitsMgr.UnitStr(UnitType.LENGTH));
+                                    UnitsMgr.Convert(item.Selector.GetLengthUsed(item.ISLengthInx), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
                             //We write the boosting label, but then subtract one line height for the primer label
                             var size = canvas.MeasureString(initLabel, subfont);
                             // The primer label is written on the point's own row, and the delay

@@ -68,10 +68,10 @@ namespace Galmevo.SPCommon
             reportData.DipOrder = this.DipOrder;
             reportData.LoadOrder = this.LoadingOrder;
 
-            reportData.Depth = UnitsMgr.Convert(this.Length, UnitType.Distance);
-            reportData.SubDrill = UnitsMgr.Convert(DesignSubDrill, UnitType.Distance);
-            reportData.BenchHeight = UnitsMgr.Convert(DesignBenchHeight, UnitType.Distance);
-            reportData.Diameter = UnitsMgr.Convert(this.Diameter, UnitType.HoleDiameter);
+            reportData.Depth = UnitsMgr.Convert(this.Length, UnitType.Length);
+            reportData.SubDrill = UnitsMgr.Convert(DesignSubDrill, UnitType.Length);
+            reportData.BenchHeight = UnitsMgr.Convert(DesignBenchHeight, UnitType.Length);
+            reportData.Diameter = UnitsMgr.Convert(this.Diameter, UnitType.Diameter);
             reportData.DrillName = "";
             // RedrillOf and IsRedrill come from the same null test, so a redrill always has a
             // non-empty parent ID and "YES" together.
@@ -81,7 +81,7 @@ namespace Galmevo.SPCommon
             // Decks[0] is the last one at the end of the hole.
             if (fLoad.Decks[0].Explosive.Stemming && !fLoad.Decks[0].IsEmpty)
             {
-                reportData.Stemming = UnitsMgr.Convert(fLoad.Decks[0].Length, UnitType.Burden);
+                reportData.Stemming = UnitsMgr.Convert(fLoad.Decks[0].Length, UnitType.Length);
                 reportData.StemmingMaterial = fLoad.Decks[0].Explosive.PackName;
             }
             else
@@ -91,38 +91,38 @@ namespace Galmevo.SPCommon
             }
             if (aLoad.Decks[0].Explosive.Stemming && !aLoad.Decks[0].IsEmpty)
             {
-                reportData.LoadedStemming = UnitsMgr.Convert(aLoad.Decks[0].Length, UnitType.Burden);
+                reportData.LoadedStemming = UnitsMgr.Convert(aLoad.Decks[0].Length, UnitType.Length);
             }
             else
             {
                 reportData.LoadedStemming = 0;
             }
-            reportData.Backfill = UnitsMgr.Convert(Backfill, UnitType.Burden);
-            reportData.AltBackfill = UnitsMgr.Convert(LowerBackfill, UnitType.Burden);
-            reportData.Water = UnitsMgr.Convert(AmtWater, UnitType.Burden);
-            reportData.WaterStart = UnitsMgr.Convert(WaterStart, UnitType.Burden);
-            reportData.WetSides = UnitsMgr.Convert(WetSides, UnitType.Burden);
+            reportData.Backfill = UnitsMgr.Convert(Backfill, UnitType.Length);
+            reportData.AltBackfill = UnitsMgr.Convert(LowerBackfill, UnitType.Length);
+            reportData.Water = UnitsMgr.Convert(AmtWater, UnitType.Length);
+            reportData.WaterStart = UnitsMgr.Convert(WaterStart, UnitType.Length);
+            reportData.WetSides = UnitsMgr.Convert(WetSides, UnitType.Length);
             // FirstWater is a height of water above the bottom, not a depth from the collar. With
             // Length 12 and an initial depth to water of 9, the value is 3.
-            reportData.FirstWater = UnitsMgr.Convert(this.Length - GetInitialDepthToWater(), UnitType.Burden);
-            reportData.FirstWetSides = UnitsMgr.Convert(GetInitialWetSides(), UnitType.Burden);
+            reportData.FirstWater = UnitsMgr.Convert(this.Length - GetInitialDepthToWater(), UnitType.Length);
+            reportData.FirstWetSides = UnitsMgr.Convert(GetInitialWetSides(), UnitType.Length);
             // Same inversion as FirstWater: 12 minus a WetSides of 4 gives 8. It stays null when
             // WetSides is unknown, so "no reading" never turns into a zero.
-            reportData.DepthWetSides = WetSides != null ? UnitsMgr.Convert(this.Length - WetSides.Value, UnitType.Burden) : (double?)null;
-            reportData.DepthToWater = UnitsMgr.Convert(this.DepthToWater, UnitType.Burden);
-            reportData.DesignDepth = UnitsMgr.Convert(this.DesignLength, UnitType.Burden);
+            reportData.DepthWetSides = WetSides != null ? UnitsMgr.Convert(this.Length - WetSides.Value, UnitType.Length) : (double?)null;
+            reportData.DepthToWater = UnitsMgr.Convert(this.DepthToWater, UnitType.Length);
+            reportData.DesignDepth = UnitsMgr.Convert(this.DesignLength, UnitType.Length);
             // A missing first or final dip is reported as 0, not null.
-            reportData.FirstDip = UnitsMgr.Convert(GetInitialDip() ?? 0, UnitType.Burden);
+            reportData.FirstDip = UnitsMgr.Convert(GetInitialDip() ?? 0, UnitType.Length);
             // FirstLength is only set when a value exists, so otherwise the record keeps its
             // default.
             if (FirstLength != null)
-                reportData.FirstLength = UnitsMgr.Convert(FirstLength.Value, UnitType.Burden);
-            reportData.LastDip = UnitsMgr.Convert(GetFinalDip() ?? 0, UnitType.Burden);
+                reportData.FirstLength = UnitsMgr.Convert(FirstLength.Value, UnitType.Length);
+            reportData.LastDip = UnitsMgr.Convert(GetFinalDip() ?? 0, UnitType.Length);
             reportData.HasActual = this.MeasuredLength != null;
             reportData.NotDrilled = this.HoleStateIsNotDrilled;
             reportData.Abandoned = this.HoleStateIsAbandoned;
             reportData.PotentialMisfire = this.HoleStateIsPotentialMisfire;
-            reportData.PowderFactor = UnitsMgr.Convert(DesignPowderFactor(), UnitType.PowderFactor);
+            reportData.PowderFactor = UnitsMgr.Convert(DesignPowderFactor(), UnitType.PF);
             reportData.BlastedVolume = UnitsMgr.Convert(BlastedVolume(), UnitType.Volume);
             reportData.ExcavatedVolume = UnitsMgr.Convert(ExcavatedVolume(), UnitType.Volume);
             reportData.DesignVolume = UnitsMgr.Convert(DesignHoleVolume(), UnitType.Volume);
@@ -137,19 +137,19 @@ namespace Galmevo.SPCommon
             reportData.LoadingComment = this.LoadingComment;
 
             // Measured co-ordinates.
-            reportData.XCoord = UnitsMgr.Convert(Coords.X, UnitType.Burden);
-            reportData.YCoord = UnitsMgr.Convert(Coords.Y, UnitType.Burden);
-            reportData.ZCoord = UnitsMgr.Convert(Coords.Z, UnitType.Burden);
-            reportData.ToeX = UnitsMgr.Convert(ToePt.X, UnitType.Burden);
-            reportData.ToeY = UnitsMgr.Convert(ToePt.Y, UnitType.Burden);
-            reportData.ToeZ = UnitsMgr.Convert(ToePt.Z, UnitType.Burden);
+            reportData.XCoord = UnitsMgr.Convert(Coords.X, UnitType.Length);
+            reportData.YCoord = UnitsMgr.Convert(Coords.Y, UnitType.Length);
+            reportData.ZCoord = UnitsMgr.Convert(Coords.Z, UnitType.Length);
+            reportData.ToeX = UnitsMgr.Convert(ToePt.X, UnitType.Length);
+            reportData.ToeY = UnitsMgr.Convert(ToePt.Y, UnitType.Length);
+            reportData.ToeZ = UnitsMgr.Convert(ToePt.Z, UnitType.Length);
             // Original co-ordinates
             var original = _Tracking.Snapshots.FirstOrDefault();
             if (original != null)
             {
-                reportData.XCoordOriginal = UnitsMgr.Convert(original.Coords.X, UnitType.Burden);
-                reportData.YCoordOriginal = UnitsMgr.Convert(original.Coords.Y, UnitType.Burden);
-                reportData.ZCoordOriginal = UnitsMgr.Convert(original.Coords.Z, UnitType.Burden);
+                reportData.XCoordOriginal = UnitsMgr.Convert(original.Coords.X, UnitType.Length);
+                reportData.YCoordOriginal = UnitsMgr.Convert(original.Coords.Y, UnitType.Length);
+                reportData.ZCoordOriginal = UnitsMgr.Convert(original.Coords.Z, UnitType.Length);
             }
             else
             {
@@ -172,28 +172,28 @@ namespace Galmevo.SPCommon
             // The out arguments come back in the order stem, middle, grade. The variables are
             // declared in a different order, so match them by name, not by position.
             GetDrillDeviations(out stemDepth, out middleDepth, out gradeDepth, out stemFromAxis, out fromAxis, out gradeFromAxis);
-            reportData.StemmingDepth = UnitsMgr.Convert(stemDepth, UnitType.Distance);
-            reportData.StemmingDeviate = UnitsMgr.Convert(stemFromAxis, UnitType.Burden);
-            reportData.MiddleDepth = UnitsMgr.Convert(middleDepth, UnitType.Distance);
-            reportData.MiddleDeviate = UnitsMgr.Convert(fromAxis, UnitType.Burden);
-            reportData.GradeDepth = UnitsMgr.Convert(gradeDepth, UnitType.Distance);
-            reportData.GradeDeviate = UnitsMgr.Convert(gradeFromAxis, UnitType.Burden);
+            reportData.StemmingDepth = UnitsMgr.Convert(stemDepth, UnitType.Length);
+            reportData.StemmingDeviate = UnitsMgr.Convert(stemFromAxis, UnitType.Length);
+            reportData.MiddleDepth = UnitsMgr.Convert(middleDepth, UnitType.Length);
+            reportData.MiddleDeviate = UnitsMgr.Convert(fromAxis, UnitType.Length);
+            reportData.GradeDepth = UnitsMgr.Convert(gradeDepth, UnitType.Length);
+            reportData.GradeDeviate = UnitsMgr.Convert(gradeFromAxis, UnitType.Length);
 
             var markoutXYZ = GetMarkoutXYZ();
-            reportData.MarkOutXCoord = UnitsMgr.Convert(markoutXYZ.X, UnitType.Burden);
-            reportData.MarkOutYCoord = UnitsMgr.Convert(markoutXYZ.Y, UnitType.Burden);
-            reportData.MarkOutZCoord = UnitsMgr.Convert(markoutXYZ.Z, UnitType.Burden);
+            reportData.MarkOutXCoord = UnitsMgr.Convert(markoutXYZ.X, UnitType.Length);
+            reportData.MarkOutYCoord = UnitsMgr.Convert(markoutXYZ.Y, UnitType.Length);
+            reportData.MarkOutZCoord = UnitsMgr.Convert(markoutXYZ.Z, UnitType.Length);
 
             double markoutRowDistance, markoutRowOffset;
             // The markout offsets are measured relative to the row, through GetMarkoutOffsets.
             GetMarkoutOffsets(out markoutRowDistance, out markoutRowOffset);
-            reportData.RowDistance = UnitsMgr.Convert(markoutRowDistance, UnitType.Burden);
-            reportData.RowOffset = UnitsMgr.Convert(markoutRowOffset, UnitType.Burden);
+            reportData.RowDistance = UnitsMgr.Convert(markoutRowDistance, UnitType.Length);
+            reportData.RowOffset = UnitsMgr.Convert(markoutRowOffset, UnitType.Length);
 
-            reportData.AverageAngle = UnitsMgr.Convert(AverageAngle, UnitType.Angle2);
-            reportData.DrillAngle = UnitsMgr.Convert(Angle, UnitType.Angle2);
+            reportData.AverageAngle = UnitsMgr.Convert(AverageAngle, UnitType.Angle);
+            reportData.DrillAngle = UnitsMgr.Convert(Angle, UnitType.Angle);
             reportData.DrillBearing = UnitsMgr.Convert(Bearing, UnitType.Angle);
-            reportData.DesignAngle = UnitsMgr.Convert(DesignAngle, UnitType.Angle2);
+            reportData.DesignAngle = UnitsMgr.Convert(DesignAngle, UnitType.Angle);
 
             // Calculate average data.
             if (!AverageCalculated)
@@ -214,34 +214,34 @@ namespace Galmevo.SPCommon
                 this.CalculateAverageHoleData(HasBoretrakData());
             }
 
-            reportData.AverageBurden = UnitsMgr.Convert(AverageData.FrontBurden, UnitType.Burden);
-            reportData.AverageSpacing = UnitsMgr.Convert(AverageData.AvgSpacing, UnitType.Burden);
-            reportData.MinLSpacing = UnitsMgr.Convert(AverageData.MinLeftSpacing, UnitType.Burden);
-            reportData.MinLSpacingDepth = UnitsMgr.Convert(AverageData.MinLeftSpacingDepth, UnitType.Burden);
-            reportData.MinRSpacing = UnitsMgr.Convert(AverageData.MinRightSpacing, UnitType.Burden);
-            reportData.MinRSpacingDepth = UnitsMgr.Convert(AverageData.MinRightSpacingDepth, UnitType.Burden);
+            reportData.AverageBurden = UnitsMgr.Convert(AverageData.FrontBurden, UnitType.Length);
+            reportData.AverageSpacing = UnitsMgr.Convert(AverageData.AvgSpacing, UnitType.Length);
+            reportData.MinLSpacing = UnitsMgr.Convert(AverageData.MinLeftSpacing, UnitType.Length);
+            reportData.MinLSpacingDepth = UnitsMgr.Convert(AverageData.MinLeftSpacingDepth, UnitType.Length);
+            reportData.MinRSpacing = UnitsMgr.Convert(AverageData.MinRightSpacing, UnitType.Length);
+            reportData.MinRSpacingDepth = UnitsMgr.Convert(AverageData.MinRightSpacingDepth, UnitType.Length);
             var designData = GetDesignData();
             // Without design data, design burden and spacing are reported as 0. The tolerances at
             // 222–224 also fall back to 0.
             if (designData != null)
             {
-                reportData.DesignBurden = UnitsMgr.Convert(designData.Burden, UnitType.Burden);
-                reportData.DesignSpacing = UnitsMgr.Convert(designData.Spacing, UnitType.Burden);
+                reportData.DesignBurden = UnitsMgr.Convert(designData.Burden, UnitType.Length);
+                reportData.DesignSpacing = UnitsMgr.Convert(designData.Spacing, UnitType.Length);
             }
             else
             {
                 reportData.DesignBurden = 0;
                 reportData.DesignSpacing = 0;
             }
-            reportData.ToeBurden = UnitsMgr.Convert(AverageData.ToeBurdenDesign, UnitType.Burden);
-            reportData.ToeBurdenActual = UnitsMgr.Convert(AverageData.ToeBurdenActual, UnitType.Burden);
-            reportData.MinBurden = UnitsMgr.Convert(AverageData.MinBurden, UnitType.Burden);
-            reportData.MinBurdenDepth = UnitsMgr.Convert(AverageData.MinBurdenDepth, UnitType.Burden);
-            reportData.CollarLSpacing = UnitsMgr.Convert(AverageData.LeftSpaceCollar, UnitType.Burden);
-            reportData.CollarRSpacing = UnitsMgr.Convert(AverageData.RightSpaceCollar, UnitType.Burden);
-            reportData.CollarBurden = UnitsMgr.Convert(AverageData.BurdenCollar, UnitType.Burden);
-            reportData.ToeLSpacing = UnitsMgr.Convert(AverageData.LeftSpaceToe, UnitType.Burden);
-            reportData.ToeRSpacing = UnitsMgr.Convert(AverageData.RightSpaceToe, UnitType.Burden);
+            reportData.ToeBurden = UnitsMgr.Convert(AverageData.ToeBurdenDesign, UnitType.Length);
+            reportData.ToeBurdenActual = UnitsMgr.Convert(AverageData.ToeBurdenActual, UnitType.Length);
+            reportData.MinBurden = UnitsMgr.Convert(AverageData.MinBurden, UnitType.Length);
+            reportData.MinBurdenDepth = UnitsMgr.Convert(AverageData.MinBurdenDepth, UnitType.Length);
+            reportData.CollarLSpacing = UnitsMgr.Convert(AverageData.LeftSpaceCollar, UnitType.Length);
+            reportData.CollarRSpacing = UnitsMgr.Convert(AverageData.RightSpaceCollar, UnitType.Length);
+            reportData.CollarBurden = UnitsMgr.Convert(AverageData.BurdenCollar, UnitType.Length);
+            reportData.ToeLSpacing = UnitsMgr.Convert(AverageData.LeftSpaceToe, UnitType.Length);
+            reportData.ToeRSpacing = UnitsMgr.Convert(AverageData.RightSpaceToe, UnitType.Length);
             reportData.HasProfile = this.BaseProfile != null;
             reportData.HasBoretrack = HasBoretrakData();
 
@@ -256,9 +256,9 @@ namespace Galmevo.SPCommon
 
             // -1 is written as a fixed value for WaterRecharge, which is never computed here.
             reportData.WaterRecharge = -1;
-            reportData.RedrillTol = UnitsMgr.Convert(designData?.RedrillTolerance ?? 0, UnitType.Burden);
-            reportData.BackFillTol = UnitsMgr.Convert(designData?.BackfillTolerance ?? 0, UnitType.Burden);
-            reportData.WetStateTol = UnitsMgr.Convert(designData != null ? designData.WetStateTolerance : 0, UnitType.Burden);
+            reportData.RedrillTol = UnitsMgr.Convert(designData?.RedrillTolerance ?? 0, UnitType.Length);
+            reportData.BackFillTol = UnitsMgr.Convert(designData?.BackfillTolerance ?? 0, UnitType.Length);
+            reportData.WetStateTol = UnitsMgr.Convert(designData != null ? designData.WetStateTolerance : 0, UnitType.Length);
             // A null Temperature is replaced by -300 before conversion, so consumers must treat
             // that converted value as "not set".
             reportData.Temperature = UnitsMgr.Convert(Temperature ?? -300, UnitType.Temperature);
@@ -268,18 +268,18 @@ namespace Galmevo.SPCommon
             reportData.Independent = Row == null;
             // Intercepts must hold at least 12 entries, because indexes 0–11 are read without a
             // bounds check.
-            reportData.Intercept1 = UnitsMgr.Convert(Intercepts[0], UnitType.Burden);
-            reportData.Intercept2 = UnitsMgr.Convert(Intercepts[1], UnitType.Burden);
-            reportData.Intercept3 = UnitsMgr.Convert(Intercepts[2], UnitType.Burden);
-            reportData.Intercept4 = UnitsMgr.Convert(Intercepts[3], UnitType.Burden);
-            reportData.Intercept5 = UnitsMgr.Convert(Intercepts[4], UnitType.Burden);
-            reportData.Intercept6 = UnitsMgr.Convert(Intercepts[5], UnitType.Burden);
-            reportData.Intercept7 = UnitsMgr.Convert(Intercepts[6], UnitType.Burden);
-            reportData.Intercept8 = UnitsMgr.Convert(Intercepts[7], UnitType.Burden);
-            reportData.Intercept9 = UnitsMgr.Convert(Intercepts[8], UnitType.Burden);
-            reportData.Intercept10 = UnitsMgr.Convert(Intercepts[9], UnitType.Burden);
-            reportData.Intercept11 = UnitsMgr.Convert(Intercepts[10], UnitType.Burden);
-            reportData.Intercept12 = UnitsMgr.Convert(Intercepts[11], UnitType.Burden);
+            reportData.Intercept1 = UnitsMgr.Convert(Intercepts[0], UnitType.Length);
+            reportData.Intercept2 = UnitsMgr.Convert(Intercepts[1], UnitType.Length);
+            reportData.Intercept3 = UnitsMgr.Convert(Intercepts[2], UnitType.Length);
+            reportData.Intercept4 = UnitsMgr.Convert(Intercepts[3], UnitType.Length);
+            reportData.Intercept5 = UnitsMgr.Convert(Intercepts[4], UnitType.Length);
+            reportData.Intercept6 = UnitsMgr.Convert(Intercepts[5], UnitType.Length);
+            reportData.Intercept7 = UnitsMgr.Convert(Intercepts[6], UnitType.Length);
+            reportData.Intercept8 = UnitsMgr.Convert(Intercepts[7], UnitType.Length);
+            reportData.Intercept9 = UnitsMgr.Convert(Intercepts[8], UnitType.Length);
+            reportData.Intercept10 = UnitsMgr.Convert(Intercepts[9], UnitType.Length);
+            reportData.Intercept11 = UnitsMgr.Convert(Intercepts[10], UnitType.Length);
+            reportData.Intercept12 = UnitsMgr.Convert(Intercepts[11], UnitType.Length);
 
             reportData.Booster1 = "";
             reportData.Booster2 = "";
@@ -335,12 +335,12 @@ namespace Galmevo.SPCommon
             if (fLoad.InitPoints.Count > 0)
             {
                 reportData.FiringTime1 = fLoad.InitPoints[0].ProgramTime;
-                reportData.DetonatorDepth1 = UnitsMgr.Convert(fLoad.InitPoints[0].Depth, UnitType.Burden);
+                reportData.DetonatorDepth1 = UnitsMgr.Convert(fLoad.InitPoints[0].Depth, UnitType.Length);
             }
             if (fLoad.InitPoints.Count > 1)
             {
                 reportData.FiringTime2 = fLoad.InitPoints[1].ProgramTime;
-                reportData.DetonatorDepth2 = UnitsMgr.Convert(fLoad.InitPoints[1].Depth, UnitType.Burden);
+                reportData.DetonatorDepth2 = UnitsMgr.Convert(fLoad.InitPoints[1].Depth, UnitType.Length);
             }
             reportData.AirBag = false;
             // The airbag flag scans Loading.Decks. It is set by any packaged, decoupled stemming
@@ -404,7 +404,7 @@ namespace Galmevo.SPCommon
                     }
                     else if (i == fLoad.NumDecks - 1 && deck.IsStemming && deck.DeckType != HoleDeckType.Decoupled && !deck.IsEmpty)
                     {
-                        reportData.Stemming = UnitsMgr.Convert(deck.Length, UnitType.Burden);
+                        reportData.Stemming = UnitsMgr.Convert(deck.Length, UnitType.Length);
                         continue;
                     }
                     else if (i == fLoad.NumDecks - 1 && deck.IsEmpty)
@@ -420,30 +420,30 @@ namespace Galmevo.SPCommon
                     // weight in both amount fields.
                     if (deck.Explosive.Stemming)
                     {
-                        amountUnit = UnitsMgr.UnitStr(UnitType.Distance);
-                        amount = UnitsMgr.Convert(deck.Length, UnitType.Distance);
-                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
-                        altAmountUnit = UnitsMgr.UnitStr(UnitType.Weight);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.Length);
+                        amount = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
+                        altAmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
                     }
                     else if (deck.Explosive.Packaged)
                     {
-                        amountUnit = UnitsMgr.UnitStr(UnitType.PackageNumber);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.Item);
                         amount = deck.RoundedNItems;
-                        altAmountUnit = UnitsMgr.UnitStr(UnitType.Weight);
-                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
+                        altAmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
                     }
                     else
                     {
-                        amountUnit = UnitsMgr.UnitStr(UnitType.Weight);
-                        amount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
-                        altAmountUnit = UnitsMgr.UnitStr(UnitType.Weight);
-                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        amount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
+                        altAmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
                     }
                     // These three values are converted as Distance, while the backfill total is
                     // converted as Burden at 648.
-                    tolerance = UnitsMgr.Convert(deck.Tolerance, UnitType.Distance);
-                    length = UnitsMgr.Convert(deck.Length, UnitType.Distance);
-                    horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Distance);
+                    tolerance = UnitsMgr.Convert(deck.Tolerance, UnitType.Length);
+                    length = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                    horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Length);
                     pillow = deck.IsPillow;
                     packaged = deck.Explosive.Packaged;
                     stemming = deck.Explosive.Stemming;
@@ -614,10 +614,10 @@ namespace Galmevo.SPCommon
                     }
                     else if (deck.Explosive.Stemming)
                     {
-                        amountUnit = UnitsMgr.UnitStr(UnitType.Distance);
-                        amount = UnitsMgr.Convert(deck.Length, UnitType.Distance);
-                        altAmountUnit = UnitsMgr.UnitStr(UnitType.Weight);
-                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.Length);
+                        amount = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                        altAmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
                     }
                     else if (deck.Explosive.Packaged)
                     {
@@ -625,22 +625,22 @@ namespace Galmevo.SPCommon
                         // PackageNumber unit string.
                         amountUnit = "#";
                         amount = deck.RoundedNItems;
-                        altAmountUnit = UnitsMgr.UnitStr(UnitType.Weight);
-                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
+                        altAmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
                     }
                     else
                     {
-                        amountUnit = UnitsMgr.UnitStr(UnitType.Weight);
-                        amount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
-                        altAmountUnit = UnitsMgr.UnitStr(UnitType.Weight);
-                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
+                        amountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        amount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
+                        altAmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                        altAmount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
                     }
                     // A deck flagged as loaded but not measured leaves length and horizon null. A
                     // null flag counts as measured.
                     if (!deck.CosmosLoadedNotMeasured.GetValueOrDefault())
                     {
-                        length = UnitsMgr.Convert(deck.Length, UnitType.Distance);
-                        horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Distance);
+                        length = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                        horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Length);
                     }
                 }
                 switch (deckIndex)
@@ -723,8 +723,8 @@ namespace Galmevo.SPCommon
 
             // The total was summed in internal units at 334–340, and it is converted here only
             // once.
-            reportData.Backfill = UnitsMgr.Convert(reportData.Backfill, UnitType.Burden);
-            reportData.AltBackfill = UnitsMgr.Convert(reportData.AltBackfill, UnitType.Burden);
+            reportData.Backfill = UnitsMgr.Convert(reportData.Backfill, UnitType.Length);
+            reportData.AltBackfill = UnitsMgr.Convert(reportData.AltBackfill, UnitType.Length);
 
             // This list keeps every final deck in stored order. DeckNumber counts down, so
             // Decks[0] is number NumDecks and the last deck is number 1.
@@ -736,32 +736,32 @@ namespace Galmevo.SPCommon
                 deckReport.ProductName = deck.Explosive.Packaged ? deck.Explosive.PackName : deck.Explosive.Abbrev;
                 if (deck.Explosive.Stemming)
                 {
-                    deckReport.Amount = UnitsMgr.Convert(deck.Length, UnitType.Burden);
-                    deckReport.AmountUnit = UnitsMgr.UnitStr(UnitType.Burden);
-                    deckReport.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
-                    deckReport.AltAmountUnit = UnitsMgr.UnitStr(UnitType.Weight);
+                    deckReport.Amount = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                    deckReport.AmountUnit = UnitsMgr.UnitStr(UnitType.Length);
+                    deckReport.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
+                    deckReport.AltAmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
                 }
                 else if (deck.Explosive.Packaged)
                 {
                     deckReport.Amount = deck.RoundedNItems;
-                    deckReport.AmountUnit = UnitsMgr.UnitStr(UnitType.PackageNumber);
-                    deckReport.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
-                    deckReport.AltAmountUnit = UnitsMgr.UnitStr(UnitType.Weight);
+                    deckReport.AmountUnit = UnitsMgr.UnitStr(UnitType.Item);
+                    deckReport.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
+                    deckReport.AltAmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
                 }
                 else
                 {
-                    deckReport.Amount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
-                    deckReport.AmountUnit = UnitsMgr.UnitStr(UnitType.Weight);
-                    deckReport.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.Weight);
-                    deckReport.AltAmountUnit = UnitsMgr.UnitStr(UnitType.Weight);
+                    deckReport.Amount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
+                    deckReport.AmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
+                    deckReport.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.ProductWeight);
+                    deckReport.AltAmountUnit = UnitsMgr.UnitStr(UnitType.ProductWeight);
                 }
                 deckReport.IsPackaged = deck.Explosive.Packaged;
                 deckReport.IsStemming = deck.Explosive.Stemming;
                 // Here IsPillow means the deck type is Decoupled. This is not deck.IsPillow, which
                 // the slot fields use.
                 deckReport.IsPillow = deck.DeckType == HoleDeckType.Decoupled;
-                deckReport.Length = UnitsMgr.Convert(deck.Length, UnitType.Burden);
-                deckReport.Horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Burden);
+                deckReport.Length = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                deckReport.Horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Length);
                 deckReport.Tamping = deck.LoadingFactor;
                 deckReport.Tolerance = deck.Tolerance;
                 deckReport.WeightTolerance = deck.WeightTolerance;
@@ -809,7 +809,7 @@ namespace Galmevo.SPCommon
                     MeasType = "depth",
                     MeasTime = depthMeas.Timestamp,
                     SetBy = depthMeas.User,
-                    AsDouble = UnitsMgr.Convert((double)(depthMeas.Value), UnitType.Burden),
+                    AsDouble = UnitsMgr.Convert((double)(depthMeas.Value), UnitType.Length),
                 };
                 reportData.DipHistory.Add(item);
             }
@@ -837,7 +837,7 @@ namespace Galmevo.SPCommon
                     MeasType = "depthToWater",
                     MeasTime = depthMeas.Timestamp,
                     SetBy = depthMeas.User,
-                    AsDouble = UnitsMgr.Convert((double)(this.Length - depthMeas.Value), UnitType.Burden),
+                    AsDouble = UnitsMgr.Convert((double)(this.Length - depthMeas.Value), UnitType.Length),
                 };
                 reportData.DipHistory.Add(item);
             }
@@ -851,7 +851,7 @@ namespace Galmevo.SPCommon
                     MeasType = "wetSide",
                     MeasTime = depthMeas.Timestamp,
                     SetBy = depthMeas.User,
-                    AsDouble = UnitsMgr.Convert((double)(depthMeas.Value), UnitType.Burden),
+                    AsDouble = UnitsMgr.Convert((double)(depthMeas.Value), UnitType.Length),
                 };
                 reportData.DipHistory.Add(item);
             }

@@ -692,7 +692,7 @@ namespace Galmevo.SPCommon
 
             // On reload the group field is copied without joining the group's node list; otherwise
             // the HoleGroup setter moves this hole between groups.
-            if (assignType == UndoManager.AssignDataType.reload)
+            if (assignType == UndoManager.AssignDataType.Clone)
                 _HoleGroup = cEq._HoleGroup;
             else
                 if (HoleGroup != cEq._HoleGroup) HoleGroup = cEq._HoleGroup;
@@ -703,7 +703,7 @@ namespace Galmevo.SPCommon
 
             _Flags = (bool[])cEq.Flags.Clone();
 
-            _Tracking.AssignData(cEq._Tracking, UndoManager.AssignDataType.reload);
+            _Tracking.AssignData(cEq._Tracking, UndoManager.AssignDataType.Clone);
             _CosmosGuid = cEq._CosmosGuid;
             _CosmosMeasurements = (SPCosmosMeasurements)cEq._CosmosMeasurements?.Clone();
             _EbsHoleProperties = (SPEbsHoleProperties)cEq._EbsHoleProperties?.Clone();

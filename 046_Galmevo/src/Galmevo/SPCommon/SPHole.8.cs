@@ -251,13 +251,13 @@ namespace Galmevo.SPCommon
     public override string CopyText()
     {
       // Copy to cliboard format required for Gecko:  X\tY\tZ\tName\tLength\tAngle\tBearing\tDiameter
-      return string.Format("{0:f3}\t{1:f3}\t{2:f3}\t{3}\t{4}\t{5}\t{6}\t{7}", UnitsMgr.Convert(_Coords.X, UnitType.DISTANCE),
-                                                                              UnitsMgr.Convert(_Coords.Y, UnitType.DISTANCE),
-                                                                              UnitsMgr.Convert(_Coords.Z, UnitType.DISTANCE),
-                                                                              HoleID, UnitsMgr.Convert(Length, UnitType.DISTANCE),
-                                                                              UnitsMgr.Convert(Angle, UnitType.ANGLE),
-                                                                              UnitsMgr.Convert(Bearing, UnitType.BEARING),
-                                                                              UnitsMgr.Convert(Diameter, UnitType.SMALL_DIST));
+      return string.Format("{0:f3}\t{1:f3}\t{2:f3}\t{3}\t{4}\t{5}\t{6}\t{7}", UnitsMgr.Convert(_Coords.X, UnitType.Length),
+                                                                              UnitsMgr.Convert(_Coords.Y, UnitType.Length),
+                                                                              UnitsMgr.Convert(_Coords.Z, UnitType.Length),
+                                                                              HoleID, UnitsMgr.Convert(Length, UnitType.Length),
+                                                                              UnitsMgr.Convert(Angle, UnitType.Angle),
+                                                                              UnitsMgr.Convert(Bearing, UnitType.Bearing),
+                                                                              UnitsMgr.Convert(Diameter, UnitType.Length));
     }
     #endregion
 
@@ -322,26 +322,26 @@ namespace Galmevo.SPCommon
       }
 
       info.Add(""); // Required for the Add Hole dialogue to show the initial summary
-      info.Add(string.Format(Properties.StrResources.stHoleInfo1, UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Length, UnitType.DISTANCE),
-                                                                   UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", Angle, UnitType.ANGLE),
-                                                                   UIEditControlsMgr.DecimalFormatStr("BEARING", Bearing, UnitType.BEARING),
-                                                                   UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.SMALL_DIST)));
+      info.Add(string.Format(Properties.StrResources.stHoleInfo1, UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Length, UnitType.Length),
+                                                                   UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", Angle, UnitType.Angle),
+                                                                   UIEditControlsMgr.DecimalFormatStr("BEARING", Bearing, UnitType.Bearing),
+                                                                   UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Length)));
       if (SPFeatures.AdvDrilling)
       {
         info.Add("");
         if (DrillFromBench)
         {
           info.Add(string.Format(Properties.StrResources.stHoleInfo15,
-                                          UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.SMALL_DIST), DrillMethodName));
+                                          UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Length), DrillMethodName));
         }
         else
         {
           info.Add(string.Format(Properties.StrResources.stHoleInfo4,
-                                          UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.SMALL_DIST), DrillMethodName));
+                                          UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Length), DrillMethodName));
         }
         info.Add(string.Format(Properties.StrResources.stHoleInfo2,
-                                        DesignSubDrill.HasValue ? UIEditControlsMgr.DecimalFormatStr("HOLE_MEASURE", DesignSubDrill.Value, UnitType.DISTANCE) : "",
-                                        DesignBenchHeight.HasValue ? UIEditControlsMgr.DecimalFormatStr("MEASURE", DesignBenchHeight.Value, UnitType.DISTANCE) : ""));
+                                        DesignSubDrill.HasValue ? UIEditControlsMgr.DecimalFormatStr("HOLE_MEASURE", DesignSubDrill.Value, UnitType.Length) : "",
+                                        DesignBenchHeight.HasValue ? UIEditControlsMgr.DecimalFormatStr("MEASURE", DesignBenchHeight.Value, UnitType.Length) : ""));
         if (WetState == WetStateType.Dry)
         {
           info.Add(Properties.StrResources.stHoleInfo5);
@@ -349,16 +349,16 @@ namespace Galmevo.SPCommon
         else
         {
           info.Add(string.Format(Properties.StrResources.stHoleInfo6,
-                                                 UIEditControlsMgr.DecimalFormatStr("HOLE_MEASURE", AmtWaterEx ?? 0.0, UnitType.DISTANCE),
-                                                 UIEditControlsMgr.DecimalFormatStr("HOLE_MEASURE", WetSidesEx ?? 0.0, UnitType.DISTANCE)));
+                                                 UIEditControlsMgr.DecimalFormatStr("HOLE_MEASURE", AmtWaterEx ?? 0.0, UnitType.Length),
+                                                 UIEditControlsMgr.DecimalFormatStr("HOLE_MEASURE", WetSidesEx ?? 0.0, UnitType.Length)));
         }
         string tempStr = "?";
         if (Temperature.HasValue)
         {
-          tempStr = UIEditControlsMgr.DecimalFormatStr("TEMPERATURE", Temperature ?? 0.0, UnitType.TEMPERATURE);
+          tempStr = UIEditControlsMgr.DecimalFormatStr("TEMPERATURE", Temperature ?? 0.0, UnitType.Temperature);
         }
         info.Add(string.Format(Properties.StrResources.stHoleInfo7,
-                               UIEditControlsMgr.DecimalFormatStr("HOLE_MEASURE", Backfill, UnitType.DISTANCE), tempStr));
+                               UIEditControlsMgr.DecimalFormatStr("HOLE_MEASURE", Backfill, UnitType.Length), tempStr));
 
 
       }
@@ -369,7 +369,7 @@ namespace Galmevo.SPCommon
         // The number of intercepts listed depends on the variant, and the developer option raises
         // it to every stored stratum.
         int max_strata = CDDefinitions.MAX_STRATA_PRM;                                       // Current limit in Cosmos
-        if (SPFeatures.Variant == SPFeatures.SPVariant.Galmevo)
+        if (SPFeatures.Variant == SPFeatures.SPVariant.ShotplusGalmevo)
           max_strata = CDDefinitions.MAX_STRATA_GALMEVO;                                       // Current limit in Galmevo
 
         // Bug 2907 - developer option to show all strata - regardless of Production restrictions
@@ -377,13 +377,12 @@ namespace Galmevo.SPCommon
           max_strata = CDDefinitions.MAX_STRATA;
 
         // bug 2821 - Don't show Pts for the base variant
-        if (SPFeatures.Variant == SPFeatures.SPVariant.SPDev ||
-          SPFeatures.Variant != SPFeatures.SPVariant.SP)
+        if (SPFeatures.Variant != SPFeatures.SPVariant.Shotplus)
           for (int i = 0; i < max_strata; i++)
           {
             if (i != 0) strata += ",";
 
-            strata += UIEditControlsMgr.DecimalFormatStr("MEASURE", _Intercepts[i], UnitType.DISTANCE);
+            strata += UIEditControlsMgr.DecimalFormatStr("MEASURE", _Intercepts[i], UnitType.Length);
           }
         info.Add(strata);
       }
@@ -409,7 +408,7 @@ namespace Galmevo.SPCommon
         for (int i = 0; i < Charges.Length; i++)
         {
           if (i != 0) spStr += ",";
-          spStr += " " + UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", Charges[i].ExplWeight, UnitType.MASS);
+          spStr += " " + UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", Charges[i].ExplWeight, UnitType.ProductWeight);
           spStr += "[" + (Charges[i].Sequence == -1 ? "?" : Charges[i].Sequence.ToString()) + "]";
           if (i != 0) delayStr += ",";
           // Charges at or beyond MAX_FIRING_TIME have no firing time and show "-". The stats line
@@ -466,9 +465,9 @@ namespace Galmevo.SPCommon
     {
       // HoleType is shown one-based.
       return string.Format(Properties.StrResources.stHoleStatus, HoleID, HoleType + 1,
-                                                                  UnitsMgr.Convert(Length, UnitType.DISTANCE), UnitsMgr.UnitStr(UnitType.DISTANCE),
-                                                                  UnitsMgr.Convert(Diameter, UnitType.SMALL_DIST),
-                                                                  UnitsMgr.Convert(Angle, UnitType.ANGLE), UnitsMgr.Convert(Bearing, UnitType.BEARING), UnitsMgr.Convert(DesignSubDrill, UnitType.DISTANCE), UnitsMgr.Convert(DesignBenchHeight, UnitType.DISTANCE));
+                                                                  UnitsMgr.Convert(Length, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length),
+                                                                  UnitsMgr.Convert(Diameter, UnitType.Length),
+                                                                  UnitsMgr.Convert(Angle, UnitType.Angle), UnitsMgr.Convert(Bearing, UnitType.Bearing), UnitsMgr.Convert(DesignSubDrill, UnitType.Length), UnitsMgr.Convert(DesignBenchHeight, UnitType.Length));
     }
 
     /// <summary>

@@ -585,7 +585,7 @@ namespace Galmevo.SPCommon
             DrillHole();
 
             // now resolve the grades
-            if (DrillMethod != DrillingMethodType.Hammer)
+            if (DrillMethod != DrillingMethodType.DrillToRL)
             {
                 // Grade RL is the collar RL minus the vertical height of the length above
                 // subdrill. For example, with a 10 m collar, 12 m length, 1 m subdrill and an

@@ -202,7 +202,7 @@ namespace Galmevo.SPCommon
         public Object Clone()
         {
             SPHoleAverageData aRow = new SPHoleAverageData();
-            aRow.AssignData(this, AssignDataType.Data);
+            aRow.AssignData(this, AssignDataType.Clone);
 
             return aRow;
         }

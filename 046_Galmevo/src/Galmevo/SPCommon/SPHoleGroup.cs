@@ -116,7 +116,7 @@ namespace Galmevo.SPCommon
 
             _ID = aCopy._ID;
 
-            if (assignType == AssignDataType.Data)
+            if (assignType == AssignDataType.Clone)
             {
                 _Holes.CopyList(aCopy._Holes);
             }

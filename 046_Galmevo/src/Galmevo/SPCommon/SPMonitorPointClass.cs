@@ -335,7 +335,7 @@ namespace Galmevo.SPCommon
             var includesInvalidPredictionWarning = false;
             if (_PredictedVibration.HasValue)
             {
-                string formattedVibration = UnitsMgr.DisplayStrWithUnits(_PredictedVibration.Value, UnitType.VibrationAnalysis, "f1");
+                string formattedVibration = UnitsMgr.DisplayStrWithUnits(_PredictedVibration.Value, UnitType.PPV, "f1");
                 // With no owning blast the prediction is treated as valid and shown without an
                 // asterisk.
                 var vibrationPredictionIsValid = blast?.VibrationPredictionIsValid() ?? true;
@@ -346,7 +346,7 @@ namespace Galmevo.SPCommon
 
             if (_PredictedAirblast.HasValue)
             {
-                string formattedVibration = UnitsMgr.DisplayStrWithUnits(_PredictedAirblast.Value, UnitType.AirBlast, "f1");
+                string formattedVibration = UnitsMgr.DisplayStrWithUnits(_PredictedAirblast.Value, UnitType.Airblast, "f1");
                 var airBlastPredictionIsValid = blast?.AirblastPredictionIsValid() ?? true;
                 var labelFormat = airBlastPredictionIsValid ? StrResources.stPredictedAirblast : StrResources.stPredictedAirblastWithAsterisk;
                 info.Add(string.Format(labelFormat, formattedVibration));

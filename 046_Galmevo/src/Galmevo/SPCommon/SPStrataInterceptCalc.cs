@@ -33,7 +33,7 @@ namespace Galmevo.SPCommon
 
                 // Once any hole has failed, re-drill checks are skipped for all later holes,
                 // because the flag is never reset inside the loop.
-                if (!bHasProblem && (hole.DrillMethod == DrillingMethodType.DrillToSurface) &&
+                if (!bHasProblem && (hole.DrillMethod == DrillingMethodType.DrillToFloor) &&
                     SPSurfaceMgr.IsStrataSurface(SPSurfaceMgr.DrillSurfIndexToID(hole.DrillSurface)))
                     hole.CheckForReDrill(true);
 

@@ -143,7 +143,7 @@ namespace Galmevo.SPCommon
             if (s != null)
             {
                 PolarVector plnr = new PolarVector(point, bearing, Math.PI - angle, 1.0);
-                return s.FindLineIntercept(plnr, false, ref result, ref _LastTriFloor) == 0;
+                return s.FindLineIntercept(plnr, false, out result, ref _LastTriFloor) == 0;
             }
             else return false;
         }
@@ -164,7 +164,7 @@ namespace Galmevo.SPCommon
             if (s != null)
             {
                 PolarVector plnr = new PolarVector(point, bearing, Math.PI - angle, 1.0);
-                return s.FindLineIntercept(plnr, false, ref result, ref _LastTriFloor) == 0;
+                return s.FindLineIntercept(plnr, false, out result, ref _LastTriFloor) == 0;
             }
             else return false;
         }
@@ -618,7 +618,7 @@ namespace Galmevo.SPCommon
         public object Clone()
         {
             var result = new SPSurfaceMgr();
-            result.AssignData(this, UndoManager.AssignDataType.Erase);
+            result.AssignData(this, UndoManager.AssignDataType.Clone);
             return result;
         }
         #region IUndoDataObject Members

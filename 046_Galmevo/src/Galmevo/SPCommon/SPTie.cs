@@ -256,13 +256,13 @@ namespace Galmevo.SPCommon
             switch (TieType)
             {
                 case InholeTieType.Down:
-                    info.Add(String.Format(StrResources.stTieInfo1, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.BaseUnit)));
+                    info.Add(String.Format(StrResources.stTieInfo1, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
                 case InholeTieType.Surface:
-                    info.Add(String.Format(StrResources.stTieInfo2, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.BaseUnit)));
+                    info.Add(String.Format(StrResources.stTieInfo2, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
                 case InholeTieType.Up:
-                    info.Add(String.Format(StrResources.stTieInfo3, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.BaseUnit)));
+                    info.Add(String.Format(StrResources.stTieInfo3, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
             } 
             
@@ -273,7 +273,7 @@ namespace Galmevo.SPCommon
                 if (_ISLengthInx < 0)
                 {
                     ISResource rsc = _Selector[_Selector.LongestAvailable()];
-                    info.Add(String.Format(StrResources.stTieInfo4, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", rsc.UnitLength, UnitType.BaseUnit) ));
+                    info.Add(String.Format(StrResources.stTieInfo4, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", rsc.UnitLength, UnitType.Length) ));
                 }
                 else
                 {

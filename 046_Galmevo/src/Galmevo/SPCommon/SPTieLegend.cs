@@ -89,8 +89,8 @@ namespace Galmevo.SPCommon
                     // products show a count, then the unit length when there is one, then the
                     // abbreviation. For example, 3 items of a product sold by count give "3x",
                     // then the length, then the abbreviation.
-                    string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.SHORT) : null;
-                    string tieStr = matchedSelector.SoldByLength() ? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.SHORT), matchedSelector.Abbreviation) : string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
+                    string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length) : null;
+                    string tieStr = matchedSelector.SoldByLength() ? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.Length), matchedSelector.Abbreviation) : string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
 
                     var sz = openGLControl.MeasureString(tieStr);
                     tLWidth = Math.Max(sz.Width, tLWidth);
@@ -145,8 +145,8 @@ namespace Galmevo.SPCommon
 
                 foreach (var unitItem in selectorFull.Units)
                 {
-                    string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.SHORT) : null;
-                    string tieStr = matchedSelector.SoldByLength() ? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.SHORT), matchedSelector.Abbreviation) : string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
+                    string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length) : null;
+                    string tieStr = matchedSelector.SoldByLength() ? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.Length), matchedSelector.Abbreviation) : string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
 
                     var sz = gr.MeasureString(tieStr, viewport.TextPrintFont);
                     tLWidth = Math.Max(sz.Width, tLWidth);
@@ -253,8 +253,8 @@ namespace Galmevo.SPCommon
                     int tieHeightPixels = 0;
                     foreach (var unitItem in selectorFull.Units)
                     {
-                        string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.SHORT) : null;
-                        string tieStr = matchedSelector.SoldByLength() ? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.SHORT), matchedSelector.Abbreviation) : string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
+                        string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length) : null;
+                        string tieStr = matchedSelector.SoldByLength() ? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.Length), matchedSelector.Abbreviation) : string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
 
                         var sz = openGLControl.MeasureString(tieStr);
                         tieHeightPixels = Convert.ToInt32(sz.Height);
@@ -388,8 +388,8 @@ namespace Galmevo.SPCommon
 
                         foreach (var unitItem in selectorFull.Units)
                         {
-                            string unitItemStr = unitItem.Length.HasValue? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.SHORT): null;
-                            string tieStr = matchedSelector.SoldByLength()? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.SHORT), matchedSelector.Abbreviation): string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
+                            string unitItemStr = unitItem.Length.HasValue? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length): null;
+                            string tieStr = matchedSelector.SoldByLength()? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.Length), matchedSelector.Abbreviation): string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
 
                             size = gr.MeasureString(tieStr, viewport.TextPrintFont);
                             gr.DrawString(tieStr, viewport.TextPrintFont, Brushes.Black, new Point((fromPoint.X + toPoint.X - Convert.ToInt32(size.Width)) / 2, tLTop));

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using OpenTK;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Extensions;
 using Galmevo.EVLibrary.Classes;
 using Calnoza.Utils.IO;
 using DevExpress.XtraEditors;
