@@ -266,8 +266,8 @@ namespace Galmevo.SPCommon
 
         public double S1TargetHtX
         {
-            get { return UnitsMgr.Convert(S1TargetHt, Utils.UnitType.Length); }
-            set { S1TargetHt = UnitsMgr.ConvertExternal(value, Utils.UnitType.Length); }
+            get { return UnitsMgr.Convert(S1TargetHt, UnitType.Length); }
+            set { S1TargetHt = UnitsMgr.ConvertExternal(value, UnitType.Length); }
         }
 
         private void SetSurveyReadings(SurveyReading aReading, SurveyReading bReading)
