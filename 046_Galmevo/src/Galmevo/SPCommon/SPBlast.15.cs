@@ -202,7 +202,7 @@ namespace Galmevo.SPCommon
             if (!SurfaceMgr.BenchSurfaceAvailable)
                 return new List<T3DVector>(line);
 
-            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.BENCH);
+            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench);
             // Without a bench, a copy is returned, so the caller can change the result without
             // touching its input.
             surface.CreatePolySegment(line, out List<T3DVector> draped, false);
@@ -222,7 +222,7 @@ namespace Galmevo.SPCommon
                 return temp;
             }
 
-            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.BENCH);
+            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench);
             surface.CreateSegment(p1, p2, out temp);
             return temp;
         }

@@ -127,29 +127,29 @@ namespace Galmevo.SPCommon
                         return 60;
                     case SPSurfaceType.STRATA_CUSTOM11:
                         return 61;
-                    case SPSurfaceType.SURFACE_STRATA_0:
+                    case SPSurfaceType.SurfaceA:
                         return 73;
-                    case SPSurfaceType.SURFACE_STRATA_1:
+                    case SPSurfaceType.SurfaceB:
                         return 74;
-                    case SPSurfaceType.SURFACE_STRATA_2:
+                    case SPSurfaceType.SurfaceC:
                         return 75;
-                    case SPSurfaceType.SURFACE_STRATA_3:
+                    case SPSurfaceType.SurfaceD:
                         return 76;
-                    case SPSurfaceType.SURFACE_STRATA_4:
+                    case SPSurfaceType.SurfaceE:
                         return 77;
-                    case SPSurfaceType.SURFACE_STRATA_5:
+                    case SPSurfaceType.SurfaceF:
                         return 78;
-                    case SPSurfaceType.SURFACE_STRATA_6:
+                    case SPSurfaceType.SurfaceG:
                         return 79;
-                    case SPSurfaceType.SURFACE_STRATA_7:
+                    case SPSurfaceType.SurfaceH:
                         return 80;
-                    case SPSurfaceType.SURFACE_STRATA_8:
+                    case SPSurfaceType.SurfaceI:
                         return 81;
-                    case SPSurfaceType.SURFACE_STRATA_9:
+                    case SPSurfaceType.SurfaceJ:
                         return 82;
-                    case SPSurfaceType.SURFACE_STRATA_10:
+                    case SPSurfaceType.SurfaceK:
                         return 83;
-                    case SPSurfaceType.SURFACE_STRATA_11:
+                    case SPSurfaceType.SurfaceL:
                         return 84;
                 }
                 return 50;
@@ -168,7 +168,7 @@ namespace Galmevo.SPCommon
             // STRATA_CUSTOM5 by default, STRATA_CUSTOM11 with 12 intercepts, SURFACE_STRATA_11
             // with 24.
             if (SPFeatures.Allow24Intercepts)
-                maxSurf = SPSurfaceType.SURFACE_STRATA_11;
+                maxSurf = SPSurfaceType.SurfaceL;
             else if (SPFeatures.Allow12Intercepts)
                 maxSurf = SPSurfaceType.STRATA_CUSTOM11;
 

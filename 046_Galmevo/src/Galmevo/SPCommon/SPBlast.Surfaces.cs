@@ -548,7 +548,7 @@ namespace Galmevo.SPCommon
         private PolylineClass ProjectPolyOntoSurface(PolylineClass line, PolylineClass poly)
         {
             ISurface surface = this.SurfaceMgr.
-                                    SurfaceByID(Galmevo.EVLibrary.SPSurfaceType.BENCH_SURFACE);
+                                    SurfaceByID(Galmevo.EVLibrary.SPSurfaceType.DrillBench);
             if (surface == null)
             {
                 XtraMessageBox.Show(Properties.StrResources.stBenchLayoutPolylineNoBenchSurface);
@@ -631,7 +631,7 @@ namespace Galmevo.SPCommon
                     line = ent as PolylineClass;
                 }
             }
-            var surface = this.SurfaceMgr.SurfaceByID(Galmevo.EVLibrary.SPSurfaceType.BENCH_SURFACE);
+            var surface = this.SurfaceMgr.SurfaceByID(Galmevo.EVLibrary.SPSurfaceType.DrillBench);
             if (surface == null || line == null)
             {
                 XtraMessageBox.Show(Properties.StrResources.stBenchLayoutPolylineNoneSelected);

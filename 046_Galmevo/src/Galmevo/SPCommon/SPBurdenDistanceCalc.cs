@@ -93,7 +93,7 @@ namespace Galmevo.SPCommon
             _MinDeviationBurden.Clear();
 
             // Face 
-            _Face = _Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.Face) as SPSurfaceClass;
+            _Face = _Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.BlastFace) as SPSurfaceClass;
             // Without a face surface nothing is measured, and the caches are left empty.
             if (_Face == null)
             {

@@ -188,7 +188,7 @@ namespace Galmevo.SPCommon
             // measured along that polyline. -1 means there is no surface or no result.
             if (Owner != null && Owner is SPBlast && (Owner as SPBlast).SurfaceMgr.BenchSurfaceAvailable)
             {
-                Galmevo.EVLibrary.ISurface surface = (Owner as SPBlast).SurfaceMgr.SurfaceByID(Galmevo.EVLibrary.SPSurfaceType.BenchSurface);
+                Galmevo.EVLibrary.ISurface surface = (Owner as SPBlast).SurfaceMgr.SurfaceByID(Galmevo.EVLibrary.SPSurfaceType.DrillBench);
                 if (surface != null && surface is SPSurfaceClass)
                 {
                     SPSurfaceClass spSurface = surface as SPSurfaceClass;

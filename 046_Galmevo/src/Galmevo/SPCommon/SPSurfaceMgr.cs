@@ -27,7 +27,7 @@ namespace Galmevo.SPCommon
         // the need for this. List<> is an array with extension capacity. I think it's a better solution.
         private readonly List<ADTYPES> _Surfaces = new List<ADTYPES>();
 
-        private SPSurfaceType _TrackSurface = SPSurfaceType.Invalid; // SRLTS 1983 tracking
+        private SPSurfaceType _TrackSurface = SPSurfaceType.None; // SRLTS 1983 tracking
         private int _LastTriFloor = -1; // track what surface a line is projected onto
         #endregion Data
 
@@ -95,9 +95,9 @@ namespace Galmevo.SPCommon
             return _Surfaces.FirstOrDefault(x => x.SurfaceID == id);
         }
 
-        public bool FaceSurfaceAvailable => SurfaceByID(SPSurfaceType.Face) != null;
+        public bool FaceSurfaceAvailable => SurfaceByID(SPSurfaceType.BlastFace) != null;
 
-        public bool BenchSurfaceAvailable => SurfaceByID(SPSurfaceType.BenchPlan) != null;
+        public bool BenchSurfaceAvailable => SurfaceByID(SPSurfaceType.DrillBench) != null;
 
         public bool FloorSurfaceAvailable(int floor)
         {
@@ -112,14 +112,14 @@ namespace Galmevo.SPCommon
         public SPSurfaceType GetStrataSurfaceID(int istrata)
         {
             if (istrata < 12)
-                return (SPSurfaceType)((int)SPSurfaceType.PostStrataA + istrata); // 0 - 11 -> 7 - 18
+                return (SPSurfaceType)((int)SPSurfaceType.SurfaceA + istrata); // 0 - 11 -> 7 - 18
             else
                 return (SPSurfaceType)((int)SPSurfaceType.PostStrataM + (istrata - 12)); // 12 - 23 -> 22 - 33
         }
 
         public bool DrapePointOnBench(T3DVector point)
         { // Here we adjust the point of the overall hole exit passed in into the exit z value
-            var s = SurfaceByID(SPSurfaceType.BenchPlan);
+            var s = SurfaceByID(SPSurfaceType.DrillBench);
             if (s != null)
             {
                 s.DrapePointOnSurface(point);
@@ -138,7 +138,7 @@ namespace Galmevo.SPCommon
         /// <returns>True = valid retuns, false if surface does not exist</returns>
         public bool ProjectPointOnBench(T3DVector point, double angle, double bearing, out T3DVector result)
         {
-            var s = SurfaceByID(SPSurfaceType.BenchPlan);
+            var s = SurfaceByID(SPSurfaceType.DrillBench);
             result = null;
             if (s != null)
             {
@@ -171,7 +171,7 @@ namespace Galmevo.SPCommon
 
         public bool BenchIsActual()
         {
-            var s = SurfaceByID(SPSurfaceType.BenchPlan);
+            var s = SurfaceByID(SPSurfaceType.DrillBench);
             return s != null && s.IsActual();
         }
 
@@ -206,11 +206,11 @@ namespace Galmevo.SPCommon
 
         public void RegisterSurface(SPSurfaceType itype, ISurface surface, IUndoManager undoMgr)
         {
-            if (itype == SPSurfaceType.Invalid)
+            if (itype == SPSurfaceType.None)
             {
                 _Surfaces.Remove(surface);
                 if (undoMgr != null && surface is BaseEntity) undoMgr.MarkForEditUndo((surface as BaseEntity));
-                surface.SurfaceID = SPSurfaceType.Invalid;
+                surface.SurfaceID = SPSurfaceType.None;
                 return;
             }
 
@@ -218,7 +218,7 @@ namespace Galmevo.SPCommon
             if (inxr > -1)
             {
                 if (undoMgr != null && _Surfaces[inxr] is BaseEntity) undoMgr.MarkForEditUndo((_Surfaces[inxr] as BaseEntity));
-                _Surfaces[inxr].SurfaceID = SPSurfaceType.Invalid;
+                _Surfaces[inxr].SurfaceID = SPSurfaceType.None;
                 _Surfaces.RemoveAt(inxr);
             }
 
@@ -273,7 +273,7 @@ namespace Galmevo.SPCommon
         {
             for (int inx = 0; inx < intercepts.Length; inx++)
             {
-                int si = IndexOf((SPSurfaceType)((int)SPSurfaceType.PostStrataA + inx)); // I am ashamed
+                int si = IndexOf((SPSurfaceType)((int)SPSurfaceType.SurfaceA + inx)); // I am ashamed
                 if (si > -1)
                     _Surfaces[si].SkipCalculation = true;
 
@@ -358,45 +358,45 @@ namespace Galmevo.SPCommon
         {
             switch ((int)id)
             {
-                case (int)SPSurfaceType.Invalid:
+                case (int)SPSurfaceType.None:
                     return "";
-                case (int)SPSurfaceType.BenchPlan:
+                case (int)SPSurfaceType.DrillBench:
                     return StrResources.stSurfaceDrillBench;
                 case (int)SPSurfaceType.DrillFloor1:
                     return StrResources.stSurfaceDrillFloor1;
-                case (int)SPSurfaceType.Face:
+                case (int)SPSurfaceType.BlastFace:
                     return StrResources.stSurfaceFace;
                 case (int)SPSurfaceType.PreVolume:
                     return StrResources.stSurfaceVolume;
                 case (int)SPSurfaceType.PostVolume:
                     return StrResources.stSurfacePostVolume;
-                case (int)SPSurfaceType.PostBroken:
+                case (int)SPSurfaceType.MuckPile:
                     return StrResources.stSurfacePostMuck;
-                case (int)SPSurfaceType.PostFloor:
+                case (int)SPSurfaceType.PostBlastFloor:
                     return StrResources.stSurfacePostFloor;
-                case (int)SPSurfaceType.PostStrataA:
+                case (int)SPSurfaceType.SurfaceA:
                     return StrResources.stSurfaceA;
-                case (int)SPSurfaceType.PostStrataB:
+                case (int)SPSurfaceType.SurfaceB:
                     return StrResources.stSurfaceB;
-                case (int)SPSurfaceType.PostStrataC:
+                case (int)SPSurfaceType.SurfaceC:
                     return StrResources.stSurfaceC;
-                case (int)SPSurfaceType.PostStrataD:
+                case (int)SPSurfaceType.SurfaceD:
                     return StrResources.stSurfaceD;
-                case (int)SPSurfaceType.PostStrataE:
+                case (int)SPSurfaceType.SurfaceE:
                     return StrResources.stSurfaceE;
-                case (int)SPSurfaceType.PostStrataF:
+                case (int)SPSurfaceType.SurfaceF:
                     return StrResources.stSurfaceF;
-                case (int)SPSurfaceType.PostStrataG:
+                case (int)SPSurfaceType.SurfaceG:
                     return StrResources.stSurfaceG;
-                case (int)SPSurfaceType.PostStrataH:
+                case (int)SPSurfaceType.SurfaceH:
                     return StrResources.stSurfaceH;
-                case (int)SPSurfaceType.PostStrataI:
+                case (int)SPSurfaceType.SurfaceI:
                     return StrResources.stSurfaceI;
-                case (int)SPSurfaceType.PostStrataJ:
+                case (int)SPSurfaceType.SurfaceJ:
                     return StrResources.stSurfaceJ;
-                case (int)SPSurfaceType.PostStrataK:
+                case (int)SPSurfaceType.SurfaceK:
                     return StrResources.stSurfaceK;
-                case (int)SPSurfaceType.PostStrataL:
+                case (int)SPSurfaceType.SurfaceL:
                     return StrResources.stSurfaceL;
                 case (int)SPSurfaceType.DrillFloor2:
                     return StrResources.stSurfaceDrillFloor2;
@@ -439,45 +439,45 @@ namespace Galmevo.SPCommon
         {
             switch ((int)id)
             {
-                case (int)SPSurfaceType.Invalid:
+                case (int)SPSurfaceType.None:
                     break;
-                case (int)SPSurfaceType.BenchPlan:
+                case (int)SPSurfaceType.DrillBench:
                     break;
                 case (int)SPSurfaceType.DrillFloor1:
                     return "A";
-                case (int)SPSurfaceType.Face:
+                case (int)SPSurfaceType.BlastFace:
                     break;
                 case (int)SPSurfaceType.PreVolume:
                     break;
                 case (int)SPSurfaceType.PostVolume:
                     break;
-                case (int)SPSurfaceType.PostBroken:
+                case (int)SPSurfaceType.MuckPile:
                     break;
-                case (int)SPSurfaceType.PostFloor:
+                case (int)SPSurfaceType.PostBlastFloor:
                     break;
-                case (int)SPSurfaceType.PostStrataA:
+                case (int)SPSurfaceType.SurfaceA:
                     return "St A";
-                case (int)SPSurfaceType.PostStrataB:
+                case (int)SPSurfaceType.SurfaceB:
                     return "St B";
-                case (int)SPSurfaceType.PostStrataC:
+                case (int)SPSurfaceType.SurfaceC:
                     return "St C";
-                case (int)SPSurfaceType.PostStrataD:
+                case (int)SPSurfaceType.SurfaceD:
                     return "St D";
-                case (int)SPSurfaceType.PostStrataE:
+                case (int)SPSurfaceType.SurfaceE:
                     return "St E";
-                case (int)SPSurfaceType.PostStrataF:
+                case (int)SPSurfaceType.SurfaceF:
                     return "St F";
-                case (int)SPSurfaceType.PostStrataG:
+                case (int)SPSurfaceType.SurfaceG:
                     return "St G";
-                case (int)SPSurfaceType.PostStrataH:
+                case (int)SPSurfaceType.SurfaceH:
                     return "St H";
-                case (int)SPSurfaceType.PostStrataI:
+                case (int)SPSurfaceType.SurfaceI:
                     return "St I";
-                case (int)SPSurfaceType.PostStrataJ:
+                case (int)SPSurfaceType.SurfaceJ:
                     return "St J";
-                case (int)SPSurfaceType.PostStrataK:
+                case (int)SPSurfaceType.SurfaceK:
                     return "St K";
-                case (int)SPSurfaceType.PostStrataL:
+                case (int)SPSurfaceType.SurfaceL:
                     return "St L";
                 case (int)SPSurfaceType.DrillFloor2:
                     return "B";
@@ -526,29 +526,29 @@ namespace Galmevo.SPCommon
                 case 4:
                     return SPSurfaceType.DrillFloor4;
                 case 5:
-                    return SPSurfaceType.PostStrataA;
+                    return SPSurfaceType.SurfaceA;
                 case 6:
-                    return SPSurfaceType.PostStrataB;
+                    return SPSurfaceType.SurfaceB;
                 case 7:
-                    return SPSurfaceType.PostStrataC;
+                    return SPSurfaceType.SurfaceC;
                 case 8:
-                    return SPSurfaceType.PostStrataD;
+                    return SPSurfaceType.SurfaceD;
                 case 9:
-                    return SPSurfaceType.PostStrataE;
+                    return SPSurfaceType.SurfaceE;
                 case 10:
-                    return SPSurfaceType.PostStrataF;
+                    return SPSurfaceType.SurfaceF;
                 case 11:
-                    return SPSurfaceType.PostStrataG;
+                    return SPSurfaceType.SurfaceG;
                 case 12:
-                    return SPSurfaceType.PostStrataH;
+                    return SPSurfaceType.SurfaceH;
                 case 13:
-                    return SPSurfaceType.PostStrataI;
+                    return SPSurfaceType.SurfaceI;
                 case 14:
-                    return SPSurfaceType.PostStrataJ;
+                    return SPSurfaceType.SurfaceJ;
                 case 15:
-                    return SPSurfaceType.PostStrataK;
+                    return SPSurfaceType.SurfaceK;
                 case 16:
-                    return SPSurfaceType.PostStrataL;
+                    return SPSurfaceType.SurfaceL;
                 case 17:
                     return SPSurfaceType.PostStrataM;
                 case 18:
@@ -580,14 +580,14 @@ namespace Galmevo.SPCommon
 
         public static bool IsStrataSurface(SPSurfaceType surfType)
         {
-            return ((surfType >= SPSurfaceType.PostStrataA && surfType <= SPSurfaceType.PostStrataL) ||
+            return ((surfType >= SPSurfaceType.SurfaceA && surfType <= SPSurfaceType.SurfaceL) ||
                ((surfType >= SPSurfaceType.PostStrataM && surfType <= SPSurfaceType.PostStrataX)));
         }
 
         public static bool IsDrillSurface(SPSurfaceType surfType)
         {
             return (IsStrataSurface(surfType) ||
-               (surfType == SPSurfaceType.BenchPlan ||
+               (surfType == SPSurfaceType.DrillBench ||
                surfType == SPSurfaceType.DrillFloor1 || // A
                surfType == SPSurfaceType.DrillFloor2 || // B
                surfType == SPSurfaceType.DrillFloor3 || // C
