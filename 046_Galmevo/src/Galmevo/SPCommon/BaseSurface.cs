@@ -42,8 +42,7 @@ namespace Galmevo.SPCommon
         public bool DrapePointOnSurface(T3DVector p)
         {
             if (_Delaunay == null) return false;
-            double z = p.Z;
-            if (!_Delaunay.CalcElevation(p, ref z)) return false;
+            if (!_Delaunay.CalcElevation(p.X, p.Y, out double z)) return false;
             p.Z = z;
             return true;
         }
