@@ -1,5 +1,4 @@
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.ExtensionMethods;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
 

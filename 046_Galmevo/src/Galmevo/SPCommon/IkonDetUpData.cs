@@ -6,7 +6,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 
-using Calnoza.Utils.Base;
 using Calnoza.Utils.IO;
 
 using C5;
@@ -15,7 +14,6 @@ using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.CDDefinitions;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.RMLibrary;
-using Galmevo.SPCommon.Extensions;
 
 namespace Galmevo.SPCommon
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galmevo.CommonDesign;
 using Context = Galmevo.CommonDesign.BlastContext;
-using Galmevo.CommonDesign.ExtensionMethods;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
 

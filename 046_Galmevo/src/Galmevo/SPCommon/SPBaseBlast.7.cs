@@ -11,9 +11,7 @@ using Galmevo.RMLibrary;
 using QuateLio;
 using Calnoza.Utils;
 using Galmevo.EVLibrary;
-using Galmevo.SPCommon.Extensions;
 using Galmevo.SPCommon.Properties;
-using Calnoza.Data;
 
 namespace Galmevo.SPCommon
 {

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using Cosmos.Holes;
-using Cosmos.HoleLogic.Abstractions.Models;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Classes.Suggested;
-using Galmevo.CommonDesign.Exceptions;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;

@@ -17,12 +17,7 @@ using Galmevo.SPCommon.Properties;
 using Galmevo.SPReporting.Classes;
 using C5;
 using Galmevo.SPCommon.Forms;
-using Galmevo.ProductsAPI;
-using Galmevo.Products.Contracts.Blasting.Cosmos.Blast;
-using Galmevo.Products.Contracts.Blasting.Cosmos.Blast.Design;
 using Calnoza.Utils.IO;
-using Galmevo.SPCommon.Authorisations;
-using Galmevo.CommonDesign.GeometryEditor;
 
 namespace Galmevo.SPCommon
 {

@@ -7,7 +7,6 @@ using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Imports;
 
 using Calnoza.Utils.IO;
 
@@ -15,7 +14,6 @@ using QuateLio;
 using static QuateLio.UndoOperation;
 using System.Collections;
 using Galmevo.SPCommon.Imports;
-using Galmevo.SPCommon.Imports.DeviGyro;
 using Calnoza.WinForms;
 
 using DevExpress.XtraEditors;
@@ -23,9 +21,6 @@ using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using Calnoza.Utils;
 using Galmevo.SPCommon.Vibration;
-using Galmevo.SPCommon.Forms.Grouping;
-using DevExpress.Internal;
-using Galmevo.SPCommon.ProviderInterfaces.Surpac;
 using System.Windows.Forms;
 
 namespace Galmevo.SPCommon

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Windows.Forms;
-using Calnoza.Utils.DrawingUtils;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using Galmevo.CommonDesign;
@@ -14,7 +13,6 @@ using Galmevo.SPReporting.Classes;
 using QuateLio;
 using Galmevo.WinForms;
 using Calnoza.Utils;
-using QuateLio.Serializer;
 using System.Collections.Generic;
 using System.Drawing;
 using Galmevo.SPCommon.Forms;
@@ -22,12 +20,9 @@ using Galmevo.SPCommon.Vibration;
 using DevExpress.XtraEditors;
 using SPReporting;
 using IOPath = System.IO.Path;
-using Galmevo.SPCommon.Enums;
-using Galmevo.ExternalApis;
 using Galmevo.SPCommon.Properties;
 using IDictionary = System.Collections.IDictionary;
 using static Calnoza.Utils.DrawingUtils.Draw2DHelper;
-using Cosmos.ExternalApi.Contracts.Cadent;
 using Cosmos.Contracts.Api;
 
 namespace Galmevo.SPCommon

@@ -12,11 +12,7 @@ using Galmevo.RMLibrary;
 using Galmevo.CommonDesign;
 using Galmevo.SPReporting;
 using Galmevo.SPReporting.Classes;
-using Galmevo.SPReporting.Printing;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Backgrounds;
-using Galmevo.SPCommon.PrimerDesign;
-using Galmevo.SPCommon.Surfaces;
 using Galmevo.SPCommon.Vibration;
 
 namespace Galmevo.SPCommon

@@ -8,34 +8,20 @@ using DevExpress.XtraEditors;
 using GemBox.Spreadsheet;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Loaders;
-using Galmevo.CommonDesign.Plugins;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.Core;
 using Galmevo.RMLibrary.Classes;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Extensions;
 using Galmevo.SPCommon.Fragmentation;
 using Galmevo.SPCommon.HoleTracking;
 using Galmevo.SPReporting;
 using Galmevo.SPReporting.Classes;
 using QuateLio;
 using Calnoza.Utils;
-using Galmevo.SPCommon.Plugins;
 using Galmevo.SPCommon.Vibration;
-using Galmevo.SPCommon.Visibility;
 using System.Windows.Forms;
 using Galmevo.SPCommon.Properties;
-using Galmevo.SPCommon.Compute;
-using Calnoza.Utils.Math;
 
-using Galmevo.SPCommon.Tracking;
-using Galmevo.General;
-using Galmevo.SPCommon.Compute.Timing;
-using QuateLio.Collections;
-using Galmevo.SPCommon.Measurements.Altimetrics;
-using Galmevo.EVLibrary.Revit;
 
 namespace Galmevo.SPCommon
 {

@@ -14,31 +14,21 @@ using GemBox.Spreadsheet;
 using Newtonsoft.Json;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.DesignAdjustments.InitPoint;
 using Galmevo.EVLibrary;
 using Galmevo.IREDES;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.AVM;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Fragmentation;
-using Galmevo.SPCommon.LoadRules;
 using Galmevo.SPCommon.Properties;
 using Galmevo.SPCommon.Vibration;
 using Galmevo.SPReporting;
 using System.Windows.Forms;
-using Galmevo.GalmevoWinForms.Fragmentation.Actions;
 using Newtonsoft.Json.Linq;
-using SabFrag.Core;
 using Path = System.IO.Path;
 using static Galmevo.RMLibrary.RMConsumption;
 using AppUtils = Galmevo.CommonDesign.AppUtils;
-using Cosmos.ExternalApi.Contracts.Comparer;
-using Cosmos.PlanLob.Messages.Plan.MiningBlast.ConsumptionByBlast;
-using Cosmos.SiteConfig.Contracts.Adapters;
-using Galmevo.Products.Contracts;
 using Galmevo.RMLibrary.Forms;
-using Galmevo.SPCommon.Classes.SPValidators;
-using Galmevo.SPCommon.FragmentationV2.Classes.FragmentationUploadResponses;
 
 namespace Galmevo.SPCommon
 {

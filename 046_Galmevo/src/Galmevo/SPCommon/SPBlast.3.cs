@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Text;
 using Galmevo.EVLibrary;
-using Calnoza.Utils.GeomUtils;
 using Calnoza.Utils.IO;
 using Galmevo.RMLibrary;
 using QuateLio;
@@ -16,20 +15,11 @@ using DevExpress.XtraEditors;
 using C5;
 using Calnoza.WinForms;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.SPCommon.Controls;
-using Galmevo.SPCommon.Cosmos.XDataOne;
 using Galmevo.SPCommon.Cosmos.XApi;
-using Cosmos.ExternalApi.Contracts.Model;
-using Galmevo.ExternalApi.Common.Contracts;
 using Galmevo.SPCommon.CountryResources;
-using Galmevo.SPCommon.Cosmos.XShotPlusApi;
-using Calnoza.GeomLib;
-using Galmevo.CommonDesign._3Ds;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.SPCommon.HoleMachineManager;
 using Galmevo.SPCommon.Fragmentation;
 using Galmevo.SPCommon.Vibration;
-using Galmevo.SPCommon.CommandProcessing;
 
 namespace Galmevo.SPCommon
 {

@@ -12,9 +12,6 @@ using Newtonsoft.Json;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.DesignAdjustments;
-using Galmevo.CommonDesign.Interface;
-using Galmevo.CommonDesign.Modelling;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Properties;
@@ -23,8 +20,6 @@ using Utils = QuateLio.Utils;
 
 using QuateLio;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Delegates;
-using Galmevo.SGLibrary;
 
 using Galmevo.SPCommon.Vibration;
 using System.Data;

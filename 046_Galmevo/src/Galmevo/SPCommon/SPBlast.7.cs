@@ -12,7 +12,6 @@ using static Galmevo.RMLibrary.RMConsumption;
 using Cosmos.ExternalApi.Contracts;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.LOB;
 using Galmevo.EVLibrary;
 using System.IO;
 using Cosmos.SiteConfig.Contracts;
@@ -24,11 +23,7 @@ using DevExpress.XtraEditors;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
-using Cosmos.HoleLogic.Abstractions.Description;
 using Cosmos.HoleLogic.DesignAdjustments;
-using Cosmos.HoleLogic.DesignAdjustments.Cache;
-using Cosmos.HoleLogic.DesignAdjustments.Cache.Entities;
-using Cosmos.HoleLogic.Abstractions.Types;
 using Galmevo.SPCommon.Vibration;
 
 #endregion

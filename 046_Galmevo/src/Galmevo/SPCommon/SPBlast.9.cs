@@ -13,14 +13,9 @@ using System.IO.Compression;
 using Calnoza.WinForms;
 using Calnoza.Utils.IO;
 
-using Galmevo.Draw3D;
-using Galmevo.Draw2D;
 using Galmevo.Blis;
-using Galmevo.Blis.Messages;
-using Galmevo.Blis.BlisMessage;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.Constants;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.RMLibrary;
@@ -28,32 +23,15 @@ using Galmevo.RMLibrary.Classes;
 using Galmevo.SPCommon.Blis;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Cosmos.XApi;
-using Galmevo.SPCommon.Defaults;
 using Galmevo.SPCommon.Fragmentation;
-using Galmevo.SPCommon.Monte;
 using Galmevo.SPCommon.Properties;
 using Galmevo.SPCommon.Vibration;
 using Galmevo.SPReporting;
-using Galmevo.MSWModel;
-using Galmevo.RMLibrary.Components;
 using Galmevo.SPCommon.AVM;
-using Galmevo.SPCommon.Cbr;
-using Galmevo.SPCommon.DBConnection;
 using Galmevo.SPCommon.Forms;
-using Galmevo.CommonDesign.Stopwatches;
-using Galmevo.Cosmos.PlanNote;
-using Galmevo.Cosmos.PlanLevelAccessories;
 using QuateLio;
-using QuateLio.FrameTimer;
-using SPCommon.Telemetry.Models.Property;
 
-using Cosmos.InitializationLib.Download;
 using DevExpress.XtraEditors;
-using Galmevo.GeoCalcUtils;
-using Galmevo.SPReporting.ReportObjects;
-using Galmevo.SurpacFileReaders.SurveyFileIO;
-using QuateLio.Naming;
-using Galmevo.WinEV;
 using CalculationRecord = Galmevo.CommonDesign.Classes.CalculationRecord;
 
 namespace Galmevo.SPCommon

@@ -9,37 +9,18 @@ using System.Collections;
 using Calnoza.WinForms;
 
 using QuateLio;
-using QuateLio.IO;
 
 using Galmevo.SPReporting;
-using QuateLio.Undo;
-using QuateLio.Transforms;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.Blast;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign;
-using Galmevo.EVLibrary.Layers;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.EVLibrary.Clipper;
-using Galmevo.EVLibrary.Connectors;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.Interfaces;
 using Galmevo.RMLibrary.Classes;
-using Galmevo.RMLibrary.Rules;
-using Galmevo.SPCommon.Data.Point;
-using Galmevo.SPCommon.Data.Timing;
-using Galmevo.SPCommon.Data.Holes;
-using Galmevo.SPCommon.Data;
-using Galmevo.SPCommon.Utilities.Comparisons;
 using Galmevo.SPCommon.Forms;
-using Galmevo.SPCommon.Import;
-using Galmevo.SPCommon.Utilities;
-using Galmevo.SPCommon.Export.Impl;
-using Galmevo.SPCommon.Export;
 
-using Galmevo.Cosmos.Products.Contracts;
-using Galmevo.Cosmos.Holes.Contracts;
 
 using C5;
 

@@ -13,7 +13,6 @@ using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
 using Galmevo.SPCommon.AVM;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Cosmos.Data;
 using Galmevo.SPCommon.Cosmos.XApi;
 using Galmevo.SPCommon.Fragmentation;
 using Galmevo.SPCommon.MSW;

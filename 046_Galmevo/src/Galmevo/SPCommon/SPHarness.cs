@@ -7,7 +7,6 @@ using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Forms;
-using QuateLio.Exceptions;
 using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 

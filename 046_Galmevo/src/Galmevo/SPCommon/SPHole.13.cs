@@ -1,53 +1,24 @@
 using Calnoza.WinForms;
 
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.BankRockAdditionalProduct;
 using static Galmevo.CommonDesign.BlastContext;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Dialog;
 using Galmevo.CommonDesign.Forms;
-using Galmevo.CommonDesign.HoleLogic;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.PlanEntities;
-using Galmevo.CommonDesign.PlanLogic.Filters;
-using Galmevo.CommonDesign.Snapshot;
-using Galmevo.CommonDesign.UndoOperation;
-using Galmevo.Cosmos.Contracts.Api;
-using Galmevo.Cosmos.Contracts.Api.HolesApi;
-using Galmevo.Cosmos.HoleLogic.DesignAdjustments;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.EntityUndo;
-using Galmevo.EVLibrary.FiringLogic;
-using Galmevo.IkonDigital.Data;
-using Galmevo.QuateLio;
-using Galmevo.PlanLob.Contracts;
-using Galmevo.ProtCalcLib;
 using Galmevo.RMLibrary;
-using Galmevo.SPCosmos.Utils;
-using Galmevo.SPCosmos.Snapshots;
-using Galmevo.SPCosmos.ServiceClients;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Dialogs;
 using Galmevo.SPCommon.Forms;
-using Galmevo.SPCommon.ResourceManager;
-using Galmevo.SPCommon.Undo;
-using Galmevo.SPReporting.Forms;
 using QuateLio;
 using static QuateLio.UndoOperation;
-using Galmevo.ClientSecurity;
-using Galmevo.ShotplusBlisData.BlisHoleData;
-using Galmevo.ShotplusBlisData.BlisTips;
-using Galmevo.ShotplusBlisData.CosmosData;
-using Galmevo.ShotplusBlisData.Detonator;
 
 using RMLibrary;
 
 
 using RestSharp;
-using SAB;
 using SharpKml.Dom;
 using System;
 using System.Collections.Generic;
@@ -60,7 +31,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using Zip.Tools;
 
 
 namespace Galmevo.SPCommon

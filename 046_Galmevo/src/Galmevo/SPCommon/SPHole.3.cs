@@ -5,10 +5,7 @@ using System.Drawing;
 
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.HoleLogic.Abstractions;
-using Galmevo.CommonDesign.HoleLogic.Interfaces;
 using Galmevo.CommonDesign.Initiation;
-using Galmevo.CommonDesign.Interfaces.Exploding;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPReporting;
 using Galmevo.WinForms;

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Calnoza.WinForms;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.Document;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.SPCommon.BoretrakDataService;
 using System.Linq;
 using Calnoza.Utils.IO;
-using GalmevoCommon.D3DUtils;
-using QuateLio.Extensions;
 
 namespace Galmevo.SPCommon
 {

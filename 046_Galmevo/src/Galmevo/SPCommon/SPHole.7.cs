@@ -5,24 +5,16 @@ using System.Text;
 using System.Linq;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.Config;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
-using Galmevo.SPCommon.Reports;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Properties;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.DesignAdjustments;
 using QuateLio;
-using QuateLio.Exceptions;
-using QuateLio.RTFProcessor;
-using QuateLio.Xml;
 using Newtonsoft.Json;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.SPCommon.HoleTracking;
-using Galmevo.SPCommon.ExtAPI.Cosmos;
-using Galmevo.Cosmos.HoleLogic.Abstractions.Domain.Cosmos;
 using Newtonsoft.Json.Linq;
 
 namespace Galmevo.SPCommon

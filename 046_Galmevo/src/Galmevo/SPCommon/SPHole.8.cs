@@ -3,41 +3,24 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using System.ComponentModel.DataAnnotations;
-using Cosmos.Shared;
-using Galmevo.Cosmos.Domain.Location;
 
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
-using Calnoza.Phys.Unit;
 
-using Galmevo.Geometrics.Processing;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon;
-using Galmevo.SPCommon.Database;
 using Galmevo.SPCommon.Forms;
-using Galmevo.SPCommon.Control;
 using Galmevo.SPCommon.Classes;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Initiation;
-using Galmevo.CommonDesign.Database;
-using Galmevo.CommonDesign.OptimalLoadTime;
-using Galmevo.CommonDesign.OptimalLoadTime.GI;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.ProductInterfaces;
-using Galmevo.SPCommon.TimingCalcs;
-using Galmevo.SPCommon.DesignAdjustments;
-using Galmevo.Viper;
 using QuateLio;
 using Galmevo.WinForms;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.HoleLogic;
-using Galmevo.HoleLogic.Contracts;
-using Galmevo.HoleLogic.Exceptions;
 using Galmevo.SPCommon.HoleTracking;
-using Galmevo.CommonDesign.BlastFunctionality;
 using static Galmevo.CommonDesign.HoleCombiningFunctions.Functions;
 
 

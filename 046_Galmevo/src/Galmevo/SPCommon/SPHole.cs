@@ -10,14 +10,12 @@ using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.Drivers;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Classes;
 using static Galmevo.SPCommon.Forms.ucFilterAndSearch;
 using Galmevo.SPCommon.HoleTracking;
 using QuateLio;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.AutoMarkout;
 
 namespace Galmevo.SPCommon
 {

@@ -3,8 +3,6 @@ using DevExpress.XtraEditors;
 
 using QuateLio;
 using Galmevo.SPCommon;
-using Galmevo.SPCommon.HoleItem.Classes;
-using Galmevo.SPCommon.Events;
 using Galmevo.SPCommon.Properties;
 
 using System;
@@ -24,7 +22,6 @@ using static Galmevo.CommonDesign.BlastContext;
 
 using Galmevo.EVLibrary;
 
-using Galmevo.EBS;
 using static Galmevo.CommonDesign.CDDefinitions;
 using Galmevo.SPCommon.Classes;
 

@@ -3,10 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Calnoza.WinForms;
 using DevExpress.XtraEditors;
-using Galmevo.CommonDesign.Preferences;
-using Galmevo.CommonDesign.Surface;
 using Galmevo.EVLibrary;
-using Galmevo.SPCommon.Labels;
 using Galmevo.SPCommon.Properties;
 using SPReporting;
 

@@ -14,18 +14,15 @@ using QuateLio;
 using static QuateLio.UndoOperation;
 using static QuateLio.UndoManager;
 using Galmevo.WinForms;
-using Galmevo.Localisation;
 
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Initiation;
-using Galmevo.CommonDesign.Messaging;
 
 using Galmevo.RMLibrary;
 
 using Galmevo.EVLibrary;
 
-using Galmevo.SPCommon.Block;
 using Galmevo.SPCommon.Forms;
 
 using Galmevo.SPCommon.Properties;

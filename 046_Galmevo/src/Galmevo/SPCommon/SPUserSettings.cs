@@ -12,7 +12,6 @@ using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 
 using Cosmos.Holes;
-using CommonDesign.BlastStats;
 
 using QuateLio;
 using Galmevo.SPCommon.Classes;

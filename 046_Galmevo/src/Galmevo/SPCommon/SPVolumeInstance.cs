@@ -4,7 +4,6 @@ using System.Linq;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.Extensions;
 using QuateLio;
 using Galmevo.SPCommon.Classes;
 

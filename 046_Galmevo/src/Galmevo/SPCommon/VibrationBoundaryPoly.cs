@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Calnoza.Utils;
 using DevExpress.XtraEditors;
 using Galmevo.EVLibrary;
-using Galmevo.SPCommon.Contracts;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
 
