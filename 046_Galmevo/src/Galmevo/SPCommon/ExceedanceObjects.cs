@@ -26,7 +26,7 @@ namespace Galmevo.SPCommon
       public object Clone()
       {
          SPProfileRecord mySPProfileRecord = new SPProfileRecord();
-         mySPProfileRecord.AssignData(this, UndoManager.AssignDataType.atAll);
+         mySPProfileRecord.AssignData(this, UndoManager.AssignDataType.Clone);
          return mySPProfileRecord;
       }
 
@@ -66,13 +66,13 @@ namespace Galmevo.SPCommon
       /// The X properties return the stored value converted through UnitsMgr for display. The
       /// fields themselves stay in internal distance units.
       /// </summary>
-      public double DistX => UnitsMgr.Convert(Dist, UnitType.utDistance);
+      public double DistX => UnitsMgr.Convert(Dist, UnitType.Length);
 
-      public double BurdenX => UnitsMgr.Convert(Burden, UnitType.utDistance);
+      public double BurdenX => UnitsMgr.Convert(Burden, UnitType.Length);
 
-      public double VertMinDistX => UnitsMgr.Convert(VertMinDist, UnitType.utDistance);
+      public double VertMinDistX => UnitsMgr.Convert(VertMinDist, UnitType.Length);
 
-      public double AbsVertMinDistX => UnitsMgr.Convert(AbsVertMinDist, UnitType.utDistance);
+      public double AbsVertMinDistX => UnitsMgr.Convert(AbsVertMinDist, UnitType.Length);
 
       public enum BurdenType
       {
@@ -84,7 +84,7 @@ namespace Galmevo.SPCommon
       public object Clone()
       {
          BurdenValRec myBurdenValRec = new BurdenValRec();
-         myBurdenValRec.AssignData(this, UndoManager.AssignDataType.atAll);
+         myBurdenValRec.AssignData(this, UndoManager.AssignDataType.Clone);
          return myBurdenValRec;
       }
 
@@ -138,16 +138,16 @@ namespace Galmevo.SPCommon
       {
       }
 
-      public double DepthX => UnitsMgr.Convert(Depth, UnitType.utDistance);
+      public double DepthX => UnitsMgr.Convert(Depth, UnitType.Length);
 
-      public double BurdenX => UnitsMgr.Convert(Burden, UnitType.utDistance);
+      public double BurdenX => UnitsMgr.Convert(Burden, UnitType.Length);
 
 
 
       public object Clone()
       {
          BurdenExceedanceRec myBurdenExceedanceRec = new BurdenExceedanceRec();
-         myBurdenExceedanceRec.AssignData(this, UndoManager.AssignDataType.atAll);
+         myBurdenExceedanceRec.AssignData(this, UndoManager.AssignDataType.Clone);
          return myBurdenExceedanceRec;
       }
 
