@@ -7,20 +7,13 @@ namespace Galmevo.SPCommon {
     using QuateLio;
     using Galmevo.CommonDesign;
     using Galmevo.RMLibrary;
-    using Galmevo.Cosmos.Contracts;
-    using Shotplus.Bis.Data;
-    using Galmevo.Cosmos.Holes.Contracts;
-    using Galmevo.Cosmos.ExternalApi.Constants;
 
     using Galmevo.SPCommon.Properties;
     using SPCosmos;
     using Galmevo.CommonDesign.Classes;
     using Galmevo.SPCommon.Classes;
-    using Galmevo.SPCommon.IkonDigitalDataTypes;
 
     using QuateLio;
-    using Galmevo.Cosmos.Contracts.ProductService;
-    using Galmevo.Cosmos.HoleLogic.Abstractions.Services;
     using DevExpress.XtraWizard.Controls.Base;
     using Clipper = Galmevo.EVLibrary.Clipper;
 

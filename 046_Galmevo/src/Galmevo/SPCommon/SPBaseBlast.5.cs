@@ -5,15 +5,8 @@ namespace Galmevo.SPCommon
     using Galmevo.CommonDesign.Classes;
     using Galmevo.CommonDesign.Interfaces;
     using Galmevo.EVLibrary;
-    using Galmevo.HoleLogic.Abstractions.Docs;
-    using Galmevo.HoleLogic.Abstractions.Entities;
-    using Galmevo.HoleLogic.Abstractions.Map;
-    using Galmevo.HoleLogic.Abstractions.Msg;
-    using Galmevo.HoleLogic.Abstractions.Rules;
     using Galmevo.RMLibrary;
     using Galmevo.SPCommon.Classes;
-    using Galmevo.SPCommon.Enums;
-    using Galmevo.SPCommon.Extensions;
     using Galmevo.SPCommon.Properties;
     using QuateLio;
     using RestSharp;

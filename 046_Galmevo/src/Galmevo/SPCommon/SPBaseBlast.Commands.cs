@@ -6,7 +6,6 @@ namespace Galmevo.SPCommon
     using System.Linq;
     using System;
     using System.Text.RegularExpressions;
-    using Galmevo.SPCommon.Extensions;
 
     /// <summary>
     /// This class defines all blast properties that is common to blast entity

@@ -4,13 +4,10 @@ namespace Galmevo.SPCommon
     using Calnoza.Utils.IO;
     using Galmevo.CommonDesign;
     using static Galmevo.CommonDesign.BlastContext;
-    using Galmevo.CommonDesign.Calcs;
     using Galmevo.CommonDesign.Classes;
-    using Galmevo.CommonDesign.GeometryAnalysis3;
     using Galmevo.CommonDesign.Initiation;
     using Galmevo.CommonDesign.Interfaces;
     using Galmevo.EVLibrary.Classes;
-    using Galmevo.KmlLib;
     using Galmevo.RMLibrary;
     using Galmevo.SPCommon.Classes;
     using Galmevo.SPCommon.HoleTracking;
