@@ -27,7 +27,6 @@ using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Path = System.IO.Path;
 using static Galmevo.RMLibrary.RMConsumption;
-using AppUtils = Galmevo.CommonDesign.AppUtils;
 using Galmevo.RMLibrary.Forms;
 
 namespace Galmevo.SPCommon

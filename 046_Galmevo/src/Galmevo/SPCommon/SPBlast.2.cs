@@ -21,7 +21,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using TimingEqClass = Galmevo.CommonDesign.Classes.TimingEquation;
 
 namespace Galmevo.SPCommon
 {

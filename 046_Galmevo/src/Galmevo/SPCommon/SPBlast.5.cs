@@ -16,7 +16,6 @@ using Galmevo.SPCommon.Vibration;
 using Galmevo.SPReporting;
 using QuateLio;
 using SPCosmos;
-using ApiErrorResponseException = Galmevo.Cosmos.Contracts.ApiErrorResponseException;
 using StrResources = Galmevo.SPCommon.Properties.StrResources;
 
 namespace Galmevo.SPCommon

@@ -16,7 +16,7 @@ using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Properties;
 using Galmevo.SPReporting;
-using Utils = QuateLio.Utils;
+using Utils = QuateLio;
 
 using QuateLio;
 using Galmevo.CommonDesign.Classes;

@@ -15,7 +15,6 @@ using Galmevo.CommonDesign.Classes;
 using Galmevo.EVLibrary;
 using System.IO;
 using Cosmos.SiteConfig.Contracts;
-using CosmosSite = Cosmos.SiteConfig.Contracts.Site;
 using System.Globalization;
 using GemBox.Spreadsheet;
 using DevExpress.XtraSplashScreen;

@@ -19,10 +19,6 @@ using Galmevo.SPCommon.Vibration;
 using Galmevo.SPReporting;
 using QuateLio;
 using static QuateLio.UndoOperation;
-using CommonCollection = System.Collections.Generic.List<Galmevo.PlanLob.Contracts.CommonCollection>;
-using CommonManuals = System.Collections.Generic.List<Galmevo.PlanLob.Contracts.CommonManual>;
-using CommonDesignParams = Galmevo.PlanLob.Contracts.CommonDesignParams;
-using CommonLineupAssignment = Galmevo.PlanLob.Contracts.CommonLineupAssignment;
 
 
 namespace Galmevo.SPCommon

@@ -32,7 +32,6 @@ using Galmevo.SPCommon.Forms;
 using QuateLio;
 
 using DevExpress.XtraEditors;
-using CalculationRecord = Galmevo.CommonDesign.Classes.CalculationRecord;
 
 namespace Galmevo.SPCommon
 {

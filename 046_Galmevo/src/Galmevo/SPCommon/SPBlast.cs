@@ -73,24 +73,24 @@ namespace Galmevo.SPCommon
 		private readonly HashedArrayList<SPEncoderLink> _EncoderLinks = new HashedArrayList<SPEncoderLink>();
 
 		private avm_classes.RPTHeader _ReportData = null;
-		private avm_classes.ReportDataCollection _DeckLoadingData = null;
-		private avm_classes.ReportDataCollection _ConsumptionData = null;
+		private ReportDataCollection _DeckLoadingData = null;
+		private ReportDataCollection _ConsumptionData = null;
 
-		private avm_classes.ReportDataCollection _DesignDataData = null;
-		private avm_classes.ReportDataCollection _EnvSummaryData = null;
-		private avm_classes.ReportDataCollection _BlastSummaryData = null;
-		private avm_classes.ReportDataCollection _InterceptData = null;
-		private avm_classes.ReportDataCollection _BoretrackData = null;
-		private avm_classes.ReportDataCollection _BoretrackSummaryData = null;
-		private avm_classes.ReportDataCollection _SurveySummaryData = null;
-		private avm_classes.ReportDataCollection _DipHistoryData = null;
-		private avm_classes.ReportDataCollection _DipHistogramData = null;
-		private avm_classes.ReportDataCollection _AsLoadedData = null;
-		private avm_classes.ReportDataCollection _ReportImages = null;
-		private avm_classes.ReportDataCollection _HoleProximity = null;
-		private avm_classes.ReportDataCollection _HoleMeasurementsData = null;
-		private avm_classes.ReportDataCollection _ActualInitiatorsData = null;
-		private avm_classes.ReportDataCollection _BlastFragmentation = null;
+		private ReportDataCollection _DesignDataData = null;
+		private ReportDataCollection _EnvSummaryData = null;
+		private ReportDataCollection _BlastSummaryData = null;
+		private ReportDataCollection _InterceptData = null;
+		private ReportDataCollection _BoretrackData = null;
+		private ReportDataCollection _BoretrackSummaryData = null;
+		private ReportDataCollection _SurveySummaryData = null;
+		private ReportDataCollection _DipHistoryData = null;
+		private ReportDataCollection _DipHistogramData = null;
+		private ReportDataCollection _AsLoadedData = null;
+		private ReportDataCollection _ReportImages = null;
+		private ReportDataCollection _HoleProximity = null;
+		private ReportDataCollection _HoleMeasurementsData = null;
+		private ReportDataCollection _ActualInitiatorsData = null;
+		private ReportDataCollection _BlastFragmentation = null;
 
 		private SPMSWModel _MSWModel;
 

@@ -17,7 +17,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 
-using SPJsonConvert = Galmevo.HoleLogic.Services.SPJsonConvert;
 
 namespace Galmevo.SPCommon
 {

@@ -15,7 +15,6 @@ using Calnoza.Utils;
 using EVLibrary = Galmevo.EVLibrary;
 using RMLibrary = Galmevo.RMLibrary;
 using Utils = QuateLio;
-using DesignAdjustments = Galmevo.CommonDesign.HoleLogic.DesignAdjustments;
 using WinForms = Galmevo.WinForms;
 
 namespace Galmevo.SPCommon
