@@ -7,7 +7,6 @@ using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Forms;
-using QuateLio.Exceptions;
 using static QuateLio.UndoManager;
 using Galmevo.WinForms;
 
@@ -275,7 +274,7 @@ namespace Galmevo.SPCommon
         {
             SPHarness retVal = new SPHarness();
 
-            retVal.AssignData(this, UndoManager.AssignDataType.AssignAll);
+            retVal.AssignData(this, UndoManager.AssignDataType.Clone);
 
             return retVal;
         }

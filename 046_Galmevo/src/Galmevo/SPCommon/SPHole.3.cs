@@ -5,10 +5,7 @@ using System.Drawing;
 
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.HoleLogic.Abstractions;
-using Galmevo.CommonDesign.HoleLogic.Interfaces;
 using Galmevo.CommonDesign.Initiation;
-using Galmevo.CommonDesign.Interfaces.Exploding;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPReporting;
 using Galmevo.WinForms;
@@ -18,7 +15,6 @@ using Calnoza.Utils;
 using EVLibrary = Galmevo.EVLibrary;
 using RMLibrary = Galmevo.RMLibrary;
 using Utils = QuateLio;
-using DesignAdjustments = Galmevo.CommonDesign.HoleLogic.DesignAdjustments;
 using WinForms = Galmevo.WinForms;
 
 namespace Galmevo.SPCommon
@@ -50,7 +46,7 @@ namespace Galmevo.SPCommon
             EVLibrary.TextBlock lf = EVLibrary.TextBlock.CreateLeftBlock();
             var visMgr = (this.Owner as IHoleVisibilityOwner)?.HoleVisibilityMgr;
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.ExplosivesPerHole))
-                lf.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", this.ExplWeight, Utils.UnitType.Mass), foreColor, backColor);
+                lf.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", this.ExplWeight, Utils.UnitType.ProductWeight), foreColor, backColor);
 
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.Sequence))
             {
@@ -69,7 +65,7 @@ namespace Galmevo.SPCommon
             for (int i = 0; i < Charges.Length; i++)
             {
                 if (i != 0) wt += ",";
-                wt += Utils.UnitsMgr.Convert(Charges[i].ExplWeight, Utils.UnitType.Mass).ToString(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT"));
+                wt += Utils.UnitsMgr.Convert(Charges[i].ExplWeight, Utils.UnitType.ProductWeight).ToString(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT"));
                 if (i != 0) sq += ",";
                 if (Charges[i].Sequence < 0)
                     sq += "?";
@@ -303,7 +299,7 @@ namespace Galmevo.SPCommon
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.HoleToeRL))
                 rt.Add(UIEditControlsMgr.DecimalFormatStr("COORD", this.ToePt.Z, Utils.UnitType.Length), foreColor, backColor);
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.Diameter))
-                rt.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", this.Diameter, Utils.UnitType.HoleLength), foreColor, backColor);
+                rt.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", this.Diameter, Utils.UnitType.Diameter), foreColor, backColor);
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.Depth))
                 rt.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", this.Length, Utils.UnitType.Length) + degreeSymbol, foreColor, backColor);
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.Bearing))
