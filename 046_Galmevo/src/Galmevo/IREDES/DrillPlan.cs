@@ -34,7 +34,7 @@ namespace Galmevo.IREDES
             }
             if (IredesHelpers.DEBUG)
             {
-                LogFile.Add(LogLevel.DIAG,  "Added " + d._Holes.Count + " hole(s)");
+                LogFile.Add(LogLevel.Debug,  "Added " + d._Holes.Count + " hole(s)");
             }
             d._BoomSeq = BoomSeq.Create(me);
             d._LineTable = LineTable.Create(me);

@@ -33,7 +33,7 @@ namespace Galmevo.IREDES
         {
             if (DEBUG)
             {
-                LogFile.Add(LogLevel.DEBUG, "Creating " + name + " (" + ns.Name + ")...");
+                LogFile.Add(LogLevel.Debug, "Creating " + name + " (" + ns.Name + ")...");
             }
             
             // With no namespace the element takes the root namespace, so it is written without a
@@ -61,7 +61,7 @@ namespace Galmevo.IREDES
         {
             if (DEBUG)
             {
-                LogFile.Add(LogLevel.DEBUG, "Creating " + name + " (" + ns.Name + ") with " + value + "...");
+                LogFile.Add(LogLevel.Debug, "Creating " + name + " (" + ns.Name + ") with " + value + "...");
             }
 
             // Same rules as CreateElement, plus text and one attribute set on the result.
@@ -91,7 +91,7 @@ namespace Galmevo.IREDES
         {
             if (DEBUG)
             {
-                LogFile.Add(LogLevel.DEBUG, "Creating " + name + " (" + ns.Name + ") with " + value + "...");
+                LogFile.Add(LogLevel.Debug, "Creating " + name + " (" + ns.Name + ") with " + value + "...");
             }
 
             XmlElement ret;
@@ -136,7 +136,7 @@ namespace Galmevo.IREDES
         {
             if (DEBUG)
             {
-                LogFile.Add(LogLevel.DEBUG, "Getting " + name + "...");
+                LogFile.Add(LogLevel.Debug, "Getting " + name + "...");
             }
 
             // check for multiple levels
@@ -168,7 +168,7 @@ namespace Galmevo.IREDES
         {
             if (DEBUG)
             {
-                LogFile.Add(LogLevel.DEBUG, "Getting " + name + " in position " + position.ToString() + "...");
+                LogFile.Add(LogLevel.Debug, "Getting " + name + " in position " + position.ToString() + "...");
             }
 
             if (element == null) return null;
@@ -199,7 +199,7 @@ namespace Galmevo.IREDES
         /// A missing element gives the default, but text that is not a number makes double.Parse
         /// throw.
         /// </summary>
-        public static double GetDouble(XmlElement element, string name, double defaultValue)
+        public static double GetDouble(XmlElement element, string name, double defaultValue = 0)
         {
             XmlElement child = Get(element, name);
             if (child == null)
@@ -213,7 +213,7 @@ namespace Galmevo.IREDES
 
 
 
-        public static int GetInt(XmlElement element, string name, int defaultValue)
+        public static int GetInt(XmlElement element, string name, int defaultValue = 0)
         {
             XmlElement child = Get(element, name);
             if (child == null)
@@ -284,7 +284,7 @@ namespace Galmevo.IREDES
             }
         }
 
-        static public string GetValue(XmlElement element, string name, IIredesStringFormat format, string defaultValue)
+        static public string GetValue(XmlElement element, string name, IIredesStringFormat format, string defaultValue = null)
         {
             XmlElement child = Get(element, name);
             if (child == null) return defaultValue;

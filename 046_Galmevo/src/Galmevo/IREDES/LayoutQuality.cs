@@ -94,7 +94,7 @@ namespace Galmevo.IREDES
                     EVGeometricAlgor.RotatePointAroundCentre(pt._Point._PointX, pt._Point._PointZ,
                                                              cx, cy,
                                                              -Math.Sign(radius) * angRad,
-                                                             ref ox, ref oy);
+                                                             out ox, out oy);
                     // Arc points are added with zero as the third coordinate, unlike the corner
                     // points, which carry -Y.
                     aPoly.Add(new T3DVector(ox, oy, 0));
@@ -256,7 +256,7 @@ namespace Galmevo.IREDES
                     double ox = 0, oy = 0;
                     do
                     {
-                        EVGeometricAlgor.RotatePointAroundCentre(currentLine._StartPoint._PointX, currentLine._StartPoint._PointZ, cx, cy, -Math.Sign(radius) * angRad, ref ox, ref oy);
+                        EVGeometricAlgor.RotatePointAroundCentre(currentLine._StartPoint._PointX, currentLine._StartPoint._PointZ, cx, cy, -Math.Sign(radius) * angRad, out ox, out oy);
                         aPoly.Add(new T3DVector(ox, oy, 0));
                         angRad += delta;
                     } while (angRad <= angle);
