@@ -238,7 +238,10 @@ namespace Galmevo.IREDES
                     // When the chord is at least the diameter, the arc is skipped, but the end
                     // point is still added after it.
                     if (Math.Abs(radius) <= Math.Abs(d))
+                    {
+                        aPoly.Add(new T3DVector(currentLine._EndPoint._PointX, currentLine._EndPoint._PointZ, -currentLine._EndPoint._PointY));
                         continue;
+                    }
                     double f = Math.Sqrt(radius * radius - d * d);
                     double angle = 2 * Math.Asin(d / Math.Abs(radius));
                     double cx, cy;
