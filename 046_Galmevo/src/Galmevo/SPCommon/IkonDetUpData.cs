@@ -12,7 +12,7 @@ using Calnoza.Utils.IO;
 using C5;
 
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.CDDefinitions;
+using static Galmevo.CommonDesign.CDDefinitions;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Extensions;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Galmevo.CommonDesign.CDDefinitions;
+using static Galmevo.CommonDesign.CDDefinitions;
 
 namespace Galmevo.SPCommon.IkonDigital
 {
