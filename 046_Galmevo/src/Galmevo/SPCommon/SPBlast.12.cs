@@ -18,7 +18,7 @@ using System.Drawing;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Vibration;
 using DevExpress.XtraEditors;
-using SPReporting;
+using Galmevo.SPReporting;
 using IOPath = System.IO.Path;
 using Galmevo.SPCommon.Properties;
 using IDictionary = System.Collections.IDictionary;

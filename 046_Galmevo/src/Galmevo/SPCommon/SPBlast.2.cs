@@ -16,7 +16,6 @@ using Galmevo.SPCommon.Reporting;
 using Galmevo.SPCommon.Vibration;
 using Galmevo.SPReporting;
 using QuateLio;
-using SPReporting;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -19,7 +19,6 @@ using RMLibrary;
 
 
 using RestSharp;
-using SharpKml.Dom;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -14,8 +14,6 @@ using Galmevo.EVLibrary.Classes;
 using QuateLio;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Initiation;
-using SharpKml.Dom;
-using SharpKml.Engine;
 using Calnoza.Utils;
 using Galmevo.SPCommon.HoleTracking;
 

@@ -5,7 +5,7 @@ using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
-using SPReporting;
+using Galmevo.SPReporting;
 
 namespace Galmevo.SPCommon
 {
