@@ -43,7 +43,7 @@ namespace Galmevo.SPCommon {
                 PolylineClass pLine = evEnt as PolylineClass;
                 // Polylines of type None and those with fewer than two points cannot supply a
                 // direction, so they are skipped.
-                if( pLine.PolylineType == PolylineClassType.None || pLine.CoordsList.Count < 2 ) continue;
+                if( pLine.PolylineType == PolylineClassType.Points || pLine.CoordsList.Count < 2 ) continue;
 
                 nextPt.AssignData( pLine.CoordsList[0] );
                 diffPt.AssignData( pLine.CoordsList[1] );

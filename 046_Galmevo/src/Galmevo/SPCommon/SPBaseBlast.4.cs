@@ -196,7 +196,7 @@ namespace Galmevo.SPCommon
             UndoManager.BeginTransaction(StrResources.stGroupEntities);
             bool polyCreated = false;
             var oldObjects = new List<BaseEntity>();
-            PolylineClass newPoly = new PolylineClass(PolylineClassType.Point);
+            PolylineClass newPoly = new PolylineClass(PolylineClassType.Points);
             bool firstEnt = true;
             foreach (BaseEntity ent in Selected())
             {
@@ -287,7 +287,7 @@ namespace Galmevo.SPCommon
             // order. It is joined like any other list but was never added to the document.
             if (points.Count > 0)
             {
-                group1 = new PolylineClass(PolylineClassType.Point);
+                group1 = new PolylineClass(PolylineClassType.Points);
                 foreach (BaseEntity e in points)
                     group1.CoordsList.Add(new T3DVector((e as ICoordinate).Coords));
                 coordLists.Add(group1);
@@ -394,9 +394,9 @@ namespace Galmevo.SPCommon
             // The requested type is downgraded when there are too few vertices. Two vertices
             // become an open line, and one or none becomes a point.
             if (newPoly.CoordsList.Count < 3)
-                newPoly.PolylineType = PolylineClassType.OpenLine;
+                newPoly.PolylineType = PolylineClassType.Polyline;
             if (newPoly.CoordsList.Count < 2)
-                newPoly.PolylineType = PolylineClassType.Point;
+                newPoly.PolylineType = PolylineClassType.Points;
             AddEntity(newPoly);
             newPoly.InvalidateDisplay();	//Added for AddEntitys Invalidations which were removed
             SelectNone();
@@ -425,7 +425,7 @@ namespace Galmevo.SPCommon
                 oldObjects.Add(circle);
                 // Each polygon keeps the circle's own layer and copies of its vertices, so
                 // deleting the circle leaves the polygon intact.
-                PolylineClass polyLine = new PolylineClass(PolylineClassType.ClosedLine, circle.Layer);
+                PolylineClass polyLine = new PolylineClass(PolylineClassType.Polygon, circle.Layer);
                 polyLine.CoordsList.AddRange(circle.CoordsList.Select(x => new T3DVector(x)));
                 AddEntity(polyLine);
                 UndoManager.MarkForAddUndo(polyLine);

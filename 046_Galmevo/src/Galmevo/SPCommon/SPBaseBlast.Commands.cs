@@ -767,7 +767,7 @@ namespace Galmevo.SPCommon
         {
             // Only selected polygons of the SelectionPolygon type count. Other selected polylines
             // are ignored.
-            var polygons = this.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.SelectionPolygon).ToList();
+            var polygons = this.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.Polygon).ToList();
 
             // A hole is included when it lies inside at least one such polygon, within the
             // standard tolerance. With no selection polygons the result is empty. Unlike

@@ -184,7 +184,7 @@ namespace Galmevo.SPCommon
       }
 
       // run polyline through the clipper
-      var pLines = ClipperInterface.IntersectPolygonPolyline(transPolygon, transPolyline, aPolyLine.PolylineType == PolylineClassType.stClosed, false);
+      var pLines = ClipperInterface.IntersectPolygonPolyline(transPolygon, transPolyline, aPolyLine.PolylineType == PolylineClassType.Polygon, false);
 
       // determine layer
       var group = LayerManager.GroupByID(1);
@@ -194,7 +194,7 @@ namespace Galmevo.SPCommon
 
       foreach (var pLine in pLines)
       {
-        var polyline = new PolylineClass(PolylineClassType.stOpen, layer);
+        var polyline = new PolylineClass(PolylineClassType.Polyline, layer);
         foreach (T3DVector pt in pLine)
         {
           polyline.CoordsList.Add(Trans.Invert(pt));
@@ -213,7 +213,7 @@ namespace Galmevo.SPCommon
         return;
       }
       var pCol = new List<EVGeometricAlgor.T4DVector>();
-      var newPoly = new PolylineClass(PolylineClassType.stOpen);
+      var newPoly = new PolylineClass(PolylineClassType.Polyline);
       T3DVector p1 = new T3DVector();
       T3DVector p2 = new T3DVector();
       T3DVector p3 = new T3DVector();
@@ -252,7 +252,7 @@ namespace Galmevo.SPCommon
               AddEntity(newPoly);
               UndoManager.MarkForAddUndo(newPoly);
               newPoly.InvalidateDisplay();
-              newPoly = new PolylineClass(PolylineClassType.stOpen);
+              newPoly = new PolylineClass(PolylineClassType.Polyline);
             }
             OutSide = !OutSide;
           }
@@ -284,7 +284,7 @@ namespace Galmevo.SPCommon
       int Count = 0;
       foreach (BaseEntity selected in Selected())
       {
-        if (selected is PolylineClass && (selected as PolylineClass).PolylineType == PolylineClassType.stClosed)
+        if (selected is PolylineClass && (selected as PolylineClass).PolylineType == PolylineClassType.Polygon)
         {
           findPoly = selected as PolylineClass;
           ++Count;
@@ -324,7 +324,7 @@ namespace Galmevo.SPCommon
       {
         switch (p.PolylineType)
         {
-          case PolylineClassType.stPoints:
+          case PolylineClassType.Points:
             var copy = p.CoordsList.DeepCloneList<T3DVector>();
             //clip points and delete entity if no points left
             EVGeometricAlgor.ClipPointsToPolygon(polyPts, copy, ortho, 0.000001);
@@ -340,11 +340,11 @@ namespace Galmevo.SPCommon
               p.CoordsList = copy.DeepCloneList<T3DVector>();
               // A single surviving point keeps the points type.
               if (p.CoordsList.Count == 1)
-                p.PolylineType = PolylineClassType.stPoints;
+                p.PolylineType = PolylineClassType.Points;
               p.InvalidateDisplay();
             }
             break;
-          case PolylineClassType.stOpen:
+          case PolylineClassType.Polyline:
             //clip poly
             ClipPolyLineToPolygon(p, polyPts, ortho);
             break;
@@ -362,7 +362,7 @@ namespace Galmevo.SPCommon
     {
       foreach (BaseEntity selected in Selected())
       {
-        if (selected is PolylineClass && (selected as PolylineClass).PolylineType == PolylineClassType.stClosed)
+        if (selected is PolylineClass && (selected as PolylineClass).PolylineType == PolylineClassType.Polygon)
         {
           return selected as PolylineClass;
         }
@@ -476,7 +476,7 @@ namespace Galmevo.SPCommon
         {
           constraints.Add((selected as BasePoint).Coords);
         }
-        else if (selected is BasePolyline && (selected as BasePolyline).PolylineType == PolylineClassType.stPoints)
+        else if (selected is BasePolyline && (selected as BasePolyline).PolylineType == PolylineClassType.Points)
         {
           foreach (T3DVector t3DVector in (selected as BasePolyline).CoordsList)
             constraints.Add(t3DVector);
@@ -510,7 +510,7 @@ namespace Galmevo.SPCommon
     /// </summary>
     public void BuildPointCloud()
     {
-      var pline = new PolylineClass(PolylineClassType.stPoints);
+      var pline = new PolylineClass(PolylineClassType.Points);
       foreach (BaseEntity selected in Selected())
       {
         if (selected is SPSurfaceClass)
@@ -580,7 +580,7 @@ namespace Galmevo.SPCommon
         {
           foreach (var c in level._Lines)
           {
-            var poly = new PolylineClass(PolylineClassType.stOpen);
+            var poly = new PolylineClass(PolylineClassType.Polyline);
             poly.CoordsList.AddRange(c.Line);
             poly.Layer = layer;
             AddEntity(poly);

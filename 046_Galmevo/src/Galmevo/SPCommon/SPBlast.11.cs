@@ -222,7 +222,7 @@ namespace Galmevo.SPCommon
             UndoManager.BeginTransaction(StrResources.stCreatePolylinesOfBoretrak);
             foreach (SPHole hole in holes)
             {
-                PolylineClass newPoly = new PolylineClass(PolylineClassType.IsPolyline);
+                PolylineClass newPoly = new PolylineClass(PolylineClassType.Polyline);
                 newPoly.Layer = newLayer;
                 // Each line starts at the collar and then follows the survey points. Vertices are
                 // new vectors, not the hole's own objects.
@@ -264,7 +264,7 @@ namespace Galmevo.SPCommon
                 {
                     PolylineClass sourcePoly = ent as PolylineClass;
                     // Open polylines are skipped; only the other polyline types get points.
-                    if (sourcePoly.PolylineType == PolylineClassType.IsOpen)
+                    if (sourcePoly.PolylineType == PolylineClassType.Polyline)
                         continue;
 
                     for (int i = 0; i < sourcePoly.CoordsList.Count-1; i++)
@@ -274,7 +274,7 @@ namespace Galmevo.SPCommon
 
                     // Closed polylines also get points along the closing segment from the last
                     // vertex back to the first.
-                    if (sourcePoly.PolylineType == PolylineClassType.IsClosed)
+                    if (sourcePoly.PolylineType == PolylineClassType.Polygon)
                         CreatePointsAlongLine(sourcePoly.CoordsList[sourcePoly.CoordsList.Count - 1], sourcePoly.CoordsList[0], points, interval, ref lastDistance);
                 }
             }
@@ -459,7 +459,7 @@ namespace Galmevo.SPCommon
             }
 
             IEnumerable<PolylineClass> polys = Selected().OfType<PolylineClass>().
-                Where(x => x.PolylineType == PolylineClassType.IsClosed);
+                Where(x => x.PolylineType == PolylineClassType.Polygon);
 
             // Exactly one closed polygon must be selected; zero or several are rejected with the
             // same message.
@@ -504,7 +504,7 @@ namespace Galmevo.SPCommon
                 if (ent is SPSurfaceClass)
                     selSurface = ent as SPSurfaceClass;
                 if (ent is PolylineClass)
-                    if ((ent as PolylineClass).PolylineType != PolylineClassType.IsOpen)
+                    if ((ent as PolylineClass).PolylineType != PolylineClassType.Polyline)
                         selPolyline = ent as PolylineClass;
             }
             if (selSurface == null)
@@ -534,7 +534,7 @@ namespace Galmevo.SPCommon
                 List<T3DVector> keepers;
                 // The boundary's own points on the surface are kept, so the new surface still
                 // follows the polygon edge.
-                selSurface.Delaunay.CreatePolySegment(selPolyline.CoordsList, out keepers, selPolyline.PolylineType == PolylineClassType.IsClosed);
+                selSurface.Delaunay.CreatePolySegment(selPolyline.CoordsList, out keepers, selPolyline.PolylineType == PolylineClassType.Polygon);
                 foreach (T3DVector tempVec in keepers)
                     newPt.Add(tempVec);
             }
@@ -719,7 +719,7 @@ namespace Galmevo.SPCommon
             foreach (PolylineClass poly in polys)
             {
                 // Open polylines are draped vertex by vertex in place and keep their vertex count.
-                if (poly.PolylineType == PolylineClassType.IsOpen)
+                if (poly.PolylineType == PolylineClassType.Polyline)
                 {
                     UndoManager.MarkForEditUndo(poly);
                     foreach (T3DVector pt in poly.CoordsList)
@@ -732,7 +732,7 @@ namespace Galmevo.SPCommon
                     List<T3DVector> pts;
                     // Closed and other non-open polylines are rebuilt along the surface. The old
                     // vertices are replaced only if the result has points.
-                    surface.CreatePolySegment(poly.CoordsList, out pts, poly.PolylineType == PolylineClassType.IsClosed);
+                    surface.CreatePolySegment(poly.CoordsList, out pts, poly.PolylineType == PolylineClassType.Polygon);
                     if (pts.Count > 0)
                     {
                         UndoManager.MarkForEditUndo(poly);

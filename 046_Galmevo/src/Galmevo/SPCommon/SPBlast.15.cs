@@ -58,7 +58,7 @@ namespace Galmevo.SPCommon
             aHole.HoleID = anID;
             AddEntity(aHole, false);
             UndoManager.MarkForAddUndo(aHole);
-            aHole.Invalidate(UndoOperationType.PasteOpertaion);
+            aHole.Invalidate(UndoOperationType.Add);
             return aHole;
         }
 
@@ -107,7 +107,7 @@ namespace Galmevo.SPCommon
             AddEntity(aHole, false);
             aHole.MakeSnapshot(HoleUpdateSource.ToolHoleDrilled);
             UndoManager.MarkForAddUndo(aHole);
-            aHole.Invalidate(UndoOperation.UndoOperationType.PasteOpertaion);
+            aHole.Invalidate(UndoOperation.UndoOperationType.Add);
             return aHole;
         }
 
@@ -276,7 +276,7 @@ namespace Galmevo.SPCommon
                         nextHole.Layer = LayerManager.LayerByID(2);
                         nextHole.DrillHole();
                         AddEntity(nextHole, false);
-                        nextHole.Invalidate(UndoOperationType.PasteOpertaion);
+                        nextHole.Invalidate(UndoOperationType.Add);
                         // Both objects are marked for undo before their leadin links change, so
                         // undo can restore them.
                         UndoManager.MarkForEditUndo(firstInHarness);
@@ -308,7 +308,7 @@ namespace Galmevo.SPCommon
                         nextHole.Layer = LayerManager.LayerByID(2);
                         nextHole.DrillHole();
                         AddEntity(nextHole, false);
-                        nextHole.Invalidate(UndoOperationType.PasteOpertaion);
+                        nextHole.Invalidate(UndoOperationType.Add);
                         UndoManager.MarkForEditUndo(firstInHarness);
                         UndoManager.MarkForEditUndo(leadin);
                         SPEncoderLink.AddLink(nextHole, (SPHole)firstInHarness, data.EncoderId, 1, 1, SPTie.BendType.None);
@@ -371,7 +371,7 @@ namespace Galmevo.SPCommon
                     
                     newHole.DrillHole();
                     AddEntity(newHole, false);
-                    newHole.Invalidate(UndoOperationType.PasteOpertaion);
+                    newHole.Invalidate(UndoOperationType.Add);
 
                     harnessHoles.Add(newHole);
                     ApplyLoadingRules(harnessHoles, out int holesChanged, out int holesAdded, out int holesRemoved, false);
@@ -478,7 +478,7 @@ namespace Galmevo.SPCommon
             hole.Loading.AddInitPt(ip, 0);
             ip.Depth = d;
             ip.IsExtraDet = true;
-            hole.Invalidate(UndoOperationType.PasteOpertaion);
+            hole.Invalidate(UndoOperationType.Add);
 
             return ip;
         }
@@ -500,7 +500,7 @@ namespace Galmevo.SPCommon
                 {
                     hole.Loading.DeleteInitPt(hole.Loading.InitPoints[i]);
                 }
-                hole.Invalidate(UndoOperationType.PasteOpertaion);
+                hole.Invalidate(UndoOperationType.Add);
                 hole.UpdateLoggingExceptions();
             }
             else
@@ -510,7 +510,7 @@ namespace Galmevo.SPCommon
                 // The det's ID is set to undefined before it is taken out of the hole.
                 ip.IkonID = ISResource.EBS_UNDEF_ID;
                 hole.Loading.DeleteInitPt(ip);
-                hole.Invalidate(UndoOperationType.PasteOpertaion);
+                hole.Invalidate(UndoOperationType.Add);
                 hole.UpdateLoggingExceptions();
             }
             return true;
@@ -611,7 +611,7 @@ namespace Galmevo.SPCommon
             {
                 // Only Outline polylines on the boundary layer count. Exactly one is allowed, and
                 // a second one returns null with an error.
-                if (e.Layer.Equals(boundaryLayer) && e is PolylineClass && (e as PolylineClass).PolylineType == PolylineClassType.Outline)
+                if (e.Layer.Equals(boundaryLayer) && e is PolylineClass && (e as PolylineClass).PolylineType == PolylineClassType.Polygon)
                 {
                     if (selected != null)
                     {

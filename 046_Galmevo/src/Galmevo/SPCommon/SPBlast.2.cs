@@ -283,7 +283,7 @@ namespace Galmevo.SPCommon
                         // Each changed hole is marked for undo before it is modified, so the whole
                         // reset rolls back as one transaction.
                         hole.ResetDesignTrack();
-                        hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.EditOp);
+                        hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
                         hole.CalcInholeTiming();
                     }
                 }
@@ -388,7 +388,7 @@ namespace Galmevo.SPCommon
                 UndoManager.AbortTransaction();
                 return;
             }
-            hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.EditOp);
+            hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
             hole.AddUserSnapShot(StrResources.stUndoAddLoading);
 
             // Every hole after the first takes a copy of the first hole's loading, which was just
@@ -409,7 +409,7 @@ namespace Galmevo.SPCommon
 
                 hole1.RestoreInitiatorTimes();
                 hole1.SetUnassignedTimes();
-                hole1.Invalidate(QuateLio.UndoOperation.UndoOperationType.EditOp);
+                hole1.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
             }
             UndoManager.CommitTransaction();
             Invalidate(SPInvalidationSet.INVLD_QUANTITIES);
@@ -445,7 +445,7 @@ namespace Galmevo.SPCommon
             ILayer modellingLocationsLayer = LayerManager.LayerByID((int)QuateLio.SpLayerType.VibrationBoundaryModelLocations);
             modellingLocationsLayer.DeleteEntities(true, false);
 
-            VibrationBoundaryPoly boundaryPoly = new VibrationBoundaryPoly(PolylineClassType.polyBoundaryClose, boundaryLayer);
+            VibrationBoundaryPoly boundaryPoly = new VibrationBoundaryPoly(PolylineClassType.Polygon, boundaryLayer);
             boundaryPoly.CoordsList.AddRange(domain.Boundary);
             AddEntity(boundaryPoly);
             UndoManager.MarkForAddUndo(boundaryPoly);

@@ -849,7 +849,7 @@ namespace Galmevo.SPCommon
         {
             var selectedPolylines =
                 Selected().OfType<PolylineClass>()
-                .Where(x => x.PolylineType == PolylineClassType.Line && x.Count == 2)
+                .Where(x => x.PolylineType == PolylineClassType.Polyline && x.Count == 2)
                 .ToList();
 
             if (selectedPolylines.Count == 0)

@@ -22,7 +22,7 @@ namespace Galmevo.SPCommon
         public void CreateNewSurfaceInsidePolygon(bool extrapolate, ILayer layer, bool keepOriginals)
         {
             SPSurfaceClass surface = this.Selected().OfType<SPSurfaceClass>().FirstOrDefault();
-            PolylineClass poly = this.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.ALLOWABLE_AREA_POLYLINE)
+            PolylineClass poly = this.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.Polygon)
                                                .FirstOrDefault();
 
             if (surface == null || poly == null)
@@ -270,7 +270,7 @@ namespace Galmevo.SPCommon
                     UndoManager.BeginTransaction(Properties.StrResources.stIntersectionSurfaceGradePoint);
                     // Create a new polyline on the screen set to the point
                     // and select it to show it
-                    PolylineClass newPoly = new PolylineClass(PolylineClassType.SELECTED_AREA_POLYLINE);
+                    PolylineClass newPoly = new PolylineClass(PolylineClassType.Polyline);
                     newPoly.CoordsList.AddRange(points);
                     newPoly.Layer = selLayer;
                     AddEntity(newPoly, false);
@@ -347,7 +347,7 @@ namespace Galmevo.SPCommon
 
                         // Create a new polyline on the screen set to the point
                         // and select it to show it
-                        PolylineClass newPoly = new PolylineClass(PolylineClassType.SELECTED_AREA_POLYLINE);
+                        PolylineClass newPoly = new PolylineClass(PolylineClassType.Polyline);
                         newPoly.CoordsList.AddRange(coords);
                         newPoly.Layer = selLayer;
                         AddEntity(newPoly, false);
@@ -433,7 +433,7 @@ namespace Galmevo.SPCommon
 
                             // Create a new polyline on the screen set to the point
                             // and select it to show it
-                            PolylineClass newPoly = new PolylineClass(PolylineClassType.SELECTED_AREA_POLYLINE);
+                            PolylineClass newPoly = new PolylineClass(PolylineClassType.Polyline);
                             newPoly.CoordsList.AddRange(coords);
                             newPoly.Layer = selLayer;
                             AddEntity(newPoly, false);
@@ -522,7 +522,7 @@ namespace Galmevo.SPCommon
                             UndoManager.MarkForEditUndo(node);
                             hole.Loading.SetEBSTimes(hole.ProgramTime, false, dIDelay, dIaDelay, 0);
                             // Invalidate display
-                            hole.Invalidate(UndoOperationType.EDIT);
+                            hole.Invalidate(UndoOperationType.Edit);
                             // In-hole timing is recalculated after the EBS times are set, because
                             // it is derived from them.
                             hole.CalcInholeTiming();
@@ -607,7 +607,7 @@ namespace Galmevo.SPCommon
             // reports either case as no intersection.
             if (data.Count > 0 && data.Count < 16000)
             {
-                PolylineClass newPoly = new PolylineClass(PolylineClassType.SELECTED_AREA_POLYLINE);
+                PolylineClass newPoly = new PolylineClass(PolylineClassType.Polyline);
                 newPoly.CoordsList.AddRange(data);
                 newPoly.Layer = line.Layer;
                 return newPoly;

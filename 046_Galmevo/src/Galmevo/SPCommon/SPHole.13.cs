@@ -70,7 +70,7 @@ namespace Galmevo.SPCommon
             hole.DrillHole();
             hole.UpdateBestAvailableData();
             hole.SliceDir = hole.Bearing;
-            hole.Invalidate(UndoOperationType.Position);
+            hole.Invalidate(UndoOperationType.Edit);
             // The hole is marked for add undo last, after its geometry is fully set.
             BlastContext.Context.UndoManager.MarkForAddUndo(hole);
 

@@ -797,7 +797,7 @@ namespace Galmevo.SPCommon
             }
 
             // Add the history of depth to bottom
-            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.Length, false))
+            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.DippedLength, false))
             {
                 var item = new RPTDipHistory
                 {
@@ -825,7 +825,7 @@ namespace Galmevo.SPCommon
                 reportData.DipHistory.Add(item);
             }
             // Add the history of depth to hole water
-            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.DepthToWater, false))
+            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.WaterStart, false))
             {
                 var item = new RPTDipHistory
                 {

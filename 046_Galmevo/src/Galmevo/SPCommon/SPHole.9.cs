@@ -237,7 +237,7 @@ namespace Galmevo.SPCommon
         public double? GetInitialDip()
         {
             // Loop through Tracking History to find the first recorded Dip value
-            double? result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Dip, false).FirstOrDefault()?.Value;
+            double? result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Angle, false).FirstOrDefault()?.Value;
 
             // Return value or undef
             return result;
@@ -246,7 +246,7 @@ namespace Galmevo.SPCommon
         public double? GetFinalDip()
         {
             // Loop through Tracking History to find the last recorded Dip value
-            var result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Dip, false).LastOrDefault()?.Value;
+            var result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Angle, false).LastOrDefault()?.Value;
 
             // Return value or undef
             return result;
@@ -273,7 +273,7 @@ namespace Galmevo.SPCommon
         private double GetInitialDepthToWater()
         {
             // Loop thru tracking history to find first 'Depth to Water' (Collar to Water) recording
-            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.CollarToWater, false);
+            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.WaterStart, false);
             if (trackings.Count == 0)
                 return 0;
 
@@ -286,7 +286,7 @@ namespace Galmevo.SPCommon
         private double GetFinalWater()
         {
             // Loop thru tracking history to find last 'Depth to Water' (Collar to Water) recording
-            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.CollarToWater, false);
+            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.WaterStart, false);
             if (trackings.Count == 0)
                 return 0;
 
@@ -298,7 +298,7 @@ namespace Galmevo.SPCommon
         private double GetInitialWetSides()
         {
             // Loop thru tracking history to find first 'Interval to Wet' (Collar to WetStart) recording
-            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.CollarToWetStart, false);
+            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.WetSides, false);
             if (trackings.Count == 0)
                 return 0;
 
@@ -310,7 +310,7 @@ namespace Galmevo.SPCommon
         private double GetFinalWetSides()
         {
             // Loop thru tracking history to find last 'Interval to Wet' (Collar to WetStart) recording
-            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.CollarToWetStart, false);
+            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.WetSides, false);
             if (trackings.Count == 0)
                 return 0;
 
@@ -338,9 +338,9 @@ namespace Galmevo.SPCommon
         public T3DVector GetActualCoords()
         {
             // Loop through Tracking History and gather final Easting, Northing and RL coordinate values
-            var east = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Easting, false).LastOrDefault()?.Value;
-            var north = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Northing, false).LastOrDefault()?.Value;
-            var rl = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.RL, false).LastOrDefault()?.Value;
+            var east = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.X, false).LastOrDefault()?.Value;
+            var north = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Y, false).LastOrDefault()?.Value;
+            var rl = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Z, false).LastOrDefault()?.Value;
 
             // Setup result
             // NOTE: if any of these values are null, assume collar remains unchanged
@@ -360,9 +360,9 @@ namespace Galmevo.SPCommon
         public T3DVector GetActualToeCoords()
         {
             // Loop through Tracking History and gather final ToeEast, ToeNorth and ToeRL coordinate values
-            var east = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.ToeEast, false).LastOrDefault()?.Value;
-            var north = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.ToeNorth, false).LastOrDefault()?.Value;
-            var rl = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.ToeRL, false).LastOrDefault()?.Value;
+            var east = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.ToeX, false).LastOrDefault()?.Value;
+            var north = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.ToeY, false).LastOrDefault()?.Value;
+            var rl = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.ToeZ, false).LastOrDefault()?.Value;
 
             // Setup result
             // NOTE: if any of these values are null, assume toe remains unchanged
@@ -381,7 +381,7 @@ namespace Galmevo.SPCommon
         public double? GetDrillLength()
         {
             // Loop through Tracking History to find the last recorded Measured Length value
-            var result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.MeasuredLength, false).LastOrDefault()?.Value;
+            var result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.DippedLength, false).LastOrDefault()?.Value;
 
             // Return value or undef
             return result;

@@ -383,7 +383,7 @@ namespace Galmevo.SPCommon
 
             // Only fill polygons are used for the inside test. When the list is null, an empty
             // list is used so the Any() calls below do not fail.
-            var fillPolys = aFillPolys?.Where(p => p.PolylineType == PolylineClassType.FillPolygon).ToList() ?? new List<BasePolyline>();
+            var fillPolys = aFillPolys?.Where(p => p.PolylineType == PolylineClassType.Polygon).ToList() ?? new List<BasePolyline>();
 
             while (true)
             {

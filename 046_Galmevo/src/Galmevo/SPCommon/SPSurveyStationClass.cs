@@ -556,7 +556,7 @@ namespace Galmevo.SPCommon
             }
             else if (_CurrentProfile >= 90 && _CurrentProfile <= 98)
             {
-                _CurrentEntity = new PolylineClass(PolylineClassType.Solid);
+                _CurrentEntity = new PolylineClass(PolylineClassType.Polygon);
                 _CurrentDataMode = SurveyEntity.Polyline;
                 aCol.Add(_CurrentEntity);
             }

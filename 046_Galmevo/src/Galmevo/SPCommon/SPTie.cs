@@ -1071,7 +1071,7 @@ namespace Galmevo.SPCommon
             newTT.Layer = blast.LayerManager.LayerByID((int)LayerManager.SPLAYER_SURFACE_TIES);
             blast.AddEntity(newTT, false);
             blast.UndoManager.MarkForAddUndo(newTT);
-            newTT.Invalidate(UndoOperationType.AddObject);
+            newTT.Invalidate(UndoOperationType.Add);
             newTT.UpdatePosition();
             // A new tie changes firing times, so the blast's timing is marked as out of date.
             blast.Invalidate(SPInvalidationSet.INVLD_TIMING);
