@@ -100,7 +100,7 @@ namespace Galmevo.SPCommon
                     // For Logger II uploads the raw hole string is used as the id. This overrides
                     // any versioned id worked out above, so no clash check applies to it.
                     if (!string.IsNullOrWhiteSpace(detData.HoleString) &&
-                        leadin.LoggerType == CDDefinitions.EBSLoggerType.LoggerII)
+                        leadin.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II)
                     {
                         holeID = detData.HoleString;
                     }

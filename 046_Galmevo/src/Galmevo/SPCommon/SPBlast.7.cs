@@ -60,7 +60,7 @@ namespace Galmevo.SPCommon
 				if (lItem.Type == RMConsumptionType.DetTieSurface || lItem.Type == RMConsumptionType.DetTieLeadIn)
 					lNumInitSys++;
                 
-                if (lItem.Type == RMConsumptionType.ConnectorCord || lItem.Type == RMConsumptionType.Booster ||
+                if (lItem.Type == RMConsumptionType.ISLength || lItem.Type == RMConsumptionType.ExplItems ||
                     lItem.Type == RMConsumptionType.GrainLoaded || lItem.Type == RMConsumptionType.Emulsion)
                 {
                     // Air fill is counted as grain loaded, but it is not an explosive. It is
@@ -70,7 +70,7 @@ namespace Galmevo.SPCommon
                         lNumExplSys++;
                 }
                     
-				if (lItem.Type == RMConsumptionType.DrillMetres)
+				if (lItem.Type == RMConsumptionType.DrillLength)
 					lNumDrill++;
             }
 
@@ -152,7 +152,7 @@ namespace Galmevo.SPCommon
 				int lItemNum = 1;
                 foreach (ConsumptionItem lItem in lItems)
 				{
-					if (lItem.Type == RMConsumptionType.ConnectorCord)
+					if (lItem.Type == RMConsumptionType.ISLength)
 					{
 						ExplResource lExp = lItem.Resource as ExplResource;
                         lStrList.Append(string.Format("{0:d},{1:d},\"{2}\",", 
@@ -173,7 +173,7 @@ namespace Galmevo.SPCommon
 										UnitsMgr.Convert(lItem.Quantity, UnitType.ProductWeight).ToString("f1"), UnitsMgr.UnitStr(UnitType.ProductWeight)));
 						lItemNum++;
 					}
-					else if (lItem.Type == RMConsumptionType.Booster)
+					else if (lItem.Type == RMConsumptionType.ExplItems)
 					{
 						ExplResource lExp = lItem.Resource as ExplResource;
                         lStrList.Append(string.Format("{0:d},{1:d},\"{2}\",", lItemNum, (int)lItem.Type, lExp.PackName));
@@ -207,7 +207,7 @@ namespace Galmevo.SPCommon
 				int lItemNum = 1;
                 foreach (ConsumptionItem lItem in lItems)
 				{
-					if (lItem.Type == RMConsumptionType.DrillMetres)
+					if (lItem.Type == RMConsumptionType.DrillLength)
 					{
 						// The amount is passed as a double with no format, so it prints at full
 						// precision under the current culture, unlike the other columns.
@@ -228,14 +228,14 @@ namespace Galmevo.SPCommon
 
 			// Holeinformation
 			lStrList.AppendLine("\"" + StrResources.stQuantHoleSummary + "\"");
-			lStrList.AppendLine("\"" + StrResources.stQuantNumHolesSum + "\"," + lCounts[CountHoleTypes.AllHoles].ToString());
-			lStrList.AppendLine("\"" + StrResources.stQuantNumBlastHoleSum + "\"," + lCounts[CountHoleTypes.BlastHoles].ToString());
-			lStrList.AppendLine("\"" + StrResources.stQuantNumIkon + "\"," + lCounts[CountHoleTypes.IkonHoles].ToString());
-			lStrList.AppendLine("\"" + StrResources.stQuantNumDummyHoles + "\"," + lCounts[CountHoleTypes.DummyHoles].ToString());
-			lStrList.AppendLine("\"" + StrResources.stQuantNumNotFiring + "\"," + lCounts[CountHoleTypes.NotFiring].ToString());
-			lStrList.AppendLine("\"" + StrResources.stQuantNumNotConnected + "\"," + lCounts[CountHoleTypes.NotConnected].ToString());
-			lStrList.AppendLine("\"" + StrResources.stQuantNumNoLeadin + "\"," + lCounts[CountHoleTypes.NoLeadin].ToString());
-			lStrList.AppendLine("\"" + StrResources.stQuantNumNoLogger + "\"," + lCounts[CountHoleTypes.NoLogger].ToString());
+			lStrList.AppendLine("\"" + StrResources.stQuantNumHolesSum + "\"," + lCounts[CountHoleTypes.nHoles].ToString());
+			lStrList.AppendLine("\"" + StrResources.stQuantNumBlastHoleSum + "\"," + lCounts[CountHoleTypes.nBlast].ToString());
+			lStrList.AppendLine("\"" + StrResources.stQuantNumIkon + "\"," + lCounts[CountHoleTypes.nIkon].ToString());
+			lStrList.AppendLine("\"" + StrResources.stQuantNumDummyHoles + "\"," + lCounts[CountHoleTypes.nDummy].ToString());
+			lStrList.AppendLine("\"" + StrResources.stQuantNumNotFiring + "\"," + lCounts[CountHoleTypes.nNotFire].ToString());
+			lStrList.AppendLine("\"" + StrResources.stQuantNumNotConnected + "\"," + lCounts[CountHoleTypes.nNotConn].ToString());
+			lStrList.AppendLine("\"" + StrResources.stQuantNumNoLeadin + "\"," + lCounts[CountHoleTypes.nNoLeadin].ToString());
+			lStrList.AppendLine("\"" + StrResources.stQuantNumNoLogger + "\"," + lCounts[CountHoleTypes.nNoLogger].ToString());
 		
 			// The CSV is encoded as UTF-8. The stream is rewound so callers can read it from the
 			// start.

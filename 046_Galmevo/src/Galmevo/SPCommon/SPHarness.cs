@@ -295,7 +295,7 @@ namespace Galmevo.SPCommon
             double aLength = _ClosedPath ? EVGeometricAlgor.Get3DPerimeter(aCoords) : EVGeometricAlgor.Get3DLength(aCoords);
             // Cord use is the length plus the surface waste percentage; e.g. 100 m with 5% waste
             // counts as 105 m.
-            consumption.Add(_CordResource, aLength * (1.0 + BlastContext.Context.BaseDesignData.SurfaceWastePC/100.0), RMConsumptionType.Linear, false);
+            consumption.Add(_CordResource, aLength * (1.0 + BlastContext.Context.BaseDesignData.SurfaceWastePC/100.0), RMConsumptionType.ISLength, false);
         }
     }
 }

@@ -198,7 +198,7 @@ namespace Galmevo.SPCommon
                                     // was loaded in total.
                                     for (var ix = 0; ix < ActualLoading.NumDecks; ix++)
                                     {
-                                        if (!((DeckProperties)ActualLoading.Decks[ix].ActualsEnteredForProperties).HasFlag(DeckProperties.TotalMass) && !ActualLoading.Decks[ix].IsNonExplosive)
+                                        if (!((DeckProperties)ActualLoading.Decks[ix].ActualsEnteredForProperties).HasFlag(DeckProperties.Weight) && !ActualLoading.Decks[ix].IsNonExplosive)
                                         {
                                             areNoLoadings = false;
                                             break;
@@ -257,7 +257,7 @@ namespace Galmevo.SPCommon
                                         // ActualLoading.
                                         for (var j = ActualCharges[ActualCharges.Length - x1 - 1].FirstDeck; j <= ActualCharges[ActualCharges.Length - x1 - 1].LastDeck; j++)
                                         {
-                                            if (!((DeckProperties)ActualLoading.Decks[j].ActualsEnteredForProperties).HasFlag(DeckProperties.TotalMass))
+                                            if (!((DeckProperties)ActualLoading.Decks[j].ActualsEnteredForProperties).HasFlag(DeckProperties.Weight))
                                             {
                                                 cHas = false;
                                                 break;

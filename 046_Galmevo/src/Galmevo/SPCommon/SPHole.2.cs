@@ -46,7 +46,7 @@ namespace Galmevo.SPCommon
 		{
 			// Takes the last UserDesign snapshot, so the most recent user update wins. With none,
 			// the design length is used.
-			HoleParamsSnapshot recentSnapshot = _Tracking.Snapshots.Where(s => s.DesignMode == DesignModeType.UserDesign).LastOrDefault();
+			HoleParamsSnapshot recentSnapshot = _Tracking.Snapshots.Where(s => s.DesignMode == DesignModeType.Design).LastOrDefault();
 			if (recentSnapshot != null)
 			{
 				return recentSnapshot.Length;
@@ -58,7 +58,7 @@ namespace Galmevo.SPCommon
 		}
 		public HoleLoading GetUpdatedLoading()
 		{
-			HoleParamsSnapshot recentSnapshot = _Tracking.Snapshots.Where(s => s.DesignMode == DesignModeType.UserDesign).LastOrDefault();
+			HoleParamsSnapshot recentSnapshot = _Tracking.Snapshots.Where(s => s.DesignMode == DesignModeType.Design).LastOrDefault();
 			// Falls back to DesignLoading, which itself never returns null.
 			return recentSnapshot?.Loading ?? DesignLoading;
 		}
@@ -139,12 +139,12 @@ namespace Galmevo.SPCommon
 			if (kilos.HasValue)
 			{
 				deck.Weight = kilos.Value;
-				deck.ActualsEnteredForProperties |= DeckProperties.HasKilos;
+				deck.ActualsEnteredForProperties |= DeckProperties.Weight;
 			}
 			else
 			{
 				deck.Weight = 0;
-				deck.ActualsEnteredForProperties &= ~DeckProperties.HasKilos;
+				deck.ActualsEnteredForProperties &= ~DeckProperties.Weight;
 			}
 		}
 		public void SetActualHorizon(Int32 iSPDeck, Double? horizon)
@@ -153,13 +153,13 @@ namespace Galmevo.SPCommon
 			if (horizon.HasValue)
 			{
 				deck.SetHorizon(horizon.Value);
-				deck.ActualsEnteredForProperties |= DeckProperties.HasHorizon;
+				deck.ActualsEnteredForProperties |= DeckProperties.Horizon;
 			}
 			else
 			{
 				// Clearing the horizon drops only the flag; the stored horizon value is left as it
 				// was.
-				deck.ActualsEnteredForProperties &= ~DeckProperties.HasHorizon;
+				deck.ActualsEnteredForProperties &= ~DeckProperties.Horizon;
 			}
 		}
 		public void SetActualNitems(Int32 iSPDeck, Double? items)
@@ -168,12 +168,12 @@ namespace Galmevo.SPCommon
 			if (items.HasValue)
 			{
 				deck.NItems = items.Value;
-				deck.ActualsEnteredForProperties |= DeckProperties.HasItems;
+				deck.ActualsEnteredForProperties |= DeckProperties.NItems;
 			}
 			else
 			{
 				deck.NItems = 0;
-				deck.ActualsEnteredForProperties &= ~DeckProperties.HasItems;
+				deck.ActualsEnteredForProperties &= ~DeckProperties.NItems;
 			}
 		}
 		public void SetActualStemming(Double? amt)
@@ -187,12 +187,12 @@ namespace Galmevo.SPCommon
 				{
 					// Clearing removes the flag from the second deck only; the top deck keeps its
 					// horizon flag.
-					hl.Decks[1].ActualsEnteredForProperties	&= ~DeckProperties.HasHorizon;
+					hl.Decks[1].ActualsEnteredForProperties	&= ~DeckProperties.Horizon;
 				}
 				else
 				{
-					hl.Decks[0].ActualsEnteredForProperties	|= DeckProperties.HasHorizon;
-					hl.Decks[1].ActualsEnteredForProperties	|= DeckProperties.HasHorizon;
+					hl.Decks[0].ActualsEnteredForProperties	|= DeckProperties.Horizon;
+					hl.Decks[1].ActualsEnteredForProperties	|= DeckProperties.Horizon;
 					hl.Decks[0].SetHorizon(0);
 					hl.Decks[1].SetHorizon(amt.Value);
 				}

@@ -294,9 +294,9 @@ namespace Galmevo.SPCommon
       if (SPFeatures.AdvDrilling)
       {
         string mode = Properties.StrResources.stDesign;
-        if (DesignMode == DesignModeType.UpdatedDesign)
+        if (DesignMode == DesignModeType.Updated)
           mode = Properties.StrResources.stUpdatedDesign;
-        else if (DesignMode == DesignModeType.ActualLoading)
+        else if (DesignMode == DesignModeType.Actual)
           mode = Properties.StrResources.stActualLoading;
         info.Add(string.Format(Properties.StrResources.stHoleInfo8, mode));
 

@@ -938,10 +938,10 @@ namespace Galmevo.SPCommon
 
         public override T3DVector GetOldDesignCoords()
         {
-            if (DesignMode == DesignModeType.Original) return _Coords; // return current, if no new design mode is set
+            if (DesignMode == DesignModeType.Design) return _Coords; // return current, if no new design mode is set
             // The latest snapshot taken in Original design mode gives the old position. If there
             // is none, the base class decides.
-            var lastSnap = _Tracking.Snapshots.Where(s => s.DesignMode == DesignModeType.Original).LastOrDefault(); // last snapshot originally designed
+            var lastSnap = _Tracking.Snapshots.Where(s => s.DesignMode == DesignModeType.Design).LastOrDefault(); // last snapshot originally designed
             return lastSnap?.Coords.Clone() as T3DVector ?? base.GetOldDesignCoords();
         }
 

@@ -445,12 +445,12 @@ namespace Galmevo.SPCommon
 
                             // LoggerII status fields are only carried for LoggerII harnesses.
                             // Other logger types get empty, null, untested and false defaults.
-                            string loggerIIDetStatus = leadin.LoggerType == EBSLoggerType.LoggerII ? iinitpt.LoggerIIDetStatus : string.Empty;
-                            rootPatternBlasterLoggerHoleDetFlags loggerIIDetFlags = leadin.LoggerType == EBSLoggerType.LoggerII ? iinitpt.LoggerIIDetFlags : null;
-                            rootPatternBlasterLoggerHoleDetTestResult loggerIIDetTestResult = leadin.LoggerType == EBSLoggerType.LoggerII
+                            string loggerIIDetStatus = leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II ? iinitpt.LoggerIIDetStatus : string.Empty;
+                            rootPatternBlasterLoggerHoleDetFlags loggerIIDetFlags = leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II ? iinitpt.LoggerIIDetFlags : null;
+                            rootPatternBlasterLoggerHoleDetTestResult loggerIIDetTestResult = leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II
                                 ? iinitpt.LoggerIIDetTestResult : rootPatternBlasterLoggerHoleDetTestResult.untested;
-                            bool loggerIIDetExtraHole = leadin.LoggerType == EBSLoggerType.LoggerII ? iinitpt.LoggerIIDetExtraHole : false;
-                            bool loggerIIDetDeletedHole = leadin.LoggerType == EBSLoggerType.LoggerII ? iinitpt.LoggerIIDetDeletedHole : false;
+                            bool loggerIIDetExtraHole = leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II ? iinitpt.LoggerIIDetExtraHole : false;
+                            bool loggerIIDetDeletedHole = leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II ? iinitpt.LoggerIIDetDeletedHole : false;
 
                             // An undefined program time is written as 0.0 and left for later delay
                             // setting. A defined time is copied in below.
@@ -717,7 +717,7 @@ namespace Galmevo.SPCommon
                 int.TryParse(tieHole.HoleInRowID, out result);
             }
 
-            if (leadin.LoggerType == EBSLoggerType.LoggerII || leadin.LoggerType == EBSLoggerType.iLogger)
+            if (leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II || leadin.LoggerType == EBSLoggerType.iLogger)
             {
                 if(!BaseHole.IsValidLoggerIIHoleName(ref holeID, out string loggerRowID, out uint holeNumber))
                 {
@@ -763,7 +763,7 @@ namespace Galmevo.SPCommon
 
             int holeInRowID = 1;
 
-            if (leadin.LoggerType == EBSLoggerType.LoggerII || leadin.LoggerType == EBSLoggerType.iLogger)
+            if (leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II || leadin.LoggerType == EBSLoggerType.iLogger)
             {
                 // Validate and split the ID into LoggerII parts
                 if (!BaseHole.IsValidLoggerIIHoleName(ref holeId, out string loggerRowID, out uint holeNumber, true))

@@ -586,12 +586,12 @@ namespace Galmevo.SPCommon
                             // the flag passed as true marks that this one was assumed.
                             if (ISLengthInx < 0)
                             {
-                                consumption.Add(_Selector[_Selector.LongestAvailable()], 1, RMConsumptionType.eCountable,
+                                consumption.Add(_Selector[_Selector.LongestAvailable()], 1, RMConsumptionType.ISItems,
                                                 true, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                             }
                             else
                             {
-                                consumption.Add(_Selector[_ISLengthInx], 1, RMConsumptionType.eCountable,
+                                consumption.Add(_Selector[_ISLengthInx], 1, RMConsumptionType.ISItems,
                                                 false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                             }
                         }
@@ -599,18 +599,18 @@ namespace Galmevo.SPCommon
                     // Relay cord is counted by length, with the surface waste percentage added.
                     case SelectorType.eNONEL_RELAY:
                     case SelectorType.eCORD_RELAY:
-                        consumption.Add(_Selector[0], Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.eLength,
+                        consumption.Add(_Selector[0], Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.ISLength,
                                         false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                         break;
                     // A cord delay uses one delay unit plus its length of cord.
                     case SelectorType.eCORD_DELAY:
-                        consumption.Add(_Selector.CordDelayResource, 1, RMConsumptionType.eCountable,
+                        consumption.Add(_Selector.CordDelayResource, 1, RMConsumptionType.ISItems,
                                         false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
-                        consumption.Add(_Selector.CordResource, Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.eLength,
+                        consumption.Add(_Selector.CordResource, Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.ISLength,
                                         false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                         break;
                     case SelectorType.eRCORD:
-                        consumption.Add(_Selector[0], 1, RMConsumptionType.eCountable,
+                        consumption.Add(_Selector[0], 1, RMConsumptionType.ISItems,
                                         false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                         break;
                     default:
