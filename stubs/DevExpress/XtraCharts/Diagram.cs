@@ -1,17 +1,13 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
-using System.ComponentModel;
+using System;
+using System.Drawing;
 
 namespace DevExpress.XtraCharts
 {
-  /// <summary>The area a chart draws its series in.</summary>
-  public abstract class Diagram : ISupportInitialize
+  /// <summary>The area of a chart where its series are drawn.</summary>
+  [Serializable]
+  public abstract class Diagram : ChartElement
   {
-    public void BeginInit()
-    {
-    }
-
-    public void EndInit()
-    {
-    }
+    internal abstract void Draw( Graphics g, Rectangle bounds, ChartControl chart );
   }
 }

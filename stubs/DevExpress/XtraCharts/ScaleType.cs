@@ -1,7 +1,7 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 namespace DevExpress.XtraCharts
 {
-  /// <summary>How the arguments of a series are placed on the X axis.</summary>
+  /// <summary>How point arguments are placed along the X axis.</summary>
   public enum ScaleType
   {
     Qualitative,

@@ -1,54 +1,56 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
-using System.Collections;
-using System.Collections.Generic;
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace DevExpress.XtraCharts
 {
-  /// <summary>The series of a chart; a series added without a view takes the template's.</summary>
-  public class SeriesCollection : IEnumerable<Series>
+  /// <summary>The series of a chart; between BeginUpdate and EndUpdate the chart is not repainted.</summary>
+  [Serializable]
+  public class SeriesCollection : Collection<Series>
   {
-    private readonly List<Series> _Series = new List<Series>();
-    private readonly ChartControl _Chart;
+    private readonly ChartElement _Owner;
+    private int _UpdateCount;
 
-    internal SeriesCollection(ChartControl chart)
+    internal SeriesCollection( ChartElement owner ) { _Owner = owner; }
+
+    public Series this[ string name ] { get { return this.FirstOrDefault( s => s.Name == name ); } }
+
+    public void AddRange( Series[] series )
     {
-      _Chart = chart;
+      foreach( Series s in series ) Add( s );
     }
 
-    public int Count { get { return _Series.Count; } }
+    public void BeginUpdate() { _UpdateCount++; }
 
-    public Series this[int index] { get { return _Series[index]; } }
-
-    public int Add(Series series)
+    public void EndUpdate()
     {
-      if (series.View == null && _Chart.SeriesTemplate.View != null)
-        series.View = _Chart.SeriesTemplate.View.CloneView();
-      series.Points.Changed = _Chart.Invalidate;
-      _Series.Add(series);
-      _Chart.Invalidate();
-      return _Series.Count - 1;
+      if( _UpdateCount > 0 ) _UpdateCount--;
+      Changed();
     }
 
-    public void AddRange(Series[] series)
+    protected override void InsertItem( int index, Series item )
     {
-      foreach (var s in series)
-        Add(s);
+      item.Parent = _Owner;
+      base.InsertItem( index, item );
+      Changed();
     }
 
-    public void Clear()
+    protected override void RemoveItem( int index )
     {
-      _Series.Clear();
-      _Chart.Invalidate();
+      base.RemoveItem( index );
+      Changed();
     }
 
-    public IEnumerator<Series> GetEnumerator()
+    protected override void ClearItems()
     {
-      return _Series.GetEnumerator();
+      base.ClearItems();
+      Changed();
     }
 
-    IEnumerator IEnumerable.GetEnumerator()
+    private void Changed()
     {
-      return _Series.GetEnumerator();
+      if( _UpdateCount == 0 ) _Owner.Changed();
     }
   }
 }

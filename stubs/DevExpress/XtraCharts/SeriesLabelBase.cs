@@ -1,17 +1,29 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
-using System.ComponentModel;
+using System;
+using System.Drawing;
+using DevExpress.Utils;
 
 namespace DevExpress.XtraCharts
 {
-  /// <summary>The labels of a series' points.</summary>
-  public abstract class SeriesLabelBase : ISupportInitialize
+  /// <summary>The label drawn beside each point when the series shows labels; TextPattern "{V}" / "{A}" as in axis labels.</summary>
+  [Serializable]
+  public abstract class SeriesLabelBase : ChartElement
   {
-    public void BeginInit()
+    protected SeriesLabelBase()
     {
+      Border = Own( new BorderOptions() );
     }
 
-    public void EndInit()
-    {
-    }
+    public DefaultBoolean LineVisibility { get; set; } = DefaultBoolean.Default;
+
+    public int LineLength { get; set; } = 10;
+
+    public BorderOptions Border { get; }
+
+    public string TextPattern { get; set; } = "";
+
+    public Color TextColor { get; set; } = Color.Empty;
+
+    public Font Font { get; set; } = new Font( "Tahoma", 8f );
   }
 }
