@@ -378,8 +378,9 @@ namespace SHOTPlus.Services
 
             // Assigns the process-wide active configuration, so every other TelemetryClient built
             // on it also reports to this connection string. If nothing is passed and the app
-            // setting is absent, the value set here is null.
-            TelemetryConfiguration.Active.ConnectionString = connectionString;
+            // setting is absent, it is left unset (the configuration refuses null) and nothing is sent.
+            if (!string.IsNullOrEmpty(connectionString))
+                TelemetryConfiguration.Active.ConnectionString = connectionString;
 
             var telClient = new TelemetryClient(TelemetryConfiguration.Active);
             // Each client gets a new session GUID, so every process run, or every service

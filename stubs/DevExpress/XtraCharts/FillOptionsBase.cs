@@ -1,8 +1,11 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+
 namespace DevExpress.XtraCharts
 {
-  /// <summary>The options of a fill mode.</summary>
-  public abstract class FillOptionsBase
+  /// <summary>Settings of one fill mode.</summary>
+  [Serializable]
+  public abstract class FillOptionsBase : ChartElement
   {
   }
 }

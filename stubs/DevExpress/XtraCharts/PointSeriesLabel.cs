@@ -1,11 +1,11 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
-using DevExpress.Utils;
+using System;
 
 namespace DevExpress.XtraCharts
 {
-  /// <summary>The label of a point, with a line from the point to it.</summary>
+  /// <summary>The label of a point, line or area series point, drawn above the point.</summary>
+  [Serializable]
   public class PointSeriesLabel : SeriesLabelBase
   {
-    public DefaultBoolean LineVisibility { get; set; } = DefaultBoolean.Default;
   }
 }

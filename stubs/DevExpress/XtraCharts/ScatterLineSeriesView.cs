@@ -1,16 +1,12 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
-using DevExpress.Utils;
+using System;
 
 namespace DevExpress.XtraCharts
 {
-  /// <summary>The points of the series joined by a line in argument order, markers optional.</summary>
-  public class ScatterLineSeriesView : SeriesViewBase
+  /// <summary>Joins the points in the order they were added.</summary>
+  [Serializable]
+  public class ScatterLineSeriesView : LineSeriesView
   {
-    public DefaultBoolean MarkerVisibility { get; set; } = DefaultBoolean.Default;
-
-    internal override SeriesViewBase CloneView()
-    {
-      return new ScatterLineSeriesView { Color = Color, MarkerVisibility = MarkerVisibility };
-    }
+    internal override bool SortsByArgument { get { return false; } }
   }
 }

@@ -1,66 +1,75 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace DevExpress.XtraCharts
 {
-  /// <summary>The points of a series; the chart redraws when they change (after EndUpdate).</summary>
+  /// <summary>The points of a series; between BeginUpdate and EndUpdate the chart is not repainted.</summary>
+  [Serializable]
   public class SeriesPointCollection : IEnumerable<SeriesPoint>
   {
     private readonly List<SeriesPoint> _Points = new List<SeriesPoint>();
+    private readonly Series _Owner;
     private int _UpdateCount;
 
-    internal System.Action Changed;
+    internal SeriesPointCollection( Series owner ) { _Owner = owner; }
 
     public int Count { get { return _Points.Count; } }
 
-    public SeriesPoint this[int index] { get { return _Points[index]; } }
+    public SeriesPoint this[ int index ] { get { return _Points[ index ]; } }
 
-    public int Add(SeriesPoint point)
+    public int Add( SeriesPoint point )
     {
-      _Points.Add(point);
-      OnChanged();
+      point.Parent = _Owner;
+      _Points.Add( point );
+      Changed();
       return _Points.Count - 1;
     }
 
-    public void AddRange(SeriesPoint[] points)
+    public void AddRange( IEnumerable<SeriesPoint> points )
     {
-      _Points.AddRange(points);
-      OnChanged();
+      foreach( SeriesPoint p in points )
+      {
+        p.Parent = _Owner;
+        _Points.Add( p );
+      }
+      Changed();
+    }
+
+    public void Remove( SeriesPoint point )
+    {
+      _Points.Remove( point );
+      Changed();
+    }
+
+    public void RemoveAt( int index )
+    {
+      _Points.RemoveAt( index );
+      Changed();
     }
 
     public void Clear()
     {
       _Points.Clear();
-      OnChanged();
+      Changed();
     }
 
-    public void BeginUpdate()
-    {
-      _UpdateCount++;
-    }
+    public void BeginUpdate() { _UpdateCount++; }
 
     public void EndUpdate()
     {
-      if (_UpdateCount > 0)
-        _UpdateCount--;
-      OnChanged();
+      if( _UpdateCount > 0 ) _UpdateCount--;
+      Changed();
     }
 
-    private void OnChanged()
+    private void Changed()
     {
-      if (_UpdateCount == 0)
-        Changed?.Invoke();
+      if( _UpdateCount == 0 ) _Owner.Changed();
     }
 
-    public IEnumerator<SeriesPoint> GetEnumerator()
-    {
-      return _Points.GetEnumerator();
-    }
+    public IEnumerator<SeriesPoint> GetEnumerator() { return _Points.GetEnumerator(); }
 
-    IEnumerator IEnumerable.GetEnumerator()
-    {
-      return _Points.GetEnumerator();
-    }
+    IEnumerator IEnumerable.GetEnumerator() { return _Points.GetEnumerator(); }
   }
 }

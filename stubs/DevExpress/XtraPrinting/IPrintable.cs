@@ -3,18 +3,18 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraPrinting
 {
-  /// <summary>A component that draws itself into the areas of a printed page.</summary>
+  /// <summary>A component that a PrintableComponentLink prints: it draws its bricks in each area CreateArea names.</summary>
   public interface IPrintable
   {
-    void CreateArea( string areaName, BrickGraphics graph );
+    bool CreatesIntersectedBricks { get; }
+    UserControl PropertyEditorControl { get; }
+    bool HasPropertyEditor();
+    bool SupportsHelp();
+    void ShowHelp();
     void AcceptChanges();
     void RejectChanges();
-    bool CreatesIntersectedBricks { get; }
     void Initialize( PrintingSystemBase ps, LinkBase link );
     void Finalize( PrintingSystemBase ps, LinkBase link );
-    bool HasPropertyEditor();
-    UserControl PropertyEditorControl { get; }
-    void ShowHelp();
-    bool SupportsHelp();
+    void CreateArea( string areaName, BrickGraphics graph );
   }
 }

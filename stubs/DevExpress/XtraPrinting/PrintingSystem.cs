@@ -3,29 +3,14 @@ using System.ComponentModel;
 
 namespace DevExpress.XtraPrinting
 {
-  /// <summary>Makes printed documents and prints them through System.Drawing.Printing.</summary>
+  /// <summary>The printing system of Windows Forms applications (see PrintingSystemBase).</summary>
   public class PrintingSystem : PrintingSystemBase
   {
-    public event PrintDocumentEventHandler StartPrint;
-
-    public event System.EventHandler PageSettingsChanged;
-
-    public event MarginsChangeEventHandler AfterMarginsChange;
-
-    public PrintPreviewFormEx PreviewFormEx { get; } = new PrintPreviewFormEx();
-
-    /// <summary>True between Begin and End, while a document is being made.</summary>
-    public bool Creating { get; private set; }
-
-    public void Begin() { Creating = true; }
-
-    public void End() { Creating = false; }
-
     public PrintingSystem() { }
 
-    public PrintingSystem( IContainer container )
-    {
-      container?.Add( this );
-    }
+    public PrintingSystem( IContainer container ) : base( container ) { }
+
+    /// <summary>The preview window's settings.</summary>
+    public PrintPreviewFormEx PreviewFormEx { get; } = new PrintPreviewFormEx();
   }
 }

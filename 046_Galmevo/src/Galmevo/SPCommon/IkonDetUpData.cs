@@ -6,16 +6,14 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 
-using Calnoza.Utils.Base;
 using Calnoza.Utils.IO;
 
 using C5;
 
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.CDDefinitions;
+using static Galmevo.CommonDesign.CDDefinitions;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.RMLibrary;
-using Galmevo.SPCommon.Extensions;
 
 namespace Galmevo.SPCommon
 {

@@ -11,9 +11,7 @@ using Galmevo.RMLibrary;
 using QuateLio;
 using Calnoza.Utils;
 using Galmevo.EVLibrary;
-using Galmevo.SPCommon.Extensions;
 using Galmevo.SPCommon.Properties;
-using Calnoza.Data;
 
 namespace Galmevo.SPCommon
 {
@@ -102,7 +100,7 @@ namespace Galmevo.SPCommon
                     // For Logger II uploads the raw hole string is used as the id. This overrides
                     // any versioned id worked out above, so no clash check applies to it.
                     if (!string.IsNullOrWhiteSpace(detData.HoleString) &&
-                        leadin.LoggerType == CDDefinitions.EBSLoggerType.LoggerII)
+                        leadin.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II)
                     {
                         holeID = detData.HoleString;
                     }
@@ -807,14 +805,14 @@ namespace Galmevo.SPCommon
                         if (mic_event != null)
                         {
                             mic_event.Node = node;
-                            mic_event.Weight = h.Charges[i].ExplWeight.Convert(UnitType.WEIGHT_KILOGRAM);
+                            mic_event.Weight = h.Charges[i].ExplWeight.Convert(UnitType.ProductWeight);
                             EventSeries.Add(mic_event);
                             // The end event carries the same weight as its bang, so each charge
                             // adds and removes an equal amount.
                             SPFiringEvent vib_event =
                                 new SPFiringEvent(FiringEventType.VibrationEnd, mic_event.Time + VibEnvTime + 0.001);
                             vib_event.Node = node;
-                            vib_event.Weight = h.Charges[i].ExplWeight.Convert(UnitType.WEIGHT_KILOGRAM);
+                            vib_event.Weight = h.Charges[i].ExplWeight.Convert(UnitType.ProductWeight);
                             EventSeries.Add(vib_event);
                         }
                     }

@@ -1,64 +1,25 @@
 using Calnoza.Utils;
-using Calnoza.Utils.Drawing;
 using Calnoza.Utils.IO;
-using Calnoza.Utils.Math;
 using Calnoza.WinForms;
 using C5;
-using Cosmos.BFFContracts.ApplyAndCommit;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
-using MonteCarlo.Lib.VibrationExceedance;
-using MonteCarlo.Lib.VibrationPrediction;
-using netDxf;
-using netDxf.Entities;
-using netDxf.Tables;
 using Newtonsoft.Json;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.BaseBlast;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.ElectronicCrossLinkTieIn;
-using Galmevo.CommonDesign.Factories;
-using Galmevo.CommonDesign.Helpers;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.Loading;
-using Galmevo.CommonDesign.Mine;
-using Galmevo.CommonDesign.Monitoring;
-using Galmevo.CommonDesign.Plans;
-using Galmevo.CommonDesign.Rules;
-using Galmevo.CommonDesign.Services;
-using Galmevo.CommonDesign.Timing;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.FileIO;
-using Galmevo.Products.Contracts;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Cosmos.Data.PlanLevelAccessories;
-using Galmevo.SPCommon.Cosmos.Data.PlanLevelSetting;
-using Galmevo.SPCommon.Cosmos.PlanDesignAdjustments.Muckpro;
-using Galmevo.SPCommon.Cosmos.PlanLevelAccessories.GroundHoses;
 using Galmevo.SPCommon.Cosmos.XApi;
-using Galmevo.SPCommon.Expressions;
 using Galmevo.SPCommon.Forms;
-using Galmevo.SPCommon.Helpers;
-using Galmevo.SPCommon.IkonEditor.UIForms;
-using Galmevo.SPCommon.Monitoring;
-using Galmevo.SPCommon.Monitoring.Charts;
 using Galmevo.SPCommon.Properties;
-using Galmevo.SPCommon.Reporting.Utils;
-using Galmevo.SPCommon.Reporting.Vars;
-using Galmevo.SPCommon.Rules.Applicability;
-using Galmevo.SPCommon.Utils;
 using Galmevo.SPCommon.Vibration;
-using Galmevo.SPCommon.Wizards;
 using Galmevo.SPReporting;
-using Galmevo.SPReporting.Reports;
 using QuateLio;
 using static QuateLio.UndoOperation;
 using Galmevo.WinForms.Classes;
-using Galmevo.WinForms.Dialogs;
-using Galmevo.WinForms.Dialogs.UserEntry;
-using Galmevo.Wizards;
 using SabFrag;
 using System;
 using System.Collections;
@@ -97,7 +58,7 @@ namespace Galmevo.SPCommon
             aHole.HoleID = anID;
             AddEntity(aHole, false);
             UndoManager.MarkForAddUndo(aHole);
-            aHole.Invalidate(UndoOperationType.PasteOpertaion);
+            aHole.Invalidate(UndoOperationType.Add);
             return aHole;
         }
 
@@ -139,14 +100,14 @@ namespace Galmevo.SPCommon
             holeData.Bearing = (holeData.Angle < 0.0017453292519943296) ? 0.0f : Math.PI / 2 - Math.Atan2(y, x);
             holeData.Length = len;
             holeData.HoleType = holeType;
-            holeData.DrillMethod = DrillingMethodType.RotaryPercussion;
+            holeData.DrillMethod = DrillingMethodType.DrillToLength;
             holeData.DrillDiameter = aDiam;
             SPHole aHole = MakeHoleAtPoint(aPt, holeData) as SPHole;
             aHole.HoleID = anID;
             AddEntity(aHole, false);
             aHole.MakeSnapshot(HoleUpdateSource.ToolHoleDrilled);
             UndoManager.MarkForAddUndo(aHole);
-            aHole.Invalidate(UndoOperation.UndoOperationType.PasteOpertaion);
+            aHole.Invalidate(UndoOperation.UndoOperationType.Add);
             return aHole;
         }
 
@@ -202,7 +163,7 @@ namespace Galmevo.SPCommon
             if (!SurfaceMgr.BenchSurfaceAvailable)
                 return new List<T3DVector>(line);
 
-            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.BENCH);
+            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench);
             // Without a bench, a copy is returned, so the caller can change the result without
             // touching its input.
             surface.CreatePolySegment(line, out List<T3DVector> draped, false);
@@ -222,7 +183,7 @@ namespace Galmevo.SPCommon
                 return temp;
             }
 
-            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.BENCH);
+            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench);
             surface.CreateSegment(p1, p2, out temp);
             return temp;
         }
@@ -315,7 +276,7 @@ namespace Galmevo.SPCommon
                         nextHole.Layer = LayerManager.LayerByID(2);
                         nextHole.DrillHole();
                         AddEntity(nextHole, false);
-                        nextHole.Invalidate(UndoOperationType.PasteOpertaion);
+                        nextHole.Invalidate(UndoOperationType.Add);
                         // Both objects are marked for undo before their leadin links change, so
                         // undo can restore them.
                         UndoManager.MarkForEditUndo(firstInHarness);
@@ -347,7 +308,7 @@ namespace Galmevo.SPCommon
                         nextHole.Layer = LayerManager.LayerByID(2);
                         nextHole.DrillHole();
                         AddEntity(nextHole, false);
-                        nextHole.Invalidate(UndoOperationType.PasteOpertaion);
+                        nextHole.Invalidate(UndoOperationType.Add);
                         UndoManager.MarkForEditUndo(firstInHarness);
                         UndoManager.MarkForEditUndo(leadin);
                         SPEncoderLink.AddLink(nextHole, (SPHole)firstInHarness, data.EncoderId, 1, 1, SPTie.BendType.None);
@@ -410,7 +371,7 @@ namespace Galmevo.SPCommon
                     
                     newHole.DrillHole();
                     AddEntity(newHole, false);
-                    newHole.Invalidate(UndoOperationType.PasteOpertaion);
+                    newHole.Invalidate(UndoOperationType.Add);
 
                     harnessHoles.Add(newHole);
                     ApplyLoadingRules(harnessHoles, out int holesChanged, out int holesAdded, out int holesRemoved, false);
@@ -517,7 +478,7 @@ namespace Galmevo.SPCommon
             hole.Loading.AddInitPt(ip, 0);
             ip.Depth = d;
             ip.IsExtraDet = true;
-            hole.Invalidate(UndoOperationType.PasteOpertaion);
+            hole.Invalidate(UndoOperationType.Add);
 
             return ip;
         }
@@ -539,7 +500,7 @@ namespace Galmevo.SPCommon
                 {
                     hole.Loading.DeleteInitPt(hole.Loading.InitPoints[i]);
                 }
-                hole.Invalidate(UndoOperationType.PasteOpertaion);
+                hole.Invalidate(UndoOperationType.Add);
                 hole.UpdateLoggingExceptions();
             }
             else
@@ -549,7 +510,7 @@ namespace Galmevo.SPCommon
                 // The det's ID is set to undefined before it is taken out of the hole.
                 ip.IkonID = ISResource.EBS_UNDEF_ID;
                 hole.Loading.DeleteInitPt(ip);
-                hole.Invalidate(UndoOperationType.PasteOpertaion);
+                hole.Invalidate(UndoOperationType.Add);
                 hole.UpdateLoggingExceptions();
             }
             return true;
@@ -650,7 +611,7 @@ namespace Galmevo.SPCommon
             {
                 // Only Outline polylines on the boundary layer count. Exactly one is allowed, and
                 // a second one returns null with an error.
-                if (e.Layer.Equals(boundaryLayer) && e is PolylineClass && (e as PolylineClass).PolylineType == PolylineClassType.Outline)
+                if (e.Layer.Equals(boundaryLayer) && e is PolylineClass && (e as PolylineClass).PolylineType == PolylineClassType.Polygon)
                 {
                     if (selected != null)
                     {

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using Calnoza.Scripting;
 using Calnoza.Utils.IO;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Holes;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.EVLibrary.Classes;
@@ -200,7 +198,7 @@ namespace Galmevo.SPCommon
                                     // was loaded in total.
                                     for (var ix = 0; ix < ActualLoading.NumDecks; ix++)
                                     {
-                                        if (!((DeckProperties)ActualLoading.Decks[ix].ActualsEnteredForProperties).HasFlag(DeckProperties.TotalMass) && !ActualLoading.Decks[ix].IsNonExplosive)
+                                        if (!((DeckProperties)ActualLoading.Decks[ix].ActualsEnteredForProperties).HasFlag(DeckProperties.Weight) && !ActualLoading.Decks[ix].IsNonExplosive)
                                         {
                                             areNoLoadings = false;
                                             break;
@@ -259,7 +257,7 @@ namespace Galmevo.SPCommon
                                         // ActualLoading.
                                         for (var j = ActualCharges[ActualCharges.Length - x1 - 1].FirstDeck; j <= ActualCharges[ActualCharges.Length - x1 - 1].LastDeck; j++)
                                         {
-                                            if (!((DeckProperties)ActualLoading.Decks[j].ActualsEnteredForProperties).HasFlag(DeckProperties.TotalMass))
+                                            if (!((DeckProperties)ActualLoading.Decks[j].ActualsEnteredForProperties).HasFlag(DeckProperties.Weight))
                                             {
                                                 cHas = false;
                                                 break;
@@ -524,12 +522,12 @@ namespace Galmevo.SPCommon
                 case SPHoleException.DrillingDrillToMethod:
                     switch (DrillMethod)
                     {
-                        case DrillingMethodType.Collar: _HoleException = 1; break;
-                        case DrillingMethodType.Horizon: _HoleException = 2; break;
-                        case DrillingMethodType.Backfill: _HoleException = 3; break;
+                        case DrillingMethodType.DrillToLength: _HoleException = 1; break;
+                        case DrillingMethodType.DrillToRL: _HoleException = 2; break;
+                        case DrillingMethodType.DrillToBenchHeight: _HoleException = 3; break;
                         // Drill-to-depth holes are numbered after their surface index plus 1.
                         // Their range overlaps codes 1-3 of the other methods.
-                        case DrillingMethodType.DrillToDepth: _HoleException = ((SPBlast)Owner).GetDrillToSurfaceIndex(DrillSurface) + 1;
+                        case DrillingMethodType.DrillToFloor: _HoleException = ((SPBlast)Owner).GetDrillToSurfaceIndex(DrillSurface) + 1;
                             break;
                     }
                     break;

@@ -1,46 +1,15 @@
-using Calnoza.Forms;
 using Calnoza.Utils.IO;
 using DevExpress.XtraPrinting;
 using Newtonsoft.Json;
-using Galmevo.Contracts.SPCommon.Enums;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.Base.Collections;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.Strings;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.Collections;
-using Galmevo.EVLibrary.Strings;
-using Galmevo.HoleLogic.Services;
-using Galmevo.Products.Contracts.Enums;
-using Galmevo.RM.Contracts.Models.ResourceModels;
-using Galmevo.RM.Contracts.Models.ResourceTypes;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.Strings;
-using Galmevo.SPCommon.Enums;
-using Galmevo.SPCommon.Extensions;
-using Galmevo.SPCommon.Interface;
-using Galmevo.SPCommon.Models;
-using Galmevo.SPCommon.Services;
 using QuateLio;
-using QuateLio.Tests;
 using Galmevo.WinForms;
-using SP.HoleLogic.BLL;
-using SP.HoleLogic.BLL.Business.Calculators.EncoderPath;
-using SP.HoleLogic.BLL.Calculators;
-using SP.HoleLogic.BLL.Calculators.EncoderPath;
-using SP.HoleLogic.BLL.Extensions;
-using SP.HoleLogic.BLL.Implementation.Services;
-using SP.HoleLogic.BLL.Implementation.Services.Holes;
-using SP.HoleLogic.BLL.Implementation.Services.Holes.Coords;
-using SP.HoleLogic.BLL.Models;
-using SP.HoleLogic.BLL.Models.EVLibrary;
-using SP.HoleLogic.BLL.Services;
-using SP.HoleLogic.BLL.Services.Holes;
-using SP.HoleLogic.BLL.Services.Holes.Coords;
-using SP.HoleLogic.BLL.Services.Trak;
 using SPCosmos;
 using System;
 using System.Collections.Generic;
@@ -48,7 +17,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 
-using SPJsonConvert = Galmevo.HoleLogic.Services.SPJsonConvert;
 
 namespace Galmevo.SPCommon
 {
@@ -809,7 +777,7 @@ namespace Galmevo.SPCommon
                 sPHole.Coords.Z = holeData.RL;
             }
             owner.AddEntity(sPHole, deleteLib: false);
-            if (sPHole.DrillMethod != DrillingMethodType.Vertical)
+            if (sPHole.DrillMethod != DrillingMethodType.DrillToRL)
             {
                 // Grade RL is the collar height less the vertical drop of the length without
                 // subdrill, capped at the collar height.

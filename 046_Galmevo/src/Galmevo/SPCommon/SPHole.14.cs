@@ -8,42 +8,23 @@ using DevExpress.XtraGrid.Columns;
 using Calnoza.Utils.IO;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
-using Galmevo.CommonDesign.Facade;
 using System.Data.SqlTypes;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Dialogs.Holes;
 using System.Drawing;
 using Calnoza.Utils;
 using DevExpress.XtraCharts;
-using Galmevo.CommonDesign.Results.Pit_Viewer;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.CommonDesign.Results;
 using Galmevo.SPCommon.Forms;
 using Galmevo.CommonDesign.Forms;
-using Galmevo.SPCommon.Dialogs;
-using Cosmos.Contracts.Api.V2.Entities;
 using Galmevo.SPCommon.Classes;
 using Cosmos.Holes.Contracts.Get;
-using Galmevo.SPCommon.Calculations.GraduatedTemperature;
-using Galmevo.SPCommon.Reporting.PowderFactor;
-using Galmevo.SPCommon.Reporting.DepthToWater;
-using Cosmos.Holes.Contracts.V2;
 using Newtonsoft.Json.Linq;
 using QuateLio;
-using HoleDataItem = GalmevoWinForms.HoleDataWinForms.HoleDataItem;
-using TieDataItem = GalmevoWinForms.HoleDataWinForms.TieDataItem;
-using InitiationPointDataItem = GalmevoWinForms.HoleDataWinForms.InitiationPointDataItem;
-using ShotDataItem = GalmevoWinForms.HoleDataWinForms.ShotDataItem;
-using ChargeInfoListDataItem = GalmevoWinForms.HoleDataWinForms.ChargeInfoListDataItem;
-using ChargeInfoEditor = GalmevoWinForms.HoleDataWinForms.ChargeInfoEditor;
-using ShotStateEditor = GalmevoWinForms.HoleDataWinForms.ShotStateEditor;
 using RMLibrary;
 using static Galmevo.SPCommon.Cosmos.CosmosProcesses.BoosterLoadingParameterProcessor;
 using Galmevo.SPCommon.HoleTracking;
-using Galmevo.SPCommon.Reporting.LoadingAccuracy;
-using Galmevo.Shotplus.Contracts.Common.LoadingAccuracy;
 using Galmevo.SPCommon.Cosmos;
 
 namespace Galmevo.SPCommon
@@ -202,7 +183,7 @@ namespace Galmevo.SPCommon
                         case 3:     // Post-Inhole
                             // Drilled-length entries with no value are dropped before conversion,
                             // since _Value is not nullable.
-                            return _Tracking.GetParameterHistory(HoleModeQuery.Drilled, HoleParamType.DrilledLength, false).Where(x => x.Value != null).Select(x => new ExceptionHistoryItem { _Timestamp = x.Timestamp, _Value = x.Value.Value }).ToList();
+                            return _Tracking.GetParameterHistory(HoleModeQuery.Drilled, HoleParamType.DrillLength, false).Where(x => x.Value != null).Select(x => new ExceptionHistoryItem { _Timestamp = x.Timestamp, _Value = x.Value.Value }).ToList();
 
                         case 2:     // As measured
                         case 4:     // PitView Post - Logging

@@ -5,24 +5,16 @@ using System.Text;
 using System.Linq;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.Config;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
-using Galmevo.SPCommon.Reports;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Properties;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.DesignAdjustments;
 using QuateLio;
-using QuateLio.Exceptions;
-using QuateLio.RTFProcessor;
-using QuateLio.Xml;
 using Newtonsoft.Json;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.SPCommon.HoleTracking;
-using Galmevo.SPCommon.ExtAPI.Cosmos;
-using Galmevo.Cosmos.HoleLogic.Abstractions.Domain.Cosmos;
 using Newtonsoft.Json.Linq;
 
 namespace Galmevo.SPCommon
@@ -692,7 +684,7 @@ namespace Galmevo.SPCommon
 
             // On reload the group field is copied without joining the group's node list; otherwise
             // the HoleGroup setter moves this hole between groups.
-            if (assignType == UndoManager.AssignDataType.reload)
+            if (assignType == UndoManager.AssignDataType.Clone)
                 _HoleGroup = cEq._HoleGroup;
             else
                 if (HoleGroup != cEq._HoleGroup) HoleGroup = cEq._HoleGroup;
@@ -703,7 +695,7 @@ namespace Galmevo.SPCommon
 
             _Flags = (bool[])cEq.Flags.Clone();
 
-            _Tracking.AssignData(cEq._Tracking, UndoManager.AssignDataType.reload);
+            _Tracking.AssignData(cEq._Tracking, UndoManager.AssignDataType.Clone);
             _CosmosGuid = cEq._CosmosGuid;
             _CosmosMeasurements = (SPCosmosMeasurements)cEq._CosmosMeasurements?.Clone();
             _EbsHoleProperties = (SPEbsHoleProperties)cEq._EbsHoleProperties?.Clone();

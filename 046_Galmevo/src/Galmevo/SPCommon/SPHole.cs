@@ -10,14 +10,12 @@ using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.Drivers;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Classes;
 using static Galmevo.SPCommon.Forms.ucFilterAndSearch;
 using Galmevo.SPCommon.HoleTracking;
 using QuateLio;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.AutoMarkout;
 
 namespace Galmevo.SPCommon
 {
@@ -585,7 +583,7 @@ namespace Galmevo.SPCommon
             DrillHole();
 
             // now resolve the grades
-            if (DrillMethod != DrillingMethodType.Hammer)
+            if (DrillMethod != DrillingMethodType.DrillToRL)
             {
                 // Grade RL is the collar RL minus the vertical height of the length above
                 // subdrill. For example, with a 10 m collar, 12 m length, 1 m subdrill and an
@@ -940,10 +938,10 @@ namespace Galmevo.SPCommon
 
         public override T3DVector GetOldDesignCoords()
         {
-            if (DesignMode == DesignModeType.Original) return _Coords; // return current, if no new design mode is set
+            if (DesignMode == DesignModeType.Design) return _Coords; // return current, if no new design mode is set
             // The latest snapshot taken in Original design mode gives the old position. If there
             // is none, the base class decides.
-            var lastSnap = _Tracking.Snapshots.Where(s => s.DesignMode == DesignModeType.Original).LastOrDefault(); // last snapshot originally designed
+            var lastSnap = _Tracking.Snapshots.Where(s => s.DesignMode == DesignModeType.Design).LastOrDefault(); // last snapshot originally designed
             return lastSnap?.Coords.Clone() as T3DVector ?? base.GetOldDesignCoords();
         }
 

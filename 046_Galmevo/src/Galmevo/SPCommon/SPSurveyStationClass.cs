@@ -6,7 +6,6 @@ using System.Xml;
 using DevExpress.XtraEditors;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
-using Calnoza.Utils.UndoManager;
 using Calnoza.WinForms;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
@@ -14,7 +13,6 @@ using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Forms;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Forms;
-using Galmevo.SPCommon.GeoTechnical.Entities;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
 using Galmevo.WinForms;
@@ -558,7 +556,7 @@ namespace Galmevo.SPCommon
             }
             else if (_CurrentProfile >= 90 && _CurrentProfile <= 98)
             {
-                _CurrentEntity = new PolylineClass(PolylineClassType.Solid);
+                _CurrentEntity = new PolylineClass(PolylineClassType.Polygon);
                 _CurrentDataMode = SurveyEntity.Polyline;
                 aCol.Add(_CurrentEntity);
             }

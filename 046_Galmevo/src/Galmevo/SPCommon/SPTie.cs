@@ -14,18 +14,15 @@ using QuateLio;
 using static QuateLio.UndoOperation;
 using static QuateLio.UndoManager;
 using Galmevo.WinForms;
-using Galmevo.Localisation;
 
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Initiation;
-using Galmevo.CommonDesign.Messaging;
 
 using Galmevo.RMLibrary;
 
 using Galmevo.EVLibrary;
 
-using Galmevo.SPCommon.Block;
 using Galmevo.SPCommon.Forms;
 
 using Galmevo.SPCommon.Properties;
@@ -256,13 +253,13 @@ namespace Galmevo.SPCommon
             switch (TieType)
             {
                 case InholeTieType.Down:
-                    info.Add(String.Format(StrResources.stTieInfo1, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.BaseUnit)));
+                    info.Add(String.Format(StrResources.stTieInfo1, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
                 case InholeTieType.Surface:
-                    info.Add(String.Format(StrResources.stTieInfo2, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.BaseUnit)));
+                    info.Add(String.Format(StrResources.stTieInfo2, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
                 case InholeTieType.Up:
-                    info.Add(String.Format(StrResources.stTieInfo3, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.BaseUnit)));
+                    info.Add(String.Format(StrResources.stTieInfo3, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
             } 
             
@@ -273,7 +270,7 @@ namespace Galmevo.SPCommon
                 if (_ISLengthInx < 0)
                 {
                     ISResource rsc = _Selector[_Selector.LongestAvailable()];
-                    info.Add(String.Format(StrResources.stTieInfo4, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", rsc.UnitLength, UnitType.BaseUnit) ));
+                    info.Add(String.Format(StrResources.stTieInfo4, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", rsc.UnitLength, UnitType.Length) ));
                 }
                 else
                 {
@@ -589,12 +586,12 @@ namespace Galmevo.SPCommon
                             // the flag passed as true marks that this one was assumed.
                             if (ISLengthInx < 0)
                             {
-                                consumption.Add(_Selector[_Selector.LongestAvailable()], 1, RMConsumptionType.eCountable,
+                                consumption.Add(_Selector[_Selector.LongestAvailable()], 1, RMConsumptionType.ISItems,
                                                 true, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                             }
                             else
                             {
-                                consumption.Add(_Selector[_ISLengthInx], 1, RMConsumptionType.eCountable,
+                                consumption.Add(_Selector[_ISLengthInx], 1, RMConsumptionType.ISItems,
                                                 false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                             }
                         }
@@ -602,18 +599,18 @@ namespace Galmevo.SPCommon
                     // Relay cord is counted by length, with the surface waste percentage added.
                     case SelectorType.eNONEL_RELAY:
                     case SelectorType.eCORD_RELAY:
-                        consumption.Add(_Selector[0], Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.eLength,
+                        consumption.Add(_Selector[0], Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.ISLength,
                                         false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                         break;
                     // A cord delay uses one delay unit plus its length of cord.
                     case SelectorType.eCORD_DELAY:
-                        consumption.Add(_Selector.CordDelayResource, 1, RMConsumptionType.eCountable,
+                        consumption.Add(_Selector.CordDelayResource, 1, RMConsumptionType.ISItems,
                                         false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
-                        consumption.Add(_Selector.CordResource, Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.eLength,
+                        consumption.Add(_Selector.CordResource, Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.ISLength,
                                         false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                         break;
                     case SelectorType.eRCORD:
-                        consumption.Add(_Selector[0], 1, RMConsumptionType.eCountable,
+                        consumption.Add(_Selector[0], 1, RMConsumptionType.ISItems,
                                         false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                         break;
                     default:
@@ -1074,7 +1071,7 @@ namespace Galmevo.SPCommon
             newTT.Layer = blast.LayerManager.LayerByID((int)LayerManager.SPLAYER_SURFACE_TIES);
             blast.AddEntity(newTT, false);
             blast.UndoManager.MarkForAddUndo(newTT);
-            newTT.Invalidate(UndoOperationType.AddObject);
+            newTT.Invalidate(UndoOperationType.Add);
             newTT.UpdatePosition();
             // A new tie changes firing times, so the blast's timing is marked as out of date.
             blast.Invalidate(SPInvalidationSet.INVLD_TIMING);
