@@ -21,6 +21,9 @@ namespace Galmevo.CommonDesign
     {
         #region Public Data
 
+        /// <summary>Set once the row and its holes are marked for undo in the current edit (see BaseBaseline.TakeUndoSnapShot).</summary>
+        public bool UndoSnapShotFlag { get; set; }
+
         /// <summary>
         /// Holes are kept in order along the row's fitted line once CalculatePosition has run;
         /// callers that index holes rely on that order.
@@ -349,7 +352,7 @@ namespace Galmevo.CommonDesign
                     if (withUndo)
                     {
                         baseline.ClearUndoSnapShotFlags();
-                        baseline.TakeUndoSnapShot();
+                        baseline.TakeUndoSnapShot(0);
                     }
 
                     baseline.UpdateRowPositions(0, false, true);
