@@ -9,5 +9,7 @@ namespace DevExpress.XtraPrinting
     public PrintingSystem() { }
 
     public PrintingSystem( IContainer container ) : base( container ) { }
+
+    public PrintPreviewFormEx PreviewFormEx { get; } = new PrintPreviewFormEx();
   }
 }
