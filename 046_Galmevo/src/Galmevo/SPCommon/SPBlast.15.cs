@@ -1,64 +1,28 @@
 using Calnoza.Utils;
-using Calnoza.Utils.Drawing;
 using Calnoza.Utils.IO;
-using Calnoza.Utils.Math;
 using Calnoza.WinForms;
 using C5;
-using Cosmos.BFFContracts.ApplyAndCommit;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
-using MonteCarlo.Lib.VibrationExceedance;
-using MonteCarlo.Lib.VibrationPrediction;
 using netDxf;
 using netDxf.Entities;
 using netDxf.Tables;
 using Newtonsoft.Json;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.BaseBlast;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.ElectronicCrossLinkTieIn;
-using Galmevo.CommonDesign.Factories;
-using Galmevo.CommonDesign.Helpers;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.Loading;
-using Galmevo.CommonDesign.Mine;
-using Galmevo.CommonDesign.Monitoring;
-using Galmevo.CommonDesign.Plans;
-using Galmevo.CommonDesign.Rules;
-using Galmevo.CommonDesign.Services;
-using Galmevo.CommonDesign.Timing;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.FileIO;
-using Galmevo.Products.Contracts;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Cosmos.Data.PlanLevelAccessories;
-using Galmevo.SPCommon.Cosmos.Data.PlanLevelSetting;
-using Galmevo.SPCommon.Cosmos.PlanDesignAdjustments.Muckpro;
-using Galmevo.SPCommon.Cosmos.PlanLevelAccessories.GroundHoses;
 using Galmevo.SPCommon.Cosmos.XApi;
-using Galmevo.SPCommon.Expressions;
 using Galmevo.SPCommon.Forms;
-using Galmevo.SPCommon.Helpers;
-using Galmevo.SPCommon.IkonEditor.UIForms;
-using Galmevo.SPCommon.Monitoring;
-using Galmevo.SPCommon.Monitoring.Charts;
 using Galmevo.SPCommon.Properties;
-using Galmevo.SPCommon.Reporting.Utils;
-using Galmevo.SPCommon.Reporting.Vars;
-using Galmevo.SPCommon.Rules.Applicability;
-using Galmevo.SPCommon.Utils;
 using Galmevo.SPCommon.Vibration;
-using Galmevo.SPCommon.Wizards;
 using Galmevo.SPReporting;
-using Galmevo.SPReporting.Reports;
 using QuateLio;
 using static QuateLio.UndoOperation;
 using Galmevo.WinForms.Classes;
-using Galmevo.WinForms.Dialogs;
-using Galmevo.WinForms.Dialogs.UserEntry;
-using Galmevo.Wizards;
 using SabFrag;
 using System;
 using System.Collections;
@@ -139,7 +103,7 @@ namespace Galmevo.SPCommon
             holeData.Bearing = (holeData.Angle < 0.0017453292519943296) ? 0.0f : Math.PI / 2 - Math.Atan2(y, x);
             holeData.Length = len;
             holeData.HoleType = holeType;
-            holeData.DrillMethod = DrillingMethodType.RotaryPercussion;
+            holeData.DrillMethod = DrillingMethodType.DrillToLength;
             holeData.DrillDiameter = aDiam;
             SPHole aHole = MakeHoleAtPoint(aPt, holeData) as SPHole;
             aHole.HoleID = anID;
@@ -202,7 +166,7 @@ namespace Galmevo.SPCommon
             if (!SurfaceMgr.BenchSurfaceAvailable)
                 return new List<T3DVector>(line);
 
-            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.BENCH);
+            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench);
             // Without a bench, a copy is returned, so the caller can change the result without
             // touching its input.
             surface.CreatePolySegment(line, out List<T3DVector> draped, false);
@@ -222,7 +186,7 @@ namespace Galmevo.SPCommon
                 return temp;
             }
 
-            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.BENCH);
+            var surface = SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench);
             surface.CreateSegment(p1, p2, out temp);
             return temp;
         }

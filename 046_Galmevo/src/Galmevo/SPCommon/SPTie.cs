@@ -14,18 +14,15 @@ using QuateLio;
 using static QuateLio.UndoOperation;
 using static QuateLio.UndoManager;
 using Galmevo.WinForms;
-using Galmevo.Localisation;
 
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Initiation;
-using Galmevo.CommonDesign.Messaging;
 
 using Galmevo.RMLibrary;
 
 using Galmevo.EVLibrary;
 
-using Galmevo.SPCommon.Block;
 using Galmevo.SPCommon.Forms;
 
 using Galmevo.SPCommon.Properties;
@@ -256,13 +253,13 @@ namespace Galmevo.SPCommon
             switch (TieType)
             {
                 case InholeTieType.Down:
-                    info.Add(String.Format(StrResources.stTieInfo1, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.BaseUnit)));
+                    info.Add(String.Format(StrResources.stTieInfo1, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
                 case InholeTieType.Surface:
-                    info.Add(String.Format(StrResources.stTieInfo2, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.BaseUnit)));
+                    info.Add(String.Format(StrResources.stTieInfo2, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
                 case InholeTieType.Up:
-                    info.Add(String.Format(StrResources.stTieInfo3, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.BaseUnit)));
+                    info.Add(String.Format(StrResources.stTieInfo3, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
             } 
             
@@ -273,7 +270,7 @@ namespace Galmevo.SPCommon
                 if (_ISLengthInx < 0)
                 {
                     ISResource rsc = _Selector[_Selector.LongestAvailable()];
-                    info.Add(String.Format(StrResources.stTieInfo4, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", rsc.UnitLength, UnitType.BaseUnit) ));
+                    info.Add(String.Format(StrResources.stTieInfo4, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", rsc.UnitLength, UnitType.Length) ));
                 }
                 else
                 {
