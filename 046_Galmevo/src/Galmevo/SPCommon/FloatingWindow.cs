@@ -1,7 +1,6 @@
 namespace Galmevo.SPCommon
 {
 	using System.Windows.Forms;
-	using QuateLio.IO;
 
 	#region Types
 

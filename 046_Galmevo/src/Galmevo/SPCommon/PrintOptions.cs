@@ -2,7 +2,7 @@ using System;
 using Galmevo.SPCommon.Forms;
 using Calnoza.WinForms;
 using Calnoza.Utils.IO;
-using Calnoza.WinForms.AppUtils;
+using static Calnoza.WinForms.AppUtils;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Printing;
