@@ -1,5 +1,4 @@
 using Galmevo.EVLibrary;
-using Galmevo.SPReporting.ExternalApi;
 using QuateLio;
 using System;
 using System.Collections.Generic;

@@ -17,15 +17,15 @@ namespace Galmevo.SPCommon
 
         public SPFillPolygonTool()
         {
-            this._ToolType = ToolMode.ModalWhileActive;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stFillPolygonTool;
             this._ToolHint = Properties.StrResources.stFillPolygonToolHint;
         }
 
         public SPFillPolygonTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
-            this._ToolType = ToolMode.ModalWhileActive;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stFillPolygonTool;
             this._ToolHint = Properties.StrResources.stFillPolygonToolHint;
         }
@@ -87,7 +87,7 @@ namespace Galmevo.SPCommon
         public SPFlyrockCalculatorTool()
             : base()
         {
-            this._ToolType = ToolMode.ModalWhileActive;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stFlyrockCalculatorTool;
             this._ToolHint = Properties.StrResources.stFlyrockCalculatorToolHint;
             this._AllowMultipleSelect = true;
@@ -96,7 +96,7 @@ namespace Galmevo.SPCommon
         public SPFlyrockCalculatorTool(BarButtonItem button)
             : base(button)
         {
-            this._ToolType = ToolMode.ModalWhileActive;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stFlyrockCalculatorTool;
             this._ToolHint = Properties.StrResources.stFlyrockCalculatorToolHint;
             this._AllowMultipleSelect = true;
@@ -156,23 +156,23 @@ namespace Galmevo.SPCommon
         public SPFrontRowTool()
             : base()
         {
-            this._ToolType = ToolMode.TimedModal;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stFrontRowViewTool;
             this._ToolHint = Properties.StrResources.stFrontRowViewToolHint;
         }
 
         public SPFrontRowTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
-            this._ToolType = ToolMode.TimedModal;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stFrontRowViewTool;
             this._ToolHint = Properties.StrResources.stFrontRowViewToolHint;
         }
 
         public SPFrontRowTool(BarButtonItem button, DevExpress.XtraBars.ItemClickEventHandler callback)
-            : base(button, null, null)
+            : base(button)
         {
-            this._ToolType = ToolMode.TimedModal;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stFrontRowViewTool;
             this._ToolHint = Properties.StrResources.stFrontRowViewToolHint;
             this._Callback = callback;
@@ -280,15 +280,15 @@ namespace Galmevo.SPCommon
         public GradePegTool()
             : base()
         {
-            this._ToolType = ToolMode.ModalWhileActive;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stGradePegTool;
             this._ToolHint = Properties.StrResources.stGradePegToolHint;
         }
 
         public GradePegTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
-            this._ToolType = ToolMode.ModalWhileActive;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stGradePegTool;
             this._ToolHint = Properties.StrResources.stGradePegToolHint;
         }
@@ -443,15 +443,15 @@ namespace Galmevo.SPCommon
         public SPHoleBetweenLinesTool()
             : base()
         {
-            this._ToolType = ToolMode.ModalWhileActive;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stDrillHolesBetweenLinesTool;
             this._ToolHint = Properties.StrResources.stDrillHolesBetweenLinesToolHint;
         }
 
         public SPHoleBetweenLinesTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
-            this._ToolType = ToolMode.ModalWhileActive;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stDrillHolesBetweenLinesTool;
             this._ToolHint = Properties.StrResources.stDrillHolesBetweenLinesToolHint;
         }
@@ -521,15 +521,15 @@ namespace Galmevo.SPCommon
         public SPHoleLabellingTool()
             : base()
         {
-            this._ToolType = ToolMode.ModalWhileActive;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stHoleLabellingTool;
             this._ToolHint = Properties.StrResources.stHoleLabellingToolHint;
         }
 
         public SPHoleLabellingTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
-            this._ToolType = ToolMode.ModalWhileActive;
+            this._ToolType = ToolMode.Design;
             this._ToolName = Properties.StrResources.stHoleLabellingTool;
             this._ToolHint = Properties.StrResources.stHoleLabellingToolHint;
         }

@@ -4,8 +4,6 @@ using OpenTK.Graphics.OpenGL;
 using Calnoza.Utils;
 using Galmevo.EVLibrary;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.Contracts;
-using Galmevo.CommonDesign.Definitions;
 using QuateLio;
 using Galmevo.WinForms;
 

@@ -1,11 +1,6 @@
 using Galmevo;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Forms.SiteReferenceLine;
-using Galmevo.EVLibrary.Tools;
-using Galmevo.EVLibrary.RibbonExplosivesEngineering;
 using Galmevo.SPCommon.Properties;
-using RMLibrary;
-using Galmevo.EVLibrary.Tools.EditingTools;
 using Calnoza.WinForms;
 using Calnoza.Utils;
 
@@ -21,7 +16,7 @@ namespace Galmevo.SPCommon
 
         public SPCurvedReferenceTool()
             {
-            _ToolType = ToolMode.ExplosivesEngineering;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stCurvedReferenceTool;
             _ToolHint = StrResources.stCurvedReferenceToolHint;
             }
@@ -29,7 +24,7 @@ namespace Galmevo.SPCommon
         public SPCurvedReferenceTool(DevExpress.XtraBars.BarButtonItem button)
             : base(button)
             {
-            _ToolType = ToolMode.ExplosivesEngineering;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stCurvedReferenceTool;
             _ToolHint = StrResources.stCurvedReferenceToolHint;
             }

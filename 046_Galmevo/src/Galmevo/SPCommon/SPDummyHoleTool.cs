@@ -1,7 +1,6 @@
 using DevExpress.XtraBars;
 using Galmevo.EVLibrary;
 using QuateLio;
-using Galmevo.EVLibrary.RibbonExplosivesEngineering;
 using Galmevo.SPCommon.Properties;
 using System.Windows.Forms;
 
@@ -15,7 +14,7 @@ namespace Galmevo.SPCommon
         {
         public SPDummyHoleTool()
             {
-            _ToolType = ToolMode.ExplosivesEngineering;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stDummyHoleTool;
             _ToolHint = StrResources.stDummyHoleToolHint;
             }
@@ -23,7 +22,7 @@ namespace Galmevo.SPCommon
         public SPDummyHoleTool(DevExpress.XtraBars.BarButtonItem button)
             : base(button)
             {
-            _ToolType = ToolMode.ExplosivesEngineering;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stDummyHoleTool;
             _ToolHint = StrResources.stDummyHoleToolHint;
             }

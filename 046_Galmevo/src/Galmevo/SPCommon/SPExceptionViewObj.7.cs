@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.Utils;
 using Galmevo.EVLibrary;
 using QuateLio;
 

@@ -33,7 +33,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         public SPHoleMeasurementTool()
         {
-            _ToolType = ToolMode.NoPropagateMode;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stHoleMeasurementTool;
             _ToolHint = StrResources.stHoleMeasurementToolHint;
         }
@@ -44,7 +44,7 @@ namespace Galmevo.SPCommon
         public SPHoleMeasurementTool(BarButtonItem button)
             : base(button)
         {
-            _ToolType = ToolMode.NoPropagateMode;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stHoleMeasurementTool;
             _ToolHint = StrResources.stHoleMeasurementToolHint;
         }

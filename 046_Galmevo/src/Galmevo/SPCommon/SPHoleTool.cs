@@ -37,7 +37,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         public SPHoleTool()
         {
-            _ToolType = ToolMode.NoPropagateMode;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stHoleTool;
             _ToolHint = StrResources.stHoleToolHint;
         }
@@ -46,9 +46,9 @@ namespace Galmevo.SPCommon
         /// Constructor for global tools
         /// </summary>
         public SPHoleTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
-            _ToolType = ToolMode.NoPropagateMode;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stHoleTool;
             _ToolHint = StrResources.stHoleToolHint;
         }

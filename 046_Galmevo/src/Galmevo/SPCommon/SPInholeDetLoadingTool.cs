@@ -28,7 +28,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         public SPInholeDetLoadingTool()
         {
-            _ToolType = ToolMode.NoPropagateMode;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stInholeDetLoadingTool;
             _ToolHint = StrResources.stInholeDetLoadingToolHint;
         }
@@ -37,9 +37,9 @@ namespace Galmevo.SPCommon
         /// Constructor for global tools
         /// </summary>
         public SPInholeDetLoadingTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
-            _ToolType = ToolMode.NoPropagateMode;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stInholeDetLoadingTool;
             _ToolHint = StrResources.stInholeDetLoadingToolHint;
         }

@@ -33,7 +33,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         public SPLeadinTool()
         {
-            _ToolType = ToolMode.NoPropagateMode;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stLeadinTool;
             _ToolHint = StrResources.stLeadinToolHint;
         }
@@ -42,9 +42,9 @@ namespace Galmevo.SPCommon
         /// Constructor for global tools
         /// </summary>
         public SPLeadinTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
-            _ToolType = ToolMode.NoPropagateMode;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stLeadinTool;
             _ToolHint = StrResources.stLeadinToolHint;
         }

@@ -24,7 +24,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         public SPMarkoutTool()
         {
-            _ToolType = ToolMode.NoPropagateMode;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stMarkoutTool;
             _ToolHint = StrResources.stMarkoutToolHint;
             _AllowMultipleSelect = false;
@@ -36,7 +36,7 @@ namespace Galmevo.SPCommon
         public SPMarkoutTool(BarButtonItem button)
             : base(button)
         {
-            _ToolType = ToolMode.NoPropagateMode;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stMarkoutTool;
             _ToolHint = StrResources.stMarkoutToolHint;
             _AllowMultipleSelect = false;

@@ -11,7 +11,7 @@ namespace Galmevo.SPCommon
 	{
 		public SPMonitorPointTool()
 		{
-			_ToolType = ToolMode.MCModeData;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stMonitorPointTool;
 			_ToolHint = StrResources.stMonitorPointToolHint;
 		}
@@ -19,7 +19,7 @@ namespace Galmevo.SPCommon
 		public SPMonitorPointTool(BarButtonItem button)
 			: base(button)
 		{
-			_ToolType = ToolMode.MCModeData;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stMonitorPointTool;
 			_ToolHint = StrResources.stMonitorPointToolHint;
 		}

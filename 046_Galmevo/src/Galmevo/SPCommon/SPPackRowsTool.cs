@@ -10,7 +10,7 @@ namespace Galmevo.SPCommon
 	{
 		public SPPackRowsTool()
 		{
-			_ToolType = ToolMode.MCModeData;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stPackRowsTool;
 			_ToolHint = StrResources.stPackRowsToolHint;
 		}
@@ -18,7 +18,7 @@ namespace Galmevo.SPCommon
 		public SPPackRowsTool(DevExpress.XtraBars.BarButtonItem button)
 			: base(button)
 		{
-			_ToolType = ToolMode.MCModeData;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stPackRowsTool;
 			_ToolHint = StrResources.stPackRowsToolHint;
 		}

@@ -42,7 +42,7 @@ namespace Galmevo.SPCommon
 
 		public SPPatternTool()
 		{
-			_ToolType = ToolMode.MCModeData;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stSimplePatternTool;
 			_ToolHint = StrResources.stSimplePatternToolHint;
 
@@ -52,7 +52,7 @@ namespace Galmevo.SPCommon
 		public SPPatternTool(DevExpress.XtraBars.BarButtonItem button)
 			: base(button)
 		{
-			_ToolType = ToolMode.MCModeData;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stSimplePatternTool;
 			_ToolHint = StrResources.stSimplePatternToolHint;
 

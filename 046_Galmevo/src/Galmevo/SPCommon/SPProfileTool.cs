@@ -14,7 +14,7 @@ namespace Galmevo.SPCommon
 
 		public SPProfileTool()
 		{
-			_ToolType = ToolMode.MCModeData;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stProfileTool;
 			_ToolHint = StrResources.stProfileToolHint;
 
@@ -23,7 +23,7 @@ namespace Galmevo.SPCommon
 
 		public SPProfileTool(BarButtonItem button) : base(button)
 		{
-			_ToolType = ToolMode.MCModeData;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stProfileTool;
 			_ToolHint = StrResources.stProfileToolHint;
 

@@ -24,14 +24,14 @@ namespace Galmevo.SPCommon
         //*** Constructors
         public SPRelabelDuplTool() : base()
         {
-            _ToolType = ToolMode.PointToLocate;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stRelabelDuplTool;
             _ToolHint = StrResources.stRelabelDuplToolHint;
         }
         //
         public SPRelabelDuplTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.PointToLocate;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stRelabelDuplTool;
             _ToolHint = StrResources.stRelabelDuplToolHint;
         }

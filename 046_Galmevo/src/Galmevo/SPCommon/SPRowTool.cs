@@ -22,14 +22,14 @@ namespace Galmevo.SPCommon
         //*** Constructors
 		public SPRowTool() : base()
 		{
-			_ToolType = ToolMode.PointToLocate;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stRowTool; 
 			_ToolHint = StrResources.stRowToolHint;
 		}
 
         public SPRowTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.PointToLocate;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stRowTool;
             _ToolHint = StrResources.stRowToolHint;
         }

@@ -28,14 +28,14 @@ namespace Galmevo.SPCommon
 
         public SPSectionTool()
         {
-            _ToolType = ToolMode.Blast;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stSectionTool;
             _ToolHint = StrResources.stSectionToolHint;
         }
 
-        public SPSectionTool(BarButtonItem button) : base(button, null, null)
+        public SPSectionTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.Blast;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stSectionTool;
             _ToolHint = StrResources.stSectionToolHint;
         }

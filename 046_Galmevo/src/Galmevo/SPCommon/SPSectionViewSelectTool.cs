@@ -17,7 +17,7 @@ namespace Galmevo.SPCommon
         // Default Constructor:
         public SPSectionViewSelectTool() : base()
         {
-            _ToolType = ToolMode.Blast;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stMergeZoneSelectTool;
             _ToolHint = StrResources.stMergeZoneSelectToolHint;
             _AllowMeasure = false;
@@ -27,7 +27,7 @@ namespace Galmevo.SPCommon
         // Constructor:
         public SPSectionViewSelectTool(BarButtonItem button, bool allowResetOrientation, bool allowMultipleSelect, bool allowLasso, bool allowMeasure) : base(button, allowLasso)
         {
-            _ToolType = ToolMode.Blast;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stMergeZoneSelectTool;
             _ToolHint = StrResources.stMergeZoneSelectToolHint;
             _AllowMeasure = allowMeasure;

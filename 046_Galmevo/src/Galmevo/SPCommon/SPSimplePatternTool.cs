@@ -34,14 +34,14 @@ namespace Galmevo.SPCommon
 
         public SPSimplePatternTool()
         {
-            _ToolType = ToolMode.Blast;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stSimplePatternTool;
             _ToolHint = StrResources.stSimplePatternToolHint;
         }
 
-        public SPSimplePatternTool(BarButtonItem button) : base(button, null, null)
+        public SPSimplePatternTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.Blast;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stSimplePatternTool;
             _ToolHint = StrResources.stSimplePatternToolHint;
         }

@@ -30,15 +30,15 @@ namespace Galmevo.SPCommon
 
         public SPSimpleRowTool()
         {
-            _ToolType = ToolMode.CLICK;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stRowTool;
             _ToolHint = StrResources.stRowToolHint;
         }
 
         public SPSimpleRowTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
-            _ToolType = ToolMode.CLICK;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stRowTool;
             _ToolHint = StrResources.stRowToolHint;
         }

@@ -18,15 +18,15 @@ namespace Galmevo.SPCommon
 
         public SPSurveyStationTool()
         {
-            _ToolType = ToolMode.CLICK;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stSurveyPointTool;
             _ToolHint = StrResources.stSurveyPointToolHint;
         }
 
         public SPSurveyStationTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
-            _ToolType = ToolMode.CLICK;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stSurveyPointTool;
             _ToolHint = StrResources.stSurveyPointToolHint;
         }

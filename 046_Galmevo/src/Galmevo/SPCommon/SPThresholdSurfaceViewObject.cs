@@ -6,7 +6,6 @@ using Calnoza.Utils;
 using OpenTK;
 using System.Linq;
 using System.Runtime.InteropServices;
-using NumericWrapper;
 using OpenTK.Graphics.OpenGL;
 using Galmevo.EVLibrary;
 using Math = System.Math;

@@ -10,7 +10,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.BlastContext;
+using static Galmevo.CommonDesign.BlastContext;
 using Galmevo.CommonDesign.Forms;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
@@ -116,7 +116,7 @@ namespace Galmevo.SPCommon
 		}
 
 		public SPTieTool(BarButtonItem button, ucISPalette palette)
-			: base(button, null, null)
+			: base(button)
 		{
 			_ToolType = ToolMode.TOOL_SINGLE_STEP;
 			_ToolName = StrResources.stTieTool;

@@ -1,7 +1,6 @@
 using System;
 using DevExpress.XtraBars;
 using Galmevo.EVLibrary;
-using Galmevo.SPCommon.Contracts;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using Calnoza.WinForms;
@@ -29,7 +28,7 @@ namespace Galmevo.SPCommon
             : base()
         {
             // Set the class data
-            _ToolType = ToolMode.Onscreen;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stVolumeOverviewTool;
             _ToolHint = StrResources.stVolumeOverviewToolHint;
             // Both constructors set the same values, so a change here must also be made in the
@@ -48,7 +47,7 @@ namespace Galmevo.SPCommon
             : base(button)
         {
             // Set the class data
-            _ToolType = ToolMode.Onscreen;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stVolumeOverviewTool;
             _ToolHint = StrResources.stVolumeOverviewToolHint;
             _AllowMultipleSelect = true;

@@ -1,6 +1,5 @@
 using DevExpress.XtraBars;
 using Galmevo.EVLibrary;
-using Galmevo.SPCommon.Contracts;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using Calnoza.WinForms;
@@ -27,7 +26,7 @@ namespace Galmevo.SPCommon
             : base()
         {
             // Set the class data
-            _ToolType = ToolMode.Onscreen;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stVolumeTool;
             _ToolHint = StrResources.stVolumeToolHint;
         } // SPVolumeTool
@@ -40,10 +39,10 @@ namespace Galmevo.SPCommon
         /// <param name="button">The button which represents this tool on the main window.</param>
         //-------------------------------------------------------------------------------
         public SPVolumeTool(BarButtonItem button)
-            : base(button, null, null)
+            : base(button)
         {
             // Set the class data
-            _ToolType = ToolMode.Onscreen;
+            _ToolType = ToolMode.Design;
             // Keep in step with the default constructor; both set the same type, name and hint.
             _ToolName = StrResources.stVolumeTool;
             _ToolHint = StrResources.stVolumeToolHint;

@@ -15,7 +15,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Cosmos.Products.Contracts;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Models;
 using Galmevo.SPCommon.Properties;
 using Galmevo.SPCommon.Tools;
 using QuateLio;

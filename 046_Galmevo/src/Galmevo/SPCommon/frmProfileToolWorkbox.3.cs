@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Printing;
 
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Printing;

@@ -39,7 +39,7 @@ namespace Galmevo.SPCommon.Tools
 		public LineOffsetTool()
 			: base()
 		{
-			this._ToolType = ToolMode.Point;
+			this._ToolType = ToolMode.Design;
 			this._ToolName = StrResources.stLineOffsetTool;
 			this._ToolHint = StrResources.stLineOffsetToolHint;
 		}
@@ -47,7 +47,7 @@ namespace Galmevo.SPCommon.Tools
 		public LineOffsetTool(BarButtonItem button)
 			: base(button)
 		{
-			this._ToolType = ToolMode.Point;
+			this._ToolType = ToolMode.Design;
 			this._ToolName = StrResources.stLineOffsetTool;
 			this._ToolHint = StrResources.stLineOffsetToolHint;
 		}

@@ -23,7 +23,7 @@ namespace Galmevo.SPCommon.Tools
 		public ReferencePointTool()
 			: base()
 		{
-			this._ToolType = ToolMode.Point;
+			this._ToolType = ToolMode.Design;
 			this._ToolName = StrResources.stReferencePointTool;
 			this._ToolHint = StrResources.stReferencePointToolHint;
 		}
@@ -31,7 +31,7 @@ namespace Galmevo.SPCommon.Tools
 		public ReferencePointTool(BarButtonItem button)
 			: base(button)
 		{
-			this._ToolType = ToolMode.Point;
+			this._ToolType = ToolMode.Design;
 			this._ToolName = StrResources.stReferencePointTool;
 			this._ToolHint = StrResources.stReferencePointToolHint;
 		}

@@ -24,7 +24,7 @@ namespace Galmevo.SPCommon.Tools
         public SPBlastOptimizerTool()
             : base()
         {
-            this._ToolType = ToolMode.Point;
+            this._ToolType = ToolMode.Design;
             this._ToolName = StrResources.stBlastOptimizerTool;
             this._ToolHint = StrResources.stBlastOptimizerToolHint;
         }
@@ -32,7 +32,7 @@ namespace Galmevo.SPCommon.Tools
         public SPBlastOptimizerTool(BarButtonItem button)
             : base(button)
         {
-            this._ToolType = ToolMode.Point;
+            this._ToolType = ToolMode.Design;
             this._ToolName = StrResources.stBlastOptimizerTool;
             this._ToolHint = StrResources.stBlastOptimizerToolHint;
         }

@@ -9,12 +9,10 @@ using OpenTK.Graphics.OpenGL;
 using Galmevo.SPCommon.Properties;
 using DevExpress.XtraBars;
 using QuateLio;
-using Galmevo.BlastDesigner;
 using Galmevo.CommonDesign;
 using Galmevo.WinForms;
 using Calnoza.WinForms;
 using QuateLio;
-using Calnoza.Utility;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Classes;
 
@@ -55,7 +53,7 @@ namespace Galmevo.SPCommon.Tools
         public SPHarnessTool()
             : base()
         {
-            this._ToolType = ToolMode.Point;
+            this._ToolType = ToolMode.Design;
             this._ToolName = StrResources.stHarnessTool;
             this._ToolHint = StrResources.stHarnessToolHint;
         }
@@ -63,7 +61,7 @@ namespace Galmevo.SPCommon.Tools
         public SPHarnessTool(BarButtonItem button, bool wireOnly)
             : base(button)
         {
-            this._ToolType = ToolMode.Point;
+            this._ToolType = ToolMode.Design;
             this._ToolName = StrResources.stHarnessTool;
             this._ToolHint = StrResources.stHarnessToolHint;
             this._WireOnly = wireOnly;

@@ -6,7 +6,6 @@ using Galmevo.SPCommon.Classes;
 using Calnoza.Utils;
 using Calnoza.WinForms;
 using Galmevo.SPCommon.Properties;
-using Galmevo.SPCommon.Contracts;
 
 namespace Galmevo.SPCommon.ViewObjects
 {
