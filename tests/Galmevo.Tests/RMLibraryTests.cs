@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
+using QuateLio;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
 using Xunit;
@@ -74,14 +75,29 @@ namespace Galmevo.Tests
         {
             new RMRockClassMgr();
             var rock = NewRock();
-            string oldFile = RMRockClassMgr.GetFileName(rock);
+            string oldFile = RMRockClassMgr.GetFileName(AppUtils.GetAppDataSubfolder(RMRockClassMgr.ROCKS_FOLDER), rock);
             rock.SaveToFile(oldFile);
 
             RMRockClassMgr.MigrateToCommonAppFolder();
 
             Assert.False(File.Exists(oldFile));
-            Assert.True(File.Exists(RMRockClassMgr.GetFileName(CalnozaWinUtils.AppDataFolder(RMRockClassMgr.ROCKS_FOLDER, false), rock)));
+            Assert.True(File.Exists(RMRockClassMgr.GetFileName(rock)));
             Assert.NotNull(new RMRockClassMgr().GetRock(rock.GlobalId));
+        }
+
+        // A rock removed from the library loses its file in the common folder, so it does not
+        // come back when the library is read again.
+        [Fact]
+        public void RockClassRemovedIsGoneFromANewLibrary()
+        {
+            var rock = NewRock();
+            var library = new RMRockClassMgr();
+            library.AddNew(rock);
+            library.UpdateLibrary();
+
+            library.Remove(rock);
+
+            Assert.Null(new RMRockClassMgr().GetRock(rock.GlobalId));
         }
 
         // The product library of a blast is written to XML and read back; a product is then
@@ -117,6 +133,92 @@ namespace Galmevo.Tests
             Assert.Equal("Test emulsion 65mm", explosive.PackName);
             Assert.Equal(1.2, explosive.Density);
             Assert.False(read.TryGetValue(Guid.NewGuid(), null, out _));
+        }
+
+        // An explosive in the cached XML resource files is read for the chosen region, one record
+        // per package, and looked up by source, name, package and density; the lookup gives the
+        // product's id (its file name) and the package values.
+        [Fact]
+        public void ResourceLibraryReadFromXmlFindsAnExplosiveAndItsId()
+        {
+            string folder = CalnozaWinUtils.AppDataFolder("Resources", false) + "\\";
+            Directory.CreateDirectory(folder);
+            Guid id = Guid.NewGuid();
+            string region = "T" + id.ToString("N").Substring(0, 6).ToUpper();
+            string file = folder + id + ".xml";
+            File.WriteAllText(file,
+                "<Record REC_TYPE=\"1\"><FLAGS><Region>" + region + "</Region><Status>PRODUCTION</Status></FLAGS>" +
+                "<EXPLOSNAME>Test emulsion</EXPLOSNAME><ABBREV>TE</ABBREV><GROUPNAME>Emulsion</GROUPNAME>" +
+                "<PACKAGED>Y</PACKAGED><DENSITY>1.2</DENSITY>" +
+                "<EXPLPACK><EXPLPACKREC><PACKAGENAME>TE 65x400</PACKAGENAME><DIA>65</DIA><PACKLENGTH>400</PACKLENGTH>" +
+                "<WEIGHT>1500</WEIGHT><ITEMSPERCASE>20</ITEMSPERCASE></EXPLPACKREC>" +
+                "<EXPLPACKREC><PACKAGENAME>TE 80x400</PACKAGENAME><DIA>80</DIA><PACKLENGTH>400</PACKLENGTH>" +
+                "<WEIGHT>2400</WEIGHT><ITEMSPERCASE>12</ITEMSPERCASE></EXPLPACKREC></EXPLPACK></Record>");
+
+            var library = new RMXMLInterface(region);
+            library.RefreshCache();
+
+            string group = "", abbrev = "", iciCode = "", newGroup = "";
+            bool wet = false, packaged = false, primer = false, stemming = false, decoupled = false;
+            double above = 0, below = 0, primDia = 0, maxDepth = 0, minDia = 0, energy = 0, packDiam = 0, packLen = 0, packWght = 0, cost = 0;
+            int itemsPerCase = 0;
+            var cpex = new List<CpexDataRec>();
+            var compress = new List<CompressDataRec>();
+            var data4D = new List<Data4D>();
+            Guid foundId = Guid.Empty;
+            Guid? cosmosId = null;
+            EBSFamily family = EBSFamily.None;
+            Assert.True(library.GetExplData(region, "Test emulsion", "TE 80x400", 1.15, ref group, ref abbrev, ref iciCode, ref newGroup,
+                ref wet, ref packaged, ref primer, ref stemming, ref decoupled, ref above, ref below, ref primDia, ref maxDepth,
+                ref minDia, ref energy, ref packDiam, ref packLen, ref packWght, ref itemsPerCase, ref cpex, ref cost,
+                ref compress, ref data4D, ref foundId, ref cosmosId, ref family));
+
+            Assert.Equal(id, foundId);
+            Assert.Equal("Emulsion", group);
+            Assert.True(packaged);
+            Assert.Equal(80, packDiam);
+            Assert.Equal(2.4, packWght, 6);
+            Assert.Equal(12, itemsPerCase);
+            Assert.Equal(2, library.GetExplPickListData(region).Count);
+            File.Delete(file);
+        }
+
+        private static string ExplosiveRecord(string region, string name)
+        {
+            return "<Record REC_TYPE=\"1\"><FLAGS><Region>" + region + "</Region><Status>PRODUCTION</Status></FLAGS>" +
+                "<EXPLOSNAME>" + name + "</EXPLOSNAME><DENSITY>1.1</DENSITY><EXPLPACK><EXPLPACKREC><PACKAGENAME>" + name +
+                "</PACKAGENAME></EXPLPACKREC></EXPLPACK></Record>";
+        }
+
+        // With a region tree in the flags file, the products of the chosen region's parent region
+        // are read too, and those of other regions are not.
+        [Fact]
+        public void ResourceLibraryReadsTheParentRegionsProducts()
+        {
+            string folder = CalnozaWinUtils.AppDataFolder("Resources", false) + "\\";
+            string flags = folder + RMDefinitions.RMFlagOffset + RMDefinitions.RMFlagCacheFile;
+            Directory.CreateDirectory(Path.GetDirectoryName(flags));
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            File.WriteAllText(flags, "<RequestDataManagerFlags><Result>OK</Result><Reason></Reason><Flags>" +
+                "<Flag><PK_FLAGGROUPSID>1</PK_FLAGGROUPSID><FLAGNAME>REGION</FLAGNAME><DATATYPE>LIST</DATATYPE><DEFAULTVALUE></DEFAULTVALUE>" +
+                "<Values><Value>C" + tag + "</Value></Values></Flag></Flags><Regions>" +
+                "<Region regionid=\"1\" regionname=\"P" + tag + "\" parentid=\"-1\" />" +
+                "<Region regionid=\"2\" regionname=\"C" + tag + "\" parentid=\"1\" />" +
+                "<Region regionid=\"3\" regionname=\"O" + tag + "\" parentid=\"-1\" /></Regions></RequestDataManagerFlags>");
+            string parentFile = folder + Guid.NewGuid() + ".xml";
+            string otherFile = folder + Guid.NewGuid() + ".xml";
+            File.WriteAllText(parentFile, ExplosiveRecord("P" + tag, "Parent product"));
+            File.WriteAllText(otherFile, ExplosiveRecord("O" + tag, "Other product"));
+
+            var library = new RMXMLInterface("C" + tag);
+            library.RefreshCache();
+            var names = library.GetExplPickListData("C" + tag).Select(x => x.Name).ToList();
+            File.Delete(flags);
+            File.Delete(parentFile);
+            File.Delete(otherFile);
+
+            Assert.Equal(new[] { "Parent product" }, names);
+            Assert.Contains("C" + tag, library.GetRegionCodes());
         }
 
         private static ISResource NewDetonator(string name)

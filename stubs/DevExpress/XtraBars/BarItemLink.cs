@@ -13,7 +13,6 @@ namespace DevExpress.XtraBars
 
     /// <summary>The caption shown for the link: its item's.</summary>
     public string Caption { get { return Item.Caption; } }
-
     /// <summary>A separator goes before this link.</summary>
     public bool BeginGroup { get; set; }
   }

@@ -1,13 +1,12 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
-using DevExpress.Utils;
+using System;
 
 namespace DevExpress.XtraCharts
 {
-  /// <summary>The chart's legend: the series names with their colours.</summary>
-  public class Legend
+  /// <summary>The default legend of a chart, drawn at its top right.</summary>
+  [Serializable]
+  public class Legend : LegendBase
   {
-    public string Name { get; set; } = "";
-
-    public DefaultBoolean Visibility { get; set; } = DefaultBoolean.Default;
+    public int LegendID { get; set; } = -1;
   }
 }

@@ -10,6 +10,7 @@ namespace DevExpress.XtraPrinting
 
     public PrintingSystem( IContainer container ) : base( container ) { }
 
+    /// <summary>The preview window's settings.</summary>
     public PrintPreviewFormEx PreviewFormEx { get; } = new PrintPreviewFormEx();
   }
 }

@@ -7,20 +7,13 @@ namespace Galmevo.SPCommon {
     using QuateLio;
     using Galmevo.CommonDesign;
     using Galmevo.RMLibrary;
-    using Galmevo.Cosmos.Contracts;
-    using Shotplus.Bis.Data;
-    using Galmevo.Cosmos.Holes.Contracts;
-    using Galmevo.Cosmos.ExternalApi.Constants;
 
     using Galmevo.SPCommon.Properties;
     using SPCosmos;
     using Galmevo.CommonDesign.Classes;
     using Galmevo.SPCommon.Classes;
-    using Galmevo.SPCommon.IkonDigitalDataTypes;
 
     using QuateLio;
-    using Galmevo.Cosmos.Contracts.ProductService;
-    using Galmevo.Cosmos.HoleLogic.Abstractions.Services;
     using DevExpress.XtraWizard.Controls.Base;
     using Clipper = Galmevo.EVLibrary.Clipper;
 
@@ -50,7 +43,7 @@ namespace Galmevo.SPCommon {
                 PolylineClass pLine = evEnt as PolylineClass;
                 // Polylines of type None and those with fewer than two points cannot supply a
                 // direction, so they are skipped.
-                if( pLine.PolylineType == PolylineClassType.None || pLine.CoordsList.Count < 2 ) continue;
+                if( pLine.PolylineType == PolylineClassType.Points || pLine.CoordsList.Count < 2 ) continue;
 
                 nextPt.AssignData( pLine.CoordsList[0] );
                 diffPt.AssignData( pLine.CoordsList[1] );

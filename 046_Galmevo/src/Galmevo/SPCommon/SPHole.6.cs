@@ -4,13 +4,10 @@ namespace Galmevo.SPCommon
     using Calnoza.Utils.IO;
     using Galmevo.CommonDesign;
     using static Galmevo.CommonDesign.BlastContext;
-    using Galmevo.CommonDesign.Calcs;
     using Galmevo.CommonDesign.Classes;
-    using Galmevo.CommonDesign.GeometryAnalysis3;
     using Galmevo.CommonDesign.Initiation;
     using Galmevo.CommonDesign.Interfaces;
     using Galmevo.EVLibrary.Classes;
-    using Galmevo.KmlLib;
     using Galmevo.RMLibrary;
     using Galmevo.SPCommon.Classes;
     using Galmevo.SPCommon.HoleTracking;
@@ -800,7 +797,7 @@ namespace Galmevo.SPCommon
             }
 
             // Add the history of depth to bottom
-            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.Length, false))
+            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.DippedLength, false))
             {
                 var item = new RPTDipHistory
                 {
@@ -828,7 +825,7 @@ namespace Galmevo.SPCommon
                 reportData.DipHistory.Add(item);
             }
             // Add the history of depth to hole water
-            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.DepthToWater, false))
+            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.WaterStart, false))
             {
                 var item = new RPTDipHistory
                 {
