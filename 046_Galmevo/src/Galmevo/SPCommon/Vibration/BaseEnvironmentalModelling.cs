@@ -95,7 +95,7 @@ namespace Galmevo.SPCommon.Vibration
         public object Clone()
         {
             var aReturn = new BaseEnvironmentalModelling();
-            aReturn.AssignData(this, AssignDataType.Assign);
+            aReturn.AssignData(this, AssignDataType.Clone);
             return aReturn;
         }
         #endregion

@@ -51,7 +51,7 @@ namespace Galmevo.SPCommon.Vibration
         public object Clone()
         {
             var aReturn = new EnvironmentalModelling();
-            aReturn.AssignData(this, AssignDataType.Assign);
+            aReturn.AssignData(this, AssignDataType.Clone);
             return aReturn;
         }
         #endregion
