@@ -21,6 +21,8 @@ namespace Galmevo.EVLibrary
 
         public virtual bool Stretchable { get { return true; } }
 
+        public int NumGrips { get { return Entity.GripCount(); } }
+
         public virtual void Draw(Set<ViewObjectMode> mode) { }
         public virtual void ShowSelection() { }
         public virtual void DrawSelection() { ShowSelection(); }
@@ -32,6 +34,9 @@ namespace Galmevo.EVLibrary
         public virtual bool CanJoin(int grip) { return false; }
         public virtual bool Join(int mouseX, int mouseY, int targetGrip, ref T3DVector coords) { return false; }
         public virtual void FreeGlResources() { }
+
+        /// <summary>Frees the OpenGL resources the object holds; the view calls it when it closes.</summary>
+        public virtual void Dispose() { FreeGlResources(); }
 
         /// <summary>Objects that can be drawn in one batch with others of their kind.</summary>
         public virtual bool AccelerateDraw() { return false; }

@@ -14,13 +14,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using Galmevo.CommonServices.Shared;
-using QuateLio.WinForms;
 using Galmevo.WinForms;
-using IAResources = Galmevo.CommonDesign.Resources;
-using Galmevo.EV.EVLibrary;
-using RMResources = Galmevo.RMLibrary.Resources;
-using Dialog = Galmevo.WinForms.Dialog;
 using DialogResult = System.Windows.Forms.DialogResult;
 using Control = System.Windows.Forms.Control;
 

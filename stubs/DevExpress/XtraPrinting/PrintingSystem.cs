@@ -9,5 +9,8 @@ namespace DevExpress.XtraPrinting
     public PrintingSystem() { }
 
     public PrintingSystem( IContainer container ) : base( container ) { }
+
+    /// <summary>The preview window's settings.</summary>
+    public PrintPreviewFormEx PreviewFormEx { get; } = new PrintPreviewFormEx();
   }
 }

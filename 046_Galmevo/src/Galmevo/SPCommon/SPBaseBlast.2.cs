@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using C5;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
-using DevExpress.Utils.Drawing;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
@@ -15,13 +14,8 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraReports.UI;
 using DevExpress.XtraGrid;
 using DevExpress.XtraBars;
-using DevExpress.Data.Filtering;
-using DevExpress.XtraGrid.Menu;
-using DevExpress.XtraTreeList;
-using DevExpress.XtraVerticalGrid;
 
 using Calnoza.Utils;
 using Calnoza.WinForms;
@@ -381,7 +375,7 @@ namespace Galmevo.SPCommon
           // Each rule is created through LoadingRules.AddRule and then filled from the source. The
           // source objects are never added directly.
           HoleLoadingRule rule = LoadingRules.AddRule();
-          rule.AssignData(r, UndoManager.AssignDataType.enUndoRedo);
+          rule.AssignData(r, UndoManager.AssignDataType.Undo);
         }
       }
     }

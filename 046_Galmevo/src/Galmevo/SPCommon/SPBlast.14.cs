@@ -8,34 +8,20 @@ using DevExpress.XtraEditors;
 using GemBox.Spreadsheet;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Loaders;
-using Galmevo.CommonDesign.Plugins;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.Core;
 using Galmevo.RMLibrary.Classes;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Extensions;
 using Galmevo.SPCommon.Fragmentation;
 using Galmevo.SPCommon.HoleTracking;
 using Galmevo.SPReporting;
 using Galmevo.SPReporting.Classes;
 using QuateLio;
 using Calnoza.Utils;
-using Galmevo.SPCommon.Plugins;
 using Galmevo.SPCommon.Vibration;
-using Galmevo.SPCommon.Visibility;
 using System.Windows.Forms;
 using Galmevo.SPCommon.Properties;
-using Galmevo.SPCommon.Compute;
-using Calnoza.Utils.Math;
 
-using Galmevo.SPCommon.Tracking;
-using Galmevo.General;
-using Galmevo.SPCommon.Compute.Timing;
-using QuateLio.Collections;
-using Galmevo.SPCommon.Measurements.Altimetrics;
-using Galmevo.EVLibrary.Revit;
 
 namespace Galmevo.SPCommon
 {
@@ -76,7 +62,7 @@ namespace Galmevo.SPCommon
 		{
 		    // The dip bin width is converted to short-length display units. The later sub-metre
 		    // series use fixed bin widths of 0.1 and 5 instead.
-		    var binWidthInDisplayUnits = UnitsMgr.Convert(this.UserSettings.DipHistogramBinWidth, UnitType.LengthShort);
+		    var binWidthInDisplayUnits = UnitsMgr.Convert(this.UserSettings.DipHistogramBinWidth, UnitType.Length);
 
 			List<double> dipHoleLevel =  new List<double>();
 
@@ -332,12 +318,12 @@ namespace Galmevo.SPCommon
 
 			var blastRpt = new RPTBlastFragmentation()
 			{
-				PercentPassing = UnitsMgr.Convert(blastPassing, UnitType.None),
-				PercentPassingStr = UnitsMgr.DisplayStrWithUnits(blastPassing, UnitType.None, "F0"),
+				PercentPassing = UnitsMgr.Convert(blastPassing, UnitType.Item),
+				PercentPassingStr = UnitsMgr.DisplayStrWithUnits(blastPassing, UnitType.Item, "F0"),
 				SizePassing = blastSize,
 				SizePassingStr = (blastSize / 100.0).ToString("P0"), // I'm not sure why this is special cased
 				MappingSizePassing = _FragmentationModelling.Results.MappingSizePassing,
-				MappingSizePassingStr = UnitsMgr.DisplayStrWithUnits(_FragmentationModelling.Results.MappingSizePassing, UnitType.None, "F0"),
+				MappingSizePassingStr = UnitsMgr.DisplayStrWithUnits(_FragmentationModelling.Results.MappingSizePassing, UnitType.Item, "F0"),
 				MappingPercentagePassing = _FragmentationModelling.Results.MappingPercentagePassing,
 				MappingPercentagePassingStr = string.Format("{0:F0}%", _FragmentationModelling.Results.MappingPercentagePassing)
 			};
@@ -361,8 +347,8 @@ namespace Galmevo.SPCommon
 					holes.Add(new RPTHoleFragmentation()
 					{
 						HoleID = hole.HoleID,
-						PercentPassing = UnitsMgr.Convert(blastPassing, UnitType.None),
-						PercentPassingStr = UnitsMgr.DisplayStrWithUnits(blastPassing, UnitType.None, "F0"),
+						PercentPassing = UnitsMgr.Convert(blastPassing, UnitType.Item),
+						PercentPassingStr = UnitsMgr.DisplayStrWithUnits(blastPassing, UnitType.Item, "F0"),
 						SizePassing = blastSize,
 						SizePassingStr = (blastSize / 100.0).ToString("P0")
 					});
@@ -400,7 +386,7 @@ namespace Galmevo.SPCommon
 						MeasType = "depth",
 						MeasTime = v.Timestamp,
 						SetBy = v.User,
-						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.LengthShort)
+						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.Length)
 					});
 				}
 
@@ -426,7 +412,7 @@ namespace Galmevo.SPCommon
 						MeasType = "depthToWater",
 						MeasTime = v.Timestamp,
 						SetBy = v.User,
-						AsDouble = UnitsMgr.Convert(h.Length - v.Value.Value, UnitType.LengthShort),
+						AsDouble = UnitsMgr.Convert(h.Length - v.Value.Value, UnitType.Length),
 					});
 				}
 
@@ -441,7 +427,7 @@ namespace Galmevo.SPCommon
 						MeasType = "wetSide",
 						MeasTime = v.Timestamp,
 						SetBy = v.User,
-						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.LengthShort),
+						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.Length),
 					});
 				}
 
@@ -456,7 +442,7 @@ namespace Galmevo.SPCommon
 						MeasType = "wetState",
 						MeasTime = v.Timestamp,
 						SetBy = v.User,
-						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.LengthShort),
+						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.Length),
 					});
 				}
 

@@ -5,50 +5,22 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.DataImportExport.ConfigFiles;
-using Galmevo.CommonDesign.DataImportExport.CSP;
-using Galmevo.CommonDesign.Delegates;
 using Galmevo.CommonDesign.Forms;
-using Galmevo.CommonDesign.Fragmentation.Rules;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.ReplayAccuracy;
-using Galmevo.CommonDesign.TimingExplanation.Rules.Initiation.AccuracyRules;
-using Galmevo.CommonDesign.TimingExplanation.Rules.Initiation.AccuracyShotUp;
-using Galmevo.CommonDesign.TimingExplanation.Rules.Initiation.AccuracyTriLine;
-using Galmevo.CommonDesign.TimingExplanation.Rules.Initiation.DetonatorRules;
-using Galmevo.CommonDesign.TimingExplanation.Rules.Initiation.DirectionRules;
-using Galmevo.CommonDesign.TimingExplanation.Rules.Initiation.PatternRules;
-using Galmevo.CommonDesign.TimingExplanation.Rules.Initiation.SpacingRules;
-using Galmevo.CommonDesign.VibrationCalcs;
 using Galmevo.EVLibrary;
-using Galmevo.PlanGeneration.Contracts.Constraints;
-using Galmevo.PlanGeneration.Contracts.Synchronization;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.AVM;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Cosmos.Classes;
-using Galmevo.SPCommon.Cosmos.HolePropertyVersions;
-using Galmevo.SPCommon.Cosmos.Initiation;
-using Galmevo.SPCommon.Cosmos.SimpleScoringEquipment;
-using Galmevo.SPCommon.Horizons;
-using Galmevo.SPCommon.IQZone;
 using Galmevo.SPCommon.Properties;
 using Galmevo.SPCommon.Reporting;
-using Galmevo.SPCommon.SiteConfig;
 using Galmevo.SPCommon.Vibration;
-using Galmevo.SPCommon.Vibration.Constraint;
 using Galmevo.SPReporting;
-using QuateLio.ASDEditor;
-using QuateLio.ExternalAPI.Blis.Shared;
 using QuateLio;
 using SPReporting;
-using SPReporting.Contract.Delegates;
-using SPReporting.Model.QualitativeRules;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using TimingEqClass = Galmevo.CommonDesign.Classes.TimingEquation;
 
 namespace Galmevo.SPCommon
 {
@@ -148,7 +120,7 @@ namespace Galmevo.SPCommon
             Exception_DrillTo_Names.Add(new Exception_DrillTo_Name { SurfaceIndex = -2, ShortName = "Len", Name = StrResources.stExceptLegendDrillToLength });
             Exception_DrillTo_Names.Add(new Exception_DrillTo_Name { SurfaceIndex = -3, ShortName = "BH", Name = StrResources.stExceptLegendDrillToBenchHeight });
 
-            foreach (int surfaceIndex in (from SPHole hole in Nodes.OfType<SPHole>() where hole.DrillMethod == DrillingMethodType.DRILLTO_SURFACE select hole.DrillSurface).Distinct().OrderBy(x => x))
+            foreach (int surfaceIndex in (from SPHole hole in Nodes.OfType<SPHole>() where hole.DrillMethod == DrillingMethodType.DrillToFloor select hole.DrillSurface).Distinct().OrderBy(x => x))
             {
                 Exception_DrillTo_Names.Add(new Exception_DrillTo_Name { SurfaceIndex = surfaceIndex, ShortName = SPSurfaceMgr.SurfaceNameShort(SPSurfaceMgr.DrillSurfIndexToID(surfaceIndex)), Name = SPSurfaceMgr.SurfaceName(SPSurfaceMgr.DrillSurfIndexToID(surfaceIndex)) });
             }

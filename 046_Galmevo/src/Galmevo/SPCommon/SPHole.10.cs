@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using Calnoza.Scripting;
 using Calnoza.Utils.IO;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Holes;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.EVLibrary.Classes;
@@ -524,12 +522,12 @@ namespace Galmevo.SPCommon
                 case SPHoleException.DrillingDrillToMethod:
                     switch (DrillMethod)
                     {
-                        case DrillingMethodType.Collar: _HoleException = 1; break;
-                        case DrillingMethodType.Horizon: _HoleException = 2; break;
-                        case DrillingMethodType.Backfill: _HoleException = 3; break;
+                        case DrillingMethodType.DrillToLength: _HoleException = 1; break;
+                        case DrillingMethodType.DrillToRL: _HoleException = 2; break;
+                        case DrillingMethodType.DrillToBenchHeight: _HoleException = 3; break;
                         // Drill-to-depth holes are numbered after their surface index plus 1.
                         // Their range overlaps codes 1-3 of the other methods.
-                        case DrillingMethodType.DrillToDepth: _HoleException = ((SPBlast)Owner).GetDrillToSurfaceIndex(DrillSurface) + 1;
+                        case DrillingMethodType.DrillToFloor: _HoleException = ((SPBlast)Owner).GetDrillToSurfaceIndex(DrillSurface) + 1;
                             break;
                     }
                     break;
