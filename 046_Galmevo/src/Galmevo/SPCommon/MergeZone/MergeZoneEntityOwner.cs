@@ -39,14 +39,14 @@ namespace Galmevo.SPCommon.MergeZone {
 
       // The polyline layer is made the default, and GetPolygon and AddEntity look for the polygon
       // on that layer.
-      LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_POLYLINE_DATA, StrResources.stMergeZoneLayerPolylines, Color.Green, false, false, BaseLayer.LayerLineStyle.SOLID);;
-      CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, StrResources.stMergeZoneLayerHoles, Color.Maroon, false, false, BaseLayer.LayerLineStyle.SOLID); ;
-      CreateOneLayer(MAIN_LAYER_GROUP, LAYER_BLAST_BOUNDS, StrResources.stMergeZoneLayerBlastBounds, Color.Magenta, false, false, BaseLayer.LayerLineStyle.SOLID); ;
-      CreateOneLayer(MAIN_LAYER_GROUP, LAYER_DELAUNAY, StrResources.stMergeZoneLayerDelaunay, Color.Cyan, false, false, BaseLayer.LayerLineStyle.SOLID); ;
+      LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_POLYLINE_DATA, StrResources.stMergeZoneLayerPolylines, Color.Green, false, false, BaseLayer.LayerLineStyle.Solid);;
+      CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, StrResources.stMergeZoneLayerHoles, Color.Maroon, false, false, BaseLayer.LayerLineStyle.Solid); ;
+      CreateOneLayer(MAIN_LAYER_GROUP, LAYER_BLAST_BOUNDS, StrResources.stMergeZoneLayerBlastBounds, Color.Magenta, false, false, BaseLayer.LayerLineStyle.Solid); ;
+      CreateOneLayer(MAIN_LAYER_GROUP, LAYER_DELAUNAY, StrResources.stMergeZoneLayerDelaunay, Color.Cyan, false, false, BaseLayer.LayerLineStyle.Solid); ;
     }
 
     private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, BaseLayer.LayerLineStyle style) {
-      ILayer layer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.PT_SIMPLE_CROSS, BaseLayer.LayerBrushStyle.NONE, false);
+      ILayer layer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.Cross, BaseLayer.LayerBrushStyle.None, false);
       layer.Frozen = frozen;
       layer.Locked = locked;
       layer.ShowLabels = true;
@@ -54,7 +54,7 @@ namespace Galmevo.SPCommon.MergeZone {
     }
 
 
-    public override int GetCount() {
+    protected override int GetCount() {
       return SurveyEntities.Count;
     }
 
@@ -71,7 +71,7 @@ namespace Galmevo.SPCommon.MergeZone {
     /// </summary>
     private PolylineClass GetPolygon() {
       foreach (BaseEntity entity in SurveyEntities) {
-        if (entity.Layer == LayerManager.LayerByID(LAYER_POLYLINE_DATA) && entity is PolylineClass && (entity as PolylineClass).PolylineType == PolylineClassType.POLYGON) {
+        if (entity.Layer == LayerManager.LayerByID(LAYER_POLYLINE_DATA) && entity is PolylineClass && (entity as PolylineClass).PolylineType == PolylineClassType.Polygon) {
           return entity as PolylineClass;
         }
       }
@@ -146,7 +146,7 @@ namespace Galmevo.SPCommon.MergeZone {
     public void AddHolesAlongSelectedLines(PolylineClass line, double spacing, double offset, bool useEntire, bool reverseLine) {
       int countAdded = 0;
 
-      EVPolyline usedLine = new EVPolyline();
+      EVPolyline usedLine = new EVPolyline(false);
 
       foreach (T3DVector coord in line.CoordsList) {
         usedLine.CoordsList.Add(coord);
@@ -168,7 +168,7 @@ namespace Galmevo.SPCommon.MergeZone {
       // Length 10, spacing 3, offset 1 gives 1, 4, 7, 10; with the entire line it gives 0, 3, 6,
       // 9.
       for (d = start; d <= usedLine.LineLength(); d += spacing) {
-        p = usedLine.FindPointAlong(d, ref status);
+        p = usedLine.FindPointAlong(d, out status);
         // Holes added earlier in this loop count as duplicates too, so a spacing under 0.2 adds
         // only one hole.
         if (p != null && !IsDuplicateHole(p)) {
@@ -185,8 +185,8 @@ namespace Galmevo.SPCommon.MergeZone {
 
       // For an open polyline the end point gets a hole unless the last hole is within 0.1 of it.
       // In the example above, 9 is 1 away, so a hole goes at 10.
-      if (useEntire && line.PolylineType == PolylineClassType.POLYLINE && EVGeometricAlgor.Distance2D(lastPoint, usedLine.CoordsList[usedLine.CoordsList.Count - 1]) > 0.1) {
-        p = usedLine.FindPointAlong(usedLine.LineLength(), ref status);
+      if (useEntire && line.PolylineType == PolylineClassType.Polyline && EVGeometricAlgor.Distance2D(lastPoint, usedLine.CoordsList[usedLine.CoordsList.Count - 1]) > 0.1) {
+        p = usedLine.FindPointAlong(usedLine.LineLength(), out status);
         if (p != null && !IsDuplicateHole(p)) {
           SPMergeZoneHole newHole = new SPMergeZoneHole(p, LayerManager.LayerByID(LAYER_HOLETRACK_DATA));
           AddEntity(newHole);

@@ -5,7 +5,6 @@ using System.IO;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
-using QuateLio.GLDisplay;
 using QuateLio;
 
 namespace Galmevo.SPCommon.MergeZone

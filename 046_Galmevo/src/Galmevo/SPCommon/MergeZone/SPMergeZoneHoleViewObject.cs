@@ -3,7 +3,6 @@ using System.Drawing;
 using OpenTK.Graphics.OpenGL;
 using Galmevo.EVLibrary;
 using QuateLio;
-using QuateLio.GLDisplay;
 
 namespace Galmevo.SPCommon.MergeZone
 {

@@ -15,13 +15,13 @@ namespace Galmevo.SPCommon.MergeZone {
     }
 
     public SPMergeZoneSelectTool() {
-      _ToolType = ToolMode.SELECT;
+      _ToolType = ToolMode.Design;
       _ToolName = StrResources.stMergeZoneSelectTool;
       _ToolHint = StrResources.stMergeZoneSelectToolHint;
     }
 
-    public SPMergeZoneSelectTool(BarButtonItem button) : base(button, null) {
-      _ToolType = ToolMode.SELECT;
+    public SPMergeZoneSelectTool(BarButtonItem button) : base(button) {
+      _ToolType = ToolMode.Design;
       _ToolName = StrResources.stMergeZoneSelectTool;
       _ToolHint = StrResources.stMergeZoneSelectToolHint;
     }

@@ -90,6 +90,32 @@ namespace Galmevo.SPCommon.Vibration
             // Copies the list deeply, so changing the copy never changes the source samples.
             _Data = CalnozaUtils.DeepCloneList(a._Data);
         }
+        /// <summary>
+        /// Replaces the samples with a template point's airblast seed: each VAL is a pressure, and
+        /// its time is its position times TIMESTEP, as SPVibPointOfInterest writes it.
+        /// </summary>
+        public void LoadXML(VIBTEMPLATEPOINTABSEED seed)
+        {
+            _Data.Clear();
+            if (seed?.VAL == null) return;
+            for (var i = 0; i < seed.VAL.Length; i++)
+                _Data.Add(new AirBlastData(i * seed.TIMESTEP, seed.VAL[i]));
+        }
+        /// <summary>
+        /// Replaces the samples with those of a seed record from the AVM service, one sample a line
+        /// as time and pressure. A missing record leaves the series empty.
+        /// </summary>
+        public void SetFromAvmPoi(QuateLio.BlueBlisWebService.BlisSeedFile seed)
+        {
+            _Data.Clear();
+            if (seed?.dataField == null) return;
+            var ci = System.Globalization.CultureInfo.InvariantCulture;
+            foreach (var line in seed.dataField.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var v = line.Split(new[] { ',', '\t', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                _Data.Add(new AirBlastData(double.Parse(v[0], ci), double.Parse(v[1], ci)));
+            }
+        }
         public XmlSchema GetSchema()
         {
             return null;

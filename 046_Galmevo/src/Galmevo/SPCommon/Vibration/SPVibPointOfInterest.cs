@@ -4,6 +4,7 @@ using System.Xml;
 using Galmevo.EVLibrary;
 using System.Globalization;
 using static QuateLio.UndoManager;
+using Utils = QuateLio;
 
 namespace Galmevo.SPCommon.Vibration
     {
@@ -1296,7 +1297,7 @@ namespace Galmevo.SPCommon.Vibration
             // rules for coordinates and seeds.
             SPVibPointOfInterest lObj = new SPVibPointOfInterest();
 
-            lObj.AssignData(this, AssignDataType.ExactCopy);
+            lObj.AssignData(this, AssignDataType.Clone);
             return lObj;
         }
 

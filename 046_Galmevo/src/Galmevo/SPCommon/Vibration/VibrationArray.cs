@@ -50,6 +50,40 @@ namespace Galmevo.SPCommon.Vibration
 
         #endregion
 
+        /// <summary>
+        /// Replaces the samples with those of a seed record from the AVM service, one sample a line
+        /// as time, radial, transverse and vertical, with an optional vector sum (else derived).
+        /// A missing record leaves the series empty.
+        /// </summary>
+        public void SetFromAvmPoi(QuateLio.BlueBlisWebService.BlisSeedFile seed)
+        {
+            _Data.Clear();
+            if (seed?.dataField == null) return;
+            var ci = System.Globalization.CultureInfo.InvariantCulture;
+            foreach (var line in seed.dataField.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var v = line.Split(new[] { ',', '\t', ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(x => double.Parse(x, ci)).ToArray();
+                var vSum = v.Length > 4 ? v[4] : Math.Sqrt(v[1] * v[1] + v[2] * v[2] + v[3] * v[3]);
+                _Data.Add(new VibrationData(v[0], v[1], v[2], v[3], vSum, 0.0));
+            }
+        }
+
+        /// <summary>
+        /// Replaces the samples with a template point's seed: each VAL holds radial, transverse and
+        /// vertical, and its time is its position times TIMESTEP, as SPVibPointOfInterest writes it.
+        /// </summary>
+        public void LoadXML(VIBTEMPLATEPOINTSEED seed)
+        {
+            _Data.Clear();
+            if (seed?.VAL == null) return;
+            var ci = System.Globalization.CultureInfo.InvariantCulture;
+            for (var i = 0; i < seed.VAL.Length; i++)
+            {
+                var v = seed.VAL[i].Split(',').Select(x => double.Parse(x, ci)).ToArray();
+                _Data.Add(new VibrationData(i * seed.TIMESTEP, v[0], v[1], v[2], Math.Sqrt(v[0] * v[0] + v[1] * v[1] + v[2] * v[2]), 0.0));
+            }
+        }
+
         #region IXmlSerializable Members
 
         /// <summary>
