@@ -1,7 +1,6 @@
 using Cosmos.Avm.Model;
 using Calnoza.Utils;
 using Galmevo.EVLibrary;
-using QuateLio.CollectionUtils;
 using static QuateLio.UndoManager;
 using System;
 using System.Collections.Generic;

@@ -30,7 +30,6 @@ using Calnoza.WinForms;
 using Galmevo.CommonDesign.Interfaces;
 using DevExpress.XtraBars;
 using Calnoza.Utils;
-using CommonDesign;
 
 namespace Galmevo.SPCommon.Fragmentation
 {

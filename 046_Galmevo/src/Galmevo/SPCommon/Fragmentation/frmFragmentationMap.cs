@@ -1,5 +1,4 @@
 using Calnoza;
-using Calnoza.UI.Support;
 using Calnoza.Utils;
 using Calnoza.WinForms;
 using Galmevo.CommonDesign;
@@ -9,11 +8,9 @@ using Galmevo.CommonDesign.Controls;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
-using Galmevo.SPCommon.Projects;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
 using Galmevo.WinForms;
-using Galmevo.WinForms.UI.Toolbars;
 using SHOTPlus.Services;
 using System;
 using System.Collections.Generic;

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galmevo.CommonDesign;
-using Calnoza.WinForms.AppUtils;
+using static Calnoza.WinForms.AppUtils;
 using System.Xml;
 using Calnoza.Utils.IO;
 using System.Xml.Schema;
+using System.Xml.Serialization;
 using Galmevo.SPCommon.AVM;
 
 namespace Galmevo.SPCommon.Vibration

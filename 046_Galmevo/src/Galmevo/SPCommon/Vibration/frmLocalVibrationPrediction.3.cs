@@ -9,36 +9,13 @@ using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Printing;
 using DevExpress.XtraEditors;
-using Galmevo.BlisInterface;
 using Galmevo.CommonDesign;
-using Galmevo.Explosives;
-using Galmevo.ExternalApi.Contracts.Controllers;
-using Galmevo.ExternalApi.Contracts.DTOs.Vibration;
-using Galmevo.Products.Contracts;
-using Galmevo.Products.Contracts.Controllers;
-using Galmevo.Products.Contracts.DTOs.Products;
-using Galmevo.Products.Contracts.Models;
 using Galmevo.SPCommon.Properties;
-using Galmevo.SPCosmos.Controllers;
-using Galmevo.SPCosmos.Enumerations;
 using Galmevo.SPReporting;
-using Galmevo.SPReporting.Shotplus;
-using Galmevo.SPReporting.Shotplus.Enums;
 using QuateLio;
-using Galmevo.MathGeometry;
-using Galmevo.VibrationModel;
-using Galmevo.WebApiExtensions.Logging;
-using GalmevoWinForms;
 using Calnoza.WinForms;
 using System.Text;
-using Galmevo.Capping.Contracts.Products.Blast;
-using Galmevo.SPCosmos.DataExchange.Helpers;
-using Galmevo.Explosives.Helpers;
-using Galmevo.Capping.Contracts.DTOs;
-using Galmevo.Capping.HoleLogic.Abstractions.Enums;
-using Galmevo.Capping.Contracts.Products.Hole;
 using Galmevo.CommonDesign.Interfaces;
-using QuateLio.ExtensionMethods;
 
 namespace Galmevo.SPCommon.Vibration
 {

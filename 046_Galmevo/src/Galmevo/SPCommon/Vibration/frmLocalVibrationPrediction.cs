@@ -5,7 +5,6 @@ using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
-using Galmevo.SPCommon.CosmosExtensions;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
 using System;
