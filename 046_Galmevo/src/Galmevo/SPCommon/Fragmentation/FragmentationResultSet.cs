@@ -102,7 +102,7 @@ namespace Galmevo.SPCommon.Fragmentation
                         ret = holeRes.InterpolatePassing(MappingPercentagePassing);
                         if (convertForDisplay)
                         {
-                            ret = UnitsMgr.Convert(ret.Value, UnitType.Size);
+                            ret = UnitsMgr.Convert(ret.Value, UnitType.FragmentationMeasure);
                         }
                         break;
                     case FragmentationMappingMode.SizePassing:
@@ -131,7 +131,7 @@ namespace Galmevo.SPCommon.Fragmentation
             switch (MappingMode)
             {
                 case FragmentationMappingMode.PercentagePassing:
-                    return value.ToString(UnitsMgr.IsMetric ? "F0" : "F2") + UnitsMgr.UnitStr(UnitType.Size);
+                    return value.ToString(UnitsMgr.IsMetric ? "F0" : "F2") + UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
                 case FragmentationMappingMode.SizePassing:
                     return value.ToString("F1") + "%";
             }

@@ -212,15 +212,15 @@ namespace Galmevo.SPCommon.Fragmentation
       _ResultsData.Add(new ResultsDataClass()
       {
         Name = StrResources.stFragmentationMapPredicted,
-        P10 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(10) ?? 0, UnitType.Fragmentation),
-        P20 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(20) ?? 0, UnitType.Fragmentation),
-        P30 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(30) ?? 0, UnitType.Fragmentation),
-        P40 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(40) ?? 0, UnitType.Fragmentation),
-        P50 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(50) ?? 0, UnitType.Fragmentation),
-        P60 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(60) ?? 0, UnitType.Fragmentation),
-        P70 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(70) ?? 0, UnitType.Fragmentation),
-        P80 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(80) ?? 0, UnitType.Fragmentation),
-        P90 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(90) ?? 0, UnitType.Fragmentation)
+        P10 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(10) ?? 0, UnitType.FragmentationMeasure),
+        P20 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(20) ?? 0, UnitType.FragmentationMeasure),
+        P30 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(30) ?? 0, UnitType.FragmentationMeasure),
+        P40 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(40) ?? 0, UnitType.FragmentationMeasure),
+        P50 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(50) ?? 0, UnitType.FragmentationMeasure),
+        P60 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(60) ?? 0, UnitType.FragmentationMeasure),
+        P70 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(70) ?? 0, UnitType.FragmentationMeasure),
+        P80 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(80) ?? 0, UnitType.FragmentationMeasure),
+        P90 = UnitsMgr.Convert(_ModelData.Results?.SizeAtPassing(90) ?? 0, UnitType.FragmentationMeasure)
       });
 
       // Results from post processed results set
@@ -231,19 +231,19 @@ namespace Galmevo.SPCommon.Fragmentation
         _ResultsData.Add(new ResultsDataClass()
         {
           Name = resultSet.Description,
-          P10 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 10), UnitType.Fragmentation),
-          P20 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 20), UnitType.Fragmentation),
-          P30 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 30), UnitType.Fragmentation),
-          P40 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 40), UnitType.Fragmentation),
-          P50 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 50), UnitType.Fragmentation),
-          P60 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 60), UnitType.Fragmentation),
-          P70 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 70), UnitType.Fragmentation),
-          P80 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 80), UnitType.Fragmentation),
-          P90 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 90), UnitType.Fragmentation),
+          P10 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 10), UnitType.FragmentationMeasure),
+          P20 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 20), UnitType.FragmentationMeasure),
+          P30 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 30), UnitType.FragmentationMeasure),
+          P40 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 40), UnitType.FragmentationMeasure),
+          P50 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 50), UnitType.FragmentationMeasure),
+          P60 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 60), UnitType.FragmentationMeasure),
+          P70 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 70), UnitType.FragmentationMeasure),
+          P80 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 80), UnitType.FragmentationMeasure),
+          P90 = UnitsMgr.Convert(FragmentationResultItem.InterpolatePassing(resultSet.Results, 90), UnitType.FragmentationMeasure),
         });
       }
 
-      var unitStr = UnitsMgr.UnitStr(UnitType.Fragmentation);
+      var unitStr = UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
       var numFormat = UnitsMgr.IsMetric ? "F0" : "F2";
 
       chartResultsGraph.Series.EndUpdate();
@@ -312,7 +312,7 @@ namespace Galmevo.SPCommon.Fragmentation
           while (x < 100)
           {
             var y = FragmentationResultItem.InterpolatePassing(resultsList, x);
-            series1.Add(new SeriesPoint(x, UnitsMgr.Convert(y, UnitType.Fragmentation)) { Tag = index });
+            series1.Add(new SeriesPoint(x, UnitsMgr.Convert(y, UnitType.FragmentationMeasure)) { Tag = index });
             index++;
             x += increment;
 
@@ -335,7 +335,7 @@ namespace Galmevo.SPCommon.Fragmentation
       }
       else
       {
-        points = results?.Select(r => new SeriesPoint(UnitsMgr.Convert(r.MeshSize, UnitType.Fragmentation), r.Passing) { Tag = r.Id });
+        points = results?.Select(r => new SeriesPoint(UnitsMgr.Convert(r.MeshSize, UnitType.FragmentationMeasure), r.Passing) { Tag = r.Id });
       }
 
       series.Points.BeginUpdate();
@@ -378,7 +378,7 @@ namespace Galmevo.SPCommon.Fragmentation
         }
       }
 
-      var points = results?.Select(r => new SeriesPoint(UnitsMgr.Convert(r.MeshSize, UnitType.Fragmentation), r.Passing) { Tag = r.Id }).ToArray();
+      var points = results?.Select(r => new SeriesPoint(UnitsMgr.Convert(r.MeshSize, UnitType.FragmentationMeasure), r.Passing) { Tag = r.Id }).ToArray();
 
       series.Points.BeginUpdate();
       series.Points.Clear();
@@ -402,7 +402,7 @@ namespace Galmevo.SPCommon.Fragmentation
             switch (_ModelData.Results.MappingMode)
             {
               case FragmentationMappingMode.PercentagePassing:
-                value = UnitsMgr.Convert(r.InterpolatePassing(_ModelData.Results.MappingPercentagePassing), UnitType.Fragmentation);
+                value = UnitsMgr.Convert(r.InterpolatePassing(_ModelData.Results.MappingPercentagePassing), UnitType.FragmentationMeasure);
                 break;
 
               case FragmentationMappingMode.SizePassing:
@@ -491,7 +491,7 @@ namespace Galmevo.SPCommon.Fragmentation
       switch (_ModelData.Results.MappingMode)
       {
         case FragmentationMappingMode.PercentagePassing:
-          return UnitsMgr.UnitStr(UnitType.Fragmentation);
+          return UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
         case FragmentationMappingMode.SizePassing:
           return "%";
       }

@@ -52,7 +52,7 @@ namespace Galmevo.SPCommon.Fragmentation
                 // reads like "% < 250 mm" in the user's display units.
                 string strMiddle = _ModelData.Results.MappingMode == FragmentationMappingMode.PercentagePassing ?
                     string.Format("P{0:f0}", _ModelData.Results.MappingPercentagePassing) :
-                    string.Format("% < {0}", QuateLio.UnitsMgr.DisplayStrWithUnits(_ModelData.Results.MappingSizePassing, UnitType.Size, "f0"));
+                    string.Format("% < {0}", QuateLio.UnitsMgr.DisplayStrWithUnits(_ModelData.Results.MappingSizePassing, UnitType.FragmentationMeasure, "f0"));
 
                 var stringHeight = glControl.MeasureString("A");
                 // Convert.ToInt32 rounds to the nearest whole pixel, so a 9.5 px glyph gives 13
@@ -692,7 +692,7 @@ namespace Galmevo.SPCommon.Fragmentation
         {
             // Set the display values accordingly 
             spinPercentagePassing.EditValue = _ModelData.Results.MappingPercentagePassing;
-            spinSizePassing.EditValue = QuateLio.UnitsMgr.Convert(_ModelData.Results.MappingSizePassing, UnitType.Size);
+            spinSizePassing.EditValue = QuateLio.UnitsMgr.Convert(_ModelData.Results.MappingSizePassing, UnitType.FragmentationMeasure);
             SetSelectedMappingMode(_ModelData.Results.MappingMode);
             SetSelectedDisplayMode(_ModelData.Results.MappingDisplayMode);
 
@@ -729,7 +729,7 @@ namespace Galmevo.SPCommon.Fragmentation
 
             // The spin value is in display units and is converted back to internal units before
             // being stored.
-            _ModelData.Results.MappingSizePassing = QuateLio.UnitsMgr.ConvertExternal((double)spinSizePassing.Value, UnitType.Size);
+            _ModelData.Results.MappingSizePassing = QuateLio.UnitsMgr.ConvertExternal((double)spinSizePassing.Value, UnitType.FragmentationMeasure);
             _ModelData.Results.MappingFinestColor = (_FinestColor).ToArgb();
             _ModelData.Results.MappingCoarsestColor = _CoarsestColor.ToArgb();
 

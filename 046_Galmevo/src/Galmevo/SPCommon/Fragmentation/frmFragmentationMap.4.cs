@@ -401,7 +401,7 @@ namespace Galmevo.SPCommon.Fragmentation
             spinRatio.EditValue = _Domain.Spacing / _Domain.Burden;
             chkStaggered.Checked = _Domain.Staggered;
             spinHoleAngle.EditValue = UnitsMgr.Convert(_Domain.Angle, UnitType.Angle);
-            spinSubdrill.EditValue = UnitsMgr.Convert(_Domain.Subdrill, UnitType.LengthPellet);
+            spinSubdrill.EditValue = UnitsMgr.Convert(_Domain.Subdrill, UnitType.Length);
             spinFaceHeight.EditValue = UnitsMgr.Convert(_Domain.FaceHeight, UnitType.Length);
             spinDiameter.EditValue = UnitsMgr.Convert(_Domain.Diameter, UnitType.Diameter);
             editSDDrillAccuracy.EditValue = UnitsMgr.Convert(_Domain.StdDevDrillAccuracy, UnitType.Length);
@@ -420,9 +420,9 @@ namespace Galmevo.SPCommon.Fragmentation
             // Swebrec sizes are stored at one tenth of the MineSizeSPD base, so they are
             // multiplied by 10 before conversion. A stored X50 of 25 becomes 250 in that base, and
             // only then is it converted for display.
-            spinMaxSize.EditValue = Math.Round(UnitsMgr.Convert(_BaseCase.SwebrecXMax * 10.0, UnitType.MineSizeSPD), prec);
+            spinMaxSize.EditValue = Math.Round(UnitsMgr.Convert(_BaseCase.SwebrecXMax * 10.0, UnitType.FragmentationMeasure), prec);
             spinUndulationParameter.EditValue = _BaseCase.SwebrecUndulation;
-            spinX50.EditValue = Math.Round(UnitsMgr.Convert(_BaseCase.SwebrecX50 * 10.0, UnitType.MineSizeSPD), prec);
+            spinX50.EditValue = Math.Round(UnitsMgr.Convert(_BaseCase.SwebrecX50 * 10.0, UnitType.FragmentationMeasure), prec);
 
             loadingChart1.Loading = _Domain?.Loading;
             SetLoadingChartLength();
@@ -448,8 +448,8 @@ namespace Galmevo.SPCommon.Fragmentation
                 _BaseCase.SwebrecUndulation = Convert.ToDouble(spinUndulationParameter.Value);
                 // This is the reverse of the display step: convert to internal units, then divide
                 // by 10.
-                _BaseCase.SwebrecX50 = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinX50.Value), UnitType.MineSizeSPD) / 10.0);
-                _BaseCase.SwebrecXMax = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinMaxSize.Value), UnitType.MineSizeSPD) / 10.0);
+                _BaseCase.SwebrecX50 = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinX50.Value), UnitType.FragmentationMeasure) / 10.0);
+                _BaseCase.SwebrecXMax = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinMaxSize.Value), UnitType.FragmentationMeasure) / 10.0);
             }
             if (radSpecifyParameters.Checked)
             {
@@ -585,9 +585,9 @@ namespace Galmevo.SPCommon.Fragmentation
         {
             if (frmFragmentationData.Execute(this, _BaseCase))
             {
-                spinMaxSize.EditValue = UnitsMgr.Convert(_BaseCase.SwebrecXMax * 10.0, UnitType.MineSizeSPD);
+                spinMaxSize.EditValue = UnitsMgr.Convert(_BaseCase.SwebrecXMax * 10.0, UnitType.FragmentationMeasure);
                 spinUndulationParameter.EditValue = _BaseCase.SwebrecUndulation;
-                spinX50.EditValue = UnitsMgr.Convert(_BaseCase.SwebrecX50 * 10.0, UnitType.MineSizeSPD);
+                spinX50.EditValue = UnitsMgr.Convert(_BaseCase.SwebrecX50 * 10.0, UnitType.FragmentationMeasure);
                 PopulateGraphFromModel();
             }
         }
@@ -655,9 +655,9 @@ namespace Galmevo.SPCommon.Fragmentation
 
             _BaseCase.CalculateSwebrec();
 
-            spinMaxSize.EditValue = (UnitsMgr.Convert(_BaseCase.SwebrecXMax * 10.0, UnitType.MineSizeSPD));
+            spinMaxSize.EditValue = (UnitsMgr.Convert(_BaseCase.SwebrecXMax * 10.0, UnitType.FragmentationMeasure));
             spinUndulationParameter.EditValue = _BaseCase.SwebrecUndulation;
-            spinX50.EditValue = (UnitsMgr.Convert(_BaseCase.SwebrecX50 * 10.0, UnitType.MineSizeSPD));
+            spinX50.EditValue = (UnitsMgr.Convert(_BaseCase.SwebrecX50 * 10.0, UnitType.FragmentationMeasure));
 
             UpdateEnableState();
         }
@@ -672,8 +672,8 @@ namespace Galmevo.SPCommon.Fragmentation
         {
             // The graph is drawn from the unsaved spin values, converted the same way as in
             // GetControls, so the curve follows edits before they are applied.
-            var X50 = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinX50.Value), UnitType.MineSizeSPD) / 10.0);
-            var XMax = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinMaxSize.Value), UnitType.MineSizeSPD) / 10.0);
+            var X50 = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinX50.Value), UnitType.FragmentationMeasure) / 10.0);
+            var XMax = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinMaxSize.Value), UnitType.FragmentationMeasure) / 10.0);
 
             PopulateGraph(
                 new FragmentationResultItem(
@@ -756,8 +756,8 @@ namespace Galmevo.SPCommon.Fragmentation
             }
             // Saves a curve built from the spin values on screen, not the stored base case, with
             // the same size conversion used elsewhere.
-            double x50 = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinX50.Value), UnitType.MineSizeSPD) / 10.0);
-            double xMax = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinMaxSize.Value), UnitType.MineSizeSPD) / 10.0);
+            double x50 = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinX50.Value), UnitType.FragmentationMeasure) / 10.0);
+            double xMax = (UnitsMgr.ConvertExternal(Convert.ToDouble(spinMaxSize.Value), UnitType.FragmentationMeasure) / 10.0);
 
             FragmentationResultCurve curve =
                     new FragmentationResultCurve(Convert.ToDouble(spinUndulationParameter.Value), x50, xMax);

@@ -374,7 +374,7 @@ namespace Galmevo.SPCommon.Fragmentation
 			repositoryItemLookUpEdit1.ValueMember = nameof(RMRockClass.GlobalId);
 			repositoryItemLookUpEdit1.DisplayMember = nameof(RMRockClass.Name);
 
-			var metric = UnitsMgr.UnitStr(UnitType.FragmentSize);
+			var metric = UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
 			// Metric fragment sizes (whole millimetres) are shown with no decimals, imperial ones
 			// with two. For example, 125 in metric displays as "125", while 4.921 in imperial
 			// displays as "4.92".
@@ -557,7 +557,7 @@ namespace Galmevo.SPCommon.Fragmentation
 				case FragmentationMappingMode.SizePassing:
 					{
 						var decPlaces = UnitsMgr.IsMetric ? "F0" : "F2";
-						sizedAt = $"{StrResources.stPercentPassing1} ({UnitsMgr.DisplayStrWithUnits(_ModelData.Results.MappingSizePassing, UnitType.FragmentSize, decPlaces)})";
+						sizedAt = $"{StrResources.stPercentPassing1} ({UnitsMgr.DisplayStrWithUnits(_ModelData.Results.MappingSizePassing, UnitType.FragmentationMeasure, decPlaces)})";
 					}
 					break;
 			}
@@ -567,7 +567,7 @@ namespace Galmevo.SPCommon.Fragmentation
 
 		private void LocaliseUnits()
 		{
-			var us = UnitsMgr.UnitStr(UnitType.FragmentSize);
+			var us = UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
 			var msDecPlaces = UnitsMgr.IsMetric ? "F0" : "F2";
 
 			// This assumes both charts use an XY diagram and have at least one series defined in
@@ -591,14 +591,14 @@ namespace Galmevo.SPCommon.Fragmentation
 			diagram.AxisX.Title.Text = string.Format(StrResources.stFragmentationMapMeshSizeAxisTitle, us);
 			diagram.AxisX.WholeRange.SideMarginsValue = 0;
 
-			lblBurdenUnit.Text = UnitsMgr.UnitStr(UnitType.Distance);
-			lblSpacingUnit.Text = UnitsMgr.UnitStr(UnitType.Distance);
-			labelUnitSubdrill.Text = UnitsMgr.UnitStr(UnitType.Distance);
-			labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Distance);
-			labelUnitStrDiam.Text = UnitsMgr.UnitStr(UnitType.BoreDiameter);
-			labelUnitStr16.Text = UnitsMgr.UnitStr(UnitType.Distance);
-			lblUnitMaxSize.Text = UnitsMgr.UnitStr(UnitType.FragmentSize);
-			lblUnitX50.Text = UnitsMgr.UnitStr(UnitType.FragmentSize);
+			lblBurdenUnit.Text = UnitsMgr.UnitStr(UnitType.Length);
+			lblSpacingUnit.Text = UnitsMgr.UnitStr(UnitType.Length);
+			labelUnitSubdrill.Text = UnitsMgr.UnitStr(UnitType.Length);
+			labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Length);
+			labelUnitStrDiam.Text = UnitsMgr.UnitStr(UnitType.Diameter);
+			labelUnitStr16.Text = UnitsMgr.UnitStr(UnitType.Length);
+			lblUnitMaxSize.Text = UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
+			lblUnitX50.Text = UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
 		}
 
 		private void PopulateRockCombo()

@@ -665,7 +665,7 @@ namespace Galmevo.SPCommon.Vibration
             if (_SelectedMonitorPoint != null)
             {
                 _SelectedMonitorPoint.VibModelData.VIB_DesignSp = _Blast.VibrationCalculateAverageSpacing();
-                spinDesignSpacing.Value = Convert.ToDecimal(UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_DesignSp, UnitType.Distance));
+                spinDesignSpacing.Value = Convert.ToDecimal(UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_DesignSp, UnitType.Length));
             }
         }
 

@@ -251,7 +251,7 @@ namespace Galmevo.SPCommon.Vibration
 			labelUnitStr1.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + "/s)";
 			labelUnitStr3.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
 
-			((XYDiagram)chartChargeWeight.Diagram).AxisY.Title.Text = string.Format(StrResources.stVibPredictionChargeWeightYAxis, UnitsMgr.UnitStr(UnitType.Mass));
+			((XYDiagram)chartChargeWeight.Diagram).AxisY.Title.Text = string.Format(StrResources.stVibPredictionChargeWeightYAxis, UnitsMgr.UnitStr(UnitType.DeckWeight));
 
 			// The first monitor point is selected by default, and the charge chart needs that
 			// selection for scaled distances.
@@ -392,7 +392,7 @@ namespace Galmevo.SPCommon.Vibration
 			if (count > 0)
 				aveSD = sumSD / count;
 			((XYDiagram)chartChargeWeight.Diagram).AxisY.WholeRange.MinValue = 0.0;
-			((XYDiagram)chartChargeWeight.Diagram).AxisY.WholeRange.MaxValue = UnitsMgr.Convert(maxTime * 1.1, UnitType.Mass);
+			((XYDiagram)chartChargeWeight.Diagram).AxisY.WholeRange.MaxValue = UnitsMgr.Convert(maxTime * 1.1, UnitType.DeckWeight);
 		}
 
 

@@ -12,7 +12,7 @@ namespace Galmevo.SPCommon.Vibration
             spinNumSimulations.EditValue = _SelectedMonitorPoint.VibModelData.VIB_Simulations;
             spinChargeScalingA.EditValue = _SelectedMonitorPoint.VibModelData.VIB_ScaleA;
             spinChargeScalingB.EditValue = _SelectedMonitorPoint.VibModelData.VIB_ScaleB;
-            spinPWaveVelocity.EditValue = QuateLio.UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_PWave, QuateLio.UnitType.VelocityMetresSec);
+            spinPWaveVelocity.EditValue = QuateLio.UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_PWave, QuateLio.UnitType.PWaveVelocity);
             spinCoefVariation.EditValue = _SelectedMonitorPoint.VibModelData.VIB_COV;
             spinDamageParameter.EditValue = _SelectedMonitorPoint.VibModelData.VIB_DampAr;
             spinScreeningParameter.EditValue = _SelectedMonitorPoint.VibModelData.VIB_CS;
@@ -20,7 +20,7 @@ namespace Galmevo.SPCommon.Vibration
             checkDelayScatter.Checked = _SelectedMonitorPoint.VibModelData.VIB_Scatter;
             checkBlastholeScreening.Checked = _SelectedMonitorPoint.VibModelData.VIB_Screening;
             checkRandomFluctuation.Checked = _SelectedMonitorPoint.VibModelData.VIB_Fluctuations;
-            spinDesignSpacing.EditValue = QuateLio.UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_DesignSp, QuateLio.UnitType.Metres);
+            spinDesignSpacing.EditValue = QuateLio.UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_DesignSp, QuateLio.UnitType.Length);
 
             _WaveformTimeStep = _SelectedMonitorPoint.VibModelData.VIB_SeedStep;
             labelWaveformTimeStep.Text = _SelectedMonitorPoint.VibModelData.VIB_SeedStep.ToString("f3");
@@ -41,8 +41,8 @@ namespace Galmevo.SPCommon.Vibration
             if (_CalculationsOK && _PredictedAvePPV != 0d)
             {
                 string m1, m2;
-                double pv = QuateLio.UnitsMgr.Convert(_PredictedAvePPV, QuateLio.UnitType.LinearMillimetres);
-                double sd = QuateLio.UnitsMgr.Convert(_PredictedStdDev, QuateLio.UnitType.LinearMillimetres);
+                double pv = QuateLio.UnitsMgr.Convert(_PredictedAvePPV, QuateLio.UnitType.PPV);
+                double sd = QuateLio.UnitsMgr.Convert(_PredictedStdDev, QuateLio.UnitType.PPV);
                 // The number of decimals shrinks as the value grows, so roughly three to four
                 // significant digits are shown. The standard deviation uses the same format so the
                 // two values line up.

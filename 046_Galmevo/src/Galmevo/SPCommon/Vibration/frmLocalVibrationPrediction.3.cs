@@ -150,7 +150,7 @@ namespace Galmevo.SPCommon.Vibration
             switch (_SelectedMonitorPoint.SeedType)
             {
                 case MonitorSeedType.SeedInG:
-                    _UnitPPStr = UnitsMgr.UnitStr(UnitType.PPVGs);
+                    _UnitPPStr = UnitsMgr.UnitStr(UnitType.AccelerationInG);
                     _QuantityName = StrResources.stVppa;
                     labelResult.Text = StrResources.stVibPredictionPPAResult;
                     _PPScale = 1.0;
@@ -170,7 +170,7 @@ namespace Galmevo.SPCommon.Vibration
                     labelResult.Text = StrResources.stVibPredictionPPVResult;
                     break;
                 case MonitorSeedType.SeedInDisplacement:
-                    _UnitPPStr = UnitsMgr.UnitStr(UnitType.DDisplacement);
+                    _UnitPPStr = UnitsMgr.UnitStr(UnitType.Displacement);
                     _QuantityName = StrResources.stVppd;
                     labelResult.Text = StrResources.stVibPredictionPPDResult;
                     _PPScale = 1.0;
@@ -300,7 +300,7 @@ namespace Galmevo.SPCommon.Vibration
             {
                 // The spacing is stored in model units and converted only for the spin editor.
                 _SelectedMonitorPoint.VibModelData.VIB_DesignSp = _Blast.VibrationCalculateAverageSpacing();
-                spinDesignSpacing.Value = Convert.ToDecimal(UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_DesignSp, UnitType.DDesignSpacing));
+                spinDesignSpacing.Value = Convert.ToDecimal(UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_DesignSp, UnitType.Length));
             }
         }
 

@@ -262,11 +262,11 @@ namespace Galmevo.SPCommon.Vibration
             else
                 _UnitPPStr = "ft/s";
 
-            labelUnitStr1.Text = "(" + UnitsMgr.UnitStr(UnitType.utSPVelocity) + ")";
-            labelUnitStr3.Text = "(" + UnitsMgr.UnitStr(UnitType.utSPDistance) + ")";
+            labelUnitStr1.Text = "(" + UnitsMgr.UnitStr(UnitType.PWaveVelocity) + ")";
+            labelUnitStr3.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
 
-            (chartChargeWeight.Diagram as XYDiagram).AxisY.Title.Text = string.Format(StrResources.stVibPredictionChargeWeightYAxis, UnitsMgr.UnitStr(UnitType.utSPExplMassLarge));
-            (chartScaleDistance.Diagram as XYDiagram).AxisY.Title.Text = string.Format(StrResources.stVibPredictionScaledDistYAxis, UnitsMgr.UnitStr(UnitType.utSPScaledDist));
+            (chartChargeWeight.Diagram as XYDiagram).AxisY.Title.Text = string.Format(StrResources.stVibPredictionChargeWeightYAxis, UnitsMgr.UnitStr(UnitType.DeckWeight));
+            (chartScaleDistance.Diagram as XYDiagram).AxisY.Title.Text = string.Format(StrResources.stVibPredictionScaledDistYAxis, UnitsMgr.UnitStr(UnitType.ScaledDist));
 
             // The warning is shown only when imperial units are active.
             labelImperialWarning1.Visible = !UnitsMgr.IsMetric;
@@ -417,7 +417,7 @@ namespace Galmevo.SPCommon.Vibration
                 minTime = Math.Min(minTime, firingEvent.Time);
                 maxTime = Math.Max(maxTime, firingEvent.Time);
 
-                double weight = UnitsMgr.Convert(firingEvent.Weight, UnitType.utSPExplMass);
+                double weight = UnitsMgr.Convert(firingEvent.Weight, UnitType.DeckWeight);
                 minWeight = Math.Min(minWeight, weight);
                 maxWeight = Math.Max(maxWeight, weight);
 
@@ -440,7 +440,7 @@ namespace Galmevo.SPCommon.Vibration
                     {
                         // The chart plots the inverse, so 20 is shown as 0.05 before unit
                         // conversion. Larger plotted values are the closer, heavier decks.
-                        double scaleDistToDisplay = UnitsMgr.Convert(1.0 / scaleDist, UnitType.utSPScaledDist);
+                        double scaleDistToDisplay = UnitsMgr.Convert(1.0 / scaleDist, UnitType.ScaledDist);
                         minScaleDist = Math.Min(minScaleDist, scaleDistToDisplay);
                         maxScaleDist = Math.Max(maxScaleDist, scaleDistToDisplay);
                         //Add and set new chart element
@@ -472,7 +472,7 @@ namespace Galmevo.SPCommon.Vibration
                 // The title shows the mean scaled distance in display units, with 2 decimals.
                 ChartTitle title = new ChartTitle();
                 title.Text = string.Format(StrResources.stVibChargeWeightChartTitle1, _SelectedMonitorPoint.ID) + Environment.NewLine
-                    + string.Format(StrResources.stVibChargeWeightChartTitle2, UnitsMgr.Convert(meanScaleDist, UnitType.utSPScaledDist).ToString("f2"));
+                    + string.Format(StrResources.stVibChargeWeightChartTitle2, UnitsMgr.Convert(meanScaleDist, UnitType.ScaledDist).ToString("f2"));
                 title.Font = new Font(title.Font.FontFamily, 10.0F);
                 chartScaleDistance.Titles.Clear();
                 chartScaleDistance.Titles.Add(title);
@@ -489,7 +489,7 @@ namespace Galmevo.SPCommon.Vibration
             _SelectedMonitorPoint.VibModelData.VIB_Simulations = Convert.ToInt16(spinNumSimulations.Value);
             _SelectedMonitorPoint.VibModelData.VIB_ScaleA = Convert.ToDouble(spinChargeScalingA.Value);
             _SelectedMonitorPoint.VibModelData.VIB_ScaleB = Convert.ToDouble(spinChargeScalingB.Value);
-            _SelectedMonitorPoint.VibModelData.VIB_PWave = QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinPWaveVelocity.Value), UnitType.utSPVelocity);
+            _SelectedMonitorPoint.VibModelData.VIB_PWave = QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinPWaveVelocity.Value), UnitType.PWaveVelocity);
             _SelectedMonitorPoint.VibModelData.VIB_COV = Convert.ToDouble(spinCoefVariation.Value);
             _SelectedMonitorPoint.VibModelData.VIB_DampAr = Convert.ToDouble(spinDamageParameter.Value);
             _SelectedMonitorPoint.VibModelData.VIB_CS = Convert.ToDouble(spinScreeningParameter.Value);
@@ -497,7 +497,7 @@ namespace Galmevo.SPCommon.Vibration
             _SelectedMonitorPoint.VibModelData.VIB_Scatter = checkDelayScatter.Checked;
             _SelectedMonitorPoint.VibModelData.VIB_Screening = checkBlastholeScreening.Checked;
             _SelectedMonitorPoint.VibModelData.VIB_Fluctuations = checkRandomFluctuation.Checked;
-            _SelectedMonitorPoint.VibModelData.VIB_DesignSp = QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinDesignSpacing.Value), UnitType.utSPDistance);
+            _SelectedMonitorPoint.VibModelData.VIB_DesignSp = QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinDesignSpacing.Value), UnitType.Length);
             // The seed time step comes from the last seed file read, not from a control.
             _SelectedMonitorPoint.VibModelData.VIB_SeedStep = _WaveformTimeStep;
             // The bin size is stored as the radio group index, not as a bin width.
@@ -601,8 +601,8 @@ namespace Galmevo.SPCommon.Vibration
                     Convert.ToDouble(spinChargeScalingA.Value).ToString("f4", cultInfo),
                     Convert.ToDouble(spinChargeScalingB.Value).ToString("f6", cultInfo),
                     checkBlastholeScreening.Checked ? "1" : "0",
-                    QuateLio.UnitsMgr.Convert(Convert.ToDouble(spinPWaveVelocity.Value), UnitType.utSPVelocity).ToString("f3", cultInfo),
-                    QuateLio.UnitsMgr.Convert(Convert.ToDouble(spinDesignSpacing.Value), UnitType.utSPDistance).ToString("f3", cultInfo),
+                    QuateLio.UnitsMgr.Convert(Convert.ToDouble(spinPWaveVelocity.Value), UnitType.PWaveVelocity).ToString("f3", cultInfo),
+                    QuateLio.UnitsMgr.Convert(Convert.ToDouble(spinDesignSpacing.Value), UnitType.Length).ToString("f3", cultInfo),
                     Convert.ToDouble(spinDamageParameter.Value).ToString("f3", cultInfo),
                     Convert.ToDouble(spinScreeningParameter.Value).ToString("f3", cultInfo),
                     Convert.ToDouble(spinScreeningAngle.Value).ToString("f3", cultInfo)));
