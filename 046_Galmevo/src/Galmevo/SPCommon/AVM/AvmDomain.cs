@@ -207,7 +207,7 @@ namespace Galmevo.SPCommon.AVM
         {
             AvmDomain anClone = new AvmDomain();
 
-            anClone.AssignData(this, AssignDataType.Copy);
+            anClone.AssignData(this, AssignDataType.Clone);
             return anClone;
         }
 

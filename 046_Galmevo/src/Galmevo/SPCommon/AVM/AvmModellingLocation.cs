@@ -339,7 +339,7 @@ namespace Galmevo.SPCommon.AVM
         {
             AvmModellingLocation anClone = new AvmModellingLocation();
 
-            anClone.AssignData(this, AssignDataType.Copy);
+            anClone.AssignData(this, AssignDataType.Clone);
             return anClone;
         }
 

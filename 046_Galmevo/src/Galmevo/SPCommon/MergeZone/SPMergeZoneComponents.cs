@@ -161,7 +161,7 @@ namespace Galmevo.SPCommon.MergeZone
             }
 
             // The Delaunay treats the boundary as closed only when the source polyline is Closed.
-            EVPolyline p = new EVPolyline(poly.PolylineType == PolylineClassType.Closed, poly.CoordsList);
+            EVPolyline p = new EVPolyline(poly.PolylineType == PolylineClassType.Polygon, poly.CoordsList);
             _Constraints.Add(p);
         }
 
@@ -737,7 +737,7 @@ namespace Galmevo.SPCommon.MergeZone
 		/// </summary>
         public SPMergeZoneHoleTool()
         {
-            _ToolType = ToolMode.Hole;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stMergeHoleTool;
             _ToolHint = StrResources.stMergeHoleToolHint;            
         }
@@ -748,7 +748,7 @@ namespace Galmevo.SPCommon.MergeZone
         public SPMergeZoneHoleTool(DevExpress.XtraBars.BarButtonItem button)
             : base(button)
         {
-            _ToolType = ToolMode.Hole;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stMergeHoleTool;
             _ToolHint = StrResources.stMergeHoleToolHint;
         }
