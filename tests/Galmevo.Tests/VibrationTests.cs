@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Vibration;
 using MonteCarloLib;
 using Xunit;
@@ -177,6 +178,15 @@ namespace Galmevo.Tests
 
             seed._Data[70] = new VibrationData(0.07, 5, 0, 0, 5, 0);
             Assert.True(VibrationDataFiles.CheckSeedContents(seed));
+        }
+
+        [Fact]
+        public void AirblastResultsGoStaleWhenTimingOrHolesChangeButNotWhenLayersDo()
+        {
+            var model = new AirblastModelling();
+            Assert.True(model.IsInvalid(SPInvalidationSet.INVLD_TIMING));
+            Assert.True(model.IsInvalid(SPInvalidationSet.INVLD_LAYERPROPS | SPInvalidationSet.INVLD_COORDS));
+            Assert.False(model.IsInvalid(SPInvalidationSet.INVLD_LAYERS | SPInvalidationSet.INVLD_SELECTION));
         }
     }
 }
