@@ -1,7 +1,6 @@
 using Cosmos.Avm.Model;
 using Calnoza.Utils;
 using Galmevo.EVLibrary;
-using QuateLio.CollectionUtils;
 using static QuateLio.UndoManager;
 using System;
 using System.Collections.Generic;
@@ -208,7 +207,7 @@ namespace Galmevo.SPCommon.AVM
         {
             AvmDomain anClone = new AvmDomain();
 
-            anClone.AssignData(this, AssignDataType.Copy);
+            anClone.AssignData(this, AssignDataType.Clone);
             return anClone;
         }
 

@@ -9,36 +9,13 @@ using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Printing;
 using DevExpress.XtraEditors;
-using Galmevo.BlisInterface;
 using Galmevo.CommonDesign;
-using Galmevo.Explosives;
-using Galmevo.ExternalApi.Contracts.Controllers;
-using Galmevo.ExternalApi.Contracts.DTOs.Vibration;
-using Galmevo.Products.Contracts;
-using Galmevo.Products.Contracts.Controllers;
-using Galmevo.Products.Contracts.DTOs.Products;
-using Galmevo.Products.Contracts.Models;
 using Galmevo.SPCommon.Properties;
-using Galmevo.SPCosmos.Controllers;
-using Galmevo.SPCosmos.Enumerations;
 using Galmevo.SPReporting;
-using Galmevo.SPReporting.Shotplus;
-using Galmevo.SPReporting.Shotplus.Enums;
 using QuateLio;
-using Galmevo.MathGeometry;
-using Galmevo.VibrationModel;
-using Galmevo.WebApiExtensions.Logging;
-using GalmevoWinForms;
 using Calnoza.WinForms;
 using System.Text;
-using Galmevo.Capping.Contracts.Products.Blast;
-using Galmevo.SPCosmos.DataExchange.Helpers;
-using Galmevo.Explosives.Helpers;
-using Galmevo.Capping.Contracts.DTOs;
-using Galmevo.Capping.HoleLogic.Abstractions.Enums;
-using Galmevo.Capping.Contracts.Products.Hole;
 using Galmevo.CommonDesign.Interfaces;
-using QuateLio.ExtensionMethods;
 
 namespace Galmevo.SPCommon.Vibration
 {
@@ -173,7 +150,7 @@ namespace Galmevo.SPCommon.Vibration
             switch (_SelectedMonitorPoint.SeedType)
             {
                 case MonitorSeedType.SeedInG:
-                    _UnitPPStr = UnitsMgr.UnitStr(UnitType.PPVGs);
+                    _UnitPPStr = UnitsMgr.UnitStr(UnitType.AccelerationInG);
                     _QuantityName = StrResources.stVppa;
                     labelResult.Text = StrResources.stVibPredictionPPAResult;
                     _PPScale = 1.0;
@@ -193,7 +170,7 @@ namespace Galmevo.SPCommon.Vibration
                     labelResult.Text = StrResources.stVibPredictionPPVResult;
                     break;
                 case MonitorSeedType.SeedInDisplacement:
-                    _UnitPPStr = UnitsMgr.UnitStr(UnitType.DDisplacement);
+                    _UnitPPStr = UnitsMgr.UnitStr(UnitType.Displacement);
                     _QuantityName = StrResources.stVppd;
                     labelResult.Text = StrResources.stVibPredictionPPDResult;
                     _PPScale = 1.0;
@@ -323,7 +300,7 @@ namespace Galmevo.SPCommon.Vibration
             {
                 // The spacing is stored in model units and converted only for the spin editor.
                 _SelectedMonitorPoint.VibModelData.VIB_DesignSp = _Blast.VibrationCalculateAverageSpacing();
-                spinDesignSpacing.Value = Convert.ToDecimal(UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_DesignSp, UnitType.DDesignSpacing));
+                spinDesignSpacing.Value = Convert.ToDecimal(UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_DesignSp, UnitType.Length));
             }
         }
 
