@@ -191,7 +191,7 @@ namespace Galmevo.EVLibrary
 			_LayerManager.Invalidate(mask);
 		}
 
-		public virtual void RefreshViews()
+		public virtual void RefreshViews(bool inUndo = false)
 		{
 			_LayerManager.Update();
 

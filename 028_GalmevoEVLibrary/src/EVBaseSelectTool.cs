@@ -141,6 +141,17 @@ namespace Galmevo.EVLibrary
             _InfoTimerShow.AutoReset = false;
         }
 
+        /// <summary>
+        /// The select tool of a button; allowLasso false keeps a drag from starting a lasso.
+        /// </summary>
+        public EVBaseSelectTool(DevExpress.XtraBars.BarButtonItem button, bool allowLasso)
+            : this(button)
+        {
+            _AllowLasso = allowLasso;
+        }
+
+        private readonly bool _AllowLasso = true;
+
         public override Cursor Cursor
         {
             get { return Cursors.Default; }
@@ -157,11 +168,10 @@ namespace Galmevo.EVLibrary
             }
         }
 
-        bool _MultiSelect;
         public bool AllowMultipleSelect
         {
-            get { return _MultiSelect; }
-            set { _MultiSelect = value; }
+            get { return _AllowMultipleSelect; }
+            set { _AllowMultipleSelect = value; }
         }
 
         public static bool PointInPolygon(Point p, List<Point> poly)
@@ -436,7 +446,7 @@ namespace Galmevo.EVLibrary
 
             // Shift pressed outside a measurement starts one. A left press while already measuring
             // falls through to the Measuring case below, which ends it.
-            if (_ToolState != ToolState.Measuring && IsShiftDown())
+            if (_AllowMeasure && _ToolState != ToolState.Measuring && IsShiftDown())
 
             {
                 _DragStart = e.Location;
@@ -545,7 +555,7 @@ namespace Galmevo.EVLibrary
                             }
                             else
                             {
-                                if (!_MultiSelect)
+                                if (!_AllowMultipleSelect)
                                 {
                                     _Manager.EntityOwner.SelectNone();
                                     OnAllObjectsDeselect();
@@ -638,7 +648,7 @@ namespace Galmevo.EVLibrary
 
                         // Without Ctrl, or when multi-select is off, the lasso replaces the
                         // current selection. Only Ctrl with multi-select adds to it or toggles it.
-                        if (!IsControlDown() || !_MultiSelect)
+                        if (!IsControlDown() || !_AllowMultipleSelect)
                         {
                             _Manager.EntityOwner.SelectNone();
                             OnAllObjectsDeselect();
@@ -688,7 +698,7 @@ namespace Galmevo.EVLibrary
                                         // In single-select mode, an entity that is already
                                         // selected stops being tested once it has a grip outside
                                         // the lasso. This leaves its selection unchanged.
-                                        if (!_MultiSelect && entity.Selected)
+                                        if (!_AllowMultipleSelect && entity.Selected)
                                         {
                                             break;
                                         }
@@ -697,7 +707,7 @@ namespace Galmevo.EVLibrary
                             }
                         }
 
-                        if (!_MultiSelect)
+                        if (!_AllowMultipleSelect)
                         {
                             SetProgressStatus(0, String.Format(strResources.stGroupSelected, _Manager.EntityOwner.SelectionCount));
                         }
@@ -802,7 +812,7 @@ namespace Galmevo.EVLibrary
                 case ToolState.BtnEmpty:
                     // X = -1 marks that no press is pending (MouseUp and the cancel paths set it),
                     // so a move with no press cannot start a lasso.
-                    if (_DragStart.X > -1)
+                    if (_AllowLasso && _DragStart.X > -1)
                     {
                         // Movement of more than DRAG_TOLERANCE pixels on either axis turns the
                         // press into a lasso. The lasso starts with two points, the press point
@@ -999,7 +1009,7 @@ namespace Galmevo.EVLibrary
             }
 
             // With multi-select off this does nothing, even if the menu item is reached.
-            if (!_MultiSelect)
+            if (!_AllowMultipleSelect)
             {
                 return;
             }
@@ -1017,7 +1027,7 @@ namespace Galmevo.EVLibrary
                 return;
             }
 
-            if (!_MultiSelect)
+            if (!_AllowMultipleSelect)
             {
                 return;
             }
@@ -1035,7 +1045,7 @@ namespace Galmevo.EVLibrary
                 return;
             }
 
-            if (!_MultiSelect)
+            if (!_AllowMultipleSelect)
             {
                 return;
             }
@@ -1114,7 +1124,7 @@ namespace Galmevo.EVLibrary
 
             if (_biSelectAll != null)
             {
-                _biSelectAll.Enabled = (_Manager.EntityOwner != null) && _MultiSelect;
+                _biSelectAll.Enabled = (_Manager.EntityOwner != null) && _AllowMultipleSelect;
             }
 
             if (_biSelectNone != null)
@@ -1124,12 +1134,12 @@ namespace Galmevo.EVLibrary
 
             if (_biSelectExact != null)
             {
-                _biSelectExact.Enabled = (_Manager.EntityOwner != null) && _MultiSelect;
+                _biSelectExact.Enabled = (_Manager.EntityOwner != null) && _AllowMultipleSelect;
             }
 
             if (_biSelectLike != null)
             {
-                _biSelectLike.Enabled = (_Manager.EntityOwner != null) && _MultiSelect;
+                _biSelectLike.Enabled = (_Manager.EntityOwner != null) && _AllowMultipleSelect;
             }
         }
 

@@ -843,7 +843,7 @@ namespace Galmevo.SPTunnels.Forms
 
         #endregion IEntityOwner member
 
-        public void RefreshViews()
+        public void RefreshViews(bool inUndo = false)
         {
             throw new NotImplementedException();
         }

@@ -507,7 +507,7 @@ namespace Galmevo.SPTunnels.Forms
             return origin;
         }
 
-        public void RefreshViews()
+        public void RefreshViews(bool inUndo = false)
         {
             glControl.RefreshViewImmediate();
             glControl.Refresh();

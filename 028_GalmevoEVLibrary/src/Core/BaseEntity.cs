@@ -16,7 +16,7 @@ namespace Galmevo.EVLibrary
     /// Anything drawn in a model: it lives on one layer of its owner, can be selected, moved by its
     /// grips, edited, undone, printed and written to XML.
     /// </summary>
-    public abstract class BaseEntity : IEntity, IUndoDataObject, IXmlSerializable, ICloneable
+    public abstract partial class BaseEntity : IEntity, IUndoDataObject, IXmlSerializable, ICloneable
     {
         protected ILayer _Layer;
         protected IEntityOwner _Owner;
@@ -66,8 +66,6 @@ namespace Galmevo.EVLibrary
         {
             get { yield break; }
         }
-
-        public IList Collection => null;
 
         public bool IsVisible() => _Layer == null || _Layer.Visible;
 
@@ -241,16 +239,6 @@ namespace Galmevo.EVLibrary
         public abstract object Clone();
 
         public virtual int UndoSize() => 1;
-
-        public void Link()
-        {
-            AddToLayer();
-        }
-
-        public void Unlink()
-        {
-            _Layer?.Delete(this);
-        }
 
         public void MarkEdit()
         {

@@ -18,7 +18,7 @@ namespace Galmevo.EVLibrary
         void SetModified();
         void Invalidate(IInvalidationSet mask);
         bool NeedsUpdate(IInvalidationSet mask);
-        void RefreshViews();
+        void RefreshViews(bool inUndo = false);
 
         void AddEntity(BaseEntity entity, bool silent = false);
         void RemoveEntity(BaseEntity entity, bool massive);

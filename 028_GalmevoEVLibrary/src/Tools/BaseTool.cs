@@ -25,6 +25,11 @@ namespace Galmevo.EVLibrary
         protected EVBaseViewObject _TargetObject;
         protected int _TargetGrip = -1;
 
+        /// <summary>Whether the tool may hold more than one entity selected (select all, like, exact, control-click, lasso).</summary>
+        protected bool _AllowMultipleSelect;
+        /// <summary>Whether shift-click starts a tape measurement.</summary>
+        protected bool _AllowMeasure = true;
+
         private bool _IsClosing;
 
         protected BaseTool()
