@@ -46,6 +46,11 @@ namespace Galmevo.EVLibrary
             Then(t);
         }
 
+        public void Translate(T3DVector offset)
+        {
+            Translate(offset.X, offset.Y, offset.Z);
+        }
+
         public void Scale(double x, double y, double z)
         {
             var t = Identity();
