@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
-using DevExpress.XtraTreeList.StyleFormatConditions;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
