@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Layout.Events;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraGrid.Views.Tile;
-using DevExpress.XtraLayout.HitInfo;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.Platform.Legacy;

@@ -21,7 +21,6 @@ using DevExpress.XtraBars;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraVerticalGrid;
 
 using Calnoza.Utils;
 using Calnoza.WinForms;

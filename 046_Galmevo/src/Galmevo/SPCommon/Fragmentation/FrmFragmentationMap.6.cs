@@ -6,7 +6,6 @@ using SPCommon.Drawing;
 using SPCommon.Properties;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraTreeList;
 using C5;
 using DevExpress.XtraEditors.Controls;
