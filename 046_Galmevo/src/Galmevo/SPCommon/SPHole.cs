@@ -10,14 +10,12 @@ using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.EVLibrary.Drivers;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Classes;
 using static Galmevo.SPCommon.Forms.ucFilterAndSearch;
 using Galmevo.SPCommon.HoleTracking;
 using QuateLio;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.AutoMarkout;
 
 namespace Galmevo.SPCommon
 {
@@ -585,7 +583,7 @@ namespace Galmevo.SPCommon
             DrillHole();
 
             // now resolve the grades
-            if (DrillMethod != DrillingMethodType.Hammer)
+            if (DrillMethod != DrillingMethodType.DrillToRL)
             {
                 // Grade RL is the collar RL minus the vertical height of the length above
                 // subdrill. For example, with a 10 m collar, 12 m length, 1 m subdrill and an
