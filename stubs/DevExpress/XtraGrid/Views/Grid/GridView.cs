@@ -45,6 +45,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
 
+    /// <summary>Raised on a right click before the column header or row menu shows; the handler may change its items.</summary>
+    public event PopupMenuShowingEventHandler PopupMenuShowing;
+
     public GridView()
     {
       Columns = new GridColumnCollection( this );
@@ -287,9 +290,52 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     private void Grid_CellMouseClick( object sender, DataGridViewCellMouseEventArgs e )
     {
+      if( e.Button == MouseButtons.Right ) ShowPopupMenu( e );
       if( e.RowIndex < 0 || e.ColumnIndex < 0 ) return;
       object value = GridControl.Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
       RowCellClick?.Invoke( this, new RowCellClickEventArgs( e, e.RowIndex, ColumnAt( e.ColumnIndex ), value ) );
+    }
+
+    /// <summary>Shows the column header menu (sorting when the rows can be sorted, best fit) or the row menu (the handler's items).</summary>
+    private void ShowPopupMenu( DataGridViewCellMouseEventArgs e )
+    {
+      DataGridView grid = GridControl.Grid;
+      var hit = new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo();
+      if( e.ColumnIndex >= 0 ) hit.Column = ColumnAt( e.ColumnIndex );
+      hit.InColumnPanel = e.RowIndex < 0;
+      if( e.RowIndex >= 0 ) hit.RowHandle = e.RowIndex;
+      Rectangle cell = grid.GetCellDisplayRectangle( e.ColumnIndex, e.RowIndex, false );
+      Point at = new Point( cell.Left + e.X, cell.Top + e.Y );
+      DevExpress.XtraGrid.Menu.GridViewMenu menu;
+      GridMenuType type;
+      if( e.RowIndex < 0 && e.ColumnIndex >= 0 )
+      {
+        if( !OptionsMenu.EnableColumnMenu ) return;
+        type = GridMenuType.Column;
+        menu = new DevExpress.XtraGrid.Menu.GridViewColumnMenu( this, hit.Column );
+        DataGridViewColumn column = grid.Columns[ e.ColumnIndex ];
+        var loc = DevExpress.XtraGrid.Localization.GridLocalizer.Active;
+        if( grid.DataSource is IBindingList list && list.SupportsSorting )
+        {
+          menu.Items.Add( new DevExpress.Utils.Menu.DXMenuItem( loc.GetLocalizedString( DevExpress.XtraGrid.Localization.GridStringId.MenuColumnSortAscending ),
+            ( s, a ) => grid.Sort( column, ListSortDirection.Ascending ) ) );
+          menu.Items.Add( new DevExpress.Utils.Menu.DXMenuItem( loc.GetLocalizedString( DevExpress.XtraGrid.Localization.GridStringId.MenuColumnSortDescending ),
+            ( s, a ) => grid.Sort( column, ListSortDirection.Descending ) ) );
+          menu.Items.Add( new DevExpress.Utils.Menu.DXMenuItem( loc.GetLocalizedString( DevExpress.XtraGrid.Localization.GridStringId.MenuColumnClearSorting ),
+            ( s, a ) => list.RemoveSort() ) );
+        }
+        menu.Items.Add( new DevExpress.Utils.Menu.DXMenuItem( loc.GetLocalizedString( DevExpress.XtraGrid.Localization.GridStringId.MenuColumnBestFit ),
+          ( s, a ) => grid.AutoResizeColumn( column.Index ) ) { BeginGroup = true } );
+      }
+      else if( e.RowIndex >= 0 )
+      {
+        type = GridMenuType.Row;
+        menu = new DevExpress.XtraGrid.Menu.GridViewMenu( this );
+      }
+      else return;
+      var args = new PopupMenuShowingEventArgs( type, menu, hit, at );
+      PopupMenuShowing?.Invoke( this, args );
+      if( args.Allow && args.Menu != null && args.Menu.HasShownItems ) args.Menu.Show( grid, at );
     }
 
     private void Grid_CellPainting( object sender, DataGridViewCellPaintingEventArgs e )
