@@ -22,6 +22,13 @@ namespace DevExpress.XtraEditors
 
     public event EventHandler EditValueChanged;
 
+    /// <summary>Raised for the text the editor shows for its value (the event of its Properties).</summary>
+    public event DevExpress.XtraEditors.Controls.CustomDisplayTextEventHandler CustomDisplayText
+    {
+      add { Properties.CustomDisplayText += value; }
+      remove { Properties.CustomDisplayText -= value; }
+    }
+
     /// <summary>Raised before EditValue changes; Cancel keeps the old value.</summary>
     public event ChangingEventHandler EditValueChanging;
 

@@ -41,6 +41,9 @@ namespace DevExpress.XtraEditors
     protected override void ShowValue( object value )
     {
       Inner.BackColor = value is Color ? (Color)value : SystemColors.Control;
+      Color c = value is Color ? (Color)value : Color.Empty;
+      Inner.Text = Properties.DisplayTextOf( this, value, c.IsEmpty ? "" : c.IsNamedColor ? c.Name : c.R + ", " + c.G + ", " + c.B );
+      Inner.ForeColor = c.GetBrightness() < 0.5f ? Color.White : Color.Black;
     }
   }
 }

@@ -24,12 +24,32 @@ namespace DevExpress.XtraEditors
     {
       ComboBox combo = new ComboBox();
       combo.DropDownStyle = ComboBoxStyle.DropDownList;
+      combo.DrawMode = DrawMode.OwnerDrawFixed;
+      combo.DrawItem += Combo_DrawItem;
       combo.SelectedIndexChanged += ( s, e ) =>
       {
         if( combo.SelectedIndex >= 0 && combo.SelectedIndex < _Items.Count )
           SetValueFromInner( LookUpList.Field( _Items[combo.SelectedIndex], Properties.ValueMember ) );
       };
       return combo;
+    }
+
+    /// <summary>Draws a list item, or lets a CustomDrawCell handler draw it.</summary>
+    private void Combo_DrawItem( object sender, DrawItemEventArgs e )
+    {
+      if( e.Index < 0 || e.Index >= _Items.Count ) { e.DrawBackground(); return; }
+      string text = Combo.Items[e.Index] as string ?? "";
+      if( Properties.HasCustomDrawCell )
+      {
+        var appearance = new DevExpress.Utils.AppearanceObject { BackColor = e.BackColor, ForeColor = e.ForeColor, Font = e.Font };
+        var args = new DevExpress.XtraEditors.Popup.LookUpCustomDrawCellArgs( e.Graphics, e.Bounds, _Items[e.Index], text, appearance );
+        Properties.RaiseCustomDrawCell( this, args );
+        if( args.Handled ) return;
+        text = args.DisplayText;
+      }
+      e.DrawBackground();
+      TextRenderer.DrawText( e.Graphics, text, e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter );
+      e.DrawFocusRectangle();
     }
 
     protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemLookUpEdit(); }

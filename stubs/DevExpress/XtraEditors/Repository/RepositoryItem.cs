@@ -17,6 +17,27 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>Raised before the value of an editor with these settings changes; Cancel keeps the old value.</summary>
     public event ChangingEventHandler EditValueChanging;
 
+    /// <summary>Raised for the text an editor with these settings shows for a value.</summary>
+    public event CustomDisplayTextEventHandler CustomDisplayText;
+
+    /// <summary>The text to show for a value: the given text, or what a CustomDisplayText handler makes of it.</summary>
+    internal string DisplayTextOf( object editor, object value, string text )
+    {
+      text = FormatValue( value, text );
+      if( CustomDisplayText == null ) return text;
+      var e = new CustomDisplayTextEventArgs( value, text );
+      CustomDisplayText( editor, e );
+      return e.DisplayText;
+    }
+
+    internal bool HasCustomDisplayText { get { return CustomDisplayText != null; } }
+
+    /// <summary>Whether these settings write a value in their own way (or a handler does).</summary>
+    internal virtual bool FormatsValue { get { return HasCustomDisplayText; } }
+
+    /// <summary>The text these settings show for a value.</summary>
+    internal virtual string FormatValue( object value, string text ) { return text; }
+
     internal void RaiseEditValueChanging( object editor, ChangingEventArgs e )
     {
       EditValueChanging?.Invoke( editor, e );

@@ -29,6 +29,16 @@ namespace DevExpress.XtraEditors.Repository
       set { _ValueMember = value ?? ""; OnPropertiesChanged(); }
     }
 
+    /// <summary>Raised for each item drawn in the list; the handler may draw it (Handled).</summary>
+    public event DevExpress.XtraEditors.Popup.LookUpCustomDrawCellEventHandler CustomDrawCell;
+
+    internal bool HasCustomDrawCell { get { return CustomDrawCell != null; } }
+
+    internal void RaiseCustomDrawCell( object editor, DevExpress.XtraEditors.Popup.LookUpCustomDrawCellArgs e )
+    {
+      CustomDrawCell?.Invoke( editor, e );
+    }
+
     public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
 
     /// <summary>The text shown when no item is chosen.</summary>

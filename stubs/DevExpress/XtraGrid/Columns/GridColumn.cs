@@ -43,6 +43,9 @@ namespace DevExpress.XtraGrid.Columns
       set { _Width = value; View?.ShowColumn( this ); }
     }
 
+    /// <summary>The editor settings of the column's cells; its CustomDisplayText gives the cells' texts (cells edit as text).</summary>
+    public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
+
     public bool Visible
     {
       get { return _Visible; }

@@ -254,6 +254,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     private void Grid_CellFormatting( object sender, DataGridViewCellFormattingEventArgs e )
     {
+      DevExpress.XtraEditors.Repository.RepositoryItem edit = e.RowIndex >= 0 ? ColumnAt( e.ColumnIndex )?.ColumnEdit : null;
+      if( edit != null && edit.FormatsValue )
+      {
+        e.Value = edit.DisplayTextOf( this, e.Value, Convert.ToString( e.Value ) );
+        e.FormattingApplied = true;
+      }
       if( RowCellStyle == null || e.RowIndex < 0 ) return;
       AppearanceObject appearance = new AppearanceObject();
       RowCellStyle( this, new RowCellStyleEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.Value, appearance ) );

@@ -1,0 +1,16 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System.ComponentModel;
+
+namespace DevExpress.Utils.Behaviors
+{
+  /// <summary>Holds the behaviors attached to a form's controls (the forms here attach none).</summary>
+  public class BehaviorManager : Component
+  {
+    public BehaviorManager() { }
+
+    public BehaviorManager( IContainer container )
+    {
+      container?.Add( this );
+    }
+  }
+}
