@@ -14,7 +14,6 @@ namespace Galmevo.SPCommon {
     using Galmevo.SPCommon.Classes;
 
     using QuateLio;
-    using DevExpress.XtraWizard.Controls.Base;
     using Clipper = Galmevo.EVLibrary.Clipper;
 
     public abstract partial class SPBaseBlast : BaseEntityOwner, INodeOwner, IHoleOwner, IScalePrint,
