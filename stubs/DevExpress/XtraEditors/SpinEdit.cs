@@ -13,9 +13,37 @@ namespace DevExpress.XtraEditors
       EditValue = 0m;
     }
 
-    private NumericUpDown Spin { get { return (NumericUpDown)Inner; } }
+    private NumericUpDown SpinControl { get { return (NumericUpDown)Inner; } }
 
     public event EventHandler ValueChanged;
+
+    /// <summary>Raised before an up or down spin changes the value; a handler may set Handled to stop it.</summary>
+    public event DevExpress.XtraEditors.Controls.SpinEventHandler Spin;
+
+    /// <summary>A NumericUpDown that asks before its buttons or arrow keys change the value.</summary>
+    private class SpinBox : NumericUpDown
+    {
+      public Func<bool, bool> Spinning;
+
+      public override void UpButton()
+      {
+        if( Spinning != null && Spinning( true ) ) return;
+        base.UpButton();
+      }
+
+      public override void DownButton()
+      {
+        if( Spinning != null && Spinning( false ) ) return;
+        base.DownButton();
+      }
+    }
+
+    private bool OnSpin( bool up )
+    {
+      var e = new DevExpress.XtraEditors.Controls.SpinEventArgs( up );
+      Spin?.Invoke( this, e );
+      return e.Handled;
+    }
 
     public new RepositoryItemSpinEdit Properties { get { return (RepositoryItemSpinEdit)base.Properties; } }
 
@@ -27,7 +55,8 @@ namespace DevExpress.XtraEditors
 
     protected override Control CreateInner()
     {
-      NumericUpDown spin = new NumericUpDown();
+      SpinBox spin = new SpinBox();
+      spin.Spinning = OnSpin;
       spin.Minimum = decimal.MinValue;
       spin.Maximum = decimal.MaxValue;
       spin.ValueChanged += ( s, e ) => SetValueFromInner( spin.Value );
@@ -39,7 +68,7 @@ namespace DevExpress.XtraEditors
     protected override void ShowValue( object value )
     {
       decimal v = value == null ? 0m : Convert.ToDecimal( value );
-      Spin.Value = Math.Max( Spin.Minimum, Math.Min( Spin.Maximum, v ) );
+      SpinControl.Value = Math.Max( SpinControl.Minimum, Math.Min( SpinControl.Maximum, v ) );
     }
 
     protected override void OnEditValueChanged()
@@ -53,11 +82,11 @@ namespace DevExpress.XtraEditors
       RepositoryItemSpinEdit p = Properties;
       // Equal bounds (the default 0, 0) mean no range.
       bool ranged = p.MinValue != p.MaxValue;
-      Spin.Minimum = ranged ? p.MinValue : decimal.MinValue;
-      Spin.Maximum = ranged ? p.MaxValue : decimal.MaxValue;
-      Spin.Increment = p.Increment;
-      Spin.DecimalPlaces = p.IsFloatValue ? 2 : 0;
-      Spin.Enabled = !p.ReadOnly;
+      SpinControl.Minimum = ranged ? p.MinValue : decimal.MinValue;
+      SpinControl.Maximum = ranged ? p.MaxValue : decimal.MaxValue;
+      SpinControl.Increment = p.Increment;
+      SpinControl.DecimalPlaces = p.IsFloatValue ? 2 : 0;
+      SpinControl.Enabled = !p.ReadOnly;
       base.OnPropertiesChanged();
     }
   }
