@@ -22,6 +22,34 @@ namespace DevExpress.XtraEditors
 
     public event EventHandler EditValueChanged;
 
+    /// <summary>Raised when a Validating handler refused the value; by default the error text is shown beside the editor.</summary>
+    public event DevExpress.XtraEditors.Controls.InvalidValueExceptionEventHandler InvalidValue;
+
+    private ToolTip _ErrorTip;
+
+    /// <summary>A refused value (Cancel): InvalidValue decides whether the error is shown (the editor keeps the focus),
+    /// the value is let through (Ignore), or an exception is thrown.</summary>
+    protected override void OnValidating( CancelEventArgs e )
+    {
+      base.OnValidating( e );
+      if( !e.Cancel ) { _ErrorTip?.Hide( this ); return; }
+      var args = new DevExpress.XtraEditors.Controls.InvalidValueExceptionEventArgs( "Invalid value", null, EditValue );
+      InvalidValue?.Invoke( this, args );
+      switch( args.ExceptionMode )
+      {
+        case DevExpress.XtraEditors.Controls.ExceptionMode.Ignore:
+          e.Cancel = false;
+          break;
+        case DevExpress.XtraEditors.Controls.ExceptionMode.ThrowException:
+          throw args.Exception ?? new InvalidOperationException( args.ErrorText );
+        case DevExpress.XtraEditors.Controls.ExceptionMode.DisplayError:
+          if( _ErrorTip == null ) _ErrorTip = new ToolTip { IsBalloon = true, ToolTipIcon = ToolTipIcon.Error };
+          _ErrorTip.ToolTipTitle = args.WindowCaption;
+          _ErrorTip.Show( args.ErrorText, this, 0, Height, 3000 );
+          break;
+      }
+    }
+
     /// <summary>Raised for the text the editor shows for its value (the event of its Properties).</summary>
     public event DevExpress.XtraEditors.Controls.CustomDisplayTextEventHandler CustomDisplayText
     {

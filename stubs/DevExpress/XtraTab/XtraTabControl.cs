@@ -12,6 +12,9 @@ namespace DevExpress.XtraTab
 
     public event TabPageChangedEventHandler SelectedPageChanged;
 
+    /// <summary>Raised before another page is selected; a handler may cancel.</summary>
+    public event TabPageChangingEventHandler SelectedPageChanging;
+
     public XtraTabPage SelectedTabPage
     {
       get { return SelectedTab as XtraTabPage; }
@@ -22,6 +25,15 @@ namespace DevExpress.XtraTab
     {
       get { return SelectedIndex; }
       set { SelectedIndex = value; }
+    }
+
+    protected override void OnSelecting( TabControlCancelEventArgs e )
+    {
+      base.OnSelecting( e );
+      if( e.Cancel || SelectedPageChanging == null ) return;
+      var args = new TabPageChangingEventArgs( _Shown, e.TabPage as XtraTabPage );
+      SelectedPageChanging( this, args );
+      e.Cancel = args.Cancel;
     }
 
     protected override void OnSelectedIndexChanged( EventArgs e )

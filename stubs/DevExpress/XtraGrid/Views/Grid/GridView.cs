@@ -27,6 +27,9 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// <summary>Raised for each cell shown; the colours and font a handler sets are used for it.</summary>
     public event RowCellStyleEventHandler RowCellStyle;
 
+    /// <summary>Raised for each row shown; the colours and font a handler sets are used for its cells (RowCellStyle may override them).</summary>
+    public event RowStyleEventHandler RowStyle;
+
     public event RowCellClickEventHandler RowCellClick;
 
     /// <summary>Raised for each cell painted; a handler may paint it (Handled) or change its text.</summary>
@@ -260,9 +263,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         e.Value = edit.DisplayTextOf( this, e.Value, Convert.ToString( e.Value ) );
         e.FormattingApplied = true;
       }
-      if( RowCellStyle == null || e.RowIndex < 0 ) return;
+      if( ( RowCellStyle == null && RowStyle == null ) || e.RowIndex < 0 ) return;
       AppearanceObject appearance = new AppearanceObject();
-      RowCellStyle( this, new RowCellStyleEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.Value, appearance ) );
+      RowStyle?.Invoke( this, new RowStyleEventArgs( e.RowIndex, appearance ) );
+      RowCellStyle?.Invoke( this, new RowCellStyleEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.Value, appearance ) );
       if( !appearance.BackColor.IsEmpty ) e.CellStyle.BackColor = appearance.BackColor;
       if( !appearance.ForeColor.IsEmpty ) e.CellStyle.ForeColor = appearance.ForeColor;
       if( appearance.Font != null ) e.CellStyle.Font = appearance.Font;
