@@ -1,6 +1,5 @@
 using Calnoza.WinForms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting.Native;
 using Galmevo.CommonDesign;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Cosmos;

@@ -17,7 +17,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
-using DevExpress.Utils.Drawing;
 
 namespace Galmevo.SPTunnels.Forms
 {

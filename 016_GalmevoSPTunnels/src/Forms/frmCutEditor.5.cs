@@ -9,7 +9,6 @@ using DevExpress.Export.Xl;
 using DevExpress.Internal;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
-using DevExpress.Utils.Svg;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using Galmevo.EVLibrary;

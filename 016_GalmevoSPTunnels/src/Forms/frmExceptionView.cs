@@ -27,7 +27,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraReports.UI;
 
 using Galmevo.SPCommon.Dialogs;
 using Galmevo.SPCommon.Tools;

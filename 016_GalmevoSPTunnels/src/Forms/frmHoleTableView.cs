@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Calnoza.WinForms;
-using DevExpress.XtraPrinting.Drawing;
-using DevExpress.XtraReports.UI;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon;
 using Galmevo.SPTunnels.Properties;

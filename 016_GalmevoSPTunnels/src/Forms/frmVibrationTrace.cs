@@ -15,7 +15,6 @@ namespace Galmevo.SPTunnels.Forms
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraPrinting;
-    using DevExpress.XtraPrintingLinks;
     using C5;
     using Galmevo.CommonDesign;
     using Galmevo.EVLibrary;

@@ -7,7 +7,6 @@ using C5;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraReports.Controls;
 using netDxf.Entities;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Calnoza.WinForms;
 using DevExpress.Utils.Behaviors;
 using DevExpress.Utils.Menu;
-using DevExpress.Utils.Svg;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using Calnoza.Utils;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrintingLinks;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Vibration;

@@ -3,7 +3,6 @@ using Calnoza.WinForms;
 using DevExpress.Drawing;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Drawing;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;

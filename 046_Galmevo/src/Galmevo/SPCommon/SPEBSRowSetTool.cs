@@ -19,9 +19,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraCharts;
 using DevExpress.Utils;
 using DevExpress.XtraCharts.Printing;
-using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports;
-using DevExpress.XtraReports.VisualBand;
 using System.Drawing.Drawing2D;
 using Galmevo.CommonDesign.Reports.Components;
 

@@ -1,6 +1,5 @@
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting.Native;
 using Galmevo.CommonDesign;
 using QuateLio;
 using QuateLio.Common;

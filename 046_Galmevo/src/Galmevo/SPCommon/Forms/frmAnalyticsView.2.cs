@@ -11,7 +11,6 @@ using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 using DevExpress.XtraTab;
 using Galmevo.CommonDesign;
 using Galmevo.Contracts.Api.BatterySim;

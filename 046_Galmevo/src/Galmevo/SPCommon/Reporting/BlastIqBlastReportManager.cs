@@ -3,7 +3,6 @@ using Cosmos.PlanMetadata.Contracts.Get;
 using Cosmos.SiteConfig.Contracts.Get;
 using DevExpress.Drawing;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrintingLinks;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.Drawing;
-using DevExpress.XtraReports.UI;
 using DevExpress.Utils;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Reporting;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Drawing;
 using Galmevo.EVLibrary;
 using QuateLio;
 using QuateLio.DevExpress;
