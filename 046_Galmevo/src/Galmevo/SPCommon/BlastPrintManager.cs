@@ -10,8 +10,6 @@ using Galmevo.SPCommon.Vibration;
 using Galmevo.SPReporting;
 using QuateLio;
 using Galmevo.SPCommon.Properties;
-using DevExpress.XtraGrid.Commands;
-using DevExpress.XtraGrid.Views.Printing;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Drawing;
 using System.Windows.Forms;

@@ -11,19 +11,11 @@ using Calnoza.Utils;
 using Calnoza.WinForms;
 using DevExpress.XtraBars;
 using Galmevo.CommonDesign;
-using Galmevo.SPCommon.Contours;
-using Galmevo.SPCommon.ProductTools;
-using Galmevo.SPCommon.Generic;
 using QuateLio;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraCharts;
-using Galmevo.SPCommon.Calcs;
-using Galmevo.Cosmos.Contracts;
-using Galmevo.Cosmos.Api.Contracts;
-using CommonLib.Application;
-using CommonLib.Views;
 using C5;
 using Newtonsoft.Json;
 
@@ -673,7 +665,7 @@ namespace Galmevo.SPCommon.Vibration
             if (_SelectedMonitorPoint != null)
             {
                 _SelectedMonitorPoint.VibModelData.VIB_DesignSp = _Blast.VibrationCalculateAverageSpacing();
-                spinDesignSpacing.Value = Convert.ToDecimal(UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_DesignSp, UnitType.Distance));
+                spinDesignSpacing.Value = Convert.ToDecimal(UnitsMgr.Convert(_SelectedMonitorPoint.VibModelData.VIB_DesignSp, UnitType.Length));
             }
         }
 
