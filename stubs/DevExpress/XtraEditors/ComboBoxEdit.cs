@@ -42,6 +42,8 @@ namespace DevExpress.XtraEditors
       combo.SelectedIndexChanged += ( s, e ) => SetValueFromInner( combo.SelectedItem );
       combo.TextUpdate += ( s, e ) => SetValueFromInner( combo.Text );
       combo.DrawItem += ( s, e ) => DrawComboItem( e );
+      combo.FormattingEnabled = true;
+      combo.Format += ( s, e ) => e.Value = Properties.ItemDisplayText( this, e.ListItem, Convert.ToString( e.Value ) );
       return combo;
     }
 
@@ -52,7 +54,7 @@ namespace DevExpress.XtraEditors
       e.DrawBackground();
       ListBoxDrawItemEventArgs args = new ListBoxDrawItemEventArgs( e.Graphics, Properties.Appearance, e.Bounds, item, e.Index, e.State );
       _DrawItem?.Invoke( this, args );
-      if( !args.Handled ) TextRenderer.DrawText( e.Graphics, Convert.ToString( item ), e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter );
+      if( !args.Handled ) TextRenderer.DrawText( e.Graphics, Properties.ItemDisplayText( this, item, Convert.ToString( item ) ), e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter );
       e.DrawFocusRectangle();
     }
 

@@ -14,6 +14,17 @@ namespace DevExpress.XtraEditors.Repository
       _Items.CollectionChanged += ( s, e ) => OnPropertiesChanged();
     }
 
+    /// <summary>Raised for the text each list item is shown with.</summary>
+    public event CustomItemDisplayTextEventHandler CustomItemDisplayText;
+
+    internal string ItemDisplayText( object editor, object item, string text )
+    {
+      if( CustomItemDisplayText == null ) return text;
+      var e = new CustomItemDisplayTextEventArgs( item, text );
+      CustomItemDisplayText( editor, e );
+      return e.DisplayText;
+    }
+
     public ComboBoxItemCollection Items { get { return _Items; } }
 
     private bool _Sorted;

@@ -51,6 +51,38 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// <summary>Raised on a right click before the column header or row menu shows; the handler may change its items.</summary>
     public event PopupMenuShowingEventHandler PopupMenuShowing;
 
+    /// <summary>Raised when another column gets the focus.</summary>
+    public event FocusedColumnChangedEventHandler FocusedColumnChanged;
+
+    /// <summary>Raised for a value entered in a cell before it is stored; a handler may refuse it (Valid false, ErrorText).</summary>
+    public event DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler ValidatingEditor;
+
+    private GridColumn _FocusedColumn;
+
+    /// <summary>The column of the current cell.</summary>
+    public GridColumn FocusedColumn
+    {
+      get { return _FocusedColumn; }
+      set
+      {
+        DataGridView grid = GridControl?.Grid;
+        if( grid != null && value != null && IsValidRowHandle( _FocusedRowHandle ) && _FocusedRowHandle < grid.Rows.Count )
+        {
+          DataGridViewColumn c = grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault( x => x.Tag == value );
+          if( c != null && c.Visible ) grid.CurrentCell = grid.Rows[ _FocusedRowHandle ].Cells[ c.Index ];
+        }
+        SetFocusedColumn( value );
+      }
+    }
+
+    private void SetFocusedColumn( GridColumn column )
+    {
+      if( column == _FocusedColumn ) return;
+      GridColumn prev = _FocusedColumn;
+      _FocusedColumn = column;
+      FocusedColumnChanged?.Invoke( this, new FocusedColumnChangedEventArgs( prev, column ) );
+    }
+
     public GridView()
     {
       Columns = new GridColumnCollection( this );
@@ -282,8 +314,15 @@ namespace DevExpress.XtraGrid.Views.Grid
     private void Grid_CellValidating( object sender, DataGridViewCellValidatingEventArgs e )
     {
       DataGridView grid = GridControl.Grid;
-      if( CellValueChanging == null || e.RowIndex < 0 || !grid.IsCurrentCellDirty ) return;
-      CellValueChanging( this, new CellValueChangedEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.FormattedValue ) );
+      if( e.RowIndex < 0 || !grid.IsCurrentCellDirty ) return;
+      if( ValidatingEditor != null )
+      {
+        var v = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs( e.FormattedValue );
+        ValidatingEditor( this, v );
+        grid.Rows[ e.RowIndex ].ErrorText = v.Valid ? "" : v.ErrorText;
+        if( !v.Valid ) { e.Cancel = true; return; }
+      }
+      CellValueChanging?.Invoke( this, new CellValueChangedEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.FormattedValue ) );
     }
 
     private void Grid_CellValueChanged( object sender, DataGridViewCellEventArgs e )
@@ -371,6 +410,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       if( _Syncing ) return;
       DataGridViewCell cell = GridControl.Grid.CurrentCell;
       if( cell == null ) return;
+      SetFocusedColumn( ColumnAt( cell.ColumnIndex ) );
       _Syncing = true;
       try { FocusedRowHandle = cell.RowIndex; }
       finally { _Syncing = false; }
