@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Shape;
 using Galmevo.EVLibrary;
 using Galmevo.SPTunnels.Entities;
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.RMLibrary;
-using DevExpress.Data.Async.Helpers;
 using System.Xml;
 using System.IO;
 using System.Xml.Serialization;

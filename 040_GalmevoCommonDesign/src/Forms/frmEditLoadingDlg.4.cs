@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Calnoza.WinForms;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.ViewInfo;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

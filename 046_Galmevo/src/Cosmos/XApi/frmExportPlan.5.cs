@@ -1,7 +1,6 @@
 using Calnoza.WinForms;
 using Cosmos.ExternalApi.Contracts.Get;
 using Cosmos.Products.Contracts.Get;
-using DevExpress.DataAccess;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;

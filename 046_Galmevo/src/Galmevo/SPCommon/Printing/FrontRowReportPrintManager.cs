@@ -12,7 +12,6 @@ using QuateLio;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraPrinting.BarCode;
-using DevExpress.XtraPrinting.Preview;
 using DevExpress.XtraEditors;
 
 namespace Galmevo.SPCommon.Printing
