@@ -46,6 +46,9 @@ namespace DevExpress.XtraGrid.Columns
     /// <summary>The editor settings of the column's cells; its CustomDisplayText gives the cells' texts (cells edit as text).</summary>
     public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
 
+    /// <summary>Bound: the column shows its FieldName of each row; else the view's CustomUnboundColumnData gives the values.</summary>
+    public DevExpress.Data.UnboundColumnType UnboundType { get; set; } = DevExpress.Data.UnboundColumnType.Bound;
+
     public bool Visible
     {
       get { return _Visible; }

@@ -51,6 +51,9 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// <summary>Raised on a right click before the column header or row menu shows; the handler may change its items.</summary>
     public event PopupMenuShowingEventHandler PopupMenuShowing;
 
+    /// <summary>Raised for each cell of an unbound column shown, for its value.</summary>
+    public event CustomColumnDataEventHandler CustomUnboundColumnData;
+
     /// <summary>Raised when another column gets the focus.</summary>
     public event FocusedColumnChangedEventHandler FocusedColumnChanged;
 
@@ -248,7 +251,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       foreach( GridColumn col in Columns.Where( c => c.Visible ).OrderBy( c => c.VisibleIndex ) )
       {
         DataGridViewTextBoxColumn c = new DataGridViewTextBoxColumn();
-        c.DataPropertyName = col.FieldName;
+        c.DataPropertyName = col.UnboundType == DevExpress.Data.UnboundColumnType.Bound ? col.FieldName : "";
         c.HeaderText = string.IsNullOrEmpty( col.Caption ) ? col.FieldName : col.Caption;
         c.Width = col.Width;
         c.Tag = col;
@@ -289,6 +292,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     private void Grid_CellFormatting( object sender, DataGridViewCellFormattingEventArgs e )
     {
+      GridColumn unbound = e.RowIndex >= 0 ? ColumnAt( e.ColumnIndex ) : null;
+      if( unbound != null && unbound.UnboundType != DevExpress.Data.UnboundColumnType.Bound && CustomUnboundColumnData != null )
+      {
+        var data = new CustomColumnDataEventArgs( unbound, e.RowIndex, null, true );
+        CustomUnboundColumnData( this, data );
+        e.Value = data.Value;
+        e.FormattingApplied = true;
+      }
       DevExpress.XtraEditors.Repository.RepositoryItem edit = e.RowIndex >= 0 ? ColumnAt( e.ColumnIndex )?.ColumnEdit : null;
       if( edit != null && edit.FormatsValue )
       {
