@@ -51,6 +51,9 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// <summary>Raised on a right click before the column header or row menu shows; the handler may change its items.</summary>
     public event PopupMenuShowingEventHandler PopupMenuShowing;
 
+    /// <summary>Raised before each column header is drawn.</summary>
+    public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
+
     /// <summary>Raised for each cell of an unbound column shown, for its value.</summary>
     public event CustomColumnDataEventHandler CustomUnboundColumnData;
 
@@ -398,8 +401,28 @@ namespace DevExpress.XtraGrid.Views.Grid
       if( args.Allow && args.Menu != null && args.Menu.HasShownItems ) args.Menu.Show( grid, at );
     }
 
+    /// <summary>Lets CustomDrawColumnHeader draw a header, or draws it (highlighted in a Hot or Pressed state).</summary>
+    private void DrawColumnHeader( DataGridViewCellPaintingEventArgs e )
+    {
+      var info = new DevExpress.Utils.Drawing.HeaderObjectInfoArgs { Bounds = e.CellBounds, Caption = Convert.ToString( e.FormattedValue ) };
+      var appearance = new AppearanceObject { BackColor = e.CellStyle.BackColor, ForeColor = e.CellStyle.ForeColor, Font = e.CellStyle.Font };
+      var args = new ColumnHeaderCustomDrawEventArgs( e.Graphics, ColumnAt( e.ColumnIndex ), info, appearance );
+      CustomDrawColumnHeader( this, args );
+      if( args.Handled ) { e.Handled = true; return; }
+      if( ( info.State & ( DevExpress.Utils.Drawing.ObjectState.Hot | DevExpress.Utils.Drawing.ObjectState.Pressed ) ) == 0 ) return;
+      e.PaintBackground( e.CellBounds, false );
+      using( var hot = new SolidBrush( Color.FromArgb( 90, SystemColors.Highlight ) ) ) e.Graphics.FillRectangle( hot, e.CellBounds );
+      TextRenderer.DrawText( e.Graphics, info.Caption, e.CellStyle.Font, e.CellBounds, appearance.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter );
+      e.Handled = true;
+    }
+
     private void Grid_CellPainting( object sender, DataGridViewCellPaintingEventArgs e )
     {
+      if( e.RowIndex == -1 && e.ColumnIndex >= 0 && CustomDrawColumnHeader != null )
+      {
+        DrawColumnHeader( e );
+        return;
+      }
       if( CustomDrawCell == null || e.RowIndex < 0 || e.ColumnIndex < 0 ) return;
       AppearanceObject appearance = new AppearanceObject();
       appearance.BackColor = e.CellStyle.BackColor;
