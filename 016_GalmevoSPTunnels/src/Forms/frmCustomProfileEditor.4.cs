@@ -11,7 +11,6 @@ using DevExpress.Data;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.CodedUISupport;
 using DevExpress.XtraEditors.Repository;
 using Galmevo.Cosmos.Contracts.Library;
 using Galmevo.EVLibrary;

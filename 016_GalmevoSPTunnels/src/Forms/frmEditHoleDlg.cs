@@ -1,11 +1,9 @@
 using System;
-using DevExpress.Data.Mask;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;
-using DevExpress.XtraBars.Commands;
 using Calnoza.Charting;
 using Calnoza.WinForms;
 using System.Windows.Forms;

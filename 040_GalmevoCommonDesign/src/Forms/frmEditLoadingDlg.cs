@@ -7,7 +7,6 @@ using Calnoza.Utils;
 using Calnoza.WinForms;
 using DevExpress.Utils;
 using DevExpress.Utils.Behaviors;
-using DevExpress.Utils.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;

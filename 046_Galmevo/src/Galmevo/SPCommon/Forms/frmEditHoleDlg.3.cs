@@ -1,7 +1,6 @@
 using Calnoza.Utils;
 using Calnoza.WinForms;
 using C5;
-using DevExpress.Utils.About;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.IO;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using GemBox.Spreadsheet;
 using SPReporting;
 using Utils = QuateLio.Utilities;

@@ -11,7 +11,6 @@ using Galmevo.SPCommon.Properties;
 using QuateLio;
 using System.Collections.Generic;
 using System.Linq;
-using DevExpress.XtraPrinting.BarCode;
 using DevExpress.XtraEditors;
 
 namespace Galmevo.SPCommon.Printing
