@@ -1,14 +1,12 @@
 using Calnoza.Utils;
 using Calnoza.WinForms;
 using C5;
-using DevExpress.Utils.About;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraVerticalGrid.Rows;
 using IkonDigitalData;
 using GalmevoData.SPData;
 using Galmevo.CommonDesign;

@@ -4,7 +4,6 @@ using Galmevo.SPCosmos;
 using Galmevo.SPCosmos.Services;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraTreeList;
 using C5;
 using DevExpress.XtraEditors.Controls;

@@ -27,6 +27,9 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// <summary>Raised for each cell shown; the colours and font a handler sets are used for it.</summary>
     public event RowCellStyleEventHandler RowCellStyle;
 
+    /// <summary>Raised for each row shown; the colours and font a handler sets are used for its cells (RowCellStyle may override them).</summary>
+    public event RowStyleEventHandler RowStyle;
+
     public event RowCellClickEventHandler RowCellClick;
 
     /// <summary>Raised for each cell painted; a handler may paint it (Handled) or change its text.</summary>
@@ -44,6 +47,47 @@ namespace DevExpress.XtraGrid.Views.Grid
     public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
 
     public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
+
+    /// <summary>Raised on a right click before the column header or row menu shows; the handler may change its items.</summary>
+    public event PopupMenuShowingEventHandler PopupMenuShowing;
+
+    /// <summary>Raised before each column header is drawn.</summary>
+    public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
+
+    /// <summary>Raised for each cell of an unbound column shown, for its value.</summary>
+    public event CustomColumnDataEventHandler CustomUnboundColumnData;
+
+    /// <summary>Raised when another column gets the focus.</summary>
+    public event FocusedColumnChangedEventHandler FocusedColumnChanged;
+
+    /// <summary>Raised for a value entered in a cell before it is stored; a handler may refuse it (Valid false, ErrorText).</summary>
+    public event DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler ValidatingEditor;
+
+    private GridColumn _FocusedColumn;
+
+    /// <summary>The column of the current cell.</summary>
+    public GridColumn FocusedColumn
+    {
+      get { return _FocusedColumn; }
+      set
+      {
+        DataGridView grid = GridControl?.Grid;
+        if( grid != null && value != null && IsValidRowHandle( _FocusedRowHandle ) && _FocusedRowHandle < grid.Rows.Count )
+        {
+          DataGridViewColumn c = grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault( x => x.Tag == value );
+          if( c != null && c.Visible ) grid.CurrentCell = grid.Rows[ _FocusedRowHandle ].Cells[ c.Index ];
+        }
+        SetFocusedColumn( value );
+      }
+    }
+
+    private void SetFocusedColumn( GridColumn column )
+    {
+      if( column == _FocusedColumn ) return;
+      GridColumn prev = _FocusedColumn;
+      _FocusedColumn = column;
+      FocusedColumnChanged?.Invoke( this, new FocusedColumnChangedEventArgs( prev, column ) );
+    }
 
     public GridView()
     {
@@ -210,7 +254,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       foreach( GridColumn col in Columns.Where( c => c.Visible ).OrderBy( c => c.VisibleIndex ) )
       {
         DataGridViewTextBoxColumn c = new DataGridViewTextBoxColumn();
-        c.DataPropertyName = col.FieldName;
+        c.DataPropertyName = col.UnboundType == DevExpress.Data.UnboundColumnType.Bound ? col.FieldName : "";
         c.HeaderText = string.IsNullOrEmpty( col.Caption ) ? col.FieldName : col.Caption;
         c.Width = col.Width;
         c.Tag = col;
@@ -251,9 +295,24 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     private void Grid_CellFormatting( object sender, DataGridViewCellFormattingEventArgs e )
     {
-      if( RowCellStyle == null || e.RowIndex < 0 ) return;
+      GridColumn unbound = e.RowIndex >= 0 ? ColumnAt( e.ColumnIndex ) : null;
+      if( unbound != null && unbound.UnboundType != DevExpress.Data.UnboundColumnType.Bound && CustomUnboundColumnData != null )
+      {
+        var data = new CustomColumnDataEventArgs( unbound, e.RowIndex, null, true );
+        CustomUnboundColumnData( this, data );
+        e.Value = data.Value;
+        e.FormattingApplied = true;
+      }
+      DevExpress.XtraEditors.Repository.RepositoryItem edit = e.RowIndex >= 0 ? ColumnAt( e.ColumnIndex )?.ColumnEdit : null;
+      if( edit != null && edit.FormatsValue )
+      {
+        e.Value = edit.DisplayTextOf( this, e.Value, Convert.ToString( e.Value ) );
+        e.FormattingApplied = true;
+      }
+      if( ( RowCellStyle == null && RowStyle == null ) || e.RowIndex < 0 ) return;
       AppearanceObject appearance = new AppearanceObject();
-      RowCellStyle( this, new RowCellStyleEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.Value, appearance ) );
+      RowStyle?.Invoke( this, new RowStyleEventArgs( e.RowIndex, appearance ) );
+      RowCellStyle?.Invoke( this, new RowCellStyleEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.Value, appearance ) );
       if( !appearance.BackColor.IsEmpty ) e.CellStyle.BackColor = appearance.BackColor;
       if( !appearance.ForeColor.IsEmpty ) e.CellStyle.ForeColor = appearance.ForeColor;
       if( appearance.Font != null ) e.CellStyle.Font = appearance.Font;
@@ -269,8 +328,15 @@ namespace DevExpress.XtraGrid.Views.Grid
     private void Grid_CellValidating( object sender, DataGridViewCellValidatingEventArgs e )
     {
       DataGridView grid = GridControl.Grid;
-      if( CellValueChanging == null || e.RowIndex < 0 || !grid.IsCurrentCellDirty ) return;
-      CellValueChanging( this, new CellValueChangedEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.FormattedValue ) );
+      if( e.RowIndex < 0 || !grid.IsCurrentCellDirty ) return;
+      if( ValidatingEditor != null )
+      {
+        var v = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs( e.FormattedValue );
+        ValidatingEditor( this, v );
+        grid.Rows[ e.RowIndex ].ErrorText = v.Valid ? "" : v.ErrorText;
+        if( !v.Valid ) { e.Cancel = true; return; }
+      }
+      CellValueChanging?.Invoke( this, new CellValueChangedEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), e.FormattedValue ) );
     }
 
     private void Grid_CellValueChanged( object sender, DataGridViewCellEventArgs e )
@@ -287,13 +353,76 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     private void Grid_CellMouseClick( object sender, DataGridViewCellMouseEventArgs e )
     {
+      if( e.Button == MouseButtons.Right ) ShowPopupMenu( e );
       if( e.RowIndex < 0 || e.ColumnIndex < 0 ) return;
       object value = GridControl.Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
       RowCellClick?.Invoke( this, new RowCellClickEventArgs( e, e.RowIndex, ColumnAt( e.ColumnIndex ), value ) );
     }
 
+    /// <summary>Shows the column header menu (sorting when the rows can be sorted, best fit) or the row menu (the handler's items).</summary>
+    private void ShowPopupMenu( DataGridViewCellMouseEventArgs e )
+    {
+      DataGridView grid = GridControl.Grid;
+      var hit = new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo();
+      if( e.ColumnIndex >= 0 ) hit.Column = ColumnAt( e.ColumnIndex );
+      hit.InColumnPanel = e.RowIndex < 0;
+      if( e.RowIndex >= 0 ) hit.RowHandle = e.RowIndex;
+      Rectangle cell = grid.GetCellDisplayRectangle( e.ColumnIndex, e.RowIndex, false );
+      Point at = new Point( cell.Left + e.X, cell.Top + e.Y );
+      DevExpress.XtraGrid.Menu.GridViewMenu menu;
+      GridMenuType type;
+      if( e.RowIndex < 0 && e.ColumnIndex >= 0 )
+      {
+        if( !OptionsMenu.EnableColumnMenu ) return;
+        type = GridMenuType.Column;
+        menu = new DevExpress.XtraGrid.Menu.GridViewColumnMenu( this, hit.Column );
+        DataGridViewColumn column = grid.Columns[ e.ColumnIndex ];
+        var loc = DevExpress.XtraGrid.Localization.GridLocalizer.Active;
+        if( grid.DataSource is IBindingList list && list.SupportsSorting )
+        {
+          menu.Items.Add( new DevExpress.Utils.Menu.DXMenuItem( loc.GetLocalizedString( DevExpress.XtraGrid.Localization.GridStringId.MenuColumnSortAscending ),
+            ( s, a ) => grid.Sort( column, ListSortDirection.Ascending ) ) );
+          menu.Items.Add( new DevExpress.Utils.Menu.DXMenuItem( loc.GetLocalizedString( DevExpress.XtraGrid.Localization.GridStringId.MenuColumnSortDescending ),
+            ( s, a ) => grid.Sort( column, ListSortDirection.Descending ) ) );
+          menu.Items.Add( new DevExpress.Utils.Menu.DXMenuItem( loc.GetLocalizedString( DevExpress.XtraGrid.Localization.GridStringId.MenuColumnClearSorting ),
+            ( s, a ) => list.RemoveSort() ) );
+        }
+        menu.Items.Add( new DevExpress.Utils.Menu.DXMenuItem( loc.GetLocalizedString( DevExpress.XtraGrid.Localization.GridStringId.MenuColumnBestFit ),
+          ( s, a ) => grid.AutoResizeColumn( column.Index ) ) { BeginGroup = true } );
+      }
+      else if( e.RowIndex >= 0 )
+      {
+        type = GridMenuType.Row;
+        menu = new DevExpress.XtraGrid.Menu.GridViewMenu( this );
+      }
+      else return;
+      var args = new PopupMenuShowingEventArgs( type, menu, hit, at );
+      PopupMenuShowing?.Invoke( this, args );
+      if( args.Allow && args.Menu != null && args.Menu.HasShownItems ) args.Menu.Show( grid, at );
+    }
+
+    /// <summary>Lets CustomDrawColumnHeader draw a header, or draws it (highlighted in a Hot or Pressed state).</summary>
+    private void DrawColumnHeader( DataGridViewCellPaintingEventArgs e )
+    {
+      var info = new DevExpress.Utils.Drawing.HeaderObjectInfoArgs { Bounds = e.CellBounds, Caption = Convert.ToString( e.FormattedValue ) };
+      var appearance = new AppearanceObject { BackColor = e.CellStyle.BackColor, ForeColor = e.CellStyle.ForeColor, Font = e.CellStyle.Font };
+      var args = new ColumnHeaderCustomDrawEventArgs( e.Graphics, ColumnAt( e.ColumnIndex ), info, appearance );
+      CustomDrawColumnHeader( this, args );
+      if( args.Handled ) { e.Handled = true; return; }
+      if( ( info.State & ( DevExpress.Utils.Drawing.ObjectState.Hot | DevExpress.Utils.Drawing.ObjectState.Pressed ) ) == 0 ) return;
+      e.PaintBackground( e.CellBounds, false );
+      using( var hot = new SolidBrush( Color.FromArgb( 90, SystemColors.Highlight ) ) ) e.Graphics.FillRectangle( hot, e.CellBounds );
+      TextRenderer.DrawText( e.Graphics, info.Caption, e.CellStyle.Font, e.CellBounds, appearance.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter );
+      e.Handled = true;
+    }
+
     private void Grid_CellPainting( object sender, DataGridViewCellPaintingEventArgs e )
     {
+      if( e.RowIndex == -1 && e.ColumnIndex >= 0 && CustomDrawColumnHeader != null )
+      {
+        DrawColumnHeader( e );
+        return;
+      }
       if( CustomDrawCell == null || e.RowIndex < 0 || e.ColumnIndex < 0 ) return;
       AppearanceObject appearance = new AppearanceObject();
       appearance.BackColor = e.CellStyle.BackColor;
@@ -315,6 +444,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       if( _Syncing ) return;
       DataGridViewCell cell = GridControl.Grid.CurrentCell;
       if( cell == null ) return;
+      SetFocusedColumn( ColumnAt( cell.ColumnIndex ) );
       _Syncing = true;
       try { FocusedRowHandle = cell.RowIndex; }
       finally { _Syncing = false; }
