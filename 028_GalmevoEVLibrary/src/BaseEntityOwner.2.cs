@@ -5,7 +5,7 @@ namespace Galmevo.EVLibrary
     public partial class BaseEntityOwner
     {
         /// <summary>How many entities the owner holds.</summary>
-        protected virtual int GetCount()
+        public virtual int GetCount()
         {
             return _Entities.Count;
         }

@@ -881,7 +881,7 @@ namespace Galmevo.EVLibrary
 		}
 
 
-		public void TransformCoordinates(T3DVector origin)
+		public virtual void TransformCoordinates(T3DVector origin)
 		{
 			double rotation = 0.0;
 			double scale = 1.0;

@@ -67,9 +67,15 @@ namespace Galmevo.EVLibrary
             get { yield break; }
         }
 
-        public IList Collection => null;
+        public IList Collection => GetCollection();
 
-        public bool IsVisible() => _Layer == null || _Layer.Visible;
+        /// <summary>The list of its owner that holds this entity, if it keeps one of its own.</summary>
+        protected virtual IList GetCollection() => null;
+
+        /// <summary>A name that tells this entity apart in messages.</summary>
+        public virtual string GetID() => ClassName;
+
+        public virtual bool IsVisible() => _Layer == null || _Layer.Visible;
 
         public virtual bool CanGroup() => true;
 
@@ -91,13 +97,14 @@ namespace Galmevo.EVLibrary
         }
 
         /// <summary>As Delete; massive deletes leave the owner's per-entity updates to one notice afterwards.</summary>
-        public virtual void Delete(bool provUndo, bool massive)
+        public virtual bool Delete(bool provUndo, bool massive)
         {
             if (provUndo && _Owner != null) _Owner.UndoManager.MarkForDeleteUndo(this);
             _Layer?.Delete(this);
             DeletedFlag = true;
             _Owner?.RemoveEntity(this, massive);
             if (!massive) InvalidateCalculations();
+            return true;
         }
 
         /// <summary>"Select like": an entity of the same kind.</summary>
@@ -131,9 +138,15 @@ namespace Galmevo.EVLibrary
             _DisplayInvalid = false;
         }
 
-        public void InvalidateCalculations()
+        public virtual void InvalidateCalculations()
         {
             _Owner?.Invalidate(SPInvalidationSet.INVLD_ADDDELETE);
+        }
+
+        /// <summary>Tells the owner which of its data states this entity has made stale.</summary>
+        public void Invalidate(IInvalidationSet mask)
+        {
+            _Owner?.Invalidate(mask);
         }
 
         /// <summary>The colour to draw with: black for black-and-white output, else the layer's.</summary>
@@ -242,12 +255,12 @@ namespace Galmevo.EVLibrary
 
         public virtual int UndoSize() => 1;
 
-        public void Link()
+        public virtual void Link()
         {
             AddToLayer();
         }
 
-        public void Unlink()
+        public virtual void Unlink()
         {
             _Layer?.Delete(this);
         }
