@@ -156,7 +156,23 @@ namespace Galmevo.EVLibrary
 
         DrillFloor2 = 19,
         DrillFloor3 = 20,
-        DrillFloor4 = 21
+        DrillFloor4 = 21,
+
+        // Strata surfaces 13 to 24 follow the drill floors
+        PostStrataM = 22,
+        PostStrataN = 23,
+        PostStrataO = 24,
+        PostStrataP = 25,
+        PostStrataQ = 26,
+        PostStrataR = 27,
+        PostStrataS = 28,
+        PostStrataT = 29,
+        PostStrataU = 30,
+        PostStrataV = 31,
+        PostStrataW = 32,
+        PostStrataX = 33,
+
+        BurdenPlanningSurface = 34
     }
 
     /// <summary>State of tessellation in Group - Indicates whether the Tessellator is fed up and useless.</summary>

@@ -16,5 +16,10 @@ namespace Galmevo.EVLibrary
         bool DrapePointOnSurface(T3DVector p);
         int CreateSegment(T3DVector P1, T3DVector P2, out List<T3DVector> resultCol);
         void CreatePolySegment(List<T3DVector> poly, out List<T3DVector> resultCol, bool closePoly);
+        /// <summary>Set to skip the next strata recalculation of the surface; the calculation clears it.</summary>
+        bool SkipCalculation { get; set; }
+        /// <summary>True when the surface holds measured (as-built) data rather than design data.</summary>
+        bool IsActual();
+        void InvalidateCalculations();
     }
 }

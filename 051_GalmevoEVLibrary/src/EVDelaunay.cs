@@ -22,7 +22,7 @@ namespace Galmevo.EVLibrary
     /// points. The triangles cover the points' convex hull; no point lies inside the circle
     /// through any triangle's corners.
     /// </summary>
-    public class EVDelaunay
+    public partial class EVDelaunay
     {
         /// <summary>Index meaning "no point / no triangle".</summary>
         public const int UNSETINDEX = -1;

@@ -107,6 +107,28 @@ namespace Galmevo.EVLibrary
             return true;
         }
 
+        /// <summary>Adds to messages what is wrong with this entity; false when something is.</summary>
+        public virtual bool Verify(List<string> messages) => true;
+
+        /// <summary>False for entities that may not be copied to the clipboard.</summary>
+        public virtual bool CanCopy() => true;
+
+        private object _ReportData;
+
+        /// <summary>The entity's report record, built by MakeReportItem when none is cached.</summary>
+        public object ReportData
+        {
+            get
+            {
+                if (_ReportData == null) MakeReportItem();
+                return _ReportData;
+            }
+            set { _ReportData = value; }
+        }
+
+        /// <summary>Builds the report record and stores it in ReportData; entities without one leave it empty.</summary>
+        protected virtual void MakeReportItem() { }
+
         /// <summary>"Select like": an entity of the same kind.</summary>
         public virtual bool IsLike(IEntity testEntity) => testEntity != null && testEntity.GetType() == GetType();
 
@@ -128,7 +150,7 @@ namespace Galmevo.EVLibrary
             _Owner = newOwner;
         }
 
-        public void InvalidateDisplay()
+        public virtual void InvalidateDisplay()
         {
             _DisplayInvalid = true;
         }
@@ -265,7 +287,7 @@ namespace Galmevo.EVLibrary
             _Layer?.Delete(this);
         }
 
-        public void MarkEdit()
+        public virtual void MarkEdit()
         {
             _Owner?.UndoManager.MarkForEditUndo(this);
         }
