@@ -237,7 +237,7 @@ namespace Galmevo.EVLibrary
 			GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
 			GL.Enable(EnableCap.Blend);
 			// Alpha blending lets transparent pixels in the bitmap show what lies behind.
-			GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+			GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 
 			//
 			// Image is drawn from the top left corner

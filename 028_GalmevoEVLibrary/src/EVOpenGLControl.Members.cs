@@ -91,8 +91,8 @@ namespace Galmevo.EVLibrary
         private const float Z_COMPRESSION = 0.5f;
         private const float DRAW_GRIP_Z_OFFSET = 0f;
         private const int GRIP_HALF_SIZE = 3;
-        private static readonly Color GRIP_COLOR = Color.Blue;
-        private static readonly Color GRIP_LOCKED_COLOR = Color.Red;
+        public readonly Color GRIP_COLOR = Color.Blue;
+        public readonly Color GRIP_LOCKED_COLOR = Color.Red;
 
         // Unit circles: 8 and 18 segments, closed (first point repeated).
         private static readonly double[,] CircleData = UnitCircle(8);

@@ -19,9 +19,9 @@ namespace Galmevo.EVLibrary
     /// For the SimpleText class, 
     /// this class defines a text object view with constant size
     /// </summary>
-    public class EVSimpleTextViewObj : EVBaseViewObject, BaseLayer.IViewObject
+    public class EVSimpleTextViewObj : EVBaseViewObject, IViewObject
     {
-        private BaseLayer.SimpleText _Text { get { return (BaseLayer.SimpleText)Entity; } }
+        private SimpleText _Text { get { return (SimpleText)Entity; } }
 
         private T3DVector[] _LastCorners = new T3DVector[4];
 

@@ -23,7 +23,7 @@ namespace Galmevo.EVLibrary
     /// </summary>
     public class EVTextViewObj : EVBaseViewObject, IViewObject
     {
-        private BaseLayer.TextClass _Text { get { return (BaseLayer.TextClass)Entity; } }
+        private TextClass _Text { get { return (TextClass)Entity; } }
         
         private int _TextTexture;
         
@@ -198,7 +198,7 @@ namespace Galmevo.EVLibrary
             GL.Color4(glControl.GetColor(Entity.GetColor(glControl.BlackAndWhite, glControl.UseLayerColor)));
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
             GL.Enable(EnableCap.Blend);
-            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             T3DVector crds = new T3DVector(_Text.Coords);
 
             GL.Enable(EnableCap.Texture2D);

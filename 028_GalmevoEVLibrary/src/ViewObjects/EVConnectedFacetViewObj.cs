@@ -19,7 +19,7 @@ namespace Galmevo.EVLibrary.ViewObjects
     /// For the EVConnectedFacets class, 
     /// this class defines a surface view object
     /// </summary>
-    public class EVConnectedFacetViewObj : EVBaseViewObject, BaseLayer.IViewObject
+    public class EVConnectedFacetViewObj : EVBaseViewObject, IViewObject
     {
         EVConnectedFacets _Surface { get { return (EVConnectedFacets)Entity; } }
         /// <summary>
