@@ -204,11 +204,11 @@ namespace Galmevo.EVLibrary
 					// Feet-and-inches display uses a fixed "f2" format; every other unit uses the
 					// user's decimal-place setting, with 1 as the default.
 					if (!UnitsMgr.IsMetric && UnitsMgr.ImperialFeetAndInches)
-						str = UnitsMgr.DisplayStrWithUnits(len, UnitType.Distance, "f2");
+						str = UnitsMgr.DisplayStrWithUnits(len, UnitType.Length, "f2");
 					else
 					{
 						int decimals = AppUtils.UserData.asInteger("Tunnels/DimensionsDecimalPlaces", 1);
-						str = UnitsMgr.DisplayStrWithUnits(len, UnitType.Distance, String.Format("F{0:d}", decimals));
+						str = UnitsMgr.DisplayStrWithUnits(len, UnitType.Length, String.Format("F{0:d}", decimals));
 					}
 					DrawWithText(pt1, pt2, str);
 				}
