@@ -207,6 +207,33 @@ namespace Galmevo.EVLibrary
             }
         }
 
+        /// <summary>
+        /// The outline of the surface: the points along its outer edges (those with no triangle
+        /// beyond them) in order, anticlockwise in plan, starting at the lowest numbered one.
+        /// </summary>
+        public List<T3DVector> GetBoundaryPoints()
+        {
+            var next = new Dictionary<int, int>();
+            foreach (DelTriangle t in _Triangles)
+            {
+                for (int k = 1; k <= 3; k++)
+                {
+                    if (t.GetE(k) != UNSETINDEX) continue;
+                    next[t.GetV(k % 3 + 1)] = t.GetV((k + 1) % 3 + 1);
+                }
+            }
+            var result = new List<T3DVector>();
+            if (next.Count == 0) return result;
+            int start = next.Keys.Min();
+            int v = start;
+            do
+            {
+                result.Add(new T3DVector(_Points[v]));
+                if (!next.TryGetValue(v, out v)) break;
+            } while (v != start && result.Count <= next.Count);
+            return result;
+        }
+
         public void DistanceFromLineToVertex(double searchDist, T3DVector p1, T3DVector p2, out List<DistanceLineToVertexResultVal> results)
         {
             DistanceFromLineToVertex(p1, p2, searchDist, out results);
