@@ -208,6 +208,46 @@ namespace Galmevo.EVLibrary
         }
 
         /// <summary>
+        /// Sets v.Z to the surface's level above (v.X, v.Y); pos is the triangle tried first and,
+        /// on return, the triangle found, so a walk over nearby places finds them quickly. False
+        /// outside the surface, leaving v as it was.
+        /// </summary>
+        public bool CalcElevationSpecial(T3DVector v, ref int pos)
+        {
+            if (pos >= 0 && pos < _Triangles.Count && ElevationInTriangle(_Triangles[pos], v.X, v.Y, out double z))
+            {
+                v.Z = z;
+                return true;
+            }
+            for (int i = 0; i < _Triangles.Count; i++)
+            {
+                if (ElevationInTriangle(_Triangles[i], v.X, v.Y, out z))
+                {
+                    pos = i;
+                    v.Z = z;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        // The level of the triangle's plane at (x, y); false where (x, y) is outside it in plan.
+        private bool ElevationInTriangle(DelTriangle t, double x, double y, out double z)
+        {
+            z = 0;
+            T3DVector a = _Points[t.GetV(1)], b = _Points[t.GetV(2)], c = _Points[t.GetV(3)];
+            double det = (b.Y - c.Y) * (a.X - c.X) + (c.X - b.X) * (a.Y - c.Y);
+            if (Math.Abs(det) < 1e-12) return false;
+            double l1 = ((b.Y - c.Y) * (x - c.X) + (c.X - b.X) * (y - c.Y)) / det;
+            double l2 = ((c.Y - a.Y) * (x - c.X) + (a.X - c.X) * (y - c.Y)) / det;
+            double l3 = 1 - l1 - l2;
+            const double eps = -1e-9;
+            if (l1 < eps || l2 < eps || l3 < eps) return false;
+            z = l1 * a.Z + l2 * b.Z + l3 * c.Z;
+            return true;
+        }
+
+        /// <summary>
         /// The outline of the surface: the points along its outer edges (those with no triangle
         /// beyond them) in order, anticlockwise in plan, starting at the lowest numbered one.
         /// </summary>
