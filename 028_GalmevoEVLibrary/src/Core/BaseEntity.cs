@@ -67,7 +67,10 @@ namespace Galmevo.EVLibrary
             get { yield break; }
         }
 
-        public bool IsVisible() => _Layer == null || _Layer.Visible;
+        /// <summary>A name that tells this entity apart in messages.</summary>
+        public virtual string GetID() => ClassName;
+
+        public virtual bool IsVisible() => _Layer == null || _Layer.Visible;
 
         public virtual bool CanGroup() => true;
 
@@ -89,14 +92,37 @@ namespace Galmevo.EVLibrary
         }
 
         /// <summary>As Delete; massive deletes leave the owner's per-entity updates to one notice afterwards.</summary>
-        public virtual void Delete(bool provUndo, bool massive)
+        public virtual bool Delete(bool provUndo, bool massive)
         {
             if (provUndo && _Owner != null) _Owner.UndoManager.MarkForDeleteUndo(this);
             _Layer?.Delete(this);
             DeletedFlag = true;
             _Owner?.RemoveEntity(this, massive);
             if (!massive) InvalidateCalculations();
+            return true;
         }
+
+        /// <summary>Adds to messages what is wrong with this entity; false when something is.</summary>
+        public virtual bool Verify(List<string> messages) => true;
+
+        /// <summary>False for entities that may not be copied to the clipboard.</summary>
+        public virtual bool CanCopy() => true;
+
+        private object _ReportData;
+
+        /// <summary>The entity's report record, built by MakeReportItem when none is cached.</summary>
+        public object ReportData
+        {
+            get
+            {
+                if (_ReportData == null) MakeReportItem();
+                return _ReportData;
+            }
+            set { _ReportData = value; }
+        }
+
+        /// <summary>Builds the report record and stores it in ReportData; entities without one leave it empty.</summary>
+        protected virtual void MakeReportItem() { }
 
         /// <summary>"Select like": an entity of the same kind.</summary>
         public virtual bool IsLike(IEntity testEntity) => testEntity != null && testEntity.GetType() == GetType();
@@ -119,7 +145,7 @@ namespace Galmevo.EVLibrary
             _Owner = newOwner;
         }
 
-        public void InvalidateDisplay()
+        public virtual void InvalidateDisplay()
         {
             _DisplayInvalid = true;
         }
@@ -129,9 +155,15 @@ namespace Galmevo.EVLibrary
             _DisplayInvalid = false;
         }
 
-        public void InvalidateCalculations()
+        public virtual void InvalidateCalculations()
         {
             _Owner?.Invalidate(SPInvalidationSet.INVLD_ADDDELETE);
+        }
+
+        /// <summary>Tells the owner which of its data states this entity has made stale.</summary>
+        public void Invalidate(IInvalidationSet mask)
+        {
+            _Owner?.Invalidate(mask);
         }
 
         /// <summary>The colour to draw with: black for black-and-white output, else the layer's.</summary>
@@ -240,7 +272,7 @@ namespace Galmevo.EVLibrary
 
         public virtual int UndoSize() => 1;
 
-        public void MarkEdit()
+        public virtual void MarkEdit()
         {
             _Owner?.UndoManager.MarkForEditUndo(this);
         }
