@@ -9,6 +9,13 @@ namespace Galmevo.SPCommon.Classes
         None = 0, TemperatureAll, TemperatureWarm, DrillingAccuracyInitial,
         DrillingAccuracyFinal, LoadingAccuracy, LoadingAccuracyMass, 
         WaterDepth, WaterRecharge, HoleType, MaterialType, HoleState, 
-        PowderFactor, ToeBurden, StemmingAccuracy, CollarProximity,MwdValue
+        PowderFactor, ToeBurden, StemmingAccuracy, CollarProximity,MwdValue,
+        DrillingAccuracy, EnergyFactor, TemperatureTrend, DrillingVarianceXY, DrillingVarianceZ,
+        DrillingHoleDepth, DrillingDrillToMethod, DrillingBearing, DrillingDiameter, PenetrationRate,
+        StrataDefinition, HoleStateDrillHole, HoleStateRedrill, HoleStateBackfill, HoleStateDesignLoading,
+        HoleStateActualLoading,
+        // The misfire modes from MisfireGTZeroSec to MisfireLT20Sec must stay contiguous.
+        MisfireGTZeroSec, MisfireLT20Sec,
+        Blank, Toe, Stemming, Subdrill, ColumnRetained
     }
 }

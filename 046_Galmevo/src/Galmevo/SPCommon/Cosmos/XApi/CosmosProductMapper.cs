@@ -107,7 +107,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
             }
             #endregion /* CPEX */
             Expl.Decoupled = false;
-            Expl.EbsFamily = EBSFamily.none;
+            Expl.EbsFamily = EBSFamily.None;
 
             Expl.EffEnergy = Convert.ToDouble(product.RelativeWeightStrength);
 
@@ -283,7 +283,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
             Expl.PackWght = Convert.ToDouble(variant.Weight);
             Expl.PackName = variant.DisplayName;
 
-            Expl.EbsFamily = EBSFamily.none;
+            Expl.EbsFamily = EBSFamily.None;
 
             Expl.EffEnergy = Convert.ToDouble(product.RelativeWeightStrength);
 
@@ -623,7 +623,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
                 Init.TieType = 4;
                 Init.BlockSize = 4;
                 Init.CompLength = 1;
-                Init.EbsFamily = EBSFamily.none;
+                Init.EbsFamily = EBSFamily.None;
                 Init.ExpWt = 0.0015;
                 Init.DelayNum = variant.DelayNumber ?? "";
                 Init.Nom1 = Convert.ToDouble(variant.Delay);
@@ -655,7 +655,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
                 Init.TieType = 3;
                 Init.BlockSize = 4;
                 Init.CompLength = 1;
-                Init.EbsFamily = EBSFamily.none;
+                Init.EbsFamily = EBSFamily.None;
                 Init.ExpWt = 0.0015;
                 Init.DelayNum = variant.DelayNumber ?? "";
                 Init.Nom1 = Convert.ToDouble(variant.Delay);
@@ -1002,7 +1002,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
             Expl.Decoupled = product.IsDevice == true ? true : false;
             Expl.Stemming = true;
             Expl.Packaged = product.IsDevice == true ? true : false;
-            Expl.EbsFamily = EBSFamily.none;
+            Expl.EbsFamily = EBSFamily.None;
 
             Expl.EffEnergy = 0;
 
@@ -1060,7 +1060,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
             Expl.Decoupled = false;
             Expl.Stemming = true;
             Expl.Packaged = false;
-            Expl.EbsFamily = EBSFamily.none;
+            Expl.EbsFamily = EBSFamily.None;
             Expl.EffEnergy = 0;
             Expl.IsCosmosProduct = true;
             Expl.SiteName = siteName;
@@ -1099,7 +1099,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
         private static EBSFamily EBSFamilyMapper(global::Cosmos.Products.Contracts.EBSType? ebsType)
         {
             if (!ebsType.HasValue)
-                return EBSFamily.none;
+                return EBSFamily.None;
             switch (ebsType.Value)
             {
                 case global::Cosmos.Products.Contracts.EBSType.eBlast:
@@ -1116,7 +1116,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
                     return EBSFamily.Nitro_eX;
                 case global::Cosmos.Products.Contracts.EBSType.None:
                 default:
-                    return EBSFamily.none;
+                    return EBSFamily.None;
             }
         }
     }
