@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Schema;
+using System.Xml.Serialization;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.EVLibrary;
