@@ -222,7 +222,8 @@ namespace Galmevo.EVLibrary
 
         #region Display, text and printing
 
-        public abstract IViewObject GetViewObject(IDataView viewer);
+        /// <summary>The object that draws this entity in a view; entities that draw nothing have none.</summary>
+        public virtual IViewObject GetViewObject(IDataView viewer) => null;
 
         public virtual string GetStatusString() => GetType().Name;
 
@@ -268,7 +269,7 @@ namespace Galmevo.EVLibrary
             InvalidateDisplay();
         }
 
-        public abstract object Clone();
+        public virtual object Clone() => MemberwiseClone();
 
         public virtual int UndoSize() => 1;
 
