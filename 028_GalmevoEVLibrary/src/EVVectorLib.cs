@@ -21,5 +21,11 @@ namespace Galmevo.EVLibrary
             t = s;
             return true;
         }
+
+        /// <summary>The angle (radians) brought into [0, 2 pi).</summary>
+        public static double LimitAngleRange2PI(this double angle)
+        {
+            return EVGeometricAlgor.LimitAngle(angle);
+        }
     }
 }

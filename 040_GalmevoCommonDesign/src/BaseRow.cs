@@ -527,7 +527,7 @@ namespace Galmevo.CommonDesign
                 {
                     moveTrans.RotateAboutZ(oldangle);
                 }
-                moveTrans.RotateAboutY(EVConstants.HALFPI - cvec.VertAngle());
+                moveTrans.RotateAboutY(EVGeometricAlgor.PI_2 - cvec.VertAngle());
                 if (newangle != 0.0)
                 {
                     moveTrans.RotateAboutZ(-newangle);

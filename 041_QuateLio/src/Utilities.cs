@@ -130,5 +130,22 @@ namespace QuateLio
             reason = node.ChildNodes.Count == 0 ? "" : node.ChildNodes[0].Value;
             return true;
         }
+
+        /// <summary>
+        /// The image encoded as JPEG at the given quality (0-100), in a stream set back to its start.
+        /// </summary>
+        public static MemoryStream SaveJpeg(System.Drawing.Image image, long quality)
+        {
+            var jpeg = Array.Find(System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders(),
+                c => c.FormatID == System.Drawing.Imaging.ImageFormat.Jpeg.Guid);
+            var ms = new MemoryStream();
+            using (var ep = new System.Drawing.Imaging.EncoderParameters(1))
+            {
+                ep.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
+                image.Save(ms, jpeg, ep);
+            }
+            ms.Position = 0;
+            return ms;
+        }
     }
 }

@@ -206,6 +206,12 @@ namespace Galmevo.EVLibrary
             _Owner?.UndoManager.MarkForEditUndo(this);
         }
 
+        /// <summary>Records the entity for undo before a move that does not go through the base Move.</summary>
+        protected void StartMove()
+        {
+            _Owner?.UndoManager.MarkForEditUndo(this);
+        }
+
         public virtual void TransformMove(T3DTransform aMoveTrans, double scale, double angle, T3DTransform rotate, bool provUndo)
         {
             if (provUndo) _Owner?.UndoManager.MarkForEditUndo(this);

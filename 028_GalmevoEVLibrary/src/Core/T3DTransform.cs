@@ -132,5 +132,11 @@ namespace Galmevo.EVLibrary
         {
             p.AssignValues(Apply(_M, p));
         }
+
+        /// <summary>Takes p back through the transform, in place.</summary>
+        public void ApplyInversion(T3DVector p)
+        {
+            p.AssignValues(Apply(_Inv, p));
+        }
     }
 }

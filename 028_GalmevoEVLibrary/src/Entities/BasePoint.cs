@@ -12,6 +12,17 @@ namespace Galmevo.EVLibrary
     {
         protected T3DVector _Coords = new T3DVector(0, 0, 0);
 
+        protected BasePoint()
+        {
+        }
+
+        /// <summary>A point at the given place, on the given layer.</summary>
+        protected BasePoint(T3DVector coords, ILayer layer)
+        {
+            _Coords.AssignValues(coords);
+            Layer = layer;
+        }
+
         public T3DVector Coords
         {
             get { return _Coords; }

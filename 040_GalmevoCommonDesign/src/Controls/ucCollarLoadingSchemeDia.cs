@@ -403,7 +403,7 @@ namespace Galmevo.CommonDesign.Controls
 			g.DrawString(text, Font, graphics.HorizonBrush, pos.Add(new PointF(g.MeasureString(text, Font).Width, -g.MeasureString(text, Font).Height / 2)));
 		}
 
-	  if(_Scheme.SchemeType==LoadingSchemeType.Normal)
+	  if(_Scheme.SchemeType==LoadingSchemeType.CollarRegion)
 	  {
 		g.DrawLine(graphics.BenchPen, graphics.LeftPt , graphics.RightPt );
 		g.DrawLine(graphics.BenchPen, graphics.RightPt, graphics.BotRightPt);
