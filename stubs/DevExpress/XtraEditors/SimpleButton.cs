@@ -9,13 +9,17 @@ namespace DevExpress.XtraEditors
   public class SimpleButton : Button
   {
     private readonly AppearanceObject _Appearance = new AppearanceObject();
+    private readonly SimpleButtonImageOptions _ImageOptions = new SimpleButtonImageOptions();
     private ToolTipController _ToolTipController;
     private string _ToolTip = "";
 
     public SimpleButton()
     {
       _Appearance.Changed += ( s, e ) => _Appearance.ApplyTo( this );
+      _ImageOptions.Changed += ( s, e ) => _ImageOptions.ApplyTo( this );
     }
+
+    public SimpleButtonImageOptions ImageOptions { get { return _ImageOptions; } }
 
     public AppearanceObject Appearance { get { return _Appearance; } }
 
