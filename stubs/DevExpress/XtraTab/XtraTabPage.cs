@@ -1,10 +1,40 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraTab
 {
-  /// <summary>One page of an XtraTabControl (its Text is the tab's caption).</summary>
+  /// <summary>
+  /// One page of an XtraTabControl (its Text is the tab's caption). PageVisible false takes the
+  /// page off its tab control; true puts it back where it stood.
+  /// </summary>
   public class XtraTabPage : TabPage
   {
+    private bool _PageVisible = true;
+    private TabControl _HiddenFrom;
+    private int _HiddenIndex;
+
+    public bool PageVisible
+    {
+      get { return _PageVisible; }
+      set
+      {
+        if( value == _PageVisible ) return;
+        _PageVisible = value;
+        if( !value )
+        {
+          TabControl tc = Parent as TabControl;
+          if( tc == null ) return;
+          _HiddenFrom = tc;
+          _HiddenIndex = tc.TabPages.IndexOf( this );
+          tc.TabPages.Remove( this );
+        }
+        else if( _HiddenFrom != null )
+        {
+          _HiddenFrom.TabPages.Insert( Math.Min( _HiddenIndex, _HiddenFrom.TabPages.Count ), this );
+          _HiddenFrom = null;
+        }
+      }
+    }
   }
 }

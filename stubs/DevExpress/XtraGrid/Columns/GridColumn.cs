@@ -31,6 +31,8 @@ namespace DevExpress.XtraGrid.Columns
 
     public DevExpress.Utils.FormatInfo DisplayFormat { get; } = new DevExpress.Utils.FormatInfo();
 
+    public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
+
     public string Caption
     {
       get { return _Caption; }

@@ -258,6 +258,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         c.HeaderText = string.IsNullOrEmpty( col.Caption ) ? col.FieldName : col.Caption;
         c.Width = col.Width;
         c.Tag = col;
+        if( col.OptionsColumn.ReadOnly || !col.OptionsColumn.AllowEdit ) c.ReadOnly = true;
+        if( !col.OptionsColumn.AllowSize || col.OptionsColumn.FixedWidth ) c.Resizable = DataGridViewTriState.False;
+        if( col.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ) c.SortMode = DataGridViewColumnSortMode.NotSortable;
         grid.Columns.Add( c );
       }
       grid.DataSource = GridControl.Rows;
