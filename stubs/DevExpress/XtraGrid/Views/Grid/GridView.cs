@@ -18,6 +18,8 @@ namespace DevExpress.XtraGrid.Views.Grid
   /// </summary>
   public class GridView : ColumnView
   {
+    public GridViewAppearances Appearance { get; } = new GridViewAppearances();
+
     private int _FocusedRowHandle = GridControl.InvalidRowHandle;
     private bool _Syncing;
     private int _UpdateDepth;
@@ -248,6 +250,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.CellBeginEdit -= Grid_CellBeginEdit;
       grid.SelectionChanged -= Grid_SelectionChanged;
       grid.ReadOnly = !OptionsBehavior.Editable;
+      Appearance.ApplyTo( grid );
       grid.DataSource = null;
       grid.Columns.Clear();
       grid.AutoGenerateColumns = Columns.Count == 0;
