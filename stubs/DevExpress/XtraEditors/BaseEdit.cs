@@ -119,6 +119,7 @@ namespace DevExpress.XtraEditors
     protected virtual void OnEditValueChanged()
     {
       EditValueChanged?.Invoke( this, EventArgs.Empty );
+      _Properties?.RaiseEditValueChanged( this );
     }
 
     /// <summary>Takes a value the user entered in the inner control.</summary>

@@ -43,6 +43,14 @@ namespace DevExpress.XtraEditors.Repository
       EditValueChanging?.Invoke( editor, e );
     }
 
+    /// <summary>Raised after the value of an editor with these settings changed.</summary>
+    public event EventHandler EditValueChanged;
+
+    internal virtual void RaiseEditValueChanged( object editor )
+    {
+      EditValueChanged?.Invoke( editor, EventArgs.Empty );
+    }
+
     /// <summary>The delay of buffered EditValueChanged events, in milliseconds; only stored (the stand-in raises them at once).</summary>
     public static int EditValueChangedFiringDelay { get; set; }
 

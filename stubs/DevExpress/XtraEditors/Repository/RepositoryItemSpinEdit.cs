@@ -1,4 +1,6 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+
 namespace DevExpress.XtraEditors.Repository
 {
   /// <summary>Settings of a SpinEdit: the range and step of its value.</summary>
@@ -8,6 +10,15 @@ namespace DevExpress.XtraEditors.Repository
     private decimal _MaxValue;
     private decimal _Increment = 1;
     private bool _IsFloatValue = true;
+
+    /// <summary>Raised after the value of a SpinEdit with these settings changed.</summary>
+    public event EventHandler ValueChanged;
+
+    internal override void RaiseEditValueChanged( object editor )
+    {
+      base.RaiseEditValueChanged( editor );
+      ValueChanged?.Invoke( editor, EventArgs.Empty );
+    }
 
     public decimal MinValue
     {
