@@ -33,6 +33,9 @@ namespace DevExpress.XtraGrid.Columns
 
     public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
 
+    /// <summary>The colours and text alignment of the column's cells.</summary>
+    public DevExpress.Utils.AppearanceObject AppearanceCell { get; } = new DevExpress.Utils.AppearanceObject();
+
     public string Caption
     {
       get { return _Caption; }

@@ -264,6 +264,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         if( col.OptionsColumn.ReadOnly || !col.OptionsColumn.AllowEdit ) c.ReadOnly = true;
         if( !col.OptionsColumn.AllowSize || col.OptionsColumn.FixedWidth ) c.Resizable = DataGridViewTriState.False;
         if( col.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ) c.SortMode = DataGridViewColumnSortMode.NotSortable;
+        if( !col.AppearanceCell.BackColor.IsEmpty ) c.DefaultCellStyle.BackColor = col.AppearanceCell.BackColor;
+        if( !col.AppearanceCell.ForeColor.IsEmpty ) c.DefaultCellStyle.ForeColor = col.AppearanceCell.ForeColor;
+        if( col.AppearanceCell.Font != null ) c.DefaultCellStyle.Font = col.AppearanceCell.Font;
+        if( col.AppearanceCell.Options.UseTextOptions && col.AppearanceCell.TextOptions.HAlignment != HorzAlignment.Default )
+          c.DefaultCellStyle.Alignment = col.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Near ? DataGridViewContentAlignment.MiddleLeft
+            : col.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleRight;
         grid.Columns.Add( c );
       }
       grid.DataSource = GridControl.Rows;
