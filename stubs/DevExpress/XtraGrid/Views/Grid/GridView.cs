@@ -184,6 +184,46 @@ namespace DevExpress.XtraGrid.Views.Grid
       return rowHandle >= 0 && rowHandle < RowCount;
     }
 
+    /// <summary>The handle of the data source's row at the index (the same number here); invalid when out of range.</summary>
+    public int GetRowHandle( int dataSourceIndex )
+    {
+      return IsValidRowHandle( dataSourceIndex ) ? dataSourceIndex : GridControl.InvalidRowHandle;
+    }
+
+    /// <summary>Scrolls the grid so that the row is shown.</summary>
+    public void MakeRowVisible( int rowHandle )
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null || rowHandle < 0 || rowHandle >= grid.Rows.Count ) return;
+      if( !grid.Rows[rowHandle].Displayed ) grid.FirstDisplayedScrollingRowIndex = rowHandle;
+    }
+
+    /// <summary>Draws the row anew.</summary>
+    public void RefreshRow( int rowHandle )
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid != null && rowHandle >= 0 && rowHandle < grid.Rows.Count ) grid.InvalidateRow( rowHandle );
+    }
+
+    /// <summary>Opens the editor of the focused cell.</summary>
+    public void ShowEditor()
+    {
+      GridControl?.Grid?.BeginEdit( true );
+    }
+
+    /// <summary>Writes the open editor's value to the row, keeping the editor open.</summary>
+    public void PostEditor()
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid != null && grid.IsCurrentCellInEditMode ) grid.CommitEdit( DataGridViewDataErrorContexts.Commit );
+    }
+
+    /// <summary>Writes the open editor's value to the row and closes the editor.</summary>
+    public void CloseEditor()
+    {
+      GridControl?.Grid?.EndEdit();
+    }
+
     public object GetRow( int rowHandle )
     {
       return IsValidRowHandle( rowHandle ) ? GridControl.Rows[rowHandle] : null;
