@@ -2929,7 +2929,7 @@ namespace Galmevo.CommonDesign
 				OnUpdate(this, new LoadingEditorUpdateEventArgs(_UndoHole as BaseHole));
 			BlastContext.Context.UndoManager.CommitTransaction();
 			if (_UndoHole != null)
-				_UndoHole.Invalidate(UndoOperation.UndoOperationType.ORE_EditModeSaved);
+				_UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
 			Invalidate();
 			loading.SetManualLoading(false);
 			if (_Hole is BaseHole)
@@ -3005,7 +3005,7 @@ namespace Galmevo.CommonDesign
 				OnUpdate(this, new LoadingEditorUpdateEventArgs(_UndoHole as BaseHole));
 			BlastContext.Context.UndoManager.CommitTransaction();
 			if (_UndoHole != null)
-				_UndoHole.Invalidate(UndoOperation.UndoOperationType.ORE_EditModeSaved);
+				_UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
 			Invalidate();
 			loading.SetManualLoading(false);
 			if (_Hole is BaseHole)
@@ -3027,7 +3027,7 @@ namespace Galmevo.CommonDesign
 				OnUpdate(this, new LoadingEditorUpdateEventArgs(_UndoHole as BaseHole));
 			BlastContext.Context.UndoManager.CommitTransaction();
 			if (_UndoHole != null)
-				_UndoHole.Invalidate(UndoOperation.UndoOperationType.ORE_EditModeSaved);
+				_UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
 			Invalidate();
 			loading.SetManualLoading(false);
 			if (_Hole is BaseHole)
@@ -3051,7 +3051,7 @@ namespace Galmevo.CommonDesign
 				OnUpdate(this, new LoadingEditorUpdateEventArgs(_UndoHole as BaseHole));
 			BlastContext.Context.UndoManager.CommitTransaction();
 			if (_UndoHole != null)
-				_UndoHole.Invalidate(UndoOperation.UndoOperationType.ORE_EditModeSaved);
+				_UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
 			Invalidate();
 			BlastContext.Context.RefreshViews(false);
 		}
@@ -3108,7 +3108,7 @@ namespace Galmevo.CommonDesign
 				}
 
 				if (_UndoHole != null)
-					_UndoHole.Invalidate(UndoOperation.UndoOperationType.ORE_EditModeSaved);
+					_UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
 			}
 			Invalidate();
 			BlastContext.Context.RefreshViews(false);
@@ -3129,7 +3129,7 @@ namespace Galmevo.CommonDesign
 					(_Hole as BaseHole).LoadingTemplate = loading;
 				BlastContext.Context.UndoManager.CommitTransaction();
 				if (_UndoHole != null)
-					_UndoHole.Invalidate(UndoOperation.UndoOperationType.ORE_EditModeSaved);
+					_UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
 				Invalidate();
 				BlastContext.Context.RefreshViews(false);
 			}
@@ -3172,7 +3172,7 @@ namespace Galmevo.CommonDesign
 				_Hole.AfterDeckEdit();
 				BlastContext.Context.UndoManager.CommitTransaction();
 				if (_UndoHole != null)
-					_UndoHole.Invalidate(UndoOperation.UndoOperationType.ORE_EditModeSaved);
+					_UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
 				loading.DeleteZeroDecks(0.01);
 				Invalidate();
 				loading.SetManualLoading(false);
@@ -3202,7 +3202,7 @@ namespace Galmevo.CommonDesign
 				(_Hole as BaseHole).AddUserSnapShot(StrResources.stEmptyLoading);
 			BlastContext.Context.UndoManager.CommitTransaction();
 			if (_UndoHole != null)
-				_UndoHole.Invalidate(UndoOperation.UndoOperationType.ORE_EditModeSaved);
+				_UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
 			Invalidate();
 			loading.SetManualLoading(false);
 			if (_Hole is BaseHole)

@@ -290,6 +290,9 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.CellBeginEdit -= Grid_CellBeginEdit;
       grid.SelectionChanged -= Grid_SelectionChanged;
       grid.ReadOnly = !OptionsBehavior.Editable;
+      grid.AllowUserToAddRows = OptionsBehavior.AllowAddRows == DefaultBoolean.True;
+      grid.AllowUserToDeleteRows = OptionsBehavior.AllowDeleteRows == DefaultBoolean.True;
+      grid.StandardTab = OptionsBehavior.FocusLeaveOnTab;
       Appearance.ApplyTo( grid );
       grid.DataSource = null;
       grid.Columns.Clear();
