@@ -20,6 +20,9 @@ namespace DevExpress.XtraGrid.Views.Grid
   {
     public GridViewAppearances Appearance { get; } = new GridViewAppearances();
 
+    /// <summary>Raised before a cell's editor opens; Cancel keeps it closed.</summary>
+    public event CancelEventHandler ShowingEditor;
+
     private int _FocusedRowHandle = GridControl.InvalidRowHandle;
     private bool _Syncing;
     private int _UpdateDepth;
@@ -376,6 +379,12 @@ namespace DevExpress.XtraGrid.Views.Grid
     private void Grid_CellBeginEdit( object sender, DataGridViewCellCancelEventArgs e )
     {
       if( e.RowIndex < 0 ) return;
+      if( ShowingEditor != null )
+      {
+        var args = new CancelEventArgs();
+        ShowingEditor( this, args );
+        if( args.Cancel ) { e.Cancel = true; return; }
+      }
       CustomRowCellEdit?.Invoke( this, new CustomRowCellEditEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), null ) );
       CustomRowCellEditForEditing?.Invoke( this, new CustomRowCellEditEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), null ) );
     }
