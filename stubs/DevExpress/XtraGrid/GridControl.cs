@@ -40,6 +40,25 @@ namespace DevExpress.XtraGrid
     /// <summary>The navigator bar under the grid; not shown by this stand-in.</summary>
     public DevExpress.XtraEditors.ControlNavigator EmbeddedNavigator { get; } = new DevExpress.XtraEditors.ControlNavigator();
 
+    private int _UpdateCount;
+
+    /// <summary>Holds the grid's drawing until the matching EndUpdate.</summary>
+    public void BeginUpdate()
+    {
+      if( _UpdateCount++ == 0 ) _Grid.SuspendLayout();
+    }
+
+    /// <summary>Ends a BeginUpdate; the last one draws the grid anew.</summary>
+    public void EndUpdate()
+    {
+      if( _UpdateCount == 0 ) return;
+      if( --_UpdateCount == 0 )
+      {
+        _Grid.ResumeLayout();
+        _Grid.Invalidate();
+      }
+    }
+
     public BaseView MainView
     {
       get { return _MainView; }
