@@ -51,7 +51,17 @@ namespace DevExpress.XtraEditors
     protected override void OnEditValueChanged()
     {
       base.OnEditValueChanged();
+      if( Checked && Properties.CheckStyle == DevExpress.XtraEditors.Controls.CheckStyles.Radio && Properties.RadioGroupIndex >= 0 && Parent != null )
+      {
+        foreach( Control c in Parent.Controls )
+        {
+          CheckEdit other = c as CheckEdit;
+          if( other != null && other != this && other.Properties.RadioGroupIndex == Properties.RadioGroupIndex )
+            other.Checked = false;
+        }
+      }
       CheckedChanged?.Invoke( this, EventArgs.Empty );
+      Properties.RaiseCheckedChanged( this );
     }
   }
 }

@@ -1,9 +1,11 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
 {
-  /// <summary>Settings of a CheckEdit: its caption.</summary>
+  /// <summary>Settings of a CheckEdit: its caption, and with the Radio style the group of editors of which only one is checked.</summary>
   public class RepositoryItemCheckEdit : RepositoryItem
   {
     private string _Caption = "";
@@ -12,6 +14,19 @@ namespace DevExpress.XtraEditors.Repository
     {
       get { return _Caption; }
       set { _Caption = value; OnPropertiesChanged(); }
+    }
+
+    public CheckStyles CheckStyle { get; set; } = CheckStyles.Standard;
+
+    /// <summary>With the Radio style, checking one editor of a parent unchecks the others of the same index (-1: no group).</summary>
+    public int RadioGroupIndex { get; set; } = -1;
+
+    /// <summary>Raised after an editor with these settings was checked or unchecked.</summary>
+    public event EventHandler CheckedChanged;
+
+    internal void RaiseCheckedChanged( object editor )
+    {
+      CheckedChanged?.Invoke( editor, EventArgs.Empty );
     }
 
     private HorzAlignment _GlyphAlignment;

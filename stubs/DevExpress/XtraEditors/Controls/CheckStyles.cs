@@ -1,0 +1,10 @@
+// Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+namespace DevExpress.XtraEditors.Controls
+{
+  /// <summary>How a check editor looks and acts: a check box, or a radio button of its RadioGroupIndex.</summary>
+  public enum CheckStyles
+  {
+    Standard,
+    Radio
+  }
+}
