@@ -11,6 +11,19 @@ namespace DevExpress.XtraEditors.Repository
     private decimal _Increment = 1;
     private bool _IsFloatValue = true;
 
+    /// <summary>The text shown for no value.</summary>
+    public string NullText { get; set; } = "";
+
+    /// <summary>Whether an editor grows to its font's height; grid cells keep their row height either way.</summary>
+    public bool AutoHeight { get; set; } = true;
+
+    internal override bool FormatsValue { get { return base.FormatsValue || !string.IsNullOrEmpty( NullText ); } }
+
+    internal override string FormatValue( object value, string text )
+    {
+      return value == null || value is DBNull ? NullText : base.FormatValue( value, text );
+    }
+
     /// <summary>Raised after the value of a SpinEdit with these settings changed.</summary>
     public event EventHandler ValueChanged;
 
