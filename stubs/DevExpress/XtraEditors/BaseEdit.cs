@@ -66,6 +66,7 @@ namespace DevExpress.XtraEditors
       if( _Inner != null )
       {
         _Inner.Dock = DockStyle.Fill;
+        _Inner.KeyUp += ( s, e ) => _Properties?.RaiseKeyUp( this, e );
         Controls.Add( _Inner );
       }
     }

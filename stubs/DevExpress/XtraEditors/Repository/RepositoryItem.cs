@@ -43,6 +43,14 @@ namespace DevExpress.XtraEditors.Repository
       EditValueChanging?.Invoke( editor, e );
     }
 
+    /// <summary>Raised when a key is let go in an editor with these settings.</summary>
+    public event System.Windows.Forms.KeyEventHandler KeyUp;
+
+    internal void RaiseKeyUp( object editor, System.Windows.Forms.KeyEventArgs e )
+    {
+      KeyUp?.Invoke( editor, e );
+    }
+
     /// <summary>Raised after the value of an editor with these settings changed.</summary>
     public event EventHandler EditValueChanged;
 

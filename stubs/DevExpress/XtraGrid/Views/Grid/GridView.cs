@@ -291,6 +291,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.CellValidating -= Grid_CellValidating;
       grid.CellValueChanged -= Grid_CellValueChanged;
       grid.CellBeginEdit -= Grid_CellBeginEdit;
+      grid.EditingControlShowing -= Grid_EditingControlShowing;
       grid.SelectionChanged -= Grid_SelectionChanged;
       grid.ReadOnly = !OptionsBehavior.Editable;
       grid.AllowUserToAddRows = OptionsBehavior.AllowAddRows == DefaultBoolean.True;
@@ -326,6 +327,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.CellValidating += Grid_CellValidating;
       grid.CellValueChanged += Grid_CellValueChanged;
       grid.CellBeginEdit += Grid_CellBeginEdit;
+      grid.EditingControlShowing += Grid_EditingControlShowing;
       grid.SelectionChanged += Grid_SelectionChanged;
       int focused = _FocusedRowHandle;
       _FocusedRowHandle = GridControl.InvalidRowHandle;
@@ -374,6 +376,22 @@ namespace DevExpress.XtraGrid.Views.Grid
       if( !appearance.BackColor.IsEmpty ) e.CellStyle.BackColor = appearance.BackColor;
       if( !appearance.ForeColor.IsEmpty ) e.CellStyle.ForeColor = appearance.ForeColor;
       if( appearance.Font != null ) e.CellStyle.Font = appearance.Font;
+    }
+
+    private Control _EditingControl;
+
+    /// <summary>Keys let go in a cell's editor go to the KeyUp of the column's editor settings.</summary>
+    private void Grid_EditingControlShowing( object sender, DataGridViewEditingControlShowingEventArgs e )
+    {
+      if( _EditingControl != null ) _EditingControl.KeyUp -= EditingControl_KeyUp;
+      _EditingControl = e.Control;
+      if( _EditingControl != null ) _EditingControl.KeyUp += EditingControl_KeyUp;
+    }
+
+    private void EditingControl_KeyUp( object sender, KeyEventArgs e )
+    {
+      DataGridViewCell cell = GridControl?.Grid?.CurrentCell;
+      if( cell != null ) ColumnAt( cell.ColumnIndex )?.ColumnEdit?.RaiseKeyUp( this, e );
     }
 
     private void Grid_CellBeginEdit( object sender, DataGridViewCellCancelEventArgs e )
