@@ -66,6 +66,7 @@ namespace DevExpress.XtraEditors
       if( _Inner != null )
       {
         _Inner.Dock = DockStyle.Fill;
+        _Inner.KeyUp += ( s, e ) => _Properties?.RaiseKeyUp( this, e );
         Controls.Add( _Inner );
       }
     }
@@ -119,6 +120,7 @@ namespace DevExpress.XtraEditors
     protected virtual void OnEditValueChanged()
     {
       EditValueChanged?.Invoke( this, EventArgs.Empty );
+      _Properties?.RaiseEditValueChanged( this );
     }
 
     /// <summary>Takes a value the user entered in the inner control.</summary>

@@ -43,6 +43,22 @@ namespace DevExpress.XtraEditors.Repository
       EditValueChanging?.Invoke( editor, e );
     }
 
+    /// <summary>Raised when a key is let go in an editor with these settings.</summary>
+    public event System.Windows.Forms.KeyEventHandler KeyUp;
+
+    internal void RaiseKeyUp( object editor, System.Windows.Forms.KeyEventArgs e )
+    {
+      KeyUp?.Invoke( editor, e );
+    }
+
+    /// <summary>Raised after the value of an editor with these settings changed.</summary>
+    public event EventHandler EditValueChanged;
+
+    internal virtual void RaiseEditValueChanged( object editor )
+    {
+      EditValueChanged?.Invoke( editor, EventArgs.Empty );
+    }
+
     /// <summary>The delay of buffered EditValueChanged events, in milliseconds; only stored (the stand-in raises them at once).</summary>
     public static int EditValueChangedFiringDelay { get; set; }
 

@@ -31,6 +31,11 @@ namespace DevExpress.XtraGrid.Columns
 
     public DevExpress.Utils.FormatInfo DisplayFormat { get; } = new DevExpress.Utils.FormatInfo();
 
+    public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
+
+    /// <summary>The colours and text alignment of the column's cells.</summary>
+    public DevExpress.Utils.AppearanceObject AppearanceCell { get; } = new DevExpress.Utils.AppearanceObject();
+
     public string Caption
     {
       get { return _Caption; }

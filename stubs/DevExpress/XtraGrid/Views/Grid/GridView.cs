@@ -18,6 +18,11 @@ namespace DevExpress.XtraGrid.Views.Grid
   /// </summary>
   public class GridView : ColumnView
   {
+    public GridViewAppearances Appearance { get; } = new GridViewAppearances();
+
+    /// <summary>Raised before a cell's editor opens; Cancel keeps it closed.</summary>
+    public event CancelEventHandler ShowingEditor;
+
     private int _FocusedRowHandle = GridControl.InvalidRowHandle;
     private bool _Syncing;
     private int _UpdateDepth;
@@ -182,6 +187,46 @@ namespace DevExpress.XtraGrid.Views.Grid
       return rowHandle >= 0 && rowHandle < RowCount;
     }
 
+    /// <summary>The handle of the data source's row at the index (the same number here); invalid when out of range.</summary>
+    public int GetRowHandle( int dataSourceIndex )
+    {
+      return IsValidRowHandle( dataSourceIndex ) ? dataSourceIndex : GridControl.InvalidRowHandle;
+    }
+
+    /// <summary>Scrolls the grid so that the row is shown.</summary>
+    public void MakeRowVisible( int rowHandle )
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null || rowHandle < 0 || rowHandle >= grid.Rows.Count ) return;
+      if( !grid.Rows[rowHandle].Displayed ) grid.FirstDisplayedScrollingRowIndex = rowHandle;
+    }
+
+    /// <summary>Draws the row anew.</summary>
+    public void RefreshRow( int rowHandle )
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid != null && rowHandle >= 0 && rowHandle < grid.Rows.Count ) grid.InvalidateRow( rowHandle );
+    }
+
+    /// <summary>Opens the editor of the focused cell.</summary>
+    public void ShowEditor()
+    {
+      GridControl?.Grid?.BeginEdit( true );
+    }
+
+    /// <summary>Writes the open editor's value to the row, keeping the editor open.</summary>
+    public void PostEditor()
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid != null && grid.IsCurrentCellInEditMode ) grid.CommitEdit( DataGridViewDataErrorContexts.Commit );
+    }
+
+    /// <summary>Writes the open editor's value to the row and closes the editor.</summary>
+    public void CloseEditor()
+    {
+      GridControl?.Grid?.EndEdit();
+    }
+
     public object GetRow( int rowHandle )
     {
       return IsValidRowHandle( rowHandle ) ? GridControl.Rows[rowHandle] : null;
@@ -246,8 +291,13 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.CellValidating -= Grid_CellValidating;
       grid.CellValueChanged -= Grid_CellValueChanged;
       grid.CellBeginEdit -= Grid_CellBeginEdit;
+      grid.EditingControlShowing -= Grid_EditingControlShowing;
       grid.SelectionChanged -= Grid_SelectionChanged;
       grid.ReadOnly = !OptionsBehavior.Editable;
+      grid.AllowUserToAddRows = OptionsBehavior.AllowAddRows == DefaultBoolean.True;
+      grid.AllowUserToDeleteRows = OptionsBehavior.AllowDeleteRows == DefaultBoolean.True;
+      grid.StandardTab = OptionsBehavior.FocusLeaveOnTab;
+      Appearance.ApplyTo( grid );
       grid.DataSource = null;
       grid.Columns.Clear();
       grid.AutoGenerateColumns = Columns.Count == 0;
@@ -258,6 +308,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         c.HeaderText = string.IsNullOrEmpty( col.Caption ) ? col.FieldName : col.Caption;
         c.Width = col.Width;
         c.Tag = col;
+        if( col.OptionsColumn.ReadOnly || !col.OptionsColumn.AllowEdit ) c.ReadOnly = true;
+        if( !col.OptionsColumn.AllowSize || col.OptionsColumn.FixedWidth ) c.Resizable = DataGridViewTriState.False;
+        if( col.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ) c.SortMode = DataGridViewColumnSortMode.NotSortable;
+        if( !col.AppearanceCell.BackColor.IsEmpty ) c.DefaultCellStyle.BackColor = col.AppearanceCell.BackColor;
+        if( !col.AppearanceCell.ForeColor.IsEmpty ) c.DefaultCellStyle.ForeColor = col.AppearanceCell.ForeColor;
+        if( col.AppearanceCell.Font != null ) c.DefaultCellStyle.Font = col.AppearanceCell.Font;
+        if( col.AppearanceCell.Options.UseTextOptions && col.AppearanceCell.TextOptions.HAlignment != HorzAlignment.Default )
+          c.DefaultCellStyle.Alignment = col.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Near ? DataGridViewContentAlignment.MiddleLeft
+            : col.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleRight;
         grid.Columns.Add( c );
       }
       grid.DataSource = GridControl.Rows;
@@ -268,6 +327,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.CellValidating += Grid_CellValidating;
       grid.CellValueChanged += Grid_CellValueChanged;
       grid.CellBeginEdit += Grid_CellBeginEdit;
+      grid.EditingControlShowing += Grid_EditingControlShowing;
       grid.SelectionChanged += Grid_SelectionChanged;
       int focused = _FocusedRowHandle;
       _FocusedRowHandle = GridControl.InvalidRowHandle;
@@ -318,9 +378,31 @@ namespace DevExpress.XtraGrid.Views.Grid
       if( appearance.Font != null ) e.CellStyle.Font = appearance.Font;
     }
 
+    private Control _EditingControl;
+
+    /// <summary>Keys let go in a cell's editor go to the KeyUp of the column's editor settings.</summary>
+    private void Grid_EditingControlShowing( object sender, DataGridViewEditingControlShowingEventArgs e )
+    {
+      if( _EditingControl != null ) _EditingControl.KeyUp -= EditingControl_KeyUp;
+      _EditingControl = e.Control;
+      if( _EditingControl != null ) _EditingControl.KeyUp += EditingControl_KeyUp;
+    }
+
+    private void EditingControl_KeyUp( object sender, KeyEventArgs e )
+    {
+      DataGridViewCell cell = GridControl?.Grid?.CurrentCell;
+      if( cell != null ) ColumnAt( cell.ColumnIndex )?.ColumnEdit?.RaiseKeyUp( this, e );
+    }
+
     private void Grid_CellBeginEdit( object sender, DataGridViewCellCancelEventArgs e )
     {
       if( e.RowIndex < 0 ) return;
+      if( ShowingEditor != null )
+      {
+        var args = new CancelEventArgs();
+        ShowingEditor( this, args );
+        if( args.Cancel ) { e.Cancel = true; return; }
+      }
       CustomRowCellEdit?.Invoke( this, new CustomRowCellEditEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), null ) );
       CustomRowCellEditForEditing?.Invoke( this, new CustomRowCellEditEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), null ) );
     }
