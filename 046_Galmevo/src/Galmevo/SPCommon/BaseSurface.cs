@@ -31,6 +31,9 @@ namespace Galmevo.SPCommon
         /// <summary>Set to skip the next strata recalculation of this surface; the calculation clears it.</summary>
         public bool SkipCalculation { get; set; }
 
+        /// <summary>True when the surface holds measured (as-built) data rather than design data.</summary>
+        public abstract bool IsActual();
+
         public int FindLineIntercept(PolarVector Vec, bool forwardOnly, out T3DVector intP, ref int triFound)
         {
             intP = null;

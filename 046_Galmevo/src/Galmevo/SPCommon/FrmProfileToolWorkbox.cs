@@ -69,8 +69,6 @@ namespace Galmevo.SPCommon
         /// </summary>
         private bool _UserCancelled = true;
 
-        private System.ComponentModel.IContainer components;
-
         #endregion
 
         #region Controls

@@ -17,21 +17,6 @@ namespace Galmevo.SPCommon
 	/// </remarks>
 	public partial class SPExceptionViewObj : EVBaseViewObject, IViewObject
 	{
-		#region Enums
-
-		/// <summary>
-		/// Values are single bits so they can be OR-ed together; each part is tested with HasFlag,
-		/// and the default in PrintRender combines Indicator, Track and Toe.
-		/// </summary>
-		[Flags]
-		public enum DrawElements
-		{
-			Indicator = 0x0001,
-			Track = 0x0002,
-			Toe = 0x0004,
-			Collar = 0x0008
-		}
-		#endregion
 
 
 

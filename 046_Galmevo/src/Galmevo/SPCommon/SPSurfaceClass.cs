@@ -48,7 +48,7 @@ namespace Galmevo.SPCommon
             Layer = layer;
         }
 
-        public bool IsActual()
+        public override bool IsActual()
         {
             return ActualData;
         }
