@@ -319,7 +319,7 @@ namespace Galmevo.SPCommon
         }
 
 
-        protected override bool GetReadonly()
+        protected virtual bool GetReadonly()
         {
             // Read-only follows the data file manager, so _DataFileMgr must be set before this is
             // queried.

@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using C5;
 using Calnoza.Utils.IO;
+using Calnoza.WinForms;
 using QuateLio;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;

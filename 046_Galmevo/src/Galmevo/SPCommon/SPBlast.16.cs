@@ -17,6 +17,7 @@ using Galmevo.CommonDesign.Classes;
 using Galmevo.EVLibrary;
 using Galmevo.IREDES;
 using Galmevo.RMLibrary;
+using Galmevo.RMLibrary.Classes;
 using Galmevo.SPCommon.AVM;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Fragmentation;
@@ -227,7 +228,7 @@ namespace Galmevo.SPCommon
                     || ((int)surf.SurfaceID >= 22 && (int)surf.SurfaceID <= 33));
         }
 
-        public void SetHotGroundConfig(Cosmos.SiteConfig.Contracts.Get.HotGroundSiteConfig hotGroundSiteConfig)
+        public void SetHotGroundConfig(global::Cosmos.SiteConfig.Contracts.Get.HotGroundSiteConfig hotGroundSiteConfig)
         {
             // ColorTranslator.FromHtml accepts HTML color strings such as "#RRGGBB" or named
             // colors. It throws on a malformed string before any setting is changed, so the colors
@@ -243,17 +244,17 @@ namespace Galmevo.SPCommon
             IsDirty = true;
         }
 
-        public void SetSpatialTransform(Cosmos.SiteConfig.Contracts.Get.SpatialSiteConfig spatialSiteConfig)
+        public void SetSpatialTransform(global::Cosmos.SiteConfig.Contracts.Get.SpatialSiteConfig spatialSiteConfig)
         {
             _SpatialTransform.AssignData(spatialSiteConfig.SpatialTransformFromCosmos());
         }
 
-        public void SetBlastControlConfig(Cosmos.SiteConfig.Contracts.Get.BlastControlSiteConfig blastControlSiteConfig)
+        public void SetBlastControlConfig(global::Cosmos.SiteConfig.Contracts.Get.BlastControlSiteConfig blastControlSiteConfig)
         {
             _DesignData.CalcTolerancesUsingAdjDesignLength = blastControlSiteConfig.CalculateAdjustedDesignLength;
         }
 
-        public void SetCosmosSite(Cosmos.ExternalApi.Contracts.Get.Site site)
+        public void SetCosmosSite(global::Cosmos.ExternalApi.Contracts.Get.Site site)
         {
             // Without existing CosmosSettings the site is not recorded at all, and no settings
             // object is created here.
@@ -287,7 +288,7 @@ namespace Galmevo.SPCommon
             Invalidate(SPInvalidationSet.INVLD_PROFILEDIST_CALC);
         }
 
-        public override RMProductSubstitutions CheckForBMSProductSubstitution()
+        public RMProductSubstitutions CheckForBMSProductSubstitution()
         {
             bool containsBmsProducts = Resources.ContainsBMSResources();
             // A null result means there is nothing to substitute, not an empty substitution list.

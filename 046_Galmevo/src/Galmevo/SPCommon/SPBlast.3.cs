@@ -161,7 +161,7 @@ namespace Galmevo.SPCommon
         /// container through the data file manager. Any other extension loads nothing, but the
         /// whole blast is still invalidated.
         /// </summary>
-        public override void ReadFile(bool attach, bool checkForOldVersions = false)
+        public void ReadFile(bool attach, bool checkForOldVersions = false)
         {
             string extension = Path.GetExtension(_DataFileMgr.Filename).ToLower();
 

@@ -24,6 +24,7 @@ using Galmevo.SPCommon.Properties;
 using QuateLio;
 using Cosmos.HoleLogic.DesignAdjustments;
 using Galmevo.SPCommon.Vibration;
+using Galmevo.SPReporting;
 
 #endregion
 

@@ -252,7 +252,7 @@ namespace Galmevo.SPCommon
 
         //------------------------------------------------------------------------------
 
-        public override void AssignData(object anObj, UndoManager.AssignDataType assignType)
+        public override void AssignData(object anObj, AssignDataType assignType)
         {
             SPHarness harness = anObj as SPHarness;
 

@@ -15,7 +15,6 @@ using Galmevo.SPCommon.Forms;
 using QuateLio;
 using static QuateLio.UndoOperation;
 
-using RMLibrary;
 
 
 using RestSharp;

@@ -22,7 +22,7 @@ using Galmevo.SPCommon.Classes;
 using Cosmos.Holes.Contracts.Get;
 using Newtonsoft.Json.Linq;
 using QuateLio;
-using RMLibrary;
+using Galmevo.RMLibrary;
 using static Galmevo.SPCommon.Cosmos.CosmosProcesses.BoosterLoadingParameterProcessor;
 using Galmevo.SPCommon.HoleTracking;
 using Galmevo.SPCommon.Cosmos;

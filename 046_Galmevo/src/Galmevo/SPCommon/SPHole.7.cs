@@ -6,6 +6,7 @@ using System.Linq;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.RMLibrary;
+using Galmevo.RMLibrary.Classes;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Properties;

@@ -16,6 +16,7 @@ using Galmevo.CommonDesign.Interfaces;
 using Galmevo.CommonDesign.Initiation;
 using Calnoza.Utils;
 using Galmevo.SPCommon.HoleTracking;
+using static Galmevo.SPCommon.SPVolumeViewObj;
 
 namespace Galmevo.SPCommon
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Serialization;
 using System.Windows.Forms;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;

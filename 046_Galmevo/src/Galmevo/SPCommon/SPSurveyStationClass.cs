@@ -319,7 +319,7 @@ namespace Galmevo.SPCommon
 
         #region AssignData
 
-        public override void AssignData(object anObj, Utils.UndoManager.AssignDataType assignType)
+        public override void AssignData(object anObj, UndoManager.AssignDataType assignType)
         {
             SPSurveyStationClass station = anObj as SPSurveyStationClass;
 
