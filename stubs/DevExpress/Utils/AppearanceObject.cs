@@ -27,6 +27,9 @@ namespace DevExpress.Utils
 
     public Color BorderColor { get; set; } = Color.Empty;
 
+    /// <summary>The direction of the blend from BackColor to BackColor2; only stored.</summary>
+    public System.Drawing.Drawing2D.LinearGradientMode GradientMode { get; set; }
+
     public Color ForeColor
     {
       get { return _ForeColor; }

@@ -37,6 +37,9 @@ namespace DevExpress.XtraBars
 
     public object Tag { get; set; }
 
+    /// <summary>The number that names the item in its manager; only stored.</summary>
+    public int Id { get; set; }
+
     /// <summary>Never and OnlyInCustomizing hide the item wherever it is shown.</summary>
     public BarItemVisibility Visibility
     {

@@ -83,6 +83,24 @@ namespace DevExpress.XtraBars
       set { _StatusBar = value; value?.Attach(); }
     }
 
+    /// <summary>One more than the highest Id of the manager's items, as the designer keeps it.</summary>
+    public int MaxItemId { get; set; }
+
+    /// <summary>Shows the menu where the user right-clicks the control (null takes the menu off it).</summary>
+    public void SetPopupContextMenu( Control control, PopupMenu menu )
+    {
+      if( control == null ) return;
+      MouseEventHandler shown;
+      if( _ContextMenus.TryGetValue( control, out shown ) ) control.MouseUp -= shown;
+      _ContextMenus.Remove( control );
+      if( menu == null ) return;
+      shown = ( s, e ) => { if( e.Button == MouseButtons.Right ) menu.ShowPopup( control.PointToScreen( e.Location ) ); };
+      control.MouseUp += shown;
+      _ContextMenus[control] = shown;
+    }
+
+    private readonly System.Collections.Generic.Dictionary<Control, MouseEventHandler> _ContextMenus = new System.Collections.Generic.Dictionary<Control, MouseEventHandler>();
+
     public BarAndDockingController GetController()
     {
       if( Controller == null ) Controller = new BarAndDockingController();

@@ -21,7 +21,20 @@ namespace DevExpress.XtraBars
     public PopupControlContainer()
     {
       Visible = false;
-      BorderStyle = BorderStyle.FixedSingle;
+      base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+    }
+
+    private DevExpress.XtraEditors.Controls.BorderStyles _BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
+
+    /// <summary>NoBorder draws no frame; any other style a single line.</summary>
+    public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+    {
+      get { return _BorderStyle; }
+      set
+      {
+        _BorderStyle = value;
+        base.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+      }
     }
 
     public PopupControlContainer( IContainer container ) : this()

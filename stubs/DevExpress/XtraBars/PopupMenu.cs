@@ -29,6 +29,12 @@ namespace DevExpress.XtraBars
 
     public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
 
+    /// <summary>Links the designer adds; they become links of ItemLinks.</summary>
+    public LinksInfo LinksPersistInfo { get { return new LinksInfo( ItemLinks ); } }
+
+    /// <summary>Raised when the menu has been shown.</summary>
+    public event System.EventHandler Popup;
+
     public BarItemLink AddItem( BarItem item )
     {
       return ItemLinks.Add( item );
@@ -46,8 +52,13 @@ namespace DevExpress.XtraBars
       if( e.Cancel ) return;
       if( _Strip == null ) _Strip = new ContextMenuStrip();
       _Strip.Items.Clear();
-      foreach( BarItemLink link in ItemLinks ) _Strip.Items.Add( link.Item.MakeToolStripItem( link, true ) );
+      foreach( BarItemLink link in ItemLinks )
+      {
+        if( link.BeginGroup && _Strip.Items.Count > 0 ) _Strip.Items.Add( new ToolStripSeparator() );
+        _Strip.Items.Add( link.Item.MakeToolStripItem( link, true ) );
+      }
       _Strip.Show( p );
+      Popup?.Invoke( this, System.EventArgs.Empty );
     }
 
     public void HidePopup()

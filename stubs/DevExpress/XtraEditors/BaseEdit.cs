@@ -73,6 +73,22 @@ namespace DevExpress.XtraEditors
 
     public IDXMenuManager MenuManager { get; set; }
 
+    protected override void OnEnter( EventArgs e )
+    {
+      base.OnEnter( e );
+      _Properties?.RaiseEnter( this );
+    }
+
+    /// <summary>Checks the value as leaving the editor would (Validating, then Validated); false when a handler refused it.</summary>
+    public bool DoValidate()
+    {
+      var e = new CancelEventArgs();
+      OnValidating( e );
+      if( e.Cancel ) return false;
+      OnValidated( EventArgs.Empty );
+      return true;
+    }
+
     /// <summary>The name under which the editor is registered.</summary>
     public virtual string EditorTypeName { get { return GetType().Name; } }
 

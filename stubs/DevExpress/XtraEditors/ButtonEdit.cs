@@ -10,6 +10,7 @@ namespace DevExpress.XtraEditors
   public class ButtonEdit : TextEdit
   {
     private readonly List<Button> _Buttons = new List<Button>();
+    private ToolTip _Tip;
 
     public event ButtonPressedEventHandler ButtonClick;
 
@@ -23,12 +24,22 @@ namespace DevExpress.XtraEditors
       _Buttons.Clear();
       foreach( EditorButton editorButton in Properties.Buttons )
       {
+        if( !editorButton.Visible ) continue;
         Button b = new Button();
-        b.Text = "...";
-        b.Width = 24;
-        b.Dock = DockStyle.Right;
+        b.Text = string.IsNullOrEmpty( editorButton.Caption ) ? "..." : editorButton.Caption;
+        b.Image = editorButton.ImageOptions.Image;
+        if( b.Image != null ) b.Text = "";
+        b.Width = editorButton.Width > 0 ? editorButton.Width : 24;
+        b.Enabled = editorButton.Enabled;
+        b.Dock = editorButton.IsLeft ? DockStyle.Left : DockStyle.Right;
+        if( !string.IsNullOrEmpty( editorButton.ToolTip ) ) ( _Tip ?? ( _Tip = new ToolTip() ) ).SetToolTip( b, editorButton.ToolTip );
         EditorButton pressed = editorButton;
-        b.Click += ( s, e ) => ButtonClick?.Invoke( this, new ButtonPressedEventArgs( pressed ) );
+        b.Click += ( s, e ) =>
+        {
+          var args = new ButtonPressedEventArgs( pressed );
+          ButtonClick?.Invoke( this, args );
+          Properties.RaiseButtonClick( this, args );
+        };
         _Buttons.Add( b );
         Controls.Add( b );
       }

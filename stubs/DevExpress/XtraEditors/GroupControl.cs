@@ -7,6 +7,22 @@ namespace DevExpress.XtraEditors
   /// <summary>A captioned group of controls (its Text is the caption).</summary>
   public class GroupControl : GroupBox, ISupportInitialize
   {
+    private bool _ShowCaption = true;
+    private string _Caption = "";
+
+    /// <summary>False hides the caption (the text is kept).</summary>
+    public bool ShowCaption
+    {
+      get { return _ShowCaption; }
+      set { _ShowCaption = value; base.Text = value ? _Caption : ""; }
+    }
+
+    public override string Text
+    {
+      get { return _Caption; }
+      set { _Caption = value ?? ""; base.Text = _ShowCaption ? _Caption : ""; }
+    }
+
     public void BeginInit() { }
     public void EndInit() { }
   }

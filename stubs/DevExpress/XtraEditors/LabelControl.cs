@@ -30,6 +30,20 @@ namespace DevExpress.XtraEditors
 
     public LabelAutoSizeMode AutoSizeMode { get; set; }
 
+    private DevExpress.XtraEditors.Controls.BorderStyles _BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
+
+    /// <summary>Default and NoBorder draw no frame (a label's default); any other style a single line.</summary>
+    public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+    {
+      get { return _BorderStyle; }
+      set
+      {
+        _BorderStyle = value;
+        base.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.Default || value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder
+          ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+      }
+    }
+
     public override string Text
     {
       get { return AllowHtmlString && _Html != null ? _Html : base.Text; }

@@ -25,6 +25,20 @@ namespace DevExpress.XtraEditors
       SelectedIndexChanged?.Invoke( this, EventArgs.Empty );
     }
 
+    private ToolTip _Tip;
+
+    /// <summary>The hint shown while the mouse is over the group.</summary>
+    public string ToolTip
+    {
+      get { return _Tip == null ? "" : _Tip.GetToolTip( Inner ); }
+      set
+      {
+        if( _Tip == null ) _Tip = new ToolTip();
+        _Tip.SetToolTip( Inner, value );
+        foreach( Control c in Inner.Controls ) _Tip.SetToolTip( c, value );
+      }
+    }
+
     protected override Control CreateInner()
     {
       FlowLayoutPanel panel = new FlowLayoutPanel();
@@ -44,14 +58,17 @@ namespace DevExpress.XtraEditors
     protected override void OnPropertiesChanged()
     {
       Inner.Controls.Clear();
+      ( (FlowLayoutPanel)Inner ).BorderStyle = Properties.BorderStyle == BorderStyles.NoBorder ? BorderStyle.None : BorderStyle.FixedSingle;
       foreach( RadioGroupItem item in Properties.Items )
       {
         RadioButton button = new RadioButton();
         button.Text = item.Description;
         button.AutoSize = true;
+        button.Enabled = item.Enabled;
         RadioGroupItem chosen = item;
         button.CheckedChanged += ( s, e ) => { if( button.Checked ) SetValueFromInner( chosen.Value ); };
         Inner.Controls.Add( button );
+        if( _Tip != null ) _Tip.SetToolTip( button, _Tip.GetToolTip( Inner ) );
       }
       base.OnPropertiesChanged();
     }

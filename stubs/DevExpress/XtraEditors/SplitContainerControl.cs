@@ -8,6 +8,18 @@ namespace DevExpress.XtraEditors
   {
     private SplitFixedPanel _FixedPanel;
 
+    public SplitContainerControl()
+    {
+      Panel1 = new SplitGroupPanel( this, true );
+      Panel2 = new SplitGroupPanel( this, false );
+    }
+
+    /// <summary>The first (left or top) panel.</summary>
+    public new SplitGroupPanel Panel1 { get; }
+
+    /// <summary>The second (right or bottom) panel.</summary>
+    public new SplitGroupPanel Panel2 { get; }
+
     public bool Horizontal
     {
       get { return Orientation == Orientation.Vertical; }

@@ -27,6 +27,20 @@ namespace DevExpress.XtraEditors
 
     protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemTextEdit(); }
 
+    /// <summary>Where the selected text starts.</summary>
+    public int SelectionStart
+    {
+      get { return Box.SelectionStart; }
+      set { Box.SelectionStart = value; }
+    }
+
+    /// <summary>How many characters are selected.</summary>
+    public int SelectionLength
+    {
+      get { return Box.SelectionLength; }
+      set { Box.SelectionLength = value; }
+    }
+
     /// <summary>Selects the whole text.</summary>
     public void SelectAll() { Box.SelectAll(); }
 

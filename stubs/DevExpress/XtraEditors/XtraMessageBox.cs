@@ -1,5 +1,9 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors
@@ -32,8 +36,7 @@ namespace DevExpress.XtraEditors
           picture.SizeMode = PictureBoxSizeMode.AutoSize;
           table.Controls.Add( picture, 0, 0 );
         }
-        Label label = new Label();
-        label.Text = args.Text ?? "";
+        Label label = args.AllowHtmlText == DevExpress.Utils.DefaultBoolean.True ? HtmlLabel( args ) : new Label { Text = args.Text ?? "" };
         label.AutoSize = true;
         label.MaximumSize = new Size( 600, 0 );
         label.Margin = new Padding( 8 );
@@ -57,6 +60,42 @@ namespace DevExpress.XtraEditors
         form.Controls.Add( table );
         return form.ShowDialog( args.Owner );
       }
+    }
+
+    private static readonly Regex Link = new Regex( @"<href\s*=\s*([^>]*)>(.*?)</href>", RegexOptions.IgnoreCase | RegexOptions.Singleline );
+    private static readonly Regex AnyTag = new Regex( "<[^>]*>" );
+
+    /// <summary>A label of the text without its tags (br ends a line), whose href parts are links raising the args' HyperlinkClick.</summary>
+    private static Label HtmlLabel( XtraMessageBoxArgs args )
+    {
+      LinkLabel label = new LinkLabel();
+      string html = Regex.Replace( args.Text ?? "", @"<br\s*/?>", "\n", RegexOptions.IgnoreCase );
+      var text = new StringBuilder();
+      var links = new List<Tuple<int, int, string>>();
+      int at = 0;
+      foreach( Match m in Link.Matches( html ) )
+      {
+        text.Append( AnyTag.Replace( html.Substring( at, m.Index - at ), "" ) );
+        string shown = AnyTag.Replace( m.Groups[2].Value, "" );
+        links.Add( Tuple.Create( text.Length, shown.Length, m.Groups[1].Value.Trim( '"', '\'', ' ' ) ) );
+        text.Append( shown );
+        at = m.Index + m.Length;
+      }
+      text.Append( AnyTag.Replace( html.Substring( at ), "" ) );
+      label.Text = text.ToString();
+      label.Links.Clear();
+      foreach( var l in links ) label.Links.Add( l.Item1, l.Item2, l.Item3 );
+      label.LinkClicked += ( s, e ) => args.RaiseHyperlinkClick( label, new DevExpress.Utils.HyperlinkClickEventArgs
+      {
+        Link = (string)e.Link.LinkData,
+        Text = label.Text.Substring( e.Link.Start, e.Link.Length )
+      } );
+      return label;
+    }
+
+    public static DialogResult Show( IWin32Window owner, string text, string caption )
+    {
+      return MessageBox.Show( owner, text, caption );
     }
 
     public static DialogResult Show( string text )

@@ -12,5 +12,15 @@ namespace DevExpress.XtraEditors
     public string Caption { get; set; }
     public DialogResult[] Buttons { get; set; }
     public Icon Icon { get; set; }
+
+    /// <summary>True: the text's tags are taken out, and its &lt;href=...&gt; parts become links that raise HyperlinkClick.</summary>
+    public DevExpress.Utils.DefaultBoolean AllowHtmlText { get; set; }
+
+    public event DevExpress.Utils.HyperlinkClickEventHandler HyperlinkClick;
+
+    internal void RaiseHyperlinkClick( object sender, DevExpress.Utils.HyperlinkClickEventArgs e )
+    {
+      HyperlinkClick?.Invoke( sender, e );
+    }
   }
 }

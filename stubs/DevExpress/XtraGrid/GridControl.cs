@@ -73,6 +73,25 @@ namespace DevExpress.XtraGrid
       }
     }
 
+    /// <summary>The detail levels of the grid; only kept (the stand-in shows no detail rows).</summary>
+    public GridLevelNode LevelTree { get; } = new GridLevelNode();
+
+    public bool ShowOnlyPredefinedDetails { get; set; }
+
+    /// <summary>Raised for a key pressed in the grid that its view did not handle.</summary>
+    public event KeyEventHandler ProcessGridKey;
+
+    internal void RaiseProcessGridKey( KeyEventArgs e )
+    {
+      ProcessGridKey?.Invoke( this, e );
+    }
+
+    /// <summary>Ends initialization now: the main view shows the data source with its columns.</summary>
+    public void ForceInitialize()
+    {
+      _MainView?.Bind();
+    }
+
     public object DataSource
     {
       get { return _DataSource; }

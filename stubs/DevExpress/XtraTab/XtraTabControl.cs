@@ -15,6 +15,21 @@ namespace DevExpress.XtraTab
     /// <summary>Raised before another page is selected; a handler may cancel.</summary>
     public event TabPageChangingEventHandler SelectedPageChanging;
 
+    private readonly DevExpress.Utils.AppearanceObject _Appearance = new DevExpress.Utils.AppearanceObject();
+
+    public XtraTabControl()
+    {
+      _Appearance.Changed += ( s, e ) => _Appearance.ApplyTo( this );
+    }
+
+    /// <summary>The control's colours and font, put on the tab control.</summary>
+    public new DevExpress.Utils.AppearanceObject Appearance { get { return _Appearance; } }
+
+    /// <summary>Holds back the layout while pages are added or removed, until EndUpdate.</summary>
+    public void BeginUpdate() { SuspendLayout(); }
+
+    public void EndUpdate() { ResumeLayout( true ); }
+
     public XtraTabPage SelectedTabPage
     {
       get { return SelectedTab as XtraTabPage; }

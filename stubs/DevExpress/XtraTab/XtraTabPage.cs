@@ -13,6 +13,15 @@ namespace DevExpress.XtraTab
     private bool _PageVisible = true;
     private TabControl _HiddenFrom;
     private int _HiddenIndex;
+    private readonly PageAppearance _Appearance = new PageAppearance();
+
+    public XtraTabPage()
+    {
+      _Appearance.PageClient.Changed += ( s, e ) => _Appearance.PageClient.ApplyTo( this );
+    }
+
+    /// <summary>The page's looks; PageClient's colours are put on the page.</summary>
+    public PageAppearance Appearance { get { return _Appearance; } }
 
     public bool PageVisible
     {

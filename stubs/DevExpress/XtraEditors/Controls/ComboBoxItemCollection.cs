@@ -25,6 +25,11 @@ namespace DevExpress.XtraEditors.Controls
       foreach( object item in items ) List.Add( item );
     }
 
+    public void Insert( int index, object item )
+    {
+      List.Insert( index, item );
+    }
+
     public int IndexOf( object item )
     {
       return List.IndexOf( item );

@@ -12,7 +12,18 @@ namespace DevExpress.XtraEditors.Controls
       Description = description;
     }
 
+    private bool _Enabled = true;
+
     public object Value { get; set; }
     public string Description { get; set; }
+
+    /// <summary>False greys the choice out so that it cannot be chosen.</summary>
+    public bool Enabled
+    {
+      get { return _Enabled; }
+      set { _Enabled = value; Changed?.Invoke( this, System.EventArgs.Empty ); }
+    }
+
+    internal event System.EventHandler Changed;
   }
 }

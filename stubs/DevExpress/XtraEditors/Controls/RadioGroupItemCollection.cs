@@ -33,7 +33,26 @@ namespace DevExpress.XtraEditors.Controls
     }
 
     protected override void OnClearComplete() { CollectionChanged?.Invoke( this, EventArgs.Empty ); }
-    protected override void OnInsertComplete( int index, object value ) { CollectionChanged?.Invoke( this, EventArgs.Empty ); }
-    protected override void OnRemoveComplete( int index, object value ) { CollectionChanged?.Invoke( this, EventArgs.Empty ); }
+    protected override void OnInsertComplete( int index, object value )
+    {
+      ( (RadioGroupItem)value ).Changed += Item_Changed;
+      CollectionChanged?.Invoke( this, EventArgs.Empty );
+    }
+
+    protected override void OnRemoveComplete( int index, object value )
+    {
+      ( (RadioGroupItem)value ).Changed -= Item_Changed;
+      CollectionChanged?.Invoke( this, EventArgs.Empty );
+    }
+
+    protected override void OnClear()
+    {
+      foreach( RadioGroupItem item in List ) item.Changed -= Item_Changed;
+    }
+
+    private void Item_Changed( object sender, EventArgs e )
+    {
+      CollectionChanged?.Invoke( this, EventArgs.Empty );
+    }
   }
 }

@@ -51,6 +51,17 @@ namespace DevExpress.XtraEditors.Repository
       KeyUp?.Invoke( editor, e );
     }
 
+    /// <summary>Raised when an editor with these settings gets the focus.</summary>
+    public event EventHandler Enter;
+
+    internal void RaiseEnter( object editor )
+    {
+      Enter?.Invoke( editor, EventArgs.Empty );
+    }
+
+    /// <summary>Whether EditValueChanged is raised at each change or after EditValueChangedFiringDelay; only stored (the stand-in raises it at once).</summary>
+    public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
+
     /// <summary>Raised after the value of an editor with these settings changed.</summary>
     public event EventHandler EditValueChanged;
 

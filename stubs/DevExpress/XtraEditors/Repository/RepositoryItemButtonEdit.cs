@@ -15,6 +15,14 @@ namespace DevExpress.XtraEditors.Repository
 
     public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
 
+    /// <summary>Raised when a button of an editor with these settings is clicked.</summary>
+    public event ButtonPressedEventHandler ButtonClick;
+
+    internal void RaiseButtonClick( object editor, ButtonPressedEventArgs e )
+    {
+      ButtonClick?.Invoke( editor, e );
+    }
+
     public TextEditStyles TextEditStyle
     {
       get { return _TextEditStyle; }

@@ -18,6 +18,15 @@ namespace DevExpress.XtraEditors.Repository
 
     public CheckStyles CheckStyle { get; set; } = CheckStyles.Standard;
 
+    /// <summary>The images of the UserDefined style; only stored (the stand-in draws a check box).</summary>
+    public CheckEditImageOptions ImageOptions { get; } = new CheckEditImageOptions();
+
+    /// <summary>How the box is drawn; only stored.</summary>
+    public CheckBoxOptions CheckBoxOptions { get; } = new CheckBoxOptions();
+
+    /// <summary>Whether an editor grows to its font's height; only stored.</summary>
+    public bool AutoHeight { get; set; } = true;
+
     /// <summary>With the Radio style, checking one editor of a parent unchecks the others of the same index (-1: no group).</summary>
     public int RadioGroupIndex { get; set; } = -1;
 

@@ -46,6 +46,13 @@ namespace DevExpress.XtraEditors.Repository
 
     public string NullValuePrompt { get; set; } = "";
 
+    /// <summary>The field that tells the list's items apart; only stored (items are found by ValueMember).</summary>
+    public string KeyMember { get; set; } = "";
+
+    // looks of the drop-down list, only stored
+    public bool HideSelection { get; set; } = true;
+    public bool HotTrackItems { get; set; } = true;
+
     public bool ShowHeader { get; set; } = true;
 
     public bool ShowFooter { get; set; } = true;

@@ -18,5 +18,14 @@ namespace DevExpress.XtraEditors.Repository
 
     /// <summary>The number of columns of buttons; only stored (the stand-in lists the buttons in one column).</summary>
     public int Columns { get; set; }
+
+    private BorderStyles _BorderStyle;
+
+    /// <summary>NoBorder draws no frame round the buttons; any other style a single line.</summary>
+    public BorderStyles BorderStyle
+    {
+      get { return _BorderStyle; }
+      set { _BorderStyle = value; OnPropertiesChanged(); }
+    }
   }
 }

@@ -14,6 +14,9 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>The text shown for no value.</summary>
     public string NullText { get; set; } = "";
 
+    /// <summary>The grey hint shown in an empty editor; only stored.</summary>
+    public string NullValuePrompt { get; set; } = "";
+
     /// <summary>Whether an editor grows to its font's height; grid cells keep their row height either way.</summary>
     public bool AutoHeight { get; set; } = true;
 

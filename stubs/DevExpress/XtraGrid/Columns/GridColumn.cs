@@ -33,6 +33,47 @@ namespace DevExpress.XtraGrid.Columns
 
     public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
 
+    public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
+
+    /// <summary>When the buttons of the cells' editor show; only stored (cells edit as text).</summary>
+    public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
+
+    /// <summary>What the column sorts by; only stored (rows sort by value).</summary>
+    public ColumnSortMode SortMode { get; set; }
+
+    private FixedStyle _Fixed;
+
+    /// <summary>Left holds the column at the grid's left while the others scroll.</summary>
+    public FixedStyle Fixed
+    {
+      get { return _Fixed; }
+      set { _Fixed = value; View?.ColumnsChanged(); }
+    }
+
+    /// <summary>The column's summary over all rows, printed and exported under the column.</summary>
+    public DevExpress.XtraGrid.GridColumnSummaryItem SummaryItem { get; } = new DevExpress.XtraGrid.GridColumnSummaryItem();
+
+    private DevExpress.Data.ColumnSortOrder _SortOrder;
+
+    /// <summary>How the column sorts the rows (columns sort in the order their SortOrder was set).</summary>
+    public DevExpress.Data.ColumnSortOrder SortOrder
+    {
+      get { return _SortOrder; }
+      set
+      {
+        if( value != DevExpress.Data.ColumnSortOrder.None && _SortOrder == DevExpress.Data.ColumnSortOrder.None ) SortIndex = ++_SortCount;
+        _SortOrder = value;
+      }
+    }
+
+    private static int _SortCount;
+
+    /// <summary>The column's rank among the sorted columns (lower sorts first).</summary>
+    internal int SortIndex { get; private set; }
+
+    /// <summary>The column's place among the columns the rows are grouped by; -1: not grouped.</summary>
+    public int GroupIndex { get; set; } = -1;
+
     /// <summary>The colours and text alignment of the column's cells.</summary>
     public DevExpress.Utils.AppearanceObject AppearanceCell { get; } = new DevExpress.Utils.AppearanceObject();
 
@@ -59,8 +100,10 @@ namespace DevExpress.XtraGrid.Columns
       get { return _Visible; }
       set
       {
+        if( value == _Visible ) return;
         _Visible = value;
         if( !value ) _VisibleIndex = -1;
+        View?.ColumnsChanged();
       }
     }
 
@@ -70,8 +113,10 @@ namespace DevExpress.XtraGrid.Columns
       get { return _VisibleIndex; }
       set
       {
+        if( value == _VisibleIndex ) return;
         _VisibleIndex = value;
         _Visible = value >= 0;
+        View?.ColumnsChanged();
       }
     }
   }

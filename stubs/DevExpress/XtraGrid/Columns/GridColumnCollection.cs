@@ -26,6 +26,14 @@ namespace DevExpress.XtraGrid.Columns
       _View.ColumnsChanged();
     }
 
+    /// <summary>Adds a column showing the field (hidden until made Visible) and returns it.</summary>
+    public GridColumn AddField( string fieldName )
+    {
+      GridColumn column = new GridColumn { FieldName = fieldName, Name = "col" + fieldName };
+      Add( column );
+      return column;
+    }
+
     public void AddRange( GridColumn[] columns )
     {
       foreach( GridColumn c in columns ) { base.Add( c ); c.View = _View; }

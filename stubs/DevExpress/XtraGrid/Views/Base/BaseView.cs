@@ -10,6 +10,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public string Name { get; set; }
 
+    public object Tag { get; set; }
+
     public GridControl GridControl
     {
       get { return _GridControl; }

@@ -3,7 +3,7 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-  /// <summary>Grid view options: Editable, adding and deleting rows by the user, and Tab leaving the grid are put on the grid.</summary>
+  /// <summary>Grid view options: Editable, adding and deleting rows by the user, Tab leaving the grid and the mouse opening editors are put on the grid.</summary>
   public class GridOptionsBehavior
   {
     public bool AutoPopulateColumns { get; set; } = true;
@@ -11,5 +11,11 @@ namespace DevExpress.XtraGrid.Views.Grid
     public DefaultBoolean AllowAddRows { get; set; } = DefaultBoolean.Default;
     public DefaultBoolean AllowDeleteRows { get; set; } = DefaultBoolean.Default;
     public bool FocusLeaveOnTab { get; set; }
+
+    /// <summary>A mouse action (MouseDown, MouseUp, Click) opens a cell's editor at once; Default waits for a key or F2.</summary>
+    public EditorShowMode EditorShowMode { get; set; }
+
+    /// <summary>Whether an opened editor selects its whole text; only stored (the grid's editors select it).</summary>
+    public bool AutoSelectAllInEditor { get; set; } = true;
   }
 }

@@ -10,5 +10,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public bool AllowGroup { get; set; } = true;
     public bool AllowQuickHideColumns { get; set; } = true;
     public bool AllowSort { get; set; } = true;
+    public DevExpress.Utils.DefaultBoolean AllowMergedGrouping { get; set; }
   }
 }

@@ -6,5 +6,6 @@ namespace DevExpress.XtraGrid.Views.Grid
   {
     public bool AllowZoomDetail { get; set; } = true;
     public bool ShowDetailTabs { get; set; } = true;
+    public bool EnableMasterViewMode { get; set; } = true;
   }
 }

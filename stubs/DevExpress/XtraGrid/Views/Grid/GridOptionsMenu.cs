@@ -7,5 +7,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public bool EnableColumnMenu { get; set; } = true;
     public bool EnableFooterMenu { get; set; } = true;
     public bool EnableGroupPanelMenu { get; set; } = true;
+    public bool ShowDateTimeGroupIntervalItems { get; set; } = true;
+    public bool ShowGroupSortSummaryItems { get; set; } = true;
   }
 }

@@ -1,6 +1,7 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using DevExpress.Utils;
@@ -112,6 +113,62 @@ namespace DevExpress.XtraGrid.Views.Grid
     public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
     public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
     public GridOptionsView OptionsView { get; } = new GridOptionsView();
+    public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
+
+    /// <summary>The summaries worked out for each group of rows.</summary>
+    public GridGroupSummaryItemCollection GroupSummary { get; } = new GridGroupSummaryItemCollection();
+
+    /// <summary>The sorted columns; adding one sets its column's SortOrder.</summary>
+    public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
+
+    /// <summary>Whether the view's filter is in force; only stored (the stand-in does not filter).</summary>
+    public bool ActiveFilterEnabled { get; set; } = true;
+
+    /// <summary>The height of the column header row; 0 or less keeps the grid's own.</summary>
+    public int ColumnPanelRowHeight { get; set; } = -1;
+
+    /// <summary>Raised for a click on the grid.</summary>
+    public event EventHandler Click;
+
+    /// <summary>Raised for a key pressed in the grid.</summary>
+    public event KeyEventHandler KeyDown;
+
+    /// <summary>The value of the focused cell.</summary>
+    public object FocusedValue
+    {
+      get { return _FocusedColumn == null ? null : GetRowCellValue( _FocusedRowHandle, _FocusedColumn ); }
+    }
+
+    /// <summary>Gives the grid the input focus.</summary>
+    public bool Focus()
+    {
+      DataGridView grid = GridControl?.Grid;
+      return grid != null && grid.Focus();
+    }
+
+    /// <summary>The handles of the selected rows (of the selected cells' rows), in order.</summary>
+    public int[] GetSelectedRows()
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null ) return new int[0];
+      IEnumerable<int> rows = grid.SelectionMode == DataGridViewSelectionMode.CellSelect
+        ? grid.SelectedCells.Cast<DataGridViewCell>().Select( c => c.RowIndex )
+        : grid.SelectedRows.Cast<DataGridViewRow>().Select( r => r.Index );
+      return rows.Where( r => r >= 0 ).Distinct().OrderBy( r => r ).ToArray();
+    }
+
+    public bool IsRowSelected( int rowHandle )
+    {
+      return GetSelectedRows().Contains( rowHandle );
+    }
+
+    public void UnselectRow( int rowHandle )
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null || rowHandle < 0 || rowHandle >= grid.Rows.Count ) return;
+      grid.Rows[rowHandle].Selected = false;
+      foreach( DataGridViewCell c in grid.Rows[rowHandle].Cells ) c.Selected = false;
+    }
 
     // looks, only stored
     public int DetailHeight { get; set; } = 350;
@@ -297,6 +354,19 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.AllowUserToAddRows = OptionsBehavior.AllowAddRows == DefaultBoolean.True;
       grid.AllowUserToDeleteRows = OptionsBehavior.AllowDeleteRows == DefaultBoolean.True;
       grid.StandardTab = OptionsBehavior.FocusLeaveOnTab;
+      grid.EditMode = OptionsBehavior.EditorShowMode == EditorShowMode.Default ? DataGridViewEditMode.EditOnKeystrokeOrF2 : DataGridViewEditMode.EditOnEnter;
+      grid.MultiSelect = OptionsSelection.MultiSelect;
+      grid.SelectionMode = OptionsSelection.MultiSelect && OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
+      grid.AutoSizeRowsMode = OptionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
+      if( OptionsView.RowAutoHeight ) grid.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
+      if( ColumnPanelRowHeight > 0 )
+      {
+        grid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+        grid.ColumnHeadersHeight = ColumnPanelRowHeight;
+      }
+      grid.KeyDown -= Grid_KeyDown;
+      grid.Click -= Grid_Click;
+      grid.CellDoubleClick -= Grid_CellDoubleClick;
       Appearance.ApplyTo( grid );
       grid.DataSource = null;
       grid.Columns.Clear();
@@ -310,6 +380,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         c.Tag = col;
         if( col.OptionsColumn.ReadOnly || !col.OptionsColumn.AllowEdit ) c.ReadOnly = true;
         if( !col.OptionsColumn.AllowSize || col.OptionsColumn.FixedWidth ) c.Resizable = DataGridViewTriState.False;
+        if( col.Fixed == FixedStyle.Left && grid.Columns.Cast<DataGridViewColumn>().All( x => x.Frozen ) ) c.Frozen = true;
         if( col.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ) c.SortMode = DataGridViewColumnSortMode.NotSortable;
         if( !col.AppearanceCell.BackColor.IsEmpty ) c.DefaultCellStyle.BackColor = col.AppearanceCell.BackColor;
         if( !col.AppearanceCell.ForeColor.IsEmpty ) c.DefaultCellStyle.ForeColor = col.AppearanceCell.ForeColor;
@@ -329,6 +400,9 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.CellBeginEdit += Grid_CellBeginEdit;
       grid.EditingControlShowing += Grid_EditingControlShowing;
       grid.SelectionChanged += Grid_SelectionChanged;
+      grid.KeyDown += Grid_KeyDown;
+      grid.Click += Grid_Click;
+      grid.CellDoubleClick += Grid_CellDoubleClick;
       int focused = _FocusedRowHandle;
       _FocusedRowHandle = GridControl.InvalidRowHandle;
       FocusedRowHandle = RowCount == 0 ? GridControl.InvalidRowHandle : ( focused < 0 ? 0 : focused );
@@ -426,6 +500,26 @@ namespace DevExpress.XtraGrid.Views.Grid
       if( e.RowIndex < 0 || e.ColumnIndex < 0 ) return;
       object value = GridControl.Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
       CellValueChanged?.Invoke( this, new CellValueChangedEventArgs( e.RowIndex, ColumnAt( e.ColumnIndex ), value ) );
+    }
+
+    private void Grid_KeyDown( object sender, KeyEventArgs e )
+    {
+      KeyDown?.Invoke( this, e );
+      if( !e.Handled ) GridControl?.RaiseProcessGridKey( e );
+    }
+
+    private void Grid_Click( object sender, EventArgs e )
+    {
+      Click?.Invoke( this, e );
+    }
+
+    /// <summary>A double click on a cell whose editor settings are a button editor's presses its first button.</summary>
+    private void Grid_CellDoubleClick( object sender, DataGridViewCellEventArgs e )
+    {
+      var edit = e.RowIndex >= 0 ? ColumnAt( e.ColumnIndex )?.ColumnEdit : null;
+      if( edit == null || edit.GetType() != typeof( DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit ) ) return;
+      var buttons = ( (DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)edit ).Buttons;
+      if( buttons.Count > 0 ) ( (DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)edit ).RaiseButtonClick( this, new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs( buttons[0] ) );
     }
 
     private void Grid_SelectionChanged( object sender, EventArgs e )

@@ -18,5 +18,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     public int RowHandle { get; }
     public GridColumn Column { get; }
     public object CellValue { get; }
+
+    /// <summary>Set by a handler that dealt with the click.</summary>
+    public bool Handled { get; set; }
   }
 }

@@ -10,5 +10,8 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     public GridColumn Column { get; internal set; }
     public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
     public bool InRow { get { return RowHandle != GridControl.InvalidRowHandle; } }
+
+    /// <summary>The point is on a cell: in a row and under a column.</summary>
+    public bool InRowCell { get { return InRow && Column != null; } }
   }
 }
