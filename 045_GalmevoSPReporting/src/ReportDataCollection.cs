@@ -1,3 +1,5 @@
+using System.Collections;
+
 namespace Galmevo.SPReporting
 {
     /// <summary>
@@ -7,12 +9,12 @@ namespace Galmevo.SPReporting
     {
         public string Name { get; set; }
 
-        public object Data { get; set; }
+        public IEnumerable Data { get; set; }
 
         public ReportDataCollection(string name, object data)
         {
             Name = name;
-            Data = data;
+            Data = (IEnumerable)data;
         }
     }
 }

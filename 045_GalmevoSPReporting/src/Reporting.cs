@@ -133,34 +133,34 @@ namespace Galmevo.SPReporting
         {
             // check: first in the user appdata CMS folder for a translated version
             string reportfile = Path.Combine(ReportFolder, _reportname + "." + LocalizationMgr.CurrentCultureName + ".frx");
-            LogFile.Add(LogLevel.Info, "GetReportFileName checking " + reportfile);
+            LogFile.Add(LogLevel.Information, "GetReportFileName checking " + reportfile);
             if (File.Exists(reportfile))
                 return reportfile;
 
             // check: then in the user appdata CMS folder for a English version
             reportfile = Path.Combine(ReportFolder, _reportname + ".en.frx");
-            LogFile.Add(LogLevel.Info, "GetReportFileName checking " + reportfile);
+            LogFile.Add(LogLevel.Information, "GetReportFileName checking " + reportfile);
             if (File.Exists(reportfile) & defaultEnglish)
                 return reportfile;
 
             // no CMS vestion, check CSP folders
             reportfile = AppUtils.ExePath() + SYSTEM_FIXREPORT_FOLDER + _reportname + "." + LocalizationMgr.CurrentCultureName + ".frx";
-            LogFile.Add(LogLevel.Info, "GetReportFileName checking " + reportfile);
+            LogFile.Add(LogLevel.Information, "GetReportFileName checking " + reportfile);
             if (File.Exists(reportfile))
                 return reportfile;
 
             reportfile = AppUtils.ExePath() + SYSTEM_FIXREPORT_FOLDER + _reportname + ".en.frx";
-            LogFile.Add(LogLevel.Info, "GetReportFileName checking " + reportfile);
+            LogFile.Add(LogLevel.Information, "GetReportFileName checking " + reportfile);
             if (File.Exists(reportfile) & defaultEnglish)
                 return reportfile;
 
             reportfile = AppUtils.ExePath() + SYSTEM_REPORT_FOLDER + _reportname + "." + LocalizationMgr.CurrentCultureName + ".frx";
-            LogFile.Add(LogLevel.Info, "GetReportFileName checking " + reportfile);
+            LogFile.Add(LogLevel.Information, "GetReportFileName checking " + reportfile);
             if (File.Exists(reportfile))
                 return reportfile;
 
             reportfile = AppUtils.ExePath() + SYSTEM_REPORT_FOLDER + _reportname + ".en.frx";
-            LogFile.Add(LogLevel.Info, "GetReportFileName checking " + reportfile);
+            LogFile.Add(LogLevel.Information, "GetReportFileName checking " + reportfile);
             if (File.Exists(reportfile) & defaultEnglish)
                 return reportfile;
 
@@ -180,7 +180,7 @@ namespace Galmevo.SPReporting
 
             // no CMS vestion, check CSP folder
             reportfile = AppUtils.ExePath() + SYSTEM_REPORT_FOLDER + _reportname + "." + culture + ".frx";
-            LogFile.Add(LogLevel.Info, "GetReportFileNameLocalized checking " + reportfile);
+            LogFile.Add(LogLevel.Information, "GetReportFileNameLocalized checking " + reportfile);
             if (File.Exists(reportfile))
                 return reportfile;
 
@@ -235,7 +235,7 @@ namespace Galmevo.SPReporting
             report.SetParameterValue("VolumeUnit", UnitsMgr.UnitStr(UnitType.Volume));
             report.SetParameterValue("DeckWeightUnit", UnitsMgr.UnitStr(UnitType.DeckWeight));
             report.SetParameterValue("ProductWeightUnit", UnitsMgr.UnitStr(UnitType.ProductWeight));
-            report.SetParameterValue("BulkWeightUnit", UnitsMgr.UnitStr(UnitType.BulkProductWeight));
+            report.SetParameterValue("BulkWeightUnit", UnitsMgr.UnitStr(UnitType.BulkWeight));
             report.SetParameterValue("PPVUnit", UnitsMgr.UnitStr(UnitType.PPV));
             report.SetParameterValue("AirblastUnit", UnitsMgr.UnitStr(UnitType.Airblast));
         }
@@ -248,7 +248,7 @@ namespace Galmevo.SPReporting
         {
             Report report = new Report();
             string reportFile = GetReportFileName(reportName, true);
-            LogFile.Add(LogLevel.Info, "ShowLoggerReport report name " + reportName + " defintion file " + reportFile);
+            LogFile.Add(LogLevel.Information, "ShowLoggerReport report name " + reportName + " defintion file " + reportFile);
 
             if (reportFile == "" || !File.Exists(reportFile))
             {
@@ -292,7 +292,7 @@ namespace Galmevo.SPReporting
         {
             Report report = new Report();
             string reportFile = GetReportFileName(reportName, true);
-            LogFile.Add(LogLevel.Info, "Print logger report " + reportName + " using report file " + reportFile);
+            LogFile.Add(LogLevel.Information, "Print logger report " + reportName + " using report file " + reportFile);
 
             if (reportFile == "" || !File.Exists(reportFile))
             {
@@ -341,7 +341,7 @@ namespace Galmevo.SPReporting
         {
             Report report = new Report();
             string reportFile = GetReportFileName(reportName, true);
-            LogFile.Add(LogLevel.Info, "Print status report using report file " + reportFile);
+            LogFile.Add(LogLevel.Information, "Print status report using report file " + reportFile);
 
             if (reportFile == "" || !File.Exists(reportFile))
             {
@@ -368,7 +368,7 @@ namespace Galmevo.SPReporting
         {
             Report report = new Report();
             string reportFile = GetReportFileName(reportName, true);
-            LogFile.Add(LogLevel.Info, "Print field report using report file " + reportFile);
+            LogFile.Add(LogLevel.Information, "Print field report using report file " + reportFile);
 
             if (reportFile == "" || !File.Exists(reportFile))
             {
@@ -399,7 +399,7 @@ namespace Galmevo.SPReporting
         {
             Report report = new Report();
             string reportFile = GetReportFileNameLocalized(reportName, culture);
-            LogFile.Add(LogLevel.Info, "Print report using report file " + reportFile);
+            LogFile.Add(LogLevel.Information, "Print report using report file " + reportFile);
 
             if (reportFile == "" || !File.Exists(reportFile))
             {
@@ -441,7 +441,7 @@ namespace Galmevo.SPReporting
             {
                 string[] rep = row.Split('.');
                 string reportFile = GetReportFileNameLocalized(rep[0], rep[1]);
-                LogFile.Add(LogLevel.Info, "Preview reports using report file " + reportFile);
+                LogFile.Add(LogLevel.Information, "Preview reports using report file " + reportFile);
 
                 // One missing template ends the whole batch with nothing shown.
                 if (reportFile == "" || !File.Exists(reportFile))
@@ -501,7 +501,7 @@ namespace Galmevo.SPReporting
             {
                 string[] rep = row.Split('.');
                 string reportFile = GetReportFileNameLocalized(rep[0], rep[1]);
-                LogFile.Add(LogLevel.Info, "Print reports using report file " + reportFile);
+                LogFile.Add(LogLevel.Information, "Print reports using report file " + reportFile);
 
                 if (reportFile == "" || !File.Exists(reportFile))
                 {
@@ -539,7 +539,7 @@ namespace Galmevo.SPReporting
         {
             Report report = new Report();
             string reportFile = GetReportFileNameLocalized(reportName, culture);
-            LogFile.Add(LogLevel.Info, "Preview report using report file " + reportFile);
+            LogFile.Add(LogLevel.Information, "Preview report using report file " + reportFile);
 
             if (reportFile == "" || !File.Exists(reportFile))
             {
