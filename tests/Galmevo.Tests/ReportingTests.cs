@@ -11,6 +11,9 @@ using Galmevo.SPReporting;
 using Galmevo.SPReporting.Classes;
 using Galmevo.SPCosmos.Api;
 using Galmevo.SPCosmos.Client;
+using Calnoza.Utils;
+using Calnoza.Utils.IO;
+using FastReport;
 using Xunit;
 
 namespace Galmevo.Tests
@@ -122,6 +125,78 @@ namespace Galmevo.Tests
             Assert.DoesNotContain("RPTHole", names);
             // RPTExplosiveProduct carries no [ReportDataSet]
             Assert.DoesNotContain("RPTExplosiveProduct", names);
+        }
+            private static string TempFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ReportingTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>
+        /// A logger report as the firing summary makes it: the blast's header and the logger rows
+        /// are registered, Reporting sets the header and unit parameters, and the stand-in lays the
+        /// template out with them.
+        /// </summary>
+        [Fact]
+        public void ReportingFillsTheHeaderParametersOfAPreparedReport()
+        {
+            XmlUserPreferenceMgr.Initialize("GalmevoTests", "ReportingTests", "");
+            string file = Path.Combine(TempFolder(), "Logger.en.frx");
+            File.WriteAllText(file,
+                "<Report><ReportPage>" +
+                "<ReportTitleBand><TextObject Text=\"[Title] at [MineName], [FiringTime]\"/><TextObject Text=\"depth in [DepthUnit]\"/></ReportTitleBand>" +
+                "<DataBand DataSource=\"RPTEBSLogger\"><TextObject Text=\"[RPTEBSLogger.HoleID]: [RPTEBSLogger.Delay] ms\"/></DataBand>" +
+                "</ReportPage></Report>");
+
+            var header = new RPTHeader { Title = "Bench 12", MineName = "North pit", FiringTime = "14:30" };
+            var rows = new List<RPTEBSLogger>
+            {
+                new RPTEBSLogger { HoleID = "A1", Delay = RPTEBSLogger.DisplayDelay(0) },
+                new RPTEBSLogger { HoleID = "A2", Delay = RPTEBSLogger.DisplayDelay(25.5) },
+            };
+            var data = new List<ReportDataCollection>
+            {
+                new ReportDataCollection("RPTHeader", new List<RPTHeader> { header }),
+                new ReportDataCollection("RPTEBSLogger", rows),
+            };
+
+            var report = new Report();
+            report.Load(file);
+            foreach (ReportDataCollection rdc in data)
+                report.RegisterData(rdc.Data, rdc.Name);
+            Reporting.Instance.SetParameters(report, data);
+            report.Prepare();
+
+            List<string> lines = report.PreparedPages.Single();
+            Assert.Equal("Bench 12 at North pit, 14:30  depth in " + QuateLio.UnitsMgr.UnitStr(QuateLio.UnitType.Depth), lines[0]);
+            Assert.Equal(new[] { "A1: 0 ms", "A2: 25.5 ms" }, lines.Skip(1));
+        }
+
+        /// <summary>
+        /// The user's report folder is searched for the current culture first; its English
+        /// template counts only where English may stand in.
+        /// </summary>
+        [Fact]
+        public void ReportTemplateIsLookedUpForTheCultureThenEnglish()
+        {
+            XmlUserPreferenceMgr.Initialize("GalmevoTests", "ReportingTests", "");
+            string folder = TempFolder();
+            Reporting.Instance.SetReportFolder(folder);
+            PreferenceMgr.UserData.SetValue("Localization/Culture", "de");
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "Blast.en.frx"), "<Report/>");
+                Assert.Equal("", Reporting.Instance.GetReportFileName("Blast", false));
+                Assert.Equal(Path.Combine(folder, "Blast.en.frx"), Reporting.Instance.GetReportFileName("Blast", true));
+
+                File.WriteAllText(Path.Combine(folder, "Blast.de.frx"), "<Report/>");
+                Assert.Equal(Path.Combine(folder, "Blast.de.frx"), Reporting.Instance.GetReportFileName("Blast", true));
+            }
+            finally
+            {
+                PreferenceMgr.UserData.SetValue("Localization/Culture", "en");
+            }
         }
     }
 }
