@@ -235,7 +235,7 @@ namespace Galmevo.CommonDesign
         /// <param name="extra"></param>
         /// <param name="force"></param>
         /// <returns></returns>
-        public abstract bool MakeSnapshot(HoleUpdateSource source, string username, DateTime? timestamp, string extra, bool force = false);
+        public abstract bool MakeSnapshot(HoleUpdateSource source, string username = null, DateTime? timestamp = null, string extra = null, bool force = false);
 
         protected abstract void TransformMoveSnapshots(T3DTransform trans);
 

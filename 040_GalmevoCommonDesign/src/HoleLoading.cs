@@ -995,6 +995,14 @@ namespace Galmevo.CommonDesign
         } //DeleteZeroDecks
 
         /// <summary>
+        /// Delete all decks shorter than the design tolerance CDDefinitions.SMALL_DIFF.
+        /// </summary>
+        public void DeleteZeroDecks()
+        {
+            DeleteZeroDecks(CDDefinitions.SMALL_DIFF);
+        }
+
+        /// <summary>
         /// Zeros a deck rather than deleting it. Should only be used for
         /// actual loadings
         /// </summary>

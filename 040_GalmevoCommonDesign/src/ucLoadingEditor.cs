@@ -2086,7 +2086,7 @@ namespace Galmevo.CommonDesign
                 OnUpdate(this, new LoadingEditorUpdateEventArgs(_UndoHole as BaseHole));
 
             BlastContext.Context.UndoManager.CommitTransaction();
-            (_Hole as BaseHole)?.MakeSnapshot();
+            (_Hole as BaseHole)?.MakeSnapshot(HoleUpdateSource.ManualLoading, null, null, null);
 
             if (_UndoHole != null)
                 _UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
@@ -2170,7 +2170,7 @@ namespace Galmevo.CommonDesign
                 OnUpdate(this, new LoadingEditorUpdateEventArgs(_UndoHole as BaseHole));
 
             BlastContext.Context.UndoManager.CommitTransaction();
-            (_Hole as BaseHole)?.MakeSnapshot();
+            (_Hole as BaseHole)?.MakeSnapshot(HoleUpdateSource.ManualLoading, null, null, null);
 
             if (_UndoHole != null)
                 _UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
@@ -2197,7 +2197,7 @@ namespace Galmevo.CommonDesign
                 OnUpdate(this, new LoadingEditorUpdateEventArgs(_UndoHole as BaseHole));
 
             BlastContext.Context.UndoManager.CommitTransaction();
-            (_Hole as BaseHole)?.MakeSnapshot();
+            (_Hole as BaseHole)?.MakeSnapshot(HoleUpdateSource.ManualLoading, null, null, null);
 
             if (_UndoHole != null)
                 _UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
@@ -2226,7 +2226,7 @@ namespace Galmevo.CommonDesign
                 OnUpdate(this, new LoadingEditorUpdateEventArgs(_UndoHole as BaseHole));
 
             BlastContext.Context.UndoManager.CommitTransaction();
-            (_Hole as BaseHole)?.MakeSnapshot();
+            (_Hole as BaseHole)?.MakeSnapshot(HoleUpdateSource.ManualLoading, null, null, null);
             if (_UndoHole != null)
                 _UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
             Invalidate();
@@ -2254,7 +2254,7 @@ namespace Galmevo.CommonDesign
                     if (_Hole is BaseHole)
                         (_Hole as BaseHole).LoadingTemplate = loading;
                     BlastContext.Context.UndoManager.CommitTransaction();
-                    (_Hole as BaseHole)?.MakeSnapshot();
+                    (_Hole as BaseHole)?.MakeSnapshot(HoleUpdateSource.ManualLoading, null, null, null);
                 }
                 else
                 {
@@ -2274,7 +2274,7 @@ namespace Galmevo.CommonDesign
                     // commit so the removal is part of the same undo step.
                     loading.DeleteZeroDecks();
                     BlastContext.Context.UndoManager.CommitTransaction();
-                    (_Hole as BaseHole)?.MakeSnapshot();
+                    (_Hole as BaseHole)?.MakeSnapshot(HoleUpdateSource.ManualLoading, null, null, null);
                     loading.SetManualLoading(false);
                     if (_Hole is BaseHole)
                         (_Hole as BaseHole).LoadingTemplate = loading;
@@ -2350,7 +2350,7 @@ namespace Galmevo.CommonDesign
                     }
                 }
                 BlastContext.Context.UndoManager.CommitTransaction();
-                (_Hole as BaseHole)?.MakeSnapshot();
+                (_Hole as BaseHole)?.MakeSnapshot(HoleUpdateSource.ManualLoading, null, null, null);
 
                 if (_UndoHole != null)
                     _UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);
@@ -2384,7 +2384,7 @@ namespace Galmevo.CommonDesign
             if (_Hole != null && _Hole is BaseHole)
                 (_Hole as BaseHole).AddUserSnapShot(StrResources.stEmptyLoading);
             BlastContext.Context.UndoManager.CommitTransaction();
-            (_Hole as BaseHole)?.MakeSnapshot();
+            (_Hole as BaseHole)?.MakeSnapshot(HoleUpdateSource.ManualLoading, null, null, null);
 
             if (_UndoHole != null)
                 _UndoHole.Invalidate(UndoOperation.UndoOperationType.Edit);

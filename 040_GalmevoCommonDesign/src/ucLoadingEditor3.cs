@@ -1064,7 +1064,7 @@ namespace Galmevo.CommonDesign
                                         // The drag limits run from this deck's start to the next
                                         // deck's end, each inset by p. The boundary therefore
                                         // can't be dragged across either neighbouring deck.
-                                        _Hotspots.Add(new Stretcher(2, deck, new Point(_HoleOutline.Left, y2), new Point(_HoleOutline.Right, y2), new Rectangle(_HoleOutline.Left, y1 + p, HOLE_WIDTH, (y3 - y1 - 2 * p)), HotSpotMovementDir.Vertical, HotspotAction.Lengcap, ""));
+                                        _Hotspots.Add(new Stretcher(2, deck, new Point(_HoleOutline.Left, y2), new Point(_HoleOutline.Right, y2), new Rectangle(_HoleOutline.Left, y1 + p, HOLE_WIDTH, (y3 - y1 - 2 * p)), HotSpotMovementDir.Vertical, 2, ""));
                                     }
                                     else
                                     {
@@ -1073,7 +1073,7 @@ namespace Galmevo.CommonDesign
                                             // The last deck may be dragged up to 200 px below its
                                             // end. This matches the 200 px allowance MouseUp
                                             // accepts below the hole bottom.
-                                            _Hotspots.Add(new Stretcher(2, deck, new Point(_HoleOutline.Left, y2), new Point(_HoleOutline.Right, y2), new Rectangle(_HoleOutline.Left, y1 + p, HOLE_WIDTH, (y2 + 200 - y1)), HotSpotMovementDir.Vertical, HotspotAction.Lengcap, ""));
+                                            _Hotspots.Add(new Stretcher(2, deck, new Point(_HoleOutline.Left, y2), new Point(_HoleOutline.Right, y2), new Rectangle(_HoleOutline.Left, y1 + p, HOLE_WIDTH, (y2 + 200 - y1)), HotSpotMovementDir.Vertical, 2, ""));
                                         }
                                     }
                                 }
@@ -1081,7 +1081,7 @@ namespace Galmevo.CommonDesign
                                 // Falls back to building the hint directly when the cached hints
                                 // are missing or shorter than the deck list.
                                 String dehint = _DeckHints != null && ix < _DeckHints.Length ? _DeckHints[ix] : deck.ToStringX(false);
-                                _Hotspots.Add(new HotSpot(1, deck, new Rectangle(_HoleOutline.Left, y1, HOLE_WIDTH, y2 - y1), _HoleOutline, HotSpotMovementDir.None, HotspotAction.None, dehint));
+                                _Hotspots.Add(new HotSpot(1, deck, new Rectangle(_HoleOutline.Left, y1, HOLE_WIDTH, y2 - y1), _HoleOutline, HotSpotMovementDir.None, 0, dehint));
 
                                 String label1 = ((Galmevo.RMLibrary.BaseResource)deck.Explosive).Abbrev;
                                 String label2 = "";
@@ -1158,7 +1158,7 @@ namespace Galmevo.CommonDesign
                                         {
                                             // p is reused here for the item count, so after this
                                             // line it no longer holds the stretcher inset.
-                                            p = deck.RoundedNItems;
+                                            p = (int)deck.RoundedNItems;
                                             label3 = String.Format("{0} {1}", p, Galmevo.CommonDesign.Properties.StrResources.stlcItems);
                                         }
                                     }

@@ -147,5 +147,33 @@ namespace QuateLio
             ms.Position = 0;
             return ms;
         }
+
+        /// <summary>
+        /// A readable axis for values from min to max in about numSteps steps: the step is 1, 2,
+        /// 2.5 or 5 times a power of ten, start is min rounded down to a whole step, steps is how
+        /// many steps reach max, and decimals how many decimal places the step labels need.
+        /// Example: 0.3 to 9.1 in 5 steps gives start 0, step 2, steps 5, decimals 0.
+        /// </summary>
+        public static void ScaleData(double min, double max, int numSteps, out double start, out double step, out int steps, out int decimals)
+        {
+            if (max < min)
+            {
+                double t = min; min = max; max = t;
+            }
+            if (numSteps < 1)
+                numSteps = 1;
+            double range = max - min;
+            if (range <= 0)
+                range = min != 0 ? Math.Abs(min) : 1;
+            double rough = range / numSteps;
+            int power = (int)Math.Floor(Math.Log10(rough));
+            double norm = rough / Math.Pow(10, power);
+            double nice = norm <= 1 ? 1 : norm <= 2 ? 2 : norm <= 2.5 ? 2.5 : norm <= 5 ? 5 : 10;
+            step = nice * Math.Pow(10, power);
+            start = Math.Floor(min / step) * step;
+            steps = Math.Max(1, (int)Math.Ceiling((max - start) / step - 1e-9));
+            // 2.5 x 10^power needs one decimal place more than the other steps of that power.
+            decimals = Math.Max(0, (nice == 2.5 ? 1 : 0) - (nice == 10 ? power + 1 : power));
+        }
     }
 }

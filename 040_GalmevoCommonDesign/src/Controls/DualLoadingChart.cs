@@ -156,7 +156,7 @@ namespace Galmevo.CommonDesign.Controls
             _ShowWater = prefs.ShowWater;
             _ShowInferredValues = prefs.ShowInferredValues;
 
-            _ShowExplosivesLabel = prefs.Explos != ExplosiveDataPosition.None;
+            _ShowExplosivesLabel = prefs.Explos != LoadDiaShowPosition.DontShow;
             Refresh();
         }
 
@@ -207,7 +207,7 @@ namespace Galmevo.CommonDesign.Controls
                                 _ShowGrade = ucLoadingChartPrefs.ShowGrade,
                                 _ShowHoleID = ucLoadingChartPrefs.ShowHoleId,
                                 _ShowWater = ucLoadingChartPrefs.ShowWater,
-                                _ShowExplosivesLabel = ucLoadingChartPrefs.ExplDataPosition != ExplosiveDataPosition.None,
+                                _ShowExplosivesLabel = ucLoadingChartPrefs.ExplDataPosition != LoadDiaShowPosition.DontShow,
                             };
 
                 chart.Reporting = true;

@@ -148,9 +148,9 @@ namespace Galmevo.CommonDesign.Controls
 
             // The grade line sits Scheme.Height deep and is extended by GRADE_XTRA past the left
             // edge.
-            GradePt = LeftPt.Add(new PointF(-GRADE_XTRA, Scheme.Height * YScale));
+            GradePt = LeftPt.Add(new PointF(-GRADE_XTRA, (float)(Scheme.Height * YScale)));
 
-            GradePt2 = LeftPt.Add(new PointF(GRADE_XTRA + Width, Scheme.Height * YScale));
+            GradePt2 = LeftPt.Add(new PointF(GRADE_XTRA + Width, (float)(Scheme.Height * YScale)));
             
             
         }
