@@ -18,7 +18,7 @@ using QuateLio;
 namespace Galmevo.CommonDesign
 {
     [XSerializable]
-    public class DefaultValues : IXmlSerializable, ICloneable, IUndoDataObject, IDefaultsContext, IModuleAppSettings, IAppSettingsController
+    public partial class DefaultValues : IXmlSerializable, ICloneable, IUndoDataObject, IDefaultsContext, IModuleAppSettings, IAppSettingsController
     {
         #region Constants
 

@@ -173,7 +173,7 @@ namespace Galmevo.CommonDesign.Forms
 
 			// The later checks override the earlier ones, so Allow24Intercepts wins over the
 			// 12-intercept setting.
-			if (SPFeatures.Variant == SPFeatures.SPVariant.Galmevo
+			if (SPFeatures.Variant == SPFeatures.SPVariant.ShotplusGalmevo
 				|| SPFeatures.Allow12Intercepts)
 			{
 				_MaxStrata = CDDefinitions.MAX_STRATA_GALMEVO;
@@ -722,7 +722,7 @@ namespace Galmevo.CommonDesign.Forms
 				{
 					foreach (BaseEntity obj in _UpdateObjs)
 					{
-						obj.Invalidate(UndoOperation.UndoOperationType.DontClear);
+						obj.Invalidate(UndoOperation.UndoOperationType.Edit);
 					}
 
 					_UpdateObjs[0].Owner.RefreshViews(false);
@@ -946,7 +946,7 @@ namespace Galmevo.CommonDesign.Forms
 		{
 			string newDiam = "";
 			if (InputBoxEnh.Show(string.Format(StrResources.stEnterNewDia, UnitsMgr.UnitStr(UnitType.Length)), StrResources.stSetTemplateDia,
-				MessageBoxButtons.OKCancel, MessageBoxIcon.Question, ref newDiam) == DialogResult.OK)
+				MessageBoxButtons.OKCancel, MessageBoxIcon.Question, out newDiam) == DialogResult.OK)
 			{
 				// Only values between 0 and 1000 in the user's small length unit are accepted.
 				// They are then converted to internal units.
@@ -987,7 +987,7 @@ namespace Galmevo.CommonDesign.Forms
 			{
 				foreach (BaseEntity obj in _UpdateObjs)
 				{
-					obj.Invalidate(UndoOperation.UndoOperationType.DontClear);
+					obj.Invalidate(UndoOperation.UndoOperationType.Edit);
 				}
 
 				_UpdateObjs[0].Owner.RefreshViews(false);

@@ -534,7 +534,7 @@ namespace Galmevo.CommonDesign.Forms
       if( SPFeatures.AdvLoadingRules )
       {
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stWater,
-                                                                    (int)RuleDataValue.Water ) );
+                                                                    (int)RuleDataValue.WaterColLength ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stHoleId,
                                                                     (int)RuleDataValue.HoleID ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stBackFill,
@@ -542,7 +542,7 @@ namespace Galmevo.CommonDesign.Forms
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stHoleArea,
                                                                     (int)RuleDataValue.HoleArea ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stWetSides,
-                                                                    (int)RuleDataValue.WetSides ) );
+                                                                    (int)RuleDataValue.WetSideLen ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stTemperature,
                                                                     (int)RuleDataValue.Temperature ) );
       }
@@ -554,9 +554,9 @@ namespace Galmevo.CommonDesign.Forms
       if( SPFeatures.AdvHoleLayout )
       {
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stBurden,
-                                                                    (int)RuleDataValue.Burden ) );
+                                                                    (int)RuleDataValue.AvHoleBurden ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSpacing,
-                                                                    (int)RuleDataValue.Spacing ) );
+                                                                    (int)RuleDataValue.AvHoleSpacing ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stRowNum,
                                                                     (int)RuleDataValue.RowNumber ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stBackRowNum,
@@ -565,171 +565,171 @@ namespace Galmevo.CommonDesign.Forms
       if( SPFeatures.UseHorizons )
       {
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength1,
-                                                                    (int)RuleDataValue.SegmentLength1 ) );
+                                                                    (int)RuleDataValue.SegLength1 ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength2,
-                                                                    (int)RuleDataValue.SegmentLength2 ) );
+                                                                    (int)RuleDataValue.SegLength2 ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength3,
-                                                                    (int)RuleDataValue.SegmentLength3 ) );
+                                                                    (int)RuleDataValue.SegLength3 ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength4,
-                                                                    (int)RuleDataValue.SegmentLength4 ) );
+                                                                    (int)RuleDataValue.SegLength4 ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength5,
-                                                                    (int)RuleDataValue.SegmentLength5 ) );
+                                                                    (int)RuleDataValue.SegLength5 ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength6,
-                                                                    (int)RuleDataValue.SegmentLength6 ) );
+                                                                    (int)RuleDataValue.SegLength6 ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength7,
-                                                                    (int)RuleDataValue.SegmentLength7 ) );
+                                                                    (int)RuleDataValue.SegLength7 ) );
         // Segment lengths 8 to 13 need the 12-intercept option, and 14 to 25 need the 24-intercept
         // option.
         if( SPFeatures.Allow12Intercepts )
         {
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength8,
-                                                                      (int)RuleDataValue.SegmentLength8 ) );
+                                                                      (int)RuleDataValue.SegLength8 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength9,
-                                                                      (int)RuleDataValue.SegmentLength9 ) );
+                                                                      (int)RuleDataValue.SegLength9 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength10,
-                                                                      (int)RuleDataValue.SegmentLength10 ) );
+                                                                      (int)RuleDataValue.SegLength10 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength11,
-                                                                      (int)RuleDataValue.SegmentLength11 ) );
+                                                                      (int)RuleDataValue.SegLength11 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength12,
-                                                                      (int)RuleDataValue.SegmentLength12 ) );
+                                                                      (int)RuleDataValue.SegLength12 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength13,
-                                                                      (int)RuleDataValue.SegmentLength13 ) );
+                                                                      (int)RuleDataValue.SegLength13 ) );
         }
         if( SPFeatures.Allow24Intercepts )
         {
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength14,
-                                                                      (int)RuleDataValue.SegmentLength14 ) );
+                                                                      (int)RuleDataValue.SegLength14 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength15,
-                                                                      (int)RuleDataValue.SegmentLength15 ) );
+                                                                      (int)RuleDataValue.SegLength15 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength16,
-                                                                      (int)RuleDataValue.SegmentLength16 ) );
+                                                                      (int)RuleDataValue.SegLength16 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength17,
-                                                                      (int)RuleDataValue.SegmentLength17 ) );
+                                                                      (int)RuleDataValue.SegLength17 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength18,
-                                                                      (int)RuleDataValue.SegmentLength18 ) );
+                                                                      (int)RuleDataValue.SegLength18 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength19,
-                                                                      (int)RuleDataValue.SegmentLength19 ) );
+                                                                      (int)RuleDataValue.SegLength19 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength20,
-                                                                      (int)RuleDataValue.SegmentLength20 ) );
+                                                                      (int)RuleDataValue.SegLength20 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength21,
-                                                                      (int)RuleDataValue.SegmentLength21 ) );
+                                                                      (int)RuleDataValue.SegLength21 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength22,
-                                                                      (int)RuleDataValue.SegmentLength22 ) );
+                                                                      (int)RuleDataValue.SegLength22 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength23,
-                                                                      (int)RuleDataValue.SegmentLength23 ) );
+                                                                      (int)RuleDataValue.SegLength23 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength24,
-                                                                      (int)RuleDataValue.SegmentLength24 ) );
+                                                                      (int)RuleDataValue.SegLength24 ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stSegLength25,
-                                                                      (int)RuleDataValue.SegmentLength25 ) );
+                                                                      (int)RuleDataValue.SegLength25 ) );
         }
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptA,
-                                                                    (int)RuleDataValue.Intercept1 ) );
+                                                                    (int)RuleDataValue.InterceptA ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptB,
-                                                                    (int)RuleDataValue.Intercept2 ) );
+                                                                    (int)RuleDataValue.InterceptB ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptC,
-                                                                    (int)RuleDataValue.Intercept3 ) );
+                                                                    (int)RuleDataValue.InterceptC ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptD,
-                                                                    (int)RuleDataValue.Intercept4 ) );
+                                                                    (int)RuleDataValue.InterceptD ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptE,
-                                                                    (int)RuleDataValue.Intercept5 ) );
+                                                                    (int)RuleDataValue.InterceptE ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptF,
-                                                                    (int)RuleDataValue.Intercept6 ) );
+                                                                    (int)RuleDataValue.InterceptF ) );
         if( SPFeatures.Allow12Intercepts )
         {
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptG,
-                                                                      (int)RuleDataValue.Intercept7 ) );
+                                                                      (int)RuleDataValue.InterceptG ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptH,
-                                                                      (int)RuleDataValue.Intercept8 ) );
+                                                                      (int)RuleDataValue.InterceptH ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptI,
-                                                                      (int)RuleDataValue.Intercept9 ) );
+                                                                      (int)RuleDataValue.InterceptI ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptJ,
-                                                                      (int)RuleDataValue.Intercept10 ) );
+                                                                      (int)RuleDataValue.InterceptJ ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptK,
-                                                                      (int)RuleDataValue.Intercept11 ) );
+                                                                      (int)RuleDataValue.InterceptK ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptL,
-                                                                      (int)RuleDataValue.Intercept12 ) );
+                                                                      (int)RuleDataValue.InterceptL ) );
         }
         if( SPFeatures.Allow24Intercepts )
         {
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptM,
-                                                                      (int)RuleDataValue.Intercept13 ) );
+                                                                      (int)RuleDataValue.InterceptM ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptN,
-                                                                      (int)RuleDataValue.Intercept14 ) );
+                                                                      (int)RuleDataValue.InterceptN ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptO,
-                                                                      (int)RuleDataValue.Intercept15 ) );
+                                                                      (int)RuleDataValue.InterceptO ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptP,
-                                                                      (int)RuleDataValue.Intercept16 ) );
+                                                                      (int)RuleDataValue.InterceptP ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptQ,
-                                                                      (int)RuleDataValue.Intercept17 ) );
+                                                                      (int)RuleDataValue.InterceptQ ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptR,
-                                                                      (int)RuleDataValue.Intercept18 ) );
+                                                                      (int)RuleDataValue.InterceptR ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptS,
-                                                                      (int)RuleDataValue.Intercept19 ) );
+                                                                      (int)RuleDataValue.InterceptS ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptT,
-                                                                      (int)RuleDataValue.Intercept20 ) );
+                                                                      (int)RuleDataValue.InterceptT ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptU,
-                                                                      (int)RuleDataValue.Intercept21 ) );
+                                                                      (int)RuleDataValue.InterceptU ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptV,
-                                                                      (int)RuleDataValue.Intercept22 ) );
+                                                                      (int)RuleDataValue.InterceptV ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptW,
-                                                                      (int)RuleDataValue.Intercept23 ) );
+                                                                      (int)RuleDataValue.InterceptW ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptX,
-                                                                      (int)RuleDataValue.Intercept24 ) );
+                                                                      (int)RuleDataValue.InterceptX ) );
         }
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptAToe,
-                                                                    (int)RuleDataValue.ToeAbove1 ) );
+                                                                    (int)RuleDataValue.InterceptAToe ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptBToe,
-                                                                    (int)RuleDataValue.ToeAbove2 ) );
+                                                                    (int)RuleDataValue.InterceptBToe ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptCToe,
-                                                                    (int)RuleDataValue.ToeAbove3 ) );
+                                                                    (int)RuleDataValue.InterceptCToe ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptDToe,
-                                                                    (int)RuleDataValue.ToeAbove4 ) );
+                                                                    (int)RuleDataValue.InterceptDToe ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptEToe,
-                                                                    (int)RuleDataValue.ToeAbove5 ) );
+                                                                    (int)RuleDataValue.InterceptEToe ) );
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptFToe,
-                                                                    (int)RuleDataValue.ToeAbove6 ) );
+                                                                    (int)RuleDataValue.InterceptFToe ) );
         // Toe entries 7 to 12 appear with either the 12- or the 24-intercept option.
         if( SPFeatures.Allow12Intercepts || SPFeatures.Allow24Intercepts )
         {
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptGToe,
-                                                                      (int)RuleDataValue.ToeAbove7 ) );
+                                                                      (int)RuleDataValue.InterceptGToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptHToe,
-                                                                      (int)RuleDataValue.ToeAbove8 ) );
+                                                                      (int)RuleDataValue.InterceptHToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptIToe,
-                                                                      (int)RuleDataValue.ToeAbove9 ) );
+                                                                      (int)RuleDataValue.InterceptIToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptJToe,
-                                                                      (int)RuleDataValue.ToeAbove10 ) );
+                                                                      (int)RuleDataValue.InterceptJToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptKToe,
-                                                                      (int)RuleDataValue.ToeAbove11 ) );
+                                                                      (int)RuleDataValue.InterceptKToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptLToe,
-                                                                      (int)RuleDataValue.ToeAbove12 ) );
+                                                                      (int)RuleDataValue.InterceptLToe ) );
         }
         if( SPFeatures.Allow24Intercepts )
         {
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptMToe,
-                                                                      (int)RuleDataValue.ToeAbove13 ) );
+                                                                      (int)RuleDataValue.InterceptMToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptNToe,
-                                                                      (int)RuleDataValue.ToeAbove14 ) );
+                                                                      (int)RuleDataValue.InterceptNToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptOToe,
-                                                                      (int)RuleDataValue.ToeAbove15 ) );
+                                                                      (int)RuleDataValue.InterceptOToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptPToe,
-                                                                      (int)RuleDataValue.ToeAbove16 ) );
+                                                                      (int)RuleDataValue.InterceptPToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptQToe,
-                                                                      (int)RuleDataValue.ToeAbove17 ) );
+                                                                      (int)RuleDataValue.InterceptQToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptRToe,
-                                                                      (int)RuleDataValue.ToeAbove18 ) );
+                                                                      (int)RuleDataValue.InterceptRToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptSToe,
-                                                                      (int)RuleDataValue.ToeAbove19 ) );
+                                                                      (int)RuleDataValue.InterceptSToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptTToe,
-                                                                      (int)RuleDataValue.ToeAbove20 ) );
+                                                                      (int)RuleDataValue.InterceptTToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptUToe,
-                                                                      (int)RuleDataValue.ToeAbove21 ) );
+                                                                      (int)RuleDataValue.InterceptUToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptVToe,
-                                                                      (int)RuleDataValue.ToeAbove22 ) );
+                                                                      (int)RuleDataValue.InterceptVToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptWToe,
-                                                                      (int)RuleDataValue.ToeAbove23 ) );
+                                                                      (int)RuleDataValue.InterceptWToe ) );
           cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stInterceptXToe,
-                                                                      (int)RuleDataValue.ToeAbove24 ) );
+                                                                      (int)RuleDataValue.InterceptXToe ) );
         }
         cbxParameter.Properties.Items.Add( new ListItemHelper<int>( Properties.StrResources.stFirstIntercept,
                                                                     (int)RuleDataValue.FirstIntercept ) );

@@ -74,7 +74,7 @@ namespace Galmevo.CommonDesign.Forms {
                 _Loading.AssignData(_SaveLoading);
                 // invalidate hole objs if the apply button had been pressed
                 if (_UpdateObjs != null && _UpdateObjs.Count > 0 && _Applied) {
-                    foreach (BaseEntity be in _UpdateObjs) { be.Invalidate(UndoOperation.UndoOperationType.DesignState); }
+                    foreach (BaseEntity be in _UpdateObjs) { be.Invalidate(UndoOperation.UndoOperationType.Edit); }
                     _UpdateObjs[0].Owner.RefreshViews();
                 }
             }
@@ -143,7 +143,7 @@ namespace Galmevo.CommonDesign.Forms {
                     if (MessageBoxEnh.Show(StrResources.stDeckWarning + " " + strVMsg, StrResources.stLoadingWarning,
                         icon: MessageBoxIcon.Exclamation,
                         buttons: new MessageBoxEnhButton[] {
-                            new MessageBoxEnhButton(StrResources.stIgnore, 1, StrResources.stIgnoreLoadWarnHint, true),
+                            new MessageBoxEnhButton(StrResources.stIgnore, 1, StrResources.stIgnoreLoadWarnHint, true, false),
                             new MessageBoxEnhButton(StrResources.stCancel, 0, StrResources.stCancelLoadWarnHint, false, true),
                         }
                     ) == 0) { e.Cancel = true; }
@@ -270,7 +270,7 @@ namespace Galmevo.CommonDesign.Forms {
         private void btnSetDiam_Click(object sender, EventArgs e) {
             string strVal = "";
             if (InputBoxEnh.Show(string.Format(StrResources.stEnterNewDia, UnitsMgr.UnitStr(UnitType.Length)),
-                                 StrResources.stSetTemplateDia, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, ref strVal) == DialogResult.OK) {
+                                 StrResources.stSetTemplateDia, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, out strVal) == DialogResult.OK) {
                 double dVal;
                 // Only a number above SMALL_DIFF and below 1000, in the displayed minor length
                 // unit, is accepted; it is converted to internal units before being stored.
@@ -297,7 +297,7 @@ namespace Galmevo.CommonDesign.Forms {
                 UpdateControls(true);
             }
             if (_UpdateObjs != null && _UpdateObjs.Count > 0) {
-              foreach (BaseEntity be in _UpdateObjs) { be.Invalidate(UndoOperation.UndoOperationType.DesignState); }
+              foreach (BaseEntity be in _UpdateObjs) { be.Invalidate(UndoOperation.UndoOperationType.Edit); }
               _UpdateObjs[0].Owner.RefreshViews();
               _Applied = true;
             }

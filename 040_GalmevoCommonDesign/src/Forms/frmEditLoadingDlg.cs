@@ -188,7 +188,7 @@ namespace Galmevo.CommonDesign.Forms
                                                                   = repositoryExplLookup.Columns[0].FieldName = "Name";
             _UIPrefs = new UserInterfacePrefsMgr(this);             // create the UI prefs for remembering screen position
 
-            if (SPFeatures.Variant == SPFeatures.SPVariant.Wireless || SPFeatures.Allow12Intercepts)
+            if (SPFeatures.Variant == SPFeatures.SPVariant.ShotplusGalmevo || SPFeatures.Allow12Intercepts)
             {
                 _MaxStrata = CDDefinitions.MAX_STRATA_GALMEVO;
             }

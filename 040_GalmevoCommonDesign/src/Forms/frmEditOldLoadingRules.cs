@@ -46,7 +46,7 @@ namespace Galmevo.CommonDesign.Forms
 		private List<HoleLoadingRule> _Rules;
 		private List<HoleLoadingRule2> _GuiRules;
 		private List<HoleLoadingRule2> _StrataRules;
-		private Galmevo.RMLibrary.Forms.WebGenType _WebGenType = Galmevo.RMLibrary.Forms.WebGenType.NotSpecified;
+		private Galmevo.RMLibrary.Forms.WebGenType _WebGenType = Galmevo.RMLibrary.Forms.WebGenType.NotWenGen;
 
 		public const bool OPTION_READONLY = true;
 
@@ -195,11 +195,11 @@ namespace Galmevo.CommonDesign.Forms
 				// configured blaster model is one of the two WebGen types.
 				if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100)
 				{
-					frmEditOldLoadingRules._WebGenType = Galmevo.RMLibrary.Forms.WebGenType.Mode1;
+					frmEditOldLoadingRules._WebGenType = Galmevo.RMLibrary.Forms.WebGenType.WebGen100;
 				}
 				else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
 				{
-					frmEditOldLoadingRules._WebGenType = Galmevo.RMLibrary.Forms.WebGenType.Mode2;
+					frmEditOldLoadingRules._WebGenType = Galmevo.RMLibrary.Forms.WebGenType.WebGen200;
 				}
 				if (frmEditOldLoadingRules.ShowDialog(owner) == System.Windows.Forms.DialogResult.OK)
 				{
@@ -245,7 +245,7 @@ namespace Galmevo.CommonDesign.Forms
 			{
 				this.xtraTabPage1.PageVisible = false;
 				this.xtraTabPage3.PageVisible = true;
-				this.xtraTabPage4.PageVisible = (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Hidden);
+				this.xtraTabPage4.PageVisible = (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Alpha);
 				// Tab indexes follow the TabPages order (page1, page3, page4, page2), so index 1
 				// is the criteria-rules page.
 				this.xtraTabControl1.SelectedTabPageIndex = 1;
@@ -834,7 +834,7 @@ namespace Galmevo.CommonDesign.Forms
 					{
 						this.xtraTabPage1.PageVisible = false;
 						this.xtraTabPage3.PageVisible = true;
-						this.xtraTabPage4.PageVisible = (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Hidden);
+						this.xtraTabPage4.PageVisible = (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Alpha);
 					}
 					else
 					{

@@ -133,7 +133,7 @@ namespace Galmevo.CommonDesign.Forms {
 		}
 
 		private void frmEditSwebrecRock_Load(object sender, System.EventArgs e) {
-			_UIPrefs.RememberForm();
+			_UIPrefs.RememberForm(true);
 			var meshUnit = UnitsMgr.UnitStr(UnitType.FragmentationMeasure);
 			var meshUnitFormat = UnitsMgr.IsMetric ? "F0" : "F2";
 			var chartDia = (DevExpress.XtraCharts.XYDiagram)chartSwebrecResults.Diagram;

@@ -225,10 +225,10 @@ namespace Galmevo.CommonDesign.Forms
             // With Allow12Intercepts the page shows 13 horizon boxes (7 base plus 8 to 13) and 12
             // intercept boxes (A to F plus G to L). This means the horizon numbers run one ahead
             // of the intercept letters: horizon 8 sits with intercept G.
-            var show12Horizons = Utils.SPFeatures.Allow12Intercepts;
+            var show12Horizons = QuateLio.SPFeatures.Allow12Intercepts;
             // The two flags are applied independently. If Allow24Intercepts is true while
             // Allow12Intercepts is false, rows 14 to 25 show while rows 8 to 13 stay hidden.
-            var show24Horizons = Utils.SPFeatures.Allow24Intercepts;
+            var show24Horizons = QuateLio.SPFeatures.Allow24Intercepts;
 
             editHorizon8.Visible = show12Horizons;
             editHorizon9.Visible = show12Horizons;
@@ -408,9 +408,7 @@ namespace Galmevo.CommonDesign.Forms
             editHorizon24.Text = _Settings.HorizonName24;
             editHorizon25.Text = _Settings.HorizonName25;
 
-            // Intercepts are displayed through ToString with the current culture. They must read
-            // back through ToInt in SaveData to the same number for a load followed by a save to
-            // leave them unchanged.
+            // Intercept names, like the horizon names, go into the edits as they are stored.
             editInterceptA.Text = _Settings.InterceptA.ToString();
             editInterceptB.Text = _Settings.InterceptB.ToString();
             editInterceptC.Text = _Settings.InterceptC.ToString();
@@ -583,32 +581,32 @@ namespace Galmevo.CommonDesign.Forms
             _Settings.HorizonName24 = editHorizon24.Text.Trim();
             _Settings.HorizonName25 = editHorizon25.Text.Trim();
 
-            // Every intercept box is parsed, visible or not, so hidden rows write back whatever
-            // LoadData put in them.
-            _Settings.InterceptA = editInterceptA.Text.ToInt();
-            _Settings.InterceptB = editInterceptB.Text.ToInt();
-            _Settings.InterceptC = editInterceptC.Text.ToInt();
-            _Settings.InterceptD = editInterceptD.Text.ToInt();
-            _Settings.InterceptE = editInterceptE.Text.ToInt();
-            _Settings.InterceptF = editInterceptF.Text.ToInt();
-            _Settings.InterceptG = editInterceptG.Text.ToInt();
-            _Settings.InterceptH = editInterceptH.Text.ToInt();
-            _Settings.InterceptI = editInterceptI.Text.ToInt();
-            _Settings.InterceptJ = editInterceptJ.Text.ToInt();
-            _Settings.InterceptK = editInterceptK.Text.ToInt();
-            _Settings.InterceptL = editInterceptL.Text.ToInt();
-            _Settings.InterceptM = editInterceptM.Text.ToInt();
-            _Settings.InterceptN = editInterceptN.Text.ToInt();
-            _Settings.InterceptO = editInterceptO.Text.ToInt();
-            _Settings.InterceptP = editInterceptP.Text.ToInt();
-            _Settings.InterceptQ = editInterceptQ.Text.ToInt();
-            _Settings.InterceptR = editInterceptR.Text.ToInt();
-            _Settings.InterceptS = editInterceptS.Text.ToInt();
-            _Settings.InterceptT = editInterceptT.Text.ToInt();
-            _Settings.InterceptU = editInterceptU.Text.ToInt();
-            _Settings.InterceptV = editInterceptV.Text.ToInt();
-            _Settings.InterceptW = editInterceptW.Text.ToInt();
-            _Settings.InterceptX = editInterceptX.Text.ToInt();
+            // Every intercept name is saved trimmed, visible or not, so hidden rows write back
+            // whatever LoadData put in them.
+            _Settings.InterceptA = editInterceptA.Text.Trim();
+            _Settings.InterceptB = editInterceptB.Text.Trim();
+            _Settings.InterceptC = editInterceptC.Text.Trim();
+            _Settings.InterceptD = editInterceptD.Text.Trim();
+            _Settings.InterceptE = editInterceptE.Text.Trim();
+            _Settings.InterceptF = editInterceptF.Text.Trim();
+            _Settings.InterceptG = editInterceptG.Text.Trim();
+            _Settings.InterceptH = editInterceptH.Text.Trim();
+            _Settings.InterceptI = editInterceptI.Text.Trim();
+            _Settings.InterceptJ = editInterceptJ.Text.Trim();
+            _Settings.InterceptK = editInterceptK.Text.Trim();
+            _Settings.InterceptL = editInterceptL.Text.Trim();
+            _Settings.InterceptM = editInterceptM.Text.Trim();
+            _Settings.InterceptN = editInterceptN.Text.Trim();
+            _Settings.InterceptO = editInterceptO.Text.Trim();
+            _Settings.InterceptP = editInterceptP.Text.Trim();
+            _Settings.InterceptQ = editInterceptQ.Text.Trim();
+            _Settings.InterceptR = editInterceptR.Text.Trim();
+            _Settings.InterceptS = editInterceptS.Text.Trim();
+            _Settings.InterceptT = editInterceptT.Text.Trim();
+            _Settings.InterceptU = editInterceptU.Text.Trim();
+            _Settings.InterceptV = editInterceptV.Text.Trim();
+            _Settings.InterceptW = editInterceptW.Text.Trim();
+            _Settings.InterceptX = editInterceptX.Text.Trim();
 
             // Colours and coal flags are copied straight from the editors with no checks, so
             // whatever the editor holds, including its empty colour, is what gets saved.
