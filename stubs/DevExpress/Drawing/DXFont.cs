@@ -17,6 +17,9 @@ namespace DevExpress.Drawing
 
     public Font Font { get; }
 
+    /// <summary>The line spacing of the font, in pixels.</summary>
+    public int Height { get { return Font.Height; } }
+
     public static implicit operator DXFont( Font font ) { return font == null ? null : new DXFont( font ); }
 
     public static implicit operator Font( DXFont font ) { return font?.Font; }

@@ -1,13 +1,14 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 using System.Collections;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid
 {
-  /// <summary>A grid on a DataGridView: shows the rows of DataSource the way its MainView says.</summary>
-  public class GridControl : Control, ISupportInitialize
+  /// <summary>A grid on a DataGridView: shows the rows of DataSource the way its MainView says; printed as its grid view's lines (groups and summaries).</summary>
+  public class GridControl : Control, ISupportInitialize, DevExpress.XtraPrinting.IPrintable
   {
     public const int InvalidRowHandle = -2147483648;
 
@@ -136,5 +137,58 @@ namespace DevExpress.XtraGrid
 
     public void BeginInit() { }
     public void EndInit() { }
+
+    // Printing: the header goes in the detail header, the rows and groups in the detail, the summaries in the detail footer.
+    bool DevExpress.XtraPrinting.IPrintable.CreatesIntersectedBricks { get { return false; } }
+    UserControl DevExpress.XtraPrinting.IPrintable.PropertyEditorControl { get { return null; } }
+    bool DevExpress.XtraPrinting.IPrintable.HasPropertyEditor() { return false; }
+    bool DevExpress.XtraPrinting.IPrintable.SupportsHelp() { return false; }
+    void DevExpress.XtraPrinting.IPrintable.ShowHelp() { }
+    void DevExpress.XtraPrinting.IPrintable.AcceptChanges() { }
+    void DevExpress.XtraPrinting.IPrintable.RejectChanges() { }
+    void DevExpress.XtraPrinting.IPrintable.Initialize( DevExpress.XtraPrinting.PrintingSystemBase ps, DevExpress.XtraPrinting.LinkBase link ) { }
+    void DevExpress.XtraPrinting.IPrintable.Finalize( DevExpress.XtraPrinting.PrintingSystemBase ps, DevExpress.XtraPrinting.LinkBase link ) { }
+
+    void DevExpress.XtraPrinting.IPrintable.CreateArea( string areaName, DevExpress.XtraPrinting.BrickGraphics graph )
+    {
+      var view = _MainView as DevExpress.XtraGrid.Views.Grid.GridView;
+      if( view == null ) return;
+      var kinds = areaName == "DetailHeader" ? new[] { DevExpress.XtraGrid.Views.Grid.GridReportLine.LineKind.Header }
+        : areaName == "DetailFooter" ? new[] { DevExpress.XtraGrid.Views.Grid.GridReportLine.LineKind.Footer }
+        : areaName == "Detail" ? new[] { DevExpress.XtraGrid.Views.Grid.GridReportLine.LineKind.GroupRow, DevExpress.XtraGrid.Views.Grid.GridReportLine.LineKind.Row, DevExpress.XtraGrid.Views.Grid.GridReportLine.LineKind.GroupFooter }
+        : new DevExpress.XtraGrid.Views.Grid.GridReportLine.LineKind[0];
+      var columns = view.PrintedColumns();
+      float pageWidth = graph.ClientPageSize.Width;
+      float total = System.Math.Max( 1, columns.Sum( c => c.Width ) );
+      float scale = total > pageWidth ? pageWidth / total : 1f;
+      float[] widths = columns.Select( c => c.Width * scale ).ToArray();
+      float lineHeight = graph.MeasureString( "Xg" ).Height + 4;
+      const float indent = 16f;
+      float y = 0;
+      System.Drawing.Font font = graph.Font;
+      foreach( var line in view.ReportLines().Where( l => kinds.Contains( l.Kind ) ) )
+      {
+        if( line.Kind == DevExpress.XtraGrid.Views.Grid.GridReportLine.LineKind.GroupRow )
+        {
+          graph.Font = new System.Drawing.Font( font, System.Drawing.FontStyle.Bold );
+          graph.DrawString( line.Text, System.Drawing.Color.Black, new System.Drawing.RectangleF( line.Level * indent, y, pageWidth - line.Level * indent, lineHeight ), DevExpress.XtraPrinting.BorderSide.Bottom );
+          graph.Font = font;
+          y += lineHeight;
+          continue;
+        }
+        int lines = line.Cells.Length == 0 ? 1 : line.Cells.Max( c => c.Split( '\n' ).Length );
+        float height = lineHeight + ( lines - 1 ) * ( lineHeight - 4 );
+        bool bold = line.Kind != DevExpress.XtraGrid.Views.Grid.GridReportLine.LineKind.Row;
+        if( bold ) graph.Font = new System.Drawing.Font( font, System.Drawing.FontStyle.Bold );
+        float x = 0;
+        for( int i = 0; i < line.Cells.Length; i++ )
+        {
+          graph.DrawString( line.Cells[i], System.Drawing.Color.Black, new System.Drawing.RectangleF( x, y, widths[i], height ), DevExpress.XtraPrinting.BorderSide.All );
+          x += widths[i];
+        }
+        graph.Font = font;
+        y += height;
+      }
+    }
   }
 }

@@ -100,9 +100,9 @@ namespace DevExpress.XtraPrinting
           page.Bricks.Add( new KeyValuePair<IBrick, RectangleF>( b.Key, r ) );
         }
         foreach( KeyValuePair<IBrick, RectangleF> b in Area( BrickModifier.MarginalHeader ).Concat( Area( BrickModifier.InnerPageHeader ) ) )
-          page.Bricks.Add( new KeyValuePair<IBrick, RectangleF>( b.Key, new RectangleF( b.Value.X + left, b.Value.Y, b.Value.Width, b.Value.Height ) ) );
+          page.Bricks.Add( new KeyValuePair<IBrick, RectangleF>( b.Key, Aligned( b.Key, new RectangleF( b.Value.X + left, b.Value.Y, b.Value.Width, b.Value.Height ), left, client.Width ) ) );
         foreach( KeyValuePair<IBrick, RectangleF> b in Area( BrickModifier.MarginalFooter ).Concat( Area( BrickModifier.InnerPageFooter ) ) )
-          page.Bricks.Add( new KeyValuePair<IBrick, RectangleF>( b.Key, new RectangleF( b.Value.X + left, b.Value.Y + top + client.Height, b.Value.Width, b.Value.Height ) ) );
+          page.Bricks.Add( new KeyValuePair<IBrick, RectangleF>( b.Key, Aligned( b.Key, new RectangleF( b.Value.X + left, b.Value.Y + top + client.Height, b.Value.Width, b.Value.Height ), left, client.Width ) ) );
         Pages.Add( page );
         start = end;
       }
@@ -112,6 +112,23 @@ namespace DevExpress.XtraPrinting
         Pages[i].Number = i + 1;
         Pages[i].Count = Pages.Count;
       }
+    }
+
+    /// <summary>
+    /// Where a margin brick with an Alignment goes across the page: an auto-width page info brick spans
+    /// the page (its text aligned in it), a page table is put at the near side, centre or far side.
+    /// </summary>
+    private static RectangleF Aligned( IBrick brick, RectangleF rect, float left, float width )
+    {
+      if( brick is PageInfoBrick info && info.AutoWidth && info.Alignment != BrickAlignment.None )
+        return new RectangleF( left, rect.Y, width, rect.Height );
+      if( brick is PageTableBrick table && table.Alignment != BrickAlignment.None )
+      {
+        float x = table.Alignment == BrickAlignment.Center ? left + ( width - rect.Width ) / 2
+          : table.Alignment == BrickAlignment.Far ? left + width - rect.Width : left;
+        return new RectangleF( x, rect.Y, rect.Width, rect.Height );
+      }
+      return rect;
     }
 
     private List<KeyValuePair<IBrick, RectangleF>> Area( BrickModifier modifier )

@@ -17,7 +17,7 @@ namespace DevExpress.XtraGrid.Views.Grid
   /// Shows the grid control's rows in a table, one column a GridColumn (every field when it has none);
   /// a row handle is the row's index in the data source. FocusedRowChanged tells a change of the focused row.
   /// </summary>
-  public class GridView : ColumnView
+  public partial class GridView : ColumnView
   {
     public GridViewAppearances Appearance { get; } = new GridViewAppearances();
 
