@@ -1,3 +1,4 @@
+using Calnoza.Utils;
 using Galmevo.EVLibrary;
 using QuateLio;
 using System;

@@ -1,3 +1,5 @@
+using QuateLio;
+using Galmevo.SPCommon.Classes;
 using System.IO;
 using System.Linq;
 using Calnoza.Utils.IO;

@@ -1,14 +1,11 @@
 using Galmevo;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Tools;
-using Galmevo.EVLibrary.RibbonExplosivesEngineering;
-using RMLibrary;
-using Galmevo.EVLibrary.Tools.EditingTools;
+using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using Calnoza.WinForms;
 using Calnoza.Utils;
-using SPReporting;
+using Galmevo.SPReporting;
 using System.Windows.Forms;
 
 namespace Galmevo.SPCommon

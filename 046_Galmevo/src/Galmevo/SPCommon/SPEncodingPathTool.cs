@@ -9,15 +9,10 @@ using System.Text;
 
 using Galmevo.SPCommon.Properties;
 using QuateLio;
-using Galmevo.SiteConfig;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Calnoza.WinForms;
 using C5;
-using Cosmos.Utils;
-using Cosmos.Logic;
-using Cosmos.Logic.Classes;
-using Cosmos.Utils.Workspaces;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using Galmevo.SPCommon.Forms;

@@ -1,3 +1,4 @@
+using Galmevo.SPCommon.Classes;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using System;

@@ -1,3 +1,4 @@
+using Galmevo.SPCommon.Classes;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

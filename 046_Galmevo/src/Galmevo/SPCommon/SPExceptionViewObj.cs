@@ -1,3 +1,4 @@
+using Galmevo.SPCommon.Classes;
 using Calnoza.Utils;
 using OpenTK.Graphics.OpenGL;
 using Galmevo.CommonDesign;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Calnoza.Utils;
 using OpenTK.Graphics.OpenGL;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Extensions;
 using Galmevo.CommonDesign;
 
 namespace Galmevo.SPCommon

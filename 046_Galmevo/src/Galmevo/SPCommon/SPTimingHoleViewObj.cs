@@ -1,3 +1,4 @@
+using Calnoza.Utils;
 using OpenTK.Graphics.OpenGL;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;

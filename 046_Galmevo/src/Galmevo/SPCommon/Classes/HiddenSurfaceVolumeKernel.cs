@@ -3,8 +3,7 @@ using System.Drawing;
 using System.Linq;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.ShotPlus.Data;
-using static Galmevo.SPCommon.Classes.SPVolumeViewObj;
+using static Galmevo.SPCommon.SPVolumeViewObj;
 
 namespace Galmevo.SPCommon.Classes
 {

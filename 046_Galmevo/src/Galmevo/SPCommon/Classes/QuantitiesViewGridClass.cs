@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Galmevo.RMLibrary;
-using Galmevo.RMLibrary.RMConsumption;
+using static Galmevo.RMLibrary.RMConsumption;
 
 namespace Galmevo.SPCommon.Classes
 {

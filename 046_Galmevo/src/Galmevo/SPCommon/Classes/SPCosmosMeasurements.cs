@@ -1,12 +1,10 @@
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
-using Cosmos.Front.Features.Hole.Get;
 using Cosmos.Holes.Contracts;
 using Cosmos.XApi;
 using Galmevo.CommonDesign;
 using Galmevo.RMLibrary;
 using QuateLio;
-using SPHole;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +12,7 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using CosmosHoleTags = Cosmos.XApi.HoleTags;
+using static Galmevo.SPCommon.SPHole;
 
 namespace Galmevo.SPCommon.Classes
 {
@@ -263,7 +262,7 @@ namespace Galmevo.SPCommon.Classes
         /// ignored even if its value differs. HoleProperty readings are never kept. The method
         /// returns true only if something was added.
         /// </summary>
-        public bool MergeMeasurements(IEnumerable<Cosmos.Holes.Contracts.Get.HoleMeasurement> measurements)
+        public bool MergeMeasurements(IEnumerable<global::Cosmos.Holes.Contracts.Get.HoleMeasurement> measurements)
         {
             bool holeChanged = false;
 
@@ -282,7 +281,7 @@ namespace Galmevo.SPCommon.Classes
             return holeChanged;
         }
 
-        public bool MergeDeckMeasurements(IEnumerable<Cosmos.Holes.Contracts.Get.DeckMeasurement> measurements)
+        public bool MergeDeckMeasurements(IEnumerable<global::Cosmos.Holes.Contracts.Get.DeckMeasurement> measurements)
         {
             bool holeChanged = false;
 
@@ -356,7 +355,7 @@ namespace Galmevo.SPCommon.Classes
             return holeChanged;
         }
 
-        public bool AddInitiators(List<Cosmos.Holes.Contracts.Get.HoleAccessory> initiators,
+        public bool AddInitiators(List<global::Cosmos.Holes.Contracts.Get.HoleAccessory> initiators,
             out List<MissingProduct> failedIds)
         {
             bool holeChanged = false;
@@ -400,7 +399,7 @@ namespace Galmevo.SPCommon.Classes
         /// Builds a fresh list and does not change _Initiators. failedIds is always a new list, and
         /// it is empty when every product was found.
         /// </summary>
-        public List<SPCosmosInitiator> MakeInitiators(List<Cosmos.Holes.Contracts.Get.HoleAccessory> initiators,
+        public List<SPCosmosInitiator> MakeInitiators(List<global::Cosmos.Holes.Contracts.Get.HoleAccessory> initiators,
             out List<MissingProduct> failedIds)
         {
             List<SPCosmosInitiator> newInitiator = new List<SPCosmosInitiator>();

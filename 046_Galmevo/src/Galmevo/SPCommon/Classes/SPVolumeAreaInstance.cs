@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
-using Galmevo.SPCommon.Extensions;
 
 namespace Galmevo.SPCommon.Classes
 {
