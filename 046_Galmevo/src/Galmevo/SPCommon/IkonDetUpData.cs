@@ -677,7 +677,7 @@ namespace Galmevo.SPCommon
                 string drxID = null,
                 string boosterID = null,
                 int deckNum = -1,
-                InitPointPosition detPosition = InitPointPosition.bottom,
+                InitPointPosition detPosition = InitPointPosition.Bottom,
                 double detDepth = 0.0,
                 int chargeNum = 0,
                 string wgExceptionType = "",

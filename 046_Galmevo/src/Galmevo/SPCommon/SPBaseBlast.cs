@@ -70,7 +70,7 @@ namespace Galmevo.SPCommon
 
         public abstract void ApplyInitRules(ItemSelection itemSelection, out int holeCount, out int successCount, out int unprogrammedEBSInitCount, bool provUndo);
 
-        public abstract void ApplyRules(ItemSelection itemSelection, out int holeCount, out int successCount, out int unprogrammedEBSInitCount, bool provUndo, bool retainTiming);
+        public abstract void ApplyRules(bool allHoles, out int holeCount, out int successCount, out int unprogrammedEBSInitCount, bool provUndo, bool retainTiming);
 
         public abstract void ApplyLoadingRules(IEnumerable<BaseHole> holes, out int holeCount, out int successCount, out int unprogrammedEBSInitCount, bool provUndo);
 

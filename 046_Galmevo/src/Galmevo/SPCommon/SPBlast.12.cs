@@ -22,7 +22,6 @@ using Galmevo.SPReporting;
 using IOPath = System.IO.Path;
 using Galmevo.SPCommon.Properties;
 using IDictionary = System.Collections.IDictionary;
-using static Calnoza.Utils.DrawingUtils.Draw2DHelper;
 using Cosmos.Contracts.Api;
 
 namespace Galmevo.SPCommon

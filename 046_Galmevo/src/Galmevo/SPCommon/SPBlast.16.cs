@@ -321,7 +321,7 @@ namespace Galmevo.SPCommon
             }
         }
 
-        public override void ApplyProductSubstitutions(RMProductSubstitutions substitutions)
+        public void ApplyProductSubstitutions(RMProductSubstitutions substitutions)
         {
             _RMSelectorMgr.ApplyProductSubstitutions(substitutions);
             SPDesignData.HoleDefaults.ApplyProductSubstitutions(substitutions);
