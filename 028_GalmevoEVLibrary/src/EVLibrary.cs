@@ -479,7 +479,9 @@ namespace Galmevo.EVLibrary
 
         public void RefreshViewImmediate(Region region = null)
         {
-			Invalidate(region);
+			// A null region means the whole view, as Control.Invalidate(Region) takes it on .NET;
+			// Mono's Invalidate(Region) does not accept null.
+			if (region == null) Invalidate(); else Invalidate(region);
         }
         #endregion
 

@@ -7,6 +7,7 @@ using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 using Calnoza;
+using Calnoza.WinForms;
 using Galmevo.EVLibrary.Forms;
 using Galmevo.EVLibrary.Properties;
 using QuateLio;

@@ -189,5 +189,107 @@ namespace Galmevo.Tests
                 Assert.Equal(1, owner.SelectionCount);
             }
         }
+
+        /// <summary>The world point the view puts under a screen point, as a tool reads a click.</summary>
+        private static T3DVector WorldAt(EVOpenGLControl view, Point at)
+        {
+            var world = new T3DVector();
+            view.ScreenToWorld(at.X, at.Y, world);
+            return world;
+        }
+
+        [Fact]
+        public void CircleDrawnByItsToolIsWrittenToDxfWithItsCentreRadiusAndColour()
+        {
+            var owner = new BaseEntityOwner();
+            ILayer layer = owner.LayerManager.DefaultLayer;
+            layer.LayerColor = Color.Red;
+            owner.AddEntity(new PointClass(new T3DVector(0, 0, 0), layer), true);
+            owner.AddEntity(new PointClass(new T3DVector(100, 100, 0), layer), true);
+            owner.SelectNone(false);
+
+            using (var form = new Form())
+            using (var bars = new DevExpress.XtraBars.BarManager())
+            {
+                EVOpenGLControl view = ShowView(form, owner);
+                var manager = new ToolManager { EntityOwner = owner, EditView = view, _BarManager = bars, _ParentForm = form };
+                var tool = new CircleTool();
+                manager.AddTool(tool);
+                manager.CurrentTool = tool;
+
+                Point centre = view.WorldToScreen(new T3DVector(50, 50, 0));
+                Point rim = view.WorldToScreen(new T3DVector(80, 50, 0));
+                T3DVector c = WorldAt(view, centre);
+                T3DVector r = WorldAt(view, rim);
+                tool.MouseDown(new MouseEventArgs(MouseButtons.Left, 1, centre.X, centre.Y, 0));
+                tool.MouseDown(new MouseEventArgs(MouseButtons.Left, 1, rim.X, rim.Y, 0));
+
+                CircleClass circle = layer.Entities().OfType<CircleClass>().Single();
+                double radius = Math.Sqrt((r.X - c.X) * (r.X - c.X) + (r.Y - c.Y) * (r.Y - c.Y) + (r.Z - c.Z) * (r.Z - c.Z));
+                Assert.Equal(radius, circle.Radius, 6);
+
+                var sb = new System.Text.StringBuilder();
+                EVDxfHelper.Initialise();
+                Assert.True(EVDxfHelper.WriteDXFEntity(sb, circle, false));
+                string[] lines = sb.ToString().Split(new[] { "\r\n" }, StringSplitOptions.None);
+                var groups = new System.Collections.Generic.Dictionary<int, string>();
+                for (int i = 0; i + 1 < lines.Length; i += 2) groups[int.Parse(lines[i].Trim())] = lines[i + 1];
+                Assert.Equal("CIRCLE", groups[0]);
+                Assert.Equal("1", groups[62]);
+                Assert.Equal(c.X, double.Parse(groups[10], System.Globalization.CultureInfo.InvariantCulture), 6);
+                Assert.Equal(c.Y, double.Parse(groups[20], System.Globalization.CultureInfo.InvariantCulture), 6);
+                Assert.Equal(radius, double.Parse(groups[40], System.Globalization.CultureInfo.InvariantCulture), 6);
+            }
+        }
+
+        [Fact]
+        public void DxfObjectAxesOfATiltedNormalAreAnOrthonormalFrameAroundIt()
+        {
+            var normal = new T3DVector(1, 2, 2);
+            T3DTransMatrix m = EVDxfHelper.CalcArbitraryAxes(normal);
+            var z = new T3DVector(0, 0, 1);
+            m.ApplyTo(z);
+            Assert.Equal(1.0 / 3, z.X, 9);
+            Assert.Equal(2.0 / 3, z.Y, 9);
+            Assert.Equal(2.0 / 3, z.Z, 9);
+            var x = new T3DVector(1, 0, 0);
+            m.ApplyTo(x);
+            // The object X axis lies in the world XY plane for a normal away from the Z axis.
+            Assert.Equal(0, x.Z, 9);
+            Assert.Equal(0, x.X * z.X + x.Y * z.Y + x.Z * z.Z, 9);
+            Assert.Equal(1, Math.Sqrt(x.X * x.X + x.Y * x.Y), 9);
+        }
+
+        [Fact]
+        public void DimensionToolMeasuresBetweenTwoClicks()
+        {
+            var owner = new BaseEntityOwner();
+            ILayer layer = owner.LayerManager.DefaultLayer;
+            owner.AddEntity(new PointClass(new T3DVector(0, 0, 0), layer), true);
+            owner.AddEntity(new PointClass(new T3DVector(100, 100, 0), layer), true);
+            owner.SelectNone(false);
+
+            using (var form = new Form())
+            using (var bars = new DevExpress.XtraBars.BarManager())
+            {
+                EVOpenGLControl view = ShowView(form, owner);
+                var manager = new ToolManager { EntityOwner = owner, EditView = view, _BarManager = bars, _ParentForm = form };
+                var tool = new MeasurementTool(null, true, layer);
+                manager.AddTool(tool);
+                manager.CurrentTool = tool;
+
+                Point a = view.WorldToScreen(new T3DVector(10, 20, 0));
+                Point b = view.WorldToScreen(new T3DVector(40, 60, 0));
+                T3DVector wa = WorldAt(view, a);
+                T3DVector wb = WorldAt(view, b);
+                tool.MouseDown(new MouseEventArgs(MouseButtons.Left, 1, a.X, a.Y, 0));
+                tool.MouseMove(new MouseEventArgs(MouseButtons.None, 0, b.X, b.Y, 0));
+                tool.MouseDown(new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
+
+                EVDimensionClass dim = layer.Entities().OfType<EVDimensionClass>().Single();
+                Assert.Equal(EVGeometricAlgor.Distance3D(wa, wb), dim.Length, 6);
+                Assert.InRange(dim.Length, 49, 51);
+            }
+        }
     }
 }

@@ -44,6 +44,16 @@ namespace Galmevo.EVLibrary
 
         public bool Immobile { get; set; }
         public bool UnSelectable { get; set; }
+        /// <summary>True for entities that keep their own Immobile/UnSelectable states, whatever their layer.</summary>
+        public bool UseOwnStates { get; set; }
+
+        private Color? _DrawingColor;
+        /// <summary>The entity's own colour (as imported or chosen); the layer's until one is set.</summary>
+        public Color DrawingColor
+        {
+            get { return _DrawingColor ?? (_Layer != null ? _Layer.LayerColor : Color.Black); }
+            set { _DrawingColor = value; }
+        }
         public bool MovedFlag { get; set; }
         public bool DeletedFlag { get; set; }
         public bool DisplayInvalid => _DisplayInvalid;
@@ -170,6 +180,7 @@ namespace Galmevo.EVLibrary
         public virtual Color GetColor(bool blackAndWhite, bool useLayerColor)
         {
             if (blackAndWhite) return Color.Black;
+            if (!useLayerColor && _DrawingColor.HasValue) return _DrawingColor.Value;
             return _Layer != null ? _Layer.LayerColor : Color.Black;
         }
 
@@ -270,6 +281,8 @@ namespace Galmevo.EVLibrary
                 _Owner = other._Owner;
                 Immobile = other.Immobile;
                 UnSelectable = other.UnSelectable;
+                UseOwnStates = other.UseOwnStates;
+                _DrawingColor = other._DrawingColor;
                 Group = other.Group;
             }
             InvalidateDisplay();
@@ -303,6 +316,8 @@ namespace Galmevo.EVLibrary
             {
                 _LayerID = xr.ReadInt("Layer", -1);
                 Immobile = xr.ReadBool("Immobile", false);
+                int argb = xr.ReadInt("DrawingColor", 0);
+                if (argb != 0) _DrawingColor = Color.FromArgb(argb);
             }
         }
 
@@ -312,6 +327,7 @@ namespace Galmevo.EVLibrary
             {
                 xw.WriteValue("Layer", _Layer != null ? _Layer.ID : _LayerID);
                 xw.WriteValue("Immobile", Immobile);
+                if (_DrawingColor.HasValue) xw.WriteValue("DrawingColor", _DrawingColor.Value.ToArgb());
             }
         }
 

@@ -42,8 +42,6 @@ namespace Galmevo.EVLibrary
         /// <summary>Length of the head's sides, in screen pixels at the view's scale.</summary>
         public double HeadSize { get; set; } = 5;
 
-        /// <summary>The colour the arrow is drawn in: its layer's colour.</summary>
-        public Color DrawingColor => Layer != null ? Layer.LayerColor : Color.Black;
 
         public override T3DVector GetOrigin() => _StartCoords;
 

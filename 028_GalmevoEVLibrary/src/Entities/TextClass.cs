@@ -76,9 +76,6 @@ namespace Galmevo.EVLibrary
             set { _UpVector.AssignValues(value); InvalidateDisplay(); }
         }
 
-        /// <summary>The text's own colour; the layer's colour when not set.</summary>
-        public Color? DrawingColor { get; set; }
-
         /// <summary>Plan bearing (radians, clockwise from north) of the text's baseline.</summary>
         public double Bearing => Math.Atan2(xAxis.X, xAxis.Y);
 
@@ -116,12 +113,6 @@ namespace Galmevo.EVLibrary
                 SizeF size = g.MeasureString(_Text.Length > 0 ? _Text : " ", _TextFont);
                 _TextSizeF = new SizeF(Math.Max(1, size.Width), Math.Max(1, size.Height));
             }
-        }
-
-        public override Color GetColor(bool blackAndWhite, bool useLayerColor)
-        {
-            if (!blackAndWhite && !useLayerColor && DrawingColor.HasValue) return DrawingColor.Value;
-            return base.GetColor(blackAndWhite, useLayerColor);
         }
 
         public override IEnumerable<T3DVector> Grips()
@@ -190,7 +181,6 @@ namespace Galmevo.EVLibrary
             _TextFont = other._TextFont;
             _Normal.AssignValues(other._Normal);
             _UpVector.AssignValues(other._UpVector);
-            DrawingColor = other.DrawingColor;
             MeasureText();
         }
 
@@ -210,8 +200,6 @@ namespace Galmevo.EVLibrary
                 _TextSize = xr.ReadDouble("Size", 1.0);
                 if (xr.ReadObjectValue("Normal") is T3DVector n) _Normal = n;
                 if (xr.ReadObjectValue("Up") is T3DVector u) _UpVector = u;
-                int argb = xr.ReadInt("Color", 0);
-                DrawingColor = argb == 0 ? (Color?)null : Color.FromArgb(argb);
                 MeasureText();
             }
         }
@@ -225,7 +213,6 @@ namespace Galmevo.EVLibrary
                 xw.WriteValue("Size", _TextSize);
                 xw.WriteValue("Normal", _Normal);
                 xw.WriteValue("Up", _UpVector);
-                if (DrawingColor.HasValue) xw.WriteValue("Color", DrawingColor.Value.ToArgb());
             }
         }
     }
