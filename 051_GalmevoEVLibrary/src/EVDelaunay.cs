@@ -5,7 +5,7 @@ using System.Linq;
 namespace Galmevo.EVLibrary
 {
     /// <summary>A triangle of a Delaunay surface: vertices 1..3 anticlockwise in plan.</summary>
-    public class DelTriangle : BaseTriangle
+    public partial class DelTriangle : BaseTriangle
     {
         public DelTriangle()
         {

@@ -291,5 +291,23 @@ namespace Galmevo.Tests
                 Assert.InRange(dim.Length, 49, 51);
             }
         }
+
+        [Fact]
+        public void VoronoiRegionOfAPointInAGridIsTheSquareHalfwayToItsNeighbours()
+        {
+            var points = new System.Collections.Generic.List<T3DVector>();
+            for (int i = -1; i <= 1; i++)
+                for (int j = -1; j <= 1; j++)
+                    points.Add(new T3DVector(10 * i + 0.01 * j, 10 * j, 0));
+            var surface = new EVDelaunay(points, true);
+            int centre = Enumerable.Range(0, surface.NumPoints).Single(k => Math.Abs(surface.GetPt(k).X) < 1 && Math.Abs(surface.GetPt(k).Y) < 1);
+
+            var region = surface.GetVoronoiPolygon(centre, out var tris);
+
+            Assert.Equal(tris.Count, region.Count);
+            Assert.Equal(100, EVGeometricAlgor.Get2DArea(region), 1);
+            Assert.All(region, v => Assert.InRange(Math.Max(Math.Abs(v.X), Math.Abs(v.Y)), 4.9, 5.1));
+            Assert.Equal(10, surface.FindDistanceToNearestNeighbour(centre), 1);
+        }
     }
 }

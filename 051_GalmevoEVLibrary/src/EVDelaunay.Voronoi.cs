@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Galmevo.EVLibrary.Clipper;
+
+namespace Galmevo.EVLibrary
+{
+    public partial class DelTriangle
+    {
+        /// <summary>Centre of the circle through the corners in plan (Z 0); set by EVDelaunay.GetTri.</summary>
+        public T3DVector CircumCentre { get; internal set; }
+    }
+
+    /// <summary>
+    /// Voronoi regions, nearest neighbours, surfaces grown outwards and surfaces kept to a least
+    /// size, for zones of influence around blast holes.
+    /// </summary>
+    public partial class EVDelaunay
+    {
+        public int NumTri => _Triangles.Count;
+
+        /// <summary>The data points: every point but the helper points a least-size surface added.</summary>
+        public IEnumerable<Tagged3DVector> DataPoints()
+        {
+            return _Points.Where(p => p.FieldID != DelPointID.Super);
+        }
+
+        public BaseTriangle GetTri(int i)
+        {
+            DelTriangle t = _Triangles[i];
+            if (t.CircumCentre == null) t.CircumCentre = CircumCentreOf(t);
+            return t;
+        }
+
+        private T3DVector CircumCentreOf(DelTriangle t)
+        {
+            T3DVector a = _Points[t.GetV(1)], b = _Points[t.GetV(2)], c = _Points[t.GetV(3)];
+            double d = 2 * (a.X * (b.Y - c.Y) + b.X * (c.Y - a.Y) + c.X * (a.Y - b.Y));
+            double a2 = a.X * a.X + a.Y * a.Y, b2 = b.X * b.X + b.Y * b.Y, c2 = c.X * c.X + c.Y * c.Y;
+            return new T3DVector(
+                (a2 * (b.Y - c.Y) + b2 * (c.Y - a.Y) + c2 * (a.Y - b.Y)) / d,
+                (a2 * (c.X - b.X) + b2 * (a.X - c.X) + c2 * (b.X - a.X)) / d,
+                0);
+        }
+
+        /// <summary>The Voronoi region of point i: the circumcentres of the triangles round it, anticlockwise.</summary>
+        public IEnumerable<T3DVector> GetVoronoiPolygon(int i)
+        {
+            return GetVoronoiPolygon(i, out _);
+        }
+
+        /// <summary>
+        /// The circumcentres of the triangles having point i as a corner, anticlockwise about it,
+        /// and those triangles' indices in the same order. A point on the outline has an open fan,
+        /// so its region is left open on the outside.
+        /// </summary>
+        public List<T3DVector> GetVoronoiPolygon(int i, out List<int> tris)
+        {
+            T3DVector p = _Points[i];
+            tris = new List<int>();
+            for (int t = 0; t < _Triangles.Count; t++)
+            {
+                if (_Triangles[t].IsVert(i)) tris.Add(t);
+            }
+            tris = tris.OrderBy(t => AngleAbout(p, _Triangles[t])).ToList();
+            return tris.Select(t => new T3DVector(((DelTriangle)GetTri(t)).CircumCentre)).ToList();
+        }
+
+        private double AngleAbout(T3DVector p, DelTriangle t)
+        {
+            double x = 0, y = 0;
+            for (int k = 1; k <= 3; k++)
+            {
+                x += _Points[t.GetV(k)].X;
+                y += _Points[t.GetV(k)].Y;
+            }
+            return Math.Atan2(y / 3 - p.Y, x / 3 - p.X);
+        }
+
+        /// <summary>Plan distance from point i to the nearest other point; 0 when there is no other point.</summary>
+        public double FindDistanceToNearestNeighbour(int i)
+        {
+            T3DVector p = _Points[i];
+            double best = double.MaxValue;
+            for (int j = 0; j < _Points.Count; j++)
+            {
+                if (j == i) continue;
+                double d = T3DVector.Distance2D(p, _Points[j]);
+                if (d < best) best = d;
+            }
+            return best == double.MaxValue ? 0 : best;
+        }
+
+        /// <summary>
+        /// Sets coord.Z to the surface's level above it, trying triangle start first and leaving
+        /// there the triangle found; false outside the surface. Where coord lies on an edge shared
+        /// by triangles, each gives the same level, so the target point the caller drapes towards
+        /// does not change the answer.
+        /// </summary>
+        public bool CalcElevationNearest(T3DVector coord, ref int start, T3DVector target)
+        {
+            return CalcElevationSpecial(coord, ref start);
+        }
+
+        /// <summary>
+        /// A surface of the points (duplicates in plan dropped) that spans at least minExtent each
+        /// way in plan: where the points span less, or are too few to make triangles, helper
+        /// points (tagged Super) are put at the corners of a square of that size round them, at
+        /// their mean level.
+        /// </summary>
+        public static EVDelaunay MakeDelaunayMinExtents(IEnumerable<T3DVector> points, double minExtent)
+        {
+            List<T3DVector> list = points.Where(p => p != null).ToList();
+            if (list.Count == 0) return new EVDelaunay(list, true);
+            double minX = list.Min(p => p.X), maxX = list.Max(p => p.X);
+            double minY = list.Min(p => p.Y), maxY = list.Max(p => p.Y);
+            var surface = new EVDelaunay(list, true);
+            if (maxX - minX >= minExtent && maxY - minY >= minExtent && surface.NumTri > 0) return surface;
+
+            double midX = (minX + maxX) / 2, midY = (minY + maxY) / 2;
+            double half = Math.Max(minExtent, Math.Max(maxX - minX, maxY - minY)) / 2 + minExtent;
+            double z = list.Average(p => p.Z);
+            var all = new List<T3DVector>(list)
+            {
+                new Tagged3DVector(midX - half, midY - half, z, DelPointID.Super),
+                new Tagged3DVector(midX + half, midY - half, z, DelPointID.Super),
+                new Tagged3DVector(midX + half, midY + half, z, DelPointID.Super),
+                new Tagged3DVector(midX - half, midY + half, z, DelPointID.Super)
+            };
+            return new EVDelaunay(all, true);
+        }
+
+        /// <summary>
+        /// Points on rings round the surface's outline, the first ring distance out and each next
+        /// one distance further, spaced along each ring no more than maxSpacing apart. With
+        /// includeOriginals the surface's own data points come first; with keepElevation each
+        /// grown point takes the level of the nearest data point, else the mean level; with
+        /// dropDuplicates a point within a thousandth of maxSpacing of one already made is left out.
+        /// </summary>
+        public List<T3DVector> GrowOutwards(double distance, double maxSpacing, int rings, bool includeOriginals, bool keepElevation, bool dropDuplicates)
+        {
+            var result = new List<T3DVector>();
+            List<T3DVector> data = DataPoints().Select(p => new T3DVector(p)).ToList();
+            if (includeOriginals) result.AddRange(data);
+            if (data.Count == 0) return result;
+            List<T3DVector> outline = GetBoundaryPoints();
+            if (outline.Count < 3) outline = data;
+            double meanZ = data.Average(p => p.Z);
+            double tol = maxSpacing / 1000;
+            for (int r = 1; r <= rings; r++)
+            {
+                var outer = ClipperInterface.Offset(new List<List<T3DVector>> { outline }, true, distance * r, true);
+                foreach (List<T3DVector> ring in outer)
+                {
+                    for (int k = 0; k < ring.Count; k++)
+                    {
+                        T3DVector a = ring[k], b = ring[(k + 1) % ring.Count];
+                        int steps = Math.Max(1, (int)Math.Ceiling(T3DVector.Distance2D(a, b) / maxSpacing));
+                        for (int s = 0; s < steps; s++)
+                        {
+                            double f = (double)s / steps;
+                            var p = new T3DVector(a.X + f * (b.X - a.X), a.Y + f * (b.Y - a.Y), meanZ);
+                            if (keepElevation)
+                                p.Z = data.OrderBy(d => T3DVector.Distance2D(d, p)).First().Z;
+                            if (dropDuplicates && result.Any(q => T3DVector.Distance2D(q, p) < tol)) continue;
+                            result.Add(p);
+                        }
+                    }
+                }
+            }
+            return result;
+        }
+    }
+}
