@@ -10,6 +10,16 @@ namespace Galmevo.EVLibrary
     /// </summary>
     public static class EVGeometricAlgor
     {
+        /// <summary>A point with the parameter Mu of where it lies along a segment (0 at its start, 1 at its end).</summary>
+        public class T4DVector : T3DVector
+        {
+            public double Mu;
+
+            public T4DVector(double x, double y, double z) : base(x, y, z)
+            {
+            }
+        }
+
         public const double PI = Math.PI;
         public const double PI2 = 2 * Math.PI;
         public const double PI_2 = Math.PI / 2;
