@@ -1,5 +1,9 @@
+using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
+using Calnoza.Utils;
 using Calnoza.WinForms;
 using Xunit;
 
@@ -103,6 +107,58 @@ namespace Galmevo.Tests
             finally
             {
                 foreach (string f in files) File.Delete(f);
+            }
+        }
+
+        private class CostReport : BaseReport
+        {
+            public override DataTable MakeData()
+            {
+                DataTable t = new DataTable();
+                t.Columns.Add("Kind", typeof(string));
+                t.Columns.Add("Cost", typeof(double));
+                t.Rows.Add("B", 5.0);
+                t.Rows.Add("A", 10.0);
+                t.Rows.Add("B", 7.0);
+                t.Rows.Add("A", 20.0);
+                return t;
+            }
+
+            public override void AddColumns(frmCustomReport dlg)
+            {
+                dlg.AddGridColumn("Kind", "Kind", 80, new Set<ReportColumnOptions>(ReportColumnOptions.Group));
+                dlg.AddGridColumn("Cost", "Cost", 80, new Set<ReportColumnOptions>(ReportColumnOptions.SortDescending, ReportColumnOptions.SummarySum, ReportColumnOptions.GroupSummarySum), "n1");
+            }
+        }
+
+        [Fact]
+        public void CustomReportGroupsRowsAndSumsEachGroupAndAll()
+        {
+            StartProgram();
+            string file = Path.GetTempFileName();
+            try
+            {
+                using (frmCustomReport form = new frmCustomReport())
+                {
+                    form.Report = new CostReport();
+                    var grid = form.Controls.OfType<DevExpress.XtraGrid.GridControl>().Single();
+                    ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).ExportToXls(file);
+                }
+                XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet";
+                string[] rows = XDocument.Load(file).Descendants(ss + "Row")
+                    .Select(r => string.Join("|", r.Descendants(ss + "Data").Select(d => d.Value))).ToArray();
+                string total = Calnoza.WinForms.Properties.StrResources.stTotal + " = ";
+                Assert.Equal(new[]
+                {
+                    "Cost",
+                    "Kind: A", "20", "10", total + string.Format("{0:n1}", 30m),
+                    "Kind: B", "7", "5", total + string.Format("{0:n1}", 12m),
+                    total + string.Format("{0:n1}", 42m)
+                }, rows);
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }

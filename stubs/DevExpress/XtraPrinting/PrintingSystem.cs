@@ -4,7 +4,7 @@ using System.ComponentModel;
 namespace DevExpress.XtraPrinting
 {
   /// <summary>The printing system of Windows Forms applications (see PrintingSystemBase).</summary>
-  public class PrintingSystem : PrintingSystemBase
+  public class PrintingSystem : PrintingSystemBase, ISupportInitialize
   {
     public PrintingSystem() { }
 
@@ -12,5 +12,8 @@ namespace DevExpress.XtraPrinting
 
     /// <summary>The preview window's settings.</summary>
     public PrintPreviewFormEx PreviewFormEx { get; } = new PrintPreviewFormEx();
+
+    public void BeginInit() { }
+    public void EndInit() { }
   }
 }
