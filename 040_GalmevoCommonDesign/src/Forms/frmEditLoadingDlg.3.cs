@@ -142,7 +142,7 @@ namespace Galmevo.CommonDesign.Forms {
                 if (!_Loading.VerifyLoading(out strVMsg)) {
                     if (MessageBoxEnh.Show(StrResources.stDeckWarning + " " + strVMsg, StrResources.stLoadingWarning,
                         icon: MessageBoxIcon.Exclamation,
-                        buttons: new MessageBoxEnhButton[] {
+                        buttons: null, customButtons: new MessageBoxEnhButton[] {
                             new MessageBoxEnhButton(StrResources.stIgnore, 1, StrResources.stIgnoreLoadWarnHint, true, false),
                             new MessageBoxEnhButton(StrResources.stCancel, 0, StrResources.stCancelLoadWarnHint, false, true),
                         }

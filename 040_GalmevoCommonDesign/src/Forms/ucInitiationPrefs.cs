@@ -1,57 +1,57 @@
-using System;
-using DevExpress.XtraEditors;
+using System.Windows.Forms;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
+using DevExpress.XtraEditors;
+using Galmevo.CommonDesign.Properties;
 
 namespace Galmevo.CommonDesign.Forms
 {
     /// <summary>
-    /// Initiation preferences page of the settings form: whether timing uses nominal delays only
-    /// and whether only a hole's first firing time is shown. With a DesignData container the page
-    /// edits that design's values, without one the program preferences used for new blasts.
+    /// The initiation page of the design settings: nominal times only, first time only and hybrid
+    /// initiation systems. With no data container it edits the stored defaults (SPDesignData
+    /// preferences), otherwise the open blast's design data.
     /// </summary>
     public class ucInitiationPrefs : XtraUserControl, IModuleAppSettingsPage, IucTranslationCheck
     {
-        private DesignData _Settings;
+        private object _Settings;
         private CheckEdit chkUseNomTimesOnly;
         private CheckEdit chkShowFirstTimeOnly;
+        private CheckEdit chkEnableHybridIS;
 
         public ucInitiationPrefs()
         {
-            chkUseNomTimesOnly = new CheckEdit { Left = 10, Top = 10, Width = 380 };
-            chkUseNomTimesOnly.Properties.Caption = "Use nominal delay times only";
-            chkShowFirstTimeOnly = new CheckEdit { Left = 10, Top = 40, Width = 380 };
-            chkShowFirstTimeOnly.Properties.Caption = "Show first firing time only";
-            Controls.Add(chkUseNomTimesOnly);
-            Controls.Add(chkShowFirstTimeOnly);
-            SetControlValues();
+            InitializeComponent();
         }
 
         private void SetControlValues()
         {
-            if (_Settings != null)
-            {
-                chkUseNomTimesOnly.Checked = _Settings.UseNomTimesOnly;
-                chkShowFirstTimeOnly.Checked = _Settings.ShowFirstTimeOnly;
-            }
-            else
+            if (_Settings == null)
             {
                 chkUseNomTimesOnly.Checked = PreferenceMgr.UserData.asBool(DesignData.PREF_NODENAME + "/" + DesignData.PREF_USENOMSONLY, DesignData.DEF_USE_NOTIONAL);
                 chkShowFirstTimeOnly.Checked = PreferenceMgr.UserData.asBool(DesignData.PREF_NODENAME + "/" + DesignData.PREF_SHOWFIRSTTIMEONLY, false);
+                chkEnableHybridIS.Checked = PreferenceMgr.UserData.asBool(DesignData.PREF_NODENAME + "/" + DesignData.PREF_ENABLEHYBRIDIS, DesignData.DEF_USE_NOTIONAL);
+            }
+            else if (BlastContext.Context != null)
+            {
+                chkUseNomTimesOnly.Checked = BlastContext.Context.SPDesignData.UseNomTimesOnly;
+                chkShowFirstTimeOnly.Checked = BlastContext.Context.SPDesignData.ShowFirstTimeOnly;
+                chkEnableHybridIS.Checked = BlastContext.Context.SPDesignData.EnableHybridIS;
             }
         }
 
         private void GetControlValues()
         {
-            if (_Settings != null)
-            {
-                _Settings.UseNomTimesOnly = chkUseNomTimesOnly.Checked;
-                _Settings.ShowFirstTimeOnly = chkShowFirstTimeOnly.Checked;
-            }
-            else
+            if (_Settings == null)
             {
                 PreferenceMgr.UserData.SetValue(DesignData.PREF_NODENAME + "/" + DesignData.PREF_USENOMSONLY, chkUseNomTimesOnly.Checked);
                 PreferenceMgr.UserData.SetValue(DesignData.PREF_NODENAME + "/" + DesignData.PREF_SHOWFIRSTTIMEONLY, chkShowFirstTimeOnly.Checked);
+                PreferenceMgr.UserData.SetValue(DesignData.PREF_NODENAME + "/" + DesignData.PREF_ENABLEHYBRIDIS, chkEnableHybridIS.Checked);
+            }
+            else if (BlastContext.Context != null)
+            {
+                BlastContext.Context.SPDesignData.UseNomTimesOnly = chkUseNomTimesOnly.Checked;
+                BlastContext.Context.SPDesignData.ShowFirstTimeOnly = chkShowFirstTimeOnly.Checked;
+                BlastContext.Context.SPDesignData.EnableHybridIS = chkEnableHybridIS.Checked;
             }
         }
 
@@ -59,7 +59,7 @@ namespace Galmevo.CommonDesign.Forms
 
         public string GetSettingsCaption()
         {
-            return Properties.StrResources.stInitiation;
+            return StrResources.stInitiation;
         }
 
         public bool AcceptChanges(ref bool restartRequired)
@@ -68,9 +68,9 @@ namespace Galmevo.CommonDesign.Forms
             return true;
         }
 
-        public void SetDataContainer(Object dataContainer)
+        public void SetDataContainer(object dataContainer)
         {
-            _Settings = dataContainer as DesignData;
+            _Settings = dataContainer;
             SetControlValues();
         }
 
@@ -81,11 +81,15 @@ namespace Galmevo.CommonDesign.Forms
 
         public void CopyFromProgramSettings()
         {
+            object settings = _Settings;
+            _Settings = null;
+            SetControlValues();
+            _Settings = settings;
         }
 
         #endregion
 
-        #region Translation check functions
+        #region IucTranslationCheck Members
 
         public int GetNumTranslationViews()
         {
@@ -97,5 +101,28 @@ namespace Galmevo.CommonDesign.Forms
         }
 
         #endregion
+
+        private void InitializeComponent()
+        {
+            chkUseNomTimesOnly = new CheckEdit();
+            chkShowFirstTimeOnly = new CheckEdit();
+            chkEnableHybridIS = new CheckEdit();
+            SuspendLayout();
+
+            chkUseNomTimesOnly.Location = new System.Drawing.Point(12, 12);
+            chkUseNomTimesOnly.Size = new System.Drawing.Size(300, 19);
+            chkUseNomTimesOnly.Properties.Caption = "Use nominal times only";
+            chkShowFirstTimeOnly.Location = new System.Drawing.Point(12, 40);
+            chkShowFirstTimeOnly.Size = new System.Drawing.Size(300, 19);
+            chkShowFirstTimeOnly.Properties.Caption = "Show first time only";
+            chkEnableHybridIS.Location = new System.Drawing.Point(12, 68);
+            chkEnableHybridIS.Size = new System.Drawing.Size(300, 19);
+            chkEnableHybridIS.Properties.Caption = "Enable hybrid initiation systems";
+
+            Controls.AddRange(new Control[] { chkUseNomTimesOnly, chkShowFirstTimeOnly, chkEnableHybridIS });
+            Name = "ucInitiationPrefs";
+            Size = new System.Drawing.Size(330, 100);
+            ResumeLayout(false);
+        }
     }
 }
