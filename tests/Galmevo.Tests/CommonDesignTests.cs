@@ -50,5 +50,77 @@ namespace Galmevo.Tests
             Assert.Equal(packaged.Explosive.PackWght * packaged.RoundedNItems, packaged.Weight, 3);
             Assert.Equal(bulk.Weight + packaged.Weight, loading.ExplosiveWeight, 2);
         }
+            // The old rule list: "hole type 2 and longer than 8 m" loads 3 m of stemming over ANFO
+        // down to the toe. A matching 12 m hole gets the rule's decks stretched to its length; a
+        // hole of another type fits no rule and is not loaded.
+        [Fact]
+        public void LoadingRuleLoadsTheHolesItFitsAndLeavesOthersUnloaded()
+        {
+            var rules = new OldHoleLoadingRules();
+            var rule = rules.AddRule();
+            rule.Description = "Type 2 long";
+            rule.AddCondition(RuleDataValue.HoleType, RuleCondition.rcEqual, "2");
+            rule.AddCondition(RuleDataValue.HoleLength, RuleCondition.rcGreaterThan, "8");
+            var template = rule.Loading;
+            template.Decks[0].Explosive = Product("Stemming");
+            template.Decks[0].LengthSetter = 3;
+            var charge = template.AddDeck(1, HoleDeckType.Standard);
+            charge.Explosive = Product("ANFO");
+            charge.LengthSetter = 17;
+            template.UpdatePositions();
+            template.SetVariableDeck(charge);
+
+            var fits = new RuleHole { HoleType = 2, Length = 12 };
+            var fitsLoading = new HoleLoading { Diameter = 127, Length = 12 };
+            Assert.True(rules.ApplyRules(fitsLoading, fits, true, false, out bool loaded, out _));
+            Assert.True(loaded);
+            Assert.True(fits.RuleWasApplied);
+            Assert.Equal("Type 2 long", fitsLoading.TemplateName);
+            Assert.Equal(new[] { "Stemming", "ANFO" }, fitsLoading.Decks.Select(d => d.Explosive.Name));
+            Assert.Equal(new[] { 3.0, 9.0 }, fitsLoading.Decks.Select(d => Math.Round(d.Length, 3)));
+
+            var otherType = new RuleHole { HoleType = 1, Length = 12 };
+            var otherLoading = new HoleLoading { Diameter = 127, Length = 12 };
+            Assert.False(rules.ApplyRules(otherLoading, otherType, true, false, out loaded, out _));
+            Assert.False(loaded);
+            Assert.False(otherType.RuleWasApplied);
+            Assert.True(otherLoading.IsEmpty);
+            Assert.Equal(12, otherLoading.Length, 3);
+            Assert.Equal(0, otherLoading.ExplosiveWeight);
+        }
+
+        // The hole as the rules see it: type, length and diameter; no water, strata or profile.
+        private class RuleHole : ILoadingRulesHoleData
+        {
+            public bool RuleWasApplied;
+            public double Length { get; set; }
+            public int HoleType { get; set; }
+            public double Diameter { get; set; } = 127;
+            public double? DesignLength => Length;
+            public double Angle => 0;
+            public double Burden => 4;
+            public double Spacing => 5;
+            public double HoleArea => 20;
+            public double Grade => -1;
+            public double? AmtWater => null;
+            public double? WetSides => null;
+            public double Backfill => 0;
+            public int RowNum => 1;
+            public int RevRowNum => 1;
+            public int MaterialType => 0;
+            public int GetFirstInterceptBelowCollar() => 0;
+            public double HorizonArea(double depth) => 0;
+            public string HoleID => "H" + HoleType;
+            public double? SpecificEnergy => null;
+            public HoleDesignData GetDesignData() => BlastContext.Context.SPDesignData.HoleDefaults.HoleTypes[HoleType];
+            public bool ProfileAvailable => false;
+            public double GetProfile(double depth) => 0;
+            public void GetProfileStats(out double max, out double min, out double average) { max = min = average = -1; }
+            public double MaxProfileDepth() => 0;
+            public bool IsWet => false;
+            public void RuleApplied() { RuleWasApplied = true; }
+            public double? Temperature => null;
+            public double GetIntercept(int intercept) => 0;
+        }
     }
 }
