@@ -89,6 +89,46 @@ namespace Galmevo.Tests
             Assert.Equal(0, otherLoading.ExplosiveWeight);
         }
 
+        // A decked hole (stemming, ANFO, stemming, ANFO) with electronic detonators: two in the
+        // bottom deck and one in the top deck. Programming from 100 ms with 25 ms between decks
+        // and 8 ms within a deck fires bottom-up for a positive deck delay and top-down for a
+        // negative one.
+        [Fact]
+        public void ElectronicTimingStepsBetweenDecksAndWithinADeck()
+        {
+            var loading = new HoleLoading { Diameter = 127, Length = 10 };
+            loading.Decks[0].Explosive = Product("Stemming");
+            loading.Decks[0].LengthSetter = 3;
+            double[] lengths = { 3, 1, 3 };
+            string[] products = { "ANFO", "Stemming", "ANFO" };
+            for (int i = 0; i < 3; i++)
+            {
+                var deck = loading.AddDeck(i + 1, HoleDeckType.Standard);
+                deck.Explosive = Product(products[i]);
+                deck.LengthSetter = lengths[i];
+            }
+            loading.UpdatePositions();
+            var resources = BlastContext.Context.Resources;
+            var ebs = resources.Resources().OfType<ISResource>().Select(r => resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            var topDeck = new InitiationPoint(ebs, InitPointPosition.Bottom);
+            var bottomDeckLow = new InitiationPoint(ebs, InitPointPosition.Bottom);
+            var bottomDeckHigh = new InitiationPoint(ebs, InitPointPosition.Middle);
+            loading.AddInitPt(topDeck, 1);
+            loading.AddInitPt(bottomDeckLow, 3);
+            loading.AddInitPt(bottomDeckHigh, 3);
+            loading.UpdatePositions();
+
+            loading.SetEBSTimes(100, false, 25, 8, 0);
+            Assert.Equal(100, bottomDeckLow.ProgramTime);
+            Assert.Equal(108, bottomDeckHigh.ProgramTime);
+            Assert.Equal(125, topDeck.ProgramTime);
+
+            loading.SetEBSTimes(100, false, -25, 8, 0);
+            Assert.Equal(100, topDeck.ProgramTime);
+            Assert.Equal(125, bottomDeckLow.ProgramTime);
+            Assert.Equal(133, bottomDeckHigh.ProgramTime);
+        }
+
         // The hole as the rules see it: type, length and diameter; no water, strata or profile.
         private class RuleHole : ILoadingRulesHoleData
         {
