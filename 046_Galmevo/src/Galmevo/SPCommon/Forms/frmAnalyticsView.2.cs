@@ -13,29 +13,13 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraTab;
 using Galmevo.CommonDesign;
-using Galmevo.Contracts.Api.BatterySim;
 using Galmevo.EVLibrary;
-using Galmevo.Products;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Events;
-using Galmevo.SPCommon.Reports;
 using Galmevo.SPCommon.Tools;
-using Galmevo.SPLib.Specification;
 using Galmevo.SPReporting;
-using Galmevo.SPReporting.Reports;
 using QuateLio;
 using Galmevo.WinForms;
 using Galmevo.SPCommon.Properties;
-using Galmevo.CommonDesign.Contracts;
-using Galmevo.CommonDesign.Contracts.Metadata.Utils;
-using Galmevo.CommonDesign.Contracts.Product;
-using Galmevo.CommonDesign.Contracts.Utils;
-using Galmevo.PlanMetadata.Contracts;
-using Galmevo.SPCommon.Classes.Enums;
-using SPLib.WinForms;
-using SPReporting.Specification;
-using Galmevo.CommonDesign.Contracts.Billing;
-using Galmevo.Contracts.Api;
 
 namespace Galmevo.SPCommon.Forms
 {

@@ -8,18 +8,13 @@ using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using Galmevo.CommonDesign;
-using Galmevo.GridLayout;
 using OpenTK.Graphics.OpenGL;
-using Galmevo.GLUtils;
-using Galmevo.GridLayout.Objects;
 using Calnoza.WinForms;
 using Calnoza.Utils;
 using QuateLio;
 using Galmevo.EVLibrary;
-using Galmevo.SPCommon.Translations;
 using Galmevo.SPCommon.Properties;
 using DevExpress.XtraCharts;
-using SPCosmos.MineDataContracts;
 using GemBox.Spreadsheet;
 
 namespace Galmevo.SPCommon.Forms

@@ -5,18 +5,7 @@ using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using RestSharp;
 using Newtonsoft.Json;
-using Cosmos.ExternalApi.Contracts.Api;
-using Galmevo.SPCommon.Domain.Draw.Contracts;
-using Cosmos.Products.Contracts.Api;
-using Cosmos.PlanMetadata.Contracts.Api;
-using Cosmos.PlanMetadata.Contracts.Response;
 using Cosmos.Contracts.Api;
-using SPCosmos.DataModel;
-using Cosmos.HoleLogic.Abstractions.Interfaces;
-using Galmevo.SPCommon.ApiClient;
-using Cosmos.Files.Contracts.Enums;
-using Cosmos.Security.Contracts.Enum;
-using Cosmos.PlanLob.Contracts.Response;
 
 namespace Galmevo.SPCommon.Forms
 {

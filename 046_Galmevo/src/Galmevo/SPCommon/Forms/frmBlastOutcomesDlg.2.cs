@@ -1,19 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Calnoza.Controls;
 using Calnoza.WinForms;
 using C5;
 using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.SPCommon;
 using Galmevo.EVLibrary;
-using Galmevo.Reporting;
-using Galmevo.SPCommon.ChartControl.Displays;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Designer;
 using QuateLio;
-using QuateLio.Security;
 using Calnoza.Utils;
 
 namespace Galmevo.SPCommon.Forms

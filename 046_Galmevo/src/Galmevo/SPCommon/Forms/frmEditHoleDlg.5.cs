@@ -10,22 +10,15 @@ using Calnoza.WinForms;
 using DevExpress.XtraTreeList.Nodes;
 using Galmevo.CommonDesign.Forms;
 using Galmevo.CommonDesign.Interfaces;
-using Galmevo.CommonDesign.Operation;
-using Galmevo.CommonDesign.Settings;
-using Galmevo.CommonDesign.Settings.Control;
 using QuateLio;
 using Calnoza.Utils;
 using Galmevo.SPCommon.Properties;
 using Galmevo.WinForms;
-using Calnoza.WinForms.Controls;
-using CalnozaUtils;
 using DevExpress.XtraCharts;
 using Color = System.Drawing.Color;
 using Font = System.Drawing.Font;
 using FontStyle = System.Drawing.FontStyle;
 using Rectangle = System.Drawing.Rectangle;
-using Galmevo.Cosmos.HoleLogic.Abstractions;
-using Galmevo.Cosmos.Contracts.Products;
 using IBlastHoleData = Galmevo.CommonDesign.Interfaces.IBlastHoleData;
 
 namespace Galmevo.SPCommon.Forms

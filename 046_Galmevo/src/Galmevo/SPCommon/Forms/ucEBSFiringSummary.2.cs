@@ -11,28 +11,18 @@ using Galmevo.RMLibrary;
 using Galmevo.SPReporting;
 using Galmevo.SPReporting.Classes;
 using QuateLio;
-using Galmevo.WinForms.Forms.Wizards.EBSImportWizard;
-using SPCommon;
-using SPCommon.Classes;
-using SPCommon.Forms;
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
-using Utils;
 using static GalmevoWinForms.Forms.FrmIkonLogger;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using Calnoza.WinForms;
 using Calnoza.Utils.IO;
 using Cosmos.Files.Contracts;
-using Galmevo.WinForms.Forms;
-using Cosmos.Contracts.Api.Client;
-using Cosmos.ExternalApi.Contracts.Manual;
 using Cosmos.PlanMetadata.Contracts;
-using Cosmos.Products.Contracts.Extensions.BlastExtensions;
-using Cosmos.Contracts.Api.Adapters;
 
 namespace Galmevo.SPCommon.Forms
 {

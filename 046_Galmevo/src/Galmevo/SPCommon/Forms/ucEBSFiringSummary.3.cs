@@ -1,4 +1,3 @@
-using Calnoza.SEClasses;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
 using DevExpress.XtraEditors;

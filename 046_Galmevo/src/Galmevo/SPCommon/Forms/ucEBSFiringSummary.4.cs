@@ -12,7 +12,6 @@ using Galmevo.CommonDesign.Classes;
 using DevExpress.XtraEditors;
 using Galmevo.EVLibrary;
 using Calnoza.Utils.IO;
-using Galmevo.SPCommon.Extensions;
 
 namespace Galmevo.SPCommon.Forms
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraLayout;
-using CommonDesign;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
@@ -19,8 +18,6 @@ using DevExpress.XtraWizard;
 using Galmevo.EVLibrary;
 using QuateLio;
 using Calnoza.WinForms;
-using Cosmos.Files.Contracts.SkippedHolesLog;
-using Galmevo.SPCommon.DesignPanelHelpers;
 #if SPBLAST_APP
 using Galmevo.SPBlast.Forms;
 #endif

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Galmevo.SPCommon.Reporting;
 using System.ComponentModel.DataAnnotations;
-using ListExtensions = QuateLio.Extensions.ListExtensions;
 using Galmevo.SPCommon.Imports;
 using Galmevo.SPCommon.Imports.Text;
 using Galmevo.SPCommon.Properties;

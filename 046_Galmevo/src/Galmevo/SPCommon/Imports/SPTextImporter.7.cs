@@ -11,7 +11,6 @@ using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.EVLibrary;
-using DevExpress.Data.Extensions;
 
 namespace Galmevo.SPCommon.Imports
 {

@@ -12,8 +12,6 @@ using System.IO;
 using static System.FormattableString;
 
 using Galmevo.CommonDesign;
-using Holes = Galmevo.Cosmos.Contracts.Holes;
-using Data = Galmevo.SPCommon.Data;
 using System.Linq;
 
 using static Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType;

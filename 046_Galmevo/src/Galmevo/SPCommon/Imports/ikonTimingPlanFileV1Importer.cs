@@ -6,7 +6,6 @@ using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
-using Rebex.IO.Compression;
 using System;
 using System.Collections.Generic;
 using System.Linq;

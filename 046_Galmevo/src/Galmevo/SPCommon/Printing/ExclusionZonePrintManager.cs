@@ -7,7 +7,6 @@ namespace Galmevo.SPCommon.Printing
     using DevExpress.XtraPrinting;
     using EVLibrary;
     using SPCommon.Properties;
-    using Utils;
 
     public class ExclusionZonePrintManager
     {

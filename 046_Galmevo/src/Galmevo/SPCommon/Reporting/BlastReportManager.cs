@@ -1,8 +1,6 @@
 using Calnoza.WinForms;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrintingLinks;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Motion;
 using Galmevo.SPCommon.Forms;
 using System;
 using System.Collections.Generic;

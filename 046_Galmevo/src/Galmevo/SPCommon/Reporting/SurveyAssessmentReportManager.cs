@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Calnoza.WinForms;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
-using SPCommon.WinForms;
 
 namespace Galmevo.SPCommon.Reporting
 {

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
-using SPCommon.WinForms;
 
 namespace Galmevo.SPCommon.Reporting
 {

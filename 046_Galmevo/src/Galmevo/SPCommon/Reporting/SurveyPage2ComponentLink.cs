@@ -5,7 +5,6 @@ using System.Linq;
 using DevExpress.XtraPrinting;
 using Galmevo.EVLibrary;
 using QuateLio;
-using QuateLio.DevExpress;
 using Application = System.Windows.Forms.Application;
 using StringAlignment = System.Drawing.StringAlignment;
 using StrResources = Galmevo.SPCommon.Properties.StrResources;

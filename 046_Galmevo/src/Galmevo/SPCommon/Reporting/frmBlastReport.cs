@@ -13,12 +13,10 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraPrinting;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Domain;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
 using Galmevo.WinForms.Classes;
-using SPReporting;
 
 #endregion
 
