@@ -39,5 +39,34 @@ namespace Galmevo.SPCommon.Forms
             set { this.Location = value; }
         }
         #endregion
+
+        #region IDataView Members
+        // The public DataOwner is the blast; through the interface any other owner is stored as null.
+        IEntityOwner IDataView.DataOwner
+        {
+            get { return _DataOwner; }
+            set { _DataOwner = value as SPBlast; }
+        }
+
+        ToolManager IDataView.ToolManager
+        {
+            get { return _ToolManager; }
+            set { _ToolManager = value; }
+        }
+
+        // A data change recomputes the exceptions of the shown type and redraws the view.
+        void IDataView.Update(IInvalidationSet mask)
+        {
+            if (_DataOwner == null)
+                return;
+            SetHoleExceptions();
+            glControl.Update(mask);
+        }
+
+        void IDataView.RefreshView()
+        {
+            glControl.RefreshView();
+        }
+        #endregion
     }
 }

@@ -11,6 +11,7 @@ using Galmevo.CommonDesign;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
+using Galmevo.SPCommon.Classes;
 
 
 namespace Galmevo.SPCommon.Forms {
@@ -44,7 +45,6 @@ namespace Galmevo.SPCommon.Forms {
 
 		private readonly UserInterfacePrefsMgr _UIPrefs;
 
-		public static string _UniqueID;
 
 
 
@@ -535,7 +535,6 @@ namespace Galmevo.SPCommon.Forms {
 
 		#region "Designer Fields"
 
-		private System.ComponentModel.IContainer components;
 		private BarManager barManager1;
 		private Bar bar1;
 		private Bar bar3;

@@ -27,5 +27,17 @@ namespace Galmevo.SPCommon.Forms
             get { return this.Location; }
             set { this.Location = value; }
         }
+
+        // One translation view per tab page.
+        public int GetNumTranslationViews()
+        {
+            return xtraTabControl1.TabPages.Count;
+        }
+
+        public void ShowTranslationView(int view)
+        {
+            xtraTabControl1.SelectedTabPageIndex = view;
+            this.Show();
+        }
     }
 }

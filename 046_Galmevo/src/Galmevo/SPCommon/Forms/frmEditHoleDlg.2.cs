@@ -8,6 +8,16 @@ using Galmevo.WinForms;
 
 namespace Galmevo.SPCommon.Forms {
 	public partial class frmEditHoleDlg : DevExpress.XtraEditors.XtraForm, IFormTranslationCheck {
+		// One translation view per tab page.
+		public int GetNumTranslationViews() {
+			return xtraTabControl1.TabPages.Count;
+		}
+
+		public void ShowTranslationView(int view) {
+			xtraTabControl1.SelectedTabPageIndex = view;
+			this.Show();
+		}
+
 		#region Private form events
 		private void frmEditHoleDlg_Load(object sender, EventArgs e) {
 			// The italic font is derived from the form font so it keeps the same family and size.

@@ -15,6 +15,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting;
 using Galmevo.SPCommon.Classes;
+using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
 using SHOTPlus.Services;

@@ -273,7 +273,6 @@ namespace Galmevo.SPCommon.Forms
             }
 		        #region UI Event Handlers
         
-        private bool _Updating;
         
         private void UpdateEnableState()
             {

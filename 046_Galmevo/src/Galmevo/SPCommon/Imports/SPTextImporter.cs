@@ -56,7 +56,6 @@ namespace Galmevo.SPCommon.Imports
 		/// <summary>
 		/// Order here sets the order MWD columns are offered in.
 		/// </summary>
-		private static readonly SPTextImporterFieldType[] MWD_FIELDS = new SPTextImporterFieldType[] { ID, X, Y, Z, HoleDateTime, DOB, KEP, AirPressure, PercUsage, ChargeRate, ActualPenetationRate, ActualPenetrationPercentage, MagVeloc, MagAcceler, MagTemp, VibVeloc, VibFreq, VibTemp, AcuVolume, RotorRPM, AirVolume, CrowdPr, WindPr, CrowdLen, AirTemp, RelHumidity, SPEnergy, TranEnergy, MWDVolume, ActualRigCounter, PressCompSt, PressCompSp, PressMudPmp, PressBoostSt, PressBoostSp, PressHammerSt, PressHammerSp, PressFootSt, PressFootSpale, PressIsoMap, PressIsoManifold, PressCnlMAp, PressCnlManifold, AuxAirFlow1, AuxAirSt, AuxAirSp, AuxAirMax, AuxAux2flow2, Aux2pr2sp, Aux2p2max, LossDust, RigAirFlow, RigAirFlowSt, RigAirFlowSp, RigAirFlowMax, DrillLubFlow, DrillLubFowSt, DrillLubFlowSp, DrillLubFlowMax, PrimaryMot, PrimaryMotSt, PrimaryMotSp, PrimaryMotMax, CyclonePostFd, CyclonePreFd, DustCollPostPr, DustCollVacPr, AuxBlowerStatus, RigAirCompressor, RigAirCompressSt, RigAirComprSp, RigAirCompMax, PrimaryMotBAuxSt, PrimaryMotBAuxSp, PrimaryMotBAuxMax, PressIsoHead, PressOilPump, PressHammHea, UnisonSystem, AutoCollSystem };
 
 		public SPTextImporter(SPBaseBlast project, Stream src, ExplosivesLookupMgr lookup)
 		{

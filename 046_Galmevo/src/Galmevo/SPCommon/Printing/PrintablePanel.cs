@@ -71,7 +71,7 @@ namespace Galmevo.SPCommon.Printing
         /// Page settings are applied here, before any area is created, so the Detail size used
         /// later already reflects landscape and the default printer's paper kind.
         /// </summary>
-        public void Initialize(IPrintingSystem printingSystem, ILink link) {
+        public void Initialize(PrintingSystemBase printingSystem, LinkBase link) {
             _PrintingSystem = printingSystem;
             DevExpress.XtraPrinting.PrinterSettingsUsing ps=new DevExpress.XtraPrinting.PrinterSettingsUsing();
             // UsePaperKind copies only the paper size from the default printer; the other settings
@@ -81,7 +81,7 @@ namespace Galmevo.SPCommon.Printing
             (_PrintingSystem as DevExpress.XtraPrinting.PrintingSystem).PageSettings.Landscape=true;
         }
 
-        public void Finalize(IPrintingSystem ps, ILink link) {
+        public void Finalize(PrintingSystemBase ps, LinkBase link) {
             //Not Used Here
         }
 
@@ -89,7 +89,7 @@ namespace Galmevo.SPCommon.Printing
         public IScalePrint _Data;
         public IScalePrintViewport _Viewport;
 
-        public void CreateArea(string areaName, IBrickGraphics graph) {
+        public void CreateArea(string areaName, BrickGraphics graph) {
             brickGraph = graph;
             // Only the "Detail" area gets content; every other area is left empty, so the panel
             // prints with no header or footer bricks.

@@ -1,6 +1,7 @@
 using Cosmos.Holes.Contracts.Get;
 using Cosmos.PlanMetadata.Contracts.Get;
 using Cosmos.SiteConfig.Contracts.Get;
+using Cosmos.ReportingApi.Contracts;
 using DevExpress.Drawing;
 using DevExpress.XtraPrinting;
 using Galmevo.EVLibrary;

@@ -32,19 +32,19 @@ namespace Galmevo.SPCommon.Reporting
 		private IPrintingSystem _PrintingSystem = null;
 
 		readonly SPBlast _Blast;
-		readonly Cosmos.PlanMetadata.Contracts.Get.KpiArray _BlastKpis;
-		readonly Cosmos.PlanMetadata.Contracts.Get.PlanTags _BlastTags;
-		readonly Cosmos.SiteConfig.Contracts.Get.KpiSiteConfig _KpiSiteConfig;
-		readonly Cosmos.SiteConfig.Contracts.Get.PlanTagSiteConfig _TagSiteConfig;
+		readonly global::Cosmos.PlanMetadata.Contracts.Get.KpiArray _BlastKpis;
+		readonly global::Cosmos.ReportingApi.Contracts.PlanTags _BlastTags;
+		readonly global::Cosmos.SiteConfig.Contracts.Get.KpiSiteConfig _KpiSiteConfig;
+		readonly global::Cosmos.SiteConfig.Contracts.Get.PlanTagSiteConfig _TagSiteConfig;
 		readonly DateTime? _DateFired;
 		readonly BlastIqBlastReportManager.ReportElements _ReportElements;
 
 		public FrontPageViewComponentLink(
 			SPBlast blast,
-			Cosmos.PlanMetadata.Contracts.Get.KpiArray blastKpis,
-			Cosmos.PlanMetadata.Contracts.Get.PlanTags blastTags,
-			Cosmos.SiteConfig.Contracts.Get.KpiSiteConfig kpiSiteConfig,
-			Cosmos.SiteConfig.Contracts.Get.PlanTagSiteConfig tagSiteConfig,
+			global::Cosmos.PlanMetadata.Contracts.Get.KpiArray blastKpis,
+			global::Cosmos.ReportingApi.Contracts.PlanTags blastTags,
+			global::Cosmos.SiteConfig.Contracts.Get.KpiSiteConfig kpiSiteConfig,
+			global::Cosmos.SiteConfig.Contracts.Get.PlanTagSiteConfig tagSiteConfig,
 			DateTime? dateFired,
 			BlastIqBlastReportManager.ReportElements reportElements)
 		{
@@ -219,7 +219,7 @@ namespace Galmevo.SPCommon.Reporting
 				{
 					int i = 0;
 
-					foreach (Cosmos.SiteConfig.Contracts.Get.PlanTagCategoryDefinition category in _TagSiteConfig.Categories.Where(x => !x.IsDeleted))
+					foreach (global::Cosmos.SiteConfig.Contracts.Get.PlanTagCategoryDefinition category in _TagSiteConfig.Categories.Where(x => !x.IsDeleted))
 					{
 						CheckIncrementY(ref startY, headingHeight, pageSize, ref detailsRect);
 
@@ -312,7 +312,7 @@ namespace Galmevo.SPCommon.Reporting
 				{
 					int i = 0;
 
-					foreach (Cosmos.SiteConfig.Contracts.Get.KpiDefinition kpiConfig in _KpiSiteConfig.Kpis.Where(x => !x.IsDeleted))
+					foreach (global::Cosmos.SiteConfig.Contracts.Get.KpiDefinition kpiConfig in _KpiSiteConfig.Kpis.Where(x => !x.IsDeleted))
 					{
 						CheckIncrementY(ref startY, headingHeight, pageSize, ref detailsRect);
 
@@ -324,7 +324,7 @@ namespace Galmevo.SPCommon.Reporting
 
 						// Only the first value with a matching id is shown, and a KPI without a
 						// value shows "--".
-						Cosmos.PlanMetadata.Contracts.Get.Kpi kpi = _BlastKpis.Kpis.FirstOrDefault(x => x.KpiId == kpiConfig.Id);
+						global::Cosmos.PlanMetadata.Contracts.Get.Kpi kpi = _BlastKpis.Kpis.FirstOrDefault(x => x.KpiId == kpiConfig.Id);
 
 						// Uses fixed-point format with the configured decimal places in the
 						// current culture, e.g. 2 places turns 3.14159 into "3.14".

@@ -1036,6 +1036,19 @@ namespace Galmevo.SPCommon.Reporting
 			set => _TextPrintFont = value;
 		}
 
+		private Font _SaveTextPrintFont;
+
+		// Keeps a reference, as the 3D view does; restore puts the saved font back.
+		public void SaveTextPrintFont()
+		{
+			_SaveTextPrintFont = _TextPrintFont;
+		}
+
+		public void RestoreTextPrintFont()
+		{
+			_TextPrintFont = _SaveTextPrintFont;
+		}
+
 		public void SetPrintScale(double printScale, Size paperSize)
 		{
 		}

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Drawing;
 
 using Galmevo.EVLibrary;
+using QuateLio.Forms;
 using QuateLio;
 using Calnoza.WinForms;
 using Calnoza.Utils;

@@ -6,6 +6,7 @@ using static Calnoza.WinForms.AppUtils;
 using netDxf;
 using netDxf.Entities;
 using netDxf.Tables;
+using Text = netDxf.Entities.Text;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.SPCommon.Properties;
