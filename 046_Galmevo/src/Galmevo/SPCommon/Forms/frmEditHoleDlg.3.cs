@@ -24,8 +24,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using static Galmevo.CommonDesign.CDDefinitions;
-using static QuateLio.Units;
-using static SPCommon.Forms.frmMainForm;
 using BaseEntity = Galmevo.EVLibrary.BaseEntity;
 using DataTable = System.Data.DataTable;
 

@@ -14,8 +14,6 @@ using Galmevo.WinForms;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Controls;
 using Cosmos.HoleLogic.DesignAdjustments;
-using static DevExpress.XtraEditors.Mask.Mask;
-using static Galmevo.EVLibrary.DataEntities.Ikon.IkonHoleRehydrate;
 namespace Galmevo.SPCommon.Forms
 {
     /// <summary>

@@ -9,7 +9,6 @@ using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
 using Galmevo.WinForms;
-using static Galmevo.ikonDigital.Data.IkonDigitalShot;
 using WF = System.Windows.Forms;
 
 namespace Galmevo.SPCommon.Forms

@@ -15,12 +15,7 @@ using Galmevo.CommonDesign;
 using System.Linq;
 
 using static Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType;
-using static Galmevo.SPCommon.ImportRules.RuleEvaluationType;
-using static Galmevo.SPCommon.Utilities.ListUtility;
-using static Calnoza.IO.CsvHelpers;
-using static Galmevo.SPCommon.Import.BenchUtils;
 using Cosmos.Contracts;
-using static Galmevo.EVLibrary.EVBase;
 using System.Xml.Linq;
 
 namespace Galmevo.SPCommon.Imports
