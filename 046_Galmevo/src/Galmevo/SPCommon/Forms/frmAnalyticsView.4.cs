@@ -5,18 +5,7 @@ using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using RestSharp;
 using Newtonsoft.Json;
-using Cosmos.ExternalApi.Contracts.Api;
-using Galmevo.SPCommon.Domain.Draw.Contracts;
-using Cosmos.Products.Contracts.Api;
-using Cosmos.PlanMetadata.Contracts.Api;
-using Cosmos.PlanMetadata.Contracts.Response;
 using Cosmos.Contracts.Api;
-using SPCosmos.DataModel;
-using Cosmos.HoleLogic.Abstractions.Interfaces;
-using Galmevo.SPCommon.ApiClient;
-using Cosmos.Files.Contracts.Enums;
-using Cosmos.Security.Contracts.Enum;
-using Cosmos.PlanLob.Contracts.Response;
 
 namespace Galmevo.SPCommon.Forms
 {
@@ -48,6 +37,35 @@ namespace Galmevo.SPCommon.Forms
         {
             get { return this.Location; }
             set { this.Location = value; }
+        }
+        #endregion
+
+        #region IDataView Members
+        // The public DataOwner is the blast; through the interface any other owner is stored as null.
+        IEntityOwner IDataView.DataOwner
+        {
+            get { return _DataOwner; }
+            set { _DataOwner = value as SPBlast; }
+        }
+
+        ToolManager IDataView.ToolManager
+        {
+            get { return _ToolManager; }
+            set { _ToolManager = value; }
+        }
+
+        // A data change recomputes the exceptions of the shown type and redraws the view.
+        void IDataView.Update(IInvalidationSet mask)
+        {
+            if (_DataOwner == null)
+                return;
+            SetHoleExceptions();
+            glControl.Update(mask);
+        }
+
+        void IDataView.RefreshView()
+        {
+            glControl.RefreshView();
         }
         #endregion
     }

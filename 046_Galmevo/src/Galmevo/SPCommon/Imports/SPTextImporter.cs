@@ -12,17 +12,10 @@ using System.IO;
 using static System.FormattableString;
 
 using Galmevo.CommonDesign;
-using Holes = Galmevo.Cosmos.Contracts.Holes;
-using Data = Galmevo.SPCommon.Data;
 using System.Linq;
 
 using static Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType;
-using static Galmevo.SPCommon.ImportRules.RuleEvaluationType;
-using static Galmevo.SPCommon.Utilities.ListUtility;
-using static Calnoza.IO.CsvHelpers;
-using static Galmevo.SPCommon.Import.BenchUtils;
 using Cosmos.Contracts;
-using static Galmevo.EVLibrary.EVBase;
 using System.Xml.Linq;
 
 namespace Galmevo.SPCommon.Imports
@@ -58,7 +51,6 @@ namespace Galmevo.SPCommon.Imports
 		/// <summary>
 		/// Order here sets the order MWD columns are offered in.
 		/// </summary>
-		private static readonly SPTextImporterFieldType[] MWD_FIELDS = new SPTextImporterFieldType[] { ID, X, Y, Z, HoleDateTime, DOB, KEP, AirPressure, PercUsage, ChargeRate, ActualPenetationRate, ActualPenetrationPercentage, MagVeloc, MagAcceler, MagTemp, VibVeloc, VibFreq, VibTemp, AcuVolume, RotorRPM, AirVolume, CrowdPr, WindPr, CrowdLen, AirTemp, RelHumidity, SPEnergy, TranEnergy, MWDVolume, ActualRigCounter, PressCompSt, PressCompSp, PressMudPmp, PressBoostSt, PressBoostSp, PressHammerSt, PressHammerSp, PressFootSt, PressFootSpale, PressIsoMap, PressIsoManifold, PressCnlMAp, PressCnlManifold, AuxAirFlow1, AuxAirSt, AuxAirSp, AuxAirMax, AuxAux2flow2, Aux2pr2sp, Aux2p2max, LossDust, RigAirFlow, RigAirFlowSt, RigAirFlowSp, RigAirFlowMax, DrillLubFlow, DrillLubFowSt, DrillLubFlowSp, DrillLubFlowMax, PrimaryMot, PrimaryMotSt, PrimaryMotSp, PrimaryMotMax, CyclonePostFd, CyclonePreFd, DustCollPostPr, DustCollVacPr, AuxBlowerStatus, RigAirCompressor, RigAirCompressSt, RigAirComprSp, RigAirCompMax, PrimaryMotBAuxSt, PrimaryMotBAuxSp, PrimaryMotBAuxMax, PressIsoHead, PressOilPump, PressHammHea, UnisonSystem, AutoCollSystem };
 
 		public SPTextImporter(SPBaseBlast project, Stream src, ExplosivesLookupMgr lookup)
 		{
