@@ -1,14 +1,9 @@
 using Galmevo;
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.Tools;
-using Galmevo.EVLibrary.RibbonExplosivesEngineering;
-using RMLibrary;
-using Galmevo.EVLibrary.Tools.EditingTools;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using Calnoza.WinForms;
 using Calnoza.Utils;
-using SPReporting;
 using System.Windows.Forms;
 
 namespace Galmevo.SPCommon

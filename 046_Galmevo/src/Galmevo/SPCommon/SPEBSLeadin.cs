@@ -12,9 +12,7 @@ using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.Utilities;
 using Galmevo.RMLibrary;
-using Galmevo.SPCommon.Extensions;
 using QuateLio;
 using System.Collections.Concurrent;
 using Newtonsoft.Json;
@@ -22,12 +20,9 @@ using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Coordinates;
 using Galmevo.SPCommon.Properties;
 using Galmevo.SPCommon.Forms;
-using Galmevo.ExternalApi.Contracts.IkonDigitalModel;
 using GemBox.Spreadsheet;
 using System.Drawing.Drawing2D;
-using Galmevo.SPCommon.EBS;
 using System.Globalization;
-using Galmevo.SPCommon.Utilities;
 using Galmevo.SPCommon.Classes;
 
 namespace Galmevo.SPCommon

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Calnoza.WinForms;
 using DevExpress.XtraBars;
 using Galmevo.CommonDesign;
-using Galmevo.EV;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;

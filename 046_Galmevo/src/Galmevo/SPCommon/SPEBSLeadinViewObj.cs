@@ -4,7 +4,6 @@ using Galmevo.EVLibrary;
 using OpenTK.Graphics.OpenGL;
 using Calnoza.Utils;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.Definitions;
 
 namespace Galmevo.SPCommon
 {

@@ -4,7 +4,6 @@ using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
-using Galmevo.SPExport;
 using QuateLio;
 using System;
 using System.Drawing;

@@ -14,13 +14,11 @@ using Calnoza.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using Galmevo.RMLibrary;
-using Galmevo.CommonDesign.Export;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraCharts;
 using DevExpress.Utils;
 using DevExpress.XtraCharts.Printing;
 using System.Drawing.Drawing2D;
-using Galmevo.CommonDesign.Reports.Components;
 
 namespace Galmevo.SPCommon
 {     

@@ -7,7 +7,7 @@ using Calnoza.Utils;
 using OpenTK.Graphics.OpenGL;
 
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.BaseLayer;
+using static Galmevo.EVLibrary.BaseLayer;
 using QuateLio;
 
 #region SPCommon namespace

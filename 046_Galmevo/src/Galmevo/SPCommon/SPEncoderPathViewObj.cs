@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.OGLKMLConvert;
 using QuateLio;
 
 using Calnoza.Utils;

@@ -1,3 +1,4 @@
+using Utils = QuateLio;
 using QuateLio.BlueBlisWebService;
 
 namespace Galmevo.SPCommon.Blis

@@ -1,3 +1,4 @@
+using Utils = QuateLio;
 using System;
 
 namespace Galmevo.SPCommon.Blis

@@ -1,3 +1,4 @@
+using Utils = QuateLio;
 using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using Galmevo.SPCommon.Properties;

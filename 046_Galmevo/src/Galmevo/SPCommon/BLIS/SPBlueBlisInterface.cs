@@ -1,3 +1,4 @@
+using Utils = QuateLio;
 using System;
 using System.IO;
 using System.ServiceModel;

@@ -1,8 +1,6 @@
 using GemBox.Spreadsheet;
-using Galmevo.Cosmos;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
-using SPCommon.SPCommon;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

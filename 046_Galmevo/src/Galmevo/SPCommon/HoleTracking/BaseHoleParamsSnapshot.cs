@@ -9,7 +9,6 @@ using System.Xml;
 using Calnoza.Utils.IO;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Interfaces;
-using SP.Analytics.SPCosmos;
 using Galmevo.SPCommon.Classes;
 
 namespace Galmevo.SPCommon.HoleTracking

@@ -1,4 +1,3 @@
-using Galmevo.Shotplus.ikonDigitalData;
 using System;
 using System.IO;
 using System.Threading.Tasks;

@@ -17,13 +17,10 @@ using Galmevo.SPCommon.Properties;
 using Galmevo.SPCosmos.Api;
 using Galmevo.SPCosmos.Services;
 using SHOTPlus.Services;
-using SPBlast = SPCommon.Blast.SPBlast;
 using SecurityService = Galmevo.SPCosmos.Services.SecurityService;
 using StrResources = Galmevo.SPCommon.Properties.StrResources;
 using System.Linq;
 using Cosmos.Holes.Contracts.Post;
-using QuateLio.Utils;
-using SPCommon.Blast;
 using SPCosmos.Classes;
 
 namespace Galmevo.SPCommon.IkonDigital

@@ -1,4 +1,3 @@
-using Galmevo.SPCommon.Azimuth;
 using Galmevo.SPCommon.Vibration;
 using System;
 

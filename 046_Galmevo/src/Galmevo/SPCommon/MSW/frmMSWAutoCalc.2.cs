@@ -9,7 +9,6 @@ using System.IO;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using GemBox.Spreadsheet;
-using SPReporting;
 using Utils = QuateLio.Utilities;
 using strResources = Galmevo.SPCommon.Properties.StrResources;
 

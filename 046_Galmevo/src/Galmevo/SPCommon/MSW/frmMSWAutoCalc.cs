@@ -19,7 +19,6 @@ using DevExpress.XtraEditors;
 using Galmevo.SPCommon.Vibration;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
-using Galmevo.WinForms.Extensions;
 
 namespace Galmevo.SPCommon.MSW
 {

@@ -54,7 +54,7 @@ namespace Galmevo.SPCommon.MergeZone {
     }
 
 
-    protected override int GetCount() {
+    public override int GetCount() {
       return SurveyEntities.Count;
     }
 

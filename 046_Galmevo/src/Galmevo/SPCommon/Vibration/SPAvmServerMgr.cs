@@ -1,3 +1,4 @@
+using Utils = QuateLio;
 using Galmevo.SPCommon.Blis;
 using QuateLio;
 using QuateLio.BlueBlisWebService;

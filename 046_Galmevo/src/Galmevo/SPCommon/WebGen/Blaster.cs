@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using Galmevo.SPCommon.Extensions;
 
 namespace Galmevo.SPCommon.WebGen;
 

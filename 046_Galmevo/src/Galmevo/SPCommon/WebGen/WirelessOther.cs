@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using Galmevo.SPCommon.Extensions;
 using Newtonsoft.Json;
 
 namespace Galmevo.SPCommon.WebGen
