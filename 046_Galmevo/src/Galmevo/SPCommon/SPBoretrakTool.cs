@@ -1,9 +1,11 @@
 using Galmevo;
 using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using Calnoza.WinForms;
 using Calnoza.Utils;
+using Galmevo.SPReporting;
 using System.Windows.Forms;
 
 namespace Galmevo.SPCommon

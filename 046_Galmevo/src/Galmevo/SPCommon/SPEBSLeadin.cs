@@ -1,3 +1,4 @@
+using Galmevo.CommonDesign.IkonDigitalData;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -15,6 +15,7 @@ using static Galmevo.CommonDesign.CDDefinitions;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
+using Galmevo.RMLibrary;
 using root = Galmevo.CommonDesign.Classes.root;
 using rootPatternBlaster = Galmevo.CommonDesign.Classes.rootPatternBlaster;
 using rootPatternBlasterLogger = Galmevo.CommonDesign.Classes.rootPatternBlasterLogger;
