@@ -8,7 +8,6 @@ using Galmevo.SPCommon;
 using QuateLio;
 using Cosmos.Holes.Contracts;
 using Cosmos.Holes.Contracts.Get;
-using Cosmos.HoleLogic.Abstractions.Enums;
 using Cosmos.HoleLogic.Abstractions.Rules;
 using Cosmos.HoleLogic.DesignAdjustments;
 using Cosmos.HoleLogic.DesignAdjustments.Json;

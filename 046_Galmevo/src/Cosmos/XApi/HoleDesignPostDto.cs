@@ -2,7 +2,6 @@ using Cosmos.Holes.Contracts;
 using Cosmos.Holes.Contracts.Post;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.CommonDesign.ExistingCode;
 using Galmevo.SPCommon;
 using Galmevo.RMLibrary;
 using QuateLio;

@@ -2,7 +2,7 @@ using Cosmos.Authentication;
 using Cosmos.Holes.Contracts;
 using Cosmos.Holes.Contracts.Post;
 using Galmevo.CommonDesign;
-using Galmevo.CommonDesign.BlastContext;
+using static Galmevo.CommonDesign.BlastContext;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;

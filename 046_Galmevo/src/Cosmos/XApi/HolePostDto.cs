@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Cosmos.Holes.Contracts;
 using Cosmos.Holes.Contracts.Post;
-using Galmevo.CommonDesign.BlastContext;
+using static Galmevo.CommonDesign.BlastContext;
 using Galmevo.SPCommon;
 using QuateLio;
 

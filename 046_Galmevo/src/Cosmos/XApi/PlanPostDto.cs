@@ -2,6 +2,7 @@ using Cosmos.Contracts.Api;
 using Cosmos.Holes.Contracts;
 using Cosmos.Holes.Contracts.Post;
 using Cosmos.HoleLogic.Abstractions.Rules;
+using HoleTypeTolerances = Cosmos.HoleLogic.Abstractions.Rules.HoleTypeTolerances;
 using Cosmos.HoleLogic.DesignAdjustments;
 using Galmevo.CommonDesign;
 using Galmevo.RMLibrary;

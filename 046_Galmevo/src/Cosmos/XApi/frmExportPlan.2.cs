@@ -20,43 +20,17 @@ using Newtonsoft.Json.Linq;
 
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
-using Galmevo.EV;
 using Galmevo.EVLibrary;
-using Galmevo.Geodesy2012;
-using Galmevo.ProductService;
-using Galmevo.RM;
 using Galmevo.RMLibrary;
-using Galmevo.Spatial;
 
 using Cosmos.Authentication;
-using Cosmos.Authentication.Common;
-using Cosmos.ExternalApi.Contracts.ExternalApi.Get;
-using Cosmos.ExternalApi.Contracts.ExternalApi.Post;
 using Cosmos.Holes.Contracts;
 using Cosmos.Holes.Contracts.Get;
-using Cosmos.Holes.Contracts.Patch;
 using Cosmos.Holes.Contracts.Post;
-using Cosmos.HoleLogic.Abstractions.Designs;
-using Cosmos.HoleLogic.Contracts.Get;
-using Cosmos.HoleLogic.DesignAdjustments.Abstractions.TieOff;
-using Cosmos.HoleLogic.DesignAdjustments.Abstractions.Tolerances.Base;
-using Cosmos.HoleLogic.DesignAdjustments.Common.Tolerances.PayloadTypes;
-using Cosmos.HoleLogic.DesignAdjustments.Common.Tolerances;
 using Cosmos.PlanLob.Contracts.Get;
-using Cosmos.PlanMetadata.Contracts.ExternalApi.Get;
 using Cosmos.Products.Contracts.Get;
-using Cosmos.Security.Contracts.ApiGateway.Get;
-using Cosmos.SiteConfig.Contracts.Api.Get;
-using Cosmos.SiteConfig.Contracts.ExternalApi.Get;
 using SPCosmos.Classes;
-using SPCosmos.Classes.HoleArrays;
-using SPCosmos.Dtos;
-using SPCosmos.Services;
-using SPCosmos.Services.CosmosApiServices;
-using SPCosmos.Services.TieOffAdapters;
-using SPCosmos.Services.ToleranceAdapters;
 
-using Calnoza.Errors;
 using Calnoza.Utils;
 using Calnoza.WinForms;
 
@@ -64,8 +38,6 @@ using Galmevo.SPCommon.Properties;
 using Galmevo.WinForms;
 using Galmevo.WinForms.Classes;
 
-using SPReporting;
-using SPReporting.Models;
 
 namespace Cosmos.XApi
 {

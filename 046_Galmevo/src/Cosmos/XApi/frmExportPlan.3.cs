@@ -6,17 +6,11 @@ using System.Data.SqlClient;
 
 using Galmevo.SPCommon;
 using Cosmos.Contracts.Api;
-using Galmevo.Cosmos.Cloud.AzureADAuthentication;
-using Galmevo.Cosmos.Estimation3DApi;
 using Galmevo.EVLibrary;
 using RestSharp;
 using Calnoza.WinForms;
-using Galmevo.Cosmos.ExternalApi;
-using Galmevo.Cosmos.Contracts;
 using DevExpress.XtraEditors;
-using Galmevo.Cosmos.Estimation3DApi.Deck;
 using System.Drawing;
-using Galmevo.Cosmos.ExternalApi.Contracts;
 
 namespace Cosmos.XApi
 {

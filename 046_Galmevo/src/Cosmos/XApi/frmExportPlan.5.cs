@@ -8,7 +8,6 @@ using DevExpress.XtraSplashScreen;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Initiation;
-using Galmevo.Reporting;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Properties;

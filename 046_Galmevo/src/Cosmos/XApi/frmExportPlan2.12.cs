@@ -11,7 +11,6 @@ using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using Galmevo.SPCosmos.Api;
 using Cosmos.Authentication;
-using DXApplication1;
 
 
 namespace Cosmos.XApi

@@ -9,15 +9,11 @@ using Calnoza.WinForms;
 using DevExpress.XtraSplashScreen;
 using Galmevo.SPCosmos.Api;
 using Galmevo.SPCosmos.Client;
-using Galmevo.SPCosmos.WinForms;
-using Galmevo.SPCosmos.MonteCarlo;
 using Cosmos.Authentication;
-using Cosmos.Holes.Contracts.DTO;
 using Cosmos.Holes.Contracts.Post;
 using Galmevo.SPCosmos.Classes;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
-using Cosmos.Contracts.Api.Holes;
 using Newtonsoft.Json.Serialization;
 using Newtonsoft.Json.Linq;
 
@@ -25,16 +21,6 @@ namespace Cosmos.XApi
 {
     public partial class frmExportPlan2 : DevExpress.XtraEditors.XtraForm, IFormTranslationCheck
     {
-        private Guid _SelectedSiteID;
-        private Guid _SelectedPlanID;
-        private bool _ExportNotReady = false;
-
-        private SplashScreenManager splashScreenManager;
-
-        private List<Guid> _HolesWithExcessiveComments = new List<Guid>();
-
-        private SPBlast Blast { get; set; }
-
         private async Task UploadHoleComments()
         {
             // Reset per upload so the list reflects only the holes reported by this call.

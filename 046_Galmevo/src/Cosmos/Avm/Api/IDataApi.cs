@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using RestSharp;
 using Cosmos.Avm.Client;
 using Cosmos.Avm.Model;
+using Cosmos.Contracts.Api;
 
 namespace Cosmos.Avm.Api
 {
