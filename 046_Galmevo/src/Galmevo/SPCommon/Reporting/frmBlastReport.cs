@@ -17,6 +17,7 @@ using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
 using Galmevo.WinForms.Classes;
+using Galmevo.SPCommon.Tools;
 
 #endregion
 

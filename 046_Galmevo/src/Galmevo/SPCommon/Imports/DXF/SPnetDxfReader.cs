@@ -6,7 +6,6 @@ using static Calnoza.WinForms.AppUtils;
 using netDxf;
 using netDxf.Entities;
 using netDxf.Tables;
-using Text = netDxf.Entities.Text;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.SPCommon.Properties;
@@ -322,7 +321,7 @@ namespace Galmevo.SPCommon.Imports.DXF
       ++_NewEntities;
     }
 
-    private void AddText(Text text)
+    private void AddText(netDxf.Entities.Text text)
     {
       // The layer name is passed untrimmed here. SetLayer trims it again before looking it up or
       // creating it.
