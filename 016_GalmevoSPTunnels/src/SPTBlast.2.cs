@@ -22,6 +22,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using Galmevo.CommonDesign.Interfaces;
 
 namespace Galmevo.SPTunnels
 {

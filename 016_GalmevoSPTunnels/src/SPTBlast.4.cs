@@ -32,7 +32,6 @@ using Galmevo.SPCommon.Vibration;
 
 
 using Calnoza.Utils.IO;
-using AnotoSettings = Galmevo.SPCommon.AnotoSettings;
 using Galmevo.SPCommon.Printing;
 
 namespace Galmevo.SPTunnels

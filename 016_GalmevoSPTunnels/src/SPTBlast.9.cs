@@ -1,5 +1,4 @@
 using C5;
-using DevExpress.Utils.Extensions;
 using Newtonsoft.Json;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;

@@ -79,7 +79,7 @@ namespace Galmevo.SPTunnels
         private List<string> _ExclusionList = new List<string>();
         private SPMSWModel _MSWModel;
 
-        public Galmevo.SPCommon.MSW.frmMSWCalc frmMSWCalc { get; set; }
+        public Galmevo.SPCommon.MSW.frmMSWAutoCalc frmMSWCalc { get; set; }
 
         public SPTBlast _MswBlast { get; set; }
 

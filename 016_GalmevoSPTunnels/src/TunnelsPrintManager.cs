@@ -9,6 +9,7 @@ using System.Drawing;
 using Calnoza.WinForms;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using Galmevo.SPCommon.Printing;
 
 namespace Galmevo.SPTunnels
 {

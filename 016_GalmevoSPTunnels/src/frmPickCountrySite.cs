@@ -13,7 +13,6 @@ using Galmevo.SPCosmos.Api;
 using Galmevo.SPCosmos.Services;
 using Galmevo.SPReporting;
 using Galmevo.SPTunnels.Classes;
-using Parameter = Galmevo.SPCommon.Parameter;
 using Galmevo.SPTunnels.Properties;
 using System;
 using System.Collections.Generic;

@@ -9,6 +9,7 @@ using static QuateLio.UndoManager;
 using Galmevo.SPTunnels.Entities;
 using Calnoza.Utils.IO;
 using System.Linq;
+using System.Xml.Serialization;
 
 namespace Galmevo.SPTunnels.Classes
 {

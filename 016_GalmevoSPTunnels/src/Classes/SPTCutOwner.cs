@@ -33,6 +33,7 @@ using Calnoza.WinForms;
 using Galmevo.SPCommon.Entities;
 using System.Xml.Serialization;
 using Cosmos.Authentication;
+using Galmevo.CommonDesign.Interfaces;
 
 
 namespace Galmevo.SPTunnels.Classes

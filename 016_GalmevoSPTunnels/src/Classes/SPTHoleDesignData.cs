@@ -12,6 +12,7 @@ using Galmevo.EVLibrary;
 
 using Galmevo.CommonDesign;
 using Galmevo.RMLibrary;
+using Galmevo.CommonDesign.Interfaces;
 
 namespace Galmevo.SPTunnels.Classes {
 

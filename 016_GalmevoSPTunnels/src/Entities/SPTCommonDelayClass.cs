@@ -13,6 +13,7 @@ using Galmevo.SPTunnels.Properties;
 using Galmevo.SPTunnels.Printing;
 using Galmevo.SPTunnels.ViewObjects;
 using static QuateLio.UndoManager;
+using System.Xml.Serialization;
 
 namespace Galmevo.SPTunnels.Entities
 {

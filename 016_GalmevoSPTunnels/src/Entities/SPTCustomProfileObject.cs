@@ -23,6 +23,7 @@ using Galmevo.SPTunnels.ViewObjects;
 using QuateLio;
 using static QuateLio.UndoManager;
 using SPTunnels.Classes;
+using System.Xml.Serialization;
 
 namespace Galmevo.SPTunnels.Entities
 {

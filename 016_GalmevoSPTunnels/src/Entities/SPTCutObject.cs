@@ -9,6 +9,7 @@ using static QuateLio.UndoManager;
 using Galmevo.SPTunnels.ViewObjects;
 using Galmevo.SPTunnels.Printing;
 using Galmevo.SPTunnels.Entities;
+using System.Xml.Serialization;
 
 namespace Galmevo.SPTunnels.Entities
 {

@@ -30,6 +30,7 @@ using C5;
 using System.Linq;
 using Galmevo.SPCommon.Classes;
 using System.Xml.Schema;
+using Galmevo.CommonDesign.Interfaces;
 
 // Holes represent all aspects of a borehole in the 3D world
 

@@ -10,6 +10,7 @@ using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;
 using Galmevo.WinForms;
+using Galmevo.SPCommon.Exports.Text;
 
 namespace Galmevo.SPTunnels.Exports {
 /// <summary>

@@ -16,6 +16,7 @@ using Calnoza.WinForms;
 using SHOTPlus.Services;
 using System.IO;
 using QuateLio;
+using Galmevo.SPCommon.Exports.Text;
 
 namespace Galmevo.SPTunnels.Exports
 {

@@ -1,5 +1,5 @@
 using Galmevo.EVLibrary;
-using Galmevo.EVLibrary.BaseLayer;
+using static Galmevo.EVLibrary.BaseLayer;
 using System.Drawing;
 namespace Galmevo.SPTunnels.Forms
 {

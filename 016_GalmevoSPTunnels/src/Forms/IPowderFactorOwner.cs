@@ -4,7 +4,6 @@ using Galmevo.EVLibrary;
 using Galmevo.SPTunnels.Classes;
 using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Properties;
-using Galmevo.SPTunnels.Classes.Export;
 
 
 namespace Galmevo.SPTunnels.Forms

@@ -15,14 +15,10 @@ using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
 using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Properties;
-using static Galmevo.SPTunnels.Entities.SPTHoleEntity;
 using Galmevo.SPTunnels.Classes;
 using QuateLio;
-using static Galmevo.EVLibrary.Entities.GroundSupportEntity;
-using Galmevo.SPTunnels.AutoLay;
 using Galmevo.EVLibrary.Entities;
 using Galmevo.IREDES;
-using Galmevo.SPTunnels.Datalink;
 using SHOTPlus.Services;
 
 namespace Galmevo.SPTunnels.Forms

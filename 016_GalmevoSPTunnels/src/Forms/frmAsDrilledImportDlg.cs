@@ -5,16 +5,13 @@ using System.Windows.Forms;
 using System.IO;
 using System.Globalization;
 using Calnoza.WinForms;
-using Calnoza.WinForms.AppUtils;
+using static Calnoza.WinForms.AppUtils;
 using QuateLio;
 using Galmevo.WinForms;
 using Galmevo.SPTunnels.Entities;
-using Galmevo.SPTunnels.Logic;
-using Galmevo.SPTunnels.Utils;
 using Galmevo.SPTunnels.Imports;
 using Galmevo.SPTunnels.Imports.DXF;
 using Galmevo.EVLibrary;
-using SPCommon;
 
 namespace Galmevo.SPTunnels.Forms
     {

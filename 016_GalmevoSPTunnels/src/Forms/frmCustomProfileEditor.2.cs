@@ -16,7 +16,6 @@ using Newtonsoft.Json;
 using Calnoza.WinForms;
 using Calnoza.Utils;
 using Galmevo.EVLibrary;
-using Galmevo.SPTunnels.Shared;
 using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.Entities;
 using Galmevo.WinForms;
@@ -26,7 +25,6 @@ using Galmevo.SPCommon;
 using QuateLio;
 using Galmevo.SPReporting;
 using Galmevo.SPCommon.Entities;
-using static Galmevo.SPCommon.Constants;
 
 
 namespace Galmevo.SPTunnels.Forms

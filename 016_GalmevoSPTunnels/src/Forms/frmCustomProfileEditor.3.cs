@@ -6,23 +6,17 @@ using System.ComponentModel;
 using System.Drawing;
 using Calnoza.Utils;
 using Calnoza.WinForms;
-using Calnoza.ZentaTec;
-using Calnoza.GalmevoWinForms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
-using Galmevo.Cosmos.Contracts;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Classes;
 using QuateLio;
 using Galmevo.EVLibrary;
-using Galmevo.SPCosmos.ProjectManager;
-using Galmevo.SPCosmos.Processors;
 using Galmevo.SPReporting;
 using Galmevo.SPTunnels.Classes;
 using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.Imports.DXF;
-using Galmevo.SPTunnels.Processors;
 using Galmevo.SPTunnels.Properties;
 
 namespace Galmevo.SPTunnels.Forms

@@ -8,7 +8,6 @@ namespace Galmevo.SPTunnels.Forms
 
     using C5;
 
-    using Calnoza.QuateLio;
     using QuateLio;
     using DevExpress.Utils;
     using DevExpress.XtraBars;
@@ -18,10 +17,8 @@ namespace Galmevo.SPTunnels.Forms
     using EVLibrary;
     using SPCommon;
     using SPCommon.Forms;
-    using SPReporting.Delegates;
     using SPCosmos;
 
-    using Calnoza.Cosmos.ADO;
     using Calnoza.WinForms;
 
 

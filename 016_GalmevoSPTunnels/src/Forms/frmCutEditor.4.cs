@@ -16,29 +16,21 @@ using OpenTK.Graphics.OpenGL;
 
 using Cosmos.Products.Contracts.Get;
 
-using Galmevo.Cosmos.Contracts.NCVIB;
 
 using evl = Galmevo.EVLibrary;
-using evut = Galmevo.EVLibrary.Utilities;
-using acd = Galmevo.SPCommon.Dialogs;
 using acw = Calnoza.WinForms;
 using rmlib = Galmevo.RMLibrary;
 using smp = Galmevo.SPCommon.Properties;
 using spc = Galmevo.SPCommon;
 using spr = Galmevo.SPReporting;
 using spt = Galmevo.SPTunnels;
-using spte = Galmevo.SPTunnels.SPTunnelExport;
-using spr1 = Galmevo.SPTunnels.SP1Report;
-using ts = Galmevo.SPTunnels.Strings;
 using tsp = Galmevo.SPTunnels.Properties;
 using ut = QuateLio;
 using cp = Galmevo.SPTunnels.Properties.strResources;
 using CalnozaUtils = Calnoza.Utils.CalnozaUtils;
 using Galmevo.SPTunnels.Tools;
 
-using SVGCS;
 using Calnoza.WinForms;
-using Galmevo.SPTunnels.Options;
 
 namespace Galmevo.SPTunnels.Forms
 {

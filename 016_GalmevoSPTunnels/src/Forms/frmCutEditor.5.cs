@@ -9,12 +9,9 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using Galmevo.EVLibrary;
-using EVLibrary.ControlLibrary;
 using Galmevo.EVLibrary.Forms;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Forms;
-using RMLibrary;
-using System.Windows.Media;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 

@@ -4,7 +4,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;
-using Calnoza.Charting;
 using Calnoza.WinForms;
 using System.Windows.Forms;
 using System.Collections.Generic;

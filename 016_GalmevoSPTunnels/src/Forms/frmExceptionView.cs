@@ -6,12 +6,9 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using Calnoza.UtilsBase;
-using Calnoza.VisualBuilder;
 using Calnoza.WinForms;
 
 using Galmevo.EVLibrary;
-using Galmevo.EvLibGL;
 
 using Galmevo.CommonDesign;
 using QuateLio;
@@ -28,7 +25,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 
-using Galmevo.SPCommon.Dialogs;
 using Galmevo.SPCommon.Tools;
 using SHOTPlus.Services;
 using System.Linq;

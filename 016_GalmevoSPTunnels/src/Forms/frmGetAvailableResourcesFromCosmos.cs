@@ -1,5 +1,3 @@
-using Calnoza.QuateLio.EventHandling;
-using Calnoza.RMUtils;
 using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -12,7 +10,6 @@ using Galmevo.SPCommon.Forms;
 using Galmevo.SPCosmos;
 using Galmevo.SPCosmos.Api;
 using Galmevo.SPCosmos.Services;
-using Galmevo.SPTunnels.Cosmos;
 using Galmevo.SPTunnels.Properties;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using Calnoza.QuateLio.EventHandling;
-using Calnoza.RMUtils;
 using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

@@ -5,10 +5,7 @@ using Calnoza.WinForms;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon;
 using Galmevo.SPTunnels.Properties;
-using Galmevo.SPTunnels.Reporting;
-using SHOTPlus.Common;
 using SHOTPlus.Services;
-using SPT_NCVIB_Data;
 
 namespace Galmevo.SPTunnels.Forms
 {

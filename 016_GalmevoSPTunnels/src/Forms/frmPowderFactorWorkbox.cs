@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Calnoza.WinForms;
 using Galmevo.EVLibrary;
-using Galmevo.SPTunnels.Classes.Reports;
 using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Tools;
 using QuateLio;

@@ -1,15 +1,11 @@
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.FileImport3D;
 using Galmevo.EVLibrary.Forms;
-using Galmevo.EVLibrary.Tools;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.MSW;
-using Galmevo.SPCommon.SP_Tunnel_Tube;
-using Galmevo.SPCommon.SP_Tunnel_Tube.Structure;
 using Galmevo.SPCommon.Tools;
 using Galmevo.SPTunnels.Classes;
 using Galmevo.SPTunnels.Entities;
-using Galmevo.SPTunnels.Forms.frmEditWorldCoordinatesNamespace;
 using Galmevo.SPTunnels.Imports;
 using Galmevo.SPTunnels.Properties;
 using Galmevo.SPTunnels.Tools;
@@ -22,7 +18,6 @@ using Galmevo.SPCommon.Forms;
 using Galmevo.SPTunnels.Imports.DXF;
 using QuateLio;
 using Galmevo.WinForms;
-using Calnoza.QuateLio;
 using Calnoza.WinForms;
 using SHOTPlus.Services;
 using System.Text;
@@ -1304,7 +1299,7 @@ namespace Galmevo.SPTunnels.Forms
                 return;
             }
 
-            _Project.frmMSWCalc = new frmMSWCalc();
+            _Project.frmMSWCalc = new Galmevo.SPCommon.MSW.frmMSWAutoCalc();
             if (_Project.MSWModel == null)
                 _Project.MSWModel = new SPMSWModel();
             _Project.frmMSWCalc._MSW = _Project.MSWModel;

@@ -3,7 +3,6 @@ namespace Galmevo.SPTunnels.Forms
     using System;
     using System.Data;
     using System.Windows.Forms;
-    using Utils;
     using Calnoza.WinForms;
     using Calnoza.Utils;
     using SPCommon;

@@ -26,11 +26,9 @@ using QuateLio;
 using Galmevo.WinForms;
 
 using Calnoza.WinForms;
-using Galmevo.SPTunnels.Forms.Data;
 
 using System.IO;
 using Galmevo.SPTunnels.Properties;
-using Galmevo.SPTunnels.Translators;
 
 
 namespace Galmevo.SPTunnels.Forms

@@ -22,7 +22,6 @@ namespace Galmevo.SPTunnels.Forms
     using Galmevo.SPTunnels.Properties;
     using RMLibrary;
     using QuateLio;
-    using Galmevo.SPCommon._2DRange;
     using Galmevo.SPCommon.Vibration;
     using Galmevo.SPTunnels.Entities;
     using Calnoza.Utils;

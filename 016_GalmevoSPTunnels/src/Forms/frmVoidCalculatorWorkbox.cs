@@ -7,7 +7,6 @@ using OpenTK.Graphics.OpenGL;
 using Galmevo.EVLibrary;
 using Galmevo.SPTunnels.Classes;
 using Galmevo.SPTunnels.Entities;
-using Galmevo.SPTunnels.JointsAndStrings.Workboxes;
 using Galmevo.SPTunnels.Tools;
 using QuateLio;
 using SPTunnels.Classes;

@@ -1,5 +1,4 @@
 using System;
-using Galmevo.SPTunnels.Dal;
 
 namespace Galmevo.SPTunnels.Forms
 {

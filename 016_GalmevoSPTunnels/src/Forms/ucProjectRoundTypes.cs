@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Calnoza.Utils.IO;
 using Calnoza.WinForms;
-using Galmevo.SPTunnels.Dal;
 
 namespace Galmevo.SPTunnels.Forms
 {

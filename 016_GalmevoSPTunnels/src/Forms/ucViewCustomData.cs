@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Galmevo.SPCommon;
 using DevExpress.XtraEditors;
 using Galmevo.EVLibrary;
-using Galmevo.SPCommon.Interop;
 using Galmevo.SPTunnels.Classes;
 using Calnoza.WinForms;
 using QuateLio;

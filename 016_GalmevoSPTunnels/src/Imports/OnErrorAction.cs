@@ -1,5 +1,4 @@
 using System.Data.OleDb;
-using Calnoza.Utils.Esri;
 using Galmevo.SPTunnels.Classes;
 
 

@@ -12,8 +12,8 @@ using Galmevo.SPCommon;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;
 using SHOTPlus.Services;
-using SHOTPlus.Shared;
 using Calnoza.WinForms;
+using Galmevo.CommonDesign.Interfaces;
 
 namespace Galmevo.SPTunnels.Imports
 {

@@ -7,7 +7,6 @@ using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon;
-using Galmevo.SPT;
 using Galmevo.SPTunnels.Exports;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;

@@ -1,4 +1,3 @@
-using Galmevo.ShotPlus.ProductMgr;
 using QuateLio;
 using Galmevo.EVLibrary;
 using System;
@@ -14,7 +13,6 @@ using Galmevo.CommonDesign;
 using Galmevo.SPCommon;
 using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Classes;
-using Galmevo.SPTunnels.Contracts;
 using Galmevo.Shotplus.SPT_NCVIB_Data.Classes;
 
 

@@ -1,15 +1,12 @@
-using Calnoza.HttpExtractUtils;
 using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using Galmevo.EVLibrary;
-using Galmevo.Shotplus.FileData;
 using Galmevo.Shotplus.SPT_NCVIB_Data.Classes;
 using Galmevo.SPTunnels.Ncvib.Forms;
 using Galmevo.SPTunnels.NCVIB;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;
 using QuateLio.WebServices;
-using QuateLio.WebServices.Authentication.Client;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;

@@ -7,8 +7,6 @@ using Galmevo.SPCommon;
 using Calnoza.WinForms;
 using Calnoza.Utils;
 using Galmevo.SPReporting;
-using Galmevo.GalmevoExport;
-using Galmevo.Products;
 
 namespace Galmevo.SPTunnels.Tools
 {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using Galmevo.SPCommon.Utils;
 using Galmevo.SPTunnels.Classes;
 using Galmevo.SPTunnels.Forms;
 using Calnoza.WinForms;

@@ -1,7 +1,3 @@
-using Calnoza.ZentaTec;
-using Calnoza.QuateLio;
-using Calnoza.Utils.Metrics;
-using Calnoza.Utils.XmlIo;
 using Calnoza.WinForms;
 using C5;
 using DevExpress.Utils;
@@ -15,8 +11,6 @@ using Galmevo.SPTunnels.Classes;
 using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;
-using QuateLio.Controls;
-using QuateLio.Maths;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,9 +21,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
-using static QuateLio.Maths.GeomPlane;
 using static QuateLio.Utilities;
-using PictureBox = QuateLio.Controls.PictureBox;
 
 namespace Galmevo.SPTunnels.Tools
 {
