@@ -51,7 +51,7 @@ namespace Galmevo.SPTunnels
             _RMSelectorMgr.Pack();
         }
 
-        public override void CalculateBlastVolume(out double blastVolume, out double excavatedVolume)
+        public void CalculateBlastVolume(out double blastVolume, out double excavatedVolume)
         {
             blastVolume = 0;
             excavatedVolume = 0;
@@ -190,7 +190,7 @@ namespace Galmevo.SPTunnels
         /// returns a count of how many holes of each type there are in the blast; the index corrsponds directly to the node indices
         /// in the AddGoldets drop list
         /// </summary>
-        public override int[] CountHolesByType()
+        public int[] CountHolesByType()
         {
             int[] result = new int[_SPTHoleTypeNames.Count];
             foreach (BaseNode node in _Nodes)
@@ -618,7 +618,7 @@ namespace Galmevo.SPTunnels
             return hole;
         }
 
-        public override bool GetHoleDesignData(out IHoleDesignData holeDataObject)
+        public override bool GetHoleDesignData(out IHoleDesignData holeDataObject, bool useRules = false)
         {
             if (frmDefaultSPTHoleProps.Execute(AppUtils.MainForm, out SPTHoleDesignData hd))
             {

@@ -361,7 +361,7 @@ namespace Galmevo.SPTunnels
             return SPTHole.AddHole(this, location, toeLocation, holeData as SPTHoleDesignData, guid);
         }
 
-        public override BaseHole AddHole(T3DVector location, object holeData, Guid guid)
+        public BaseHole AddHole(T3DVector location, object holeData, Guid guid)
         {
             return SPTHole.AddHole(this, location, holeData as SPTHoleDesignData, guid);
         }

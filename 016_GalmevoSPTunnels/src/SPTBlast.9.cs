@@ -50,6 +50,7 @@ public partial class SPTBlast
 
     RMSelectorMgr IBlastContext.Resources
     {
+        get => Resources;
         set => Resources = value;
     }
 

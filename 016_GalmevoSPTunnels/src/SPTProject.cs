@@ -38,7 +38,7 @@ namespace Galmevo.SPTunnels
     /// <summary>
     /// Summary description for SPTProject
     /// </summary>
-    public class SPTProject : BaseEntityOwner, Calnoza.WinForms.IModuleAppSettings, IScalePrint,
+    public partial class SPTProject : BaseEntityOwner, Calnoza.WinForms.IModuleAppSettings, IScalePrint,
                                                IPrintManagerTitleSource, IMSWVibrationProvider,
                                                QuateLio.IProjectContext
     {
@@ -2839,7 +2839,7 @@ namespace Galmevo.SPTunnels
         }
 
         public void WriteMSWTimingLinkedList(out MemoryStream aStream, out Int32 totalNodes, out Int32 totalCharges,
-                                             double lscale, double wscale, int aFormat, bool errorIfMissingAFiringEvent = true)
+                                             double lscale, double wscale, int aFormat, bool useActuals, bool errorIfMissingAFiringEvent = true)
         {
             // The MSW blast is loaded once and reused. The transform is switched to it for the
             // calculation and then set back to the current blast's, so a current blast must exist.
@@ -2849,11 +2849,11 @@ namespace Galmevo.SPTunnels
             _TunnelCoordinates.GetValidTransform(_CurrentBlast.BlastCoordinates);
         }
 
-        public bool CalculateMSD(T3DVector coords, out string holeID, out double msd, out double dist, out double charge)
+        public bool CalculateMSD(T3DVector coords, bool useActuals, out int holesMissingData, out string holeID, out double msd, out double dist, out double charge)
         {
             if (_MswBlast == null) { _MswBlast = OpenBlast(this._CurrentRound); }
             _TunnelCoordinates.GetValidTransform(_MswBlast.BlastCoordinates);
-            bool result = _MswBlast.CalculateMSD(coords, out holeID, out msd, out dist, out charge);
+            bool result = _MswBlast.CalculateMSD(coords, useActuals, out holesMissingData, out holeID, out msd, out dist, out charge);
             _TunnelCoordinates.GetValidTransform(_CurrentBlast.BlastCoordinates);
             return result;
         }

@@ -39,7 +39,7 @@ using Galmevo.CommonDesign.Interfaces;
 namespace Galmevo.SPTunnels.Classes
 {
     [XSerializable]
-    public class SPTCutOwner : BaseEntityOwner, IXmlSerializable, INodeOwner, IBaseTunnelOwner, IScalePrint, IHoleVisibilityOwner, IBlastContext, QuateLio.IBaseBlastContext, IEdevOwner, IVoidCalculatorOwner, IPowderFactorOwner, IModuleAppSettings, ISurfaceMgr, IResourceOwner, IProjectContext
+    public partial class SPTCutOwner : BaseEntityOwner, IXmlSerializable, INodeOwner, IBaseTunnelOwner, IScalePrint, IHoleVisibilityOwner, IBlastContext, QuateLio.IBaseBlastContext, IEdevOwner, IVoidCalculatorOwner, IPowderFactorOwner, IModuleAppSettings, ISurfaceMgr, IResourceOwner, IProjectContext
     {
         private FileHeader _FileHeader;
         private BlastHeader _BlastHeader;

@@ -16,7 +16,7 @@ namespace Galmevo.SPTunnels.Classes
   /// of face points.
   /// </summary>
   [XSerializable]
-  public class SPTEndPlane : BaseEntity, ISurface
+  public partial class SPTEndPlane : BaseEntity, ISurface
   {
     public enum EndPlaneModeType { Planar, TunnelLine, Custom }
     private const double DEF_ZOFFSET = 5.0;

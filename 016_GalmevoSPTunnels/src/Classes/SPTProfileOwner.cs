@@ -30,7 +30,7 @@ namespace Galmevo.SPTunnels.Classes
     /// external converter.
     /// </summary>
     [XSerializable]
-    public class SPTProfileOwner : BaseEntityOwner, IXmlSerializable, IScalePrint, IBlastContext, IBaseBlastContext
+    public partial class SPTProfileOwner : BaseEntityOwner, IXmlSerializable, IScalePrint, IBlastContext, IBaseBlastContext
     {
         /// <summary>
         /// Pick tolerance in drawing units for the radius tool. It is also the minimum segment

@@ -38,7 +38,7 @@ namespace Galmevo.SPTunnels.Entities
     {
     [XSerializable]
 
-    public class SPTHole : BaseHole, IXmlSerializable, ILoadingRulesHoleData, IBlastHoleData, IHoleLoading, IAsDrilled
+    public partial class SPTHole : BaseHole, IXmlSerializable, ILoadingRulesHoleData, IBlastHoleData, IHoleLoading, IAsDrilled
         {
         private const string UNKNOWN_VALUE = "";
         private const string UNASSIGNED_TIME = "-";
@@ -338,7 +338,7 @@ namespace Galmevo.SPTunnels.Entities
 
         #region DrillHole
 
-        public override void DrillHole()
+        public override bool DrillHole()
             {
             // A collar with no known position is dropped onto the bench surface before the length
             // is worked out. Collars placed by AddHoleCollarKnown keep their given Z.
@@ -418,6 +418,7 @@ namespace Galmevo.SPTunnels.Entities
             // The toe points depend on Length, so they must be recalculated after the length is
             // set.
             CalcToePoints();
+            return true;
             }
 
         protected override IList GetCollection()
@@ -764,7 +765,7 @@ namespace Galmevo.SPTunnels.Entities
             return hole;
             }
 
-        public override void AssignData(Object anObj, Utils.UndoManager.AssignDataType assignType)
+        public override void AssignData(Object anObj, UndoManager.AssignDataType assignType)
             {
             base.AssignData(anObj, assignType);
 
@@ -1784,7 +1785,7 @@ namespace Galmevo.SPTunnels.Entities
 
         #region Hole diagram
 
-        public override Bitmap GetHoleDiagramBitmapStream(int aheight, int awidth, float aFontSize, LoadingChartPrefs chartPrefs)
+        public Bitmap GetHoleDiagramBitmapStream(int aheight, int awidth, float aFontSize, LoadingChartPrefs chartPrefs)
             {
             Bitmap image = new Bitmap(awidth, aheight);
             
@@ -1976,7 +1977,7 @@ namespace Galmevo.SPTunnels.Entities
             blastedVol = blast.PowderFactorCalculation.HoleArea(this) * DesignLength;
             }
 
-        public override bool CalcPowderFactor(out double PF, out double excPF)
+        public bool CalcPowderFactor(out double PF, out double excPF)
             {
             SPTBlast blast = Owner as SPTBlast;
 
@@ -2025,7 +2026,7 @@ namespace Galmevo.SPTunnels.Entities
 				}
 			}
 
-		public override TextBlock GetExceptionLegendText(Color foreColor, Color backColor, int mode)
+		public override TextBlock GetExceptionLegendText(Color foreColor, Color backColor, int mode, int submode)
 			{
 			TextBlock textBlock = new TextBlock();
 
@@ -2054,7 +2055,7 @@ namespace Galmevo.SPTunnels.Entities
 			return textBlock;
 			}
 
-		public override IViewObject GetExceptionViewObject(IDataView viewer, int exceptionType, bool showLabels)
+		public IViewObject GetExceptionViewObject(IDataView viewer, int exceptionType, bool showLabels)
 			{
 			if (viewer is EVOpenGLControl)
 				return new SPTExceptionViewObj(this, viewer, (SPHoleException)exceptionType, showLabels);
@@ -2062,7 +2063,7 @@ namespace Galmevo.SPTunnels.Entities
 			}
 
 		// Return the hole as an integer for use in sorting, where a higher value means the hole is more exceptional
-		public override void SetHoleException(int exceptionType)
+		public override void SetHoleException(int exceptionType, int submode)
 			{
 			_HoleException = 0;
 
@@ -2257,29 +2258,27 @@ namespace Galmevo.SPTunnels.Entities
 
         double ILoadingRulesHoleData.Length { get { return Length; } }
 
-        double ILoadingRulesHoleData.Diameter { get { return Diameter; } }
+        double Galmevo.CommonDesign.Initiation.IInitiationRulesHoleData.Diameter { get { return Diameter; } }
 
         double ILoadingRulesHoleData.Angle { get { return Angle; } }
 
         double ILoadingRulesHoleData.Grade { get { return Grade; } }
 
-        double ILoadingRulesHoleData.AmtWater { get { return AmtWater; } }
+        double? ILoadingRulesHoleData.AmtWater { get { return AmtWater; } }
 
-        double ILoadingRulesHoleData.WetSides { get { return WetSides; } }
+        double? ILoadingRulesHoleData.WetSides { get { return WetSides; } }
 
         double ILoadingRulesHoleData.Backfill { get { return Backfill; } }
 
-        int ILoadingRulesHoleData.HoleType { get { return HoleType; } }
+        int Galmevo.CommonDesign.Initiation.IInitiationRulesHoleData.HoleType { get { return HoleType; } }
 
         int ILoadingRulesHoleData.MaterialType { get { return MaterialType; } }
 
         string ILoadingRulesHoleData.HoleID { get { return HoleID; } }
 
-        double ILoadingRulesHoleData.Temperature { get { return Temperature; } }
+        double? Galmevo.CommonDesign.Initiation.IInitiationRulesHoleData.Temperature { get { return Temperature; } }
 
         double? ILoadingRulesHoleData.SpecificEnergy { get { return SpecificEnergy; } }
-
-        HoleStateType IBlastHoleData.HoleState { get { return HoleState; } }
 
         string IBlastHoleData.HoleID { get { return HoleID; } }
 
@@ -2291,11 +2290,11 @@ namespace Galmevo.SPTunnels.Entities
 
         double IBlastHoleData.Grade { get { return Grade; } }
 
-        double IBlastHoleData.AmtWater { get { return AmtWater; } }
+        double? IBlastHoleData.AmtWater { get { return AmtWater; } }
 
-        double IBlastHoleData.WetSides { get { return WetSides; } }
+        double? IBlastHoleData.WetSides { get { return WetSides; } }
 
-        double IBlastHoleData.Temperature { get { return Temperature; } }
+        double? IBlastHoleData.Temperature { get { return Temperature; } }
 
         public override T3DVector CalculatePointAtElevation(double elevation, bool useActual)
             {
@@ -2369,7 +2368,7 @@ namespace Galmevo.SPTunnels.Entities
 
     #endregion
 
-        public IREDES.DRHoleType HoleToIredesHole(IREDES.DocumentVersion version, bool isMdcu, bool useHoleId)
+        public DRHoleType HoleToIredesHole(DocumentVersion version, bool isMdcu, bool useHoleId)
             {
             DRHoleType holeType = isMdcu ? new MdcuHoleType(this) : new DRHoleType();
 

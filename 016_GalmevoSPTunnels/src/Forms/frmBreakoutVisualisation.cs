@@ -20,7 +20,7 @@ using DevExpress.Utils;
 
 namespace Galmevo.SPTunnels.Forms
 {
-    public class frmBreakoutVisualisation: DevExpress.XtraEditors.XtraForm, IFloatingWindow, IEntityOwner, INotifyObserver, IFormTranslationCheck
+    public partial class frmBreakoutVisualisation: DevExpress.XtraEditors.XtraForm, IFloatingWindow, IEntityOwner, INotifyObserver, IFormTranslationCheck
     {
         #region private data
         private SPBaseBlast _DataOwner;

@@ -1,0 +1,13 @@
+namespace Galmevo.SPTunnels.Forms
+{
+    public partial class frmBreakoutVisualisation
+    {
+        /// <summary>
+        /// The window only shows the owner's entities; it keeps nothing that is saved, so there
+        /// is no modified state to mark.
+        /// </summary>
+        public void SetModified()
+        {
+        }
+    }
+}
