@@ -20,7 +20,7 @@ namespace Galmevo.SPTunnels
         { 
         }
 
-        public override void DoCalculation(List<string> problems)
+        protected override void DoCalculation(List<string> problems)
         {
             if (_Blast.Ties.Count == 0)
             {

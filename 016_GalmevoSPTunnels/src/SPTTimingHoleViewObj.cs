@@ -521,7 +521,7 @@ namespace Galmevo.SPTunnels {
 		}
 		#endregion
 		#region IDisposable Implementation
-		protected override void Dispose(bool disposing) {}
+		protected void Dispose(bool disposing) {}
 
 		#endregion
 

@@ -38,10 +38,10 @@ namespace Galmevo.SPTunnels.Forms
             this.btnRight = new DevExpress.XtraEditors.SimpleButton();
             this.imageCollection1 = new DevExpress.Utils.ImageCollection(this.components);
             this.btnLeft = new DevExpress.XtraEditors.SimpleButton();
-            this.startCoordsEdit = new Galmevo.EVLibrary.Forms.ucCoordsEdit();
+            this.startCoordsEdit = new Galmevo.SPCommon.Forms.ucCoordsEdit();
             this.labWhichEnd = new DevExpress.XtraEditors.LabelControl();
             this.groupCoords = new DevExpress.XtraEditors.GroupControl();
-            this.endCoordsEdit = new Galmevo.EVLibrary.Forms.ucCoordsEdit();
+            this.endCoordsEdit = new Galmevo.SPCommon.Forms.ucCoordsEdit();
             this.groupData = new DevExpress.XtraEditors.GroupControl();
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
             this.editName = new DevExpress.XtraEditors.TextEdit();

@@ -23,7 +23,7 @@ namespace Galmevo.SPTunnels.Forms
       this.labelPointNofM = new DevExpress.XtraEditors.LabelControl();
       this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
       this.ucLayerEdit1 = new Galmevo.EVLibrary.Forms.ucLayerEdit();
-      this.ucCoordsEdit1 = new Galmevo.EVLibrary.Forms.ucCoordsEdit();
+      this.ucCoordsEdit1 = new Galmevo.SPCommon.Forms.ucCoordsEdit();
       this.imageCollection1 = new DevExpress.Utils.ImageCollection(this.components);
       this.btnAdd = new DevExpress.XtraEditors.SimpleButton();
       this.btnDelete = new DevExpress.XtraEditors.SimpleButton();
@@ -172,7 +172,7 @@ namespace Galmevo.SPTunnels.Forms
       this.PerformLayout();
     }
 
-    private Galmevo.EVLibrary.Forms.ucCoordsEdit ucCoordsEdit1;
+    private Galmevo.SPCommon.Forms.ucCoordsEdit ucCoordsEdit1;
     private DevExpress.XtraEditors.SimpleButton btnPrev;
     private DevExpress.XtraEditors.SimpleButton btnNext;
     private DevExpress.XtraEditors.SimpleButton btnDelete;

@@ -22,7 +22,7 @@ namespace Galmevo.SPTunnels.Forms
             Galmevo.EVLibrary.T3DVector t3DVector1 = new Galmevo.EVLibrary.T3DVector();
             this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
             this.btnOK = new DevExpress.XtraEditors.SimpleButton();
-            this.coordsEdit = new Galmevo.EVLibrary.Forms.ucCoordsEdit();
+            this.coordsEdit = new Galmevo.SPCommon.Forms.ucCoordsEdit();
             this.xtraTabControl1 = new DevExpress.XtraTab.XtraTabControl();
             this.xtraTabPage1 = new DevExpress.XtraTab.XtraTabPage();
             this.groupControl2 = new DevExpress.XtraEditors.GroupControl();
@@ -493,7 +493,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private DevExpress.XtraEditors.SimpleButton btnCancel;
         private DevExpress.XtraEditors.SimpleButton btnOK;
-        private Galmevo.EVLibrary.Forms.ucCoordsEdit coordsEdit;
+        private Galmevo.SPCommon.Forms.ucCoordsEdit coordsEdit;
         private DevExpress.XtraTab.XtraTabControl xtraTabControl1;
         private DevExpress.XtraTab.XtraTabPage xtraTabPage1;
         private DevExpress.XtraTab.XtraTabPage xtraTabPage2;
