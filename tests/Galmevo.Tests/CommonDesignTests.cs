@@ -5,6 +5,7 @@ using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Interfaces;
 using Galmevo.RMLibrary;
+using Galmevo.RMLibrary.Classes;
 using Xunit;
 
 namespace Galmevo.Tests
@@ -50,6 +51,32 @@ namespace Galmevo.Tests
             Assert.Equal(packaged.Explosive.PackWght * packaged.RoundedNItems, packaged.Weight, 3);
             Assert.Equal(bulk.Weight + packaged.Weight, loading.ExplosiveWeight, 2);
         }
+
+        // ANFO is no longer a Cosmos product: the hole's loading offers it for substitution, and
+        // once another bulk product is chosen, applying the substitutions puts it in the deck.
+        [Fact]
+        public void ProductSubstitutionReplacesTheExplosiveOfALoadingDeck()
+        {
+            var loading = new HoleLoading { Diameter = 127, Length = 10 };
+            loading.Decks[0].Explosive = Product("Stemming");
+            loading.Decks[0].LengthSetter = 3;
+            var charge = loading.AddDeck(1, HoleDeckType.Standard);
+            charge.Explosive = Product("ANFO");
+            charge.LengthSetter = 7;
+            charge.Explosive.IsCosmosProduct = false;
+
+            var substitutions = new RMProductSubstitutions();
+            loading.FindProductSubstitutions(substitutions);
+            var substitution = Assert.Single(substitutions.GetAllSubstitutions());
+            Assert.Equal(RMSubstitutionResource.Bulk, substitution.ResourceType);
+            substitution.NewProductGRID = Product("Centra Gold 1.2").GetGRID();
+
+            loading.ApplyProductSubstitutions(substitutions);
+
+            Assert.Equal("Stemming", loading.Decks[0].Explosive.Name);
+            Assert.Equal("Centra Gold 1.2", loading.Decks[1].Explosive.Name);
+        }
+
             // The old rule list: "hole type 2 and longer than 8 m" loads 3 m of stemming over ANFO
         // down to the toe. A matching 12 m hole gets the rule's decks stretched to its length; a
         // hole of another type fits no rule and is not loaded.
