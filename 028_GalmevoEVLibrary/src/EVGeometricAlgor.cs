@@ -289,5 +289,41 @@ namespace Galmevo.EVLibrary
             }
             return pts;
         }
-    }
+    
+        /// <summary>
+        /// The plane nearest the points (least squares square to the plane): its unit normal and
+        /// the points' centroid, which lies on it. The normal points up where the plane is not
+        /// vertical.
+        /// </summary>
+        public static void OrthogonalPlaneFit(List<T3DVector> points, out T3DVector normal, out T3DVector pointOnPlane)
+        {
+            int n = points.Count;
+            double cx = 0, cy = 0, cz = 0;
+            foreach (T3DVector p in points) { cx += p.X; cy += p.Y; cz += p.Z; }
+            if (n > 0) { cx /= n; cy /= n; cz /= n; }
+            pointOnPlane = new T3DVector(cx, cy, cz);
+            double xx = 0, xy = 0, xz = 0, yy = 0, yz = 0, zz = 0;
+            foreach (T3DVector p in points)
+            {
+                double dx = p.X - cx, dy = p.Y - cy, dz = p.Z - cz;
+                xx += dx * dx; xy += dx * dy; xz += dx * dz;
+                yy += dy * dy; yz += dy * dz; zz += dz * dz;
+            }
+            // The normal is the direction of least spread: solved with the axis whose
+            // determinant is largest held at 1.
+            double detX = yy * zz - yz * yz, detY = xx * zz - xz * xz, detZ = xx * yy - xy * xy;
+            double max = Math.Max(detX, Math.Max(detY, detZ));
+            if (max <= 0)
+                normal = new T3DVector(0, 0, 1);
+            else if (max == detX)
+                normal = new T3DVector(detX, xz * yz - xy * zz, xy * yz - xz * yy);
+            else if (max == detY)
+                normal = new T3DVector(xz * yz - xy * zz, detY, xy * xz - yz * xx);
+            else
+                normal = new T3DVector(xy * yz - xz * yy, xy * xz - yz * xx, detZ);
+            normal.Normalize();
+            if (normal.Z < 0 || (normal.Z == 0 && (normal.Y < 0 || (normal.Y == 0 && normal.X < 0))))
+                normal.Scale(-1);
+        }
+}
 }

@@ -20,13 +20,19 @@ namespace Galmevo.EVLibrary
         {
         }
 
-        public object Clone()
+        public virtual object Clone()
         {
             EVDelaunay copy = new EVDelaunay();
+            CopyTo(copy);
+            return copy;
+        }
+
+        /// <summary>Copies the points and triangles into an empty surface.</summary>
+        protected void CopyTo(EVDelaunay copy)
+        {
             foreach (Tagged3DVector p in _Points) copy._Points.Add((Tagged3DVector)p.Clone());
             foreach (DelTriangle t in _Triangles) copy._Triangles.Add(new DelTriangle(t.GetV(1), t.GetV(2), t.GetV(3)));
             copy.LinkNeighbours();
-            return copy;
         }
 
         #region XML

@@ -60,11 +60,12 @@ namespace Galmevo.EVLibrary
 
         public Tagged3DVector GetPt(int index) => _Points[index];
 
-        public T3DVector GetWorldPoint(int index) => new T3DVector(_Points[index]);
+        public virtual T3DVector GetWorldPoint(int index) => new T3DVector(_Points[index]);
 
-        public IEnumerable<T3DVector> WorldPoints() => _Points.Select(p => new T3DVector(p));
+        /// <summary>Copies of the points in world coordinates, each with its tag.</summary>
+        public virtual IEnumerable<Tagged3DVector> WorldPoints() => _Points.Select(p => (Tagged3DVector)p.Clone());
 
-        public void GetExtents(T3DRectPrism rect)
+        public virtual void GetExtents(T3DRectPrism rect)
         {
             foreach (Tagged3DVector p in _Points) rect.Include(p);
         }
@@ -143,7 +144,7 @@ namespace Galmevo.EVLibrary
         }
 
         // e[k] is the triangle across the edge opposite vertex k; -1 on the hull.
-        private void LinkNeighbours()
+        protected void LinkNeighbours()
         {
             var edgeOwner = new Dictionary<long, int>();
             for (int ti = 0; ti < _Triangles.Count; ti++)

@@ -44,7 +44,7 @@ namespace Galmevo.EVLibrary
 
         public double Magnitude => Length;
 
-        public T3DVector EndPoint => GetEndPoint();
+        public T3DVector EndPoint() => GetEndPoint();
 
         public void AssignStart(T3DVector start)
         {

@@ -12,6 +12,33 @@ namespace Galmevo.EVLibrary
         private double[,] _M = Identity();
         private double[,] _Inv = Identity();
 
+        public T3DTransform()
+        {
+        }
+
+        /// <summary>
+        /// The frame of a viewer at eye looking at target with up as near its +Y as it can be: the
+        /// eye goes to the origin, the view direction to -Z (as OpenGL looks). readyToUse also
+        /// computes the inverse.
+        /// </summary>
+        public T3DTransform(T3DVector eye, T3DVector target, T3DVector up, bool readyToUse = false)
+        {
+            T3DVector z = (eye - target).Normalized();
+            T3DVector x = up.CrossProduct(z).Normalized();
+            T3DVector y = z.CrossProduct(x);
+            Translate(-eye.X, -eye.Y, -eye.Z);
+            RotateToAxes(x, y, z);
+            if (readyToUse) ReadyToUse();
+        }
+
+        /// <summary>An up vector for a viewer at eye looking at target: world +Z made square to the view (+Y when looking straight up or down).</summary>
+        public static T3DVector CreateUpVector(T3DVector target, T3DVector eye)
+        {
+            T3DVector d = (target - eye).Normalized();
+            T3DVector up = Math.Abs(d.Z) > 0.999 ? T3DVector.YUnitVector : T3DVector.ZUnitVector;
+            return (up - up.DotProduct(d) * d).Normalized();
+        }
+
         private static double[,] Identity()
         {
             var m = new double[4, 4];
