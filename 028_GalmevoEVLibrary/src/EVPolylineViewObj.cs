@@ -32,9 +32,9 @@ namespace Galmevo.EVLibrary
 
         #region Private properties
 
-        private PolylineClass _Polyline
+        private BasePolyline _Polyline
         {
-            get { return (PolylineClass)this.Entity; }
+            get { return (BasePolyline)this.Entity; }
         }
 
         #endregion // Private properties
@@ -59,7 +59,7 @@ namespace Galmevo.EVLibrary
         {
         }
 
-        public EVPolylineViewObj(PolylineClass line, IDataView viewer)
+        public EVPolylineViewObj(BasePolyline line, IDataView viewer)
         {
             this.Entity = line;
             this.Viewer = viewer;

@@ -12,17 +12,14 @@ namespace Galmevo.EVLibrary
     /// A line through points on a layer: loose points, an open polyline or a closed polygon
     /// (PolylineType); every point is a grip.
     /// </summary>
-    public class PolylineClass : BaseEntity, ICoordinateList
+    public class PolylineClass : BasePolyline
     {
-        private List<T3DVector> _CoordsList = new List<T3DVector>();
-
         public PolylineClass() : this(PolylineClassType.Polyline)
         {
         }
 
-        public PolylineClass(PolylineClassType type)
+        public PolylineClass(PolylineClassType type) : base(type)
         {
-            PolylineType = type;
         }
 
         public PolylineClass(PolylineClassType type, ILayer layer) : this(type)
@@ -32,12 +29,40 @@ namespace Galmevo.EVLibrary
 
         public PolylineClass(PolylineClassType type, ILayer layer, IEnumerable<T3DVector> coords) : this(type, layer)
         {
-            foreach (T3DVector p in coords) _CoordsList.Add(new T3DVector(p));
+            foreach (T3DVector p in coords) CoordsList.Add(new T3DVector(p));
+        }
+
+        public override object Clone()
+        {
+            var clone = new PolylineClass(PolylineType);
+            clone.AssignData(this, AssignDataType.Clone);
+            return clone;
+        }
+    }
+
+    /// <summary>
+    /// What every line through points has: its kind, its points (each a grip), its place in a
+    /// timing order, drawing and XML.
+    /// </summary>
+    public class BasePolyline : BaseEntity, ICoordinateList
+    {
+        private List<T3DVector> _CoordsList = new List<T3DVector>();
+
+        public BasePolyline() : this(PolylineClassType.Polyline)
+        {
+        }
+
+        public BasePolyline(PolylineClassType type)
+        {
+            PolylineType = type;
         }
 
         public PolylineClassType PolylineType { get; set; }
 
-        public List<T3DVector> CoordsList => _CoordsList;
+        public List<T3DVector> CoordsList { get => _CoordsList; set => _CoordsList = value ?? new List<T3DVector>(); }
+
+        /// <summary>The line's place among the timing lines and holes it orders.</summary>
+        public int PolyOrder { get; set; }
 
         public bool Closed => PolylineType == PolylineClassType.Polygon;
 
@@ -112,17 +137,18 @@ namespace Galmevo.EVLibrary
 
         public override void AssignData(object anObj, AssignDataType assignType)
         {
-            if (!(anObj is PolylineClass other))
-                throw new ArgumentException("Attempted AssignData from non PolylineClass object");
+            if (!(anObj is BasePolyline other))
+                throw new ArgumentException("Attempted AssignData from non BasePolyline object");
             base.AssignData(anObj, assignType);
             PolylineType = other.PolylineType;
             DisplayText = other.DisplayText;
+            PolyOrder = other.PolyOrder;
             _CoordsList = other._CoordsList.Select(p => new T3DVector(p)).ToList();
         }
 
         public override object Clone()
         {
-            var clone = new PolylineClass(PolylineType);
+            var clone = new BasePolyline(PolylineType);
             clone.AssignData(this, AssignDataType.Clone);
             return clone;
         }
@@ -134,6 +160,7 @@ namespace Galmevo.EVLibrary
             {
                 PolylineType = (PolylineClassType)xr.ReadInt("Type", (int)PolylineClassType.Polyline);
                 DisplayText = xr.ReadString("Text", null);
+                PolyOrder = xr.ReadInt("PolyOrder", 0);
                 _CoordsList.Clear();
                 xr.ReadList("Points", _CoordsList);
             }
@@ -146,6 +173,7 @@ namespace Galmevo.EVLibrary
             {
                 xw.WriteValue("Type", (int)PolylineType);
                 if (DisplayText != null) xw.WriteValue("Text", DisplayText);
+                xw.WriteValue("PolyOrder", PolyOrder);
                 xw.WriteList("Points", _CoordsList);
             }
         }
