@@ -1,4 +1,3 @@
-using System;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -8,98 +7,104 @@ using Galmevo.EVLibrary.Coordinates;
 namespace Galmevo.EVLibrary.Classes
 {
     /// <summary>
-    /// A site's tie between the local grid and latitude/longitude: either three known points
-    /// (each with its grid and geographic place) or a WKT grid system, with an elevation offset.
+    /// A site's link between grid coordinates and WGS 84: either three known points (a local
+    /// Cartesian fit) or a WKT projection, with the offset from grid elevation to altitude.
     /// </summary>
     [XSerializable]
     public class EVSpatialTransform : IXmlSerializable
     {
         public EVSpatialTransformKnownPoint KnownPoint1 { get; set; }
+
         public EVSpatialTransformKnownPoint KnownPoint2 { get; set; }
+
         public EVSpatialTransformKnownPoint KnownPoint3 { get; set; }
+
         public double ElevationOffset { get; set; }
+
         public string WktTransform { get; set; }
-        /// <summary>True: the three known points tie the grid; false: the WKT system does.</summary>
+
+        /// <summary>
+        /// True to use the three known points, false to use the WKT projection.
+        /// </summary>
         public bool UseThreeKnown { get; set; }
 
-        /// <summary>True when the chosen method has what it needs (three points, or a WKT system that reads).</summary>
+        /// <summary>
+        /// True when the chosen method has what it needs: three known points that are not in a
+        /// line, or a WKT text that parses.
+        /// </summary>
         public bool IsValid => GetTransform() != null;
 
-        public void AssignData(EVSpatialTransform other)
+        /// <summary>
+        /// The WGS 84 position of a grid point; null when the transform is not valid.
+        /// </summary>
+        public EVGeoCoordinate Inverse(T3DVector coord)
         {
-            if (other == null) return;
-            KnownPoint1 = other.KnownPoint1?.Copy();
-            KnownPoint2 = other.KnownPoint2?.Copy();
-            KnownPoint3 = other.KnownPoint3?.Copy();
-            ElevationOffset = other.ElevationOffset;
-            WktTransform = other.WktTransform;
-            UseThreeKnown = other.UseThreeKnown;
-        }
-
-        /// <summary>The latitude/longitude of a local point; null when the tie is not valid.</summary>
-        public EVGeoCoordinate Inverse(T3DVector local)
-        {
-            IEVGeoTransform t = GetTransform();
-            if (t == null) return null;
-            var geo = new EVGeoCoordinate();
-            t.Inverse(local, geo);
+            IEVGeoTransform transform = GetTransform();
+            if (transform == null)
+                return null;
+            EVGeoCoordinate geo = new EVGeoCoordinate();
+            transform.Inverse(coord, geo);
             return geo;
         }
 
-        /// <summary>The local point of a latitude/longitude; null when the tie is not valid.</summary>
-        public T3DVector Transform(EVGeoCoordinate geo)
+        public void AssignData(EVSpatialTransform source)
         {
-            IEVGeoTransform t = GetTransform();
-            if (t == null) return null;
-            var local = new T3DVector();
-            t.Transform(geo, local);
-            return local;
+            KnownPoint1 = source.KnownPoint1;
+            KnownPoint2 = source.KnownPoint2;
+            KnownPoint3 = source.KnownPoint3;
+            ElevationOffset = source.ElevationOffset;
+            WktTransform = source.WktTransform;
+            UseThreeKnown = source.UseThreeKnown;
         }
 
         private IEVGeoTransform GetTransform()
         {
             if (UseThreeKnown)
             {
-                if (KnownPoint1 == null || KnownPoint2 == null || KnownPoint3 == null) return null;
-                var t = new LocalCartesianTransform(KnownPoint1.Latitude, KnownPoint1.Longitude, KnownPoint2.Latitude, KnownPoint2.Longitude,
-                    KnownPoint3.Latitude, KnownPoint3.Longitude, KnownPoint1.Easting, KnownPoint1.Northing, KnownPoint2.Easting,
-                    KnownPoint2.Northing, KnownPoint3.Easting, KnownPoint3.Northing, ElevationOffset);
-                return t.IsValid ? t : null;
+                if (KnownPoint1 == null || KnownPoint2 == null || KnownPoint3 == null)
+                    return null;
+                var local = new LocalCartesianTransform(KnownPoint1.Latitude, KnownPoint1.Longitude, KnownPoint2.Latitude, KnownPoint2.Longitude,
+                    KnownPoint3.Latitude, KnownPoint3.Longitude, KnownPoint1.Easting, KnownPoint1.Northing, KnownPoint2.Easting, KnownPoint2.Northing,
+                    KnownPoint3.Easting, KnownPoint3.Northing, ElevationOffset);
+                return local.IsValid ? local : null;
             }
-            if (string.IsNullOrEmpty(WktTransform)) return null;
+            if (string.IsNullOrEmpty(WktTransform))
+                return null;
             try
             {
                 return new WKTTransform(WktTransform, ElevationOffset);
             }
-            catch (Exception)
+            catch (System.Exception)
             {
-                // A WKT text that does not read gives no tie.
                 return null;
             }
         }
 
-        public XmlSchema GetSchema() => null;
+        public XmlSchema GetSchema()
+        {
+            return null;
+        }
 
         public void ReadXml(XmlReader reader)
         {
-            var rd = (XmlExtendedReader)reader;
-            KnownPoint1 = rd.ReadObjectValue("KnownPoint1") as EVSpatialTransformKnownPoint;
-            KnownPoint2 = rd.ReadObjectValue("KnownPoint2") as EVSpatialTransformKnownPoint;
-            KnownPoint3 = rd.ReadObjectValue("KnownPoint3") as EVSpatialTransformKnownPoint;
-            ElevationOffset = rd.ReadDouble("ElevationOffset", 0);
-            WktTransform = rd.ReadString("WktTransform");
-            UseThreeKnown = rd.ReadBool("UseThreeKnown", true);
+            XmlExtendedReader xr = reader as XmlExtendedReader;
+            KnownPoint1 = (EVSpatialTransformKnownPoint)xr.ReadObjectValue("KnownPoint1");
+            KnownPoint2 = (EVSpatialTransformKnownPoint)xr.ReadObjectValue("KnownPoint2");
+            KnownPoint3 = (EVSpatialTransformKnownPoint)xr.ReadObjectValue("KnownPoint3");
+            ElevationOffset = xr.ReadDouble("ElevationOffset");
+            WktTransform = xr.ReadString("WktTransform");
+            UseThreeKnown = xr.ReadBool("UseThreeKnown");
         }
 
         public void WriteXml(XmlWriter writer)
         {
-            var wr = (XmlExtendedWriter)writer;
-            wr.WriteValue("KnownPoint1", KnownPoint1);
-            wr.WriteValue("KnownPoint2", KnownPoint2);
-            wr.WriteValue("KnownPoint3", KnownPoint3);
-            wr.WriteValue("ElevationOffset", ElevationOffset);
-            wr.WriteValue("WktTransform", WktTransform);
-            wr.WriteValue("UseThreeKnown", UseThreeKnown);
+            XmlExtendedWriter xw = writer as XmlExtendedWriter;
+            xw.WriteValue("KnownPoint1", KnownPoint1);
+            xw.WriteValue("KnownPoint2", KnownPoint2);
+            xw.WriteValue("KnownPoint3", KnownPoint3);
+            xw.WriteValue("ElevationOffset", ElevationOffset);
+            xw.WriteValue("WktTransform", WktTransform);
+            xw.WriteValue("UseThreeKnown", UseThreeKnown);
         }
     }
 }

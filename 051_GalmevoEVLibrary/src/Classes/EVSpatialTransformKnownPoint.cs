@@ -5,35 +5,42 @@ using Calnoza.Utils.IO;
 
 namespace Galmevo.EVLibrary.Classes
 {
-    /// <summary>A point known both on the local grid (easting, northing) and in latitude/longitude.</summary>
+    /// <summary>
+    /// One point known both on the site grid (easting, northing) and in WGS 84 degrees (latitude,
+    /// longitude); three of them fix a site's spatial transform.
+    /// </summary>
     [XSerializable]
     public class EVSpatialTransformKnownPoint : IXmlSerializable
     {
-        public double Latitude { get; set; }
-        public double Longitude { get; set; }
         public double Easting { get; set; }
+
         public double Northing { get; set; }
 
-        public EVSpatialTransformKnownPoint Copy() => (EVSpatialTransformKnownPoint)MemberwiseClone();
+        public double Latitude { get; set; }
 
-        public XmlSchema GetSchema() => null;
+        public double Longitude { get; set; }
+
+        public XmlSchema GetSchema()
+        {
+            return null;
+        }
 
         public void ReadXml(XmlReader reader)
         {
-            var rd = (XmlExtendedReader)reader;
-            Latitude = rd.ReadDouble("Latitude", 0);
-            Longitude = rd.ReadDouble("Longitude", 0);
-            Easting = rd.ReadDouble("Easting", 0);
-            Northing = rd.ReadDouble("Northing", 0);
+            XmlExtendedReader xr = reader as XmlExtendedReader;
+            Easting = xr.ReadDouble("Easting");
+            Northing = xr.ReadDouble("Northing");
+            Latitude = xr.ReadDouble("Latitude");
+            Longitude = xr.ReadDouble("Longitude");
         }
 
         public void WriteXml(XmlWriter writer)
         {
-            var wr = (XmlExtendedWriter)writer;
-            wr.WriteValue("Latitude", Latitude);
-            wr.WriteValue("Longitude", Longitude);
-            wr.WriteValue("Easting", Easting);
-            wr.WriteValue("Northing", Northing);
+            XmlExtendedWriter xw = writer as XmlExtendedWriter;
+            xw.WriteValue("Easting", Easting);
+            xw.WriteValue("Northing", Northing);
+            xw.WriteValue("Latitude", Latitude);
+            xw.WriteValue("Longitude", Longitude);
         }
     }
 }

@@ -5,21 +5,10 @@ using System.Linq;
 using System.Windows.Forms;
 using Calnoza.WinForms;
 using Galmevo.CommonDesign;
-using Galmevo.Cosmos.Files.Contracts;
-using Galmevo.Cosmos.HoleLogic.Base;
-using Galmevo.Cosmos.Serialization.Config;
-using Galmevo.Cosmos.Services;
-using Galmevo.Cosmos.Services.WebApi.Contracts;
-using Galmevo.DragonDet.Data;
-using Galmevo.DragonDet.Definitions;
 using Galmevo.EVLibrary;
-using Galmevo.ikonDigital.Data;
-using Galmevo.ikonDigital.Services;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
 using Galmevo.WinForms;
-using Galmevo.WinForms.DXAttributes;
-using static Galmevo.ikonDigital.Data.IkonDigitalShot;
 using WF = System.Windows.Forms;
 
 namespace Galmevo.SPCommon.Forms

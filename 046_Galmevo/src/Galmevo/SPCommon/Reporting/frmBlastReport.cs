@@ -13,12 +13,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraPrinting;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Classes;
-using Galmevo.SPCommon.Domain;
 using Galmevo.SPCommon.Forms;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
 using Galmevo.WinForms.Classes;
-using SPReporting;
+using Galmevo.SPCommon.Tools;
 
 #endregion
 
@@ -1036,6 +1035,19 @@ namespace Galmevo.SPCommon.Reporting
 		{
 			get => _TextPrintFont;
 			set => _TextPrintFont = value;
+		}
+
+		private Font _SaveTextPrintFont;
+
+		// Keeps a reference, as the 3D view does; restore puts the saved font back.
+		public void SaveTextPrintFont()
+		{
+			_SaveTextPrintFont = _TextPrintFont;
+		}
+
+		public void RestoreTextPrintFont()
+		{
+			_TextPrintFont = _SaveTextPrintFont;
 		}
 
 		public void SetPrintScale(double printScale, Size paperSize)

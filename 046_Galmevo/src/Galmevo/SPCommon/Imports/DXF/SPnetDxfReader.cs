@@ -321,7 +321,7 @@ namespace Galmevo.SPCommon.Imports.DXF
       ++_NewEntities;
     }
 
-    private void AddText(Text text)
+    private void AddText(netDxf.Entities.Text text)
     {
       // The layer name is passed untrimmed here. SetLayer trims it again before looking it up or
       // creating it.

@@ -1,0 +1,166 @@
+using System;
+using System.Linq;
+using Calnoza.Utils.IO;
+using Galmevo.CommonDesign;
+using Galmevo.CommonDesign.Classes;
+using Galmevo.CommonDesign.Interfaces;
+using Galmevo.RMLibrary;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    public class CommonDesignTests
+    {
+        public CommonDesignTests()
+        {
+            XmlUserPreferenceMgr.Initialize("GalmevoTests", "CommonDesignTests", "");
+            BlastContext.SetupTest();
+        }
+
+        private static ExplResource Product(string name)
+        {
+            return BlastContext.Context.Resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+        }
+
+        // A 10 m hole of 127 mm: 3 m stemming, 5 m of bulk ANFO, 2 m of packaged Magnum. The bulk
+        // weighs its column (area x density x length), the packaged deck whole cartridges.
+        [Fact]
+        public void BulkAndPackagedDecksGiveTheirLengthsAndChargeWeights()
+        {
+            var loading = new HoleLoading();
+            loading.Diameter = 127;
+            loading.Length = 10;
+            loading.Decks[0].Explosive = Product("Stemming");
+            loading.Decks[0].LengthSetter = 3;
+            var bulk = loading.AddDeck(1, HoleDeckType.Standard);
+            bulk.Explosive = Product("ANFO");
+            bulk.LengthSetter = 5;
+            var packaged = loading.AddDeck(2, HoleDeckType.Standard);
+            packaged.Explosive = Product("Magnum");
+            packaged.LengthSetter = 2;
+            loading.Decks.ForEach(d => d.UpdateDeckWeightNitems());
+            loading.UpdatePositions();
+
+            Assert.Equal(new[] { 0.0, 3.0, 8.0 }, loading.Decks.Select(d => Math.Round(d.DeckStart, 3)));
+            Assert.Equal(new[] { 3.0, 8.0, 10.0 }, loading.Decks.Select(d => Math.Round(d.DeckEnd, 3)));
+            Assert.Equal(0, loading.Decks[0].Weight);
+            double area = Math.PI / 4 * 0.127 * 0.127;
+            Assert.Equal(area * 800 * 5, bulk.Weight, 2);
+            Assert.Equal(area * 1100 * 2 / packaged.Explosive.PackWght, packaged.NItems, 2);
+            Assert.Equal(packaged.Explosive.PackWght * packaged.RoundedNItems, packaged.Weight, 3);
+            Assert.Equal(bulk.Weight + packaged.Weight, loading.ExplosiveWeight, 2);
+        }
+            // The old rule list: "hole type 2 and longer than 8 m" loads 3 m of stemming over ANFO
+        // down to the toe. A matching 12 m hole gets the rule's decks stretched to its length; a
+        // hole of another type fits no rule and is not loaded.
+        [Fact]
+        public void LoadingRuleLoadsTheHolesItFitsAndLeavesOthersUnloaded()
+        {
+            var rules = new OldHoleLoadingRules();
+            var rule = rules.AddRule();
+            rule.Description = "Type 2 long";
+            rule.AddCondition(RuleDataValue.HoleType, RuleCondition.rcEqual, "2");
+            rule.AddCondition(RuleDataValue.HoleLength, RuleCondition.rcGreaterThan, "8");
+            var template = rule.Loading;
+            template.Decks[0].Explosive = Product("Stemming");
+            template.Decks[0].LengthSetter = 3;
+            var charge = template.AddDeck(1, HoleDeckType.Standard);
+            charge.Explosive = Product("ANFO");
+            charge.LengthSetter = 17;
+            template.UpdatePositions();
+            template.SetVariableDeck(charge);
+
+            var fits = new RuleHole { HoleType = 2, Length = 12 };
+            var fitsLoading = new HoleLoading { Diameter = 127, Length = 12 };
+            Assert.True(rules.ApplyRules(fitsLoading, fits, true, false, out bool loaded, out _));
+            Assert.True(loaded);
+            Assert.True(fits.RuleWasApplied);
+            Assert.Equal("Type 2 long", fitsLoading.TemplateName);
+            Assert.Equal(new[] { "Stemming", "ANFO" }, fitsLoading.Decks.Select(d => d.Explosive.Name));
+            Assert.Equal(new[] { 3.0, 9.0 }, fitsLoading.Decks.Select(d => Math.Round(d.Length, 3)));
+
+            var otherType = new RuleHole { HoleType = 1, Length = 12 };
+            var otherLoading = new HoleLoading { Diameter = 127, Length = 12 };
+            Assert.False(rules.ApplyRules(otherLoading, otherType, true, false, out loaded, out _));
+            Assert.False(loaded);
+            Assert.False(otherType.RuleWasApplied);
+            Assert.True(otherLoading.IsEmpty);
+            Assert.Equal(12, otherLoading.Length, 3);
+            Assert.Equal(0, otherLoading.ExplosiveWeight);
+        }
+
+        // A decked hole (stemming, ANFO, stemming, ANFO) with electronic detonators: two in the
+        // bottom deck and one in the top deck. Programming from 100 ms with 25 ms between decks
+        // and 8 ms within a deck fires bottom-up for a positive deck delay and top-down for a
+        // negative one.
+        [Fact]
+        public void ElectronicTimingStepsBetweenDecksAndWithinADeck()
+        {
+            var loading = new HoleLoading { Diameter = 127, Length = 10 };
+            loading.Decks[0].Explosive = Product("Stemming");
+            loading.Decks[0].LengthSetter = 3;
+            double[] lengths = { 3, 1, 3 };
+            string[] products = { "ANFO", "Stemming", "ANFO" };
+            for (int i = 0; i < 3; i++)
+            {
+                var deck = loading.AddDeck(i + 1, HoleDeckType.Standard);
+                deck.Explosive = Product(products[i]);
+                deck.LengthSetter = lengths[i];
+            }
+            loading.UpdatePositions();
+            var resources = BlastContext.Context.Resources;
+            var ebs = resources.Resources().OfType<ISResource>().Select(r => resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            var topDeck = new InitiationPoint(ebs, InitPointPosition.Bottom);
+            var bottomDeckLow = new InitiationPoint(ebs, InitPointPosition.Bottom);
+            var bottomDeckHigh = new InitiationPoint(ebs, InitPointPosition.Middle);
+            loading.AddInitPt(topDeck, 1);
+            loading.AddInitPt(bottomDeckLow, 3);
+            loading.AddInitPt(bottomDeckHigh, 3);
+            loading.UpdatePositions();
+
+            loading.SetEBSTimes(100, false, 25, 8, 0);
+            Assert.Equal(100, bottomDeckLow.ProgramTime);
+            Assert.Equal(108, bottomDeckHigh.ProgramTime);
+            Assert.Equal(125, topDeck.ProgramTime);
+
+            loading.SetEBSTimes(100, false, -25, 8, 0);
+            Assert.Equal(100, topDeck.ProgramTime);
+            Assert.Equal(125, bottomDeckLow.ProgramTime);
+            Assert.Equal(133, bottomDeckHigh.ProgramTime);
+        }
+
+        // The hole as the rules see it: type, length and diameter; no water, strata or profile.
+        private class RuleHole : ILoadingRulesHoleData
+        {
+            public bool RuleWasApplied;
+            public double Length { get; set; }
+            public int HoleType { get; set; }
+            public double Diameter { get; set; } = 127;
+            public double? DesignLength => Length;
+            public double Angle => 0;
+            public double Burden => 4;
+            public double Spacing => 5;
+            public double HoleArea => 20;
+            public double Grade => -1;
+            public double? AmtWater => null;
+            public double? WetSides => null;
+            public double Backfill => 0;
+            public int RowNum => 1;
+            public int RevRowNum => 1;
+            public int MaterialType => 0;
+            public int GetFirstInterceptBelowCollar() => 0;
+            public double HorizonArea(double depth) => 0;
+            public string HoleID => "H" + HoleType;
+            public double? SpecificEnergy => null;
+            public HoleDesignData GetDesignData() => BlastContext.Context.SPDesignData.HoleDefaults.HoleTypes[HoleType];
+            public bool ProfileAvailable => false;
+            public double GetProfile(double depth) => 0;
+            public void GetProfileStats(out double max, out double min, out double average) { max = min = average = -1; }
+            public double MaxProfileDepth() => 0;
+            public bool IsWet => false;
+            public void RuleApplied() { RuleWasApplied = true; }
+            public double? Temperature => null;
+            public double GetIntercept(int intercept) => 0;
+        }
+    }
+}
