@@ -11,6 +11,14 @@ namespace Galmevo.EVLibrary
             _Payload = payload;
         }
 
+        /// <summary>A copy of the point carrying the same object (the object itself is not copied).</summary>
+        public override object Clone()
+        {
+            var v = new Tagged3DVectorPayload(this, _Payload);
+            v.FieldID = FieldID;
+            return v;
+        }
+
         public object Payload
         {
             get { return _Payload; }

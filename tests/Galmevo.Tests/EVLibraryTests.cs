@@ -309,5 +309,29 @@ namespace Galmevo.Tests
             Assert.All(region, v => Assert.InRange(Math.Max(Math.Abs(v.X), Math.Abs(v.Y)), 4.9, 5.1));
             Assert.Equal(10, surface.FindDistanceToNearestNeighbour(centre), 1);
         }
-    }
+    
+        [Fact]
+        public void RotatedSurfaceOfAVerticalFaceHasTheTrianglesOfTheFlatOne()
+        {
+            // Plan points (x, y, height) stood up on a face along world X and Z, seen from in front.
+            var flatPts = new System.Collections.Generic.List<T3DVector>
+            {
+                new T3DVector(0, 0, 0.1), new T3DVector(4, 0, 0.3), new T3DVector(8, 1, 0.2), new T3DVector(1, 3, 0.5),
+                new T3DVector(5, 4, 0.4), new T3DVector(9, 5, 0.1), new T3DVector(2, 7, 0.3), new T3DVector(6, 8, 0.2)
+            };
+            var facePts = flatPts.Select(p => new T3DVector(100 + p.X, 50 - p.Z, 20 + p.Y)).ToList();
+            var flat = new EVDelaunay(flatPts);
+
+            var face = new EVRotatedDelaunay(facePts, new T3DVector(104, -10, 24), new T3DVector(104, 0, 24), new T3DVector(0, 0, 1), false);
+
+            Func<EVDelaunay, System.Collections.Generic.HashSet<string>> tris = d => new System.Collections.Generic.HashSet<string>(
+                d.Triangles.Select(t => string.Join(",", new[] { t.GetV(1), t.GetV(2), t.GetV(3) }.OrderBy(v => v))));
+            Assert.Equal(flat.NumValidTri, face.NumValidTri);
+            Assert.True(tris(flat).SetEquals(tris(face)));
+            for (int i = 0; i < facePts.Count; i++)
+                Assert.True(face.GetWorldPoint(i).Equals(facePts[i], 1e-9));
+            var copy = (EVRotatedDelaunay)face.Clone();
+            Assert.True(copy.WorldPoints().Last().Equals(facePts.Last(), 1e-9));
+        }
+}
 }
