@@ -138,8 +138,32 @@ namespace CosmosService
                     return Answer.Json(201, new JObject());
                 }
             }
+            if (r.Length == 1 && Is(r[0], "sites"))
+            {
+                if (method == "GET")
+                    return Answer.Json(200, _store.SiteList(Values(q, "siteTypes"), Values(q, "products"), Bool(q["includeDeleted"]) ?? false));
+                if (method == "POST")
+                {
+                    _store.AddSites(Parse(body));
+                    return Answer.Json(201, new JObject());
+                }
+            }
+            if (r.Length == 1 && Guid.TryParse(r[0], out Guid oneSite) && method == "GET")
+                return Found(_store.FindSite(oneSite));
+            if (r.Length == 1 && Is(r[0], "supportTicket") && method == "POST")
+                return Answer.Json(201, new JObject { ["ticketId"] = Guid.NewGuid().ToString("N").Substring(0, 8) });
             if (r.Length < 2 || !Guid.TryParse(r[0], out Guid siteId))
                 return Answer.Error(404, "No such route.");
+            if (r.Length == 3 && Is(r[1], "config"))
+            {
+                if (method == "GET")
+                    return Found(_store.SiteConfig(siteId, r[2]));
+                if (method == "PUT" || method == "POST")
+                {
+                    _store.SetSiteConfig(siteId, r[2], Object(body));
+                    return Answer.Empty(204);
+                }
+            }
 
             if (r.Length == 2 && Is(r[1], "products"))
             {
@@ -218,6 +242,21 @@ namespace CosmosService
                     return Answer.Json(200, _store.Measurements(m => (Guid)m["planId"] == planId, Date(q["receivedSince"]), q["propertyFilter"]));
                 case "POST holemeasurements":
                     return _store.AddMeasurements(plan, Object(body), user) ? Answer.Empty(204) : Answer.Error(400, "A measurement names no hole of the plan.");
+                case "GET drilldata":
+                    return Answer.Json(200, new JObject { ["drillData"] = CosmosStore.Value(plan, "drillData") ?? new JArray() });
+                case "POST drilldata":
+                    _store.AddPlanRecords(plan, "drillData", Object(body));
+                    return Answer.Empty(204);
+                case "POST actualdecks":
+                    _store.AddPlanRecords(plan, "actualDecks", Object(body));
+                    return Answer.Empty(204);
+                case "GET actualdecks":
+                    return Answer.Json(200, new JObject { ["actualDecks"] = CosmosStore.Value(plan, "actualDecks") ?? new JArray() });
+                case "PUT surfacetieup":
+                    plan["surfaceTieUp"] = Object(body);
+                    return Answer.Empty(204);
+                case "GET surfacetieup":
+                    return Found(CosmosStore.Value(plan, "surfaceTieUp") as JObject);
                 case "POST files/helix/upload":
                     JObject slot = Object(body);
                     return Answer.Json(200, _store.AddUploadSlot(plan, (string)CosmosStore.Value(slot, "helixFileType"), BaseUrl + "blobs/", user));
@@ -253,6 +292,11 @@ namespace CosmosService
         }
 
         private static JObject Object(byte[] body) => Parse(body) as JObject;
+
+        private static List<string> Values(System.Collections.Specialized.NameValueCollection q, string name)
+        {
+            return (q.GetValues(name) ?? new string[0]).SelectMany(t => t.Split(',')).Where(t => t.Length > 0).ToList();
+        }
 
         private static bool? Bool(string text) => bool.TryParse(text, out bool value) ? value : (bool?)null;
 

@@ -1,6 +1,7 @@
 // Stand-in for the cloud service: what the program has posted, kept in memory for the life of
 // the process (sites' products, country products, plans with their holes, notes, hole
-// measurements and uploaded files). Every read is answered from what was posted before.
+// measurements and uploaded files, sites and their configurations, drill data, surface tie-ups
+// and actual decks). Every read is answered from what was posted before.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +19,8 @@ namespace CosmosService
         private readonly List<JObject> _measurements = new List<JObject>();
         private readonly Dictionary<Guid, byte[]> _blobs = new Dictionary<Guid, byte[]>();
         private readonly List<JObject> _files = new List<JObject>();
+        private readonly List<JObject> _sites = new List<JObject>();
+        private readonly Dictionary<string, JObject> _siteConfigs = new Dictionary<string, JObject>(StringComparer.OrdinalIgnoreCase);
 
         public object Lock => _lock;
 
@@ -60,6 +63,75 @@ namespace CosmosService
             if (body is JObject obj && Value(obj, "products") is JArray inner)
                 return inner.OfType<JObject>();
             return body is JObject single ? new[] { single } : new JObject[0];
+        }
+
+        // ---- sites ----
+
+        /// <summary>
+        /// Adds or replaces sites: each with id, name, type and the products ("control",
+        /// "blast_management", ...) its licence holds.
+        /// </summary>
+        public void AddSites(JToken body)
+        {
+            IEnumerable<JObject> sites = body is JArray array ? array.OfType<JObject>()
+                : body is JObject obj && Value(obj, "sites") is JArray inner ? inner.OfType<JObject>()
+                : body is JObject single ? new[] { single } : new JObject[0];
+            foreach (JObject site in sites)
+            {
+                if (Value(site, "id") == null)
+                    site["id"] = Guid.NewGuid();
+                _sites.RemoveAll(x => (Guid)Value(x, "id") == (Guid)Value(site, "id"));
+                _sites.Add(site);
+            }
+        }
+
+        /// <summary>
+        /// The sites of any of the given types that hold any of the given products (no filter
+        /// where none are given).
+        /// </summary>
+        public JObject SiteList(IList<string> siteTypes, IList<string> products, bool includeDeleted)
+        {
+            var sites = _sites
+                .Where(x => includeDeleted || !IsTrue(x, "isDeleted"))
+                .Where(x => siteTypes.Count == 0 || siteTypes.Contains((string)Value(x, "type") ?? "", StringComparer.OrdinalIgnoreCase))
+                .Where(x => products.Count == 0 || ((Value(x, "products") as JArray) ?? new JArray()).Any(p => products.Contains((string)p, StringComparer.OrdinalIgnoreCase)))
+                .Select(x => new JObject { ["id"] = Value(x, "id"), ["name"] = Value(x, "name"), ["type"] = Value(x, "type") });
+            return new JObject { ["sites"] = new JArray(sites) };
+        }
+
+        public JObject FindSite(Guid siteId)
+        {
+            return _sites.FirstOrDefault(x => (Guid)Value(x, "id") == siteId);
+        }
+
+        public void SetSiteConfig(Guid siteId, string kind, JObject config)
+        {
+            _siteConfigs[siteId + "/" + kind] = config;
+        }
+
+        public JObject SiteConfig(Guid siteId, string kind)
+        {
+            return _siteConfigs.TryGetValue(siteId + "/" + kind, out JObject config) ? config : null;
+        }
+
+        // ---- a plan's drill data, surface tie-up and actual decks ----
+
+        /// <summary>
+        /// Adds the posted records to the plan's list under the given name, a record of the same
+        /// hole and type replacing the one before.
+        /// </summary>
+        public void AddPlanRecords(JObject plan, string listName, JObject post)
+        {
+            var list = Value(plan, listName) as JArray;
+            if (list == null)
+                plan[listName] = list = new JArray();
+            foreach (JObject record in ((Value(post, listName) as JArray) ?? new JArray()).OfType<JObject>())
+            {
+                foreach (JObject old in list.OfType<JObject>().Where(o => string.Equals((string)Value(o, "holeId"), (string)Value(record, "holeId"), StringComparison.OrdinalIgnoreCase)
+                    && string.Equals((string)Value(o, "type") ?? (string)Value(o, "$type"), (string)Value(record, "type") ?? (string)Value(record, "$type"), StringComparison.OrdinalIgnoreCase)).ToList())
+                    old.Remove();
+                list.Add(record);
+            }
         }
 
         // ---- plans ----

@@ -35,7 +35,7 @@ namespace Galmevo.SPCosmos.Services
 		static string ExternalApiUri()
 		{
 			// Always targets the Sandbox environment, while metadata[stage] reports "Production".
-			return CosmosConfiguration.ExternalApiUri(CosmosEnvironment.Sandbox).AbsoluteUri;
+			return CosmosConfiguration.ExternalApiUri(CosmosEnvironment.Test).AbsoluteUri;
 		}
 
 		// Check the API, given the guid is that of a valid site
@@ -171,15 +171,15 @@ namespace Galmevo.SPCosmos.Services
 
 		private static string GetVersion()
 		{
-			if (SPFeatures.Variant == SPFeatures.SPVariant.Standard)
+			if (SPFeatures.Variant == SPFeatures.SPVariant.Shotplus)
 			{
 				return "Standard";
 			}
-			else if (SPFeatures.Variant == SPFeatures.SPVariant.Premier)
+			else if (SPFeatures.Variant == SPFeatures.SPVariant.ShotplusPrem)
 			{
 				return "Premier";
 			}
-			else if(SPFeatures.Variant == SPFeatures.SPVariant.Galmevo)
+			else if(SPFeatures.Variant == SPFeatures.SPVariant.ShotplusGalmevo)
 			{
 				return "Galmevo";
 			}
