@@ -132,6 +132,39 @@ namespace Galmevo.Tests
         }
 
         [Fact]
+        public async Task SiteIsPickedByItsTypeAndLicensedProductsThenReadWithItsProducts()
+        {
+            string token = await SignIn();
+            Guid controlPit = Guid.NewGuid(), managedQuarry = Guid.NewGuid(), controlMine = Guid.NewGuid();
+            using (var client = new HttpClient())
+            {
+                client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                string sites = "{\"sites\":[{\"id\":\"" + controlPit + "\",\"name\":\"North Pit\",\"type\":\"OpenCut\",\"products\":[\"control\"]},"
+                    + "{\"id\":\"" + managedQuarry + "\",\"name\":\"East Quarry\",\"type\":\"Quarry\",\"products\":[\"blast_management\"]},"
+                    + "{\"id\":\"" + controlMine + "\",\"name\":\"Deep Mine\",\"type\":\"Underground\",\"products\":[\"control\"]}]}";
+                Assert.True((await client.PostAsync(CosmosConfiguration.ExternalApiUri().AbsoluteUri + "v3/sites", new StringContent(sites, Encoding.UTF8, "application/json"))).IsSuccessStatusCode);
+                string products = "{\"products\":[{\"type\":\"bulk\",\"name\":\"Emulsion 70\"}]}";
+                Assert.True((await client.PostAsync(CosmosConfiguration.ExternalApiUri().AbsoluteUri + "v3/" + controlPit + "/products", new StringContent(products, Encoding.UTF8, "application/json"))).IsSuccessStatusCode);
+            }
+
+            // the surface variant lists surface sites only: the underground one is left out
+            var controlSites = await SiteService.GetSiteList(SiteService.SiteListTypes, new[] { "control" });
+            Assert.Contains(controlSites.Sites, x => x.Id == controlPit);
+            Assert.DoesNotContain(controlSites.Sites, x => x.Id == controlMine || x.Id == managedQuarry);
+
+            Assert.Equal(SecurityService.SiteLicenseType.BlastControl, await SecurityService.GetSiteLicenseType(controlPit));
+            Assert.Equal(SecurityService.SiteLicenseType.BlastManagement, await SecurityService.GetSiteLicenseType(managedQuarry));
+            Assert.Equal(SecurityService.SiteLicenseType.Unknown, await SecurityService.GetSiteLicenseType(Guid.NewGuid()));
+
+            var referenceData = new ReferenceDataApi(CosmosConfiguration.ExternalApiUri().AbsoluteUri);
+            referenceData.Configuration.AccessToken = token;
+            var site = await referenceData.GetSiteAsync(controlPit);
+            Assert.Equal("North Pit", site.Name);
+            Assert.Equal(Cosmos.ExternalApi.Contracts.SiteType.OpenCut, site.Type);
+            Assert.Equal(new[] { "Emulsion 70" }, (await ProductService.GetProducts(site.Id)).Products.Select(p => p.Name));
+        }
+
+        [Fact]
         public async Task PlanNoteIsPostedAndRead()
         {
             string token = await SignIn();
