@@ -596,7 +596,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
             Init.CosmosRID = RMResourceMgr.WildRIDSource(product.ShotPlusReference);
             // The detonator type picks the tie type, the delay source and the EBS family. Any type
             // not listed falls through to the last branch, which reads delays from the variant.
-            if (product.DetonatorType == global::Cosmos.Products.Contracts.DetonatorType.Electronic)
+            if (product.DetonatorType == global::Cosmos.Products.Contracts.DetonatorType.EBS)
             {
                 Init.PropCV = 0;
                 Init.PropDel = 0;
@@ -616,7 +616,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
                 Init.Std2 = 0;
                 Init.UnitLength = Convert.ToDouble(variant.Length);
             }
-            else if (product.DetonatorType == global::Cosmos.Products.Contracts.DetonatorType.HighSpeedElectronic)
+            else if (product.DetonatorType == global::Cosmos.Products.Contracts.DetonatorType.Electric)
             {
                 Init.PropCV = 0;
                 Init.PropDel = 0;
@@ -631,7 +631,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
                 Init.Std1 = Convert.ToDouble(variant.DelayStdDev);
                 Init.UnitLength = Convert.ToDouble(variant.Length);
             }
-            else if (product.DetonatorType == global::Cosmos.Products.Contracts.DetonatorType.ExtraHighSpeedElectronic)
+            else if (product.DetonatorType == global::Cosmos.Products.Contracts.DetonatorType.WirelessPlug)
             {
                 Init.PropCV = 0;
                 Init.PropDel = 0;
@@ -1093,8 +1093,8 @@ namespace Galmevo.SPCommon.Cosmos.XApi
         }
 
         /// <summary>
-        /// Translates the cloud EBS type into the local family. A null type, None, or any unlisted
-        /// value maps to none.
+        /// Translates the cloud EBS type into the local family. A null, unknown or other type maps
+        /// to none.
         /// </summary>
         private static EBSFamily EBSFamilyMapper(global::Cosmos.Products.Contracts.EBSType? ebsType)
         {
@@ -1102,19 +1102,20 @@ namespace Galmevo.SPCommon.Cosmos.XApi
                 return EBSFamily.None;
             switch (ebsType.Value)
             {
-                case global::Cosmos.Products.Contracts.EBSType.eBlast:
-                    return EBSFamily.eBlast;
-                case global::Cosmos.Products.Contracts.EBSType.L2eTXL:
-                    return EBSFamily.L2eTXL;
-                case global::Cosmos.Products.Contracts.EBSType.L2e:
-                    return EBSFamily.L2e;
-                case global::Cosmos.Products.Contracts.EBSType.L2eSSB:
-                    return EBSFamily.L2eSSB;
-                case global::Cosmos.Products.Contracts.EBSType.L1eSSB:
-                    return EBSFamily.L1eSSB;
-                case global::Cosmos.Products.Contracts.EBSType.Nitro_eX:
-                    return EBSFamily.Nitro_eX;
-                case global::Cosmos.Products.Contracts.EBSType.None:
+                case global::Cosmos.Products.Contracts.EBSType.Ikon:
+                    return EBSFamily.Ikon;
+                case global::Cosmos.Products.Contracts.EBSType.Unitronic:
+                    return EBSFamily.Unitronic;
+                case global::Cosmos.Products.Contracts.EBSType.eDev:
+                    return EBSFamily.eDev;
+                case global::Cosmos.Products.Contracts.EBSType.WebGen100:
+                    return EBSFamily.WebGen100;
+                case global::Cosmos.Products.Contracts.EBSType.WebGen200:
+                    return EBSFamily.WebGen200;
+                case global::Cosmos.Products.Contracts.EBSType.DragonDet:
+                    return EBSFamily.DragonDet;
+                case global::Cosmos.Products.Contracts.EBSType.Unknown:
+                case global::Cosmos.Products.Contracts.EBSType.Other:
                 default:
                     return EBSFamily.None;
             }
