@@ -21,7 +21,6 @@ using QuateLio;
 using Galmevo.WinForms;
 using Galmevo.EVLibrary.Classes;
 using Galmevo.SPCommon.HoleTracking;
-using static Galmevo.CommonDesign.HoleCombiningFunctions.Functions;
 
 
 namespace Galmevo.SPCommon
