@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using QuateLio;
+using Galmevo.EVLibrary;
 
 namespace Galmevo.SPCommon
 {
