@@ -545,7 +545,7 @@ namespace Galmevo.ShotPlus
         {
             // In the image import test configuration, display settings are logged before and after
             // the import so the two can be compared.
-            if (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.eImageImport)
+            if (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Beta)
             {
                 // Diagnostic output for image import issues
                 AppUtils.LogSession(string.Join(Environment.NewLine,
@@ -556,7 +556,7 @@ namespace Galmevo.ShotPlus
 
             frmAddGeoTiffDlg.Execute(this, _Project);
 
-            if (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.eImageImport)
+            if (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Beta)
             {
                 // Diagnostic output for image import issues
                 AppUtils.LogSession(string.Join(Environment.NewLine,

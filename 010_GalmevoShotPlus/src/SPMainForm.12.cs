@@ -597,7 +597,7 @@ namespace Galmevo.ShotPlus
 
             if (_TimingContourWindow == null)
             {
-                _TimingContourWindow = new frmTimingCalculation(frmTimingCalculation.TimingCalculationMode.TimingContour);
+                _TimingContourWindow = new frmTimingCalculation(frmTimingCalculation.TimingCalculationMode.TimingContours);
                 _TimingContourWindow.Owner = this;
                 _TimingContourWindow._ParentWindow = glControl1;
 

@@ -449,7 +449,7 @@ namespace Galmevo.ShotPlus
 				if (mnuCheckCosmosDevelopmentEnvironment.Checked)
 					CosmosConfiguration.ChangeEnvironmentSetting(CosmosEnvironment.Development);
 				else if (mnuCheckCosmosLocalEnvironment.Checked)
-					CosmosConfiguration.ChangeEnvironmentSetting(CosmosEnvironment.Local);
+					CosmosConfiguration.ChangeEnvironmentSetting(CosmosEnvironment.Development);
 				else if (mnuCheckCosmosTestEnvironment.Checked)
 					CosmosConfiguration.ChangeEnvironmentSetting(CosmosEnvironment.Test);
 				else if (mnuCheckCosmosProductionEnvironment.Checked)

@@ -392,7 +392,7 @@ namespace Galmevo.ShotPlus
 			}
 
 			if (QuateLio.SPFeatures.Variant ==
-				QuateLio.SPFeatures.SPVariant.IKONBlaster
+				QuateLio.SPFeatures.SPVariant.ShotplusGalmevo
 				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.ShotplusPrem
 				|| QuateLio.SPFeatures.Variant == QuateLio.SPFeatures.SPVariant.Professional)
 			{

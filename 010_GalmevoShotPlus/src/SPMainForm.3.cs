@@ -288,9 +288,6 @@ namespace Galmevo.ShotPlus
 				default:
 					mnuCheckCosmosDevelopmentEnvironment.Checked = true;
 					break;
-				case CosmosEnvironment.Local:
-					mnuCheckCosmosLocalEnvironment.Checked = true;
-					break;
 				case CosmosEnvironment.Test:
 					mnuCheckCosmosTestEnvironment.Checked = true;
 					break;
