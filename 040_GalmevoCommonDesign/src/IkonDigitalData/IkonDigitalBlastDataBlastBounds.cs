@@ -5,5 +5,7 @@ namespace Galmevo.CommonDesign.IkonDigitalData
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     public class IkonDigitalBlastDataBlastBounds
     {
+        [System.Xml.Serialization.XmlElementAttribute("Bounds")]
+        public IkonDigitalBlastDataBlastBoundsBounds[] Bounds { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Galmevo.CommonDesign.IkonDigitalData
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     public class IkonDigitalBlastDataInactiveMiningZones
     {
+        [System.Xml.Serialization.XmlElementAttribute("Zones")]
+        public IkonDigitalBlastDataInactiveMiningZonesZones[] Zones { get; set; }
     }
 }

@@ -5,5 +5,11 @@ namespace Galmevo.CommonDesign.IkonDigitalData
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     public class IkonDigitalTransform
     {
+        public IkonDigitalKnownPoint KnownPoint1 { get; set; }
+        public IkonDigitalKnownPoint KnownPoint2 { get; set; }
+        public IkonDigitalKnownPoint KnownPoint3 { get; set; }
+        public double ElevationOffset { get; set; }
+        public string WktTransform { get; set; }
+        public bool Use3Known { get; set; }
     }
 }

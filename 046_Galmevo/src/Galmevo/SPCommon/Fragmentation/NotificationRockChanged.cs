@@ -1,3 +1,4 @@
+using Calnoza.WinForms;
 using Galmevo.EVLibrary;
 
 namespace Galmevo.SPCommon.Fragmentation

@@ -5,6 +5,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Xml.Serialization;
 using Galmevo.CommonDesign.Classes;
+using Galmevo.CommonDesign.IkonDigitalData;
 
 namespace Galmevo.SPCommon.IkonDigital
 {

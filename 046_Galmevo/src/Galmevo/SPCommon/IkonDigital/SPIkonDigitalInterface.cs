@@ -13,6 +13,7 @@ using Galmevo.CommonDesign;
 using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
 using Galmevo.CommonDesign.Classes;
+using Galmevo.CommonDesign.IkonDigitalData;
 
 namespace Galmevo.SPCommon.IkonDigital
     {
