@@ -1,5 +1,4 @@
 using C5;
-using DevExpress.Utils.Extensions;
 using Newtonsoft.Json;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
@@ -51,6 +50,7 @@ public partial class SPTBlast
 
     RMSelectorMgr IBlastContext.Resources
     {
+        get => Resources;
         set => Resources = value;
     }
 

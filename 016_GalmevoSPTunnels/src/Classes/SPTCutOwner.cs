@@ -33,12 +33,13 @@ using Calnoza.WinForms;
 using Galmevo.SPCommon.Entities;
 using System.Xml.Serialization;
 using Cosmos.Authentication;
+using Galmevo.CommonDesign.Interfaces;
 
 
 namespace Galmevo.SPTunnels.Classes
 {
     [XSerializable]
-    public class SPTCutOwner : BaseEntityOwner, IXmlSerializable, INodeOwner, IBaseTunnelOwner, IScalePrint, IHoleVisibilityOwner, IBlastContext, QuateLio.IBaseBlastContext, IEdevOwner, IVoidCalculatorOwner, IPowderFactorOwner, IModuleAppSettings, ISurfaceMgr, IResourceOwner, IProjectContext
+    public partial class SPTCutOwner : BaseEntityOwner, IXmlSerializable, INodeOwner, IBaseTunnelOwner, IScalePrint, IHoleVisibilityOwner, IBlastContext, QuateLio.IBaseBlastContext, IEdevOwner, IVoidCalculatorOwner, IPowderFactorOwner, IModuleAppSettings, ISurfaceMgr, IResourceOwner, IProjectContext
     {
         private FileHeader _FileHeader;
         private BlastHeader _BlastHeader;
