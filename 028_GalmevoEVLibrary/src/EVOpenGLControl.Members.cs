@@ -141,6 +141,8 @@ namespace Galmevo.EVLibrary
             int size;
             GL.GetInteger(GetPName.MaxTextureSize, out size);
             if (size > 0) _MaxTextureSize = size;
+            s_MaxTextureSize = _MaxTextureSize;
+            s_SupportsNonPowerOfTwo = _SupportsNonPowerOfTwo;
             SetupViewport();
             ProjectionChanged();
         }

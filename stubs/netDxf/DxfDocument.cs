@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using netDxf.Collections;
+using netDxf.Entities;
 using netDxf.Header;
 using netDxf.Tables;
 
@@ -28,6 +29,18 @@ namespace netDxf
         public DxfVersion Version { get; }
 
         public DrawingEntities Entities { get; } = new DrawingEntities();
+
+        // The entity lists of netDxf's older versions, for callers written against them.
+        public IEnumerable<Polyline> Polylines => Entities.Polylines3D.Select(p => new Polyline(p));
+        public IEnumerable<LwPolyline> LwPolylines => Entities.Polylines2D.Select(p => new LwPolyline(p));
+        public IEnumerable<Face3d> Faces3d => Entities.All.OfType<Face3d>();
+        public IEnumerable<Point> Points => Entities.Points;
+        public IEnumerable<Line> Lines => Entities.Lines;
+        public IEnumerable<Circle> Circles => Entities.Circles;
+        public IEnumerable<Text> Texts => Entities.Texts;
+        public IEnumerable<PolyfaceMesh> PolyfaceMeshes => Entities.PolyfaceMeshes;
+        public IEnumerable<Mesh> Meshes => Entities.Meshes;
+        public IEnumerable<Solid> Solids => Entities.Solids;
 
         /// <summary>The LAYER table: layer "0", those read, and on saving those the entities use.</summary>
         public IEnumerable<Layer> Layers => _Layers;

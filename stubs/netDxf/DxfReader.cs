@@ -168,6 +168,9 @@ namespace netDxf
                         Elevation = Num(rec, 30),
                     };
                     break;
+                case "3DFACE":
+                    e = new Face3d { FirstVertex = V3(rec, 10), SecondVertex = V3(rec, 11), ThirdVertex = V3(rec, 12), FourthVertex = V3(rec, 13) };
+                    break;
                 case "LWPOLYLINE":
                     e = ReadLwPolyline(rec);
                     break;

@@ -11,5 +11,9 @@ namespace netDxf
 
         public double X { get; set; }
         public double Y { get; set; }
+        public static bool operator ==(Vector2 a, Vector2 b) => a.X == b.X && a.Y == b.Y;
+        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+        public override bool Equals(object obj) => obj is Vector2 v && this == v;
+        public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 397);
     }
 }

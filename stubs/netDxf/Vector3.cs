@@ -13,5 +13,9 @@ namespace netDxf
         public double X { get; set; }
         public double Y { get; set; }
         public double Z { get; set; }
+        public static bool operator ==(Vector3 a, Vector3 b) => a.X == b.X && a.Y == b.Y && a.Z == b.Z;
+        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+        public override bool Equals(object obj) => obj is Vector3 v && this == v;
+        public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 397);
     }
 }
