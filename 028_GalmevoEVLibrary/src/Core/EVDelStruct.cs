@@ -10,8 +10,8 @@ namespace Galmevo.EVLibrary
 
         public const double ISPOINTINSIDE_TOLERANCE = 1e-6;
 
-        /// <summary>Next and previous corner index of a triangle, wrapping 0..2.</summary>
-        public static readonly int[] Inc3 = { 1, 2, 0 };
-        public static readonly int[] Dec3 = { 2, 0, 1 };
+        /// <summary>Next and previous corner index of a triangle, wrapping 1..3 (index 0 unused).</summary>
+        public static readonly int[] Inc3 = { 0, 2, 3, 1 };
+        public static readonly int[] Dec3 = { 0, 3, 1, 2 };
     }
 }
