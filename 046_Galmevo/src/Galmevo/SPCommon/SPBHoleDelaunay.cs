@@ -8,7 +8,7 @@ namespace Galmevo.SPCommon
 {
     public class SPBHoleDelaunay : DistanceVoronoi
     {
-        public SPBHoleDelaunay(List<SPHole> holes, double depth, Dictionary<SPHole, int> delLinks, bool allHoles = false)
+        public SPBHoleDelaunay(List<SPHole> holes, double depth, Dictionary<SPHole, int> delLinks = null, bool allHoles = false)
         {
             // The minimum of 0.01 keeps a zero or negative user back-break from collapsing the
             // allowed zone beyond the pattern edge.

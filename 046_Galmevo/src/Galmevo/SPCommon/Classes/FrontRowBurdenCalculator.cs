@@ -63,7 +63,7 @@ namespace Galmevo.SPCommon.Classes
 			this._Blast = blast;
 			this._UseBoretrak = useBoretrak;
 
-			this._FaceSurface = _Blast?.SurfaceMgr.SurfaceByID(SPSurfaceType.stFace) as SPSurfaceClass;
+			this._FaceSurface = _Blast?.SurfaceMgr.SurfaceByID(SPSurfaceType.BlastFace) as SPSurfaceClass;
 
 			FindOrderedHoleList(holeList);
 
@@ -217,7 +217,7 @@ namespace Galmevo.SPCommon.Classes
 			retval._Blast = blast;
 			retval._UseBoretrak = useBoretrak;
 
-			retval._FaceSurface = retval._Blast?.SurfaceMgr.SurfaceByID(SPSurfaceType.stFace) as SPSurfaceClass;
+			retval._FaceSurface = retval._Blast?.SurfaceMgr.SurfaceByID(SPSurfaceType.BlastFace) as SPSurfaceClass;
 
 			return retval;
 		}
@@ -345,8 +345,8 @@ namespace Galmevo.SPCommon.Classes
 				return;
 
 			Utilities.ScaleData(bottomElev, topElev, 100, out double v1, out double v2, out int v3, out int v4);
-			v1 = UnitsMgr.ConvertExternal(v1, UnitType.utDistance);
-			v2 = UnitsMgr.ConvertExternal(v2, UnitType.utDistance);
+			v1 = UnitsMgr.ConvertExternal(v1, UnitType.Length);
+			v2 = UnitsMgr.ConvertExternal(v2, UnitType.Length);
 
 			var levelDelta = SLICE_THICKNESS;
 
