@@ -88,7 +88,7 @@ namespace Galmevo.SPCommon.Forms
                 lblLog.Text = string.Empty;
                 return;
             }
-            lblLog.Text = _SelectedHole.HoleID + (_SelectedHole.GammaLog == null ? string.Empty : " (" + _SelectedHole.GammaLog.LogData.Count + " logs)");
+            lblLog.Text = _SelectedHole.HoleID + (_SelectedHole.SPGammaLog == null ? string.Empty : " (" + _SelectedHole.SPGammaLog.LogData.Count + " logs)");
             for (int i = 1; i <= _SelectedHole.NumIntercepts; i++)
             {
                 double depth = _SelectedHole.GetIntercept(i);

@@ -10,17 +10,132 @@ using Galmevo.RMLibrary;
 
 namespace Galmevo.SPCommon.Forms
 {
-    /// <summary>The initiation system palette of the tie tool: the selector ties are made with.</summary>
+    /// <summary>
+    /// The initiation system palette of the tie tool: the blast's surface selectors as buttons (the
+    /// one pressed is what ties are made with), the auto, multi and swipe connect options and the
+    /// bend of new ties. Pressing another item raises ucISPaletteItemChanged; so does an option.
+    /// </summary>
     public class ucISPalette : XtraUserControl
     {
+        private const int ItemWidth = 150;
+        private const int ItemHeight = 26;
+
         public event ucISPaletteItemSelectedDelegate ucISPaletteItemChanged;
 
-        public RMISSelector CurrentSelector { get; set; }
-        public bool AutoConnect { get; set; }
-        public bool MultiConnect { get; set; }
-        public bool SwipeMode { get; set; }
-        public int BendIndex { get; set; }
+        private readonly FlowLayoutPanel pnlItems = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
+        private readonly FlowLayoutPanel pnlOptions = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = ItemHeight * 2 };
+        private readonly CheckBox chkAuto = new CheckBox { Text = "Auto", AutoSize = true };
+        private readonly CheckBox chkMulti = new CheckBox { Text = "Multi", AutoSize = true };
+        private readonly CheckBox chkSwipe = new CheckBox { Text = "Swipe", AutoSize = true };
+        private readonly ComboBox cboBend = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 90 };
+        private RMSelectorMgr _Resources;
+        private RMPickListMgr _PickLists;
+        private RMISSelector _CurrentSelector;
+        private bool _VerticalMode;
 
-        public void Sync(RMSelectorMgr resources) { }
+        public ucISPalette()
+        {
+            cboBend.Items.AddRange(Enum.GetNames(typeof(SPTie.BendType)));
+            cboBend.SelectedIndex = 0;
+            chkAuto.CheckedChanged += (s, e) => OnItemChanged();
+            chkMulti.CheckedChanged += (s, e) => OnItemChanged();
+            chkSwipe.CheckedChanged += (s, e) => OnItemChanged();
+            cboBend.SelectedIndexChanged += (s, e) => OnItemChanged();
+            pnlOptions.Controls.AddRange(new Control[] { chkAuto, chkMulti, chkSwipe, cboBend });
+            Controls.Add(pnlItems);
+            Controls.Add(pnlOptions);
+        }
+
+        /// <summary>The selector ties are made with; null when none is pressed.</summary>
+        public RMISSelector CurrentSelector
+        {
+            get { return _CurrentSelector; }
+            set
+            {
+                _CurrentSelector = value;
+                foreach (CheckBox item in pnlItems.Controls)
+                    item.Checked = item.Tag == value && value != null;
+            }
+        }
+
+        public bool AutoConnect { get { return chkAuto.Checked; } set { chkAuto.Checked = value; } }
+        public bool MultiConnect { get { return chkMulti.Checked; } set { chkMulti.Checked = value; } }
+        public bool SwipeMode { get { return chkSwipe.Checked; } set { chkSwipe.Checked = value; } }
+        public int BendIndex { get { return cboBend.SelectedIndex; } set { cboBend.SelectedIndex = value; } }
+
+        /// <summary>Items stand in one column when docked at a side, else in one row.</summary>
+        public bool VerticalMode
+        {
+            get { return _VerticalMode; }
+            set
+            {
+                _VerticalMode = value;
+                pnlItems.FlowDirection = value ? FlowDirection.TopDown : FlowDirection.LeftToRight;
+                pnlItems.WrapContents = !value;
+            }
+        }
+
+        /// <summary>Binds the palette to a blast's resources and shows its selectors.</summary>
+        public void Initialize(RMSelectorMgr resources, RMPickListMgr pickLists)
+        {
+            _PickLists = pickLists;
+            Sync(resources);
+        }
+
+        /// <summary>Shows the surface selectors of the resources; the pressed one stays if it is still there.</summary>
+        public void Sync(RMSelectorMgr resources)
+        {
+            _Resources = resources;
+            pnlItems.Controls.Clear();
+            var selectors = SurfaceSelectors().ToList();
+            foreach (var selector in selectors)
+            {
+                var item = new CheckBox
+                {
+                    Appearance = System.Windows.Forms.Appearance.Button,
+                    Width = ItemWidth,
+                    Height = ItemHeight,
+                    Text = selector.GetPickName(),
+                    Tag = selector,
+                };
+                item.Click += Item_Click;
+                pnlItems.Controls.Add(item);
+            }
+            CurrentSelector = selectors.Contains(_CurrentSelector) ? _CurrentSelector : null;
+        }
+
+        private IEnumerable<RMISSelector> SurfaceSelectors()
+        {
+            if (_Resources == null)
+                return Enumerable.Empty<RMISSelector>();
+            return _Resources.Selectors.Take(RMSelectorMgr.NUMBER_SURFITEMS).Where(s => !s.IsEmpty());
+        }
+
+        private void Item_Click(object sender, EventArgs e)
+        {
+            var selector = (RMISSelector)((Control)sender).Tag;
+            // Pressing the pressed item again releases it.
+            CurrentSelector = selector == _CurrentSelector ? null : selector;
+            OnItemChanged();
+        }
+
+        private void OnItemChanged()
+        {
+            ucISPaletteItemChanged?.Invoke();
+        }
+
+        /// <summary>The width the palette needs to show all its items.</summary>
+        public int NecessaryWidth()
+        {
+            int n = Math.Max(1, pnlItems.Controls.Count);
+            return _VerticalMode ? ItemWidth + 10 : Math.Max(n * (ItemWidth + 6), pnlOptions.PreferredSize.Width);
+        }
+
+        /// <summary>The height the palette needs to show all its items.</summary>
+        public int NecessaryHeight()
+        {
+            int n = Math.Max(1, pnlItems.Controls.Count);
+            return (_VerticalMode ? n * (ItemHeight + 6) : ItemHeight + 6) + pnlOptions.Height;
+        }
     }
 }
