@@ -23,7 +23,6 @@ using Cosmos.Holes.Contracts.Get;
 using Newtonsoft.Json.Linq;
 using QuateLio;
 using Galmevo.RMLibrary;
-using static Galmevo.SPCommon.Cosmos.CosmosProcesses.BoosterLoadingParameterProcessor;
 using Galmevo.SPCommon.HoleTracking;
 using Galmevo.SPCommon.Cosmos;
 
