@@ -17,7 +17,7 @@ namespace Galmevo.SPCosmos.Api
     /// </summary>
     public class PlanNoteApi
     {
-        public Task<ObjectCreated> CreatePlanNoteAsync(Guid siteId, Guid planId, PlanNotePost planNotePost = default(PlanNotePost), CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<ObjectCreated> CreatePlanNoteAsync(Guid siteId, Guid planId, PlanNotePost planNotePost = default(PlanNotePost), CancellationToken cancellationToken = default(CancellationToken))
         {
             using (var client = new HttpClient())
             {
@@ -48,9 +48,15 @@ namespace Galmevo.SPCosmos.Api
                 // serialize the request body
                 var httpContent = ExternalApiService.Serialize(planNotePost);
 
-                // Every call ends here, so no request is ever sent and the returned task is never
-                // produced.
-                throw new Exception("This code is incomplete");
+                if (httpHeaderAccept != null)
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue(httpHeaderAccept));
+
+                var response = await client.PostAsync(path, new StringContent(httpContent ?? string.Empty, System.Text.Encoding.UTF8, httpContentType), cancellationToken);
+                string json = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+                if (!response.IsSuccessStatusCode)
+                    throw new HttpRequestException($"{(int)response.StatusCode} {response.ReasonPhrase}: {json}");
+
+                return (ObjectCreated)ExternalApiService.Deserialize(json, typeof(ObjectCreated));
             }
         }
         public async Task<PlanNoteArray> GetPlanNotesAsync(Guid siteId, Guid planId, bool? includeDeleted = default(bool?), DateTime? receivedSince = default(DateTime?), CancellationToken cancellationToken = default(CancellationToken))
