@@ -19,6 +19,7 @@ using Galmevo.SPCommon;
 using Galmevo.SPTunnels.Classes;
 using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Properties;
+using Galmevo.SPCommon.CountryResources;
 
 namespace Galmevo.SPTunnels
 {

@@ -23,6 +23,7 @@ using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Forms;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;
+using Galmevo.SPCommon.CountryResources;
 
 namespace Galmevo.SPTunnels
 {

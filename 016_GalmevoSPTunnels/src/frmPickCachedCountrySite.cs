@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using Cosmos.XApi;
 using Task = System.Threading.Tasks.Task;
 using Cosmos.ExternalApi.Contracts.Get;
+using Galmevo.SPCommon.CountryResources;
 
 
 namespace Galmevo.SPTunnels

@@ -23,6 +23,7 @@ using System.Windows.Forms;
 using Cosmos.Products.Contracts.Get;
 using Galmevo.SPCommon.Forms;
 using SHOTPlus.Services;
+using Galmevo.SPCommon.CountryResources;
 
 namespace Galmevo.SPTunnels;
 

@@ -34,6 +34,7 @@ using Galmevo.SPCommon.Entities;
 using System.Xml.Serialization;
 using Cosmos.Authentication;
 using Galmevo.CommonDesign.Interfaces;
+using Galmevo.SPCommon.CountryResources;
 
 
 namespace Galmevo.SPTunnels.Classes

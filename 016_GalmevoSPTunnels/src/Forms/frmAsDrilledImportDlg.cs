@@ -12,6 +12,7 @@ using Galmevo.SPTunnels.Entities;
 using Galmevo.SPTunnels.Imports;
 using Galmevo.SPTunnels.Imports.DXF;
 using Galmevo.EVLibrary;
+using SPnetDxfReader = Galmevo.SPCommon.Imports.DXF.SPnetDxfReader;
 
 namespace Galmevo.SPTunnels.Forms
     {

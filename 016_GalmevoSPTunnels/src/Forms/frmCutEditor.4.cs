@@ -31,6 +31,7 @@ using CalnozaUtils = Calnoza.Utils.CalnozaUtils;
 using Galmevo.SPTunnels.Tools;
 
 using Calnoza.WinForms;
+using Galmevo.SPCommon.CountryResources;
 
 namespace Galmevo.SPTunnels.Forms
 {

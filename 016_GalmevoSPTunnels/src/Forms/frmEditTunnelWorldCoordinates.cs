@@ -12,6 +12,7 @@ using Galmevo.SPTunnels.Imports.DXF;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;
 using Galmevo.WinForms;
+using SPnetDxfReader = Galmevo.SPCommon.Imports.DXF.SPnetDxfReader;
 
 namespace Galmevo.SPTunnels.Forms
 {

@@ -32,6 +32,7 @@ using QuateLio;
 using DevExpress.XtraGrid;
 using Galmevo.EVLibrary;
 using DevExpress.XtraPrinting;
+using Galmevo.SPCommon.CountryResources;
 
 namespace Galmevo.SPTunnels.Forms
 {

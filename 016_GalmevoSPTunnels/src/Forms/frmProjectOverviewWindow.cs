@@ -22,6 +22,7 @@ using Calnoza.WinForms;
 using SHOTPlus.Services;
 using System.Text;
 using System.Collections.Generic;
+using SPnetDxfReader = Galmevo.SPCommon.Imports.DXF.SPnetDxfReader;
 
 
 namespace Galmevo.SPTunnels.Forms
@@ -570,7 +571,7 @@ namespace Galmevo.SPTunnels.Forms
                     SPDxfReader.ReadDXF(fileName, _Project, !keepSeparateLayers, minDist == 0 ? null : new SPDxfReader.DxfPointFilter(ImportDxfPointFilter), out numAdded, out numLayerEntities, out numSelected, scale);
                 else
                 {
-                    SPnetDxfReader.ReadDXF(fileName, _Project, !keepSeparateLayers, !keepSeparateLayers, minDist == 0 ? null : new SPDxfReader.DxfPointFilter(ImportDxfPointFilter), out numAdded, out numLayerEntities, out numSelected, out string text, scale);
+                    SPnetDxfReader.ReadDXF(fileName, _Project, !keepSeparateLayers, !keepSeparateLayers, minDist == 0 ? null : new Galmevo.SPCommon.Imports.DXF.SPDxfReader.DxfPointFilter(ImportDxfPointFilter), out numAdded, out numLayerEntities, out numSelected, out string text, scale);
                 }
                 // After a large import (more than 1000 entities) the selection is cleared again,
                 // so no big selection is left behind.

@@ -21,6 +21,7 @@ using Galmevo.SPTunnels.ViewObjects;
 using QuateLio;
 using Galmevo.WinForms;
 using SHOTPlus.Services;
+using SPnetDxfReader = Galmevo.SPCommon.Imports.DXF.SPnetDxfReader;
 
 namespace Galmevo.SPTunnels.Forms
 {

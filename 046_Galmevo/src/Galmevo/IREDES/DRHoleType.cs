@@ -54,7 +54,7 @@ namespace Galmevo.IREDES
             return h;
         }
 
-        public void Generate(XmlDocument doc, XmlNode me, DocumentVersion version)
+        public virtual void Generate(XmlDocument doc, XmlNode me, DocumentVersion version)
         {
             me.AppendChild(IredesHelpers.CreateElementWithText(doc, "HoleId", Namespaces.NONE, _HoleID.Value));
             me.AppendChild(IredesHelpers.CreateElementWithText(doc, "HoleName", Namespaces.NONE, _HoleName.Value));
