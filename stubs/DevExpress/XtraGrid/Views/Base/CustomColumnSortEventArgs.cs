@@ -4,9 +4,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-  public delegate void CustomColumnSortEventHandler( object sender, CustomColumnSortEventArgs e );
-
-  /// <summary>Asks how two rows compare in a column: the handler sets Result (-1, 0, 1) and Handled.</summary>
+  /// <summary>Asks how two rows of a column compare: the handler sets Result (&lt;0, 0, &gt;0) and Handled.</summary>
   public class CustomColumnSortEventArgs : EventArgs
   {
     public CustomColumnSortEventArgs( GridColumn column, int listSourceRowIndex1, int listSourceRowIndex2, object value1, object value2 )
