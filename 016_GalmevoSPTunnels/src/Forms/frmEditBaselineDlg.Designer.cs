@@ -195,14 +195,14 @@ namespace Galmevo.SPTunnels.Forms
 		private DevExpress.XtraEditors.SimpleButton btnApply;
 		private DevExpress.XtraEditors.SimpleButton btnRight;
 		private DevExpress.XtraEditors.SimpleButton btnLeft;
-		private EVLibrary.Forms.ucCoordsEdit startCoordsEdit;
+		private Galmevo.SPCommon.Forms.ucCoordsEdit startCoordsEdit;
 		private DevExpress.Utils.ImageCollection imageCollection1;
 		private DevExpress.XtraEditors.LabelControl labWhichEnd;
 		private DevExpress.XtraEditors.GroupControl groupCoords;
 		private DevExpress.XtraEditors.GroupControl groupData;
 		private DevExpress.XtraEditors.TextEdit editName;
 		private DevExpress.XtraEditors.LabelControl labelControl1;
-		private EVLibrary.Forms.ucCoordsEdit endCoordsEdit;
+		private Galmevo.SPCommon.Forms.ucCoordsEdit endCoordsEdit;
 
 	}
 }
