@@ -424,7 +424,7 @@ namespace Galmevo.SPCommon.Entities
         public void AssignData(object anObj)
         {
             // The single-argument overload always copies in clone mode.
-            AssignData(anObj, QuateLio.UndoManager.AssignDataType.adClone);
+            AssignData(anObj, QuateLio.UndoManager.AssignDataType.Clone);
         }
 
         public void AssignData(object anObj, QuateLio.UndoManager.AssignDataType assignType)

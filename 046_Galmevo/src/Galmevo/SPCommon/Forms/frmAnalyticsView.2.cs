@@ -74,7 +74,7 @@ namespace Galmevo.SPCommon.Forms
 
         private void UpdateEnableState()
         {
-            glControl.Zoomable = ZoomMode.Nothing;
+            glControl.Zoomable = ZoomMode.None;
 
             //TSDrillingVariance
             bool varianceEnabled = !checkUseHoleTypeTolerances.Checked || _ExceptionType == SPHoleException.DrillingVarianceZ;
@@ -108,7 +108,7 @@ namespace Galmevo.SPCommon.Forms
             // there.
             if (_ExceptionType == SPHoleException.MwdValue
                 && exceptionType != SPHoleException.MwdValue
-                && glControl.AxisAlignment() != ViewAlignmentType.PlanDown)
+                && glControl.AxisAlignment() != ViewAlignmentType.ZAxis)
             {
                 glControl.SetViewPlanDown();
             }

@@ -1,3 +1,4 @@
+using Galmevo.SPCommon.Classes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -95,7 +95,7 @@ namespace Galmevo.SPCommon.Forms {
 			_Loading = true;
 
 			// Register for UI Preferences loading
-			_UIPrefs.RememberForm(UIPrefsFormResize.PersistWindowState);
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
 			// Register for UI Preferences updated event
 			Galmevo.WinForms.UIEditControlsMgr.SetUIEditors(this);

@@ -296,7 +296,7 @@ namespace Galmevo.SPCommon.Forms
         {
             // Location and size are restored in Load, before the form becomes visible, so the
             // window does not jump after it appears.
-            _UIPrefs.RememberForm(UIPrefsFormResize.Location | UIPrefsFormResize.Size);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             // This first pass runs before Shown has loaded any values. Shown repeats it after
             // UpdateView.

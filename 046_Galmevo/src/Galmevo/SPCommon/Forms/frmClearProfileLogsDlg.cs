@@ -43,16 +43,16 @@ namespace Galmevo.SPCommon.Forms
 
         private void ClearLogs(bool selectedOnly)
         {
-            UndoManager.BeginTransaction(StrResources.stClearProfileLogs);
+            _Blast.UndoManager.BeginTransaction(StrResources.stClearProfileLogs);
             foreach (SPHole hole in _Blast.Nodes.OfType<SPHole>().Where(h => h.Selected || !selectedOnly))
             {
                 if (hole.GammaLog == null)
                     continue;
-                UndoManager.MarkForEditUndo(hole);
+                _Blast.UndoManager.MarkForEditUndo(hole);
                 hole.ClearGammaLog();
                 hole.Invalidate(UndoOperationType.Edit);
             }
-            UndoManager.CommitTransaction();
+            _Blast.UndoManager.CommitTransaction();
             _Blast.RefreshViews(false);
         }
     }

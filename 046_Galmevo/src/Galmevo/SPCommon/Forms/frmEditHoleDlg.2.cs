@@ -289,7 +289,7 @@ namespace Galmevo.SPCommon.Forms {
 				loadingChart.StrataStar = hole.CosmosIntercepts.ToList();
 				if (hole.DesignMode == CommonDesign.DesignModeType.Design)
 					labDesignState.Text = Properties.StrResources.stHoleStateDesignState;
-				else if(hole.DesignMode == CommonDesign.DesignModeType.Update)
+				else if(hole.DesignMode == CommonDesign.DesignModeType.Updated)
 					labDesignState.Text = Properties.StrResources.stHoleStateUpdateState;
 				else
 					labDesignState.Text = Properties.StrResources.stHoleStateActualState;
@@ -321,19 +321,19 @@ namespace Galmevo.SPCommon.Forms {
 				cbxDrillFloor.comboBoxEdit.SelectedIndex = ListItemHelperBase<string, int>.FindInList(cbxDrillFloor.comboBoxEdit.Properties.Items, hole.DrillSurface);
 				// A floor drill method with no matching surface falls back to UseDesign. This
 				// writes to the hole itself, not just to the dialog.
-				if (hole.DrillMethod == CommonDesign.DrillingMethodType.UseFloor && cbxDrillFloor.comboBoxEdit.SelectedItem == null) {
-					hole.DrillMethod = CommonDesign.DrillingMethodType.UseDesign;
+				if (hole.DrillMethod == CommonDesign.DrillingMethodType.DrillToFloor && cbxDrillFloor.comboBoxEdit.SelectedItem == null) {
+					hole.DrillMethod = CommonDesign.DrillingMethodType.DrillToLength;
 				}
 				// Radio indexes are 0 design, 1 proposed, 2 actual and 3 floor. Any other method
 				// shows as 0.
 				switch (hole.DrillMethod) {
-					case CommonDesign.DrillingMethodType.UseProposed:
+					case CommonDesign.DrillingMethodType.DrillToBenchHeight:
 						rgbDrillMethod.SelectedIndex = 1;
 						break;
-					case CommonDesign.DrillingMethodType.UseActual:
+					case CommonDesign.DrillingMethodType.DrillToRL:
 						rgbDrillMethod.SelectedIndex = 2;
 						break;
-					case CommonDesign.DrillingMethodType.UseFloor:
+					case CommonDesign.DrillingMethodType.DrillToFloor:
 						rgbDrillMethod.SelectedIndex = 3;
 						break;
 					default:
@@ -616,7 +616,7 @@ namespace Galmevo.SPCommon.Forms {
 						// The comparison is against the checkbox, which holds the first hole's
 						// AssumeWet from the earlier assignment. A hole whose wet-to-collar state
 						// differs greys it, even though the group setup turned off AllowGrayed.
-						if ((nh.WetState == CommonDesign.WetStateType.WetToCollar) != chkIsWet.Checked) {
+						if ((nh.WetState == CommonDesign.WetStateType.KnownWater) != chkIsWet.Checked) {
 							chkIsWet.Properties.AllowGrayed = true;
 							chkIsWet.CheckState = CheckState.Indeterminate;
 						}

@@ -58,7 +58,7 @@ public partial class frmEditHoleDlg : DevExpress.XtraEditors.XtraForm, IFormTran
         {
             // Imported holes are never locked by the blast-wide LockDesign flag. If the first
             // entity is not an SPHole, _DesignLocked keeps its previous value.
-            _DesignLocked = spHole.DesignMode != DesignModeType.Imported && BlastContext.Context.SPDesignData.LockDesign;
+            _DesignLocked = spHole.DesignMode != DesignModeType.Actual && BlastContext.Context.SPDesignData.LockDesign;
         }
 
         // Made visible first so that each call starts from a shown state and the AdvDrilling check
@@ -66,7 +66,7 @@ public partial class frmEditHoleDlg : DevExpress.XtraEditors.XtraForm, IFormTran
         cbxDrillFloor.Visible = true;
         if (!SPFeatures.UseHorizons)
         {
-            loadingChart.InterceptPosition = LoadDiaShowPosition.None;
+            loadingChart.InterceptPosition = LoadDiaShowPosition.DontShow;
             xtraTabStrata.PageVisible = false;
         }
 

@@ -311,7 +311,7 @@ namespace Galmevo.SPCommon.Forms
                 }
 
                 // Get any changes to strata intercepts (manual edit) from rock conditions.
-                pEnt.Invalidate(QuateLio.UndoOperation.UndoOperationType.REAPPLY);
+                pEnt.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
 
                 #region Update Hole Ties
                 // Ties are updated after loading and timing are final for this hole.

@@ -181,7 +181,7 @@ namespace Galmevo.SPCommon.Forms
 
             if (hole.DesignMode == DesignModeType.Design)
                 labDesignState.Text = StrResources.stHoleStateDesignState;
-            else if (hole.DesignMode == DesignModeType.Update)
+            else if (hole.DesignMode == DesignModeType.Updated)
                 labDesignState.Text = StrResources.stHoleStateUpdateState;
             else
                 labDesignState.Text = StrResources.stHoleStateActualState;

@@ -56,7 +56,7 @@ namespace Galmevo.SPCommon.Forms
         {
             // Window size and position are restored on load and saved again when the form closes,
             // whichever button closed it.
-            _UIPrefs.RememberForm(UIPrefsFormResize.Restore);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
         }
 
         private void frmFlyrockReportProperties_FormClosing(object sender, FormClosingEventArgs e)

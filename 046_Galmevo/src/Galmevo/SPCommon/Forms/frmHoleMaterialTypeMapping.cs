@@ -48,7 +48,7 @@ namespace Galmevo.SPCommon.Forms
 
         private void frmHoleMaterialTypeMapping_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizeLocation);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             SetControls();
 
             UpdateEnableState();

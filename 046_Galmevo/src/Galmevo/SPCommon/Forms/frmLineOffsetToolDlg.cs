@@ -176,7 +176,7 @@ namespace Galmevo.SPCommon.Forms
         // After an add, the preview is rebuilt from the current selection, so pressing Add again
         // stacks another line at the same offset. Only plain polylines count; polygons and other
         // entity types are ignored.
-        _Tool.SnappedTo = _Blast.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.PolyLine).FirstOrDefault();
+        _Tool.SnappedTo = _Blast.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.Polyline).FirstOrDefault();
         if (_Tool.SnappedTo != null)
         {
           CalculateEntity(_Tool.SnappedTo, Offset, checkBuildRight.Checked);
@@ -205,7 +205,7 @@ namespace Galmevo.SPCommon.Forms
       panelControl1.Enabled = add;
       // Add is enabled only when exactly one plain polyline is selected; zero or several disables
       // it.
-      btnAdd.Enabled = _Blast.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.PolyLine).Count() == 1;
+      btnAdd.Enabled = _Blast.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.Polyline).Count() == 1;
       labelInstructions.Visible = radioUseMouse.Checked;
       labelOffsetDistance.Visible = radioUseMouse.Checked;
     }

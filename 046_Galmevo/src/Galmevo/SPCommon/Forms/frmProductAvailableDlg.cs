@@ -129,7 +129,7 @@ namespace Galmevo.SPCommon.Forms
         {
             // The two fields below are registered by name, so renaming either field breaks
             // restoring the last folder and file name between sessions.
-            _UIPrefs.RememberForm(UIPrefsFormResize.KeepSize);
+            _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
             _UIPrefs.RememberProperty(this, nameof(_SearchDir));
             _UIPrefs.RememberProperty(this, nameof(_FileName));
         }

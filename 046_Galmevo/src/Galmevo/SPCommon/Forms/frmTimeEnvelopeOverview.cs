@@ -89,7 +89,7 @@ namespace Galmevo.SPCommon.Forms
 			{
 				return;
 			}
-			_UIPrefs.RememberForm(UIPrefsFormResize.SavePosAndSize);
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			_UIPrefs.RememberProperty(splitContainerControl1,"SplitterPosition");
 			_UIPrefs.RememberProperty(splitContainerControl2,"SplitterPosition");
 			NotificationMgr.RegisterObserver(this);

@@ -1,3 +1,4 @@
+using Galmevo.SPCommon.Classes;
 using Cosmos.Holes.Contracts.Get;
 using Cosmos.PlanMetadata.Contracts.Get;
 using Cosmos.SiteConfig.Contracts.Get;

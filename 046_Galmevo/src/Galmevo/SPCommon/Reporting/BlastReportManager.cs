@@ -1,3 +1,4 @@
+using Galmevo.SPCommon.Classes;
 using Calnoza.WinForms;
 using DevExpress.XtraPrinting;
 using Galmevo.EVLibrary;

@@ -426,23 +426,23 @@ namespace Galmevo.SPCommon.Reporting
 			}
 
 			y += lineHeightDoc;
-			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stEBSFullTitle , CountHoleTypes.Emulsion );
+			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stEBSFullTitle , CountHoleTypes.nIkon );
 			y += lineHeightDoc;
-			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stOther , CountHoleTypes.Other );
+			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stOther , CountHoleTypes.nOther );
 			y += lineHeightDoc;
-			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stMisfire , CountHoleTypes.Misfire );
+			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stMisfire , CountHoleTypes.nPotentialMisfire );
 			y += lineHeightDoc;
-			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stNotConnected , CountHoleTypes.NotConnected );
+			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stNotConnected , CountHoleTypes.nNotConn );
 			y += lineHeightDoc;
-			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stRedrillOf , CountHoleTypes.RedrillOf );
+			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stRedrillOf , CountHoleTypes.nRedrillOf );
 			y += lineHeightDoc;
-			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stAbandoned , CountHoleTypes.Abandoned );
+			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stAbandoned , CountHoleTypes.nAbandoned );
 			y += lineHeightDoc;
 			// A page check placed inside the hole-summary table, before its last two rows.
 			CheckIncrementY( ref y , lineHeightDoc , pageSize , ref drawRect );
-			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stNotDrilled , CountHoleTypes.NotDrilled );
+			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stNotDrilled , CountHoleTypes.nNotDrilled );
 			y += lineHeightDoc;
-			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stTotalHoles , CountHoleTypes.Total );
+			OutputHoleCountLine( Galmevo.SPCommon.Properties.StrResources.stTotalHoles , CountHoleTypes.nHoles );
 			y += lineHeightDoc;
 			gr.EndUnionRect();
 			// Restores the caller's string format, replaced at the start with centred alignment.
@@ -783,49 +783,49 @@ namespace Galmevo.SPCommon.Reporting
 			Dictionary<CountHoleTypes , int> countHoles = _Blast.CountHoles();
 			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stEBSFullTitle , new RectangleF( tab0 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
-			tb = gr.DrawString( countHoles[CountHoleTypes.Emulsion].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( countHoles[CountHoleTypes.nIkon].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			y += lineHeightDoc;
 			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stOther , new RectangleF( tab0 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			// The "other" row shows Other minus Emulsion. Example: Other 40 and Emulsion 12
 			// display as 28.
-			tb = gr.DrawString( (countHoles[CountHoleTypes.Other] - countHoles[CountHoleTypes.Emulsion]).ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( (countHoles[CountHoleTypes.nOther] - countHoles[CountHoleTypes.nIkon]).ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			y += lineHeightDoc;
 			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stDummy , new RectangleF( tab0 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
-			tb = gr.DrawString( countHoles[CountHoleTypes.Dummy].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( countHoles[CountHoleTypes.nDummy].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			y += lineHeightDoc;
 			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stMisfire , new RectangleF( tab0 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
-			tb = gr.DrawString( countHoles[CountHoleTypes.Misfire].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( countHoles[CountHoleTypes.nPotentialMisfire].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			y += lineHeightDoc;
 			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stNotConnected , new RectangleF( tab0 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
-			tb = gr.DrawString( countHoles[CountHoleTypes.NotConnected].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( countHoles[CountHoleTypes.nNotConn].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			y += lineHeightDoc;
 			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stRedrillOf , new RectangleF( tab0 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
-			tb = gr.DrawString( countHoles[CountHoleTypes.RedrillOf].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( countHoles[CountHoleTypes.nRedrillOf].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			y += lineHeightDoc;
 			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stAbandoned , new RectangleF( tab0 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
-			tb = gr.DrawString( countHoles[CountHoleTypes.Abandoned].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( countHoles[CountHoleTypes.nAbandoned].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			y += lineHeightDoc;
 			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stNotDrilled , new RectangleF( tab0 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
-			tb = gr.DrawString( countHoles[CountHoleTypes.NotDrilled].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( countHoles[CountHoleTypes.nNotDrilled].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			y += lineHeightDoc;
 			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stTotalHoles , new RectangleF( tab0 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
-			tb = gr.DrawString( countHoles[CountHoleTypes.Total].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( countHoles[CountHoleTypes.nHoles].ToString() , new RectangleF( tab1 , y , largeCellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			y += lineHeightDoc;
 			gr.EndUnionRect();
@@ -1040,23 +1040,23 @@ namespace Galmevo.SPCommon.Reporting
 
 			switch (HoleLoadingDeck.ExplosiveType( er ))
 			{
-				case DeckExplosiveType.Stemming:
+				case DeckExplosiveType.BulkStemming:
 					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stStemming , "" , "" , "" , "" , UnitsMgr.DisplayStr( con.Quantity , UnitType.SHORT_LITRE , "f2" ) };
-				case DeckExplosiveType.Airbag:
+				case DeckExplosiveType.AirBagDeck:
 					return new string[] { er.PackName , Galmevo.SPCommon.Properties.StrResources.stQuantitiesAirbag , "" , "" , "" , con.Quantity.ToString() , "" };
-				case DeckExplosiveType.BulkPack:
+				case DeckExplosiveType.CoupledPackaged:
 					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stPackaged , UnitsMgr.Convert( er.PackLen , UnitType.SHORT_MM ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.SHORT_MM ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
-				case DeckExplosiveType.GelCap:
+				case DeckExplosiveType.DecoupledPackaged:
 					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stPackaged , UnitsMgr.Convert( er.PackLen , UnitType.SHORT_MM ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.SHORT_MM ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
-				case DeckExplosiveType.Heavy:
+				case DeckExplosiveType.DecoupledBulk:
 					return new string[] { er.PackName , Galmevo.SPCommon.Properties.StrResources.stBulk , "" , er.Density.ToString( "F2" ) , UnitsMgr.Convert( con.Quantity , UnitType.KILOGRAM ).ToString( "F1" ) , "" , "" };
-				case DeckExplosiveType.HeavyBulk:
+				case DeckExplosiveType.Bulk:
 					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stBulk , "" , er.Density.ToString( "F2" ) , UnitsMgr.Convert( con.Quantity , UnitType.KILOGRAM ).ToString( "F1" ) , "" , "" };
-				case DeckExplosiveType.PourFillBooster:
+				case DeckExplosiveType.PackagedPrimer:
 					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stQuantitiesBooster , UnitsMgr.Convert( er.PackLen , UnitType.SHORT_MM ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.SHORT_MM ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
 				case DeckExplosiveType.Primer:
 					return new string[] { er.PackName , Galmevo.SPCommon.Properties.StrResources.stQuantitiesBooster , UnitsMgr.Convert( er.PackLen , UnitType.SHORT_MM ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.SHORT_MM ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
-				case DeckExplosiveType.Plug:
+				case DeckExplosiveType.StemmingDevice:
 					return new string[] { er.PackName , Galmevo.SPCommon.Properties.StrResources.stQuantitiesStemmingDevice , "" , "" , "" , con.Quantity.ToString() , "" };
 			}
 
@@ -1084,27 +1084,27 @@ namespace Galmevo.SPCommon.Reporting
 			ExplResource er = res as ExplResource;
 			if (er != null)
 			{
-				if (con.Type == RMConsumptionType.ExplosiveQuantity_Package)				// new style packaged quantity
+				if (con.Type == RMConsumptionType.ExplItems)				// new style packaged quantity
 				{
 					// Name	No of Items     Weight (kg)
 					return new string[] { er.PackName ,
 										 con.Quantity.ToString() + " " + Galmevo.SPCommon.Properties.StrResources.stItems ,
 										 UnitsMgr.DisplayStrWithUnits(con.Quantity * con.PackWeight , UnitType.WEIGHT_KG , "f2") };
 				}
-				if (con.Type == RMConsumptionType.ExplosiveWeight_Bulk)						// old style and bulk
+				if (con.Type == RMConsumptionType.ExplWeight)						// old style and bulk
 				{
 					// Name	Density	Weight (kg)
 					return new string[] { er.PackName ,
 										 er.Density.ToString("f2") + " g/cc" ,
 										 UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.KILOGRAM , "f1") };
 				}
-				if (con.Type == RMConsumptionType.ExplosiveLength_ReelOffCharge)			// Name	Reel Off (m)
+				if (con.Type == RMConsumptionType.ExplLength)			// Name	Reel Off (m)
 				{
 					return new string[]{er.PackName,
 										 Galmevo.SPCommon.Properties.StrResources.stReelOff,
 										 UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.METRE , "f1")};
 				}
-				if (con.Type == RMConsumptionType.Bulk)										// Name	Volume (l)
+				if (con.Type == RMConsumptionType.ExplVolume)										// Name	Volume (l)
 				{
 					// Name	Volume (l)
 					return new string[]{er.PackName, Galmevo.SPCommon.Properties.StrResources.stBulk,
@@ -1121,10 +1121,10 @@ namespace Galmevo.SPCommon.Reporting
 				if (ir.TieType == (int)SPDefaults.DETONATOR.DETZEROTUBE)
 					dln = ((ISResource)ir).Nom1.ToString("f0") + " ms #" + ((ISResource)ir).Abbrev;
 
-				if (con.Type == RMConsumptionType.Initiator_LocalSurface)					// Name		No of Items (m)
+				if (con.Type == RMConsumptionType.ISLength)					// Name		No of Items (m)
 					return new string[] { ((ISResource)ir).Name , UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.METRE , "f1" ) , "" };
 
-				if (con.Type == RMConsumptionType.Initiator_LongSurface)					// Name	Delay	 Leg Length (m)	  Item Count
+				if (con.Type == RMConsumptionType.ISItems)					// Name	Delay	 Leg Length (m)	  Item Count
 				{
 					if (ir.TieType == (int)SPDefaults.DETONATOR.EXTRAN || ir.TieType == (int)SPDefaults.DETONATOR.SHOCK_TUBE || ir.TieType == (int)SPDefaults.DETONATOR.ELECTRONIC_DETONATOR || ir.TieType == (int)SPDefaults.DETONATOR.SURFACE_DELAY || ir.TieType == (int)SPDefaults.DETONATOR.WIRELESS || ir.TieType == (int)SPDefaults.DETONATOR.DETZEROTUBE)
 					{
@@ -1171,13 +1171,13 @@ namespace Galmevo.SPCommon.Reporting
 			ExplResource er = res as ExplResource;
 			if (er != null)
 			{
-				if (con.Type == RMConsumptionType.ExplosiveQuantity_Package)				// new style packaged quantity
+				if (con.Type == RMConsumptionType.ExplItems)				// new style packaged quantity
 					return con.Quantity.ToString() + " " + Galmevo.SPCommon.Properties.StrResources.stItems;
-				if (con.Type == RMConsumptionType.ExplosiveWeight_Bulk)						// old style and bulk
+				if (con.Type == RMConsumptionType.ExplWeight)						// old style and bulk
 					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.KILOGRAM , "f1");
-				if (con.Type == RMConsumptionType.ExplosiveLength_ReelOffCharge)			// Name	Reel Off (m)
+				if (con.Type == RMConsumptionType.ExplLength)			// Name	Reel Off (m)
 					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.METRE , "f1");
-				if (con.Type == RMConsumptionType.Bulk)										// Name	Volume (l)
+				if (con.Type == RMConsumptionType.ExplVolume)										// Name	Volume (l)
 					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.SHORT_LITRE , "f1");
 
 			}
@@ -1189,10 +1189,10 @@ namespace Galmevo.SPCommon.Reporting
 				if (ir.TieType == (int)SPDefaults.DETONATOR.DETZEROTUBE)
 					dln = ((ISResource)ir).Nom1.ToString("f0") + " ms #" + ((ISResource)ir).Abbrev;
 
-				if (con.Type == RMConsumptionType.Initiator_LocalSurface)					// Name		No of Items (m)
+				if (con.Type == RMConsumptionType.ISLength)					// Name		No of Items (m)
 					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.METRE , "f1");
 
-				if (con.Type == RMConsumptionType.Initiator_LongSurface)					// Name	Delay	 Leg Length (m)	  Item Count
+				if (con.Type == RMConsumptionType.ISItems)					// Name	Delay	 Leg Length (m)	  Item Count
 				{
 					if (ir.TieType == (int)SPDefaults.DETONATOR.EXTRAN || ir.TieType == (int)SPDefaults.DETONATOR.SHOCK_TUBE || ir.TieType == (int)SPDefaults.DETONATOR.ELECTRONIC_DETONATOR || ir.TieType == (int)SPDefaults.DETONATOR.SURFACE_DELAY || ir.TieType == (int)SPDefaults.DETONATOR.WIRELESS || ir.TieType == (int)SPDefaults.DETONATOR.DETZEROTUBE)
 					{

@@ -149,7 +149,7 @@ namespace Galmevo.SPCommon.Tools
 
 				PolylineClass line = _TargetObject?.Entity as PolylineClass;
 				// Only open polylines are accepted; polygons and other entities clear the snap.
-				if (line != null && line.PolylineType == PolylineClassType.polyline)
+				if (line != null && line.PolylineType == PolylineClassType.Polyline)
 				{
 					_SnappedTo = line;
 				}
@@ -271,7 +271,7 @@ namespace Galmevo.SPCommon.Tools
 		/// </summary>
 		private void CreateEntity(PolylineClass line, T3DVector startCoords, T3DVector currentCoords)
 		{
-			EVPolyline polyline = new EVPolyline(line.PolylineType == PolylineClassType.polygon, line.CoordsList);
+			EVPolyline polyline = new EVPolyline(line.PolylineType == PolylineClassType.Polygon, line.CoordsList);
 
 			double distanceAlong = polyline.FindDistanceAlongToPoint2D(startCoords);
 			int indx = polyline.GetSegmentIndex(distanceAlong);
