@@ -446,12 +446,12 @@ public partial class frmEditHoleDlg : DevExpress.XtraEditors.XtraForm, IFormTran
                 return;
             }
 
-            UpdateEntities();
+            UpdateEntities(true);
 
             var invalidReason = "";
             // Loading is verified after the update and produces only a warning, so the dialog
             // still closes.
-            if (spHole != null && !spHole.VerifyLoading(ref invalidReason))
+            if (spHole != null && !spHole.VerifyLoading(out invalidReason))
             {
                 XtraMessageBox.Show(this, Galmevo.SPCommon.Properties.StrResources.stWarning + " " + invalidReason, Galmevo.SPCommon.Properties.StrResources.stWarning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -459,7 +459,7 @@ public partial class frmEditHoleDlg : DevExpress.XtraEditors.XtraForm, IFormTran
             // The water conflict warning does not cancel closing either.
             if (spHole != null && spHole.WaterConflict)
             {
-                _SPBlast.ShowConflictWaterWarning(this);
+                _SPBlast.ShowConflictWaterWarning(this, -2);
             }
         }
     }

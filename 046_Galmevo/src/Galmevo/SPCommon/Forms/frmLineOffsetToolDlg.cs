@@ -94,7 +94,7 @@ namespace Galmevo.SPCommon.Forms
       }
 
       _UIPrefs.RememberForm(UserInterfacePrefsMgr.FIXED_SIZE);
-      this.SetUIEditors();
+      UIEditControlsMgr.SetUIEditors(this);
       NotificationMgr.RegisterObserver(this);
 
       // Set up controls
@@ -226,7 +226,7 @@ namespace Galmevo.SPCommon.Forms
     /// <param name="d">The offset distance.</param>
     public void SetOffsetDistanceLabel(double d)
     {
-      labelOffsetDistance.Text = d.DisplayStrWithUnits(UnitType.Measure, "F1");
+      labelOffsetDistance.Text = UnitsMgr.DisplayStrWithUnits(d, UnitType.Measure, "F1");
     }
 
     /// <summary>
@@ -291,7 +291,7 @@ namespace Galmevo.SPCommon.Forms
       // The whole add is one undo transaction, so a single Ctrl+Z removes the new line.
       _Blast.UndoManager.BeginTransaction(StrResources.stLineOffsetAddLine);
       // The new line goes onto the blast's default layer.
-      PolylineClass createdLine = new PolylineClass(SelectedLayer, _CreatedLine);
+      PolylineClass createdLine = new PolylineClass(PolylineClassType.Polyline, SelectedLayer, _CreatedLine.CoordsList);
 
       // The selection is cleared before the add, and NotificationSelectionChanged is posted
       // afterwards so observers pick up the change.

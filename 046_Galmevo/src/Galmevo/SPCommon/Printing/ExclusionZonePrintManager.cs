@@ -6,6 +6,7 @@ namespace Galmevo.SPCommon.Printing
     using DevExpress.Utils;
     using DevExpress.XtraPrinting;
     using EVLibrary;
+    using QuateLio;
     using SPCommon.Properties;
 
     public class ExclusionZonePrintManager

@@ -115,6 +115,12 @@ namespace Galmevo.SPCommon.Tools
 			NotificationMgr.PostNotification(new NotificationDisplayPolygon(null, Color.Red));
 		}
 
+		/// <summary>Ends this tool through its manager (the dialog closes the tool this way).</summary>
+		public void Close()
+		{
+			_Manager.CloseTool(this);
+		}
+
 		public override void AfterRender(EVOpenGLControl glcontrol)
 		{
 			// The tape measure is drawn only while a drag is in progress on a snapped polyline.
