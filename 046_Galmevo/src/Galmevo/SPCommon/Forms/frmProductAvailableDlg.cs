@@ -1158,7 +1158,7 @@ namespace Galmevo.SPCommon.Forms
                         loginResult = await CosmosAuthenticator.Instance.AuthenticateWithUserLogin(this, true);
                         // A successful interactive login also renews the licence activation
                         // silently.
-                        if (loginResult.Status == LoginResultStatus.SuccessLogin)
+                        if (loginResult.Status == LoginResultStatus.Success)
                         {
                             CosmosLicenceMgr.SilentRenewActivation(false);
                         }
@@ -1184,7 +1184,7 @@ namespace Galmevo.SPCommon.Forms
                             {
                                 splashScreenManager.CloseWaitForm();
                                 SplashClosed = true;
-                                _Blast.LoadCountryResources(this, refresh: true);
+                                _Blast.LoadCountryResources(this);
                             }
                         }
                         else

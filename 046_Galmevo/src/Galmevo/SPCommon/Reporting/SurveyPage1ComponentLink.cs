@@ -159,7 +159,7 @@ namespace Galmevo.SPCommon.Reporting
                 // Sums the coordinates of entities that implement ICoordinateList. Other entities
                 // add nothing, and a layer with none of them shows 0. "N0" groups digits by the
                 // current culture, e.g. 12345 prints as "12,345" in en-US.
-                box = gr.DrawString((_Blast.LayerManager.LayerByID(layerId) as BaseLayer).Entities
+                box = gr.DrawString((_Blast.LayerManager.LayerByID(layerId) as BaseLayer).Entities()
                                             .OfType<ICoordinateList>()
                                             .Sum(x => x.CoordsList.Count).ToString("N0"),
                                 Color.Black, new RectangleF(gridLeft + (2 * colWidth), cellTop, colWidth, cellHeight), BorderSide.All);

@@ -394,7 +394,7 @@ namespace Galmevo.SPCommon.Reporting
         {
             // Returns null when there is no DesignBench surface or it is not an SPSurfaceClass.
             // The value getters then fall back to 0.
-            var surf = _Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.DesignBench) as SPSurfaceClass;
+            var surf = _Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench) as SPSurfaceClass;
             return surf?.Delaunay;
         }
 
@@ -508,7 +508,7 @@ namespace Galmevo.SPCommon.Reporting
                 // holes.
                 foreach (SPHole hl in _Blast.Holes().OfType<SPHole>())
                 {
-                    var doDistance = EVGeometricAlgor.FindClosestApproach3D(vec, hl.Coords, hl.ToePt, ref fromPt);
+                    var doDistance = EVGeometricAlgor.FindClosestApproach3D(vec, hl.Coords, hl.ToePt, fromPt, out _);
                     if (doDistance < minDoDistance)
                     {
                         minDoDistance = doDistance;
@@ -569,7 +569,7 @@ namespace Galmevo.SPCommon.Reporting
                         {
                             // Reprojects the gap's end point onto this hole's axis. The Z read on
                             // the next line comes from this call.
-                            var doDist = EVGeometricAlgor.FindClosestApproach3D(fromPnt, hl.Coords, hl.ToePt, ref fromPt);
+                            var doDist = EVGeometricAlgor.FindClosestApproach3D(fromPnt, hl.Coords, hl.ToePt, fromPt, out _);
                             res.Add(hl.Guid, new Tuple<double, double>(dist, fromPt.Z));
                         }
                     }
