@@ -285,7 +285,7 @@ namespace Galmevo.SPTunnels
                                     tmpY = UnitsMgr.Convert(tmpY);
                                     tmpZ = UnitsMgr.Convert(tmpZ);
                                     tmpL = UnitsMgr.Convert(tmpL);
-                                    tmpWt = UnitsMgr.Convert(tmpWt, UnitType.ExplosivesWeight);
+                                    tmpWt = UnitsMgr.Convert(tmpWt, UnitType.DeckWeight);
                                 }
 
                                 // Charge line: notional position, length, weight, absolute in-hole

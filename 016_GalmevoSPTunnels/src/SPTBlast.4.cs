@@ -187,7 +187,7 @@ namespace Galmevo.SPTunnels
                             // Density is written with two decimals and a fixed "g/cc" label, for
                             // example 1.2 becomes "1.20 g/cc".
                             builder.Append(string.Format("\"{0} g/cc\",", bemulExpl.Density.ToString("f2", culture)));
-                            builder.AppendLine(string.Format("{0},\"{1}\"", UnitsMgr.Convert(record.Quantity, UnitType.Weight).ToString("f1"), UnitsMgr.UnitStr(UnitType.Weight)));
+                            builder.AppendLine(string.Format("{0},\"{1}\"", UnitsMgr.Convert(record.Quantity, UnitType.DeckWeight).ToString("f1"), UnitsMgr.UnitStr(UnitType.DeckWeight)));
                             count++;
                             break;
                         case RMConsumptionType.EMULSION_CARTRIDGE:

@@ -719,7 +719,7 @@ namespace Galmevo.SPTunnels
                 VolumeUnit = UnitsMgr.UnitStr(UnitType.Volume),
                 BulkWeightUnit = UnitsMgr.UnitStr(UnitType.BulkWeight),
                 PPVUnit = UnitsMgr.UnitStr(UnitType.PPV),
-                AirblastUnit = UnitsMgr.UnitStr(UnitType.AirBlast),
+                AirblastUnit = UnitsMgr.UnitStr(UnitType.Airblast),
                 FiringTime = BlastHeader.FiringTime,
                 BlastDate = firingDate,
                 BlastTime = firingTime,

@@ -180,7 +180,7 @@ namespace Galmevo.SPTunnels {
 				b.LeftBox = true;
 
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ChargeWeight)) {
-					b.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", _Hole.ExplWeight, UnitType.Mass), bc, glControl.BackColor);
+					b.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", _Hole.ExplWeight, UnitType.DeckWeight), bc, glControl.BackColor);
 				}
 
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.FiringOrder)) {
@@ -202,7 +202,7 @@ namespace Galmevo.SPTunnels {
 					if(i != 0) {
 						cwstr += TEXT_SEPARATOR;
 					}
-					cwstr += UnitsMgr.Convert(_Hole.Charges[i].ExplWeight, UnitType.Mass).ToString(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT"));
+					cwstr += UnitsMgr.Convert(_Hole.Charges[i].ExplWeight, UnitType.DeckWeight).ToString(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT"));
 					if(i != 0) {
 						cstr += TEXT_SEPARATOR;
 					}
@@ -333,13 +333,13 @@ namespace Galmevo.SPTunnels {
 				}
 
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Diameter)) {
-					t1.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Hole.Diameter, UnitType.SmallLength), bc, glControl.BackColor);
+					t1.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Hole.Diameter, UnitType.Length), bc, glControl.BackColor);
 				}
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleLength)) {
 					t1.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.Length, UnitType.Length), bc, glControl.BackColor);
 				}
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Bearing)) {
-					t1.Add((SPTUserSettings.User_DisplayAnglesHorizontalVertical) ? UIEditControlsMgr.DecimalFormatStr("BEARING", _Hole.VerticalAngle, UnitType.OrientationAngle) : UIEditControlsMgr.DecimalFormatStr("BEARING", _Hole.Bearing, UnitType.OrientationAngle), bc, glControl.BackColor);
+					t1.Add((SPTUserSettings.User_DisplayAnglesHorizontalVertical) ? UIEditControlsMgr.DecimalFormatStr("BEARING", _Hole.VerticalAngle, UnitType.Bearing) : UIEditControlsMgr.DecimalFormatStr("BEARING", _Hole.Bearing, UnitType.Bearing), bc, glControl.BackColor);
 				}
 
 				bool b1;

@@ -365,7 +365,7 @@ namespace Galmevo.SPTunnels.Classes
     public override void AddInformation(List<string> info, int grip)
     {
       info.Add(IsFace ? Properties.strResources.stFacePlaneStatus : Properties.strResources.stEndPlaneStatus);
-      info.Add(string.Format(Properties.strResources.stEndPlaneZOffset, QuateLio.UnitsMgr.DisplayStrWithUnits(ZOffset, QuateLio.UnitType.utDist, "f2")));
+      info.Add(string.Format(Properties.strResources.stEndPlaneZOffset, QuateLio.UnitsMgr.DisplayStrWithUnits(ZOffset, QuateLio.UnitType.Length, "f2")));
       base.AddInformation(info, grip);
     }
 

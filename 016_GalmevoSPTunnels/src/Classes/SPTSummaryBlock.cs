@@ -93,14 +93,14 @@ namespace Galmevo.SPTunnels.Classes
             {
                drawer.DrawString(0, 1, String.Format("{0}: {1:0.0}{2}",
                   Properties.strResources.stSummaryBlockHoleDiameter,
-                  UnitsMgr.Convert(holeDiaMin, UnitType.HoleDiameter), UnitsMgr.UnitStr(UnitType.HoleDiameter)));
+                  UnitsMgr.Convert(holeDiaMin, UnitType.Diameter), UnitsMgr.UnitStr(UnitType.Diameter)));
             }
             else
             {
                drawer.DrawString(0, 1, String.Format("{0}: {1:0.0} - {2:0.0}{3}",
                    Properties.strResources.stSummaryBlockHoleDiameter,
-                   UnitsMgr.Convert(holeDiaMin, UnitType.HoleDiameter), UnitsMgr.Convert(holeDiaMax, UnitType.HoleDiameter),
-                   UnitsMgr.UnitStr(UnitType.HoleDiameter)));
+                   UnitsMgr.Convert(holeDiaMin, UnitType.Diameter), UnitsMgr.Convert(holeDiaMax, UnitType.Diameter),
+                   UnitsMgr.UnitStr(UnitType.Diameter)));
             }
          }
          else
@@ -110,7 +110,7 @@ namespace Galmevo.SPTunnels.Classes
             {
                drawer.DrawString(0, 1, String.Format("{0}: {1:0.0}{2}",
                    Properties.strResources.stSummaryBlockHoleDiameter,
-                   UnitsMgr.Convert(_Blast.DefaultDrillDiameter, UnitType.HoleDiameter), UnitsMgr.UnitStr(UnitType.HoleDiameter)));
+                   UnitsMgr.Convert(_Blast.DefaultDrillDiameter, UnitType.Diameter), UnitsMgr.UnitStr(UnitType.Diameter)));
             }
          }
          drawer.DrawString(1, 1, String.Format("{0}: {1:0}",
@@ -122,7 +122,7 @@ namespace Galmevo.SPTunnels.Classes
          double blastVol = _Blast.BlastVolume();
          drawer.DrawString(0, 2, String.Format("{0}: {1:0.0}{2}",
             Properties.strResources.stSummaryBlockTotalDrilled,
-            UnitsMgr.Convert(_Blast.DrilledLength(), UnitType.EntityLength), UnitsMgr.UnitStr(UnitType.EntityLength)));
+            UnitsMgr.Convert(_Blast.DrilledLength(), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
 
          drawer.DrawString(1, 2, String.Format("{0}: {1:0.0}{2}",
              Properties.strResources.stSummaryBlockBlastedVolume,
@@ -130,7 +130,7 @@ namespace Galmevo.SPTunnels.Classes
 
          drawer.DrawString(2, 2, String.Format("{0}: {1:f2}{2}",
             Properties.strResources.stSummaryBlockDesignAdvance,
-            UnitsMgr.Convert(_Blast.RequiredAdvance, UnitType.EntityLength), UnitsMgr.UnitStr(UnitType.EntityLength)));
+            UnitsMgr.Convert(_Blast.RequiredAdvance, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
 
          double area = _Blast.Profile == null ? 0 : _Blast.Profile.ProfileArea;
          drawer.DrawString(0, 3, String.Format("{0}: {1:0.0}{2}",

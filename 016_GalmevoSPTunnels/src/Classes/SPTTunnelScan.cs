@@ -810,19 +810,19 @@ namespace Galmevo.SPTunnels.Classes
 		public RPTTunnelScan ReportData()
 		{
 			RPTTunnelScan report = new RPTTunnelScan();
-			report.Underbreak = UnitsMgr.Convert(_UnderbreakMetric, UnitType.Distance);
-			report.Overbreak = UnitsMgr.Convert(_OverbreakMetric, UnitType.Distance);
-			report.Smoothness = UnitsMgr.Convert(_SmoothnessMetric, UnitType.Distance);
-			report.Longitudinal = UnitsMgr.Convert(_LongitudinalVariation, UnitType.Distance);
+			report.Underbreak = UnitsMgr.Convert(_UnderbreakMetric, UnitType.Length);
+			report.Overbreak = UnitsMgr.Convert(_OverbreakMetric, UnitType.Length);
+			report.Smoothness = UnitsMgr.Convert(_SmoothnessMetric, UnitType.Length);
+			report.Longitudinal = UnitsMgr.Convert(_LongitudinalVariation, UnitType.Length);
 
 			foreach (SPTTunnelScanProfileMetric metric in _Metrics)
 			{
 				RPTTunnelScanProfile profile = new RPTTunnelScanProfile();
 				// Offsets are stored as negative distances, so the sign is flipped for the report.
-				profile.Offset = -UnitsMgr.Convert(metric.Offset, UnitType.Distance);
-				profile.Overbreak = UnitsMgr.Convert(metric.Overbreak, UnitType.Distance);
-				profile.Underbreak = UnitsMgr.Convert(metric.Underbreak, UnitType.Distance);
-				profile.Smoothness = UnitsMgr.Convert(metric.Smoothness, UnitType.Distance);
+				profile.Offset = -UnitsMgr.Convert(metric.Offset, UnitType.Length);
+				profile.Overbreak = UnitsMgr.Convert(metric.Overbreak, UnitType.Length);
+				profile.Underbreak = UnitsMgr.Convert(metric.Underbreak, UnitType.Length);
+				profile.Smoothness = UnitsMgr.Convert(metric.Smoothness, UnitType.Length);
 				report.Profiles.Add(profile);
 			}
 

@@ -521,17 +521,17 @@ namespace Galmevo.SPTunnels.Entities
             EVDxfHelper.WriteGroup(sb, 0, "VERTEX");
             EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
             // Coordinates are converted to display units and written with three decimals.
-            EVDxfHelper.WriteGroup(sb, 10, UnitsMgr.Convert(Coords.X, UnitType.Distance).ToString("f3"));
-            EVDxfHelper.WriteGroup(sb, 20, UnitsMgr.Convert(Coords.Y, UnitType.Distance).ToString("f3"));
-            EVDxfHelper.WriteGroup(sb, 30, UnitsMgr.Convert(Coords.Z, UnitType.Distance).ToString("f3"));
+            EVDxfHelper.WriteGroup(sb, 10, UnitsMgr.Convert(Coords.X, UnitType.Length).ToString("f3"));
+            EVDxfHelper.WriteGroup(sb, 20, UnitsMgr.Convert(Coords.Y, UnitType.Length).ToString("f3"));
+            EVDxfHelper.WriteGroup(sb, 30, UnitsMgr.Convert(Coords.Z, UnitType.Length).ToString("f3"));
             // Vertex flag 32 marks a 3D polyline vertex, matching the header flag 8.
             EVDxfHelper.WriteGroup(sb, 70, "32");
 
             EVDxfHelper.WriteGroup(sb, 0, "VERTEX");
             EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
-            EVDxfHelper.WriteGroup(sb, 10, UnitsMgr.Convert(ToePt.X, UnitType.Distance).ToString("f3"));
-            EVDxfHelper.WriteGroup(sb, 20, UnitsMgr.Convert(ToePt.Y, UnitType.Distance).ToString("f3"));
-            EVDxfHelper.WriteGroup(sb, 30, UnitsMgr.Convert(ToePt.Z, UnitType.Distance).ToString("f3"));
+            EVDxfHelper.WriteGroup(sb, 10, UnitsMgr.Convert(ToePt.X, UnitType.Length).ToString("f3"));
+            EVDxfHelper.WriteGroup(sb, 20, UnitsMgr.Convert(ToePt.Y, UnitType.Length).ToString("f3"));
+            EVDxfHelper.WriteGroup(sb, 30, UnitsMgr.Convert(ToePt.Z, UnitType.Length).ToString("f3"));
             EVDxfHelper.WriteGroup(sb, 70, "32");
 
             EVDxfHelper.WriteGroup(sb, 0, "SEQEND");

@@ -519,7 +519,7 @@ namespace Galmevo.SPTunnels.Entities
 
             if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvExplosiveWeight))
                 {
-                lstr.Add(UnitsMgr.DisplayStr(ExplWeight, UnitType.utKg, weightFormatString), foreColor, backColor);
+                lstr.Add(UnitsMgr.DisplayStr(ExplWeight, UnitType.DeckWeight, weightFormatString), foreColor, backColor);
                 }
 
             if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvHoleLoadNumber))
@@ -536,7 +536,7 @@ namespace Galmevo.SPTunnels.Entities
             for (int i = 0; i < Charges.Length; i++)
                 {
                 if (i != 0) sstr += TEXT_SEPARATOR;
-                sstr += UnitsMgr.Convert(Charges[i].ExplWeight, UnitType.utKg).ToString(weightFormatString);
+                sstr += UnitsMgr.Convert(Charges[i].ExplWeight, UnitType.DeckWeight).ToString(weightFormatString);
 
                 if (i != 0) seqstr += TEXT_SEPARATOR;
                 // Negative deck sequences add no digit, but the separator is still written, so the
@@ -719,26 +719,26 @@ namespace Galmevo.SPTunnels.Entities
             if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHoleBearingAngle))
                 {
                 if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
-                    rstr.Add(UIEditControlsMgr.DecimalFormatStr("BEARING", HorizontalAngle, UnitType.utHoleAngleDeg), foreColor, backColor);
+                    rstr.Add(UIEditControlsMgr.DecimalFormatStr("BEARING", HorizontalAngle, UnitType.DrillAngle), foreColor, backColor);
                 else
-                    rstr.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", Angle, UnitType.utHoleAngleDeg), foreColor, backColor);
+                    rstr.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", Angle, UnitType.DrillAngle), foreColor, backColor);
                 }
             
             if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHoleID))
                 rstr.Add(HoleID, foreColor, backColor);
 
             if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHoleDiam))
-                rstr.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.utDiameter), foreColor, backColor);
+                rstr.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Diameter), foreColor, backColor);
 
             if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHoleLength))
-                rstr.Add(UIEditControlsMgr.DecimalFormatStr("TUN_HOLE_LENGTH", Length, UnitType.utLinear), foreColor, backColor);
+                rstr.Add(UIEditControlsMgr.DecimalFormatStr("TUN_HOLE_LENGTH", Length, UnitType.Length), foreColor, backColor);
 
             if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHolePlanAngle))
                 {
                 if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
-                    rstr.Add(UIEditControlsMgr.DecimalFormatStr("BEARING", VerticalAngle, UnitType.utBearingAngleDeg), foreColor, backColor);
+                    rstr.Add(UIEditControlsMgr.DecimalFormatStr("BEARING", VerticalAngle, UnitType.Bearing), foreColor, backColor);
                 else
-                    rstr.Add(UIEditControlsMgr.DecimalFormatStr("BEARING", Bearing, UnitType.utBearingAngleDeg), foreColor, backColor);
+                    rstr.Add(UIEditControlsMgr.DecimalFormatStr("BEARING", Bearing, UnitType.Bearing), foreColor, backColor);
                 }
 
             return rstr;
@@ -1006,16 +1006,16 @@ namespace Galmevo.SPTunnels.Entities
 
             if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
                 info.Add(string.Format(strResources.stHoleInfo112, 
-                    UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Length, UnitType.utLinear), 
-                    UIEditControlsMgr.DecimalFormatStr("BEARING", HorizontalAngle, UnitType.utHoleAngleDeg),
-                    UIEditControlsMgr.DecimalFormatStr("BEARING", VerticalAngle, UnitType.utBearingAngleDeg),
-                    UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.utDiameter)));
+                    UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Length, UnitType.Length), 
+                    UIEditControlsMgr.DecimalFormatStr("BEARING", HorizontalAngle, UnitType.DrillAngle),
+                    UIEditControlsMgr.DecimalFormatStr("BEARING", VerticalAngle, UnitType.Bearing),
+                    UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Diameter)));
             else
                 info.Add(string.Format(strResources.stHoleInfo11,
-                    UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Length, UnitType.utLinear),
-                    UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", Angle, UnitType.utHoleAngleDeg),
-                    UIEditControlsMgr.DecimalFormatStr("BEARING", Bearing, UnitType.utBearingAngleDeg),
-                    UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.utDiameter)));
+                    UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Length, UnitType.Length),
+                    UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", Angle, UnitType.DrillAngle),
+                    UIEditControlsMgr.DecimalFormatStr("BEARING", Bearing, UnitType.Bearing),
+                    UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Diameter)));
             info.Add("");
 
             info.Add(string.Format(strResources.stHoleInfo2,
@@ -1042,7 +1042,7 @@ namespace Galmevo.SPTunnels.Entities
                     {
                     if (i != 0) deckstr += TEXT_SEPARATOR;
                     deckstr = deckstr + " " +
-                            UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", Charges[i].ExplWeight, UnitType.utKg) +
+                            UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", Charges[i].ExplWeight, UnitType.DeckWeight) +
                             "[" +
                             (Charges[i].Sequence == -1 ? "?" : Charges[i].Sequence.ToString()) +
                             "]";
@@ -1076,17 +1076,17 @@ namespace Galmevo.SPTunnels.Entities
 			{
             if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
                 return string.Format(strResources.stHoleStatus1, HoleID, HoleType + 1,
-                    UnitsMgr.Convert(Length, UnitType.utLinear), UnitsMgr.UnitStr(UnitType.utLinear),
-                    UnitsMgr.Convert(Diameter, UnitType.utDiameter),
-                    UnitsMgr.Convert(HorizontalAngle, UnitType.utHoleAngleDeg),
-                    UnitsMgr.Convert(VerticalAngle, UnitType.utBearingAngleDeg)
+                    UnitsMgr.Convert(Length, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length),
+                    UnitsMgr.Convert(Diameter, UnitType.Diameter),
+                    UnitsMgr.Convert(HorizontalAngle, UnitType.DrillAngle),
+                    UnitsMgr.Convert(VerticalAngle, UnitType.Bearing)
                 );
 
             return string.Format(strResources.stHoleStatus, HoleID, HoleType + 1,
-				    UnitsMgr.Convert(Length, UnitType.utLinear), UnitsMgr.UnitStr(UnitType.utLinear),
-				    UnitsMgr.Convert(Diameter, UnitType.utDiameter),
-				    UnitsMgr.Convert(Angle, UnitType.utHoleAngleDeg),
-				    UnitsMgr.Convert(Bearing, UnitType.utBearingAngleDeg));
+				    UnitsMgr.Convert(Length, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length),
+				    UnitsMgr.Convert(Diameter, UnitType.Diameter),
+				    UnitsMgr.Convert(Angle, UnitType.DrillAngle),
+				    UnitsMgr.Convert(Bearing, UnitType.Bearing));
 			}
 
 		#endregion // Information
@@ -1370,9 +1370,9 @@ namespace Galmevo.SPTunnels.Entities
             EVDxfHelper.WriteGroup(sb, 0, "POINT");
 			EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
 			// Coordinates are written in the user's linear units with three decimals.
-			EVDxfHelper.WriteGroup(sb, 10, UnitsMgr.Convert(Coords.X, UnitType.utLinear).ToString("f3"));
-			EVDxfHelper.WriteGroup(sb, 20, UnitsMgr.Convert(Coords.Y, UnitType.utLinear).ToString("f3"));
-			EVDxfHelper.WriteGroup(sb, 30, UnitsMgr.Convert(Coords.Z, UnitType.utLinear).ToString("f3"));
+			EVDxfHelper.WriteGroup(sb, 10, UnitsMgr.Convert(Coords.X, UnitType.Length).ToString("f3"));
+			EVDxfHelper.WriteGroup(sb, 20, UnitsMgr.Convert(Coords.Y, UnitType.Length).ToString("f3"));
+			EVDxfHelper.WriteGroup(sb, 30, UnitsMgr.Convert(Coords.Z, UnitType.Length).ToString("f3"));
 			
             // a blasthole
             EVDxfHelper.WriteGroup(sb, 0, "POLYLINE");
@@ -1385,18 +1385,18 @@ namespace Galmevo.SPTunnels.Entities
             // Drill hole
             EVDxfHelper.WriteGroup(sb, 0, "VERTEX");
 			EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
-			EVDxfHelper.WriteGroup(sb, 10, UnitsMgr.Convert(Coords.X, UnitType.utLinear).ToString("f3"));
-			EVDxfHelper.WriteGroup(sb, 20, UnitsMgr.Convert(Coords.Y, UnitType.utLinear).ToString("f3"));
-			EVDxfHelper.WriteGroup(sb, 30, UnitsMgr.Convert(Coords.Z, UnitType.utLinear).ToString("f3"));
+			EVDxfHelper.WriteGroup(sb, 10, UnitsMgr.Convert(Coords.X, UnitType.Length).ToString("f3"));
+			EVDxfHelper.WriteGroup(sb, 20, UnitsMgr.Convert(Coords.Y, UnitType.Length).ToString("f3"));
+			EVDxfHelper.WriteGroup(sb, 30, UnitsMgr.Convert(Coords.Z, UnitType.Length).ToString("f3"));
 			EVDxfHelper.WriteGroup(sb, 70, "32");
 
             //-------------------------
             // Toe point: Drill position
             EVDxfHelper.WriteGroup(sb, 0, "VERTEX");
 			EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
-			EVDxfHelper.WriteGroup(sb, 10, UnitsMgr.Convert(ToePt.X, UnitType.utLinear).ToString("f3"));
-			EVDxfHelper.WriteGroup(sb, 20, UnitsMgr.Convert(ToePt.Y, UnitType.utLinear).ToString("f3"));
-			EVDxfHelper.WriteGroup(sb, 30, UnitsMgr.Convert(ToePt.Z, UnitType.utLinear).ToString("f3"));
+			EVDxfHelper.WriteGroup(sb, 10, UnitsMgr.Convert(ToePt.X, UnitType.Length).ToString("f3"));
+			EVDxfHelper.WriteGroup(sb, 20, UnitsMgr.Convert(ToePt.Y, UnitType.Length).ToString("f3"));
+			EVDxfHelper.WriteGroup(sb, 30, UnitsMgr.Convert(ToePt.Z, UnitType.Length).ToString("f3"));
 			EVDxfHelper.WriteGroup(sb, 70, "32");
 
             //-------------------------
@@ -1486,21 +1486,21 @@ namespace Galmevo.SPTunnels.Entities
             repitem.HoleID = HoleID;
             repitem.HoleNumber = HoleInRowID;
             repitem.RowID = RowID;
-            repitem.Depth = UnitsMgr.Convert(Length, UnitType.utMetres);
-            repitem.Diameter = UnitsMgr.Convert(Diameter, UnitType.utDiameter);
+            repitem.Depth = UnitsMgr.Convert(Length, UnitType.Length);
+            repitem.Diameter = UnitsMgr.Convert(Diameter, UnitType.Diameter);
 
             // This assumes the loading has at least one deck with an explosive assigned. Deck 0
             // decides the initial stemming value.
             if (Loading.Decks[0].Explosive.Stemming)
-                repitem.Stemming = UnitsMgr.Convert(Loading.Decks[0].Length, UnitType.utLinear);
+                repitem.Stemming = UnitsMgr.Convert(Loading.Decks[0].Length, UnitType.Length);
             else
                 repitem.Stemming = 0;
 
-            repitem.Water = UnitsMgr.Convert(AmtWater, UnitType.utLinear);
+            repitem.Water = UnitsMgr.Convert(AmtWater, UnitType.Length);
 
-            repitem.WetSides = UnitsMgr.Convert(WetSides, UnitType.utLinear);
+            repitem.WetSides = UnitsMgr.Convert(WetSides, UnitType.Length);
 
-            repitem.DesignDepth = UnitsMgr.Convert(DesignLength, UnitType.utLinear);
+            repitem.DesignDepth = UnitsMgr.Convert(DesignLength, UnitType.Length);
 
             // Calculate the hole's powder factor
             SPTBlast blast = Owner as SPTBlast;
@@ -1510,19 +1510,19 @@ namespace Galmevo.SPTunnels.Entities
             double volume = blast.PowderFactorCalculation.HoleArea(this) * Length;
 
             double powderfactor = volume == 0 ? 0 : Loading.ExplosiveWeight / volume;
-            repitem.PowderFactor = UnitsMgr.Convert(powderfactor, UnitType.utPowderFactor);
-            repitem.BlastedVolume = UnitsMgr.Convert(volume, UnitType.utVolume);
+            repitem.PowderFactor = UnitsMgr.Convert(powderfactor, UnitType.PF);
+            repitem.BlastedVolume = UnitsMgr.Convert(volume, UnitType.Volume);
 
             repitem.HoleType = (Owner as SPTBlast).HoleTypeNames[HoleType];
 
             repitem.Comments = Comment;
 
-            repitem.XCoord = UnitsMgr.Convert(Coords.X, UnitType.utLinear);
-            repitem.YCoord = UnitsMgr.Convert(Coords.Y, UnitType.utLinear);
-            repitem.ZCoord = UnitsMgr.Convert(Coords.Z, UnitType.utLinear);
+            repitem.XCoord = UnitsMgr.Convert(Coords.X, UnitType.Length);
+            repitem.YCoord = UnitsMgr.Convert(Coords.Y, UnitType.Length);
+            repitem.ZCoord = UnitsMgr.Convert(Coords.Z, UnitType.Length);
 
-            repitem.DrillAngle = UnitsMgr.Convert(Angle, UnitType.utHoleAngleDeg);
-            repitem.DrillBearing = UnitsMgr.Convert(Bearing, UnitType.utCompassAngleDeg);
+            repitem.DrillAngle = UnitsMgr.Convert(Angle, UnitType.DrillAngle);
+            repitem.DrillBearing = UnitsMgr.Convert(Bearing, UnitType.Bearing);
 
             // The hole diagram is built only when the report says how many holes there are, and
             // there are fewer than 1000 of them. This keeps large reports from rendering one image
@@ -1567,32 +1567,32 @@ namespace Galmevo.SPTunnels.Entities
                     abbrv = deck.Explosive.Abbrev;
                     if (deck.Explosive.Stemming)
                         {
-                        unitName = UnitsMgr.UnitStr(UnitType.utMetres);
-                        quantity = UnitsMgr.Convert(deck.Length, UnitType.utMetres);
+                        unitName = UnitsMgr.UnitStr(UnitType.Length);
+                        quantity = UnitsMgr.Convert(deck.Length, UnitType.Length);
 
-                        quantity1 = UnitsMgr.Convert(deck.Weight, UnitType.utKg);
-                        unitName1 = UnitsMgr.UnitStr(UnitType.utKg);
+                        quantity1 = UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight);
+                        unitName1 = UnitsMgr.UnitStr(UnitType.DeckWeight);
                         }
                     else if (deck.Explosive.Packaged)
                         {
-                        unitName = UnitsMgr.UnitStr(UnitType.utCount);
+                        unitName = UnitsMgr.UnitStr(UnitType.Item);
                         quantity = deck.NItems;
 
-                        unitName1 = UnitsMgr.UnitStr(UnitType.utKg);
-                        quantity1 = UnitsMgr.Convert(deck.Weight, UnitType.utKg);
+                        unitName1 = UnitsMgr.UnitStr(UnitType.DeckWeight);
+                        quantity1 = UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight);
                         }
                     else
                         {
-                        unitName = UnitsMgr.UnitStr(UnitType.utKg);
-                        quantity = UnitsMgr.Convert(deck.Weight, UnitType.utKg);
+                        unitName = UnitsMgr.UnitStr(UnitType.DeckWeight);
+                        quantity = UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight);
 
-                        unitName1 = UnitsMgr.UnitStr(UnitType.utKg);
-                        quantity1 = UnitsMgr.Convert(deck.Weight, UnitType.utKg);
+                        unitName1 = UnitsMgr.UnitStr(UnitType.DeckWeight);
+                        quantity1 = UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight);
                         }
 
-                    tolerance = UnitsMgr.Convert(deck.Tolerance, UnitType.utMetres);
-                    deckLength = UnitsMgr.Convert(deck.Length, UnitType.utMetres);
-                    deckStart = UnitsMgr.Convert(deck.DeckStart, UnitType.utMetres);
+                    tolerance = UnitsMgr.Convert(deck.Tolerance, UnitType.Length);
+                    deckLength = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                    deckStart = UnitsMgr.Convert(deck.DeckStart, UnitType.Length);
                     isPillow = deck.IsPillow;
                     isPackaged = deck.Explosive.Packaged;
                     isStemming = deck.Explosive.Stemming;
@@ -1728,31 +1728,31 @@ namespace Galmevo.SPTunnels.Entities
 
                     if (deck.Explosive.Stemming)
                     {
-                        dck.Amount = UnitsMgr.Convert(deck.Length, UnitType.utLinear);
-                        dck.AmountUnit = UnitsMgr.UnitStr(UnitType.utLinear);
-                        dck.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.utKg);
-                        dck.AltAmountUnit = UnitsMgr.UnitStr(UnitType.utKg);
+                        dck.Amount = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                        dck.AmountUnit = UnitsMgr.UnitStr(UnitType.Length);
+                        dck.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight);
+                        dck.AltAmountUnit = UnitsMgr.UnitStr(UnitType.DeckWeight);
                     }
                     else if (deck.Explosive.Packaged)
                     {
                         dck.Amount = deck.NItems;
-                        dck.AmountUnit = UnitsMgr.UnitStr(UnitType.utCount);
-                        dck.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.utKg);
-                        dck.AltAmountUnit = UnitsMgr.UnitStr(UnitType.utKg);
+                        dck.AmountUnit = UnitsMgr.UnitStr(UnitType.Item);
+                        dck.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight);
+                        dck.AltAmountUnit = UnitsMgr.UnitStr(UnitType.DeckWeight);
                     }
                     else
                     {
-                        dck.Amount = UnitsMgr.Convert(deck.Weight, UnitType.utKg);
-                        dck.AmountUnit = UnitsMgr.UnitStr(UnitType.utKg);
-                        dck.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.utKg);
-                        dck.AltAmountUnit = UnitsMgr.UnitStr(UnitType.utKg);
+                        dck.Amount = UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight);
+                        dck.AmountUnit = UnitsMgr.UnitStr(UnitType.DeckWeight);
+                        dck.AltAmount = UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight);
+                        dck.AltAmountUnit = UnitsMgr.UnitStr(UnitType.DeckWeight);
                     }
 
                     dck.IsPackaged = deck.Explosive.Packaged;
                     dck.IsStemming = deck.Explosive.Stemming;
                     dck.IsPillow = deck.DeckType == HoleDeckType.HDT_Pillow;
-                    dck.Length = UnitsMgr.Convert(deck.Length, UnitType.utLinear);
-                    dck.Horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.utLinear); //DeckStart
+                    dck.Length = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                    dck.Horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Length); //DeckStart
                     dck.Tamping = deck.LoadingFactor;
                     dck.Tolerance = deck.Tolerance;
                     repitem.Decks.Add(dck);
@@ -1939,7 +1939,7 @@ namespace Galmevo.SPTunnels.Entities
 
 			// Draw the deck name and length
 			gr.DrawString(typeName, font, Brushes.Black, vtabs[0] + midpointofdeck - (float)gr.MeasureString(typeName, font).Width / 2, tabs[5] - 2 * ht);
-			string wakGetDrawString = UnitsMgr.DisplayStrWithUnits(deckend - deckstart, UnitType.utLinear, "f1");
+			string wakGetDrawString = UnitsMgr.DisplayStrWithUnits(deckend - deckstart, UnitType.Length, "f1");
 			gr.DrawString(wakGetDrawString, font, Brushes.Black, vtabs[0] + midpointofdeck - (float)gr.MeasureString(wakGetDrawString, font).Width / 2, tabs[5] - ht);
 
 			// Save Transform
@@ -1951,7 +1951,7 @@ namespace Galmevo.SPTunnels.Entities
 				gr.DrawLine(Pens.Black, vtabs[0] + endpt, tabs[2], vtabs[0] + endpt, tabs[4]);
 
 				// Move Origin to Scale and  flip text so it reads from botttom up	
-				wakGetDrawString = UnitsMgr.DisplayStrWithUnits(deckend, UnitType.utLinear, "f1");
+				wakGetDrawString = UnitsMgr.DisplayStrWithUnits(deckend, UnitType.Length, "f1");
 
 				gr.ResetTransform();
 				// Moves the origin to the deck end, shifted back by one text height and down by
@@ -2040,14 +2040,14 @@ namespace Galmevo.SPTunnels.Entities
 					// The sentinel 9999 means no volume, so no powder factor is shown for that
 					// hole.
 					if (PF != 9999)
-						textBlock.Add(UnitsMgr.DisplayStrWithUnits(PF, UnitType.utPowderFactor, "f2"), foreColor, backColor);
+						textBlock.Add(UnitsMgr.DisplayStrWithUnits(PF, UnitType.PF, "f2"), foreColor, backColor);
 					}
 					break;
 
 				case SPHoleException.heToeBurden:
 					{
 					double minBurden = (Owner as SPTBlast).BurdenCalculation.MinimumBurden(this);
-					textBlock.Add(UnitsMgr.DisplayStrWithUnits(minBurden, UnitType.utLinear, "f1"), foreColor, backColor);
+					textBlock.Add(UnitsMgr.DisplayStrWithUnits(minBurden, UnitType.Length, "f1"), foreColor, backColor);
 					}
 					break;
 				}
@@ -2343,12 +2343,12 @@ namespace Galmevo.SPTunnels.Entities
                 {
                 if (elevation < toePoint.Z)
                     {
-                    _LastError = String.Format(strResources.stHoleInvalidElevationBelowHole, UnitsMgr.Convert(toePoint.Z - elevation, UnitType.utLinear), UnitsMgr.UnitStr(UnitType.utLinear), HoleID);
+                    _LastError = String.Format(strResources.stHoleInvalidElevationBelowHole, UnitsMgr.Convert(toePoint.Z - elevation, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length), HoleID);
                     return false;
                     }
                 else if (elevation > Coords.Z)
                     {
-                    _LastError = String.Format(strResources.stHoleInvalidElevationAboveHole, UnitsMgr.Convert(elevation - Coords.Z, UnitType.utLinear), UnitsMgr.UnitStr(UnitType.utLinear), HoleID);
+                    _LastError = String.Format(strResources.stHoleInvalidElevationAboveHole, UnitsMgr.Convert(elevation - Coords.Z, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length), HoleID);
                     return false;
                     }
 

@@ -128,9 +128,9 @@ namespace Galmevo.SPTunnels.Entities
         protected override string ProfileOwnerTitle()
         {
             return string.Format(strResources.stArchRoofProfileFormat,
-                     UnitsMgr.Convert(_PeakHeight, UnitType.Rock),
-                     UnitsMgr.Convert(_Radius, UnitType.Rock),
-                     UnitsMgr.Convert(_Width, UnitType.Rock));
+                     UnitsMgr.Convert(_PeakHeight, UnitType.Length),
+                     UnitsMgr.Convert(_Radius, UnitType.Length),
+                     UnitsMgr.Convert(_Width, UnitType.Length));
         }
 
         protected override Image GetThumbnail()
@@ -410,9 +410,9 @@ namespace Galmevo.SPTunnels.Entities
         public override string GetStatusString()
         {
             return string.Format(strResources.stArchRoofProfileStatus,
-                        UnitsMgr.DisplayStrWithUnits(_PeakHeight, UnitType.Rock, "f1"),
-                        UnitsMgr.DisplayStrWithUnits(_Radius, UnitType.Rock, "f1"),
-                        UnitsMgr.DisplayStrWithUnits(_Width, UnitType.Rock, "f1"));
+                        UnitsMgr.DisplayStrWithUnits(_PeakHeight, UnitType.Length, "f1"),
+                        UnitsMgr.DisplayStrWithUnits(_Radius, UnitType.Length, "f1"),
+                        UnitsMgr.DisplayStrWithUnits(_Width, UnitType.Length, "f1"));
         }
 
     }

@@ -105,11 +105,11 @@ namespace Galmevo.SPTunnels.Entities
         protected override string ProfileOwnerTitle()
         {
             return string.Format(strResources.stCurveHorseshoeProfileFormat,
-                        UnitsMgr.Convert(_Height1, UnitType.Rock),
-                        UnitsMgr.Convert(_Height2, UnitType.Rock),
-                        UnitsMgr.Convert(_Radius1, UnitType.Rock),
-                        UnitsMgr.Convert(_Radius2, UnitType.Rock),
-                        UnitsMgr.Convert(_Width, UnitType.Rock));
+                        UnitsMgr.Convert(_Height1, UnitType.Length),
+                        UnitsMgr.Convert(_Height2, UnitType.Length),
+                        UnitsMgr.Convert(_Radius1, UnitType.Length),
+                        UnitsMgr.Convert(_Radius2, UnitType.Length),
+                        UnitsMgr.Convert(_Width, UnitType.Length));
         }
 
         protected override Image GetThumbnail()
@@ -184,11 +184,11 @@ namespace Galmevo.SPTunnels.Entities
         public override string GetStatusString()
         {
             return string.Format(strResources.stCurveHorseshoeProfileStatus,
-                        UnitsMgr.DisplayStrWithUnits(_Height1, UnitType.Rock, "f1"),
-                        UnitsMgr.DisplayStrWithUnits(_Height2, UnitType.Rock, "f1"),
-                        UnitsMgr.DisplayStrWithUnits(_Radius1, UnitType.Rock, "f1"),
-                        UnitsMgr.DisplayStrWithUnits(_Radius2, UnitType.Rock, "f1"),
-                        UnitsMgr.DisplayStrWithUnits(_Width, UnitType.Rock, "f1"));
+                        UnitsMgr.DisplayStrWithUnits(_Height1, UnitType.Length, "f1"),
+                        UnitsMgr.DisplayStrWithUnits(_Height2, UnitType.Length, "f1"),
+                        UnitsMgr.DisplayStrWithUnits(_Radius1, UnitType.Length, "f1"),
+                        UnitsMgr.DisplayStrWithUnits(_Radius2, UnitType.Length, "f1"),
+                        UnitsMgr.DisplayStrWithUnits(_Width, UnitType.Length, "f1"));
         }
 
         public override void GetFloorHoles(double desiredSpacing, double offsetFromSides, double offsetFromFloor,

@@ -125,8 +125,8 @@ namespace Galmevo.SPTunnels.Entities
 		protected override string ProfileOwnerTitle()
 		{
             return string.Format(strResources.stEllipseProfileFormat,
-                    UnitsMgr.Convert(_Major, UnitType.LinearMeasure),
-                    UnitsMgr.Convert(_Minor, UnitType.LinearMeasure));
+                    UnitsMgr.Convert(_Major, UnitType.Length),
+                    UnitsMgr.Convert(_Minor, UnitType.Length));
 		}
 
 		///<summary>
@@ -282,8 +282,8 @@ namespace Galmevo.SPTunnels.Entities
 		public override string GetStatusString()
 		{
 			string result = string.Format(strResources.stEllipseProfileStatus, 
-				UnitsMgr.Convert(_Major, UnitType.LinearMeasure).ToString("f1"), 
-				UnitsMgr.Convert(_Minor, UnitType.LinearMeasure).ToString("f1"));
+				UnitsMgr.Convert(_Major, UnitType.Length).ToString("f1"), 
+				UnitsMgr.Convert(_Minor, UnitType.Length).ToString("f1"));
 			return result;
 		}
 	}

@@ -129,8 +129,8 @@ namespace Galmevo.SPTunnels.Entities
 		public override string GetStatusString()
 		{
             string result = string.Format(strResources.stHalfRoundProfileStatus, 
-                UnitsMgr.Convert(_Height, UnitType.LinearMeasure).ToString("f1"),
-                UnitsMgr.Convert(_Radius, UnitType.LinearMeasure).ToString("f1"));
+                UnitsMgr.Convert(_Height, UnitType.Length).ToString("f1"),
+                UnitsMgr.Convert(_Radius, UnitType.Length).ToString("f1"));
 			return result;
 		}
 
@@ -164,8 +164,8 @@ namespace Galmevo.SPTunnels.Entities
         protected override string ProfileOwnerTitle()
         {
             return string.Format(strResources.stHalfRoundProfileFormat,
-                UnitsMgr.Convert(_Height, UnitType.LinearMeasure),
-                UnitsMgr.Convert(_Radius, UnitType.LinearMeasure));
+                UnitsMgr.Convert(_Height, UnitType.Length),
+                UnitsMgr.Convert(_Radius, UnitType.Length));
         }
 
         ///<summary>

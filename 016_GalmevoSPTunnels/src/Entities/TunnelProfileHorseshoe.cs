@@ -130,7 +130,7 @@ namespace Galmevo.SPTunnels.Entities
 
         protected override string ProfileOwnerTitle()
         {
-            return string.Format(strResources.stHorseshoeProfileFormat, UnitsMgr.Convert(_Height, UnitType.Metres), UnitsMgr.Convert(_Radius, UnitType.Metres));
+            return string.Format(strResources.stHorseshoeProfileFormat, UnitsMgr.Convert(_Height, UnitType.Length), UnitsMgr.Convert(_Radius, UnitType.Length));
         }
 
         protected override Image GetThumbnail()
@@ -410,7 +410,7 @@ namespace Galmevo.SPTunnels.Entities
 
         public override string GetStatusString()
         {
-            return string.Format(strResources.stHorseshoeProfileStatus, UnitsMgr.DisplayStrWithUnits(_Height, UnitType.Metres, "f1"), UnitsMgr.DisplayStrWithUnits(_Radius, UnitType.Metres, "f1"));
+            return string.Format(strResources.stHorseshoeProfileStatus, UnitsMgr.DisplayStrWithUnits(_Height, UnitType.Length, "f1"), UnitsMgr.DisplayStrWithUnits(_Radius, UnitType.Length, "f1"));
         }
 
     }

@@ -350,7 +350,7 @@ namespace Galmevo.SPTunnels.Entities
         {
             if (_Tag == "")
             {
-                info.Add(string.Format(strResources.stAreaOfPolygon, UnitsMgr.DisplayStrWithUnits(Math.Abs(EVGeometricAlgor.Get2DArea(_Points)), UnitType.SquareMetres, "f1")));
+                info.Add(string.Format(strResources.stAreaOfPolygon, UnitsMgr.DisplayStrWithUnits(Math.Abs(EVGeometricAlgor.Get2DArea(_Points)), UnitType.Area, "f1")));
             }
             else
             {

@@ -185,10 +185,10 @@ namespace Galmevo.SPTunnels.Exports
             {
                 if (code == "")
                     WriteGroup(sb, 999, string.Format("CS: {0},{1},{2},{3},{4},{5},{6}",
-                        "custom", UnitsMgr.Convert(1, UnitType.LINEAR), xref, yref, bearing, latitude, longitude));
+                        "custom", UnitsMgr.Convert(1, UnitType.Length), xref, yref, bearing, latitude, longitude));
                 else
                     WriteGroup(sb, 999, string.Format("CS: {0},{1},{2},{3},{4},{5},{6}",
-                        code, UnitsMgr.Convert(1, UnitType.LINEAR), 0, 0, 0, 0, 0));
+                        code, UnitsMgr.Convert(1, UnitType.Length), 0, 0, 0, 0, 0));
             }
 
             // header section
@@ -215,14 +215,14 @@ namespace Galmevo.SPTunnels.Exports
                 // XmlConvert writes invariant-culture numbers, so a decimal comma never appears in
                 // the output. Values pass through UnitsMgr the same way as the scale factor in the
                 // CS comment.
-                WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(extents.MinX, UnitType.LINEAR)));
-                WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(extents.MinY, UnitType.LINEAR)));
-                WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(extents.MinZ, UnitType.LINEAR)));
+                WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(extents.MinX, UnitType.Length)));
+                WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(extents.MinY, UnitType.Length)));
+                WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(extents.MinZ, UnitType.Length)));
 
                 WriteGroup(sb, 9, "$EXTMax");
-                WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxX, UnitType.LINEAR)));
-                WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxY, UnitType.LINEAR)));
-                WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxZ, UnitType.LINEAR)));
+                WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxX, UnitType.Length)));
+                WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxY, UnitType.Length)));
+                WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(extents.MaxZ, UnitType.Length)));
             }
 
             // ends the header section

@@ -295,9 +295,9 @@ internal class SPTextExporter {
         table.Add("ID", hole.HoleID);
         table.Add(strResources.stExportLength, UnitsMgr.Convert(hole.Length, UnitType.Length).ToString(depthFormat));
         table.Add(strResources.stExportAngle, UnitsMgr.Convert(hole.Angle, UnitType.Angle).ToString(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE")));
-        table.Add(strResources.stExportDiameter, UnitsMgr.Convert(hole.Diameter, UnitType.DiameterSmall).ToString(UIEditControlsMgr.DecimalFormatStr("DIAMETER"))); // BML FIX
-        table.Add(strResources.stExportBearing, UnitsMgr.Convert(hole.Bearing, UnitType.AngleB).ToString(bearingToStringFormat));
-        table.Add(strResources.stExportHoleWeight, UnitsMgr.Convert(hole.ExplWeight, UnitType.Weight).ToString(deckWeightFormat));
+        table.Add(strResources.stExportDiameter, UnitsMgr.Convert(hole.Diameter, UnitType.Diameter).ToString(UIEditControlsMgr.DecimalFormatStr("DIAMETER"))); // BML FIX
+        table.Add(strResources.stExportBearing, UnitsMgr.Convert(hole.Bearing, UnitType.DrillAngle).ToString(bearingToStringFormat));
+        table.Add(strResources.stExportHoleWeight, UnitsMgr.Convert(hole.ExplWeight, UnitType.DeckWeight).ToString(deckWeightFormat));
         table.Add(strResources.stExportHoleTime, hole.FirstFiringTime.ToString("F1"));
 
         table.Add(strResources.stExportLayer, hole.Layer.Name);
@@ -322,7 +322,7 @@ internal class SPTextExporter {
         if (hole.Temperature == -300d) {
             table.Add(strResources.stExportTemperature, "");
         } else {
-            table.Add(strResources.stExportTemperature, UnitsMgr.Convert(hole.Temperature, UnitType.BlastTemperature).ToString(UIEditControlsMgr.DecimalFormatStr("TEMPERATURE")));
+            table.Add(strResources.stExportTemperature, UnitsMgr.Convert(hole.Temperature, UnitType.Temperature).ToString(UIEditControlsMgr.DecimalFormatStr("TEMPERATURE")));
         }
 
         // BML FIX
@@ -365,10 +365,10 @@ internal class SPTextExporter {
         for (int deckCount = hole.Loading.Decks.Count - 1; deckCount >= 0; deckCount--) {
             Galmevo.CommonDesign.HoleLoadingDeck deck = hole.Loading.Decks[deckCount];
             lenArrList.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(deckLengthFormat));
-            wgtArrList.Add(UnitsMgr.Convert(deck.Weight, UnitType.Weight).ToString(deckWeightFormat));
+            wgtArrList.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(deckWeightFormat));
             contentArrList.Add(deck.Explosive.Name);
             deckArrList.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(deckLengthFormat));
-            deckArrList.Add(UnitsMgr.Convert(deck.Weight, UnitType.Weight).ToString(deckWeightFormat));
+            deckArrList.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(deckWeightFormat));
             deckArrList.Add(UnitsMgr.Convert(deck.DeckStart, UnitType.Length).ToString(deckLengthFormat));
             deckArrList.Add(deck.Explosive.Name);
         }

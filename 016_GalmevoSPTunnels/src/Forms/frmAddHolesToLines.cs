@@ -140,7 +140,7 @@ namespace Galmevo.SPTunnels.Forms
                 Text = strResources.stAddHolesAlongLine;
             }
 
-            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Distance);
+            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
 
             UpdateEnableState();
             CalcAchievedSpacing();
@@ -170,7 +170,7 @@ namespace Galmevo.SPTunnels.Forms
                     }
                     else
                     {
-                        d = UnitsMgr.ConvertExternal(Convert.ToDouble(editHoleSpacing.Value), UnitType.Distance);
+                        d = UnitsMgr.ConvertExternal(Convert.ToDouble(editHoleSpacing.Value), UnitType.Length);
 
                         // Floor gives the largest count whose spacing is still at least the
                         // target. A target larger than the circumference gives 0 here, and the
@@ -214,7 +214,7 @@ namespace Galmevo.SPTunnels.Forms
                     }
                     else
                     {
-                        d = UnitsMgr.ConvertExternal(Convert.ToDouble(editHoleSpacing.Value), UnitType.Distance);
+                        d = UnitsMgr.ConvertExternal(Convert.ToDouble(editHoleSpacing.Value), UnitType.Length);
 
                         // Convert.ToInt32 rounds to nearest, so this starts from the rounded gap
                         // count plus one hole. With 10 m and target 3 it gives 3 gaps and 4 holes,
@@ -235,7 +235,7 @@ namespace Galmevo.SPTunnels.Forms
 
                 _HoleSpacing = holeSpacing;
 
-                labelAchievedSpacing.Text = UnitsMgr.DisplayStrWithUnits(holeSpacing, UnitType.Distance, "f2");
+                labelAchievedSpacing.Text = UnitsMgr.DisplayStrWithUnits(holeSpacing, UnitType.Length, "f2");
             }
             catch (Exception)
             {

@@ -67,7 +67,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             // The spin value is in display units and is converted to internal hole-depth units
             // before use. It is stored so the spacing carries over to the next session.
-            glControl1.SimpleGridSpacing = ut.UnitsMgr.ConvertExternal(Convert.ToDouble((sender as SpinEdit).Value), ut.UnitType.HoleDepth);
+            glControl1.SimpleGridSpacing = ut.UnitsMgr.ConvertExternal(Convert.ToDouble((sender as SpinEdit).Value), ut.UnitType.Depth);
             AppUtils.UserData.SetDouble("General/GridSpacing", glControl1.SimpleGridSpacing);
             glControl1.RefreshViewImmediate(null);
         }
@@ -79,10 +79,10 @@ namespace Galmevo.SPTunnels.Forms
             double minDelay = _CutDesign.MaxTunnelAdvance == 0 ? -1 : _CutDesign.MinimumInterHoleDelay() / _CutDesign.MaxTunnelAdvance;
 
             XtraMessageBox.Show(
-                string.Format(cp.stCutMetricMinimumDelay, ut.UnitsMgr.UnitStr(ut.UnitType.HoleDepth), minDelay) +
+                string.Format(cp.stCutMetricMinimumDelay, ut.UnitsMgr.UnitStr(ut.UnitType.Depth), minDelay) +
                 Environment.NewLine +
                 string.Format(cp.stCutMetricCutArea, _CutDesign.CutArea(),
-                ut.UnitsMgr.UnitStr(ut.UnitType.CrossSectionArea)));
+                ut.UnitsMgr.UnitStr(ut.UnitType.Area)));
         }
 
         private void mnuToolsHolesDrillAlignedWithLine_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

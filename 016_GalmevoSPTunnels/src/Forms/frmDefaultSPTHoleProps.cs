@@ -115,7 +115,7 @@ namespace Galmevo.SPTunnels.Forms
 				GalmevoWinForms.SetUIEditor("BEARING", editBearing);
 			}
 
-			editDrillDiameter.EditValue = QuateLio.Convert(_HoleData.Diameter, UnitType.HoleDiameter);
+			editDrillDiameter.EditValue = QuateLio.Convert(_HoleData.Diameter, UnitType.Diameter);
 			// Keeps the loading diameter equal to the hole diameter before the chart first draws
 			// it.
 			_HoleData.Loading.Diameter = _HoleData.Diameter;
@@ -147,8 +147,8 @@ namespace Galmevo.SPTunnels.Forms
 			// finished loading.
 			_SetUp = false;
 
-			labUnitLength.Text = QuateLio.UnitStr(UnitType.HoleLength);
-			labelUnitDiameter.Text = QuateLio.UnitStr(UnitType.HoleDiameter);
+			labUnitLength.Text = QuateLio.UnitStr(UnitType.Length);
+			labelUnitDiameter.Text = QuateLio.UnitStr(UnitType.Diameter);
 		}
 
 		private void frmDefaultHoleProps_FormClosing(object sender, FormClosingEventArgs e)
@@ -162,22 +162,22 @@ namespace Galmevo.SPTunnels.Forms
 			if (DialogResult == DialogResult.OK)
 			{
 				_HoleData.HoleID = editHoleID.Text;
-				_HoleData.Length = QuateLio.ConvertExternal((double)editLength.Value, UnitType.HoleLength);
+				_HoleData.Length = QuateLio.ConvertExternal((double)editLength.Value, UnitType.Length);
 
 				// In horizontal/vertical mode both spin editors hold converted values. SetAngles
 				// must take them together rather than writing Angle and Bearing separately.
 				if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
 				{
-					_HoleData.SetAngles(QuateLio.ConvertExternal((double)editAngle.Value, UnitType.TunHoleAngle),
+					_HoleData.SetAngles(QuateLio.ConvertExternal((double)editAngle.Value, UnitType.DrillAngle),
 						                QuateLio.ConvertExternal((double)editBearing.Value, UnitType.Bearing));
 				}
 				else
 				{
-					_HoleData.Angle = QuateLio.ConvertExternal((double)editAngle.Value, UnitType.TunHoleAngle);
+					_HoleData.Angle = QuateLio.ConvertExternal((double)editAngle.Value, UnitType.DrillAngle);
 					_HoleData.Bearing = QuateLio.ConvertExternal((double)editBearing.Value, UnitType.Bearing);
 				}
 
-				_HoleData.Diameter = QuateLio.ConvertExternal((double)editDrillDiameter.Value, UnitType.HoleDiameter);
+				_HoleData.Diameter = QuateLio.ConvertExternal((double)editDrillDiameter.Value, UnitType.Diameter);
 				_HoleData.HoleType = cbxHoleType.SelectedIndex;
 
 				_HoleData.DrillMethod = (checkDrillLength.Checked) ? DrillingMethodType.DrillLength : DrillingMethodType.DrillMaxAdvance;
@@ -204,16 +204,16 @@ namespace Galmevo.SPTunnels.Forms
 
 			if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
 			{
-				editAngle.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.HorizontalAngle, UnitType.TunHoleAngle));
+				editAngle.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.HorizontalAngle, UnitType.DrillAngle));
 				editBearing.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.VerticalAngle, UnitType.Bearing));
 			}
 			else
 			{
-				editAngle.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.Angle, UnitType.TunHoleAngle));
+				editAngle.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.Angle, UnitType.DrillAngle));
 				editBearing.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.Bearing, UnitType.Bearing));
 			}
 
-			editLength.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.Length, UnitType.HoleLength));
+			editLength.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.Length, UnitType.Length));
 
 			loadingChart.Loading = _HoleData.Loading;
 			labTemplateName.Text = _HoleData.Loading.TemplateName;
@@ -264,7 +264,7 @@ namespace Galmevo.SPTunnels.Forms
 			SetControls();
 			// SetControls suppresses editLength_EditValueChanged through _SetUp, so the loading
 			// length is synced here instead.
-			_HoleData.Loading.Length = QuateLio.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.HoleLength);
+			_HoleData.Loading.Length = QuateLio.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.Length);
 			loadingChart.Refresh();
 		}
 
@@ -283,7 +283,7 @@ namespace Galmevo.SPTunnels.Forms
 				return;
 			}
 
-			_HoleData.Loading.Length = QuateLio.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.HoleLength);
+			_HoleData.Loading.Length = QuateLio.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.Length);
 			loadingChart.Refresh();
 		}
 

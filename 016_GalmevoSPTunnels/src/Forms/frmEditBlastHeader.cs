@@ -69,11 +69,11 @@ namespace Galmevo.SPTunnels.Forms
                     templateFile = frm._TemplateFile;
                     // The spin values are in the user's linear units and are converted here before
                     // being returned. Chainage follows the same conversion.
-                    requiredAdvance = UnitsMgr.ConvertExternal(Convert.ToDouble(frm.editRequiredAdvance.Value), UnitType.Linear);
-                    maxDrillLength = UnitsMgr.ConvertExternal(Convert.ToDouble(frm.editMaxDrillLength.Value), UnitType.Linear);
+                    requiredAdvance = UnitsMgr.ConvertExternal(Convert.ToDouble(frm.editRequiredAdvance.Value), UnitType.Length);
+                    maxDrillLength = UnitsMgr.ConvertExternal(Convert.ToDouble(frm.editMaxDrillLength.Value), UnitType.Length);
                     roundType = frm.comboRoundType.Text;
                     holesAreVertical = frm.checkHolesAreVertical.Checked;
-                    chainage = UnitsMgr.ConvertExternal(Convert.ToDouble(frm.editChainage.Value), UnitType.Linear);
+                    chainage = UnitsMgr.ConvertExternal(Convert.ToDouble(frm.editChainage.Value), UnitType.Length);
                     return true;
                 }
                 else
@@ -171,9 +171,9 @@ namespace Galmevo.SPTunnels.Forms
                 this.Text = strResources.stEditProjectHeader;
                 groupTemplate.Enabled = false; 
             }
-            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Linear);
-            labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Linear);
-            labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.Linear);
+            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.Length);
             UIEditControlsMgr.SetUIEditors(this);
             // The round type is set only after the combo items have been added, so the text can
             // match an item.

@@ -112,16 +112,16 @@ namespace Galmevo.SPTunnels.Forms
                 cbxHoleType.comboBoxEdit.SelectedIndex = tei.HoleType;
 
                 editLength2.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.DesignLength, UnitType.Length));
-                editDiameter.DirectValue = UnitsMgr.Convert(tei.Diameter, UnitType.ShortDiameter);
+                editDiameter.DirectValue = UnitsMgr.Convert(tei.Diameter, UnitType.Diameter);
                 if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
                 {
                     editAngle.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.HorizontalAngle, UnitType.Angle));
-                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.VerticalAngle, UnitType.ShortDirection));
+                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.VerticalAngle, UnitType.Length));
                 }
                 else
                 {
                     editAngle.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.Angle, UnitType.Angle));
-                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.Bearing, UnitType.ShortDirection));
+                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.Bearing, UnitType.Length));
                 }
 
                 checkDrillMaxAdvance.Checked = (tei.DrillMethod == DrillingMethodType.Advance);
@@ -274,8 +274,8 @@ namespace Galmevo.SPTunnels.Forms
                     {
                         if (!editAngle.Mixed && !editBearing.Mixed)
                         {
-                            tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.ShortDirection),
-                                         UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.ShortDirection));
+                            tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Length),
+                                         UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length));
                         }
                     }
                     else
@@ -283,7 +283,7 @@ namespace Galmevo.SPTunnels.Forms
                         if (!editAngle.Mixed)
                             tb.Angle = UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Angle);
                         if (!editBearing.Mixed)
-                            tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.ShortDirection);
+                            tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length);
                     }
 
                     if (!cbxHoleType.Mixed && cbxHoleType.comboBoxEdit.SelectedIndex > -1)
@@ -293,7 +293,7 @@ namespace Galmevo.SPTunnels.Forms
                         tb.Comment = editComment.textEdit.Text;
 
                     if (!editDiameter.Mixed)
-                        tb.Diameter = UnitsMgr.ConvertExternal(editDiameter.DirectValue, UnitType.ShortDiameter);
+                        tb.Diameter = UnitsMgr.ConvertExternal(editDiameter.DirectValue, UnitType.Diameter);
 
                     // Drill method and collar flag are written to every hole, even when they were
                     // mixed at load, because these controls have no Mixed state.
@@ -497,8 +497,8 @@ namespace Galmevo.SPTunnels.Forms
             {
                 if (!editAngle.Mixed && !editBearing.Mixed)
                 {
-                    tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.ShortDirection),
-                                 UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.ShortDirection));
+                    tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Length),
+                                 UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length));
                 }
             }
             else
@@ -506,7 +506,7 @@ namespace Galmevo.SPTunnels.Forms
                 if (!editAngle.Mixed)
                     tb.Angle = UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Angle);
                 if (!editBearing.Mixed)
-                    tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.ShortDirection);
+                    tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length);
             }
 
             if (!editLength2.Mixed && editLength2.Enabled)
@@ -515,7 +515,7 @@ namespace Galmevo.SPTunnels.Forms
             tb.DrillMethod = checkDrillLength.Checked ? DrillingMethodType.Length : DrillingMethodType.Advance;
 
             if (!editDiameter.Mixed)
-                tb.Diameter = UnitsMgr.ConvertExternal(editDiameter.DirectValue, UnitType.ShortDiameter);
+                tb.Diameter = UnitsMgr.ConvertExternal(editDiameter.DirectValue, UnitType.Diameter);
 
             tb.CollarKnown = !checkDrillFromFacePlane.Checked;
             // Must run after every geometry field is set and before reading Coords.Z and Length

@@ -77,7 +77,7 @@ namespace Galmevo.SPTunnels.Forms
 
             _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
             UIEditControlsMgr.SetUIEditors(this);
-            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Chainage);
+            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
 
             // The grid binds straight to the list, so imports must call RefreshDataSource after
             // changing it.
@@ -107,21 +107,21 @@ namespace Galmevo.SPTunnels.Forms
             if (_Tunnel.UseLocalCoordinates) _Tunnel.ProjectLine.Clear();
             // The spin edit shows chainage in display units; this converts it back to internal
             // units.
-            _Tunnel.StartingChainage = UnitsMgr.ConvertExternal(Convert.ToDouble(editStartingChainage.Value), UnitType.Chainage);
+            _Tunnel.StartingChainage = UnitsMgr.ConvertExternal(Convert.ToDouble(editStartingChainage.Value), UnitType.Length);
         }
 
         private void SetControls()
         {
             checkUseLocalCoordinates.Checked = _Tunnel.UseLocalCoordinates;
             // This converts from internal units to the display unit shown in labelUnitStr1.
-            editStartingChainage.Value = (decimal)UnitsMgr.Convert(_Tunnel.StartingChainage, UnitType.Chainage);
+            editStartingChainage.Value = (decimal)UnitsMgr.Convert(_Tunnel.StartingChainage, UnitType.Length);
         }
 
         private void CalculateLineLength()
         {
             // This is the 3D length along consecutive points. An empty line shows as zero.
             _LineLength = EVGeometricAlgor.Get3DLength(_Tunnel.ProjectLine);
-            labelProjectLineLength.Text = UnitsMgr.DisplayStrWithUnits(_LineLength, UnitType.Chainage, "f1");
+            labelProjectLineLength.Text = UnitsMgr.DisplayStrWithUnits(_LineLength, UnitType.Length, "f1");
         }
 
         private void UpdateEnableState()

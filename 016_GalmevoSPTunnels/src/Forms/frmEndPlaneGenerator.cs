@@ -68,7 +68,7 @@ namespace Galmevo.SPTunnels.Forms
                      if (hole.DrillMethod != DrillingMethodType.dmtNotDrilled && hole.Length > blast.BlastHeader.MaxDrillLength)
                         {
                         var stAlert = Properties.strResources.stEndPlaneHoleLengthExceedance;
-                        var value = UnitsMgr.DisplayStrWithUnits(blast.BlastHeader.MaxDrillLength, UnitType.utLength, "f1");
+                        var value = UnitsMgr.DisplayStrWithUnits(blast.BlastHeader.MaxDrillLength, UnitType.Length, "f1");
 
                         XtraMessageBox.Show(string.Format(stAlert, value));
                         break;

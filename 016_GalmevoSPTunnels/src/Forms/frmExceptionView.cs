@@ -864,10 +864,10 @@ namespace Galmevo.SPTunnels.Forms
         private void SetUnits()
         {
             // Setting up labels units
-            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.HOLE_DEPTH);
-            labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.HOLE_DEPTH);
-            labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.POWDER_FACTOR);
-            labelUnitStr4.Text = UnitsMgr.UnitStr(UnitType.POWDER_FACTOR);
+            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Depth);
+            labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Depth);
+            labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.PF);
+            labelUnitStr4.Text = UnitsMgr.UnitStr(UnitType.PF);
 
             UIEditControlsMgr.SetUIEditors(this);
         }
@@ -880,10 +880,10 @@ namespace Galmevo.SPTunnels.Forms
         {
             _Loading = true;
             //Update Controls
-            spinPowderFactorMin.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionPowderFactorMin, UnitType.POWDER_FACTOR);
-            spinPowderFactorMax.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionPowderFactorMax, UnitType.POWDER_FACTOR);
-            spinToeBurdenMin.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionToeBurdenMin, UnitType.HOLE_DEPTH);
-            spinToeBurdenMax.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionToeBurdenMax, UnitType.HOLE_DEPTH);
+            spinPowderFactorMin.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionPowderFactorMin, UnitType.PF);
+            spinPowderFactorMax.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionPowderFactorMax, UnitType.PF);
+            spinToeBurdenMin.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionToeBurdenMin, UnitType.Depth);
+            spinToeBurdenMax.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionToeBurdenMax, UnitType.Depth);
             _Loading = false;
         }
 
@@ -893,10 +893,10 @@ namespace Galmevo.SPTunnels.Forms
         /// </summary>
         private void GetControls()
         {
-            _DataOwner.UserSettings.ExceptionPowderFactorMin = UnitsMgr.ConvertExternal(Convert.ToDouble(spinPowderFactorMin.Value), UnitType.POWDER_FACTOR);
-            _DataOwner.UserSettings.ExceptionPowderFactorMax = UnitsMgr.ConvertExternal(Convert.ToDouble(spinPowderFactorMax.Value), UnitType.POWDER_FACTOR);
-            _DataOwner.UserSettings.ExceptionToeBurdenMin = UnitsMgr.ConvertExternal(Convert.ToDouble(spinToeBurdenMin.Value), UnitType.HOLE_DEPTH);
-            _DataOwner.UserSettings.ExceptionToeBurdenMax = UnitsMgr.ConvertExternal(Convert.ToDouble(spinToeBurdenMax.Value), UnitType.HOLE_DEPTH);
+            _DataOwner.UserSettings.ExceptionPowderFactorMin = UnitsMgr.ConvertExternal(Convert.ToDouble(spinPowderFactorMin.Value), UnitType.PF);
+            _DataOwner.UserSettings.ExceptionPowderFactorMax = UnitsMgr.ConvertExternal(Convert.ToDouble(spinPowderFactorMax.Value), UnitType.PF);
+            _DataOwner.UserSettings.ExceptionToeBurdenMin = UnitsMgr.ConvertExternal(Convert.ToDouble(spinToeBurdenMin.Value), UnitType.Depth);
+            _DataOwner.UserSettings.ExceptionToeBurdenMax = UnitsMgr.ConvertExternal(Convert.ToDouble(spinToeBurdenMax.Value), UnitType.Depth);
         }
 
         /// <summary>

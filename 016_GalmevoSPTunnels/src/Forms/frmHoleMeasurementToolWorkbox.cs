@@ -352,7 +352,7 @@ namespace Galmevo.SPTunnels.Forms
 				// The depth spinner is capped at the From hole's length in display units, because
 				// the depth is measured along that hole.
 				spinAtDepth.Properties.MaxValue =
-					Convert.ToDecimal(_FromHole.Length.Convert(UnitType.Linear));
+					Convert.ToDecimal(_FromHole.Length.Convert(UnitType.Length));
 
 				// The view width is twice the collar distance with a floor of 5; for example,
 				// collars 4 apart give a scale of 8, and collars 1 apart give 5.
@@ -433,13 +433,13 @@ namespace Galmevo.SPTunnels.Forms
 					var taggedLine = new TaggedLineClass(_LastFromPointDownHole, _LastToPointDownHole,
 						_EntityOwner.LayerManager.LayerByID((int)SPLayerType.Links));
 					taggedLine.DisplayText = string.Format(strResources.stHoleMeasurementToolDistanceFormat,
-						_LastDistance.Convert(UnitType.Linear), UnitsMgr.UnitStr(UnitType.Linear));
+						_LastDistance.Convert(UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
 
 					_EntityOwner.AddEntity(taggedLine, false);
 					taggedLine.Selected = false;
 
 					labelDistance.Text = string.Format(strResources.stHoleMeasurementToolDistanceFormat,
-						_LastDistance.Convert(UnitType.Linear), UnitsMgr.UnitStr(UnitType.Linear));
+						_LastDistance.Convert(UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
 				}
 				else
 				{
@@ -514,7 +514,7 @@ namespace Galmevo.SPTunnels.Forms
 		private double GetAtDepth()
 		{
 			// The spinner value is in display units and is converted to internal units before use.
-			return UnitsMgr.ConvertExternal(Convert.ToDouble(spinAtDepth.Value), UnitType.Linear);
+			return UnitsMgr.ConvertExternal(Convert.ToDouble(spinAtDepth.Value), UnitType.Length);
 		}
 
 		private void comboHoleIDs_SelectedIndexChanged(object sender, EventArgs e)
@@ -571,7 +571,7 @@ namespace Galmevo.SPTunnels.Forms
 			if (_LastFromPointDownHole != null && _LastToPointDownHole != null)
 			{
 				var taggedLine = new TaggedLineClass(_LastFromPointDownHole, _LastToPointDownHole, _Blast.LayerManager.DefaultLayer);
-				taggedLine.DisplayText = string.Format(strResources.stHoleMeasurementLineTagFormat, _LastDistance.Convert(UnitType.Linear), UnitsMgr.UnitStr(UnitType.Linear), GetAtDepth().Convert(UnitType.Linear), UnitsMgr.UnitStr(UnitType.Linear));
+				taggedLine.DisplayText = string.Format(strResources.stHoleMeasurementLineTagFormat, _LastDistance.Convert(UnitType.Length), UnitsMgr.UnitStr(UnitType.Length), GetAtDepth().Convert(UnitType.Length), UnitsMgr.UnitStr(UnitType.Length));
 
 				// The add, undo mark, layer visibility and dirty flag are grouped in one undo
 				// transaction; on any exception the transaction is aborted and the exception

@@ -341,12 +341,12 @@ namespace Galmevo.SPTunnels.Forms
       // Uses loaded holes only. For example, 48 holes over an area of 60 gives 0.8. Each ratio
       // here is guarded against a zero divisor.
       AddRow(strResources.stPerformanceIndicators, strResources.stHolesPerArea, area == 0.0 ? strResources.stNotAvailable : string.Format(strResources.stHolesPerAreaFormat, count[CountHoleTypes.LoadedHoles] / area, UnitsMgr.UnitStr(UnitType.Area)));
-      AddRow(strResources.stPerformanceIndicators, strResources.stTotalDrilling, UnitsMgr.DisplayStrWithUnits(totalDrillLength, UnitType.Distance, "f1"));
+      AddRow(strResources.stPerformanceIndicators, strResources.stTotalDrilling, UnitsMgr.DisplayStrWithUnits(totalDrillLength, UnitType.Length, "f1"));
       // For example, 300 of drilling over a volume of 100 gives 3.
-      AddRow(strResources.stPerformanceIndicators, strResources.stDrillingPerBlastedVolume, blastVolume == 0.0 ? strResources.stNotAvailable : string.Format(strResources.stDrillingPerBlastedVolumeFormat, totalDrillLength / blastVolume, UnitsMgr.UnitStr(UnitType.Distance), UnitsMgr.UnitStr(UnitType.Volume)));
+      AddRow(strResources.stPerformanceIndicators, strResources.stDrillingPerBlastedVolume, blastVolume == 0.0 ? strResources.stNotAvailable : string.Format(strResources.stDrillingPerBlastedVolumeFormat, totalDrillLength / blastVolume, UnitsMgr.UnitStr(UnitType.Length), UnitsMgr.UnitStr(UnitType.Volume)));
       // Powder factor is total explosive weight divided by blast volume. Energy factor below does
       // the same with energy.
-      AddRow(strResources.stPerformanceIndicators, strResources.stPowderFactor, blastVolume == 0.0 ? strResources.stNotAvailable : UnitsMgr.DisplayStrWithUnits(totalExplosiveWeight / blastVolume, UnitType.PowderFactor, "f2"));
+      AddRow(strResources.stPerformanceIndicators, strResources.stPowderFactor, blastVolume == 0.0 ? strResources.stNotAvailable : UnitsMgr.DisplayStrWithUnits(totalExplosiveWeight / blastVolume, UnitType.PF, "f2"));
       AddRow(strResources.stPerformanceIndicators, strResources.stEnergyFactor, blastVolume == 0.0 ? strResources.stNotAvailable : UnitsMgr.DisplayStrWithUnits(totalExplosiveEnergy / blastVolume, UnitType.EnergyFactor, "f2"));
 
       AddHoleTypeCountRows();

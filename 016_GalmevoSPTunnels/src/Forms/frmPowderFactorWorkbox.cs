@@ -81,7 +81,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             _UIPrefs.RememberForm(UIPrefsFormResize.Resizable);
             NotificationMgr.RegisterObserver(this);
-            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Mass);
+            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.DeckWeight);
             labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Area);
             labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.Volume);
             // Runs the mode handler once so the labels show a result before any check state
@@ -179,8 +179,8 @@ namespace Galmevo.SPTunnels.Forms
 
         private void UpdateScreenData()
         {
-            labelExplosiveMass.Text = UnitsMgr.Convert(_ExplosiveMass, UnitType.Mass).ToString("f3");
-            labelRockVolume.Text = UnitsMgr.Convert(_RockVolume, UnitType.Mass).ToString("f3");
+            labelExplosiveMass.Text = UnitsMgr.Convert(_ExplosiveMass, UnitType.DeckWeight).ToString("f3");
+            labelRockVolume.Text = UnitsMgr.Convert(_RockVolume, UnitType.DeckWeight).ToString("f3");
 
             // A near-zero volume shows a message instead of dividing. Otherwise the ratio is mass
             // over volume in stored units, e.g. 120 / 60 gives "2.00".

@@ -214,8 +214,8 @@ namespace Galmevo.SPTunnels.Forms
         private void SetStatusCaptions()
         {
             mnuStatusProjectLine.Caption = string.Format(strResources.stProjectLineFormat,
-                UnitsMgr.Convert(EVGeometricAlgor.Get3DLength(_Project.TunnelCoordinates.ProjectLine), UnitType.Metre).ToString("f1"),
-                UnitsMgr.UnitStr(UnitType.Metre));
+                UnitsMgr.Convert(EVGeometricAlgor.Get3DLength(_Project.TunnelCoordinates.ProjectLine), UnitType.Length).ToString("f1"),
+                UnitsMgr.UnitStr(UnitType.Length));
 
             // CurrentRound may be -1 or beyond the blast list, for example when there are no
             // blasts. In that case the chainage shows as not applicable instead of indexing out of
@@ -229,8 +229,8 @@ namespace Galmevo.SPTunnels.Forms
             {
                 double chainage = _Project.TunnelCoordinates.Chainage(blast._Coordinates);
                 mnuStatusChainage.Caption = string.Format(strResources.stChainageFormat,
-                    UnitsMgr.Convert(chainage, UnitType.Metre).ToString("f1"),
-                    UnitsMgr.UnitStr(UnitType.Metre));
+                    UnitsMgr.Convert(chainage, UnitType.Length).ToString("f1"),
+                    UnitsMgr.UnitStr(UnitType.Length));
             }
 
         }

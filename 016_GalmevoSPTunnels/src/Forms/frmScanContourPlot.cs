@@ -88,7 +88,7 @@ namespace Galmevo.SPTunnels.Forms
             xtraTabControl1.SelectedTabPageIndex = 0;
 
             // Setup for localisation
-            heatMapControl1.YAxisText = string.Format(Properties.strResources.stScanContourYAxis, UnitsMgr.UnitStr(UnitType.z_Length));
+            heatMapControl1.YAxisText = string.Format(Properties.strResources.stScanContourYAxis, UnitsMgr.UnitStr(UnitType.Length));
 
             // Initialise the tools
             NotificationMgr.RegisterObserver(_ToolManager);

@@ -334,14 +334,14 @@ namespace Galmevo.SPTunnels.Forms
             // gives 0.9 * 4.0 = 3.6.
             double perRoundAdvance = _Blast.PercentAdvance * (_ViewDataOwner as SPTBlast).RequiredAdvance / 100.0;
             // The same advance in display units, used by the non-metric per-length rows.
-            double perRoundAdvanceUnits = UnitsMgr.Convert(perRoundAdvance, UnitType.LINEAR);
+            double perRoundAdvanceUnits = UnitsMgr.Convert(perRoundAdvance, UnitType.Length);
 
             // All summary rows use sort 0.0 and empty data cells. Only their Cost value is shown.
             AddRow(Properties.strResources.stCostGroup4, Properties.strResources.stCostTitle1, 0.0, "", "", "", totalISCost + totalExplCost + totalDrillCost);
             // Rounds needed per 1000 length units. With 3.6 per round this is 1000 / 3.6 ≈ 277.8.
             // A zero percent advance gives a double division by zero, which yields infinity, not
             // an exception.
-            AddRow(Properties.strResources.stCostGroup4, UnitsMgr.IsMetric ? Properties.strResources.stCostTitle2 : Properties.strResources.stCostTitle2a, 0.0, "", "", "", UnitsMgr.IsMetric ? 1000 / perRoundAdvance : UnitsMgr.ConvertExternal(1000, UnitType.LINEAR) / perRoundAdvance);
+            AddRow(Properties.strResources.stCostGroup4, UnitsMgr.IsMetric ? Properties.strResources.stCostTitle2 : Properties.strResources.stCostTitle2a, 0.0, "", "", "", UnitsMgr.IsMetric ? 1000 / perRoundAdvance : UnitsMgr.ConvertExternal(1000, UnitType.Length) / perRoundAdvance);
             AddRow(Properties.strResources.stCostGroup4, UnitsMgr.IsMetric ? Properties.strResources.stCostTitle3 : Properties.strResources.stCostTitle3a, 0.0, "", "", "", UnitsMgr.IsMetric ? (totalExplCost + totalISCost) / perRoundAdvance : (totalExplCost + totalISCost) / perRoundAdvanceUnits);
             AddRow(Properties.strResources.stCostGroup4, UnitsMgr.IsMetric ? Properties.strResources.stCostTitle4 : Properties.strResources.stCostTitle4a, 0.0, "", "", "", UnitsMgr.IsMetric ? totalDrillCost / perRoundAdvance : totalDrillCost / perRoundAdvanceUnits);
             AddRow(Properties.strResources.stCostGroup4, UnitsMgr.IsMetric ? Properties.strResources.stCostTitle5 : Properties.strResources.stCostTitle5a, 0.0, "", "", "", UnitsMgr.IsMetric ? (totalExplCost + totalISCost + totalDrillCost) / perRoundAdvance : (totalExplCost + totalISCost + totalDrillCost) / perRoundAdvanceUnits);
@@ -385,12 +385,12 @@ namespace Galmevo.SPTunnels.Forms
                             data1 = con.Quantity.ToString();
                             // A consumption flagged with an error is marked with a trailing " +"
                             // after the unit length.
-                            data2 = UnitsMgr.DisplayStrWithUnits(res.UnitLength, UnitType.LINEAR, "f1") + " +";
+                            data2 = UnitsMgr.DisplayStrWithUnits(res.UnitLength, UnitType.Length, "f1") + " +";
                         }
                         else
                         {
                             data1 = con.Quantity.ToString();
-                            data2 = UnitsMgr.DisplayStrWithUnits(res.UnitLength, UnitType.LINEAR, "f1");
+                            data2 = UnitsMgr.DisplayStrWithUnits(res.UnitLength, UnitType.Length, "f1");
                         }
                     }
                     else //One-shots
@@ -405,7 +405,7 @@ namespace Galmevo.SPTunnels.Forms
                     if (con.Type == RMConsumptionType.Bunch)
                     {
                         data0 = "";
-                        data1 = UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.LINEAR, "f1");
+                        data1 = UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.Length, "f1");
                         data2 = "";
                     }
                     else
@@ -449,7 +449,7 @@ namespace Galmevo.SPTunnels.Forms
                 else if (con.Type == RMConsumptionType.Detonator)
                 {
                     data0 = Properties.strResources.stReelOff;
-                    data1 = UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.LINEAR, "f1");
+                    data1 = UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.Length, "f1");
                     data2 = "";
                 }
                 else
@@ -471,7 +471,7 @@ namespace Galmevo.SPTunnels.Forms
                 // their group.
                 AddRow(Properties.strResources.stCostGroup3, res.Name, res.Diameter,
                     UnitsMgr.DisplayStrWithUnits(res.Diameter, UnitType.DIAMETER, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("DIAMETER")),
-                    UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.LINEAR, "f0"), "", (con.Quantity * res.Cost));
+                    UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.Length, "f0"), "", (con.Quantity * res.Cost));
 
                 totalDrillCost += con.Quantity * res.Cost;
             }
@@ -498,7 +498,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             // TotalProjectMetres is stored in metres and converted for display. The spin edit
             // handler converts it back.
-            mnuTotalProjectMetres.EditValue = UnitsMgr.Convert(_Blast.TotalProjectMetres, UnitType.LINEAR);
+            mnuTotalProjectMetres.EditValue = UnitsMgr.Convert(_Blast.TotalProjectMetres, UnitType.Length);
             mnuTotalProjectMetres.Caption = UnitsMgr.IsMetric ? Properties.strResources.stTotalProjectMetres : Properties.strResources.stTotalProjectFeet;
         }
 
@@ -622,7 +622,7 @@ namespace Galmevo.SPTunnels.Forms
             DevExpress.XtraEditors.SpinEdit editor = sender as DevExpress.XtraEditors.SpinEdit;
             // The value shown is in display units and is converted back to the stored unit before
             // saving.
-            _Blast.TotalProjectMetres = UnitsMgr.ConvertExternal(Convert.ToDouble(editor.Value), UnitType.LINEAR);
+            _Blast.TotalProjectMetres = UnitsMgr.ConvertExternal(Convert.ToDouble(editor.Value), UnitType.Length);
             UpdateCosts();
             _ViewDataOwner.SetModified();
         }

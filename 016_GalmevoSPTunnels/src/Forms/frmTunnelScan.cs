@@ -428,11 +428,11 @@ namespace Galmevo.SPTunnels.Forms
                 // difference with 1 decimal. The percentage is unitless and is not converted.
                 sb.AppendLine(string.Format("{0},{1},{2},{3},{4},{5},{6},{7}",
                     ProfileTypePair.SPTTunnelScanProfileTypeToString(p._Left), ProfileTypePair.SPTTunnelScanProfileTypeToString(p._Right),
-                    UnitsMgr.Convert(_TunnelScan.OverbreakMetric, UnitType.distance).ToString("f2"),
-                    UnitsMgr.Convert(_TunnelScan.UnderbreakMetric, UnitType.distance).ToString("f2"),
-                    UnitsMgr.Convert(_TunnelScan.SmoothnessMetric, UnitType.distance).ToString("f2"),
-                    UnitsMgr.Convert(_TunnelScan.LongitudinalVariation, UnitType.distance).ToString("f2"),
-                    UnitsMgr.Convert(_TunnelScan.DeltaVolume, UnitType.volume).ToString("f1"),
+                    UnitsMgr.Convert(_TunnelScan.OverbreakMetric, UnitType.Length).ToString("f2"),
+                    UnitsMgr.Convert(_TunnelScan.UnderbreakMetric, UnitType.Length).ToString("f2"),
+                    UnitsMgr.Convert(_TunnelScan.SmoothnessMetric, UnitType.Length).ToString("f2"),
+                    UnitsMgr.Convert(_TunnelScan.LongitudinalVariation, UnitType.Length).ToString("f2"),
+                    UnitsMgr.Convert(_TunnelScan.DeltaVolume, UnitType.Volume).ToString("f1"),
                     _TunnelScan.DeltaVolumePercent.ToString("f1")
                 ));
             }

@@ -308,7 +308,7 @@ namespace Galmevo.SPTunnels.Forms
             // This two-point series spans 0 to the line length, so the X axis covers the whole
             // tunnel even when no other series has data.
             axisCurve.Points.Add(new SeriesPoint(0, 0.0));
-            axisCurve.Points.Add(new SeriesPoint(UnitsMgr.Convert(_LineLength, UnitType.Metres), 0.0));
+            axisCurve.Points.Add(new SeriesPoint(UnitsMgr.Convert(_LineLength, UnitType.Length), 0.0));
             axisCurve.Points.EndUpdate();
 
             // ------ Blast area series
@@ -324,7 +324,7 @@ namespace Galmevo.SPTunnels.Forms
                     // Blasts without coordinates cannot be placed along the line and are skipped.
                     // The same square-root scaling as the scan series is used, with Abs to guard
                     // against a negative signed area.
-                    blastAreaCurve.Points.Add(new SeriesPoint(UnitsMgr.Convert(location, UnitType.Metres), Math.Sqrt(Math.Abs(aBlast.ProfileArea()))));
+                    blastAreaCurve.Points.Add(new SeriesPoint(UnitsMgr.Convert(location, UnitType.Length), Math.Sqrt(Math.Abs(aBlast.ProfileArea()))));
                 }
             }
 
@@ -360,7 +360,7 @@ namespace Galmevo.SPTunnels.Forms
             // Set the range so that it cannot go outside the bounds specified
             ((SPDiagram as XYDiagram).AxisX.WholeRange).Auto = false;
             (SPDiagram as XYDiagram).AxisX.WholeRange.MinValue = 0;
-            (SPDiagram as XYDiagram).AxisX.WholeRange.MaxValue = UnitsMgr.Convert(_LineLength, UnitType.Metres);
+            (SPDiagram as XYDiagram).AxisX.WholeRange.MaxValue = UnitsMgr.Convert(_LineLength, UnitType.Length);
 
         }
 
@@ -389,7 +389,7 @@ namespace Galmevo.SPTunnels.Forms
 
                 // The square root plots a length rather than an area, so sizes compare linearly.
                 // For example, an area of 64 m² plots as 8.
-                series.Points.Add(new SeriesPoint(UnitsMgr.Convert(location, UnitType.Metres), Math.Sqrt(chartArea)));
+                series.Points.Add(new SeriesPoint(UnitsMgr.Convert(location, UnitType.Length), Math.Sqrt(chartArea)));
 
                 lastBlastGuid = s.BlastGuid;
             }
@@ -417,8 +417,8 @@ namespace Galmevo.SPTunnels.Forms
             SetTrackingAngles();
             // The spin box and slider work in display units, while _LineLength and _AtDistance
             // stay in metres.
-            repositoryItemSpinEdit2.MaxValue = Convert.ToDecimal(UnitsMgr.Convert(_LineLength, UnitType.Metres));
-            repositoryItemTrackBar1.Maximum = Convert.ToInt32(UnitsMgr.Convert(_LineLength, UnitType.Metres));
+            repositoryItemSpinEdit2.MaxValue = Convert.ToDecimal(UnitsMgr.Convert(_LineLength, UnitType.Length));
+            repositoryItemTrackBar1.Maximum = Convert.ToInt32(UnitsMgr.Convert(_LineLength, UnitType.Length));
             // Integer division: a 1000 m line gives ticks every 50, a small step of 20 and a large
             // step of 50. A line shorter than 20 units gives a tick frequency of 0.
             repositoryItemTrackBar1.TickFrequency = repositoryItemTrackBar1.Maximum / 20;
@@ -551,9 +551,9 @@ namespace Galmevo.SPTunnels.Forms
             // ------ Data for pseudo-updating bounds
             // 
             ControlCoordinates startPos = (chartTunnel.Diagram as XYDiagram).DiagramToPoint
-                (UnitsMgr.Convert(_AtDistance - _SliceWidth / 2, UnitType.Metres), (double)(chartTunnel.Diagram as XYDiagram).AxisY.VisualRange.MaxValue);
+                (UnitsMgr.Convert(_AtDistance - _SliceWidth / 2, UnitType.Length), (double)(chartTunnel.Diagram as XYDiagram).AxisY.VisualRange.MaxValue);
             ControlCoordinates endPos = (chartTunnel.Diagram as XYDiagram).DiagramToPoint
-                (UnitsMgr.Convert(_AtDistance + _SliceWidth / 2, UnitType.Metres), (double) (chartTunnel.Diagram as XYDiagram).AxisY.VisualRange.MinValue);
+                (UnitsMgr.Convert(_AtDistance + _SliceWidth / 2, UnitType.Length), (double) (chartTunnel.Diagram as XYDiagram).AxisY.VisualRange.MinValue);
             // startPos is the top-left corner (left edge of the slice, top of the Y range) and
             // endPos is the bottom-right corner. Width and height are therefore positive while the
             // axes keep their usual direction. The chart Paint handler draws this rectangle.
@@ -625,7 +625,7 @@ namespace Galmevo.SPTunnels.Forms
         private void repositoryItemSpinEdit2_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
             {
             // The spin box holds display units, which are converted to metres for _AtDistance.
-            _AtDistance = UnitsMgr.ConvertExternal(Convert.ToDouble(e.NewValue), UnitType.Metres);
+            _AtDistance = UnitsMgr.ConvertExternal(Convert.ToDouble(e.NewValue), UnitType.Length);
             SetSegment();
             _ThisChangeValue = true;
             // The slider is set while the flag is on, so its handler does not recompute the
@@ -726,7 +726,7 @@ namespace Galmevo.SPTunnels.Forms
                 return;
 
             DiagramCoordinates dPos = (chartTunnel.Diagram as XYDiagram).PointToDiagram(e.Location);
-            _AtDistance = UnitsMgr.ConvertExternal(dPos.NumericalArgument, UnitType.Metres);
+            _AtDistance = UnitsMgr.ConvertExternal(dPos.NumericalArgument, UnitType.Length);
             _ThisChangeValue = true;
             // The chart argument is already in display units, so it goes straight into the spin
             // box, while _AtDistance holds the metre value.
@@ -747,7 +747,7 @@ namespace Galmevo.SPTunnels.Forms
             _AtDistance = atDistance;
             _ThisChangeValue = true;
             // SetDistance takes metres and converts them for the spin box.
-            barSpinDepth.EditValue = UnitsMgr.Convert(atDistance, UnitType.Metres);
+            barSpinDepth.EditValue = UnitsMgr.Convert(atDistance, UnitType.Length);
             _ThisChangeValue = false;
 
             SetSegment();

@@ -206,7 +206,7 @@ namespace Galmevo.SPTunnels.Forms
                             Event.Node = item;
                             // The weight is converted to display mass units when the event is
                             // built, so a units change needs PopulateFiringTimes to run again.
-                            Event.Weight = UnitsMgr.Convert(lHole.Charges[i].ExplWeight, UnitType.Mass);
+                            Event.Weight = UnitsMgr.Convert(lHole.Charges[i].ExplWeight, UnitType.DeckWeight);
                             _FiringEvents.Add(Event);
                         }
                     }

@@ -133,7 +133,7 @@ namespace Galmevo.SPTunnels.Forms
             // The tunnel line is a flat baseline at y = 0 from chainage 0 to the converted line
             // length; with no tunnel line entity both points sit at 0.
             tunnelLine.Points.Add(new SeriesPoint(0, new double[] { 0 }));
-            tunnelLine.Points.Add(new SeriesPoint(UnitsMgr.Convert(_LineLength, UnitType.Distance), new double[] { 0 }));
+            tunnelLine.Points.Add(new SeriesPoint(UnitsMgr.Convert(_LineLength, UnitType.Length), new double[] { 0 }));
 
             tunnelLine.Points.EndUpdate();
 
@@ -155,7 +155,7 @@ namespace Galmevo.SPTunnels.Forms
                 // Bar height is the square root of the profile area, so it reads as a linear
                 // profile size; an area of 36 plots as 6. Abs keeps the root defined if the area
                 // comes back negative.
-                blastArea.Points.Add(new SeriesPoint(UnitsMgr.Convert(chainage, UnitType.Distance), new double[] { Math.Sqrt(Math.Abs(summary.ProfileArea())) }));
+                blastArea.Points.Add(new SeriesPoint(UnitsMgr.Convert(chainage, UnitType.Length), new double[] { Math.Sqrt(Math.Abs(summary.ProfileArea())) }));
             }
             blastArea.Points.EndUpdate();
 
@@ -186,7 +186,7 @@ namespace Galmevo.SPTunnels.Forms
             //Manually set the bounds for the graph
             (chartTunnel.Diagram as XYDiagram).AxisX.WholeRange.Auto = false;
             (chartTunnel.Diagram as XYDiagram).AxisX.WholeRange.MinValue = 0;
-            (chartTunnel.Diagram as XYDiagram).AxisX.WholeRange.MaxValue = UnitsMgr.Convert(_LineLength, UnitType.Distance);
+            (chartTunnel.Diagram as XYDiagram).AxisX.WholeRange.MaxValue = UnitsMgr.Convert(_LineLength, UnitType.Length);
         }
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace Galmevo.SPTunnels.Forms
 
                 // Same square-root scaling as the blast bars, so scan sizes and blast sizes share
                 // one y scale.
-                series.Points.Add(new SeriesPoint(UnitsMgr.Convert(chainage, UnitType.Distance), new double[] { Math.Sqrt(area) }));
+                series.Points.Add(new SeriesPoint(UnitsMgr.Convert(chainage, UnitType.Length), new double[] { Math.Sqrt(area) }));
 
                 lastProfile = ts.BlastGuid;
             }
@@ -262,7 +262,7 @@ namespace Galmevo.SPTunnels.Forms
                 // The label is drawn on every paint at the control's top-left corner, with the
                 // chainage given to two decimals in the current distance unit.
                 e.Graphics.DrawString(string.Format(strResources.stChainageFormat,
-                    UnitsMgr.Convert(_AtDistance + _Project.TunnelCoordinates.StartingChainage, UnitType.Distance).ToString("f2"), UnitsMgr.UnitStr(UnitType.Distance)),
+                    UnitsMgr.Convert(_AtDistance + _Project.TunnelCoordinates.StartingChainage, UnitType.Length).ToString("f2"), UnitsMgr.UnitStr(UnitType.Length)),
                     font, Brushes.Red, new Point());
             }
         }
@@ -391,8 +391,8 @@ namespace Galmevo.SPTunnels.Forms
             double yMax = ((chartTunnel.Diagram as XYDiagram).AxisY.VisualRange.MaxValue as double?).Value;
             // The stored distance is measured from the line start, so the starting chainage is
             // added before converting to display units.
-            ControlCoordinates topPoint = ((chartTunnel.Diagram as XYDiagram).DiagramToPoint(UnitsMgr.Convert(_AtDistance + _Project.TunnelCoordinates.StartingChainage, UnitType.Distance), yMax));
-            ControlCoordinates botPoint = ((chartTunnel.Diagram as XYDiagram).DiagramToPoint(UnitsMgr.Convert(_AtDistance + _Project.TunnelCoordinates.StartingChainage, UnitType.Distance), yMin));
+            ControlCoordinates topPoint = ((chartTunnel.Diagram as XYDiagram).DiagramToPoint(UnitsMgr.Convert(_AtDistance + _Project.TunnelCoordinates.StartingChainage, UnitType.Length), yMax));
+            ControlCoordinates botPoint = ((chartTunnel.Diagram as XYDiagram).DiagramToPoint(UnitsMgr.Convert(_AtDistance + _Project.TunnelCoordinates.StartingChainage, UnitType.Length), yMin));
 
             // Height is bottom minus top in screen pixels, where y grows downward, so it stays
             // positive.

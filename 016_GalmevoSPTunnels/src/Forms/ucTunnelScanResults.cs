@@ -43,10 +43,10 @@ namespace Galmevo.SPTunnels.Forms
             labelUnitStr2.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume);
             labelUnitStr3.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume);
             labelUnitStr4.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume);
-            labelUnitStr5.Text = UnitsMgr.UnitStr(Utils.UnitType.Distance);
-            labelUnitStr6.Text = UnitsMgr.UnitStr(Utils.UnitType.Distance);
-            labelUnitStr7.Text = UnitsMgr.UnitStr(Utils.UnitType.Distance);
-            labelUnitStr8.Text = UnitsMgr.UnitStr(Utils.UnitType.Distance);
+            labelUnitStr5.Text = UnitsMgr.UnitStr(Utils.UnitType.Length);
+            labelUnitStr6.Text = UnitsMgr.UnitStr(Utils.UnitType.Length);
+            labelUnitStr7.Text = UnitsMgr.UnitStr(Utils.UnitType.Length);
+            labelUnitStr8.Text = UnitsMgr.UnitStr(Utils.UnitType.Length);
 
             labelUnitStr9.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume); 
             labelUnitStr11.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume); 
@@ -188,10 +188,10 @@ namespace Galmevo.SPTunnels.Forms
                                double deltaVolume,
                                double deltaVolumePercent)
         {
-            labelOverbreakMetric.Text = UnitsMgr.Convert(overbreakMetric, Utils.UnitType.Distance).ToString("f2");
-            labelUnderbreakMetric.Text = UnitsMgr.Convert(underbreakMetric, Utils.UnitType.Distance).ToString("f2");
-            labelSmoothnessMetric.Text = UnitsMgr.Convert(smoothnessMetric, Utils.UnitType.Distance).ToString("f2");
-            labelLongitudinalMetric.Text = UnitsMgr.Convert(longitudinalMetric, Utils.UnitType.Distance).ToString("f2");
+            labelOverbreakMetric.Text = UnitsMgr.Convert(overbreakMetric, Utils.UnitType.Length).ToString("f2");
+            labelUnderbreakMetric.Text = UnitsMgr.Convert(underbreakMetric, Utils.UnitType.Length).ToString("f2");
+            labelSmoothnessMetric.Text = UnitsMgr.Convert(smoothnessMetric, Utils.UnitType.Length).ToString("f2");
+            labelLongitudinalMetric.Text = UnitsMgr.Convert(longitudinalMetric, Utils.UnitType.Length).ToString("f2");
             labelVolumeDifference.Text = UnitsMgr.Convert(deltaVolume, Utils.UnitType.Volume).ToString("f1");
             labelVolumeDifferencePercent.Text = deltaVolumePercent.ToString("f1");
         }

@@ -45,7 +45,7 @@ namespace Galmevo.SPTunnels.Forms
                 _ManualSet = true;
                 if (_UserSettings != null)
                 {
-                    editSectionSmoothness.EditValue = UnitsMgr.Convert(_UserSettings.ScanSectionSmoothness, UnitType.Distance);
+                    editSectionSmoothness.EditValue = UnitsMgr.Convert(_UserSettings.ScanSectionSmoothness, UnitType.Length);
                 }
                 _ManualSet = false;
             }
@@ -61,7 +61,7 @@ namespace Galmevo.SPTunnels.Forms
             if (DesignMode)
                 return;
             UIEditControlsMgr.SetUIEditors(this);
-            this.labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Distance);
+            this.labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             if (_UserSettings != null)
             {
-                _UserSettings.ScanSectionSmoothness = UnitsMgr.ConvertExternal(System.Convert.ToDouble(editSectionSmoothness.Value), UnitType.Distance);
+                _UserSettings.ScanSectionSmoothness = UnitsMgr.ConvertExternal(System.Convert.ToDouble(editSectionSmoothness.Value), UnitType.Length);
                 if (!_ManualSet)
                 {
                     _TunnelScanForm.GetAsDrilledSections();

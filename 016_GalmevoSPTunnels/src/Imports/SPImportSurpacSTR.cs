@@ -361,7 +361,7 @@ namespace Galmevo.SPTunnels.Imports
                             {
                                 // The file gives the diameter in metres, so it is scaled to
                                 // millimetres before conversion, for example 0.102 becomes 102 mm.
-                                _HoleData.Diameter = UnitsMgr.ConvertExternal(d * 1000, UnitType.Millimeters);
+                                _HoleData.Diameter = UnitsMgr.ConvertExternal(d * 1000, UnitType.Diameter);
                             }
                             else
                             {

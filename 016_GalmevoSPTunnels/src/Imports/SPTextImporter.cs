@@ -754,17 +754,17 @@ namespace Galmevo.SPTunnels.Imports
             if (_Parser.Format.HasAllFields("X", "Y", "Z"))
             {
                 return new T3DVector(
-                    UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "X")), UnitType.distance),
-                    UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Y")), UnitType.distance),
-                    UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Z")), UnitType.distance));
+                    UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "X")), UnitType.Length),
+                    UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Y")), UnitType.Length),
+                    UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Z")), UnitType.Length));
             }
             // A Z value from an X/Y-only file is overwritten later with the design RL when
             // AdvDrilling is on.
             if (_Parser.Format.HasAllFields("X", "Y"))  // for polyline files, not having z gives it zero.
             {
                 return new T3DVector(
-                    UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "X")), UnitType.distance),
-                    UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Y")), UnitType.distance),
+                    UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "X")), UnitType.Length),
+                    UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Y")), UnitType.Length),
                     0);
             }
             return new T3DVector(0,0,0);
@@ -779,9 +779,9 @@ namespace Galmevo.SPTunnels.Imports
         private void CalculateHoleFromToePointFromRow(BaseHole hole, string[] row)
         {
             var ToePoint = new T3DVector(
-                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeX)), UnitType.distance),
-                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeY)), UnitType.distance),
-                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeZ)), UnitType.distance));
+                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeX)), UnitType.Length),
+                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeY)), UnitType.Length),
+                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeZ)), UnitType.Length));
 
             // create unit vector in direction of hole collar to hole toe
             var UnitHoleVector = new T3DVector(0, 0, hole.Length);
@@ -801,9 +801,9 @@ namespace Galmevo.SPTunnels.Imports
         private void CalculateToePointFromRow(BaseHole hole, string[] row)
         {
             var ToePoint = new T3DVector(
-                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeX)), UnitType.distance),
-                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeY)), UnitType.distance),
-                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeZ)), UnitType.distance));
+                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeX)), UnitType.Length),
+                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeY)), UnitType.Length),
+                UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportToeZ)), UnitType.Length));
 
             ToePoint.SubVector(hole.Coords);
 
@@ -846,14 +846,14 @@ namespace Galmevo.SPTunnels.Imports
 
             if (_Parser.Format.HasField(strResources.stExportBearing))
             {
-                hole.Bearing = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportBearing)), UnitType.bearing);
+                hole.Bearing = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportBearing)), UnitType.Bearing);
                 hole.SliceDir = hole.Bearing;
             }
 
             if (_Parser.Format.HasField(strResources.stExportAngle))
             {
                 // Negative angles are clamped to 0 after unit conversion.
-                hole.Angle = Math.Max(0, UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportAngle)), UnitType.angle));
+                hole.Angle = Math.Max(0, UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportAngle)), UnitType.Angle));
             }
 
             string text;
@@ -865,7 +865,7 @@ namespace Galmevo.SPTunnels.Imports
                     // A measured length takes the hole out of design mode. Later collar updates
                     // then leave the design coordinates alone.
                     hole.DesignMode = false;
-                    hole.SetLengthWithHistory(UnitsMgr.ConvertExternal(LocalParse(text), UnitType.distance), dateOfMeasurement);
+                    hole.SetLengthWithHistory(UnitsMgr.ConvertExternal(LocalParse(text), UnitType.Length), dateOfMeasurement);
                     if (hole.HoleState == HoleStateType.notDrilled)
                     {
                         hole.HoleState = HoleStateType.reDrilled;
@@ -880,13 +880,13 @@ namespace Galmevo.SPTunnels.Imports
                 if (text != null && text.Trim() != "")
                 {
                     hole.DesignMode = false;
-                    hole.SetLengthWithHistory(UnitsMgr.ConvertExternal(LocalParse(text), UnitType.distance), dateOfMeasurement);
+                    hole.SetLengthWithHistory(UnitsMgr.ConvertExternal(LocalParse(text), UnitType.Length), dateOfMeasurement);
                 }
             }
 
             if (_Parser.Format.HasField(strResources.stExportActualDesignLength))
             {
-                var actLength = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportActualDesignLength)), UnitType.distance);
+                var actLength = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportActualDesignLength)), UnitType.Length);
                 // The actual design length forces a vertical drill method, whatever the hole had
                 // before.
                 hole.DrillMethod = DrillingMethodType.Vertical;
@@ -895,7 +895,7 @@ namespace Galmevo.SPTunnels.Imports
 
             if (_Parser.Format.HasField(strResources.stExportSubdrill))
             {
-                var subDrill = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportSubdrill)), UnitType.distance);
+                var subDrill = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportSubdrill)), UnitType.Length);
                 hole.SubDrill = subDrill;
             }
 
@@ -927,7 +927,7 @@ namespace Galmevo.SPTunnels.Imports
                 if (text != null && text.Trim() != "")
                 {
                     hole.SetDepthToWaterWithHistory(
-                        UnitsMgr.ConvertExternal(LocalParse(text), UnitType.distance), dateOfMeasurement);
+                        UnitsMgr.ConvertExternal(LocalParse(text), UnitType.Length), dateOfMeasurement);
 
                     // Both water setters are followed by clamping the stored water amount to
                     // between 0 and the hole length. This must run after the length is final.
@@ -942,7 +942,7 @@ namespace Galmevo.SPTunnels.Imports
                 if (text != null && text.Trim() != "")
                 {
                     hole.SetAmtWaterWithHistory(
-                        UnitsMgr.ConvertExternal(LocalParse(text), UnitType.distance), dateOfMeasurement);
+                        UnitsMgr.ConvertExternal(LocalParse(text), UnitType.Length), dateOfMeasurement);
 
                     if (hole.AmtWaterEx > hole.Length) hole.AmtWaterEx = hole.Length;
                     if (hole.AmtWaterEx < 0) hole.AmtWaterEx = 0;
@@ -958,15 +958,15 @@ namespace Galmevo.SPTunnels.Imports
                 {
                     if (_Parser.Format.HasField("X"))
                     {
-                        hole.Coords.X = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "X")), UnitType.distance);
+                        hole.Coords.X = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "X")), UnitType.Length);
                     }
                     if (_Parser.Format.HasField("Y"))
                     {
-                        hole.Coords.Y = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Y")), UnitType.distance);
+                        hole.Coords.Y = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Y")), UnitType.Length);
                     }
                     if (_Parser.Format.HasField("Z"))
                     {
-                        hole.Coords.Z = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Z")), UnitType.distance);
+                        hole.Coords.Z = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Z")), UnitType.Length);
                     }
 
                     if (hole.DesignMode)
@@ -979,7 +979,7 @@ namespace Galmevo.SPTunnels.Imports
 
             if (_Parser.Format.HasField(strResources.stExportDiameter))
             {
-                hole.Diameter = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportDiameter)), UnitType.diameter);
+                hole.Diameter = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportDiameter)), UnitType.Diameter);
             }
 
             if (_Parser.Format.HasField(strResources.stExportWetSides))
@@ -987,7 +987,7 @@ namespace Galmevo.SPTunnels.Imports
                 text = _Parser.Cell(row, strResources.stExportWetSides);
                 if (text != null && text.Trim() != "")
                 {
-                    hole.SetWetSidesWithHistory(UnitsMgr.ConvertExternal(LocalParse(text), UnitType.distance), dateOfMeasurement);
+                    hole.SetWetSidesWithHistory(UnitsMgr.ConvertExternal(LocalParse(text), UnitType.Length), dateOfMeasurement);
 
                     // Wet sides are clamped to the hole length in the same way as water.
                     if (hole.WetSidesEx > hole.Length) hole.WetSidesEx = hole.Length;
@@ -1038,7 +1038,7 @@ namespace Galmevo.SPTunnels.Imports
             
             if (_Parser.Format.HasField(strResources.stExportTemperature))
             {
-                hole.SetTemperatureWithHistory(UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportTemperature)), UnitType.temperature), dateOfMeasurement);
+                hole.SetTemperatureWithHistory(UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportTemperature)), UnitType.Temperature), dateOfMeasurement);
             }
             
             if (_Parser.Format.HasField(strResources.stExportSpecificEnergy))
@@ -1116,7 +1116,7 @@ namespace Galmevo.SPTunnels.Imports
             var fieldsAsString = fields == null ? null : string.Join("; ", fields);
             // The duplicate distance is sent in display units with one decimal place, whatever the
             // key name suggests.
-            var dupeCheckDistanceInMetres = format == null ? null : UnitsMgr.DisplayStrWithUnits(format.DuplicateHoleCheck, UnitType.distance, "F1");
+            var dupeCheckDistanceInMetres = format == null ? null : UnitsMgr.DisplayStrWithUnits(format.DuplicateHoleCheck, UnitType.Length, "F1");
 
             var properties = new Dictionary<string, string>
             {

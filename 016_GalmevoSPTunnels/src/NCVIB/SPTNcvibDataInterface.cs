@@ -452,8 +452,8 @@ namespace Galmevo.SPTunnels.Ncvib
                     hole.DesignCoordinates = ToLocal(hole2.DesignCoords);
                     hole.ActualCoordinates = ToLocal(n.Coords);
 
-                    hole.DesignAngle = UnitsMgr.Convert(hole2.DesignAngle, UnitType.Degrees);
-                    hole.DesignBearing = UnitsMgr.Convert(hole2.DesignBearing, UnitType.Degrees);
+                    hole.DesignAngle = UnitsMgr.Convert(hole2.DesignAngle, UnitType.Angle);
+                    hole.DesignBearing = UnitsMgr.Convert(hole2.DesignBearing, UnitType.Angle);
 
                     // MAX_FIRING_TIME marks a hole with no firing time, so in that case the field
                     // is left unspecified.
@@ -890,7 +890,7 @@ namespace Galmevo.SPTunnels.Ncvib
                 holeType.Index = defs.HoleType;
                 holeType.Name = defs.Name;
 
-                holeType.Angle = UnitsMgr.Convert(defs.Angle, UnitType.Degrees);
+                holeType.Angle = UnitsMgr.Convert(defs.Angle, UnitType.Angle);
                 holeType.Diameter = defs.Diameter;
 
                 // Every hole type gets the same loading tolerance, taken from the shared design

@@ -101,18 +101,18 @@ namespace Galmevo.SPTunnels.ViewModels
         public virtual string GetInfo()
         {
             var sb = new StringBuilder();
-            sb.AppendLine("Diameter " + UnitsMgr.DisplayStrWithUnits(Diameter, UnitType.HoleDiameter, 
+            sb.AppendLine("Diameter " + UnitsMgr.DisplayStrWithUnits(Diameter, UnitType.Diameter, 
                  UIEditControlsMgr.UINumberFormat("DIAMETER")));
             sb.AppendLine($"HoleType {HoleType}");
             sb.AppendLine("HoleTypeName " + HoleTypeName);
             sb.AppendLine("CustomPatternName " + CustomPatternName);
             sb.AppendLine($"HoleTypeNameIndex {HoleTypeNameIndex}");
             sb.AppendLine($"BaselineIndex {BaselineIndex}");
-            sb.AppendLine("HoleSpacing " + UnitsMgr.DisplayStrWithUnits(HoleSpacing, UnitType.ROMStripeSpacing, "F1"));
-            sb.AppendLine("MinHoleSpacing " + UnitsMgr.DisplayStrWithUnits(MinHoleSpacing, UnitType.ROMStripeSpacing, "F1"));
+            sb.AppendLine("HoleSpacing " + UnitsMgr.DisplayStrWithUnits(HoleSpacing, UnitType.Length, "F1"));
+            sb.AppendLine("MinHoleSpacing " + UnitsMgr.DisplayStrWithUnits(MinHoleSpacing, UnitType.Length, "F1"));
             sb.AppendLine($"SpacingAtToe {SpacingAtToe}");
             sb.AppendLine("LookUpAngle " + UnitsMgr.DisplayStrWithUnits(LookUpAngle, UnitType.Angle, "F0"));
-            sb.AppendLine("MaxHeight " + UnitsMgr.DisplayStrWithUnits(MaxHeight, UnitType.ROMStripeSpacing, "F1"));
+            sb.AppendLine("MaxHeight " + UnitsMgr.DisplayStrWithUnits(MaxHeight, UnitType.Length, "F1"));
             return sb.ToString();
         }
 
@@ -303,9 +303,9 @@ namespace Galmevo.SPTunnels.ViewModels
             var sb = new StringBuilder(base.GetInfo());
             sb.AppendLine($"StopAt {StopAt}");
             sb.AppendLine("LookDownAngle " + UnitsMgr.DisplayStrWithUnits(LookDownAngle, UnitType.Angle, "F0"));
-            sb.AppendLine("StartFromHeight " + UnitsMgr.DisplayStrWithUnits(StartFromHeight, UnitType.ROMStripeSpacing, "F1"));
-            sb.AppendLine("StopHeight " + UnitsMgr.DisplayStrWithUnits(StopHeight, UnitType.ROMStripeSpacing, "F1"));
-            sb.AppendLine("OffsetFromSides " + UnitsMgr.DisplayStrWithUnits(OffsetFromSides, UnitType.ROMStripeSpacing, "F1"));
+            sb.AppendLine("StartFromHeight " + UnitsMgr.DisplayStrWithUnits(StartFromHeight, UnitType.Length, "F1"));
+            sb.AppendLine("StopHeight " + UnitsMgr.DisplayStrWithUnits(StopHeight, UnitType.Length, "F1"));
+            sb.AppendLine("OffsetFromSides " + UnitsMgr.DisplayStrWithUnits(OffsetFromSides, UnitType.Length, "F1"));
             sb.AppendLine("OffsetAngle " + UnitsMgr.DisplayStrWithUnits(OffsetAngle, UnitType.Angle, "F0"));
             return sb.ToString();
         }
@@ -389,8 +389,8 @@ namespace Galmevo.SPTunnels.ViewModels
             var sb = new StringBuilder(base.GetInfo());
 
             sb.AppendLine("LookDownAngle " + UnitsMgr.DisplayStrWithUnits(LookDownAngle, UnitType.Angle, "F0"));
-            sb.AppendLine("OffsetFromFloor " + UnitsMgr.DisplayStrWithUnits(OffsetFromFloor, UnitType.ROMStripeSpacing, "F1"));
-            sb.AppendLine("OffsetFromSides " + UnitsMgr.DisplayStrWithUnits(OffsetFromSides, UnitType.ROMStripeSpacing, "F1"));
+            sb.AppendLine("OffsetFromFloor " + UnitsMgr.DisplayStrWithUnits(OffsetFromFloor, UnitType.Length, "F1"));
+            sb.AppendLine("OffsetFromSides " + UnitsMgr.DisplayStrWithUnits(OffsetFromSides, UnitType.Length, "F1"));
             return sb.ToString();
         }
 
@@ -462,8 +462,8 @@ namespace Galmevo.SPTunnels.ViewModels
         public override string GetInfo()
         {
             var sb = new StringBuilder(base.GetInfo());
-            sb.AppendLine("RowOffset " + UnitsMgr.DisplayStrWithUnits(RowOffset, UnitType.ROMStripeSpacing, "F1"));
-            sb.AppendLine("RowOffsetFromEnd " + UnitsMgr.DisplayStrWithUnits(RowOffsetFromEnd, UnitType.ROMStripeSpacing, "F1"));
+            sb.AppendLine("RowOffset " + UnitsMgr.DisplayStrWithUnits(RowOffset, UnitType.Length, "F1"));
+            sb.AppendLine("RowOffsetFromEnd " + UnitsMgr.DisplayStrWithUnits(RowOffsetFromEnd, UnitType.Length, "F1"));
             return sb.ToString();
         }
 
@@ -539,9 +539,9 @@ namespace Galmevo.SPTunnels.ViewModels
             var sb = new StringBuilder(base.GetInfo());
 
             sb.AppendLine("LookOutAngle " + UnitsMgr.DisplayStrWithUnits(LookOutAngle, UnitType.Angle, "F0"));
-            sb.AppendLine("StartFromHeight " + UnitsMgr.DisplayStrWithUnits(StartFromHeight, UnitType.ROMStripeSpacing, "F1"));
-            sb.AppendLine("StopHeight " + UnitsMgr.DisplayStrWithUnits(StopHeight, UnitType.ROMStripeSpacing, "F1"));
-            sb.AppendLine("OffsetFromSides " + UnitsMgr.DisplayStrWithUnits(OffsetFromSides, UnitType.ROMStripeSpacing, "F1"));
+            sb.AppendLine("StartFromHeight " + UnitsMgr.DisplayStrWithUnits(StartFromHeight, UnitType.Length, "F1"));
+            sb.AppendLine("StopHeight " + UnitsMgr.DisplayStrWithUnits(StopHeight, UnitType.Length, "F1"));
+            sb.AppendLine("OffsetFromSides " + UnitsMgr.DisplayStrWithUnits(OffsetFromSides, UnitType.Length, "F1"));
             sb.AppendLine($"StopAt {StopAt}");
             return sb.ToString();
         }
@@ -621,8 +621,8 @@ namespace Galmevo.SPTunnels.ViewModels
             var sb = new StringBuilder(base.GetInfo());
 
             sb.AppendLine("LookoutAngle " + UnitsMgr.DisplayStrWithUnits(LookoutAngle, UnitType.Angle, "F0"));
-            sb.AppendLine("StartFromHeight " + UnitsMgr.DisplayStrWithUnits(StartFromHeight, UnitType.ROMStripeSpacing, "F1"));
-            sb.AppendLine("RowOffset " + UnitsMgr.DisplayStrWithUnits(RowOffset, UnitType.ROMStripeSpacing, "F1"));
+            sb.AppendLine("StartFromHeight " + UnitsMgr.DisplayStrWithUnits(StartFromHeight, UnitType.Length, "F1"));
+            sb.AppendLine("RowOffset " + UnitsMgr.DisplayStrWithUnits(RowOffset, UnitType.Length, "F1"));
             return sb.ToString();
         }
 

@@ -70,10 +70,10 @@ namespace Galmevo.SPTunnels.ViewObjects
                     // for the two thresholds.
                     GradVertical(new Rectangle(LEGEND_LINE_HEIGHT, glControl.Height - 4 * LEGEND_LINE_HEIGHT, LEGEND_LINE_HEIGHT, 3 * LEGEND_LINE_HEIGHT), Color.Red, Color.Blue);
                     glControl.DrawString(string.Format(Galmevo.SPTunnels.Properties.strResources.stExceptionPowderFactor,
-                        UnitsMgr.DisplayStrWithUnits(usrSettings.ExceptionPowderFactorMax, QuateLio.UnitType.PowderFactor, "f2")),
+                        UnitsMgr.DisplayStrWithUnits(usrSettings.ExceptionPowderFactorMax, QuateLio.UnitType.PF, "f2")),
                         new Point(LEGEND_LINE_HEIGHT * 3, glControl.Height - LEGEND_LINE_HEIGHT), lcolor);
                     glControl.DrawString(string.Format(Galmevo.SPTunnels.Properties.strResources.stExceptionPowderFactor,
-                        UnitsMgr.DisplayStrWithUnits(usrSettings.ExceptionPowderFactorMin, QuateLio.UnitType.PowderFactor, "f2")), new Point(LEGEND_LINE_HEIGHT * 3, glControl.Height - 3 * LEGEND_LINE_HEIGHT), lcolor);
+                        UnitsMgr.DisplayStrWithUnits(usrSettings.ExceptionPowderFactorMin, QuateLio.UnitType.PF, "f2")), new Point(LEGEND_LINE_HEIGHT * 3, glControl.Height - 3 * LEGEND_LINE_HEIGHT), lcolor);
                     legendBottom = glControl.Height - 3 * LEGEND_LINE_HEIGHT;
                     break;
                 case Galmevo.SPCommon.Classes.SPHoleException.ToeBurden:
@@ -140,10 +140,10 @@ namespace Galmevo.SPTunnels.ViewObjects
                         // gradient fill.
                         PrintGradVertical(gr, c, System.Drawing.Rectangle.Truncate(PowderRect), Color.FromArgb(255, 0, 0), Color.FromArgb(0, 0, 255));
                         gr.DrawString(string.Format(Galmevo.SPTunnels.Properties.strResources.stExceptionPowderFactor,
-                            UnitsMgr.DisplayStrWithUnits(usrSettings.ExceptionPowderFactorMax, QuateLio.UnitType.PowderFactor, "f2")),
+                            UnitsMgr.DisplayStrWithUnits(usrSettings.ExceptionPowderFactorMax, QuateLio.UnitType.PF, "f2")),
                             c.TextPrintFont, Brushes.Black, left1, top);
                         gr.DrawString(string.Format(Galmevo.SPTunnels.Properties.strResources.stExceptionPowderFactor,
-                            UnitsMgr.DisplayStrWithUnits(usrSettings.ExceptionPowderFactorMin, QuateLio.UnitType.PowderFactor, "f2")),
+                            UnitsMgr.DisplayStrWithUnits(usrSettings.ExceptionPowderFactorMin, QuateLio.UnitType.PF, "f2")),
                             c.TextPrintFont, Brushes.Black, left1, top + 2 * holeHeight);
                         legendBottom = Convert.ToInt32(rect.Top + 4 * holeHeight);
                         break;
