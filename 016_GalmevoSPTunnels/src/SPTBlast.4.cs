@@ -130,9 +130,9 @@ namespace Galmevo.SPTunnels
                                 // The unit length is shown in Small units with one decimal. The
                                 // amount is rounded to a whole number of items.
                                 if (record.Error)
-                                    builder.Append(string.Format("{0},\"({1}{2})+ {3}\"", Math.Round(record.Quantity).ToString("f0", culture), UnitsMgr.Convert(prod.UnitLength, UnitType.Small).ToString("f1", culture), UnitsMgr.UnitStr(UnitType.Small), strResources.stQuantItems));
+                                    builder.Append(string.Format("{0},\"({1}{2})+ {3}\"", Math.Round(record.Quantity).ToString("f0", culture), UnitsMgr.Convert(prod.UnitLength, UnitType.Length).ToString("f1", culture), UnitsMgr.UnitStr(UnitType.Length), strResources.stQuantItems));
                                 else
-                                    builder.Append(string.Format("{0},\"({1}{2}) +{3}\"", Math.Round(record.Quantity).ToString("f0", culture), UnitsMgr.Convert(prod.UnitLength, UnitType.Small).ToString("f1", culture), UnitsMgr.UnitStr(UnitType.Small), strResources.stQuantItems));
+                                    builder.Append(string.Format("{0},\"({1}{2}) +{3}\"", Math.Round(record.Quantity).ToString("f0", culture), UnitsMgr.Convert(prod.UnitLength, UnitType.Length).ToString("f1", culture), UnitsMgr.UnitStr(UnitType.Length), strResources.stQuantItems));
                                 builder.AppendLine();
                             }
                             else
@@ -149,7 +149,7 @@ namespace Galmevo.SPTunnels
                             // A feeder amount is a length. It is converted to Small units and
                             // shown with one decimal plus the unit label, and the delay cell holds
                             // the no-delay text.
-                            builder.AppendLine(string.Format("{0:d},{1:d},\"{2}\",\"{3}\",{4},\"{5}\"", count, (int)record.Type, prodFeed.PackName, strResources.stQuantNoDelay, UnitsMgr.Convert(record.Quantity, UnitType.Small).ToString("f1", culture), UnitsMgr.UnitStr(UnitType.Small)));
+                            builder.AppendLine(string.Format("{0:d},{1:d},\"{2}\",\"{3}\",{4},\"{5}\"", count, (int)record.Type, prodFeed.PackName, strResources.stQuantNoDelay, UnitsMgr.Convert(record.Quantity, UnitType.Length).ToString("f1", culture), UnitsMgr.UnitStr(UnitType.Length)));
                             break;
                     }
                     count++;
@@ -198,7 +198,7 @@ namespace Galmevo.SPTunnels
                             builder.Append(string.Format("\"{0} g/cc\",", empex.Density.ToString("f2", culture)));
                             // Emulsion cartridges are measured in Small units, while bulk emulsion
                             // is measured in Weight units.
-                            builder.AppendLine(string.Format("{0},\"{1}\"", UnitsMgr.Convert(record.Quantity, UnitType.Small).ToString("f1", culture), UnitsMgr.UnitStr(UnitType.Small)));
+                            builder.AppendLine(string.Format("{0},\"{1}\"", UnitsMgr.Convert(record.Quantity, UnitType.Length).ToString("f1", culture), UnitsMgr.UnitStr(UnitType.Length)));
                             count++;
                             break;
                         case RMConsumptionType.CHARGE_WATER:
@@ -242,8 +242,8 @@ namespace Galmevo.SPTunnels
                                 drillRes.Name,
                                 UnitsMgr.Convert(drillRes.Diameter, UnitType.Diameter).ToString(UIEditControlsMgr.DecimalFormatStr("DIAMETER"), culture),
                                 UnitsMgr.UnitStr(UnitType.Diameter),
-                                UnitsMgr.Convert(record.Quantity, UnitType.Small),
-                                UnitsMgr.UnitStr(UnitType.Small)
+                                UnitsMgr.Convert(record.Quantity, UnitType.Length),
+                                UnitsMgr.UnitStr(UnitType.Length)
                            ));
                             count++;
                             break;

@@ -285,7 +285,7 @@ namespace Galmevo.SPTunnels.Forms
                 SetSelection();
             else if(anObject is NotifyPreferencesUpdated)
             {
-                labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Velocity);
+                labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.DeckWeight);
                 labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Area );
                 labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.Volume );
                 UpdateScreenData();

@@ -1047,7 +1047,7 @@ namespace Galmevo.SPTunnels.Imports
 
                 // An empty cell clears the specific energy instead of setting it to 0.
                 hole.SpecificEnergy = !string.IsNullOrEmpty(text2)
-                    ? (double?)UnitsMgr.ConvertExternal(LocalParse(text2), UnitType.specificEnergy)
+                    ? (double?)UnitsMgr.ConvertExternal(LocalParse(text2), UnitType.EnergyFactor)
                     : null;
             }
 

@@ -531,10 +531,10 @@ namespace Galmevo.SPTunnels.Imports
 
             // The stored tolerance is kept in external units and converted for display.
             // FormClosing converts it back. The default is 0.01 before conversion.
-            spinDuplicateHole.Value = (decimal)UnitsMgr.Convert(AppUtils.UserData.asDouble("TextImport/DuplicateHoleCheck", 0.01), UnitType.Standard);
+            spinDuplicateHole.Value = (decimal)UnitsMgr.Convert(AppUtils.UserData.asDouble("TextImport/DuplicateHoleCheck", 0.01), UnitType.Length);
             chkUpdate.Checked = AppUtils.UserData.asBool("TextImport/AllowUpdateImportHoles", true);
             chkAllowDuplicate.Checked = AppUtils.UserData.asBool("TextImport/AllowDuplicateHoles", false);
-            labelUnitStr.Text = UnitsMgr.UnitStr(UnitType.Standard);
+            labelUnitStr.Text = UnitsMgr.UnitStr(UnitType.Length);
             dateTimeOfMeasurement.DateTime = DateTime.Now;
 
             gridData.DataSource = _DataTable;
@@ -641,7 +641,7 @@ namespace Galmevo.SPTunnels.Imports
             // Written back in external units so that the conversion in the Shown handler brings it
             // back to the same displayed value.
             AppUtils.UserData.SetDouble("TextImport/DuplicateHoleCheck",
-                UnitsMgr.ConvertExternal((double)spinDuplicateHole.Value, UnitType.Standard));
+                UnitsMgr.ConvertExternal((double)spinDuplicateHole.Value, UnitType.Length));
             AppUtils.UserData.SetValue("TextImport/AllowUpdateImportHoles", chkUpdate.Checked);
             AppUtils.UserData.SetValue("TextImport/AllowDuplicateHoles", chkAllowDuplicate.Checked);
         }

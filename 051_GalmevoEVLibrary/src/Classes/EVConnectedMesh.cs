@@ -311,9 +311,9 @@ namespace Galmevo.EVLibrary.Classes
                     for (int i = 0; i < 3; i++)
                     {
                         T3DVector v = _Vertices[triRef._Vertices[i]];
-                        EVDxfHelper.WriteGroup(sb, 10 + i, XmlConvert.ToString(UnitsMgr.Convert(v.X, UnitType.DXF)));
-                        EVDxfHelper.WriteGroup(sb, 20 + i, XmlConvert.ToString(UnitsMgr.Convert(v.Y, UnitType.DXF)));
-                        EVDxfHelper.WriteGroup(sb, 30 + i, XmlConvert.ToString(UnitsMgr.Convert(v.Z, UnitType.DXF)));
+                        EVDxfHelper.WriteGroup(sb, 10 + i, XmlConvert.ToString(UnitsMgr.Convert(v.X, UnitType.Length)));
+                        EVDxfHelper.WriteGroup(sb, 20 + i, XmlConvert.ToString(UnitsMgr.Convert(v.Y, UnitType.Length)));
+                        EVDxfHelper.WriteGroup(sb, 30 + i, XmlConvert.ToString(UnitsMgr.Convert(v.Z, UnitType.Length)));
                     }
                 }
             }
@@ -331,9 +331,9 @@ namespace Galmevo.EVLibrary.Classes
                 {
                     EVDxfHelper.WriteGroup(sb, 0, "VERTEX");
                     EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
-                    EVDxfHelper.WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(v.X, UnitType.DXF)));
-                    EVDxfHelper.WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(v.Y, UnitType.DXF)));
-                    EVDxfHelper.WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(v.Z, UnitType.DXF)));
+                    EVDxfHelper.WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(v.X, UnitType.Length)));
+                    EVDxfHelper.WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(v.Y, UnitType.Length)));
+                    EVDxfHelper.WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(v.Z, UnitType.Length)));
                     // 64+128 marks each entry as a polyface vertex that carries coordinates.
                     EVDxfHelper.WriteGroup(sb, 70, 64 + 128);
                 }

@@ -67,12 +67,12 @@ namespace Galmevo.EVLibrary.ViewObjects
             // one half.
             var spacingPosition = _OpeningPoint.Coords + _OpeningPoint.GetSpacingEnd();
             spacingPosition.Scale(0.5);
-            string str = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Spacing, UnitType.L, "f1");
+            string str = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Spacing, UnitType.Length, "f1");
             glControl.DrawString(str, spacingPosition, drawingColor, null, _OpeningPoint.Bearing, TextPrinter.TextAlignment.Center, TextPrinter.TextAlignment.Far);
 
             var burdenPosition = _OpeningPoint.Coords + _OpeningPoint.GetBurdenEnd();
             burdenPosition.Scale(0.5);
-            str = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Burden, UnitType.L, "f1");
+            str = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Burden, UnitType.Length, "f1");
             glControl.DrawString(str, burdenPosition, drawingColor, null, _OpeningPoint.Bearing,
                 TextPrinter.TextAlignment.Near, TextPrinter.TextAlignment.Center);
 
@@ -124,7 +124,7 @@ namespace Galmevo.EVLibrary.ViewObjects
                 DrawOpeningPoint(new T3DVector(), p1.HorzAngle());
                 NotificationMgr.PostNotification(new NotificationStatusProgress(-1,
                     String.Format(Properties.strResources.stBearingEquals,
-                        UnitsMgr.Convert(p1.HorzAngle(), UnitType.AngleDegrees).ToString("f0"))));
+                        UnitsMgr.Convert(p1.HorzAngle(), UnitType.Angle).ToString("f0"))));
             }
             else
             {

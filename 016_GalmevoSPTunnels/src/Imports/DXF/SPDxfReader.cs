@@ -442,7 +442,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 					}
 					// The radius has a floor of 0.1, so a zero or negative radius still produces a
 					// visible circle.
-					CircleClass circle = new CircleClass(new T3DVector(x, y, z), new T3DVector(x1, y1, z1).Normalized(), Math.Max(radius, 0.1), entityLayer, UnitsMgr.ConvertExternal(start, UnitType.utRadians), UnitsMgr.ConvertExternal(end, UnitType.utRadians));
+					CircleClass circle = new CircleClass(new T3DVector(x, y, z), new T3DVector(x1, y1, z1).Normalized(), Math.Max(radius, 0.1), entityLayer, UnitsMgr.ConvertExternal(start, UnitType.Angle), UnitsMgr.ConvertExternal(end, UnitType.Angle));
 					if (Math.Abs(x1) > 0.0001 || Math.Abs(y1) > 0.0001)
 					{
 						T3DVector v = new T3DVector(x1, y1, z1);
@@ -941,7 +941,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 					atext.Text = ParseText(thetext);
 					atext.TextSize = textsize;
 					atext.Normal = new T3DVector(0, 0, 1);
-					double td = UnitsMgr.ConvertExternal(thetangle, UnitType.utRadians);
+					double td = UnitsMgr.ConvertExternal(thetangle, UnitType.Angle);
 					// Code 50 is read in external angle units and converted to radians. The up
 					// vector is rotated clockwise by that angle from +Y. Example: 90 degrees gives
 					// an up vector of (-1, 0, 0).

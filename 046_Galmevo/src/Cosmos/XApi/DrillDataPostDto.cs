@@ -45,9 +45,9 @@ namespace Cosmos.XApi
             {
                 return new CollarBearingDrillDataPost()
                 {
-                    Angle = (decimal)QuateLio.UnitsMgr.Convert(x.DrilledAngle.Value, UnitType.Degree),
+                    Angle = (decimal)QuateLio.UnitsMgr.Convert(x.DrilledAngle.Value, UnitType.Angle),
 
-                    Bearing = (decimal)QuateLio.UnitsMgr.Convert(x.DrilledBearing.Value, UnitType.Degree),
+                    Bearing = (decimal)QuateLio.UnitsMgr.Convert(x.DrilledBearing.Value, UnitType.Angle),
 
                     Collar = PositionPostDto.FromT3DVector(x.DrilledCoords),
 
@@ -71,9 +71,9 @@ namespace Cosmos.XApi
             {
                 return new CollarBearingDrillDataPost()
                 {
-                    Angle = (decimal)QuateLio.UnitsMgr.Convert(x.DrilledAngle ?? x.Angle, UnitType.Degree),
+                    Angle = (decimal)QuateLio.UnitsMgr.Convert(x.DrilledAngle ?? x.Angle, UnitType.Angle),
 
-                    Bearing = (decimal)QuateLio.UnitsMgr.Convert(x.DrilledBearing ?? x.Bearing, UnitType.Degree),
+                    Bearing = (decimal)QuateLio.UnitsMgr.Convert(x.DrilledBearing ?? x.Bearing, UnitType.Angle),
 
                     Collar = PositionPostDto.FromT3DVector(x.DrilledCoords ?? x.Coords),
 

@@ -27,8 +27,8 @@ namespace Cosmos.XApi
 
             return new HoleDesignPost
             {
-                Angle = (decimal)UnitsMgr.Convert(angle, UnitType.DEGREES),
-                Bearing = (decimal)UnitsMgr.Convert(bearing, UnitType.DEGMAG),
+                Angle = (decimal)UnitsMgr.Convert(angle, UnitType.Angle),
+                Bearing = (decimal)UnitsMgr.Convert(bearing, UnitType.Bearing),
                 Collar = PositionPostDto.FromT3DVector(location),
                 Decks = loading.Length > 0.099 ? GetDecks(loading) : null,
                 Diameter = ((decimal)loading.Diameter) / 1000,
@@ -51,8 +51,8 @@ namespace Cosmos.XApi
 
             return new HoleDesignPost
             {
-                Angle = (decimal)UnitsMgr.Convert(angle, UnitType.DEGREES),
-                Bearing = (decimal)UnitsMgr.Convert(bearing, UnitType.DEGMAG),
+                Angle = (decimal)UnitsMgr.Convert(angle, UnitType.Angle),
+                Bearing = (decimal)UnitsMgr.Convert(bearing, UnitType.Bearing),
                 Collar = PositionPostDto.FromT3DVector(location),
                 Decks = null,
                 Diameter = ((decimal)loading.Diameter) / 1000,

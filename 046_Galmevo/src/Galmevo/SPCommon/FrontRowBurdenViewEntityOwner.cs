@@ -211,7 +211,7 @@ namespace Galmevo.SPCommon
 			tl = TextBlock.CreateRightBlock();
 			tl.Add(hole.HoleID, color, Color.White);
 			// Hole length is converted to the current length unit before formatting.
-			tl.Add(string.Format(Properties.StrResources.stFrontRowDepthFormat, UnitsMgr.Convert(hole.Length, UnitType.utMeters), UnitsMgr.UnitStr(UnitType.utMeters)), color, Color.White);
+			tl.Add(string.Format(Properties.StrResources.stFrontRowDepthFormat, UnitsMgr.Convert(hole.Length, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)), color, Color.White);
 
 			var holeTop = viewport.WorldToRect(hole.Coords, rect);
 			tl.PrintRender(gr, viewport, holeTop, 0, 0, 0, 0);

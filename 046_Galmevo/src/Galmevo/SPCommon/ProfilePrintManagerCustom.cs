@@ -350,14 +350,14 @@ namespace Galmevo.SPCommon
             float whiteW = colW - blueW;
 
             leftT = leftW + 0 * colW + blueW;                                                                                    // design burden
-            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.GetDesignData().MinBurden, UnitType.Dist, "f1"), leftT, 1 * fBRowH, whiteW, fBRowH);
-            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.GetDesignData().Burden, UnitType.Dist, "f1"), leftT, 2 * fBRowH, whiteW, fBRowH);
-            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.GetDesignData().MaxBurden, UnitType.Dist, "f1"), leftT, 3 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.GetDesignData().MinBurden, UnitType.Length, "f1"), leftT, 1 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.GetDesignData().Burden, UnitType.Length, "f1"), leftT, 2 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.GetDesignData().MaxBurden, UnitType.Length, "f1"), leftT, 3 * fBRowH, whiteW, fBRowH);
 
             leftT = leftW + 1 * colW + blueW;
-            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.GetDesignData().BenchHeight, UnitType.Dist, "f1"), leftT, 1 * fBRowH, whiteW, fBRowH);
-            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.Length, UnitType.Dist, "f1"), leftT, 2 * fBRowH, whiteW, fBRowH);
-            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.SliceDir, UnitType.Compass, "f0"), leftT, 3 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.GetDesignData().BenchHeight, UnitType.Length, "f1"), leftT, 1 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.Length, UnitType.Length, "f1"), leftT, 2 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.SliceDir, UnitType.Bearing, "f0"), leftT, 3 * fBRowH, whiteW, fBRowH);
 
             double dNth, dEst;
             // Holes without a row show 0.0 for both local coordinates.
@@ -371,8 +371,8 @@ namespace Galmevo.SPCommon
                 dEst = 0.0;
             }
             leftT = leftW + 2 * colW + blueW;
-            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(dNth, UnitType.Dist, "f1"), leftT, 1 * fBRowH, whiteW, fBRowH);
-            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(dEst, UnitType.Dist, "f1"), leftT, 2 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(dNth, UnitType.Length, "f1"), leftT, 1 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(dEst, UnitType.Length, "f1"), leftT, 2 * fBRowH, whiteW, fBRowH);
             DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(hole.HoleDesignMeanArea(), UnitType.Area, "f1"), leftT, 3 * fBRowH, whiteW, fBRowH);
 
             // The deviated profile is used only when hole deviation is enabled and the hole has
@@ -408,9 +408,9 @@ namespace Galmevo.SPCommon
             }
 
             leftT = leftW + 3 * colW + blueW;
-            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(avgStat != null ? avgStat.AvgBurden : 0.0, UnitType.Dist, "f1"), leftT, 1 * fBRowH, whiteW, fBRowH);
-            DrawCentredString(gr, rect, string.Format("{0} at {1}", UnitsMgr.DisplayStrWithUnits(dMaxBurd, UnitType.Dist, "f1"), UnitsMgr.DisplayStrWithUnits(dMaxCollum, UnitType.Dist, "f1")), leftT, 2 * fBRowH, whiteW, fBRowH);
-            DrawCentredString(gr, rect, string.Format("{0} at {1}", UnitsMgr.DisplayStrWithUnits(dMinBurd, UnitType.Dist, "f1"), UnitsMgr.DisplayStrWithUnits(dMinCollum, UnitType.Dist, "f1")), leftT, 3 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, UnitsMgr.DisplayStrWithUnits(avgStat != null ? avgStat.AvgBurden : 0.0, UnitType.Length, "f1"), leftT, 1 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, string.Format("{0} at {1}", UnitsMgr.DisplayStrWithUnits(dMaxBurd, UnitType.Length, "f1"), UnitsMgr.DisplayStrWithUnits(dMaxCollum, UnitType.Length, "f1")), leftT, 2 * fBRowH, whiteW, fBRowH);
+            DrawCentredString(gr, rect, string.Format("{0} at {1}", UnitsMgr.DisplayStrWithUnits(dMinBurd, UnitType.Length, "f1"), UnitsMgr.DisplayStrWithUnits(dMinCollum, UnitType.Length, "f1")), leftT, 3 * fBRowH, whiteW, fBRowH);
 
             gr.EndUnionRect();
 
@@ -611,7 +611,7 @@ namespace Galmevo.SPCommon
                 // Distances within 0.001 of zero are printed as an empty cell rather than 0.0.
                 if (Math.Abs(d) > 0.001)
                 {
-                    dist = UnitsMgr.Convert(d, UnitType.Dist).ToString("F1");
+                    dist = UnitsMgr.Convert(d, UnitType.Length).ToString("F1");
                 }
                 double burden = prof.EditVertBurdenArray[index].Burden;
                 double vert = prof.EditVertBurdenArray[index].VertMinDist;
@@ -711,7 +711,7 @@ namespace Galmevo.SPCommon
             // -999.0 is treated as "no value": it gives empty text and never gets highlighted.
             // Values at or below 0.001 also print empty, but they can still be highlighted as
             // below the design minimum.
-            string str = (actual != -999.0 && actual > 0.001) ? UnitsMgr.Convert(actual, UnitType.Dist).ToString("F1") : "";
+            string str = (actual != -999.0 && actual > 0.001) ? UnitsMgr.Convert(actual, UnitType.Length).ToString("F1") : "";
             // Below the design minimum is shaded yellow (light grey in black and white). Above the
             // design maximum is shaded light blue (grey). Values in between are only drawn when
             // alwaysDraw is set.
@@ -787,11 +787,11 @@ namespace Galmevo.SPCommon
             {
                 hole.Row.GetLocalCoords(hole.Coords, out dSurveyIP, out dSurveyOOP, out double _);
             }
-            gr.DrawString((hole.DesignLength != null) ? UnitsMgr.Convert((double)hole.DesignLength, UnitType.Dist).ToString("f1") : "", new RectangleF(midCol1, headerRow, middle - midCol1, rowH)).HorzAlignment = HorzAlignment.Far;
-            gr.DrawString((hole.DesignAngle != null) ? UnitsMgr.Convert((double)hole.DesignAngle, UnitType.Ang).ToString("f1") : "", new RectangleF(midCol1, r0, middle - midCol1, rowH)).HorzAlignment = HorzAlignment.Far;
-            gr.DrawString(UnitsMgr.Convert(dSurveyIP, UnitType.Dist).ToString("f1"), new RectangleF(midCol1, r1, middle - midCol1, rowH)).HorzAlignment = HorzAlignment.Far;
-            gr.DrawString(UnitsMgr.Convert(dSurveyOOP, UnitType.Dist).ToString("f1"), new RectangleF(midCol1, r2, middle - midCol1, rowH)).HorzAlignment = HorzAlignment.Far;
-            gr.DrawString(UnitsMgr.DisplayStrWithUnits(hole.SliceDir, UnitType.Compass, "f0"), new RectangleF(midCol1, r7, middle - midCol1, rowH)).HorzAlignment = HorzAlignment.Far;
+            gr.DrawString((hole.DesignLength != null) ? UnitsMgr.Convert((double)hole.DesignLength, UnitType.Length).ToString("f1") : "", new RectangleF(midCol1, headerRow, middle - midCol1, rowH)).HorzAlignment = HorzAlignment.Far;
+            gr.DrawString((hole.DesignAngle != null) ? UnitsMgr.Convert((double)hole.DesignAngle, UnitType.Angle).ToString("f1") : "", new RectangleF(midCol1, r0, middle - midCol1, rowH)).HorzAlignment = HorzAlignment.Far;
+            gr.DrawString(UnitsMgr.Convert(dSurveyIP, UnitType.Length).ToString("f1"), new RectangleF(midCol1, r1, middle - midCol1, rowH)).HorzAlignment = HorzAlignment.Far;
+            gr.DrawString(UnitsMgr.Convert(dSurveyOOP, UnitType.Length).ToString("f1"), new RectangleF(midCol1, r2, middle - midCol1, rowH)).HorzAlignment = HorzAlignment.Far;
+            gr.DrawString(UnitsMgr.DisplayStrWithUnits(hole.SliceDir, UnitType.Bearing, "f0"), new RectangleF(midCol1, r7, middle - midCol1, rowH)).HorzAlignment = HorzAlignment.Far;
 
             double dMaxBurd = 0.0;
             double dMaxCollum = 0.0;
@@ -814,20 +814,20 @@ namespace Galmevo.SPCommon
                 if (hole.DevProfile != null)
                     hole.DevProfile.SetMaxMinValues(out dMinBurd, out dMinCollum, out dMaxBurd, out dMaxCollum, dStemDepth, dHoleGradeElev);
             }
-            gr.DrawString(String.Format("{0} @ {1}", UnitsMgr.DisplayStrWithUnits(dMaxBurd, UnitType.Dist, "f1"), UnitsMgr.DisplayStrWithUnits(dMaxCollum, UnitType.Dist, "f1")), new RectangleF(midCol1, r3, right - midCol1, rowH)).HorzAlignment = HorzAlignment.Center;
-            gr.DrawString(String.Format("{0} @ {1}", UnitsMgr.DisplayStrWithUnits(dMinBurd, UnitType.Dist, "f1"), UnitsMgr.DisplayStrWithUnits(dMinCollum, UnitType.Dist, "f1")), new RectangleF(midCol1, r4, right - midCol1, rowH)).HorzAlignment = HorzAlignment.Center;
+            gr.DrawString(String.Format("{0} @ {1}", UnitsMgr.DisplayStrWithUnits(dMaxBurd, UnitType.Length, "f1"), UnitsMgr.DisplayStrWithUnits(dMaxCollum, UnitType.Length, "f1")), new RectangleF(midCol1, r3, right - midCol1, rowH)).HorzAlignment = HorzAlignment.Center;
+            gr.DrawString(String.Format("{0} @ {1}", UnitsMgr.DisplayStrWithUnits(dMinBurd, UnitType.Length, "f1"), UnitsMgr.DisplayStrWithUnits(dMinCollum, UnitType.Length, "f1")), new RectangleF(midCol1, r4, right - midCol1, rowH)).HorzAlignment = HorzAlignment.Center;
             // The same output variables are reused for the absolute values. The relative values
             // must be drawn before this call.
             frmProfileToolWorkbox.SetAbsoluteMaxMinValues(hole, out dMinBurd, out dMinCollum, out dMaxBurd, out dMaxCollum, dStemDepth, dHoleGradeElev);
-            gr.DrawString(String.Format("{0} @ {1}", UnitsMgr.DisplayStrWithUnits(dMaxBurd, UnitType.Dist, "f1"), UnitsMgr.DisplayStrWithUnits(dMaxCollum, UnitType.Dist, "f1")), new RectangleF(midCol1, r5, right - midCol1, rowH)).HorzAlignment = HorzAlignment.Center;
-            gr.DrawString(String.Format("{0} @ {1}", UnitsMgr.DisplayStrWithUnits(dMinBurd, UnitType.Dist, "f1"), UnitsMgr.DisplayStrWithUnits(dMinCollum, UnitType.Dist, "f1")), new RectangleF(midCol1, r6, right - midCol1, rowH)).HorzAlignment = HorzAlignment.Center;
+            gr.DrawString(String.Format("{0} @ {1}", UnitsMgr.DisplayStrWithUnits(dMaxBurd, UnitType.Length, "f1"), UnitsMgr.DisplayStrWithUnits(dMaxCollum, UnitType.Length, "f1")), new RectangleF(midCol1, r5, right - midCol1, rowH)).HorzAlignment = HorzAlignment.Center;
+            gr.DrawString(String.Format("{0} @ {1}", UnitsMgr.DisplayStrWithUnits(dMinBurd, UnitType.Length, "f1"), UnitsMgr.DisplayStrWithUnits(dMinCollum, UnitType.Length, "f1")), new RectangleF(midCol1, r6, right - midCol1, rowH)).HorzAlignment = HorzAlignment.Center;
 
             // Measured length and angle are shown only when the hole has Boretrak data. Otherwise
             // empty cells keep the grid intact.
             if (hole.HasBoretrakData())
             {
-                gr.DrawString(UnitsMgr.Convert(hole.Length, UnitType.Dist).ToString("f1"), new RectangleF(middle, headerRow, right - middle, rowH)).HorzAlignment = HorzAlignment.Far;
-                gr.DrawString(UnitsMgr.Convert(hole.Angle, UnitType.Ang).ToString("f1"), new RectangleF(middle, r0, right - middle, rowH)).HorzAlignment = HorzAlignment.Far;
+                gr.DrawString(UnitsMgr.Convert(hole.Length, UnitType.Length).ToString("f1"), new RectangleF(middle, headerRow, right - middle, rowH)).HorzAlignment = HorzAlignment.Far;
+                gr.DrawString(UnitsMgr.Convert(hole.Angle, UnitType.Angle).ToString("f1"), new RectangleF(middle, r0, right - middle, rowH)).HorzAlignment = HorzAlignment.Far;
             }
             else
             {
@@ -886,7 +886,7 @@ namespace Galmevo.SPCommon
                 double d = vbArray[index].Dist;
                 if (Math.Abs(d) > 0.001)
                 {
-                    distStr = UnitsMgr.Convert(d, UnitType.Dist).ToString("F1");
+                    distStr = UnitsMgr.Convert(d, UnitType.Length).ToString("F1");
                 }
 
                 double HoleMinDefBurden = hole.GetDesignData().MinBurden;
@@ -902,7 +902,7 @@ namespace Galmevo.SPCommon
                     {
                         if (burden > 0.001)
                         {
-                            burdenStr = UnitsMgr.Convert(burden, UnitType.Dist).ToString("F1");
+                            burdenStr = UnitsMgr.Convert(burden, UnitType.Length).ToString("F1");
                         }
                     }
 
@@ -911,7 +911,7 @@ namespace Galmevo.SPCommon
                     {
                         if (vert < HoleMinDefBurden)
                         {
-                            VertMinStr = UnitsMgr.Convert(vert, UnitType.Dist).ToString("F1");
+                            VertMinStr = UnitsMgr.Convert(vert, UnitType.Length).ToString("F1");
                         }
                     }
 
@@ -922,7 +922,7 @@ namespace Galmevo.SPCommon
                         {
                             if (absVert > 0.001)
                             {
-                                AbsVertMinStr = UnitsMgr.Convert(absVert, UnitType.Dist).ToString("F1");
+                                AbsVertMinStr = UnitsMgr.Convert(absVert, UnitType.Length).ToString("F1");
                             }
                         }
                     }

@@ -342,7 +342,7 @@ namespace Galmevo.SPCommon {
             for (int i = 0; i < iBurdenCount; i++) {
                 double dist = vertBurdenArray[i].Dist;
                 // A distance within 0.001 of zero prints as a blank cell instead of 0.0.
-                string str = Math.Abs(dist) > 0.001 ? dist.Convert(UnitType.LENGTH).ToString("F1") : "";
+                string str = Math.Abs(dist) > 0.001 ? dist.Convert(UnitType.Length).ToString("F1") : "";
                 gr.DrawString(str, new RectangleF(x0, rect.Top + y, width1, height));
 
                 if (topView) {
@@ -416,7 +416,7 @@ namespace Galmevo.SPCommon {
                 // our value!
                 if (actual != -999.0 && actual > 0.001) {
                     // Convert to display units
-                    strVal = actual.Convert(UnitType.LENGTH).ToString("F1");
+                    strVal = actual.Convert(UnitType.Length).ToString("F1");
                 } else {
                     strVal = "";
                 }
@@ -501,11 +501,11 @@ namespace Galmevo.SPCommon {
                 easting = 0.0;
                 northing = 0.0;
             }
-            gr.DrawString(hole.DesignLength == null ? "" : hole.DesignLength.Value.Convert(UnitType.LENGTH).ToString("f1"), new RectangleF(x1, y1, x10a - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
-            gr.DrawString(hole.DesignAngle == null ? "" : hole.DesignAngle.Value.Convert(UnitType.ANGLE).ToString("f1"), new RectangleF(x1, y2, x10a - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
-            gr.DrawString(easting.Convert(UnitType.LENGTH).ToString("f1"), new RectangleF(x1, y3, x10a - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
-            gr.DrawString(northing.Convert(UnitType.LENGTH).ToString("f1"), new RectangleF(x1, y4a, x10a - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
-            gr.DrawString(hole.SliceDir.DisplayStrWithUnits(UnitType.LATITUDE, "f0"), new RectangleF(x1, y11, x10a - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
+            gr.DrawString(hole.DesignLength == null ? "" : hole.DesignLength.Value.Convert(UnitType.Length).ToString("f1"), new RectangleF(x1, y1, x10a - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
+            gr.DrawString(hole.DesignAngle == null ? "" : hole.DesignAngle.Value.Convert(UnitType.Angle).ToString("f1"), new RectangleF(x1, y2, x10a - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
+            gr.DrawString(easting.Convert(UnitType.Length).ToString("f1"), new RectangleF(x1, y3, x10a - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
+            gr.DrawString(northing.Convert(UnitType.Length).ToString("f1"), new RectangleF(x1, y4a, x10a - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
+            gr.DrawString(hole.SliceDir.DisplayStrWithUnits(UnitType.Bearing, "f0"), new RectangleF(x1, y11, x10a - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
 
             double dMax = 0.0;
             double dMin = 0.0;
@@ -524,18 +524,18 @@ namespace Galmevo.SPCommon {
                 hole.DevProfile.SetMaxMinValues(out dMin, out dAtMin, out dMax, out dAtMax, local_Collar, local_Grade);
             }
             // These max and min cells span both value columns, from x1 to x10b.
-            gr.DrawString(String.Format("{0} @ {1}", dMax.DisplayStrWithUnits(UnitType.LENGTH, "f1"), dAtMax.DisplayStrWithUnits(UnitType.LENGTH, "f1")), new RectangleF(x1, y7, x10b - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Center;
-            gr.DrawString(String.Format("{0} @ {1}", dMin.DisplayStrWithUnits(UnitType.LENGTH, "f1"), dAtMin.DisplayStrWithUnits(UnitType.LENGTH, "f1")), new RectangleF(x1, y8, x10b - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Center;
+            gr.DrawString(String.Format("{0} @ {1}", dMax.DisplayStrWithUnits(UnitType.Length, "f1"), dAtMax.DisplayStrWithUnits(UnitType.Length, "f1")), new RectangleF(x1, y7, x10b - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Center;
+            gr.DrawString(String.Format("{0} @ {1}", dMin.DisplayStrWithUnits(UnitType.Length, "f1"), dAtMin.DisplayStrWithUnits(UnitType.Length, "f1")), new RectangleF(x1, y8, x10b - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Center;
 
             // Draw "all" values (we know this value is NOT always the rounded value - so recalc).
             frmProfileToolWorkbox.SetAbsoluteMaxMinValues(hole, out dMin, out dAtMin, out dMax, out dAtMax, local_Collar, local_Grade);
-            gr.DrawString(String.Format("{0} @ {1}", dMax.DisplayStrWithUnits(UnitType.LENGTH, "f1"), dAtMax.DisplayStrWithUnits(UnitType.LENGTH, "f1")), new RectangleF(x1, y9, x10b - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Center;
-            gr.DrawString(String.Format("{0} @ {1}", dMin.DisplayStrWithUnits(UnitType.LENGTH, "f1"), dAtMin.DisplayStrWithUnits(UnitType.LENGTH, "f1")), new RectangleF(x1, y10, x10b - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Center;
+            gr.DrawString(String.Format("{0} @ {1}", dMax.DisplayStrWithUnits(UnitType.Length, "f1"), dAtMax.DisplayStrWithUnits(UnitType.Length, "f1")), new RectangleF(x1, y9, x10b - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Center;
+            gr.DrawString(String.Format("{0} @ {1}", dMin.DisplayStrWithUnits(UnitType.Length, "f1"), dAtMin.DisplayStrWithUnits(UnitType.Length, "f1")), new RectangleF(x1, y10, x10b - x1, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Center;
 
             // Boretrak data - or defaults to 0 if none loaded
             if (hole.HasBoretrakData()) {
-                gr.DrawString(hole.Length.Convert(UnitType.LENGTH).ToString("f1"), new RectangleF(x10a, y1, x10b - x10a, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
-                gr.DrawString(hole.Angle.Convert(UnitType.ANGLE).ToString("f1"), new RectangleF(x10a, y2, x10b - x10a, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
+                gr.DrawString(hole.Length.Convert(UnitType.Length).ToString("f1"), new RectangleF(x10a, y1, x10b - x10a, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
+                gr.DrawString(hole.Angle.Convert(UnitType.Angle).ToString("f1"), new RectangleF(x10a, y2, x10b - x10a, height)).HorzAlignment = DevExpress.Utils.HorzAlignment.Far;
             } else {
                 // Blank strings still place a cell in the union, so the measured column keeps its
                 // full grid even with no data.

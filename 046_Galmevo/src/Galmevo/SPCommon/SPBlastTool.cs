@@ -402,7 +402,7 @@ namespace Galmevo.SPCommon
             if (_GradePegData._ID == "")
             {
                 bit.ID = String.Format(Properties.StrResources.stElevationShort,
-                    UnitsMgr.DisplayStrWithUnits(coords.Z, UnitType.Distance, "f1"));
+                    UnitsMgr.DisplayStrWithUnits(coords.Z, UnitType.Length, "f1"));
             }
             else
             {

@@ -139,7 +139,7 @@ namespace Galmevo.SPCommon
                 {
                     // Elevation is formatted with the metric coordinate format for its value, and
                     // drawn in the layer colour, not red.
-                    RightBlock.Add(_ConnPt.Coords.Z.ToString(UIEditControlsMgr.DecimalFormatStr("COORD", _ConnPt.Coords.Z, UnitType.Metric)), color, glControl.BackColor);
+                    RightBlock.Add(_ConnPt.Coords.Z.ToString(UIEditControlsMgr.DecimalFormatStr("COORD", _ConnPt.Coords.Z, UnitType.Length)), color, glControl.BackColor);
                 }
 
                 //Present the blocks around the hole location

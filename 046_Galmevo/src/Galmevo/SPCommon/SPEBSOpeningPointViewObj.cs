@@ -81,7 +81,7 @@ namespace Galmevo.SPCommon
             String s = _OpeningPoint.SpacingDelay.ToString("f0") + "ms";
             glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.TextAlignment.Center, TextPrinter.TextAlignment.Bottom);
 
-            s = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Spacing, UnitType.Distance, "f1");
+            s = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Spacing, UnitType.Length, "f1");
             glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.TextAlignment.Center, TextPrinter.TextAlignment.Top);
 
             // burden text
@@ -92,7 +92,7 @@ namespace Galmevo.SPCommon
             // with Top and Bottom alignment instead.
             glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.TextAlignment.Top, TextPrinter.TextAlignment.Center);
 
-            s = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Burden, UnitType.Distance, "f1");
+            s = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Burden, UnitType.Length, "f1");
             glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.TextAlignment.Bottom, TextPrinter.TextAlignment.Center);
 
             if (_OpeningPoint.Selected)

@@ -63,20 +63,20 @@ namespace Galmevo.SPCommon
         {
             // Relief, Progress and BurnRate are all stored internally and converted as distances
             // for display, so the setters take values in the user's display units.
-            get { return UnitsMgr.Convert(_Relief, UnitType.Distance); }
-            set { _Relief = UnitsMgr.ConvertExternal(value, UnitType.Distance); }
+            get { return UnitsMgr.Convert(_Relief, UnitType.Length); }
+            set { _Relief = UnitsMgr.ConvertExternal(value, UnitType.Length); }
         }
 
         public double DisplayProgress
         {
-            get { return UnitsMgr.Convert(_Progress, UnitType.Distance); }
-            set { _Progress = UnitsMgr.ConvertExternal(value, UnitType.Distance); }
+            get { return UnitsMgr.Convert(_Progress, UnitType.Length); }
+            set { _Progress = UnitsMgr.ConvertExternal(value, UnitType.Length); }
         }
 
         public double DisplayBurnRate
         {
-            get { return UnitsMgr.Convert(_BurnRate, UnitType.Distance); }
-            set { _BurnRate = UnitsMgr.ConvertExternal(value, UnitType.Distance); }
+            get { return UnitsMgr.Convert(_BurnRate, UnitType.Length); }
+            set { _BurnRate = UnitsMgr.ConvertExternal(value, UnitType.Length); }
         }
 
         #endregion

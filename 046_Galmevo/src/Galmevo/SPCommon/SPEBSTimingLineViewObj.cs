@@ -73,7 +73,7 @@ namespace Galmevo.SPCommon
 						xDist = xDist/pixeldist;
 						yDist = yDist/pixeldist;
 						double cosine1 = Math.Cos(0.017453292519943295*_TimingLine.Angle1);
-						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief/cosine1, UnitType.LENGTH).ToString("f1") +
+						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief/cosine1, UnitType.Length).ToString("f1") +
 						               " ";
 						label = " " + label + " ";
 						RectangleF txtSize = glControl.MeasureString(label);
@@ -110,7 +110,7 @@ namespace Galmevo.SPCommon
 						xDist = xDist / pixeldist;
 						yDist = yDist / pixeldist;
 						double cosine2 = Math.Cos(0.017453292519943295 * _TimingLine.Angle2);
-						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief / cosine2, UnitType.LENGTH).ToString("f1") + " ";
+						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief / cosine2, UnitType.Length).ToString("f1") + " ";
 						label = " " + label + " ";
 						RectangleF txtSize = glControl.MeasureString(label);
 						float xfinish = (start.X + finish.X) / 2;
@@ -183,7 +183,7 @@ namespace Galmevo.SPCommon
 						xDist = xDist/pixeldist;
 						yDist = yDist/pixeldist;
 						double cosine1 = Math.Cos(0.017453292519943295*_TimingLine.Angle1);
-						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief/cosine1, UnitType.LENGTH).ToString("f0") +
+						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief/cosine1, UnitType.Length).ToString("f0") +
 						               " ";
 						label = " " + label + " ";
 						RectangleF txtSize = glControl.MeasureString(label);
@@ -215,7 +215,7 @@ namespace Galmevo.SPCommon
 						xDist = xDist / pixeldist;
 						yDist = yDist / pixeldist;
 						double cosine2 = Math.Cos(0.017453292519943295 * _TimingLine.Angle2);
-						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief / cosine2, UnitType.LENGTH).ToString("f0") + " ";
+						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief / cosine2, UnitType.Length).ToString("f0") + " ";
 						label = " " + label + " ";
 						RectangleF txtSize = glControl.MeasureString(label);
 						float xfinish = (start.X + finish.X) / 2;
@@ -270,7 +270,7 @@ namespace Galmevo.SPCommon
 				{
 					xDist = xDist/pixelDist;
 					yDist = yDist/pixelDist;
-					string label = UnitsMgr.Convert(_TimingLine.GetRelief(i), UnitType.LENGTH).ToString("f1");
+					string label = UnitsMgr.Convert(_TimingLine.GetRelief(i), UnitType.Length).ToString("f1");
 					label = " " + label + " ";
 					RectangleF txtSize = glControl.MeasureString(label);
 					float xFinish = (start2.X + finish2.X)/2;

@@ -791,7 +791,7 @@ namespace Galmevo.SPCommon
         }
         public int Event { get { return (int)EventType; } }
 
-        public double WeightInDisplayUnits { get { return UnitsMgr.Convert(Weight, UnitType.UT_MASS); } }
+        public double WeightInDisplayUnits { get { return UnitsMgr.Convert(Weight, UnitType.DeckWeight); } }
 
         public override string ToString()
         {

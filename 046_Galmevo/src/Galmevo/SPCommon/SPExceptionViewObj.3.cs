@@ -455,17 +455,17 @@ namespace Galmevo.SPCommon
 						row++;
 					}
 					glControl.SetBlendOff();
-					glControl.DrawString("<= " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPowderFactorMin, UnitType.PowderFactor, "f2"), new Point(textLeft, height - LEGEND_LINE_HEIGHT), textColor);
+					glControl.DrawString("<= " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPowderFactorMin, UnitType.PF, "f2"), new Point(textLeft, height - LEGEND_LINE_HEIGHT), textColor);
 					int bands = BaseHole.ExceptionColoursBlastIQ.Length - 2;
 					double step = (blastUserSettings.ExceptionPowderFactorMax - blastUserSettings.ExceptionPowderFactorMin) / bands;
-					double offset = UnitsMgr.ConvertExternal(0.01, UnitType.PowderFactor);
+					double offset = UnitsMgr.ConvertExternal(0.01, UnitType.PF);
 					for (int band = 0; band < bands; band++)
 					{
 						double from = blastUserSettings.ExceptionPowderFactorMin + band * step + offset;
 						double to = blastUserSettings.ExceptionPowderFactorMin + (band + 1) * step;
-						glControl.DrawString(string.Format("{0} - {1}", UnitsMgr.DisplayStr(from, UnitType.PowderFactor, "f2"), UnitsMgr.DisplayStrWithUnits(to, UnitType.PowderFactor, "f2")), new Point(textLeft, height - (band + 2) * LEGEND_LINE_HEIGHT), textColor);
+						glControl.DrawString(string.Format("{0} - {1}", UnitsMgr.DisplayStr(from, UnitType.PF, "f2"), UnitsMgr.DisplayStrWithUnits(to, UnitType.PF, "f2")), new Point(textLeft, height - (band + 2) * LEGEND_LINE_HEIGHT), textColor);
 					}
-					glControl.DrawString("> " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPowderFactorMax, UnitType.PowderFactor, "f2"), new Point(textLeft, height - BaseHole.ExceptionColoursBlastIQ.Length * LEGEND_LINE_HEIGHT), textColor);
+					glControl.DrawString("> " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPowderFactorMax, UnitType.PF, "f2"), new Point(textLeft, height - BaseHole.ExceptionColoursBlastIQ.Length * LEGEND_LINE_HEIGHT), textColor);
 					legendBottom = height - (BaseHole.ExceptionColoursBlastIQ.Length + 1) * LEGEND_LINE_HEIGHT;
 					break;
 				}

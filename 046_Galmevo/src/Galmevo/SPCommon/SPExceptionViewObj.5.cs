@@ -59,9 +59,9 @@ namespace Galmevo.SPCommon
                             PrintGradVertical(gr, vp, Rectangle.Truncate(grad), Color.Red, Color.Yellow);
                             grad.Offset(0, grad.Height);
                             PrintGradVertical(gr, vp, Rectangle.Truncate(grad), Color.Yellow, Color.Green);
-                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempHot, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureHot, UnitType.TEMPERATURE, "f0")), vp.TextPrintFont, Brushes.Black, endX, y);
-                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempWarm, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureWarm, UnitType.TEMPERATURE, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + Convert.ToInt32(radius * 1.5));
-                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempAll, UnitsMgr.DisplayStrWithUnits(0, UnitType.TEMPERATURE, "f0")), vp.TextPrintFont, Brushes.Black, endX, y +3 * radius);
+                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempHot, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureHot, UnitType.Temperature, "f0")), vp.TextPrintFont, Brushes.Black, endX, y);
+                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempWarm, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureWarm, UnitType.Temperature, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + Convert.ToInt32(radius * 1.5));
+                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempAll, UnitsMgr.DisplayStrWithUnits(0, UnitType.Temperature, "f0")), vp.TextPrintFont, Brushes.Black, endX, y +3 * radius);
                             legendBottom += Convert.ToInt32(4 * radius);
                         }     
                         else
@@ -77,10 +77,10 @@ namespace Galmevo.SPCommon
                             grad.Offset(0, radius);
                             DrawCircle(gr, vp, grad, blastUserSettings.DipTemperatureHotColor);
                             grad.Offset(0, radius);
-                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempAll, UnitsMgr.DisplayStrWithUnits(0.0, UnitType.TEMPERATURE, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + 0 * radius);
-                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempWarm, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureWarm, UnitType.TEMPERATURE, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + 1 * radius);
-                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempHot, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureHot, UnitType.TEMPERATURE, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + 2 * radius);
-                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempExtreme, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureExtreme, UnitType.TEMPERATURE, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + 3 * radius);
+                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempAll, UnitsMgr.DisplayStrWithUnits(0.0, UnitType.Temperature, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + 0 * radius);
+                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempWarm, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureWarm, UnitType.Temperature, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + 1 * radius);
+                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempHot, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureHot, UnitType.Temperature, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + 2 * radius);
+                            gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempExtreme, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureExtreme, UnitType.Temperature, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + 3 * radius);
                             legendBottom += Convert.ToInt32(4 * radius);
                         } 
                         break;
@@ -149,7 +149,7 @@ namespace Galmevo.SPCommon
                                 gr.FillEllipse(brush, grad);
                             grad.Offset(0, radius);
                         }
-                        string tol = UnitsMgr.DisplayStrWithUnits(BlastContext.Context.BaseDesignData.NewDeckTolerance, UnitType.LENGTH, "0.#");
+                        string tol = UnitsMgr.DisplayStrWithUnits(BlastContext.Context.BaseDesignData.NewDeckTolerance, UnitType.Length, "0.#");
                         string overStr = string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionLoadingOver, tol);
                         string underStr = string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionLoadingUnder, tol);
                         gr.DrawString(overStr, vp.TextPrintFont, Brushes.Black, endX, y);
@@ -212,13 +212,13 @@ namespace Galmevo.SPCommon
                         // max at the top and min at the bottom, converted to display length units
                         // along with the day or hour word.
                         gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionWaterRecharge,
-                            UnitsMgr.Convert(blastUserSettings.ExceptionRechargeMax, UnitType.LENGTH),
-                            UnitsMgr.UnitStr(UnitType.LENGTH),
+                            UnitsMgr.Convert(blastUserSettings.ExceptionRechargeMax, UnitType.Length),
+                            UnitsMgr.UnitStr(UnitType.Length),
                             blastUserSettings.ExceptionRechargeInDays ? Galmevo.SPCommon.Properties.StrResources.stDay : Galmevo.SPCommon.Properties.StrResources.stHour),
                             vp.TextPrintFont, Brushes.Black, endX, y);
                         gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionWaterRecharge,
-                            UnitsMgr.Convert(blastUserSettings.ExceptionRechargeMin, UnitType.LENGTH),
-                            UnitsMgr.UnitStr(UnitType.LENGTH),
+                            UnitsMgr.Convert(blastUserSettings.ExceptionRechargeMin, UnitType.Length),
+                            UnitsMgr.UnitStr(UnitType.Length),
                             blastUserSettings.ExceptionRechargeInDays ? Galmevo.SPCommon.Properties.StrResources.stDay : Galmevo.SPCommon.Properties.StrResources.stHour),
                             vp.TextPrintFont, Brushes.Black, endX, y + 2 * radius);
                         legendBottom += Convert.ToInt32(3 * radius);
@@ -352,7 +352,7 @@ namespace Galmevo.SPCommon
                                 gr.FillEllipse(brush, grad);
                             grad.Offset(0, radius);
                         }
-                        gr.DrawString("<= " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPenetrationRateMin, UnitType.PENETRATION_RATE, "f2"), vp.TextPrintFont, Brushes.Black, endX, y);
+                        gr.DrawString("<= " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPenetrationRateMin, UnitType.PenetrationRate, "f2"), vp.TextPrintFont, Brushes.Black, endX, y);
                         grad.Offset(0, radius);
 
                         // Split the span between Min and Max evenly over the colours, leaving out
@@ -363,20 +363,20 @@ namespace Galmevo.SPCommon
                         // Converting 0.01 display units to internal units lets each band start
                         // just above the previous band's end. With the example above the labels
                         // read 10.01 - 15, 15.01 - 20 and so on, so no value appears in two bands.
-                        double off = UnitsMgr.ConvertExternal(0.01, UnitType.PENETRATION_RATE);
+                        double off = UnitsMgr.ConvertExternal(0.01, UnitType.PenetrationRate);
 
                         for (int i = 0; i < BaseHole.ExceptionColoursBlastIQ.Length - 2; i++)
                         {
                             double start = blastUserSettings.ExceptionPenetrationRateMin + i * range + off;
                             double finish = blastUserSettings.ExceptionPenetrationRateMin + (i + 1) * range;
-                            gr.DrawString(string.Format("{0} - {1}", UnitsMgr.DisplayStr(start, UnitType.PENETRATION_RATE, "f2"), UnitsMgr.DisplayStrWithUnits(finish, UnitType.PENETRATION_RATE, "f2")), vp.TextPrintFont, Brushes.Black, endX, y + (i + 1) * radius);
+                            gr.DrawString(string.Format("{0} - {1}", UnitsMgr.DisplayStr(start, UnitType.PenetrationRate, "f2"), UnitsMgr.DisplayStrWithUnits(finish, UnitType.PenetrationRate, "f2")), vp.TextPrintFont, Brushes.Black, endX, y + (i + 1) * radius);
                             grad.Offset(0, radius);
                         }
 
                         // The "> Max" label goes in the last row, Length - 1, under the last
                         // colour. With six colours that is row 5, after "<= Min" in row 0 and the
                         // four bands in rows 1 to 4.
-                        gr.DrawString("> " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPenetrationRateMax, UnitType.PENETRATION_RATE, "f2"), vp.TextPrintFont, Brushes.Black, endX, y + (BaseHole.ExceptionColoursBlastIQ.Length - 1) * radius);
+                        gr.DrawString("> " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPenetrationRateMax, UnitType.PenetrationRate, "f2"), vp.TextPrintFont, Brushes.Black, endX, y + (BaseHole.ExceptionColoursBlastIQ.Length - 1) * radius);
                         legendBottom += Convert.ToInt32((BaseHole.ExceptionColoursBlastIQ.Length) * radius);
                         break;
 
@@ -388,21 +388,21 @@ namespace Galmevo.SPCommon
                                 gr.FillEllipse(brush, grad);
                             grad.Offset(0, radius);
                         }
-                        gr.DrawString("<= " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPowderFactorMin, UnitType.POWDER_FACTOR, "f2"), vp.TextPrintFont, Brushes.Black, endX, y);
+                        gr.DrawString("<= " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPowderFactorMin, UnitType.PF, "f2"), vp.TextPrintFont, Brushes.Black, endX, y);
                         grad.Offset(0, radius);
 
                         range = (blastUserSettings.ExceptionPowderFactorMax - blastUserSettings.ExceptionPowderFactorMin) / (BaseHole.ExceptionColoursBlastIQ.Length - 2);
-                        off = UnitsMgr.ConvertExternal(0.01, UnitType.POWDER_FACTOR);
+                        off = UnitsMgr.ConvertExternal(0.01, UnitType.PF);
 
                         for (int i = 0; i < BaseHole.ExceptionColoursBlastIQ.Length - 2; i++)
                         {
                             double start = blastUserSettings.ExceptionPowderFactorMin + i * range + off;
                             double finish = blastUserSettings.ExceptionPowderFactorMin + (i + 1) * range;
-                            gr.DrawString(string.Format("{0} - {1}", UnitsMgr.DisplayStr(start, UnitType.POWDER_FACTOR, "f2"), UnitsMgr.DisplayStrWithUnits(finish, UnitType.POWDER_FACTOR, "f2")), vp.TextPrintFont, Brushes.Black, endX, y + (i + 1) * radius);
+                            gr.DrawString(string.Format("{0} - {1}", UnitsMgr.DisplayStr(start, UnitType.PF, "f2"), UnitsMgr.DisplayStrWithUnits(finish, UnitType.PF, "f2")), vp.TextPrintFont, Brushes.Black, endX, y + (i + 1) * radius);
                             grad.Offset(0, radius);
                         }
 
-                        gr.DrawString("> " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPowderFactorMax, UnitType.POWDER_FACTOR, "f2"), vp.TextPrintFont, Brushes.Black, endX, y + (BaseHole.ExceptionColoursBlastIQ.Length - 1) * radius);
+                        gr.DrawString("> " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionPowderFactorMax, UnitType.PF, "f2"), vp.TextPrintFont, Brushes.Black, endX, y + (BaseHole.ExceptionColoursBlastIQ.Length - 1) * radius);
                         legendBottom += Convert.ToInt32((BaseHole.ExceptionColoursBlastIQ.Length) * radius);
                         break;
 
@@ -414,21 +414,21 @@ namespace Galmevo.SPCommon
                                 gr.FillEllipse(brush, grad);
                             grad.Offset(0, radius);
                         }
-                        gr.DrawString("<= " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionEnergyFactorMin, UnitType.ENERGY_FACTOR, "f2"), vp.TextPrintFont, Brushes.Black, endX, y);
+                        gr.DrawString("<= " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionEnergyFactorMin, UnitType.EnergyFactor, "f2"), vp.TextPrintFont, Brushes.Black, endX, y);
                         grad.Offset(0, radius);
 
                         range = (blastUserSettings.ExceptionEnergyFactorMax - blastUserSettings.ExceptionEnergyFactorMin) / (BaseHole.ExceptionColoursBlastIQ.Length - 2);
-                        off = UnitsMgr.ConvertExternal(0.01, UnitType.ENERGY_FACTOR);
+                        off = UnitsMgr.ConvertExternal(0.01, UnitType.EnergyFactor);
 
                         for (int i = 0; i < BaseHole.ExceptionColoursBlastIQ.Length - 2; i++)
                         {
                             double start = blastUserSettings.ExceptionEnergyFactorMin + i * range + off;
                             double finish = blastUserSettings.ExceptionEnergyFactorMin + (i + 1) * range;
-                            gr.DrawString(string.Format("{0} - {1}", UnitsMgr.DisplayStr(start, UnitType.ENERGY_FACTOR, "f2"), UnitsMgr.DisplayStrWithUnits(finish, UnitType.ENERGY_FACTOR, "f2")), vp.TextPrintFont, Brushes.Black, endX, y + (i + 1) * radius);
+                            gr.DrawString(string.Format("{0} - {1}", UnitsMgr.DisplayStr(start, UnitType.EnergyFactor, "f2"), UnitsMgr.DisplayStrWithUnits(finish, UnitType.EnergyFactor, "f2")), vp.TextPrintFont, Brushes.Black, endX, y + (i + 1) * radius);
                             grad.Offset(0, radius);
                         }
 
-                        gr.DrawString("> " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionEnergyFactorMax, UnitType.ENERGY_FACTOR, "f2"), vp.TextPrintFont, Brushes.Black, endX, y + (BaseHole.ExceptionColoursBlastIQ.Length - 1) * radius);
+                        gr.DrawString("> " + UnitsMgr.DisplayStrWithUnits(blastUserSettings.ExceptionEnergyFactorMax, UnitType.EnergyFactor, "f2"), vp.TextPrintFont, Brushes.Black, endX, y + (BaseHole.ExceptionColoursBlastIQ.Length - 1) * radius);
                         legendBottom += Convert.ToInt32((BaseHole.ExceptionColoursBlastIQ.Length) * radius);
                         break;
 
@@ -504,9 +504,9 @@ namespace Galmevo.SPCommon
                         // Rows are "first - second < Min", compliant, "first - second > Max" and
                         // outside. These match the four symbols drawn above: under, an
                         // outline-only circle, over and outside.
-                        gr.DrawString(depth1 + " - " + depth2 + " < " + UnitsMgr.DisplayStrWithUnits((BlastContext.Context as SPBlast).UserSettings.ExceptionDrillDepthMin, UnitType.LENGTH, "F1"), vp.TextPrintFont, Brushes.Black, endX, y);
+                        gr.DrawString(depth1 + " - " + depth2 + " < " + UnitsMgr.DisplayStrWithUnits((BlastContext.Context as SPBlast).UserSettings.ExceptionDrillDepthMin, UnitType.Length, "F1"), vp.TextPrintFont, Brushes.Black, endX, y);
                         gr.DrawString(Galmevo.SPCommon.Properties.StrResources.stExceptionDrillingHoleDepthCompliant, vp.TextPrintFont, Brushes.Black, endX, y + 1 * radius);
-                        gr.DrawString(depth1 + " - " + depth2 + " > " + UnitsMgr.DisplayStrWithUnits((BlastContext.Context as SPBlast).UserSettings.ExceptionDrillDepthMax, UnitType.LENGTH, "F1"), vp.TextPrintFont, Brushes.Black, endX, y + 2 * radius);
+                        gr.DrawString(depth1 + " - " + depth2 + " > " + UnitsMgr.DisplayStrWithUnits((BlastContext.Context as SPBlast).UserSettings.ExceptionDrillDepthMax, UnitType.Length, "F1"), vp.TextPrintFont, Brushes.Black, endX, y + 2 * radius);
                         gr.DrawString(Galmevo.SPCommon.Properties.StrResources.stExceptionDrillingHoleDepthOutside, vp.TextPrintFont, Brushes.Black, endX, y + 3 * radius);
                         legendBottom += Convert.ToInt32(4 * radius);
                         break;
@@ -523,7 +523,7 @@ namespace Galmevo.SPCommon
                             using (Brush brush = GetBrush(BaseHole.ExceptionColoursFull[i % BaseHole.ExceptionColoursFull.Length]))
                                         gr.FillEllipse(brush, grad);
                             grad.Offset(0, radius);
-                            gr.DrawString(UnitsMgr.DisplayStrWithUnits(diameters[i], UnitType.DIAMETER, WinForms.UIEditControlsMgr.UINumberFormat("DIAMETER")), vp.TextPrintFont, Brushes.Black, endX, y + i * radius);
+                            gr.DrawString(UnitsMgr.DisplayStrWithUnits(diameters[i], UnitType.Diameter, WinForms.UIEditControlsMgr.UINumberFormat("DIAMETER")), vp.TextPrintFont, Brushes.Black, endX, y + i * radius);
                         }
                         legendBottom += Convert.ToInt32(diameters.Count * radius);
                         break;

@@ -252,7 +252,7 @@ namespace Galmevo.SPCommon
                                                 firstReading = false;
                                                 _CurrentSurveyRead.SetHorzAngle(UnitsMgr.ConvertExternal(aValue, UnitType.Angle));
                                                 _CurrentSurveyRead.SetVertAngleHoriz(UnitsMgr.ConvertExternal(hValue, UnitType.Angle));
-                                                _CurrentSurveyRead.Length = UnitsMgr.ConvertExternal(distance, UnitType.Metres);
+                                                _CurrentSurveyRead.Length = UnitsMgr.ConvertExternal(distance, UnitType.Length);
                                                 readTally++;
                                             }
                                         }
@@ -402,7 +402,7 @@ namespace Galmevo.SPCommon
                         // The 'H' record order is horizontal angle, vertical angle, length.
                         _CurrentSurveyRead.SetHorzAngle(UnitsMgr.ConvertExternal(angleT, UnitType.Angle));
                         _CurrentSurveyRead.SetVertAngleHoriz(UnitsMgr.ConvertExternal(angleP, UnitType.Angle));
-                        _CurrentSurveyRead.Length = UnitsMgr.ConvertExternal(length, UnitType.Metres);
+                        _CurrentSurveyRead.Length = UnitsMgr.ConvertExternal(length, UnitType.Length);
                     }
                     break;
                 }
@@ -414,7 +414,7 @@ namespace Galmevo.SPCommon
                         _CurrentSurveyRead.SetVertAngleHoriz(UnitsMgr.ConvertExternal(ReadAndSet(sr, 5, ErrorVals.kErrVertAngle), UnitType.Angle));
                     
                     if (_ErrorStatus == 0)
-                        _CurrentSurveyRead.Length = UnitsMgr.ConvertExternal(ReadAndSet(sr, 6, ErrorVals.kErrLength), UnitType.Metres);
+                        _CurrentSurveyRead.Length = UnitsMgr.ConvertExternal(ReadAndSet(sr, 6, ErrorVals.kErrLength), UnitType.Length);
                     
                     if (_ErrorStatus == 0)
                         _CurrentSurveyRead.SetHorzAngle(UnitsMgr.ConvertExternal(ReadAndSet(sr, 5, ErrorVals.kErrHorzAngle), UnitType.Angle));
@@ -425,7 +425,7 @@ namespace Galmevo.SPCommon
                 case 'R':
                 {                    
                     if(ErrorStatus == 0)
-                        _CurrentSurveyRead.Length = UnitsMgr.ConvertExternal(ReadAndSet(sr, 6, ErrorVals.kErrLength), UnitType.Metres);
+                        _CurrentSurveyRead.Length = UnitsMgr.ConvertExternal(ReadAndSet(sr, 6, ErrorVals.kErrLength), UnitType.Length);
                     
                     if(ErrorStatus == 0)
                         _CurrentSurveyRead.SetHorzAngle(UnitsMgr.ConvertExternal(ReadAndSet(sr, 5, ErrorVals.kErrHorzAngle), UnitType.Angle));
@@ -579,7 +579,7 @@ namespace Galmevo.SPCommon
 
 				// The unit conversion is applied before dividing by 100, the reverse of the order
 				// used in ReadAndSet.
-				heightVal = UnitsMgr.ConvertExternal(heightVal, UnitType.Metres);
+				heightVal = UnitsMgr.ConvertExternal(heightVal, UnitType.Length);
 
 				// The height field is in hundredths, so "150" becomes 1.50.
 				_CurrentSurveyStation.InstrumentHeight = heightVal / 100.0;

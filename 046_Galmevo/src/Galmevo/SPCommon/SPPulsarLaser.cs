@@ -313,8 +313,8 @@ namespace Galmevo.SPCommon
                 CultureInfo.InvariantCulture, out fld2) && double.TryParse(Utilities.GetToken(ref str, ','),
                 NumberStyles.Float, CultureInfo.InvariantCulture, out fld3))
          {
-            _CurrentSurveyRead.SetHorzAngle(UnitsMgr.ConvertExternal(fld3, UnitType.utAngle));
-            _CurrentSurveyRead.SetVertAngle(UnitsMgr.ConvertExternal(fld2, UnitType.utAngle));
+            _CurrentSurveyRead.SetHorzAngle(UnitsMgr.ConvertExternal(fld3, UnitType.Angle));
+            _CurrentSurveyRead.SetVertAngle(UnitsMgr.ConvertExternal(fld2, UnitType.Angle));
             _CurrentSurveyRead.Length = fld1;
          }
          else

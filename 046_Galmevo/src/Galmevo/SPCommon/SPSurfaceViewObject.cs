@@ -315,7 +315,7 @@ namespace Galmevo.SPCommon
                             {
                                 double dist = 0;
                                 T3DVector pt = plWork.MidPoint(ref dist);
-                                glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Distance).ToString("f0"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
+                                glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Length).ToString("f0"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
                             }
                             else
                             {
@@ -331,7 +331,7 @@ namespace Galmevo.SPCommon
                                     pt = plWork.FindPointAlong(dist / pixelDist, ref foundDist);
 
                                     if (pt != null)
-                                        glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Distance).ToString("f1"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
+                                        glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Length).ToString("f1"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
 
                                     // The loop ends at the first step that FindPointAlong cannot
                                     // place on the line.

@@ -159,7 +159,7 @@ namespace Galmevo.SPCommon
                 Color fg = glControl.GetColor(Color.Black);
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ExplosivesPerHole))
                 {
-                    leftBlock.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", _Hole.ExplWeight, UnitType.Weight), fg, glControl.BackColor);
+                    leftBlock.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", _Hole.ExplWeight, UnitType.DeckWeight), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Sequence))
                 {
@@ -186,7 +186,7 @@ namespace Galmevo.SPCommon
                     }
                     // Deck weights are joined with "," while in-hole delay numbers use "/", so the
                     // two label lines can be told apart.
-                    explosiveCharge += _Hole.Charges[i].ExplWeight.Convert(UnitType.Weight).ToString(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT"));
+                    explosiveCharge += _Hole.Charges[i].ExplWeight.Convert(UnitType.DeckWeight).ToString(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT"));
                     if (i != 0)
                     {
                         chargeSequence += TEXT_SEPARATOR;
@@ -390,28 +390,28 @@ namespace Galmevo.SPCommon
                 // general Angle option.
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleAngleFrontRow) && _Hole.IsFrontRowHole())
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", _Hole.Angle, UnitType.HoleAngle), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", _Hole.Angle, UnitType.Angle), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Angle))
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", _Hole.Angle, UnitType.HoleAngle), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", _Hole.Angle, UnitType.Angle), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Elevation))
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("COORD", _Hole.Coords.Z, UnitType.None), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("COORD", _Hole.Coords.Z, UnitType.Length), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleToeRL))
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("COORD", _Hole.ToePt.Z, UnitType.None), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("COORD", _Hole.ToePt.Z, UnitType.Length), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Diameter))
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Hole.Diameter, UnitType.HoleDiameter), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Hole.Diameter, UnitType.Diameter), fg, glControl.BackColor);
                 }
 
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Depth))
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.Length, UnitType.None), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.Length, UnitType.Length), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Bearing))
                 {
@@ -421,7 +421,7 @@ namespace Galmevo.SPCommon
                 {
                     // When there is no design subdrill, an empty line is still added so that the
                     // lines below keep their positions.
-                    rightBlock.Add((_Hole.DesignSubDrill.HasValue ? UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.DesignSubDrill.Value, UnitType.None) : ""), fg, glControl.BackColor);
+                    rightBlock.Add((_Hole.DesignSubDrill.HasValue ? UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.DesignSubDrill.Value, UnitType.Length) : ""), fg, glControl.BackColor);
                 }
 
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Temperature))

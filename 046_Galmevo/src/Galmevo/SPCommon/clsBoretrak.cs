@@ -77,23 +77,23 @@ namespace Galmevo.SPCommon
 		/// </summary>
 		public double LengthX
 		{
-			get { return UnitsMgr.Convert(_Length, UnitType.Distance); }
+			get { return UnitsMgr.Convert(_Length, UnitType.Length); }
 		}
 		public double XOffsetX
 		{
-			get { return UnitsMgr.Convert(_XOffset, UnitType.Distance); }
+			get { return UnitsMgr.Convert(_XOffset, UnitType.Length); }
 		}
 		public double YOffsetX
 		{
-			get { return UnitsMgr.Convert(_YOffset, UnitType.Distance); }
+			get { return UnitsMgr.Convert(_YOffset, UnitType.Length); }
 		}
 		public double ZOffsetX
 		{
-			get { return UnitsMgr.Convert(_ZOffset, UnitType.Distance); }
+			get { return UnitsMgr.Convert(_ZOffset, UnitType.Length); }
 		}
 		public double OffsetX
 		{
-			get { return UnitsMgr.Convert(_Offset, UnitType.Distance); }
+			get { return UnitsMgr.Convert(_Offset, UnitType.Length); }
 		}
 
 		public BoretrakProcessedInfoRec()
@@ -127,10 +127,10 @@ namespace Galmevo.SPCommon
 		public double Northing { get { return _Northing; } }
 		public double Elevation { get { return _Elevation; } }
 
-		public double LengthX { get { return UnitsMgr.Convert(_Length, UnitType.Distance); } }
-		public double EastingX { get { return UnitsMgr.Convert(_Easting, UnitType.Distance); } }
-		public double NorthingX { get { return UnitsMgr.Convert(_Northing, UnitType.Distance); } }
-		public double ElevationX { get { return UnitsMgr.Convert(_Elevation, UnitType.Distance); } }
+		public double LengthX { get { return UnitsMgr.Convert(_Length, UnitType.Length); } }
+		public double EastingX { get { return UnitsMgr.Convert(_Easting, UnitType.Length); } }
+		public double NorthingX { get { return UnitsMgr.Convert(_Northing, UnitType.Length); } }
+		public double ElevationX { get { return UnitsMgr.Convert(_Elevation, UnitType.Length); } }
 
 		public BoretrakDownholeRec()
 		{

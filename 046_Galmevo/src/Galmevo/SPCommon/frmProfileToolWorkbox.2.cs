@@ -215,10 +215,10 @@ namespace Galmevo.SPCommon
             btnMoveAngleLeftLarge.ToolTip = string.Format(Properties.StrResources.stProfileAngleDownHint, UnitsMgr.DisplayStrWithUnits(_AngleDeltaLarge, UnitType.Angle, "f1"));
             btnMoveAngleRight.ToolTip = string.Format(Properties.StrResources.stProfileAngleUpHint, UnitsMgr.DisplayStrWithUnits(_AngleDelta, UnitType.Angle, "f1"));
             btnMoveAngleRightLarge.ToolTip = string.Format(Properties.StrResources.stProfileAngleUpHint, UnitsMgr.DisplayStrWithUnits(_AngleDeltaLarge, UnitType.Angle, "f1"));
-            btnMoveHoleLeft.ToolTip = string.Format(Properties.StrResources.stProfileMoveLeftHint, UnitsMgr.DisplayStrWithUnits(_MoveDelta, UnitType.Distance, "f1"));
-            btnMoveHoleLeftLarge.ToolTip = string.Format(Properties.StrResources.stProfileMoveLeftHint, UnitsMgr.DisplayStrWithUnits(_MoveDeltaLarge, UnitType.Distance, "f1"));
-            btnMoveHoleRight.ToolTip = string.Format(Properties.StrResources.stProfileMoveRightHint, UnitsMgr.DisplayStrWithUnits(_MoveDelta, UnitType.Distance, "f1"));
-            btnMoveHoleRightLarge.ToolTip = string.Format(Properties.StrResources.stProfileMoveRightHint, UnitsMgr.DisplayStrWithUnits(_MoveDeltaLarge, UnitType.Distance, "f1"));
+            btnMoveHoleLeft.ToolTip = string.Format(Properties.StrResources.stProfileMoveLeftHint, UnitsMgr.DisplayStrWithUnits(_MoveDelta, UnitType.Length, "f1"));
+            btnMoveHoleLeftLarge.ToolTip = string.Format(Properties.StrResources.stProfileMoveLeftHint, UnitsMgr.DisplayStrWithUnits(_MoveDeltaLarge, UnitType.Length, "f1"));
+            btnMoveHoleRight.ToolTip = string.Format(Properties.StrResources.stProfileMoveRightHint, UnitsMgr.DisplayStrWithUnits(_MoveDelta, UnitType.Length, "f1"));
+            btnMoveHoleRightLarge.ToolTip = string.Format(Properties.StrResources.stProfileMoveRightHint, UnitsMgr.DisplayStrWithUnits(_MoveDeltaLarge, UnitType.Length, "f1"));
         }
 
         /// <summary>
@@ -396,10 +396,10 @@ namespace Galmevo.SPCommon
             switch(radioAdjustments.SelectedIndex)
             {
                 case 0:
-                    labelMoveDelta.Text = UnitsMgr.DisplayStr(_MoveDelta, UnitType.Distance, "f1");
+                    labelMoveDelta.Text = UnitsMgr.DisplayStr(_MoveDelta, UnitType.Length, "f1");
                     break;
                 case 1:
-                    labelMoveDelta.Text = UnitsMgr.DisplayStr(_MoveDelta, UnitType.Distance, "f1");
+                    labelMoveDelta.Text = UnitsMgr.DisplayStr(_MoveDelta, UnitType.Length, "f1");
                     break;
                 case 2:
                     labelMoveDelta.Text = UnitsMgr.DisplayStr(_BearingDelta, UnitType.Angle, "f1");
@@ -526,14 +526,14 @@ namespace Galmevo.SPCommon
             // The burden grid is hidden when there are no edited points, since each row needs one.
             gridControl1.Visible = (_Profile != null) && (_Profile.EditVertBurdenArray.Count > 0);
 
-            labelEasting.Text = UIEditControlsMgr.DecimalFormatStr("COORD", hl.Coords.X, UnitType.Distance);
-            labelNorthing.Text = UIEditControlsMgr.DecimalFormatStr("COORD", hl.Coords.Y, UnitType.Distance);
-            labelElevation.Text = UIEditControlsMgr.DecimalFormatStr("COORD", hl.Coords.Z, UnitType.Distance);
-            labelDesignBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", hl.GetDesignData().Burden, UnitType.Distance);
-            labelMinTolBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", hl.GetDesignData().MinBurden, UnitType.Distance);
-            labelMaxTolBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", hl.GetDesignData().MaxBurden, UnitType.Distance);
-            labelDrillDepth.Text = UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", hl.Length, UnitType.Distance);
-            labelBenchHeight.Text = hl.DesignBenchHeight != null ? UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", hl.DesignBenchHeight.Value, UnitType.Distance) : "";
+            labelEasting.Text = UIEditControlsMgr.DecimalFormatStr("COORD", hl.Coords.X, UnitType.Length);
+            labelNorthing.Text = UIEditControlsMgr.DecimalFormatStr("COORD", hl.Coords.Y, UnitType.Length);
+            labelElevation.Text = UIEditControlsMgr.DecimalFormatStr("COORD", hl.Coords.Z, UnitType.Length);
+            labelDesignBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", hl.GetDesignData().Burden, UnitType.Length);
+            labelMinTolBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", hl.GetDesignData().MinBurden, UnitType.Length);
+            labelMaxTolBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", hl.GetDesignData().MaxBurden, UnitType.Length);
+            labelDrillDepth.Text = UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", hl.Length, UnitType.Length);
+            labelBenchHeight.Text = hl.DesignBenchHeight != null ? UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", hl.DesignBenchHeight.Value, UnitType.Length) : "";
             spinSliceDir.EditValue = UnitsMgr.Convert(hl.SliceDir, UnitType.Angle);
             labelSliceDirection.Text = UIEditControlsMgr.DecimalFormatStr("BEARING", hl.SliceDir, UnitType.Bearing);
 
@@ -550,28 +550,28 @@ namespace Galmevo.SPCommon
             }
             else
             {
-                labelMinBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", Profile.MinPBurden, UnitType.Distance);
-                labelMinDepth.Text = UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Profile.MinPBDepth, UnitType.Distance);
-                labelMaxBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", Profile.MaxPBurden, UnitType.Distance);
-                labelMaxDepth.Text = UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Profile.MaxPBDepth, UnitType.Distance);
-                labelArea.Text = UIEditControlsMgr.DecimalFormatStr("HOLE_AREA", Profile.Area, UnitType.HoleArea);
+                labelMinBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", Profile.MinPBurden, UnitType.Length);
+                labelMinDepth.Text = UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Profile.MinPBDepth, UnitType.Length);
+                labelMaxBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", Profile.MaxPBurden, UnitType.Length);
+                labelMaxDepth.Text = UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Profile.MaxPBDepth, UnitType.Length);
+                labelArea.Text = UIEditControlsMgr.DecimalFormatStr("HOLE_AREA", Profile.Area, UnitType.Area);
             }
 
             double ToMarkDist;
             double ToMarkSide;
             hl.GetMarkoutOffsets(out ToMarkDist, out ToMarkSide);
-            labelDistanceAlongRow.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", ToMarkDist, UnitType.Distance);
-            labelRowOffset.Text = UIEditControlsMgr.DecimalFormatStr("COORD", ToMarkSide, UnitType.Distance);
+            labelDistanceAlongRow.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", ToMarkDist, UnitType.Length);
+            labelRowOffset.Text = UIEditControlsMgr.DecimalFormatStr("COORD", ToMarkSide, UnitType.Length);
 
             // The measured angle is shown only when deviation data exists and is in use; otherwise
             // the design angle, or blank if none.
             if (hl.HasBoretrakData() && checkHoleDevData.Checked && checkHoleDevData.Enabled)
             {
-                this.labelDrillAngle.Text = UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", hl.Angle, UnitType.HoleAngle);
+                this.labelDrillAngle.Text = UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", hl.Angle, UnitType.Angle);
             }
             else
             {
-                this.labelDrillAngle.Text = hl.DesignAngle != null ? UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", hl.DesignAngle.Value, UnitType.HoleAngle) : "";
+                this.labelDrillAngle.Text = hl.DesignAngle != null ? UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", hl.DesignAngle.Value, UnitType.Angle) : "";
             }
 
             if (Profile == null)
@@ -580,7 +580,7 @@ namespace Galmevo.SPCommon
             }
             else
             {
-                labelAverageBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", Profile.AvgBurden, UnitType.Distance);
+                labelAverageBurden.Text = UIEditControlsMgr.DecimalFormatStr("MEASURE", Profile.AvgBurden, UnitType.Length);
             }
 
             gridControl1.RefreshDataSource();

@@ -106,7 +106,7 @@ namespace Galmevo.SPCommon
                         if (drawText)
                         {
                             double displayVal = res.PerpDist;
-                            aMarkPoint.DisplayText = UnitsMgr.DisplayStr(displayVal, UnitType.Burden, "F1");
+                            aMarkPoint.DisplayText = UnitsMgr.DisplayStr(displayVal, UnitType.Length, "F1");
                         }
                         // The second argument is false here as in the other AddEntity calls on
                         // this owner.

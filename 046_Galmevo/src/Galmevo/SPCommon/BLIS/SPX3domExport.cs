@@ -304,7 +304,7 @@ namespace Galmevo.SPCommon.Blis
                     }
                     else
                     {
-                        deckLenWithUnits += QuateLio.UnitsMgr.DisplayStrWithUnits(deck.Weight, QuateLio.UnitType.Weight, "f0");
+                        deckLenWithUnits += QuateLio.UnitsMgr.DisplayStrWithUnits(deck.Weight, QuateLio.UnitType.DeckWeight, "f0");
                     }
                 }
                 // Deck centre is placed along the collar-to-toe line by deck.DeckCentre, then

@@ -696,8 +696,8 @@ namespace Galmevo.SPCommon.Classes
 
 		public double Airblast
 		{
-			set { this._Airblast = UnitsMgr.ConvertExternal(value, UnitType.AirBlast); }
-			get { return UnitsMgr.Convert(_Airblast, UnitType.AirBlast); }
+			set { this._Airblast = UnitsMgr.ConvertExternal(value, UnitType.Airblast); }
+			get { return UnitsMgr.Convert(_Airblast, UnitType.Airblast); }
 		}
 
 		public double Distance

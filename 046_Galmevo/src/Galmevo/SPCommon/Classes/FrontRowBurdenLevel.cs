@@ -177,7 +177,7 @@ namespace Galmevo.SPCommon.Classes
 		/// <returns></returns>
 		public override string ToString()
 		{
-			return string.Format("Level: {0:F2}", UnitsMgr.Convert(this._Elevation, UnitType.utDistance));
+			return string.Format("Level: {0:F2}", UnitsMgr.Convert(this._Elevation, UnitType.Length));
 		}
 
 		/// <summary>

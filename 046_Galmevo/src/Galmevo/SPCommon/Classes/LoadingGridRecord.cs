@@ -1407,84 +1407,84 @@ namespace Galmevo.SPCommon.Classes
                 case 1:
                     Deck1DesignProduct = deck.Explosive.PackName;
                     Deck1DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck1DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck1DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck1DesignQty = deck.RoundedNItems;
 
                     break;
                 case 2:
                     Deck2DesignProduct = deck.Explosive.PackName;
                     Deck2DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck2DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck2DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck2DesignQty = deck.RoundedNItems;
 
                     break;
                 case 3:
                     Deck3DesignProduct = deck.Explosive.PackName;
                     Deck3DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck3DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck3DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck3DesignQty = deck.RoundedNItems;
 
                     break;
                 case 4:
                     Deck4DesignProduct = deck.Explosive.PackName;
                     Deck4DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck4DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck4DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck4DesignQty = deck.RoundedNItems;
 
                     break;
                 case 5:
                     Deck5DesignProduct = deck.Explosive.PackName;
                     Deck5DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck5DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck5DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck5DesignQty = deck.RoundedNItems;
 
                     break;
                 case 6:
                     Deck6DesignProduct = deck.Explosive.PackName;
                     Deck6DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck6DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck6DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck6DesignQty = deck.RoundedNItems;
 
                     break;
                 case 7:
                     Deck7DesignProduct = deck.Explosive.PackName;
                     Deck7DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck7DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck7DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck7DesignQty = deck.RoundedNItems;
 
                     break;
                 case 8:
                     Deck8DesignProduct = deck.Explosive.PackName;
                     Deck8DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck8DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck8DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck8DesignQty = deck.RoundedNItems;
 
                     break;
                 case 9:
                     Deck9DesignProduct = deck.Explosive.PackName;
                     Deck9DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck9DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck9DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck9DesignQty = deck.RoundedNItems;
 
                     break;
                 case 10:
                     Deck10DesignProduct = deck.Explosive.PackName;
                     Deck10DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck10DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck10DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck10DesignQty = deck.RoundedNItems;
 
                     break;
                 case 11:
                     Deck11DesignProduct = deck.Explosive.PackName;
                     Deck11DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck11DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck11DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck11DesignQty = deck.RoundedNItems;
 
                     break;
                 case 12:
                     Deck12DesignProduct = deck.Explosive.PackName;
                     Deck12DesignHorizon = deck.DeckStart.Convert(UnitType.Length);
-                    Deck12DesignWeight = deck.Weight.Convert(UnitType.Mass);
+                    Deck12DesignWeight = deck.Weight.Convert(UnitType.DeckWeight);
                     Deck12DesignQty = deck.RoundedNItems;
                     break;
             }
@@ -1526,7 +1526,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck1ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck1ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[1] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1554,7 +1554,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck2ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck2ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[2] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1581,7 +1581,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck3ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck3ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[3] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1608,7 +1608,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck4ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck4ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[4] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1635,7 +1635,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck5ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck5ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[5] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1662,7 +1662,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck6ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck6ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[6] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1689,7 +1689,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck7ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck7ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[7] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1716,7 +1716,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck8ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck8ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[8] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1743,7 +1743,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck9ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck9ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[9] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1770,7 +1770,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck10ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck10ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[10] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1797,7 +1797,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck11ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck11ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[11] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
@@ -1824,7 +1824,7 @@ namespace Galmevo.SPCommon.Classes
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
                     {
 
-                        Deck12ActualWeight = deck.Weight.Convert(UnitType.Mass);
+                        Deck12ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[12] = PropertyState.Measured;
                     }
                     if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))

@@ -113,8 +113,8 @@ namespace Galmevo.SPCommon.Classes
             info.Add(Properties.StrResources.stReferencePoint + " " +
                 Galmevo.WinForms.UIEditControlsMgr.ShowCoords(null, Coords.X, Coords.Y, Coords.Z));
             info.Add(string.Format("{0} {1} {2}", Properties.StrResources.stBearing,
-                QuateLio.UnitsMgr.Convert(_Bearing, QuateLio.UnitType.Degrees).ToString("f0"),
-                QuateLio.UnitsMgr.UnitStr(QuateLio.UnitType.Degrees)));
+                QuateLio.UnitsMgr.Convert(_Bearing, QuateLio.UnitType.Angle).ToString("f0"),
+                QuateLio.UnitsMgr.UnitStr(QuateLio.UnitType.Angle)));
             base.AddInformation(info, grip);
         }
 

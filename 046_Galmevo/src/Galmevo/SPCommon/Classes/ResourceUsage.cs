@@ -71,7 +71,7 @@ namespace Galmevo.SPCommon.Classes
 							res.Density.ToString("f2"), 
 							UnitsMgr.Convert(
 							res.PackDiam,
-							UnitType.UT_Millimeters
+							UnitType.Diameter
 							).ToString("f"), 
 							UnitsMgr.Convert(
 							res.PackLen,
@@ -83,7 +83,7 @@ namespace Galmevo.SPCommon.Classes
 							res.Density.ToString("f2"), 
 							UnitsMgr.Convert(
 							res.PackDiam,
-							UnitType.UT_Millimeters
+							UnitType.Diameter
 							).ToString("f"), 
 							UnitsMgr.Convert(
 							res.PackLen,
@@ -134,7 +134,7 @@ namespace Galmevo.SPCommon.Classes
 				{
 					// Drilling is labelled with the drill diameter to one decimal, in millimetres
 					// after unit conversion.
-					return string.Format("{0}, {1}", Galmevo.RMLibrary.Properties.StrResources.stDrill, UnitsMgr.Convert(_DrillDiameter, UnitType.UT_Millimeters).ToString("f1"));
+					return string.Format("{0}, {1}", Galmevo.RMLibrary.Properties.StrResources.stDrill, UnitsMgr.Convert(_DrillDiameter, UnitType.Diameter).ToString("f1"));
 				}
 				else if(_Resource is CustomResource)
 				{

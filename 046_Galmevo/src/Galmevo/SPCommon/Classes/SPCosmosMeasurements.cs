@@ -593,7 +593,7 @@ namespace Galmevo.SPCommon.Classes
             // Products sold in lengths also get the unit length in SI, with one decimal.
             if (isRes.SoldInLengths())
             {
-                prodName = (prodName + " " + UnitsMgr.DisplayStrWithUnits(isRes.UnitLength, UnitType.SI, "F1"));
+                prodName = (prodName + " " + UnitsMgr.DisplayStrWithUnits(isRes.UnitLength, UnitType.Length, "F1"));
             }
 
             return prodName;

@@ -245,7 +245,7 @@ namespace Galmevo.SPCommon.Classes
                 _HorizCorr = 0.0;
 
             if ( !silent )
-                AddLogEvent(StrResources.stResections1937, 2, UnitsMgr.Convert(_HorizCorr, UnitType.Degrees));
+                AddLogEvent(StrResources.stResections1937, 2, UnitsMgr.Convert(_HorizCorr, UnitType.Angle));
 
             // Only the height difference is kept as the residual; the horizontal spread is not
             // included.

@@ -331,25 +331,25 @@ namespace Galmevo.SPCommon.Classes
                         if (_HoleTypeData.HasFlag(SPUserSettings.SummaryBlockHoleTypeDataType.Burden))
                         {
                             drawer.DrawString(column, row, string.Format(@"{0:0.0}{1}",
-                                UnitsMgr.Convert(data.Burden, UnitType.HoleLength), UnitsMgr.UnitStr(UnitType.HoleLength)));
+                                UnitsMgr.Convert(data.Burden, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
                             column++;
                         }
                         if (_HoleTypeData.HasFlag(SPUserSettings.SummaryBlockHoleTypeDataType.Spacing))
                         {
                             drawer.DrawString(column, row, string.Format(@"{0:0.0}{1}",
-                                UnitsMgr.Convert(data.Spacing, UnitType.HoleLength), UnitsMgr.UnitStr(UnitType.HoleLength)));
+                                UnitsMgr.Convert(data.Spacing, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
                             column++;
                         }
                         if (_HoleTypeData.HasFlag(SPUserSettings.SummaryBlockHoleTypeDataType.Subdrill))
                         {
                             drawer.DrawString(column, row, string.Format(@"{0:0.0}{1}",
-                                UnitsMgr.Convert(data.Subdrill, UnitType.HoleLength), UnitsMgr.UnitStr(UnitType.HoleLength)));
+                                UnitsMgr.Convert(data.Subdrill, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
                             column++;
                         }
                         if (_HoleTypeData.HasFlag(SPUserSettings.SummaryBlockHoleTypeDataType.Stemming))
                         {
                             drawer.DrawString(column, row, string.Format(@"{0:0.0}{1}",
-                                UnitsMgr.Convert(data.Stemming, UnitType.HoleLength), UnitsMgr.UnitStr(UnitType.HoleLength)));
+                                UnitsMgr.Convert(data.Stemming, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
                             column++;
                         }
                         if (_HoleTypeData.HasFlag(SPUserSettings.SummaryBlockHoleTypeDataType.Angle))
@@ -357,7 +357,7 @@ namespace Galmevo.SPCommon.Classes
                             // The angle is formatted with no decimals, unlike the one-decimal
                             // lengths.
                             drawer.DrawString(column, row, string.Format(@"{0:0.}{1}",
-                                UnitsMgr.Convert(data.Angle, UnitType.Rock), UnitsMgr.UnitStr(UnitType.Rock)));
+                                UnitsMgr.Convert(data.Angle, UnitType.Angle), UnitsMgr.UnitStr(UnitType.Angle)));
                             column++;
                         }
                         if (_HoleTypeData.HasFlag(SPUserSettings.SummaryBlockHoleTypeDataType.NumHoles))
@@ -370,7 +370,7 @@ namespace Galmevo.SPCommon.Classes
                         if (_HoleTypeData.HasFlag(SPUserSettings.SummaryBlockHoleTypeDataType.DrillMetres))
                         {
                             drawer.DrawString(column, row, string.Format(@"{0:0.0}{1}",
-                                UnitsMgr.Convert(_Blast.Nodes.OfType<SPHole>().Where(x => x.HoleType == _ActiveHoleTypes[i]).Sum(x => x.Length), UnitType.HoleLength), UnitsMgr.UnitStr(UnitType.HoleLength)));
+                                UnitsMgr.Convert(_Blast.Nodes.OfType<SPHole>().Where(x => x.HoleType == _ActiveHoleTypes[i]).Sum(x => x.Length), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
                             column++;
                         }
 
@@ -395,7 +395,7 @@ namespace Galmevo.SPCommon.Classes
                 {
                     drawer.DrawString(column, row, StrResources.stSummaryBlockBlastedVolume);
                     drawer.DrawString(column, row + 1, string.Format(@"{0:0.0}{1}",
-                        UnitsMgr.Convert(vol, UnitType.BlastVolume), UnitsMgr.UnitStr(UnitType.BlastVolume)));
+                        UnitsMgr.Convert(vol, UnitType.Volume), UnitsMgr.UnitStr(UnitType.Volume)));
                     column++;
                 }
 
@@ -406,7 +406,7 @@ namespace Galmevo.SPCommon.Classes
                     // kilograms before unit conversion. For example, 1000 volume units at 2.6
                     // gives 2,600,000 before conversion.
                     drawer.DrawString(column, row + 1, string.Format(@"{0:n0}{1}",
-                        UnitsMgr.Convert(vol * _Blast.UserSettings.RockDensity * 1000, UnitType.BlastWeight), UnitsMgr.UnitStr(UnitType.BlastWeight)));
+                        UnitsMgr.Convert(vol * _Blast.UserSettings.RockDensity * 1000, UnitType.BulkWeight), UnitsMgr.UnitStr(UnitType.BulkWeight)));
                     column++;
                 }
 
@@ -414,7 +414,7 @@ namespace Galmevo.SPCommon.Classes
                 {
                     drawer.DrawString(column, row, StrResources.stSummaryBlockDesignChargeWeight);
                     drawer.DrawString(column, row + 1, string.Format(@"{0:n0}{1}",
-                        UnitsMgr.Convert(_Blast.Holes().OfType<SPHole>().Sum(x => x.AvailableFinalLoadings().LastOrDefault()?.Loading.ExplosiveWeight ?? 0), UnitType.Weight), UnitsMgr.UnitStr(UnitType.Weight)));
+                        UnitsMgr.Convert(_Blast.Holes().OfType<SPHole>().Sum(x => x.AvailableFinalLoadings().LastOrDefault()?.Loading.ExplosiveWeight ?? 0), UnitType.DeckWeight), UnitsMgr.UnitStr(UnitType.DeckWeight)));
                     column++;
                 }
 
@@ -429,7 +429,7 @@ namespace Galmevo.SPCommon.Classes
                 {
                     drawer.DrawString(column, row, StrResources.stSummaryBlockTotalDrilled);
                     drawer.DrawString(column, row + 1, string.Format(@"{0:0.0}{1}",
-                        UnitsMgr.Convert(_Blast.DrilledLength(), UnitType.HoleLength), UnitsMgr.UnitStr(UnitType.HoleLength)));
+                        UnitsMgr.Convert(_Blast.DrilledLength(), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
                     column++;
                 }
 
@@ -437,7 +437,7 @@ namespace Galmevo.SPCommon.Classes
                 {
                     drawer.DrawString(column, row, StrResources.stSummaryBlockAverageBenchHeight);
                     drawer.DrawString(column, row + 1, string.Format(@"{0:n1}{1}",
-                        UnitsMgr.Convert(_Blast.Holes().Average(x => x.DesignBenchHeight), UnitType.HoleLength), UnitsMgr.UnitStr(UnitType.HoleLength)));
+                        UnitsMgr.Convert(_Blast.Holes().Average(x => x.DesignBenchHeight), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
                     column++;
                 }
 
@@ -445,7 +445,7 @@ namespace Galmevo.SPCommon.Classes
                 {
                     drawer.DrawString(column, row, StrResources.stSummaryBlockAverageDesignHoleLength);
                     drawer.DrawString(column, row + 1, string.Format(@"{0:n1}{1}",
-                        UnitsMgr.Convert(_Blast.Holes().Average(x => x.DesignLength), UnitType.HoleLength), UnitsMgr.UnitStr(UnitType.HoleLength)));
+                        UnitsMgr.Convert(_Blast.Holes().Average(x => x.DesignLength), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
                     column++;
                 }
 
@@ -453,7 +453,7 @@ namespace Galmevo.SPCommon.Classes
                 {
                     drawer.DrawString(column, row, StrResources.stSummaryBlockAverageActualHoleLength);
                     drawer.DrawString(column, row + 1, string.Format(@"{0:n1}{1}",
-                        UnitsMgr.Convert(_Blast.Holes().OfType<SPHole>().Where(x => x.ActualLength.HasValue).Average(x => x.ActualLength.Value), UnitType.HoleLength), UnitsMgr.UnitStr(UnitType.HoleLength)));
+                        UnitsMgr.Convert(_Blast.Holes().OfType<SPHole>().Where(x => x.ActualLength.HasValue).Average(x => x.ActualLength.Value), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
                     column++;
                 }
 

@@ -317,8 +317,8 @@ namespace Galmevo.SPCommon.Forms
             if (min == double.MaxValue) return;
             // The range is floored and ceiled after unit conversion so both ends stay reachable.
             // Toe 101.3 and collar 118.6 give limits 101 to 119.
-            spinElevation.Properties.MinValue = (decimal)Math.Floor(UnitsMgr.Convert(min, UnitType.Height));
-            spinElevation.Properties.MaxValue = (decimal)Math.Ceiling(UnitsMgr.Convert(max, UnitType.Height));
+            spinElevation.Properties.MinValue = (decimal)Math.Floor(UnitsMgr.Convert(min, UnitType.Length));
+            spinElevation.Properties.MaxValue = (decimal)Math.Ceiling(UnitsMgr.Convert(max, UnitType.Length));
         }
 
         #endregion
@@ -556,7 +556,7 @@ namespace Galmevo.SPCommon.Forms
                 return;
             // The spinner is in display units. ConvertExternal turns it back into internal height
             // before it is stored and used for the heatmap.
-            double val = UnitsMgr.ConvertExternal(Convert.ToDouble(spinElevation.Value), UnitType.Height);
+            double val = UnitsMgr.ConvertExternal(Convert.ToDouble(spinElevation.Value), UnitType.Length);
             _DataOwner.ExceptionMwdElevation = val;
             // The old heatmap is disposed before it is replaced, so only one is ever alive.
             if (_mwdValueHeatmap != null)
@@ -574,24 +574,24 @@ namespace Galmevo.SPCommon.Forms
 
             // Recharge is height per hour when the unit radio is at index 0, otherwise height per
             // day. Both recharge labels share this text.
-            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Height) + "/" + (radioRechargeUnit.SelectedIndex == 0 ? strHour : strDay);
+            labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length) + "/" + (radioRechargeUnit.SelectedIndex == 0 ? strHour : strDay);
             labelUnitStr2.Text = labelUnitStr1.Text;
             labelUnitStr3.Text = UnitsMgr.UnitStr(UnitType.Percentage);
             labelUnitStr4.Text = UnitsMgr.UnitStr(UnitType.Percentage);
-            labelUnitStr5.Text = UnitsMgr.UnitStr(UnitType.Height);
-            labelUnitStr6.Text = UnitsMgr.UnitStr(UnitType.Height);
-            labelUnitStr7.Text = UnitsMgr.UnitStr(UnitType.XY);
-            labelUnitStr8.Text = UnitsMgr.UnitStr(UnitType.XY);
-            labelUnitStr9.Text = UnitsMgr.UnitStr(UnitType.XY);
-            labelUnitStr12.Text = UnitsMgr.UnitStr(UnitType.Height);
-            labelUnitStr13.Text = UnitsMgr.UnitStr(UnitType.MassPerVolume);
-            labelUnitStr14.Text = UnitsMgr.UnitStr(UnitType.MassPerVolume);
+            labelUnitStr5.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr6.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr7.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr8.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr9.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr12.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr13.Text = UnitsMgr.UnitStr(UnitType.PF);
+            labelUnitStr14.Text = UnitsMgr.UnitStr(UnitType.PF);
             labelUnitStr15.Text = UnitsMgr.UnitStr(UnitType.SignedPercentage);
-            labelUnitStr16.Text = UnitsMgr.UnitStr(UnitType.XY);
-            labelUnitStr17.Text = UnitsMgr.UnitStr(UnitType.XY);
-            labelUnitStr18.Text = UnitsMgr.UnitStr(UnitType.XY);
-            labelUnitStr19.Text = UnitsMgr.UnitStr(UnitType.Energy);
-            labelUnitStr20.Text = UnitsMgr.UnitStr(UnitType.Energy);
+            labelUnitStr16.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr17.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr18.Text = UnitsMgr.UnitStr(UnitType.Length);
+            labelUnitStr19.Text = UnitsMgr.UnitStr(UnitType.EnergyFactor);
+            labelUnitStr20.Text = UnitsMgr.UnitStr(UnitType.EnergyFactor);
 
             UIEditControlsMgr.SetUIEditors(this);
         }

@@ -37,7 +37,7 @@ namespace Galmevo.SPCommon.Forms
 
             // Loading Accuracy
             spinLoadingAccuracyTolerancePC.Value = (decimal)_DataOwner.UserSettings.ExceptionLoadingTolerancePc;
-            spinLoadingAccuracyToleranceKg.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionLoadingToleranceKg, UnitType.Mass);
+            spinLoadingAccuracyToleranceKg.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionLoadingToleranceKg, UnitType.DeckWeight);
             chkShowTolerance.Checked = _DataOwner.UserSettings.ExceptionLoadingShowTols;
             chkShowHorizonTolerances.Checked = _DataOwner.UserSettings.ExceptionLoadingShowHorzTols;
 
@@ -47,8 +47,8 @@ namespace Galmevo.SPCommon.Forms
             // A negative stored mode is clamped to the first option so the radio group never gets
             // an index below 0.
             radioGroupPowderFactorMode.SelectedIndex = Math.Max(0, _DataOwner.UserSettings.ExceptionPowderFactorMode);
-            spinEnergyFactorMin.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionEnergyFactorMin, UnitType.SpecificEnergy);
-            spinEnergyFactorMax.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionEnergyFactorMax, UnitType.SpecificEnergy);
+            spinEnergyFactorMin.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionEnergyFactorMin, UnitType.EnergyFactor);
+            spinEnergyFactorMax.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionEnergyFactorMax, UnitType.EnergyFactor);
             radioGroupEnergyFactorMode.SelectedIndex = Math.Max(0, _DataOwner.UserSettings.ExceptionEnergyFactorMode);
 
             // Collar Proximity
@@ -68,8 +68,8 @@ namespace Galmevo.SPCommon.Forms
             spinExtremeTemperature.EditValue = UnitsMgr.Convert(_DataOwner.UserSettings.DipTemperatureExtreme, UnitType.Temperature);
 
             // Penetration Rate
-            spinPenetrationRateMin.EditValue = UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionPenetrationRateMin, UnitType.DrillRate);
-            spinPenetrationRateMax.EditValue = UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionPenetrationRateMax, UnitType.DrillRate);
+            spinPenetrationRateMin.EditValue = UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionPenetrationRateMin, UnitType.PenetrationRate);
+            spinPenetrationRateMax.EditValue = UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionPenetrationRateMax, UnitType.PenetrationRate);
 
             // Temperature
             checkAbsoluteTemperature.Checked = _DataOwner.UserSettings.ExceptionTemperatureTrendIsAbsoluteTemp;
@@ -133,7 +133,7 @@ namespace Galmevo.SPCommon.Forms
         private void GetControls()
         {
             // Loading Accuracy 
-            _DataOwner.UserSettings.ExceptionLoadingToleranceKg = UnitsMgr.ConvertExternal(Convert.ToDouble(spinLoadingAccuracyToleranceKg.Value), UnitType.Mass);
+            _DataOwner.UserSettings.ExceptionLoadingToleranceKg = UnitsMgr.ConvertExternal(Convert.ToDouble(spinLoadingAccuracyToleranceKg.Value), UnitType.DeckWeight);
             _DataOwner.UserSettings.ExceptionLoadingTolerancePc = Convert.ToDouble(spinLoadingAccuracyTolerancePC.Value);
             _DataOwner.UserSettings.ExceptionLoadingUserTolerances = checkLoadingAccuracyUserDefinedTolerances.Checked;
             _DataOwner.UserSettings.ExceptionLoadingShowTols = chkShowTolerance.Checked;
@@ -145,12 +145,12 @@ namespace Galmevo.SPCommon.Forms
             _DataOwner.UserSettings.ExceptionPowderFactorMax = UnitsMgr.ConvertExternal(Convert.ToDouble(spinPowderFactorMax.Value), UnitType.Density);
             _DataOwner.UserSettings.ExceptionPowderFactorMode = radioGroupPowderFactorMode.SelectedIndex;
 
-            _DataOwner.UserSettings.ExceptionEnergyFactorMin = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEnergyFactorMin.Value), UnitType.SpecificEnergy);
-            _DataOwner.UserSettings.ExceptionEnergyFactorMax = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEnergyFactorMax.Value), UnitType.SpecificEnergy);
+            _DataOwner.UserSettings.ExceptionEnergyFactorMin = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEnergyFactorMin.Value), UnitType.EnergyFactor);
+            _DataOwner.UserSettings.ExceptionEnergyFactorMax = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEnergyFactorMax.Value), UnitType.EnergyFactor);
             _DataOwner.UserSettings.ExceptionEnergyFactorMode = radioGroupEnergyFactorMode.SelectedIndex;
 
-            _DataOwner.UserSettings.ExceptionPenetrationRateMin = UnitsMgr.ConvertExternal(Convert.ToDouble(spinPenetrationRateMin.Value), UnitType.DrillRate);
-            _DataOwner.UserSettings.ExceptionPenetrationRateMax = UnitsMgr.ConvertExternal(Convert.ToDouble(spinPenetrationRateMax.Value), UnitType.DrillRate);
+            _DataOwner.UserSettings.ExceptionPenetrationRateMin = UnitsMgr.ConvertExternal(Convert.ToDouble(spinPenetrationRateMin.Value), UnitType.PenetrationRate);
+            _DataOwner.UserSettings.ExceptionPenetrationRateMax = UnitsMgr.ConvertExternal(Convert.ToDouble(spinPenetrationRateMax.Value), UnitType.PenetrationRate);
 
             // Collar Proximity 
             _DataOwner.ExceptionCollarAccuracyThreshold = UnitsMgr.ConvertExternal(Convert.ToDouble(spinThreshold.Value), UnitType.Length);

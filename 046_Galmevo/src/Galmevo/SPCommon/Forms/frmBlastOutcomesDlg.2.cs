@@ -116,27 +116,27 @@ namespace Galmevo.SPCommon.Forms
 
 			// Project design vs actual 
 			spinEditBlastholes.Value = _BlastOutcomes.NoBlastholes;
-			spinEditBlastholeDiameter.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.Diameter, UnitType.HoleDiameter));
+			spinEditBlastholeDiameter.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.Diameter, UnitType.Diameter));
 			spinEditBlastholeHeight.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.BenchHeight, UnitType.Length));
 			spinEditBurden.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.Burden, UnitType.Length));
 			spinEditSpacing.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.Spacing, UnitType.Length));
 			spinEditStemming.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.Stemming, UnitType.Length));
 			spinEditSubdrill.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.Subdrill, UnitType.Length));
-			spinEditMIC.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.MIC, UnitType.MassKg));
-			spinEditPowderFactor.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.PowderFactor, UnitType.PowderFactor));
+			spinEditMIC.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.MIC, UnitType.DeckWeight));
+			spinEditPowderFactor.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.PowderFactor, UnitType.PF));
 			spinEditBlastVolume.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.BlastVolume, UnitType.Volume));
 			spinEditDrillMetres.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.DrillMetres, UnitType.Length));
 			spinEditHoleAngle.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.HoleAngle, UnitType.Angle));
 
 			spinEditBlastholesAct.Value = _BlastOutcomes.NoBlastholesAct;
-			spinEditBlastholeDiameterAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.DiameterAct, UnitType.HoleDiameter));
+			spinEditBlastholeDiameterAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.DiameterAct, UnitType.Diameter));
 			spinEditBlastholeHeightAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.BenchHeightAct, UnitType.Length));
 			spinEditBurdenAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.BurdenAct, UnitType.Length));
 			spinEditSpacingAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.SpacingAct, UnitType.Length));
 			spinEditStemmingAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.StemmingAct, UnitType.Length));
 			spinEditSubdrillAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.SubdrillAct, UnitType.Length));
-			spinEditMICAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.MICAct, UnitType.MassKg));
-			spinEditPowderFactorAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.PowderFactorAct, UnitType.PowderFactor));
+			spinEditMICAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.MICAct, UnitType.DeckWeight));
+			spinEditPowderFactorAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.PowderFactorAct, UnitType.PF));
 			spinEditBlastVolumeAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.BlastVolumeAct, UnitType.Volume));
 			spinEditDrillMetresAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.DrillMetresAct, UnitType.Length));
 			spinEditHoleAngleAct.Value = Convert.ToDecimal(UnitsMgr.Convert(_BlastOutcomes.HoleAngleAct, UnitType.Angle));
@@ -251,27 +251,27 @@ namespace Galmevo.SPCommon.Forms
 
 			// Project design vs actual 
 			_BlastOutcomes.NoBlastholes = Convert.ToInt32(spinEditBlastholes.Value);
-			_BlastOutcomes.Diameter = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditBlastholeDiameter.Value), UnitType.HoleDiameter);
+			_BlastOutcomes.Diameter = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditBlastholeDiameter.Value), UnitType.Diameter);
 			_BlastOutcomes.BenchHeight = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditBlastholeHeight.Value), UnitType.Length);
 			_BlastOutcomes.Burden = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditBurden.Value), UnitType.Length);
 			_BlastOutcomes.Spacing = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditSpacing.Value), UnitType.Length);
 			_BlastOutcomes.Stemming = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditStemming.Value), UnitType.Length);
 			_BlastOutcomes.Subdrill = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditSubdrill.Value), UnitType.Length);
-			_BlastOutcomes.MIC = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditMIC.Value), UnitType.MassKg);
-			_BlastOutcomes.PowderFactor = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditPowderFactor.Value), UnitType.PowderFactor);
+			_BlastOutcomes.MIC = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditMIC.Value), UnitType.DeckWeight);
+			_BlastOutcomes.PowderFactor = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditPowderFactor.Value), UnitType.PF);
 			_BlastOutcomes.BlastVolume = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditBlastVolume.Value), UnitType.Volume);
 			_BlastOutcomes.DrillMetres = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditDrillMetres.Value), UnitType.Length);
 			_BlastOutcomes.HoleAngle = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditHoleAngle.Value), UnitType.Angle);
 
 			_BlastOutcomes.NoBlastholesAct = Convert.ToInt32(spinEditBlastholesAct.Value);
-			_BlastOutcomes.DiameterAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditBlastholeDiameterAct.Value), UnitType.HoleDiameter);
+			_BlastOutcomes.DiameterAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditBlastholeDiameterAct.Value), UnitType.Diameter);
 			_BlastOutcomes.BenchHeightAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditBlastholeHeightAct.Value), UnitType.Length);
 			_BlastOutcomes.BurdenAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditBurdenAct.Value), UnitType.Length);
 			_BlastOutcomes.SpacingAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditSpacingAct.Value), UnitType.Length);
 			_BlastOutcomes.StemmingAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditStemmingAct.Value), UnitType.Length);
 			_BlastOutcomes.SubdrillAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditSubdrillAct.Value), UnitType.Length);
-			_BlastOutcomes.MICAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditMICAct.Value), UnitType.MassKg);
-			_BlastOutcomes.PowderFactorAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditPowderFactorAct.Value), UnitType.PowderFactor);
+			_BlastOutcomes.MICAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditMICAct.Value), UnitType.DeckWeight);
+			_BlastOutcomes.PowderFactorAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditPowderFactorAct.Value), UnitType.PF);
 			_BlastOutcomes.BlastVolumeAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditBlastVolumeAct.Value), UnitType.Volume);
 			_BlastOutcomes.DrillMetresAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditDrillMetresAct.Value), UnitType.Length);
 			_BlastOutcomes.HoleAngleAct = UnitsMgr.ConvertExternal(Convert.ToDouble(spinEditHoleAngleAct.Value), UnitType.Angle);
@@ -360,7 +360,7 @@ namespace Galmevo.SPCommon.Forms
 				avgBenchHeight /= count;
 
 			spinEditBlastholes.Value = Convert.ToDecimal(_Project.HoleCount);
-			spinEditBlastholeDiameter.Value = Convert.ToDecimal(UnitsMgr.Convert(data.DrillDiameter, UnitType.HoleDiameter));
+			spinEditBlastholeDiameter.Value = Convert.ToDecimal(UnitsMgr.Convert(data.DrillDiameter, UnitType.Diameter));
 			spinEditBlastholeHeight.Value = Convert.ToDecimal(UnitsMgr.Convert(data.BenchHeight, UnitType.Length));
 			spinEditBurden.Value = Convert.ToDecimal(UnitsMgr.Convert(data.Burden, UnitType.Length));
 			spinEditSpacing.Value = Convert.ToDecimal(UnitsMgr.Convert(data.Spacing, UnitType.Length));
@@ -374,7 +374,7 @@ namespace Galmevo.SPCommon.Forms
 			spinEditBlastVolume.Value = Convert.ToDecimal(volume);
 
 			spinEditBlastholesAct.Value = Convert.ToDecimal(_Project.HoleCount);
-			spinEditBlastholeDiameterAct.Value = Convert.ToDecimal(UnitsMgr.Convert(data.DrillDiameter, UnitType.HoleDiameter));
+			spinEditBlastholeDiameterAct.Value = Convert.ToDecimal(UnitsMgr.Convert(data.DrillDiameter, UnitType.Diameter));
 			spinEditBlastholeHeightAct.Value = Convert.ToDecimal(UnitsMgr.Convert(avgBenchHeight, UnitType.Length));
 			spinEditBurdenAct.Value = Convert.ToDecimal(UnitsMgr.Convert(data.Burden, UnitType.Length));
 			spinEditSpacingAct.Value = Convert.ToDecimal(UnitsMgr.Convert(data.Spacing, UnitType.Length));

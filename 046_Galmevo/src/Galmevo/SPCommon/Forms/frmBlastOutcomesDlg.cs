@@ -316,7 +316,7 @@ namespace Galmevo.SPCommon.Forms
             labelWind.Text = string.Format(StrResources.stBlastOutcomesWindLabel, UnitsMgr.UnitStr(UnitType.Length));
             // The MIC label embeds the explosive mass per length unit. The separate MIC unit
             // captions below use the plain explosive mass unit.
-            labelMIC.Text = string.Format(StrResources.stBlastOutcomesMICLabel, UnitsMgr.UnitStr(UnitType.ExplosiveMassLength));
+            labelMIC.Text = string.Format(StrResources.stBlastOutcomesMICLabel, UnitsMgr.UnitStr(UnitType.LinearFactor));
             labelBack.Text = string.Format(StrResources.stBlastOutcomesBackLabel, UnitsMgr.UnitStr(UnitType.Length));
             labelDepth.Text = string.Format(StrResources.stBlastOutcomesDepthLabel, UnitsMgr.UnitStr(UnitType.Length));
             labelHeight.Text = string.Format(StrResources.stBlastOutcomesHeightLabel, UnitsMgr.UnitStr(UnitType.Length));
@@ -326,28 +326,28 @@ namespace Galmevo.SPCommon.Forms
             // Blasthole diameter uses the drilling length unit; the other lengths use the general
             // length unit. For example, with those units set to millimetres and metres, this
             // caption reads "(mm)" while height and burden read "(m)".
-            labelDiameterUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.LengthDrilling) + ")";
+            labelDiameterUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.Diameter) + ")";
             labelHeightUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
             labelBurdenUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
             labelSpacingUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
             labelStemmingUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
             labelSubdrillUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
-            labelPowderFactorUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.PowderFactor) + ")";
-            labelBlastVolumeUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.BlastVolume) + ")";
+            labelPowderFactorUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.PF) + ")";
+            labelBlastVolumeUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.Volume) + ")";
             // This caption uses the explosive mass unit, unlike labelMIC above.
-            labelUnitsMIC.Text = "(" + UnitsMgr.UnitStr(UnitType.ExplosiveMass) + ")";
+            labelUnitsMIC.Text = "(" + UnitsMgr.UnitStr(UnitType.DeckWeight) + ")";
             labelDrillMetresUnits.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
             // The actual-value captions mirror the design captions line for line, so the two
             // columns always show the same units.
-            labelDiameterUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.LengthDrilling) + ")";
+            labelDiameterUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.Diameter) + ")";
             labelHeightUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
             labelBurdenUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
             labelSpacingUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
             labelStemmingUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
             labelSubdrillUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
-            labelPowderFactorUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.PowderFactor) + ")";
-            labelBlastVolumeUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.BlastVolume) + ")";
-            labelUnitsMICAct.Text = "(" + UnitsMgr.UnitStr(UnitType.ExplosiveMass) + ")";
+            labelPowderFactorUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.PF) + ")";
+            labelBlastVolumeUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.Volume) + ")";
+            labelUnitsMICAct.Text = "(" + UnitsMgr.UnitStr(UnitType.DeckWeight) + ")";
             labelDrillMetresUnitsAct.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
             // Both oversize limits in fragmentation are lengths in the general length unit.
             labelMaxDimLessThanUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";

@@ -102,7 +102,7 @@ namespace Galmevo.SPCommon.Forms
       // The burden is held in internal units; the Offset setter converts it to the display measure
       // unit before it reaches the spin editor.
       Offset = _Blast.SPDesignData.HoleDefaults.PrimaryDesignData().Burden;
-      labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Measure);
+      labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
 
       _Tool.UseMouse = radioUseMouse.Checked;
       _Updating = false;
@@ -156,8 +156,8 @@ namespace Galmevo.SPCommon.Forms
     {
       // The spin editor shows display units, so the value is converted back to internal units.
       // Every offset passed to CalculateEntity is in internal units.
-      get => Convert.ToDouble(spinOffset.Value).ConvertExternal(UnitType.Measure);
-      set => spinOffset.EditValue = value.Convert(UnitType.Measure);
+      get => Convert.ToDouble(spinOffset.Value).ConvertExternal(UnitType.Length);
+      set => spinOffset.EditValue = value.Convert(UnitType.Length);
     }
 
     /// <summary>
@@ -226,7 +226,7 @@ namespace Galmevo.SPCommon.Forms
     /// <param name="d">The offset distance.</param>
     public void SetOffsetDistanceLabel(double d)
     {
-      labelOffsetDistance.Text = d.DisplayStrWithUnits(UnitType.Measure, "F1");
+      labelOffsetDistance.Text = d.DisplayStrWithUnits(UnitType.Length, "F1");
     }
 
     /// <summary>
@@ -450,7 +450,7 @@ namespace Galmevo.SPCommon.Forms
       }
       else if (anObject is NotifyPreferencesUpdated)
       {
-        labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Measure);
+        labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
       } // if..else
     } // Notification
 

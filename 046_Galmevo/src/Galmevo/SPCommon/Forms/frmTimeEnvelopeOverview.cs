@@ -309,7 +309,7 @@ namespace Galmevo.SPCommon.Forms
 				case TimingOverlapSettings.GraphModeType.Charges:
 					return StrResources.stCharges;
 				case TimingOverlapSettings.GraphModeType.Weight:
-					return "MIC " + UnitsMgr.UnitStr(UnitType.Mass);
+					return "MIC " + UnitsMgr.UnitStr(UnitType.DeckWeight);
 				case TimingOverlapSettings.GraphModeType.PPV:
 					return "Max PPV " + UnitsMgr.UnitStr(UnitType.PPV);
 			}

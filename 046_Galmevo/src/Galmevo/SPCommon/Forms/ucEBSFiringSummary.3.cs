@@ -59,22 +59,22 @@ namespace Galmevo.SPCommon.Forms
             if (_Blast.SPDefaultValues.IsUnitronic())
             {
                 _Header.LoggerID = string.Format("{1} #{0}", _selectedLogger.ID.ToString(), StrResources.stScanner); // 0792-Change Logger to Scanner
-                _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Distance);
+                _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Length);
             }
             else if (_Blast.SPDefaultValues.IsDragonDet())
             {
                 _Header.LoggerID = string.Format("{1} #{0}", _selectedLogger.ID.ToString(), StrResources.stBlaster);
-                _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Distance);
+                _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Length);
             }
             else if (_Blast.SPDefaultValues.IsWireless())
             {
                 _Header.LoggerID = BlastContext.Context.SPDefaultValues.EBSLoggerAbbrev(_selectedLogger.ID);
-                _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Distance);
+                _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Length);
             }
             else
             {
                 _Header.LoggerID = string.Format("{0} {1}", StrResources.stLogger, BlastContext.Context.SPDefaultValues.EBSLoggerAbbrev(_selectedLogger.ID));
-                _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Distance);
+                _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Length);
             }
 
             foreach (IkonDetUpData Ikon in _selectedLogger.UploadedData)
@@ -259,7 +259,7 @@ namespace Galmevo.SPCommon.Forms
             else if (_Blast.SPDefaultValues.IsWireless())
             {
                 _Header.LoggerID = BlastContext.Context.SPDefaultValues.EBSLoggerAbbrev(_selectedLogger.ID);
-                _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Distance);
+                _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Length);
             }
             else if (_Blast.SPDefaultValues.IsDragonDet())
             {
@@ -273,7 +273,7 @@ namespace Galmevo.SPCommon.Forms
             _Header.Descr2 = _selectedLogger.Descr2;
             _Header.NumDets = _selectedLogger.Count;
             // The harness length is set here for every model, after the branch above.
-            _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Distance);
+            _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Length);
 
             double _prevDelay = -1;
             string _prevHole = "";

@@ -174,7 +174,7 @@ namespace Galmevo.SPCommon.Imports
                                                         GUID = Guid.TryParse(h.Attribute("id").Value, out var guid) ? (Guid?)guid : null,
                                                         Name = h.Attribute("name").Value,
                                                         Angle = ConvertAngle(XmlConvert.ToDouble(h.Attribute("angle").Value)),
-                                                        Bearing = UnitsMgr.ConvertExternal(XmlConvert.ToDouble(h.Attribute("bearing").Value), UnitType.Bearing360),
+                                                        Bearing = UnitsMgr.ConvertExternal(XmlConvert.ToDouble(h.Attribute("bearing").Value), UnitType.Bearing),
                                                         DrillDiameter = XmlConvert.ToDouble(h.Attribute("diameter").Value),
                                                         Length = XmlConvert.ToDouble(h.Attribute("length").Value),
                                                         Location = new T3DVector(XmlConvert.ToDouble(h.Attribute("x").Value), XmlConvert.ToDouble(h.Attribute("y").Value), XmlConvert.ToDouble(h.Attribute("z").Value)),
@@ -347,7 +347,7 @@ namespace Galmevo.SPCommon.Imports
             // becomes -90 and then 0, and 120 becomes 90.
             while (angleDegrees > 180.0)
                 angleDegrees -= 360.0;
-            return UnitsMgr.ConvertExternal(Math.Max(Math.Min(angleDegrees, 90.0), 0.0), UnitType.Bearing180);
+            return UnitsMgr.ConvertExternal(Math.Max(Math.Min(angleDegrees, 90.0), 0.0), UnitType.Angle);
         }
     }
 }

@@ -262,7 +262,7 @@ namespace Galmevo.SPCommon.Printing
             {
                 TaggedLineClass line = new TaggedLineClass(dist.From, dist.To, model.LayerManager.LayerByID(FrontRowViewEntityOwner.LAYER_LINES_DATA))
                 {
-                    DisplayText = string.Format("{0:0.0}@{1:0.0}", UnitsMgr.Convert(dist.Distance, UnitType.Distance), UnitsMgr.Convert(dist.Depth, UnitType.Distance)),
+                    DisplayText = string.Format("{0:0.0}@{1:0.0}", UnitsMgr.Convert(dist.Distance, UnitType.Length), UnitsMgr.Convert(dist.Depth, UnitType.Length)),
                     DrawColor = ColorFromDistance(dist.FromHole, dist.ToHole, dist.Distance)
                 };
                 model.AddEntity(line, false);
@@ -297,7 +297,7 @@ namespace Galmevo.SPCommon.Printing
             {
                 TaggedLineClass line = new TaggedLineClass(dist.From, dist.To, model.LayerManager.LayerByID(FrontRowViewEntityOwner.LAYER_LINES_DATA))
                 {
-                    DisplayText = string.Format("{0:0.0}@{1:0.0}", UnitsMgr.Convert(dist.Distance, UnitType.Distance), UnitsMgr.Convert(dist.Depth, UnitType.Distance)),
+                    DisplayText = string.Format("{0:0.0}@{1:0.0}", UnitsMgr.Convert(dist.Distance, UnitType.Length), UnitsMgr.Convert(dist.Depth, UnitType.Length)),
                     DrawColor = ColorFromDistance(dist.FromHole, dist.ToHole, dist.Distance)
                 };
                 model.AddEntity(line, false);
@@ -562,7 +562,7 @@ namespace Galmevo.SPCommon.Printing
 
                         g.Font = textFont;
                         var cell = Rectangle.Round(new RectangleF(x(), y(), DefaultReportViewport.MMToDocument(DISTANCE_WIDTH), DefaultReportViewport.MMToDocument(CELL_HEIGHT)));
-                        g.DrawString(string.Format(StrResources.stFrontRowReportDistanceHeading, UnitsMgr.UnitStr(UnitType.Distance)), Color.Black, cell, BorderSide.All);
+                        g.DrawString(string.Format(StrResources.stFrontRowReportDistanceHeading, UnitsMgr.UnitStr(UnitType.Length)), Color.Black, cell, BorderSide.All);
                         rowCount++;
                         DrawDistanceRow(g, x(), y(), StrResources.stFrontRowReportDistanceHoles, StrResources.stFrontRowReportDistanceDistance, StrResources.stFrontRowReportDistanceDepth);
                         rowCount++;
@@ -570,7 +570,7 @@ namespace Galmevo.SPCommon.Printing
 
                     var distance = dc.Distances[i];
                     g.Font = colHeaderFont;
-                    DrawDistanceRow(g, x(), y(), string.Format(@"{0}-{1}", distance.FromHole.HoleID, distance.ToHole.HoleID), string.Format(@"{0:0.00}", UnitsMgr.Convert(distance.Distance, UnitType.Distance)), string.Format(@"{0:0.00}", UnitsMgr.Convert(distance.Depth, UnitType.Distance)));
+                    DrawDistanceRow(g, x(), y(), string.Format(@"{0}-{1}", distance.FromHole.HoleID, distance.ToHole.HoleID), string.Format(@"{0:0.00}", UnitsMgr.Convert(distance.Distance, UnitType.Length)), string.Format(@"{0:0.00}", UnitsMgr.Convert(distance.Depth, UnitType.Length)));
                     rowCount++;
                 }
             }
@@ -612,7 +612,7 @@ namespace Galmevo.SPCommon.Printing
 
                         g.Font = textFont;
                         var cell = Rectangle.Round(new RectangleF(x(), y(), DefaultReportViewport.MMToDocument(DISTANCE_WIDTH), DefaultReportViewport.MMToDocument(CELL_HEIGHT)));
-                        g.DrawString(string.Format(StrResources.stFrontRowReportDistanceHeading, UnitsMgr.UnitStr(UnitType.Distance)), Color.Black, cell, BorderSide.All);
+                        g.DrawString(string.Format(StrResources.stFrontRowReportDistanceHeading, UnitsMgr.UnitStr(UnitType.Length)), Color.Black, cell, BorderSide.All);
                         rowCount++;
                         DrawDistanceRow(g, x(), y(), StrResources.stFrontRowReportDistanceHoles, StrResources.stFrontRowReportDistanceDistance, StrResources.stFrontRowReportDistanceDepth);
                         rowCount++;
@@ -620,7 +620,7 @@ namespace Galmevo.SPCommon.Printing
 
                     var distance = dc.Distances[i];
                     g.Font = colHeaderFont;
-                    DrawDistanceRow(g, x(), y(), string.Format(@"{0}-{1}", distance.FromHole.HoleID, distance.ToHole.HoleID), string.Format(@"{0:0.00}", UnitsMgr.Convert(distance.Distance, UnitType.Distance)), string.Format(@"{0:0.00}", UnitsMgr.Convert(distance.Depth, UnitType.Distance)));
+                    DrawDistanceRow(g, x(), y(), string.Format(@"{0}-{1}", distance.FromHole.HoleID, distance.ToHole.HoleID), string.Format(@"{0:0.00}", UnitsMgr.Convert(distance.Distance, UnitType.Length)), string.Format(@"{0:0.00}", UnitsMgr.Convert(distance.Depth, UnitType.Length)));
                     rowCount++;
                 }
             }

@@ -283,7 +283,7 @@ namespace Galmevo.SPCommon.Reporting
             if ( volume )
             {
                 tbDataOut = gr.DrawString(
-                    $"{UnitsMgr.Convert( vol, UnitType.UnitVolume ):0.0}{UnitsMgr.UnitStr( UnitType.UnitVolume )}",
+                    $"{UnitsMgr.Convert( vol, UnitType.Volume ):0.0}{UnitsMgr.UnitStr( UnitType.Volume )}",
                     GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                 tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                 iCol++;
@@ -295,7 +295,7 @@ namespace Galmevo.SPCommon.Reporting
                 // 2.60 g/cc is 1000 × 2.60 × 1000 = 2,600,000 before conversion to the tonnage
                 // unit.
                 tbDataOut = gr.DrawString(
-                    $"{UnitsMgr.Convert( vol * _Blast.UserSettings.RockDensity * 1000, UnitType.UnitTonnage ):n0}{UnitsMgr.UnitStr( UnitType.UnitTonnage )}",
+                    $"{UnitsMgr.Convert( vol * _Blast.UserSettings.RockDensity * 1000, UnitType.BulkWeight ):n0}{UnitsMgr.UnitStr( UnitType.BulkWeight )}",
                     GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                 tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                 iCol++;
@@ -306,7 +306,7 @@ namespace Galmevo.SPCommon.Reporting
                 // Each hole contributes the explosive weight of its last available final loading.
                 // A hole with no final loading adds 0.
                 tbDataOut = gr.DrawString(
-                    $"{UnitsMgr.Convert( _Blast.Holes().OfType<SPHole>().Sum( x => x.AvailableFinalLoadings().LastOrDefault()?.Loading.ExplosiveWeight ?? 0 ), UnitType.UnitWeight ):n0}{UnitsMgr.UnitStr( UnitType.UnitWeight )}",
+                    $"{UnitsMgr.Convert( _Blast.Holes().OfType<SPHole>().Sum( x => x.AvailableFinalLoadings().LastOrDefault()?.Loading.ExplosiveWeight ?? 0 ), UnitType.DeckWeight ):n0}{UnitsMgr.UnitStr( UnitType.DeckWeight )}",
                     GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                 tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                 iCol++;
@@ -325,7 +325,7 @@ namespace Galmevo.SPCommon.Reporting
             if ( drilledMetres )
             {
                 tbDataOut = gr.DrawString(
-                    $"{UnitsMgr.Convert( _Blast.DrilledLength(), UnitType.UnitDistance ):0.0}{UnitsMgr.UnitStr( UnitType.UnitDistance )}",
+                    $"{UnitsMgr.Convert( _Blast.DrilledLength(), UnitType.Length ):0.0}{UnitsMgr.UnitStr( UnitType.Length )}",
                     GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                 tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                 iCol++;
@@ -336,7 +336,7 @@ namespace Galmevo.SPCommon.Reporting
                 // Enumerable.Average throws on an empty sequence. This cell needs the blast to
                 // have at least one hole, and the design hole length cell below has the same need.
                 tbDataOut = gr.DrawString(
-                    $"{UnitsMgr.Convert( _Blast.Holes().Average( x => x.DesignBenchHeight ), UnitType.UnitDistance ):n1}{UnitsMgr.UnitStr( UnitType.UnitDistance )}",
+                    $"{UnitsMgr.Convert( _Blast.Holes().Average( x => x.DesignBenchHeight ), UnitType.Length ):n1}{UnitsMgr.UnitStr( UnitType.Length )}",
                     GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                 tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                 iCol++;
@@ -345,7 +345,7 @@ namespace Galmevo.SPCommon.Reporting
             if ( designLength )
             {
                 tbDataOut = gr.DrawString(
-                    $"{UnitsMgr.Convert( _Blast.Holes().Average( x => x.DesignLength ), UnitType.UnitDistance ):n1}{UnitsMgr.UnitStr( UnitType.UnitDistance )}",
+                    $"{UnitsMgr.Convert( _Blast.Holes().Average( x => x.DesignLength ), UnitType.Length ):n1}{UnitsMgr.UnitStr( UnitType.Length )}",
                     GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                 tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                 iCol++;
@@ -356,7 +356,7 @@ namespace Galmevo.SPCommon.Reporting
                 // Only holes with a recorded actual length take part in this average. Holes
                 // without one are left out and do not count as zero.
                 tbDataOut = gr.DrawString(
-                    $"{UnitsMgr.Convert( _Blast.Holes().OfType<SPHole>().Where( x => x.ActualLength.HasValue ).Average( x => x.ActualLength ), UnitType.UnitDistance ):n1}{UnitsMgr.UnitStr( UnitType.UnitDistance )}",
+                    $"{UnitsMgr.Convert( _Blast.Holes().OfType<SPHole>().Where( x => x.ActualLength.HasValue ).Average( x => x.ActualLength ), UnitType.Length ):n1}{UnitsMgr.UnitStr( UnitType.Length )}",
                     GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                 tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                 iCol++;
@@ -469,7 +469,7 @@ namespace Galmevo.SPCommon.Reporting
                 if ( setting.HasFlag( SPUserSettings.SummaryBlockHoleTypeDataType.Diameter ) )
                 {
                     tbDataOut = gr.DrawString(
-                        $"{UnitsMgr.Convert( holeType.DrillDiameter, UnitType.UnitSmallDistance ):0.0}{UnitsMgr.UnitStr( UnitType.UnitSmallDistance )}",
+                        $"{UnitsMgr.Convert( holeType.DrillDiameter, UnitType.Diameter ):0.0}{UnitsMgr.UnitStr( UnitType.Diameter )}",
                         GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                     tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                     iCol++;
@@ -478,7 +478,7 @@ namespace Galmevo.SPCommon.Reporting
                 if ( setting.HasFlag( SPUserSettings.SummaryBlockHoleTypeDataType.Burden ) )
                 {
                     tbDataOut = gr.DrawString(
-                        $"{UnitsMgr.Convert( holeType.Burden, UnitType.UnitDistance ):0.0}{UnitsMgr.UnitStr( UnitType.UnitDistance )}",
+                        $"{UnitsMgr.Convert( holeType.Burden, UnitType.Length ):0.0}{UnitsMgr.UnitStr( UnitType.Length )}",
                         GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                     tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                     iCol++;
@@ -487,7 +487,7 @@ namespace Galmevo.SPCommon.Reporting
                 if ( setting.HasFlag( SPUserSettings.SummaryBlockHoleTypeDataType.Spacing ) )
                 {
                     tbDataOut = gr.DrawString(
-                        $"{UnitsMgr.Convert( holeType.Spacing, UnitType.UnitDistance ):0.0}{UnitsMgr.UnitStr( UnitType.UnitDistance )}",
+                        $"{UnitsMgr.Convert( holeType.Spacing, UnitType.Length ):0.0}{UnitsMgr.UnitStr( UnitType.Length )}",
                         GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                     tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                     iCol++;
@@ -496,7 +496,7 @@ namespace Galmevo.SPCommon.Reporting
                 if ( setting.HasFlag( SPUserSettings.SummaryBlockHoleTypeDataType.Subdrill ) )
                 {
                     tbDataOut = gr.DrawString(
-                        $"{UnitsMgr.Convert( holeType.Subdrill, UnitType.UnitDistance ):0.0}{UnitsMgr.UnitStr( UnitType.UnitDistance )}",
+                        $"{UnitsMgr.Convert( holeType.Subdrill, UnitType.Length ):0.0}{UnitsMgr.UnitStr( UnitType.Length )}",
                         GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                     tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                     iCol++;
@@ -505,7 +505,7 @@ namespace Galmevo.SPCommon.Reporting
                 if ( setting.HasFlag( SPUserSettings.SummaryBlockHoleTypeDataType.Stemming ) )
                 {
                     tbDataOut = gr.DrawString(
-                        $"{UnitsMgr.Convert( holeType.Stemming, UnitType.UnitDistance ):0.0}{UnitsMgr.UnitStr( UnitType.UnitDistance )}",
+                        $"{UnitsMgr.Convert( holeType.Stemming, UnitType.Length ):0.0}{UnitsMgr.UnitStr( UnitType.Length )}",
                         GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                     tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                     iCol++;
@@ -515,7 +515,7 @@ namespace Galmevo.SPCommon.Reporting
                 {
                     // The "0." format rounds the angle to whole units with no decimal places.
                     tbDataOut = gr.DrawString(
-                        $"{UnitsMgr.Convert( holeType.Angle, UnitType.UnitAngle ):0.}{UnitsMgr.UnitStr( UnitType.UnitAngle )}",
+                        $"{UnitsMgr.Convert( holeType.Angle, UnitType.Angle ):0.}{UnitsMgr.UnitStr( UnitType.Angle )}",
                         GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                     tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                     iCol++;
@@ -535,7 +535,7 @@ namespace Galmevo.SPCommon.Reporting
                     // Drill metres is the sum of Length over this row's holes. A hole type with no
                     // holes shows 0.0.
                     tbDataOut = gr.DrawString(
-                        $"{UnitsMgr.Convert( _Blast.Nodes.OfType<SPHole>().Where( x => x.HoleType == activeHoleTypes[idx] ).Sum( x => x.Length ), UnitType.UnitDistance ):0.0}{UnitsMgr.UnitStr( UnitType.UnitDistance )}",
+                        $"{UnitsMgr.Convert( _Blast.Nodes.OfType<SPHole>().Where( x => x.HoleType == activeHoleTypes[idx] ).Sum( x => x.Length ), UnitType.Length ):0.0}{UnitsMgr.UnitStr( UnitType.Length )}",
                         GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
                     tbDataOut.Font = BlastIqBlastReportManager._FrontPageTableFont;
                     iCol++;

@@ -414,13 +414,13 @@ namespace Galmevo.SPCommon.Reporting
                 case 9: return tot.ToString("N0");
                 case 6:
                 case 8:
-                case 10: return UnitsMgr.DisplayStr(tot, UnitType.Weight, "N1");
+                case 10: return UnitsMgr.DisplayStr(tot, UnitType.DeckWeight, "N1");
                 case 11:
                 case 12:
-                case 13: return UnitsMgr.DisplayStr(tot, UnitType.Distance, "N1");
+                case 13: return UnitsMgr.DisplayStr(tot, UnitType.Length, "N1");
                 case 14:
                 case 15:
-                case 16: return UnitsMgr.DisplayStr(tot, UnitType.LiquidVolume, "N1");
+                case 16: return UnitsMgr.DisplayStr(tot, UnitType.Volume, "N1");
                 default: return "";
             }
         }
@@ -499,19 +499,19 @@ namespace Galmevo.SPCommon.Reporting
                     StrResources.stQuantitiesProductDensity,
                     StrResources.stQuantitiesPackDimensions,
                     StrResources.stQuantitiesDelay,
-                    StrResources.stQuantitiesLeadLength + " (" + UnitsMgr.UnitStr(UnitType.Distance) + ")",
+                    StrResources.stQuantitiesLeadLength + " (" + UnitsMgr.UnitStr(UnitType.Length) + ")",
                     StrResources.stQuantitesPackDesignCount,
-                    StrResources.stQuantitiesDesignChargeWeight + " (" + UnitsMgr.UnitStr(UnitType.Weight) + ")",
+                    StrResources.stQuantitiesDesignChargeWeight + " (" + UnitsMgr.UnitStr(UnitType.DeckWeight) + ")",
                     StrResources.stQuantitesPackUpdatedCount,
-                    StrResources.stQuantitiesUpdatedChargeWeight + " (" + UnitsMgr.UnitStr(UnitType.Weight) + ")",
+                    StrResources.stQuantitiesUpdatedChargeWeight + " (" + UnitsMgr.UnitStr(UnitType.DeckWeight) + ")",
                     StrResources.stQuantitesPackActualCount,
-                    StrResources.stQuantitiesActualChargeWeight + " (" + UnitsMgr.UnitStr(UnitType.Weight) + ")",
-                    StrResources.stQuantitiesDesignLength + " (" + UnitsMgr.UnitStr(UnitType.Distance) + ")",
-                    StrResources.stQuantitiesUpdatedLength + " (" + UnitsMgr.UnitStr(UnitType.Distance) + ")",
-                    StrResources.stQuantitiesActualLength + " (" + UnitsMgr.UnitStr(UnitType.Distance) + ")",
-                    StrResources.stQuantitiesDesignVolume + " (" + UnitsMgr.UnitStr(UnitType.LiquidVolume) + ")",
-                    StrResources.stQuantitiesUpdatedVolume + " (" + UnitsMgr.UnitStr(UnitType.LiquidVolume) + ")",
-                    StrResources.stQuantitiesActualVolume + " (" + UnitsMgr.UnitStr(UnitType.LiquidVolume) + ")"
+                    StrResources.stQuantitiesActualChargeWeight + " (" + UnitsMgr.UnitStr(UnitType.DeckWeight) + ")",
+                    StrResources.stQuantitiesDesignLength + " (" + UnitsMgr.UnitStr(UnitType.Length) + ")",
+                    StrResources.stQuantitiesUpdatedLength + " (" + UnitsMgr.UnitStr(UnitType.Length) + ")",
+                    StrResources.stQuantitiesActualLength + " (" + UnitsMgr.UnitStr(UnitType.Length) + ")",
+                    StrResources.stQuantitiesDesignVolume + " (" + UnitsMgr.UnitStr(UnitType.Volume) + ")",
+                    StrResources.stQuantitiesUpdatedVolume + " (" + UnitsMgr.UnitStr(UnitType.Volume) + ")",
+                    StrResources.stQuantitiesActualVolume + " (" + UnitsMgr.UnitStr(UnitType.Volume) + ")"
                 };
             }
         }

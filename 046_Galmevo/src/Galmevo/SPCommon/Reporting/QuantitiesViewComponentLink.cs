@@ -375,7 +375,7 @@ namespace Galmevo.SPCommon.Reporting
 				if (item != null)
 				{
 					tb = gr.DrawString(
-						 UnitsMgr.DisplayStrWithUnits( item.sortable , UnitType.SHORT_MM , UIEditControlsMgr.UINumberFormat( "DIAMETER" ) ) ,
+						 UnitsMgr.DisplayStrWithUnits( item.sortable , UnitType.Diameter , UIEditControlsMgr.UINumberFormat( "DIAMETER" ) ) ,
 						 new RectangleF( tab0 , y , largeCellWidth , lineHeightDoc * 2 ) );
 					tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 					tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
@@ -387,7 +387,7 @@ namespace Galmevo.SPCommon.Reporting
 						{
 							// Drilling cells are always formatted as metres, whatever unitType the
 							// record holds.
-							string val1 = UnitsMgr.DisplayStrWithUnits( holeTypes[i].quantity , UnitType.METRE , "N0" );
+							string val1 = UnitsMgr.DisplayStrWithUnits( holeTypes[i].quantity , UnitType.Length , "N0" );
 							string val2 = holeTypes[i].numHoles <= 0 ? "" : holeTypes[i].numHoles + System.Environment.NewLine + val1;
 							tb = gr.DrawString( val2 , new RectangleF( xx , y , cellWidth , lineHeightDoc * 2 ) );
 							tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
@@ -503,7 +503,7 @@ namespace Galmevo.SPCommon.Reporting
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
-			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingDimensions + " (" + UnitsMgr.UnitStr( UnitType.SHORT_MM ) + ")" , new RectangleF( tab0 + (2 * cellWidth) , y , cellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingDimensions + " (" + UnitsMgr.UnitStr( UnitType.Diameter ) + ")" , new RectangleF( tab0 + (2 * cellWidth) , y , cellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
@@ -511,7 +511,7 @@ namespace Galmevo.SPCommon.Reporting
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
-			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingWeight + " (" + UnitsMgr.UnitStr( UnitType.KILOGRAM ) + ")" , new RectangleF( tab0 + (4 * cellWidth) , y , cellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingWeight + " (" + UnitsMgr.UnitStr( UnitType.DeckWeight ) + ")" , new RectangleF( tab0 + (4 * cellWidth) , y , cellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
@@ -520,7 +520,7 @@ namespace Galmevo.SPCommon.Reporting
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
 			// The volume column takes whatever width remains after the six fixed columns.
-			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingVolume + " (" + UnitsMgr.UnitStr( UnitType.SHORT_LITRE ) + ")" , new RectangleF( tab0 + (6 * cellWidth) , y , pageSize.Width - (6 * cellWidth) , lineHeightDoc ) );
+			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingVolume + " (" + UnitsMgr.UnitStr( UnitType.Volume ) + ")" , new RectangleF( tab0 + (6 * cellWidth) , y , pageSize.Width - (6 * cellWidth) , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
@@ -572,7 +572,7 @@ namespace Galmevo.SPCommon.Reporting
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
-			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingLeadLength + " (" + UnitsMgr.UnitStr( UnitType.METRE ) + ")" , new RectangleF( tab0 + (2 * cellWidth) , y , cellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingLeadLength + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")" , new RectangleF( tab0 + (2 * cellWidth) , y , cellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
@@ -689,7 +689,7 @@ namespace Galmevo.SPCommon.Reporting
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
-			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingTotalLength + " (" + UnitsMgr.UnitStr( UnitType.METRE ) + ")" , new RectangleF( tab0 + (1 * cellWidth) , y , cellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingTotalLength + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")" , new RectangleF( tab0 + (1 * cellWidth) , y , cellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
@@ -731,7 +731,7 @@ namespace Galmevo.SPCommon.Reporting
 			y += lineHeightDoc + 5; //SHARED
 			CheckIncrementY( ref y , lineHeightDoc , pageSize , ref drawRect );
 			// DRILLING :: ViewFrontPageComponent.cs
-			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingDiameter + "(" + UnitsMgr.UnitStr( UnitType.SHORT_MM ) + ")" , new RectangleF( tab0 + (0 * cellWidth) , y , cellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingDiameter + "(" + UnitsMgr.UnitStr( UnitType.Diameter ) + ")" , new RectangleF( tab0 + (0 * cellWidth) , y , cellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
@@ -739,7 +739,7 @@ namespace Galmevo.SPCommon.Reporting
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
-			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingLength + " (" + UnitsMgr.UnitStr( UnitType.METRE ) + ")" , new RectangleF( tab0 + (2 * cellWidth) , y , cellWidth , lineHeightDoc ) );
+			tb = gr.DrawString( Galmevo.SPCommon.Properties.StrResources.stBlastIqReportHeadingLength + " (" + UnitsMgr.UnitStr( UnitType.Length ) + ")" , new RectangleF( tab0 + (2 * cellWidth) , y , cellWidth , lineHeightDoc ) );
 			tb.Font = BlastIqBlastReportManager._FrontPageTableFont;
 			tb.BackColor = BlastIqBlastReportManager.COLOR_SUB_HEADING;
 			tb.VertAlignment = DevExpress.Utils.VertAlignment.Center;
@@ -885,7 +885,7 @@ namespace Galmevo.SPCommon.Reporting
 			{
 				return Galmevo.RMLibrary.Properties.StrResources.stDrill
 				 + " "
-				 + UnitsMgr.DisplayStrWithUnits( con.DrillDiameter , UnitType.SHORT_MM , UIEditControlsMgr.UINumberFormat( "DIAMETER" ) );
+				 + UnitsMgr.DisplayStrWithUnits( con.DrillDiameter , UnitType.Diameter , UIEditControlsMgr.UINumberFormat( "DIAMETER" ) );
 			}
 
 			CustomResource cr = res as CustomResource;
@@ -970,7 +970,7 @@ namespace Galmevo.SPCommon.Reporting
 				string[] output = new string[] {
 					res.Name ,
 					string.Format( "{0}/{1}", res.Nom1, res.DelayNum ) ,
-					UnitsMgr.Convert( res.UnitLength, UnitType.METRE ).ToString("F1") ,
+					UnitsMgr.Convert( res.UnitLength, UnitType.Length ).ToString("F1") ,
 					con.Quantity.ToString() };
 				return output;
 			}
@@ -980,7 +980,7 @@ namespace Galmevo.SPCommon.Reporting
 				string[] output = new string[] {
 					res.Name ,
 					string.Format("{0}/{1}", res.Nom1, res.Nom2) ,
-					UnitsMgr.Convert( res.UnitLength, UnitType.METRE ).ToString("F1") ,
+					UnitsMgr.Convert( res.UnitLength, UnitType.Length ).ToString("F1") ,
 					con.Quantity.ToString()};
 				return output;
 			}
@@ -989,7 +989,7 @@ namespace Galmevo.SPCommon.Reporting
 				string[] output = new string[] {
 					res.Name ,
 					"" ,
-					UnitsMgr.Convert( res.UnitLength, UnitType.METRE ).ToString("F1") ,
+					UnitsMgr.Convert( res.UnitLength, UnitType.Length ).ToString("F1") ,
 					con.Quantity.ToString()};
 				return output;
 			}
@@ -998,7 +998,7 @@ namespace Galmevo.SPCommon.Reporting
 				|| tieType == (int)SPDefaults.DETONATOR.ALLDIRECTION3000MS)
 			{
 				string[] output = new string[] { res.Name ,
-					UnitsMgr.DisplayStr( con.Quantity , UnitType.METRE , "F1" ) };
+					UnitsMgr.DisplayStr( con.Quantity , UnitType.Length , "F1" ) };
 				return output;
 			}
 			else if (tieType == (int)SPDefaults.DETONATOR.DETA
@@ -1020,7 +1020,7 @@ namespace Galmevo.SPCommon.Reporting
 		{
 			//	Diameter (mm)  Metres Drilled
 			string[] output = {
-				UnitsMgr.Convert(con.DrillDiameter, UnitType.SHORT_MM).ToString(UnitsMgr.IsMetric ? "F0" : "F1"),
+				UnitsMgr.Convert(con.DrillDiameter, UnitType.Diameter).ToString(UnitsMgr.IsMetric ? "F0" : "F1"),
 				con.NumHoles.ToString(),
 				con.Quantity.ToString("F1" )  };
 			return output;
@@ -1041,21 +1041,21 @@ namespace Galmevo.SPCommon.Reporting
 			switch (HoleLoadingDeck.ExplosiveType( er ))
 			{
 				case DeckExplosiveType.Stemming:
-					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stStemming , "" , "" , "" , "" , UnitsMgr.DisplayStr( con.Quantity , UnitType.SHORT_LITRE , "f2" ) };
+					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stStemming , "" , "" , "" , "" , UnitsMgr.DisplayStr( con.Quantity , UnitType.Volume , "f2" ) };
 				case DeckExplosiveType.Airbag:
 					return new string[] { er.PackName , Galmevo.SPCommon.Properties.StrResources.stQuantitiesAirbag , "" , "" , "" , con.Quantity.ToString() , "" };
 				case DeckExplosiveType.BulkPack:
-					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stPackaged , UnitsMgr.Convert( er.PackLen , UnitType.SHORT_MM ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.SHORT_MM ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
+					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stPackaged , UnitsMgr.Convert( er.PackLen , UnitType.Diameter ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.Diameter ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
 				case DeckExplosiveType.GelCap:
-					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stPackaged , UnitsMgr.Convert( er.PackLen , UnitType.SHORT_MM ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.SHORT_MM ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
+					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stPackaged , UnitsMgr.Convert( er.PackLen , UnitType.Diameter ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.Diameter ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
 				case DeckExplosiveType.Heavy:
-					return new string[] { er.PackName , Galmevo.SPCommon.Properties.StrResources.stBulk , "" , er.Density.ToString( "F2" ) , UnitsMgr.Convert( con.Quantity , UnitType.KILOGRAM ).ToString( "F1" ) , "" , "" };
+					return new string[] { er.PackName , Galmevo.SPCommon.Properties.StrResources.stBulk , "" , er.Density.ToString( "F2" ) , UnitsMgr.Convert( con.Quantity , UnitType.DeckWeight ).ToString( "F1" ) , "" , "" };
 				case DeckExplosiveType.HeavyBulk:
-					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stBulk , "" , er.Density.ToString( "F2" ) , UnitsMgr.Convert( con.Quantity , UnitType.KILOGRAM ).ToString( "F1" ) , "" , "" };
+					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stBulk , "" , er.Density.ToString( "F2" ) , UnitsMgr.Convert( con.Quantity , UnitType.DeckWeight ).ToString( "F1" ) , "" , "" };
 				case DeckExplosiveType.PourFillBooster:
-					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stQuantitiesBooster , UnitsMgr.Convert( er.PackLen , UnitType.SHORT_MM ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.SHORT_MM ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
+					return new string[] { er.Name , Galmevo.SPCommon.Properties.StrResources.stQuantitiesBooster , UnitsMgr.Convert( er.PackLen , UnitType.Diameter ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.Diameter ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
 				case DeckExplosiveType.Primer:
-					return new string[] { er.PackName , Galmevo.SPCommon.Properties.StrResources.stQuantitiesBooster , UnitsMgr.Convert( er.PackLen , UnitType.SHORT_MM ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.SHORT_MM ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
+					return new string[] { er.PackName , Galmevo.SPCommon.Properties.StrResources.stQuantitiesBooster , UnitsMgr.Convert( er.PackLen , UnitType.Diameter ).ToString( FMT ) + "x" + UnitsMgr.Convert( er.PackDiam , UnitType.Diameter ).ToString( FMT ) , er.Density.ToString( "F2" ) , "" , con.Quantity.ToString() , "" };
 				case DeckExplosiveType.Plug:
 					return new string[] { er.PackName , Galmevo.SPCommon.Properties.StrResources.stQuantitiesStemmingDevice , "" , "" , "" , con.Quantity.ToString() , "" };
 			}
@@ -1089,26 +1089,26 @@ namespace Galmevo.SPCommon.Reporting
 					// Name	No of Items     Weight (kg)
 					return new string[] { er.PackName ,
 										 con.Quantity.ToString() + " " + Galmevo.SPCommon.Properties.StrResources.stItems ,
-										 UnitsMgr.DisplayStrWithUnits(con.Quantity * con.PackWeight , UnitType.WEIGHT_KG , "f2") };
+										 UnitsMgr.DisplayStrWithUnits(con.Quantity * con.PackWeight , UnitType.DeckWeight , "f2") };
 				}
 				if (con.Type == RMConsumptionType.ExplosiveWeight_Bulk)						// old style and bulk
 				{
 					// Name	Density	Weight (kg)
 					return new string[] { er.PackName ,
 										 er.Density.ToString("f2") + " g/cc" ,
-										 UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.KILOGRAM , "f1") };
+										 UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.DeckWeight , "f1") };
 				}
 				if (con.Type == RMConsumptionType.ExplosiveLength_ReelOffCharge)			// Name	Reel Off (m)
 				{
 					return new string[]{er.PackName,
 										 Galmevo.SPCommon.Properties.StrResources.stReelOff,
-										 UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.METRE , "f1")};
+										 UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.Length , "f1")};
 				}
 				if (con.Type == RMConsumptionType.Bulk)										// Name	Volume (l)
 				{
 					// Name	Volume (l)
 					return new string[]{er.PackName, Galmevo.SPCommon.Properties.StrResources.stBulk,
-										UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.SHORT_LITRE , "f1")};
+										UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.Volume , "f1")};
 				}
 			}
 
@@ -1122,7 +1122,7 @@ namespace Galmevo.SPCommon.Reporting
 					dln = ((ISResource)ir).Nom1.ToString("f0") + " ms #" + ((ISResource)ir).Abbrev;
 
 				if (con.Type == RMConsumptionType.Initiator_LocalSurface)					// Name		No of Items (m)
-					return new string[] { ((ISResource)ir).Name , UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.METRE , "f1" ) , "" };
+					return new string[] { ((ISResource)ir).Name , UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.Length , "f1" ) , "" };
 
 				if (con.Type == RMConsumptionType.Initiator_LongSurface)					// Name	Delay	 Leg Length (m)	  Item Count
 				{
@@ -1130,7 +1130,7 @@ namespace Galmevo.SPCommon.Reporting
 					{
 						// Count followed by the leg length in parentheses. DETZEROTUBE shows the
 						// bare count. " +" is appended when the item carries Error.
-						string qty = con.IntQuantity.ToString() + " (" + UnitsMgr.DisplayStrWithUnits(ir.UnitLength , UnitType.METRE , "f1") + ")";
+						string qty = con.IntQuantity.ToString() + " (" + UnitsMgr.DisplayStrWithUnits(ir.UnitLength , UnitType.Length , "f1") + ")";
 						if (ir.TieType == (int)SPDefaults.DETONATOR.DETZEROTUBE)
 							qty = con.IntQuantity.ToString();
 						if (con.Error) qty += " +";
@@ -1151,8 +1151,8 @@ namespace Galmevo.SPCommon.Reporting
 
 			//	Name		Hole Dia (mm)	Depth (m) Item Count
 			if (res == null) return new string[]{Galmevo.RMLibrary.Properties.StrResources.stDrill ,
-												UnitsMgr.DisplayStrWithUnits(con.DrillDiameter , UnitType.SHORT_MM , UIEditControlsMgr.UINumberFormat("DIAMETER")),
-												UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.METRE , "f1" )};
+												UnitsMgr.DisplayStrWithUnits(con.DrillDiameter , UnitType.Diameter , UIEditControlsMgr.UINumberFormat("DIAMETER")),
+												UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.Length , "f1" )};
 
 			CustomResource cr = res as CustomResource;
 			if (cr != null) return new string[]{(cr).Name , con.Quantity.ToString() , Galmevo.SPCommon.Properties.StrResources.stItems};
@@ -1174,11 +1174,11 @@ namespace Galmevo.SPCommon.Reporting
 				if (con.Type == RMConsumptionType.ExplosiveQuantity_Package)				// new style packaged quantity
 					return con.Quantity.ToString() + " " + Galmevo.SPCommon.Properties.StrResources.stItems;
 				if (con.Type == RMConsumptionType.ExplosiveWeight_Bulk)						// old style and bulk
-					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.KILOGRAM , "f1");
+					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.DeckWeight , "f1");
 				if (con.Type == RMConsumptionType.ExplosiveLength_ReelOffCharge)			// Name	Reel Off (m)
-					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.METRE , "f1");
+					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.Length , "f1");
 				if (con.Type == RMConsumptionType.Bulk)										// Name	Volume (l)
-					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.SHORT_LITRE , "f1");
+					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.Volume , "f1");
 
 			}
 
@@ -1190,14 +1190,14 @@ namespace Galmevo.SPCommon.Reporting
 					dln = ((ISResource)ir).Nom1.ToString("f0") + " ms #" + ((ISResource)ir).Abbrev;
 
 				if (con.Type == RMConsumptionType.Initiator_LocalSurface)					// Name		No of Items (m)
-					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.METRE , "f1");
+					return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.Length , "f1");
 
 				if (con.Type == RMConsumptionType.Initiator_LongSurface)					// Name	Delay	 Leg Length (m)	  Item Count
 				{
 					if (ir.TieType == (int)SPDefaults.DETONATOR.EXTRAN || ir.TieType == (int)SPDefaults.DETONATOR.SHOCK_TUBE || ir.TieType == (int)SPDefaults.DETONATOR.ELECTRONIC_DETONATOR || ir.TieType == (int)SPDefaults.DETONATOR.SURFACE_DELAY || ir.TieType == (int)SPDefaults.DETONATOR.WIRELESS || ir.TieType == (int)SPDefaults.DETONATOR.DETZEROTUBE)
 					{
 						// Same quantity text as the long-surface branch of QuantitiesRowFromType.
-						string qty = con.IntQuantity.ToString() + " (" + UnitsMgr.DisplayStrWithUnits(ir.UnitLength , UnitType.METRE , "f1") + ")";
+						string qty = con.IntQuantity.ToString() + " (" + UnitsMgr.DisplayStrWithUnits(ir.UnitLength , UnitType.Length , "f1") + ")";
 						if (ir.TieType == (int)SPDefaults.DETONATOR.DETZEROTUBE)
 							qty = con.IntQuantity.ToString();
 						if (con.Error) qty += " +";
@@ -1211,7 +1211,7 @@ namespace Galmevo.SPCommon.Reporting
 			}
 
 			//	Name		Hole Dia (mm)	Depth (m) Item Count
-			if (res == null) return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.METRE , "f1");
+			if (res == null) return UnitsMgr.DisplayStrWithUnits(con.Quantity , UnitType.Length , "f1");
 
 			CustomResource cr = res as CustomResource;
 			if (cr != null) return con.Quantity.ToString() + " " + Galmevo.SPCommon.Properties.StrResources.stItems;
@@ -1233,7 +1233,7 @@ namespace Galmevo.SPCommon.Reporting
 				// Sections are keyed on the formatted diameter text, so diameters that display the
 				// same merge into one row. sortable keeps the diameter of the first hole seen for
 				// that key.
-				string diam = UnitsMgr.DisplayStrWithUnits( hole.Diameter , UnitType.SHORT_MM , UIEditControlsMgr.UINumberFormat( "DIAMETER" ) );
+				string diam = UnitsMgr.DisplayStrWithUnits( hole.Diameter , UnitType.Diameter , UIEditControlsMgr.UINumberFormat( "DIAMETER" ) );
 				if (!sections.ContainsKey( diam ))
 				{
 					List<HoleTypeSummaryRecord> holeList = new List<HoleTypeSummaryRecord>();	// list of hole types in each diameter
@@ -1242,7 +1242,7 @@ namespace Galmevo.SPCommon.Reporting
 						// The list is pre-filled with one record per hole type, so callers can
 						// index it by hole type directly. unitType is set here, but the drilling
 						// output formats quantity as metres itself.
-						holeList.Add( new HoleTypeSummaryRecord() { holeTypeId = i , holeTypeName = _Blast.HoleTypeNames[i] , sortable = hole.Diameter , unitType = UnitType.METRE } );
+						holeList.Add( new HoleTypeSummaryRecord() { holeTypeId = i , holeTypeName = _Blast.HoleTypeNames[i] , sortable = hole.Diameter , unitType = UnitType.Length } );
 					}
 					sections.Add( diam , holeList );
 				}
@@ -1283,7 +1283,7 @@ namespace Galmevo.SPCommon.Reporting
 							List<HoleTypeSummaryRecord> holeList = new List<HoleTypeSummaryRecord>();
 							for (int i = 0 ; i < CDDefinitions.MAX_HOLE_TYPES ; i++)
 							{
-								holeList.Add( new HoleTypeSummaryRecord() { holeTypeId = i , holeTypeName = _Blast.HoleTypeNames[i] , itemName = deck.Explosive.Name , unitType = UnitType.KILOGRAM } );
+								holeList.Add( new HoleTypeSummaryRecord() { holeTypeId = i , holeTypeName = _Blast.HoleTypeNames[i] , itemName = deck.Explosive.Name , unitType = UnitType.DeckWeight } );
 							}
 							sections.Add( GRID , holeList );
 						}
@@ -1362,7 +1362,7 @@ namespace Galmevo.SPCommon.Reporting
 						// added to the label to tell them apart.
 						ISResource leg = p.ISLengthInx < 0 ? p.Selector[p.Selector.LongestAvailable()] : p.Selector[p.ISLengthInx];
 						string GRID = leg.GetGRID();
-						string name = leg.PackName + " (" + UnitsMgr.DisplayStrWithUnits( leg.UnitLength , UnitType.METRE , "f1" ) + ")";
+						string name = leg.PackName + " (" + UnitsMgr.DisplayStrWithUnits( leg.UnitLength , UnitType.Length , "f1" ) + ")";
 						if (!sections.ContainsKey( GRID ))
 						{
 							List<HoleTypeSummaryRecord> holeList = new List<HoleTypeSummaryRecord>();

@@ -419,14 +419,14 @@ namespace Galmevo.SPCommon.Reporting
         private string GetString3()
         {
             var dist = GetDelaunay()?.MinDistanceBetweenPoints() ?? 0;
-            return UnitsMgr.DisplayStrWithUnits(dist, UnitType.Short, "F2");
+            return UnitsMgr.DisplayStrWithUnits(dist, UnitType.Length, "F2");
         }
 
         private string GetString4()
         {
             EVDelaunay dn = GetDelaunay();
             var dist = dn?.MaxDistanceBetweenPoints(out _) ?? 0;
-            return UnitsMgr.DisplayStrWithUnits(dist, UnitType.Short, "F2");
+            return UnitsMgr.DisplayStrWithUnits(dist, UnitType.Length, "F2");
         }
 
         /// <summary>
@@ -459,8 +459,8 @@ namespace Galmevo.SPCommon.Reporting
             // A hole whose Guid is Guid.Empty can never be reported here.
             if (maxAtHole != Guid.Empty)
             {
-                return UnitsMgr.DisplayStrWithUnits(distance, UnitType.Short, "F2") + " at depth " +
-                       UnitsMgr.DisplayStrWithUnits(depth, UnitType.Short, "F2") + " on hole " +
+                return UnitsMgr.DisplayStrWithUnits(distance, UnitType.Length, "F2") + " at depth " +
+                       UnitsMgr.DisplayStrWithUnits(depth, UnitType.Length, "F2") + " on hole " +
                        (_Blast.FindHoleByGUID(maxAtHole)?.HoleID ?? "unknown");
             }
 

@@ -285,7 +285,7 @@ namespace Galmevo.SPCommon.Tools
 			if (indx < 0 || indx >= polyline.CoordsList.Count - 1)
 			{
 				_Workbox.ClearEntity();
-				SetProgressStatus(0, UnitsMgr.DisplayStrWithUnits(0, UnitType.length, "f2"));
+				SetProgressStatus(0, UnitsMgr.DisplayStrWithUnits(0, UnitType.Length, "f2"));
 				return;
 			}
 

@@ -78,7 +78,7 @@ namespace Galmevo.SPCommon.ViewObjects
                 // The preview uses the bearing derived from the drag, and the status bar shows it
                 // converted to the Ang180 unit with no decimals.
                 DrawReferencePoint(new T3DVector(), v1.HorzAngle());
-                NotificationMgr.PostNotification(new NotificationStatusProgress(0.0, string.Format(StrResources.stBearingEquals, UnitsMgr.Convert(v1.HorzAngle(), UnitType.Ang180).ToString("f0"))));
+                NotificationMgr.PostNotification(new NotificationStatusProgress(0.0, string.Format(StrResources.stBearingEquals, UnitsMgr.Convert(v1.HorzAngle(), UnitType.Bearing).ToString("f0"))));
             }
         }
 
