@@ -169,7 +169,7 @@ namespace Galmevo.SPCommon.HoleTracking
             ToePt = new T3DVector();
             Intercepts = new double[CDDefinitions.MAX_INTERCEPTS];
             ActualLoading = new HoleLoading();
-            ActualLoading.LoadingType = HoleLoadingType.FullLinear;
+            ActualLoading.LoadingType = HoleLoadingType.Actual;
         }
 
         /// <summary>
@@ -211,7 +211,7 @@ namespace Galmevo.SPCommon.HoleTracking
             // Loading type is set first so that it stays full linear if AssignData leaves it
             // unchanged.
             ActualLoading = new HoleLoading();
-            ActualLoading.LoadingType = HoleLoadingType.FullLinear;
+            ActualLoading.LoadingType = HoleLoadingType.Actual;
             ActualLoading.AssignData(holeParams.ActualLoading);
             GammaLogHash = holeParams.GammaLogHash;
         }
@@ -276,7 +276,7 @@ namespace Galmevo.SPCommon.HoleTracking
             if (ActualLoading == null)
             {
                 ActualLoading = new HoleLoading();
-                ActualLoading.LoadingType = HoleLoadingType.FullLinear;
+                ActualLoading.LoadingType = HoleLoadingType.Actual;
             }
 
             List<bool> tempBooleans = new List<bool>();

@@ -58,11 +58,6 @@ namespace Galmevo.SPCommon.HoleTracking
 
             var temp = new HoleParamsSnapshot(hole, oldHole, timestamp, hole.DesignMode, loading, source, extra, username, hole.ActualLoading);
 
-            // Dip sources always set DipUpdate, so a dip is recorded even when no parameter value
-            // changed.
-            if (source == HoleUpdateSource.Dip || source == HoleUpdateSource.DipOffset)
-                temp.ChangeMask = temp.ChangeMask |= HoleParamChangeMask.DipUpdate;
-
             // A snapshot with no changes is discarded unless force is set. Returns whether
             // anything was added.
             if (temp.ChangeMask != 0 || force)
@@ -87,9 +82,6 @@ namespace Galmevo.SPCommon.HoleTracking
             // Always stored as a design snapshot, whatever the hole's current DesignMode. Unlike
             // AddSnapShot, the caller is not told whether it was added.
             var temp = new HoleParamsSnapshot(hole, oldHole, timestamp, DesignModeType.Design, loading, source, extra, username, hole.ActualLoading);
-
-            if (source == HoleUpdateSource.Dip || source == HoleUpdateSource.DipOffset)
-                temp.ChangeMask = temp.ChangeMask |= HoleParamChangeMask.DipUpdate;
 
             if (temp.ChangeMask != 0 || force)
             {
@@ -120,25 +112,25 @@ namespace Galmevo.SPCommon.HoleTracking
         public HoleParamsSnapshot GetAsDrilledState()
         {
             // The latest actual snapshot flagged as drilled, or null.
-            return _Snapshots.Where(s => s.DesignMode == DesignModeType.Actual && s.ChangeMask.HasFlag(HoleParamChangeMask.Drilled)).LastOrDefault();
+            return _Snapshots.Where(s => s.DesignMode == DesignModeType.Actual && s.ChangeMask.HasFlag(HoleParamChangeMask.DrillLength)).LastOrDefault();
         }
 
         public HoleParamsSnapshot GetFirstDippedState()
         {
             // The earliest actual snapshot with a measured length, not the latest.
-            return _Snapshots.Where(s => s.DesignMode == DesignModeType.Actual && s.ChangeMask.HasFlag(HoleParamChangeMask.MeasuredLength)).FirstOrDefault();
+            return _Snapshots.Where(s => s.DesignMode == DesignModeType.Actual && s.ChangeMask.HasFlag(HoleParamChangeMask.DippedLength)).FirstOrDefault();
         }
 
         public HoleParamsSnapshot GetUpdatedBenchState()
         {
             // Needs both the UpdateBench source and the BenchOffset flag. The latest match wins.
-            return _Snapshots.Where(s => s.DesignMode == DesignModeType.Actual && s.ChangeSource == HoleUpdateSource.UpdateBench && s.ChangeMask.HasFlag(HoleParamChangeMask.BenchOffset)).LastOrDefault();
+            return _Snapshots.Where(s => s.DesignMode == DesignModeType.Actual && s.ChangeSource == HoleUpdateSource.BenchSurfaceUpdate && s.ChangeMask.HasFlag(HoleParamChangeMask.Collar)).LastOrDefault();
         }
 
         public HoleParamsSnapshot GetUpdatedFloorState()
         {
             // Needs both the UpdateFloor source and the FloorOffset flag. The latest match wins.
-            return _Snapshots.Where(s => s.DesignMode == DesignModeType.Actual && s.ChangeSource == HoleUpdateSource.UpdateFloor && s.ChangeMask.HasFlag(HoleParamChangeMask.FloorOffset)).LastOrDefault();
+            return _Snapshots.Where(s => s.DesignMode == DesignModeType.Actual && s.ChangeSource == HoleUpdateSource.FloorSurfaceUpdate && s.ChangeMask.HasFlag(HoleParamChangeMask.Length)).LastOrDefault();
 
         }
 
@@ -216,22 +208,22 @@ namespace Galmevo.SPCommon.HoleTracking
 
             switch (mode)
             {
-                case HoleModeQuery.Both:
+                case HoleModeQuery.Any:
                     // Snapshots flagged New are included even when the parameter is not in their
                     // mask, so the hole's starting value appears. ignoreNewHole leaves them out.
                     // Snapshots with a null value are always skipped.
                     if(ignoreNewHole) result = _Snapshots.Where(s => s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) && HoleParamValue.GetValue(s, paramType) != null).Select(s => new HoleParamValue(s, paramType)).ToList();
-                    else result = _Snapshots.Where(s => (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.New)) && HoleParamValue.GetValue(s, paramType) != null).Select(s => new HoleParamValue(s, paramType)).ToList();
+                    else result = _Snapshots.Where(s => (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.NewHole)) && HoleParamValue.GetValue(s, paramType) != null).Select(s => new HoleParamValue(s, paramType)).ToList();
                     break;
                 case HoleModeQuery.Design:
                     // The same New handling as in Both, but limited to design snapshots.
                     if (ignoreNewHole) result = _Snapshots.Where(s => s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) && s.DesignMode == DesignModeType.Design && HoleParamValue.GetValue(s, paramType) != null).Select(s => new HoleParamValue(s, paramType)).ToList();
-                    else result = _Snapshots.Where(s => { if (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.New)) { if (s.DesignMode == DesignModeType.Design) { return HoleParamValue.GetValue(s, paramType) != null; } } return false; }).Select(s => new HoleParamValue(s, paramType)).ToList();
+                    else result = _Snapshots.Where(s => { if (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.NewHole)) { if (s.DesignMode == DesignModeType.Design) { return HoleParamValue.GetValue(s, paramType) != null; } } return false; }).Select(s => new HoleParamValue(s, paramType)).ToList();
                     break;
-                case HoleModeQuery.Actual:
+                case HoleModeQuery.Loaded:
                     // The same New handling as in Both, but limited to actual snapshots.
                     if (ignoreNewHole) result = _Snapshots.Where(s => s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) && s.DesignMode == DesignModeType.Actual && HoleParamValue.GetValue(s, paramType) != null).Select(s => new HoleParamValue(s, paramType)).ToList();
-                    else result = _Snapshots.Where(s => { if (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.New)) { if (s.DesignMode == DesignModeType.Actual) { return HoleParamValue.GetValue(s, paramType) != null; } } return false; }).Select(s => new HoleParamValue(s, paramType)).ToList();
+                    else result = _Snapshots.Where(s => { if (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.NewHole)) { if (s.DesignMode == DesignModeType.Actual) { return HoleParamValue.GetValue(s, paramType) != null; } } return false; }).Select(s => new HoleParamValue(s, paramType)).ToList();
                     break;
             }
             return result;
@@ -243,15 +235,15 @@ namespace Galmevo.SPCommon.HoleTracking
 
             switch (mode)
             {
-                case HoleModeQuery.Both:
+                case HoleModeQuery.Any:
                     // Null or empty strings are skipped. New snapshots are always considered.
-                    result = _Snapshots.Where(s => (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.New)) && !string.IsNullOrEmpty(HoleParamValue.GetValueString(s, paramType))).Select(s => new HoleParamValue(s, paramType)).ToList();
+                    result = _Snapshots.Where(s => (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.NewHole)) && !string.IsNullOrEmpty(HoleParamValue.GetValueString(s, paramType))).Select(s => new HoleParamValue(s, paramType)).ToList();
                     break;
                 case HoleModeQuery.Design:
-                    result = _Snapshots.Where(s => { if (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.New)) { if (s.DesignMode == DesignModeType.Design) { return !string.IsNullOrEmpty(HoleParamValue.GetValueString(s, paramType)); } } return false; }).Select(s => new HoleParamValue(s, paramType)).ToList();
+                    result = _Snapshots.Where(s => { if (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.NewHole)) { if (s.DesignMode == DesignModeType.Design) { return !string.IsNullOrEmpty(HoleParamValue.GetValueString(s, paramType)); } } return false; }).Select(s => new HoleParamValue(s, paramType)).ToList();
                     break;
-                case HoleModeQuery.Actual:
-                    result = _Snapshots.Where(s => { if (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.New)) { if (s.DesignMode == DesignModeType.Actual) { return !string.IsNullOrEmpty(HoleParamValue.GetValueString(s, paramType)); } } return false; }).Select(s => new HoleParamValue(s, paramType)).ToList();
+                case HoleModeQuery.Loaded:
+                    result = _Snapshots.Where(s => { if (s.ChangeMask.HasFlag(HoleParamsSnapshot.MaskForParam(paramType)) || s.ChangeMask.HasFlag(HoleParamChangeMask.NewHole)) { if (s.DesignMode == DesignModeType.Actual) { return !string.IsNullOrEmpty(HoleParamValue.GetValueString(s, paramType)); } } return false; }).Select(s => new HoleParamValue(s, paramType)).ToList();
                     break;
             }
             return result;
@@ -263,16 +255,16 @@ namespace Galmevo.SPCommon.HoleTracking
 
             switch (mode)
             {
-                case HoleModeQuery.Both:
+                case HoleModeQuery.Any:
                     // index must lie inside the Intercepts array of every snapshot carrying the
                     // Intercept flag, or the lookup throws.
-                    result = _Snapshots.Where(s => s.ChangeMask.HasFlag(HoleParamChangeMask.Intercept)).Select(s => new HoleParamValue(s, s.Intercepts[index])).ToList();
+                    result = _Snapshots.Where(s => s.ChangeMask.HasFlag(HoleParamChangeMask.Intercepts)).Select(s => new HoleParamValue(s, s.Intercepts[index])).ToList();
                     break;
                 case HoleModeQuery.Design:
-                    result = _Snapshots.Where(s => s.ChangeMask.HasFlag(HoleParamChangeMask.Intercept) && s.DesignMode == DesignModeType.Design).Select(s => new HoleParamValue(s, s.Intercepts[index])).ToList();
+                    result = _Snapshots.Where(s => s.ChangeMask.HasFlag(HoleParamChangeMask.Intercepts) && s.DesignMode == DesignModeType.Design).Select(s => new HoleParamValue(s, s.Intercepts[index])).ToList();
                     break;
-                case HoleModeQuery.Actual:
-                    result = _Snapshots.Where(s => s.ChangeMask.HasFlag(HoleParamChangeMask.Intercept) && s.DesignMode == DesignModeType.Actual).Select(s => new HoleParamValue(s, s.Intercepts[index])).ToList();
+                case HoleModeQuery.Loaded:
+                    result = _Snapshots.Where(s => s.ChangeMask.HasFlag(HoleParamChangeMask.Intercepts) && s.DesignMode == DesignModeType.Actual).Select(s => new HoleParamValue(s, s.Intercepts[index])).ToList();
                     break;
             }
             result.OrderByDescending(s => s.Timestamp);
@@ -428,7 +420,7 @@ namespace Galmevo.SPCommon.HoleTracking
                     messages.Add($"Hole {id} loading snapshot has invalid angle value");
                     result = false;
                 }
-                if (snapshot.ChangeSource == HoleUpdateSource.Unknown)
+                if (snapshot.ChangeSource == (HoleUpdateSource)0)
                 {
                     messages.Add($"Hole {id} loading snapshot has invalid source value");
                     result = false;
@@ -498,7 +490,6 @@ namespace Galmevo.SPCommon.HoleTracking
                     result = false;
                 }
             }
-
 
             return result;
         }

@@ -80,8 +80,8 @@ namespace Galmevo.SPCommon.HoleTracking
       DesignMode = mode;
       // A snapshot never records LoadingBlast as its mode. It is stored as InitialBlast, so
       // history and IsDesignMode treat both the same way.
-      if (DesignMode == DesignModeType.LoadingBlast)
-        DesignMode = DesignModeType.InitialBlast;
+      if (DesignMode == DesignModeType.Updated)
+        DesignMode = DesignModeType.Actual;
 
       // The loadings are copied into this snapshot's own instances, so later edits to the caller's
       // loading do not alter history.
@@ -106,12 +106,12 @@ namespace Galmevo.SPCommon.HoleTracking
     public bool IsDesignMode
     {
       // Only DesignedBlast counts as design mode.
-      get { return DesignMode == DesignModeType.DesignedBlast; }
+      get { return DesignMode == DesignModeType.Design; }
     }
   
     private string GetDesignModeStr()
     {
-        if (DesignMode == DesignModeType.DesignedBlast)
+        if (DesignMode == DesignModeType.Design)
             return StrResources.stInitial;
         else
             return StrResources.stUpdated;
@@ -127,13 +127,13 @@ namespace Galmevo.SPCommon.HoleTracking
       string makestr = "";
       string loadingstr = "";
 
-      if (ChangeMask.HasFlag(HoleParamChangeMask.WaterWeight))
+      if (ChangeMask.HasFlag(HoleParamChangeMask.AmtWater))
         loadingstr = loadingstr + StrResources.stChWater;
       if (ChangeMask.HasFlag(HoleParamChangeMask.Angle))
         loadingstr = loadingstr + StrResources.stChAngle;
       if (ChangeMask.HasFlag(HoleParamChangeMask.Bearing))
         loadingstr = loadingstr + StrResources.stChBearing;
-      if (ChangeMask.HasFlag(HoleParamChangeMask.Coords))
+      if (ChangeMask.HasFlag(HoleParamChangeMask.Collar))
         loadingstr = loadingstr + StrResources.stChCollar;
       if (ChangeMask.HasFlag(HoleParamChangeMask.DesignLength))
         loadingstr = loadingstr + StrResources.stChDesignLength;
@@ -141,17 +141,17 @@ namespace Galmevo.SPCommon.HoleTracking
         loadingstr = loadingstr + StrResources.stChAdjustedDesignLength;
       if (ChangeMask.HasFlag(HoleParamChangeMask.Diameter))
         loadingstr = loadingstr + StrResources.stChDiameter;
-      if (ChangeMask.HasFlag(HoleParamChangeMask.MeasuredLength))
+      if (ChangeMask.HasFlag(HoleParamChangeMask.DippedLength))
         loadingstr = loadingstr + StrResources.stChDipLength;
       if (ChangeMask.HasFlag(HoleParamChangeMask.DrillLength))
         loadingstr = loadingstr + StrResources.stChDrillLength;
-      if (ChangeMask.HasFlag(HoleParamChangeMask.GammaLog))
+      if (ChangeMask.HasFlag(HoleParamChangeMask.Gamma))
         loadingstr = loadingstr + StrResources.stChGammaLog;
       if (ChangeMask.HasFlag(HoleParamChangeMask.HoleType))
         loadingstr = loadingstr + StrResources.stChHoleType;
       if (ChangeMask.HasFlag(HoleParamChangeMask.Intercepts))
         loadingstr = loadingstr + StrResources.stChIntercepts;
-      if (ChangeMask.HasFlag(HoleParamChangeMask.MaterialType))
+      if (ChangeMask.HasFlag(HoleParamChangeMask.MatType))
         loadingstr = loadingstr + StrResources.stChMaterialType;
       if (ChangeMask.HasFlag(HoleParamChangeMask.NewHole))
         loadingstr = loadingstr + StrResources.stChNewHole;
@@ -171,13 +171,13 @@ namespace Galmevo.SPCommon.HoleTracking
         loadingstr = loadingstr + StrResources.stChLoading;
       if (ChangeMask.HasFlag(HoleParamChangeMask.NotDrilled))
         loadingstr = loadingstr + StrResources.stChNotDrilled;
-      if (ChangeMask.HasFlag(HoleParamChangeMask.IsAbandoned))
+      if (ChangeMask.HasFlag(HoleParamChangeMask.Abandoned))
         loadingstr = loadingstr + StrResources.stChAbandoned;
-      if (ChangeMask.HasFlag(HoleParamChangeMask.IsPotentialMisfire))
+      if (ChangeMask.HasFlag(HoleParamChangeMask.PotentialMisfire))
         loadingstr = loadingstr + StrResources.stChMisfire;
-      if (ChangeMask.HasFlag(HoleParamChangeMask.DesignSubDrill))
+      if (ChangeMask.HasFlag(HoleParamChangeMask.SubDrill))
         loadingstr = loadingstr + StrResources.stChSubDrill;
-      if (ChangeMask.HasFlag(HoleParamChangeMask.DesignGradeRL))
+      if (ChangeMask.HasFlag(HoleParamChangeMask.GradeRL))
         loadingstr = loadingstr + StrResources.stChGradeRL;
 
       // This removes the last character left by the final appended field name. The list is empty
@@ -188,7 +188,7 @@ namespace Galmevo.SPCommon.HoleTracking
       string userstr = string.IsNullOrEmpty(Username) ? "" : " [" + Username + "]";
       switch (ChangeSource)
       {
-        case HoleUpdateSource.FromUser:
+        case HoleUpdateSource.User:
           // A new hole gets its own fixed text, and the list of changed fields is not shown.
           if (ChangeMask.HasFlag(HoleParamChangeMask.NewHole))
               makestr = StrResources.stSnapshotCreatedHole + userstr;
@@ -202,35 +202,35 @@ namespace Galmevo.SPCommon.HoleTracking
           break;
         // The surface update texts take Username as a format argument but do not add the bracketed
         // suffix.
-        case HoleUpdateSource.FromBenchUpdate:
+        case HoleUpdateSource.BenchSurfaceUpdate:
           makestr = string.Format(StrResources.stUpdatedBenchSurface, Username, loadingstr);
           break;
-        case HoleUpdateSource.FromFloorUpdate:
+        case HoleUpdateSource.FloorSurfaceUpdate:
           makestr = string.Format(StrResources.stUpdatedFloorSurface, Username, loadingstr);
           break;
-        case HoleUpdateSource.FromDesignRules:
+        case HoleUpdateSource.RulesLoading:
           makestr = StrResources.stSnapshotAppliedRules + userstr;
           break;
-        case HoleUpdateSource.FromManualLoading:
+        case HoleUpdateSource.ManualLoading:
           makestr = string.Format(StrResources.stSnapshotManuallyLoaded, Username, loadingstr) + userstr;
           break;
         // For imported data, ExtraText fills the first placeholder rather than the user name.
-        case HoleUpdateSource.FromDesignLoad:
+        case HoleUpdateSource.Import:
           makestr = string.Format(StrResources.stImportedData, ExtraText, loadingstr);
           break;
-        case HoleUpdateSource.FromCosmos:
+        case HoleUpdateSource.Cosmos:
           makestr = string.Format(StrResources.stCosmosUpdate, loadingstr);
           break;
-        case HoleUpdateSource.FromEBS:
+        case HoleUpdateSource.EBS:
           makestr = string.Format(StrResources.stEBSUpdate, loadingstr);
           break;
-        case HoleUpdateSource.FromStrata:
+        case HoleUpdateSource.StrataCalc:
           makestr = string.Format(StrResources.stStrataUpdate, loadingstr);
           break;
-        case HoleUpdateSource.FromCosmosTests:
+        case HoleUpdateSource.CosmosDesign:
           makestr = string.Format(StrResources.stCosmosUpdate2, loadingstr);
           break;
-        case HoleUpdateSource.FromCosmosTestsAndOther:
+        case HoleUpdateSource.CosmosUpdated:
           makestr = string.Format(StrResources.stCosmosUpdate3, loadingstr);
           break;
         // Unknown sources give an empty description.
@@ -249,40 +249,36 @@ namespace Galmevo.SPCommon.HoleTracking
     {
       switch (param)
       {
-        case HoleParamType.ActualLoading: return HoleParamChangeMask.ActualLoading;
-        case HoleParamType.AmtWater: return HoleParamChangeMask.WaterWeight;
+        case HoleParamType.actualLoading: return HoleParamChangeMask.ActualLoading;
+        case HoleParamType.AmtWater: return HoleParamChangeMask.AmtWater;
         case HoleParamType.Angle: return HoleParamChangeMask.Angle;
-        case HoleParamType.DesignLoading: return HoleParamChangeMask.Loading;
         case HoleParamType.Bearing: return HoleParamChangeMask.Bearing;
         case HoleParamType.Comment: return HoleParamChangeMask.Comment;
         case HoleParamType.DesignLength: return HoleParamChangeMask.DesignLength;
-        case HoleParamType.DesignOrSurfaceLoading: return HoleParamChangeMask.AdjustedDesignLength;
+        case HoleParamType.AdjustedDesignLength: return HoleParamChangeMask.AdjustedDesignLength;
         case HoleParamType.Diameter: return HoleParamChangeMask.Diameter;
-        case HoleParamType.MeasuredLength: return HoleParamChangeMask.MeasuredLength;
+        case HoleParamType.DippedLength: return HoleParamChangeMask.DippedLength;
         case HoleParamType.DrillLength: return HoleParamChangeMask.DrillLength;
         case HoleParamType.NotDrilled: return HoleParamChangeMask.NotDrilled;
         case HoleParamType.FirstLength: return HoleParamChangeMask.FirstLength;
         case HoleParamType.HoleType: return HoleParamChangeMask.HoleType;
-        case HoleParamType.MaterialType: return HoleParamChangeMask.MaterialType;
+        case HoleParamType.MatType: return HoleParamChangeMask.MatType;
         case HoleParamType.SpecificEnergy: return HoleParamChangeMask.SpecificEnergy;
-        case HoleParamType.StartLoading: return HoleParamChangeMask.Loading;
         case HoleParamType.Temperature: return HoleParamChangeMask.Temperature;
-        case HoleParamType.ToePoint:
+        case HoleParamType.ToeZ:
         case HoleParamType.ToeX:
         case HoleParamType.ToeY: return HoleParamChangeMask.ToePt;
         case HoleParamType.WetSides: return HoleParamChangeMask.WetSides;
         case HoleParamType.WetState: return HoleParamChangeMask.WetState;
-        case HoleParamType.CollarPoint:
-        case HoleParamType.CollarX:
-        case HoleParamType.CollarY:
-        case HoleParamType.CollarZ: return HoleParamChangeMask.Coords;
-        case HoleParamType.DesignSubdrill: return HoleParamChangeMask.DesignSubDrill;
-        case HoleParamType.DesignGradeRL: return HoleParamChangeMask.DesignGradeRL;
-        case HoleParamType.IsAbandoned: return HoleParamChangeMask.IsAbandoned;
-        case HoleParamType.IsMisfire: return HoleParamChangeMask.IsPotentialMisfire;
-        case HoleParamType.DesignMode: return HoleParamChangeMask.DesignMode;
+        case HoleParamType.X:
+        case HoleParamType.Y:
+        case HoleParamType.Z: return HoleParamChangeMask.Collar;
+        case HoleParamType.SubDrill: return HoleParamChangeMask.SubDrill;
+        case HoleParamType.GradeRL: return HoleParamChangeMask.GradeRL;
+        case HoleParamType.Abandoned: return HoleParamChangeMask.Abandoned;
+        case HoleParamType.PotentialMisfire: return HoleParamChangeMask.PotentialMisfire;
         default:
-          return HoleParamChangeMask.None;
+          return (HoleParamChangeMask)0;
       }
     }
     
@@ -295,11 +291,11 @@ namespace Galmevo.SPCommon.HoleTracking
     /// </summary>
     private HoleParamChangeMask CalculateChangeMask(IHoleParameters original, HoleLoading loading)
     {
-      HoleParamChangeMask mask = HoleParamChangeMask.None;
+      HoleParamChangeMask mask = (HoleParamChangeMask)0;
 
       // walk all the params of the hole, and mark any that have changed from their originals
       if (!Coords.Equals(original.Coords, 0.01))
-        mask |= HoleParamChangeMask.Coords;
+        mask |= HoleParamChangeMask.Collar;
 
       // Points are compared with a 0.01 tolerance on their coordinates.
       if (!ToePt.Equals(original.ToePt, 0.01))
@@ -327,12 +323,12 @@ namespace Galmevo.SPCommon.HoleTracking
 
       // hole lengths might have been set in some of the following ways...
 
-      // 1. measured collar (mask is HoleParamChangeMask.MeasuredLength)
+      // 1. measured collar (mask is HoleParamChangeMask.DippedLength)
       if (MeasuredLength.HasValue != original.MeasuredLength.HasValue ||
         (MeasuredLength.HasValue && original.MeasuredLength.HasValue &&
         Math.Abs(MeasuredLength.Value - original.MeasuredLength.Value) > 0.1))
       {
-        mask |= HoleParamChangeMask.MeasuredLength;
+        mask |= HoleParamChangeMask.DippedLength;
       }
 
       // 2. first length (mask is HoleParamChangeMask.FirstLength)
@@ -361,21 +357,21 @@ namespace Galmevo.SPCommon.HoleTracking
         mask |= HoleParamChangeMask.HoleType;
 
       if (MaterialType != original.MaterialType)
-        mask |= HoleParamChangeMask.MaterialType;
+        mask |= HoleParamChangeMask.MatType;
 
       // Water weight and wet sides are only compared when the hole is not dry. A hole that goes
       // dry flags WetState but not these two values.
-      if (WetState != WetStateType.Dry)
+      if (WetState != WetStateType.NoWater)
       {
         if (AmtWater.HasValue != original.AmtWater.HasValue ||
           (AmtWater.HasValue && original.AmtWater.HasValue &&
           Math.Abs(AmtWater.Value - original.AmtWater.Value) > 0.01))
         {
-          mask |= HoleParamChangeMask.WaterWeight;
+          mask |= HoleParamChangeMask.AmtWater;
         }
       }
 
-      if (WetState != WetStateType.Dry)
+      if (WetState != WetStateType.NoWater)
       {
         if (WetSides.HasValue != original.WetSides.HasValue ||
           (WetSides.HasValue && original.WetSides.HasValue &&
@@ -402,23 +398,23 @@ namespace Galmevo.SPCommon.HoleTracking
         (DesignSubDrill.HasValue && original.DesignSubDrill.HasValue &&
         Math.Abs(DesignSubDrill.Value - original.DesignSubDrill.Value) > 0.1))
       {
-        mask |= HoleParamChangeMask.DesignSubDrill;
+        mask |= HoleParamChangeMask.SubDrill;
       }
 
       if ((DesignGradeRL.HasValue && original.DesignGradeRL.HasValue &&
         Math.Abs(DesignGradeRL.Value - original.DesignGradeRL.Value) > 0.1) || (DesignGradeRL.HasValue != original.DesignGradeRL.HasValue))
       {
-        mask |= HoleParamChangeMask.DesignGradeRL;
+        mask |= HoleParamChangeMask.GradeRL;
       }
 
       if (NotDrilled != original.NotDrilled)
         mask |= HoleParamChangeMask.NotDrilled;
 
       if (IsAbandoned != original.IsAbandoned)
-        mask |= HoleParamChangeMask.IsAbandoned;
+        mask |= HoleParamChangeMask.Abandoned;
 
       if (IsPotentialMisfire != original.IsPotentialMisfire)
-        mask |= HoleParamChangeMask.IsPotentialMisfire;
+        mask |= HoleParamChangeMask.PotentialMisfire;
 
       if (SpecificEnergy.HasValue != original.SpecificEnergy.HasValue ||
         (SpecificEnergy.HasValue && original.SpecificEnergy.HasValue &&
@@ -445,11 +441,11 @@ namespace Galmevo.SPCommon.HoleTracking
 
       // Changes to actual loading are ignored while the blast is in DesignedBlast mode. Only later
       // modes record them as changes.
-      if ((!ActualLoading.IsSame(original.ActualLoading)) && (DesignMode != DesignModeType.DesignedBlast))
+      if ((!ActualLoading.IsSame(original.ActualLoading)) && (DesignMode != DesignModeType.Design))
         mask |= HoleParamChangeMask.ActualLoading;
 
       if (GammaLogHash != original.GammaLogHash)
-        mask |= HoleParamChangeMask.GammaLog;
+        mask |= HoleParamChangeMask.Gamma;
 
       return mask;
     }

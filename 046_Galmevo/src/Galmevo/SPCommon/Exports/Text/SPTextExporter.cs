@@ -1246,7 +1246,7 @@ namespace Galmevo.SPCommon.Exports.Text
                 if (length is null)
                     return null;
 
-                return UnitsMgr.Convert(length.Value).ToString(FMT_DECK_LENGTH);
+                return UnitsMgr.Convert(length.Value, UnitType.Length).ToString(FMT_DECK_LENGTH);
             }
 
             object GetValidDeckHorizonValue(HoleLoading loading, int deckIndex)
@@ -1255,7 +1255,7 @@ namespace Galmevo.SPCommon.Exports.Text
                 if (horizon is null)
                     return null;
 
-                return UnitsMgr.Convert(horizon.Value).ToString(FMT_DECK_LENGTH);
+                return UnitsMgr.Convert(horizon.Value, UnitType.Length).ToString(FMT_DECK_LENGTH);
             }
 
             #region BlastIT 2.5.10
@@ -1295,7 +1295,7 @@ namespace Galmevo.SPCommon.Exports.Text
                 if (Math.Abs(intercept) > 999)
                     return "";
                 else
-                    return UnitsMgr.Convert(intercept).ToString(FMT_DEPTH);
+                    return UnitsMgr.Convert(intercept, UnitType.Length).ToString(FMT_DEPTH);
             }
             //---------------------------------------------#
 
@@ -1318,9 +1318,9 @@ namespace Galmevo.SPCommon.Exports.Text
             }
             else
             {
-                results.Add("X", UnitsMgr.Convert(coords.X).ToString(FMT_COORD));
-                results.Add("Y", UnitsMgr.Convert(coords.Y).ToString(FMT_COORD));
-                results.Add("Z", UnitsMgr.Convert(coords.Z).ToString(FMT_COORD));
+                results.Add("X", UnitsMgr.Convert(coords.X, UnitType.Length).ToString(FMT_COORD));
+                results.Add("Y", UnitsMgr.Convert(coords.Y, UnitType.Length).ToString(FMT_COORD));
+                results.Add("Z", UnitsMgr.Convert(coords.Z, UnitType.Length).ToString(FMT_COORD));
             }
 
             T3DVector toeCoords = hole.DesignToe;
@@ -1332,9 +1332,9 @@ namespace Galmevo.SPCommon.Exports.Text
             }
             else
             {
-                results.Add(Properties.StrResources.stExportToeX, UnitsMgr.Convert(toeCoords.X).ToString(FMT_COORD));
-                results.Add(Properties.StrResources.stExportToeY, UnitsMgr.Convert(toeCoords.Y).ToString(FMT_COORD));
-                results.Add(Properties.StrResources.stExportToeZ, UnitsMgr.Convert(toeCoords.Z).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportToeX, UnitsMgr.Convert(toeCoords.X, UnitType.Length).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportToeY, UnitsMgr.Convert(toeCoords.Y, UnitType.Length).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportToeZ, UnitsMgr.Convert(toeCoords.Z, UnitType.Length).ToString(FMT_COORD));
             }
 
             results.Add("ID", hole.HoleID);
@@ -1343,9 +1343,9 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportPlanName, _Project.BlastHeader.CosmosSettings?.PlanName);
             // A hole that is not an SPHole or has no guid is written as the empty Guid string.
             results.Add(Properties.StrResources.stExportHoleBlastIQGuid, ((hole as SPHole)?.CosmosGuid ?? Guid.Empty).ToString());
-            results.Add(Properties.StrResources.stExportLength, UnitsMgr.Convert(hole.Length).ToString(FMT_DEPTH));
+            results.Add(Properties.StrResources.stExportLength, UnitsMgr.Convert(hole.Length, UnitType.Length).ToString(FMT_DEPTH));
             results.Add(Properties.StrResources.stExportAngle, UnitsMgr.Convert(hole.Angle, UnitType.Angle).ToString(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE")));
-            results.Add(Properties.StrResources.stExportGradeRL, hole.DesignGradeRL is null ? "" : UnitsMgr.Convert((double)hole.DesignGradeRL).ToString("F2"));
+            results.Add(Properties.StrResources.stExportGradeRL, hole.DesignGradeRL is null ? "" : UnitsMgr.Convert((double)hole.DesignGradeRL, UnitType.Length).ToString("F2"));
             results.Add(Properties.StrResources.stExportDiameter, UnitsMgr.Convert(hole.Diameter, UnitType.Diameter).ToString(UIEditControlsMgr.DecimalFormatStr("DIAMETER")));
             results.Add(Properties.StrResources.stExportBearing, UnitsMgr.Convert(hole.Bearing, UnitType.Bearing).ToString(FMT_DRILLED_BEARING));
             results.Add(Properties.StrResources.stExportHoleWeight, UnitsMgr.Convert(hole.ExplWeight, UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
@@ -1355,12 +1355,12 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportVerticalAngle, UnitsMgr.Convert(hole.VerticalAngle, UnitType.Angle).ToString(FMT_DRILLED_BEARING));
             results.Add(Properties.StrResources.stExportWetDry, (hole.WetState == WetStateType.WET).ToString());
 
-            results.Add(Properties.StrResources.stExportDepthToWater, hole.DepthToWater is null ? "" : UnitsMgr.Convert(hole.DepthToWater.Value).ToString(FMT_DEPTH));
-            results.Add(Properties.StrResources.stExportAmountOfWater, hole.AmtWaterEx is null ? "" : UnitsMgr.Convert(hole.AmtWaterEx.Value).ToString(FMT_DEPTH));
-            results.Add(Properties.StrResources.stExportWetSides, hole.WetSidesEx is null ? "" : UnitsMgr.Convert(hole.WetSidesEx.Value).ToString(FMT_DEPTH));
+            results.Add(Properties.StrResources.stExportDepthToWater, hole.DepthToWater is null ? "" : UnitsMgr.Convert(hole.DepthToWater.Value, UnitType.Length).ToString(FMT_DEPTH));
+            results.Add(Properties.StrResources.stExportAmountOfWater, hole.AmtWaterEx is null ? "" : UnitsMgr.Convert(hole.AmtWaterEx.Value, UnitType.Length).ToString(FMT_DEPTH));
+            results.Add(Properties.StrResources.stExportWetSides, hole.WetSidesEx is null ? "" : UnitsMgr.Convert(hole.WetSidesEx.Value, UnitType.Length).ToString(FMT_DEPTH));
             // This is a depth from the collar, worked out from the hole length. A 12 length with 3
             // of wet sides gives 9. It is blank whenever wet sides is unknown.
-            results.Add(Properties.StrResources.stExportDepthToWetSides, hole.WetSidesEx is null ? "" : UnitsMgr.Convert(hole.Length - hole.WetSidesEx.Value).ToString(FMT_DEPTH));
+            results.Add(Properties.StrResources.stExportDepthToWetSides, hole.WetSidesEx is null ? "" : UnitsMgr.Convert(hole.Length - hole.WetSidesEx.Value, UnitType.Length).ToString(FMT_DEPTH));
 
             // Hole and material types are written one-based, so internal type 0 is exported as
             // "1". The text columns use the zero-based index.
@@ -1413,9 +1413,9 @@ namespace Galmevo.SPCommon.Exports.Text
             }
             else
             {
-                results.Add(Properties.StrResources.stExportDrilledCollarX, UnitsMgr.Convert(hole.DrilledCoords.X).ToString(FMT_COORD));
-                results.Add(Properties.StrResources.stExportDrilledCollarY, UnitsMgr.Convert(hole.DrilledCoords.Y).ToString(FMT_COORD));
-                results.Add(Properties.StrResources.stExportDrilledCollarZ, UnitsMgr.Convert(hole.DrilledCoords.Z).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportDrilledCollarX, UnitsMgr.Convert(hole.DrilledCoords.X, UnitType.Length).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportDrilledCollarY, UnitsMgr.Convert(hole.DrilledCoords.Y, UnitType.Length).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportDrilledCollarZ, UnitsMgr.Convert(hole.DrilledCoords.Z, UnitType.Length).ToString(FMT_COORD));
             }
 
             if (hole.DrilledToe == null)
@@ -1426,9 +1426,9 @@ namespace Galmevo.SPCommon.Exports.Text
             }
             else
             {
-                results.Add(Properties.StrResources.stExportDrilledToeX, UnitsMgr.Convert(hole.DrilledToe.X).ToString(FMT_COORD));
-                results.Add(Properties.StrResources.stExportDrilledToeY, UnitsMgr.Convert(hole.DrilledToe.Y).ToString(FMT_COORD));
-                results.Add(Properties.StrResources.stExportDrilledToeZ, UnitsMgr.Convert(hole.DrilledToe.Z).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportDrilledToeX, UnitsMgr.Convert(hole.DrilledToe.X, UnitType.Length).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportDrilledToeY, UnitsMgr.Convert(hole.DrilledToe.Y, UnitType.Length).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportDrilledToeZ, UnitsMgr.Convert(hole.DrilledToe.Z, UnitType.Length).ToString(FMT_COORD));
             }
 
             if (hole.MeasuredCoords == null)
@@ -1439,9 +1439,9 @@ namespace Galmevo.SPCommon.Exports.Text
             }
             else
             {
-                results.Add(Properties.StrResources.stExportSurveyedCollarX, UnitsMgr.Convert(hole.MeasuredCoords.X).ToString(FMT_COORD));
-                results.Add(Properties.StrResources.stExportSurveyedCollarY, UnitsMgr.Convert(hole.MeasuredCoords.Y).ToString(FMT_COORD));
-                results.Add(Properties.StrResources.stExportSurveyedCollarZ, UnitsMgr.Convert(hole.MeasuredCoords.Z).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportSurveyedCollarX, UnitsMgr.Convert(hole.MeasuredCoords.X, UnitType.Length).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportSurveyedCollarY, UnitsMgr.Convert(hole.MeasuredCoords.Y, UnitType.Length).ToString(FMT_COORD));
+                results.Add(Properties.StrResources.stExportSurveyedCollarZ, UnitsMgr.Convert(hole.MeasuredCoords.Z, UnitType.Length).ToString(FMT_COORD));
             }
             if (hole.MeasuredDiameter is null)
             {
@@ -1493,13 +1493,13 @@ namespace Galmevo.SPCommon.Exports.Text
             {
                 HoleLoadingDeck deck = holeLoading.Decks[i];
 
-                lengths.Add(UnitsMgr.Convert(deck.Length).ToString(FMT_DECK_LENGTH));
+                lengths.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(FMT_DECK_LENGTH));
                 weights.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_LENGTH));
                 expStr.Add(deck.Explosive.Name);
 
-                fullDeckStr.Add(UnitsMgr.Convert(deck.Length).ToString(FMT_DECK_LENGTH));
+                fullDeckStr.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(FMT_DECK_LENGTH));
                 fullDeckStr.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
-                fullDeckStr.Add(UnitsMgr.Convert(deck.DeckStart).ToString(FMT_DECK_LENGTH));
+                fullDeckStr.Add(UnitsMgr.Convert(deck.DeckStart, UnitType.Length).ToString(FMT_DECK_LENGTH));
                 fullDeckStr.Add(deck.Explosive.Name);
             }
             results.Add(Properties.StrResources.stExportUpdatedDeckLength, setArrayLength(lengths, _MaxDecks, ""));
@@ -1517,13 +1517,13 @@ namespace Galmevo.SPCommon.Exports.Text
             {
                 HoleLoadingDeck deck = holeDesignLoading.Decks[i];
 
-                lengths2.Add(UnitsMgr.Convert(deck.Length).ToString(FMT_DECK_LENGTH));
+                lengths2.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(FMT_DECK_LENGTH));
                 weights2.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_LENGTH));
                 expStr2.Add(deck.Explosive.Name);
 
-                fullDeckStr2.Add(UnitsMgr.Convert(deck.Length).ToString(FMT_DECK_LENGTH));
+                fullDeckStr2.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(FMT_DECK_LENGTH));
                 fullDeckStr2.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
-                fullDeckStr2.Add(UnitsMgr.Convert(deck.DeckStart).ToString(FMT_DECK_LENGTH));
+                fullDeckStr2.Add(UnitsMgr.Convert(deck.DeckStart, UnitType.Length).ToString(FMT_DECK_LENGTH));
                 fullDeckStr2.Add(deck.Explosive.Name);
             }
             results.Add(Properties.StrResources.stExportDeckLength, setArrayLength(lengths2, _MaxDecks, ""));
@@ -1532,7 +1532,7 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportDecks, setArrayLength(fullDeckStr2, 4 * _MaxDecks, ""));
 
             // Falls back to the current length when there is no separate design length.
-            results.Add(Properties.StrResources.stExportActualDesignLength, UnitsMgr.Convert(hole.DesignLength ?? hole.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportActualDesignLength, UnitsMgr.Convert(hole.DesignLength ?? hole.Length, UnitType.Length).ToString(FMT_DECK_LENGTH));
 
             // Backfill and redrill are only written once a dip length exists. Without one, all
             // three cells are blank.
@@ -1544,9 +1544,9 @@ namespace Galmevo.SPCommon.Exports.Text
             }
             else
             {
-                results.Add(Properties.StrResources.stExportDipLength, UnitsMgr.Convert(hole.MeasuredLength.Value).ToString(FMT_DECK_LENGTH));
-                results.Add(Properties.StrResources.stExportBackfill, UnitsMgr.Convert(hole.Backfill).ToString(FMT_DECK_LENGTH));
-                results.Add(Properties.StrResources.stExportRedrill, UnitsMgr.Convert(hole.Redrill).ToString(FMT_DECK_LENGTH));
+                results.Add(Properties.StrResources.stExportDipLength, UnitsMgr.Convert(hole.MeasuredLength.Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+                results.Add(Properties.StrResources.stExportBackfill, UnitsMgr.Convert(hole.Backfill, UnitType.Length).ToString(FMT_DECK_LENGTH));
+                results.Add(Properties.StrResources.stExportRedrill, UnitsMgr.Convert(hole.Redrill, UnitType.Length).ToString(FMT_DECK_LENGTH));
             }
 
             if (hole.FirstLength is null)
@@ -1555,7 +1555,7 @@ namespace Galmevo.SPCommon.Exports.Text
             }
             else
             {
-                results.Add(Properties.StrResources.stExportFirstLength, UnitsMgr.Convert(hole.FirstLength.Value).ToString(FMT_DECK_LENGTH));
+                results.Add(Properties.StrResources.stExportFirstLength, UnitsMgr.Convert(hole.FirstLength.Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
             }
 
             // Builds six cells per deck: actual weight, actual horizon, actual product, initiating
@@ -1573,7 +1573,7 @@ namespace Galmevo.SPCommon.Exports.Text
                     asLoaded.Add(totalWeight is null ? null : UnitsMgr.Convert(totalWeight.Value, UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
 
                     double? totalLength = holeActualLoading.GetActualHorizon(deckInx);
-                    asLoaded.Add(totalLength is null ? null : UnitsMgr.Convert(totalLength.Value).ToString(FMT_DECK_LENGTH));
+                    asLoaded.Add(totalLength is null ? null : UnitsMgr.Convert(totalLength.Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
                     asLoaded.Add(holeActualLoading.GetActualProduct(deckInx));
                 }
 
@@ -1613,18 +1613,18 @@ namespace Galmevo.SPCommon.Exports.Text
             }
             results.Add(Properties.StrResources.stExportActualAsLoaded, setArrayLength(asLoaded, 6 * _MaxDecks, ""));
 
-            results.Add(Properties.StrResources.stExportDrilledLength, UnitsMgr.Convert(hole.DrilledLength ?? 0).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportSubdrill, UnitsMgr.Convert(hole.DesignSubDrill ?? 0).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportBenchHeight, UnitsMgr.Convert(hole.DesignBenchHeight ?? 0).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDrilledLength, UnitsMgr.Convert(hole.DrilledLength ?? 0, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportSubdrill, UnitsMgr.Convert(hole.DesignSubDrill ?? 0, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportBenchHeight, UnitsMgr.Convert(hole.DesignBenchHeight ?? 0, UnitType.Length).ToString(FMT_DECK_LENGTH));
 
             // Unlike the DrilledCollar columns, these write 0 with three decimals when there is no
             // drilled data, not a blank.
-            results.Add(Properties.StrResources.stExportActualX, UnitsMgr.Convert(hole.DrilledCoords?.X ?? 0).ToString("f3"));
-            results.Add(Properties.StrResources.stExportActualY, UnitsMgr.Convert(hole.DrilledCoords?.Y ?? 0).ToString("f3"));
-            results.Add(Properties.StrResources.stExportActualZ, UnitsMgr.Convert(hole.DrilledCoords?.Z ?? 0).ToString("f3"));
-            results.Add(Properties.StrResources.stExportActualToeX, UnitsMgr.Convert(hole.DrilledToe?.X ?? 0).ToString("f3"));
-            results.Add(Properties.StrResources.stExportActualToeY, UnitsMgr.Convert(hole.DrilledToe?.Y ?? 0).ToString("f3"));
-            results.Add(Properties.StrResources.stExportActualToeZ, UnitsMgr.Convert(hole.DrilledToe?.Z ?? 0).ToString("f3"));
+            results.Add(Properties.StrResources.stExportActualX, UnitsMgr.Convert(hole.DrilledCoords?.X ?? 0, UnitType.Length).ToString("f3"));
+            results.Add(Properties.StrResources.stExportActualY, UnitsMgr.Convert(hole.DrilledCoords?.Y ?? 0, UnitType.Length).ToString("f3"));
+            results.Add(Properties.StrResources.stExportActualZ, UnitsMgr.Convert(hole.DrilledCoords?.Z ?? 0, UnitType.Length).ToString("f3"));
+            results.Add(Properties.StrResources.stExportActualToeX, UnitsMgr.Convert(hole.DrilledToe?.X ?? 0, UnitType.Length).ToString("f3"));
+            results.Add(Properties.StrResources.stExportActualToeY, UnitsMgr.Convert(hole.DrilledToe?.Y ?? 0, UnitType.Length).ToString("f3"));
+            results.Add(Properties.StrResources.stExportActualToeZ, UnitsMgr.Convert(hole.DrilledToe?.Z ?? 0, UnitType.Length).ToString("f3"));
             results.Add(Properties.StrResources.stExportActualAngle, UnitsMgr.Convert(hole.DrilledAngle ?? 0, UnitType.Angle).ToString("f0"));
             results.Add(Properties.StrResources.stExportActualBearing, UnitsMgr.Convert(hole.DrilledBearing ?? 0, UnitType.Bearing).ToString("f0"));
             results.Add(Properties.StrResources.stExportActualHoleType, GetActualHoleType());
@@ -1646,31 +1646,31 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportDeckProduct12, GetValidExplosiveName(holeDesignLoading, 11));
             // GetValidDeckLength never gives null for design loading, so .Value is safe only as
             // long as this loading is not actual loading.
-            results.Add(Properties.StrResources.stExportDeckLength1, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 0).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength2, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 1).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength3, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 2).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength4, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 3).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength5, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 4).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength6, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 5).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength7, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 6).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength8, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 7).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength9, UnitsMgr.Convert(GetValidDeckLength(hole.DesignLoading, 8).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength10, UnitsMgr.Convert(GetValidDeckLength(hole.DesignLoading, 9).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength11, UnitsMgr.Convert(GetValidDeckLength(hole.DesignLoading, 10).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckLength12, UnitsMgr.Convert(GetValidDeckLength(hole.DesignLoading, 11).Value).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength1, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 0).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength2, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 1).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength3, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 2).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength4, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 3).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength5, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 4).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength6, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 5).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength7, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 6).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength8, UnitsMgr.Convert(GetValidDeckLength(holeDesignLoading, 7).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength9, UnitsMgr.Convert(GetValidDeckLength(hole.DesignLoading, 8).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength10, UnitsMgr.Convert(GetValidDeckLength(hole.DesignLoading, 9).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength11, UnitsMgr.Convert(GetValidDeckLength(hole.DesignLoading, 10).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckLength12, UnitsMgr.Convert(GetValidDeckLength(hole.DesignLoading, 11).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
 
-            results.Add(Properties.StrResources.stExportDeckHorizon1, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 0).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon2, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 1).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon3, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 2).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon4, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 3).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon5, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 4).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon6, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 5).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon7, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 6).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon8, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 7).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon9, UnitsMgr.Convert(GetValidDeckHorizon(hole.DesignLoading, 8).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon10, UnitsMgr.Convert(GetValidDeckHorizon(hole.DesignLoading, 9).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon11, UnitsMgr.Convert(GetValidDeckHorizon(hole.DesignLoading, 10).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportDeckHorizon12, UnitsMgr.Convert(GetValidDeckHorizon(hole.DesignLoading, 11).Value).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon1, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 0).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon2, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 1).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon3, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 2).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon4, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 3).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon5, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 4).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon6, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 5).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon7, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 6).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon8, UnitsMgr.Convert(GetValidDeckHorizon(holeDesignLoading, 7).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon9, UnitsMgr.Convert(GetValidDeckHorizon(hole.DesignLoading, 8).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon10, UnitsMgr.Convert(GetValidDeckHorizon(hole.DesignLoading, 9).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon11, UnitsMgr.Convert(GetValidDeckHorizon(hole.DesignLoading, 10).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportDeckHorizon12, UnitsMgr.Convert(GetValidDeckHorizon(hole.DesignLoading, 11).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
 
             results.Add(Properties.StrResources.stExportDeckQty1, GetValidDeckQty(holeDesignLoading, 0).ToString(FMT_FLOAT_1));
             results.Add(Properties.StrResources.stExportDeckQty2, GetValidDeckQty(holeDesignLoading, 1).ToString(FMT_FLOAT_1));
@@ -1709,30 +1709,30 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportUpdatedDeckProduct10, GetValidExplosiveName(holeLoading, 9));
             results.Add(Properties.StrResources.stExportUpdatedDeckProduct11, GetValidExplosiveName(holeLoading, 10));
             results.Add(Properties.StrResources.stExportUpdatedDeckProduct12, GetValidExplosiveName(holeLoading, 11));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength1, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 0).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength2, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 1).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength3, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 2).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength4, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 3).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength5, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 4).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength6, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 5).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength7, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 6).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength8, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 7).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength9, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 8).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength10, UnitsMgr.Convert(GetValidDeckLength(hole.Loading, 9).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength11, UnitsMgr.Convert(GetValidDeckLength(hole.Loading, 10).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckLength12, UnitsMgr.Convert(GetValidDeckLength(hole.Loading, 11).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon1, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 0).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon2, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 1).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon3, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 2).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon4, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 3).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon5, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 4).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon6, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 5).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon7, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 6).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon8, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 7).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon9, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 8).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon10, UnitsMgr.Convert(GetValidDeckHorizon(hole.Loading, 9).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon11, UnitsMgr.Convert(GetValidDeckHorizon(hole.Loading, 10).Value).ToString(FMT_DECK_LENGTH));
-            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon12, UnitsMgr.Convert(GetValidDeckHorizon(hole.Loading, 11).Value).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength1, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 0).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength2, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 1).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength3, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 2).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength4, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 3).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength5, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 4).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength6, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 5).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength7, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 6).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength8, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 7).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength9, UnitsMgr.Convert(GetValidDeckLength(holeLoading, 8).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength10, UnitsMgr.Convert(GetValidDeckLength(hole.Loading, 9).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength11, UnitsMgr.Convert(GetValidDeckLength(hole.Loading, 10).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckLength12, UnitsMgr.Convert(GetValidDeckLength(hole.Loading, 11).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon1, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 0).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon2, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 1).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon3, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 2).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon4, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 3).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon5, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 4).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon6, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 5).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon7, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 6).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon8, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 7).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon9, UnitsMgr.Convert(GetValidDeckHorizon(holeLoading, 8).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon10, UnitsMgr.Convert(GetValidDeckHorizon(hole.Loading, 9).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon11, UnitsMgr.Convert(GetValidDeckHorizon(hole.Loading, 10).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportUpdatedDeckHorizon12, UnitsMgr.Convert(GetValidDeckHorizon(hole.Loading, 11).Value, UnitType.Length).ToString(FMT_DECK_LENGTH));
             results.Add(Properties.StrResources.stExportUpdatedDeckQty1, GetValidDeckQty(holeLoading, 0).ToString(FMT_FLOAT_1));
             results.Add(Properties.StrResources.stExportUpdatedDeckQty2, GetValidDeckQty(holeLoading, 1).ToString(FMT_FLOAT_1));
             results.Add(Properties.StrResources.stExportUpdatedDeckQty3, GetValidDeckQty(holeLoading, 2).ToString(FMT_FLOAT_1));
@@ -1833,7 +1833,7 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportActDeckWeight12, UnitsMgr.Convert(GetValidDeckWeight(holeActualLoading, 11), UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
             // Reads the first stored deck of the actual loading as stemming, so that loading must
             // have at least one deck.
-            results.Add(Properties.StrResources.stExportActStemming, UnitsMgr.Convert(holeActualLoading.Decks[0].Length).ToString(FMT_DECK_LENGTH));
+            results.Add(Properties.StrResources.stExportActStemming, UnitsMgr.Convert(holeActualLoading.Decks[0].Length, UnitType.Length).ToString(FMT_DECK_LENGTH));
             results.Add(Properties.StrResources.stExportDeckComment1, GetValidDeckComment(holeDesignLoading, 0));
             results.Add(Properties.StrResources.stExportDeckComment2, GetValidDeckComment(holeDesignLoading, 1));
             results.Add(Properties.StrResources.stExportDeckComment3, GetValidDeckComment(holeDesignLoading, 2));
