@@ -178,6 +178,23 @@ namespace CosmosService
                     return Answer.Json(201, new JObject());
                 }
             }
+            if (r.Length == 3 && Is(r[1], "avm") && Is(r[2], "domains"))
+            {
+                if (method == "GET")
+                    return Answer.Json(200, _store.AvmDomains(siteId));
+                if (method == "POST")
+                    return Answer.Json(201, _store.AddAvmDomain(siteId, Object(body)));
+            }
+            if (r.Length == 3 && Is(r[1], "avm") && Is(r[2], "jobs"))
+            {
+                if (method == "GET")
+                    return Answer.Json(200, _store.AvmJobs(siteId));
+                if (method == "POST")
+                {
+                    JObject created = _store.AddAvmJob(siteId, Object(body), user);
+                    return created != null ? Answer.Json(201, created) : Answer.Error(400, "The domain is not on this site.");
+                }
+            }
             if (r.Length == 2 && Is(r[1], "planList") && method == "GET")
                 return Answer.Json(200, _store.PlanList(siteId, Date(q["modifiedSince"]), q["nameFilter"], Bool(q["includeFired"]) ?? false, Bool(q["includeDeleted"]) ?? false, Int(q["limit"])));
             if (r.Length == 2 && Is(r[1], "plans") && method == "POST")

@@ -16,6 +16,8 @@ namespace CosmosService
         private readonly Dictionary<string, List<JObject>> _countryProducts = new Dictionary<string, List<JObject>>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<Guid, JObject> _plans = new Dictionary<Guid, JObject>();
         private readonly Dictionary<Guid, List<JObject>> _notes = new Dictionary<Guid, List<JObject>>();
+        private readonly Dictionary<Guid, List<JObject>> _avmDomains = new Dictionary<Guid, List<JObject>>();
+        private readonly Dictionary<Guid, List<JObject>> _avmJobs = new Dictionary<Guid, List<JObject>>();
         private readonly List<JObject> _measurements = new List<JObject>();
         private readonly Dictionary<Guid, byte[]> _blobs = new Dictionary<Guid, byte[]>();
         private readonly List<JObject> _files = new List<JObject>();
@@ -389,6 +391,58 @@ namespace CosmosService
                 .Where(n => includeDeleted || !IsTrue(n, "isDeleted"))
                 .Where(n => receivedSince == null || (DateTime)n["timeReceived"] > receivedSince.Value);
             return new JObject { ["notes"] = new JArray(notes) };
+        }
+
+        // ---- AVM domains and jobs ----
+
+        public JObject AddAvmDomain(Guid siteId, JObject post)
+        {
+            var domain = new JObject { ["id"] = Guid.NewGuid(), ["siteId"] = siteId };
+            foreach (var property in post.Properties())
+                if (ToCamel(property.Name) != "id" && ToCamel(property.Name) != "siteId")
+                    domain[ToCamel(property.Name)] = property.Value.DeepClone();
+            GetList(_avmDomains, siteId).Add(domain);
+            return new JObject { ["id"] = domain["id"] };
+        }
+
+        public JObject AvmDomains(Guid siteId)
+        {
+            return new JObject { ["domains"] = new JArray(GetList(_avmDomains, siteId)) };
+        }
+
+        /// <summary>
+        /// A job is queued on a domain of the site; this stand-in runs no modelling, so a job
+        /// stays submitted, its queue position its place among the site's jobs. Null when the
+        /// domain is not the site's.
+        /// </summary>
+        public JObject AddAvmJob(Guid siteId, JObject post, string user)
+        {
+            var domainId = (Guid?)Value(post, "domainId");
+            if (domainId == null || !GetList(_avmDomains, siteId).Any(d => (Guid)d["id"] == domainId.Value))
+                return null;
+            var jobs = GetList(_avmJobs, siteId);
+            var job = new JObject
+            {
+                ["jobId"] = Guid.NewGuid(),
+                ["siteId"] = siteId,
+                ["domainId"] = domainId.Value,
+                ["jobNumber"] = jobs.Count + 1,
+                ["description"] = Value(post, "description"),
+                ["status"] = "Submitted",
+                ["submittedUTC"] = DateTime.UtcNow,
+                ["submittedBy"] = user,
+                ["queuePosition"] = jobs.Count + 1,
+                ["blastFile"] = Value(post, "blastFile"),
+                ["snapshot"] = Value(post, "snapshot"),
+            };
+            jobs.Add(job);
+            return new JObject { ["id"] = job["jobId"] };
+        }
+
+        public JObject AvmJobs(Guid siteId)
+        {
+            var jobs = GetList(_avmJobs, siteId).Select(j => new JObject(j.Properties().Where(p => p.Name != "blastFile" && p.Name != "snapshot")));
+            return new JObject { ["jobs"] = new JArray(jobs) };
         }
 
         // ---- hole measurements ----

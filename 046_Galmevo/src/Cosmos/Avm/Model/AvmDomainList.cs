@@ -8,5 +8,10 @@ namespace Cosmos.Avm.Model
     [DataContract]
     public class AvmDomainList
     {
+        /// <summary>
+        /// The domains of the site.
+        /// </summary>
+        [DataMember(Name = "domains", EmitDefaultValue = false)]
+        public System.Collections.Generic.List<AvmDomainDetail> Domains { get; set; } = new System.Collections.Generic.List<AvmDomainDetail>();
     }
 }
