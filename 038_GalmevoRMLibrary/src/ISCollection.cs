@@ -15,7 +15,7 @@ using System.Xml.Serialization;
 namespace Galmevo.RMLibrary
 {
     [XSerializable]
-    public class ISResource : BaseResource, IXmlSerializable, IComparable
+    public partial class ISResource : BaseResource, IXmlSerializable, IComparable
     {
         public const int TTSURFDET = 1;
         public const int TTGOLDDET = 2;

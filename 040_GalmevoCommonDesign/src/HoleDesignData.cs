@@ -20,7 +20,7 @@ namespace Galmevo.CommonDesign
 	/// against. HoleDesignDefaults holds one per hole type, with HoleType equal to its index.
 	/// </summary>
 	[XSerializable]
-	public class HoleDesignData : IXmlSerializable, ICloneable, IUndoDataObject, IHoleDesignData
+	public partial class HoleDesignData : IXmlSerializable, ICloneable, IUndoDataObject, IHoleDesignData
 	{
 		const string PREF_DEFLENGTH = "DefLength";
 		const string PREF_DEFANGLE = "DefAngle";
@@ -293,6 +293,7 @@ namespace Galmevo.CommonDesign
 			_OverstemmedTolerance = r.ReadNullableDouble("OverstemmedTolerance");
 
 			_Loading = (HoleLoading)r.ReadObjectValue("Loading");
+			ReadPatternData(r);
 		}
 
 		public void WriteXml(XmlWriter writer)
@@ -335,6 +336,7 @@ namespace Galmevo.CommonDesign
 			w.WriteValue("OverstemmedTolerance", _OverstemmedTolerance);
 
 			w.WriteValue("Loading", _Loading);
+			WritePatternData(w);
 		}
 
 		#endregion
@@ -400,6 +402,7 @@ namespace Galmevo.CommonDesign
 			_UnderweightPCTolerance = a._UnderweightPCTolerance;
 			_UnderstemmedTolerance = a._UnderstemmedTolerance;
 			_OverstemmedTolerance = a._OverstemmedTolerance;
+			AssignPatternData(a);
 
 			if (a._Loading == null) {
 				_Loading = null;

@@ -247,7 +247,7 @@ namespace Galmevo.SPCommon
             gr.DrawLine(pen, pt2, new System.Drawing.Point(Convert.ToInt32(pt2.X - arrowLen * (dx - dy * sweep)), Convert.ToInt32(pt2.Y - arrowLen * (dx * sweep + dy))));
 
             String tmpStr = _SpacingDelay.ToString("f0") + "ms";
-            String tmpStr2 = Utils.UnitsMgr.DisplayStrWithUnits(_Spacing, Utils.UnitType.Length, "f1");
+            String tmpStr2 = QuateLio.UnitsMgr.DisplayStrWithUnits(_Spacing, QuateLio.UnitType.Length, "f1");
             // The delay is drawn on one side of the arrow's midpoint and the length on the other,
             // using Near and Far alignment.
             GDIGraphicsUtils.RotateText(gr, viewport.TextPrintFont, brush, tmpStr, (pt1.X + pt2.X) / 2, (pt1.Y + pt2.Y) / 2, rotAngle, System.Drawing.StringAlignment.Center, System.Drawing.StringAlignment.Near);
@@ -269,7 +269,7 @@ namespace Galmevo.SPCommon
             gr.DrawLine(pen, pt2, new System.Drawing.Point(Convert.ToInt32(pt2.X - arrowLen * (dx - dy * sweep)), Convert.ToInt32(pt2.Y - arrowLen * (dx * sweep + dy))));
 
             tmpStr = _BurdenDelay.ToString("f0") + "ms";
-            tmpStr2 = Utils.UnitsMgr.DisplayStrWithUnits(_Burden, Utils.UnitType.Length, "f1");
+            tmpStr2 = QuateLio.UnitsMgr.DisplayStrWithUnits(_Burden, QuateLio.UnitType.Length, "f1");
             GDIGraphicsUtils.RotateText(gr, viewport.TextPrintFont, brush, tmpStr, (pt1.X + pt2.X) / 2, (pt1.Y + pt2.Y) / 2, rotAngle, System.Drawing.StringAlignment.Far, System.Drawing.StringAlignment.Center);
             GDIGraphicsUtils.RotateText(gr, viewport.TextPrintFont, brush, tmpStr2, (pt1.X + pt2.X) / 2, (pt1.Y + pt2.Y) / 2, rotAngle, System.Drawing.StringAlignment.Near, System.Drawing.StringAlignment.Center);
         }

@@ -851,7 +851,7 @@ namespace Galmevo.SPCommon
                 uint holeId = 0;
 
                 // rowID, holeID, holeSId
-                BaseHole.IsValidLoggerIIHoleName(ref holeStr, ref rowId, ref holeId, false);
+                BaseHole.IsValidLoggerIIHoleName(ref holeStr, out rowId, out holeId, false);
                 
                 _HoleString = holeStr;
                 // Guid.Parse throws if the hole UUID is missing or malformed.

@@ -251,7 +251,7 @@ namespace Galmevo.SPCommon {
                         {
                             // The ref argument is shared across holes and charges, so the order of
                             // iteration can change the positions returned.
-                            var posn = hole.CalcNotionalActualChargeCoord(i, ref actualChargeRef);
+                            var posn = hole.CalcNotionalActualChargeCoord(i, out actualChargeRef);
 
                             double distance = T3DVector.Distance3D(coords, posn);
                             double weight = Math.Sqrt(hole.ActualCharges[i].ExplWeight);
@@ -272,7 +272,7 @@ namespace Galmevo.SPCommon {
                     {
                         if (hole.Charges[i].ExplWeight > 0)
                         {
-                            var posn = hole.CalcNotionalChargeCoord(i, ref chargeRef);
+                            var posn = hole.CalcNotionalChargeCoord(i, out chargeRef);
                             double distance = T3DVector.Distance3D(coords, posn);
                             double weight = Math.Sqrt(hole.Charges[i].ExplWeight);
                             double val2 = distance / weight;

@@ -479,7 +479,7 @@ namespace Galmevo.SPCommon
 			T3DVector lastHolePoint = null;
 			for (double i = offset; i <= modLine.LineLength(); i += spacing)
 			{
-				T3DVector p = modLine.FindPointAlong(i, ref result);
+				T3DVector p = modLine.FindPointAlong(i, out result);
 				//keep the spacing from the previous hole
 				if (lastHolePoint != null)
 				{
@@ -489,7 +489,7 @@ namespace Galmevo.SPCommon
 					while (p != null && T3DVector.Distance2D(p, lastHolePoint) < spacing)
 					{
 						i += 0.01;
-						p = modLine.FindPointAlong(i, ref result);
+						p = modLine.FindPointAlong(i, out result);
 					}
 				}
 				if (p == null)
@@ -583,7 +583,7 @@ namespace Galmevo.SPCommon
 			if (useEntire && line.PolylineType == PolylineClassType.Polyline &&
 				EVGeometricAlgor.Distance3D(lastHolePoint, modLine.CoordsList[modLine.CoordsList.Count - 1]) > 0.1)
 			{
-				T3DVector p = modLine.FindPointAlong(modLine.LineLength(), ref result);
+				T3DVector p = modLine.FindPointAlong(modLine.LineLength(), out result);
 				BaseHole hole = this.MakeHoleAtPoint(p, holeData);
 				hole.DesignBearing = (2.0 * Math.PI) - result;
 				if (drillRight)

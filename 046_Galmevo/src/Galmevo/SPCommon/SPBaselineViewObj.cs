@@ -84,7 +84,7 @@ namespace Galmevo.SPCommon
                 Color color = glControl.GetColor(Color.Black);
                 // The right label is placed at the end point's screen position without any shift,
                 // and is skipped when that point does not map to the screen.
-                if (glControl.WorldToGLScreen(_Baseline.EndCoords.X, _Baseline.EndCoords.Y, _Baseline.EndCoords.Z, ref p1))
+                if (glControl.WorldToGLScreen(_Baseline.EndCoords.X, _Baseline.EndCoords.Y, _Baseline.EndCoords.Z, out p1))
                 {
                     glControl.DrawString(_Baseline.RightMarkerID + rightAsterisk, p1, color);
                 }
@@ -96,7 +96,7 @@ namespace Galmevo.SPCommon
                 int labelLength = Convert.ToInt32(labelSize.Width) + _Baseline.Blast.SPDefaultValues.BaselineOffset;
 
                 //Draw the Marker number at the baseline's start position
-                if (glControl.WorldToGLScreen(_Baseline.StartCoords.X, _Baseline.StartCoords.Y, _Baseline.StartCoords.Z, ref p1))
+                if (glControl.WorldToGLScreen(_Baseline.StartCoords.X, _Baseline.StartCoords.Y, _Baseline.StartCoords.Z, out p1))
                 {
                     // Moving left by the full length makes the text end just short of the start
                     // point, so it does not cover the line.
@@ -226,9 +226,9 @@ namespace Galmevo.SPCommon
                 // The closest point is found in screen space, with z set to zero, so the mouse is
                 // matched against the line as it appears on screen.
                 glControl.WorldToScreen(_Baseline.StartCoords.X, _Baseline.StartCoords.Y, _Baseline.StartCoords.Z,
-                    ref SP);
+                    out SP);
                 glControl.WorldToScreen(_Baseline.EndCoords.X, _Baseline.EndCoords.Y, _Baseline.EndCoords.Z,
-                    ref EP);
+                    out EP);
 
                 T3DVector SPV = new T3DVector(SP.X, SP.Y, 0.0);
                 T3DVector EPV = new T3DVector(EP.X, EP.Y, 0.0);
@@ -273,10 +273,10 @@ namespace Galmevo.SPCommon
             glControl.Prepare2DGraphics();
             T3DVector p = new T3DVector(_Baseline.StartCoords);
             Point p1 = Point.Empty;
-            glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref p1);
+            glControl.WorldToGLScreen(p.X, p.Y, p.Z, out p1);
             p = new T3DVector(_Baseline.EndCoords);
             Point p2 = Point.Empty;
-            glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref p2);
+            glControl.WorldToGLScreen(p.X, p.Y, p.Z, out p2);
 
             glControl.SetLineStyle(Entity.Layer.LineStyle);
             GL.Begin(PrimitiveType.Lines);

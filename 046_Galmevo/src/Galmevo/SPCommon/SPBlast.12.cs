@@ -115,7 +115,7 @@ namespace Galmevo.SPCommon
 					// remaining segments from being abandoned.
 					try
 					{
-						if (polySurface.FindLineIntercept(line, upslope, ref intercept, ref triFaceIndex) == 0)
+						if (polySurface.FindLineIntercept(line, upslope, out intercept, ref triFaceIndex) == 0)
 						{
 							joinPoints.Add(intercept);
 						}
@@ -131,7 +131,7 @@ namespace Galmevo.SPCommon
 						// Each segment can therefore add up to two points, and shared vertices are
 						// projected once per adjoining segment.
 						line.AssignStart((poly as EV.BasePolyline).CoordsList[i + 1]);
-						if (polySurface.FindLineIntercept(line, upslope, ref intercept, ref triFaceIndex) == 0)
+						if (polySurface.FindLineIntercept(line, upslope, out intercept, ref triFaceIndex) == 0)
 						{
 							joinPoints.Add(intercept);
 						}

@@ -328,7 +328,7 @@ namespace Galmevo.SPCommon
 
                             if (sp.ChargeInHorizonLoc(charges, j, borThick, ampStart))
                             {
-                                sp.CalcNotionalChargeCoord(charges[j], ref x1, ref x2, ref x3, ref len);
+                                sp.CalcNotionalChargeCoord(charges[j], out x1, out x2, out x3, out len);
                                 double energy = di.ExplWeight;
                                 x1 = UnitsMgr.Convert(x1, UnitType.Length, isMetric);
                                 x2 = UnitsMgr.Convert(x2, UnitType.Length, isMetric);

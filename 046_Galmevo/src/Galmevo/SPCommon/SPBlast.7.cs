@@ -481,7 +481,7 @@ namespace Galmevo.SPCommon
 
 			List<object[]> lRows = default(List<object[]>);
 
-			if (frmUniversalTextImportDlg.Execute(parentWin, filename, colsRequired, StrResources.stImportInterceptsNames, colsTypes, colsMultiple, 0, ref colsDefaults, ref lRows))
+			if (frmUniversalTextImportDlg.Execute(parentWin, filename, colsRequired, StrResources.stImportInterceptsNames, colsTypes, colsMultiple, 0, ref colsDefaults, out lRows))
 			{
 				// When hole IDs repeat, only the first hole with that ID takes imported values.
 				Dictionary<string, SPHole> lDict = new Dictionary<string, SPHole>();

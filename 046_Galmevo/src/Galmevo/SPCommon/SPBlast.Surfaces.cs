@@ -586,7 +586,7 @@ namespace Galmevo.SPCommon
                     // The same foundVector variable is reused on every pass and added to the list
                     // after each hit. If the library fills that object in place rather than
                     // replacing it, every entry in the list would be the same instance.
-                    if (surface.FindLineIntercept(tempVector, false, ref foundVector, ref area) == 0)
+                    if (surface.FindLineIntercept(tempVector, false, out foundVector, ref area) == 0)
                     {
                         intersections.Add(foundVector);
                     }

@@ -144,7 +144,7 @@ namespace Galmevo.SPCommon
 
                 //Present the blocks around the hole location
                 System.Drawing.Point p = System.Drawing.Point.Empty;
-                glControl.WorldToGLScreen(_ConnPt.Coords.X, _ConnPt.Coords.Y, _ConnPt.Coords.Z, ref p);
+                glControl.WorldToGLScreen(_ConnPt.Coords.X, _ConnPt.Coords.Y, _ConnPt.Coords.Z, out p);
                 var s1 = glControl.MeasureString("A");
                 // The text offsets are half of the "A" character size scaled by the blast's offset
                 // factors. For example, a width of 8 and a TextXOffset of 3 gives 12 pixels.
@@ -219,7 +219,7 @@ namespace Galmevo.SPCommon
             glControl.Prepare2DGraphics();
             Point pt = Point.Empty;
             // Nothing is drawn when the point does not map to the screen.
-            if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref pt))
+            if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, out pt))
             {
                 // The radius is a fixed number of pixels, so the circle stays the same size at any
                 // zoom.

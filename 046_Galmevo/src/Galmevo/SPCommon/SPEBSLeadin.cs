@@ -1827,7 +1827,7 @@ namespace Galmevo.SPCommon
             // Leadins always go on layer 13.
             leadin.Layer = blast.LayerManager.LayerByID(13);
             blast.AddEntity(leadin, false);
-            leadin.Invalidate(Utils.UndoOperation.UndoOperationType.Modify);
+            leadin.Invalidate(QuateLio.UndoOperation.UndoOperationType.Modify);
             blast.UndoManager.MarkForAddUndo(leadin);
 
             if (intrans)

@@ -46,7 +46,7 @@ namespace Galmevo.SPCommon
             {
                 Point p = Point.Empty;
 
-                if (glControl.WorldToGLScreen(_Leadin.Node.Coords.X, _Leadin.Node.Coords.Y, _Leadin.Node.Coords.Z, ref p))
+                if (glControl.WorldToGLScreen(_Leadin.Node.Coords.X, _Leadin.Node.Coords.Y, _Leadin.Node.Coords.Z, out p))
                 {
                     var s = glControl.MeasureString("L1");
                     // These sizes repeat the ones in Draw, so the pick box covers the drawn label
@@ -139,7 +139,7 @@ namespace Galmevo.SPCommon
             int halfTextWidth = (Convert.ToInt32(measSize.Width) / 2);
 
             System.Drawing.Point p = System.Drawing.Point.Empty;
-            if (glControl.WorldToGLScreen(_Leadin.Node.Coords.X, _Leadin.Node.Coords.Y, _Leadin.Node.Coords.Z, ref p))
+            if (glControl.WorldToGLScreen(_Leadin.Node.Coords.X, _Leadin.Node.Coords.Y, _Leadin.Node.Coords.Z, out p))
             {
                 GL.Color3(lineColor);
                 GL.LineWidth(1);

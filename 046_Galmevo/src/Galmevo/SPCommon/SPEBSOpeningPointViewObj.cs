@@ -59,12 +59,12 @@ namespace Galmevo.SPCommon
             glControl.Prepare2DGraphics();
 
             var spacingEnd2d = new Point();
-            glControl.WorldToGLScreen(_OpeningPoint.GetSpacingEnd(), ref spacingEnd2d);
+            glControl.WorldToGLScreen(_OpeningPoint.GetSpacingEnd(), out spacingEnd2d);
             var c2d = new Point();
-            glControl.WorldToGLScreen(_OpeningPoint.Coords, ref c2d);
+            glControl.WorldToGLScreen(_OpeningPoint.Coords, out c2d);
 
             var burdenEnd2d = new Point();
-            glControl.WorldToGLScreen(_OpeningPoint.GetBurdenEnd(), ref burdenEnd2d);
+            glControl.WorldToGLScreen(_OpeningPoint.GetBurdenEnd(), out burdenEnd2d);
 
             DrawArrow(c2d, spacingEnd2d);
             DrawArrow(c2d, burdenEnd2d);
@@ -209,11 +209,11 @@ namespace Galmevo.SPCommon
             burdenEnd.AddVector(offset);
 
             Point spacingEnd2d = new Point();
-            glControl.WorldToGLScreen(spacingEnd, ref spacingEnd2d);
+            glControl.WorldToGLScreen(spacingEnd, out spacingEnd2d);
             Point c2d = new Point();
-            glControl.WorldToGLScreen(_OpeningPoint.Coords + offset, ref c2d);
+            glControl.WorldToGLScreen(_OpeningPoint.Coords + offset, out c2d);
             Point burdenEnd2d = new Point();
-            glControl.WorldToGLScreen(burdenEnd, ref burdenEnd2d);
+            glControl.WorldToGLScreen(burdenEnd, out burdenEnd2d);
 
             DrawArrow(c2d, spacingEnd2d);
             DrawArrow(c2d, burdenEnd2d);

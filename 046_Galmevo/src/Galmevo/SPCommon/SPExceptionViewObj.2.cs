@@ -45,7 +45,7 @@ namespace Galmevo.SPCommon
 				// still ended.
 				this.glControl.Prepare2DGraphics();
 				Point q = default(Point);
-				if ((this.glControl.WorldToGLScreen(_Hole.GradePt, ref q))) {
+				if ((this.glControl.WorldToGLScreen(_Hole.GradePt, out q))) {
 					GL.Begin(PrimitiveType.Lines);
 					GL.Vertex2(q.X - 2.5, q.Y);
 					GL.Vertex2(q.X + 2.5, q.Y);
@@ -200,7 +200,7 @@ namespace Galmevo.SPCommon
 			Point tmp = default(Point);
 			// If the toe does not project onto the screen the 2D mode opened above must still be
 			// ended before returning.
-			if (!this.glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref tmp)) {
+			if (!this.glControl.WorldToGLScreen(p.X, p.Y, p.Z, out tmp)) {
 				this.glControl.End2DGraphics(); 
 				return;
 			}

@@ -68,7 +68,7 @@ namespace Galmevo.SPCommon
                 return;
             glControl.AddSelectName(this, null);
             Point pz = new Point();
-            if (glControl.WorldToGLScreen(_Hole.Coords, ref pz)) {
+            if (glControl.WorldToGLScreen(_Hole.Coords, out pz)) {
                 Rectangle r = new Rectangle(pz.X - HOLE_RADIUS, pz.Y - HOLE_RADIUS, HOLE_RADIUS * 2, HOLE_RADIUS * 2);
                 glControl.DrawSelectionRectangle(r);
             }
@@ -108,14 +108,14 @@ namespace Galmevo.SPCommon
             if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar)) {
                 // The design collar is used when it exists. Otherwise the actual collar is used,
                 // so holes without design data stay pickable.
-                if (glControl.WorldToGLScreen(_Hole.DesignCoords ?? _Hole.Coords, ref pz)) {
+                if (glControl.WorldToGLScreen(_Hole.DesignCoords ?? _Hole.Coords, out pz)) {
                     Rectangle r = new Rectangle(pz.X - HOLE_RADIUS, pz.Y - HOLE_RADIUS, HOLE_RADIUS * 2, HOLE_RADIUS * 2);
                     glControl.DrawSelectionRectangle(r);
                 }
 
             }
             if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ActualHoleCollar)) {
-                if (glControl.WorldToGLScreen(_Hole.Coords, ref pz)) {
+                if (glControl.WorldToGLScreen(_Hole.Coords, out pz)) {
                     Rectangle r = new Rectangle(pz.X - HOLE_RADIUS, pz.Y - HOLE_RADIUS, HOLE_RADIUS * 2, HOLE_RADIUS * 2);
                     glControl.DrawSelectionRectangle(r);
                 }
@@ -123,7 +123,7 @@ namespace Galmevo.SPCommon
             }
             if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint)) {
                 if (glControl.WorldToGLScreen(_Hole.GradePt.X, _Hole.GradePt.Y, _Hole.GradePt.Z,
-                    ref pz)) {
+                    out pz)) {
                     Rectangle r = new Rectangle(pz.X - HOLE_RADIUS, pz.Y - HOLE_RADIUS, HOLE_RADIUS * 2, HOLE_RADIUS * 2);
                     glControl.DrawSelectionRectangle(r);
                 }
@@ -168,19 +168,19 @@ namespace Galmevo.SPCommon
                     // state falls through to the single cosmos-state icon.
                     if (_ShowNotDrilled && _Hole.NotDrilled == true) {
                         DrawBitmap3D(glControl, _Hole.Coords, radius, ((SPHole)_Hole).GetNotDrilledStateIndex());
-                        doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                        doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                         if (doLabel)
                             labelPt.Offset(0, rp - 5);
                         drewCosmosState = true;
                     } else if (_ShowAbandoned && _Hole.IsAbandoned == true) {
                         DrawBitmap3D(glControl, _Hole.Coords, radius, ((SPHole)_Hole).GetAbandonedStateIndex());
-                        doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                        doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                         if (doLabel)
                             labelPt.Offset(0, rp - 5);
                         drewCosmosState = true;
                     } else if (!_ShowAbandoned && !_ShowNotDrilled && (_Hole.IsAbandoned == true || _Hole.NotDrilled == true)) {
                         DrawBitmap3D(glControl, _Hole.Coords, radius, ((SPHole)_Hole).GetCosmosStateIndex());
-                        doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                        doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                         if (doLabel)
                             labelPt.Offset(0, rp - 5);
                         drewCosmosState = true;
@@ -208,7 +208,7 @@ namespace Galmevo.SPCommon
                             // In these branches the offset is applied even if the screen
                             // projection failed. That is harmless because doLabel is then false
                             // and the point is not used.
-                            doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                            doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                             labelPt.Offset(0, rp - 5);
                         } else if (_Mode == SPHoleException.HoleState) {
                             glControl.Prepare2DGraphics();
@@ -216,7 +216,7 @@ namespace Galmevo.SPCommon
                             // is offset by half of that rather than by rp.
                             DrawBitmap(glControl, _Hole.Coords, h, ((SPHole)_Hole).GetCosmosStateIndex());
                             glControl.End2DGraphics();
-                            doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                            doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                             if (doLabel)
                                 labelPt.Offset(0, (int)diameter / 2 - 5);
                         } else if (_Mode >= SPHoleException.MisfireGTZeroSec && _Mode <= SPHoleException.MisfireLT20Sec) {
@@ -225,7 +225,7 @@ namespace Galmevo.SPCommon
                                 glControl.Prepare2DGraphics();
                                 DrawBitmap(glControl, _Hole.Coords, h, num);
                                 glControl.End2DGraphics();
-                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                                 if (doLabel)
                                     labelPt.Offset(0, (int)diameter / 2 - 5);
                             }
@@ -236,7 +236,7 @@ namespace Galmevo.SPCommon
                                 // A bearing is passed only when the hole is inclined. When Angle
                                 // is 0 the indicator gets null.
                                 DrawBearingIndicator(_Hole.Coords, radius, Color.Black, _Hole.Angle != 0 ? _Hole.Bearing : (double?)null);
-                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                                 labelPt.Offset(0, rp - 5);
                             } else if (_Mode == SPHoleException.PowderFactor) {
                                 double design = _Hole.DesignPowderFactor();
@@ -256,7 +256,7 @@ namespace Galmevo.SPCommon
                                         Color.FromArgb(COLLAR_INDICATOR_ALPHA, GetColorFromRange(ius.ExceptionPowderFactorMin, ius.ExceptionPowderFactorMax, actual, BaseHole.ExceptionColoursBlastIQ)) }, Color.Black);
                                 }
 
-                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                                 labelPt.Offset(0, rp - 5);
                             } else if (_Mode == SPHoleException.EnergyFactor) {
                                 double design = _Hole.DesignEnergyFactor();
@@ -272,20 +272,20 @@ namespace Galmevo.SPCommon
                                         Color.FromArgb(COLLAR_INDICATOR_ALPHA, GetColorFromRange(ius.ExceptionEnergyFactorMin, ius.ExceptionEnergyFactorMax, actual, BaseHole.ExceptionColoursBlastIQ)) }, Color.Black);
                                 }
 
-                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                                 labelPt.Offset(0, rp - 5);
                             } else if (_Mode == SPHoleException.PenetrationRate) {
                                 DrawCollarIndicator(radius, (Color)GetColorFromRange(ius.ExceptionPenetrationRateMin, ius.ExceptionPenetrationRateMax,
                                     _Hole.PenetrationRate.Value, BaseHole.ExceptionColoursBlastIQ));
 
-                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                                 labelPt.Offset(0, rp - 5);
                             } else {
                                 // Remaining modes take their colour from the hole itself, keyed by
                                 // the mode's integer value.
                                 Color fillColor = _Hole.ExceptionColour((int)_Mode);
                                 DrawCollarIndicator(radius, fillColor);
-                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                                doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                                 labelPt.Offset(0, rp - 5);
                                 if (_Mode == SPHoleException.TemperatureAll || _Mode == SPHoleException.TemperatureTrend)
                                     DrawTrendIndicator(_Hole.Coords, rp, Color.Black, _Hole.ExceptionTrend((int)_Mode));
@@ -311,7 +311,7 @@ namespace Galmevo.SPCommon
                             radius = Convert.ToSingle(rp / glControl.PixelsPerMetre());
                         }
                         DrawCollarIndicator(radius, glControl.GetBackgroundColor());    // make ghost collar indicators in the background colour
-                        doLabel &= glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+                        doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                         labelPt.Offset(0, rp - 5);
                     }
                 }
@@ -372,7 +372,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         public void DrawLabel() {
             Point labelPt = Point.Empty;
-            glControl.WorldToGLScreen(_Hole.Coords, ref labelPt);
+            glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
             TextBlock legend = _Hole.GetExceptionLegendText(glControl.GetColor(Color.Black), glControl.BackColor, (int)_Mode, _SubMode);
             if (!_VoronoiMode) {
                 float radius = (float)(Blast as SPBlast).UserSettings.ExceptionIndicatorSize;
@@ -403,7 +403,7 @@ namespace Galmevo.SPCommon
         private void DrawHole(T3DVector p) {
             glControl.Prepare2DGraphics();
             Point picP = new Point();
-            if(glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref picP))
+            if(glControl.WorldToGLScreen(p.X, p.Y, p.Z, out picP))
                 glControl.DrawCircle2D(picP.X, picP.Y,  HOLE_RADIUS, false);
             glControl.End2DGraphics();                   
         }

@@ -398,7 +398,7 @@ namespace Galmevo.SPCommon
             GL.Disable(EnableCap.LineStipple);
 
             // Grade Point
-            if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint) && Utils.SPFeatures.AdvDrilling)
+            if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint) && QuateLio.SPFeatures.AdvDrilling)
             {
                 GL.Color3(Color.Black);
                 glControl.Prepare2DGraphics();
@@ -506,7 +506,7 @@ namespace Galmevo.SPCommon
 
             // 25 set bits, so every horizon passes unless strata timing replaces the mask.
             int mask = 0x1FFFFFF;
-            if (Blast != null && Blast.SPDesignData.EBSStrataTiming && Utils.SPFeatures.StrataBlasting)
+            if (Blast != null && Blast.SPDesignData.EBSStrataTiming && QuateLio.SPFeatures.StrataBlasting)
                 mask = Blast.HorizonCalculationMask;
 
             // This is hole design loading

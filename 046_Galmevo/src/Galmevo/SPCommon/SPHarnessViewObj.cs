@@ -128,7 +128,7 @@ namespace Galmevo.SPCommon
                 {
                     // Each grip is shifted by the drag offset before projecting, so the box
                     // follows the mouse.
-                    glControl.WorldToGLScreen(grip.Add(offset), ref pt);
+                    glControl.WorldToGLScreen(grip.Add(offset), out pt);
                     minPt.X = Math.Min(minPt.X, pt.X);
                     minPt.Y = Math.Min(minPt.Y, pt.Y);
                     maxPt.X = Math.Max(maxPt.X, pt.X);

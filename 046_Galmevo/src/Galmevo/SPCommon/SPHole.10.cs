@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using Calnoza.Utils.IO;
 using Galmevo.CommonDesign;
+using Galmevo.SPCommon.Classes;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.CommonDesign.Interfaces;

@@ -600,7 +600,7 @@ namespace Galmevo.SPCommon
             {
                 // A non-zero return code or an exception is treated as a failed intercept, and
                 // MAX_INTERCEPT is returned with problem set to true.
-                ret = aSurf.FindLineIntercept(line, false, ref pt, ref tri);
+                ret = aSurf.FindLineIntercept(line, false, out pt, ref tri);
                 if (ret != 0)
                     problem = true;
             }

@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 using Calnoza.Utils.IO;
 using DevExpress.XtraPrinting;
 using Galmevo.CommonDesign;
+using Galmevo.SPCommon.Classes;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;

@@ -528,7 +528,7 @@ namespace Galmevo.SPCommon
             _DesignCoords = new T3DVector(coords);
 
             // Bug Id 1769: if the hole is not locked to grid, and is drilled from bench, drape it
-            if (Utils.SPFeatures.AdvDrilling &&
+            if (QuateLio.SPFeatures.AdvDrilling &&
                 !data.MaintainTrack && data.DrillFromBench)
             {
                 BlastContext.Context.SurfaceMgr.DrapePointOnBench(_Coords);
@@ -551,7 +551,7 @@ namespace Galmevo.SPCommon
             }
 
             Diameter = data.DrillDiameter;
-            if (Utils.SPFeatures.AdvDrilling)
+            if (QuateLio.SPFeatures.AdvDrilling)
             {
                 DrillMethod = data.DrillMethod;
             }
@@ -568,7 +568,7 @@ namespace Galmevo.SPCommon
                 }
             }
 
-            if (Utils.SPFeatures.AdvDrilling)
+            if (QuateLio.SPFeatures.AdvDrilling)
             {
                 DesignBearing = EVVectorLib.LimitAngleRange2PI(data.Bearing);
             }

@@ -38,7 +38,7 @@ namespace Galmevo.SPCommon
             if (!_Leadin.Layer.Frozen)
             {
                 // Nothing is pickable when the node does not project onto the screen.
-                if (glControl.WorldToGLScreen(_Leadin.Node.Coords.X, _Leadin.Node.Coords.Y, _Leadin.Node.Coords.Z, ref p))
+                if (glControl.WorldToGLScreen(_Leadin.Node.Coords.X, _Leadin.Node.Coords.Y, _Leadin.Node.Coords.Z, out p))
                 {
                     // Half-width is a quarter of the "fg" width plus half the delay text width;
                     // e.g. "fg" 16 px wide and delay text 20 px wide gives 4 + 10 = 14, so the tag
@@ -82,7 +82,7 @@ namespace Galmevo.SPCommon
             int totalW = tw + tw2;
 
 
-            if (glControl.WorldToGLScreen(_Leadin.Node.Coords.X, _Leadin.Node.Coords.Y, _Leadin.Node.Coords.Z, ref nodePos))
+            if (glControl.WorldToGLScreen(_Leadin.Node.Coords.X, _Leadin.Node.Coords.Y, _Leadin.Node.Coords.Z, out nodePos))
             {
 
                 GL.Color3(col);

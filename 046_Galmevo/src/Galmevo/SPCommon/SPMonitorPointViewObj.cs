@@ -60,7 +60,7 @@ namespace Galmevo.SPCommon
                 Color c = glControl.GetColor(_Point.Layer.LayerColor);
                 block.Add(_Point.ID, c, glControl.BackColor);
                 Point p = new Point();
-                if (glControl.WorldToGLScreen(_Point.Coords, ref p))
+                if (glControl.WorldToGLScreen(_Point.Coords, out p))
                     block.Draw(glControl, p, 0, 0, 0);
             }
             // The flag is drawn last, after the cross and label.

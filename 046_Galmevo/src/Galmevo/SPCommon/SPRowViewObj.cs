@@ -47,7 +47,7 @@ namespace Galmevo.SPCommon
                 RectangleF s = glControl.MeasureString(_Row.ID);
                 int th = Convert.ToInt32(s.Height);
                 Point p = new Point();
-                if (glControl.WorldToGLScreen(_Row.EndCoords.X, _Row.EndCoords.Y, _Row.EndCoords.Z, ref p))
+                if (glControl.WorldToGLScreen(_Row.EndCoords.X, _Row.EndCoords.Y, _Row.EndCoords.Z, out p))
                 {
                     // The label is moved one text height from the end point so it does not sit on
                     // top of the line.
@@ -121,8 +121,8 @@ namespace Galmevo.SPCommon
                 Point s = new Point(), e = new Point();
                 // The nearest point is found in screen pixels, so it is the point nearest on
                 // screen, not in 3D space.
-                glControl.WorldToScreen(_Row.StartCoords.X, _Row.StartCoords.Y, _Row.StartCoords.Z, ref s);
-                glControl.WorldToScreen(_Row.EndCoords.X, _Row.EndCoords.Y, _Row.EndCoords.Z, ref e);
+                glControl.WorldToScreen(_Row.StartCoords.X, _Row.StartCoords.Y, _Row.StartCoords.Z, out s);
+                glControl.WorldToScreen(_Row.EndCoords.X, _Row.EndCoords.Y, _Row.EndCoords.Z, out e);
                 T3DVector lSP = new T3DVector(s.X, s.Y, 0.0);
                 T3DVector lEP = new T3DVector(e.X, e.Y, 0.0);
                 T3DVector vDP = new T3DVector(mouseX, mouseY, 0.0);

@@ -314,7 +314,7 @@ namespace Galmevo.SPCommon
                             if (len < 400)
                             {
                                 double dist = 0;
-                                T3DVector pt = plWork.MidPoint(ref dist);
+                                T3DVector pt = plWork.MidPoint(out dist);
                                 glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Distance).ToString("f0"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
                             }
                             else
@@ -328,7 +328,7 @@ namespace Galmevo.SPCommon
                                 do
                                 {
                                     double foundDist = 0;
-                                    pt = plWork.FindPointAlong(dist / pixelDist, ref foundDist);
+                                    pt = plWork.FindPointAlong(dist / pixelDist, out foundDist);
 
                                     if (pt != null)
                                         glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Distance).ToString("f1"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);

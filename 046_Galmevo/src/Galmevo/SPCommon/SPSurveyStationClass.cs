@@ -389,7 +389,7 @@ namespace Galmevo.SPCommon
 
         public override bool Edit(ToolManager manager, List<BaseEntity> group, IViewObject editViewObj, int grip)
         {
-            if (Utils.SPFeatures.BlastSurvey)
+            if (QuateLio.SPFeatures.BlastSurvey)
                 return frmEditSurveyStation.Execute(AppUtils.MainForm, Owner as SPBlast, group);
 
             return

@@ -83,7 +83,7 @@ namespace Galmevo.SPCommon
 				}
 
 				Point u1 = Point.Empty, u2 = Point.Empty;
-				if (glControl.WorldToGLScreen(pt1.X, pt1.Y, pt1.Z, ref u1) && glControl.WorldToGLScreen(pt2.X, pt2.Y, pt2.Z, ref u2))
+				if (glControl.WorldToGLScreen(pt1.X, pt1.Y, pt1.Z, out u1) && glControl.WorldToGLScreen(pt2.X, pt2.Y, pt2.Z, out u2))
 				{
 					glControl.AddSelectName(this, null);
 					GL.Begin(PrimitiveType.LineStrip);
@@ -96,7 +96,7 @@ namespace Galmevo.SPCommon
 							float ratio = i * 1.0f / NUM_SEG;
 							float disp = _Tie.GetBendDisp(ratio);
 							Vector3 d = Vector3.Zero;
-							glControl.GLScreenToClipPlane(u1.X + Convert.ToInt32(ratio * dx + disp * perpx), u1.Y + Convert.ToInt32(ratio * dy + disp * perpy), ref d);
+							glControl.GLScreenToClipPlane(u1.X + Convert.ToInt32(ratio * dx + disp * perpx), u1.Y + Convert.ToInt32(ratio * dy + disp * perpy), out d);
 							GL.Vertex3(d);
 						}
 					}
@@ -111,9 +111,9 @@ namespace Galmevo.SPCommon
 						dy2 /= 5;
 
 						Vector3 d = Vector3.Zero;
-						glControl.GLScreenToClipPlane(u1.X + (int)dx2, u1.Y + (int)dy2, ref d);
+						glControl.GLScreenToClipPlane(u1.X + (int)dx2, u1.Y + (int)dy2, out d);
 						GL.Vertex3(d);
-						glControl.GLScreenToClipPlane(u2.X - (int)dx2, u2.Y - (int)dy2, ref d);
+						glControl.GLScreenToClipPlane(u2.X - (int)dx2, u2.Y - (int)dy2, out d);
 						GL.Vertex3(d);
 					}
 					GL.End();
@@ -144,7 +144,7 @@ namespace Galmevo.SPCommon
 			}
 
 			Point p1 = Point.Empty, p2 = Point.Empty;
-			if (glControl.WorldToGLScreen(pt1.X, pt1.Y, pt1.Z, ref p1) && glControl.WorldToGLScreen(pt2.X, pt2.Y, pt2.Z, ref p2))
+			if (glControl.WorldToGLScreen(pt1.X, pt1.Y, pt1.Z, out p1) && glControl.WorldToGLScreen(pt2.X, pt2.Y, pt2.Z, out p2))
 				DrawTie(mode, p1, p2);
 		}
 
@@ -390,7 +390,7 @@ namespace Galmevo.SPCommon
 			var mPt = T3DVector.FindIntermediate(pt1, pt2, 0.5);
 
 			Point u2 = Point.Empty;
-			if (glControl.WorldToGLScreen(mPt.X, mPt.Y, mPt.Z, ref u2))
+			if (glControl.WorldToGLScreen(mPt.X, mPt.Y, mPt.Z, out u2))
 			{
 				// The bend offset uses perpx and perpy from the last DrawTie. The grip then
 				// follows the curve drawn on screen.

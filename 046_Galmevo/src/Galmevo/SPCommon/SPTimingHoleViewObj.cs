@@ -69,7 +69,7 @@ namespace Galmevo.SPCommon
             // The select name is registered before any geometry, so the rectangle and track drawn
             // afterwards pick this object.
             glControl.AddSelectName(this, null);
-            if (glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref location))
+            if (glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, out location))
             {
                 // The pick area is a square of 2 * HOLE_RADIUS = 6 pixels centred on the projected
                 // collar.
@@ -442,11 +442,11 @@ namespace Galmevo.SPCommon
                 // are shown. In every other combination they anchor at the collar.
                 if (!Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar) && Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint))
                 {
-                    haveLocation = glControl.WorldToGLScreen(_Hole.GradePt.X, _Hole.GradePt.Y, _Hole.GradePt.Z, ref location);
+                    haveLocation = glControl.WorldToGLScreen(_Hole.GradePt.X, _Hole.GradePt.Y, _Hole.GradePt.Z, out location);
                 }
                 else
                 {
-                    haveLocation = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref location);
+                    haveLocation = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, out location);
                 }
                 // When the anchor point cannot be projected to the screen, neither text block is
                 // drawn, although both have been filled.
@@ -631,7 +631,7 @@ namespace Galmevo.SPCommon
         {
             var topLeft = new Point();
             glControl.Prepare2DGraphics();
-            if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref topLeft))
+            if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, out topLeft))
             {
                 glControl.DrawCircle2D(topLeft.X, topLeft.Y, HOLE_RADIUS, false);
             }
@@ -645,7 +645,7 @@ namespace Galmevo.SPCommon
         {
             var topLeft = new Point();
             glControl.Prepare2DGraphics();
-            if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref topLeft))
+            if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, out topLeft))
             {
                 GL.Begin(PrimitiveType.Lines);
                 GL.Vertex2((double)topLeft.X - 2.5, (double)topLeft.Y);

@@ -139,8 +139,8 @@ namespace Galmevo.SPCommon
                 Point pixels = default(Point);
                 bool haveScreenCoords = (!Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar) &&
                      Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint)) ?
-                     glControl.WorldToGLScreen(toe, ref pixels) :
-                     glControl.WorldToGLScreen(collar, ref pixels);
+                     glControl.WorldToGLScreen(toe, out pixels) :
+                     glControl.WorldToGLScreen(collar, out pixels);
 
                 if (haveScreenCoords)
                 {
@@ -218,7 +218,7 @@ namespace Galmevo.SPCommon
 			glControl.Prepare2DGraphics();
 
 			Point coord = default(Point);
-			if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref coord))
+			if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, out coord))
 			{
 				glControl.DrawCircle2D(coord.X, coord.Y, HOLE_RADIUS, false);
 			}
@@ -241,7 +241,7 @@ namespace Galmevo.SPCommon
 			glControl.Prepare2DGraphics();
 
 			Point coord = default(Point);
-			if (glControl.WorldToGLScreen(p, ref coord))
+			if (glControl.WorldToGLScreen(p, out coord))
 			{
 				GL.Begin(PrimitiveType.Lines);
 				GL.Vertex2(coord.X - 2.5, coord.Y);

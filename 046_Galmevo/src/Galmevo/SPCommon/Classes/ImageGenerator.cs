@@ -1562,14 +1562,14 @@ namespace Galmevo.SPCommon.Classes
                 int maxct;
                 // The metric tick scale spans the 500 px bar starting at x = 100. The ticks are
                 // evenly spread over ct steps.
-                Utils.Utilities.ScaleData(minVal, maxVal, 10, out lwr, out step, out ct, out maxct);
+                QuateLio.Utilities.ScaleData(minVal, maxVal, 10, out lwr, out step, out ct, out maxct);
 
                 double lwr2;
                 double step2;
                 int ct2;
                 // Dividing by 3.28 turns ms per m into ms per ft, since there are about 3.28 ft in
                 // a metre.
-                Utils.Utilities.ScaleData(minVal / 3.28, maxVal / 3.28, 10, out lwr2, out step2, out ct2, out maxct);
+                QuateLio.Utilities.ScaleData(minVal / 3.28, maxVal / 3.28, 10, out lwr2, out step2, out ct2, out maxct);
 
                 for (int i = 0; i <= ct; i++)
                 {
@@ -1632,7 +1632,7 @@ namespace Galmevo.SPCommon.Classes
             double lwr;
             int ct;
             int maxct;
-            Utils.Utilities.ScaleData(_Delaunay.Zvalues[0], _Delaunay.Zvalues[_Delaunay.Zvalues.Length - 1], 10, out lwr, out step, out ct, out maxct);
+            QuateLio.Utilities.ScaleData(_Delaunay.Zvalues[0], _Delaunay.Zvalues[_Delaunay.Zvalues.Length - 1], 10, out lwr, out step, out ct, out maxct);
 
             Color bg = Color.Red;
             using (Pen pn = new Pen(bg, 2.0f))
@@ -1673,7 +1673,7 @@ namespace Galmevo.SPCommon.Classes
                             if (lenScreen < 200)
                             {
                                 double angle = 0.0;
-                                T3DVector midpoint = pln.MidPoint(ref angle);
+                                T3DVector midpoint = pln.MidPoint(out angle);
 
                                 Point pt = new Point((int)(GetX(midpoint.X)), (int)(GetY(midpoint.Y)));
                                 g.TranslateTransform(pt.X, pt.Y);
@@ -1693,7 +1693,7 @@ namespace Galmevo.SPCommon.Classes
                                 do
                                 {
                                     double angle = 0.0;
-                                    midpoint = pln.FindPointAlong(shst / _Scale, ref angle);
+                                    midpoint = pln.FindPointAlong(shst / _Scale, out angle);
                                     if (midpoint != null)
                                     {
                                         Point pt = new Point((int)(GetX(midpoint.X)), (int)(GetY(midpoint.Y)));
@@ -1761,14 +1761,14 @@ namespace Galmevo.SPCommon.Classes
                     double step;
                     int ct;
                     int maxct;
-                    Utils.Utilities.ScaleData(minVal, maxVal, 10, out lwr, out step, out ct, out maxct);
+                    QuateLio.Utilities.ScaleData(minVal, maxVal, 10, out lwr, out step, out ct, out maxct);
 
                     double lwr2;
                     double step2;
                     int ct2;
                     // Fahrenheit ticks use F = C * 9/5 + 32. For example, 20 °C becomes 68 °F.
                     // Each tick is converted back to place it on the Celsius bar.
-                    Utils.Utilities.ScaleData(minVal * 9.0 / 5.0 + 32.0, maxVal * 9.0 / 5.0 + 32.0, 10, out lwr2, out step2, out ct2, out maxct);
+                    QuateLio.Utilities.ScaleData(minVal * 9.0 / 5.0 + 32.0, maxVal * 9.0 / 5.0 + 32.0, 10, out lwr2, out step2, out ct2, out maxct);
 
                     for (int i = 0; i <= ct; i++)
                     {
@@ -1857,12 +1857,12 @@ namespace Galmevo.SPCommon.Classes
                     double step;
                     int ct;
                     int maxct;
-                    Utils.Utilities.ScaleData(minVal, maxVal, 10, out lwr, out step, out ct, out maxct);
+                    QuateLio.Utilities.ScaleData(minVal, maxVal, 10, out lwr, out step, out ct, out maxct);
 
                     double lwr2;
                     double step2;
                     int ct2;
-                    Utils.Utilities.ScaleData(minVal * 3.28, maxVal * 3.28, 10, out lwr2, out step2, out ct2, out maxct);
+                    QuateLio.Utilities.ScaleData(minVal * 3.28, maxVal * 3.28, 10, out lwr2, out step2, out ct2, out maxct);
 
                     for (int i = 0; i <= ct; i++)
                     {
@@ -1968,12 +1968,12 @@ namespace Galmevo.SPCommon.Classes
                 double step;
                 int ct;
                 int maxct;
-                Utils.Utilities.ScaleData(minVal, maxVal, 10, out lwr, out step, out ct, out maxct);
+                QuateLio.Utilities.ScaleData(minVal, maxVal, 10, out lwr, out step, out ct, out maxct);
 
                 double lwr2;
                 double step2;
                 int ct2;
-                Utils.Utilities.ScaleData(minVal * 3.28, maxVal * 3.28, 10, out lwr2, out step2, out ct2, out maxct);
+                QuateLio.Utilities.ScaleData(minVal * 3.28, maxVal * 3.28, 10, out lwr2, out step2, out ct2, out maxct);
 
                 for (int i = 0; i <= ct; i++)
                 {
