@@ -377,7 +377,7 @@ namespace Galmevo.SPCommon
 				if (selectedOnly && !h.Selected)
 					continue;
 
-				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Undown, HoleParamType.DippedLength, false))
+				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.DippedLength, false))
 				{
 					rpt.Add(new RPTDipHistory()
 					{
@@ -390,7 +390,7 @@ namespace Galmevo.SPCommon
 					});
 				}
 
-				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Undown, HoleParamType.Temperature, false))
+				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Temperature, false))
 				{
 					rpt.Add(new RPTDipHistory()
 					{
@@ -403,7 +403,7 @@ namespace Galmevo.SPCommon
 					});
 				}
 
-				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Undown, HoleParamType.WaterStart, false))
+				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WaterStart, false))
 				{
 					rpt.Add(new RPTDipHistory()
 					{
@@ -418,7 +418,7 @@ namespace Galmevo.SPCommon
 
 				// The State history is emitted twice, once as wetSide and once as wetState, with
 				// the same values.
-				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Undown, HoleParamType.WetSides, false))
+				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WetSides, false))
 				{
 					rpt.Add(new RPTDipHistory()
 					{
@@ -433,7 +433,7 @@ namespace Galmevo.SPCommon
 
 				// This is a horrid hack, since the dipper doesn't currently supply wet state.
 				// We may need to persist the value into the hole tracking data.
-				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Undown, HoleParamType.WetSides, false))
+				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WetSides, false))
 				{
 					rpt.Add(new RPTDipHistory()
 					{
@@ -446,7 +446,7 @@ namespace Galmevo.SPCommon
 					});
 				}
 
-				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Undown, HoleParamType.Comment, false))
+				foreach (HoleParamValue v in h.LoadingTracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Comment, false))
 				{
 					rpt.Add(new RPTDipHistory()
 					{

@@ -182,7 +182,7 @@ namespace Galmevo.SPCommon
                         case 3:     // Post-Inhole
                             // Drilled-length entries with no value are dropped before conversion,
                             // since _Value is not nullable.
-                            return _Tracking.GetParameterHistory(HoleModeQuery.Drilled, HoleParamType.DrillLength, false).Where(x => x.Value != null).Select(x => new ExceptionHistoryItem { _Timestamp = x.Timestamp, _Value = x.Value.Value }).ToList();
+                            return _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.DrillLength, false).Where(x => x.Value != null).Select(x => new ExceptionHistoryItem { _Timestamp = x.Timestamp, _Value = x.Value.Value }).ToList();
 
                         case 2:     // As measured
                         case 4:     // PitView Post - Logging

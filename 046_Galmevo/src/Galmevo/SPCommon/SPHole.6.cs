@@ -797,7 +797,7 @@ namespace Galmevo.SPCommon
             }
 
             // Add the history of depth to bottom
-            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.DippedLength, false))
+            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.DippedLength, false))
             {
                 var item = new RPTDipHistory
                 {
@@ -811,7 +811,7 @@ namespace Galmevo.SPCommon
                 reportData.DipHistory.Add(item);
             }
             // Add the history of hole temperature
-            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.Temperature, false))
+            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Temperature, false))
             {
                 var item = new RPTDipHistory
                 {
@@ -825,7 +825,7 @@ namespace Galmevo.SPCommon
                 reportData.DipHistory.Add(item);
             }
             // Add the history of depth to hole water
-            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.WaterStart, false))
+            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WaterStart, false))
             {
                 var item = new RPTDipHistory
                 {
@@ -839,7 +839,7 @@ namespace Galmevo.SPCommon
                 reportData.DipHistory.Add(item);
             }
             // Add the history of hole wetsides
-            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.WetSides, false))
+            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WetSides, false))
             {
                 var item = new RPTDipHistory
                 {
@@ -853,7 +853,7 @@ namespace Galmevo.SPCommon
                 reportData.DipHistory.Add(item);
             }
             // Add all comment history
-            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.Comment, false))
+            foreach (var depthMeas in _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Comment, false))
             {
                 var item = new RPTDipHistory
                 {
@@ -868,7 +868,7 @@ namespace Galmevo.SPCommon
             }
             // Each committed comment is also added as a loading error through the stLoadingError7
             // format string. The hole's DipOrder is the index and 0 is the second argument.
-            foreach (var loadingMeas in _Tracking.GetParameterHistory(HoleModeQuery.Committed, HoleParamType.Comment, false))
+            foreach (var loadingMeas in _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Comment, false))
             {
                 reportData.LoadingError.Add(new RPTLoadingError(DipOrder, 0, string.Format(StrResources.stLoadingError7, loadingMeas.ValueStr), loadingMeas.Timestamp));
             }

@@ -239,7 +239,7 @@ namespace Galmevo.SPCommon
         public double? GetInitialDip()
         {
             // Loop through Tracking History to find the first recorded Dip value
-            double? result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Angle, false).FirstOrDefault()?.Value;
+            double? result = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Angle, false).FirstOrDefault()?.Value;
 
             // Return value or undef
             return result;
@@ -248,7 +248,7 @@ namespace Galmevo.SPCommon
         public double? GetFinalDip()
         {
             // Loop through Tracking History to find the last recorded Dip value
-            var result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Angle, false).LastOrDefault()?.Value;
+            var result = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Angle, false).LastOrDefault()?.Value;
 
             // Return value or undef
             return result;
@@ -275,7 +275,7 @@ namespace Galmevo.SPCommon
         private double GetInitialDepthToWater()
         {
             // Loop thru tracking history to find first 'Depth to Water' (Collar to Water) recording
-            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.WaterStart, false);
+            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WaterStart, false);
             if (trackings.Count == 0)
                 return 0;
 
@@ -288,7 +288,7 @@ namespace Galmevo.SPCommon
         private double GetFinalWater()
         {
             // Loop thru tracking history to find last 'Depth to Water' (Collar to Water) recording
-            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.WaterStart, false);
+            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WaterStart, false);
             if (trackings.Count == 0)
                 return 0;
 
@@ -300,7 +300,7 @@ namespace Galmevo.SPCommon
         private double GetInitialWetSides()
         {
             // Loop thru tracking history to find first 'Interval to Wet' (Collar to WetStart) recording
-            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.WetSides, false);
+            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WetSides, false);
             if (trackings.Count == 0)
                 return 0;
 
@@ -312,7 +312,7 @@ namespace Galmevo.SPCommon
         private double GetFinalWetSides()
         {
             // Loop thru tracking history to find last 'Interval to Wet' (Collar to WetStart) recording
-            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.WetSides, false);
+            var trackings = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WetSides, false);
             if (trackings.Count == 0)
                 return 0;
 
@@ -322,7 +322,7 @@ namespace Galmevo.SPCommon
         public double? GetActualAngle()
         {
             // Loop through Tracking History to find the last recorded Angle value
-            var result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Angle, false).LastOrDefault()?.Value;
+            var result = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Angle, false).LastOrDefault()?.Value;
 
             // Return value or undef
             return result;
@@ -331,7 +331,7 @@ namespace Galmevo.SPCommon
         public double? GetActualBearing()
         {
             // Loop through Tracking History to find the last recorded Bearing value
-            var result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Bearing, false).LastOrDefault()?.Value;
+            var result = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Bearing, false).LastOrDefault()?.Value;
 
             // Return value or undef
             return result;
@@ -340,9 +340,9 @@ namespace Galmevo.SPCommon
         public T3DVector GetActualCoords()
         {
             // Loop through Tracking History and gather final Easting, Northing and RL coordinate values
-            var east = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.X, false).LastOrDefault()?.Value;
-            var north = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Y, false).LastOrDefault()?.Value;
-            var rl = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.Z, false).LastOrDefault()?.Value;
+            var east = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.X, false).LastOrDefault()?.Value;
+            var north = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Y, false).LastOrDefault()?.Value;
+            var rl = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Z, false).LastOrDefault()?.Value;
 
             // Setup result
             // NOTE: if any of these values are null, assume collar remains unchanged
@@ -362,9 +362,9 @@ namespace Galmevo.SPCommon
         public T3DVector GetActualToeCoords()
         {
             // Loop through Tracking History and gather final ToeEast, ToeNorth and ToeRL coordinate values
-            var east = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.ToeX, false).LastOrDefault()?.Value;
-            var north = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.ToeY, false).LastOrDefault()?.Value;
-            var rl = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.ToeZ, false).LastOrDefault()?.Value;
+            var east = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.ToeX, false).LastOrDefault()?.Value;
+            var north = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.ToeY, false).LastOrDefault()?.Value;
+            var rl = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.ToeZ, false).LastOrDefault()?.Value;
 
             // Setup result
             // NOTE: if any of these values are null, assume toe remains unchanged
@@ -383,7 +383,7 @@ namespace Galmevo.SPCommon
         public double? GetDrillLength()
         {
             // Loop through Tracking History to find the last recorded Measured Length value
-            var result = _Tracking.GetParameterHistory(HoleModeQuery.ActualOnly, HoleParamType.DippedLength, false).LastOrDefault()?.Value;
+            var result = _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.DippedLength, false).LastOrDefault()?.Value;
 
             // Return value or undef
             return result;
