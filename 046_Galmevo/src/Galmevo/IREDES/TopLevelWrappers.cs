@@ -136,7 +136,7 @@ namespace Galmevo.IREDES
                 }
                 else
                 {
-                    LogFile.Add(LogLevel.WARNING, "Checksum not found");
+                    LogFile.Add(LogLevel.Warning, "Checksum not found");
                 }
             }
         }

@@ -103,8 +103,7 @@ namespace Galmevo.SPCommon.Blis
 
     public static string ClassicServerName => global::Cosmos.Authentication.CosmosConfiguration.Environment switch
     {
-      global::Cosmos.Authentication.CosmosEnvironment.LocalHost => "localhost:44367",
-      global::Cosmos.Authentication.CosmosEnvironment.Dev => "classic-dev.example",
+      global::Cosmos.Authentication.CosmosEnvironment.Development => "classic-dev.example",
       global::Cosmos.Authentication.CosmosEnvironment.Test => "classic-test.example",
       _ => "classic.example",
     };
@@ -142,25 +141,26 @@ namespace Galmevo.SPCommon.Blis
       {
         // Clearing the default proxy here lets the framework fall back to its own default proxy
         // resolution.
-        case ProxyCredentialType.Auto:
+        case ProxyCredentialType.NoRemoteProxy:
           {
             // default web proxy is used - get rid of wrapper if it exists
             WebRequest.DefaultWebProxy = null;
             break;
           }
-        case ProxyCredentialType.Default:
+        case ProxyCredentialType.AutoRemoteProxy:
           // use system settings 
           WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
           break;
-        case ProxyCredentialType.Manual:
+        case ProxyCredentialType.RemoteProxyNetworkCredentials:
+        case ProxyCredentialType.RemoteProxyNewCredentials:
           {
             var proxy = new WebProxy(InternetConnection.Instance.ProxyCredentials.ProxyHost, InternetConnection.Instance.ProxyCredentials.ProxyPort);
-            if (InternetConnection.Instance.ProxyCredentials.ProxyAccessType2 == ProxyCredentialType2.Manual)
+            if (InternetConnection.Instance.ProxyCredentials.ProxyAccessType2 == ProxyCredentialType2.ManualCredentials)
             {
               proxy.Credentials = new NetworkCredential(InternetConnection.Instance.ProxyCredentials.ProxyUser,
                 InternetConnection.Instance.ProxyCredentials.ProxyPassword);
             }
-            else if (InternetConnection.Instance.ProxyCredentials.ProxyAccessType2 == ProxyCredentialType2.Windows)
+            else if (InternetConnection.Instance.ProxyCredentials.ProxyAccessType2 == ProxyCredentialType2.NetworkCredentials)
             {
               proxy.Credentials = CredentialCache.DefaultNetworkCredentials;
             }
@@ -258,7 +258,7 @@ namespace Galmevo.SPCommon.Blis
         throw;
       }
 
-      var loggedIn = result.Status == global::Cosmos.Authentication.LoginResultStatus.Successful;
+      var loggedIn = result.Status == global::Cosmos.Authentication.LoginResultStatus.Success;
 
       if (loggedIn)
       {
@@ -527,7 +527,7 @@ namespace Galmevo.SPCommon.Blis
     {
       // The fallback probe runs only when the system proxy setting is in use. Other modes are left
       // as the user configured them.
-      if (InternetConnection.Instance.ProxyCredentials.ProxyAccessType != ProxyCredentialType.Default)
+      if (InternetConnection.Instance.ProxyCredentials.ProxyAccessType != ProxyCredentialType.AutoRemoteProxy)
         return;
       AppUtils.LogSession("Checking proxy in auto proxy mode - attempt connect");
       if (!TestConnection())
@@ -541,8 +541,8 @@ namespace Galmevo.SPCommon.Blis
         // Both access types are cleared before the retry, so the fallback is tried without proxy
         // authentication. If the second test succeeds, these fallback values stay in the in-memory
         // settings.
-        InternetConnection.Instance.ProxyCredentials.ProxyAccessType = ProxyCredentialType.None;
-        InternetConnection.Instance.ProxyCredentials.ProxyAccessType2 = ProxyCredentialType2.None;
+        InternetConnection.Instance.ProxyCredentials.ProxyAccessType = ProxyCredentialType.NoRemoteProxy;
+        InternetConnection.Instance.ProxyCredentials.ProxyAccessType2 = ProxyCredentialType2.NoCredentials;
         if (InternetConnection.Instance.ProxyCredentials.FallBackProxy.Contains(":"))
         {
           // "host:8080" splits into host "host" and port 8080. If the part after the colon does

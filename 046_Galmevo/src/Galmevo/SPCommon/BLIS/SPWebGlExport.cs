@@ -162,7 +162,7 @@ namespace Galmevo.SPCommon.BLIS
 
 		void MakeFace()
 		{
-			var face = _Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.Face);
+			var face = _Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.BlastFace);
 
 			// A face surface of any other type, or no face surface at all, simply leaves the mesh
 			// out of the scene.

@@ -108,7 +108,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 // The face is drawn only when the Toe surface exists as an SPSurfaceClass.
                 // Otherwise nothing is written for it.
-                var surface = BlastContext.Context.SurfaceMgr.SurfaceByID(SPSurfaceType.Toe);
+                var surface = BlastContext.Context.SurfaceMgr.SurfaceByID(SPSurfaceType.DrillFloor1);
                 if (surface != null && surface is SPSurfaceClass)
                 {
                     if ((surface as SPSurfaceClass).Delaunay.NumPoints <= MAX_FACE_POINTS)

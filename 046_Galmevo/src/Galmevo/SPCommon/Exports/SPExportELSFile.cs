@@ -7,6 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using Galmevo.CommonDesign;
+using QuateLio;
 
 
 namespace Galmevo.SPCommon.Exports
@@ -382,12 +383,12 @@ namespace Galmevo.SPCommon.Exports
                 if (!isc.IsStemming)
                     wasSeenBackfill = false;
 
-                if (isc.DeckType == HoleDeckType.Backfill && wasSeenBackfill && isc.IsStemming)
+                if (isc.DeckType == HoleDeckType.BackFill && wasSeenBackfill && isc.IsStemming)
                 {
                     backfill += isc.Length;
                     continue;
                 }
-                else if (wasSeenBackfill && isc.IsStemming && (isc.DeckType == HoleDeckType.VoidStemming || isc.DeckType != HoleDeckType.Primer))
+                else if (wasSeenBackfill && isc.IsStemming && (isc.DeckType == HoleDeckType.Pillow || isc.DeckType != HoleDeckType.Primer))
                 {
                     backfill += isc.Length;
                     continue;
@@ -477,7 +478,7 @@ namespace Galmevo.SPCommon.Exports
                 if (!isc.IsStemming)
                     wasSeenBackfill = false;
 
-                if (isc.DeckType == HoleDeckType.Backfill && wasSeenBackfill && isc.IsStemming)
+                if (isc.DeckType == HoleDeckType.BackFill && wasSeenBackfill && isc.IsStemming)
                 {
                     // A Backfill-type deck replaces any backfill already gathered. It does not add
                     // to it.
@@ -488,7 +489,7 @@ namespace Galmevo.SPCommon.Exports
                     backfill._Horizon = isc.DeckStart;
                     backfill._Amount = isc.Weight;
                 }
-                else if (wasSeenBackfill && isc.IsStemming && (isc.DeckType == HoleDeckType.VoidStemming || isc.DeckType != HoleDeckType.Primer))
+                else if (wasSeenBackfill && isc.IsStemming && (isc.DeckType == HoleDeckType.Pillow || isc.DeckType != HoleDeckType.Primer))
                 {
                     if (backfill == null)
                     {
@@ -583,10 +584,10 @@ namespace Galmevo.SPCommon.Exports
                     if (!isc.IsStemming)
                         wasSeenBackfill = false;
 
-                    if (isc.DeckType == HoleDeckType.Backfill && wasSeenBackfill && isc.IsStemming)
+                    if (isc.DeckType == HoleDeckType.BackFill && wasSeenBackfill && isc.IsStemming)
                     {
                     }
-                    else if (wasSeenBackfill && isc.IsStemming && (isc.DeckType == HoleDeckType.VoidStemming || isc.DeckType != HoleDeckType.Primer))
+                    else if (wasSeenBackfill && isc.IsStemming && (isc.DeckType == HoleDeckType.Pillow || isc.DeckType != HoleDeckType.Primer))
                     {
                     }
                     else if (i == finalLoading.NumDecks - 1 && isc.IsStemming && isc.DeckType != HoleDeckType.Primer)

@@ -406,9 +406,9 @@ namespace Galmevo.SPCommon.Fragmentation
             spinDiameter.EditValue = UnitsMgr.Convert(_Domain.Diameter, UnitType.Diameter);
             editSDDrillAccuracy.EditValue = UnitsMgr.Convert(_Domain.StdDevDrillAccuracy, UnitType.Length);
 
-            radSpecifyParameters.Checked = _BaseCase.RockQualityMethod == BaseCaseRockQualityMethod.SpecifyParameters;
-            radCalculateFromRock.Checked = _BaseCase.RockQualityMethod == BaseCaseRockQualityMethod.CalculateFromRock;
-            radCalibrateFromData.Checked = _BaseCase.RockQualityMethod == BaseCaseRockQualityMethod.CalibrateFromData;
+            radSpecifyParameters.Checked = _BaseCase.RockQualityMethod == 0;
+            radCalculateFromRock.Checked = _BaseCase.RockQualityMethod == BaseCaseRockQualityMethod.1;
+            radCalibrateFromData.Checked = _BaseCase.RockQualityMethod == BaseCaseRockQualityMethod.2;
 
             // Metric sizes are shown as whole numbers and other units with two decimals. The same
             // "f0" or "f2" string is used for display, edit and mask so the three always agree.
@@ -453,15 +453,15 @@ namespace Galmevo.SPCommon.Fragmentation
             }
             if (radSpecifyParameters.Checked)
             {
-                _BaseCase.RockQualityMethod = BaseCaseRockQualityMethod.SpecifyParameters;
+                _BaseCase.RockQualityMethod = 0;
             }
             else if (radCalibrateFromData.Checked)
             {
-                _BaseCase.RockQualityMethod = BaseCaseRockQualityMethod.CalibrateFromData;
+                _BaseCase.RockQualityMethod = BaseCaseRockQualityMethod.2;
             }
             else
             {
-                _BaseCase.RockQualityMethod = BaseCaseRockQualityMethod.CalculateFromRock;
+                _BaseCase.RockQualityMethod = BaseCaseRockQualityMethod.1;
             }
         }
 

@@ -113,7 +113,7 @@ namespace Galmevo.SPCommon.Fragmentation
 
 			NotificationMgr.RegisterObserver(this);
 
-			_UIPrefs.RememberForm(UIPrefsFormResize.SizeAndState);
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			// This must be registered before _ShowTransposeGraph is read below, since
 			// RememberProperty loads the saved value into the field. Otherwise the crosshair
 			// default would ignore the user's last choice.
@@ -140,7 +140,7 @@ namespace Galmevo.SPCommon.Fragmentation
 
 			// Configure the control
 			glControl.Perspective = false;
-			glControl.Zoomable = ZoomMode.Zoomable;
+			glControl.Zoomable = ZoomMode.Full;
 			glControl.ToolManager = _ToolManager;
 
 			// Attach data

@@ -33,7 +33,7 @@ namespace Galmevo.SPCommon.IREDES {
     }
 
     private void frmExportIredes_Load(object sender, EventArgs e) {
-      _UIPrefs.RememberForm(UIPrefsFormResize.RESIZE_POSITION);
+      _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
       _UIPrefs.RememberProperty(checkIncludeLinefeeds, "Checked");
       // Set after the remembered properties, so the axis order always opens as YXZ and only the
       // linefeed choice carries over.

@@ -105,11 +105,11 @@ namespace Galmevo.SPCommon.IkonDigital
 			{
 				case LoginResultStatus.Success:
 					return Execute(parent, blast, forceSave);
-				case LoginResultStatus.Failed:
+				case LoginResultStatus.Error:
 					// A failed login shows the error and falls through to return null.
 					XtraMessageBox.Show(result.Error);
 					break;
-				case LoginResultStatus.AuthCancelled:
+				case LoginResultStatus.Cancelled:
 				default:
 					return null;
 			}

@@ -251,7 +251,7 @@ namespace Galmevo.SPCommon.Imports
 							bool firstLayer = _Blast.LayerManager.GroupByID(101) != null;
 							ILayerGroup newLayerGroup = _Blast.LayerManager.EnsureGroupExists(101, StrResources.stImportLayerGroupName, 800);
 							currLayer = newLayerGroup.CreateLayer(ILayerType.GeneralGraphics, _id.ToString());
-							currLayer.PointStyle = BaseLayer.LayerPointStyle.Vertex;
+							currLayer.PointStyle = BaseLayer.LayerPointStyle.Dot;
 							currLayer.ShowLabels = false;
 							// The colour is picked by the group's count after the layer is added,
 							// so colours cycle through the eight entries as layers are created.
@@ -273,14 +273,14 @@ namespace Galmevo.SPCommon.Imports
 							bool firstLayer = _Blast.LayerManager.GroupByID(101) != null;
 							ILayerGroup newLayerGroup = _Blast.LayerManager.EnsureGroupExists(101, StrResources.stImportLayerGroupName, 800);
 							currLayer = newLayerGroup.CreateLayer(ILayerType.GeneralGraphics, _id.ToString());
-							currLayer.PointStyle = BaseLayer.LayerPointStyle.Vertex;
+							currLayer.PointStyle = BaseLayer.LayerPointStyle.Dot;
 							currLayer.ShowLabels = false;
 							currLayer.LayerColor = LAYER_COLORS[newLayerGroup.Count % LAYER_COLORS.Length];
 							currLayer.Visible = true;
 							if (!firstLayer)
 								currLayer.Group.Visible = true;  //(The Snapshot layer group is visible by default, set first Surpac layer group visible too)
 						}
-						PolylineClass polyline = new PolylineClass(PolylineClassType.Line, currLayer);
+						PolylineClass polyline = new PolylineClass(PolylineClassType.Polyline, currLayer);
 						polyline.DisplayText = _id.ToString();
 						polyline.CoordsList.AddRange(pointCol);
 						_Blast.AddEntity(polyline, false);
@@ -290,7 +290,7 @@ namespace Galmevo.SPCommon.Imports
 						// is dropped; a two-point string is always a line.
 						if (pointCol.Count > 2 && pointCol[0].Equals(pointCol[pointCol.Count - 1], 0.001))
 						{
-							polyline.PolylineType = PolylineClassType.Closed;
+							polyline.PolylineType = PolylineClassType.Polygon;
 							polyline.CoordsList.RemoveAt(polyline.CoordsList.Count - 1);
 							_nPolygons += 1;
 						}
@@ -396,7 +396,7 @@ namespace Galmevo.SPCommon.Imports
 									// The stored ID is cleared so it applies only to the hole
 									// built from this string.
 									_HoleID = "";
-									newHole.MakeSnapshot(HoleUpdateSource.File, null, null, "Surpac", false);
+									newHole.MakeSnapshot(HoleUpdateSource.Import, null, null, "Surpac", false);
 								}
 							}
 						}
@@ -437,7 +437,7 @@ namespace Galmevo.SPCommon.Imports
 									if (_ImportIDStringsAsHoleTypes && _id >= _IDStringOfHoleTypeOne && _id <= _IDStringOfHoleTypeMax)
 										newHole.HoleType = _id - _IDStringOfHoleTypeOne;
 									_HoleID = "";
-									newHole.MakeSnapshot(HoleUpdateSource.File, null, null, "Surpac", false);
+									newHole.MakeSnapshot(HoleUpdateSource.Import, null, null, "Surpac", false);
 								}
 							}
 						}
@@ -469,7 +469,7 @@ namespace Galmevo.SPCommon.Imports
 							if (_ImportIDStringsAsHoleTypes && _id >= _IDStringOfHoleTypeOne && _id <= _IDStringOfHoleTypeMax)
 								newHole.HoleType = _id - _IDStringOfHoleTypeOne;
 							_HoleID = "";
-							newHole.MakeSnapshot(HoleUpdateSource.File, null, null, "Surpac", false);
+							newHole.MakeSnapshot(HoleUpdateSource.Import, null, null, "Surpac", false);
 						}
 					}
 					pointCol.Clear();

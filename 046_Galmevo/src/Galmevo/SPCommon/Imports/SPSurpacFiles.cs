@@ -38,11 +38,11 @@ namespace Galmevo.SPCommon.Imports
         // vertex. A string with a single point always matches and becomes closed.
         if (T3DVector.Distance3D(s._Points[0], s._Points[s._Points.Count - 1]) < 0.01)
         {
-          pl.PolylineType = PolylineClassType.pcClosed;
+          pl.PolylineType = PolylineClassType.Polygon;
           s._Points.RemoveAt(s._Points.Count - 1);
         }
         else
-          pl.PolylineType = PolylineClassType.pcOpen;
+          pl.PolylineType = PolylineClassType.Polyline;
         // One layer per string code, e.g. code 5 goes to "Surpac_5"; repeated codes reuse the same
         // layer.
         pl.Layer = SetLayer("Surpac_" + s._Code.ToString());
@@ -231,7 +231,7 @@ namespace Galmevo.SPCommon.Imports
         bool groupExists = _Owner.LayerManager.GroupByID(101) != null;
         ILayerGroup lg = _Owner.LayerManager.EnsureGroupExists(101, StrResources.stImportLayerGroupName, 800);
         layer = lg.CreateLayer(0, EVDxfHelper.DecodeSpaces(layerName.Trim()));
-        layer.PointStyle = BaseLayer.LayerPointStyle.ltCross;
+        layer.PointStyle = BaseLayer.LayerPointStyle.Cross;
         layer.ShowLabels = false;
         EVDxfHelper.DXFLayerDef layerdef;
         if (_LayerTable.TryGetValue(layerName, out layerdef))
@@ -246,7 +246,7 @@ namespace Galmevo.SPCommon.Imports
         else
         {
           layer.LayerColor = EVDxfHelper.LAYER_COLORS[_NewLayers % EVDxfHelper.LAYER_COLORS.Length];
-          _LayerTable.Add(layerName, new EVDxfHelper.DXFLayerDef(BaseLayer.LayerLineStyle.llSolid, EVDxfHelper.LAYER_COLORS[_NewLayers % EVDxfHelper.LAYER_COLORS.Length], EVDxfHelper.DEF_LAYER_LINE_WEIGHT));
+          _LayerTable.Add(layerName, new EVDxfHelper.DXFLayerDef(BaseLayer.LayerLineStyle.Solid, EVDxfHelper.LAYER_COLORS[_NewLayers % EVDxfHelper.LAYER_COLORS.Length], EVDxfHelper.DEF_LAYER_LINE_WEIGHT));
           // Counts only layers whose name was not yet in the table, so the palette advances once
           // per new name.
           _NewLayers++;

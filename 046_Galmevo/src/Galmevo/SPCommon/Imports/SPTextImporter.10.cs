@@ -208,7 +208,7 @@ namespace Galmevo.SPCommon.Imports
                 if (explResource != null && (num.HasValue || (num2.HasValue && num2.Value < this.hole.Length)))
                 {
                     // Deck index 0 puts the backfill at the toe, below any charge decks.
-                    Galmevo.CommonDesign.HoleLoadingDeck holeLoadingDeck = this.hole.ActualLoading.AddDeck(0, Galmevo.CommonDesign.HoleDeckType.Backfill);
+                    Galmevo.CommonDesign.HoleLoadingDeck holeLoadingDeck = this.hole.ActualLoading.AddDeck(0, Galmevo.CommonDesign.HoleDeckType.BackFill);
                     holeLoadingDeck.Explosive = explResource;
                     // Flags mark which deck properties came from actual data rather than the
                     // design.

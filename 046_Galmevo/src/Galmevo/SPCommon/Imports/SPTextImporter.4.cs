@@ -434,7 +434,7 @@ namespace Galmevo.SPCommon.Imports
                         {
                             // The polylines are built after the error prompt, so a cancelled
                             // import never creates them.
-                            var polygonData = new PolylineClass(PolylineClassType.Unclosed) { DisplayText = displayText, Layer = groupLayer };
+                            var polygonData = new PolylineClass(PolylineClassType.Polyline) { DisplayText = displayText, Layer = groupLayer };
                             polygonData.CoordsList.AddRange(coordsPerLayer[groupLayer]);
                             project.AddEntity(polygonData, false);
                             project.UndoManager.MarkForAddUndo(polygonData);
@@ -682,7 +682,7 @@ namespace Galmevo.SPCommon.Imports
                         affectedHoles.Add(hole);
 
                         // A snapshot is taken once per hole, when its first row is applied.
-                        hole.MakeSnapshot(Galmevo.CommonDesign.Classes.HoleUpdateSource.GammaLoggingImport);
+                        hole.MakeSnapshot(Galmevo.CommonDesign.Classes.HoleUpdateSource.Import);
                     }
                     lastHoleId = item.HoleID;
                 }

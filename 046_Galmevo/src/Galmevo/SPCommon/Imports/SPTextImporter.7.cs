@@ -435,7 +435,7 @@ namespace Galmevo.SPCommon.Imports
                         }
 
                         // Summarise.
-                        hole.MakeSnapshot(HoleUpdateSource.Imported, @operator, timeDone, null, false);
+                        hole.MakeSnapshot(HoleUpdateSource.Import, @operator, timeDone, null, false);
                         // Design rows take a snapshot here, and another at the end of the method.
                         break;
                 }
@@ -1447,7 +1447,7 @@ namespace Galmevo.SPCommon.Imports
                 }
 
                 // The snapshot is recorded under the row's operator and time.
-                hole.MakeSnapshot(HoleUpdateSource.Imported, @operator, timeDone, null, false);
+                hole.MakeSnapshot(HoleUpdateSource.Import, @operator, timeDone, null, false);
             }
             finally
             {

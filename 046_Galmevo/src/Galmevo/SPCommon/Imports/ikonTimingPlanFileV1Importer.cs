@@ -254,7 +254,7 @@ namespace Galmevo.SPCommon.Imports
                                 bhole.HoleGuid = h.GUID;
 
                                 bhole.UpdateBestAvailableData(false);
-                                bhole.MakeSnapshot(HoleUpdateSource.ExternalImport);
+                                bhole.MakeSnapshot(HoleUpdateSource.Import);
                             }
 
                             blast.UndoManager.MarkForEditUndo(bhole.Loading);

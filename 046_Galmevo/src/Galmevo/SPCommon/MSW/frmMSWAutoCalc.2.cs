@@ -9,6 +9,7 @@ using System.IO;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using GemBox.Spreadsheet;
+using QuateLio;
 using Utils = QuateLio.Utilities;
 using strResources = Galmevo.SPCommon.Properties.StrResources;
 

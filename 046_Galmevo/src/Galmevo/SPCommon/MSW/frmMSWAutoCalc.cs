@@ -299,7 +299,7 @@ namespace Galmevo.SPCommon.MSW
             if (_TransCheck)
                 return;
 
-            _UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.YesSizeable);
+            _UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.PositionAndSize);
 
             labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.SP_DELAY4);
 
@@ -353,7 +353,7 @@ namespace Galmevo.SPCommon.MSW
                 // This cast assumes the provider is an SPBlast. Any other provider gives null
                 // here.
                 var areActuals = _Blast as SPBlast;
-                if(areActuals.Nodes.OfType<SPHole>().Any(x=>x.DesignMode != DesignModeType.Designed || x.ActualLoading.IsEmpty))
+                if(areActuals.Nodes.OfType<SPHole>().Any(x=>x.DesignMode != DesignModeType.Design || x.ActualLoading.IsEmpty))
                 {
                     XtraMessageBox.Show(StrResources.stVibComplexity15);
                     return;

@@ -241,7 +241,7 @@ namespace Galmevo.SPCommon.Vibration
             //Initialize some of the forms elements
             if (_TransCheck) return; //DTQ
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.ffrMaximized);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             _ConsoleOut = new TextBoxStreamWriter(memoCalculating);
 
             string reason;

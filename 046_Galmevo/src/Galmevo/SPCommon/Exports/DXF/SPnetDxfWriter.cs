@@ -227,7 +227,7 @@ namespace Galmevo.SPCommon.Exports.DXF
 			{
 				// An open polyline uses the vertices as given. The Circle type below is the same
 				// vertex list, only closed.
-				case PolylineClassType.Pline:
+				case PolylineClassType.Polyline:
 					var plineSeq = new Polyline3D { IsClosed = false };
 					plineSeq.Lineweight = GetLineweight(polyline.Layer.LineWeight);
 					plineSeq.Vertexes.AddRange(polyline.CoordsList.Select(x => ToVector3(x)));
@@ -378,7 +378,7 @@ namespace Galmevo.SPCommon.Exports.DXF
 		/// </summary>
 		static IEnumerable<EntityObject> SurfaceClassToNetDxf(SPSurfaceClass surface)
 		{
-			if (_SurfaceExportMode == SPDxfWriter.SurfaceExportMode.Mesh)
+			if (_SurfaceExportMode == SPDxfWriter.SurfaceExportMode.PolyfaceMesh)
 			{
 				return new EntityObject[]
 				{
@@ -403,7 +403,7 @@ namespace Galmevo.SPCommon.Exports.DXF
 		
 		static IEnumerable<EntityObject> ConnectedMeshToNetDxf(EVConnectedMesh mesh)
 		{
-			if (_SurfaceExportMode == SPDxfWriter.SurfaceExportMode.Mesh)
+			if (_SurfaceExportMode == SPDxfWriter.SurfaceExportMode.PolyfaceMesh)
 			{
 				return new EntityObject[]
 				{

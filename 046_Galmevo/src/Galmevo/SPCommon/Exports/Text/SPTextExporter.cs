@@ -1095,7 +1095,7 @@ namespace Galmevo.SPCommon.Exports.Text
         {
             // Reads the last deck, so the loading must hold at least one deck. Backfill is taken
             // as always sitting in the final slot.
-            if (loading.Decks[loading.Decks.Count - 1].DeckType == HoleDeckType.Backfill)
+            if (loading.Decks[loading.Decks.Count - 1].DeckType == HoleDeckType.BackFill)
             {
                 if (deckIndex != -1)
                     return loading.Decks.Count - deckIndex - 2;
@@ -1137,7 +1137,7 @@ namespace Galmevo.SPCommon.Exports.Text
             int GetValidDeckIndex(HoleLoading loading, int deckIndex)
             {
                 // Reads the last deck, so the loading must hold at least one deck.
-                if (loading.Decks[loading.Decks.Count - 1].DeckType == HoleDeckType.Backfill)
+                if (loading.Decks[loading.Decks.Count - 1].DeckType == HoleDeckType.BackFill)
                 {
                     if (deckIndex != -1)
                         return loading.Decks.Count - deckIndex - 2;
@@ -1180,7 +1180,7 @@ namespace Galmevo.SPCommon.Exports.Text
             // callers depend on that when they call .Value without a check.
             double? GetValidDeckLength(HoleLoading loading, int deckIndex)
             {
-                if (loading.LoadingType == HoleLoadingType.ActualLoading)
+                if (loading.LoadingType == HoleLoadingType.Actual)
                 {
                     int inx = GetValidDeckIndex(loading, deckIndex);
                     if (inx < 0 || inx >= loading.NumDecks || (loading.Decks[inx].CosmosLoadedNotMeasured ?? false))
@@ -1200,7 +1200,7 @@ namespace Galmevo.SPCommon.Exports.Text
             // possible for actual loading.
             double? GetValidDeckHorizon(HoleLoading loading, int deckIndex)
             {
-                if (loading.LoadingType == HoleLoadingType.ActualLoading)
+                if (loading.LoadingType == HoleLoadingType.Actual)
                 {
                     int inx = GetValidDeckIndex(loading, deckIndex);
                     if (inx < 0 || inx >= loading.NumDecks || (loading.Decks[inx].CosmosLoadedNotMeasured ?? false))
@@ -1266,7 +1266,7 @@ namespace Galmevo.SPCommon.Exports.Text
             {
                 var data = hole as SPHole;
 
-                var holeParamSnapShot = data.LoadingTracking.Snapshots.Where(bsf => bsf.DesignMode == DesignModeType.Actuals
+                var holeParamSnapShot = data.LoadingTracking.Snapshots.Where(bsf => bsf.DesignMode == DesignModeType.Actual
                                                                             && bsf.ChangeMask.HasFlag(HoleParamChangeMask.HoleType)).LastOrDefault();
 
                 int holeType = holeParamSnapShot?.HoleType ?? hole.HoleType;
@@ -1279,8 +1279,8 @@ namespace Galmevo.SPCommon.Exports.Text
             {
                 var data = hole as SPHole;
 
-                var holeParamSnapShot = data.LoadingTracking.Snapshots.Where(bsf => bsf.DesignMode == DesignModeType.Actuals
-                                                                        && bsf.ChangeMask.HasFlag(HoleParamChangeMask.MaterialType)).LastOrDefault();
+                var holeParamSnapShot = data.LoadingTracking.Snapshots.Where(bsf => bsf.DesignMode == DesignModeType.Actual
+                                                                        && bsf.ChangeMask.HasFlag(HoleParamChangeMask.MatType)).LastOrDefault();
 
 
                 int materialType = holeParamSnapShot?.MaterialType ?? hole.MaterialType;
@@ -1353,7 +1353,7 @@ namespace Galmevo.SPCommon.Exports.Text
             results.Add(Properties.StrResources.stExportLayer, hole.Layer.Name);
             results.Add(Properties.StrResources.stExportHorizontalAngle, UnitsMgr.Convert(hole.HorizontalAngle, UnitType.Angle).ToString(FMT_DRILLED_BEARING));
             results.Add(Properties.StrResources.stExportVerticalAngle, UnitsMgr.Convert(hole.VerticalAngle, UnitType.Angle).ToString(FMT_DRILLED_BEARING));
-            results.Add(Properties.StrResources.stExportWetDry, (hole.WetState == WetStateType.WET).ToString());
+            results.Add(Properties.StrResources.stExportWetDry, (hole.WetState == WetStateType.KnownWater).ToString());
 
             results.Add(Properties.StrResources.stExportDepthToWater, hole.DepthToWater is null ? "" : UnitsMgr.Convert(hole.DepthToWater.Value, UnitType.Length).ToString(FMT_DEPTH));
             results.Add(Properties.StrResources.stExportAmountOfWater, hole.AmtWaterEx is null ? "" : UnitsMgr.Convert(hole.AmtWaterEx.Value, UnitType.Length).ToString(FMT_DEPTH));

@@ -351,17 +351,17 @@ namespace Galmevo.SPCommon.Imports.DXF
 								else if (groupCode == 10)
 								{
 									originX = GetDoubleCoordinate();
-									codes = codes.Add(CodesToRead.Xcode);
+									codes.Add(CodesToRead.Xcode);
 								}
 								else if (groupCode == 20)
 								{
 									originY = GetDoubleCoordinate();
-									codes = codes.Add(CodesToRead.Ycode);
+									codes.Add(CodesToRead.Ycode);
 								}
 								else if (groupCode == 30)
 								{
 									originZ = GetDoubleCoordinate();
-									codes = codes.Add(CodesToRead.Zcode);
+									codes.Add(CodesToRead.Zcode);
 								}
 								else if (groupCode == 70)
 								{
@@ -492,13 +492,13 @@ namespace Galmevo.SPCommon.Imports.DXF
 											// containing "DASH" wins over "DOT".
 											if (group._value.ToUpper().Contains("DASH"))
 											{
-												layerStyleFromTable = BaseLayer.LayerLineStyle.Dash;
+												layerStyleFromTable = BaseLayer.LayerLineStyle.Dashed;
 											}
 											else
 											{
 												if (group._value.ToUpper().Contains("DOT"))
 												{
-													layerStyleFromTable = BaseLayer.LayerLineStyle.Dot;
+													layerStyleFromTable = BaseLayer.LayerLineStyle.Dotted;
 												}
 
 											}
@@ -1143,22 +1143,22 @@ namespace Galmevo.SPCommon.Imports.DXF
 					else if (igroup == 10)
 					{
 						pointX = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Xcode);
+						codes.Add(CodesToRead.Xcode);
 					}
 					else if (igroup == 20)
 					{
 						pointY = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Ycode);
+						codes.Add(CodesToRead.Ycode);
 					}
 					else if (igroup == 30 || igroup == 38)
 					{
 						pointZ = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode);
+						codes.Add(CodesToRead.Zcode);
 					}
 					else if (igroup == 40)
 					{
 						radius = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Rcode);
+						codes.Add(CodesToRead.Rcode);
 					}
 					else if (igroup == 210)         // normal X
 					{
@@ -1249,34 +1249,34 @@ namespace Galmevo.SPCommon.Imports.DXF
 					else if (igroup == 10)
 					{
 						pointX = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Xcode);
+						codes.Add(CodesToRead.Xcode);
 					}
 					else if (igroup == 20)
 					{
 						pointY = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Ycode);
+						codes.Add(CodesToRead.Ycode);
 					}
 					else if (igroup == 30 || igroup == 38)
 					{
 						pointZ = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode);
+						codes.Add(CodesToRead.Zcode);
 					}
 					else if (igroup == 40)
 					{
 						radius = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Rcode);
+						codes.Add(CodesToRead.Rcode);
 					}
 					else if (igroup == 50)
 					{
 						StartAngle = GetUnscaledDouble();
 						// Start and end angles mark Rcode too, so an arc is accepted once any of
 						// radius, start or end angle is present.
-						codes = codes.Add(CodesToRead.Rcode);
+						codes.Add(CodesToRead.Rcode);
 					}
 					else if (igroup == 51)
 					{
 						EndAngle = GetUnscaledDouble();
-						codes = codes.Add(CodesToRead.Rcode);
+						codes.Add(CodesToRead.Rcode);
 					}
 					else if (igroup == 210)         // normal X
 					{
@@ -1380,32 +1380,32 @@ namespace Galmevo.SPCommon.Imports.DXF
 					else if (igroup == 10)
 					{
 						ptSrtX = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Xcode);
+						codes.Add(CodesToRead.Xcode);
 					}
 					else if (igroup == 20)
 					{
 						ptSrtY = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Ycode);
+						codes.Add(CodesToRead.Ycode);
 					}
 					else if (igroup == 30 || igroup == 38)
 					{
 						ptSrtZ = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode);
+						codes.Add(CodesToRead.Zcode);
 					}
 					else if (igroup == 11)
 					{
 						ptEndX = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.X1code);
+						codes.Add(CodesToRead.X1code);
 					}
 					else if (igroup == 21)
 					{
 						ptEndY = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Y1code);
+						codes.Add(CodesToRead.Y1code);
 					}
 					else if (igroup == 31)
 					{
 						ptEndZ = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Z1code);
+						codes.Add(CodesToRead.Z1code);
 					}
 				}
 				while (igroup != 0);
@@ -1525,7 +1525,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 					else if (igroup == 38 || igroup == 30)
 					{
 						pointZ = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode);
+						codes.Add(CodesToRead.Zcode);
 					}
 					else if (igroup == 210)         // normal X
 					{
@@ -1575,17 +1575,17 @@ namespace Galmevo.SPCommon.Imports.DXF
 							if (igroup == 10)
 							{
 								pointX = GetDoubleCoordinate();
-								codes = codes.Add(CodesToRead.Xcode);
+								codes.Add(CodesToRead.Xcode);
 							}
 							else if (igroup == 20)
 							{
 								pointY = GetDoubleCoordinate();
-								codes = codes.Add(CodesToRead.Ycode);
+								codes.Add(CodesToRead.Ycode);
 							}
 							else if (igroup == 30 || igroup == 38)
 							{
 								pointZ = GetDoubleCoordinate();
-								codes = codes.Add(CodesToRead.Zcode);
+								codes.Add(CodesToRead.Zcode);
 							}
 							else if (igroup == 70)
 							{
@@ -1785,7 +1785,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 					else if (igroup == 38 || igroup == 30)
 					{
 						pointZ = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode);
+						codes.Add(CodesToRead.Zcode);
 					}
 
 					else if (igroup == 10 || igroup == 20)
@@ -1906,17 +1906,17 @@ namespace Galmevo.SPCommon.Imports.DXF
 					else if (igroup == 10)
 					{
 						pointX = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Xcode);
+						codes.Add(CodesToRead.Xcode);
 					}
 					else if (igroup == 20)
 					{
 						pointY = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Ycode);
+						codes.Add(CodesToRead.Ycode);
 					}
 					else if (igroup == 30 || igroup == 38)
 					{
 						pointZ = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode);
+						codes.Add(CodesToRead.Zcode);
 					}
 					else if (igroup == 40)
 					{
@@ -2095,62 +2095,62 @@ namespace Galmevo.SPCommon.Imports.DXF
 					else if (igroup == 10)
 					{
 						X = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Xcode);
+						codes.Add(CodesToRead.Xcode);
 					}
 					else if (igroup == 20)
 					{
 						Y = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Ycode);
+						codes.Add(CodesToRead.Ycode);
 					}
 					else if (igroup == 30)
 					{
 						Z = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode);
+						codes.Add(CodesToRead.Zcode);
 					}
 					else if (igroup == 11)
 					{
 						X2 = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Xcode2);
+						codes.Add(CodesToRead.Xcode2);
 					}
 					else if (igroup == 21)
 					{
 						Y2 = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Ycode2);
+						codes.Add(CodesToRead.Ycode2);
 					}
 					else if (igroup == 31)
 					{
 						Z2 = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode2);
+						codes.Add(CodesToRead.Zcode2);
 					}
 					else if (igroup == 12)
 					{
 						X3 = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Xcode3);
+						codes.Add(CodesToRead.Xcode3);
 					}
 					else if (igroup == 22)
 					{
 						Y3 = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Ycode3);
+						codes.Add(CodesToRead.Ycode3);
 					}
 					else if (igroup == 32)
 					{
 						Z3 = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode3);
+						codes.Add(CodesToRead.Zcode3);
 					}
 					else if (igroup == 13)
 					{
 						X4 = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Xcode4);
+						codes.Add(CodesToRead.Xcode4);
 					}
 					else if (igroup == 23)
 					{
 						Y4 = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Ycode4);
+						codes.Add(CodesToRead.Ycode4);
 					}
 					else if (igroup == 33)
 					{
 						Z4 = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode4);
+						codes.Add(CodesToRead.Zcode4);
 					}
 					else if (igroup == 38)
 					{
@@ -2159,10 +2159,10 @@ namespace Galmevo.SPCommon.Imports.DXF
 						Z = Z4;
 						Z2 = Z4;
 						Z3 = Z4;
-						codes = codes.Add(CodesToRead.Zcode);
-						codes = codes.Add(CodesToRead.Zcode2);
-						codes = codes.Add(CodesToRead.Zcode3);
-						codes = codes.Add(CodesToRead.Zcode4);
+						codes.Add(CodesToRead.Zcode);
+						codes.Add(CodesToRead.Zcode2);
+						codes.Add(CodesToRead.Zcode3);
+						codes.Add(CodesToRead.Zcode4);
 					}
 				}
 				while (igroup != 0);
@@ -2245,17 +2245,17 @@ namespace Galmevo.SPCommon.Imports.DXF
 					else if (igroup == 10)
 					{
 						pointX = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Xcode);
+						codes.Add(CodesToRead.Xcode);
 					}
 					else if (igroup == 20)
 					{
 						pointY = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Ycode);
+						codes.Add(CodesToRead.Ycode);
 					}
 					else if (igroup == 30 || igroup == 38)
 					{
 						pointZ = GetDoubleCoordinate();
-						codes = codes.Add(CodesToRead.Zcode);
+						codes.Add(CodesToRead.Zcode);
 					}
 					else if (igroup == 210)         // normal X
 					{

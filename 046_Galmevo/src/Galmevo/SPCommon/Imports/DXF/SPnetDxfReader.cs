@@ -202,7 +202,7 @@ namespace Galmevo.SPCommon.Imports.DXF
         foreach (var keyValuePair in dictionary)
         {
           var polylineClass =
-            new PolylineClass(PolylineClassType.ptPoints,
+            new PolylineClass(PolylineClassType.Points,
               SetLayer(keyValuePair.Key, _LayerTable[keyValuePair.Key].Color));
           polylineClass.CoordsList.AddRange(keyValuePair.Value);
           _Owner.AddEntity(polylineClass, true);
@@ -365,7 +365,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 
     private void AddLine(Line line)
     {
-      var polylineClass = new PolylineClass(PolylineClassType.ptLine,
+      var polylineClass = new PolylineClass(PolylineClassType.Polyline,
         SetLayer(((TableObject)line.Layer).Name, LayerColor(line.Layer)));
       polylineClass.CoordsList.Add(FromVector3(line.StartPoint));
       polylineClass.CoordsList.Add(FromVector3(line.EndPoint));
@@ -378,7 +378,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 
     private void AddPolyline(Polyline3D polyline)
     {
-      var polylineClass = new PolylineClass(polyline.IsClosed ? PolylineClassType.ptPolygon : PolylineClassType.ptLine,
+      var polylineClass = new PolylineClass(polyline.IsClosed ? PolylineClassType.Polygon : PolylineClassType.Polyline,
         SetLayer(((TableObject)polyline.Layer).Name, LayerColor(polyline.Layer)));
       polylineClass.CoordsList.AddRange(polyline.Vertexes.Select(x => FromVector3(x.X, x.Y, x.Z)));
       if (polyline.Color.ToColor().ToArgb() != Color.White.ToArgb())
@@ -390,7 +390,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 
     private void AddLwPolyline(Polyline2D polyline)
     {
-      var polylineClass = new PolylineClass(polyline.IsClosed ? PolylineClassType.ptPolygon : PolylineClassType.ptLine,
+      var polylineClass = new PolylineClass(polyline.IsClosed ? PolylineClassType.Polygon : PolylineClassType.Polyline,
         SetLayer(((TableObject)polyline.Layer).Name, LayerColor(polyline.Layer)));
       // A 2D polyline carries one elevation, which becomes the Z of every vertex.
       polylineClass.CoordsList.AddRange(polyline.Vertexes.Select(x => FromVector2(x.Position, polyline.Elevation)));
@@ -403,7 +403,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 
     private void AddSolid(Solid solid)
     {
-      var polylineClass = new PolylineClass(PolylineClassType.ptPolygon,
+      var polylineClass = new PolylineClass(PolylineClassType.Polygon,
         SetLayer(((TableObject)solid.Layer).Name, LayerColor(solid.Layer)));
       polylineClass.CoordsList.Add(FromVector2(solid.FirstVertex, solid.Elevation));
       polylineClass.CoordsList.Add(FromVector2(solid.SecondVertex, solid.Elevation));
@@ -451,7 +451,7 @@ namespace Galmevo.SPCommon.Imports.DXF
         var exists = _Owner.LayerManager.GroupByID(101) != null;
         var groupByIdOrCreate = _Owner.LayerManager.EnsureGroupExists(101, StrResources.stImportLayerGroupName, 800);
         layerByName = groupByIdOrCreate.CreateLayer(0, EVDxfHelper.DecodeSpaces(layerName.Trim()));
-        layerByName.PointStyle = BaseLayer.LayerPointStyle.lpCross;
+        layerByName.PointStyle = BaseLayer.LayerPointStyle.Cross;
         layerByName.ShowLabels = false;
         EVDxfHelper.DXFLayerDef dxfLayerDef;
         // Line style and weight are copied only when the name is found in the layer table.
@@ -525,12 +525,12 @@ namespace Galmevo.SPCommon.Imports.DXF
     private static BaseLayer.LayerLineStyle GetLineStyle(Linetype lineType)
     {
       if (lineType == Linetype.DashDot)
-        return BaseLayer.LayerLineStyle.llDashDot;
+        return BaseLayer.LayerLineStyle.DotDash;
       if (lineType == Linetype.Dot)
-        return BaseLayer.LayerLineStyle.llDot;
+        return BaseLayer.LayerLineStyle.Dotted;
       if (lineType == Linetype.Dashed)
-        return BaseLayer.LayerLineStyle.llDash;
-      return BaseLayer.LayerLineStyle.llSolid;
+        return BaseLayer.LayerLineStyle.Dashed;
+      return BaseLayer.LayerLineStyle.Solid;
     }
 
     /// <summary>

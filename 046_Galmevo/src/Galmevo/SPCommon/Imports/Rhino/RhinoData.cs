@@ -116,7 +116,7 @@ namespace Galmevo.SPCommon.Imports.Rhino
             if (importOptions.HasFlag(ImportOptions.ProfileData)) AddProfileData(newHole, hole);
 
             newHole.UpdateBestAvailableData(false, false);
-            newHole.MakeSnapshot(HoleUpdateSource.GDAPI, null, null, null, true);
+            newHole.MakeSnapshot(HoleUpdateSource.Import, null, null, null, true);
 
             return newHole;
         }
@@ -152,7 +152,7 @@ namespace Galmevo.SPCommon.Imports.Rhino
             }
             if(importOptions.HasFlag(ImportOptions.ProfileData)) AddProfileData(spHole, hole);
 
-            spHole.MakeSnapshot(HoleUpdateSource.GDAPI, null, null, null, true);
+            spHole.MakeSnapshot(HoleUpdateSource.Import, null, null, null, true);
             spHole.InvalidateDisplay();
             spHole.InvalidateCalculations();
         }
