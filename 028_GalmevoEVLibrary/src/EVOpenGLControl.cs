@@ -457,7 +457,7 @@ namespace Galmevo.EVLibrary
                 if (_ShowAxes)
                     DisplayAxes();
 
-                if (_GradeLineObject != null)
+                if (_GradeLineObject != null && _GradeLineActive)
                     _GradeLineObject.Draw(this);
 
                 if (_ViewMode.Contains(ViewObjectMode.Overview))

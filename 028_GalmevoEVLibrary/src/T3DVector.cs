@@ -697,6 +697,12 @@ namespace Galmevo.EVLibrary
 
         public virtual object LeafObject { get { return this; } }
 
+        /// <summary>The point as a position for the sound manager.</summary>
+        public SoundLocation ToSoundLocation()
+        {
+            return new SoundLocation(X, Y, Z);
+        }
+
         /// <summary>
         /// Normalizes only when the squared length differs from 1 by more than 2 machine epsilons;
         /// a zero vector gives NaN components, unlike Normalize.

@@ -31,6 +31,27 @@ namespace Galmevo.EVLibrary
         public List<TextBlockItem> Items { get { return _Items; } }
 
         public bool LeftBox { get { return _LeftBox; } set { _LeftBox = value; } }
+
+        /// <summary>Places the block centred above the anchor instead of beside it.</summary>
+        public bool TopBox { get; set; }
+
+        /// <summary>A block drawn to the right of its anchor.</summary>
+        public static TextBlock CreateRightBlock()
+        {
+            return new TextBlock();
+        }
+
+        /// <summary>A block drawn to the left of its anchor.</summary>
+        public static TextBlock CreateLeftBlock()
+        {
+            return new TextBlock { LeftBox = true };
+        }
+
+        /// <summary>A block drawn centred above its anchor.</summary>
+        public static TextBlock CreateTopBlock()
+        {
+            return new TextBlock { TopBox = true };
+        }
         public void Clear()
         {
             _Items.Clear();
@@ -65,6 +86,11 @@ namespace Galmevo.EVLibrary
             int offX = textDX / 2 + 2;
             if (_LeftBox)
                 offX = -itemX - (textDX / 2) - 2;
+            if (TopBox)
+            {
+                offX = -itemX / 2;
+                offY = -(textDY / 2);
+            }
 
             Point pt = new Point(p.X + offX, p.Y + offY);
 
@@ -106,6 +132,11 @@ namespace Galmevo.EVLibrary
             int offX = textDX;
             if (_LeftBox)
                 offX = -itemX - textDX;
+            if (TopBox)
+            {
+                offX = -itemX / 2;
+                offY = textDY * _Items.Count + textDY / 2;
+            }
 
             // since the whole textblock is being rotated we can't use the textblock points
             System.Drawing.Drawing2D.Matrix m = gr.Transform;

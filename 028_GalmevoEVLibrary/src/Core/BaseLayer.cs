@@ -47,6 +47,12 @@ namespace Galmevo.EVLibrary
         public bool Frozen { get; set; }
         public IInvalidationSet Mask { get; set; }
 
+        /// <summary>How opaque the layer's surfaces are drawn, in percent (100 = solid).</summary>
+        public int Opacity { get; set; } = 100;
+
+        /// <summary>Opacity as a colour alpha, 0..255.</summary>
+        public int OpacityAlpha => Opacity * 255 / 100;
+
         public int Count => _Entities.Count;
 
         public void Add(BaseEntity entity)
@@ -62,6 +68,18 @@ namespace Galmevo.EVLibrary
         }
 
         public IEnumerable<BaseEntity> Entities() => _Entities;
+
+        /// <summary>Deletes every entity of the layer, as each entity's own Delete does.</summary>
+        public void DeleteEntities(bool provUndo)
+        {
+            foreach (BaseEntity entity in _Entities.ToArray()) entity.Delete(provUndo);
+        }
+
+        /// <summary>As DeleteEntities; massive deletes leave the owner's per-entity updates to one notice afterwards.</summary>
+        public void DeleteEntities(bool provUndo, bool massive)
+        {
+            foreach (BaseEntity entity in _Entities.ToArray()) entity.Delete(provUndo, massive);
+        }
 
         /// <summary>Marks the layer's entities for redrawing when the mask touches this layer.</summary>
         public void Invalidate(IInvalidationSet mask)

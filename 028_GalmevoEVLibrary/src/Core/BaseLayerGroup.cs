@@ -28,6 +28,22 @@ namespace Galmevo.EVLibrary
             layer.Group = this;
         }
 
+        /// <summary>The number of layers in the group.</summary>
+        public int Count => _Layers.Count;
+
+        /// <summary>A new empty layer in this group; id 0 takes the next id free in the manager (or the group).</summary>
+        public ILayer CreateLayer(int id, string name)
+        {
+            if (id == 0)
+            {
+                IEnumerable<ILayer> all = (Manager as BaseLayerManager)?.EnumerateLayers() ?? _Layers;
+                id = all.Select(l => l.ID).DefaultIfEmpty(0).Max() + 1;
+            }
+            var layer = new BaseLayer(id, name);
+            Add(layer);
+            return layer;
+        }
+
         public ILayer LayerByID(int id)
         {
             return _Layers.FirstOrDefault(l => l.ID == id);

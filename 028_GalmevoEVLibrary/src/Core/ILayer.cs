@@ -23,6 +23,8 @@ namespace Galmevo.EVLibrary
         void Add(BaseEntity entity);
         bool Contains(BaseEntity entity);
         void Delete(BaseEntity entity);
+        void DeleteEntities(bool provUndo);
+        void DeleteEntities(bool provUndo, bool massive);
         System.Collections.Generic.IEnumerable<BaseEntity> Entities();
         void Invalidate(IInvalidationSet mask);
     }

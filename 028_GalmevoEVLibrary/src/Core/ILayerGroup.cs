@@ -14,5 +14,7 @@ namespace Galmevo.EVLibrary
 
         void Add(ILayer layer);
         ILayer LayerByID(int id);
+        ILayer CreateLayer(int id, string name);
+        int Count { get; }
     }
 }

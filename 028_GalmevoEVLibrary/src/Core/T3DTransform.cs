@@ -151,6 +151,9 @@ namespace Galmevo.EVLibrary
         /// <summary>The transformed copy of p.</summary>
         public T3DVector Transform(T3DVector p) => Apply(_M, p);
 
+        /// <summary>One coefficient of the transform matrix (row, column; p' = M * p).</summary>
+        public double MatrixCoeff(int row, int col) => _M[row, col];
+
         /// <summary>The point that this transform takes to p.</summary>
         public T3DVector Invert(T3DVector p) => Apply(_Inv, p);
 

@@ -61,6 +61,9 @@ namespace Galmevo.EVLibrary
 
         public List<T3DVector> CoordsList { get => _CoordsList; set => _CoordsList = value ?? new List<T3DVector>(); }
 
+        /// <summary>The number of points of the line.</summary>
+        public int Count => _CoordsList.Count;
+
         /// <summary>The line's place among the timing lines and holes it orders.</summary>
         public int PolyOrder { get; set; }
 
