@@ -20,6 +20,11 @@ namespace DevExpress.Drawing
     /// <summary>The line spacing of the font, in pixels.</summary>
     public int Height { get { return Font.Height; } }
 
+    /// <summary>The font's family name.</summary>
+    public string Name { get { return Font.Name; } }
+
+    public FontStyle Style { get { return Font.Style; } }
+
     public static implicit operator DXFont( Font font ) { return font == null ? null : new DXFont( font ); }
 
     public static implicit operator Font( DXFont font ) { return font?.Font; }

@@ -50,6 +50,28 @@ namespace DevExpress.XtraBars
 
     public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
 
+    /// <summary>Links the designer adds; they become links of ItemLinks.</summary>
+    public LinksInfo LinksPersistInfo { get { return new LinksInfo( ItemLinks ); } }
+
+    /// <summary>The links whose items are shown (Visibility Always or OnlyInRuntime).</summary>
+    public List<BarItemLink> VisibleLinks { get { return ItemLinks.FindAll( l => l.Item.IsShown ); } }
+
+    /// <summary>The row and column of the bar among the bars of its side; only stored.</summary>
+    public int DockRow { get; set; }
+
+    public int DockCol { get; set; }
+
+    /// <summary>Where the user may dock the bar; only stored.</summary>
+    public BarCanDockStyle CanDockStyle { get; set; } = BarCanDockStyle.All;
+
+    /// <summary>Where and how large the bar is when floating; only stored (the stand-in's bars stay docked).</summary>
+    public System.Drawing.Point FloatLocation { get; set; }
+
+    public System.Drawing.Size FloatSize { get; set; }
+
+    /// <summary>The distance of the bar from the start of its row; only stored.</summary>
+    public int Offset { get; set; }
+
     public BarDockStyle DockStyle
     {
       get { return _DockStyle; }

@@ -15,5 +15,7 @@ namespace DevExpress.XtraBars
     }
 
     public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+    public BarManagerProperties PropertiesBar { get; } = new BarManagerProperties();
   }
 }

@@ -8,7 +8,7 @@ namespace DevExpress.XtraBars
   /// <summary>
   /// A button of a bar or menu: raises ItemClick when clicked. With ButtonStyle Check a click toggles Down;
   /// with ButtonStyle DropDown it has an arrow that opens DropDownControl (a click on the button itself
-  /// opens it too when ActAsDropDown is set).
+  /// opens it too when ActAsDropDown is set). Check buttons with a GroupIndex form radio groups (see BarBaseButtonItem).
   /// </summary>
   public class BarButtonItem : BarBaseButtonItem
   {
@@ -39,10 +39,13 @@ namespace DevExpress.XtraBars
       {
         if( _Down == value ) return;
         _Down = value;
+        if( value ) ReleaseGroup();
         foreach( ToolStripItem t in Shown ) ShowDown( t );
         DownChanged?.Invoke( this, new ItemClickEventArgs( this, null ) );
       }
     }
+
+    internal override bool IsPressed { get { return Down; } set { Down = value; } }
 
     private bool IsCheck { get { return ButtonStyle == BarButtonStyle.Check || ButtonStyle == BarButtonStyle.CheckDropDown; } }
 
@@ -50,7 +53,7 @@ namespace DevExpress.XtraBars
 
     protected override void OnClick( BarItemLink link )
     {
-      if( IsCheck ) Down = !Down;
+      if( IsCheck && MayRelease ) Down = !Down;
       base.OnClick( link );
     }
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
-  /// <summary>A two-state button: a click toggles Checked and raises CheckedChanged and ItemClick.</summary>
+  /// <summary>A two-state button: a click toggles Checked and raises CheckedChanged and ItemClick; items with a GroupIndex form radio groups (see BarBaseButtonItem).</summary>
   public class BarCheckItem : BarBaseButtonItem
   {
     private bool _Checked;
@@ -26,6 +26,7 @@ namespace DevExpress.XtraBars
       {
         if( _Checked == value ) return;
         _Checked = value;
+        if( value ) ReleaseGroup();
         foreach( ToolStripItem t in Shown )
         {
           if( t is ToolStripButton b ) b.Checked = value;
@@ -35,9 +36,30 @@ namespace DevExpress.XtraBars
       }
     }
 
+    /// <summary>The same as Checked.</summary>
+    public bool Down
+    {
+      get { return Checked; }
+      set { Checked = value; }
+    }
+
+    /// <summary>The same as Checked (for data binding).</summary>
+    public bool BindableChecked
+    {
+      get { return Checked; }
+      set { Checked = value; }
+    }
+
+    internal override bool IsPressed { get { return Checked; } set { Checked = value; } }
+
+    /// <summary>How the item is drawn; only stored.</summary>
+    public BarCheckStyles CheckStyle { get; set; }
+
+    public CheckBoxVisibility CheckBoxVisibility { get; set; }
+
     protected override void OnClick( BarItemLink link )
     {
-      Checked = !Checked;
+      if( MayRelease ) Checked = !Checked;
       base.OnClick( link );
     }
 

@@ -14,6 +14,11 @@ namespace DevExpress.XtraBars
 
     public RepositoryItem Edit { get; set; }
 
+    /// <summary>Where the caption stands beside the editor, and whether the editor fills a menu's width; only stored.</summary>
+    public DevExpress.Utils.HorzAlignment CaptionAlignment { get; set; }
+
+    public DevExpress.Utils.DefaultBoolean AutoFillWidthInMenu { get; set; } = DevExpress.Utils.DefaultBoolean.Default;
+
     public object EditValue
     {
       get { return _EditValue; }
@@ -41,6 +46,7 @@ namespace DevExpress.XtraBars
         return bar;
       }
       ToolStripTextBox box = new ToolStripTextBox();
+      if( link != null && link.Width > 0 ) box.Width = link.Width;
       box.Text = Convert.ToString( _EditValue );
       box.Leave += ( s, e ) => EditValue = box.Text;
       return box;

@@ -2,12 +2,15 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
   /// <summary>
   /// A command of a bar or menu. Each link shows it as a ToolStripItem; clicking that raises ItemClick.
+  /// Its image is ImageOptions.Image, or the image at ImageOptions.ImageIndex of the manager's Images
+  /// (the disabled ones while the item is disabled).
   /// </summary>
   public class BarItem : Component
   {
@@ -21,6 +24,60 @@ namespace DevExpress.XtraBars
 
     public BarManager Manager { get; set; }
 
+    public BarItem()
+    {
+      ImageOptions.Changed += ( s, e ) => RefreshLooks();
+    }
+
+    /// <summary>The category the designer files the item under; only stored.</summary>
+    public Guid CategoryGuid { get; set; }
+
+    public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
+
+    /// <summary>The index of the item's image in the manager's Images (as ImageOptions.ImageIndex).</summary>
+    public int ImageIndex
+    {
+      get { return ImageOptions.ImageIndex; }
+      set { ImageOptions.ImageIndex = value; }
+    }
+
+    /// <summary>The index of the image shown while the item is disabled (as ImageOptions.DisabledImageIndex).</summary>
+    public int ImageIndexDisabled
+    {
+      get { return ImageOptions.DisabledImageIndex; }
+      set { ImageOptions.DisabledImageIndex = value; }
+    }
+
+    private BarItemPaintStyle _PaintStyle = BarItemPaintStyle.Standard;
+
+    /// <summary>Whether a bar shows the caption, the image or both (Standard: the image if there is one, else the caption).</summary>
+    public BarItemPaintStyle PaintStyle
+    {
+      get { return _PaintStyle; }
+      set { _PaintStyle = value; RefreshLooks(); }
+    }
+
+    private BarItemLinkAlignment _Alignment = BarItemLinkAlignment.Default;
+
+    /// <summary>Right puts the item at the far end of its bar.</summary>
+    public BarItemLinkAlignment Alignment
+    {
+      get { return _Alignment; }
+      set { _Alignment = value; RefreshLooks(); }
+    }
+
+    private BarShortcut _ItemShortcut = BarShortcut.Empty;
+
+    /// <summary>The keys that click the item while its manager's form is active; menus show them.</summary>
+    public BarShortcut ItemShortcut
+    {
+      get { return _ItemShortcut; }
+      set { _ItemShortcut = value ?? BarShortcut.Empty; RefreshLooks(); }
+    }
+
+    /// <summary>The links that show the item (one per bar or menu where it is shown now).</summary>
+    public List<BarItemLink> Links { get; } = new List<BarItemLink>();
+
     public string Caption
     {
       get { return _Caption; }
@@ -30,7 +87,7 @@ namespace DevExpress.XtraBars
     public bool Enabled
     {
       get { return _Enabled; }
-      set { _Enabled = value; foreach( ToolStripItem t in _Shown ) t.Enabled = value; }
+      set { _Enabled = value; foreach( ToolStripItem t in _Shown ) t.Enabled = value; RefreshLooks(); }
     }
 
     public string Name { get; set; }
@@ -54,7 +111,7 @@ namespace DevExpress.XtraBars
       set { _Hint = value ?? ""; foreach( ToolStripItem t in _Shown ) t.ToolTipText = _Hint; }
     }
 
-    private bool IsShown { get { return _Visibility == BarItemVisibility.Always || _Visibility == BarItemVisibility.OnlyInRuntime; } }
+    internal bool IsShown { get { return _Visibility == BarItemVisibility.Always || _Visibility == BarItemVisibility.OnlyInRuntime; } }
 
     /// <summary>Raises ItemClick as a click on the item does.</summary>
     public void PerformClick()
@@ -76,12 +133,56 @@ namespace DevExpress.XtraBars
       t.Enabled = _Enabled;
       t.Visible = IsShown;
       if( _Hint.Length > 0 ) t.ToolTipText = _Hint;
+      ShowLooks( t );
       _Shown.Add( t );
       t.Disposed += ( s, e ) => _Shown.Remove( t );
       return t;
     }
 
     protected IEnumerable<ToolStripItem> Shown { get { return _Shown; } }
+
+    /// <summary>Shows the present image, paint style, alignment and shortcut on everything that shows the item.</summary>
+    internal void RefreshLooks()
+    {
+      foreach( ToolStripItem t in _Shown ) ShowLooks( t );
+    }
+
+    /// <summary>The image the item shows now: the disabled one while disabled (when it has one).</summary>
+    private Image CurrentImage()
+    {
+      Image normal = ImageOptions.Image ?? ImageAt( ImageOptions.ImageIndex );
+      if( _Enabled ) return normal;
+      return ImageOptions.DisabledImage ?? ImageAt( ImageOptions.DisabledImageIndex ) ?? normal;
+    }
+
+    private Image ImageAt( int index )
+    {
+      object images = Manager?.Images;
+      if( index < 0 || images == null ) return null;
+      if( images is DevExpress.Utils.ImageCollection collection ) return index < collection.Images.Count ? collection.Images[index] : null;
+      if( images is ImageList list ) return index < list.Images.Count ? list.Images[index] : null;
+      return null;
+    }
+
+    private void ShowLooks( ToolStripItem t )
+    {
+      t.Alignment = _Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
+      if( t is ToolStripControlHost ) return;
+      Image image = CurrentImage();
+      t.Image = image;
+      if( t is ToolStripMenuItem menuItem )
+      {
+        menuItem.ShortcutKeyDisplayString = _ItemShortcut.IsEmpty ? null : new KeysConverter().ConvertToString( _ItemShortcut.Key );
+        return;
+      }
+      if( t is ToolStripLabel ) return;
+      switch( _PaintStyle )
+      {
+        case BarItemPaintStyle.Caption: t.DisplayStyle = ToolStripItemDisplayStyle.Text; break;
+        case BarItemPaintStyle.CaptionGlyph: t.DisplayStyle = image != null ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Text; break;
+        default: t.DisplayStyle = image != null ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text; break;
+      }
+    }
 
     protected virtual ToolStripItem CreateToolStripItem( BarItemLink link, bool inMenu )
     {

@@ -15,5 +15,8 @@ namespace DevExpress.XtraBars
     public string Caption { get { return Item.Caption; } }
     /// <summary>A separator goes before this link.</summary>
     public bool BeginGroup { get; set; }
+
+    /// <summary>The width of the link's editor on a bar (0: the item's own).</summary>
+    public int Width { get; set; }
   }
 }

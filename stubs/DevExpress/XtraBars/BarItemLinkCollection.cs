@@ -13,12 +13,14 @@ namespace DevExpress.XtraBars
     {
       BarItemLink link = new BarItemLink( item );
       base.Add( link );
+      item.Links.Add( link );
       Changed?.Invoke( this, EventArgs.Empty );
       return link;
     }
 
     public new void Clear()
     {
+      foreach( BarItemLink link in this ) link.Item.Links.Remove( link );
       base.Clear();
       Changed?.Invoke( this, EventArgs.Empty );
     }

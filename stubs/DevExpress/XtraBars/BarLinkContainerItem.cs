@@ -6,6 +6,9 @@ namespace DevExpress.XtraBars
   {
     public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
 
+    /// <summary>Links the designer adds; they become links of ItemLinks.</summary>
+    public LinksInfo LinksPersistInfo { get { return new LinksInfo( ItemLinks ); } }
+
     public BarItemLink AddItem( BarItem item )
     {
       return ItemLinks.Add( item );

@@ -33,6 +33,53 @@ namespace DevExpress.XtraBars
       Bars = new Bars( this );
       Items = new BarManagerItems( this );
       DockControls = new BarDockControlCollection( this );
+      OptionsLayout = new BarManagerOptionsLayout( this );
+    }
+
+    private object _Images;
+
+    /// <summary>The images (an ImageCollection or ImageList) the items' ImageIndex values point into.</summary>
+    public object Images
+    {
+      get { return _Images; }
+      set { _Images = value; RefreshItemLooks(); }
+    }
+
+    public BarManagerCategoryCollection Categories { get; } = new BarManagerCategoryCollection();
+
+    public BarManagerOptionsLayout OptionsLayout { get; }
+
+    /// <summary>Customization settings; only stored (the stand-in offers no bar customization).</summary>
+    public bool AllowCustomization { get; set; } = true;
+
+    public bool AllowQuickCustomization { get; set; } = true;
+
+    public bool AllowShowToolbarsPopup { get; set; } = true;
+
+    public bool AllowMoveBarOnToolbar { get; set; } = true;
+
+    /// <summary>Menu looks; only stored (menus always show all their links).</summary>
+    public bool ShowFullMenus { get; set; }
+
+    public bool ShowFullMenusAfterDelay { get; set; } = true;
+
+    public DefaultBoolean TransparentEditorsMode { get; set; } = DefaultBoolean.Default;
+
+    private void RefreshItemLooks()
+    {
+      foreach( BarItem item in Items ) item.RefreshLooks();
+    }
+
+    /// <summary>Clicks the enabled item whose ItemShortcut is the keys pressed.</summary>
+    private void FormKeyDown( object sender, KeyEventArgs e )
+    {
+      foreach( BarItem item in Items )
+      {
+        if( item.ItemShortcut.IsEmpty || item.ItemShortcut.Key != e.KeyData || !item.Enabled ) continue;
+        item.PerformClick();
+        e.Handled = true;
+        return;
+      }
     }
 
     public BarManager( IContainer container ) : this()
@@ -64,7 +111,13 @@ namespace DevExpress.XtraBars
       get { return _Form; }
       set
       {
+        if( _Form != null ) _Form.KeyDown -= FormKeyDown;
         _Form = value;
+        if( _Form != null )
+        {
+          _Form.KeyDown += FormKeyDown;
+          if( _Form is Form form ) form.KeyPreview = true;
+        }
         foreach( Bar bar in Bars ) bar.Attach();
       }
     }
@@ -198,6 +251,7 @@ namespace DevExpress.XtraBars
     public void EndInit()
     {
       ForceInitialize();
+      RefreshItemLooks();
     }
   }
 }

@@ -9,5 +9,9 @@ namespace DevExpress.XtraBars
     public bool AllowQuickCustomization { get; set; } = true;
     public bool DisableClose { get; set; }
     public bool DisableCustomization { get; set; }
+    public bool AllowRename { get; set; }
+    public bool DrawDragBorder { get; set; } = true;
+    public bool MultiLine { get; set; }
+    public bool UseWholeRow { get; set; }
   }
 }

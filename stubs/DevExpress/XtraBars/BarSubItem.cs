@@ -19,6 +19,9 @@ namespace DevExpress.XtraBars
     /// <summary>Raised each time the sub menu opens, before its links are shown.</summary>
     public event EventHandler Popup;
 
+    /// <summary>Raised each time the sub menu opens, before its links are shown, so that the handler can fill them.</summary>
+    public event EventHandler GetItemData;
+
     /// <summary>Whether the item has a link in this sub menu or in one of its sub menus.</summary>
     public bool ContainsItem( BarItem item )
     {
@@ -33,6 +36,7 @@ namespace DevExpress.XtraBars
       // The drop down is filled each time it opens, so links added later show too.
       t.DropDownOpening += ( s, e ) =>
       {
+        GetItemData?.Invoke( this, EventArgs.Empty );
         Popup?.Invoke( this, EventArgs.Empty );
         t.DropDownItems.Clear();
         foreach( BarItemLink l in ItemLinks ) t.DropDownItems.Add( l.Item.MakeToolStripItem( l, true ) );

@@ -12,7 +12,24 @@ namespace DevExpress.XtraBars
       BeginGroup = beginGroup;
     }
 
+    /// <summary>A link with settings of its own (UserDefines names which); the bar shows the item's caption, image and paint style.</summary>
+    public LinkPersistInfo( BarLinkUserDefines userDefines, BarItem item, string caption, bool beginGroup, bool visible, bool mostRecentlyUsed, int width )
+      : this( item, beginGroup )
+    {
+      UserDefines = userDefines;
+      Width = width;
+    }
+
+    public LinkPersistInfo( BarLinkUserDefines userDefines, BarItem item, string caption, bool beginGroup, bool visible, bool mostRecentlyUsed, int width,
+      System.Drawing.Image glyph, BarItemPaintStyle paintStyle, string keyTip, string dropDownKeyTip )
+      : this( userDefines, item, caption, beginGroup, visible, mostRecentlyUsed, width ) { }
+
     public BarItem Item { get; }
+
+    public BarLinkUserDefines UserDefines { get; }
+
+    /// <summary>The width of the link's editor when UserDefines has Width.</summary>
+    public int Width { get; }
 
     public bool BeginGroup { get; }
   }

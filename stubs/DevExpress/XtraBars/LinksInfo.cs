@@ -14,7 +14,11 @@ namespace DevExpress.XtraBars
     public void AddRange( LinkPersistInfo[] infos )
     {
       foreach( LinkPersistInfo info in infos )
-        _Links.Add( info.Item ).BeginGroup = info.BeginGroup;
+      {
+        BarItemLink link = _Links.Add( info.Item );
+        link.BeginGroup = info.BeginGroup;
+        if( ( info.UserDefines & BarLinkUserDefines.Width ) != 0 ) link.Width = info.Width;
+      }
     }
   }
 }

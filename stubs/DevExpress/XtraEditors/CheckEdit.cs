@@ -26,10 +26,17 @@ namespace DevExpress.XtraEditors
       set { EditValue = value; }
     }
 
+    /// <summary>The state as a check box has it: Indeterminate while EditValue is neither true nor false (with AllowGrayed).</summary>
+    public CheckState CheckState
+    {
+      get { return EditValue is bool ? ( (bool)EditValue ? CheckState.Checked : CheckState.Unchecked ) : Properties.AllowGrayed ? CheckState.Indeterminate : CheckState.Unchecked; }
+      set { EditValue = value == CheckState.Indeterminate ? null : (object)( value == CheckState.Checked ); }
+    }
+
     protected override Control CreateInner()
     {
       CheckBox box = new CheckBox();
-      box.CheckedChanged += ( s, e ) => SetValueFromInner( box.Checked );
+      box.CheckStateChanged += ( s, e ) => SetValueFromInner( box.CheckState == CheckState.Indeterminate ? null : (object)box.Checked );
       return box;
     }
 
@@ -37,12 +44,13 @@ namespace DevExpress.XtraEditors
 
     protected override void ShowValue( object value )
     {
-      Box.Checked = value is bool && (bool)value;
+      Box.CheckState = value is bool ? ( (bool)value ? CheckState.Checked : CheckState.Unchecked ) : Box.ThreeState ? CheckState.Indeterminate : CheckState.Unchecked;
     }
 
     protected override void OnPropertiesChanged()
     {
       Box.Text = Properties.Caption;
+      Box.ThreeState = Properties.AllowGrayed;
       Box.CheckAlign = Properties.GlyphAlignment == HorzAlignment.Far ? System.Drawing.ContentAlignment.MiddleRight
         : Properties.GlyphAlignment == HorzAlignment.Center ? System.Drawing.ContentAlignment.MiddleCenter : System.Drawing.ContentAlignment.MiddleLeft;
       base.OnPropertiesChanged();

@@ -39,6 +39,8 @@ namespace DevExpress.XtraBars.Docking
       close.Dock = System.Windows.Forms.DockStyle.Right;
       close.Width = 20;
       close.Click += ( s, e ) => ClosePanel();
+      Options.Changed += ( s, e ) => close.Visible = Options.ShowCloseButton;
+      Appearance.Changed += ( s, e ) => { if( Appearance.Options.UseBackColor ) BackColor = Appearance.BackColor; };
       _Header.Controls.Add( _Caption );
       _Header.Controls.Add( close );
       Controls.Add( _Header );
@@ -74,6 +76,23 @@ namespace DevExpress.XtraBars.Docking
     public Point FloatLocation { get; set; }
 
     public Size FloatSize { get; set; }
+
+    /// <summary>The name of the panel in saved layouts.</summary>
+    public Guid ID { get; set; } = Guid.NewGuid();
+
+    public DockPanelOptions Options { get; } = new DockPanelOptions();
+
+    /// <summary>The panel's colours; BackColor is shown.</summary>
+    public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
+
+    /// <summary>The size, side and place the designer noted for the panel when docked elsewhere; only stored.</summary>
+    public Size OriginalSize { get; set; }
+
+    public int SavedIndex { get; set; }
+
+    public DockingStyle SavedDock { get; set; }
+
+    public bool FloatVertical { get; set; }
 
     public DockVisibility Visibility
     {

@@ -8,9 +8,15 @@ namespace DevExpress.XtraBars.Docking
   {
     private readonly DockManager _Manager;
 
-    public DockPanelCollection( DockManager manager )
+    private readonly bool _Hides;
+
+    public DockPanelCollection( DockManager manager ) : this( manager, false ) { }
+
+    /// <summary>With hides set, the collection of hidden panels: each panel added is hidden and becomes a panel of the manager.</summary>
+    internal DockPanelCollection( DockManager manager, bool hides )
     {
       _Manager = manager;
+      _Hides = hides;
     }
 
     public new void Add( DockPanel panel )
@@ -18,6 +24,9 @@ namespace DevExpress.XtraBars.Docking
       if( Contains( panel ) ) return;
       base.Add( panel );
       if( _Manager != null ) panel.DockManager = _Manager;
+      if( !_Hides ) return;
+      panel.Visibility = DockVisibility.Hidden;
+      _Manager?.RootPanels.Add( panel );
     }
 
     public new void AddRange( IEnumerable<DockPanel> panels )

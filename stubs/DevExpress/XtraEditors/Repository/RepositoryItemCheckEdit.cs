@@ -18,6 +18,15 @@ namespace DevExpress.XtraEditors.Repository
 
     public CheckStyles CheckStyle { get; set; } = CheckStyles.Standard;
 
+    /// <summary>Whether the box has a third, grayed state (shown while EditValue is null).</summary>
+    public bool AllowGrayed
+    {
+      get { return _AllowGrayed; }
+      set { _AllowGrayed = value; OnPropertiesChanged(); }
+    }
+
+    private bool _AllowGrayed;
+
     /// <summary>The images of the UserDefined style; only stored (the stand-in draws a check box).</summary>
     public CheckEditImageOptions ImageOptions { get; } = new CheckEditImageOptions();
 
