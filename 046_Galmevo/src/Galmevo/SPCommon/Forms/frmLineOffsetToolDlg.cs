@@ -94,7 +94,7 @@ namespace Galmevo.SPCommon.Forms
       }
 
       _UIPrefs.RememberForm(UserInterfacePrefsMgr.FIXED_SIZE);
-      this.SetUIEditors();
+      UIEditControlsMgr.SetUIEditors(this);
       NotificationMgr.RegisterObserver(this);
 
       // Set up controls
@@ -102,7 +102,7 @@ namespace Galmevo.SPCommon.Forms
       // The burden is held in internal units; the Offset setter converts it to the display measure
       // unit before it reaches the spin editor.
       Offset = _Blast.SPDesignData.HoleDefaults.PrimaryDesignData().Burden;
-      labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Measure);
+      labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
 
       _Tool.UseMouse = radioUseMouse.Checked;
       _Updating = false;
@@ -156,8 +156,8 @@ namespace Galmevo.SPCommon.Forms
     {
       // The spin editor shows display units, so the value is converted back to internal units.
       // Every offset passed to CalculateEntity is in internal units.
-      get => Convert.ToDouble(spinOffset.Value).ConvertExternal(UnitType.Measure);
-      set => spinOffset.EditValue = value.Convert(UnitType.Measure);
+      get => Convert.ToDouble(spinOffset.Value).ConvertExternal(UnitType.Length);
+      set => spinOffset.EditValue = value.Convert(UnitType.Length);
     }
 
     /// <summary>
@@ -176,7 +176,7 @@ namespace Galmevo.SPCommon.Forms
         // After an add, the preview is rebuilt from the current selection, so pressing Add again
         // stacks another line at the same offset. Only plain polylines count; polygons and other
         // entity types are ignored.
-        _Tool.SnappedTo = _Blast.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.PolyLine).FirstOrDefault();
+        _Tool.SnappedTo = _Blast.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.Polyline).FirstOrDefault();
         if (_Tool.SnappedTo != null)
         {
           CalculateEntity(_Tool.SnappedTo, Offset, checkBuildRight.Checked);
@@ -205,7 +205,7 @@ namespace Galmevo.SPCommon.Forms
       panelControl1.Enabled = add;
       // Add is enabled only when exactly one plain polyline is selected; zero or several disables
       // it.
-      btnAdd.Enabled = _Blast.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.PolyLine).Count() == 1;
+      btnAdd.Enabled = _Blast.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.Polyline).Count() == 1;
       labelInstructions.Visible = radioUseMouse.Checked;
       labelOffsetDistance.Visible = radioUseMouse.Checked;
     }
@@ -226,7 +226,7 @@ namespace Galmevo.SPCommon.Forms
     /// <param name="d">The offset distance.</param>
     public void SetOffsetDistanceLabel(double d)
     {
-      labelOffsetDistance.Text = d.DisplayStrWithUnits(UnitType.Measure, "F1");
+      labelOffsetDistance.Text = UnitsMgr.DisplayStrWithUnits(d, UnitType.Length, "F1");
     }
 
     /// <summary>
@@ -291,7 +291,7 @@ namespace Galmevo.SPCommon.Forms
       // The whole add is one undo transaction, so a single Ctrl+Z removes the new line.
       _Blast.UndoManager.BeginTransaction(StrResources.stLineOffsetAddLine);
       // The new line goes onto the blast's default layer.
-      PolylineClass createdLine = new PolylineClass(SelectedLayer, _CreatedLine);
+      PolylineClass createdLine = new PolylineClass(PolylineClassType.Polyline, SelectedLayer, _CreatedLine.CoordsList);
 
       // The selection is cleared before the add, and NotificationSelectionChanged is posted
       // afterwards so observers pick up the change.
@@ -450,7 +450,7 @@ namespace Galmevo.SPCommon.Forms
       }
       else if (anObject is NotifyPreferencesUpdated)
       {
-        labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Measure);
+        labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.Length);
       } // if..else
     } // Notification
 

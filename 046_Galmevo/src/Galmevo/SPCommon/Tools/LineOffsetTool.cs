@@ -115,6 +115,12 @@ namespace Galmevo.SPCommon.Tools
 			NotificationMgr.PostNotification(new NotificationDisplayPolygon(null, Color.Red));
 		}
 
+		/// <summary>Ends this tool through its manager (the dialog closes the tool this way).</summary>
+		public void Close()
+		{
+			_Manager.CloseTool(this);
+		}
+
 		public override void AfterRender(EVOpenGLControl glcontrol)
 		{
 			// The tape measure is drawn only while a drag is in progress on a snapped polyline.
@@ -149,7 +155,7 @@ namespace Galmevo.SPCommon.Tools
 
 				PolylineClass line = _TargetObject?.Entity as PolylineClass;
 				// Only open polylines are accepted; polygons and other entities clear the snap.
-				if (line != null && line.PolylineType == PolylineClassType.polyline)
+				if (line != null && line.PolylineType == PolylineClassType.Polyline)
 				{
 					_SnappedTo = line;
 				}
@@ -271,7 +277,7 @@ namespace Galmevo.SPCommon.Tools
 		/// </summary>
 		private void CreateEntity(PolylineClass line, T3DVector startCoords, T3DVector currentCoords)
 		{
-			EVPolyline polyline = new EVPolyline(line.PolylineType == PolylineClassType.polygon, line.CoordsList);
+			EVPolyline polyline = new EVPolyline(line.PolylineType == PolylineClassType.Polygon, line.CoordsList);
 
 			double distanceAlong = polyline.FindDistanceAlongToPoint2D(startCoords);
 			int indx = polyline.GetSegmentIndex(distanceAlong);
@@ -285,7 +291,7 @@ namespace Galmevo.SPCommon.Tools
 			if (indx < 0 || indx >= polyline.CoordsList.Count - 1)
 			{
 				_Workbox.ClearEntity();
-				SetProgressStatus(0, UnitsMgr.DisplayStrWithUnits(0, UnitType.length, "f2"));
+				SetProgressStatus(0, UnitsMgr.DisplayStrWithUnits(0, UnitType.Length, "f2"));
 				return;
 			}
 
