@@ -252,7 +252,7 @@ namespace Galmevo.SPCommon
 		/// </summary>
 		public static void GradVertical(Rectangle rect, Color colorBottom, Color colorTop) {
 			GL.Enable(EnableCap.Blend);
-			GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+			GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 			GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
 			GL.Begin(PrimitiveType.Polygon);
 				GL.Color4(Translucent(colorTop));

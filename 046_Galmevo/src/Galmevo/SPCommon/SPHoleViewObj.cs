@@ -1249,7 +1249,7 @@ namespace Galmevo.SPCommon
             Color col = Color.FromArgb(64, Color.Blue);
             GL.Color4(col);
             GL.Enable(EnableCap.Blend);
-            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
             this.glControl.DrawWorldCircle(p, r);
@@ -1324,7 +1324,7 @@ namespace Galmevo.SPCommon
             GL.End();
 
             GL.Enable(EnableCap.Blend);
-            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
 
             GL.MatrixMode(MatrixMode.Modelview);
@@ -1787,7 +1787,7 @@ namespace Galmevo.SPCommon
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
 
             GL.Enable(EnableCap.Blend);
-            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 
             glControl.Prepare2DGraphics();
             GL.Begin(PrimitiveType.Quads);

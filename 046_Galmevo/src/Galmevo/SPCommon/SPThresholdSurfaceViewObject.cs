@@ -137,7 +137,7 @@ namespace Galmevo.SPCommon
                 GL.Color4(c1);
 
                 GL.Enable(EnableCap.Blend);
-                GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+                GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             }
             else
             {
@@ -271,7 +271,7 @@ namespace Galmevo.SPCommon
             // faintly visible.
             var blank = Color.FromArgb(16, _ThresholdOverColor);
             GL.Enable(EnableCap.Blend);
-            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
             // A null dictionary is what triggers the one-time fill, so clearing it forces a
             // recalculation.

@@ -1371,13 +1371,13 @@ namespace Galmevo.SPCommon.Classes
         /// </summary>
         private void SetActualBackFill(HoleLoadingDeck deck)
         {
-            if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+            if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
             {
                 BackfillActualProduct = deck.Explosive.GetGRID();
                 ProductState[0] = PropertyState.Measured;
             }
 
-            if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+            if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
             {
                 BackfillActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                 HorizonState[0] = PropertyState.Measured;
@@ -1511,25 +1511,25 @@ namespace Galmevo.SPCommon.Classes
             switch (ideck)
             {
                 case 1:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck1ActualProduct = deck.Explosive.GetGRID();
                         ProductState[1] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck1ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[1] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck1ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[1] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck1ActualQty = deck.RoundedNItems;
@@ -1539,25 +1539,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 2:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck2ActualProduct = deck.Explosive.GetGRID();
                         ProductState[2] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck2ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[2] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck2ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[2] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck2ActualQty = deck.RoundedNItems;
@@ -1566,25 +1566,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 3:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck3ActualProduct = deck.Explosive.GetGRID();
                         ProductState[3] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck3ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[3] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck3ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[3] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck3ActualQty = deck.RoundedNItems;
@@ -1593,25 +1593,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 4:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck4ActualProduct = deck.Explosive.GetGRID();
                         ProductState[4] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck4ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[4] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck4ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[4] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck4ActualQty = deck.RoundedNItems;
@@ -1620,25 +1620,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 5:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck5ActualProduct = deck.Explosive.GetGRID();
                         ProductState[5] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck5ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[5] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck5ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[5] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck5ActualQty = deck.RoundedNItems;
@@ -1647,25 +1647,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 6:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck6ActualProduct = deck.Explosive.GetGRID();
                         ProductState[6] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck6ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[6] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck6ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[6] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck6ActualQty = deck.RoundedNItems;
@@ -1674,25 +1674,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 7:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck7ActualProduct = deck.Explosive.GetGRID();
                         ProductState[7] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck7ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[7] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck7ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[7] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck7ActualQty = deck.RoundedNItems;
@@ -1701,25 +1701,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 8:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck8ActualProduct = deck.Explosive.GetGRID();
                         ProductState[8] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck8ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[8] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck8ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[8] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck8ActualQty = deck.RoundedNItems;
@@ -1728,25 +1728,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 9:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck9ActualProduct = deck.Explosive.GetGRID();
                         ProductState[9] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck9ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[9] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck9ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[9] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck9ActualQty = deck.RoundedNItems;
@@ -1755,25 +1755,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 10:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck10ActualProduct = deck.Explosive.GetGRID();
                         ProductState[10] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck10ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[10] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck10ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[10] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck10ActualQty = deck.RoundedNItems;
@@ -1782,25 +1782,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 11:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck11ActualProduct = deck.Explosive.GetGRID();
                         ProductState[11] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck11ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[11] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck11ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[11] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck11ActualQty = deck.RoundedNItems;
@@ -1809,25 +1809,25 @@ namespace Galmevo.SPCommon.Classes
 
                     break;
                 case 12:
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Product))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NameExpl))
                     {
 
                         Deck12ActualProduct = deck.Explosive.GetGRID();
                         ProductState[12] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Top))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Horizon))
                     {
 
                         Deck12ActualHorizon = deck.DeckStart.Convert(UnitType.Length);
                         HorizonState[12] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Mass))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Weight))
                     {
 
                         Deck12ActualWeight = deck.Weight.Convert(UnitType.DeckWeight);
                         WeightState[12] = PropertyState.Measured;
                     }
-                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.Quantity))
+                    if (deck.ActualsEnteredForProperties.HasFlag(Galmevo.CommonDesign.DeckProperties.NItems))
                     {
 
                         Deck12ActualQty = deck.RoundedNItems;
@@ -3013,7 +3013,7 @@ namespace Galmevo.SPCommon.Classes
                 // The backfill runs from the hole length up to its horizon. For example, length 10
                 // and horizon 8 give a backfill 2 long, and the next deck then starts at 8.
                 deck.LengthSetter = prevHoriz - horizon.Value;
-                deck.ActualsEnteredForProperties = deck.ActualsEnteredForProperties | Galmevo.CommonDesign.DeckProperties.Product | Galmevo.CommonDesign.DeckProperties.Top;
+                deck.ActualsEnteredForProperties = deck.ActualsEnteredForProperties | Galmevo.CommonDesign.DeckProperties.NameExpl | Galmevo.CommonDesign.DeckProperties.Horizon;
 
                 // Empties any decks a new loading holds before the first real deck is added.
                 loading.Decks.Clear();
@@ -3104,7 +3104,7 @@ namespace Galmevo.SPCommon.Classes
                 deck.Explosive = (ExplResource)BlastContext.Context.Resources.GetResource(xrid);
 
                 // A built deck always carries its product as entered.
-                deck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Product;
+                deck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.NameExpl;
 
                 // NItems and Weight are set under a temporary Mass loading type and switched back
                 // right away. Quantity is used only for packaged products.
@@ -3115,7 +3115,7 @@ namespace Galmevo.SPCommon.Classes
                     deck.NItems = qty.Value;
                     loading.LoadingType = HoleLoadingType.NumItems; // Re-set temp loading type to support mass
 
-                    deck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Quantity;
+                    deck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.NItems;
                 }
 
                 if (weight != null)
@@ -3125,7 +3125,7 @@ namespace Galmevo.SPCommon.Classes
                     deck.Weight = weight.Value;
                     loading.LoadingType = HoleLoadingType.NumItems; // Re-set temp loading type to support mass
 
-                    deck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Mass;
+                    deck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Weight;
                 }
 
                 if (horiz != null)
@@ -3145,7 +3145,7 @@ namespace Galmevo.SPCommon.Classes
                         deck.LengthSetter = 0;
 
                     }
-                    deck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Top;
+                    deck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Horizon;
                 }
 
             }
