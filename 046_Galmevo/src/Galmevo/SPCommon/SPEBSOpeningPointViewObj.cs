@@ -59,12 +59,12 @@ namespace Galmevo.SPCommon
             glControl.Prepare2DGraphics();
 
             var spacingEnd2d = new Point();
-            glControl.WorldToGLScreen(_OpeningPoint.GetSpacingEnd(), ref spacingEnd2d);
+            glControl.WorldToGLScreen(_OpeningPoint.GetSpacingEnd(), out spacingEnd2d);
             var c2d = new Point();
-            glControl.WorldToGLScreen(_OpeningPoint.Coords, ref c2d);
+            glControl.WorldToGLScreen(_OpeningPoint.Coords, out c2d);
 
             var burdenEnd2d = new Point();
-            glControl.WorldToGLScreen(_OpeningPoint.GetBurdenEnd(), ref burdenEnd2d);
+            glControl.WorldToGLScreen(_OpeningPoint.GetBurdenEnd(), out burdenEnd2d);
 
             DrawArrow(c2d, spacingEnd2d);
             DrawArrow(c2d, burdenEnd2d);
@@ -79,10 +79,10 @@ namespace Galmevo.SPCommon
             v = _OpeningPoint.Coords + _OpeningPoint.GetSpacingEnd();
             v.Scale(0.5);
             String s = _OpeningPoint.SpacingDelay.ToString("f0") + "ms";
-            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.TextAlignment.Center, TextPrinter.TextAlignment.Bottom);
+            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.Graphics.TextAlignment.Center, TextPrinter.Graphics.TextAlignment.Far);
 
             s = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Spacing, UnitType.Length, "f1");
-            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.TextAlignment.Center, TextPrinter.TextAlignment.Top);
+            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.Graphics.TextAlignment.Center, TextPrinter.Graphics.TextAlignment.Near);
 
             // burden text
             v = _OpeningPoint.Coords + _OpeningPoint.GetBurdenEnd();
@@ -90,10 +90,10 @@ namespace Galmevo.SPCommon
             s = _OpeningPoint.BurdenDelay.ToString("f0") + "ms";
             // The burden leg is perpendicular to spacing, so its labels are offset across the line
             // with Top and Bottom alignment instead.
-            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.TextAlignment.Top, TextPrinter.TextAlignment.Center);
+            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.Graphics.TextAlignment.Near, TextPrinter.Graphics.TextAlignment.Center);
 
             s = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Burden, UnitType.Length, "f1");
-            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.TextAlignment.Bottom, TextPrinter.TextAlignment.Center);
+            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.Graphics.TextAlignment.Far, TextPrinter.Graphics.TextAlignment.Center);
 
             if (_OpeningPoint.Selected)
                 ShowSelection3D();
@@ -209,11 +209,11 @@ namespace Galmevo.SPCommon
             burdenEnd.AddVector(offset);
 
             Point spacingEnd2d = new Point();
-            glControl.WorldToGLScreen(spacingEnd, ref spacingEnd2d);
+            glControl.WorldToGLScreen(spacingEnd, out spacingEnd2d);
             Point c2d = new Point();
-            glControl.WorldToGLScreen(_OpeningPoint.Coords + offset, ref c2d);
+            glControl.WorldToGLScreen(_OpeningPoint.Coords + offset, out c2d);
             Point burdenEnd2d = new Point();
-            glControl.WorldToGLScreen(burdenEnd, ref burdenEnd2d);
+            glControl.WorldToGLScreen(burdenEnd, out burdenEnd2d);
 
             DrawArrow(c2d, spacingEnd2d);
             DrawArrow(c2d, burdenEnd2d);
