@@ -424,7 +424,7 @@ namespace Galmevo.SPTunnels
                                                      BaseLayer.LayerBrushStyle.Solid, false, true);
             tempOwners.LayerManager.EnsureLayerExists(2, 41,
                                                       Properties.strResources.stAsDrilledLayerName, System.Drawing.Color.Green,
-                                                      BaseLayer.LayerLineStyle.Dash,
+                                                      BaseLayer.LayerLineStyle.Dashed,
                                                       BaseLayer.LayerPointStyle.Circle,
                                                       BaseLayer.LayerBrushStyle.Solid, false, true);
             if (useLocal)

@@ -188,7 +188,7 @@ namespace Galmevo.SPTunnels
 
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.TOE_POSITION))
                 {
-                    glControl.SetLineStyle(BaseLayer.LayerLineStyle.DEFAULT);
+                    glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
                     if (Blast.ViewHolesReversed)
                     {
                         DrawHole(toePt, mode, holeCol, innerCol);
@@ -224,12 +224,12 @@ namespace Galmevo.SPTunnels
                         // The planned slope line is dotted to tell it apart from the drilled
                         // track. The default style is restored afterwards so later lines are
                         // solid.
-                        glControl.SetLineStyle(BaseLayer.LayerLineStyle.DOTTED_LINE);
+                        glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dotted);
                         GL.Begin(PrimitiveType.Lines);
                         GL.Vertex3(glControl.WorldToVector3(Coords));
                         GL.Vertex3(glControl.WorldToVector3(_Hole.ToePt));
                         GL.End();
-                        glControl.SetLineStyle(BaseLayer.LayerLineStyle.DEFAULT);
+                        glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
                     }                
                 }
                 else
@@ -370,7 +370,7 @@ namespace Galmevo.SPTunnels
         private void DrawHoleTrack(T3DVector collarPt, T3DVector toePt, Color color, double realHoleRadius, bool useActualTrack)
         {
             GL.Color3(color);
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.DOTTED_LINE);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dotted);
             GL.Begin(PrimitiveType.Lines);
             {
                 // Coordinates are made relative to glControl.Origin before being sent to GL.
@@ -391,7 +391,7 @@ namespace Galmevo.SPTunnels
                 }
             }
             GL.End();
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.DEFAULT);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
 
             var blast = _Hole.Owner as SPTBlast;
             if (_Hole.Charges.Length > 0 && Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.EXPLOSIVES_TRACK))

@@ -117,7 +117,7 @@ namespace Galmevo.SPTunnels {
 
 				GL.Color3(Color.Gray);
 
-				glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dash);
+				glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dashed);
 
 				//draw the hole angle line
 				GL.Begin(PrimitiveType.Lines);

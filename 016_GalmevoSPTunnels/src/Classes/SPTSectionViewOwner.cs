@@ -28,7 +28,7 @@ namespace Galmevo.SPTunnels.Classes
          CreateOneLayer(MAIN_LAYER_GROUP, LAYER_SHOTCRETE_PROFILE, Properties.strResources.stTunnelScanLayerShotcrete, SPTTunnelScanViewObj.SHOTCRETE_COLOR).LineWeight = 2;
          // Design holes use a dashed line and circle markers; labels are turned off after
          // CreateOneLayer has turned them on.
-         ILayer layerDesignHoles = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_DESIGN_HOLES, Properties.strResources.stTunnelScanLayerDesignHoles, Color.Black, true, true, BaseLayer.LayerLineStyle.Dash);
+         ILayer layerDesignHoles = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_DESIGN_HOLES, Properties.strResources.stTunnelScanLayerDesignHoles, Color.Black, true, true, BaseLayer.LayerLineStyle.Dashed);
          layerDesignHoles.PointStyle = BaseLayer.LayerPointStyle.Circle;
          layerDesignHoles.ShowLabels = false;
          ILayer layerDrillHoles = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_AS_DRILLED_HOLES, Properties.strResources.stTunnelScanLayerDrilled, Color.DarkGreen);

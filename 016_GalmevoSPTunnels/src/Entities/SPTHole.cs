@@ -1290,7 +1290,7 @@ namespace Galmevo.SPTunnels.Entities
 
             if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvHoleToe))
             {
-                using (Pen pencirclered = EVOpenGLControl.CustomDashPen(Color.Black, (float)Layer.LineWeight, BaseLayer.LayerLineStyle.DASH))
+                using (Pen pencirclered = EVOpenGLControl.CustomDashPen(Color.Black, (float)Layer.LineWeight, BaseLayer.LayerLineStyle.Dashed))
                 {
                     Point ptCollar = viewport.WorldToRect(Coords, rect);
                     Point ptToe = viewport.WorldToRect(ToePt, rect);
@@ -1308,7 +1308,7 @@ namespace Galmevo.SPTunnels.Entities
                 // If hvInitiationPoints is true, then the user wants to see a red line where the initiation points are
                 if (Charges.Length > 0 && astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvInitiationPoints))
                     {
-                    using (Pen pencirclered = EVOpenGLControl.CustomDashPen(viewport.CheckPrintColor(Color.Red), 2, BaseLayer.LayerLineStyle.DASH))
+                    using (Pen pencirclered = EVOpenGLControl.CustomDashPen(viewport.CheckPrintColor(Color.Red), 2, BaseLayer.LayerLineStyle.Dashed))
                         {
                         T3DVector gp1, gp2;
 

@@ -235,7 +235,7 @@ namespace Galmevo.SPTunnels.Imports {
                     // ninth new layer reuses the first colour. The index advances only for names
                     // not yet in _LayerTable.
                     ret.LayerColor = EVDxfHelper.LAYER_COLORS[_NewLayers % EVDxfHelper.LAYER_COLORS.Length];
-                    _LayerTable.Add(layerName, new EVDxfHelper.DXFLayerDef(LayerLineStyle.psSolid, EVDxfHelper.LAYER_COLORS[_NewLayers % EVDxfHelper.LAYER_COLORS.Length]));
+                    _LayerTable.Add(layerName, new EVDxfHelper.DXFLayerDef(LayerLineStyle.Solid, EVDxfHelper.LAYER_COLORS[_NewLayers % EVDxfHelper.LAYER_COLORS.Length]));
                     _NewLayers++;
                 }
                 ret.Visible = true;

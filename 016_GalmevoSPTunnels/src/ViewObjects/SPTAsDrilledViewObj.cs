@@ -105,7 +105,7 @@ namespace Galmevo.SPTunnels.ViewObjects
                 }
                 else
                 {
-                    glControl.SetLineStyle( BaseLayer.LayerLineStyle.Dash );
+                    glControl.SetLineStyle( BaseLayer.LayerLineStyle.Dashed );
                     GL.Begin( PrimitiveType.Lines );
                     foreach( T3DVector tmpPoint in circlePts )
                     {

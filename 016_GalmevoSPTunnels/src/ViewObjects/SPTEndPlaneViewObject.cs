@@ -174,7 +174,7 @@ namespace Galmevo.SPTunnels.ViewObjects
         {
             GL.Color3( glControl.GetColor( _Surface.Layer.LayerColor ) );
             GL.LineWidth( 1.0F );
-            glControl.SetLineStyle( BaseLayer.LayerLineStyle.Dash );
+            glControl.SetLineStyle( BaseLayer.LayerLineStyle.Dashed );
             DrawBoundary();
             glControl.SetLineStyle( BaseLayer.LayerLineStyle.Solid );
         }

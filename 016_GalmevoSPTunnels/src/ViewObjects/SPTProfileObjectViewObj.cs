@@ -257,7 +257,7 @@ namespace Galmevo.SPTunnels.ViewObjects
             }
             GL.End();
 
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Continuous);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
             Point winCoord = new Point();
             if (Layer.ShowLabels)
@@ -311,7 +311,7 @@ namespace Galmevo.SPTunnels.ViewObjects
             GL.End();
 
             // Line style is set back to continuous so later drawing is not left dotted.
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Continuous);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace Galmevo.SPTunnels.ViewObjects
             GL.End();
 
             // Line style is set back to continuous so later drawing is not left dotted.
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Continuous);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
         }
     }
 }

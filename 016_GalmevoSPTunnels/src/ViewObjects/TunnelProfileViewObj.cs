@@ -169,7 +169,7 @@ namespace Galmevo.SPTunnels.ViewObjects
                 GL.Vertex3(cds.X - glControl.Origin.X, cds.Y - glControl.Origin.Y, cds.Z - glControl.Origin.Z);
             }
             GL.End();
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.lsSolidLine);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
 
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
         }

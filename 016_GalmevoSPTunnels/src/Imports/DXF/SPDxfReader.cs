@@ -1647,7 +1647,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 						{
 							string layerName = "";
 							Color color = Color.Black;
-							BaseLayer.LayerLineStyle layerLineStyle = BaseLayer.LayerLineStyle.lsContinuous;
+							BaseLayer.LayerLineStyle layerLineStyle = BaseLayer.LayerLineStyle.Solid;
 							foreach (var group in block.Groups)
 							{
 								if (group._icode == 2)
@@ -1668,9 +1668,9 @@ namespace Galmevo.SPTunnels.Imports.DXF
 								else if (group._icode == 6)
 								{
 									if (group._value.ToUpper().Contains("DASH"))
-										layerLineStyle = BaseLayer.LayerLineStyle.lsDashed;
+										layerLineStyle = BaseLayer.LayerLineStyle.Dashed;
 									else if (group._value.ToUpper().Contains("DOT"))
-										layerLineStyle = BaseLayer.LayerLineStyle.lsDotted;
+										layerLineStyle = BaseLayer.LayerLineStyle.Dotted;
 								}
 							}
 							// The first definition of a layer name is the one kept, and empty

@@ -64,13 +64,13 @@ namespace Galmevo.SPCommon
 		{
 			LayerManager.Groups.Clear();
 			LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, Properties.StrResources.stFrontRowLayerGroup);
-			LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_LINES_DATA, Properties.StrResources.stFrontRowLayerLines, Color.Blue, true, true, BaseLayer.LayerLineStyle.Line);
-			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, Properties.StrResources.stFrontRowLayerHoles, Color.Maroon, true, true, BaseLayer.LayerLineStyle.Line);
-			CreateOneLayer(MAIN_LAYER_GROUP, BOUNDS_LAYER, Properties.StrResources.stBoundsLayerName, Color.Fuchsia, true, true, BaseLayer.LayerLineStyle.Line);
-			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_FRONT_FACE, Properties.StrResources.stFrontRowFace, Color.Blue, true, true, BaseLayer.LayerLineStyle.Line);
+			LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_LINES_DATA, Properties.StrResources.stFrontRowLayerLines, Color.Blue, true, true, BaseLayer.LayerLineStyle.Solid);
+			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, Properties.StrResources.stFrontRowLayerHoles, Color.Maroon, true, true, BaseLayer.LayerLineStyle.Solid);
+			CreateOneLayer(MAIN_LAYER_GROUP, BOUNDS_LAYER, Properties.StrResources.stBoundsLayerName, Color.Fuchsia, true, true, BaseLayer.LayerLineStyle.Solid);
+			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_FRONT_FACE, Properties.StrResources.stFrontRowFace, Color.Blue, true, true, BaseLayer.LayerLineStyle.Solid);
 			// Regions are the only layer whose polygons are filled.
-			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_REGIONS, Properties.StrResources.stFrontRowRegions, Color.GreenYellow, true, true, BaseLayer.LayerLineStyle.Line).InFillPolygons = true;
-			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_DEFAULT, Properties.StrResources.stFrontRowLayerDefault, Color.Black, false, false, BaseLayer.LayerLineStyle.Line);
+			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_REGIONS, Properties.StrResources.stFrontRowRegions, Color.GreenYellow, true, true, BaseLayer.LayerLineStyle.Solid).InFillPolygons = true;
+			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_DEFAULT, Properties.StrResources.stFrontRowLayerDefault, Color.Black, false, false, BaseLayer.LayerLineStyle.Solid);
 		}
 
 		private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, BaseLayer.LayerLineStyle style)

@@ -65,14 +65,14 @@ namespace Galmevo.SPCommon
             // The row layer becomes the default layer. Row, lines, holes and face are created
             // frozen and locked, while text, polylines and default stay editable.
             LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_ROW, Properties.StrResources.stFrontRowLayerRow, Color.DeepSkyBlue, true, true, BaseLayer.LayerLineStyle.Dashed);
-            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_LINES_DATA, Properties.StrResources.stFrontRowLayerLines, Color.Blue, true, true, BaseLayer.LayerLineStyle.Normal);
-            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, Properties.StrResources.stFrontRowLayerHoles, Color.Maroon, true, true, BaseLayer.LayerLineStyle.Normal);
+            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_LINES_DATA, Properties.StrResources.stFrontRowLayerLines, Color.Blue, true, true, BaseLayer.LayerLineStyle.Solid);
+            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, Properties.StrResources.stFrontRowLayerHoles, Color.Maroon, true, true, BaseLayer.LayerLineStyle.Solid);
 
-            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_FRONT_FACE, Properties.StrResources.stFrontRowFace, Color.Blue, true, true, BaseLayer.LayerLineStyle.Normal);
+            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_FRONT_FACE, Properties.StrResources.stFrontRowFace, Color.Blue, true, true, BaseLayer.LayerLineStyle.Solid);
 
-            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_TEXT_DATA, Properties.StrResources.stFrontRowLayerText, Color.Red, false, false, BaseLayer.LayerLineStyle.Normal);
-            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_POLYLINE_DATA, Properties.StrResources.stFrontRowLayerPolylines, Color.Green, false, false, BaseLayer.LayerLineStyle.Normal);
-            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_DEFAULT, Properties.StrResources.stFrontRowLayerDefault, Color.Black, false, false, BaseLayer.LayerLineStyle.Normal);
+            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_TEXT_DATA, Properties.StrResources.stFrontRowLayerText, Color.Red, false, false, BaseLayer.LayerLineStyle.Solid);
+            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_POLYLINE_DATA, Properties.StrResources.stFrontRowLayerPolylines, Color.Green, false, false, BaseLayer.LayerLineStyle.Solid);
+            CreateOneLayer(MAIN_LAYER_GROUP, LAYER_DEFAULT, Properties.StrResources.stFrontRowLayerDefault, Color.Black, false, false, BaseLayer.LayerLineStyle.Solid);
         }
 
         private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, BaseLayer.LayerLineStyle style)

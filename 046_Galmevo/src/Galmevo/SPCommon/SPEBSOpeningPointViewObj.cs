@@ -50,7 +50,7 @@ namespace Galmevo.SPCommon
         public override void Draw(Set<ViewObjectMode> mode)
         {
             GL.LineWidth(3);
-            glControl.SetLineStyle(LayerLineStyle.Normal);
+            glControl.SetLineStyle(LayerLineStyle.Solid);
             Color color = _OpeningPoint.DisplayColor;
             GL.Color3(color);
 
@@ -118,7 +118,7 @@ namespace Galmevo.SPCommon
             GL.End();
 
             // The dotted style is undone so later drawing uses normal lines.
-            glControl.SetLineStyle(LayerLineStyle.Normal);
+            glControl.SetLineStyle(LayerLineStyle.Solid);
         }
 
         public override void DrawStretchOutline(int gripIndex, T3DVector offset)

@@ -144,7 +144,7 @@ namespace Galmevo.SPCommon
 		{
 			Color color = _TimingLine.DisplayColor;
 			GL.LineWidth(3);
-			glControl.SetLineStyle(LayerLineStyle.SOLID);
+			glControl.SetLineStyle(LayerLineStyle.Solid);
 			GL.Color3(color);
 			if (_TimingLine.Style == EBSTimingLineStyle.EBS_AdvBurn)
 			{
@@ -379,7 +379,7 @@ namespace Galmevo.SPCommon
 			GL.LineWidth(1);
 			if (gripIndex < _TimingLine.CoordsList.Count)
 			{
-				glControl.SetLineStyle(LayerLineStyle.DASHED);
+				glControl.SetLineStyle(LayerLineStyle.Dashed);
 				GL.Begin(BeginMode.LineStrip);
 				for (int i = 0; i < _TimingLine.CoordsList.Count; i++)
 				{
@@ -397,7 +397,7 @@ namespace Galmevo.SPCommon
 			}
 			else if (gripIndex == _TimingLine.CoordsList.Count)
 			{
-				glControl.SetLineStyle(LayerLineStyle.DASHED);
+				glControl.SetLineStyle(LayerLineStyle.Dashed);
 				GL.Begin(BeginMode.LineStrip);
 				T3DVector coord = _TimingLine.CoordsList[0];
 				GL.Vertex3(coord.X - glControl.Origin.X, coord.Y - glControl.Origin.Y, coord.Z - glControl.Origin.Z);
@@ -407,7 +407,7 @@ namespace Galmevo.SPCommon
 			}
 			else if (gripIndex == _TimingLine.CoordsList.Count + 1)
 			{
-				glControl.SetLineStyle(LayerLineStyle.DASHED);
+				glControl.SetLineStyle(LayerLineStyle.Dashed);
 				GL.Begin(BeginMode.LineStrip);
 				T3DVector coord = _TimingLine.CoordsList[0];
 				GL.Vertex3(coord.X - glControl.Origin.X, coord.Y - glControl.Origin.Y, coord.Z - glControl.Origin.Z);
@@ -415,7 +415,7 @@ namespace Galmevo.SPCommon
 				GL.Vertex3(coord.X + offset.X - glControl.Origin.X, coord.Y + offset.Y - glControl.Origin.Y, coord.Z + offset.Z - glControl.Origin.Z);
 				GL.End();
 			}
-			glControl.SetLineStyle(LayerLineStyle.SOLID);
+			glControl.SetLineStyle(LayerLineStyle.Solid);
 		}
 
 		/// <summary>
@@ -426,14 +426,14 @@ namespace Galmevo.SPCommon
 		{
 			GL.Color3(glControl.GetColor(_TimingLine.Layer.LayerColor));
 			GL.LineWidth(1);
-			glControl.SetLineStyle(LayerLineStyle.DASHED);
+			glControl.SetLineStyle(LayerLineStyle.Dashed);
 			GL.Begin(BeginMode.LineStrip);
 			foreach (T3DVector coord in _TimingLine.CoordsList)
 			{
 				GL.Vertex3(coord.X + offset.X - glControl.Origin.X, coord.Y + offset.Y - glControl.Origin.Y, coord.Z + offset.Z - glControl.Origin.Z);
 			}
 			GL.End();
-			glControl.SetLineStyle(LayerLineStyle.SOLID);
+			glControl.SetLineStyle(LayerLineStyle.Solid);
 		}
 
 		/// <summary>

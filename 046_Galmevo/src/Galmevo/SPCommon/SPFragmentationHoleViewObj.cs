@@ -464,7 +464,7 @@ namespace Galmevo.SPCommon
             if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DippedTrack) && _Hole.MeasuredLength != null)
             {
                 GL.Color3(glControl.GetColor(Color.Blue));
-                glControl.SetLineStyle(BaseLayer.LayerLineStyle.DashedDotted);
+                glControl.SetLineStyle(BaseLayer.LayerLineStyle.DotDash);
                 
                 GL.Begin(PrimitiveType.Lines);
                 GL.Vertex3(glControl.WorldToVector3(_Hole.Coords));

@@ -42,7 +42,7 @@ namespace Galmevo.SPCommon
 
             // Line style is put back to continuous so later drawing is not left in the custom
             // style.
-            glControl.SetLineStyle(EVLibrary.BaseLayer.LayerLineStyle.Continuous);
+            glControl.SetLineStyle(EVLibrary.BaseLayer.LayerLineStyle.Solid);
             if (Entity.Selected)
                 ShowSelection3D();
         }
@@ -66,7 +66,7 @@ namespace Galmevo.SPCommon
             // A zero offset boxes the parts where they are now.
             DrawGroup(new T3DVector(0, 0, 0));
 
-            glControl.SetLineStyle(EVLibrary.BaseLayer.LayerLineStyle.Continuous);
+            glControl.SetLineStyle(EVLibrary.BaseLayer.LayerLineStyle.Solid);
         }
 
         public override void DrawStretchOutline(int gripIndex, T3DVector offset)
@@ -83,7 +83,7 @@ namespace Galmevo.SPCommon
 
             DrawGroup(offset);
 
-            glControl.SetLineStyle(EVLibrary.BaseLayer.LayerLineStyle.Continuous);
+            glControl.SetLineStyle(EVLibrary.BaseLayer.LayerLineStyle.Solid);
         }
         /// <summary>
         /// Extents are the union of the parts' extents; the group adds nothing of its own.

@@ -397,7 +397,7 @@ namespace Galmevo.SPCommon
                 }
                 GL.Color3(glControl.GetColor(Color.Blue));
                 GL.LineWidth(1f);
-                glControl.SetLineStyle(BaseLayer.LayerLineStyle.Center);
+                glControl.SetLineStyle(BaseLayer.LayerLineStyle.DotDash);
                 GL.Begin(PrimitiveType.LineStrip);
                 GL.Vertex3(glControl.WorldToVector3(p1));
                 GL.Vertex3(glControl.WorldToVector3(p2));

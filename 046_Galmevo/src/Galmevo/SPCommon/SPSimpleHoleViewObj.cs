@@ -131,7 +131,7 @@ namespace Galmevo.SPCommon
             if (_VisibilityOptions.Contains(SPHoleVisibilityType.HoleDesignTrack) || (_VisibilityOptions.Contains(SPHoleVisibilityType.Charges) && _Hole.Charges.Length == 0) 
                 || _VisibilityOptions.Contains(SPHoleVisibilityType.DippedTrack) || holeDeviationChecked) 
             {
-                glControl.SetLineStyle(BaseLayer.LayerLineStyle.LongDash);
+                glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dashed);
                 GL.Begin(PrimitiveType.Lines);
                 GL.Vertex3(glControl.WorldToVector3(_Hole.DesignCoords ?? _Hole.Coords));
                 GL.Vertex3(glControl.WorldToVector3(_Hole.DesignToe ?? _Hole.ToePt));

@@ -108,7 +108,7 @@ namespace Galmevo.SPCommon
         {
             GL.Color3(glControl.GetColor(Entity.GetColor(glControl.BlackAndWhite, glControl.UseLayerColor)));
             GL.LineWidth(1);
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Normal_0);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
 
             if (_Surface.Holes == null)
             {
@@ -651,7 +651,7 @@ namespace Galmevo.SPCommon
         {
             GL.Color3(glControl.GetColor(Entity.GetColor(glControl.BlackAndWhite, glControl.UseLayerColor)));
             GL.LineWidth(1);
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dash_1);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dashed);
 
             // Every display mode has a selection highlight: filled triangles for Triangles and
             // ElevationHeatmap, and the boundary for all others, drawn in the dashed style.
@@ -678,7 +678,7 @@ namespace Galmevo.SPCommon
             }
 
             // The normal line style is restored so that later objects are not drawn dashed.
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Normal_0);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
         }
 
         public override void DrawStretchOutline(int gripIndex, T3DVector offset)

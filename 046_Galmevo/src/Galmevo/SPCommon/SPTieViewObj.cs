@@ -152,7 +152,7 @@ namespace Galmevo.SPCommon
 		{
 			int NUM_SEG = BEND_SEGMENTS;
 
-			glControl.SetLineStyle(BaseLayer.LayerLineStyle.Continuous);
+			glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
 
 			// calculate this ties directional vector
 			dx = node2.X - node1.X;
@@ -269,7 +269,7 @@ namespace Galmevo.SPCommon
 					if (lineStyle == SPTie._LineStyle.Wire)
 						glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dashed);
 					else
-						glControl.SetLineStyle(BaseLayer.LayerLineStyle.Continuous);
+						glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
 
 					// The layer's line weight takes precedence. The constructor value is used only
 					// when there is no layer.
@@ -296,7 +296,7 @@ namespace Galmevo.SPCommon
 
 					GL.End();
 
-					glControl.SetLineStyle(BaseLayer.LayerLineStyle.Continuous);
+					glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
 
 					// Tail marks are centred on the midpoint. The start is shifted back by
 					// NUM_TAILS*headSize/4, and the marks are spaced headSize/2 apart. Example: 3

@@ -110,7 +110,7 @@ namespace Galmevo.SPCommon
             if ((Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack) || (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DippedTrack) && (MathUtils.MathUtils.DoubleEquals(_Hole.Size, 0)))) || Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Charges) || _VisibilityOptions.Contains(SPHoleVisibilityType.Charges))
             {
                 // draw the track for this hole
-                glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dash);
+                glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dashed);
                 GL.Begin(PrimitiveType.Lines);
                 GL.Vertex3(_Hole.Coords.X - glControl.Origin.X, _Hole.Coords.Y - glControl.Origin.Y, _Hole.Coords.Z - glControl.Origin.Z);
                 GL.Vertex3(_Hole.ToePt.X - glControl.Origin.X, _Hole.ToePt.Y - glControl.Origin.Y, _Hole.ToePt.Z - glControl.Origin.Z);

@@ -246,7 +246,7 @@ namespace Galmevo.SPCommon.Imports
         else
         {
           layer.LayerColor = EVDxfHelper.LAYER_COLORS[_NewLayers % EVDxfHelper.LAYER_COLORS.Length];
-          _LayerTable.Add(layerName, new EVDxfHelper.DXFLayerDef(BaseLayer.LayerLineStyle.llSolid, EVDxfHelper.LAYER_COLORS[_NewLayers % EVDxfHelper.LAYER_COLORS.Length], EVDxfHelper.DEF_LAYER_LINE_WEIGHT));
+          _LayerTable.Add(layerName, new EVDxfHelper.DXFLayerDef(BaseLayer.LayerLineStyle.Solid, EVDxfHelper.LAYER_COLORS[_NewLayers % EVDxfHelper.LAYER_COLORS.Length], EVDxfHelper.DEF_LAYER_LINE_WEIGHT));
           // Counts only layers whose name was not yet in the table, so the palette advances once
           // per new name.
           _NewLayers++;

@@ -30,7 +30,7 @@ namespace Galmevo.SPCommon.Imports
                     var group = project.LayerManager.EnsureGroupExists(101, StrResources.stImportLayerGroupName, 800);
                     l = group.CreateLayer(0, lname);
                     l.ShowLabels = false;
-                    l.LineStyle = BaseLayer.LayerLineStyle.leSolid;
+                    l.LineStyle = BaseLayer.LayerLineStyle.Solid;
                     l.LayerColor = System.Drawing.Color.Black;
                     l.Visible = true;
                     l.Group.Visible = true;

@@ -42,7 +42,7 @@ public class BaselineExtraViewObj : EVBaseViewObject, IViewObject
 		// Rows are always drawn blue, one pixel wide and dashed, whatever the layer colour.
 		GL.Color3(base.glControl.GetColor(Color.Blue));
 		GL.LineWidth(1f);
-		(base.Viewer as EVOpenGLControl)?.SetLineStyle(BaseLayer.LayerLineStyle.Dash);
+		(base.Viewer as EVOpenGLControl)?.SetLineStyle(BaseLayer.LayerLineStyle.Dashed);
 		foreach (EVPolyline row in _Baseline.Rows)
 		{
 			GL.Begin(PrimitiveType.LineStrip);

@@ -41,7 +41,7 @@ public class CurvedReferenceBaselineViewObj : EVBaseViewObject, IViewObject
 		// Rows are blue and dashed, and the style is set back to solid once they are done.
 		GL.Color3(base.glControl.GetColor(Color.Blue));
 		GL.LineWidth(1f);
-		(base.Viewer as EVOpenGLControl)?.SetLineStyle(BaseLayer.LayerLineStyle.Dash);
+		(base.Viewer as EVOpenGLControl)?.SetLineStyle(BaseLayer.LayerLineStyle.Dashed);
 		foreach (EVPolyline row in _Baseline.Rows)
 		{
 			GL.Begin(PrimitiveType.LineStrip);

@@ -112,7 +112,7 @@ namespace Galmevo.SPCommon.ViewObjects
 
             GL.LineWidth(2);
             // draw a circle 
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.SolidLine);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Line);
             glControl.DrawWorldCircle(glControl.WorldToVector3(_Point.Coords), RADIUS);
 

@@ -347,7 +347,7 @@ namespace Galmevo.SPCommon.Exports.DXF
                 WriteGroup(sb, 2, EVDxfHelper.ValidDxfLayerName(l.Name));
                 WriteGroup(sb, 62, EVDxfHelper.GetBestColor(l.LayerColor).ToString());
 
-                if ( l.LineStyle == BaseLayer.LayerLineStyle.Dot  )
+                if ( l.LineStyle == BaseLayer.LayerLineStyle.Dotted  )
                 {
                     WriteGroup(sb, 6, "DOTTED");
                 }
@@ -355,7 +355,7 @@ namespace Galmevo.SPCommon.Exports.DXF
                 {
                     WriteGroup(sb, 6, "DOTDASH");
                 }
-                else if  ( l.LineStyle == BaseLayer.LayerLineStyle.Dash  )
+                else if  ( l.LineStyle == BaseLayer.LayerLineStyle.Dashed  )
                 {
                     WriteGroup(sb, 6, "DASHED");
                 }

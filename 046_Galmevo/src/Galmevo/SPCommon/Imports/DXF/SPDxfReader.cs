@@ -492,13 +492,13 @@ namespace Galmevo.SPCommon.Imports.DXF
 											// containing "DASH" wins over "DOT".
 											if (group._value.ToUpper().Contains("DASH"))
 											{
-												layerStyleFromTable = BaseLayer.LayerLineStyle.Dash;
+												layerStyleFromTable = BaseLayer.LayerLineStyle.Dashed;
 											}
 											else
 											{
 												if (group._value.ToUpper().Contains("DOT"))
 												{
-													layerStyleFromTable = BaseLayer.LayerLineStyle.Dot;
+													layerStyleFromTable = BaseLayer.LayerLineStyle.Dotted;
 												}
 
 											}

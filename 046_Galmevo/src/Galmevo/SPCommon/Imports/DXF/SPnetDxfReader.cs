@@ -525,12 +525,12 @@ namespace Galmevo.SPCommon.Imports.DXF
     private static BaseLayer.LayerLineStyle GetLineStyle(Linetype lineType)
     {
       if (lineType == Linetype.DashDot)
-        return BaseLayer.LayerLineStyle.llDashDot;
+        return BaseLayer.LayerLineStyle.DotDash;
       if (lineType == Linetype.Dot)
-        return BaseLayer.LayerLineStyle.llDot;
+        return BaseLayer.LayerLineStyle.Dotted;
       if (lineType == Linetype.Dashed)
-        return BaseLayer.LayerLineStyle.llDash;
-      return BaseLayer.LayerLineStyle.llSolid;
+        return BaseLayer.LayerLineStyle.Dashed;
+      return BaseLayer.LayerLineStyle.Solid;
     }
 
     /// <summary>
