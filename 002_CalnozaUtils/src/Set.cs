@@ -27,9 +27,13 @@ namespace Calnoza.Utils
 
         public bool IsEmpty { get { return _Items.Count == 0; } }
 
-        public void Add(T item)
+        /// <summary>
+        /// Adds item and returns this set, so that `set = set.Add(x)` also reads as a set union.
+        /// </summary>
+        public Set<T> Add(T item)
         {
             _Items.Add(item);
+            return this;
         }
 
         /// <summary>

@@ -350,7 +350,7 @@ namespace Galmevo.SPTunnels
             if (!project.UseCountryResources || String.IsNullOrEmpty(CountrySupport.CountryCode))
                 return false;
 
-            ProductsCacheData cachedProducts = CountrySupport.GetCachedCountryProdcuts();
+            var cachedProducts = CountrySupport.GetCachedCountryProdcuts();
             if (cachedProducts == null)
                 return false;
             environment = cachedProducts.BlastIQEnvironment;
@@ -408,7 +408,7 @@ namespace Galmevo.SPTunnels
             if (!cut.ProjectContext.UseCountryResources || String.IsNullOrEmpty(CountrySupport.CountryCode))
                 return false;
 
-            ProductsCacheData cachedProducts = CountrySupport.GetCachedCountryProdcuts();
+            var cachedProducts = CountrySupport.GetCachedCountryProdcuts();
             if (cachedProducts == null)
                 return false;
 
@@ -438,7 +438,7 @@ namespace Galmevo.SPTunnels
             if (!blast.Project.UseCountryResources || String.IsNullOrEmpty(CountrySupport.CountryCode))
                 return false;
 
-            ProductsCacheData cachedProducts = CountrySupport.GetCachedCountryProdcuts();
+            var cachedProducts = CountrySupport.GetCachedCountryProdcuts();
             if (cachedProducts == null)
                 return false;
 
