@@ -407,8 +407,8 @@ namespace Galmevo.SPCommon.Fragmentation
             editSDDrillAccuracy.EditValue = UnitsMgr.Convert(_Domain.StdDevDrillAccuracy, UnitType.Length);
 
             radSpecifyParameters.Checked = _BaseCase.RockQualityMethod == 0;
-            radCalculateFromRock.Checked = _BaseCase.RockQualityMethod == BaseCaseRockQualityMethod.1;
-            radCalibrateFromData.Checked = _BaseCase.RockQualityMethod == BaseCaseRockQualityMethod.2;
+            radCalculateFromRock.Checked = _BaseCase.RockQualityMethod == 1;
+            radCalibrateFromData.Checked = _BaseCase.RockQualityMethod == 2;
 
             // Metric sizes are shown as whole numbers and other units with two decimals. The same
             // "f0" or "f2" string is used for display, edit and mask so the three always agree.
@@ -457,11 +457,11 @@ namespace Galmevo.SPCommon.Fragmentation
             }
             else if (radCalibrateFromData.Checked)
             {
-                _BaseCase.RockQualityMethod = BaseCaseRockQualityMethod.2;
+                _BaseCase.RockQualityMethod = 2;
             }
             else
             {
-                _BaseCase.RockQualityMethod = BaseCaseRockQualityMethod.1;
+                _BaseCase.RockQualityMethod = 1;
             }
         }
 
