@@ -42,7 +42,36 @@ namespace Galmevo.EVLibrary
             AssignFromAngles(bearing, vertAngle, length);
         }
 
+        /// <summary>A vector from the origin along the displacement (its length the displacement's).</summary>
+        public PolarVector(T3DVector direction)
+        {
+            AssignValues(new T3DVector(0, 0, 0), direction);
+        }
+
         public double Magnitude => Length;
+
+        /// <summary>The displacement's components.</summary>
+        public double X => a * Length;
+        public double Y => b * Length;
+        public double Z => c * Length;
+
+        /// <summary>The length of the displacement in plan.</summary>
+        public double HorzLength()
+        {
+            return Math.Sqrt(a * a + b * b) * Length;
+        }
+
+        /// <summary>Sets the direction and length from a displacement, keeping the start.</summary>
+        public void AssignValues(T3DVector direction)
+        {
+            AssignEnd(StartPt + direction);
+        }
+
+        /// <summary>The displacement as an OpenTK vector.</summary>
+        public OpenTK.Vector3 ToVector3()
+        {
+            return new OpenTK.Vector3((float)X, (float)Y, (float)Z);
+        }
 
         public T3DVector EndPoint() => GetEndPoint();
 

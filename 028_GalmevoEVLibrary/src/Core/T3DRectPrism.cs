@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Galmevo.EVLibrary
@@ -29,6 +30,18 @@ namespace Galmevo.EVLibrary
         public double XExtent => MaxX - MinX;
         public double YExtent => MaxY - MinY;
         public double ZExtent => MaxZ - MinZ;
+
+        /// <summary>The plan diagonal: the widest horizontal span of the box.</summary>
+        public double HorizExtent => Math.Sqrt(XExtent * XExtent + YExtent * YExtent);
+
+        /// <summary>True once a point has been included.</summary>
+        public bool Valid => !_Empty;
+
+        /// <summary>Puts the centre of the box into v.</summary>
+        public void SetVectorToCentre(T3DVector v)
+        {
+            v.AssignValues((MinX + MaxX) / 2, (MinY + MaxY) / 2, (MinZ + MaxZ) / 2);
+        }
 
         /// <summary>Grows the box by the distance on every side.</summary>
         public void Inflate(double distance)
