@@ -98,6 +98,16 @@ namespace DevExpress.XtraEditors
       return MessageBox.Show( owner, text, caption );
     }
 
+    public static DialogResult Show( IWin32Window owner, string text )
+    {
+      return MessageBox.Show( owner, text );
+    }
+
+    public static DialogResult Show( IWin32Window owner, string text, string caption, MessageBoxButtons buttons )
+    {
+      return MessageBox.Show( owner, text, caption, buttons );
+    }
+
     public static DialogResult Show( string text )
     {
       return MessageBox.Show( text );

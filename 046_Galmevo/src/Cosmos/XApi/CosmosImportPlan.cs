@@ -16,6 +16,7 @@ using Galmevo.SPCommon.Classes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using HoleTypeTolerances = Cosmos.Holes.Contracts.HoleTypeTolerances;
 namespace Cosmos.XApi;
 
 public class CosmosImportPlan
@@ -82,7 +83,7 @@ public class CosmosImportPlan
                                                        group x by x.Name into x
                                                        select x).ToDictionary((x) => x.Key, (x) => (from y in x
                                                                                                     select y.ID).Min());
-            ISurface surface = (Blast.SurfaceMgr.BenchSurfaceAvailable ? Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.PERIMETER_MARKER) : null);
+            ISurface surface = (Blast.SurfaceMgr.BenchSurfaceAvailable ? Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench) : null);
             // Points for the collar reference plane: every existing hole collar plus each plan
             // hole's best location that is not null. Later, collars that arrive without an
             // elevation are draped onto this plane when no bench surface takes them.
@@ -126,7 +127,7 @@ public class CosmosImportPlan
                 // Existing holes grouped by HoleID, compared case-insensitively. A name can map to
                 // several local holes; name matching uses only the first, but removal deletes them
                 // all.
-                Dictionary<string, List<SPHole>> spHoles = (from x in Blast.NodesOfType<SPHole>(includeSpecialNodes: false)
+                Dictionary<string, List<SPHole>> spHoles = (from x in Blast.NodesOfType<SPHole>(selectedOnly: false)
                                                             group x by x.HoleID).ToDictionary((x) => x.Key, (x) => x.ToList(), StringComparer.OrdinalIgnoreCase);
                 result.HolesImported.HolesMissingCollarZDraped = 0;
                 result.HolesImported.HolesMissingCollarZPlane = 0;
@@ -172,7 +173,7 @@ public class CosmosImportPlan
                     // Matching order: first by CosmosGuid; otherwise by hole name. A name match
                     // that is already linked to a different CosmosGuid is left alone and the plan
                     // hole is skipped entirely, so no duplicate is added.
-                    SPHole spHole = Blast.NodesOfType<SPHole>(includeSpecialNodes: false).FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.Id);
+                    SPHole spHole = Blast.NodesOfType<SPHole>(selectedOnly: false).FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.Id);
                     if (spHole == null)
                     {
                         if (spHoles.TryGetValue(cosHole.Name, out var value2))
@@ -263,7 +264,7 @@ public class CosmosImportPlan
                             if (flag6)
                             {
                                 spHole.DrillDataUtc = DateTime.UtcNow;
-                                spHole.UpdateBestAvailableData(forceUpdate: false, manualOnly: false);
+                                spHole.UpdateBestAvailableData(alwaysUpdate: false, manualOnly: false);
                                 flag4 = true;
                             }
                         }
@@ -278,7 +279,7 @@ public class CosmosImportPlan
                         // the hole has no design value of its own.
                         if (cosHole.AdjustedDesign != null && HasHoleMeasurements())
                         {
-                            spHole.EnterUpdatedMode(everySet: true);
+                            spHole.EnterUpdatedMode(reapplyrules: true);
                             if (!spHole.DesignAngle.HasValue)
                             {
                                 // Angle is converted with UnitType.Angle but bearing below uses
@@ -384,7 +385,7 @@ public class CosmosImportPlan
                         // A hole with no plan design is marked as added by the service, and all of
                         // its design values are cleared below.
                         spHole.CosmosMeasurements.AddedByCosmos = cosHole.Design == null;
-                        spHole.DrillMethod = DrillingMethodType.STANDARD;
+                        spHole.DrillMethod = DrillingMethodType.DrillToLength;
                         // The new hole starts with empty loading, so the plan decks fully define
                         // it rather than being merged into template decks.
                         spHole.Loading.EmptyHole();
@@ -417,7 +418,7 @@ public class CosmosImportPlan
                         }
                         else
                         {
-                            spHole.Loading.SetManualLoading(recalc: false);
+                            spHole.Loading.SetManualLoading(force: false);
                         }
                         if (cosHole.RedrillOfHoleId.HasValue && Blast.Holes().OfType<SPHole>().FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.RedrillOfHoleId) is SPHole sPHole3 && spHole.RedrillOf != sPHole3)
                         {
@@ -437,8 +438,8 @@ public class CosmosImportPlan
                         }
                         // The design snapshot is taken before any drilled or actual data is
                         // written, so it holds the pure plan design.
-                        spHole.MakeSnapshot(HoleUpdateSource.COSMOS_IMPORT, null, null, null, true);
-                        spHole.UpdateBestAvailableData(forceUpdate: true, manualOnly: false);
+                        spHole.MakeSnapshot(HoleUpdateSource.CosmosDesign, null, null, null, true);
+                        spHole.UpdateBestAvailableData(alwaysUpdate: true, manualOnly: false);
                         if (cosHole.DrillActual != null)
                         {
                             bool flag7 = false;
@@ -480,7 +481,7 @@ public class CosmosImportPlan
                             if (flag7)
                             {
                                 spHole.DrillDataUtc = DateTime.UtcNow;
-                                spHole.UpdateBestAvailableData(forceUpdate: false, manualOnly: false);
+                                spHole.UpdateBestAvailableData(alwaysUpdate: false, manualOnly: false);
                             }
                         }
                         // For new holes the adjusted-design loading, including initiators,
@@ -499,13 +500,13 @@ public class CosmosImportPlan
                         }
                         else
                         {
-                            spHole.Loading.SetManualLoading(recalc: false);
+                            spHole.Loading.SetManualLoading(force: false);
                         }
                         // A second snapshot records the actuals state, but only when the hole is
                         // already in actuals mode.
-                        if (spHole.DesignMode == DesignModeType.ACTUALS)
+                        if (spHole.DesignMode == DesignModeType.Actual)
                         {
-                            spHole.MakeSnapshot(HoleUpdateSource.COSMOS_ACTUALS_IMPORT, null, null, null, true);
+                            spHole.MakeSnapshot(HoleUpdateSource.Cosmos, null, null, null, true);
                         }
                         // flag3 marks a hole added by this import. It suppresses the update
                         // snapshot, the modified count and the rule reapplication for manual
@@ -545,7 +546,7 @@ public class CosmosImportPlan
                         // intercept slot is filled.
                         if (cosHole.Actual.DepthToFirstIntercept.HasValue && (!didCalculate.HasValue || didCalculate.Value))
                         {
-                            spHole.EnterUpdatedMode(everySet: false);
+                            spHole.EnterUpdatedMode(reapplyrules: false);
                             double?[] intercepts = new double?[CDDefinitions.MAX_STRATA];
                             intercepts[0] = (double)cosHole.Actual.DepthToFirstIntercept.Value;
                             if (spHole.ImportIntercepts(intercepts, ref didCalculate, ref outIsJoint))
@@ -561,7 +562,7 @@ public class CosmosImportPlan
                         }
                         if (cosHole.Actual.DiameterMM().HasValue)
                         {
-                            spHole.EnterUpdatedMode(everySet: false);
+                            spHole.EnterUpdatedMode(reapplyrules: false);
                             spHole.MeasuredDiameter = cosHole.Actual.DiameterMM().Value;
                         }
                         spHole.IsPotentialMisfire = cosHole.Actual.PotentialMisfire;
@@ -570,19 +571,19 @@ public class CosmosImportPlan
                             // NotDrilled is first set from the flag alone to empty the loading,
                             // then set again from the flag or the tag on the next line.
                             spHole.NotDrilled = cosHole.Actual.NotDrilled;
-                            spHole.EnterUpdatedMode(everySet: false);
+                            spHole.EnterUpdatedMode(reapplyrules: false);
                             spHole.Loading.EmptyHole();
                         }
                         spHole.NotDrilled = cosHole.Actual.NotDrilled || HoleTags.Contains(cosHole.Tags, HoleTagsEnum.not_drilled);
                         if (cosHole.Actual.Abandoned || HoleTags.Contains(cosHole.Tags, HoleTagsEnum.abandoned))
                         {
-                            spHole.EnterUpdatedMode(everySet: false);
+                            spHole.EnterUpdatedMode(reapplyrules: false);
                             spHole.Loading.EmptyHole();
                         }
                         spHole.IsAbandoned = cosHole.Actual.Abandoned || HoleTags.Contains(cosHole.Tags, HoleTagsEnum.abandoned);
                         if (cosHole.Actual.FirstLength.HasValue)
                         {
-                            spHole.EnterUpdatedMode(everySet: false);
+                            spHole.EnterUpdatedMode(reapplyrules: false);
                             spHole.FirstLength = (double?)cosHole.Actual.FirstLength;
                         }
                         // Everything below, including actual decks, water, collar and tags,
@@ -595,7 +596,7 @@ public class CosmosImportPlan
                                 {
                                     flag4 = true;
                                 }
-                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.EnterUpdatedMode(reapplyrules: false);
                                 spHole.DepthToWaterEx = (double)cosHole.Actual.DepthToWater.Value;
                                 spHole.AssumeWetEx = false;
                             }
@@ -615,7 +616,7 @@ public class CosmosImportPlan
                                 {
                                     flag4 = true;
                                 }
-                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.EnterUpdatedMode(reapplyrules: false);
                                 spHole.WetSidesEx = (double)cosHole.Actual.LengthOfWetSides.Value;
                             }
                             else if (spHole.WetSidesEx.HasValue)
@@ -630,14 +631,14 @@ public class CosmosImportPlan
                                 {
                                     ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_STRATA_SURF);
                                 }
-                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.EnterUpdatedMode(reapplyrules: false);
                                 // An actual collar locks the collar and replaces its position,
                                 // draped when Z is missing.
-                                spHole.SetCollar(BestPosition(cosHole.Actual.Collar), fromUI: false);
+                                spHole.SetCollar(BestPosition(cosHole.Actual.Collar), isDesign: false);
                             }
                             if (cosHole.Actual.Length.HasValue && (!spHole.MeasuredLength.HasValue || Math.Abs(spHole.MeasuredLength.Value - (double)cosHole.Actual.Length.Value) > 0.1))
                             {
-                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.EnterUpdatedMode(reapplyrules: false);
                                 spHole.MeasuredLength = (double)cosHole.Actual.Length.Value;
                                 spHole.ActualLoading.Length = (double)cosHole.Actual.Length.Value;
                                 flag4 = true;
@@ -695,15 +696,15 @@ public class CosmosImportPlan
                                         if (!flag10)
                                         {
                                             BaseResource product = GetProduct(item2?.ProductId, item2?.VariantId);
-                                            HoleLoadingDeck holeLoadingDeck = ((num2 == 1) ? spHole.ActualLoading.Decks[0] : spHole.ActualLoading.AddDeck(0, HoleDeckType.EXPLOSIVE));
-                                            holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.PROP_POSITION;
+                                            HoleLoadingDeck holeLoadingDeck = ((num2 == 1) ? spHole.ActualLoading.Decks[0] : spHole.ActualLoading.AddDeck(0, HoleDeckType.Standard));
+                                            holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.Horizon;
                                             if (num2 == 1 && flag9)
                                             {
-                                                holeLoadingDeck.DeckType = HoleDeckType.STEMMING;
+                                                holeLoadingDeck.DeckType = HoleDeckType.BackFill;
                                             }
                                             else
                                             {
-                                                holeLoadingDeck.DeckType = HoleDeckType.EXPLOSIVE;
+                                                holeLoadingDeck.DeckType = HoleDeckType.Standard;
                                             }
                                             double? num4;
                                             if (flag9)
@@ -774,13 +775,13 @@ public class CosmosImportPlan
                                                 if (item2.Weight.HasValue)
                                                 {
                                                     holeLoadingDeck.Weight = (double)item2.Weight.Value;
-                                                    holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.PROP_WEIGHT;
+                                                    holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.Weight;
                                                     flag4 = true;
                                                 }
                                                 if (item2.ItemCount.HasValue)
                                                 {
                                                     holeLoadingDeck.NItems = (double)item2.ItemCount.Value;
-                                                    holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.PROP_UNITS;
+                                                    holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.NItems;
                                                     flag4 = true;
                                                 }
                                             }
@@ -791,14 +792,14 @@ public class CosmosImportPlan
                                                 // changed.
                                                 if (!item2.IsHorizonInferred)
                                                 {
-                                                    holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.PROP_HORIZON;
+                                                    holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.Horizon;
                                                 }
                                                 flag4 = true;
                                             }
                                             if (product != null)
                                             {
                                                 holeLoadingDeck.Explosive = product as ExplResource;
-                                                holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.PROP_PRODUCT;
+                                                holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.NameExpl;
                                                 flag4 = true;
                                             }
                                             num2++;
@@ -818,7 +819,7 @@ public class CosmosImportPlan
                                 double expectedLength = (double?)cosHole.Actual.Length ?? (double?)cosHole.AdjustedDesign?.Length ?? (double?)cosHole.Design?.Length ?? spHole.Length;
                                 if (num8 < expectedLength)
                                 {
-                                    spHole.ActualLoading.AddDeck(0, HoleDeckType.EXPLOSIVE).Length = expectedLength - spHole.ActualLoading.Length;
+                                    spHole.ActualLoading.AddDeck(0, HoleDeckType.Standard).Length = expectedLength - spHole.ActualLoading.Length;
                                 }
                             }
                             // A water conflict is any of the three conflict tags. In that case the
@@ -864,7 +865,7 @@ public class CosmosImportPlan
                             // by more than 0.1, so a plan without temperature clears it.
                             if (cosHole.Actual.Temperature.HasValue != spHole.Temperature.HasValue || (cosHole.Actual.Temperature.HasValue && spHole.Temperature.HasValue && Math.Abs(spHole.Temperature.Value - (double)cosHole.Actual.Temperature.Value) > 0.1))
                             {
-                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.EnterUpdatedMode(reapplyrules: false);
                                 spHole.Temperature = (double?)cosHole.Actual.Temperature;
                                 flag4 = true;
                             }
@@ -886,9 +887,9 @@ public class CosmosImportPlan
                             }
                             // Drilled or measured holes switch to actuals mode unless they are in
                             // planning mode.
-                            if (spHole.DesignMode != DesignModeType.PLANNING && (HasHoleMeasurements() || cosHole.DrillActual != null))
+                            if (spHole.DesignMode != DesignModeType.Design && (HasHoleMeasurements() || cosHole.DrillActual != null))
                             {
-                                spHole.DesignMode = DesignModeType.ACTUALS;
+                                spHole.DesignMode = DesignModeType.Actual;
                             }
                             // Tags are the final authority: NotDrilled and IsAbandoned are
                             // recomputed from the tags alone, overriding the earlier values that
@@ -897,12 +898,12 @@ public class CosmosImportPlan
                             spHole.NotDrilled = HoleTags.Contains(cosHole.Tags, HoleTagsEnum.not_drilled);
                             if (spHole.NotDrilled)
                             {
-                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.EnterUpdatedMode(reapplyrules: false);
                             }
                             spHole.IsAbandoned = HoleTags.Contains(cosHole.Tags, HoleTagsEnum.abandoned);
                             if (spHole.IsAbandoned)
                             {
-                                spHole.EnterUpdatedMode(everySet: false);
+                                spHole.EnterUpdatedMode(reapplyrules: false);
                             }
                         }
                     }
@@ -917,7 +918,7 @@ public class CosmosImportPlan
                         }
                         ((BaseEntity)spHole).InvalidateDisplay();
                         ((BaseEntity)spHole).InvalidateCalculations();
-                        if (spHole.DrillMethod == DrillingMethodType.SURFACE && SPSurfaceMgr.IsStrataSurface(SPSurfaceMgr.DrillSurfIndexToID(spHole.DrillSurface)))
+                        if (spHole.DrillMethod == DrillingMethodType.DrillToFloor && SPSurfaceMgr.IsStrataSurface(SPSurfaceMgr.DrillSurfIndexToID(spHole.DrillSurface)))
                         {
                             ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_DRILLSURFACES);
                         }
@@ -928,7 +929,7 @@ public class CosmosImportPlan
                     // Rule reapplication must be re-enabled before ReapplyRules below, or the call
                     // would be blocked.
                     spHole._CosmosPreventReapplyRules = false;
-                    spHole.UpdateBestAvailableData(forceUpdate: false, manualOnly: false);
+                    spHole.UpdateBestAvailableData(alwaysUpdate: false, manualOnly: false);
                     // Manually loaded existing holes still get rules reapplied; new holes keep the
                     // plan's loading as imported. Holes with change-design rules disabled are only
                     // reported.
@@ -959,7 +960,7 @@ public class CosmosImportPlan
                     {
                         // The non-short-circuit | makes sure MakeSnapshot always runs; a new
                         // initiator also counts as a change even when the snapshot reports none.
-                        flag11 = spHole.MakeSnapshot(HoleUpdateSource.COSMOS_UPDATE, null, null, null, false) | flag8;
+                        flag11 = spHole.MakeSnapshot(HoleUpdateSource.CosmosUpdated, null, null, null, false) | flag8;
                     }
                     if (flag11)
                     {
@@ -1022,7 +1023,7 @@ public class CosmosImportPlan
                     }
                     foreach (SPHole item3 in list3)
                     {
-                        ((BaseEntity)item3).Delete(removeSnapShots: true, wipeDrillData: true);
+                        ((BaseEntity)item3).Delete(true, true);
                         result.HolesImported.HolesRemoved++;
                     }
                 }
@@ -1134,7 +1135,7 @@ public class CosmosImportPlan
         T3DVector tp = new T3DVector((double)pos.X, (double)pos.Y, 0.0);
         if (Blast.SurfaceMgr.BenchSurfaceAvailable)
         {
-            ISurface iSurface = Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.PERIMETER_MARKER);
+            ISurface iSurface = Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench);
             if (iSurface != null && iSurface.DrapePointOnSurface(tp))
             {
                 return tp.Z;
@@ -1160,7 +1161,7 @@ public class CosmosImportPlan
         T3DVector tp = new T3DVector((double)pos.X, (double)pos.Y, 0.0);
         if (Blast.SurfaceMgr.BenchSurfaceAvailable)
         {
-            ISurface iSurface = Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.PERIMETER_MARKER);
+            ISurface iSurface = Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench);
             if (iSurface != null && iSurface.DrapePointOnSurface(tp))
             {
                 return tp;
@@ -1215,13 +1216,13 @@ public class CosmosImportPlan
     {
         string text = spHole.Loading.TemplateName;
         HoleLoadingDeck holeLoadingDeck;
-        if (spHole.Loading.Decks[spHole.Loading.NumDecks - 1].IsStemming && spHole.Loading.Decks[spHole.Loading.NumDecks - 1].DeckType == HoleDeckType.STEMMING)
+        if (spHole.Loading.Decks[spHole.Loading.NumDecks - 1].IsStemming && spHole.Loading.Decks[spHole.Loading.NumDecks - 1].DeckType == HoleDeckType.BackFill)
         {
             holeLoadingDeck = spHole.Loading.Decks[spHole.Loading.NumDecks - 1];
         }
         else
         {
-            holeLoadingDeck = spHole.Loading.AddDeck(spHole.Loading.NumDecks, HoleDeckType.STEMMING);
+            holeLoadingDeck = spHole.Loading.AddDeck(spHole.Loading.NumDecks, HoleDeckType.BackFill);
             if (BlastContext.Context.BaseDesignData.BackfillRID != "")
             {
                 holeLoadingDeck.Explosive = ((RMResourceMgr)BlastContext.Context.Resources).GetResource(BlastContext.Context.BaseDesignData.BackfillRID) as ExplResource;
@@ -1383,10 +1384,10 @@ public class CosmosImportPlan
             // The first deck reuses the deck left by EmptyHole. A backfill deck with no product,
             // variant or length stays as the empty stemming first deck without advancing num, so
             // the next deck is inserted rather than reusing it.
-            HoleLoadingDeck holeLoadingDeck2 = ((num == 1) ? loading.Decks[0] : loading.AddDeck(0, HoleDeckType.EXPLOSIVE));
+            HoleLoadingDeck holeLoadingDeck2 = ((num == 1) ? loading.Decks[0] : loading.AddDeck(0, HoleDeckType.Standard));
             if (decks2.IsBackfill ?? false)
             {
-                holeLoadingDeck2.DeckType = HoleDeckType.STEMMING;
+                holeLoadingDeck2.DeckType = HoleDeckType.BackFill;
                 if (!decks2.ProductId.HasValue && !decks2.VariantId.HasValue && !decks2.Length.HasValue)
                 {
                     continue;
@@ -1448,7 +1449,7 @@ public class CosmosImportPlan
         }
         if (manuallyEditted)
         {
-            loading.SetManualLoading(recalc: false);
+            loading.SetManualLoading(force: false);
         }
         else
         {
@@ -1479,7 +1480,7 @@ public class CosmosImportPlan
                 loading.AddInitPt(new InitiationPoint
                 {
                     Depth = Convert.ToDouble(initiator.Depth),
-                    Position = InitPointPosition.DEPTH,
+                    Position = InitPointPosition.Custom,
                     PercentageDepth = Convert.ToDouble(initiator.PercentageDepth),
                     DesignOffset = (double)initiator.EbsOffset,
                     PrimerCount = initiator.BoosterCount,
@@ -1500,17 +1501,17 @@ public class CosmosImportPlan
         {
             switch (pos.GetValueOrDefault())
             {
-                case InitiatorPosition.MULTIPLE:
-                    return InitPointPosition.MULTI;
-                case InitiatorPosition.AT_DEPTH:
-                    return InitPointPosition.DEPTH;
-                case InitiatorPosition.DOWN_THE_HOLE:
-                    return InitPointPosition.COLLAR;
-                case InitiatorPosition.ON_SURFACE:
-                    return InitPointPosition.TOE;
+                case InitiatorPosition.Top:
+                    return InitPointPosition.Top;
+                case InitiatorPosition.Middle:
+                    return InitPointPosition.Middle;
+                case InitiatorPosition.Bottom:
+                    return InitPointPosition.Bottom;
+                case InitiatorPosition.Grade:
+                    return InitPointPosition.Grade;
             }
         }
-        return InitPointPosition.TIE_POINT;
+        return InitPointPosition.Custom;
     }
 
     /// <summary>

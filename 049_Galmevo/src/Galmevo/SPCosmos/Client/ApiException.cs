@@ -9,14 +9,14 @@ namespace Galmevo.SPCosmos.Client
     {
         public int ErrorCode { get; set; }
 
-        public object ErrorContent { get; private set; }
+        public string ErrorContent { get; private set; }
 
         public ApiException(int errorCode, string message) : base(message)
         {
             ErrorCode = errorCode;
         }
 
-        public ApiException(int errorCode, string message, object errorContent) : base(message)
+        public ApiException(int errorCode, string message, string errorContent) : base(message)
         {
             ErrorCode = errorCode;
             ErrorContent = errorContent;
