@@ -18,6 +18,15 @@ namespace DevExpress.Utils
 
     public Size ImageSize { get; set; } = new Size( 16, 16 );
 
+    /// <summary>The image at index of an ImageCollection or ImageList; null when there is none.</summary>
+    internal static Image ImageFrom( object images, int index )
+    {
+      if( index < 0 ) return null;
+      if( images is ImageCollection collection ) return index < collection.Images.Count ? collection.Images[index] : null;
+      if( images is System.Windows.Forms.ImageList list ) return index < list.Images.Count ? list.Images[index] : null;
+      return null;
+    }
+
     /// <summary>Puts the images kept in resources in place of the present ones.</summary>
     public ImageCollectionStreamer ImageStream
     {

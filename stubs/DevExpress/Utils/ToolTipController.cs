@@ -13,6 +13,9 @@ namespace DevExpress.Utils
 
     public ToolTipController() { }
 
+    /// <summary>The controller that shows the hints of controls given none.</summary>
+    internal static ToolTipController Default { get; } = new ToolTipController();
+
     public ToolTipController( IContainer container ) : this()
     {
       container?.Add( this );

@@ -12,6 +12,8 @@ namespace DevExpress.XtraBars
 
     public BarCheckItem() { }
 
+    public BarCheckItem( BarManager manager ) : this( manager, false ) { }
+
     public BarCheckItem( BarManager manager, bool check )
     {
       Manager = manager;

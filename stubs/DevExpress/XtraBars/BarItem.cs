@@ -157,11 +157,7 @@ namespace DevExpress.XtraBars
 
     private Image ImageAt( int index )
     {
-      object images = Manager?.Images;
-      if( index < 0 || images == null ) return null;
-      if( images is DevExpress.Utils.ImageCollection collection ) return index < collection.Images.Count ? collection.Images[index] : null;
-      if( images is ImageList list ) return index < list.Images.Count ? list.Images[index] : null;
-      return null;
+      return DevExpress.Utils.ImageCollection.ImageFrom( Manager?.Images, index );
     }
 
     private void ShowLooks( ToolStripItem t )

@@ -32,6 +32,9 @@ namespace DevExpress.XtraBars
       set { _Image = value; Changed?.Invoke( this, EventArgs.Empty ); }
     }
 
+    /// <summary>The gallery image named for the item; only stored.</summary>
+    public DevExpress.Utils.DxImageUri ImageUri { get; } = new DevExpress.Utils.DxImageUri();
+
     public Image DisabledImage
     {
       get { return _DisabledImage; }

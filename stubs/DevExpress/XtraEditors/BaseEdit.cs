@@ -73,6 +73,20 @@ namespace DevExpress.XtraEditors
 
     public IDXMenuManager MenuManager { get; set; }
 
+    private static readonly ErrorProvider Errors = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
+    private string _ErrorText = "";
+
+    /// <summary>An error told beside the editor (an error icon with the text as its hint); empty shows none.</summary>
+    public string ErrorText
+    {
+      get { return _ErrorText; }
+      set
+      {
+        _ErrorText = value ?? "";
+        Errors.SetError( this, _ErrorText );
+      }
+    }
+
     protected override void OnEnter( EventArgs e )
     {
       base.OnEnter( e );

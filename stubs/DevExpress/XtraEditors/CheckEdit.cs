@@ -33,6 +33,17 @@ namespace DevExpress.XtraEditors
       set { EditValue = value == CheckState.Indeterminate ? null : (object)( value == CheckState.Checked ); }
     }
 
+    /// <summary>Whether the editor acts as a radio button (the Radio check style, or a radio check box style).</summary>
+    private bool IsRadio
+    {
+      get
+      {
+        return Properties.CheckStyle == DevExpress.XtraEditors.Controls.CheckStyles.Radio
+          || Properties.CheckBoxOptions.Style == DevExpress.XtraEditors.Controls.CheckBoxStyle.Radio
+          || Properties.CheckBoxOptions.Style == DevExpress.XtraEditors.Controls.CheckBoxStyle.SvgRadio1;
+      }
+    }
+
     protected override Control CreateInner()
     {
       CheckBox box = new CheckBox();
@@ -59,7 +70,7 @@ namespace DevExpress.XtraEditors
     protected override void OnEditValueChanged()
     {
       base.OnEditValueChanged();
-      if( Checked && Properties.CheckStyle == DevExpress.XtraEditors.Controls.CheckStyles.Radio && Properties.RadioGroupIndex >= 0 && Parent != null )
+      if( Checked && IsRadio && Properties.RadioGroupIndex >= 0 && Parent != null )
       {
         foreach( Control c in Parent.Controls )
         {

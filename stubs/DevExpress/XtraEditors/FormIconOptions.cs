@@ -13,6 +13,12 @@ namespace DevExpress.XtraEditors
       _Form = form;
     }
 
+    public System.Drawing.Icon Icon
+    {
+      get { return _Form.Icon; }
+      set { _Form.Icon = value; }
+    }
+
     public bool ShowIcon
     {
       get { return _Form.ShowIcon; }

@@ -5,6 +5,7 @@ namespace DevExpress.XtraEditors
   public enum ImageLocation
   {
     Default,
-    MiddleLeft
+    MiddleLeft,
+    MiddleCenter
   }
 }

@@ -26,6 +26,28 @@ namespace DevExpress.XtraEditors
 
     public AppearanceObject Appearance { get { return _Appearance; } }
 
+    private ToolTipController _ToolTipController;
+    private string _ToolTip = "";
+
+    /// <summary>Shows ToolTip (the default controller when none is set).</summary>
+    public ToolTipController ToolTipController
+    {
+      get { return _ToolTipController; }
+      set
+      {
+        ( _ToolTipController ?? ToolTipController.Default ).SetToolTip( this, null );
+        _ToolTipController = value;
+        ( value ?? ToolTipController.Default ).SetToolTip( this, _ToolTip );
+      }
+    }
+
+    /// <summary>The hint shown when the mouse rests on the label.</summary>
+    public string ToolTip
+    {
+      get { return _ToolTip; }
+      set { _ToolTip = value ?? ""; ( _ToolTipController ?? ToolTipController.Default ).SetToolTip( this, _ToolTip ); }
+    }
+
     public bool AllowHtmlString { get; set; }
 
     public LabelAutoSizeMode AutoSizeMode { get; set; }

@@ -13,6 +13,19 @@ namespace DevExpress.XtraEditors
       Box.ScrollBars = ScrollBars.Vertical;
     }
 
+    /// <summary>The text, one string a line.</summary>
+    public string[] Lines
+    {
+      get { return Box.Lines; }
+      set { EditValue = value == null ? "" : string.Join( System.Environment.NewLine, value ); }
+    }
+
+    /// <summary>Adds a line at the end of the text.</summary>
+    public void AppendLine( string line )
+    {
+      Box.AppendText( line + System.Environment.NewLine );
+    }
+
     public new RepositoryItemMemoEdit Properties { get { return (RepositoryItemMemoEdit)base.Properties; } }
 
     protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemMemoEdit(); }

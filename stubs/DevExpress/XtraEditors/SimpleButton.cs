@@ -21,6 +21,19 @@ namespace DevExpress.XtraEditors
 
     public SimpleButtonImageOptions ImageOptions { get { return _ImageOptions; } }
 
+    /// <summary>The images ImageIndex points into (as ImageOptions.ImageList).</summary>
+    public new object ImageList
+    {
+      get { return _ImageOptions.ImageList; }
+      set { _ImageOptions.ImageList = value; }
+    }
+
+    public new int ImageIndex
+    {
+      get { return _ImageOptions.ImageIndex; }
+      set { _ImageOptions.ImageIndex = value; }
+    }
+
     public AppearanceObject Appearance { get { return _Appearance; } }
 
     public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();

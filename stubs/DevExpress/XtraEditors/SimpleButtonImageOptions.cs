@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace DevExpress.XtraEditors
 {
-  /// <summary>The image of a button and where it stands; Changed tells the button to show them.</summary>
+  /// <summary>The image of a button (its own, or the one at ImageIndex of ImageList) and where it stands; Changed tells the button to show them.</summary>
   public class SimpleButtonImageOptions
   {
     private Image _Image;
@@ -18,6 +18,22 @@ namespace DevExpress.XtraEditors
       set { _Image = value; Changed?.Invoke( this, EventArgs.Empty ); }
     }
 
+    private object _ImageList;
+    private int _ImageIndex = -1;
+
+    /// <summary>The images (an ImageCollection or ImageList) ImageIndex points into.</summary>
+    public object ImageList
+    {
+      get { return _ImageList; }
+      set { _ImageList = value; Changed?.Invoke( this, EventArgs.Empty ); }
+    }
+
+    public int ImageIndex
+    {
+      get { return _ImageIndex; }
+      set { _ImageIndex = value; Changed?.Invoke( this, EventArgs.Empty ); }
+    }
+
     public ImageLocation Location
     {
       get { return _Location; }
@@ -27,7 +43,7 @@ namespace DevExpress.XtraEditors
     /// <summary>Puts the image on a Windows Forms button, left of the text for MiddleLeft.</summary>
     public void ApplyTo( System.Windows.Forms.ButtonBase button )
     {
-      button.Image = _Image;
+      button.Image = _Image ?? DevExpress.Utils.ImageCollection.ImageFrom( _ImageList, _ImageIndex );
       if( _Location == ImageLocation.MiddleLeft )
       {
         button.ImageAlign = ContentAlignment.MiddleLeft;

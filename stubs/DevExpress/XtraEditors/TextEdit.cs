@@ -41,6 +41,16 @@ namespace DevExpress.XtraEditors
       set { Box.SelectionLength = value; }
     }
 
+    /// <summary>The selected text; setting it puts the text in place of the selection.</summary>
+    public string SelectedText
+    {
+      get { return Box.SelectedText; }
+      set { Box.SelectedText = value; }
+    }
+
+    /// <summary>Empties the editor.</summary>
+    public void Clear() { Box.Clear(); }
+
     /// <summary>Selects the whole text.</summary>
     public void SelectAll() { Box.SelectAll(); }
 
@@ -52,6 +62,7 @@ namespace DevExpress.XtraEditors
     protected override void OnPropertiesChanged()
     {
       Box.MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
+      Box.PasswordChar = Properties.PasswordChar;
       base.OnPropertiesChanged();
     }
   }

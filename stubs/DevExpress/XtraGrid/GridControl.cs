@@ -129,6 +129,9 @@ namespace DevExpress.XtraGrid
 
     internal DataGridView Grid { get { return _Grid; } }
 
+    /// <summary>The manager whose look the grid's menus take; only stored.</summary>
+    public DevExpress.Utils.Menu.IDXMenuManager MenuManager { get; set; }
+
     /// <summary>The rows of DataSource (a list, a DataTable, a DataSet's first table, a BindingSource).</summary>
     internal IList Rows
     {

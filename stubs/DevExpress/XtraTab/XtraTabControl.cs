@@ -59,6 +59,25 @@ namespace DevExpress.XtraTab
       SelectedPageChanged?.Invoke( this, new TabPageChangedEventArgs( prev, _Shown ) );
     }
 
+    private DevExpress.Utils.DefaultBoolean _ShowTabHeader = DevExpress.Utils.DefaultBoolean.Default;
+
+    /// <summary>False hides the row of tab headers (pages are then changed only from code).</summary>
+    public DevExpress.Utils.DefaultBoolean ShowTabHeader
+    {
+      get { return _ShowTabHeader; }
+      set
+      {
+        _ShowTabHeader = value;
+        bool hide = value == DevExpress.Utils.DefaultBoolean.False;
+        base.Appearance = hide ? TabAppearance.FlatButtons : TabAppearance.Normal;
+        SizeMode = hide ? TabSizeMode.Fixed : TabSizeMode.Normal;
+        ItemSize = hide ? new System.Drawing.Size( 0, 1 ) : new System.Drawing.Size( 58, 18 );
+      }
+    }
+
+    /// <summary>Brings the page's header into view; Windows Forms keeps the headers of shown pages in view itself.</summary>
+    public void MakePageVisible( XtraTabPage page ) { }
+
     public void BeginInit() { }
     public void EndInit() { }
   }

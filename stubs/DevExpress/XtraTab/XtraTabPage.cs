@@ -23,6 +23,22 @@ namespace DevExpress.XtraTab
     /// <summary>The page's looks; PageClient's colours are put on the page.</summary>
     public PageAppearance Appearance { get { return _Appearance; } }
 
+    /// <summary>The hint of the page's tab header.</summary>
+    public string Tooltip
+    {
+      get { return ToolTipText; }
+      set
+      {
+        ToolTipText = value ?? "";
+        if( Parent is TabControl tc ) tc.ShowToolTips = true;
+      }
+    }
+
+    /// <summary>The icon of the hint, and the image of the tab header; only stored.</summary>
+    public DevExpress.Utils.ToolTipIconType TooltipIconType { get; set; }
+
+    public System.Drawing.Image Image { get; set; }
+
     public bool PageVisible
     {
       get { return _PageVisible; }

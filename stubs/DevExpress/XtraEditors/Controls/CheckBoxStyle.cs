@@ -7,6 +7,8 @@ namespace DevExpress.XtraEditors.Controls
     Default,
     Custom,
     SvgCheckBox1,
-    SvgToggle1
+    SvgToggle1,
+    SvgRadio1,
+    Radio
   }
 }

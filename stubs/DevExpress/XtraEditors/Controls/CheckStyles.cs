@@ -7,6 +7,7 @@ namespace DevExpress.XtraEditors.Controls
     Standard,
     Radio,
     UserDefined,
-    Style16
+    Style16,
+    Default
   }
 }

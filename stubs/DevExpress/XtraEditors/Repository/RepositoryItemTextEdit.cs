@@ -14,6 +14,23 @@ namespace DevExpress.XtraEditors.Repository
       set { _MaxLength = value; OnPropertiesChanged(); }
     }
 
+    private char _PasswordChar;
+
+    /// <summary>The character shown for each one typed (none: the text is shown).</summary>
+    public char PasswordChar
+    {
+      get { return _PasswordChar; }
+      set { _PasswordChar = value; OnPropertiesChanged(); }
+    }
+
+    /// <summary>The hint an empty editor shows, and when; only stored.</summary>
+    public string NullValuePrompt { get; set; } = "";
+
+    public ShowNullValuePromptOptions ShowNullValuePrompt { get; set; }
+
+    /// <summary>The pause, in milliseconds, before a typed change is told; only stored (changes are told at once).</summary>
+    public int EditValueChangedDelay { get; set; }
+
     public MaskSettings MaskSettings { get; } = new MaskSettings();
 
     public DevExpress.Utils.FormatInfo DisplayFormat { get; } = new DevExpress.Utils.FormatInfo();

@@ -12,6 +12,9 @@ namespace DevExpress.XtraGrid.Views.Grid
     public DefaultBoolean AllowDeleteRows { get; set; } = DefaultBoolean.Default;
     public bool FocusLeaveOnTab { get; set; }
 
+    /// <summary>Whether cell values are kept from change; the grid is read only while set (as when not Editable).</summary>
+    public bool ReadOnly { get; set; }
+
     /// <summary>A mouse action (MouseDown, MouseUp, Click) opens a cell's editor at once; Default waits for a key or F2.</summary>
     public EditorShowMode EditorShowMode { get; set; }
 

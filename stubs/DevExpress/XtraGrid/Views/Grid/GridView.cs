@@ -350,7 +350,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.CellBeginEdit -= Grid_CellBeginEdit;
       grid.EditingControlShowing -= Grid_EditingControlShowing;
       grid.SelectionChanged -= Grid_SelectionChanged;
-      grid.ReadOnly = !OptionsBehavior.Editable;
+      grid.ReadOnly = !OptionsBehavior.Editable || OptionsBehavior.ReadOnly;
       grid.AllowUserToAddRows = OptionsBehavior.AllowAddRows == DefaultBoolean.True;
       grid.AllowUserToDeleteRows = OptionsBehavior.AllowDeleteRows == DefaultBoolean.True;
       grid.StandardTab = OptionsBehavior.FocusLeaveOnTab;
@@ -403,6 +403,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       grid.KeyDown += Grid_KeyDown;
       grid.Click += Grid_Click;
       grid.CellDoubleClick += Grid_CellDoubleClick;
+      HookCells( grid );
       int focused = _FocusedRowHandle;
       _FocusedRowHandle = GridControl.InvalidRowHandle;
       FocusedRowHandle = RowCount == 0 ? GridControl.InvalidRowHandle : ( focused < 0 ? 0 : focused );

@@ -11,6 +11,9 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
     public bool InRow { get { return RowHandle != GridControl.InvalidRowHandle; } }
 
+    /// <summary>The point is on a data row.</summary>
+    public bool InDataRow { get { return InRow; } }
+
     /// <summary>The point is on a cell: in a row and under a column.</summary>
     public bool InRowCell { get { return InRow && Column != null; } }
   }
