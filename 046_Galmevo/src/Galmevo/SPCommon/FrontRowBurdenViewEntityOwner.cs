@@ -64,13 +64,13 @@ namespace Galmevo.SPCommon
 		{
 			LayerManager.Groups.Clear();
 			LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, Properties.StrResources.stFrontRowLayerGroup);
-			LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_LINES_DATA, Properties.StrResources.stFrontRowLayerLines, Color.Blue, true, true, BaseLayer.LayerLineStyle.Line);
-			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, Properties.StrResources.stFrontRowLayerHoles, Color.Maroon, true, true, BaseLayer.LayerLineStyle.Line);
-			CreateOneLayer(MAIN_LAYER_GROUP, BOUNDS_LAYER, Properties.StrResources.stBoundsLayerName, Color.Fuchsia, true, true, BaseLayer.LayerLineStyle.Line);
-			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_FRONT_FACE, Properties.StrResources.stFrontRowFace, Color.Blue, true, true, BaseLayer.LayerLineStyle.Line);
+			LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_LINES_DATA, Properties.StrResources.stFrontRowLayerLines, Color.Blue, true, true, BaseLayer.LayerLineStyle.Solid);
+			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, Properties.StrResources.stFrontRowLayerHoles, Color.Maroon, true, true, BaseLayer.LayerLineStyle.Solid);
+			CreateOneLayer(MAIN_LAYER_GROUP, BOUNDS_LAYER, Properties.StrResources.stBoundsLayerName, Color.Fuchsia, true, true, BaseLayer.LayerLineStyle.Solid);
+			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_FRONT_FACE, Properties.StrResources.stFrontRowFace, Color.Blue, true, true, BaseLayer.LayerLineStyle.Solid);
 			// Regions are the only layer whose polygons are filled.
-			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_REGIONS, Properties.StrResources.stFrontRowRegions, Color.GreenYellow, true, true, BaseLayer.LayerLineStyle.Line).InFillPolygons = true;
-			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_DEFAULT, Properties.StrResources.stFrontRowLayerDefault, Color.Black, false, false, BaseLayer.LayerLineStyle.Line);
+			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_REGIONS, Properties.StrResources.stFrontRowRegions, Color.GreenYellow, true, true, BaseLayer.LayerLineStyle.Solid).InFillPolygons = true;
+			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_DEFAULT, Properties.StrResources.stFrontRowLayerDefault, Color.Black, false, false, BaseLayer.LayerLineStyle.Solid);
 		}
 
 		private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, BaseLayer.LayerLineStyle style)
@@ -211,7 +211,7 @@ namespace Galmevo.SPCommon
 			tl = TextBlock.CreateRightBlock();
 			tl.Add(hole.HoleID, color, Color.White);
 			// Hole length is converted to the current length unit before formatting.
-			tl.Add(string.Format(Properties.StrResources.stFrontRowDepthFormat, UnitsMgr.Convert(hole.Length, UnitType.utMeters), UnitsMgr.UnitStr(UnitType.utMeters)), color, Color.White);
+			tl.Add(string.Format(Properties.StrResources.stFrontRowDepthFormat, UnitsMgr.Convert(hole.Length, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)), color, Color.White);
 
 			var holeTop = viewport.WorldToRect(hole.Coords, rect);
 			tl.PrintRender(gr, viewport, holeTop, 0, 0, 0, 0);

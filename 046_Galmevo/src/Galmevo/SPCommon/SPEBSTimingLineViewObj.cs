@@ -73,7 +73,7 @@ namespace Galmevo.SPCommon
 						xDist = xDist/pixeldist;
 						yDist = yDist/pixeldist;
 						double cosine1 = Math.Cos(0.017453292519943295*_TimingLine.Angle1);
-						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief/cosine1, UnitType.LENGTH).ToString("f1") +
+						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief/cosine1, UnitType.Length).ToString("f1") +
 						               " ";
 						label = " " + label + " ";
 						RectangleF txtSize = glControl.MeasureString(label);
@@ -110,7 +110,7 @@ namespace Galmevo.SPCommon
 						xDist = xDist / pixeldist;
 						yDist = yDist / pixeldist;
 						double cosine2 = Math.Cos(0.017453292519943295 * _TimingLine.Angle2);
-						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief / cosine2, UnitType.LENGTH).ToString("f1") + " ";
+						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief / cosine2, UnitType.Length).ToString("f1") + " ";
 						label = " " + label + " ";
 						RectangleF txtSize = glControl.MeasureString(label);
 						float xfinish = (start.X + finish.X) / 2;
@@ -144,7 +144,7 @@ namespace Galmevo.SPCommon
 		{
 			Color color = _TimingLine.DisplayColor;
 			GL.LineWidth(3);
-			glControl.SetLineStyle(LayerLineStyle.SOLID);
+			glControl.SetLineStyle(LayerLineStyle.Solid);
 			GL.Color3(color);
 			if (_TimingLine.Style == EBSTimingLineStyle.EBS_AdvBurn)
 			{
@@ -183,7 +183,7 @@ namespace Galmevo.SPCommon
 						xDist = xDist/pixeldist;
 						yDist = yDist/pixeldist;
 						double cosine1 = Math.Cos(0.017453292519943295*_TimingLine.Angle1);
-						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief/cosine1, UnitType.LENGTH).ToString("f0") +
+						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief/cosine1, UnitType.Length).ToString("f0") +
 						               " ";
 						label = " " + label + " ";
 						RectangleF txtSize = glControl.MeasureString(label);
@@ -201,7 +201,7 @@ namespace Galmevo.SPCommon
 						GL.Vertex2(xfinish - xoff, yfinish - yoff);
 						GL.End();
 						T3DVector pt = T3DVector.FindIntermediate(end1, _TimingLine.CoordsList[0], 0.5);
-						glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY1, deltaX1), TextPrinter.TextAlignment.Center);
+						glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY1, deltaX1), TextPrinter.Graphics.TextAlignment.Center);
 					}
 					glControl.WorldToGLScreen(end2, out finish);
 					glControl.WorldToGLScreen(_TimingLine.CoordsList[0], out start);
@@ -215,7 +215,7 @@ namespace Galmevo.SPCommon
 						xDist = xDist / pixeldist;
 						yDist = yDist / pixeldist;
 						double cosine2 = Math.Cos(0.017453292519943295 * _TimingLine.Angle2);
-						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief / cosine2, UnitType.LENGTH).ToString("f0") + " ";
+						string label = UnitsMgr.Convert(_TimingLine.BurdenRelief / cosine2, UnitType.Length).ToString("f0") + " ";
 						label = " " + label + " ";
 						RectangleF txtSize = glControl.MeasureString(label);
 						float xfinish = (start.X + finish.X) / 2;
@@ -232,7 +232,7 @@ namespace Galmevo.SPCommon
 						GL.Vertex2(xfinish - xoff, yfinish - yoff);
 						GL.End();
 						T3DVector pt = T3DVector.FindIntermediate(end2, _TimingLine.CoordsList[0], 0.5);
-						glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY1, deltaX1), TextPrinter.TextAlignment.Center);
+						glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY1, deltaX1), TextPrinter.Graphics.TextAlignment.Center);
 					}
 					glControl.End2DGraphics();
 				}
@@ -270,7 +270,7 @@ namespace Galmevo.SPCommon
 				{
 					xDist = xDist/pixelDist;
 					yDist = yDist/pixelDist;
-					string label = UnitsMgr.Convert(_TimingLine.GetRelief(i), UnitType.LENGTH).ToString("f1");
+					string label = UnitsMgr.Convert(_TimingLine.GetRelief(i), UnitType.Length).ToString("f1");
 					label = " " + label + " ";
 					RectangleF txtSize = glControl.MeasureString(label);
 					float xFinish = (start2.X + finish2.X)/2;
@@ -287,7 +287,7 @@ namespace Galmevo.SPCommon
 					GL.Vertex2(xFinish - xOff, yFinish - yOff);
 					GL.End();
 					T3DVector pt = T3DVector.FindIntermediate(list[i], list[i + 1], 0.5);
-					glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY, deltaX), TextPrinter.TextAlignment.Center);
+					glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY, deltaX), TextPrinter.Graphics.TextAlignment.Center);
 					if (_TimingLine.Style == EBSTimingLineStyle.EBS_BurnLine)
 					{
 						GL.Begin(BeginMode.LineStrip);
@@ -297,7 +297,7 @@ namespace Galmevo.SPCommon
 						GL.Vertex2(xFinish - xOff + xOff1, yFinish - yOff + yOff1);
 						GL.Vertex2(xFinish - xOff, yFinish - yOff);
 						GL.End();
-						glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY, deltaX), TextPrinter.TextAlignment.Center, TextPrinter.TextAlignment.Far);
+						glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY, deltaX), TextPrinter.Graphics.TextAlignment.Center, TextPrinter.Graphics.TextAlignment.Far);
 						GL.Begin(BeginMode.LineLoop);
 						GL.Vertex2(finish2.X, finish2.Y);
 						xOff1 /= 3;
@@ -379,7 +379,7 @@ namespace Galmevo.SPCommon
 			GL.LineWidth(1);
 			if (gripIndex < _TimingLine.CoordsList.Count)
 			{
-				glControl.SetLineStyle(LayerLineStyle.DASHED);
+				glControl.SetLineStyle(LayerLineStyle.Dashed);
 				GL.Begin(BeginMode.LineStrip);
 				for (int i = 0; i < _TimingLine.CoordsList.Count; i++)
 				{
@@ -397,7 +397,7 @@ namespace Galmevo.SPCommon
 			}
 			else if (gripIndex == _TimingLine.CoordsList.Count)
 			{
-				glControl.SetLineStyle(LayerLineStyle.DASHED);
+				glControl.SetLineStyle(LayerLineStyle.Dashed);
 				GL.Begin(BeginMode.LineStrip);
 				T3DVector coord = _TimingLine.CoordsList[0];
 				GL.Vertex3(coord.X - glControl.Origin.X, coord.Y - glControl.Origin.Y, coord.Z - glControl.Origin.Z);
@@ -407,7 +407,7 @@ namespace Galmevo.SPCommon
 			}
 			else if (gripIndex == _TimingLine.CoordsList.Count + 1)
 			{
-				glControl.SetLineStyle(LayerLineStyle.DASHED);
+				glControl.SetLineStyle(LayerLineStyle.Dashed);
 				GL.Begin(BeginMode.LineStrip);
 				T3DVector coord = _TimingLine.CoordsList[0];
 				GL.Vertex3(coord.X - glControl.Origin.X, coord.Y - glControl.Origin.Y, coord.Z - glControl.Origin.Z);
@@ -415,7 +415,7 @@ namespace Galmevo.SPCommon
 				GL.Vertex3(coord.X + offset.X - glControl.Origin.X, coord.Y + offset.Y - glControl.Origin.Y, coord.Z + offset.Z - glControl.Origin.Z);
 				GL.End();
 			}
-			glControl.SetLineStyle(LayerLineStyle.SOLID);
+			glControl.SetLineStyle(LayerLineStyle.Solid);
 		}
 
 		/// <summary>
@@ -426,14 +426,14 @@ namespace Galmevo.SPCommon
 		{
 			GL.Color3(glControl.GetColor(_TimingLine.Layer.LayerColor));
 			GL.LineWidth(1);
-			glControl.SetLineStyle(LayerLineStyle.DASHED);
+			glControl.SetLineStyle(LayerLineStyle.Dashed);
 			GL.Begin(BeginMode.LineStrip);
 			foreach (T3DVector coord in _TimingLine.CoordsList)
 			{
 				GL.Vertex3(coord.X + offset.X - glControl.Origin.X, coord.Y + offset.Y - glControl.Origin.Y, coord.Z + offset.Z - glControl.Origin.Z);
 			}
 			GL.End();
-			glControl.SetLineStyle(LayerLineStyle.SOLID);
+			glControl.SetLineStyle(LayerLineStyle.Solid);
 		}
 
 		/// <summary>

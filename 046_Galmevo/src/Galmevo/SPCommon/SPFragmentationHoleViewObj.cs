@@ -398,7 +398,7 @@ namespace Galmevo.SPCommon
             GL.Disable(EnableCap.LineStipple);
 
             // Grade Point
-            if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint) && Utils.SPFeatures.AdvDrilling)
+            if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint) && QuateLio.SPFeatures.AdvDrilling)
             {
                 GL.Color3(Color.Black);
                 glControl.Prepare2DGraphics();
@@ -464,7 +464,7 @@ namespace Galmevo.SPCommon
             if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DippedTrack) && _Hole.MeasuredLength != null)
             {
                 GL.Color3(glControl.GetColor(Color.Blue));
-                glControl.SetLineStyle(BaseLayer.LayerLineStyle.DashedDotted);
+                glControl.SetLineStyle(BaseLayer.LayerLineStyle.DotDash);
                 
                 GL.Begin(PrimitiveType.Lines);
                 GL.Vertex3(glControl.WorldToVector3(_Hole.Coords));
@@ -506,7 +506,7 @@ namespace Galmevo.SPCommon
 
             // 25 set bits, so every horizon passes unless strata timing replaces the mask.
             int mask = 0x1FFFFFF;
-            if (Blast != null && Blast.SPDesignData.EBSStrataTiming && Utils.SPFeatures.StrataBlasting)
+            if (Blast != null && Blast.SPDesignData.EBSStrataTiming && QuateLio.SPFeatures.StrataBlasting)
                 mask = Blast.HorizonCalculationMask;
 
             // This is hole design loading

@@ -108,7 +108,7 @@ namespace Galmevo.SPCommon
         {
             GL.Color3(glControl.GetColor(Entity.GetColor(glControl.BlackAndWhite, glControl.UseLayerColor)));
             GL.LineWidth(1);
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Normal_0);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
 
             if (_Surface.Holes == null)
             {
@@ -314,8 +314,8 @@ namespace Galmevo.SPCommon
                             if (len < 400)
                             {
                                 double dist = 0;
-                                T3DVector pt = plWork.MidPoint(ref dist);
-                                glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Distance).ToString("f0"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
+                                T3DVector pt = plWork.MidPoint(out dist);
+                                glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Length).ToString("f0"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
                             }
                             else
                             {
@@ -328,10 +328,10 @@ namespace Galmevo.SPCommon
                                 do
                                 {
                                     double foundDist = 0;
-                                    pt = plWork.FindPointAlong(dist / pixelDist, ref foundDist);
+                                    pt = plWork.FindPointAlong(dist / pixelDist, out foundDist);
 
                                     if (pt != null)
-                                        glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Distance).ToString("f1"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
+                                        glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Length).ToString("f1"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
 
                                     // The loop ends at the first step that FindPointAlong cannot
                                     // place on the line.
@@ -359,7 +359,7 @@ namespace Galmevo.SPCommon
                 GL.Color4(alphaClr);
 
                 GL.Enable(EnableCap.Blend);
-                GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+                GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             }
             else
             {
@@ -579,7 +579,7 @@ namespace Galmevo.SPCommon
             GL.Color4(alphaClr);
 
             GL.Enable(EnableCap.Blend);
-            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
 
             // The vertex-to-burden map is built only on the first coloured draw.
@@ -651,7 +651,7 @@ namespace Galmevo.SPCommon
         {
             GL.Color3(glControl.GetColor(Entity.GetColor(glControl.BlackAndWhite, glControl.UseLayerColor)));
             GL.LineWidth(1);
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dash_1);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dashed);
 
             // Every display mode has a selection highlight: filled triangles for Triangles and
             // ElevationHeatmap, and the boundary for all others, drawn in the dashed style.
@@ -678,7 +678,7 @@ namespace Galmevo.SPCommon
             }
 
             // The normal line style is restored so that later objects are not drawn dashed.
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Normal_0);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
         }
 
         public override void DrawStretchOutline(int gripIndex, T3DVector offset)
@@ -733,7 +733,7 @@ namespace Galmevo.SPCommon
                 GL.Color4(alphaClr);
 
                 GL.Enable(EnableCap.Blend);
-                GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+                GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             }
             else
             {

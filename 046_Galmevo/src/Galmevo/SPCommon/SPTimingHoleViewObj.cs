@@ -69,7 +69,7 @@ namespace Galmevo.SPCommon
             // The select name is registered before any geometry, so the rectangle and track drawn
             // afterwards pick this object.
             glControl.AddSelectName(this, null);
-            if (glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref location))
+            if (glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, out location))
             {
                 // The pick area is a square of 2 * HOLE_RADIUS = 6 pixels centred on the projected
                 // collar.
@@ -110,7 +110,7 @@ namespace Galmevo.SPCommon
             if ((Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack) || (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DippedTrack) && (MathUtils.MathUtils.DoubleEquals(_Hole.Size, 0)))) || Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Charges) || _VisibilityOptions.Contains(SPHoleVisibilityType.Charges))
             {
                 // draw the track for this hole
-                glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dash);
+                glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dashed);
                 GL.Begin(PrimitiveType.Lines);
                 GL.Vertex3(_Hole.Coords.X - glControl.Origin.X, _Hole.Coords.Y - glControl.Origin.Y, _Hole.Coords.Z - glControl.Origin.Z);
                 GL.Vertex3(_Hole.ToePt.X - glControl.Origin.X, _Hole.ToePt.Y - glControl.Origin.Y, _Hole.ToePt.Z - glControl.Origin.Z);
@@ -159,7 +159,7 @@ namespace Galmevo.SPCommon
                 Color fg = glControl.GetColor(Color.Black);
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ExplosivesPerHole))
                 {
-                    leftBlock.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", _Hole.ExplWeight, UnitType.Weight), fg, glControl.BackColor);
+                    leftBlock.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", _Hole.ExplWeight, UnitType.DeckWeight), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Sequence))
                 {
@@ -186,7 +186,7 @@ namespace Galmevo.SPCommon
                     }
                     // Deck weights are joined with "," while in-hole delay numbers use "/", so the
                     // two label lines can be told apart.
-                    explosiveCharge += _Hole.Charges[i].ExplWeight.Convert(UnitType.Weight).ToString(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT"));
+                    explosiveCharge += _Hole.Charges[i].ExplWeight.Convert(UnitType.DeckWeight).ToString(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT"));
                     if (i != 0)
                     {
                         chargeSequence += TEXT_SEPARATOR;
@@ -390,28 +390,28 @@ namespace Galmevo.SPCommon
                 // general Angle option.
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleAngleFrontRow) && _Hole.IsFrontRowHole())
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", _Hole.Angle, UnitType.HoleAngle), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", _Hole.Angle, UnitType.Angle), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Angle))
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", _Hole.Angle, UnitType.HoleAngle), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", _Hole.Angle, UnitType.Angle), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Elevation))
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("COORD", _Hole.Coords.Z, UnitType.None), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("COORD", _Hole.Coords.Z, UnitType.Length), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleToeRL))
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("COORD", _Hole.ToePt.Z, UnitType.None), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("COORD", _Hole.ToePt.Z, UnitType.Length), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Diameter))
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Hole.Diameter, UnitType.HoleDiameter), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Hole.Diameter, UnitType.Diameter), fg, glControl.BackColor);
                 }
 
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Depth))
                 {
-                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.Length, UnitType.None), fg, glControl.BackColor);
+                    rightBlock.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.Length, UnitType.Length), fg, glControl.BackColor);
                 }
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Bearing))
                 {
@@ -421,7 +421,7 @@ namespace Galmevo.SPCommon
                 {
                     // When there is no design subdrill, an empty line is still added so that the
                     // lines below keep their positions.
-                    rightBlock.Add((_Hole.DesignSubDrill.HasValue ? UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.DesignSubDrill.Value, UnitType.None) : ""), fg, glControl.BackColor);
+                    rightBlock.Add((_Hole.DesignSubDrill.HasValue ? UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.DesignSubDrill.Value, UnitType.Length) : ""), fg, glControl.BackColor);
                 }
 
                 if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Temperature))
@@ -442,11 +442,11 @@ namespace Galmevo.SPCommon
                 // are shown. In every other combination they anchor at the collar.
                 if (!Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar) && Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint))
                 {
-                    haveLocation = glControl.WorldToGLScreen(_Hole.GradePt.X, _Hole.GradePt.Y, _Hole.GradePt.Z, ref location);
+                    haveLocation = glControl.WorldToGLScreen(_Hole.GradePt.X, _Hole.GradePt.Y, _Hole.GradePt.Z, out location);
                 }
                 else
                 {
-                    haveLocation = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref location);
+                    haveLocation = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, out location);
                 }
                 // When the anchor point cannot be projected to the screen, neither text block is
                 // drawn, although both have been filled.
@@ -580,7 +580,7 @@ namespace Galmevo.SPCommon
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
 
             GL.Enable(EnableCap.Blend);
-            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 
             GL.Enable(EnableCap.Texture2D);
             GL.BindTexture(TextureTarget.Texture2D, texture);
@@ -631,7 +631,7 @@ namespace Galmevo.SPCommon
         {
             var topLeft = new Point();
             glControl.Prepare2DGraphics();
-            if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref topLeft))
+            if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, out topLeft))
             {
                 glControl.DrawCircle2D(topLeft.X, topLeft.Y, HOLE_RADIUS, false);
             }
@@ -645,7 +645,7 @@ namespace Galmevo.SPCommon
         {
             var topLeft = new Point();
             glControl.Prepare2DGraphics();
-            if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref topLeft))
+            if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, out topLeft))
             {
                 GL.Begin(PrimitiveType.Lines);
                 GL.Vertex2((double)topLeft.X - 2.5, (double)topLeft.Y);

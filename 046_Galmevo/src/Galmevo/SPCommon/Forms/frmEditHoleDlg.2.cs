@@ -61,54 +61,54 @@ namespace Galmevo.SPCommon.Forms {
 			labelControl53.Text = BlastContext.Context.SPDefaultValues.InterceptNames[21];
 			labelControl57.Text = BlastContext.Context.SPDefaultValues.InterceptNames[22];
 			labelControl52.Text = BlastContext.Context.SPDefaultValues.InterceptNames[23];
-			labDesignBenchUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDesignDiameterUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DIAMETER) + ")";
-			labDesignLengthUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labUpdatedDesignUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDesignGradeRLUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDesignSubdrillUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDesignGradeRLUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labMeasureLengthUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labMeasFirstLengthUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labMeasDiaUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DIAMETER) + ")";
-			labMeasuredXUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labMeasuredYUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labMeasuredZUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labTempUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.TEMPERATURE) + ")";
-			labWaterUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labWetSideUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDrillXUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDrillYUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDrillZUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDrillToeXUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDrillToeYUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDrillToeZUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labDrillDiaUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DIAMETER) + ")";
-			labDrillLengthUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptAUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptBUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptCUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptDUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptEUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptFUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptGUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptHUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptIUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptJUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptKUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptLUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptMUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptNUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptOUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptPUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptQUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptRUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptSUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptTUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptUUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptVUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptWUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
-			labInterceptXUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.DISTANCE) + ")";
+			labDesignBenchUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDesignDiameterUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Diameter) + ")";
+			labDesignLengthUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labUpdatedDesignUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDesignGradeRLUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDesignSubdrillUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDesignGradeRLUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labMeasureLengthUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labMeasFirstLengthUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labMeasDiaUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Diameter) + ")";
+			labMeasuredXUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labMeasuredYUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labMeasuredZUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labTempUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Temperature) + ")";
+			labWaterUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labWetSideUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDrillXUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDrillYUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDrillZUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDrillToeXUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDrillToeYUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDrillToeZUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labDrillDiaUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Diameter) + ")";
+			labDrillLengthUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptAUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptBUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptCUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptDUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptEUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptFUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptGUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptHUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptIUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptJUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptKUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptLUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptMUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptNUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptOUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptPUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptQUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptRUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptSUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptTUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptUUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptVUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptWUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+			labInterceptXUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Length) + ")";
 			// The first six intercepts are always shown. Seven to twelve need Allow12Intercepts,
 			// and thirteen to twenty-four need Allow24Intercepts.
 			labInterceptGUnit.Visible = SPFeatures.Allow12Intercepts;
@@ -215,8 +215,8 @@ namespace Galmevo.SPCommon.Forms {
 			ucCheckAbandoned.Visible = SPFeatures.AdvDrilling;
 			ucPotentialMisfire.Visible = SPFeatures.AdvDrilling;
 			// The minimum diameter is shown with no decimals in metric and three in imperial.
-			pictureDiameterWarning.ToolTip = string.Format(Properties.StrResources.stMinimumDesignDiameter, UnitsMgr.DisplayStrWithUnits(CommonDesign.CDDefinitions.MIN_DIAMETER, UnitType.DIAMETER, UnitsMgr.IsMetric ? "F0" : "F3"));
-			pictureDrillDiameterWarning.ToolTip = string.Format(Properties.StrResources.stMinimumDrillDiameter, UnitsMgr.DisplayStrWithUnits(CommonDesign.CDDefinitions.MIN_DIAMETER, UnitType.DIAMETER, UnitsMgr.IsMetric ? "F0" : "F3"));
+			pictureDiameterWarning.ToolTip = string.Format(Properties.StrResources.stMinimumDesignDiameter, UnitsMgr.DisplayStrWithUnits(CommonDesign.CDDefinitions.MIN_DIAMETER, UnitType.Diameter, UnitsMgr.IsMetric ? "F0" : "F3"));
+			pictureDrillDiameterWarning.ToolTip = string.Format(Properties.StrResources.stMinimumDrillDiameter, UnitsMgr.DisplayStrWithUnits(CommonDesign.CDDefinitions.MIN_DIAMETER, UnitType.Diameter, UnitsMgr.IsMetric ? "F0" : "F3"));
 			loadingChart.SetOptions(BlastContext.Context.SPDefaultValues.LoadingChartPrefs);
 			loadingChart.StrataColors = _SPBlast.SPDefaultValues.HorizonDefinedColours.Colors;
 			foreach (HoleDesignData hdd in BlastContext.Context.SPDesignData.HoleDefaults) {
@@ -289,7 +289,7 @@ namespace Galmevo.SPCommon.Forms {
 				loadingChart.StrataStar = hole.CosmosIntercepts.ToList();
 				if (hole.DesignMode == CommonDesign.DesignModeType.Design)
 					labDesignState.Text = Properties.StrResources.stHoleStateDesignState;
-				else if(hole.DesignMode == CommonDesign.DesignModeType.Update)
+				else if(hole.DesignMode == CommonDesign.DesignModeType.Updated)
 					labDesignState.Text = Properties.StrResources.stHoleStateUpdateState;
 				else
 					labDesignState.Text = Properties.StrResources.stHoleStateActualState;
@@ -321,19 +321,19 @@ namespace Galmevo.SPCommon.Forms {
 				cbxDrillFloor.comboBoxEdit.SelectedIndex = ListItemHelperBase<string, int>.FindInList(cbxDrillFloor.comboBoxEdit.Properties.Items, hole.DrillSurface);
 				// A floor drill method with no matching surface falls back to UseDesign. This
 				// writes to the hole itself, not just to the dialog.
-				if (hole.DrillMethod == CommonDesign.DrillingMethodType.UseFloor && cbxDrillFloor.comboBoxEdit.SelectedItem == null) {
-					hole.DrillMethod = CommonDesign.DrillingMethodType.UseDesign;
+				if (hole.DrillMethod == CommonDesign.DrillingMethodType.DrillToFloor && cbxDrillFloor.comboBoxEdit.SelectedItem == null) {
+					hole.DrillMethod = CommonDesign.DrillingMethodType.DrillToLength;
 				}
 				// Radio indexes are 0 design, 1 proposed, 2 actual and 3 floor. Any other method
 				// shows as 0.
 				switch (hole.DrillMethod) {
-					case CommonDesign.DrillingMethodType.UseProposed:
+					case CommonDesign.DrillingMethodType.DrillToBenchHeight:
 						rgbDrillMethod.SelectedIndex = 1;
 						break;
-					case CommonDesign.DrillingMethodType.UseActual:
+					case CommonDesign.DrillingMethodType.DrillToRL:
 						rgbDrillMethod.SelectedIndex = 2;
 						break;
-					case CommonDesign.DrillingMethodType.UseFloor:
+					case CommonDesign.DrillingMethodType.DrillToFloor:
 						rgbDrillMethod.SelectedIndex = 3;
 						break;
 					default:
@@ -428,18 +428,18 @@ namespace Galmevo.SPCommon.Forms {
 					editInterceptL.Enabled = (hole.UseManualIntercepts && !hole.CosmosIntercepts[11]);
 					// Stored intercept depths are converted to the display distance unit before
 					// being shown.
-					editInterceptA.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[0], UnitType.DISTANCE));
-					editInterceptB.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[1], UnitType.DISTANCE));
-					editInterceptC.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[2], UnitType.DISTANCE));
-					editInterceptD.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[3], UnitType.DISTANCE));
-					editInterceptE.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[4], UnitType.DISTANCE));
-					editInterceptF.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[5], UnitType.DISTANCE));
-					editInterceptG.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[6], UnitType.DISTANCE));
-					editInterceptH.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[7], UnitType.DISTANCE));
-					editInterceptI.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[8], UnitType.DISTANCE));
-					editInterceptJ.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[9], UnitType.DISTANCE));
-					editInterceptK.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[10], UnitType.DISTANCE));
-					editInterceptL.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[11], UnitType.DISTANCE));
+					editInterceptA.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[0], UnitType.Length));
+					editInterceptB.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[1], UnitType.Length));
+					editInterceptC.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[2], UnitType.Length));
+					editInterceptD.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[3], UnitType.Length));
+					editInterceptE.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[4], UnitType.Length));
+					editInterceptF.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[5], UnitType.Length));
+					editInterceptG.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[6], UnitType.Length));
+					editInterceptH.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[7], UnitType.Length));
+					editInterceptI.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[8], UnitType.Length));
+					editInterceptJ.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[9], UnitType.Length));
+					editInterceptK.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[10], UnitType.Length));
+					editInterceptL.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[11], UnitType.Length));
 					chkImported1.Checked = hole.ActualIntercepts[0];
 					chkImported2.Checked = hole.ActualIntercepts[1];
 					chkImported3.Checked = hole.ActualIntercepts[2];
@@ -464,18 +464,18 @@ namespace Galmevo.SPCommon.Forms {
 					editInterceptV.Enabled = (hole.UseManualIntercepts && !hole.CosmosIntercepts[21]);
 					editInterceptW.Enabled = (hole.UseManualIntercepts && !hole.CosmosIntercepts[22]);
 					editInterceptX.Enabled = (hole.UseManualIntercepts && !hole.CosmosIntercepts[23]);
-					editInterceptM.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[12], UnitType.DISTANCE));
-					editInterceptN.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[13], UnitType.DISTANCE));
-					editInterceptO.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[14], UnitType.DISTANCE));
-					editInterceptP.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[15], UnitType.DISTANCE));
-					editInterceptQ.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[16], UnitType.DISTANCE));
-					editInterceptR.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[17], UnitType.DISTANCE));
-					editInterceptS.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[18], UnitType.DISTANCE));
-					editInterceptT.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[19], UnitType.DISTANCE));
-					editInterceptU.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[20], UnitType.DISTANCE));
-					editInterceptV.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[21], UnitType.DISTANCE));
-					editInterceptW.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[22], UnitType.DISTANCE));
-					editInterceptX.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[23], UnitType.DISTANCE));
+					editInterceptM.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[12], UnitType.Length));
+					editInterceptN.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[13], UnitType.Length));
+					editInterceptO.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[14], UnitType.Length));
+					editInterceptP.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[15], UnitType.Length));
+					editInterceptQ.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[16], UnitType.Length));
+					editInterceptR.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[17], UnitType.Length));
+					editInterceptS.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[18], UnitType.Length));
+					editInterceptT.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[19], UnitType.Length));
+					editInterceptU.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[20], UnitType.Length));
+					editInterceptV.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[21], UnitType.Length));
+					editInterceptW.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[22], UnitType.Length));
+					editInterceptX.Value = Convert.ToDecimal(UnitsMgr.Convert(hole.Intercepts[23], UnitType.Length));
 					chkImported13.Checked = hole.ActualIntercepts[12];
 					chkImported14.Checked = hole.ActualIntercepts[13];
 					chkImported15.Checked = hole.ActualIntercepts[14];
@@ -616,7 +616,7 @@ namespace Galmevo.SPCommon.Forms {
 						// The comparison is against the checkbox, which holds the first hole's
 						// AssumeWet from the earlier assignment. A hole whose wet-to-collar state
 						// differs greys it, even though the group setup turned off AllowGrayed.
-						if ((nh.WetState == CommonDesign.WetStateType.WetToCollar) != chkIsWet.Checked) {
+						if ((nh.WetState == CommonDesign.WetStateType.KnownWater) != chkIsWet.Checked) {
 							chkIsWet.Properties.AllowGrayed = true;
 							chkIsWet.CheckState = CheckState.Indeterminate;
 						}

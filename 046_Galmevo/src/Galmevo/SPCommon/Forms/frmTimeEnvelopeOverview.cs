@@ -89,7 +89,7 @@ namespace Galmevo.SPCommon.Forms
 			{
 				return;
 			}
-			_UIPrefs.RememberForm(UIPrefsFormResize.SavePosAndSize);
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			_UIPrefs.RememberProperty(splitContainerControl1,"SplitterPosition");
 			_UIPrefs.RememberProperty(splitContainerControl2,"SplitterPosition");
 			NotificationMgr.RegisterObserver(this);
@@ -309,7 +309,7 @@ namespace Galmevo.SPCommon.Forms
 				case TimingOverlapSettings.GraphModeType.Charges:
 					return StrResources.stCharges;
 				case TimingOverlapSettings.GraphModeType.Weight:
-					return "MIC " + UnitsMgr.UnitStr(UnitType.Mass);
+					return "MIC " + UnitsMgr.UnitStr(UnitType.DeckWeight);
 				case TimingOverlapSettings.GraphModeType.PPV:
 					return "Max PPV " + UnitsMgr.UnitStr(UnitType.PPV);
 			}

@@ -78,7 +78,7 @@ namespace Galmevo.SPCommon.ViewObjects
                 // The preview uses the bearing derived from the drag, and the status bar shows it
                 // converted to the Ang180 unit with no decimals.
                 DrawReferencePoint(new T3DVector(), v1.HorzAngle());
-                NotificationMgr.PostNotification(new NotificationStatusProgress(0.0, string.Format(StrResources.stBearingEquals, UnitsMgr.Convert(v1.HorzAngle(), UnitType.Ang180).ToString("f0"))));
+                NotificationMgr.PostNotification(new NotificationStatusProgress(0.0, string.Format(StrResources.stBearingEquals, UnitsMgr.Convert(v1.HorzAngle(), UnitType.Bearing).ToString("f0"))));
             }
         }
 
@@ -112,7 +112,7 @@ namespace Galmevo.SPCommon.ViewObjects
 
             GL.LineWidth(2);
             // draw a circle 
-            glControl.SetLineStyle(BaseLayer.LayerLineStyle.SolidLine);
+            glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Line);
             glControl.DrawWorldCircle(glControl.WorldToVector3(_Point.Coords), RADIUS);
 
