@@ -16,6 +16,7 @@ using CosmosService;
 using Galmevo.SPCosmos.Api;
 using Galmevo.SPCosmos.Client;
 using Galmevo.SPCosmos.Services;
+using Galmevo.SPCommon.Cosmos.XApi;
 using Xunit;
 
 namespace Galmevo.Tests
@@ -179,6 +180,29 @@ namespace Galmevo.Tests
             Assert.Equal(created.Id, note.Id);
             Assert.Equal(plan.Id, note.PlanId);
             Assert.Equal("Wet holes on row 3", note.Note);
+        }
+
+        [Fact]
+        public async Task BlastNoteSentToThePlanIsMergedBackAsReadFromCosmos()
+        {
+            string token = await SignIn();
+            Guid siteId = Guid.NewGuid();
+            PlanCreated plan = await Plans(token).CreatePlanAsync(siteId, new PlanPost { Name = "Bench 7 east" });
+            var notes = new CosmosPlanNoteMgr();
+            var local = new CosmosPlanNote("Collar damage at B4");
+            notes.AddNote(local);
+
+            var api = new PlanNoteApi();
+            var created = await api.CreatePlanNoteAsync(siteId, plan.Id, Cosmos.XApi.PlanNotePostDto.PostFromShotplus(local));
+            local.Id = created.Id;
+            local.SentToCosmos = true;
+            notes.MergeCosmosPlanNotes(await api.GetPlanNotesAsync(siteId, plan.Id, true));
+
+            var note = Assert.Single(notes.Notes);
+            Assert.True(note.ReadFromCosmos);
+            Assert.Equal(plan.Id, note.PlanId);
+            Assert.Equal("Collar damage at B4", note.Note);
+            Assert.Empty(notes.UnsentNotes);
         }
 
         [Fact]

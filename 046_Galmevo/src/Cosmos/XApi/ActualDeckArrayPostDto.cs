@@ -38,6 +38,11 @@ namespace Cosmos.XApi
             return new ActualDeckArrayPost() { ActualDecks = records };
         }
 
+        public static string ToJson(this ActualDeckArrayPost deckActuals)
+        {
+            return global::SPCosmos.Classes.ApiHelperClasses.ToJson(deckActuals);
+        }
+
         public static bool HasData(ActualDeckArrayPost deckActuals)
         {
             return deckActuals?.ActualDecks != null && deckActuals.ActualDecks.Count > 0;

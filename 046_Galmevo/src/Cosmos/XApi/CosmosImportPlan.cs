@@ -264,7 +264,7 @@ public class CosmosImportPlan
                             if (flag6)
                             {
                                 spHole.DrillDataUtc = DateTime.UtcNow;
-                                spHole.UpdateBestAvailableData(alwaysUpdate: false, manualOnly: false);
+                                spHole.UpdateBestAvailableData(withUpdate: false, alwaysUpdate: false);
                                 flag4 = true;
                             }
                         }
@@ -439,7 +439,7 @@ public class CosmosImportPlan
                         // The design snapshot is taken before any drilled or actual data is
                         // written, so it holds the pure plan design.
                         spHole.MakeSnapshot(HoleUpdateSource.CosmosDesign, null, null, null, true);
-                        spHole.UpdateBestAvailableData(alwaysUpdate: true, manualOnly: false);
+                        spHole.UpdateBestAvailableData(withUpdate: true, alwaysUpdate: false);
                         if (cosHole.DrillActual != null)
                         {
                             bool flag7 = false;
@@ -481,7 +481,7 @@ public class CosmosImportPlan
                             if (flag7)
                             {
                                 spHole.DrillDataUtc = DateTime.UtcNow;
-                                spHole.UpdateBestAvailableData(alwaysUpdate: false, manualOnly: false);
+                                spHole.UpdateBestAvailableData(withUpdate: false, alwaysUpdate: false);
                             }
                         }
                         // For new holes the adjusted-design loading, including initiators,
@@ -617,7 +617,7 @@ public class CosmosImportPlan
                                     flag4 = true;
                                 }
                                 spHole.EnterUpdatedMode(reapplyrules: false);
-                                spHole.WetSidesEx = (double)cosHole.Actual.LengthOfWetSides.Value;
+                                spHole.WetSidesEx = (double)cosHole.Actual.LengthOfWetSides;
                             }
                             else if (spHole.WetSidesEx.HasValue)
                             {
@@ -929,7 +929,7 @@ public class CosmosImportPlan
                     // Rule reapplication must be re-enabled before ReapplyRules below, or the call
                     // would be blocked.
                     spHole._CosmosPreventReapplyRules = false;
-                    spHole.UpdateBestAvailableData(alwaysUpdate: false, manualOnly: false);
+                    spHole.UpdateBestAvailableData(withUpdate: false, alwaysUpdate: false);
                     // Manually loaded existing holes still get rules reapplied; new holes keep the
                     // plan's loading as imported. Holes with change-design rules disabled are only
                     // reported.
