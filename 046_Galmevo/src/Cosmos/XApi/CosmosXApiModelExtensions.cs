@@ -175,7 +175,7 @@ namespace Cosmos.XApi
                 case Galmevo.SPCommon.SPTie.BendType.Clockwise:
                     return BendType.Clockwise;
                 case Galmevo.SPCommon.SPTie.BendType.None:
-                    return BendType.None;
+                    return BendType.Off;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(BendType)}");
             }
@@ -189,7 +189,7 @@ namespace Cosmos.XApi
                     return Galmevo.SPCommon.SPTie.BendType.AntiClockwise;
                 case BendType.Clockwise:
                     return Galmevo.SPCommon.SPTie.BendType.Clockwise;
-                case BendType.None:
+                case BendType.Off:
                     return Galmevo.SPCommon.SPTie.BendType.None;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(BendType)}");
