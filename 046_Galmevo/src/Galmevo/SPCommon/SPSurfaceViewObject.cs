@@ -314,7 +314,7 @@ namespace Galmevo.SPCommon
                             if (len < 400)
                             {
                                 double dist = 0;
-                                T3DVector pt = plWork.MidPoint(ref dist);
+                                T3DVector pt = plWork.MidPoint(out dist);
                                 glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Length).ToString("f0"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
                             }
                             else
@@ -328,7 +328,7 @@ namespace Galmevo.SPCommon
                                 do
                                 {
                                     double foundDist = 0;
-                                    pt = plWork.FindPointAlong(dist / pixelDist, ref foundDist);
+                                    pt = plWork.FindPointAlong(dist / pixelDist, out foundDist);
 
                                     if (pt != null)
                                         glControl.DrawStringCentred(QuateLio.UnitsMgr.Convert(cl.Level, QuateLio.UnitType.Length).ToString("f1"), pt.X, pt.Y, pt.Z, glControl.GetColor(useClr), glControl.BackColor);
@@ -359,7 +359,7 @@ namespace Galmevo.SPCommon
                 GL.Color4(alphaClr);
 
                 GL.Enable(EnableCap.Blend);
-                GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+                GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             }
             else
             {
@@ -579,7 +579,7 @@ namespace Galmevo.SPCommon
             GL.Color4(alphaClr);
 
             GL.Enable(EnableCap.Blend);
-            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
 
             // The vertex-to-burden map is built only on the first coloured draw.
@@ -733,7 +733,7 @@ namespace Galmevo.SPCommon
                 GL.Color4(alphaClr);
 
                 GL.Enable(EnableCap.Blend);
-                GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+                GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             }
             else
             {
