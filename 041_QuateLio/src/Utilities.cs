@@ -43,6 +43,14 @@ namespace QuateLio
         }
 
         /// <summary>
+        /// Index of the first occurrence of c in chars, or -1 when it is not there.
+        /// </summary>
+        public static int CharArrayIndexOf(char[] chars, char c)
+        {
+            return Array.IndexOf(chars, c);
+        }
+
+        /// <summary>
         /// One description over all the patterns given, followed by an "All files" entry.
         /// </summary>
         public static string BuildFilterAllFiles(string description, params string[] patterns)

@@ -673,7 +673,7 @@ namespace Galmevo.SPCommon
                     string s1 = deck.Explosive == null ? "" : string.Format("{0} {1:d}: {2} ", StrResources.stDeck, loading.Decks.IndexOf(deck), deck.Explosive.Name);
                     switch (deck.ExplosiveType())
                     {
-                        case DeckExplosiveType.None:
+                        case DeckExplosiveType.Empty:
                             return string.Format("{0} {1:d}: {2} ", StrResources.stDeck, loading.Decks.IndexOf(deck), StrResources.stEmpty);
                         case DeckExplosiveType.BulkStemming:
                             return s1 + "(" + StrResources.stBulkStemming + ")";

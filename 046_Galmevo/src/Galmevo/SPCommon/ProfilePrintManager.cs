@@ -234,15 +234,13 @@ namespace Galmevo.SPCommon
       try
       {
         IntPtr localScreen = MiscWin32Api.GetDC(IntPtr.Zero);
-        float xUnit = MiscWin32Api.GetDeviceCaps(localScreen, (int)MiscWin32Api.DeviceCapType.HORZRES);
-        float yUnit = MiscWin32Api.GetDeviceCaps(localScreen, (int)MiscWin32Api.DeviceCapType.VERTRES);
-        float xInch = MiscWin32Api.GetDeviceCaps(localScreen, (int)MiscWin32Api.DeviceCapType.LOGPIXELSX);
-        float yInch = MiscWin32Api.GetDeviceCaps(localScreen, (int)MiscWin32Api.DeviceCapType.LOGPIXELSY);
+        float xUnit = MiscWin32Api.GetDeviceCaps(localScreen, (int)MiscWin32Api.DeviceCap.HORZRES);
+        float yUnit = MiscWin32Api.GetDeviceCaps(localScreen, (int)MiscWin32Api.DeviceCap.VERTRES);
+        float xInch = MiscWin32Api.GetDeviceCaps(localScreen, (int)MiscWin32Api.DeviceCap.HORZSIZE);
+        float yInch = MiscWin32Api.GetDeviceCaps(localScreen, (int)MiscWin32Api.DeviceCap.VERTSIZE);
 
         // The metafile frame is in hundredths of a millimetre, so pixels are scaled by screen
-        // millimetres per pixel. HORZRES and VERTRES give the screen size in pixels and LOGPIXELS
-        // gives pixels per inch here, so the ratio converts the requested pixel size into the
-        // device's reference units.
+        // millimetres per pixel (HORZSIZE/VERTSIZE in millimetres over HORZRES/VERTRES in pixels).
         RECT rc = new RECT(0, 0, (int)(100 * width * xInch / xUnit), (int)(100 * height * yInch / yUnit));
         IntPtr metafile = MiscWin32Api.CreateEnhMetaFile(localScreen, null, ref rc, "");
 

@@ -12,6 +12,13 @@ namespace Galmevo.SPCommon
 	/// </summary>
 	public class SPLaserMDL : SPLaserReader
 	{
+		/// <summary>Error codes stored in _ErrorStatus while reading a file (0 is no error).</summary>
+		private static class ErrorVals
+		{
+			public const int kErrInvalid = 1, kErrHorzAngle = 2, kErrVertAngle = 3, kErrLength = 4,
+				kErrDate = 5, kErrFace = 6, kErrInstHeight = 7, kErrProfile = 8;
+		}
+
 		/// <summary>
 		/// Fast scan distances must be below this value and above 10 to be accepted as readings.
 		/// </summary>

@@ -13,6 +13,13 @@ namespace Galmevo.SPCommon
    /// </summary>
    public class SPPulsarLaser : SPLaserReader
    {
+      /// <summary>Error codes stored in _ErrorStatus while reading a file (esOk is no error).</summary>
+      private static class ErrorStat
+      {
+         public const int esOk = 0, esRawUnknown = 1, esRawInvalidCoord = 2, esRawInvalidFaceNo = 3,
+            esRawInvalidProfile = 4, esRawInvalidMeasurement = 5;
+      }
+
       private enum PulsarDataType
       {
          HtOfInst = 0,

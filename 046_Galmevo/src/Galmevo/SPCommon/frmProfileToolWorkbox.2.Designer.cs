@@ -1956,11 +1956,11 @@ namespace Galmevo.SPCommon {
 			// loadingChart1
 			// 
 			this.loadingChart1.ActualInitiators = null;
-			this.loadingChart1.DepthPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Right;
+			this.loadingChart1.DepthPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnRight;
 			resources.ApplyResources(this.loadingChart1, "loadingChart1");
 			this.loadingChart1.DrawCollar = true;
 			this.loadingChart1.DrawToe = true;
-			this.loadingChart1.ExplDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Left;
+			this.loadingChart1.ExplDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnLeft;
 			this.loadingChart1.ExternalLength = 0D;
 			this.loadingChart1.HoleID = null;
 			this.loadingChart1.InterceptPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Center;

@@ -37,25 +37,25 @@ namespace Galmevo.SPCommon
                 {
                     switch (dash.ExplosiveType())
                     {
-                        case DeckExplosiveType.deEmptyDeck:
+                        case DeckExplosiveType.Empty:
                             return new SolidBrush(gridControl1.BackColor);
 
-                        case DeckExplosiveType.deAirDeck:
+                        case DeckExplosiveType.AirBagDeck:
                             return new SolidBrush(Color.Gray);
 
-                        case DeckExplosiveType.deInert:
+                        case DeckExplosiveType.BulkStemming:
                             return new SolidBrush(Color.White);
 
-                        case DeckExplosiveType.deBulk:
+                        case DeckExplosiveType.Bulk:
                             return new HatchBrush(HatchStyle.Vertical, Color.Firebrick, gridControl1.BackColor);
 
-                        case DeckExplosiveType.deProprietary:
+                        case DeckExplosiveType.CoupledPackaged:
                             return new HatchBrush(HatchStyle.Vertical, Color.Firebrick, gridControl1.BackColor);
 
-                        case DeckExplosiveType.deProprietaryFix:
+                        case DeckExplosiveType.DecoupledPackaged:
                             return new HatchBrush(HatchStyle.ForwardDiagonal, Color.Red, gridControl1.BackColor);
 
-                        case DeckExplosiveType.deSensitiveFix:
+                        case DeckExplosiveType.PackagedPrimer:
                             return new HatchBrush(HatchStyle.ForwardDiagonal, Color.Red, gridControl1.BackColor);
 
                         default:

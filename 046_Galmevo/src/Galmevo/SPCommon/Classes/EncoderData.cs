@@ -56,7 +56,7 @@ namespace Galmevo.SPCommon.Classes
         {
             // Any value not listed below, including WebGenTestResultType.OK, falls through to the
             // tested ok message after the switch.
-            switch (detData.WgTestResult)
+            switch ((WebGenTestResultType)detData.WgTestResult)
             {
                 case WebGenTestResultType.NoReply:
                     return "detonator does not reply";

@@ -611,7 +611,7 @@ namespace Galmevo.SPCommon.Classes
             if (length > 0)
                 fill = (float)Math.Min(1, water / length);
 
-            if (state == BlisHoleDataWaterState.Completely_dry)
+            if (state == BlisHoleDataWaterState.Dry)
             {
                 using (Pen thin = new Pen(Color.LightBlue))
                 {
@@ -619,7 +619,7 @@ namespace Galmevo.SPCommon.Classes
                     thin.DashStyle = DashStyle.Dot;
                 }
             }
-            else if (state == BlisHoleDataWaterState.Completely_full)
+            else if (state == BlisHoleDataWaterState.Wet)
             {
                 g.FillEllipse(Brushes.LightBlue, new RectangleF(pt1.X - 20, pt1.Y - 20, 40, 40));
                 g.FillEllipse(Brushes.White, new RectangleF(pt1.X - 10, pt1.Y - 10, 20, 20));
@@ -668,7 +668,7 @@ namespace Galmevo.SPCommon.Classes
             int boxHeight = 2 * height;
 
             string str = firingTime.ToString("F0");
-            if (leadinType == BlisLeadinType.Electronic_detonator)
+            if (leadinType == BlisLeadinType.EBS)
             {
                 str = "L" + index.ToString();
                 size = g.MeasureString("333", _Font);
@@ -705,7 +705,7 @@ namespace Galmevo.SPCommon.Classes
             using (Brush b = new SolidBrush(fill))
             {
                 g.DrawPolygon(p, coords);
-                if (leadinType == BlisLeadinType.Electronic_detonator)
+                if (leadinType == BlisLeadinType.EBS)
                 {
                     using (Brush bb = new SolidBrush(line))
                         g.FillPolygon(bb, coords);
@@ -739,7 +739,7 @@ namespace Galmevo.SPCommon.Classes
             }
 
             // A backward bend mirrors the curve to the other side of the tie.
-            if (bend == BlisTieTableTypeBend.Backward)
+            if (bend == BlisTieTableTypeBend.Anticlockwise)
                 return -disp;
             else
                 return disp;
@@ -890,7 +890,7 @@ namespace Galmevo.SPCommon.Classes
                     PointF en = new PointF(pt2.X - (inr * (j + 1) * nx), pt2.Y - (inr * (j + 1) * ny));
                     remainingFrac = 1.0f - (((inr * (j + 1))) / length);
 
-                    if (bend != BlisTieTableTypeBend.Straight)
+                    if (bend != BlisTieTableTypeBend.None)
                     {
                         // Head positions are bent by the same curve as the line, measured from
                         // pt1, so the heads stay on the curve.
@@ -925,7 +925,7 @@ namespace Galmevo.SPCommon.Classes
                     p.DashStyle = DashStyle.Solid;
 
                 p.Width = 1;
-                if (bend != BlisTieTableTypeBend.Straight)
+                if (bend != BlisTieTableTypeBend.None)
                 {
                     //draw the wire between 3 lines
                     PointF toFar = pt1;
@@ -956,7 +956,7 @@ namespace Galmevo.SPCommon.Classes
                     float long1 = inr * nx / 2f;
                     float short1 = inr * ny / 2f;
                     PointF st = new PointF(nudgeSt.X + (j * (long1)), nudgeSt.Y + (j * (short1)));
-                    if (bend != BlisTieTableTypeBend.Straight)
+                    if (bend != BlisTieTableTypeBend.None)
                     {
                         float disp = -GetBendDisp(0.5f, bend);
                         st.X += disp * upx;
@@ -988,7 +988,7 @@ namespace Galmevo.SPCommon.Classes
                     // The label sits four fifths of the way toward pt2, next to the heads, and is
                     // centred on that point.
                     PointF pt = new PointF(((1.0f / 5.0f) * pt1.X) + ((4.0f / 5.0f) * pt2.X), ((1.0f / 5.0f) * pt1.Y) + ((4.0f / 5.0f) * pt2.Y));
-                    if (bend != BlisTieTableTypeBend.Straight)
+                    if (bend != BlisTieTableTypeBend.None)
                     {
                         float disp = -GetBendDisp(0.5f, bend);
                         pt.X += Convert.ToInt32(disp * upx);
@@ -1067,7 +1067,7 @@ namespace Galmevo.SPCommon.Classes
                     {
                         PointF pt = new PointF((float)Interpolate(hor, holelen, collar.X, toePt.X), (float)Interpolate(hor, holelen, collar.Y, toePt.Y));
 
-                        if (loading.Decks[i].Type == BlisDeckDataType.Explosive || loading.Decks[i].Type == BlisDeckDataType.Bulk)
+                        if (loading.Decks[i].Type == BlisDeckDataType.Explosive || loading.Decks[i].Type == BlisDeckDataType.Packaged)
                             g.DrawLine(ExplosivePen, prev, pt);
                         else
                             g.DrawLine(StemmingPen, prev, pt);
@@ -1124,7 +1124,7 @@ namespace Galmevo.SPCommon.Classes
                     {
                         PointF pt = new PointF((float)Interpolate(hor, holelen, collar.X, toePt.X), (float)Interpolate(hor, holelen, collar.Y, toePt.Y));
 
-                        if (((BlisDeckData)loading.Decks[i]).Type == BlisDeckDataType.Explosive || ((BlisDeckData)loading.Decks[i]).Type == BlisDeckDataType.Bulk)
+                        if (((BlisDeckData)loading.Decks[i]).Type == BlisDeckDataType.Explosive || ((BlisDeckData)loading.Decks[i]).Type == BlisDeckDataType.Packaged)
                             g.DrawLine(ExplosivePen, prev, pt);
                         else
                             g.DrawLine(StemmingPen, prev, pt);
@@ -1441,10 +1441,10 @@ namespace Galmevo.SPCommon.Classes
             using (Graphics gg = Graphics.FromImage(_LegendCanvas))
             {
                 gg.Clear(Color.White);
-                WaterIndicator(gg, new PointF(20, 30), BlisHoleDataWaterState.Completely_dry, 0, 0);
-                WaterIndicator(gg, new PointF(175, 30), BlisHoleDataWaterState.Fill_50_percent, 0, 10);
-                WaterIndicator(gg, new PointF(350, 30), BlisHoleDataWaterState.Completely_full, 0, 0);
-                WaterIndicator(gg, new PointF(525, 30), BlisHoleDataWaterState.Fill_30_perfect, 3, 10);
+                WaterIndicator(gg, new PointF(20, 30), BlisHoleDataWaterState.Dry, 0, 0);
+                WaterIndicator(gg, new PointF(175, 30), BlisHoleDataWaterState.UnknownWater, 0, 10);
+                WaterIndicator(gg, new PointF(350, 30), BlisHoleDataWaterState.Wet, 0, 0);
+                WaterIndicator(gg, new PointF(525, 30), BlisHoleDataWaterState.UnknownWater, 3, 10);
             }
         }
 
@@ -1928,7 +1928,7 @@ namespace Galmevo.SPCommon.Classes
                 {
                     foreach (BlisActualDeckData dk in h.ActualLoading.Decks)
                     {
-                        if (dk.Type == BlisDeckDataType.Explosive || dk.Type == BlisDeckDataType.Bulk)
+                        if (dk.Type == BlisDeckDataType.Explosive || dk.Type == BlisDeckDataType.Packaged)
                         {
                             if (dk.WeightVarianceSpecified && maxVal < dk.WeightVariance) maxVal = dk.WeightVariance;
                         }
@@ -1945,7 +1945,7 @@ namespace Galmevo.SPCommon.Classes
                     double devMax = 0;
                     foreach (BlisActualDeckData dk in h.ActualLoading.Decks)
                     {
-                        if (dk.Type == BlisDeckDataType.Explosive || dk.Type == BlisDeckDataType.Bulk)
+                        if (dk.Type == BlisDeckDataType.Explosive || dk.Type == BlisDeckDataType.Packaged)
                         {
                             if (dk.WeightVarianceSpecified && devMax < dk.WeightVariance) devMax = dk.WeightVariance;
                         }
@@ -2031,7 +2031,7 @@ namespace Galmevo.SPCommon.Classes
                 if (_Data.TieTable.Tie[i].ProgramTimeSpecified)
                     programTime = _Data.TieTable.Tie[i].ProgramTime;
 
-                BlisTieTableTypeBend bend = BlisTieTableTypeBend.Straight;
+                BlisTieTableTypeBend bend = BlisTieTableTypeBend.None;
                 if (_Data.TieTable.Tie[i].BendSpecified)
                     bend = _Data.TieTable.Tie[i].Bend;
 
@@ -2048,7 +2048,7 @@ namespace Galmevo.SPCommon.Classes
                     PointF pt1 = new PointF(5 + 180 * (i % 4), FIXED_HEAD_SIZE + 20 * (i / 4));
                     PointF pt2 = new PointF(50 + 180 * (i % 4), FIXED_HEAD_SIZE + 20 * (i / 4));
                     double programTime = -1;
-                    BlisTieTableTypeBend bend = BlisTieTableTypeBend.Straight;
+                    BlisTieTableTypeBend bend = BlisTieTableTypeBend.None;
                     DrawTie(gg, pt1, pt2, i, bend, programTime);
 
                     // The name is measured on the main graphics, but with the same font, so the

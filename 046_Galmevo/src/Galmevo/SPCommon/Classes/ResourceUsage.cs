@@ -263,15 +263,15 @@ namespace Galmevo.SPCommon.Classes
 		/// <param name="numHoles">The number of holes for cosnumption calcs - if its a spacing design add up the holes to these points</param>
 		public void UpdateConsumption(RMConsumption consumption, int numHoles)
 		{
-			// Only custom and extra resources are added here, both as RC_Custom using
+			// Only custom and extra resources are added here, both as Items using
 			// DesignQuantity; every other resource type adds nothing.
 			if(Resource is CustomResource) 
 			{
-				consumption.Add( Resource, DesignQuantity, RMConsumptionType.RC_Custom, false, numHoles);
+				consumption.Add( Resource, DesignQuantity, RMConsumptionType.Items, false, numHoles);
 			}
 			else if(Resource is ExtraResource)
 			{
-				consumption.Add(Resource, DesignQuantity, RMConsumptionType.RC_Custom, false, numHoles);
+				consumption.Add(Resource, DesignQuantity, RMConsumptionType.Items, false, numHoles);
 			}
 
 		}
