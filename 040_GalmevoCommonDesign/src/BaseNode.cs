@@ -135,6 +135,8 @@ namespace Galmevo.CommonDesign
 		}
 
 		public int LinkDistance;
+		/// <summary>Scratch mark set on nodes already visited by a walk over the links.</summary>
+		public bool ProcessedFlag;
 		public int LoggingException
 		{
 			get => _LoggingException;

@@ -28,5 +28,27 @@ namespace Galmevo.CommonDesign.Classes
                     return rootPatternBlasterLoggerHoleDetFlagsMissing.NotMissing;
             }
         }
+    
+        /// <summary>The i-kon logging flag for a Logger II missing state (the reverse of LoggerIIMissingFlag).</summary>
+        public static byte MissingFlagFromLoggerII(rootPatternBlasterLoggerHoleDetFlagsMissing missing)
+        {
+            switch (missing)
+            {
+                case rootPatternBlasterLoggerHoleDetFlagsMissing.Missing:
+                    return 18;  // FLAG_MISSING
+                case rootPatternBlasterLoggerHoleDetFlagsMissing.Blocked:
+                    return 16;  // FLAG_BLOCKAGE
+                case rootPatternBlasterLoggerHoleDetFlagsMissing.NotDrilled:
+                    return 48;  // FLAG_NOTDRILLED
+                case rootPatternBlasterLoggerHoleDetFlagsMissing.CannotLog:
+                    return 49;  // FLAG_CANNOTLOG
+                case rootPatternBlasterLoggerHoleDetFlagsMissing.Deleted:
+                    return 20;  // FLAG_DELETED
+                case rootPatternBlasterLoggerHoleDetFlagsMissing.NotLogged:
+                    return 255; // FLAG_NOTLOGGED
+                default:
+                    return 0;
+            }
+        }
     }
 }

@@ -97,7 +97,7 @@ namespace Galmevo.SPCommon
                         {
                             retVal = 0;
                         }
-                        else if (_loggerIIDetFlags.Missing != rootPatternBlasterLoggerHoleDetFlagsMissing.Undefined)
+                        else if (_loggerIIDetFlags.Missing != rootPatternBlasterLoggerHoleDetFlagsMissing.NotMissing)
                         {
                             retVal = SPEBSLogger2Mapping.MissingFlagFromLoggerII (_loggerIIDetFlags.Missing);
                         }
@@ -193,19 +193,19 @@ namespace Galmevo.SPCommon
                 }
                 switch (_loggerIIDetFlags.Missing)
                 {
-                    case rootPatternBlasterLoggerHoleDetFlagsMissing.Undefined:
+                    case rootPatternBlasterLoggerHoleDetFlagsMissing.NotMissing:
                         return "";
-                    case rootPatternBlasterLoggerHoleDetFlagsMissing.Other:
+                    case rootPatternBlasterLoggerHoleDetFlagsMissing.Missing:
                         return Properties.StrResources.stMissingDet;
                     case rootPatternBlasterLoggerHoleDetFlagsMissing.Blocked:
                         return Properties.StrResources.stBlockedHole;
-                    case rootPatternBlasterLoggerHoleDetFlagsMissing.Undrilled:
+                    case rootPatternBlasterLoggerHoleDetFlagsMissing.NotDrilled:
                         return Properties.StrResources.stNotDrilled;
                     case rootPatternBlasterLoggerHoleDetFlagsMissing.CannotLog:
                         return Properties.StrResources.stCannotLog;
                     case rootPatternBlasterLoggerHoleDetFlagsMissing.Deleted:
                         return Properties.StrResources.stDetDeleted;
-                    case rootPatternBlasterLoggerHoleDetFlagsMissing.NoResponse:
+                    case rootPatternBlasterLoggerHoleDetFlagsMissing.NotLogged:
                         return Properties.StrResources.stNotLogged;
                     default:
                         return "";
@@ -225,29 +225,29 @@ namespace Galmevo.SPCommon
 
                     switch (_loggerIIDetTestResult)
                     {
-                        case rootPatternBlasterLoggerHoleDetTestResult.Pass:
+                        case rootPatternBlasterLoggerHoleDetTestResult.Ok:
                             return Properties.StrResources.stDetOk;
                         case rootPatternBlasterLoggerHoleDetTestResult.NoReply:
                             return Properties.StrResources.stNoReply;
-                        case rootPatternBlasterLoggerHoleDetTestResult.FaultyDet:
+                        case rootPatternBlasterLoggerHoleDetTestResult.Faulty:
                             return Properties.StrResources.stFaultyDet;
                         case rootPatternBlasterLoggerHoleDetTestResult.NotTested:
                             return Properties.StrResources.stNotTested;
-                        case rootPatternBlasterLoggerHoleDetTestResult.Programming:
+                        case rootPatternBlasterLoggerHoleDetTestResult.NotProg:
                             return Properties.StrResources.stNotProgrammed;
                         case rootPatternBlasterLoggerHoleDetTestResult.DataError:
                             return Properties.StrResources.stDataError;
-                        case rootPatternBlasterLoggerHoleDetTestResult.CapVoltsLow:
+                        case rootPatternBlasterLoggerHoleDetTestResult.LowVolt:
                             return Properties.StrResources.stCapVoltsLow;
-                        case rootPatternBlasterLoggerHoleDetTestResult.Programmed:
+                        case rootPatternBlasterLoggerHoleDetTestResult.Prog:
                             return Properties.StrResources.stDetProgrammed;
-                        case rootPatternBlasterLoggerHoleDetTestResult.NotLogged:
+                        case rootPatternBlasterLoggerHoleDetTestResult.Unlogged:
                             return Properties.StrResources.stNotLogged;
-                        case rootPatternBlasterLoggerHoleDetTestResult.Unknown:
+                        case rootPatternBlasterLoggerHoleDetTestResult.Undefined:
                             return Properties.StrResources.stUnknown;
-                        case rootPatternBlasterLoggerHoleDetTestResult.FaultyFuse:
+                        case rootPatternBlasterLoggerHoleDetTestResult.Fusehead:
                             return Properties.StrResources.stFaultyFusehead;
-                        case rootPatternBlasterLoggerHoleDetTestResult.TestingConnection:
+                        case rootPatternBlasterLoggerHoleDetTestResult.Testing:
                             return Properties.StrResources.stTestingConnection;
                         case rootPatternBlasterLoggerHoleDetTestResult.CommWarning:
                             return Properties.StrResources.stCommWarning;
@@ -291,7 +291,7 @@ namespace Galmevo.SPCommon
                         {
                             retVal = 0;
                         }
-                        else if (_loggerIIDetFlags.IsNotNull() && _loggerIIDetFlags.Missing != rootPatternBlasterLoggerHoleDetFlagsMissing.Undefined)
+                        else if (_loggerIIDetFlags.IsNotNull() && _loggerIIDetFlags.Missing != rootPatternBlasterLoggerHoleDetFlagsMissing.NotMissing)
                         {
                             if (_loggerIIDetExtraHole)
                             {
@@ -758,7 +758,7 @@ namespace Galmevo.SPCommon
                     }
                     else if (_WgExceptionReason == "NOT_DRILLED")
                     {
-                        _loggerIIDetFlags.Missing |= rootPatternBlasterLoggerHoleDetFlagsMissing.Undrilled;
+                        _loggerIIDetFlags.Missing |= rootPatternBlasterLoggerHoleDetFlagsMissing.NotDrilled;
                     }
                     else if (_WgExceptionReason == "DELETED")
                     {
@@ -770,7 +770,7 @@ namespace Galmevo.SPCommon
                     }
                     else
                     {
-                        _loggerIIDetFlags.Missing |= rootPatternBlasterLoggerHoleDetFlagsMissing.Other;
+                        _loggerIIDetFlags.Missing |= rootPatternBlasterLoggerHoleDetFlagsMissing.Missing;
                     }
                 }
                 if (_WgExceptionType == "MISSING_HOLE")
@@ -785,7 +785,7 @@ namespace Galmevo.SPCommon
                     }
                     if (_WgExceptionReason == "NOT_DRILLED")
                     {
-                        _loggerIIDetFlags.Missing |= rootPatternBlasterLoggerHoleDetFlagsMissing.Undrilled;
+                        _loggerIIDetFlags.Missing |= rootPatternBlasterLoggerHoleDetFlagsMissing.NotDrilled;
                         return;
                     }
                     if (_WgExceptionReason == "DELETED")
@@ -798,7 +798,7 @@ namespace Galmevo.SPCommon
                         _loggerIIDetFlags.Missing |= rootPatternBlasterLoggerHoleDetFlagsMissing.CannotLog;
                         return;
                     }
-                    _loggerIIDetFlags.Missing |= rootPatternBlasterLoggerHoleDetFlagsMissing.Other;
+                    _loggerIIDetFlags.Missing |= rootPatternBlasterLoggerHoleDetFlagsMissing.Missing;
 
                 }
             }
@@ -1157,7 +1157,7 @@ namespace Galmevo.SPCommon
 
                 if (strLog2Flags.IsNotNullOrEmpty ())
                 {
-                    _loggerIIDetFlags = SP_ExtensionMethods.Deserialise <rootPatternBlasterLoggerHoleDetFlags> (strLog2Flags);
+                    _loggerIIDetFlags = strLog2Flags.Deserialise <rootPatternBlasterLoggerHoleDetFlags> ();
                 }
 
                 int logTestResult = r.ReadInt("LoggerIIDetTestResult", (int)rootPatternBlasterLoggerHoleDetTestResult.NotTested);

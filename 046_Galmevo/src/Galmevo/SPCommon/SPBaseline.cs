@@ -488,8 +488,8 @@ namespace Galmevo.SPCommon
         public override string GetStatusString()
         {
             return string.Format(StrResources.stBaselineStatus,
-                ID, UnitsMgr.Convert(Length), UnitsMgr.UnitStr(UnitType.Length),
-                UnitsMgr.Convert(HorizontalAnglePlus90(), UnitType.Angle), UnitsMgr.Convert(FirstRowOfs), Count);
+                ID, UnitsMgr.Convert(Length, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length),
+                UnitsMgr.Convert(HorizontalAnglePlus90(), UnitType.Angle), UnitsMgr.Convert(FirstRowOfs, UnitType.Length), Count);
         }
 
 
@@ -612,10 +612,10 @@ namespace Galmevo.SPCommon
             
             RPTBaseline baseLine = new RPTBaseline((Owner as SPBlast).Baselines.IndexOf(this),
                 this.ID,
-                UnitsMgr.Convert(StartCoords.X), UnitsMgr.Convert(StartCoords.Y), UnitsMgr.Convert(StartCoords.Z),
-                UnitsMgr.Convert(EndCoords.X), UnitsMgr.Convert(EndCoords.Y), UnitsMgr.Convert(EndCoords.Z),
-                UnitsMgr.Convert(distRight), UnitsMgr.Convert(distLeft), UnitsMgr.Convert(heightEnd), UnitsMgr.Convert(heightStart),
-                    (master as SPBaseline).ID, UnitsMgr.Convert(drapedLength));
+                UnitsMgr.Convert(StartCoords.X, UnitType.Length), UnitsMgr.Convert(StartCoords.Y, UnitType.Length), UnitsMgr.Convert(StartCoords.Z, UnitType.Length),
+                UnitsMgr.Convert(EndCoords.X, UnitType.Length), UnitsMgr.Convert(EndCoords.Y, UnitType.Length), UnitsMgr.Convert(EndCoords.Z, UnitType.Length),
+                UnitsMgr.Convert(distRight, UnitType.Length), UnitsMgr.Convert(distLeft, UnitType.Length), UnitsMgr.Convert(heightEnd, UnitType.Length), UnitsMgr.Convert(heightStart, UnitType.Length),
+                    (master as SPBaseline).ID, UnitsMgr.Convert(drapedLength, UnitType.Length));
 
             // With selectedOnly, only rows that are selected or hold a selected item are reported,
             // and their report data is rebuilt first; otherwise each row's existing report data is

@@ -690,7 +690,7 @@ namespace Galmevo.SPCommon
             if (eR != null)
             {
                 eR.Flip();
-                eR.Invalidate(UndoOperationType.DELETE);
+                eR.Invalidate(UndoOperationType.Delete);
                 return eR;
             }
             // When hole1 ends its path with an open link (Node2 null), that placeholder is deleted
@@ -740,7 +740,7 @@ namespace Galmevo.SPCommon
                 blast.AddEntity(eNew, false);
                 eNew.Selected = false;
                 blast.UndoManager.MarkForAddUndo(eNew);
-                eNew.Invalidate(UndoOperationType.DELETE);
+                eNew.Invalidate(UndoOperationType.Delete);
                 return eNew;
             }
             else
@@ -757,7 +757,7 @@ namespace Galmevo.SPCommon
                 blast.AddEntity(eNew, false);
                 eNew.Selected = false;
                 blast.UndoManager.MarkForAddUndo(eNew);
-                eNew.Invalidate(UndoOperationType.DELETE);
+                eNew.Invalidate(UndoOperationType.Delete);
                 return eNew;
             }
         }

@@ -448,7 +448,7 @@ namespace Galmevo.SPCommon
                             string loggerIIDetStatus = leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II ? iinitpt.LoggerIIDetStatus : string.Empty;
                             rootPatternBlasterLoggerHoleDetFlags loggerIIDetFlags = leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II ? iinitpt.LoggerIIDetFlags : null;
                             rootPatternBlasterLoggerHoleDetTestResult loggerIIDetTestResult = leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II
-                                ? iinitpt.LoggerIIDetTestResult : rootPatternBlasterLoggerHoleDetTestResult.untested;
+                                ? iinitpt.LoggerIIDetTestResult : rootPatternBlasterLoggerHoleDetTestResult.NotTested;
                             bool loggerIIDetExtraHole = leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II ? iinitpt.LoggerIIDetExtraHole : false;
                             bool loggerIIDetDeletedHole = leadin.LoggerType == EBSLoggerType.IKON_LOGGER_II ? iinitpt.LoggerIIDetDeletedHole : false;
 
@@ -657,7 +657,7 @@ namespace Galmevo.SPCommon
                                                                         0,                      // Tally
                                                                         0,                      // Unused - reserved
                                                                         1,                      // Booster
-                                                                        curNode.Handle.ToString(),// GUID LINK to encoders - Hole ID
+                                                                        curNode.Guid.ToString(),// GUID LINK to encoders - Hole ID
                                                                         0.0,
                                                                         0.0,                    // Encoder Trac - not used ?
                                                                         leadin.LoggerType,       // Encoder Link - System to link them together

@@ -444,7 +444,7 @@ namespace Galmevo.SPCommon
 					baseline.IgnoreBaselineStagger = true;
 				baseline.Layer = _Manager.EntityOwner.LayerManager.LayerByID(12);
 				_Manager.EntityOwner.AddEntity(baseline, false);
-				baseline.Invalidate(QuateLio.UndoOperation.UndoOperationType.INVLD_Itself_And_Bounds);
+				baseline.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
 
 				_Manager.EntityOwner.UndoManager.MarkForAddUndo(baseline);
 
@@ -505,7 +505,7 @@ namespace Galmevo.SPCommon
 					// placed, as hole placement depends on the row's position.
 					baseline.UpdateRowPositions(n, false, true, _NRows);	//Need this to get the pattern to work
 
-					row.Invalidate(QuateLio.UndoOperation.UndoOperationType.INVLD_Itself_And_Bounds);
+					row.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
 
 					// Holes take their bearing perpendicular to the row direction.
 					drilldata.Bearing = row.HorizontalAnglePlus90();

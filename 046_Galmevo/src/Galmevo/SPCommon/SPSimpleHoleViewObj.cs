@@ -165,16 +165,16 @@ namespace Galmevo.SPCommon
                 {
                     GL.Color3(glControl.GetColor(Color.Gray));
                     GL.Begin(PrimitiveType.LineStrip);
-                    GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(0)));
+                    GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(0, holeDeviationChecked)));
                     // Vertices are placed every 0.5 depth units, stopping 0.5 short, and then the
                     // exact end depth is added. This avoids a near-duplicate final vertex; for
                     // example, a stemming of 2.2 gives 0, 0, 0.5, 1.0, 1.5 and then 2.2.
                     for (double j3 = 0; j3 < _Hole.Charges[0].StartDepth - 0.5; j3 += 0.5)
                     {
-                        GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(j3)));
+                        GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(j3, holeDeviationChecked)));
                     }
                     GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole
-                                                            (_Hole.Charges[0].StartDepth)));
+                                                            (_Hole.Charges[0].StartDepth, holeDeviationChecked)));
                     GL.End();
                 }
                 // Charges are assumed to be in order of depth: red for each charge, with gray gaps
@@ -186,10 +186,10 @@ namespace Galmevo.SPCommon
                     for (double j3 = _Hole.Charges[j4].StartDepth;
                         j3 < _Hole.Charges[j4].EndDepth - 0.5; j3 += 0.5)
                     {
-                        GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(j3)));
+                        GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(j3, holeDeviationChecked)));
                     }
                     GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole
-                                                       (_Hole.Charges[j4].EndDepth)));
+                                                       (_Hole.Charges[j4].EndDepth, holeDeviationChecked)));
                     GL.End();
                     if(j4 != _Hole.Charges.Length - 1)
                     {
@@ -198,10 +198,10 @@ namespace Galmevo.SPCommon
                         for (double j5 = _Hole.Charges[j4].EndDepth;
                             j5 < _Hole.Charges[j4 + 1].StartDepth - 0.5; j5 += 0.5)
                         {
-                            GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(j5)));
+                            GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(j5, holeDeviationChecked)));
                         }
                         GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole
-                                                           (_Hole.Charges[j4 + 1].StartDepth)));
+                                                           (_Hole.Charges[j4 + 1].StartDepth, holeDeviationChecked)));
                         GL.End();
                     }
                 }
@@ -214,10 +214,10 @@ namespace Galmevo.SPCommon
                     for (double j6 = _Hole.Charges[_Hole.Charges.Length - 1].EndDepth;
                         j6 < _Hole.Length - 0.5; j6 += 0.5)
                     {
-                        GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(j6)));
+                        GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(j6, holeDeviationChecked)));
                     }
                     GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole
-                                                       (_Hole.Length)));
+                                                       (_Hole.Length, holeDeviationChecked)));
                     GL.End();
                 }
                 GL.LineWidth(1);
@@ -239,11 +239,11 @@ namespace Galmevo.SPCommon
                     // vertices out.
                     for (; i < deck.DeckEnd; i += 0.5)
                     {
-                        GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(i)));
+                        GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(i, holeDeviationChecked)));
                     }
                     if(Math.Abs(i - deck.DeckEnd) > 0.1)
                     {
-                        GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(deck.DeckEnd)));
+                        GL.Vertex3(glControl.WorldToVector3(_Hole.GetPointDownHole(deck.DeckEnd, holeDeviationChecked)));
                     }
                     GL.End();
                 }

@@ -309,8 +309,8 @@ namespace Galmevo.SPCommon
                         // marks.
                         _Manager.EntityOwner.AddEntity(hole, false); // add before drill... ...
                         hole.DrillHole();
-                        hole.Invalidate(UndoOperation.UndoOperationType.BlockProgress);
-                        hole.MakeSnapshot(HoleUpdateSource.ProgressHole);
+                        hole.Invalidate(UndoOperation.UndoOperationType.Add);
+                        hole.MakeSnapshot(HoleUpdateSource.User);
                         _Manager.EntityOwner.UndoManager.MarkForAddUndo(hole);
                     }
 

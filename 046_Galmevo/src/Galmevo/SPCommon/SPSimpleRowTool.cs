@@ -250,9 +250,9 @@ namespace Galmevo.SPCommon
                     Hole.Layer = _Manager.EntityOwner.LayerManager.LayerByID(2);
                     _Manager.EntityOwner.AddEntity(Hole, false);
                     Hole.DrillHole();
-                    Hole.Invalidate(UndoOperation.UndoOperationType.OP_ADD);
+                    Hole.Invalidate(UndoOperation.UndoOperationType.Add);
                     _Manager.EntityOwner.UndoManager.MarkForAddUndo(Hole);
-                    Hole.MakeSnapshot(HoleUpdateSource.USER_ONLY_UPDATE);
+                    Hole.MakeSnapshot(HoleUpdateSource.User);
                     // _Point1 is moved in place, so after the loop it no longer holds the first
                     // click.
                     _Point1.AddVector(RowDirection);

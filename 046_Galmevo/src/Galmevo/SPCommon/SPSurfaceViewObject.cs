@@ -1020,7 +1020,7 @@ namespace Galmevo.SPCommon
                 {
                     // A missing image is replaced with a 32 by 32 block of the layer colour, so
                     // every texture id still receives data.
-                    bm = new Bitmap(32, 32, PixelFormat.Format32bppArgb);
+                    bm = new Bitmap(32, 32, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                     using (var g = Graphics.FromImage(bm))
                         using (var br = new SolidBrush(glControl.GetColor(Entity.Layer)))
                             g.FillRectangle(br, 0, 0, bm.Width, bm.Height);
@@ -1040,7 +1040,7 @@ namespace Galmevo.SPCommon
                         width = Math.Min(glControl.MaxTextureSize, MathHelper.NextPowerOfTwo(img.Width));
                         height = Math.Min(glControl.MaxTextureSize, MathHelper.NextPowerOfTwo(img.Height));
                     }
-                    bm = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+                    bm = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                     using (var g = Graphics.FromImage(bm))
                     {
                         g.DrawImage(img, 0, 0, bm.Width, bm.Height);
@@ -1056,7 +1056,7 @@ namespace Galmevo.SPCommon
 
                 try
                 {
-                    BitmapData bmd = bm.LockBits(new Rectangle(0, 0, bm.Width, bm.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+                    BitmapData bmd = bm.LockBits(new Rectangle(0, 0, bm.Width, bm.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                     // GDI+ 32bpp ARGB data sits in memory as B, G, R, A bytes, which is why the
                     // source format is Bgra.
                     GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, bm.Width, bm.Height, 0,

@@ -922,7 +922,7 @@ namespace Galmevo.SPCommon
                             }
                             hole.UpdateBestAvailableData(false, false);
 
-                            hole.MakeSnapshot(HoleUpdateSource.Laser, null, null, "Laser", false);
+                            hole.MakeSnapshot(HoleUpdateSource.Import, null, null, "Laser", false);
                         }
                         break;
                     case SurveyEntity.Point:

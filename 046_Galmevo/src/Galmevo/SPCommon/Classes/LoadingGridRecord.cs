@@ -2983,7 +2983,7 @@ namespace Galmevo.SPCommon.Classes
             {
                 _Hole.EnterActualsMode();
 
-                _Hole.MakeSnapshot(HoleUpdateSource.UserInput);
+                _Hole.MakeSnapshot(HoleUpdateSource.User);
             }
 
         }
