@@ -9,7 +9,7 @@ namespace QuateLio
     /// Shared helpers of the QuateLio classes: file dialog filters, token reading and the standard
     /// Result/Reason reply of the maker's web services.
     /// </summary>
-    public static class Utilities
+    public static partial class Utilities
     {
         /// <summary>
         /// Preference node that general QuateLio settings live under.

@@ -78,7 +78,7 @@ namespace Galmevo.SPCommon
 			var res = LayerManager.EnsureLayerExists(
 				groupID, layerID, layerName, color,
 				style, BaseLayer.LayerPointStyle.Dot,
-				BaseLayer.LayerBrushStyle.NoFill);
+				BaseLayer.LayerBrushStyle.None);
 
 			res.Frozen = frozen;
 			res.Locked = locked;

@@ -77,7 +77,7 @@ namespace Galmevo.SPCommon
 
         private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, BaseLayer.LayerLineStyle style)
         {
-            ILayer result = this.LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.Point, BaseLayer.LayerBrushStyle.Full, false);
+            ILayer result = this.LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.Dot, BaseLayer.LayerBrushStyle.Solid, false);
             result.Frozen = frozen;
             result.Locked = locked;
             result.ShowLabels = true;

@@ -146,7 +146,7 @@ namespace Galmevo.SPCommon
         private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, BaseLayer.LayerLineStyle style)
         {
             ILayer resultLayer;
-            resultLayer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.Filled);
+            resultLayer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.Solid);
             resultLayer.Frozen = frozen;
             resultLayer.Locked = locked;
             resultLayer.ShowLabels = true;

@@ -66,7 +66,7 @@ namespace Galmevo.SPCommon.Printing
 
         private ILayer CreateOneLayer(int layerID, string layerName, Color color, BaseLayer.LayerLineStyle style)
         {
-            ILayer layer = LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, layerID, layerName, color, style, BaseLayer.LayerPointStyle.Dot, BaseLayer.LayerBrushStyle.NoFill);
+            ILayer layer = LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, layerID, layerName, color, style, BaseLayer.LayerPointStyle.Dot, BaseLayer.LayerBrushStyle.None);
             layer.Frozen = false;
             layer.Locked = false;
             layer.ShowLabels = true;

@@ -529,7 +529,7 @@ namespace Galmevo.SPCommon
             foreach (var blaster in loggerIIData.Pattern.Blaster)
             {
                 var blasterMessage = string.Format(StrResources.stLogger2InvalidBlasterDefined, blasterCount);
-                if (blaster.Type != rootPatternBlasterType.BLASTER3000)
+                if (blaster.Type != rootPatternBlasterType.Blaster3000)
                 {
                     return blasterMessage + " " + StrResources.stLogger2IsNotABlaster3000;
                 }
@@ -814,7 +814,7 @@ namespace Galmevo.SPCommon
 
                     // A detonator counts as good when it has no Flags or its Missing flag is None.
                     // A logger may hold 500 good detonators and 700 in total.
-                    var goodDetonatorCount = logger.Holes.Sum(d => d.Det.Count(x => x.Flags == null || x.Flags.Missing == rootPatternBlasterLoggerHoleDetFlagsMissing.None));
+                    var goodDetonatorCount = logger.Holes.Sum(d => d.Det.Count(x => x.Flags == null || x.Flags.Missing == rootPatternBlasterLoggerHoleDetFlagsMissing.NotMissing));
                     if (goodDetonatorCount > 500)
                     {
                         return loggerMessage + " " + string.Format(StrResources.stLogger2LoggerExceedsGoodDetonatorLimit, 500);

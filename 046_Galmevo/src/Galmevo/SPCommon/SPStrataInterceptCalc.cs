@@ -41,7 +41,7 @@ namespace Galmevo.SPCommon
                 if (BlastContext.Context.SPDesignData.LoadingRules.RulesUseStrata())
                 {
                     hole.ReapplyRules(false, true);
-                    hole.MakeSnapshot(HoleUpdateSource.StrataIntercepts, null, null, null, false);
+                    hole.MakeSnapshot(HoleUpdateSource.StrataCalc, null, null, null, false);
                 }
             }
 

@@ -33,6 +33,9 @@ namespace Galmevo.SPCommon
         /// </summary>
         private readonly Dictionary<System.Guid, SPHole> _StabHoles = new Dictionary<System.Guid, SPHole>();
 
+        /// <summary>True until the volumes have been calculated for the current data.</summary>
+        private bool _Invalid;
+
         public SPVolumeCalc()
         {
             // Starts invalid so the first update always calculates.

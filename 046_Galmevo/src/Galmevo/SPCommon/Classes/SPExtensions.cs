@@ -17,9 +17,20 @@ namespace Galmevo.SPCommon
             return value != null;
         }
 
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
         public static bool IsNotNullOrEmpty(this string value)
         {
             return !string.IsNullOrEmpty(value);
+        }
+
+        /// <summary>The number written in hexadecimal digits in the text (for example "1A2B").</summary>
+        public static uint FromHexToUInt(this string value)
+        {
+            return System.Convert.ToUInt32(value, 16);
         }
 
         /// <summary>True when the text is absent or holds at most maxLength characters.</summary>
