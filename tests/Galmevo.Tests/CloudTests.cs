@@ -51,11 +51,14 @@ namespace Galmevo.Tests
             try
             {
                 // Mono reads the configuration file once and refreshes no section, but lets its sections be set
-                var environment = ((CosmosConfigurationSection)ConfigurationManager.GetSection("cosmos")).Environments[CosmosEnvironment.Production];
-                environment.AuthorityUri = new Uri(Host.BaseUrl);
-                environment.ExternalApiUri = new Uri(Host.BaseUrl + "api/");
-                environment.OdsplatformApiUri = environment.DesktopLicensingApiUri = new Uri(Host.BaseUrl + "licensing/");
-                environment.AvmApiUri = new Uri(Host.BaseUrl + "avm/");
+                foreach (var name in new[] { CosmosEnvironment.Production, CosmosEnvironment.Test })
+                {
+                    var environment = ((CosmosConfigurationSection)ConfigurationManager.GetSection("cosmos")).Environments[name];
+                    environment.AuthorityUri = new Uri(Host.BaseUrl);
+                    environment.ExternalApiUri = new Uri(Host.BaseUrl + "api/");
+                    environment.OdsplatformApiUri = environment.DesktopLicensingApiUri = new Uri(Host.BaseUrl + "licensing/");
+                    environment.AvmApiUri = new Uri(Host.BaseUrl + "avm/");
+                }
             }
             catch (ConfigurationErrorsException)
             {
@@ -238,6 +241,24 @@ namespace Galmevo.Tests
 
             var refused = await Assert.ThrowsAsync<ApiException>(() => licensing.ActivateDesktopInstallationWithHttpInfoAsync(Guid.NewGuid(), activation));
             Assert.Equal(402, refused.ErrorCode);
+        }
+
+        // A support request with the blast file attached is posted to the service's ticket route
+        // (the Test environment's address) and the ticket the service made is handed back.
+        [Fact]
+        public async Task SupportTicketWithTheBlastFileIsPostedAndGetsItsTicket()
+        {
+            await SignIn();
+            string blastFile = Path.GetTempFileName();
+            File.WriteAllText(blastFile, "blast");
+
+            var result = await NotificationService.SupportTicket(QuateLio.ZenDesk.CosmosZenDeskConnector.RequestType.Problem,
+                QuateLio.ZenDesk.CosmosZenDeskConnector.RequestPriority.Normal, "Timing", "Holes fire out of order",
+                QuateLio.ZenDesk.CosmosZenDeskConnector.FilesToAttach.SPFile, QuateLio.ZenDesk.CosmosZenDeskConnector.ZenDeskApplication.SPDesigner,
+                new Version(5, 1, 0), null, null, null, null, blastFile, null);
+
+            Assert.True(result.Result, result.Error);
+            Assert.False(string.IsNullOrEmpty(result.TicketId));
         }
     }
 }
