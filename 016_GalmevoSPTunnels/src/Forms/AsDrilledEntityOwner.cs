@@ -46,7 +46,7 @@ namespace Galmevo.SPTunnels.Forms
             // Existing groups are cleared first, so building the layers again leaves only this one
             // group.
             LayerManager.Groups.Clear();
-            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strResources.stAsDrilledLayerGroup);
+            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strResources.stAsDrilledLayerGroup, 0);
 
             // The profile layer becomes the default layer and is the only one created frozen; all
             // four layers are locked.
@@ -55,13 +55,13 @@ namespace Galmevo.SPTunnels.Forms
             ILayer l = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_AS_DRILLED, strResources.stAsDrilledLayerAsDrilledHoles, Color.Blue, false, true, Galmevo.EVLibrary.BaseLayer.LayerLineStyle.Solid);
             l.LineWeight = 2;
             l = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_POINTS, strResources.stAsDrilledLayerPoints, Color.Black, false, true, Galmevo.EVLibrary.BaseLayer.LayerLineStyle.Solid);
-            l.PointStyle = Galmevo.EVLibrary.BaseLayer.LayerPointStyle.Point;
+            l.PointStyle = Galmevo.EVLibrary.BaseLayer.LayerPointStyle.Dot;
             l.ShowLabels = false;
 
         }
         private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, Galmevo.EVLibrary.BaseLayer.LayerLineStyle style)
         {
-            ILayer l = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style);
+            ILayer l = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.None, false);
             l.Frozen = frozen;
             l.Locked = locked;
             // Labels start on for every layer; the points layer turns them off again after this

@@ -32,7 +32,7 @@ namespace Galmevo.SPTunnels.Forms
 
 		private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, LayerLineStyle style)
 		{
-			ILayer layer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style);
+			ILayer layer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.None, false);
 			layer.Frozen = frozen;
 			layer.Locked = locked;
 			layer.ShowLabels = true;

@@ -27,12 +27,12 @@ namespace Galmevo.SPTunnels.Forms
         }
         protected override void MakeDefaultLayers()
         {
-            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strResources.stHoleMeasurementLayerGroup);
+            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strResources.stHoleMeasurementLayerGroup, 0);
             LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, HOLE_LAYER_ID, strResources.stHoleMeasurementLayer,
-                System.Drawing.Color.Black, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.Circle, BaseLayer.LayerBrushStyle.Solid);
+                System.Drawing.Color.Black, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.Circle, BaseLayer.LayerBrushStyle.Solid, false);
 
             LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, LINE_LAYER_ID, strResources.stHoleMeasurementLayer,
-                System.Drawing.Color.Blue, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.Circle, BaseLayer.LayerBrushStyle.Solid);
+                System.Drawing.Color.Blue, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.Circle, BaseLayer.LayerBrushStyle.Solid, false);
 
             // New entities go to the line layer by default, not the hole layer.
             LayerManager.DefaultLayer = LayerManager.LayerByID(LINE_LAYER_ID);

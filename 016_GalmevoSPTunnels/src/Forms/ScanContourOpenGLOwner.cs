@@ -19,15 +19,15 @@ namespace Galmevo.SPTunnels.Forms
         protected override void MakeDefaultLayers()
         {
             LayerManager.Groups.Clear();
-            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strResources.stTunnelContour);
+            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strResources.stTunnelContour, 0);
 
             LayerManager.DefaultLayer = LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, LAYER_SHELL, strResources.stTunnelContour,
-                Color.White, BaseLayer.LayerLineStyle.Solid);
+                Color.White, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.None, false);
             ILayer l = LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, LAYER_PROFILES, strResources.stTunnelScanLayerProfileProfile,
-                SPTTunnelScanViewObj.PROFILE_COLOR, BaseLayer.LayerLineStyle.Solid);
+                SPTTunnelScanViewObj.PROFILE_COLOR, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.None, false);
             l.LineWeight = 2;
             LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, LAYER_DIMENSIONS, strResources.stTunnelSectionLayerDimensions,
-                Color.Blue, BaseLayer.LayerLineStyle.Solid);
+                Color.Blue, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.None, false);
         }
 
         public override int GetCount() { return SurveyEntities.Count; }

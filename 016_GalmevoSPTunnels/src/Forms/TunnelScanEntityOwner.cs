@@ -36,7 +36,7 @@ namespace Galmevo.SPTunnels.Forms
         protected override void MakeDefaultLayers()
         {
             LayerManager.Groups.Clear();
-            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strResources.stTunnelScanEntity);
+            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strResources.stTunnelScanEntity, 0);
 
             LayerManager.DefaultLayer = CreateOneLayer(LAYER_PROFILE, strResources.stTunnelProfile, SPTTunnelScanViewObj.PROFILE_COLOR, 2);
             CreateOneLayer(LAYER_TUNNEL_LINE, strResources.stTunnelLine, Color.Black, 1);
@@ -58,14 +58,14 @@ namespace Galmevo.SPTunnels.Forms
 
             CreateOneLayer(LAYER_BLASTED_FACE, strResources.stScanTypeBlasted, SPTTunnelScanViewObj.BLASTED_COLOR, 1);
             l = CreateOneLayer(LAYER_BLASTED_POINTS, strResources.stScanTypeBlasted, SPTTunnelScanViewObj.BLASTED_COLOR, 1);
-            l.PointStyle = BaseLayer.LayerPointStyle.Point;
+            l.PointStyle = BaseLayer.LayerPointStyle.Dot;
             l.ShowLabels = false;
             CreateOneLayer(LAYER_BLASTED_PROFILE, strResources.stTunnelScanLayerBlasted, SPTTunnelScanViewObj.BLASTED_COLOR, 2);
             CreateOneLayer(LAYER_BLASTED_SHELL, strResources.stTunnelScanLayerBlasted, SPTTunnelScanViewObj.BLASTED_COLOR, 1);
 
             CreateOneLayer(LAYER_SHOTCRETE_FACE, strResources.stScanTypeShotcrete, SPTTunnelScanViewObj.SHOTCRETE_COLOR, 1);
             l = CreateOneLayer(LAYER_SHOTCRETE_POINTS, strResources.stScanTypeShotcrete, SPTTunnelScanViewObj.SHOTCRETE_COLOR, 1);
-            l.PointStyle = BaseLayer.LayerPointStyle.Point;
+            l.PointStyle = BaseLayer.LayerPointStyle.Dot;
             l.ShowLabels = false;
             CreateOneLayer(LAYER_SHOTCRETE_PROFILE, strResources.stTunnelScanLayerShotcrete, SPTTunnelScanViewObj.SHOTCRETE_COLOR, 2);
             CreateOneLayer(LAYER_SHOTCRETE_SHELL, strResources.stTunnelScanLayerShotcrete, SPTTunnelScanViewObj.SHOTCRETE_COLOR, 1);
@@ -75,7 +75,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private ILayer CreateOneLayer(int layerID, string layerName, Color color, int lineWeight)
         {
-            ILayer l = LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, layerID, layerName, color, BaseLayer.LayerLineStyle.Solid);
+            ILayer l = LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, layerID, layerName, color, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.None, false);
             l.LineWeight = lineWeight;
             l.ShowLabels = true;
             return l;

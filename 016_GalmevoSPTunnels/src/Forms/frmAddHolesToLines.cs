@@ -116,7 +116,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private void frmAddHolesToLines_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.AnySize_Remember);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             
             UIEditControlsMgr.SetUIEditors(this);
 

@@ -110,7 +110,7 @@ namespace Galmevo.SPTunnels.Forms
         private void frmAllOrSelectedDlg_Load(object sender, EventArgs e)
         {
             // The dialog keeps its remembered position but cannot be resized.
-            _UIPrefs.RememberForm(UIPrefsFormResize.NonResizable_Remember);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionOnly);
         }
 
         private void frmAllOrSelectedDlg_FormClosing(object sender, FormClosingEventArgs e)

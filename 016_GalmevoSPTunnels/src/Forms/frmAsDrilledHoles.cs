@@ -111,7 +111,7 @@ namespace Galmevo.SPTunnels.Forms
             if (DesignMode || _TransCheck)
                 return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.Size);
+            _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
 
             NotificationMgr.RegisterObserver(this);
 

@@ -69,7 +69,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private void frmAsDrilledImportDlg_Load(object sender, EventArgs e)
             {
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizeLocation);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             _UIPrefs.RememberProperty(radioGroup1, "SelectedIndex");
             // The writer is built with no target text box. It still serves as the redirect target
             // for Console output during processing and for Echo.

@@ -158,7 +158,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             if (DesignMode || _TransCheck)
                 return;
-            _UIPrefs.RememberForm(UIPrefsFormResize.ResizeNormal);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             NotificationMgr.RegisterObserver(this);
             glControl.AfterRender += this.AfterRender;

@@ -1939,17 +1939,17 @@ namespace Galmevo.SPTunnels.Forms
             // 
             // loadingChart1
             // 
-            this.loadingChart1.DepthPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Centre;
+            this.loadingChart1.DepthPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.DontShow;
             resources.ApplyResources(this.loadingChart1, "loadingChart1");
-            this.loadingChart1.ExplDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Left;
+            this.loadingChart1.ExplDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnLeft;
             this.loadingChart1.HoleID = null;
-            this.loadingChart1.InterceptPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Left;
-            this.loadingChart1.ISDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Centre;
+            this.loadingChart1.InterceptPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnLeft;
+            this.loadingChart1.ISDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.DontShow;
             this.loadingChart1.Loading = null;
             this.loadingChart1.Name = "loadingChart1";
             this.loadingChart1.Printing = false;
             this.loadingChart1.Reporting = false;
-            this.loadingChart1.RLPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Left;
+            this.loadingChart1.RLPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnLeft;
             this.loadingChart1.SelectedHorizon = 0;
             this.loadingChart1.ShowActual = false;
             this.loadingChart1.ShowDiameter = false;

@@ -240,17 +240,17 @@ namespace Galmevo.SPTunnels.Forms
 			// 
 			// loadingChart
 			// 
-			this.loadingChart.DepthPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Left;
-			this.loadingChart.ExplDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Right;
+			this.loadingChart.DepthPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnLeft;
+			this.loadingChart.ExplDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnRight;
 			this.loadingChart.HoleID = null;
-			this.loadingChart.InterceptPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.None;
-			this.loadingChart.ISDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Left;
+			this.loadingChart.InterceptPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.DontShow;
+			this.loadingChart.ISDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnLeft;
 			this.loadingChart.Loading = null;
 			resources.ApplyResources(this.loadingChart, "loadingChart");
 			this.loadingChart.Name = "loadingChart";
 			this.loadingChart.Printing = false;
 			this.loadingChart.Reporting = false;
-			this.loadingChart.RLPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.None;
+			this.loadingChart.RLPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.DontShow;
 			this.loadingChart.SelectedHorizon = 0;
 			this.loadingChart.ShowActual = false;
 			this.loadingChart.ShowDiameter = true;

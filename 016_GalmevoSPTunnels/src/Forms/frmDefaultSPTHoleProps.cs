@@ -15,7 +15,6 @@ using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Controls;
 using Galmevo.CommonDesign.Forms;
 using Galmevo.EVLibrary;
-using QuateLio = QuateLio.UnitsMgr;
 using GalmevoWinForms = Galmevo.WinForms.UIEditControlsMgr;
 
 namespace Galmevo.SPTunnels.Forms
@@ -36,7 +35,7 @@ namespace Galmevo.SPTunnels.Forms
 				{
 					holeData = new SPTHoleDesignData();
 					holeData.AssignData(frm._HoleData, UndoManager.AssignDataType.Clone);
-					holeData.Loading.LoadingType = HoleLoadingType.SPD;
+					holeData.Loading.LoadingType = HoleLoadingType.Template;
 
 					return true;
 				}
@@ -58,7 +57,7 @@ namespace Galmevo.SPTunnels.Forms
 				if (holeData != null)
 				{
 					frm._HoleData.AssignData(holeData, UndoManager.AssignDataType.Clone);
-					frm._HoleData.Loading.LoadingType = HoleLoadingType.SPD;
+					frm._HoleData.Loading.LoadingType = HoleLoadingType.Template;
 					frm._Edit = true;
 				}
 
@@ -100,7 +99,7 @@ namespace Galmevo.SPTunnels.Forms
 				return;
 			}
 
-			_UIPrefs.RememberForm(UIPrefsFormResize.LocationAndSize);
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
 			_UIPrefs.RememberProperty(this, nameof(_HoleType));
 
@@ -115,7 +114,7 @@ namespace Galmevo.SPTunnels.Forms
 				GalmevoWinForms.SetUIEditor("BEARING", editBearing);
 			}
 
-			editDrillDiameter.EditValue = QuateLio.Convert(_HoleData.Diameter, UnitType.Diameter);
+			editDrillDiameter.EditValue = UnitsMgr.Convert(_HoleData.Diameter, UnitType.Diameter);
 			// Keeps the loading diameter equal to the hole diameter before the chart first draws
 			// it.
 			_HoleData.Loading.Diameter = _HoleData.Diameter;
@@ -147,8 +146,8 @@ namespace Galmevo.SPTunnels.Forms
 			// finished loading.
 			_SetUp = false;
 
-			labUnitLength.Text = QuateLio.UnitStr(UnitType.Length);
-			labelUnitDiameter.Text = QuateLio.UnitStr(UnitType.Diameter);
+			labUnitLength.Text = UnitsMgr.UnitStr(UnitType.Length);
+			labelUnitDiameter.Text = UnitsMgr.UnitStr(UnitType.Diameter);
 		}
 
 		private void frmDefaultHoleProps_FormClosing(object sender, FormClosingEventArgs e)
@@ -162,22 +161,22 @@ namespace Galmevo.SPTunnels.Forms
 			if (DialogResult == DialogResult.OK)
 			{
 				_HoleData.HoleID = editHoleID.Text;
-				_HoleData.Length = QuateLio.ConvertExternal((double)editLength.Value, UnitType.Length);
+				_HoleData.Length = UnitsMgr.ConvertExternal((double)editLength.Value, UnitType.Length);
 
 				// In horizontal/vertical mode both spin editors hold converted values. SetAngles
 				// must take them together rather than writing Angle and Bearing separately.
 				if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
 				{
-					_HoleData.SetAngles(QuateLio.ConvertExternal((double)editAngle.Value, UnitType.DrillAngle),
-						                QuateLio.ConvertExternal((double)editBearing.Value, UnitType.Bearing));
+					_HoleData.SetAngles(UnitsMgr.ConvertExternal((double)editAngle.Value, UnitType.DrillAngle),
+						                UnitsMgr.ConvertExternal((double)editBearing.Value, UnitType.Bearing));
 				}
 				else
 				{
-					_HoleData.Angle = QuateLio.ConvertExternal((double)editAngle.Value, UnitType.DrillAngle);
-					_HoleData.Bearing = QuateLio.ConvertExternal((double)editBearing.Value, UnitType.Bearing);
+					_HoleData.Angle = UnitsMgr.ConvertExternal((double)editAngle.Value, UnitType.DrillAngle);
+					_HoleData.Bearing = UnitsMgr.ConvertExternal((double)editBearing.Value, UnitType.Bearing);
 				}
 
-				_HoleData.Diameter = QuateLio.ConvertExternal((double)editDrillDiameter.Value, UnitType.Diameter);
+				_HoleData.Diameter = UnitsMgr.ConvertExternal((double)editDrillDiameter.Value, UnitType.Diameter);
 				_HoleData.HoleType = cbxHoleType.SelectedIndex;
 
 				_HoleData.DrillMethod = (checkDrillLength.Checked) ? DrillingMethodType.DrillLength : DrillingMethodType.DrillMaxAdvance;
@@ -204,16 +203,16 @@ namespace Galmevo.SPTunnels.Forms
 
 			if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
 			{
-				editAngle.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.HorizontalAngle, UnitType.DrillAngle));
-				editBearing.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.VerticalAngle, UnitType.Bearing));
+				editAngle.Value = Convert.ToDecimal(UnitsMgr.Convert(_HoleData.HorizontalAngle, UnitType.DrillAngle));
+				editBearing.Value = Convert.ToDecimal(UnitsMgr.Convert(_HoleData.VerticalAngle, UnitType.Bearing));
 			}
 			else
 			{
-				editAngle.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.Angle, UnitType.DrillAngle));
-				editBearing.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.Bearing, UnitType.Bearing));
+				editAngle.Value = Convert.ToDecimal(UnitsMgr.Convert(_HoleData.Angle, UnitType.DrillAngle));
+				editBearing.Value = Convert.ToDecimal(UnitsMgr.Convert(_HoleData.Bearing, UnitType.Bearing));
 			}
 
-			editLength.Value = Convert.ToDecimal(QuateLio.Convert(_HoleData.Length, UnitType.Length));
+			editLength.Value = Convert.ToDecimal(UnitsMgr.Convert(_HoleData.Length, UnitType.Length));
 
 			loadingChart.Loading = _HoleData.Loading;
 			labTemplateName.Text = _HoleData.Loading.TemplateName;
@@ -264,7 +263,7 @@ namespace Galmevo.SPTunnels.Forms
 			SetControls();
 			// SetControls suppresses editLength_EditValueChanged through _SetUp, so the loading
 			// length is synced here instead.
-			_HoleData.Loading.Length = QuateLio.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.Length);
+			_HoleData.Loading.Length = UnitsMgr.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.Length);
 			loadingChart.Refresh();
 		}
 
@@ -283,7 +282,7 @@ namespace Galmevo.SPTunnels.Forms
 				return;
 			}
 
-			_HoleData.Loading.Length = QuateLio.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.Length);
+			_HoleData.Loading.Length = UnitsMgr.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.Length);
 			loadingChart.Refresh();
 		}
 

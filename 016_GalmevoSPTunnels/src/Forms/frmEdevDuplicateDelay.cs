@@ -81,7 +81,7 @@ namespace Galmevo.SPTunnels.Forms
         private void frmEdevDuplicateDelay_Load(object sender, EventArgs e)
         {
             // Restores the saved position only; NoResize keeps the fixed dialog size.
-            _UIPrefs.RememberForm(UIPrefsFormResize.NoResize);
+            _UIPrefs.RememberForm(UIPrefsFormResize.None);
         }
 
         private void frmEdevDuplicateDelay_FormClosing(object sender, FormClosingEventArgs e)

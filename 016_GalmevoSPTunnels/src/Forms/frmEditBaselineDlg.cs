@@ -391,7 +391,7 @@ namespace Galmevo.SPTunnels.Forms
 
 					// Marks the baseline changed and ties the edit to the undo snapshot taken on
 					// load.
-					baseline.Invalidate(UndoOperationType.UndoEntityChanges);
+					baseline.Invalidate(UndoOperationType.Edit);
 				}
 			}
 		}

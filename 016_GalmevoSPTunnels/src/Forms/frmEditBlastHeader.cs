@@ -131,7 +131,7 @@ namespace Galmevo.SPTunnels.Forms
             if (_CheckTrans) return;
 
             // restore the window size.
-            _UIPrefs.RememberForm(UIPrefsFormResize.ResizeOnly);
+            _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
             // These preferences are bound by member name as text, so renaming _SelectedTemp or
             // _Author silently stops them being remembered between sessions.
             _UIPrefs.RememberProperty(this, "_SelectedTemp");

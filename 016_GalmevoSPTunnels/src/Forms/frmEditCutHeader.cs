@@ -58,7 +58,7 @@ namespace Galmevo.SPTunnels.Forms
     {
       if (_TransCheck)
         return;
-      _UIPrefs.RememberForm(UIPrefsFormResize.Resizable);
+      _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
       UpdateEnableState();
     }

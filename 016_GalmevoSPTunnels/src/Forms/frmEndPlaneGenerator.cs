@@ -93,7 +93,7 @@ namespace Galmevo.SPTunnels.Forms
             if(_TransCheck)
                return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.Layout);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             if(_EndPlane.IsFace)
                this.Text = Properties.strResources.stFacePlaneGenerator;  

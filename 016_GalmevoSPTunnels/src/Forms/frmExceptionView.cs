@@ -53,7 +53,7 @@ namespace Galmevo.SPTunnels.Forms
         }
 
         private SPTBlast _DataOwner;
-        private SPHoleException _ExceptionType = SPHoleException.BLAST_HOLETYPE;
+        private SPHoleException _ExceptionType = SPHoleException.HoleType;
         private bool _ForcedClose;
         /// <summary>
         /// Set when the GL control raises Load. Paint and Resize do nothing until then, so no GL
@@ -138,7 +138,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             // Order matters here. The tool manager is wired to this form, the GL control and the
             // bar manager before any tool is added in SetAllTools on Shown.
-            _UIPrefs.RememberForm(UIPrefsFormResize.FORM_WITH_TABLE);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             NotificationMgr.RegisterObserver(this);
 
@@ -677,7 +677,7 @@ namespace Galmevo.SPTunnels.Forms
         /// </summary>
         private void UpdateEnableState()
         {
-            mnuAtDepth.Visibility = IsVisible(_ExceptionType == SPHoleException.BLAST_DEPTH);
+            mnuAtDepth.Visibility = IsVisible(_ExceptionType == SPHoleException.ToeBurden);
         }
 
         // ========================================================
@@ -820,8 +820,8 @@ namespace Galmevo.SPTunnels.Forms
         private void PopulateOptions()
         {
             //add the options to the list box
-            listBoxSelection.Items.Add(new ListItemHelper<SPHoleException>(Properties.strResources.stExceptHoleType, SPHoleException.BLAST_HOLETYPE));
-            listBoxSelection.Items.Add(new ListItemHelper<SPHoleException>(Properties.strResources.stExceptToeBurden, SPHoleException.TOE_BURDEN));
+            listBoxSelection.Items.Add(new ListItemHelper<SPHoleException>(Properties.strResources.stExceptHoleType, SPHoleException.HoleType));
+            listBoxSelection.Items.Add(new ListItemHelper<SPHoleException>(Properties.strResources.stExceptToeBurden, SPHoleException.ToeBurden));
         }
 
         /// <summary>

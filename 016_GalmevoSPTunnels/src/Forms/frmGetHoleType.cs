@@ -67,7 +67,7 @@ namespace Galmevo.SPTunnels.Forms
             if (_HoleTypeNames == null)
                 return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.All);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             foreach (string _holeTypeName in _HoleTypeNames)
                 this.comboHoleTypeNames.Properties.Items.Add(_holeTypeName);

@@ -30,7 +30,7 @@ namespace Galmevo.SPTunnels.Forms
     
     private void frmHoleColourLegend_Load(object sender, System.EventArgs e) {
       if (_TransCheck) return; // for transactions don't store properties
-      _UIPrefs.RememberForm (UIPrefsFormResize.SizeAndLocation);
+      _UIPrefs.RememberForm (UIPrefsFormResize.PositionAndSize);
       MoveChild();
       }//----------------------------------------------------------------//
     

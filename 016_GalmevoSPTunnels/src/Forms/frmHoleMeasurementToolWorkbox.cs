@@ -87,7 +87,7 @@ namespace Galmevo.SPTunnels.Forms
 			// setup are skipped.
 			if (_TransCheck)
 				return;
-			this._UIPrefs.RememberForm(UIPrefsFormResize.Full);
+			this._UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			UIEditControlsMgr.SetUIEditors(this);
 
 			radioGroupFromHoleMode.SelectedIndex = 0;

@@ -38,7 +38,7 @@ namespace Galmevo.SPTunnels.Forms
             // DXCore2: Translation check
             if (_TransCheck) return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.RestoreAll | UIPrefsFormResize.RestoreLocation);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize | UIPrefsFormResize.PositionOnly);
             NotificationMgr.RegisterObserver(this);
 
             AnalyticsService.Instance.TrackFormView(this);

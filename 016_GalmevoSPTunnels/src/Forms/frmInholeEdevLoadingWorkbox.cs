@@ -104,7 +104,7 @@ namespace Galmevo.SPTunnels.Forms
             if (BlastContext.Context == null)
                 return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.MinMaxSize);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
         }
 
         private void frmInholeDetLoadingWorkbox_Shown(object sender, EventArgs e)

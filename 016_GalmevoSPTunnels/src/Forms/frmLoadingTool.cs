@@ -68,7 +68,7 @@ namespace Galmevo.SPTunnels.Forms {
 
             /// record ui state
             _UIPrefs.RememberForm(false);
-            _UIPrefs.RememberForm(UIPrefsFormResize.SaveSizeLocation);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             _UIPrefs.RememberProperty(ucLoadingEditor1, "ExplChoices");
             _UIPrefs.RememberProperty(ucLoadingEditor1, "ISChoices");
@@ -244,7 +244,7 @@ namespace Galmevo.SPTunnels.Forms {
             entities.Add(_Hole);
 
             if (frmEditHoleDlg.Execute(this, _Hole.Owner, entities)) {
-                _Hole.Invalidate(UndoOperation.UndoOperationType.Unknown);
+                _Hole.Invalidate(UndoOperation.UndoOperationType.Edit);
                 _Blast.UndoManager.CommitTransaction();
             }
             else
@@ -271,7 +271,7 @@ namespace Galmevo.SPTunnels.Forms {
                 }
                 _Hole.RestoreInitiatorTimes();
 
-                _Hole.Invalidate(UndoOperation.UndoOperationType.Unknown);
+                _Hole.Invalidate(UndoOperation.UndoOperationType.Edit);
 
                 _Blast.UndoManager.CommitTransaction();
             }
@@ -337,7 +337,7 @@ namespace Galmevo.SPTunnels.Forms {
                 // worked out from the final initiator state.
                 hole.UpdateGolddetsAfterEdit(true);
 
-                hole.Invalidate(UndoOperation.UndoOperationType.Unknown);
+                hole.Invalidate(UndoOperation.UndoOperationType.Edit);
             }
         }
     }

@@ -98,7 +98,7 @@ namespace Galmevo.SPTunnels.Forms
         return;
       }
 
-      _UIPrefs.RememberForm(UIPrefsFormResize.Full);
+      _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
       NotificationMgr.RegisterObserver(this);
 
       Text = Caption;
@@ -334,13 +334,13 @@ namespace Galmevo.SPTunnels.Forms
       AddRow(strResources.stPerformanceIndicators, strResources.stTunnelCrossSection, UnitsMgr.DisplayStrWithUnits(area, UnitType.Area, "f2"));
       AddRow(strResources.stPerformanceIndicators, strResources.stBlastVolume, UnitsMgr.DisplayStrWithUnits(blastVolume, UnitType.Volume, "f2"));
       AddRow(strResources.stPerformanceIndicators, strResources.stBlastVolumeByHoles, UnitsMgr.DisplayStrWithUnits(_Blast.BlastVolumeByHoles(), UnitType.Volume, "f2"));
-      AddRow(strResources.stPerformanceIndicators, strResources.stTotalNoHoles, count[CountHoleTypes.AllConfiguredHoles].ToString());
-      AddRow(strResources.stPerformanceIndicators, strResources.stTotalShotHoles, count[CountHoleTypes.LoadedHoles].ToString());
+      AddRow(strResources.stPerformanceIndicators, strResources.stTotalNoHoles, count[CountHoleTypes.nHoles].ToString());
+      AddRow(strResources.stPerformanceIndicators, strResources.stTotalShotHoles, count[CountHoleTypes.nBlast].ToString());
       // Void holes are configured holes minus loaded holes, for example 60 - 48 = 12.
-      AddRow(strResources.stPerformanceIndicators, strResources.stTotalVoidHoles, (count[CountHoleTypes.AllConfiguredHoles] - count[CountHoleTypes.LoadedHoles]).ToString());
+      AddRow(strResources.stPerformanceIndicators, strResources.stTotalVoidHoles, (count[CountHoleTypes.nHoles] - count[CountHoleTypes.nBlast]).ToString());
       // Uses loaded holes only. For example, 48 holes over an area of 60 gives 0.8. Each ratio
       // here is guarded against a zero divisor.
-      AddRow(strResources.stPerformanceIndicators, strResources.stHolesPerArea, area == 0.0 ? strResources.stNotAvailable : string.Format(strResources.stHolesPerAreaFormat, count[CountHoleTypes.LoadedHoles] / area, UnitsMgr.UnitStr(UnitType.Area)));
+      AddRow(strResources.stPerformanceIndicators, strResources.stHolesPerArea, area == 0.0 ? strResources.stNotAvailable : string.Format(strResources.stHolesPerAreaFormat, count[CountHoleTypes.nBlast] / area, UnitsMgr.UnitStr(UnitType.Area)));
       AddRow(strResources.stPerformanceIndicators, strResources.stTotalDrilling, UnitsMgr.DisplayStrWithUnits(totalDrillLength, UnitType.Length, "f1"));
       // For example, 300 of drilling over a volume of 100 gives 3.
       AddRow(strResources.stPerformanceIndicators, strResources.stDrillingPerBlastedVolume, blastVolume == 0.0 ? strResources.stNotAvailable : string.Format(strResources.stDrillingPerBlastedVolumeFormat, totalDrillLength / blastVolume, UnitsMgr.UnitStr(UnitType.Length), UnitsMgr.UnitStr(UnitType.Volume)));

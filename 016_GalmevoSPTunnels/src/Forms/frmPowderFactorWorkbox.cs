@@ -79,7 +79,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private void frmPowderFactorWorkbox_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.Resizable);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             NotificationMgr.RegisterObserver(this);
             labelUnitStr1.Text = UnitsMgr.UnitStr(UnitType.DeckWeight);
             labelUnitStr2.Text = UnitsMgr.UnitStr(UnitType.Area);

@@ -305,7 +305,7 @@ namespace Galmevo.SPTunnels.Forms
                     brandUnchecked = true;
                 }
 
-                string nom2 = UnitsMgr.DisplayStrWithUnits(res.UnitLength, Utils.UnitType.Length, "F0");
+                string nom2 = UnitsMgr.DisplayStrWithUnits(res.UnitLength, QuateLio.UnitType.Length, "F0");
 				if (grids.Length > 1)
 				{
 					// A multi-pack brand clears its own RID cell, since its GRID is shown on each

@@ -96,7 +96,7 @@ namespace Galmevo.SPTunnels.Forms
                 return;
             // The form size is restored here. evOpenGLControl1_Load remembers only the min/max
             // state.
-            _UIPrefs.RememberForm(UIPrefsFormResize.FormMinimiseMaximiseSize);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             RestoreDockLayout();
 
             ucProjectManager1.Handler = this;
@@ -125,7 +125,7 @@ namespace Galmevo.SPTunnels.Forms
 
             SetAllTools();
 
-            mnuCalculationsMswVibration.Visibility = Utils.SPFeatures.UseMSW ? DevExpress.XtraBars.BarItemVisibility.Always : DevExpress.XtraBars.BarItemVisibility.Never;
+            mnuCalculationsMswVibration.Visibility = SPFeatures.UseMSW ? DevExpress.XtraBars.BarItemVisibility.Always : DevExpress.XtraBars.BarItemVisibility.Never;
             _Project.AttachView(glControl);
             _Project.AttachView(ucLayerManager1);
             ucProjectManager1.Project = _Project;
@@ -325,7 +325,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private void evOpenGLControl1_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.FormMinimiseMaximiseOnly);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionOnly);
             _FormLoaded = true;
             glControl.SetupViewport();
         }
@@ -1253,7 +1253,7 @@ namespace Galmevo.SPTunnels.Forms
             {
                 ILayerGroup g = _Project.LayerManager.EnsureGroupExists(101, strResources.stImportLayerGroupName, 800);
                 ILayer layer = g.CreateLayer(0, strResources.stTextFileLayer);
-                layer.PointStyle = BaseLayer.LayerPointStyle.PlusSign;
+                layer.PointStyle = BaseLayer.LayerPointStyle.Cross;
                 layer.LayerColor = System.Drawing.Color.Blue;
                 layer.Visible = true;
                 _Project.UndoManager.BeginTransaction(strResources.stImportPoints);

@@ -80,7 +80,7 @@ namespace Galmevo.SPTunnels.Forms
             if (_TransCheck || _Project == null)
                 return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.SavePosition);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionOnly);
 
             // Need to do this to size the tab pages properly
             for (int idx = 0; idx < xtraTabControl1.TabPages.Count; idx++)

@@ -5,6 +5,7 @@ namespace Galmevo.SPTunnels.Forms
     using System.Windows.Forms;
     using Calnoza.WinForms;
     using Calnoza.Utils;
+    using QuateLio;
     using SPCommon;
     using Newtonsoft.Json;
     using DevExpress.XtraPrinting;
@@ -81,7 +82,7 @@ namespace Galmevo.SPTunnels.Forms
             // blast data setup.
             if (_TransCheck) return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.SIZE_AND_LOCATION);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             NotificationMgr.RegisterObserver(this);
             Text = Caption;
@@ -373,7 +374,7 @@ namespace Galmevo.SPTunnels.Forms
                 // group.
                 double.TryParse(res.DelayNum, out delay);
 
-                if (con.Type == RMConsumptionType.Item)
+                if (con.Type == RMConsumptionType.ISItems)
                 {
                     if (res.TieType == 1 || res.TieType == 2 || res.TieType == 3 || res.TieType == 4 || res.TieType == 13)
                     {
@@ -402,7 +403,7 @@ namespace Galmevo.SPTunnels.Forms
                 }
                 else //Connector (Bunch)
                 {
-                    if (con.Type == RMConsumptionType.Bunch)
+                    if (con.Type == RMConsumptionType.ISLength)
                     {
                         data0 = "";
                         data1 = UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.Length, "f1");
@@ -429,7 +430,7 @@ namespace Galmevo.SPTunnels.Forms
                     return;
 
                 cost = con.Quantity * res.Cost;
-                if (con.Type == RMConsumptionType.Explosive)
+                if (con.Type == RMConsumptionType.ExplItems)
                 {
                     string strType;
                     if (res.Stemming || res.Primer)
@@ -440,13 +441,13 @@ namespace Galmevo.SPTunnels.Forms
                     data1 = (con.Quantity).ToString("f0") + " " + strType;
                     data2 = res.ICICode;
                 }
-                else if (con.Type == RMConsumptionType.Bulk)
+                else if (con.Type == RMConsumptionType.ExplWeight)
                 {
                     data0 = Properties.strResources.stBulk;
                     data1 = res.Density.ToString("f2") + " g/cc";
                     data2 = UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.MASS, "f1");
                 }
-                else if (con.Type == RMConsumptionType.Detonator)
+                else if (con.Type == RMConsumptionType.ExplLength)
                 {
                     data0 = Properties.strResources.stReelOff;
                     data1 = UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.Length, "f1");

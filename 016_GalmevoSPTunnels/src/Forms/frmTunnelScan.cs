@@ -130,7 +130,7 @@ namespace Galmevo.SPTunnels.Forms
                 return;
 
             try {
-                _UIPrefs.RememberForm(UIPrefsFormResize.OnSize);
+                _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
 
                 // Configure extra bits
                 ucTunnelScanTools1.TunnelScanForm = this;
@@ -323,14 +323,14 @@ namespace Galmevo.SPTunnels.Forms
             if (_TunnelScan.BlastedScan.Face != null) {
                 var SurfaceLayer = new SPSurfaceClass(_DataOwner.LayerManager.LayerByID(
                     TunnelScanEntityOwner.LAYER_BLASTED_FACE))
-                    { Delaunay = _TunnelScan.BlastedScan.Face, DisplayMode = SPSurfaceDisplayMode.Wireframe };
+                    { Delaunay = _TunnelScan.BlastedScan.Face, DisplayMode = SPSurfaceDisplayMode.Triangles };
                 _DataOwner.AddEntity(SurfaceLayer, false);
             }
 
             if (_TunnelScan.ShotcreteScan.Face != null) {
                 var SurfaceLayer = new SPSurfaceClass(_DataOwner.LayerManager.LayerByID(
                     TunnelScanEntityOwner.LAYER_SHOTCRETE_FACE))
-                    { Delaunay = _TunnelScan.ShotcreteScan.Face, DisplayMode = SPSurfaceDisplayMode.Wireframe };
+                    { Delaunay = _TunnelScan.ShotcreteScan.Face, DisplayMode = SPSurfaceDisplayMode.Triangles };
                 _DataOwner.AddEntity(SurfaceLayer, false);
             }
 
@@ -829,7 +829,7 @@ namespace Galmevo.SPTunnels.Forms
 
             if (_TunnelScan.BlastedScan.Face != null) {
                 var SurfaceLayer = new SPSurfaceClass(_DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_BLASTED_FACE))
-                    { Delaunay = _TunnelScan.BlastedScan.Face, DisplayMode = SPSurfaceDisplayMode.Wireframe };
+                    { Delaunay = _TunnelScan.BlastedScan.Face, DisplayMode = SPSurfaceDisplayMode.Triangles };
                 _DataOwner.AddEntity(SurfaceLayer, false);
                 _DataOwner.UndoManager.MarkForAddUndo(SurfaceLayer);
             }
@@ -875,7 +875,7 @@ namespace Galmevo.SPTunnels.Forms
 
             if (_TunnelScan.ShotcreteScan.Face != null) {
                 var SurfaceLayer = new SPSurfaceClass(_DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_SHOTCRETE_FACE))
-                    { Delaunay = _TunnelScan.ShotcreteScan.Face, DisplayMode = SPSurfaceDisplayMode.Wireframe };
+                    { Delaunay = _TunnelScan.ShotcreteScan.Face, DisplayMode = SPSurfaceDisplayMode.Triangles };
                 _DataOwner.AddEntity(SurfaceLayer, false);
                 _DataOwner.UndoManager.MarkForAddUndo(SurfaceLayer);
             }

@@ -127,7 +127,7 @@ namespace Galmevo.SPTunnels.Forms
 
             btnExportMetrics.Visible = false;   // SPTT-1147.  Temporarily hide the button: it no worky yet,
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.ResizeContents);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             // register an observer (any coord changes will call Notification()
             Calnoza.WinForms.NotificationMgr.RegisterObserver(this);
 
@@ -414,12 +414,12 @@ namespace Galmevo.SPTunnels.Forms
                     // (X < 0) it is turned by a further 180° and right-aligned, so the text never
                     // reads upside down and still grows away from the centre.
                     double angle = Math.Atan2(comparison._LocalProjection.Y, comparison._LocalProjection.X);
-                    Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment alignment = Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Left;
+                    Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment alignment = Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Near;
 
                     if (comparison._LocalProjection.X < 0)
                     {
                         angle -= Math.PI;
-                        alignment = Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Right;
+                        alignment = Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Far;
                     }
 
                     // Negative distances are drawn in red and non-negative ones in blue. Rotation
@@ -427,7 +427,7 @@ namespace Galmevo.SPTunnels.Forms
                     // Atan2.
                     this.glControl.DrawStringTrue(comparison._Distance.ToString("f3"), comparison._TextPoint,
                                                    comparison._Distance < 0 ? System.Drawing.Color.Red : System.Drawing.Color.Blue,
-                                                   null, -angle, alignment, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Left);
+                                                   null, -angle, alignment, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Near);
                 }
             }
         }

@@ -96,7 +96,7 @@ namespace Galmevo.SPTunnels.Forms
             if (_TransCheck)
                 return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.PositionSize);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             NotificationMgr.RegisterObserver(this);
 

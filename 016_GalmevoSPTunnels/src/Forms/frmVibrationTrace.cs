@@ -86,7 +86,7 @@ namespace Galmevo.SPTunnels.Forms
                 return;
             }
 
-            _UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.SN_POS_SIZE);
+            _UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.PositionAndSize);
             Calnoza.WinForms.NotificationMgr.RegisterObserver(this);
             // Cleared here so the offset spin edit ignores value changes made while the form is
             // being built and bound.

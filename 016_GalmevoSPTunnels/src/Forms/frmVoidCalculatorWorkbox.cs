@@ -63,7 +63,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private void frmVoidCalculatorWorkbox_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.Size);
+            _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
 
             NotificationMgr.RegisterObserver(this);
 

@@ -39,19 +39,19 @@ namespace Galmevo.SPTunnels.Forms
 
             // Unit strings are read only here, so these labels keep the units that were active
             // when the control loaded.
-            labelUnitStr1.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume);
-            labelUnitStr2.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume);
-            labelUnitStr3.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume);
-            labelUnitStr4.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume);
-            labelUnitStr5.Text = UnitsMgr.UnitStr(Utils.UnitType.Length);
-            labelUnitStr6.Text = UnitsMgr.UnitStr(Utils.UnitType.Length);
-            labelUnitStr7.Text = UnitsMgr.UnitStr(Utils.UnitType.Length);
-            labelUnitStr8.Text = UnitsMgr.UnitStr(Utils.UnitType.Length);
+            labelUnitStr1.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Volume);
+            labelUnitStr2.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Volume);
+            labelUnitStr3.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Volume);
+            labelUnitStr4.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Volume);
+            labelUnitStr5.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Length);
+            labelUnitStr6.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Length);
+            labelUnitStr7.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Length);
+            labelUnitStr8.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Length);
 
-            labelUnitStr9.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume); 
-            labelUnitStr11.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume); 
-            labelUnitStr12.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume); 
-            labelUnitStr13.Text = UnitsMgr.UnitStr(Utils.UnitType.Volume);
+            labelUnitStr9.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Volume); 
+            labelUnitStr11.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Volume); 
+            labelUnitStr12.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Volume); 
+            labelUnitStr13.Text = UnitsMgr.UnitStr(QuateLio.UnitType.Volume);
 
             labelControl14.ToolTip = Properties.strResources.stOverbreakMetricHint;
             labelControl13.ToolTip = Properties.strResources.stUnderbreakMetricHint;
@@ -114,7 +114,7 @@ namespace Galmevo.SPTunnels.Forms
                         }
                     else 
                         {
-                        labelProfileVolume.Text = UnitsMgr.Convert(extrudedVolume, Utils.UnitType.Volume).ToString("f1");
+                        labelProfileVolume.Text = UnitsMgr.Convert(extrudedVolume, QuateLio.UnitType.Volume).ToString("f1");
                         }
                     break;
 
@@ -125,7 +125,7 @@ namespace Galmevo.SPTunnels.Forms
                         }
                     else
                         {
-                        labelDesignedVolume.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.Designed, _TunnelScanForm.Blast), Utils.UnitType.Volume).ToString("f1");                         
+                        labelDesignedVolume.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.Designed, _TunnelScanForm.Blast), QuateLio.UnitType.Volume).ToString("f1");                         
                         }
                     break;
 
@@ -136,7 +136,7 @@ namespace Galmevo.SPTunnels.Forms
                         }
                     else
                         {
-                        labelAsDrilledVolume.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.AsDrilled, _TunnelScanForm.Blast), Utils.UnitType.Volume).ToString("f1");
+                        labelAsDrilledVolume.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.AsDrilled, _TunnelScanForm.Blast), QuateLio.UnitType.Volume).ToString("f1");
                         }
                     break;
 
@@ -151,8 +151,8 @@ namespace Galmevo.SPTunnels.Forms
                         // The plain label gets the Blasted volume and the "with face" label gets
                         // BlastedTotal. Both fall back to not available together when there are no
                         // blasted sections.
-                        labelBlastedVolume.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.Blasted, _TunnelScanForm.Blast), Utils.UnitType.Volume).ToString("f1");
-                        labelBlastedVolumeWithFace.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.BlastedTotal, _TunnelScanForm.Blast), Utils.UnitType.Volume).ToString("f1");
+                        labelBlastedVolume.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.Blasted, _TunnelScanForm.Blast), QuateLio.UnitType.Volume).ToString("f1");
+                        labelBlastedVolumeWithFace.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.BlastedTotal, _TunnelScanForm.Blast), QuateLio.UnitType.Volume).ToString("f1");
                         }
                     break;
                 case SPTTunnelScanProfileType.Shotcrete:
@@ -165,8 +165,8 @@ namespace Galmevo.SPTunnels.Forms
                     {
                         // Same pairing as for blasted: Shotcrete for the plain label and
                         // ShotcreteTotal for the "with face" label.
-                        labelShotcreteVolume.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.Shotcrete, _TunnelScanForm.Blast), Utils.UnitType.Volume).ToString("f1");
-                        labelShotcreteVolumeWithFace.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.ShotcreteTotal, _TunnelScanForm.Blast), Utils.UnitType.Volume).ToString("f1");
+                        labelShotcreteVolume.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.Shotcrete, _TunnelScanForm.Blast), QuateLio.UnitType.Volume).ToString("f1");
+                        labelShotcreteVolumeWithFace.Text = UnitsMgr.Convert(scan.CalculateVolume(SPTTunnelScanProfileType.ShotcreteTotal, _TunnelScanForm.Blast), QuateLio.UnitType.Volume).ToString("f1");
                     }
                     break;
                 }
@@ -188,11 +188,11 @@ namespace Galmevo.SPTunnels.Forms
                                double deltaVolume,
                                double deltaVolumePercent)
         {
-            labelOverbreakMetric.Text = UnitsMgr.Convert(overbreakMetric, Utils.UnitType.Length).ToString("f2");
-            labelUnderbreakMetric.Text = UnitsMgr.Convert(underbreakMetric, Utils.UnitType.Length).ToString("f2");
-            labelSmoothnessMetric.Text = UnitsMgr.Convert(smoothnessMetric, Utils.UnitType.Length).ToString("f2");
-            labelLongitudinalMetric.Text = UnitsMgr.Convert(longitudinalMetric, Utils.UnitType.Length).ToString("f2");
-            labelVolumeDifference.Text = UnitsMgr.Convert(deltaVolume, Utils.UnitType.Volume).ToString("f1");
+            labelOverbreakMetric.Text = UnitsMgr.Convert(overbreakMetric, QuateLio.UnitType.Length).ToString("f2");
+            labelUnderbreakMetric.Text = UnitsMgr.Convert(underbreakMetric, QuateLio.UnitType.Length).ToString("f2");
+            labelSmoothnessMetric.Text = UnitsMgr.Convert(smoothnessMetric, QuateLio.UnitType.Length).ToString("f2");
+            labelLongitudinalMetric.Text = UnitsMgr.Convert(longitudinalMetric, QuateLio.UnitType.Length).ToString("f2");
+            labelVolumeDifference.Text = UnitsMgr.Convert(deltaVolume, QuateLio.UnitType.Volume).ToString("f1");
             labelVolumeDifferencePercent.Text = deltaVolumePercent.ToString("f1");
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using Calnoza.WinForms;
 
 namespace Galmevo.EVLibrary
 {
@@ -12,7 +13,7 @@ namespace Galmevo.EVLibrary
     /// events to the running tool, fills the view's popup menu from it, and tells a resting mouse
     /// apart (MouseStill) and double clicks.
     /// </summary>
-    public class ToolManager
+    public partial class ToolManager
     {
         private readonly List<BaseTool> _Tools = new List<BaseTool>();
         private IEditView _EditView;
@@ -100,6 +101,7 @@ namespace Galmevo.EVLibrary
                 if (_CurrentTool != null) Close(_CurrentTool);
                 _CurrentTool = value;
                 if (_CurrentTool != null) Open(_CurrentTool);
+                NotificationMgr.PostNotification(new NotifyToolChanged(this, _CurrentTool));
             }
         }
 
