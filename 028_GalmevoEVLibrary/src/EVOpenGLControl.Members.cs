@@ -88,7 +88,7 @@ namespace Galmevo.EVLibrary
         private LinkBase _PrintableComponentLink;
 
         // Depth is squeezed by this factor after the orthographic projection, so far data stays inside the depth range.
-        private const float Z_COMPRESSION = 0.5f;
+        public float Z_COMPRESSION = 0.5f;
         private const float DRAW_GRIP_Z_OFFSET = 0f;
         private const int GRIP_HALF_SIZE = 3;
         public readonly Color GRIP_COLOR = Color.Blue;

@@ -564,7 +564,7 @@ namespace Galmevo.SPTunnels.Forms
                     options,
                     0,
                     ref currentTemplate,
-                    ref importData)
+                    out importData)
                 && (importData.Count > 0))
             {
                 AppUtils.UserData.SetValue("AsDrilledHoleImportTemplate", currentTemplate);

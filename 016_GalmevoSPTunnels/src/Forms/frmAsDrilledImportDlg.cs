@@ -97,8 +97,8 @@ namespace Galmevo.SPTunnels.Forms
             {
             using (OpenFileDialog dlg = new OpenFileDialog())
                 {
-                dlg.Filter = Utilities.BuildFilter(Properties.strResources.stImportPointsFiles, new string[] { "*.txt", "*.csv", "*.str", "*.dxf" }) + "|"
-                    + Utilities.BuildFilter(Properties.strResources.stFilterAllFiles, new string[] { "*.*" });
+                dlg.Filter = Utilities.BuildFilter(Properties.strResources.stImportPointsFiles, "*.txt;*.csv;*.str;*.dxf") + "|"
+                    + Utilities.BuildFilter(Properties.strResources.stFilterAllFiles, "*.*");
                 // The last folder is shared under the TextImport key, so it is also remembered
                 // across other text-import dialogs that use it.
                 dlg.InitialDirectory = UserData.asString("TextImport/LastFolder", "");

@@ -794,7 +794,7 @@ namespace Galmevo.SPTunnels.Forms
                 foreach (BaseNode aNode in _DataOwner.Nodes)
                 {
                     if (aNode is BaseHole)
-                        yield return (aNode as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
+                        yield return (EVBaseViewObject)(aNode as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
                 }
             }
             else
@@ -802,9 +802,9 @@ namespace Galmevo.SPTunnels.Forms
                 foreach (BaseEntity entity in (_DataOwner.LayerManager as BaseLayerManager).EnumerateVisibleEntities())
                 {
                     if (entity is BaseHole)
-                        yield return (entity as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
+                        yield return (EVBaseViewObject)(entity as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
                     else
-                        yield return entity.GetViewObject(view);
+                        yield return (EVBaseViewObject)entity.GetViewObject(view);
                 }
             }
         }

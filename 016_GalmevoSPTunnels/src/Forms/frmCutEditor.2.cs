@@ -347,7 +347,7 @@ namespace Galmevo.SPTunnels.Forms
             // view, zoomed to fit.
             if (_CutDesign.UIDefaults.MainWindowState != null)
             {
-                glControl1.Viewport.AssignData(_CutDesign.UIDefaults.MainWindowState, UndoManager.AssignDataType.Clone);
+                glControl1.Viewport.AssignData(_CutDesign.UIDefaults.MainWindowState);
                 glControl1.ProjectionChanged();
                 glControl1.SetupViewport();
             }

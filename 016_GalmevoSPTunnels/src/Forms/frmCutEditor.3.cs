@@ -54,7 +54,7 @@ namespace Galmevo.SPTunnels.Forms
 			this.glControl1.SimpleGridSpacing = AppUtils.UserData.asDouble("General/GridSpacing", 1.0);
             // The spacing is stored in base units; it is converted here only for display in the
             // status bar.
-            this.mnuStatusGridSpacing.EditValue = UnitsMgr.Convert(this.glControl1.SimpleGridSpacing);
+            this.mnuStatusGridSpacing.EditValue = UnitsMgr.Convert(this.glControl1.SimpleGridSpacing, UnitType.Length);
 
 			// The file is opened or created last, once the tools, grid and layout are ready for
 			// it.
@@ -774,8 +774,8 @@ namespace Galmevo.SPTunnels.Forms
         {
             bool doAll;
 
-            if (frmAllOrSelectedDlg.Execute(this, out doAll, Properties.strResources.stEditLoading,
-                Properties.strResources.stHoles, false))
+            if (frmAllOrSelectedDlg.Execute(this, Properties.strResources.stEditLoading,
+                Properties.strResources.stHoles, out doAll))
             {
                 this._CutDesign.EditLoading(doAll);
             }

@@ -318,7 +318,7 @@ namespace Galmevo.SPTunnels.Forms
                         tb.UpdateGolddetsAfterEdit(true);
                     }
 
-                    tb.Invalidate();
+                    tb.Invalidate(UndoOperation.UndoOperationType.Edit);
                 }
             }
 

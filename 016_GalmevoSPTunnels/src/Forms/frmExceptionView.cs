@@ -467,7 +467,7 @@ namespace Galmevo.SPTunnels.Forms
                 if (listBoxSelection.SelectedIndex > -1)
                 {
                     _ExceptionType = (listBoxSelection.Items[listBoxSelection.SelectedIndex] as ListItemHelper<SPHoleException>).Payload;
-                    _DataOwner.SetHoleExceptions(_ExceptionType);
+                    _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
                 }
             }
             glControl.Update(mask);
@@ -588,7 +588,7 @@ namespace Galmevo.SPTunnels.Forms
             _DataOwner.PrintRenderExceptionLegend(gr, rect, out columnHeight, _ExceptionType, viewport.BlackAndWhite, textSize);
 
             // render holes legend
-            SPExceptionViewObj.PrintRenderHoleLegend(gr, rect, columnHeight, _ExceptionType, viewport.BlackAndWhite, textSize);
+            SPExceptionViewObj.PrintRenderHoleLegend(gr, rect, ref columnHeight, _ExceptionType, 0, viewport.BlackAndWhite, textSize);
         }
 
         /// <summary>
@@ -694,7 +694,7 @@ namespace Galmevo.SPTunnels.Forms
             _DataOwner.RenderExceptionLegend(openGLControl, out columnHeight, _ExceptionType);
 
             // render holes legend
-            SPExceptionViewObj.RenderHoleLegend(openGLControl, columnHeight, _ExceptionType);
+            SPExceptionViewObj.RenderHoleLegend(openGLControl, ref columnHeight, _ExceptionType);
         }
 
         // <BEFORE RENDER> delegate
@@ -755,7 +755,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             ComboBoxEdit cb = sender as ComboBoxEdit;
             _ExceptionType = (cb.Properties.Items[cb.SelectedIndex] as ListItemHelper<SPHoleException>).Payload;
-            _DataOwner.SetHoleExceptions(_ExceptionType);
+            _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
             glControl.InvalidateView();
             UpdateEnableState();
         }
@@ -792,7 +792,7 @@ namespace Galmevo.SPTunnels.Forms
         /// </summary>
         private void repositoryItemSpinEdit2_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
-            _DataOwner.SetHoleExceptions(_ExceptionType);
+            _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
             glControl.InvalidateView();
         }
 
@@ -841,7 +841,7 @@ namespace Galmevo.SPTunnels.Forms
             if (lb.SelectedIndex == -1)
                 return;
             _ExceptionType = (lb.Items[lb.SelectedIndex] as ListItemHelper<SPHoleException>).Payload;
-            _DataOwner.SetHoleExceptions(_ExceptionType);
+            _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
             glControl.InvalidateView();
 
             // update title
@@ -911,7 +911,7 @@ namespace Galmevo.SPTunnels.Forms
             GetControls();
             SetUnits();
 
-            _DataOwner.SetHoleExceptions(_ExceptionType);
+            _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
             glControl.InvalidateView();
             UpdateEnableState();
         }

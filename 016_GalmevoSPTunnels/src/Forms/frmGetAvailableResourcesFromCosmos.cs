@@ -167,12 +167,12 @@ namespace Galmevo.SPTunnels.Forms
                 throw;
             }
 
-            if (result.Status == LoginResultStatus.OK)
+            if (result.Status == LoginResultStatus.Success)
             {
                 var ok = Execute(parent, blast, mgr, downloadOptions, out var results);
                 return Tuple.Create(ok, results);
             }
-            else if (result.Status != LoginResultStatus.NoConnection)
+            else if (result.Status != LoginResultStatus.Cancelled)
             {
                 XtraMessageBox.Show(result.Error, Galmevo.SPTunnels.Properties.strResources.stError, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

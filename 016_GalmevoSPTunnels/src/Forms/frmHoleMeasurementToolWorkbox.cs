@@ -274,9 +274,9 @@ namespace Galmevo.SPTunnels.Forms
 				.ToList();
 
 			cbFromHole.Properties.Items.Clear();
-			cbFromHole.Properties.Items.AddRange(temp);
+			cbFromHole.Properties.Items.AddRange(temp.ToArray());
 			cbToHole.Properties.Items.Clear();
-			cbToHole.Properties.Items.AddRange(temp);
+			cbToHole.Properties.Items.AddRange(temp.ToArray());
 
 			// An index that is negative or past the end of the new list falls back to the first
 			// hole.

@@ -112,7 +112,7 @@ namespace Galmevo.SPTunnels.Forms
 		/// <param name="e"></param>
 		private void frmProductAvailableDlg_Load(object sender, EventArgs e)
 		{
-			_UIPrefs.RememberForm();
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			// The last folder and file name used by Save and Load are kept between sessions.
 			_UIPrefs.RememberProperty(this, "_SearchDir");
 			_UIPrefs.RememberProperty(this, "_FileName");
