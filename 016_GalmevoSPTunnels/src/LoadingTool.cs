@@ -80,7 +80,7 @@ namespace Galmevo.SPTunnels
             : base()
         {
             // Tool Mode
-            _ToolType = ToolMode.InteractiveTool;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stInholeEdevLoadingTool;
             _ToolHint = Properties.strResources.stInholeEdevLoadingToolHint;
         }
@@ -93,7 +93,7 @@ namespace Galmevo.SPTunnels
             : base(button)
         {
             // Tool Mode
-            _ToolType = ToolMode.InteractiveTool;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stInholeEdevLoadingTool;
             _ToolHint = Properties.strResources.stInholeEdevLoadingToolHint;
         }

@@ -46,13 +46,13 @@ namespace Galmevo.SPTunnels {
         #endregion
 
         public SPTAsDrilledPointTool() {
-            _ToolType = ToolMode.Edit;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stAsDrilledPointTool;
             _ToolHint = Properties.strResources.stAsDrilledPointToolHint;
         }
 
         public SPTAsDrilledPointTool(BarButtonItem button) : base(button) {
-            _ToolType = ToolMode.Edit;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stAsDrilledPointTool;
             _ToolHint = Properties.strResources.stAsDrilledPointToolHint;
 

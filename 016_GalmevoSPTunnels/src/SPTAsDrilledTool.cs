@@ -26,13 +26,13 @@ namespace Galmevo.SPTunnels {
         #endregion
 
         public SPTAsDrilledTool() {
-            _ToolType = ToolMode.Edit;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stAsDrilledTool;
             _ToolHint = Properties.strResources.stAsDrilledToolHint;
         }
     
         public SPTAsDrilledTool(BarButtonItem button) : base(button) {
-            _ToolType = ToolMode.Edit;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stAsDrilledTool;
             _ToolHint = Properties.strResources.stAsDrilledToolHint;
         }

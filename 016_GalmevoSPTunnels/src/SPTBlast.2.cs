@@ -705,7 +705,7 @@ namespace Galmevo.SPTunnels
                 circle != null,
                 circle == null ? 0 : circle.Radius, 
                 polyline == null ? 0 : polyline.LineLength(), 
-                (polyline == null) || (polyline.PolylineType == PolylineClassType.pctClosedLine), 
+                (polyline == null) || (polyline.PolylineType == PolylineClassType.Polygon), 
                 out numHoles, 
                 out spacing, 
                 out startAngle, 

@@ -410,7 +410,7 @@ namespace Galmevo.SPTunnels
 
         public ISurface SurfaceByID(SPSurfaceType id)
         {
-            if (id == SPSurfaceType.FACE_SURFACE)
+            if (id == SPSurfaceType.BlastFace)
                 return _FacePlane;
             if (id == SPSurfaceType.END_SURFACE)
                 return _EndPlane;
@@ -438,7 +438,7 @@ namespace Galmevo.SPTunnels
         public bool ProjectPointOnBench(T3DVector point, double angle, double bearing, out T3DVector result)
         {
             // project line from point with angle and bearing
-            ISurface aBench = SurfaceByID(SPSurfaceType.FACE_SURFACE);
+            ISurface aBench = SurfaceByID(SPSurfaceType.BlastFace);
             if (aBench == null)
             {
                 result = null;
@@ -459,7 +459,7 @@ namespace Galmevo.SPTunnels
         public bool ProjectPointOnBench(T3DVector point, PolarVector p, out T3DVector result)
         {
             // project line along the given vector
-            ISurface aBench = SurfaceByID(SPSurfaceType.FACE_SURFACE);
+            ISurface aBench = SurfaceByID(SPSurfaceType.BlastFace);
             if (aBench == null)
             {
                 result = null;

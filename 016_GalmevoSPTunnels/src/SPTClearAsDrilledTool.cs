@@ -24,13 +24,13 @@ namespace Galmevo.SPTunnels {
         #endregion
 
         public SPTClearAsDrilledTool() {
-            _ToolType = ToolMode.Edit;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stClearAsDrilledTool;
             _ToolHint = Properties.strResources.stClearAsDrilledToolHint;
         }
 
         public SPTClearAsDrilledTool(BarButtonItem button) : base(button) {
-            _ToolType = ToolMode.Edit;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stClearAsDrilledTool;
             _ToolHint = Properties.strResources.stClearAsDrilledToolHint;
         }

@@ -43,7 +43,7 @@ namespace Galmevo.SPTunnels
 		public SPTHoleTool() : base ()
 		{
 			// Tool Mode
-			_ToolType = ToolMode.InteractiveTool; 
+			_ToolType = ToolMode.Design; 
 			_ToolName = Properties.strResources.stHoleTool;
 			_ToolHint = Properties.strResources.stHoleToolHint;
 		}
@@ -55,7 +55,7 @@ namespace Galmevo.SPTunnels
 		public SPTHoleTool(BarButtonItem button) : base (button)
 		{
 			// Tool Mode
-			_ToolType = ToolMode.InteractiveTool; 
+			_ToolType = ToolMode.Design; 
 			_ToolName = Properties.strResources.stHoleTool;
 			_ToolHint = Properties.strResources.stHoleToolHint;
 		}

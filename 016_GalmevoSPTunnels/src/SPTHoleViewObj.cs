@@ -112,7 +112,7 @@ namespace Galmevo.SPTunnels
             GL.LineWidth(1.0f);
 
             //actual holes
-            if (mode.Contains(ViewObjectMode.IsSelected))
+            if (mode.Contains(ViewObjectMode.Selection))
             {
                 //NOTE: don't display selected holes for locked layers
                 if (!Layer.Frozen)
@@ -145,7 +145,7 @@ namespace Galmevo.SPTunnels
 
                         Point gridPt = new Point();
                         //actual collar position
-                        if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.PATTERN_COLLAR))
+                        if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar))
 
                             if (glControl.WorldToGLScreen(Coords, ref gridPt))
                             {
@@ -249,7 +249,7 @@ namespace Galmevo.SPTunnels
                 }
 
                 // Hole labels are left out of printed and clipboard output.
-                if (Layer.ShowLabels && !mode.Contains(ViewObjectMode.IsPrinting) && !mode.Contains(ViewObjectMode.IsClipboard))
+                if (Layer.ShowLabels && !mode.Contains(ViewObjectMode.IsPrinting) && !mode.Contains(ViewObjectMode.Thumbnail))
                 {
                     //draw hole info...
                     Color holeInfoColRight = glControl.GetColor(Color.Blue);
@@ -260,7 +260,7 @@ namespace Galmevo.SPTunnels
                     //if the hole isn't being draw, then see if we should show the grade point 
                     Point textPt = new Point();
                     bool foundPt;
-                    if (!Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.TOE_POSITION) && Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GRADE_POSITION))
+                    if (!Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.TOE_POSITION) && Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint))
                     {
                         foundPt = glControl.WorldToGLScreen(_Hole.GradePt.X, _Hole.GradePt.Y, _Hole.GradePt.Z, ref textPt);
                     }
@@ -394,7 +394,7 @@ namespace Galmevo.SPTunnels
             glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
 
             var blast = _Hole.Owner as SPTBlast;
-            if (_Hole.Charges.Length > 0 && Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.EXPLOSIVES_TRACK))
+            if (_Hole.Charges.Length > 0 && Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Charges))
             {
                 //default display is using the plan plot and we need to use planned dpeth down plan hole
                 //otherwise if we are doing a design at real depth on a real surface, we can use real depth on a real surface hole
@@ -556,7 +556,7 @@ namespace Galmevo.SPTunnels
 
             txt.LeftBox = true;
 
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DECK_WEIGHT))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ExplosivesPerDeck))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendDeckWeight, info, glControl.BackColor);
 
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.NONNEL_SEQ_NO))
@@ -571,10 +571,10 @@ namespace Galmevo.SPTunnels
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DET_DELAY_MS))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendDelayNum, info, glControl.BackColor);
 
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.SURFACE_DELAY_MS))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.SurfaceNominal))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendSurfaceDelay, Color.Red, glControl.BackColor);
 
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.INHOLE_DELAY_MS))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.InholeNominal))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendInHole, info, glControl.BackColor);
 
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.EDITING_ITEM_COUNT))
@@ -587,13 +587,13 @@ namespace Galmevo.SPTunnels
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DESIGNATION))
                 txtRight.Add(SPTunnels.Properties.strResources.stHoleLegendHoleID, info, glControl.BackColor);
 
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DIAMETER))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Diameter))
                 txtRight.Add(SPTunnels.Properties.strResources.stHoleLegendDiam, info, glControl.BackColor);
 
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DEPTH_TO_GRADE))
                 txtRight.Add(SPTunnels.Properties.strResources.stHoleLegendDepth, info, glControl.BackColor);
 
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.BEARING))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Bearing))
                 txtRight.Add(SPTUserSettings.User_DisplayAnglesHorizontalVertical ? SPTunnels.Properties.strResources.stHoleLegendVerticalAngle : SPTunnels.Properties.strResources.stHoleLegendBearing, info, glControl.BackColor);
 
             // The legend is anchored 75 px from the left and 50 px above the bottom. The left and
@@ -654,7 +654,7 @@ namespace Galmevo.SPTunnels
             Point textPt = new Point();
             // The arrow appears only for a selected hole in the unassigned-detonator mode that has
             // one assigned.
-            if (mode.Contains(ViewObjectMode.IsSelected) && mode.Contains(ViewObjectMode.ShowUnassignedGolddet) && _Hole.GetUnassignedGolddet(null) != null)
+            if (mode.Contains(ViewObjectMode.Selection) && mode.Contains(ViewObjectMode.ShowUnassignedGolddet) && _Hole.GetUnassignedGolddet(null) != null)
             {
                 glControl.Prepare2DGraphics();
 

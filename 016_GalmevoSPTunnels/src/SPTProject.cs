@@ -2195,7 +2195,7 @@ namespace Galmevo.SPTunnels
             {
                 switch (p.PolylineType)
                 {
-                    case PolylineClassType.SinglePoint:
+                    case PolylineClassType.Points:
                         // point
                         List<T3DVector> points = Calnoza.Utils.CalnozaUtils.DeepCloneList<T3DVector>(p.CoordsList);
                         EVGeometricAlgor.ClipPointsToPolygon(aPolygon, points, aTrans, 1e-06);
@@ -2210,12 +2210,12 @@ namespace Galmevo.SPTunnels
                             p.CoordsList = Calnoza.Utils.CalnozaUtils.DeepCloneList<T3DVector>(points);
                             if (p.CoordsList.Count == 1)
                             {
-                                p.PolylineType = PolylineClassType.SinglePoint;
+                                p.PolylineType = PolylineClassType.Points;
                             }
                             p.InvalidateDisplay();
                         }
                         break;
-                    case PolylineClassType.OpenPolyline:
+                    case PolylineClassType.Polyline:
                         // polyline
                         ClipPolyLineToPolygon(p, aPolygon, aTrans, 1e-06);
                         break;
@@ -2235,7 +2235,7 @@ namespace Galmevo.SPTunnels
         {
             if (aPolyLine.Count < 2) { return; }
             List<EVGeometricAlgor.T4DVector> crossings = new List<EVGeometricAlgor.T4DVector>();
-            PolylineClass aNewPolyline = new PolylineClass(PolylineClassType.OpenPolyline);
+            PolylineClass aNewPolyline = new PolylineClass(PolylineClassType.Polyline);
             T3DVector u1 = new T3DVector();
             T3DVector u2 = new T3DVector();
             T3DVector t1 = new T3DVector();
@@ -2269,7 +2269,7 @@ namespace Galmevo.SPTunnels
                             AddEntity(aNewPolyline);
                             UndoManager.MarkForAddUndo(aNewPolyline);
                             aNewPolyline.InvalidateDisplay();
-                            aNewPolyline = new PolylineClass(PolylineClassType.OpenPolyline);
+                            aNewPolyline = new PolylineClass(PolylineClassType.Polyline);
                         }
                         firstIn = !firstIn;
                     }
@@ -2478,7 +2478,7 @@ namespace Galmevo.SPTunnels
             UndoManager.BeginTransaction(Galmevo.SPTunnels.Properties.strResources.stGroupEntities);
             bool found = false;
             List<BaseEntity> toProcess = new List<BaseEntity>();
-            PolylineClass pline = new PolylineClass(PolylineClassType.SinglePoint);
+            PolylineClass pline = new PolylineClass(PolylineClassType.Points);
 
             bool first = true;
             foreach (BaseEntity entity in Selected())
@@ -2554,7 +2554,7 @@ namespace Galmevo.SPTunnels
             PolylineClass singlesList = null;
             if (listPoints.Count > 0)
             {
-                singlesList = new PolylineClass(PolylineClassType.SinglePoint);
+                singlesList = new PolylineClass(PolylineClassType.Points);
 
                 foreach (BaseEntity entity in listPoints)
                 {
@@ -2662,8 +2662,8 @@ namespace Galmevo.SPTunnels
 
             // Three or more points keep the requested type. Two points become an open polyline and
             // one becomes a single point.
-            if (newPolyline.CoordsList.Count < 3) { newPolyline.PolylineType = PolylineClassType.OpenPolyline; }
-            if (newPolyline.CoordsList.Count < 2) { newPolyline.PolylineType = PolylineClassType.SinglePoint; }
+            if (newPolyline.CoordsList.Count < 3) { newPolyline.PolylineType = PolylineClassType.Polyline; }
+            if (newPolyline.CoordsList.Count < 2) { newPolyline.PolylineType = PolylineClassType.Points; }
             AddEntity(newPolyline);
             newPolyline.InvalidateDisplay();
             SelectNone();
@@ -2744,7 +2744,7 @@ namespace Galmevo.SPTunnels
                 foreach (PolylineClass polygon in polygons)
                 {
                     UndoManager.MarkForEditUndo(polygon);
-                    polygon.PolylineType = PolylineClassType.OpenPolyline;
+                    polygon.PolylineType = PolylineClassType.Polyline;
                     polygon.Invalidate(QuateLio.UndoOperation.UndoOperationType.ItemUpdated);
                 }
                 UndoManager.CommitTransaction();
@@ -2756,7 +2756,7 @@ namespace Galmevo.SPTunnels
             List<PolylineClass> polylines = new List<PolylineClass>();
             foreach (BaseEntity entity in Selected())
             {
-                if (entity is PolylineClass && (entity as PolylineClass).PolylineType == PolylineClassType.OpenPolyline)
+                if (entity is PolylineClass && (entity as PolylineClass).PolylineType == PolylineClassType.Polyline)
                 {
                     polylines.Add(entity as PolylineClass);
                 }

@@ -167,7 +167,7 @@ namespace Galmevo.SPTunnels {
 			#region Draw Hole Info Text Block from Hole and Charge/InitPoint objects
 			// Labels are left out of image renders. The owner is cast to IEdevOwner without a null
 			// check, so a labelled hole needs such an owner.
-			if(Entity.Layer.ShowLabels && !mode.Contains(ViewObjectMode.Image)) {
+			if(Entity.Layer.ShowLabels && !mode.Contains(ViewObjectMode.Thumbnail)) {
 				var t = Entity.Owner as IBaseTunnelOwner;
 				var m = Entity.Owner as IEdevOwner;
 				// CurrentDeck of -1 means no single deck is selected; otherwise only charges or
@@ -179,11 +179,11 @@ namespace Galmevo.SPTunnels {
 				Color bc = glControl.GetColor(Color.Blue);
 				b.LeftBox = true;
 
-				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ChargeWeight)) {
+				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ExplosivesPerHole)) {
 					b.Add(UIEditControlsMgr.DecimalFormatStr("DECK_WEIGHT", _Hole.ExplWeight, UnitType.DeckWeight), bc, glControl.BackColor);
 				}
 
-				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.FiringOrder)) {
+				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Sequence)) {
 					// A firing sequence below 1 counts as unassigned.
 					if(_Hole.HoleFiringSequence < 1) {
 						b.Add(UNKNOWN_VALUE, glControl.GetColor(Entity.Layer.LayerColor), glControl.BackColor);
@@ -225,10 +225,10 @@ namespace Galmevo.SPTunnels {
 					withDecksStr = UNKNOWN_VALUE;
 				}
 
-				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ChargeWeightDeck)) {
+				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ExplosivesPerDeck)) {
 					b.Add(cwstr, bc, glControl.BackColor);
 				}
-				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.SequenceNumberDeck)) {
+				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ChargeSequence)) {
 					b.Add(cstr, bc, glControl.BackColor);
 				}
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.FiringTimesDeck)) {
@@ -321,7 +321,7 @@ namespace Galmevo.SPTunnels {
 				}
 
 				TextBlock t1 = new TextBlock();
-				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleID)) {
+				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleLabels)) {
 					t1.Add(_Hole.HoleID, bc, glControl.BackColor);
 				}
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Angle)) {
@@ -335,7 +335,7 @@ namespace Galmevo.SPTunnels {
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Diameter)) {
 					t1.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Hole.Diameter, UnitType.Length), bc, glControl.BackColor);
 				}
-				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleLength)) {
+				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Depth)) {
 					t1.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.Length, UnitType.Length), bc, glControl.BackColor);
 				}
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Bearing)) {

@@ -1466,7 +1466,7 @@ namespace Galmevo.SPTunnels.Classes
 
             // Circles and boundary polylines are closed shapes, so the dialog can space holes
             // around the whole loop.
-            bool isPolyogon = circle != null || (polyline != null && polyline.PolylineType == PolylineClassType.Boundary);
+            bool isPolyogon = circle != null || (polyline != null && polyline.PolylineType == PolylineClassType.Polygon);
             double length = 0.0;
             if (polyline != null)
                 length = polyline.LineLength();
@@ -1718,7 +1718,7 @@ namespace Galmevo.SPTunnels.Classes
             PolylineClass polyline = null;
             foreach (BaseEntity item in Selected())
             {
-                if (item is PolylineClass && (item as PolylineClass).PolylineType == PolylineClassType.Boundary)
+                if (item is PolylineClass && (item as PolylineClass).PolylineType == PolylineClassType.Polygon)
                 {
                     polyline = item as PolylineClass;
                     break;
@@ -1852,7 +1852,7 @@ namespace Galmevo.SPTunnels.Classes
                         }
                         else
                         {
-                            if (item is PolylineClass && (item as PolylineClass).PolylineType == PolylineClassType.Boundary)
+                            if (item is PolylineClass && (item as PolylineClass).PolylineType == PolylineClassType.Polygon)
                                 vec.AssignData(icl.CoordsList[0]);
                             else
                                 break;
@@ -2159,9 +2159,9 @@ namespace Galmevo.SPTunnels.Classes
         }
         public ISurface SurfaceByID(SPSurfaceType id)
         {
-            if (id == SPSurfaceType.Bench)
+            if (id == SPSurfaceType.DrillBench)
                 return _FacePlane;
-            else if (id == SPSurfaceType.Floor)
+            else if (id == SPSurfaceType.DrillFloor1)
                 return _EndPlane;
             else
                 return null;

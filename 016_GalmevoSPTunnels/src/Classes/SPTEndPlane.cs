@@ -224,7 +224,7 @@ namespace Galmevo.SPTunnels.Classes
     {
       get
       {
-        return _IsFace ? SPSurfaceType.Face : SPSurfaceType.EndOfTunnel;
+        return _IsFace ? SPSurfaceType.BlastFace : SPSurfaceType.EndOfTunnel;
       }
       set
       {

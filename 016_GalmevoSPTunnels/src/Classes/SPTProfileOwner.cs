@@ -1177,7 +1177,7 @@ namespace Galmevo.SPTunnels.Classes
             bool elementsExist = false;
             List<BaseEntity> oldEntities = new List<BaseEntity>();
 
-            PolylineClass polyline = new PolylineClass(PolylineClassType.Segment);
+            PolylineClass polyline = new PolylineClass(PolylineClassType.Polyline);
 
             bool layerNotDefined = true;
             foreach (BaseEntity entity in Selected())
@@ -1261,7 +1261,7 @@ namespace Galmevo.SPTunnels.Classes
             PolylineClass popupLine = null;
             if (coords.Count > 0)
             {
-                popupLine = new PolylineClass(PolylineClassType.Segment);
+                popupLine = new PolylineClass(PolylineClassType.Polyline);
                 foreach (BaseEntity entity in coords)
                 {
                     popupLine.CoordsList.Add(new T3DVector((entity as ICoordinate).Coords) );
@@ -1361,9 +1361,9 @@ namespace Galmevo.SPTunnels.Classes
             // Too few vertices for the requested type: below 3 it becomes an open line, and below
             // 2 a segment.
             if (newLine.CoordsList.Count < 3)
-                newLine.PolylineType = PolylineClassType.OpenLine;
+                newLine.PolylineType = PolylineClassType.Polyline;
             if (newLine.CoordsList.Count < 2)
-                newLine.PolylineType = PolylineClassType.Segment;
+                newLine.PolylineType = PolylineClassType.Polyline;
 
             AddEntity(newLine);
             newLine.InvalidateDisplay();
@@ -1401,7 +1401,7 @@ namespace Galmevo.SPTunnels.Classes
             foreach (CircleClass circle in selectedEntities)
             {
                 oldEntities.Add(circle);
-                PolylineClass newPoly = new PolylineClass(circle.IsComplete ? PolylineClassType.Polygon : PolylineClassType.OpenLine);
+                PolylineClass newPoly = new PolylineClass(circle.IsComplete ? PolylineClassType.Polygon : PolylineClassType.Polyline);
                 newPoly.Layer = bmap;
                 foreach (T3DVector vert in circle.CoordsList)
                 {
@@ -1447,7 +1447,7 @@ namespace Galmevo.SPTunnels.Classes
                 foreach (PolylineClass poly in polys)
                 {
                     UndoManager.MarkForEditUndo(poly);
-                    poly.PolylineType = PolylineClassType.OpenLine;
+                    poly.PolylineType = PolylineClassType.Polyline;
                     poly.Invalidate(QuateLio.UndoOperation.UndoOperationType.Modify);
                 }
                 UndoManager.CommitTransaction();
@@ -1463,7 +1463,7 @@ namespace Galmevo.SPTunnels.Classes
             List<PolylineClass> polys = new List<PolylineClass>();
             foreach (BaseEntity entity in Selected())
             {
-                if ((entity is PolylineClass) && ((entity as PolylineClass).PolylineType == PolylineClassType.OpenLine))
+                if ((entity is PolylineClass) && ((entity as PolylineClass).PolylineType == PolylineClassType.Polyline))
                     polys.Add(entity as PolylineClass);
             }
             if (polys.Count > 0)

@@ -543,7 +543,7 @@ namespace Galmevo.SPTunnels.Entities
 
         public PolylineClass ToWorldPolyline(ILayer layer, T3DTransform transform)
         {
-            PolylineClass aPoly = new PolylineClass(PolylineClassType.kPolyLineNoArc, layer);
+            PolylineClass aPoly = new PolylineClass(PolylineClassType.Polyline, layer);
             // The stored points are local; only this variant applies the transform.
             aPoly.CoordsList.Add(transform.Transform(Coords));
             aPoly.CoordsList.Add(transform.Transform(ToePt));
@@ -553,7 +553,7 @@ namespace Galmevo.SPTunnels.Entities
 
         public PolylineClass ToLocalPolyline(ILayer layer)
         {
-            PolylineClass aPoly = new PolylineClass(PolylineClassType.kPolyLineNoArc, layer);
+            PolylineClass aPoly = new PolylineClass(PolylineClassType.Polyline, layer);
             aPoly.CoordsList.Add(Coords);
             aPoly.CoordsList.Add(ToePt);
 

@@ -517,7 +517,7 @@ namespace Galmevo.SPTunnels.Entities
             lstr.LeftBox = true;
             string weightFormatString = "F" + SPTUserSettings.User_ChargeWeightDecimalPlaces;
 
-            if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvExplosiveWeight))
+            if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ExplosivesPerHole))
                 {
                 lstr.Add(UnitsMgr.DisplayStr(ExplWeight, UnitType.DeckWeight, weightFormatString), foreColor, backColor);
                 }
@@ -559,13 +559,13 @@ namespace Galmevo.SPTunnels.Entities
                 istr = "";
                 }
 
-            if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvDeckWeight))
+            if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ExplosivesPerDeck))
                 lstr.Add(sstr, foreColor, backColor);
 
             if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvDeckNumber))
                 lstr.Add(seqstr, foreColor, backColor);
 
-            if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvDelayNum))
+            if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.InholeDelayNumbers))
                 lstr.Add(istr, foreColor, backColor);
 
             // Column 4 = Hole Time(s)
@@ -685,12 +685,12 @@ namespace Galmevo.SPTunnels.Entities
 
             #region Custom Hole Icon Tags
             var theBlast = Owner as SPTBlast;
-            if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.WirelessDrx))
+            if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.WirelessDrxId))
                 if (theBlast.SPDefaultValues.IsWireless())
                     {
                     lstr.Add(string.Join(";", Loading.InitPoints.Where(x => x.Drx != null).Select(x => x.Drx.Abbrev)), foreColor, backColor);
                     }
-            if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.WirelessBooster))
+            if (tunnelInterface.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.WirelessBoosterId))
                 if (theBlast.SPDefaultValues.IsWireless())
                     {
                     lstr.Add(string.Join(";", Loading.InitPoints.Where(x => !string.IsNullOrEmpty(x.BoosterID)).Select(x => x.BoosterID)), foreColor, backColor);
@@ -716,7 +716,7 @@ namespace Galmevo.SPTunnels.Entities
             var astui = Owner as IBaseTunnelOwner;
 
             TextBlock rstr = new TextBlock();
-            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHoleBearingAngle))
+            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Bearing))
                 {
                 if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
                     rstr.Add(UIEditControlsMgr.DecimalFormatStr("BEARING", HorizontalAngle, UnitType.DrillAngle), foreColor, backColor);
@@ -724,16 +724,16 @@ namespace Galmevo.SPTunnels.Entities
                     rstr.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", Angle, UnitType.DrillAngle), foreColor, backColor);
                 }
             
-            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHoleID))
+            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleLabels))
                 rstr.Add(HoleID, foreColor, backColor);
 
-            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHoleDiam))
+            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Diameter))
                 rstr.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Diameter), foreColor, backColor);
 
-            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHoleLength))
+            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Depth))
                 rstr.Add(UIEditControlsMgr.DecimalFormatStr("TUN_HOLE_LENGTH", Length, UnitType.Length), foreColor, backColor);
 
-            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHolePlanAngle))
+            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Angle))
                 {
                 if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
                     rstr.Add(UIEditControlsMgr.DecimalFormatStr("BEARING", VerticalAngle, UnitType.Bearing), foreColor, backColor);
@@ -1263,7 +1263,7 @@ namespace Galmevo.SPTunnels.Entities
             var astui = Owner as IHoleVisibilityOwner;
 
             // If holecollar is true, then the user wants to see a dot where the hole collar is located
-            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvHoleCollarCircle))
+            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar))
             {
                 Color clr = viewport.CheckPrintColor(Layer.LayerColor);
                 Color fillColour = Color.White;
@@ -1324,7 +1324,7 @@ namespace Galmevo.SPTunnels.Entities
                     }
             }
 
-            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.dvHoleBoretrackLine))
+            if (astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDrilledTrack))
                 {
                 if (_AsDrilled != null)
                     gr.DrawLine(Pens.Blue, viewport.WorldToRect(_AsDrilled.Coords, rect), viewport.WorldToRect(_AsDrilled.ToePt, rect));
@@ -1340,8 +1340,8 @@ namespace Galmevo.SPTunnels.Entities
 
                 // Labels are placed at the grade point only when the collar circle is hidden and
                 // grade circles are shown. In every other case they are placed at the collar.
-                if ((!astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvHoleCollarCircle))
-                        && astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.hvGradecirc))
+                if ((!astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar))
+                        && astui.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint))
                     {
                     pt = viewport.WorldToRect(GradePt, rect);
                     }
@@ -1557,7 +1557,7 @@ namespace Galmevo.SPTunnels.Entities
                     {
                     HoleLoadingDeck deck = loading.Decks[loading.NumDecks - i - 1];
 
-                    if (i == loading.NumDecks - 1 && deck.IsStemming && deck.DeckType != HoleDeckType.HDT_Pillow)
+                    if (i == loading.NumDecks - 1 && deck.IsStemming && deck.DeckType != HoleDeckType.Pillow)
                         {
                         repitem.Stemming = (double)deck.Length;
                         continue;
@@ -1750,7 +1750,7 @@ namespace Galmevo.SPTunnels.Entities
 
                     dck.IsPackaged = deck.Explosive.Packaged;
                     dck.IsStemming = deck.Explosive.Stemming;
-                    dck.IsPillow = deck.DeckType == HoleDeckType.HDT_Pillow;
+                    dck.IsPillow = deck.DeckType == HoleDeckType.Pillow;
                     dck.Length = UnitsMgr.Convert(deck.Length, UnitType.Length);
                     dck.Horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Length); //DeckStart
                     dck.Tamping = deck.LoadingFactor;
@@ -2236,7 +2236,7 @@ namespace Galmevo.SPTunnels.Entities
 
         public PolylineClass ToWorldPolyline(ILayer layer, T3DTransform transform)
             {
-            PolylineClass polyline = new PolylineClass(PolylineClassType.Line, layer);
+            PolylineClass polyline = new PolylineClass(PolylineClassType.Polyline, layer);
             // Both ends go through the same transform, so the world polyline keeps the hole's
             // length.
             polyline.CoordsList.Add(transform.Transform(Coords));
@@ -2246,7 +2246,7 @@ namespace Galmevo.SPTunnels.Entities
 
         public PolylineClass ToLocalPolyline(ILayer layer)
             {
-            PolylineClass polyline = new PolylineClass(PolylineClassType.Line, layer);
+            PolylineClass polyline = new PolylineClass(PolylineClassType.Polyline, layer);
             polyline.CoordsList.Add(Coords);
             polyline.CoordsList.Add(ToePt);
             return polyline;

@@ -132,7 +132,7 @@ namespace Galmevo.SPTunnels.Forms
             //// Set drawing mode options
             glControl.BlackBackground = AppUtils.UserData.asBool("General/BlackBackground");
             glControl.ShowGrid = false;
-            glControl.GridMode = EVGridMode.evaGridModeXY;
+            glControl.GridMode = EVGridMode.Simple;
             glControl.Perspective = false;
             glControl.TunnelsMode = false;
             glControl.SimpleGridSpacing = AppUtils.UserData.asDouble("General/GridSpacing", 1);
@@ -681,16 +681,16 @@ namespace Galmevo.SPTunnels.Forms
 
         private void AttachHoleVisibilityItems()
         {
-            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Production, checkHoleType1);
-            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Tunnel, checkHoleType2);
-            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.ProductionLifter, checkHoleType3);
-            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Cutoff, checkHoleType4);
-            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Towhole, checkHoleType5);
-            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Burden, checkHoleType6);
-            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Cut, checkHoleType7);
-            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Stoping, checkHoleType8);
-            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.AuxilaryCoreHole, checkHoleType9);
-            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.RaiseBoring, checkHoleType10);
+            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType1, checkHoleType1);
+            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType2, checkHoleType2);
+            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType3, checkHoleType3);
+            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType4, checkHoleType4);
+            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType5, checkHoleType5);
+            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType6, checkHoleType6);
+            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType7, checkHoleType7);
+            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType8, checkHoleType8);
+            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType9, checkHoleType9);
+            _Owner.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType10, checkHoleType10);
         }
 
         private void barManager1_ItemClick(object sender, ItemClickEventArgs e)

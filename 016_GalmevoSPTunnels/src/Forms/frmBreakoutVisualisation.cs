@@ -169,7 +169,7 @@ namespace Galmevo.SPTunnels.Forms
             _ToolManager._BarManager = barManager1;
             this.Text = this.Caption;
             glControl.Perspective = false;
-            glControl.Zoomable = ZoomMode.XY;
+            glControl.Zoomable = ZoomMode.Full;
             glControl.DataOwner = this;
             // The collar option is read from and written to the same user-data key, so the setting
             // persists across sessions.

@@ -29,33 +29,33 @@ namespace Galmevo.SPTunnels.Forms
             _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleLegend, mnuViewHoleLegend);
             _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.TieLegend, mnuViewTieLegend);
             _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleLabels, mnuViewHoleLabels);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.TimingSurface, mnuViewTimingSurface);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.TimingInHole, mnuViewTimingInhole);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.TimingDelay, mnuViewTimingDelay);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.TimingSequence, mnuViewTimingSequence);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.DeckSequence, mnuViewDeckSequence);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleIkonID, mnuViewHoleIkonID);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.SurfaceNominal, mnuViewTimingSurface);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.InholeNominal, mnuViewTimingInhole);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.InholeDelayNumbers, mnuViewTimingDelay);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.Sequence, mnuViewTimingSequence);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.ChargeSequence, mnuViewDeckSequence);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.IkonDetonatorIds, mnuViewHoleIkonID);
             _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.Angle, mnuViewHoleAngle);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleDiameter, mnuViewHoleDiameter);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleDepth, mnuViewHoleDepth);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.Diameter, mnuViewHoleDiameter);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.Depth, mnuViewHoleDepth);
             _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.Bearing, mnuViewHoleBearing);
             _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.Elevation, mnuViewHoleElevation);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleExplosive, mnuViewHoleExplosives);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleExplosiveByDeck, mnuViewExplosivesPerDeck);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTrack, mnuViewHoleTrack);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleChargeTrack, mnuViewHoleChargeTrack);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleCollarSelection, mnuViewHoleCollar);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypesDummy, mnuViewHoleTypesDummyHoles);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypes1, mnuViewHoleTypes1);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypes2, mnuViewHoleTypes2);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypes3, mnuViewHoleTypes3);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypes4, mnuViewHoleTypes4);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypes5, mnuViewHoleTypes5);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypes6, mnuViewHoleTypes6);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypes7, mnuViewHoleTypes7);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypes8, mnuViewHoleTypes8);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypes9, mnuViewHoleTypes9);
-            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleTypes10, mnuViewHoleTypes10);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.ExplosivesPerHole, mnuViewHoleExplosives);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.ExplosivesPerDeck, mnuViewExplosivesPerDeck);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleDesignTrack, mnuViewHoleTrack);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.Charges, mnuViewHoleChargeTrack);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleCollar, mnuViewHoleCollar);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.DummyHole, mnuViewHoleTypesDummyHoles);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleType1, mnuViewHoleTypes1);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleType2, mnuViewHoleTypes2);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleType3, mnuViewHoleTypes3);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleType4, mnuViewHoleTypes4);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleType5, mnuViewHoleTypes5);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleType6, mnuViewHoleTypes6);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleType7, mnuViewHoleTypes7);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleType8, mnuViewHoleTypes8);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleType9, mnuViewHoleTypes9);
+            _CutDesign.HoleVisibilityMgr.AttachMenuItem(SPHoleVisibilityType.HoleType10, mnuViewHoleTypes10);
         }
 
         public void ProjectDataChanged()
@@ -269,7 +269,7 @@ namespace Galmevo.SPTunnels.Forms
 
             AttachHoleVisibilityMenuItems();
             // The grid follows the design's VoidGrid visibility setting.
-            glControl1.ShowGrid = _CutDesign.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.VoidGrid);
+            glControl1.ShowGrid = _CutDesign.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Grid);
 
             // set blast context
             BlastContext.Context = _CutDesign;
@@ -334,7 +334,7 @@ namespace Galmevo.SPTunnels.Forms
             ucViewCustomData1.ToolMgr = _ToolManager;
 
             AttachHoleVisibilityMenuItems();
-            glControl1.ShowGrid = _CutDesign.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.VoidGrid);
+            glControl1.ShowGrid = _CutDesign.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Grid);
 
             _CutDesign.FileName = _FileName;
             SetFormCaption();

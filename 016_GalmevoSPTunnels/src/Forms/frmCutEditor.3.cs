@@ -50,7 +50,7 @@ namespace Galmevo.SPTunnels.Forms
 			this.UpdateEnableState();
 
 			this.glControl1.ShowGrid = true;
-			this.glControl1.GridMode = EVGridMode.Xy;
+			this.glControl1.GridMode = EVGridMode.Simple;
 			this.glControl1.SimpleGridSpacing = AppUtils.UserData.asDouble("General/GridSpacing", 1.0);
             // The spacing is stored in base units; it is converted here only for display in the
             // status bar.

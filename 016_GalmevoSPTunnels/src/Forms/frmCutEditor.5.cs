@@ -2765,7 +2765,7 @@ namespace Galmevo.SPTunnels.Forms
             this.glControl1.Cursor = System.Windows.Forms.Cursors.Default;
             resources.ApplyResources(this.glControl1, "glControl1");
             this.glControl1.ForeColor = System.Drawing.Color.White;
-            this.glControl1.GridMode = EVGridMode.Normal;
+            this.glControl1.GridMode = EVGridMode.Simple;
             this.glControl1.Name = "glControl1";
             this.glControl1.Perspective = false;
             this.barManager1.SetPopupContextMenu(this.glControl1, this.popupMenuTools);

@@ -175,11 +175,11 @@ namespace Galmevo.SPTunnels.Forms
             // The same PolylineTool class serves both the open-polyline and filled-polygon
             // buttons; only PolylineType differs, so each needs its own instance.
             var poly = new PolylineTool(mnuPolyLineTool);
-            poly.PolylineType = PolylineClassType.Simple;
+            poly.PolylineType = PolylineClassType.Polyline;
             _ToolManager.AddTool(poly);
 
             poly = new PolylineTool(mnuPolyGonTool);
-            poly.PolylineType = PolylineClassType.AreaFill;
+            poly.PolylineType = PolylineClassType.Polygon;
             _ToolManager.AddTool(poly);
 
             _ToolManager.AddTool(new CircleTool(mnuCircleTool, true));

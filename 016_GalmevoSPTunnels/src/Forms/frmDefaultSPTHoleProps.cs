@@ -180,7 +180,7 @@ namespace Galmevo.SPTunnels.Forms
 				_HoleData.Diameter = QuateLio.ConvertExternal((double)editDrillDiameter.Value, UnitType.Diameter);
 				_HoleData.HoleType = cbxHoleType.SelectedIndex;
 
-				_HoleData.DrillMethod = (checkDrillLength.Checked) ? DrillingMethodType.DrillLength : DrillingMethodType.DrillMaxAdvance;
+				_HoleData.DrillMethod = (checkDrillLength.Checked) ? DrillingMethodType.DrillToLength : DrillingMethodType.DrillMaxAdvance;
 			
 
 				// Only the drill-length method is checked against the site maximum. Setting Cancel

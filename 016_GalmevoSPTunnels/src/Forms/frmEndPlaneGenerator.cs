@@ -225,7 +225,7 @@ namespace Galmevo.SPTunnels.Forms
 
          _DataOwner.AddEntity(_Profile, false);
 
-         PolylineClass Line = new PolylineClass(PolylineClassType.Line);
+         PolylineClass Line = new PolylineClass(PolylineClassType.Polyline);
 
          Line.Layer = _DataOwner.LayerManager.LayerByID(EndPlaneGeneratorEntityOwner.LAYER_LINES_ORIGIN);
          Line.CoordsList.Add(new T3DVector(0, 0, 0));
@@ -234,25 +234,25 @@ namespace Galmevo.SPTunnels.Forms
          Line.CoordsList.Add(new T3DVector(0, 0, -_EndPlane.ZOffset));
          _DataOwner.AddEntity(Line, false);
 
-         Line = new PolylineClass(PolylineClassType.Line);
+         Line = new PolylineClass(PolylineClassType.Polyline);
          Line.Layer = _DataOwner.LayerManager.LayerByID(EndPlaneGeneratorEntityOwner.LAYER_LINES_ORIGIN);
          Line.CoordsList.Add(new T3DVector(-1.0, 0, 0));
          Line.CoordsList.Add(new T3DVector(1.0, 0, 0));
          _DataOwner.AddEntity(Line, false);
 
-         Line = new PolylineClass(PolylineClassType.Line);
+         Line = new PolylineClass(PolylineClassType.Polyline);
          Line.Layer = _DataOwner.LayerManager.LayerByID(EndPlaneGeneratorEntityOwner.LAYER_LINES_ORIGIN);
          Line.CoordsList.Add(new T3DVector(0, -1.0, 0));
          Line.CoordsList.Add(new T3DVector(0, 1.0, 0));
          _DataOwner.AddEntity(Line, false);
 
-         Line = new PolylineClass(PolylineClassType.Line);
+         Line = new PolylineClass(PolylineClassType.Polyline);
          Line.Layer = _DataOwner.LayerManager.LayerByID(EndPlaneGeneratorEntityOwner.LAYER_LINES_ORIGIN);
          Line.CoordsList.Add(new T3DVector(-1.0, 0, -_EndPlane.ZOffset));
          Line.CoordsList.Add(new T3DVector(1.0, 0, -_EndPlane.ZOffset));
          _DataOwner.AddEntity(Line, false);
 
-         Line = new PolylineClass(PolylineClassType.Line);
+         Line = new PolylineClass(PolylineClassType.Polyline);
          Line.Layer = _DataOwner.LayerManager.LayerByID(EndPlaneGeneratorEntityOwner.LAYER_LINES_ORIGIN);
          Line.CoordsList.Add(new T3DVector(0, -1.0, -_EndPlane.ZOffset));
          Line.CoordsList.Add(new T3DVector(0, 1.0, -_EndPlane.ZOffset));
@@ -262,7 +262,7 @@ namespace Galmevo.SPTunnels.Forms
          // by 5 square profile that gives one line per corner.
          foreach(T3DVector ProfilePoint in _Profile.CoordsList)
             {
-            Line = new PolylineClass(PolylineClassType.Line);
+            Line = new PolylineClass(PolylineClassType.Polyline);
             Line.Layer = _DataOwner.LayerManager.LayerByID(EndPlaneGeneratorEntityOwner.LAYER_LINES_GRID);
             T3DVector EndPoint = new T3DVector(ProfilePoint);
             _EndPlane.DrapePointOnSurface(EndPoint);
@@ -272,7 +272,7 @@ namespace Galmevo.SPTunnels.Forms
             _DataOwner.AddEntity(Line, false);
             }
 
-         Line = new PolylineClass(PolylineClassType.Line);
+         Line = new PolylineClass(PolylineClassType.Polyline);
          Line.Layer = _DataOwner.LayerManager.LayerByID(EndPlaneGeneratorEntityOwner.LAYER_LINES_GRID);
          Line.CoordsList.Add(new T3DVector(-10.0, 0.0, 0.0));
          Line.CoordsList.Add(new T3DVector(10.0, 0.0, 0.0));
@@ -280,7 +280,7 @@ namespace Galmevo.SPTunnels.Forms
 
          // The same profile points draped on the plane form the closed outline of the plane
          // against the tunnel section.
-         PolylineClass Boundry = new PolylineClass(PolylineClassType.Closed);
+         PolylineClass Boundry = new PolylineClass(PolylineClassType.Polygon);
          Boundry.Layer = _DataOwner.LayerManager.LayerByID(EndPlaneGeneratorEntityOwner.LAYER_END_PLANE);
          foreach(T3DVector ProfilePoint in _Profile.CoordsList)
             {

@@ -151,7 +151,7 @@ namespace Galmevo.SPTunnels.Forms
 
             // This is an orthographic view that can be zoomed on both axes.
             glControl.Perspective = false;
-            glControl.Zoomable = ZoomMode.BOTH;
+            glControl.Zoomable = ZoomMode.Full;
 
             glControl.DataOwner = this;
             glControl.BeforeRender += BeforeRender;

@@ -47,7 +47,7 @@ namespace Galmevo.SPTunnels.Forms
         // in the branch where the owner is set.
         if (_DataOwner == null) Hide();
         else {
-          if (_DataOwner.HoleVisibilityMgr.IsVisible (SPHoleVisibilityType.HoleColours))
+          if (_DataOwner.HoleVisibilityMgr.IsVisible (SPHoleVisibilityType.HoleColorLegend))
             Show (_ParentWindow);
           // The size is worked out even when hole colours are off, so the form fits once it is
           // shown later.

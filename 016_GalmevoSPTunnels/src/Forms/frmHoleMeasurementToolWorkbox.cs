@@ -102,7 +102,7 @@ namespace Galmevo.SPTunnels.Forms
 
 			glControl.DataOwner = _EntityOwner;
 			glControl.Perspective = false;
-			glControl.Zoomable = ZoomMode.ModeZoomingAndScaling;
+			glControl.Zoomable = ZoomMode.Full;
 			glControl.GridMode = EVGridMode.None;
 			glControl.SimpleGridSpacing = 2.0;
 

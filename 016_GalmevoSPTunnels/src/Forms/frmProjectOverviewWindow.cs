@@ -117,7 +117,7 @@ namespace Galmevo.SPTunnels.Forms
             // The grid spacing is set from the project line length, so a longer tunnel gets a
             // coarser grid.
             glControl.SimpleGridSpacing = FindNiceGridScale(EVGeometricAlgor.Get3DLength(_Project.TunnelCoordinates.ProjectLine));
-            glControl.GridMode = EVGridMode.Lines;
+            glControl.GridMode = EVGridMode.Simple;
 
             glControl.Perspective = false;
             glControl.TunnelsMode = false;
@@ -1257,7 +1257,7 @@ namespace Galmevo.SPTunnels.Forms
                 layer.LayerColor = System.Drawing.Color.Blue;
                 layer.Visible = true;
                 _Project.UndoManager.BeginTransaction(strResources.stImportPoints);
-                PolylineClass p = new PolylineClass(PolylineClassType.Point, layer);
+                PolylineClass p = new PolylineClass(PolylineClassType.Points, layer);
                 p.CoordsList.AddRange(pts);
                 _Project.AddEntity(p);
                 _Project.UndoManager.MarkForAddUndo(p);

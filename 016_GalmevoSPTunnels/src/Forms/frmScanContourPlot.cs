@@ -104,7 +104,7 @@ namespace Galmevo.SPTunnels.Forms
 
             glControl1.Perspective = false;
             glControl1.TunnelsMode = false;
-            glControl1.Zoomable = ZoomMode.AllDirection;
+            glControl1.Zoomable = ZoomMode.Full;
 
             // Setup the OpenGL viewer
             glControl1.BlackBackground = AppUtils.UserData.asBool("General/BlackBackground");
@@ -440,7 +440,7 @@ namespace Galmevo.SPTunnels.Forms
                     // texture of the surface mesh, and GetTextureCoords maps mesh points into it.
                     _HeatmapImage = heatMapControl1.GetBitmap(new Size(BITMAP_WIDTH, BITMAP_HEIGHT), _HeatMapControlData);
                     surfaceTri.Layer = _DataOwner.LayerManager.LayerByID(ScanContourOpenGLOwner.LAYER_SHELL);
-                    surfaceTri.DisplayMode = EVConnectedMesh.MeshDisplayMode.TriRender_Shaded | EVConnectedMesh.MeshDisplayMode.TexView;
+                    surfaceTri.DisplayMode = EVConnectedMesh.MeshDisplayMode.Rendered | EVConnectedMesh.MeshDisplayMode.Texture;
                     surfaceTri.TextureImage = _HeatmapImage;
                     surfaceTri.GetTextureFunction = GetTextureCoords;
                     _DataOwner.AddEntity(surfaceTri, false);
@@ -450,7 +450,7 @@ namespace Galmevo.SPTunnels.Forms
                 // Just for the extruded profile, add the profile for reference
                 if (GetLeftType() == SPTTunnelScanProfileType.Extruded && collection.Count > 0)
                 {
-                    PolylineClass desPG = new PolylineClass(PolylineClassType.Poly,
+                    PolylineClass desPG = new PolylineClass(PolylineClassType.Polygon,
                                     _DataOwner.LayerManager.LayerByID(ScanContourOpenGLOwner.LAYER_PROFILES));
                     desPG.CoordsList.AddRange(collection[0].Profile);
                     _DataOwner.AddEntity(desPG, false);

@@ -161,7 +161,7 @@ namespace Galmevo.SPTunnels.Forms
                 glControl.TunnelsMode = false;
                 glControl.ShowGrid = true;
                 glControl.SimpleGridSpacing = 2;
-                glControl.GridMode = EVGridMode.GridOnly;
+                glControl.GridMode = EVGridMode.Simple;
                 glControl.Zoomable = ZoomMode.OnlyPositiveZoom;
                 glControl.AfterRender += AfterRender;
 
@@ -351,7 +351,7 @@ namespace Galmevo.SPTunnels.Forms
             var block = _TunnelScan.MakeSurface(_TunnelScan.BlastedSections);
 
             if (block != null) {
-                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Surface;
+                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Rendered;
                 block.Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_BLASTED_SHELL);
                 _DataOwner.AddEntity(block, false);
             }
@@ -359,7 +359,7 @@ namespace Galmevo.SPTunnels.Forms
             block = _TunnelScan.MakeSurface(_TunnelScan.ShotcreteSections);
 
             if (block != null) {
-                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Surface;
+                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Rendered;
                 block.Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_SHOTCRETE_SHELL);
                 _DataOwner.AddEntity(block, false);
             }
@@ -713,7 +713,7 @@ namespace Galmevo.SPTunnels.Forms
             // the scan. Any further point sets in the file stay where the reader placed them and
             // are not part of the scan.
             foreach (BaseEntity o in _DataOwner.Entities()) {
-                if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.PointsOnly) {
+                if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.Points) {
                     o.Layer = pointLayer;
                     scan.AddPoints((o as PolylineClass).CoordsList);
                     MakeConnectedFacets(o as PolylineClass);
@@ -729,7 +729,7 @@ namespace Galmevo.SPTunnels.Forms
             // The E57 import receives the file name, but the LAS import is given an empty one.
             if (SPImportLasFile.Execute(this, _DataOwner, "")) {
                 foreach (BaseEntity o in _DataOwner.Entities()) {
-                    if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.PointsOnly) {
+                    if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.Points) {
                         o.Layer = pointLayer;
                         scan.AddPoints((o as PolylineClass).CoordsList);
                         MakeConnectedFacets(o as PolylineClass);
@@ -748,7 +748,7 @@ namespace Galmevo.SPTunnels.Forms
             // scan.
             if (SPImportE57File.Execute(this, _DataOwner, filename)) {
                 foreach (BaseEntity o in _DataOwner.Entities()) {
-                    if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.PointsOnly) {
+                    if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.Points) {
                         o.Layer = pointLayer;
                         scan.AddPoints((o as PolylineClass).CoordsList);
                         MakeConnectedFacets(o as PolylineClass);
@@ -770,7 +770,7 @@ namespace Galmevo.SPTunnels.Forms
             if (frmTextImportDialog.ExecuteFile(this, filename, out pts)) {
                 _DataOwner.UndoManager.BeginTransaction(strResources.stImportPoints);
 
-                PolylineClass p = new PolylineClass(PolylineClassType.PointsOnly) { Layer = pointLayer };
+                PolylineClass p = new PolylineClass(PolylineClassType.Points) { Layer = pointLayer };
                 p.CoordsList.AddRange(pts);
                 _DataOwner.AddEntity(p, false);
                 _DataOwner.UndoManager.MarkForAddUndo(p);
@@ -846,7 +846,7 @@ namespace Galmevo.SPTunnels.Forms
             var block = _TunnelScan.MakeSurface(_TunnelScan.BlastedSections);
 
             if (block != null) {
-                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Surface;
+                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Rendered;
                 block.Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_BLASTED_SHELL);
                 _DataOwner.AddEntity(block, false);
                 _DataOwner.UndoManager.MarkForAddUndo(block);
@@ -892,7 +892,7 @@ namespace Galmevo.SPTunnels.Forms
             var block = _TunnelScan.MakeSurface(_TunnelScan.ShotcreteSections);
 
             if (block != null) {
-                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Surface;
+                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Rendered;
                 block.Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_SHOTCRETE_SHELL);
                 _DataOwner.AddEntity(block, false);
                 _DataOwner.UndoManager.MarkForAddUndo(block);
@@ -941,7 +941,7 @@ namespace Galmevo.SPTunnels.Forms
 
             if (block != null) {
                 block.Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_EXTRUDED_SHELL);
-                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Surface;
+                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Rendered;
                 _DataOwner.AddEntity(block, false);
                 _DataOwner.UndoManager.MarkForAddUndo(block);
             }
@@ -950,7 +950,7 @@ namespace Galmevo.SPTunnels.Forms
 
             if (block != null) {
                 block.Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_DESIGN_SHELL);
-                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Surface;
+                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Rendered;
                 _DataOwner.AddEntity(block, false);
                 _DataOwner.UndoManager.MarkForAddUndo(block);
             }
@@ -986,7 +986,7 @@ namespace Galmevo.SPTunnels.Forms
             var block = _TunnelScan.MakeSurface(_TunnelScan.AsDrilledSections);
 
             if (block != null) {
-                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Surface;
+                block.DisplayMode = EVConnectedMesh.MeshDisplayMode.Rendered;
                 block.Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_AS_DRILLED_SHELL);
                 _DataOwner.AddEntity(block, false);
                 _DataOwner.UndoManager.MarkForAddUndo(block);

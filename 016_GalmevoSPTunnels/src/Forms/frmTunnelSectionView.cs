@@ -153,9 +153,9 @@ namespace Galmevo.SPTunnels.Forms
             
             //draw the view in plan view, fixed perspective, no zooming or rotating
             glControl.Perspective = false;
-            glControl.Zoomable = ZoomMode.Normal;
+            glControl.Zoomable = ZoomMode.Full;
             glControl.ViewMode.Add(ViewObjectMode.view2D);
-            glControl.GridMode = EVGridMode.NormalClassicMode;
+            glControl.GridMode = EVGridMode.Simple;
             glControl.GridObject.SimpleGridSpacing = 2.0;
             glControl.ShowGrid = true;
             // The render hooks are added once, at load. Adding them again would draw labels and
@@ -444,7 +444,7 @@ namespace Galmevo.SPTunnels.Forms
 
             if (section != null)
             {
-                PolylineClass line = new PolylineClass(PolylineClassType.simple, LayerFromType(type));
+                PolylineClass line = new PolylineClass(PolylineClassType.Polyline, LayerFromType(type));
                 line.CoordsList.AddRange(section.Profile);
 
                 _DataOwner.AddEntity(line, false);

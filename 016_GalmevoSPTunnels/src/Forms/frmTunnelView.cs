@@ -117,7 +117,7 @@ namespace Galmevo.SPTunnels.Forms
             _DataOwner.AttachView(ucLayerManager1);
 
             glControl.Perspective = false;
-            glControl.Zoomable = ZoomMode.Both;
+            glControl.Zoomable = ZoomMode.Full;
 
             glControl.ViewMode.Add(ViewObjectMode.eLayers);
             glControl.BeforeRender = glControl.BeforeRender + new AfterRenderDelegate(BeforeRender);

@@ -170,7 +170,7 @@ namespace Galmevo.SPTunnels.Forms
 
                 // Only polylines marked as void polygons count, and the newest one picked replaces
                 // the last outline.
-                if (checkEdit3.Checked && obj is PolylineClass && (obj as PolylineClass).PolylineType == PolylineClassType.VoidPolygon)
+                if (checkEdit3.Checked && obj is PolylineClass && (obj as PolylineClass).PolylineType == PolylineClassType.Polygon)
                 {
                     _Polygon.Clear();
                     _Polygon.AddRange((obj as PolylineClass).CoordsList);

@@ -57,7 +57,7 @@ namespace Galmevo.SPTunnels.Forms
 					this.Hide();
 					return;
 				}
-				if (_DataOwner.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ColourLegend)) this.Show();
+				if (_DataOwner.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleColorLegend)) this.Show();
 				_FontSize=AppUtils.UserData.asInteger("HoleInfoFontSizeLeft",8);
 				SetFormSize();
 			}

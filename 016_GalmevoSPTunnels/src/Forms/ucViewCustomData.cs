@@ -82,30 +82,30 @@ namespace Galmevo.SPTunnels.Forms
             //general
             _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleLegend, chkHoleLegend);
             _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleColor, checkHoleColor);                                             
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.TieUps, chkTieLegend);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.TieLegend, chkTieLegend);
             _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Grid, chkGrid);
             _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Axes, chkAxes);
             //hole legend
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleID, checkHoldID);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.SurfaceNom, checkSurfaceNominal);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.InHoleNonNom, checkInholeNom);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.InHoleDelayNum, checkInholeDelayNum);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.InHoleDelayNumSub, checkInholeDelayNumSub);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.InHoleDelayAbbrev, checkInholeDelayAbbrev);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleSequenceNum, checkSequence);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleDeckSequenceNum, checkDeckSequence);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleAngle, checkAngle);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleNominalDiameter, checkDiameter);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleBearing, checkBearing);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleDepth, checkDepth);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleLabels, checkHoldID);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.SurfaceNominal, checkSurfaceNominal);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.InholeNominal, checkInholeNom);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.InholeDelayNumbers, checkInholeDelayNum);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.InholeDelayNumbersSub, checkInholeDelayNumSub);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.InholeDelayAbbrev, checkInholeDelayAbbrev);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Sequence, checkSequence);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.ChargeSequence, checkDeckSequence);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Angle, checkAngle);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Diameter, checkDiameter);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Bearing, checkBearing);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.Depth, checkDepth);
             _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleDesignTrack, checkDesignTrack);        
             _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleCollar, checkHoleCollar);      
             _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleDeviation, checkHoleDeviation);                                                  
             // The trim holes type is driven by the checkDummyHoles box, which the "all" box in the
             // hole types panel also sets.
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.TrimHoles, checkDummyHoles);                                  
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.SumPerHole, checkExplosivesPerHole);
-            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.SumPerDeck, checkExplosivesPerDeck);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.DummyHole, checkDummyHoles);                                  
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.ExplosivesPerHole, checkExplosivesPerHole);
+            _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.ExplosivesPerDeck, checkExplosivesPerDeck);
 
             //hole types
             _Blast.HoleVisibilityMgr.AttachCheckEdit(SPHoleVisibilityType.HoleType1, checkHoleType1);

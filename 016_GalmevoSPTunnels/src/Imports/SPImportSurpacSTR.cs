@@ -305,7 +305,7 @@ namespace Galmevo.SPTunnels.Imports
                 else if (pointCol.Count > 1)
                 {
                     // Create a line
-                    var line = new PolylineClass(PolylineClassType.Open);
+                    var line = new PolylineClass(PolylineClassType.Polyline);
                     var layer = _Blast.LayerManager.LayerByName(_id.ToString());
                     if (layer == null)
                     {
@@ -332,7 +332,7 @@ namespace Galmevo.SPTunnels.Imports
                     // closed type already joins the ends.
                     if (pointCol.Count > 2 && pointCol[0].Equals(pointCol[pointCol.Count - 1], 0.001))
                     {
-                        line.PolylineType = PolylineClassType.Closed;
+                        line.PolylineType = PolylineClassType.Polygon;
                         line.CoordsList.RemoveAt(line.CoordsList.Count - 1);
                         _nPolygons++;
                     }

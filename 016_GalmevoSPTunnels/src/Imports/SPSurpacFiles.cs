@@ -43,7 +43,7 @@ namespace Galmevo.SPTunnels.Imports {
                 // readers only store strings that have points.
                 if (T3DVector.Distance3D(i._Points[0], i._Points[i._Points.Count - 1]) < 0.01)
                 { 
-                    pl.PolylineType = PolylineClassType.ptClosed;
+                    pl.PolylineType = PolylineClassType.Polygon;
                     // This removes the point from the shared SurpacString list. It changes the
                     // list in place, and it happens before the points are copied into the
                     // polyline.
@@ -51,7 +51,7 @@ namespace Galmevo.SPTunnels.Imports {
                 }
                 else
                 {
-                    pl.PolylineType = PolylineClassType.ptOpen;
+                    pl.PolylineType = PolylineClassType.Polyline;
                 }
                 pl.Layer = SetLayer("Surpac_" + i._Code.ToString());
 

@@ -813,7 +813,7 @@ namespace Galmevo.SPTunnels.Ncvib
             foreach (BaseEntity ent in (interestingLayer as BaseLayer).Entities)
             {
                 // Exclude flood fill lines and points 
-                if (ent is PolylineClass && (ent as PolylineClass).PolylineType != PolylineClassType.plcTypePoint)
+                if (ent is PolylineClass && (ent as PolylineClass).PolylineType != PolylineClassType.Points)
                 {
                     var line = ent as PolylineClass;
 
@@ -830,7 +830,7 @@ namespace Galmevo.SPTunnels.Ncvib
 
                     var ourLine = new BlisPolygon();
                     ourLine.Coordinate = fcoords.ToArray();
-                    ourLine.IsClosed = (line.PolylineType == PolylineClassType.plcTypePolygon);
+                    ourLine.IsClosed = (line.PolylineType == PolylineClassType.Polygon);
                     result.Add(ourLine);
                 }
             }

@@ -167,7 +167,7 @@ namespace Galmevo.SPTunnels.NCVIB
         {
             return new BlisPolygon()
             {
-                IsClosed = poly.PolylineType == PolylineClassType.ptPolygon,
+                IsClosed = poly.PolylineType == PolylineClassType.Polygon,
                 Coordinate = PolylineToBlisCoordinates(poly.CoordsList)
             };
         }

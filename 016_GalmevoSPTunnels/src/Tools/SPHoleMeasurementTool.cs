@@ -23,7 +23,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPHoleMeasurementTool()
             : base()
         {
-            _ToolType = ToolMode.Volatile;
+            _ToolType = ToolMode.Design;
             _ToolName = strResources.stHoleMeasurementTool;
             _ToolHint = strResources.stHoleMeasurementToolHint;
         }
@@ -31,7 +31,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPHoleMeasurementTool(BarButtonItem button)
             : base(button)
         {
-            _ToolType = ToolMode.Volatile;
+            _ToolType = ToolMode.Design;
             _ToolName = strResources.stHoleMeasurementTool;
             _ToolHint = strResources.stHoleMeasurementToolHint;
         }

@@ -42,7 +42,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPTBaselineTool()
             : base()
         {
-            _ToolType = ToolMode.Volatile;
+            _ToolType = ToolMode.Design;
             _ToolName = strResources.stBaselineTool;
             _ToolHint = strResources.stBaselineToolHint;
 
@@ -51,7 +51,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPTBaselineTool(BarButtonItem button)
             : base(button)
         {
-            _ToolType = ToolMode.Volatile;
+            _ToolType = ToolMode.Design;
             _ToolName = strResources.stBaselineTool;
             _ToolHint = strResources.stBaselineToolHint;
        }

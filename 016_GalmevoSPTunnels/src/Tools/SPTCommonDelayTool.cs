@@ -28,7 +28,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPTCommonDelayTool()
             : base()
         {
-            _ToolType = ToolMode.Volatile;
+            _ToolType = ToolMode.Design;
             _ToolName = strResources.stCommonDelayTool;
             _ToolHint = strResources.stCommonDelayToolHint;
 
@@ -37,7 +37,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPTCommonDelayTool(BarBaseButtonItem button)
             : base(button)
         {
-            _ToolType = ToolMode.Volatile;
+            _ToolType = ToolMode.Design;
             _ToolName = strResources.stCommonDelayTool;
             _ToolHint = strResources.stCommonDelayToolHint;
         }

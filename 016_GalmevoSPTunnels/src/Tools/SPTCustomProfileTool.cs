@@ -14,7 +14,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPTCustomProfileTool()
             : base()
         {
-            _ToolType = ToolMode.Volatile;
+            _ToolType = ToolMode.Design;
             _ToolName = strResources.stCustomProfileTool;
             _ToolHint = strResources.stCustomProfileToolHint;
             _PolylineType = PolylineClassType.SPTCustomProfileObject;
@@ -23,7 +23,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPTCustomProfileTool(BarButtonItem button)
             : base(button)
         {
-            _ToolType = ToolMode.Volatile;
+            _ToolType = ToolMode.Design;
             _ToolName = strResources.stCustomProfileTool;
             _ToolHint = strResources.stCustomProfileToolHint;
             _PolylineType = PolylineClassType.SPTCustomProfileObject;

@@ -21,7 +21,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPTCutTool(BarButtonItem button)
             : base(button)
         {
-            _ToolType = ToolMode.Volatile;
+            _ToolType = ToolMode.Design;
             _ToolName = strResources.stCutTool;
             _ToolHint = strResources.stCutToolHint;
         }

@@ -17,14 +17,14 @@ namespace Galmevo.SPTunnels.Tools
 
         public SPTPowderFactorTool() : base()
         {
-            _ToolType = ToolMode.BackgroundTool;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stPowderFactorTool;
             _ToolHint = Properties.strResources.stPowderFactorToolHint;
         }
 
         public SPTPowderFactorTool(BarButtonItem button) : base(button)
         {
-           _ToolType = ToolMode.BackgroundTool;
+           _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stPowderFactorTool;
             _ToolHint = Properties.strResources.stPowderFactorToolHint;
         }

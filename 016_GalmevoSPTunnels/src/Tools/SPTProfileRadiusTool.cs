@@ -20,14 +20,14 @@ namespace Galmevo.SPTunnels.Tools
 
         public SPTProfileRadiusTool() : base()
         {
-            _ToolType = ToolMode.BackgroundTool;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stProfileRadiusTool;
             _ToolHint = Properties.strResources.stProfileRadiusToolHint;
         }
 
         public SPTProfileRadiusTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.BackgroundTool;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stProfileRadiusTool;
             _ToolHint = Properties.strResources.stProfileRadiusToolHint;
         }

@@ -18,7 +18,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPTProfileTool(BarButtonItem button)
             : base(button)
         {
-            _ToolType = ToolMode.BackgroundTool;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stProfileTool;
             _ToolHint = Properties.strResources.stProfileToolHint;
         }

@@ -16,14 +16,14 @@ namespace Galmevo.SPTunnels.Tools
 
         public SPTVoidCalculatorTool() : base()
         {
-            _ToolType = ToolMode.BackgroundTool;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stVoidCalculatorTool;
             _ToolHint = Properties.strResources.stVoidCalculatorToolHint;
         }
 
         public SPTVoidCalculatorTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.BackgroundTool;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stVoidCalculatorTool;
             _ToolHint = Properties.strResources.stVoidCalculatorToolHint;
         }

@@ -125,8 +125,8 @@ namespace Galmevo.SPTunnels.ViewObjects
 
                     // A polyline is closed, so the last grip's next point wraps to index 0 through
                     // the modulo below. A segment has no edge after its last point.
-                    if (_Profile.PolylineType == PolylineClassType.polyline ||
-                        (_Profile.PolylineType == PolylineClassType.segment && _Profile.FocusedGrip < _Profile.CoordsList.Count - 1))
+                    if (_Profile.PolylineType == PolylineClassType.Polyline ||
+                        (_Profile.PolylineType == PolylineClassType.Polyline && _Profile.FocusedGrip < _Profile.CoordsList.Count - 1))
                     {
                         // Narrowing the depth range to 0..0.9 draws the edge in front of the scene
                         // geometry; it is set back to 0..1 afterwards.

@@ -110,7 +110,7 @@ namespace Galmevo.SPTunnels.ViewObjects
 
 			int ipixels = Convert.ToInt32(pixels);
 
-			if (mode.Contains(ViewObjectMode.Select))
+			if (mode.Contains(ViewObjectMode.Selection))
 			{
 				if (!Layer.Frozen)
 				{
@@ -208,7 +208,7 @@ namespace Galmevo.SPTunnels.ViewObjects
 
 					blk.LeftBox = true;
 
-					if ((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Id))
+					if ((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleLabels))
 					{
 						blk.Add(_Hole.HoleID, col, glControl.BackColor);
 					}
@@ -226,7 +226,7 @@ namespace Galmevo.SPTunnels.ViewObjects
 				}
 
 				// As-drilled data is optional; a null AsDrilled draws nothing.
-				if ((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DrilledCollar) && _Hole.AsDrilled != null)
+				if ((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ActualHoleCollar) && _Hole.AsDrilled != null)
 				{
 					// draw where the hole has actually been drilled
 					GL.Color3(System.Drawing.Color.Blue);
@@ -265,7 +265,7 @@ namespace Galmevo.SPTunnels.ViewObjects
 				glControl.DrawGripFilled(_Hole.ToePt, Layer.Locked);
 			}
 			// These grips match the as-drilled line drawn in Draw, under the same condition.
-			if ((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DrilledCollar) && _Hole.AsDrilled != null)
+			if ((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ActualHoleCollar) && _Hole.AsDrilled != null)
 			{
 				// show the glob at the collar of the as-drilled hole
 				glControl.DrawGripFilled(_Hole.AsDrilled.Coords, Layer.Locked);

@@ -516,7 +516,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 
 				if (entityLayer != null && foundCircle.Contains(CodesToRead.Xcode) && foundCircle.Contains(CodesToRead.Ycode) && foundCircle.Contains(CodesToRead.Zcode) && foundCircle.Contains(CodesToRead.X1code) && foundCircle.Contains(CodesToRead.Y1code) && foundCircle.Contains(CodesToRead.Z1code))
 				{
-					PolylineClass aline = new PolylineClass(PolylineClassType.plStraightLine);
+					PolylineClass aline = new PolylineClass(PolylineClassType.Polyline);
 					aline.CoordsList.Add(new T3DVector(x + x1In, y + y1In, z + z1In));
 					aline.CoordsList.Add(new T3DVector(x1 + x1In, y1 + y1In, z1 + z1In));
 					aline.Layer = entityLayer;
@@ -609,9 +609,9 @@ namespace Galmevo.SPTunnels.Imports.DXF
 				else
 				{
 					if (newline)
-						aline = new PolylineClass(PolylineClassType.plLineLoop);
+						aline = new PolylineClass(PolylineClassType.Polygon);
 					else
-						aline = new PolylineClass(PolylineClassType.plStraightLine);
+						aline = new PolylineClass(PolylineClassType.Polyline);
 					aline.Layer = entityLayer;
 				}
 
@@ -819,9 +819,9 @@ namespace Galmevo.SPTunnels.Imports.DXF
 						if (!foundP)
 						{
 							if (newline)
-								aline = new PolylineClass(PolylineClassType.plLineLoop);
+								aline = new PolylineClass(PolylineClassType.Polygon);
 							else
-								aline = new PolylineClass(PolylineClassType.plStraightLine);
+								aline = new PolylineClass(PolylineClassType.Polyline);
 							aline.Layer = entityLayer;
 							foundP = true;
 						}
@@ -1076,7 +1076,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 					foundFace.Contains(CodesToRead.Xcode3) && foundFace.Contains(CodesToRead.Ycode3) && foundFace.Contains(CodesToRead.Zcode3))
 				{
 					PolylineClass aline = new PolylineClass();
-					aline.PolylineType = PolylineClassType.plLineLoop;
+					aline.PolylineType = PolylineClassType.Polygon;
 					aline.CoordsList.Add(new T3DVector(x + _BaseX, y + _BaseY, z + _BaseZ));
 					aline.CoordsList.Add(new T3DVector(x2 + _BaseX, y2 + _BaseY, z2 + _BaseZ));
 					aline.CoordsList.Add(new T3DVector(x3 + _BaseX, y3 + _BaseY, z3 + _BaseZ));
@@ -1301,7 +1301,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 						// Layer names here are the stored names, so SetLayer finds the layers
 						// created while reading.
 						ILayer layer = this.SetLayer(layerPoints.Key);
-						PolylineClass points = new PolylineClass(PolylineClassType.plNotDefined);
+						PolylineClass points = new PolylineClass(PolylineClassType.Points);
 						points.Layer = layer;
 						points.CoordsList.AddRange(layerPoints.Value);
 						_Owner.AddEntity(points, false);

@@ -471,8 +471,8 @@ namespace Cosmos.XApi
                 {
                     // A new HoleLoading already holds one deck, which is reused for the first
                     // service deck; the rest are appended.
-                    var newDeck = isFirstDeck ? loading.Decks.First() : loading.AddDeck(0, HoleDeckType.Powder);
-                    newDeck.DeckType = HoleDeckType.Powder;
+                    var newDeck = isFirstDeck ? loading.Decks.First() : loading.AddDeck(0, HoleDeckType.Standard);
+                    newDeck.DeckType = HoleDeckType.Standard;
                     // A product not found as an explosive falls back to the air resource so every
                     // deck has a product; AddRef counts the deck's use of it.
                     newDeck.Explosive = getProduct(deck.ProductId, null) as ExplResource ?? (ExplResource)BlastContext.Context.Resources.GetResource(ExplResource.GRID_AIR);
@@ -512,8 +512,8 @@ namespace Cosmos.XApi
 
             foreach (var deck in changeDesignHoleAction.Decks)
             {
-                var newDeck = passFirstDeck ? loading.Decks.First() : loading.AddDeck(0, HoleDeckType.Powder);
-                newDeck.DeckType = HoleDeckType.Powder;
+                var newDeck = passFirstDeck ? loading.Decks.First() : loading.AddDeck(0, HoleDeckType.Standard);
+                newDeck.DeckType = HoleDeckType.Standard;
                 newDeck.Explosive = getProduct(deck.ProductId, null) as ExplResource ?? (ExplResource)BlastContext.Context.Resources.GetResource(ExplResource.GRID_AIR);
                 newDeck.Explosive.AddRef();
                 newDeck.Length = (double)deck.Length;

@@ -89,7 +89,7 @@ namespace Cosmos.XApi
 
             // Non-electronic selectors map Nom1 to the in-hole delay and Nom2 to the surface
             // delay; electronic selectors swap the two. EBS selectors send 0 for both.
-            if (pt.Selector.ItemType != SelectorType.elctr)
+            if (pt.Selector.ItemType != SelectorType.ISPAL_ELECTRIC)
             {
                 return new ChangeDesignInitiator()
                 {

@@ -380,7 +380,7 @@ namespace Galmevo.SPCommon
             // The profile and slice views are drawn without perspective, so distances on screen
             // scale evenly and burden can be read off the view.
             glControl.Perspective = false;                     // no Perspective !
-            glControl.Zoomable = ZoomMode.Both;
+            glControl.Zoomable = ZoomMode.Full;
             glControl.GridMode = EVGridMode.Simple;
             glControl.SimpleGridSpacing = 2.0;
             glControl.Viewport.EyeDistance = 400;
@@ -493,7 +493,7 @@ namespace Galmevo.SPCommon
 
             _Face = null;
 
-            ISurface sface = BlastContext.Context.SurfaceMgr.SurfaceByID(SPSurfaceType.Face);
+            ISurface sface = BlastContext.Context.SurfaceMgr.SurfaceByID(SPSurfaceType.BlastFace);
             // Only an SPSurfaceClass carries a Delaunay triangulation. A face surface of another
             // type leaves _Face null, just like a missing surface, which disables Calculate and
             // shows the warning.

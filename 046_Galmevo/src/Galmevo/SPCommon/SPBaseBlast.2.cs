@@ -45,7 +45,7 @@ namespace Galmevo.SPCommon
       // before DeleteRange. This keeps the deletion from changing the collections while they are
       // still being enumerated. Both are deleted in one call.
       List<SPEBSLeadin> EBSLeadins = _Leadins.OfType<SPEBSLeadin>().Where(x => { return x.IsWireless; }).ToList();
-      List<SPTie> WirelessTies = _Ties.OfType<SPTie>().Where(x => x.Selector.ItemType == SelectorType.Wireless).ToList();
+      List<SPTie> WirelessTies = _Ties.OfType<SPTie>().Where(x => x.Selector.ItemType == SelectorType.ISPAL_WIRELESS).ToList();
       IEnumerable<BaseEntity> delitems = EBSLeadins.Cast<BaseEntity>().Concat(WirelessTies);
       DeleteRange(delitems, false);
 

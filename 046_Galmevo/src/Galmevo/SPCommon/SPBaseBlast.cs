@@ -665,7 +665,7 @@ namespace Galmevo.SPCommon
             bool inUse = this._Leadins.OfType<SPEBSLeadin>().Any(x => !x.IsWireless);
             if (!inUse)
             {
-                inUse = this._Ties.OfType<SPTie>().Any(x => x.Selector.ItemType != SelectorType.EBS);
+                inUse = this._Ties.OfType<SPTie>().Any(x => x.Selector.ItemType != SelectorType.ISPAL_EBS);
             }
 
             return inUse;
@@ -679,7 +679,7 @@ namespace Galmevo.SPCommon
             bool inUse = this._Leadins.OfType<SPEBSLeadin>().Any(x => x.IsWireless);
             if (!inUse)
             {
-                inUse = this._Ties.OfType<SPTie>().Any(x => x.Selector.ItemType == SelectorType.EBS);
+                inUse = this._Ties.OfType<SPTie>().Any(x => x.Selector.ItemType == SelectorType.ISPAL_EBS);
             }
 
             return inUse;
@@ -689,7 +689,7 @@ namespace Galmevo.SPCommon
         {
             // Build a list of non-wireless and remove them all
             var logs = this._Leadins.OfType<SPEBSLeadin>().Where(x => !x.IsWireless).ToList();
-            var ties = this._Ties.OfType<SPTie>().Where(x => x.Selector.ItemType != SelectorType.EBS).ToList();
+            var ties = this._Ties.OfType<SPTie>().Where(x => x.Selector.ItemType != SelectorType.ISPAL_EBS).ToList();
 
             // Loggers and ties are deleted in one DeleteRange call with undo off, so this removal
             // cannot be undone step by step.

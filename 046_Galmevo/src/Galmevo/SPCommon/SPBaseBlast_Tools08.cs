@@ -127,7 +127,7 @@ namespace Galmevo.SPCommon
 					entity.Move(offset, -1);
 					entity.InvalidateDisplay();
 					//need to flag to update the Face surface otherwise it will not snap to it
-					if (spSurface != null && spSurface.SurfaceID == SPSurfaceType.Face)
+					if (spSurface != null && spSurface.SurfaceID == SPSurfaceType.BlastFace)
 					{
 						this.InvalidateFaceSurface();
 					}
@@ -260,7 +260,7 @@ namespace Galmevo.SPCommon
 		public void ExpandPolygon(double distance, int expansionType, bool keepOriginal)
 		{
 			PolylineClass polygon = this.Selected().OfType<PolylineClass>()
-								  .FirstOrDefault(x => x.PolylineType == PolylineClassType.ClosedPolyline);
+								  .FirstOrDefault(x => x.PolylineType == PolylineClassType.Polygon);
 			if (polygon == null)
 			{
 				XtraMessageBox.Show(StrResources.stSelectOnePolygon1);
@@ -423,7 +423,7 @@ namespace Galmevo.SPCommon
 
 		public void DeleteHolesOutsidePolygon()
 		{
-			PolylineClass polygon = this.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.ClosedPolyline).FirstOrDefault();
+			PolylineClass polygon = this.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.Polygon).FirstOrDefault();
 			if (polygon == null)
 			{
 				XtraMessageBox.Show(StrResources.stSelectOnePolygon1);
@@ -464,7 +464,7 @@ namespace Galmevo.SPCommon
 			{
 				modLine.CoordsList.Add(item);
 			}
-			if (line.PolylineType == PolylineClassType.ClosedPolyline)
+			if (line.PolylineType == PolylineClassType.Polygon)
 			{
 				modLine.CoordsList.Add(line.CoordsList[0]);
 			}

@@ -125,7 +125,7 @@ namespace Galmevo.SPCommon
                 if (sp == null)
                 {
                     var a = n.ForwardTies.OfType<SPTie>().Any(x =>
-                        x.Selector.ItemType == SelectorType.EBS || x.Selector.ItemType == SelectorType.AMFC);
+                        x.Selector.ItemType == SelectorType.ISPAL_EBS || x.Selector.ItemType == SelectorType.AMFC);
 
                     if (!a && !n.HasFiringEvent())
                     {
@@ -151,7 +151,7 @@ namespace Galmevo.SPCommon
                 int tieCount = 0;
                 foreach (var t in n.ForwardTies.OfType<SPTie>())
                 {
-                    if (t.Selector.ItemType != SelectorType.EBS && t.Selector.ItemType != SelectorType.AMFC) tieCount++;
+                    if (t.Selector.ItemType != SelectorType.ISPAL_EBS && t.Selector.ItemType != SelectorType.AMFC) tieCount++;
                 }
 
                 if (n.ContainsEBS(state) && n.NextValue != 0) tieCount++;
@@ -266,7 +266,7 @@ namespace Galmevo.SPCommon
 
                 foreach (var t in n.ForwardTies.OfType<SPTie>())
                 {
-                    if (t.Selector.ItemType != SelectorType.EBS && t.Selector.ItemType != SelectorType.AMFC)
+                    if (t.Selector.ItemType != SelectorType.ISPAL_EBS && t.Selector.ItemType != SelectorType.AMFC)
                         str.AppendLine(string.Join(",", t.Node2.IndexValue.ToString(fmt), t.MeanDelay().ToString("f", fmt), Math.Sqrt(t.Variance()).ToString("f", fmt)));
                 }
 

@@ -41,7 +41,7 @@ namespace Galmevo.SPCommon
                 // holes without one contribute nothing rather than a default point.
                 var v = new List<T3DVector>();
                 // calculate index for intercepts
-                var index = surfType - SPSurfaceType.SURFACE_DRILL;
+                var index = surfType - SPSurfaceType.DrillBench;
                 // Intercept slots run consecutively from SURFACE_DRILL, but the enum has three
                 // extra members between STRATA_CUSTOM11 and the SURFACE_STRATA values; subtracting
                 // 3 keeps the 24-intercept surfaces mapped onto contiguous slots. Adding or
@@ -168,7 +168,7 @@ namespace Galmevo.SPCommon
 
             // Iterates the enum by integer value, so it relies on the surface types between
             // SURFACE_DRILL and maxSurf being consecutive.
-            for (int i = (int)SPSurfaceType.SURFACE_DRILL; i <= (int)maxSurf; i++)
+            for (int i = (int)SPSurfaceType.DrillBench; i <= (int)maxSurf; i++)
             {
                 var surf = (SPSurfaceType)i;
                 var points = GetPoints(surf);

@@ -20,7 +20,7 @@ namespace Galmevo.SPCommon
 
         public SPBoretrakTool()
             {
-            _ToolType = ToolMode.ExplosivesEngineering;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stBoretrakTool;
             _ToolHint = StrResources.stBoretrakToolHint;
             // Only one hole can be picked at a time, because the workbox shows a single hole.
@@ -30,7 +30,7 @@ namespace Galmevo.SPCommon
         public SPBoretrakTool(DevExpress.XtraBars.BarButtonItem button)
             : base(button)
             {
-            _ToolType = ToolMode.ExplosivesEngineering;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stBoretrakTool;
             _ToolHint = StrResources.stBoretrakToolHint;
             _AllowMultipleSelect = false;

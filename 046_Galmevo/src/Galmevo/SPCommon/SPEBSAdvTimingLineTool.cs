@@ -66,7 +66,7 @@ namespace Galmevo.SPCommon
 
     public SPEBSAdvTimingLineTool()
         {
-            _ToolType = ToolMode.tmSelect;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSAdvancedTimeLineTool;
             _ToolHint = StrResources.stEBSAdvancedTimeLineToolHint;
 
@@ -77,7 +77,7 @@ namespace Galmevo.SPCommon
 
         public SPEBSAdvTimingLineTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.tmSelect;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSAdvancedTimeLineTool + "-" + StrResources.stSelectOpeningHole;
             _ToolHint = StrResources.stEBSAdvancedTimeLineToolHint;
 

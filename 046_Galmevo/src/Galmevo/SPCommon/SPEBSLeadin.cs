@@ -520,7 +520,7 @@ namespace Galmevo.SPCommon
                 {
                     blaster_pos = 2;
                 }
-                else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Blaster3000 ||
+                else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.BLASTER_3000 ||
                     BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Blaster3000Onego)
                 {
                     blaster_pos = 3;
@@ -530,7 +530,7 @@ namespace Galmevo.SPCommon
                 int iblaster = 0;
                 if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.ikon2Det ||
                     BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.W500 ||
-                    BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Blaster3000 ||
+                    BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.BLASTER_3000 ||
                     BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Blaster3000Onego)
                 {
                     // Blaster number counts groups of 12 logger IDs starting at 1: ID 12 gives
@@ -670,7 +670,7 @@ namespace Galmevo.SPCommon
             string holeId = hole.HoleID;
             BaseHole.SplitHoleID(hole.HoleID, out string blastName, out string row, out string holeInRow);
             bool result = true;
-            if (leadin.LoggerType == CDDefinitions.EBSLoggerType.LoggerII ||
+            if (leadin.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II ||
                 leadin.LoggerType == CDDefinitions.EBSLoggerType.LoggerIITestLab ||
                 leadin.LoggerType == CDDefinitions.EBSLoggerType.WebGenEncoder)
             {
@@ -737,13 +737,13 @@ namespace Galmevo.SPCommon
             {
                 return;
             }
-            else if (LoggerType == CDDefinitions.EBSLoggerType.LoggerII)
+            else if (LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II)
             {
                 return;
             }
             else if (LoggerType == CDDefinitions.EBSLoggerType.LoggerIITestLab)
             {
-                LoggerType = CDDefinitions.EBSLoggerType.LoggerII;
+                LoggerType = CDDefinitions.EBSLoggerType.IKON_LOGGER_II;
                 return;
             }
             else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Blaster3000Onego)
@@ -763,15 +763,15 @@ namespace Galmevo.SPCommon
             }
             else if (BlastContext.Context.SPDesignData.SupportIkon2dets)
             {
-                LoggerType = CDDefinitions.EBSLoggerType.Ikon2;
+                LoggerType = CDDefinitions.EBSLoggerType.IKON_LOGGER_II;
                 return;
             }
-            else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.webGen100)
+            else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100)
             {
                 LoggerType = CDDefinitions.EBSLoggerType.W500;
                 return;
             }
-            else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.webGen200)
+            else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
             {
                 LoggerType = CDDefinitions.EBSLoggerType.quench;
                 return;
@@ -937,7 +937,7 @@ namespace Galmevo.SPCommon
 
             switch (Blast.SPDefaultValues.EBSBlasterModel)
             {
-                case Galmevo.CommonDesign.CDDefinitions.EBSBlasterType.Blaster3000:
+                case Galmevo.CommonDesign.CDDefinitions.EBSBlasterType.BLASTER_3000:
                 case Galmevo.CommonDesign.CDDefinitions.EBSBlasterType.Blaster3000Onego:
                     rootPatternBlaster.Type = Galmevo.CommonDesign.Classes.rootPatternBlasterType.Blaster3000;
                     rootPatternBlaster.Blaster3000 = new Galmevo.CommonDesign.Classes.rootPatternBlasterBlaster3000();
@@ -1318,7 +1318,7 @@ namespace Galmevo.SPCommon
                 {
                     _ID += 12;
                 }
-                else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Blaster3000 ||
+                else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.BLASTER_3000 ||
                     BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Blaster3000Onego)
                 {
                     // Blaster 3000 files carry the blaster number directly. For example, logger 4
@@ -1406,7 +1406,7 @@ namespace Galmevo.SPCommon
                 int det_order = 1;
                 foreach (Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDet dh in hole.Det)
                 {
-                    IkonDetUpData data = new IkonDetUpData() { LoggerType = CDDefinitions.EBSLoggerType.LoggerII };
+                    IkonDetUpData data = new IkonDetUpData() { LoggerType = CDDefinitions.EBSLoggerType.IKON_LOGGER_II };
                     data.Populate(dh, hole, _ProgrammedStatus);
                     data.DetNum = det_order;
                     _UploadedData.Add(data);
@@ -1538,7 +1538,7 @@ namespace Galmevo.SPCommon
                 current = stack.Pop();
                 foreach (SPTie tie in current.ForwardTies.OfType<SPTie>())
                 {
-                    if (tie.Selector.ItemType == SelectorType.EBSDet || tie.Selector.ItemType == SelectorType.EBSDetBackup)
+                    if (tie.Selector.ItemType == SelectorType.ISPAL_EBS || tie.Selector.ItemType == SelectorType.EBSDetBackup)
                     {
                         stack.Push(tie.Node2);
                     }
@@ -1685,12 +1685,12 @@ namespace Galmevo.SPCommon
             var dv = Owner as SPBaseBlast;
             string leadType;
             string encoderName = StrResources.stEBSLeadinStatus;
-            if (dv != null && dv.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.webGen100)
+            if (dv != null && dv.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100)
             {
                 encoderName = StrResources.stWEBSLeadinStatus;
                 leadType = StrResources.stWebGen100Encoder;
             }
-            else if (dv != null && dv.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.webGen200)
+            else if (dv != null && dv.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
             {
                 encoderName = StrResources.stWEBSLeadinStatus;
                 leadType = StrResources.stWebGen200Encoder;
@@ -1822,7 +1822,7 @@ namespace Galmevo.SPCommon
             leadin.Node = node;
             leadin.LoggerType = loggerType;
             // Sub-millisecond mode is kept only for LoggerII leadins.
-            leadin.IsSubMSMode = loggerType == CDDefinitions.EBSLoggerType.LoggerII ? isSubMSMode : false;
+            leadin.IsSubMSMode = loggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II ? isSubMSMode : false;
             leadin.Link();
             // Leadins always go on layer 13.
             leadin.Layer = blast.LayerManager.LayerByID(13);

@@ -25,13 +25,13 @@ namespace Galmevo.SPCommon
 
         public SPEBSLeadinTool()
         {
-            _ToolType = ToolMode.tmSelect;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSLeadinTool;
             _ToolHint = StrResources.stEBSLeadinToolHint;
         }
         public SPEBSLeadinTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.tmSelect;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSLeadinTool;
             _ToolHint = StrResources.stEBSLeadinToolHint;
         }

@@ -35,14 +35,14 @@ namespace Galmevo.SPCommon
         
         public SPEBSOpeningPointTool() : base()
         {
-            _ToolType = ToolMode.Normal;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSOpeningPointTool;
             _ToolHint = StrResources.stEBSOpeningPointToolHint;
         }   
 
         public SPEBSOpeningPointTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.Normal;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSOpeningPointTool;
             _ToolHint = StrResources.stEBSOpeningPointToolHint;
         }

@@ -50,7 +50,7 @@ namespace Galmevo.SPCommon
 
         public SPEBSRowSetTool() : base()
         {
-            _ToolType = ToolMode.Normal;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSRowSetTool;
             _ToolHint = StrResources.stEBSRowSetToolHint;
         }
@@ -58,7 +58,7 @@ namespace Galmevo.SPCommon
 
         public SPEBSRowSetTool(BarButtonItem button, ucEBSToolBar toolbar) : base(button)
         {
-            _ToolType = ToolMode.Normal;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSRowSetTool;
             _ToolHint = StrResources.stEBSRowSetToolHint;
             _ToolBar = toolbar;

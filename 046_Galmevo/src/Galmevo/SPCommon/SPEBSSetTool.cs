@@ -27,14 +27,14 @@ namespace Galmevo.SPCommon
 
         public SPEBSSetTool() : base()
         {
-            _ToolType = ToolMode.Normal;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSSetTool;
             _ToolHint = StrResources.stEBSSetToolHint;
         }
 
         public SPEBSSetTool(BarButtonItem button, ucEBSToolBar toolbar) : base(button)
         {
-            _ToolType = ToolMode.Normal;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSSetTool;
             _ToolHint = StrResources.stEBSSetToolHint;
             _ToolBar = toolbar;

@@ -41,14 +41,14 @@ namespace Galmevo.SPCommon
 
         public SPEBSTimeLineTool()
         {
-            _ToolType = ToolMode.Edit;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSTimelineTool;
             _ToolHint = StrResources.stEBSTimelineToolHint;
         }
 
         public SPEBSTimeLineTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.Edit;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSTimelineTool;
             _ToolHint = StrResources.stEBSTimelineToolHint;
         }
@@ -291,7 +291,7 @@ namespace Galmevo.SPCommon
                 return;
 
             int polyType;
-            if (_PolylineType == PolylineClassType.Open)
+            if (_PolylineType == PolylineClassType.Polyline)
                 polyType = 0;
             else if (_PolylineType == PolylineClassType.Joined)
                 polyType = 1;

@@ -19,7 +19,7 @@ namespace Galmevo.SPCommon
 
         public SPEBSTimeSetTool(BarButtonItem button) : base(button)
         {
-            _ToolType = ToolMode.Edit;
+            _ToolType = ToolMode.Design;
             _ToolName = StrResources.stEBSTimeSetTool;
             _ToolHint = StrResources.stEBSTimeSetToolHint;
             _AllowMultipleSelect = true;

@@ -55,7 +55,7 @@ namespace Galmevo.SPCommon
       {
          // Both constructors load the three tie cursors; only the second one attaches a control
          // panel, and most members use _ControlPanel.
-         _ToolType = ToolMode.EncodingPath;
+         _ToolType = ToolMode.Design;
          _ToolName = StrResources.stEncodingPathTool;
          _ToolHint = StrResources.stEncodingPathToolHint;         
 
@@ -70,7 +70,7 @@ namespace Galmevo.SPCommon
       public SPEncodingPathTool(BarButtonItem button, ucEncodingPathBar panel)
          : base(button, null, null)
       {
-         _ToolType = ToolMode.EncodingPath;
+         _ToolType = ToolMode.Design;
          _ToolName = StrResources.stEncodingPathTool;
          _ToolHint = StrResources.stEncodingPathToolHint;
 

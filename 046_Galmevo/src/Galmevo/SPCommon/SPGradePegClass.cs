@@ -26,7 +26,7 @@ namespace Galmevo.SPCommon
         protected double     _Dip;
         protected double     _Bearing;
         private   string     _ID          = "A";
-        private   SPSurfaceType _SurfaceID   = SPSurfaceType.NotASurface;
+        private   SPSurfaceType _SurfaceID   = SPSurfaceType.None;
 
         public SPGradePegClass()
         {
@@ -162,7 +162,7 @@ namespace Galmevo.SPCommon
             _Bearing   = xmlReader.ReadDouble("Bearing");
             _Dip       = xmlReader.ReadDouble("Dip");
             // Files without "ID" load as NotASurface.
-            _SurfaceID = (SPSurfaceType)xmlReader.ReadInt("ID", (int)SPSurfaceType.NotASurface);
+            _SurfaceID = (SPSurfaceType)xmlReader.ReadInt("ID", (int)SPSurfaceType.None);
 
             _ID = xmlReader.ReadString("IDString", "");
         }
@@ -224,7 +224,7 @@ namespace Galmevo.SPCommon
             // line.
             info.Add(StrResources.stGradePeg + " " + _ID + " " + UIEditControlsMgr.ShowCoords(null, Coords.X, Coords.Y, Coords.Z));
 
-            if (_SurfaceID == SPSurfaceType.NotASurface)
+            if (_SurfaceID == SPSurfaceType.None)
                 info.Add(StrResources.stNotSurfaceRegistered);
             else
                 info.Add(string.Format(StrResources.stRegisteredSurfAs, SPSurfaceMgr.SurfaceName(_SurfaceID)));
@@ -299,7 +299,7 @@ namespace Galmevo.SPCommon
         {
            // If this is a surface - remove the surface first
 
-           if (_SurfaceID != SPSurfaceType.NotASurface)
+           if (_SurfaceID != SPSurfaceType.None)
               {
               // The surface manager is marked before it changes, so undo can restore the
               // registration.
@@ -310,7 +310,7 @@ namespace Galmevo.SPCommon
               // undo of the delete then brings the peg back with its role.
               SPSurfaceType oldSurfaceID = _SurfaceID;
 
-              (Owner as SPBlast).SurfaceMgr.RegisterSurface(SPSurfaceType.NotASurface, this, null);
+              (Owner as SPBlast).SurfaceMgr.RegisterSurface(SPSurfaceType.None, this, null);
 
               _SurfaceID = oldSurfaceID;
               }

@@ -44,7 +44,7 @@ namespace Galmevo.SPCommon
             DrawPoint(_Point.Coords);
 
             // Labels are not drawn during picking passes.
-            if (_Point.Layer.ShowLabels && !mode.Contains(ViewObjectMode.ForPicking))
+            if (_Point.Layer.ShowLabels && !mode.Contains(ViewObjectMode.Selection))
                 glControl.DrawString(_Point.ID, _Point.Coords.X, _Point.Coords.Y, _Point.Coords.Z, glControl.GetColor(_Point.Layer.LayerColor));
         }
 

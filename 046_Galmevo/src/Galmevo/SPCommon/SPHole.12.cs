@@ -708,14 +708,14 @@ namespace Galmevo.SPCommon
             HoleLoadingDeck holeLoadingDeck;
             // Reuses the last deck when it is already a backfill stemming deck; otherwise a new
             // deck is appended only for a positive length.
-            if (base.Loading.Decks[base.Loading.NumDecks - 1].IsStemming && base.Loading.Decks[base.Loading.NumDecks - 1].DeckType == HoleDeckType.Backfill)
+            if (base.Loading.Decks[base.Loading.NumDecks - 1].IsStemming && base.Loading.Decks[base.Loading.NumDecks - 1].DeckType == HoleDeckType.BackFill)
             {
                 holeLoadingDeck = base.Loading.Decks[base.Loading.NumDecks - 1];
                 holeLoadingDeck.Length = alen;
             }
             else if (alen > 0.0)
             {
-                holeLoadingDeck = base.Loading.AddDeck(base.Loading.NumDecks, HoleDeckType.Backfill);
+                holeLoadingDeck = base.Loading.AddDeck(base.Loading.NumDecks, HoleDeckType.BackFill);
                 if (BlastContext.Context.BaseDesignData.BackfillRID != "")
                 {
                     ExplResource value = null;

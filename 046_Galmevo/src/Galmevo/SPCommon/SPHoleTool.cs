@@ -183,7 +183,7 @@ namespace Galmevo.SPCommon
                     // if we are drilling from the bench surface put it at the average height of the surface
                     if (_HoleData.DrillFromBench && BlastContext.Context.SurfaceMgr.BenchSurfaceAvailable)
                     {
-                        var surface = BlastContext.Context.SurfaceMgr.SurfaceByID(SPSurfaceType.Bench) as SPSurfaceClass;
+                        var surface = BlastContext.Context.SurfaceMgr.SurfaceByID(SPSurfaceType.DrillBench) as SPSurfaceClass;
                         // The bench height is the plain mean of the Z of every surface vertex,
                         // e.g. vertices at 100, 102 and 104 give 102.
                         if (surface != null) v.Z = surface.Delaunay.WorldPoints().Average(x => x.Z);

@@ -1149,10 +1149,10 @@ namespace Galmevo.SPCommon
                 {
                     for (int i = 0; i < CDDefinitions.MAX_HOLE_TYPES; i++)
                     {
-                        // FlagNormal + i assumes the hole-type flags are consecutive enum values
+                        // FlagsHoleType1 + i assumes the hole-type flags are consecutive enum values
                         // in hole-type order. Reordering the enum would mismatch colours and
                         // names.
-                        SPHoleVisibilityType flag = SPHoleVisibilityType.FlagNormal + i;
+                        SPHoleVisibilityType flag = SPHoleVisibilityType.FlagsHoleType1 + i;
                         DrawHoleCircle(glControl, loc, glControl.GetColor(blast.HoleVisibilityMgr.HoleColors[flag]));
                         glControl.DrawString(blast.HoleTypeNames[i], textLoc, glControl.GetColor(Color.Black));
                         loc.Offset(0, -extents.Height);
@@ -1164,9 +1164,9 @@ namespace Galmevo.SPCommon
                 {
                     for (int i = 0; i < CDDefinitions.MAX_MATERIAL_TYPES; i++)
                     {
-                        // FlagMaterialTypeBlast + i assumes the material-type flags are
+                        // FlagsMaterialType1 + i assumes the material-type flags are
                         // consecutive enum values in material-type index order.
-                        var flag = SPHoleVisibilityType.FlagMaterialTypeBlast + i;
+                        var flag = SPHoleVisibilityType.FlagsMaterialType1 + i;
                         DrawHoleCircle(glControl, loc, glControl.GetColor(blast.HoleVisibilityMgr.HoleColors[flag]));
                         glControl.DrawString(blast.SPDefaultValues.MaterialTypes[i], textLoc, glControl.GetColor(Color.Black));
                         loc.Offset(0, -extents.Height);
@@ -1547,7 +1547,7 @@ namespace Galmevo.SPCommon
         private void DrawHoleTypeCircles(float radius)
         {
             // Indexes the hole-type flags by HoleType, relying on consecutive enum values.
-            var flag = SPHoleVisibilityType.FlagNormal + _Hole.HoleType;
+            var flag = SPHoleVisibilityType.FlagsHoleType1 + _Hole.HoleType;
             if (Blast.HoleVisibilityMgr.IsVisible(flag))
             {
                 glControl.DrawSmoothWorldCircleFill(glControl.WorldToVector3(_Hole.Coords), radius, Blast.HoleVisibilityMgr.HoleColors[flag], OpenGLPolygonStipple.Stipple50);
@@ -1557,7 +1557,7 @@ namespace Galmevo.SPCommon
         private void DrawMaterialTypeCircles(float radius)
         {
             // Indexes the material-type flags by MaterialType, relying on consecutive enum values.
-            var flag = SPHoleVisibilityType.FlagMaterialTypeBlast + _Hole.MaterialType;
+            var flag = SPHoleVisibilityType.FlagsMaterialType1 + _Hole.MaterialType;
             if (Blast.HoleVisibilityMgr.IsVisible(flag))
             {
                 glControl.DrawSmoothWorldCircleFill(glControl.WorldToVector3(_Hole.Coords), radius, Blast.HoleVisibilityMgr.HoleColors[flag], OpenGLPolygonStipple.Stipple50);
@@ -1607,7 +1607,7 @@ namespace Galmevo.SPCommon
 
             // The arrow marker is drawn only in normal highlighted mode, for holes that have an
             // unassigned detonator.
-            if (mode.Contains(ViewObjectMode.Normal) && mode.Contains(ViewObjectMode.Highlighted) && _Hole.GetUnassignedGolddet(null) != null)
+            if (mode.Contains(ViewObjectMode.Full) && mode.Contains(ViewObjectMode.Highlighted) && _Hole.GetUnassignedGolddet(null) != null)
             {
                 glControl.Prepare2DGraphics();
                 // The marker is skipped off screen or while dragging, but 2D mode is still closed
@@ -1839,13 +1839,13 @@ namespace Galmevo.SPCommon
                 // appended for cosmos intercepts.
                 if (i < 12)
                 {
-                    DrawIntercept((SPHoleVisibilityType.IntA + i), _Hole.Intercepts[i],
+                    DrawIntercept((SPHoleVisibilityType.InterceptA + i), _Hole.Intercepts[i],
                       (Blast.SPDefaultValues as DefaultValues).StrataDefinedColours[i],
                       ((char)(65 + i)) + cosmos);
                 }
                 else
                 {
-                    DrawIntercept((SPHoleVisibilityType.IntM + i - 12), _Hole.Intercepts[i],
+                    DrawIntercept((SPHoleVisibilityType.InterceptM + i - 12), _Hole.Intercepts[i],
                           (Blast.SPDefaultValues as DefaultValues).StrataDefinedColours[i],
                           ((char)(65 + i)) + cosmos);
                 }
@@ -2150,7 +2150,7 @@ namespace Galmevo.SPCommon
                     {
                         for (int i = 0; i < CDDefinitions.MAX_HOLE_TYPES; i++)
                         {
-                            SPHoleVisibilityType flag = SPHoleVisibilityType.FlagNormal + i;
+                            SPHoleVisibilityType flag = SPHoleVisibilityType.FlagsHoleType1 + i;
                             PrintRenderHoleStateOneLine(gr, viewport, loc, textLoc, Blast.HoleVisibilityMgr.HoleColors[flag],
                               Blast.HoleTypeNames[i], viewport.TextPrintFont);
                             loc.Offset(0, offset);
@@ -2161,7 +2161,7 @@ namespace Galmevo.SPCommon
                     {
                         for (int i = 0; i < CDDefinitions.MAX_MATERIAL_TYPES; i++)
                         {
-                            SPHoleVisibilityType flag = SPHoleVisibilityType.FlagMaterialTypeBlast + i;
+                            SPHoleVisibilityType flag = SPHoleVisibilityType.FlagsMaterialType1 + i;
                             PrintRenderHoleStateOneLine(gr, viewport, loc, textLoc, Blast.HoleVisibilityMgr.HoleColors[flag],
                               Blast.SPDefaultValues.MaterialTypes[i], viewport.TextPrintFont);
                             loc.Offset(0, offset);

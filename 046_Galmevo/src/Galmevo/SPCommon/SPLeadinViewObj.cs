@@ -64,7 +64,7 @@ namespace Galmevo.SPCommon
         {
             // Lead-ins are skipped when exporting images, and when they have no owning blast or no
             // visible node.
-            if (Blast == null || _Leadin.Node == null || mode.Contains(ViewObjectMode.ExportImage) || !_Leadin.Node.IsVisible()) return;
+            if (Blast == null || _Leadin.Node == null || mode.Contains(ViewObjectMode.Thumbnail) || !_Leadin.Node.IsVisible()) return;
 
             Color col = glControl.GetColor(_Leadin.Layer.LayerColor);
             if (_Leadin.Selected) col = glControl.GetColor(glControl.GRIP_LOCKED_COLOR);

@@ -54,7 +54,7 @@ namespace Galmevo.SPCommon
             GL.LineWidth(1f);
             DrawPoint(_Point.Coords);
             // Labels are left out of exported images; the cross and flag are still drawn.
-            if (_Point.Layer.ShowLabels && !mode.Contains(ViewObjectMode.ExportImage))
+            if (_Point.Layer.ShowLabels && !mode.Contains(ViewObjectMode.Thumbnail))
             {
                 TextBlock block = TextBlock.CreateLeftBlock();
                 Color c = glControl.GetColor(_Point.Layer.LayerColor);

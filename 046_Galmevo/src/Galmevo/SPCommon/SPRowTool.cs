@@ -355,7 +355,7 @@ namespace Galmevo.SPCommon
                     offVect.Rotate(T3DVector.XUnitVector, _HoleData.Angle);
                     offVect.Rotate(T3DVector.ZUnitVector, 0 - row.HorizontalAnglePlus90());
                     //
-                    if (_HoleData.DrillMethod == DrillingMethodType.Bench)
+                    if (_HoleData.DrillMethod == DrillingMethodType.DrillToBenchHeight)
                     {
                         // Bench: the row starts at grade RL and is shifted along the hole by
                         // Length minus Subdrill, e.g. length 12 with subdrill 1.5 gives 10.5.

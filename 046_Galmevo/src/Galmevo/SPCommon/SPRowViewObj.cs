@@ -41,7 +41,7 @@ namespace Galmevo.SPCommon
             GL.LineWidth(1f);
             glControl.SetLineStyle(Entity.Layer.LineStyle);
             DrawRow();
-            if (_Row.Layer.ShowLabels && !mode.Contains(ViewObjectMode.ExportImage))
+            if (_Row.Layer.ShowLabels && !mode.Contains(ViewObjectMode.Thumbnail))
             {
                 Color c = glControl.GetColor(Color.Black);
                 RectangleF s = glControl.MeasureString(_Row.ID);

@@ -429,7 +429,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         public override double NomDelay()
         {
-            if ((_Selector.ItemType == SelectorType.eEBS) || (_Selector.ItemType == SelectorType.eIKON))
+            if ((_Selector.ItemType == SelectorType.ISPAL_EBS) || (_Selector.ItemType == SelectorType.eIKON))
             {
                 return _ProgDelay;
             }
@@ -448,7 +448,7 @@ namespace Galmevo.SPCommon
         {
             double delay = 0;
 
-            if ((_Selector.ItemType == SelectorType.eEBS) || (_Selector.ItemType == SelectorType.eIKON))
+            if ((_Selector.ItemType == SelectorType.ISPAL_EBS) || (_Selector.ItemType == SelectorType.eIKON))
             {
                 // A negative programmed time, the undefined value included, is taken as the latest
                 // possible firing time.
@@ -503,7 +503,7 @@ namespace Galmevo.SPCommon
 
         public override double Variance()
         {
-            if ((_Selector.ItemType == SelectorType.eEBS) || (_Selector.ItemType == SelectorType.eIKON))
+            if ((_Selector.ItemType == SelectorType.ISPAL_EBS) || (_Selector.ItemType == SelectorType.eIKON))
             {
                 // Programmed types combine a spread proportional to the mean delay (PropCV in
                 // percent) with a fixed term from the first resource.
@@ -529,7 +529,7 @@ namespace Galmevo.SPCommon
         {
             return ((_Selector.ItemType == SelectorType.eNONEL_RELAY)
                 || (_Selector.ItemType == SelectorType.eCORD_RELAY)
-                || (_Selector.ItemType == SelectorType.eCORD_DELAY)
+                || (_Selector.ItemType == SelectorType.ISPAL_CORDDEL)
                 || (_Selector.ItemType == SelectorType.eIKON));
         }
 
@@ -575,8 +575,8 @@ namespace Galmevo.SPCommon
 
                 switch (_Selector.ItemType)
                 {
-                    case SelectorType.eNONEL_SHOCK:
-                    case SelectorType.eEBS:
+                    case SelectorType.ISPAL_SIGTUBE:
+                    case SelectorType.ISPAL_EBS:
                     case SelectorType.eCORD_NONEL:
                     case SelectorType.eIKON:
                         // Surface ties of countable devices use no unit of their own.
@@ -603,7 +603,7 @@ namespace Galmevo.SPCommon
                                         false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                         break;
                     // A cord delay uses one delay unit plus its length of cord.
-                    case SelectorType.eCORD_DELAY:
+                    case SelectorType.ISPAL_CORDDEL:
                         consumption.Add(_Selector.CordDelayResource, 1, RMConsumptionType.ISItems,
                                         false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
                         consumption.Add(_Selector.CordResource, Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.ISLength,
@@ -894,7 +894,7 @@ namespace Galmevo.SPCommon
             switch (_Selector.ItemType)
             {
                 case SelectorType.eDET:
-                case SelectorType.eNONEL_SHOCK:
+                case SelectorType.ISPAL_SIGTUBE:
                     // Indices 1 to 12 are shown by heads and ticks: heads cycle 1..3 and each
                     // group of three adds a tick. Index 7 gives 1 head and 2 ticks. Higher indices
                     // fall back to a numbered label.
@@ -919,7 +919,7 @@ namespace Galmevo.SPCommon
                     labelStyle = _LabelStyle.Normal;
                     break;
 
-                case SelectorType.eCORD_DELAY:
+                case SelectorType.ISPAL_CORDDEL:
                     label = String.Format(" {0} ", _Selector.NomDelay);
                     labelStyle = _LabelStyle.Boxed;
                     break;
@@ -954,7 +954,7 @@ namespace Galmevo.SPCommon
                     linestyle = _LineStyle.Wire;
                     break;
 
-                case SelectorType.eEBS:
+                case SelectorType.ISPAL_EBS:
                     // An undefined program time shows as "?", so an unprogrammed electronic tie
                     // can be seen on the print.
                     if (_ProgDelay == ISResource.EBS_UNDEF_TIME)

@@ -175,7 +175,7 @@ namespace Galmevo.SPCommon
 
             try
             {
-                var viewMode = new Set<ViewObjectMode>(ViewObjectMode.None);
+                var viewMode = new Set<ViewObjectMode>(ViewObjectMode.Full);
 
                 var tie = new SPTie();
 

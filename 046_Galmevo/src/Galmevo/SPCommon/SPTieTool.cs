@@ -105,7 +105,7 @@ namespace Galmevo.SPCommon
 
 		public SPTieTool()
 		{
-			_ToolType = ToolMode.TOOL_SINGLE_STEP;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stTieTool;
 			_ToolHint = StrResources.stTieToolHint;
 			_TieCursor = new Cursor(new MemoryStream(Resources.SPTieTool));
@@ -118,7 +118,7 @@ namespace Galmevo.SPCommon
 		public SPTieTool(BarButtonItem button, ucISPalette palette)
 			: base(button)
 		{
-			_ToolType = ToolMode.TOOL_SINGLE_STEP;
+			_ToolType = ToolMode.Design;
 			_ToolName = StrResources.stTieTool;
 			_ToolHint = StrResources.stTieToolHint;
 			_TieCursor = new Cursor(new MemoryStream(Resources.SPTieTool));
@@ -252,7 +252,7 @@ namespace Galmevo.SPCommon
 			_Palette.ucISPaletteItemChanged += PaletteItemChanged;
 			ResetTool();
 			(_Palette.Parent.Parent as DockPanel).Visibility = DockVisibility.Visible;
-			_Manager.EditView.ViewMode.Add(ViewObjectMode.vmTie);
+			_Manager.EditView.ViewMode.Add(ViewObjectMode.TieUp);
 			// Layer 8 is forced visible while the tool is active.
 			EnsureLayerVisible(8, true);
 		}
@@ -321,7 +321,7 @@ namespace Galmevo.SPCommon
 			_Dragging = false;
 			BaseTool.SetProgressStatus(0.0, "");
 			(_Palette.Parent.Parent as DockPanel).Visibility = DockVisibility.Hidden;
-			_Manager.EditView.ViewMode.Remove(ViewObjectMode.vmTie);
+			_Manager.EditView.ViewMode.Remove(ViewObjectMode.TieUp);
 			// Preferences are written back only when a blast context still exists.
 			if (BlastContext.Context != null)
 			{
@@ -365,7 +365,7 @@ namespace Galmevo.SPCommon
 				{
 					// A gold-det tie may only start from a hole that still has an unassigned gold
 					// det of this selector.
-					if (_Palette.CurrentSelector.ItemType == SelectorType.STGoldDet)
+					if (_Palette.CurrentSelector.ItemType == SelectorType.ISPAL_GOLDDET)
 					{
 						if (node is BaseHole)
 						{

@@ -143,7 +143,7 @@ namespace Galmevo.SPCommon
             // Orthographic projection. The OrthoScale of 1 is a placeholder until SetupViewport
             // sizes the view to the holes.
             glControl.Perspective = false; //Orthagonal View
-            glControl.Zoomable = ZoomMode.Window;
+            glControl.Zoomable = ZoomMode.Full;
             glControl.AfterRender += AfterRender;
             glControl.Origin = new T3DVector(0, 0, 0);
             glControl.SetViewPlanDown();
@@ -400,7 +400,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         private void DisplaySingleLevel(FrontRowBurdenLevel level)
         {
-            var contourPl = new PolylineClass(PolylineClassType.Line,
+            var contourPl = new PolylineClass(PolylineClassType.Polyline,
                 _DataOwner.LayerManager.LayerByID(FrontRowBurdenViewEntityOwner.LAYER_FRONT_FACE), level.Contour);
             _DataOwner.AddEntity(contourPl);
             foreach (var hole in _BurdenCalc.OrderedHoleList)

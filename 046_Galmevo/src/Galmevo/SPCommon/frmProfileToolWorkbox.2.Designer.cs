@@ -322,7 +322,7 @@ namespace Galmevo.SPCommon {
 			this.glControl.BackColor = Color.White;
 			this.glControl.Cursor = System.Windows.Forms.Cursors.Default;
 			resources.ApplyResources(this.glControl, "glControl");
-			this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Small;
+			this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Simple;
 			this.glControl.Name = "glControl";
 			this.glControl.Perspective = false;
 			this.barManager1.SetPopupContextMenu(this.glControl, this.popupMenuTools);

@@ -97,7 +97,7 @@ namespace Galmevo.SPCommon.Classes
                     _Polygon = new EVPolyline(true, pEnt.CoordsList);
                     CalculateHolePositions();
 
-                } else if(pEnt.PolylineType == PolylineClassType.Line)
+                } else if(pEnt.PolylineType == PolylineClassType.Polyline)
                 {
                     _ReferenceLine = new EVPolyline(false, pEnt.CoordsList);
                     CalculateHolePositions();

@@ -3029,7 +3029,7 @@ namespace Galmevo.SPCommon.Classes
             {
 
                 var deck = GetDeck(ideck, out double? horizon, prevHoriz, loading);
-                deck.DeckType = HoleDeckType.Normal;
+                deck.DeckType = HoleDeckType.Standard;
                 // Without a backfill, deck 1 is the first deck added, so the list is cleared here
                 // instead.
                 if (!bfdeck && ideck == 1)
@@ -3060,7 +3060,7 @@ namespace Galmevo.SPCommon.Classes
             // top deck horizon of 3 adds an air deck 3 long.
             if (prevHoriz > 0.09 && !loading.IsEmpty)
             {
-                loading.Decks.Insert(0, new HoleLoadingDeck(loading, (ExplResource)BlastContext.Context.Resources.GetResource(ExplResource.GRID_AIR), prevHoriz, HoleDeckType.Normal, true));
+                loading.Decks.Insert(0, new HoleLoadingDeck(loading, (ExplResource)BlastContext.Context.Resources.GetResource(ExplResource.GRID_AIR), prevHoriz, HoleDeckType.Standard, true));
 
             }
             // Positions are recomputed after all inserts, because decks were added out of order.

@@ -21,15 +21,15 @@ namespace Galmevo.SPCommon.Imports
         private static Dictionary<string, EBSBlasterType> GetBlasterTypes() =>
             new Dictionary<string, EBSBlasterType>()
             {
-                {"Blaster 2400S / SURBS",   EBSBlasterType.i_Kon_Blaster_2400S},
+                {"Blaster 2400S / SURBS",   EBSBlasterType.BLASTER_SURBS},
                 {"Blaster 2400S Master/Slave", EBSBlasterType.i_Kon_2400S_Master_Slave},
-                {"Blaster 3000", EBSBlasterType.Blaster_3000},
+                {"Blaster 3000", EBSBlasterType.BLASTER_3000},
             };
 
         private static Dictionary<string, EBSLoggerType> GetLoggerTypes() =>
             new Dictionary<string, EBSLoggerType>() {
                 {"i-kon Logger I",   EBSLoggerType.Logger_I},
-                {"i-kon Logger II", EBSLoggerType.Logger_II},
+                {"i-kon Logger II", EBSLoggerType.IKON_LOGGER_II},
             };
 
         private static RMISSelector GetWireType()

@@ -240,7 +240,7 @@ namespace Galmevo.SPCommon.Exports.DXF
 					return new EntityObject[] { pline };
 
 				// A point cloud becomes one DXF point per vertex, with no connecting lines.
-				case PolylineClassType.PointCloud:
+				case PolylineClassType.Points:
 					return polyline.CoordsList.Select(x => new netDxf.Entities.Point { Position = ToVector3(x) }).ToArray();
 				
 				default:
