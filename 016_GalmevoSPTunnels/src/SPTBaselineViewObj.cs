@@ -72,7 +72,7 @@ namespace Galmevo.SPTunnels
                 // Draw the row
                 DrawRow();
                 // Labels are drawn only on screen. They are skipped in label and print passes.
-                if (Layer.ShowLabels == true && mode.Contains(ViewObjectMode.Label) == false && mode.Contains(ViewObjectMode.Print) == false)
+                if (Layer.ShowLabels == true && mode.Contains(ViewObjectMode.Label) == false && mode.Contains(ViewObjectMode.Thumbnail) == false)
                 {
                     // Get color
                     Color color = glControl.GetColor(Color.Black);

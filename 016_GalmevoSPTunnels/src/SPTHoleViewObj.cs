@@ -249,7 +249,7 @@ namespace Galmevo.SPTunnels
                 }
 
                 // Hole labels are left out of printed and clipboard output.
-                if (Layer.ShowLabels && !mode.Contains(ViewObjectMode.IsPrinting) && !mode.Contains(ViewObjectMode.Thumbnail))
+                if (Layer.ShowLabels && !mode.Contains(ViewObjectMode.Thumbnail) && !mode.Contains(ViewObjectMode.Thumbnail))
                 {
                     //draw hole info...
                     Color holeInfoColRight = glControl.GetColor(Color.Blue);

@@ -130,7 +130,7 @@ namespace Galmevo.SPTunnels.ViewObjects
                     }
                     bool visible = glControl.WorldToGLScreen( _Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref screenPt );
                     // In report mode the label is drawn even when the collar is off screen.
-                    if( visible || mode.Contains( ViewObjectMode.ReportMode ) )
+                    if( visible || mode.Contains( ViewObjectMode.Thumbnail ) )
                     {
                         glControl.PrintFontSize = 8.0F;
                         // Shifted left by the pixel radius so the text starts at the ring's left

@@ -216,7 +216,7 @@ namespace Galmevo.SPTunnels.ViewObjects
 					Point p = new Point();
 					bool show = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref p);
 					// When printing, the label is drawn even if the collar projects off screen.
-					if (show || mode.Contains(ViewObjectMode.Print))
+					if (show || mode.Contains(ViewObjectMode.Thumbnail))
 					{
 						glControl.PrintFontSize = 8;
 						// Moved left by the collar radius so the left-boxed label clears the

@@ -526,14 +526,14 @@ namespace Galmevo.SPCommon
 					double subDrill = 0.0;
 					if (hole.DesignSubDrill != null) subDrill = hole.DesignSubDrill.Value;
 
-					if (hole.DrillMethod == DrillingMethodType.Angled)
+					if (hole.DrillMethod == DrillingMethodType.DrillToRL)
 					{
 						// A grade of -20 is used when the design data has no grade RL.
 						hole.DesignCoords.Z = data.GradeRL ?? -20.0;
 						calcVector.Scale(hole.DesignLength.Value - subDrill);
 						hole.DesignCoords.AddVector(calcVector);
 					}
-					else if (data.DrillMethod == DrillingMethodType.DPGrade)
+					else if (data.DrillMethod == DrillingMethodType.DrillToFloor)
 					{
 						T3DVector grade;
 						if (BlastContext.Context.SurfaceMgr.DrapePointOnFloor(hole.DesignCoords,
@@ -545,7 +545,7 @@ namespace Galmevo.SPCommon
 						calcVector.Scale(hole.DesignLength.Value - subDrill);
 						hole.DesignCoords.AddVector(calcVector);
 					}
-					else if (hole.DrillMethod == DrillingMethodType.BenchAngle)
+					else if (hole.DrillMethod == DrillingMethodType.DrillToBenchHeight)
 					{
 						if (hole.DesignAngle != 0.0)
 						{

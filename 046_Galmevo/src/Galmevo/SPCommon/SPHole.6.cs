@@ -399,7 +399,7 @@ namespace Galmevo.SPCommon
                         reportData.Backfill += deck.Length;
                         continue;
                     }
-                    else if (i == fLoad.NumDecks - 1 && deck.IsStemming && deck.DeckType != HoleDeckType.Decoupled && !deck.IsEmpty)
+                    else if (i == fLoad.NumDecks - 1 && deck.IsStemming && deck.DeckType != HoleDeckType.Pillow && !deck.IsEmpty)
                     {
                         reportData.Stemming = UnitsMgr.Convert(deck.Length, UnitType.Length);
                         continue;
@@ -592,7 +592,7 @@ namespace Galmevo.SPCommon
                     {
                         continue;
                     }
-                    else if (i == aLoad.NumDecks - 1 && deck.IsStemming && deck.DeckType != HoleDeckType.Decoupled && !deck.IsEmpty)
+                    else if (i == aLoad.NumDecks - 1 && deck.IsStemming && deck.DeckType != HoleDeckType.Pillow && !deck.IsEmpty)
                     {
                         continue;
                     }
@@ -756,7 +756,7 @@ namespace Galmevo.SPCommon
                 deckReport.IsStemming = deck.Explosive.Stemming;
                 // Here IsPillow means the deck type is Decoupled. This is not deck.IsPillow, which
                 // the slot fields use.
-                deckReport.IsPillow = deck.DeckType == HoleDeckType.Decoupled;
+                deckReport.IsPillow = deck.DeckType == HoleDeckType.Pillow;
                 deckReport.Length = UnitsMgr.Convert(deck.Length, UnitType.Length);
                 deckReport.Horizon = UnitsMgr.Convert(deck.DeckStart, UnitType.Length);
                 deckReport.Tamping = deck.LoadingFactor;

@@ -367,7 +367,7 @@ namespace Galmevo.SPCommon
                         row.EndCoords.AddVector(offVect);
                         row.StartCoords.AddVector(offVect);
                     }
-                    else if (_HoleData.DrillMethod == DrillingMethodType.DropBelowWater)
+                    else if (_HoleData.DrillMethod == DrillingMethodType.DrillToFloor)
                     {
                         //
                         T3DVector floorCoords;

@@ -253,7 +253,7 @@ namespace Galmevo.SPCommon
 
             #region Text labels
             // Labels are left out when printing.
-            if (_Hole.Layer.ShowLabels && !mode.Contains(ViewObjectMode.Print))
+            if (_Hole.Layer.ShowLabels && !mode.Contains(ViewObjectMode.Thumbnail))
             {
                 var leftTextBlock = TextBlock.CreateLeftBlock();
                 var foreColor = glControl.GetColor(Color.Black);

@@ -153,7 +153,7 @@ namespace Galmevo.SPCommon
                 }
             }
             // Labels are left out while exporting.
-            if (_Hole.Layer.ShowLabels && !mode.Contains(ViewObjectMode.Exporting))
+            if (_Hole.Layer.ShowLabels && !mode.Contains(ViewObjectMode.Thumbnail))
             {
                 TextBlock leftBlock = TextBlock.CreateLeftBlock();
                 Color fg = glControl.GetColor(Color.Black);

@@ -127,7 +127,7 @@ namespace Galmevo.SPCommon
 				}
 			}
 
-			if (_Hole.Layer.ShowLabels && !mode.Contains(ViewObjectMode.PO_DXF_EXPORT))
+			if (_Hole.Layer.ShowLabels && !mode.Contains(ViewObjectMode.Thumbnail))
 			{
 				Color textColor = glControl.GetColor(Color.Blue);
 				TextBlock tb = TextBlock.CreateRightBlock();

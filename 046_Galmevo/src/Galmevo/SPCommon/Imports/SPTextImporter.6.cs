@@ -236,7 +236,7 @@ namespace Galmevo.SPCommon.Imports
 					// derive it from.
 					hole.DesignCoords = toePoint + vDir;
 					hole.DesignGradeRL = null;  // cant determine
-					hole.DrillMethod = DrillingMethodType.Standard;
+					hole.DrillMethod = DrillingMethodType.DrillToLength;
 				}
 			}
 
@@ -268,7 +268,7 @@ namespace Galmevo.SPCommon.Imports
 					if (BlastContext.Context.SurfaceMgr.ProjectPointOnBench(toePoint, hole.DesignAngle.Value, hole.DesignBearing.Value, out p2))
 					{
 						hole.DesignCoords = p2;
-						hole.DrillMethod = DrillingMethodType.Standard;
+						hole.DrillMethod = DrillingMethodType.DrillToLength;
 						hole.DrillFromBench = true;
 
 						// recalc the length

@@ -377,9 +377,9 @@ namespace Galmevo.SPCommon.Imports
 
                                         // The first deck reuses the single deck of an empty
                                         // loading. Later decks are inserted at index 0.
-                                        HoleLoadingDeck newDeck = hole.Loading.IsEmpty ? hole.Loading.Decks[0] : hole.Loading.AddDeck(0, HoleDeckType.Detonator);
+                                        HoleLoadingDeck newDeck = hole.Loading.IsEmpty ? hole.Loading.Decks[0] : hole.Loading.AddDeck(0, HoleDeckType.Standard);
                                         newDeck.Explosive = _Project.Resources.GetResource(_Lookup.GetLookup(productLookup)) as ExplResource;
-                                        newDeck.DeckType = HoleDeckType.Detonator;
+                                        newDeck.DeckType = HoleDeckType.Standard;
                                         // Only one sizing value is used, in this priority: length,
                                         // then weight, then quantity, then horizon. A horizon is
                                         // only used when it lies above the current horizon.
@@ -1269,7 +1269,7 @@ namespace Galmevo.SPCommon.Imports
                                     break;
                                 }
 
-                                HoleLoadingDeck newDeck = hole.ActualLoading.AddDeck(0, HoleDeckType.Detonator);
+                                HoleLoadingDeck newDeck = hole.ActualLoading.AddDeck(0, HoleDeckType.Standard);
                                 if (_Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckComment1, i)) != null)
                                 {
                                     newDeck.Comment = _Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckComment1, i));
@@ -1378,7 +1378,7 @@ namespace Galmevo.SPCommon.Imports
                         (currentHorizon > 0.1 &&
                         (!hole.ActualLoading.Decks[0].IsNonExplosive || (hole.ActualLoading.Decks[0].ActualsEnteredForProperties & DeckProperties.Position) != 0)))
                     {
-                        HoleLoadingDeck lastDeck = hole.ActualLoading.AddDeck(0, HoleDeckType.Detonator);
+                        HoleLoadingDeck lastDeck = hole.ActualLoading.AddDeck(0, HoleDeckType.Standard);
                         lastDeck.Length = currentHorizon;
                         lastDeck.Explosive = BlastContext.Context.Resources.GetAirResource();
                         lastDeck.ActualsEnteredForProperties |= DeckProperties.Type;

@@ -93,7 +93,7 @@ namespace Galmevo.SPCommon.MergeZone
 
                     // When exporting to PDF the label is drawn even if the projection reports the
                     // point as off screen.
-                    if (ret || mode.Contains(ViewObjectMode.PdfExport))
+                    if (ret || mode.Contains(ViewObjectMode.Thumbnail))
                     {
                         RectangleF r = glControl.MeasureString("A");
                         textBox.Draw(glControl, pt, 0, 0, 0);
