@@ -127,7 +127,7 @@ namespace Galmevo.SPCommon
 					entity.Move(offset, -1);
 					entity.InvalidateDisplay();
 					//need to flag to update the Face surface otherwise it will not snap to it
-					if (spSurface != null && spSurface.SurfaceID == SPSurfaceType.Face)
+					if (spSurface != null && spSurface.SurfaceID == SPSurfaceType.BlastFace)
 					{
 						this.InvalidateFaceSurface();
 					}
@@ -260,7 +260,7 @@ namespace Galmevo.SPCommon
 		public void ExpandPolygon(double distance, int expansionType, bool keepOriginal)
 		{
 			PolylineClass polygon = this.Selected().OfType<PolylineClass>()
-								  .FirstOrDefault(x => x.PolylineType == PolylineClassType.ClosedPolyline);
+								  .FirstOrDefault(x => x.PolylineType == PolylineClassType.Polygon);
 			if (polygon == null)
 			{
 				XtraMessageBox.Show(StrResources.stSelectOnePolygon1);
@@ -423,7 +423,7 @@ namespace Galmevo.SPCommon
 
 		public void DeleteHolesOutsidePolygon()
 		{
-			PolylineClass polygon = this.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.ClosedPolyline).FirstOrDefault();
+			PolylineClass polygon = this.Selected().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.Polygon).FirstOrDefault();
 			if (polygon == null)
 			{
 				XtraMessageBox.Show(StrResources.stSelectOnePolygon1);
@@ -464,7 +464,7 @@ namespace Galmevo.SPCommon
 			{
 				modLine.CoordsList.Add(item);
 			}
-			if (line.PolylineType == PolylineClassType.ClosedPolyline)
+			if (line.PolylineType == PolylineClassType.Polygon)
 			{
 				modLine.CoordsList.Add(line.CoordsList[0]);
 			}
@@ -526,14 +526,14 @@ namespace Galmevo.SPCommon
 					double subDrill = 0.0;
 					if (hole.DesignSubDrill != null) subDrill = hole.DesignSubDrill.Value;
 
-					if (hole.DrillMethod == DrillingMethodType.Angled)
+					if (hole.DrillMethod == DrillingMethodType.DrillToRL)
 					{
 						// A grade of -20 is used when the design data has no grade RL.
 						hole.DesignCoords.Z = data.GradeRL ?? -20.0;
 						calcVector.Scale(hole.DesignLength.Value - subDrill);
 						hole.DesignCoords.AddVector(calcVector);
 					}
-					else if (data.DrillMethod == DrillingMethodType.DPGrade)
+					else if (data.DrillMethod == DrillingMethodType.DrillToFloor)
 					{
 						T3DVector grade;
 						if (BlastContext.Context.SurfaceMgr.DrapePointOnFloor(hole.DesignCoords,
@@ -545,7 +545,7 @@ namespace Galmevo.SPCommon
 						calcVector.Scale(hole.DesignLength.Value - subDrill);
 						hole.DesignCoords.AddVector(calcVector);
 					}
-					else if (hole.DrillMethod == DrillingMethodType.BenchAngle)
+					else if (hole.DrillMethod == DrillingMethodType.DrillToBenchHeight)
 					{
 						if (hole.DesignAngle != 0.0)
 						{
