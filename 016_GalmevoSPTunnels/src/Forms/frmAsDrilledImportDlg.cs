@@ -69,7 +69,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private void frmAsDrilledImportDlg_Load(object sender, EventArgs e)
             {
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizeLocation);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             _UIPrefs.RememberProperty(radioGroup1, "SelectedIndex");
             // The writer is built with no target text box. It still serves as the redirect target
             // for Console output during processing and for Echo.
@@ -97,8 +97,8 @@ namespace Galmevo.SPTunnels.Forms
             {
             using (OpenFileDialog dlg = new OpenFileDialog())
                 {
-                dlg.Filter = Utilities.BuildFilter(Properties.strResources.stImportPointsFiles, new string[] { "*.txt", "*.csv", "*.str", "*.dxf" }) + "|"
-                    + Utilities.BuildFilter(Properties.strResources.stFilterAllFiles, new string[] { "*.*" });
+                dlg.Filter = Utilities.BuildFilter(Properties.strResources.stImportPointsFiles, "*.txt;*.csv;*.str;*.dxf") + "|"
+                    + Utilities.BuildFilter(Properties.strResources.stFilterAllFiles, "*.*");
                 // The last folder is shared under the TextImport key, so it is also remembered
                 // across other text-import dialogs that use it.
                 dlg.InitialDirectory = UserData.asString("TextImport/LastFolder", "");

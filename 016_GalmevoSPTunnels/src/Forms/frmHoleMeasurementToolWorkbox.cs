@@ -87,7 +87,7 @@ namespace Galmevo.SPTunnels.Forms
 			// setup are skipped.
 			if (_TransCheck)
 				return;
-			this._UIPrefs.RememberForm(UIPrefsFormResize.Full);
+			this._UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			UIEditControlsMgr.SetUIEditors(this);
 
 			radioGroupFromHoleMode.SelectedIndex = 0;
@@ -102,7 +102,7 @@ namespace Galmevo.SPTunnels.Forms
 
 			glControl.DataOwner = _EntityOwner;
 			glControl.Perspective = false;
-			glControl.Zoomable = ZoomMode.ModeZoomingAndScaling;
+			glControl.Zoomable = ZoomMode.Full;
 			glControl.GridMode = EVGridMode.None;
 			glControl.SimpleGridSpacing = 2.0;
 
@@ -274,9 +274,9 @@ namespace Galmevo.SPTunnels.Forms
 				.ToList();
 
 			cbFromHole.Properties.Items.Clear();
-			cbFromHole.Properties.Items.AddRange(temp);
+			cbFromHole.Properties.Items.AddRange(temp.ToArray());
 			cbToHole.Properties.Items.Clear();
-			cbToHole.Properties.Items.AddRange(temp);
+			cbToHole.Properties.Items.AddRange(temp.ToArray());
 
 			// An index that is negative or past the end of the new list falls back to the first
 			// hole.

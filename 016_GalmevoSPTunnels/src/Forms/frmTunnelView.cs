@@ -96,7 +96,7 @@ namespace Galmevo.SPTunnels.Forms
             if (_TransCheck)
                 return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.PositionSize);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             NotificationMgr.RegisterObserver(this);
 
@@ -117,7 +117,7 @@ namespace Galmevo.SPTunnels.Forms
             _DataOwner.AttachView(ucLayerManager1);
 
             glControl.Perspective = false;
-            glControl.Zoomable = ZoomMode.Both;
+            glControl.Zoomable = ZoomMode.Full;
 
             glControl.ViewMode.Add(ViewObjectMode.eLayers);
             glControl.BeforeRender = glControl.BeforeRender + new AfterRenderDelegate(BeforeRender);
