@@ -9,6 +9,12 @@ namespace QuateLio
             return UnitsMgr.Convert(value, type);
         }
 
+        /// <summary>The internal value as display text with its unit, in the given number format.</summary>
+        public static string DisplayStrWithUnits(this double value, UnitType type, string format)
+        {
+            return UnitsMgr.DisplayStrWithUnits(value, type, format);
+        }
+
         /// <summary>The display-unit value in internal units.</summary>
         public static double ConvertExternal(this double value, UnitType type)
         {

@@ -63,7 +63,7 @@ namespace Galmevo.SPCommon
 		protected override void MakeDefaultLayers()
 		{
 			LayerManager.Groups.Clear();
-			LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, Properties.StrResources.stFrontRowLayerGroup);
+			LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, Properties.StrResources.stFrontRowLayerGroup, 0);
 			LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_LINES_DATA, Properties.StrResources.stFrontRowLayerLines, Color.Blue, true, true, BaseLayer.LayerLineStyle.Solid);
 			CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, Properties.StrResources.stFrontRowLayerHoles, Color.Maroon, true, true, BaseLayer.LayerLineStyle.Solid);
 			CreateOneLayer(MAIN_LAYER_GROUP, BOUNDS_LAYER, Properties.StrResources.stBoundsLayerName, Color.Fuchsia, true, true, BaseLayer.LayerLineStyle.Solid);
@@ -78,7 +78,7 @@ namespace Galmevo.SPCommon
 			var res = LayerManager.EnsureLayerExists(
 				groupID, layerID, layerName, color,
 				style, BaseLayer.LayerPointStyle.Dot,
-				BaseLayer.LayerBrushStyle.None);
+				BaseLayer.LayerBrushStyle.None, false);
 
 			res.Frozen = frozen;
 			res.Locked = locked;

@@ -65,7 +65,7 @@ namespace Galmevo.SPCommon
         {
             this.LayerManager.Groups.Clear();
 
-            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strGroup);
+            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strGroup, 0);
             LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, strLAYER_HOLETRACK_DATA, Color.Black, false, false, BaseLayer.LayerLineStyle.Dotted);
             CreateOneLayer(MAIN_LAYER_GROUP, LAYER_POINTS_DATA, strLAYER_POINTS_DATA, Color.Black, false, false, BaseLayer.LayerLineStyle.Dashed).ShowLabels = true;
             CreateOneLayer(MAIN_LAYER_GROUP, LAYER_GRID_DATA, strLAYER_GRID_DATA, Color.Gray, false, false, BaseLayer.LayerLineStyle.Dotted);
@@ -74,7 +74,7 @@ namespace Galmevo.SPCommon
         private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, BaseLayer.LayerLineStyle style)
         {
             ILayer resultLayer;
-            resultLayer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.Solid);
+            resultLayer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.Solid, false);
             resultLayer.Frozen = frozen;
             resultLayer.Locked = locked;
             resultLayer.ShowLabels = true;

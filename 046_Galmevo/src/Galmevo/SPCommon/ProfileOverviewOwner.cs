@@ -137,7 +137,7 @@ namespace Galmevo.SPCommon
             // adding to old ones.
             this.LayerManager.Groups.Clear();
 
-            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strGroup);
+            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strGroup, 0);
             LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, strLAYER_HOLETRACK_DATA, Color.Black, false, false, BaseLayer.LayerLineStyle.Solid);
             CreateOneLayer(MAIN_LAYER_GROUP, LAYER_POLYLINE_DATA, strLAYER_POLYLINE_DATA, Color.Navy, false, false, BaseLayer.LayerLineStyle.Dashed);
             CreateOneLayer(MAIN_LAYER_GROUP, LAYER_GRID_DATA, strLAYER_GRID_DATA, Color.Gray, false, false, BaseLayer.LayerLineStyle.Dotted);
@@ -146,7 +146,7 @@ namespace Galmevo.SPCommon
         private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, BaseLayer.LayerLineStyle style)
         {
             ILayer resultLayer;
-            resultLayer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.Solid);
+            resultLayer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.Solid, false);
             resultLayer.Frozen = frozen;
             resultLayer.Locked = locked;
             resultLayer.ShowLabels = true;

@@ -46,7 +46,7 @@ namespace Galmevo.SPCommon.Printing
         protected override void MakeDefaultLayers()
         {
             LayerManager.Groups.Clear();
-            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, "profile");
+            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, "profile", 0);
             LayerManager.DefaultLayer = CreateOneLayer(LAYER_DESIGN_TRACK, "design track", Color.Black, BaseLayer.LayerLineStyle.Dashed);
             CreateOneLayer(LAYER_DEVIATION_TRACK, "deviation track", Color.Maroon, BaseLayer.LayerLineStyle.Solid);
             CreateOneLayer(LAYER_STEMMING_CHARGE, "stemming charge", Color.Gray, BaseLayer.LayerLineStyle.Solid);
@@ -66,7 +66,7 @@ namespace Galmevo.SPCommon.Printing
 
         private ILayer CreateOneLayer(int layerID, string layerName, Color color, BaseLayer.LayerLineStyle style)
         {
-            ILayer layer = LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, layerID, layerName, color, style, BaseLayer.LayerPointStyle.Dot, BaseLayer.LayerBrushStyle.None);
+            ILayer layer = LayerManager.EnsureLayerExists(MAIN_LAYER_GROUP, layerID, layerName, color, style, BaseLayer.LayerPointStyle.Dot, BaseLayer.LayerBrushStyle.None, false);
             layer.Frozen = false;
             layer.Locked = false;
             layer.ShowLabels = true;

@@ -223,7 +223,7 @@ namespace Galmevo.SPCommon
             {
                 // The radius is a fixed number of pixels, so the circle stays the same size at any
                 // zoom.
-                glControl.DrawCircle2D(pt.X, pt.Y, HOLE_RADIUS);
+                glControl.DrawCircle2D(pt.X, pt.Y, HOLE_RADIUS, false);
             }
             glControl.End2DGraphics();
             

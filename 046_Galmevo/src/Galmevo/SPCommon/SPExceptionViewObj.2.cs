@@ -361,7 +361,7 @@ namespace Galmevo.SPCommon
 			default:
 				glControl.Prepare2DGraphics();
 				GL.Color3(glControl.GetColor(Color.Black));
-				glControl.DrawCircle2D((float)topLeft.X, (float)topLeft.Y, (float)HOLE_RADIUS);
+				glControl.DrawCircle2D((float)topLeft.X, (float)topLeft.Y, (float)HOLE_RADIUS, false);
 				glControl.End2DGraphics();
 				break;
 			}
@@ -410,7 +410,7 @@ namespace Galmevo.SPCommon
 					GL.Color3(glControl.GetColor(Color.Black));
 					// A circle split by a horizontal line, labelled Design and Actual beside it,
 					// to show which half of the hole marker holds which value.
-					glControl.DrawCircle2D(topLeft.X, topLeft.Y - HOLE_RADIUS, indicatorRadius);
+					glControl.DrawCircle2D(topLeft.X, topLeft.Y - HOLE_RADIUS, indicatorRadius, false);
 					GL.Begin(PrimitiveType.Lines);
 					GL.Vertex2((float)topLeft.X - indicatorRadius, (float)topLeft.Y - 2f);
 					GL.Vertex2((float)topLeft.X + indicatorRadius, (float)topLeft.Y - 2f);
@@ -426,7 +426,7 @@ namespace Galmevo.SPCommon
 				case SPHoleException.EnergyFactor:
 					glControl.Prepare2DGraphics();
 					GL.Color3(glControl.GetColor(Color.Black));
-					glControl.DrawCircle2D(topLeft.X, topLeft.Y - HOLE_RADIUS, indicatorRadius);
+					glControl.DrawCircle2D(topLeft.X, topLeft.Y - HOLE_RADIUS, indicatorRadius, false);
 					GL.Begin(PrimitiveType.Lines);
 					GL.Vertex2((float)topLeft.X - indicatorRadius, (float)topLeft.Y - 2f);
 					GL.Vertex2((float)topLeft.X + indicatorRadius, (float)topLeft.Y - 2f);

@@ -297,7 +297,7 @@ namespace Galmevo.SPCommon
             Point pt;
             if(glControl.WorldToGLScreen(p.X, p.Y, p.Z, out pt)) 
             {
-                glControl.DrawCircle2D(pt.X, pt.Y, HOLE_RADIUS);
+                glControl.DrawCircle2D(pt.X, pt.Y, HOLE_RADIUS, false);
             }
             glControl.End2DGraphics();
         }

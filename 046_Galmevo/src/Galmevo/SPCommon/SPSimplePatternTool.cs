@@ -310,7 +310,7 @@ namespace Galmevo.SPCommon
                         _Manager.EntityOwner.AddEntity(hole, false); // add before drill... ...
                         hole.DrillHole();
                         hole.Invalidate(UndoOperation.UndoOperationType.Add);
-                        hole.MakeSnapshot(HoleUpdateSource.User);
+                        hole.MakeSnapshot(HoleUpdateSource.User, null, null, null);
                         _Manager.EntityOwner.UndoManager.MarkForAddUndo(hole);
                     }
 

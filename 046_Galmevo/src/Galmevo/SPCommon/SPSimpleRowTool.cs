@@ -252,7 +252,7 @@ namespace Galmevo.SPCommon
                     Hole.DrillHole();
                     Hole.Invalidate(UndoOperation.UndoOperationType.Add);
                     _Manager.EntityOwner.UndoManager.MarkForAddUndo(Hole);
-                    Hole.MakeSnapshot(HoleUpdateSource.User);
+                    Hole.MakeSnapshot(HoleUpdateSource.User, null, null, null);
                     // _Point1 is moved in place, so after the loop it no longer holds the first
                     // click.
                     _Point1.AddVector(RowDirection);

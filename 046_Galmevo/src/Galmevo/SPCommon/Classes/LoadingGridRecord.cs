@@ -2983,7 +2983,7 @@ namespace Galmevo.SPCommon.Classes
             {
                 _Hole.EnterActualsMode();
 
-                _Hole.MakeSnapshot(HoleUpdateSource.User);
+                _Hole.MakeSnapshot(HoleUpdateSource.User, null, null, null);
             }
 
         }
