@@ -44,6 +44,16 @@ namespace Calnoza.Utils
             _Items.UnionWith(items);
         }
 
+        /// <summary>
+        /// A new set of the members that are also in other; this set is left as it is.
+        /// </summary>
+        public Set<T> Intersect(IEnumerable<T> other)
+        {
+            var result = new Set<T>(_Items);
+            result._Items.IntersectWith(other);
+            return result;
+        }
+
         public void Clear()
         {
             _Items.Clear();

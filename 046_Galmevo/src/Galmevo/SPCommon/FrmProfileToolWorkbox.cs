@@ -312,7 +312,7 @@ namespace Galmevo.SPCommon
             // remembered on its own, so a new option has to be registered for all three.
             if (_TransCheck || DesignMode) return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizePositionType);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             _UIPrefs.RememberProperty(checkStemmingLevel, "Checked");
             _UIPrefs.RememberProperty(checkMinMaxBurden, "Checked");
             _UIPrefs.RememberProperty(checkGradeLevel, "Checked");

@@ -274,7 +274,7 @@ namespace Galmevo.SPCommon
         {
             SPHarness retVal = new SPHarness();
 
-            retVal.AssignData(this, UndoManager.AssignDataType.Clone);
+            retVal.AssignData(this, AssignDataType.Clone);
 
             return retVal;
         }

@@ -73,7 +73,7 @@ namespace Galmevo.SPCommon
             if (_TransCheck)
                 return;
 
-            _UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.Resizable);
+            _UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.PositionAndSize);
 
             UIEditControlsMgr.SetUIEditors(this);
 

@@ -126,7 +126,7 @@ namespace Galmevo.SPCommon
             // check skips prefs, observers and GL setup.
             if (_TransCheck) return;
 
-            _UIPrefs.RememberForm();
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             UIEditControlsMgr.SetUIEditors(this);
 
             //Special Code for handling tools in this type of Form.

@@ -420,7 +420,7 @@ namespace Galmevo.SPCommon.Classes
                 _Metrics.Add(new FlyrockCalcDetails
                 {
                     HoleID = hole.HoleID,
-                    IsMeasured = _UseActualChargeWeight.GetValueOrDefault() && hole.DesignMode == DesignModeType.Measured,
+                    IsMeasured = _UseActualChargeWeight.GetValueOrDefault() && hole.DesignMode == DesignModeType.Actual,
                     Burden = burden,
                     Stemming = stemming,
                     CrateringRange = crateringRange,

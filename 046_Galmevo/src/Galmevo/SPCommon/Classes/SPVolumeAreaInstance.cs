@@ -145,7 +145,7 @@ namespace Galmevo.SPCommon.Classes
 
         public IEnumerable<T3DVector> GetQuickPolygonAtElevation(SPHole hole, double elevation)
         {
-            var downHole = hole.CalculatePointAtElevation(elevation);
+            var downHole = hole.CalculatePointAtElevation(elevation, true);
 
             var region = _CollarArea?.GetRegion(hole);
             if (region == null)
@@ -483,7 +483,7 @@ namespace Galmevo.SPCommon.Classes
 
         private IEnumerable<Tagged3DVectorPayload> GetDesignDepthPoints(IEnumerable<ICoordinate> points, double depth)
         {
-            return points.OfType<SPHole>().Select(x => x.Tagged3DVectorAtDepth(depth)).Where(x => x != null);
+            return points.OfType<SPHole>().Select(x => x.Tagged3DVectorAtDepth(depth, false)).Where(x => x != null);
         }
 
         private IEnumerable<Tagged3DVectorPayload> GetActualDepthPoints(IEnumerable<ICoordinate> points, double depth)
@@ -493,7 +493,7 @@ namespace Galmevo.SPCommon.Classes
 
         private IEnumerable<Tagged3DVectorPayload> GetDesignElevationPoints(IEnumerable<ICoordinate> points, double elevation)
         {
-            return points.OfType<SPHole>().Select(x => x.Tagged3DVectorAtElevation(elevation)).Where(x => x != null);
+            return points.OfType<SPHole>().Select(x => x.Tagged3DVectorAtElevation(elevation, false)).Where(x => x != null);
         }
 
         private IEnumerable<Tagged3DVectorPayload> GetActualElevationPoints(IEnumerable<ICoordinate> points, double elevation)
