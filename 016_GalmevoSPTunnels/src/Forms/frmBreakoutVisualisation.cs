@@ -274,7 +274,7 @@ namespace Galmevo.SPTunnels.Forms
             if (aNode.MeanTime < 9e6 && aNode.MeanTime >= 0)
             {
                 bool ebsStrata = SPFeatures.StrataBlasting && BlastContext.Context.SPDesignData.EBSStrataTiming;
-                foreach (ChargeInfo charge in hole.Charges)
+                foreach (Galmevo.CommonDesign.Classes.ChargeInfo charge in hole.Charges)
                 {
                     if (!charge.EBS && charge.NomInholeTime == 0)
                         return true;

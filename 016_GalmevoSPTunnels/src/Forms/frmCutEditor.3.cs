@@ -520,7 +520,7 @@ namespace Galmevo.SPTunnels.Forms
 		{
 			if (_CutDesign != null)
 			{
-				_CutDesign.Edit(this._ToolManager);
+				_CutDesign.Edit(this._ToolManager, null, 0);
 				_CutDesign.RefreshViews();
 			}
 		}

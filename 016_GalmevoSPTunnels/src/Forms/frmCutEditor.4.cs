@@ -244,14 +244,14 @@ namespace Galmevo.SPTunnels.Forms
                 float legendLineWeight = 1.0f;
                 if (_CutDesign != null && _CutDesign.LayerManager != null)
                 {
-                    evl.ILayer layer = _CutDesign.LayerManager.LayerByID((int)spc.SPLayer.SPLHoleOutline);
+                    evl.ILayer layer = _CutDesign.LayerManager.LayerByID(evl.SPLayerDefs.COLLAR_LAYER);
                     if (layer != null)
                     {
                         legendLineWeight = layer.LineWeight;
                     }
                 }
                 spc.SPTieLegend.PrintTieLegend(_CutDesign, gr, rect, viewport.BlackAndWhite, legendLineWeight,
-                    textSize);
+                    textSize, false);
             }
         }
 
@@ -267,7 +267,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private evl.ILayer GetDimensionLayer()
         {
-            return _Project?.LayerManager?.LayerByID((int)spc.SPLayer.SPLDimension);
+            return _Project?.LayerManager?.LayerByID(evl.SPLayerDefs.TUN_DIMENSION_LAYER);
         }
 
 
@@ -294,7 +294,7 @@ namespace Galmevo.SPTunnels.Forms
                     continue;
                 // The update result is discarded. Validation problems are collected in messages
                 // and the import count in cnt, both passed by reference.
-                var _ = CosmosProductMgr.UpdateProduct(_CutDesign.Resources, srcItem, messages, ref cnt, CountrySupport.CountryCodeToName(CountrySupport.CountryCode), Guid.Empty);
+                CosmosProductMgr.UpdateProduct(_CutDesign.Resources, srcItem, messages, ref cnt, CountrySupport.CountryCodeToName(CountrySupport.CountryCode), Guid.Empty);
             }
 
             if (showResults)

@@ -429,7 +429,7 @@ namespace Galmevo.SPTunnels.Forms
                     // Initiator times are saved and restored around ApplyRules so that the rules
                     // do not reset them.
                     tb.SaveInitiatorTimes();
-                    BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(tb.Loading, tb);
+                    BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(tb.Loading, tb, true, true, out _, out _);
                     tb.RestoreInitiatorTimes();
                 }
             }

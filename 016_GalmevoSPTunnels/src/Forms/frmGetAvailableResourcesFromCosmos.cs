@@ -434,7 +434,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             ReferenceDataApi api = new ReferenceDataApi(CosmosConfiguration.ExternalApiUri().AbsoluteUri);
             api.Configuration.AccessToken = CosmosAuthenticator.Instance.ActiveLogin.AccessToken;
-            var pSiteApi = api.GetSiteListAsync(null, null); // No site type filter
+            var pSiteApi = api.GetSiteListAsync();
 
             pSiteApi.ContinueWith(t =>
             {

@@ -124,7 +124,7 @@ namespace Galmevo.SPTunnels.Forms
             pl.FillList(comboBooster.Properties.Items);
             // A "no booster" entry sits at index 0. This is why SelectedPrimer treats an index of
             // 0 or less as no primer.
-            comboBooster.Properties.Items.Insert(0, new PickListItem(strResources.stNoBooster, "", "", null, true));
+            comboBooster.Properties.Items.Insert(0, new PickListItem(strResources.stNoBooster, "", "", null, true, false));
             comboBooster.SelectedIndex = 0;
 
             // Set Decking Mode to false if it on and confirm with user

@@ -54,7 +54,7 @@ namespace Galmevo.SPTunnels.Forms {
             _Hole.Selected = true;
             _Blast.RefreshViews();
 
-            ucLoadingEditor1.SetBlasthole(_Hole as IBlastHoleData);
+            ucLoadingEditor1.SetBlasthole(_Hole as Galmevo.CommonDesign.Interfaces.IBlastHoleData);
         }
 
         private void frmLoadingTool_Load(object sender, EventArgs e) {
@@ -265,7 +265,7 @@ namespace Galmevo.SPTunnels.Forms {
             }
             // Nothing is restored when the rules report failure, and the transaction is aborted so
             // the undo mark is dropped.
-            if (_Blast.OldLoadingRules.ApplyRules(_Hole.Loading, (ILoadingRulesHoleData)(_Hole as SPTHole))) {
+            if (_Blast.OldLoadingRules.ApplyRules(_Hole.Loading, (Galmevo.CommonDesign.Interfaces.ILoadingRulesHoleData)(_Hole as SPTHole))) {
                 if (checkRetainExistingTiming.Checked) {
                     (_Hole as SPTHole).RestoreInitiators(false);
                 }

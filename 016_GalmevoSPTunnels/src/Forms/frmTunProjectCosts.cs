@@ -326,7 +326,7 @@ namespace Galmevo.SPTunnels.Forms
             totalExplCost = 0;
             totalDrillCost = 0;
 
-            foreach (KeyValuePair<string, ConsumptionItem> pair in _ViewDataOwner.Consumption.Consumption)
+            foreach (KeyValuePair<RMConsumption.ConsumptionKey, ConsumptionItem> pair in _ViewDataOwner.Consumption.Consumption)
             {
                 AddRow(pair.Value);
             }
@@ -445,7 +445,7 @@ namespace Galmevo.SPTunnels.Forms
                 {
                     data0 = Properties.strResources.stBulk;
                     data1 = res.Density.ToString("f2") + " g/cc";
-                    data2 = UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.MASS, "f1");
+                    data2 = UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.BulkWeight, "f1");
                 }
                 else if (con.Type == RMConsumptionType.ExplLength)
                 {
@@ -471,7 +471,7 @@ namespace Galmevo.SPTunnels.Forms
                 // The drill diameter is used as the sort key, so bits are listed by size within
                 // their group.
                 AddRow(Properties.strResources.stCostGroup3, res.Name, res.Diameter,
-                    UnitsMgr.DisplayStrWithUnits(res.Diameter, UnitType.DIAMETER, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("DIAMETER")),
+                    UnitsMgr.DisplayStrWithUnits(res.Diameter, UnitType.Diameter, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("DIAMETER")),
                     UnitsMgr.DisplayStrWithUnits(con.Quantity, UnitType.Length, "f0"), "", (con.Quantity * res.Cost));
 
                 totalDrillCost += con.Quantity * res.Cost;

@@ -963,7 +963,7 @@ namespace Galmevo.SPTunnels.Forms
             _ViewDataOwner.VibrationData.Data.Clear();
             foreach (var item in vArray._Data)
             {
-                _ViewDataOwner.VibrationData.Data.Add(new SPTVibrationDataPoint(item._Time, item._Radial, item._Transverse, item._Vertical, item._VectorSum));
+                _ViewDataOwner.VibrationData.Data.Add(new SPTVibrationDataPoint(item._Time, item._Radial, item._Transverse, item._Vertical, item._VectorSum, item._Airblast));
             }
             return true;
         }

@@ -35,6 +35,9 @@ namespace DevExpress.XtraBars
     /// <summary>Raised when the menu has been shown.</summary>
     public event System.EventHandler Popup;
 
+    /// <summary>Raised when the shown menu has closed.</summary>
+    public event System.EventHandler CloseUp;
+
     public BarItemLink AddItem( BarItem item )
     {
       return ItemLinks.Add( item );
@@ -50,7 +53,11 @@ namespace DevExpress.XtraBars
       CancelEventArgs e = new CancelEventArgs();
       BeforePopup?.Invoke( this, e );
       if( e.Cancel ) return;
-      if( _Strip == null ) _Strip = new ContextMenuStrip();
+      if( _Strip == null )
+      {
+        _Strip = new ContextMenuStrip();
+        _Strip.Closed += ( s, a ) => CloseUp?.Invoke( this, System.EventArgs.Empty );
+      }
       _Strip.Items.Clear();
       foreach( BarItemLink link in ItemLinks )
       {

@@ -18,5 +18,13 @@ namespace DevExpress.XtraEditors.Repository
       get { return _Maximum; }
       set { _Maximum = value; OnPropertiesChanged(); }
     }
+
+    /// <summary>Steps of the arrow keys, of PageUp/PageDown, and the spacing of the ticks.</summary>
+    public int SmallChange { get; set; } = 1;
+    public int LargeChange { get; set; } = 5;
+    public int TickFrequency { get; set; } = 1;
+
+    /// <summary>Appearance of the tick labels.</summary>
+    public DevExpress.Utils.AppearanceObject LabelAppearance { get; } = new DevExpress.Utils.AppearanceObject();
   }
 }

@@ -8,6 +8,7 @@ namespace DevExpress.XtraGrid.Views.Grid
   {
     public bool AutoPopulateColumns { get; set; } = true;
     public bool Editable { get; set; } = true;
+    public bool AutoExpandAllGroups { get; set; }
     public DefaultBoolean AllowAddRows { get; set; } = DefaultBoolean.Default;
     public DefaultBoolean AllowDeleteRows { get; set; } = DefaultBoolean.Default;
     public bool FocusLeaveOnTab { get; set; }

@@ -7,5 +7,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public bool AllowZoomDetail { get; set; } = true;
     public bool ShowDetailTabs { get; set; } = true;
     public bool EnableMasterViewMode { get; set; } = true;
+    public bool SmartDetailExpand { get; set; } = true;
   }
 }

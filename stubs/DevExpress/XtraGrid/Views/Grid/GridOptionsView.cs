@@ -7,6 +7,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     public bool ColumnAutoWidth { get; set; } = true;
     public bool ShowDetailButtons { get; set; } = true;
     public bool ShowGroupPanel { get; set; } = true;
+    public bool ShowColumnHeaders { get; set; } = true;
+    public bool ShowGroupExpandCollapseButtons { get; set; } = true;
     public bool ShowIndicator { get; set; } = true;
     public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
     public DevExpress.Utils.DefaultBoolean ColumnHeaderAutoHeight { get; set; }
