@@ -83,7 +83,7 @@ namespace Galmevo.SPTunnels
                     Point point = new Point();
 
                     // Right Label
-                    if (glControl.WorldToGLScreen(_Baseline.EndCoords.X,_Baseline.EndCoords.Y,_Baseline.EndCoords.Z, ref point))
+                    if (glControl.WorldToGLScreen(_Baseline.EndCoords.X,_Baseline.EndCoords.Y,_Baseline.EndCoords.Z, out point))
                     {
                         // Draw
                         glControl.DrawString(_Baseline.RightMarkerID, point, color);
@@ -96,7 +96,7 @@ namespace Galmevo.SPTunnels
                     int offset = Convert.ToInt32(sz.Width);
 
                     // The label is skipped when the point does not project onto the screen.
-                    if (glControl.WorldToGLScreen(_Baseline.StartCoords.X, _Baseline.StartCoords.Y, _Baseline.StartCoords.Z, ref point))
+                    if (glControl.WorldToGLScreen(_Baseline.StartCoords.X, _Baseline.StartCoords.Y, _Baseline.StartCoords.Z, out point))
                     {
                         // Adjust for right justification
                         point.X = (point.X - offset);
@@ -248,8 +248,8 @@ namespace Galmevo.SPTunnels
             else
             {
                 // Convert to viewing area coords
-                glControl.WorldToScreen(_Baseline.StartCoords.X, _Baseline.StartCoords.Y, _Baseline.StartCoords.Z, ref start);
-                glControl.WorldToScreen(_Baseline.EndCoords.X, _Baseline.EndCoords.Y, _Baseline.EndCoords.Z, ref end);
+                glControl.WorldToScreen(_Baseline.StartCoords.X, _Baseline.StartCoords.Y, _Baseline.StartCoords.Z, out start);
+                glControl.WorldToScreen(_Baseline.EndCoords.X, _Baseline.EndCoords.Y, _Baseline.EndCoords.Z, out end);
 
                 // Create utility positions for calculations
                 T3DVector sp = new T3DVector(start.X, start.Y, 0);
@@ -295,12 +295,12 @@ namespace Galmevo.SPTunnels
             T3DVector p = new T3DVector(_Baseline.StartCoords);
             // pt is reused for both ends; the value is copied to start before it is overwritten.
             // The return value is ignored, so off-screen ends still draw.
-            glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref pt);
+            glControl.WorldToGLScreen(p.X, p.Y, p.Z, out pt);
             Point start = pt;
 
             // Convert the end point to screen coords
             p = new T3DVector(_Baseline.EndCoords);
-            glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref pt);
+            glControl.WorldToGLScreen(p.X, p.Y, p.Z, out pt);
             Point end = pt;
 
             // Set the line style

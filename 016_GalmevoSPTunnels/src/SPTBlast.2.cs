@@ -514,7 +514,7 @@ namespace Galmevo.SPTunnels
                     if (retainTiming)
                         hole.RestoreInitiators(false);
                     hole.RestoreInitiatorTimes();
-                    hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.opEdit);
+                    hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
                     successCount++;
                     hole.UpdateGolddetsAfterEdit(provUndo);
                 }
@@ -657,7 +657,7 @@ namespace Galmevo.SPTunnels
                 AddEntity(h, false);
                 h.DrillHole();
                 UndoManager.MarkForAddUndo(h);
-                h.Invalidate(QuateLio.UndoOperation.UndoOperationType.opEdit);
+                h.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
 
                 h.Selected = true;
                 // The holes are spread evenly over a full turn. For example, 4 holes starting at 0

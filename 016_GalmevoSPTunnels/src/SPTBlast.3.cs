@@ -182,7 +182,7 @@ namespace Galmevo.SPTunnels
                     var sptHole = d as SPTHole;
                     if (sptHole != null)
                     {
-                        var tmpStem = useScales ? UnitsMgr.Convert(sptHole.StemmingDepth()) : sptHole.StemmingDepth();
+                        var tmpStem = useScales ? UnitsMgr.Convert(sptHole.StemmingDepth(), UnitType.Length) : sptHole.StemmingDepth();
                         if ((d as BaseHole).HoleID != "")
                         {
                             // ReSharper disable once FormatStringProblem
@@ -204,7 +204,7 @@ namespace Galmevo.SPTunnels
                 {
                     if (d is SPTHole)
                     {
-                        var tmpStem = useScales ? UnitsMgr.Convert(h.StemmingDepth()) : h.StemmingDepth();
+                        var tmpStem = useScales ? UnitsMgr.Convert(h.StemmingDepth(), UnitType.Length) : h.StemmingDepth();
 
                         var dblHoleID = (h.HoleID != "")? h.HoleID : (i + 1).ToString();
 
@@ -277,14 +277,14 @@ namespace Galmevo.SPTunnels
                             // it is written.
                             if (h.ChargeInHorizonLoc(j, x1, x2))
                             {
-                                h.CalcNotionalChargeCoord(j, ref tmpX, ref tmpY, ref tmpZ, ref tmpL);
+                                h.CalcNotionalChargeCoord(j, out tmpX, out tmpY, out tmpZ, out tmpL);
                                 var tmpWt = tmpChg.ExplWeight;
                                 if (useScales)
                                 {
-                                    tmpX = UnitsMgr.Convert(tmpX);
-                                    tmpY = UnitsMgr.Convert(tmpY);
-                                    tmpZ = UnitsMgr.Convert(tmpZ);
-                                    tmpL = UnitsMgr.Convert(tmpL);
+                                    tmpX = UnitsMgr.Convert(tmpX, UnitType.Length);
+                                    tmpY = UnitsMgr.Convert(tmpY, UnitType.Length);
+                                    tmpZ = UnitsMgr.Convert(tmpZ, UnitType.Length);
+                                    tmpL = UnitsMgr.Convert(tmpL, UnitType.Length);
                                     tmpWt = UnitsMgr.Convert(tmpWt, UnitType.DeckWeight);
                                 }
 
@@ -314,7 +314,7 @@ namespace Galmevo.SPTunnels
                                     ee.InterpolateCpexData(50.0, 200.0, 0.0);
                             }
 
-                            var deckTop = (h.GetPointDownHole(deck.DeckCentre));
+                            var deckTop = (h.GetPointDownHole(deck.DeckCentre, false));
                             // The same DeckInx filter is used again below to write the lines, so
                             // the count and the written lines stay in step.
                             var initiators = h.Loading.InitPoints.Where(x => x.DeckInx == deck.DeckInx).Count(); //Number of timing faces in deck
@@ -351,7 +351,7 @@ namespace Galmevo.SPTunnels
                             {
                                 foreach (var initiator in h.Loading.InitPoints.Where(x => x.DeckInx == deck.DeckInx))
                                 {
-                                    var initCoords = h.GetPointDownHole((initiator.Depth));
+                                    var initCoords = h.GetPointDownHole((initiator.Depth), false);
 
                                     // Electronic initiators use their programmed time. Others use
                                     // the hole's nominal time plus the detonator's nominal delay.
@@ -391,9 +391,9 @@ namespace Galmevo.SPTunnels
 
                     if (useScales)
                     {
-                        x = UnitsMgr.Convert(x);
-                        y = UnitsMgr.Convert(y);
-                        z = UnitsMgr.Convert(z);
+                        x = UnitsMgr.Convert(x, UnitType.Length);
+                        y = UnitsMgr.Convert(y, UnitType.Length);
+                        z = UnitsMgr.Convert(z, UnitType.Length);
                     }
                     sLines.AppendLine(string.Format("{0}, {1}, {2}, {3}, {4}, {5}, {6}", x.ToString("f3", ci), y.ToString("f3", ci), z.ToString("f3", ci), dblOne.ToString("f1", ci), 0.001.ToString("f3", ci), dblOne.ToString("f1", ci), dblOne.ToString("f1", ci)));
                     totalCharges += 1;

@@ -277,7 +277,7 @@ namespace Galmevo.SPTunnels
             foreach (BaseNode aNode in _Nodes)
                 if (aNode is BaseHole)
                 {
-                    BaseHole.SplitHoleID((aNode as BaseHole).HoleID, ref aRow, ref aPre, ref aSuf);
+                    BaseHole.SplitHoleID((aNode as BaseHole).HoleID, out aRow, out aPre, out aSuf);
                     if (int.TryParse(aSuf, out aPos) && aRow == rowbase)
                         if (aPos > thisBasePos)
                             thisBasePos = aPos;

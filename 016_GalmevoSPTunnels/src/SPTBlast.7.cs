@@ -80,7 +80,7 @@ namespace Galmevo.SPTunnels
 
             // ClosePt is filled in by the call and OldTie is set to the harness tie nearest the
             // hole. OldTie is needed below both to split the tie and to pick the selector.
-            if (!harness.FindClosestPointOnHarness(hole.Coords, ClosePt, ref OldTie))
+            if (!harness.FindClosestPointOnHarness(hole.Coords, ClosePt, out OldTie))
                 return false;
 
             SPHarnessConnectionPoint nearPt = harness.GetNearestConnectionPt(ClosePt);
@@ -207,7 +207,7 @@ namespace Galmevo.SPTunnels
                 {
                     T3DVector ClosePt = new T3DVector();
                     SPTie OldTie = null;
-                    if (!harness.FindClosestPointOnHarness(Pts[c], ClosePt, ref OldTie))
+                    if (!harness.FindClosestPointOnHarness(Pts[c], ClosePt, out OldTie))
                         continue;
 
                     SPHarnessConnectionPoint nearPt2 = harness.GetNearestConnectionPt(ClosePt);

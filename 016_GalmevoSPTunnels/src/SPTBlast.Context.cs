@@ -169,7 +169,7 @@ namespace Galmevo.SPTunnels
                 if (OldLoadingRules.ApplyRules(hole.Loading, hole))
                 {
                     hole.RestoreInitiatorTimes();
-                    hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.opEdit);
+                    hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
                     successCount++;
                     hole.UpdateGolddetsAfterEdit(provUndo);
                 }

@@ -125,7 +125,7 @@ namespace Galmevo.SPTunnels
                     if (Blast.ViewHolesReversed)
                     {
                         Point toePt = new Point();
-                        if (glControl.WorldToGLScreen(_Hole.ToePt, ref toePt))
+                        if (glControl.WorldToGLScreen(_Hole.ToePt, out toePt))
                         {
                             Rectangle rect = new Rectangle(toePt.X - innerRadius, toePt.Y - innerRadius, innerRadius * 2, innerRadius * 2);
                             glControl.DrawSelectionRectangle(rect);
@@ -138,7 +138,7 @@ namespace Galmevo.SPTunnels
                         if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.SLOPED_COLLAR))
                         {
                             GL.Begin(PrimitiveType.Lines);
-                            GL.Vertex3(glControl.WorldToVector3(Coords));
+                            GL.Vertex3(glControl.WorldToVector3(_Hole.Coords));
                             GL.Vertex3(glControl.WorldToVector3(_Hole.ToePt));
                             GL.End();
                         }
@@ -147,7 +147,7 @@ namespace Galmevo.SPTunnels
                         //actual collar position
                         if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.PATTERN_COLLAR))
 
-                            if (glControl.WorldToGLScreen(Coords, ref gridPt))
+                            if (glControl.WorldToGLScreen(_Hole.Coords, ref gridPt))
                             {
                                 Rectangle rect = new Rectangle(gridPt.X - innerRadius, gridPt.Y - innerRadius, innerRadius * 2, innerRadius * 2);
                                 glControl.DrawSelectionRectangle(rect);
@@ -178,7 +178,7 @@ namespace Galmevo.SPTunnels
                 }
                 else
                 {
-                    collarPt = Coords;
+                    collarPt = _Hole.Coords;
                     toePt = _Hole.ToePt;
                 }
 
@@ -199,7 +199,7 @@ namespace Galmevo.SPTunnels
 
                         //if a target radius has been set, then draw the target circle
                         if (BlastContext.Context.HoleTargetRadius > 0)
-                            DrawWorldCircle(glControl.WorldToVector3(Coords), (float)BlastContext.Context.HoleTargetRadius);          
+                            DrawWorldCircle(glControl.WorldToVector3(_Hole.Coords), (float)BlastContext.Context.HoleTargetRadius);          
                     }
                 }
 
@@ -226,7 +226,7 @@ namespace Galmevo.SPTunnels
                         // solid.
                         glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dotted);
                         GL.Begin(PrimitiveType.Lines);
-                        GL.Vertex3(glControl.WorldToVector3(Coords));
+                        GL.Vertex3(glControl.WorldToVector3(_Hole.Coords));
                         GL.Vertex3(glControl.WorldToVector3(_Hole.ToePt));
                         GL.End();
                         glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
@@ -262,11 +262,11 @@ namespace Galmevo.SPTunnels
                     bool foundPt;
                     if (!Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.TOE_POSITION) && Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GRADE_POSITION))
                     {
-                        foundPt = glControl.WorldToGLScreen(_Hole.GradePt.X, _Hole.GradePt.Y, _Hole.GradePt.Z, ref textPt);
+                        foundPt = glControl.WorldToGLScreen(_Hole.GradePt.X, _Hole.GradePt.Y, _Hole.GradePt.Z, out textPt);
                     }
                     else
                     {
-                        foundPt = glControl.WorldToGLScreen(Coords.X, Coords.Y, Coords.Z, ref textPt);
+                        foundPt = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref textPt);
                     }
 
                     //must do this test, because hovering the mouse over a text block causes the mouse position to be passed in 
@@ -318,11 +318,11 @@ namespace Galmevo.SPTunnels
                 glControl.DrawGripFilled(Blast.ViewHolesReversed ? _Hole.AsDrilled.ToePt : _Hole.AsDrilled.Coords, Layer.Locked);
 
                 if((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.SLOPED_COLLAR))
-                    glControl.DrawGripFilled(Blast.ViewHolesReversed ? _Hole.ToePt : Coords, Layer.Locked);
+                    glControl.DrawGripFilled(Blast.ViewHolesReversed ? _Hole.ToePt : _Hole.Coords, Layer.Locked);
             }
             else
             {
-                glControl.DrawGripFilled(Blast.ViewHolesReversed ? _Hole.ToePt : Coords, Layer.Locked);
+                glControl.DrawGripFilled(Blast.ViewHolesReversed ? _Hole.ToePt : _Hole.Coords, Layer.Locked);
             }
 
             GL.Enable(EnableCap.DepthTest);
@@ -334,17 +334,17 @@ namespace Galmevo.SPTunnels
             GL.LineWidth(1.0f);
             // The offset is applied to whichever end the view uses. The empty mode set means no
             // selection arrow is drawn.
-            DrawHole(T3DVector.Add((Blast.ViewHolesReversed ? _Hole.ToePt : Coords), offset), new Set<ViewObjectMode>(), glControl.GetColor(Entity.Layer.LayerColor), glControl.GetBackgroundColor(Color.White));
+            DrawHole(T3DVector.Add((Blast.ViewHolesReversed ? _Hole.ToePt : _Hole.Coords), offset), new Set<ViewObjectMode>(), glControl.GetColor(Entity.Layer.LayerColor), glControl.GetBackgroundColor(Color.White));
         }
         public override void DrawDragOutline(T3DVector offset)
         {
             GL.LineWidth(1.0f);
-            DrawHole(T3DVector.Add((Blast.ViewHolesReversed ? _Hole.ToePt : Coords), offset), new Set<ViewObjectMode>(), glControl.GetColor(Entity.Layer.LayerColor), glControl.GetBackgroundColor(Color.White));
+            DrawHole(T3DVector.Add((Blast.ViewHolesReversed ? _Hole.ToePt : _Hole.Coords), offset), new Set<ViewObjectMode>(), glControl.GetColor(Entity.Layer.LayerColor), glControl.GetBackgroundColor(Color.White));
         }
 
         public override void GetExtents(T3DRectPrism rect)
         {
-            rect.Include(Coords);
+            rect.Include(_Hole.Coords);
             rect.Include(_Hole.GradePt);
             rect.Include(_Hole.ToePt);
         }
@@ -356,7 +356,7 @@ namespace Galmevo.SPTunnels
             if (Entity.Owner is SPTBlast && (Entity.Owner as SPTBlast).ViewHolesReversed)
                 coords.AssignData(_Hole.ToePt);
             else
-                coords.AssignData(Coords);
+                coords.AssignData(_Hole.Coords);
             return true;
         }
 
@@ -625,7 +625,7 @@ namespace Galmevo.SPTunnels
             Color clr = Color.FromArgb(64, Color.Blue);
             GL.Color4(clr);
             GL.Enable(EnableCap.Blend);
-            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
             glControl.DrawWorldCircle(p, r);
             // Blending is turned off again so later drawing is opaque.
@@ -658,7 +658,7 @@ namespace Galmevo.SPTunnels
             {
                 glControl.Prepare2DGraphics();
 
-                if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref textPt) || mode.Contains(ViewObjectMode.MouseIsHovering))
+                if (glControl.WorldToGLScreen(p.X, p.Y, p.Z, out textPt) || mode.Contains(ViewObjectMode.MouseIsHovering))
                 {
                     // draw arrow from current hole to potential hole
                     Point arrowPt = new Point(textPt.X + 10, textPt.Y + 10);
@@ -696,13 +696,13 @@ namespace Galmevo.SPTunnels
             GL.BindTexture(TextureTarget.Texture2D, glControl.TextureProvider.GetTexture(9));
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
             GL.Enable(EnableCap.Blend);
-            GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+            GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 
             glControl.Prepare2DGraphics();
             float x, y;
             // The quad is centred on the collar's screen point and is CollarBitmapSize in pixels,
             // so the marker does not scale with zoom.
-            if (glControl.WorldToGLScreen(Coords, out x, out y))
+            if (glControl.WorldToGLScreen(_Hole.Coords, out x, out y))
             {
                 GL.Begin(PrimitiveType.Quads);
                 // must go counter-clockwise

@@ -2745,7 +2745,7 @@ namespace Galmevo.SPTunnels
                 {
                     UndoManager.MarkForEditUndo(polygon);
                     polygon.PolylineType = PolylineClassType.OpenPolyline;
-                    polygon.Invalidate(QuateLio.UndoOperation.UndoOperationType.ItemUpdated);
+                    polygon.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
                 }
                 UndoManager.CommitTransaction();
             }
@@ -2768,7 +2768,7 @@ namespace Galmevo.SPTunnels
                 {
                     UndoManager.MarkForEditUndo(polyline);
                     polyline.PolylineType = PolylineClassType.Polygon;
-                    polyline.Invalidate(QuateLio.UndoOperation.UndoOperationType.ItemUpdated);
+                    polyline.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
                 }
                 UndoManager.CommitTransaction();
             }

@@ -348,10 +348,10 @@ namespace Galmevo.SPTunnels {
 				// drilling one is off; otherwise at the collar.
 				if(!Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DrillingGradeHoleStart) &&
 					Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.PlannedGradeHoleStart)) {
-					b1 = glControl.WorldToGLScreen(_Hole.GradePt.X, _Hole.GradePt.Y, _Hole.GradePt.Z, ref sp);
+					b1 = glControl.WorldToGLScreen(_Hole.GradePt.X, _Hole.GradePt.Y, _Hole.GradePt.Z, out sp);
 				}
 				else {
-					b1 = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref sp);
+					b1 = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, out sp);
 				}
 
 				// Labels are skipped when the anchor point does not project onto the screen.
@@ -451,7 +451,7 @@ namespace Galmevo.SPTunnels {
 			GL.Color3(Color.White);
 			GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
 			GL.Enable(EnableCap.Blend);
-			GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+			GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 			GL.Enable(EnableCap.Texture2D);
 			GL.BindTexture(TextureTarget.Texture2D, texture);
 
@@ -501,7 +501,7 @@ namespace Galmevo.SPTunnels {
 			glControl.Prepare2DGraphics();
 			
 			System.Drawing.Point p1 = new System.Drawing.Point();
-			if(glControl.WorldToGLScreen(p.X, p.Y, p.Z, ref p1)) {
+			if(glControl.WorldToGLScreen(p.X, p.Y, p.Z, out p1)) {
 
 				float r_Pixels = (float)(glControl.PixelsPerMetre() * RealHoleRadius());
 

@@ -483,7 +483,7 @@ namespace Galmevo.SPTunnels.Classes
                 return;
             }
             List<BaseEntity> delList = new List<BaseEntity>();
-            foreach (BaseEntity e in (layer as BaseLayer).Entities)
+            foreach (BaseEntity e in (layer as BaseLayer).Entities())
             {
                 if (e is TextClass)
                 {

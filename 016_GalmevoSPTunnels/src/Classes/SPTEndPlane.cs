@@ -248,7 +248,7 @@ namespace Galmevo.SPTunnels.Classes
       }
       else
       if (_EndPlaneMode == EndPlaneModeType.Custom)
-        return _Delaunay.FindLineIntercept(Vec, true, out intP, ref triFound);
+        { intP = null; return _Delaunay.FindLineIntercept(Vec, true, ref intP, ref triFound); }
       else
       {
         intP = null;

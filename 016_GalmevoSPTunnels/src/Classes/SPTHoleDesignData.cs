@@ -86,7 +86,7 @@ namespace Galmevo.SPTunnels.Classes {
             get { return GetLoading(); }
             set {
                 GetLoading().AssignData(value);
-                _Loading.LoadingType = HoleLoadingType.AirGap;
+                _Loading.LoadingType = HoleLoadingType.Template;
             }
         }
 
@@ -174,7 +174,7 @@ namespace Galmevo.SPTunnels.Classes {
             if (_Loading == null) {
                 _Loading = new HoleLoading();
                 _Loading.Length = 21.2;
-                _Loading.LoadingType = HoleLoadingType.AirGap;
+                _Loading.LoadingType = HoleLoadingType.Template;
             }
 
             return _Loading;
@@ -303,7 +303,7 @@ namespace Galmevo.SPTunnels.Classes {
                 if (_Loading == null)
                     _Loading = new HoleLoading();
                 _Loading.AssignData(aObj._Loading);
-                _Loading.LoadingType = HoleLoadingType.AirGap;
+                _Loading.LoadingType = HoleLoadingType.Template;
             }
 
             _LoadingFactor = aObj._LoadingFactor;

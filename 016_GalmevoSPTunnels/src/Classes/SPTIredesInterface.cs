@@ -65,7 +65,7 @@ namespace Galmevo.SPTunnels.Classes {
 
                 // Any exception, including from the save, is logged and shown as one generic
                 // export error; nothing is rethrown to the caller.
-                var errorList = iredesWrapper.SaveToFile(XIRPlan, filename);
+                iredesWrapper.SaveToFile(XIRPlan, filename);
                 if (zeroHoleLengths)
                     DevExpress.XtraEditors.XtraMessageBox.Show(Properties.strResources.stIredesFileErrorZeroLength);
                 if (longHoles > 0)
@@ -118,7 +118,7 @@ namespace Galmevo.SPTunnels.Classes {
                 XmlDocument XIRPlan = new XmlDocument();
                 iredesWrapper.Generate(XIRPlan, XIRPlan, version);
 
-                var errorList = iredesWrapper.SaveToFile(XIRPlan, filename);
+                iredesWrapper.SaveToFile(XIRPlan, filename);
                 if (zeroHoleLengths)
                     DevExpress.XtraEditors.XtraMessageBox.Show(Properties.strResources.stIredesFileErrorZeroLength);
                 if (longHoles > 0)

@@ -1448,7 +1448,7 @@ namespace Galmevo.SPTunnels.Classes
                 {
                     UndoManager.MarkForEditUndo(poly);
                     poly.PolylineType = PolylineClassType.OpenLine;
-                    poly.Invalidate(QuateLio.UndoOperation.UndoOperationType.Modify);
+                    poly.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
                 }
                 UndoManager.CommitTransaction();
             }
@@ -1473,7 +1473,7 @@ namespace Galmevo.SPTunnels.Classes
                 {
                     UndoManager.MarkForEditUndo(poly);
                     poly.PolylineType = PolylineClassType.Polygon;
-                    poly.Invalidate(QuateLio.UndoOperation.UndoOperationType.Modify);
+                    poly.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
                 }
                 UndoManager.CommitTransaction();
             }

@@ -89,9 +89,9 @@ namespace Galmevo.SPTunnels.Entities
             get
             {
                 // assumes clone
-                if (_StartPoint != -1 && _StartPoint < _Coords.Count)
+                if (_StartPoint != -1 && _StartPoint < CoordsList.Count)
                 {
-                    return new T3DVector(_Coords[_StartPoint]);
+                    return new T3DVector(CoordsList[_StartPoint]);
                 }
                 return null;
             }
@@ -102,9 +102,9 @@ namespace Galmevo.SPTunnels.Entities
             get
             {
                 // assumes clone
-                if (_EndPoint != -1 && _EndPoint < _Coords.Count)
+                if (_EndPoint != -1 && _EndPoint < CoordsList.Count)
                 {
-                    return new T3DVector(_Coords[_EndPoint]);
+                    return new T3DVector(CoordsList[_EndPoint]);
                 }
                 return null;
             }
@@ -115,7 +115,7 @@ namespace Galmevo.SPTunnels.Entities
         /// </summary>
         public void PrepareEndPoints()
         {
-            global::SPTunnels.Classes.GeometricCalculations.FindProfileFloorMarkers(this._Coords, out this._StartPoint, out this._EndPoint);
+            global::SPTunnels.Classes.GeometricCalculations.FindProfileFloorMarkers(this.CoordsList, out this._StartPoint, out this._EndPoint);
         }
 
         /// <summary>
@@ -124,15 +124,15 @@ namespace Galmevo.SPTunnels.Entities
         /// </summary>
         public override void PrintRender(Graphics gr, Rectangle rect, IScalePrintViewport viewport, float screenPrint)
         {
-            if (_Coords.Count < 2)
+            if (CoordsList.Count < 2)
             {
                 return;
             }
 
-            Point[] vertices = new Point[_Coords.Count];
-            for (int i = 0; i < _Coords.Count; i++)
+            Point[] vertices = new Point[CoordsList.Count];
+            for (int i = 0; i < CoordsList.Count; i++)
             {
-                vertices[i] = viewport.WorldToRect(_Coords[i], rect);
+                vertices[i] = viewport.WorldToRect(CoordsList[i], rect);
             }
 
             Color color = viewport.CheckPrintColor(_Layer.LayerColor);
@@ -151,11 +151,11 @@ namespace Galmevo.SPTunnels.Entities
                 {
                     if (_EndPoint > -1)
                     {
-                        gr.DrawString("RM", viewport.TextPrintFont, tBrush, viewport.WorldToRect(_Coords[_EndPoint], rect));
+                        gr.DrawString("RM", viewport.TextPrintFont, tBrush, viewport.WorldToRect(CoordsList[_EndPoint], rect));
                     }
                     if (_StartPoint > -1)
                     {
-                        Point ptLeftMarker = viewport.WorldToRect(_Coords[_StartPoint], rect);
+                        Point ptLeftMarker = viewport.WorldToRect(CoordsList[_StartPoint], rect);
                         // Shifts the "LM" label left by its own width so it sits on the left of
                         // the marker, opposite "RM".
                         ptLeftMarker.X = ptLeftMarker.X - Convert.ToInt32(tTextSize.Width);
@@ -191,7 +191,7 @@ namespace Galmevo.SPTunnels.Entities
         /// </summary>
         public int IndexOfNearest(T3DVector p0)
         {
-            if (_Coords.Count < 3 || p0 == null)
+            if (CoordsList.Count < 3 || p0 == null)
             {
                 return -1;
             }
@@ -199,11 +199,11 @@ namespace Galmevo.SPTunnels.Entities
             double minDistance = Double.MaxValue;
             int nearestIndex = -1;
 
-            for (int i = 0; i < _Coords.Count; i++)
+            for (int i = 0; i < CoordsList.Count; i++)
             {
-                if (EVGeometricAlgor.Distance3D(_Coords[i], p0) < minDistance)
+                if (EVGeometricAlgor.Distance3D(CoordsList[i], p0) < minDistance)
                 {
-                    minDistance = EVGeometricAlgor.Distance3D(_Coords[i], p0);
+                    minDistance = EVGeometricAlgor.Distance3D(CoordsList[i], p0);
                     nearestIndex = i;
                 }
             }
@@ -215,8 +215,8 @@ namespace Galmevo.SPTunnels.Entities
         /// </summary>
         public void SaveMarkers()
         {
-            _SaveLeftMarker = (_StartPoint > -1) ? new T3DVector(_Coords[_StartPoint]) : null;
-            _SaveRightMarker = (_EndPoint > -1) ? new T3DVector(_Coords[_EndPoint]) : null;
+            _SaveLeftMarker = (_StartPoint > -1) ? new T3DVector(CoordsList[_StartPoint]) : null;
+            _SaveRightMarker = (_EndPoint > -1) ? new T3DVector(CoordsList[_EndPoint]) : null;
         }
 
         public void RestoreMarkers()
@@ -241,14 +241,14 @@ namespace Galmevo.SPTunnels.Entities
         {
             SaveMarkers();
 
-            for (int i = 0; i < _Coords.Count; )
+            for (int i = 0; i < CoordsList.Count; )
             {
-                T3DVector p1 = _Coords[i];
-                T3DVector p2 = _Coords[(i + 1) % _Coords.Count];
+                T3DVector p1 = CoordsList[i];
+                T3DVector p2 = CoordsList[(i + 1) % CoordsList.Count];
 
                 if (EVGeometricAlgor.Distance3D(p1, p2) < DUPLICATE_TOLERANCE)
                 {
-                    _Coords.RemoveAt((i + 1) % _Coords.Count);
+                    CoordsList.RemoveAt((i + 1) % CoordsList.Count);
                 }
                 else
                 {

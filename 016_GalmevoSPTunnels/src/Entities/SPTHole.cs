@@ -1496,11 +1496,11 @@ namespace Galmevo.SPTunnels.Entities
             else
                 repitem.Stemming = 0;
 
-            repitem.Water = UnitsMgr.Convert(AmtWater, UnitType.Length);
+            repitem.Water = UnitsMgr.Convert(AmtWater, UnitType.Length) ?? 0;
 
-            repitem.WetSides = UnitsMgr.Convert(WetSides, UnitType.Length);
+            repitem.WetSides = UnitsMgr.Convert(WetSides, UnitType.Length) ?? 0;
 
-            repitem.DesignDepth = UnitsMgr.Convert(DesignLength, UnitType.Length);
+            repitem.DesignDepth = UnitsMgr.Convert(DesignLength, UnitType.Length) ?? 0;
 
             // Calculate the hole's powder factor
             SPTBlast blast = Owner as SPTBlast;
@@ -1974,7 +1974,7 @@ namespace Galmevo.SPTunnels.Entities
             {
             SPTBlast blast = Owner as SPTBlast;
 
-            blastedVol = blast.PowderFactorCalculation.HoleArea(this) * DesignLength;
+            blastedVol = blast.PowderFactorCalculation.HoleArea(this) * (DesignLength ?? 0);
             }
 
         public bool CalcPowderFactor(out double PF, out double excPF)
@@ -1984,7 +1984,7 @@ namespace Galmevo.SPTunnels.Entities
             // This uses DesignLength, unlike the report item, which uses Length. A volume of zero
             // or less returns the sentinel 9999 and false. Callers test for 9999 to hide or ignore
             // the value.
-            double blastvol = blast.PowderFactorCalculation.HoleArea(this) * DesignLength;
+            double blastvol = blast.PowderFactorCalculation.HoleArea(this) * (DesignLength ?? 0);
             if (blastvol <= 0)
                 {
                 PF = 9999; excPF = 9999;
@@ -2003,10 +2003,10 @@ namespace Galmevo.SPTunnels.Entities
 			SPTUserSettings settings = (Owner as SPTBlast).UserSettings;
 			switch ((SPHoleException)exceptionMode)
 				{
-				case SPHoleException.heHoleType:
+				case SPHoleException.HoleType:
 					return (Owner as IBaseTunnelOwner).HoleTypeColor[HoleType];
 
-				case SPHoleException.heWFactorMax:
+				case SPHoleException.PowderFactor:
 					{
 					double PF, excPF;
 					CalcPowderFactor(out PF, out excPF);
@@ -2016,7 +2016,7 @@ namespace Galmevo.SPTunnels.Entities
 					return Utilities.GetColorInRange(PF, settings.ExceptionPowderFactorMin, settings.ExceptionPowderFactorMax, Color.Blue, Color.Red);
 				}
 
-				case SPHoleException.heToeBurden:
+				case SPHoleException.ToeBurden:
 					{
 					double minBurden = (Owner as SPTBlast).BurdenCalculation.MinimumBurden(this);
 					return Utilities.GetColorInRange(minBurden, settings.ExceptionToeBurdenMin, settings.ExceptionToeBurdenMax, Color.Blue, Color.Red);
@@ -2033,7 +2033,7 @@ namespace Galmevo.SPTunnels.Entities
 			textBlock.Add(HoleID, foreColor, backColor);
 			switch ((SPHoleException)mode)
 				{
-				case SPHoleException.heWFactorMax:
+				case SPHoleException.PowderFactor:
 					{
 					double PF, excPF;
 					CalcPowderFactor(out PF, out excPF);
@@ -2044,7 +2044,7 @@ namespace Galmevo.SPTunnels.Entities
 					}
 					break;
 
-				case SPHoleException.heToeBurden:
+				case SPHoleException.ToeBurden:
 					{
 					double minBurden = (Owner as SPTBlast).BurdenCalculation.MinimumBurden(this);
 					textBlock.Add(UnitsMgr.DisplayStrWithUnits(minBurden, UnitType.Length, "f1"), foreColor, backColor);
@@ -2068,18 +2068,18 @@ namespace Galmevo.SPTunnels.Entities
 			_HoleException = 0;
 
 			// Deleted or missing holes are never exceptions
-			if (IsVoidHole() && exceptionType != (int)SPHoleException.heHoleType)
+			if (IsVoidHole() && exceptionType != (int)SPHoleException.HoleType)
 				return;
 
 			switch ((SPHoleException)exceptionType)
 				{
-				case SPHoleException.heHoleType:
+				case SPHoleException.HoleType:
 					// HoleType starts at 0, so 1 is added to keep every real type above the "no
 					// exception" value 0.
 					_HoleException = HoleType + 1; // Compensate for zero hole value
 					break;
 
-				case SPHoleException.heWFactorMax:
+				case SPHoleException.PowderFactor:
 					double blastedVolume, powderFactor;
 					CalcPowderFactor(out powderFactor, out blastedVolume);
 					// A hole counts as exceptional whenever its powder factor could be calculated
@@ -2087,7 +2087,7 @@ namespace Galmevo.SPTunnels.Entities
 					_HoleException = (powderFactor == 9999 ? 0 : 1);
 					break;
 
-				case SPHoleException.heToeBurden:
+				case SPHoleException.ToeBurden:
 					{
 					SPTBlast blast = Owner as SPTBlast;
 					double burden = blast.BurdenCalculation.MinimumBurden(this);

@@ -98,14 +98,14 @@ public class SPTSpiral : PolylineClass
 
     public override IEnumerable<T3DVector> Grips()
     {
-        yield return _Coords[0];
+        yield return CoordsList[0];
     }
 
     public override T3DVector GetGrip(int grip)
     {
         if (grip == 0)
         {
-            return _Coords[grip];
+            return CoordsList[grip];
         }
 
         return null;
@@ -125,8 +125,8 @@ public class SPTSpiral : PolylineClass
     private void GeneratePoints()
     {
         // Keeps the centre so that a change of a parameter does not move the spiral to the origin.
-        var origPt = _Coords.Count > 0 ? _Coords[0] : new T3DVector(0, 0, 0);
-        _Coords.Clear();
+        var origPt = CoordsList.Count > 0 ? CoordsList[0] : new T3DVector(0, 0, 0);
+        CoordsList.Clear();
         double point;
         var b = _Spacing / (2 * Math.PI);
         // Counterclockwise starts half a turn round and steps backwards, which flips the winding
@@ -137,7 +137,7 @@ public class SPTSpiral : PolylineClass
         do
         {
             point = a + b * ang1;
-            _Coords.Add(new T3DVector(point * Math.Sin(ang1), point * Math.Cos(ang1), 0) + origPt);
+            CoordsList.Add(new T3DVector(point * Math.Sin(ang1), point * Math.Cos(ang1), 0) + origPt);
             ang1 += ang2;
         } while (Math.Abs(point) < _StopRadius);
     }

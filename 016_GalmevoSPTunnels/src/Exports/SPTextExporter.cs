@@ -225,7 +225,7 @@ internal class SPTextExporter {
                     }
                 }
             } else {
-                string toWrite = _FieldConverter.display(currentField);
+                string toWrite = _FieldConverter.Display(currentField);
                 if (toWrite == null) {
                     toWrite = currentField;
                 }
@@ -309,9 +309,9 @@ internal class SPTextExporter {
 		table.Add(strResources.stExportWetDry, isWet.ToString());
 		// Depth to water is the hole length minus the water column; for example, a length of 12
 		// and water of 3 gives 9 before unit conversion.
-		table.Add(strResources.stExportDepthToWater, UnitsMgr.Convert(hole.Length - hole.AmtWater, UnitType.Length).ToString(depthFormat));
-		table.Add(strResources.stExportAmountOfWater, UnitsMgr.Convert(hole.AmtWater, UnitType.Length).ToString(depthFormat));
-		table.Add(strResources.stExportWetSides, UnitsMgr.Convert(hole.WetSides, UnitType.Length).ToString(depthFormat));
+		table.Add(strResources.stExportDepthToWater, UnitsMgr.Convert(hole.Length - hole.AmtWater, UnitType.Length)?.ToString(depthFormat) ?? "");
+		table.Add(strResources.stExportAmountOfWater, UnitsMgr.Convert(hole.AmtWater, UnitType.Length)?.ToString(depthFormat) ?? "");
+		table.Add(strResources.stExportWetSides, UnitsMgr.Convert(hole.WetSides, UnitType.Length)?.ToString(depthFormat) ?? "");
 		// HoleType is used as a zero-based index into HoleTypeNames, but the numeric column shows
 		// it one-based.
 		table.Add(strResources.stExportHoleType, (hole.HoleType + 1).ToString());
@@ -322,7 +322,7 @@ internal class SPTextExporter {
         if (hole.Temperature == -300d) {
             table.Add(strResources.stExportTemperature, "");
         } else {
-            table.Add(strResources.stExportTemperature, UnitsMgr.Convert(hole.Temperature, UnitType.Temperature).ToString(UIEditControlsMgr.DecimalFormatStr("TEMPERATURE")));
+            table.Add(strResources.stExportTemperature, UnitsMgr.Convert(hole.Temperature, UnitType.Temperature)?.ToString(UIEditControlsMgr.DecimalFormatStr("TEMPERATURE")) ?? "");
         }
 
         // BML FIX
@@ -379,7 +379,7 @@ internal class SPTextExporter {
         // it is padded to four times _MaxDecks; with 3 decks the hole gets 12 cells.
         table.Add(strResources.stExportDecks, setArrayLength(deckArrList, 4 * _MaxDecks, ""));
 
-        table.Add(strResources.stExportActualDesignLength, UnitsMgr.Convert(hole.DesignLength, UnitType.Length).ToString(deckLengthFormat));
+        table.Add(strResources.stExportActualDesignLength, UnitsMgr.Convert(hole.DesignLength, UnitType.Length)?.ToString(deckLengthFormat) ?? "");
         // Dip length, backfill and redrill are only exported when a dip length is present;
         // otherwise all three cells stay empty.
         if (hole.DipLength == null) {
@@ -452,7 +452,7 @@ internal class SPTextExporter {
 
         // write the hole to the writer 
         foreach (String currentField in format.fields) {
-            string thisField = _FieldConverter.display(currentField);
+            string thisField = _FieldConverter.Display(currentField);
             if (isFirstField == false) {
                 writer.Write(format.delimiter);
             }

@@ -21,6 +21,9 @@ namespace Galmevo.SPTunnels.IREDES
 {
     public partial class frmExportIredes : XtraForm, IFormTranslationCheck
     {
+        // Index of each IREDES version in radioGroup1, in the order the designer adds them.
+        enum DocumentVersions { Version_1_0, Version_1_2, Version_1_3 }
+
         SPTBlast _Blast;
         UserInterfacePrefsMgr _UIPrefs;
 

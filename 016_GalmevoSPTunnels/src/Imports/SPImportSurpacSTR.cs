@@ -235,9 +235,9 @@ namespace Galmevo.SPTunnels.Imports
             }
 
             // Convert external values
-            x = UnitsMgr.ConvertExternal(x);
-            y = UnitsMgr.ConvertExternal(y);
-            z = UnitsMgr.ConvertExternal(z);
+            x = UnitsMgr.ConvertExternal(x, UnitType.Length);
+            y = UnitsMgr.ConvertExternal(y, UnitType.Length);
+            z = UnitsMgr.ConvertExternal(z, UnitType.Length);
 
             // The separator check is made after unit conversion, which assumes that a zero stays
             // zero when converted.

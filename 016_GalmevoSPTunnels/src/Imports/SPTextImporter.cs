@@ -269,7 +269,7 @@ namespace Galmevo.SPTunnels.Imports
                     var undoMgr = project.UndoManager;
 
                     undoMgr.BeginTransaction(strResources.stAddHole);
-                    foreach (var fields in _Parser.Rows)
+                    foreach (string[] fields in _Parser.Rows)
                     {
                         if (IsEmpty(fields))
                         {
@@ -408,7 +408,7 @@ namespace Galmevo.SPTunnels.Imports
 
                     var pointsPerLayer = new Dictionary<ILayer, List<T3DVector>>();
                     
-                    foreach (var fields in _Parser.Rows)
+                    foreach (string[] fields in _Parser.Rows)
                     {
                         if (IsEmpty(fields))
                         {
@@ -482,7 +482,7 @@ namespace Galmevo.SPTunnels.Imports
                     var pl = new PolylineClass(PolylineClassType.spml);
                     pl.Layer = project.LayerManager.DefaultLayer;
 
-                    foreach (var fields in _Parser.Rows)
+                    foreach (string[] fields in _Parser.Rows)
                     {
                         if (IsEmpty(fields))
                         {
@@ -536,7 +536,7 @@ namespace Galmevo.SPTunnels.Imports
             var pointsList = new List<T3DVector>();
             var row = 1;
             var pointsAdded = 0;
-            foreach (var fields in _Parser.Rows)
+            foreach (string[] fields in _Parser.Rows)
             {
                 if (IsEmpty(fields))
                 {
@@ -569,7 +569,7 @@ namespace Galmevo.SPTunnels.Imports
             var pl = new EVPolyline(false);
             var row = 1;
             var pointsAdded = 0;
-            foreach (var fields in _Parser.Rows)
+            foreach (string[] fields in _Parser.Rows)
             {
                 if (IsEmpty(fields))
                 {
@@ -864,7 +864,7 @@ namespace Galmevo.SPTunnels.Imports
                 {
                     // A measured length takes the hole out of design mode. Later collar updates
                     // then leave the design coordinates alone.
-                    hole.DesignMode = false;
+                    hole.DesignMode = DesignModeType.Actual;
                     hole.SetLengthWithHistory(UnitsMgr.ConvertExternal(LocalParse(text), UnitType.Length), dateOfMeasurement);
                     if (hole.HoleState == HoleStateType.notDrilled)
                     {
@@ -879,7 +879,7 @@ namespace Galmevo.SPTunnels.Imports
                 text = _Parser.Cell(row, strResources.stExportLength);
                 if (text != null && text.Trim() != "")
                 {
-                    hole.DesignMode = false;
+                    hole.DesignMode = DesignModeType.Actual;
                     hole.SetLengthWithHistory(UnitsMgr.ConvertExternal(LocalParse(text), UnitType.Length), dateOfMeasurement);
                 }
             }
@@ -909,13 +909,13 @@ namespace Galmevo.SPTunnels.Imports
                 if (_Parser.Format.HasField("X"))
                 {
                     //collar coords, then calculate toe coords based off that
-                    hole.DesignMode = false;
+                    hole.DesignMode = DesignModeType.Actual;
                     CalculateToePointFromRow(hole, row);
                 } else
                 {
                     //thiss assumes XYL are not defined
                     //toe coords,but if collar provided then calc the length from that
-                    hole.DesignMode = false;
+                    hole.DesignMode = DesignModeType.Actual;
                     CalculateHoleFromToePointFromRow(hole, row);
                 }
             }
@@ -969,7 +969,7 @@ namespace Galmevo.SPTunnels.Imports
                         hole.Coords.Z = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, "Z")), UnitType.Length);
                     }
 
-                    if (hole.DesignMode)
+                    if (hole.DesignMode == DesignModeType.Design)
                     {
                         hole.DesignCoords.AssignData(hole.Coords);
                     }

@@ -157,7 +157,7 @@ namespace Galmevo.SPTunnels.Imports
 			return FindField(displayField) != -1;
 		}
 
-		public bool HasAllFields(string[] displayFields)
+		public bool HasAllFields(params string[] displayFields)
 		{
 			for(int f=0; f<displayFields.Length; f++)
 				if (FindField(displayFields[f]) == -1)

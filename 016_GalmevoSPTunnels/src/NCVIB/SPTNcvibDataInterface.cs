@@ -349,21 +349,21 @@ namespace Galmevo.SPTunnels.Ncvib
 
                 // Consumption types not listed here leave UnitType at its default.
                 if (kvp.Value.Type == RMConsumptionType.InitiationCord)
-                    res.UnitType = BlisResourceUsageUnitType.Meter;
+                    res.UnitType = BlisResourceUsageUnitType.Length;
                 else if (kvp.Value.Type == RMConsumptionType.Detonator)
-                    res.UnitType = BlisResourceUsageUnitType.Unit;
+                    res.UnitType = BlisResourceUsageUnitType.Count;
                 else if (kvp.Value.Type == RMConsumptionType.Connector)
-                    res.UnitType = BlisResourceUsageUnitType.Meter;
+                    res.UnitType = BlisResourceUsageUnitType.Length;
                 else if (kvp.Value.Type == RMConsumptionType.Mesh)
                     res.UnitType = BlisResourceUsageUnitType.SquareMeter;
                 else if (kvp.Value.Type == RMConsumptionType.Stemming)
-                    res.UnitType = BlisResourceUsageUnitType.Kilogram;
+                    res.UnitType = BlisResourceUsageUnitType.Weight;
                 else if (kvp.Value.Type == RMConsumptionType.Primer)
-                    res.UnitType = BlisResourceUsageUnitType.Unit;
+                    res.UnitType = BlisResourceUsageUnitType.Count;
                 else if (kvp.Value.Type == RMConsumptionType.Base)
-                    res.UnitType = BlisResourceUsageUnitType.Meter;
+                    res.UnitType = BlisResourceUsageUnitType.Length;
                 else if (kvp.Value.Type == RMConsumptionType.DueExplosives)
-                    res.UnitType = BlisResourceUsageUnitType.Unit;
+                    res.UnitType = BlisResourceUsageUnitType.Count;
 
                 #endregion
 
@@ -406,7 +406,7 @@ namespace Galmevo.SPTunnels.Ncvib
             // First pass makes node Guids unique. A repeated Guid is replaced on the node itself,
             // so the second pass and the exported Guid strings see no duplicates. Without this,
             // dict.Add would throw on the repeat.
-            foreach (BaseNode n in _Blast.Nodes())
+            foreach (BaseNode n in _Blast.Nodes)
             {
                 if (dict.ContainsKey(n.Guid))
                     n.Guid = Guid.NewGuid();
@@ -414,7 +414,7 @@ namespace Galmevo.SPTunnels.Ncvib
                 dict.Add(n.Guid, n);
             }
 
-            foreach (BaseNode n in _Blast.Nodes())
+            foreach (BaseNode n in _Blast.Nodes)
             {
 
                 var hole = new BlisHoleData();
@@ -432,7 +432,7 @@ namespace Galmevo.SPTunnels.Ncvib
                     // In design mode the hole has no separate measured length, so Length is used
                     // for both values and ActualLength is marked as not specified. Otherwise the
                     // design and measured lengths are both exported.
-                    if (hole2.DesignMode)
+                    if (hole2.DesignMode == DesignModeType.Design)
                     {
                         hole.DesignLength = hole2.Length;
                         hole.ActualLength = hole2.Length;
@@ -440,7 +440,7 @@ namespace Galmevo.SPTunnels.Ncvib
                     }
                     else
                     {
-                        hole.DesignLength = hole2.DesignLength;
+                        hole.DesignLength = hole2.DesignLength ?? 0;
                         hole.ActualLength = hole2.Length;
                         hole.ActualLengthSpecified = true;
                     }
@@ -452,8 +452,8 @@ namespace Galmevo.SPTunnels.Ncvib
                     hole.DesignCoordinates = ToLocal(hole2.DesignCoords);
                     hole.ActualCoordinates = ToLocal(n.Coords);
 
-                    hole.DesignAngle = UnitsMgr.Convert(hole2.DesignAngle, UnitType.Angle);
-                    hole.DesignBearing = UnitsMgr.Convert(hole2.DesignBearing, UnitType.Angle);
+                    hole.DesignAngle = UnitsMgr.Convert(hole2.DesignAngle, UnitType.Angle) ?? 0;
+                    hole.DesignBearing = UnitsMgr.Convert(hole2.DesignBearing, UnitType.Angle) ?? 0;
 
                     // MAX_FIRING_TIME marks a hole with no firing time, so in that case the field
                     // is left unspecified.
@@ -771,7 +771,7 @@ namespace Galmevo.SPTunnels.Ncvib
             if (interestingLayer == null || !(interestingLayer is BaseLayer))
                 return new BlisTextItem[0];
 
-            foreach (BaseEntity ent in (interestingLayer as BaseLayer).Entities)
+            foreach (BaseEntity ent in (interestingLayer as BaseLayer).Entities())
             {
                 if (ent is TextClass)
                 {
@@ -810,7 +810,7 @@ namespace Galmevo.SPTunnels.Ncvib
 
             List<BlisPolygon> result = new List<BlisPolygon>();
 
-            foreach (BaseEntity ent in (interestingLayer as BaseLayer).Entities)
+            foreach (BaseEntity ent in (interestingLayer as BaseLayer).Entities())
             {
                 // Exclude flood fill lines and points 
                 if (ent is PolylineClass && (ent as PolylineClass).PolylineType != PolylineClassType.plcTypePoint)

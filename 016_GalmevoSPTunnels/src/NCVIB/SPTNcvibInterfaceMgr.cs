@@ -158,7 +158,7 @@ public class SPTNcvibInterfaceMgr
 
         // SelectProject may fetch projects and show a picker. False means the user cancelled or
         // the fetch failed.
-        if (blast.Project.ProjectHeader.NcvibProjectId.EmptyOrNull() && !SelectProject(blast.Project))
+        if (string.IsNullOrEmpty(blast.Project.ProjectHeader.NcvibProjectId) && !SelectProject(blast.Project))
         {
             return false;
         }
@@ -185,7 +185,7 @@ public class SPTNcvibInterfaceMgr
                     // The new blast id only changes the blast in memory. SetDirty marks it so the
                     // change gets saved.
                     blast.BlastHeader.BlastId = newBlastId;
-                    _ = blast.SetDirty();
+                    blast.SetModified();
                 }
             }
         }
@@ -194,7 +194,7 @@ public class SPTNcvibInterfaceMgr
             _WebServiceResult = NcvibWebServiceConnector.FAIL;
             // Uses the message from the connection check when it recognises the exception,
             // otherwise the raw exception text.
-            if (!InternetConnection.CheckServiceException(e, ref _WebServiceErrorMessage))
+            if (!InternetConnection.CheckServiceException(e, out _WebServiceErrorMessage))
                 _WebServiceErrorMessage = e.Message;
         }
         SetProgress(0);
@@ -220,7 +220,7 @@ public class SPTNcvibInterfaceMgr
             return false;
         }
 
-        if (project.ProjectHeader.NcvibProjectId.EmptyOrNull() && !SelectProject(project))
+        if (string.IsNullOrEmpty(project.ProjectHeader.NcvibProjectId) && !SelectProject(project))
         {
             return false;
         }
@@ -246,7 +246,7 @@ public class SPTNcvibInterfaceMgr
                     if (_WebServiceResult != NcvibWebServiceConnector.OK)
                         break;
                     blast.BlastHeader.BlastId = newBlastId;
-                    _ = blast.SetDirty();
+                    blast.SetModified();
                     // Integer percentage after each blast, e.g. 2 of 3 blasts gives 66.
                     dlg.SetProgress(((n + 1) * 100) / project.BlastCount);
                 }
@@ -255,7 +255,7 @@ public class SPTNcvibInterfaceMgr
         catch (Exception e)
         {
             _WebServiceResult = NcvibWebServiceConnector.FAIL;
-            if (!InternetConnection.CheckServiceException(e, ref _WebServiceErrorMessage))
+            if (!InternetConnection.CheckServiceException(e, out _WebServiceErrorMessage))
                 _WebServiceErrorMessage = e.Message;
         }
         SetStatus("");
@@ -278,7 +278,7 @@ public class SPTNcvibInterfaceMgr
             return false;
         }
 
-        if (project.ProjectHeader.NcvibProjectId.EmptyOrNull() && !SelectProject(project))
+        if (string.IsNullOrEmpty(project.ProjectHeader.NcvibProjectId) && !SelectProject(project))
         {
             return false;
         }
@@ -303,7 +303,7 @@ public class SPTNcvibInterfaceMgr
         catch (Exception e)
         {
             _WebServiceResult = NcvibWebServiceConnector.FAIL;
-            if (!InternetConnection.CheckServiceException(e, ref _WebServiceErrorMessage))
+            if (!InternetConnection.CheckServiceException(e, out _WebServiceErrorMessage))
                 _WebServiceErrorMessage = e.Message;
         }
         SetStatus("");
@@ -327,7 +327,7 @@ public class SPTNcvibInterfaceMgr
             return false;
         }
 
-        if (project.ProjectHeader.NcvibProjectId.EmptyOrNull() && !SelectProject(project))
+        if (string.IsNullOrEmpty(project.ProjectHeader.NcvibProjectId) && !SelectProject(project))
         {
             return false;
         }
@@ -349,7 +349,7 @@ public class SPTNcvibInterfaceMgr
                 _WebServiceResult = NcvibWebServiceConnector.Instance.DownloadProject(Convert.ToInt32(project.ProjectHeader.NcvibProjectId), out SptNcvibProjectData data, out _WebServiceErrorMessage);
                 if (_WebServiceResult == NcvibWebServiceConnector.OK)
                 {
-                    _ = SPTNcvibProjectDataInterface.SetData(project, data);
+                    SPTNcvibProjectDataInterface.SetData(project, data);
                 }
             }
             // Unlike the uploads, failure handling sits inside the try, and the exception path
@@ -364,7 +364,7 @@ public class SPTNcvibInterfaceMgr
         catch (Exception e)
         {
             _WebServiceResult = NcvibWebServiceConnector.FAIL;
-            if (!InternetConnection.CheckServiceException(e, ref _WebServiceErrorMessage))
+            if (!InternetConnection.CheckServiceException(e, out _WebServiceErrorMessage))
                 _WebServiceErrorMessage = e.Message;
             return false;
         }
@@ -382,7 +382,7 @@ public class SPTNcvibInterfaceMgr
         }
 
         // -1 stands for no current mapping, so any picked id counts as a change.
-        int actualProjectId = project.ProjectHeader.NcvibProjectId.EmptyOrNull() ? -1 : Convert.ToInt32(project.ProjectHeader.NcvibProjectId);
+        int actualProjectId = string.IsNullOrEmpty(project.ProjectHeader.NcvibProjectId) ? -1 : Convert.ToInt32(project.ProjectHeader.NcvibProjectId);
         ProjectData pd = null;
         foreach (var p in _Projects)
         {

@@ -54,14 +54,14 @@ namespace Galmevo.SPTunnels.ViewObjects {
 				// An index of -1 means no end point is set; the same applies to StartPoint below.
 				if(_CustomProfile.EndPoint > -1) {
 					var endPoint = _CustomProfile.CoordsList[_CustomProfile.EndPoint];
-					if(glControl.WorldToGLScreen(endPoint.X, endPoint.Y, endPoint.Z, ref p)) {
+					if(glControl.WorldToGLScreen(endPoint.X, endPoint.Y, endPoint.Z, out p)) {
 						glControl.DrawString("RM", p, background, text);
 					}
 				}
 
 				if(_CustomProfile.StartPoint > -1) {
 					var startPoint = _CustomProfile.CoordsList[_CustomProfile.StartPoint];
-					if(glControl.WorldToGLScreen(startPoint.X, startPoint.Y, startPoint.Z, ref p)) {
+					if(glControl.WorldToGLScreen(startPoint.X, startPoint.Y, startPoint.Z, out p)) {
 						// The label is shifted left by its own width so it sits to the left of the
 						// start point.
 						p.X = p.X - System.Convert.ToInt32(size.Width);

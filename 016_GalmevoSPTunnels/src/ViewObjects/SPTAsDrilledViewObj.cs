@@ -62,7 +62,7 @@ namespace Galmevo.SPTunnels.ViewObjects
                     GL.Vertex3( glControl.WorldToVector3( _Hole.ToePt ) );
 
                     GL.End();
-                    if( glControl.WorldToGLScreen( _Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref screenPt ) )
+                    if( glControl.WorldToGLScreen( _Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, out screenPt ) )
                     {
                         // Square pick area of side twice the pixel radius, centred on the collar's
                         // screen point.
@@ -128,7 +128,7 @@ namespace Galmevo.SPTunnels.ViewObjects
                     {
                         textBlock.Add( _Hole.HoleID, fgColor, glControl.BackColor );
                     }
-                    bool visible = glControl.WorldToGLScreen( _Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref screenPt );
+                    bool visible = glControl.WorldToGLScreen( _Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, out screenPt );
                     // In report mode the label is drawn even when the collar is off screen.
                     if( visible || mode.Contains( ViewObjectMode.ReportMode ) )
                     {
@@ -214,8 +214,8 @@ namespace Galmevo.SPTunnels.ViewObjects
             }
             else
             {
-                glControl.WorldToScreen( _Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref screenStart );
-                glControl.WorldToScreen( _Hole.ToePt.X, _Hole.ToePt.Y, _Hole.ToePt.Z, ref screenEnd );
+                glControl.WorldToScreen( _Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, out screenStart );
+                glControl.WorldToScreen( _Hole.ToePt.X, _Hole.ToePt.Y, _Hole.ToePt.Z, out screenEnd );
                 T3DVector tmpS1 = new T3DVector( screenStart.X, screenStart.Y, 0.0 );
                 T3DVector tmpE1 = new T3DVector( screenEnd.X, screenEnd.Y, 0.0 );
                 T3DVector mousePt = new T3DVector( mouseX, mouseY, 0.0 );

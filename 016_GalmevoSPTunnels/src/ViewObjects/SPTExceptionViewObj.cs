@@ -39,7 +39,7 @@ namespace Galmevo.SPTunnels.ViewObjects
 
             switch (exceptionType)
             {
-                case Galmevo.SPCommon.Classes.SPHoleException.Type:
+                case Galmevo.SPCommon.Classes.SPHoleException.HoleType:
                 case Galmevo.SPCommon.Classes.SPHoleException.None:
                     // Blending is on only while the translucent hole circles are drawn, and is
                     // turned off again before the text.
@@ -114,7 +114,7 @@ namespace Galmevo.SPTunnels.ViewObjects
                 float top = rect.Top + holeHeight;
                 switch (exceptionType)
                 {
-                    case Galmevo.SPCommon.Classes.SPHoleException.Type:
+                    case Galmevo.SPCommon.Classes.SPHoleException.HoleType:
                     case Galmevo.SPCommon.Classes.SPHoleException.None:
                         RectangleF HeightRect = new RectangleF(left, top, holeHeight, holeHeight);
                         // This loop runs over HoleTypeNames but reads HoleTypeColor[i], so the

@@ -107,7 +107,7 @@ namespace Galmevo.SPTunnels.ViewObjects
                 if (glControl.WorldToGLScreen(
                      _Profile.CoordsList[_Profile.FocusedGrip].X,
                      _Profile.CoordsList[_Profile.FocusedGrip].Y,
-                     _Profile.CoordsList[_Profile.FocusedGrip].Z, ref point))
+                     _Profile.CoordsList[_Profile.FocusedGrip].Z, out point))
                 {
 
                     // Draw the rectangle around the focused grip, use the line width 
@@ -136,7 +136,7 @@ namespace Galmevo.SPTunnels.ViewObjects
                         glControl.WorldToGLScreen(
                             tempPoint.X,
                             tempPoint.Y,
-                            tempPoint.Z, ref point2);
+                            tempPoint.Z, out point2);
 
                         GL.Begin(PrimitiveType.LineStrip);
                         GL.Vertex2(point.X, point.Y);
@@ -196,7 +196,7 @@ namespace Galmevo.SPTunnels.ViewObjects
                                     _Profile.CoordsList[i].X,
                                     _Profile.CoordsList[i].Y,
                                     _Profile.CoordsList[i].Z,
-                                    ref winP);
+                                    out winP);
                     k = i + 1;
                     if (i == _Profile.CoordsList.Count - 1)
                         k = 0;
@@ -204,7 +204,7 @@ namespace Galmevo.SPTunnels.ViewObjects
                         _Profile.CoordsList[k].X,
                         _Profile.CoordsList[k].Y,
                         _Profile.CoordsList[k].Z,
-                        ref miP);
+                        out miP);
                     ptr1.AssignValues(winP.X, winP.Y, 0);
                     ptr2.AssignValues(miP.X, miP.Y, 0);
                     // t is the mouse's position along the edge on screen, and the same fraction is
@@ -274,13 +274,13 @@ namespace Galmevo.SPTunnels.ViewObjects
                 if (_Profile.EndPoint > -1)
                 {
                     pos = _Profile.CoordsList[_Profile.EndPoint];
-                    if (glControl.WorldToGLScreen(pos.X, pos.Y, pos.Z, ref winCoord))
+                    if (glControl.WorldToGLScreen(pos.X, pos.Y, pos.Z, out winCoord))
                         glControl.DrawString("RM", winCoord, lcolor, fillColor);
                 }
                 if (_Profile.StartPoint > -1)
                 {
                     pos = _Profile.CoordsList[_Profile.StartPoint];
-                    if (glControl.WorldToGLScreen(pos.X, pos.Y, pos.Z, ref winCoord))
+                    if (glControl.WorldToGLScreen(pos.X, pos.Y, pos.Z, out winCoord))
                     {
                         winCoord.X = winCoord.X - Convert.ToInt32(textRectF.Width);
                         glControl.DrawString("LM", winCoord, lcolor, fillColor);

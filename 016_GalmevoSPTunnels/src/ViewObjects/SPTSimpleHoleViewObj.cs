@@ -130,7 +130,7 @@ namespace Galmevo.SPTunnels.ViewObjects
 					if ((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Coords))
 					{
 						System.Drawing.Point p = new System.Drawing.Point();
-						if (glControl.WorldToGLScreen(_Hole.Coords, ref p))
+						if (glControl.WorldToGLScreen(_Hole.Coords, out p))
 						{
 							Rectangle br = new Rectangle(p.X - ipixels, p.Y - ipixels, ipixels * 2, ipixels * 2);
 							glControl.DrawSelectionRectangle(br);
@@ -214,7 +214,7 @@ namespace Galmevo.SPTunnels.ViewObjects
 					}
 
 					Point p = new Point();
-					bool show = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref p);
+					bool show = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, out p);
 					// When printing, the label is drawn even if the collar projects off screen.
 					if (show || mode.Contains(ViewObjectMode.Print))
 					{

@@ -113,14 +113,14 @@ namespace Galmevo.SPTunnels.ViewObjects
                 for (int i = 0; i < _Profile.CoordsList.Count; i++)
                 {
                     glControl.WorldToScreen(_Profile.CoordsList[i].X, _Profile.CoordsList[i].Y,
-                        _Profile.CoordsList[i].Z, ref scrd1);
+                        _Profile.CoordsList[i].Z, out scrd1);
                     // The last vertex pairs with vertex 0, so the closing segment of the loop is
                     // also tested.
                     int next = i + 1;
                     if (i == _Profile.CoordsList.Count - 1)
                         next = 0;//close the profile if the last vertix is joint
                     glControl.WorldToScreen(_Profile.CoordsList[next].X, _Profile.CoordsList[next].Y,
-                        _Profile.CoordsList[next].Z, ref scrd2);
+                        _Profile.CoordsList[next].Z, out scrd2);
                     // Only screen X and Y are compared. Depth is ignored, so a segment behind
                     // another can win if it is nearer on screen.
                     P1.AssignValues(scrd1.X, scrd1.Y, 0);

@@ -225,7 +225,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 					throw new EDXFIOerror(string.Format(strResources.stDXFInvalidNumber, this.Value));
 				// Coordinates are scaled first and then converted from external units. Normals and
 				// angles use GetUnscaledDouble and skip both steps.
-				return UnitsMgr.ConvertExternal(d * _ScaleFactor);
+				return UnitsMgr.ConvertExternal(d * _ScaleFactor, UnitType.Length);
 			}
 
 			// Read entities until end of section.  Ignore ones that we don't handle.  There are lots of ones that we don't handle.
