@@ -1939,17 +1939,17 @@ namespace Galmevo.SPTunnels.Forms
             // 
             // loadingChart1
             // 
-            this.loadingChart1.DepthPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Centre;
+            this.loadingChart1.DepthPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.DontShow;
             resources.ApplyResources(this.loadingChart1, "loadingChart1");
-            this.loadingChart1.ExplDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Left;
+            this.loadingChart1.ExplDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnLeft;
             this.loadingChart1.HoleID = null;
-            this.loadingChart1.InterceptPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Left;
-            this.loadingChart1.ISDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Centre;
+            this.loadingChart1.InterceptPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnLeft;
+            this.loadingChart1.ISDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.DontShow;
             this.loadingChart1.Loading = null;
             this.loadingChart1.Name = "loadingChart1";
             this.loadingChart1.Printing = false;
             this.loadingChart1.Reporting = false;
-            this.loadingChart1.RLPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Left;
+            this.loadingChart1.RLPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnLeft;
             this.loadingChart1.SelectedHorizon = 0;
             this.loadingChart1.ShowActual = false;
             this.loadingChart1.ShowDiameter = false;
@@ -2765,7 +2765,7 @@ namespace Galmevo.SPTunnels.Forms
             this.glControl1.Cursor = System.Windows.Forms.Cursors.Default;
             resources.ApplyResources(this.glControl1, "glControl1");
             this.glControl1.ForeColor = System.Drawing.Color.White;
-            this.glControl1.GridMode = EVGridMode.Normal;
+            this.glControl1.GridMode = EVGridMode.Simple;
             this.glControl1.Name = "glControl1";
             this.glControl1.Perspective = false;
             this.barManager1.SetPopupContextMenu(this.glControl1, this.popupMenuTools);

@@ -53,7 +53,7 @@ namespace Galmevo.SPTunnels.Forms
         }
 
         private SPTBlast _DataOwner;
-        private SPHoleException _ExceptionType = SPHoleException.BLAST_HOLETYPE;
+        private SPHoleException _ExceptionType = SPHoleException.HoleType;
         private bool _ForcedClose;
         /// <summary>
         /// Set when the GL control raises Load. Paint and Resize do nothing until then, so no GL
@@ -138,7 +138,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             // Order matters here. The tool manager is wired to this form, the GL control and the
             // bar manager before any tool is added in SetAllTools on Shown.
-            _UIPrefs.RememberForm(UIPrefsFormResize.FORM_WITH_TABLE);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             NotificationMgr.RegisterObserver(this);
 
@@ -151,7 +151,7 @@ namespace Galmevo.SPTunnels.Forms
 
             // This is an orthographic view that can be zoomed on both axes.
             glControl.Perspective = false;
-            glControl.Zoomable = ZoomMode.BOTH;
+            glControl.Zoomable = ZoomMode.Full;
 
             glControl.DataOwner = this;
             glControl.BeforeRender += BeforeRender;
@@ -467,7 +467,7 @@ namespace Galmevo.SPTunnels.Forms
                 if (listBoxSelection.SelectedIndex > -1)
                 {
                     _ExceptionType = (listBoxSelection.Items[listBoxSelection.SelectedIndex] as ListItemHelper<SPHoleException>).Payload;
-                    _DataOwner.SetHoleExceptions(_ExceptionType);
+                    _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
                 }
             }
             glControl.Update(mask);
@@ -588,7 +588,7 @@ namespace Galmevo.SPTunnels.Forms
             _DataOwner.PrintRenderExceptionLegend(gr, rect, out columnHeight, _ExceptionType, viewport.BlackAndWhite, textSize);
 
             // render holes legend
-            SPExceptionViewObj.PrintRenderHoleLegend(gr, rect, columnHeight, _ExceptionType, viewport.BlackAndWhite, textSize);
+            SPExceptionViewObj.PrintRenderHoleLegend(gr, rect, ref columnHeight, _ExceptionType, 0, viewport.BlackAndWhite, textSize);
         }
 
         /// <summary>
@@ -677,7 +677,7 @@ namespace Galmevo.SPTunnels.Forms
         /// </summary>
         private void UpdateEnableState()
         {
-            mnuAtDepth.Visibility = IsVisible(_ExceptionType == SPHoleException.BLAST_DEPTH);
+            mnuAtDepth.Visibility = IsVisible(_ExceptionType == SPHoleException.ToeBurden);
         }
 
         // ========================================================
@@ -694,7 +694,7 @@ namespace Galmevo.SPTunnels.Forms
             _DataOwner.RenderExceptionLegend(openGLControl, out columnHeight, _ExceptionType);
 
             // render holes legend
-            SPExceptionViewObj.RenderHoleLegend(openGLControl, columnHeight, _ExceptionType);
+            SPExceptionViewObj.RenderHoleLegend(openGLControl, ref columnHeight, _ExceptionType);
         }
 
         // <BEFORE RENDER> delegate
@@ -755,7 +755,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             ComboBoxEdit cb = sender as ComboBoxEdit;
             _ExceptionType = (cb.Properties.Items[cb.SelectedIndex] as ListItemHelper<SPHoleException>).Payload;
-            _DataOwner.SetHoleExceptions(_ExceptionType);
+            _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
             glControl.InvalidateView();
             UpdateEnableState();
         }
@@ -792,7 +792,7 @@ namespace Galmevo.SPTunnels.Forms
         /// </summary>
         private void repositoryItemSpinEdit2_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
-            _DataOwner.SetHoleExceptions(_ExceptionType);
+            _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
             glControl.InvalidateView();
         }
 
@@ -820,8 +820,8 @@ namespace Galmevo.SPTunnels.Forms
         private void PopulateOptions()
         {
             //add the options to the list box
-            listBoxSelection.Items.Add(new ListItemHelper<SPHoleException>(Properties.strResources.stExceptHoleType, SPHoleException.BLAST_HOLETYPE));
-            listBoxSelection.Items.Add(new ListItemHelper<SPHoleException>(Properties.strResources.stExceptToeBurden, SPHoleException.TOE_BURDEN));
+            listBoxSelection.Items.Add(new ListItemHelper<SPHoleException>(Properties.strResources.stExceptHoleType, SPHoleException.HoleType));
+            listBoxSelection.Items.Add(new ListItemHelper<SPHoleException>(Properties.strResources.stExceptToeBurden, SPHoleException.ToeBurden));
         }
 
         /// <summary>
@@ -841,7 +841,7 @@ namespace Galmevo.SPTunnels.Forms
             if (lb.SelectedIndex == -1)
                 return;
             _ExceptionType = (lb.Items[lb.SelectedIndex] as ListItemHelper<SPHoleException>).Payload;
-            _DataOwner.SetHoleExceptions(_ExceptionType);
+            _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
             glControl.InvalidateView();
 
             // update title
@@ -911,7 +911,7 @@ namespace Galmevo.SPTunnels.Forms
             GetControls();
             SetUnits();
 
-            _DataOwner.SetHoleExceptions(_ExceptionType);
+            _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
             glControl.InvalidateView();
             UpdateEnableState();
         }

@@ -112,7 +112,7 @@ namespace Galmevo.SPTunnels.Forms
 		/// <param name="e"></param>
 		private void frmProductAvailableDlg_Load(object sender, EventArgs e)
 		{
-			_UIPrefs.RememberForm();
+			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 			// The last folder and file name used by Save and Load are kept between sessions.
 			_UIPrefs.RememberProperty(this, "_SearchDir");
 			_UIPrefs.RememberProperty(this, "_FileName");
@@ -305,7 +305,7 @@ namespace Galmevo.SPTunnels.Forms
                     brandUnchecked = true;
                 }
 
-                string nom2 = UnitsMgr.DisplayStrWithUnits(res.UnitLength, Utils.UnitType.Length, "F0");
+                string nom2 = UnitsMgr.DisplayStrWithUnits(res.UnitLength, QuateLio.UnitType.Length, "F0");
 				if (grids.Length > 1)
 				{
 					// A multi-pack brand clears its own RID cell, since its GRID is shown on each

@@ -96,7 +96,7 @@ namespace Galmevo.SPTunnels.Forms
                 return;
             // The form size is restored here. evOpenGLControl1_Load remembers only the min/max
             // state.
-            _UIPrefs.RememberForm(UIPrefsFormResize.FormMinimiseMaximiseSize);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             RestoreDockLayout();
 
             ucProjectManager1.Handler = this;
@@ -117,7 +117,7 @@ namespace Galmevo.SPTunnels.Forms
             // The grid spacing is set from the project line length, so a longer tunnel gets a
             // coarser grid.
             glControl.SimpleGridSpacing = FindNiceGridScale(EVGeometricAlgor.Get3DLength(_Project.TunnelCoordinates.ProjectLine));
-            glControl.GridMode = EVGridMode.Lines;
+            glControl.GridMode = EVGridMode.Simple;
 
             glControl.Perspective = false;
             glControl.TunnelsMode = false;
@@ -125,7 +125,7 @@ namespace Galmevo.SPTunnels.Forms
 
             SetAllTools();
 
-            mnuCalculationsMswVibration.Visibility = Utils.SPFeatures.UseMSW ? DevExpress.XtraBars.BarItemVisibility.Always : DevExpress.XtraBars.BarItemVisibility.Never;
+            mnuCalculationsMswVibration.Visibility = SPFeatures.UseMSW ? DevExpress.XtraBars.BarItemVisibility.Always : DevExpress.XtraBars.BarItemVisibility.Never;
             _Project.AttachView(glControl);
             _Project.AttachView(ucLayerManager1);
             ucProjectManager1.Project = _Project;
@@ -325,7 +325,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private void evOpenGLControl1_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.FormMinimiseMaximiseOnly);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionOnly);
             _FormLoaded = true;
             glControl.SetupViewport();
         }
@@ -1253,11 +1253,11 @@ namespace Galmevo.SPTunnels.Forms
             {
                 ILayerGroup g = _Project.LayerManager.EnsureGroupExists(101, strResources.stImportLayerGroupName, 800);
                 ILayer layer = g.CreateLayer(0, strResources.stTextFileLayer);
-                layer.PointStyle = BaseLayer.LayerPointStyle.PlusSign;
+                layer.PointStyle = BaseLayer.LayerPointStyle.Cross;
                 layer.LayerColor = System.Drawing.Color.Blue;
                 layer.Visible = true;
                 _Project.UndoManager.BeginTransaction(strResources.stImportPoints);
-                PolylineClass p = new PolylineClass(PolylineClassType.Point, layer);
+                PolylineClass p = new PolylineClass(PolylineClassType.Points, layer);
                 p.CoordsList.AddRange(pts);
                 _Project.AddEntity(p);
                 _Project.UndoManager.MarkForAddUndo(p);

@@ -322,7 +322,7 @@ namespace Galmevo.SPCommon {
 			this.glControl.BackColor = Color.White;
 			this.glControl.Cursor = System.Windows.Forms.Cursors.Default;
 			resources.ApplyResources(this.glControl, "glControl");
-			this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Small;
+			this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Simple;
 			this.glControl.Name = "glControl";
 			this.glControl.Perspective = false;
 			this.barManager1.SetPopupContextMenu(this.glControl, this.popupMenuTools);
@@ -1956,11 +1956,11 @@ namespace Galmevo.SPCommon {
 			// loadingChart1
 			// 
 			this.loadingChart1.ActualInitiators = null;
-			this.loadingChart1.DepthPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Right;
+			this.loadingChart1.DepthPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnRight;
 			resources.ApplyResources(this.loadingChart1, "loadingChart1");
 			this.loadingChart1.DrawCollar = true;
 			this.loadingChart1.DrawToe = true;
-			this.loadingChart1.ExplDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Left;
+			this.loadingChart1.ExplDataPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.ShowOnLeft;
 			this.loadingChart1.ExternalLength = 0D;
 			this.loadingChart1.HoleID = null;
 			this.loadingChart1.InterceptPosition = Galmevo.CommonDesign.Controls.LoadDiaShowPosition.Center;
