@@ -32,6 +32,10 @@ namespace QuateLio.BlueBlisWebService
         public double _AB_SCALEB { get; set; }
         public double _AB_P_WAVE { get; set; }
         public bool _AB_SCATTER { get; set; }
+        public bool _AB_SCREENING { get; set; }
+        public bool _AB_FLUCTUATIONS { get; set; }
+        public double _AB_SEED_STEP { get; set; }
+        public double _VIB_SEED_STEP { get; set; }
         public BlisSeedFile _AirSeed { get; set; }
         public BlisSeedFile _VibSeed { get; set; }
     }

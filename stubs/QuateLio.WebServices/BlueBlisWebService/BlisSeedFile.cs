@@ -9,5 +9,9 @@ namespace QuateLio.BlueBlisWebService
     {
         public BlisSeedFileSeedType seedTypeField;
         public string dataField;
+        public byte[] seedField;
+        public bool seedTypeFieldSpecified;
+        public bool isMetricField;
+        public bool isMetricFieldSpecified;
     }
 }

@@ -5,5 +5,7 @@ namespace QuateLio.BlueBlisWebService
     {
         SeedInVelocity,
         SeedInG,
+        SeedInDisplacement,
+        AirBlast,
     }
 }

@@ -1,3 +1,4 @@
+using DevExpress.XtraEditors.Controls;
 namespace Galmevo.RMLibrary.Forms
 {
   partial class frmSwapProductsInHole

@@ -48,7 +48,7 @@ namespace Galmevo.RMLibrary.Forms
 
     private void frmSwapProducts_Load(object sender, EventArgs e)
     {
-      _UIPrefs.RememberForm(UIPrefsFormResize.ResizeAndLocation);
+      _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
       SetupLists();
     }

@@ -336,7 +336,7 @@ namespace Galmevo.SPCommon.Blis
             return result;
         }
 
-        public static int AvmPutBoundary(string domainId, BlisCoordinates[] boundary, out string message)
+        public static int AvmPutBoundary(string domainId, QuateLio.BlueBlisWebService.BlisCoordinates[] boundary, out string message)
         {
             SP5InterfaceClient client;
             OperationContextScope scope;

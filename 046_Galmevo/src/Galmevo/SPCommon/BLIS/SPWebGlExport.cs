@@ -130,16 +130,16 @@ namespace Galmevo.SPCommon.BLIS
 
 					switch (explosiveType)
                     {
-						case Galmevo.CommonDesign.DeckExplosiveType.Air:
-						case Galmevo.CommonDesign.DeckExplosiveType.Gas:
+						case Galmevo.CommonDesign.DeckExplosiveType.Empty:
+						case Galmevo.CommonDesign.DeckExplosiveType.AirBagDeck:
 							materialType = MaterialType.air;
 							break;
-						case Galmevo.CommonDesign.DeckExplosiveType.Powder: 
-						case Galmevo.CommonDesign.DeckExplosiveType.Gravel:
+						case Galmevo.CommonDesign.DeckExplosiveType.BulkStemming: 
+						case Galmevo.CommonDesign.DeckExplosiveType.StemmingDevice:
 							materialType = MaterialType.stemming;
 							break;
-						case Galmevo.CommonDesign.DeckExplosiveType.Emulsion:
-						case Galmevo.CommonDesign.DeckExplosiveType.Watergel:
+						case Galmevo.CommonDesign.DeckExplosiveType.CoupledPackaged:
+						case Galmevo.CommonDesign.DeckExplosiveType.DecoupledPackaged:
 							materialType = MaterialType.packaged;
 							break;
 						default: 

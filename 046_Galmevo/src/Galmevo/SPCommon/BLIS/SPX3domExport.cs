@@ -316,14 +316,14 @@ namespace Galmevo.SPCommon.Blis
                 Color deckColor = deck_color;
                 string deckTransparency = "0";
 
-                if (deck.ExplosiveType() == DeckExplosiveType.Stemming ||
-                    deck.ExplosiveType() == DeckExplosiveType.StemmingBlastholeSeal)
+                if (deck.ExplosiveType() == DeckExplosiveType.Empty ||
+                    deck.ExplosiveType() == DeckExplosiveType.AirBagDeck)
                 {
                     deckColor = air_color;
                     deckTransparency = "0.5";
                 }
-                else if (deck.ExplosiveType() == DeckExplosiveType.CrushedStone ||
-                    deck.ExplosiveType() == DeckExplosiveType.SPSilica)
+                else if (deck.ExplosiveType() == DeckExplosiveType.BulkStemming ||
+                    deck.ExplosiveType() == DeckExplosiveType.StemmingDevice)
                 {
                     deckColor = stem_color;
                 }
@@ -346,8 +346,8 @@ namespace Galmevo.SPCommon.Blis
                 sb.AppendLine(string.Format(@"        <Shape DEF=""deck{0:d}"" class=""deck"" render=""true"">", uniqueID));
 
                 // Ammonia and nitrate decks get the shared striped texture over their material.
-                if (deck.ExplosiveType() == DeckExplosiveType.SPAmmonia ||
-                    deck.ExplosiveType() == DeckExplosiveType.SPNitrate)
+                if (deck.ExplosiveType() == DeckExplosiveType.Bulk ||
+                    deck.ExplosiveType() == DeckExplosiveType.DecoupledBulk)
                 {
                     sb.AppendLine(@"<Appearance xmlns=""http://www.w3.org/1999/xhtml"" containerField=""appearance"" sortType=""auto"">");
                     sb.AppendLine(string.Format(@"<Material diffuseColor=""{0}"" ambientIntensity=""0.2"" emissiveColor=""{0}"" shininess=""0.2"" specularColor=""{0}"" transparency=""0"" containerField=""material""></Material>",

@@ -130,7 +130,7 @@ namespace Galmevo.SPCommon.Fragmentation
                 IEnumerable<T3DVector> correctedVertices = vertices.Select(v => v + zOffset);
 
                 // A null Stippling value draws an unstippled polygon.
-                glControl.DrawPolygon(correctedVertices, color, result.Stippling ?? false);
+                glControl.DrawPolygon(correctedVertices, color, result.Stippling ?? OpenGLPolygonStipple.StippleType.None);
             }
             // Otherwise, draw a crude circle instead.
             else

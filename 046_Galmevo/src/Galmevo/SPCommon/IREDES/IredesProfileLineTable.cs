@@ -140,7 +140,7 @@ namespace Galmevo.SPCommon.IREDES
             // Cloning goes through AssignData, so a clone gets its own deep-copied list of
             // segments.
             IredesProfileLineTable inst = new IredesProfileLineTable();
-            inst.AssignData(this, AssignDataType.RETURN_UNDO);
+            inst.AssignData(this, AssignDataType.Undo);
 
             return inst;
         }

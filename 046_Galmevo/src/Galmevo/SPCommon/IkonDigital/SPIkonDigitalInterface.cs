@@ -81,7 +81,7 @@ namespace Galmevo.SPCommon.IkonDigital
 
                 if (inflation != null)
                 {
-                    foreach (var polyline in inflation.Entities.OfType<PolylineClass>().Where(x => ((BasePolyline)x).PolylineType == Galmevo.EVLibrary.PolylineClassType.mnzeBackfill))
+                    foreach (var polyline in inflation.Entities().OfType<PolylineClass>().Where(x => ((BasePolyline)x).PolylineType == Galmevo.EVLibrary.PolylineClassType.mnzeBackfill))
                     {
                         var localCoordinates = new List<IkonDigitalCoordinates>();
                         var globalCoordinates = new List<IkonDigitalGeoCoordinate>();

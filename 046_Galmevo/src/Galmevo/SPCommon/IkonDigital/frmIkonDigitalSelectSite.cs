@@ -374,7 +374,7 @@ namespace Galmevo.SPCommon.IkonDigital
             api.GetSiteAsync(_SelectedSiteID.Value)
                 .ContinueWith((t) =>
                 {
-                    var ex = t.Exception ?? (t.IsCanceled ? new TaskCanceledException() : null);
+                    var ex = (Exception)t.Exception ?? (t.IsCanceled ? new TaskCanceledException() : null);
 
                     if (splashScreenManager.IsSplashFormVisible)
                         splashScreenManager.CloseWaitForm();
@@ -398,7 +398,7 @@ namespace Galmevo.SPCommon.IkonDigital
             SiteService.GetSiteList(SiteService.SiteListTypes, new[] { "helix" })
                 .ContinueWith((t) =>
                 {
-                    var ex = t.Exception ?? (t.IsCanceled ? new TaskCanceledException() : null);
+                    var ex = (Exception)t.Exception ?? (t.IsCanceled ? new TaskCanceledException() : null);
 
                     if (splashScreenManager.IsSplashFormVisible)
                         splashScreenManager.CloseWaitForm();
@@ -422,7 +422,7 @@ namespace Galmevo.SPCommon.IkonDigital
             SecurityService.GetSiteLicenseType(_SelectedSiteID.Value)
                 .ContinueWith((t) =>
                 {
-                    var ex = t.Exception ?? (t.IsCanceled ? new TaskCanceledException() : null);
+                    var ex = (Exception)t.Exception ?? (t.IsCanceled ? new TaskCanceledException() : null);
 
                     if (splashScreenManager.IsSplashFormVisible)
                         splashScreenManager.CloseWaitForm();
@@ -442,8 +442,8 @@ namespace Galmevo.SPCommon.IkonDigital
         private async Task UploadBlast(bool isNewPlan)
         {
             var plan = PlanPostDto.FromBlastSimple(_Blast);
-            // The plan JSON is only saved in the development test configuration.
-            if (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Development)
+            // The plan JSON is only saved in the alpha test configuration.
+            if (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Alpha)
             {
                 this.SaveJson("export_plan_simple.json", plan.ToJson());
             }

@@ -82,7 +82,7 @@ namespace Galmevo.SPCommon.IkonDigital
             catch (Exception ex)
             {
                 // The exception is reported and then rethrown, so callers still see the failure.
-                CosmosHandleException.HandleException(ex, exceptionContextSource: ExceptionSource);
+                CosmosHandleException.HandleException(ex, false, ExceptionSource);
                 throw;
             }
 
@@ -375,7 +375,7 @@ namespace Galmevo.SPCommon.IkonDigital
 
         private static void HandleException(Exception exception)
         {
-            CosmosHandleException.HandleException(exception, exceptionContextSource: ExceptionSource);
+            CosmosHandleException.HandleException(exception, false, ExceptionSource);
         }
 
         #region IFormTranslationCheck interface implementation

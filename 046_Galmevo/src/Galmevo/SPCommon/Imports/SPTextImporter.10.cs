@@ -212,7 +212,7 @@ namespace Galmevo.SPCommon.Imports
                     holeLoadingDeck.Explosive = explResource;
                     // Flags mark which deck properties came from actual data rather than the
                     // design.
-                    holeLoadingDeck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Explosive;
+                    holeLoadingDeck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.NameExpl;
                     if (num.HasValue)
                     {
                         holeLoadingDeck.Length = num.Value;

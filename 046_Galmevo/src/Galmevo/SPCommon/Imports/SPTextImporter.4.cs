@@ -133,7 +133,7 @@ namespace Galmevo.SPCommon.Imports
                                             // Hole type names are matched first, ignoring case.
                                             // Only a value that is not a known name is tried as a
                                             // number.
-                                            var typeIndex = BlastContext.Context.HoleTypeNames.FindIndex(x => string.Equals(tempValue, x, StringComparison.OrdinalIgnoreCase));
+                                            var typeIndex = Array.FindIndex(BlastContext.Context.HoleTypeNames, x => string.Equals(tempValue, x, StringComparison.OrdinalIgnoreCase));
                                             if (typeIndex < 0)
                                             {
                                                 if (int.TryParse(tempValue, out typeIndex))

@@ -476,7 +476,7 @@ namespace Galmevo.SPCommon.Imports
                         // Hole types are matched by name, ignoring case. Otherwise the cell is
                         // read as a 1-based number clamped to 1..MAX_HOLE_TYPES. Text that is
                         // neither leaves the type unchanged.
-                        int harnessIndex = BlastContext.Context.HoleTypeNames.FindIndex(x => string.Equals(tempValue, x, StringComparison.OrdinalIgnoreCase));
+                        int harnessIndex = Array.FindIndex(BlastContext.Context.HoleTypeNames, x => string.Equals(tempValue, x, StringComparison.OrdinalIgnoreCase));
                         if (harnessIndex < 0)
                         {
                             if (int.TryParse(tempValue, out harnessIndex))
@@ -816,7 +816,7 @@ namespace Galmevo.SPCommon.Imports
                     string tempValue = _Parser.Cell(row, SPTextImporterFieldType.ActualHoleType)?.Trim();
                     if (!string.IsNullOrEmpty(tempValue))
                     {
-                        int harnessIndex = BlastContext.Context.HoleTypeNames.FindIndex(x => string.Equals(tempValue, x, StringComparison.OrdinalIgnoreCase));
+                        int harnessIndex = Array.FindIndex(BlastContext.Context.HoleTypeNames, x => string.Equals(tempValue, x, StringComparison.OrdinalIgnoreCase));
                         if (harnessIndex < 0)
                         {
                             if (int.TryParse(tempValue, out harnessIndex))
@@ -1277,7 +1277,7 @@ namespace Galmevo.SPCommon.Imports
                                 if (!string.IsNullOrEmpty(productLookup))
                                 {
                                     newDeck.Explosive = _Project.Resources.GetResource(_Lookup.GetLookup(productLookup)) as ExplResource;
-                                    newDeck.ActualsEnteredForProperties |= DeckProperties.Type;
+                                    newDeck.ActualsEnteredForProperties |= DeckProperties.NameExpl;
                                 }
                                 bool positionSet = false;
                                 if (horizon != null)
@@ -1292,7 +1292,7 @@ namespace Galmevo.SPCommon.Imports
                                     {
                                         newDeck.Length = 0;
                                     }
-                                    newDeck.ActualsEnteredForProperties |= DeckProperties.Position;
+                                    newDeck.ActualsEnteredForProperties |= DeckProperties.Horizon;
                                     currentHorizon = (double)horizon;
                                     positionSet = true;
                                 }
@@ -1340,7 +1340,7 @@ namespace Galmevo.SPCommon.Imports
                                     {
                                         newDeck.NItems = items.Value;
                                     }
-                                    newDeck.ActualsEnteredForProperties |= DeckProperties.Quantity;
+                                    newDeck.ActualsEnteredForProperties |= DeckProperties.NItems;
                                 }
                                 if (!positionSet && i == numDecks - 1)
                                 {
@@ -1376,12 +1376,12 @@ namespace Galmevo.SPCommon.Imports
                     // Finish top deck.
                     if (hole.ActualLoading.Decks.Count == 0 ||
                         (currentHorizon > 0.1 &&
-                        (!hole.ActualLoading.Decks[0].IsNonExplosive || (hole.ActualLoading.Decks[0].ActualsEnteredForProperties & DeckProperties.Position) != 0)))
+                        (!hole.ActualLoading.Decks[0].IsNonExplosive || (hole.ActualLoading.Decks[0].ActualsEnteredForProperties & DeckProperties.Horizon) != 0)))
                     {
                         HoleLoadingDeck lastDeck = hole.ActualLoading.AddDeck(0, HoleDeckType.Detonator);
                         lastDeck.Length = currentHorizon;
                         lastDeck.Explosive = BlastContext.Context.Resources.GetAirResource();
-                        lastDeck.ActualsEnteredForProperties |= DeckProperties.Type;
+                        lastDeck.ActualsEnteredForProperties |= DeckProperties.NameExpl;
                         holeUpdated = true;
                     }
 
@@ -1399,8 +1399,8 @@ namespace Galmevo.SPCommon.Imports
                                 // ends are set by positions. The ends are the hole top or bottom,
                                 // or a positioned neighbour.
                                 if (hole.ActualLoading.Decks[i].ActualsEnteredForProperties.HasFlag(DeckProperties.Length) ||
-                                        (i == 0 || hole.ActualLoading.Decks[i].ActualsEnteredForProperties.HasFlag(DeckProperties.Position))
-                                        && (i == hole.ActualLoading.NumDecks - 1 || hole.ActualLoading.Decks[i + 1].ActualsEnteredForProperties.HasFlag(DeckProperties.Position)))
+                                        (i == 0 || hole.ActualLoading.Decks[i].ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon))
+                                        && (i == hole.ActualLoading.NumDecks - 1 || hole.ActualLoading.Decks[i + 1].ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon)))
                                 {
                                     fixedLength += hole.ActualLoading.Decks[i].Length;
                                 }
@@ -1427,8 +1427,8 @@ namespace Galmevo.SPCommon.Imports
                                 for (int i = hole.ActualLoading.NumDecks - 1; i >= 0; i--)
                                 {
                                     if (!hole.ActualLoading.Decks[i].ActualsEnteredForProperties.HasFlag(DeckProperties.Length) &&
-                                        (i != 0 && !hole.ActualLoading.Decks[i].ActualsEnteredForProperties.HasFlag(DeckProperties.Position)
-                                        || i != hole.ActualLoading.NumDecks - 1 && !hole.ActualLoading.Decks[i + 1].ActualsEnteredForProperties.HasFlag(DeckProperties.Position)))
+                                        (i != 0 && !hole.ActualLoading.Decks[i].ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon)
+                                        || i != hole.ActualLoading.NumDecks - 1 && !hole.ActualLoading.Decks[i + 1].ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon)))
                                     {
                                         hole.ActualLoading.Decks[i].Length *= mult;
                                     }

@@ -78,12 +78,12 @@ namespace Galmevo.SPCommon.Imports
             var mappedFieldString = f == null
                 ? null
                 : string.Join("; ",
-                    f.newFields.Where(x => x != SPTextImporterFieldType.Omit)
+                    f.newFields.Where(x => x != SPTextImporterFieldType.None)
                         .Select(x => fieldConverter.Display(x)));
             
             var DuplicateHoleCheckString = f == null
                 ? null
-                : UnitsMgr.DisplayStrWithUnits(f.DuplicateHoleCheck);
+                : UnitsMgr.DisplayStrWithUnits(f.DuplicateHoleCheck, UnitType.Length, "f1");
             
             var eventProperties = new Dictionary<string, string>
             {

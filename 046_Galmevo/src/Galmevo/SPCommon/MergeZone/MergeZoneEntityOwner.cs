@@ -175,7 +175,7 @@ namespace Galmevo.SPCommon.MergeZone {
           SPMergeZoneHole newHole = new SPMergeZoneHole(p, LayerManager.LayerByID(LAYER_HOLETRACK_DATA));
           AddEntity(newHole);
           UndoManager.MarkForAddUndo(newHole);
-          newHole.Invalidate();
+          newHole.Invalidate(SPInvalidationSet.INVLD_ALL);
           newHole.Selected = true;
 
           ++countAdded;
@@ -191,7 +191,7 @@ namespace Galmevo.SPCommon.MergeZone {
           SPMergeZoneHole newHole = new SPMergeZoneHole(p, LayerManager.LayerByID(LAYER_HOLETRACK_DATA));
           AddEntity(newHole);
           UndoManager.MarkForAddUndo(newHole);
-          newHole.Invalidate();
+          newHole.Invalidate(SPInvalidationSet.INVLD_ALL);
           newHole.Selected = true;
 
           ++countAdded;

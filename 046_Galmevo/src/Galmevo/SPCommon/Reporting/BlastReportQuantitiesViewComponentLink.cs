@@ -232,7 +232,7 @@ namespace Galmevo.SPCommon.Reporting
 
             b = gr.DrawString(StrResources.stEBSFullTitle, new RectangleF(columnLabelLeft, y, 2 * columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
-            b = gr.DrawString(counts[CountHoleTypes.FiredHoles].ToString(),
+            b = gr.DrawString(counts[CountHoleTypes.nBlast].ToString(),
                 new RectangleF(columnDrilledLeft, y, columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
             y += rowHeight;
@@ -240,51 +240,51 @@ namespace Galmevo.SPCommon.Reporting
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
             // OtherHoles includes the fired holes, so they are subtracted. For example, 120 other
             // and 100 fired shows 20.
-            b = gr.DrawString((counts[CountHoleTypes.OtherHoles]
-                               - counts[CountHoleTypes.FiredHoles]).ToString(),
+            b = gr.DrawString((counts[CountHoleTypes.nOther]
+                               - counts[CountHoleTypes.nBlast]).ToString(),
                 new RectangleF(columnDrilledLeft, y, columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
             y += rowHeight;
             b = gr.DrawString(StrResources.stDummy, new RectangleF(columnLabelLeft, y, 2 * columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
-            b = gr.DrawString(counts[CountHoleTypes.DummyHoles].ToString(),
+            b = gr.DrawString(counts[CountHoleTypes.nDummy].ToString(),
                 new RectangleF(columnDrilledLeft, y, columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
             y += rowHeight;
             b = gr.DrawString(StrResources.stMisfire, new RectangleF(columnLabelLeft, y, 2 * columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
-            b = gr.DrawString(counts[CountHoleTypes.MisfiredCount].ToString(),
+            b = gr.DrawString(counts[CountHoleTypes.nPotentialMisfire].ToString(),
                 new RectangleF(columnDrilledLeft, y, columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
             y += rowHeight;
             b = gr.DrawString(StrResources.stNotConnected, new RectangleF(columnLabelLeft, y, 2 * columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
-            b = gr.DrawString(counts[CountHoleTypes.NotConnectedCount].ToString(),
+            b = gr.DrawString(counts[CountHoleTypes.nNotConn].ToString(),
                 new RectangleF(columnDrilledLeft, y, columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
             y += rowHeight;
             b = gr.DrawString(StrResources.stRedrillOf, new RectangleF(columnLabelLeft, y, 2 * columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
-            b = gr.DrawString(counts[CountHoleTypes.Redrills].ToString(),
+            b = gr.DrawString(counts[CountHoleTypes.nRedrillOf].ToString(),
                 new RectangleF(columnDrilledLeft, y, columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
             y += rowHeight;
             b = gr.DrawString(StrResources.stAbandoned, new RectangleF(columnLabelLeft, y, 2 * columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
-            b = gr.DrawString(counts[CountHoleTypes.DrillData].ToString(),
+            b = gr.DrawString(counts[CountHoleTypes.nAbandoned].ToString(),
                 new RectangleF(columnDrilledLeft, y, columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
             y += rowHeight;
             b = gr.DrawString(StrResources.stNotDrilled, new RectangleF(columnLabelLeft, y, 2 * columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
-            b = gr.DrawString(counts[CountHoleTypes.NotDrilled].ToString(),
+            b = gr.DrawString(counts[CountHoleTypes.nNotDrilled].ToString(),
                 new RectangleF(columnDrilledLeft, y, columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
             y += rowHeight;
             b = gr.DrawString(StrResources.stTotalHoles,
                 new RectangleF(columnLabelLeft, y, 2 * columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
-            b = gr.DrawString(counts[CountHoleTypes.TotalHoles].ToString(),
+            b = gr.DrawString(counts[CountHoleTypes.nHoles].ToString(),
                 new RectangleF(columnDrilledLeft, y, columnDesignWidth, rowHeight));
             b.Font = BlastIqBlastReportManager._FrontPageTableFont;
             y += rowHeight;

@@ -9,6 +9,10 @@ using System.Linq;
 
 namespace Galmevo.SPCommon.Vibration
 {
+    using BlisCoordinates = QuateLio.BlueBlisWebService.BlisCoordinates;
+    using BlisSeedFile = QuateLio.BlueBlisWebService.BlisSeedFile;
+    using BlisSeedFileSeedType = QuateLio.BlueBlisWebService.BlisSeedFileSeedType;
+
     /// <summary>
     /// Wraps the web-service interface for domain, site, monitoring-station and job calls. It keeps
     /// the last fetched site and domain lists and the currently loaded domain. A return value of 0
@@ -143,7 +147,7 @@ namespace Galmevo.SPCommon.Vibration
             var retval = _BlisInterfaceMgr.GetSites(out List<SiteData> siteData);
             if (retval != 0)
             {
-                DevExpress.XtraEditors.XtraMessageBox.Show(Properties.StrResources.stBlisFailedGetSiteList + QuateLio.BlueBlisWebServiceConnector.ErrorMessage(retval));
+                DevExpress.XtraEditors.XtraMessageBox.Show(Properties.StrResources.stBlisFailedGetSiteList + BlueBlisWebServiceConnector.ErrorMessage(retval));
             }
             else
             {
@@ -178,7 +182,7 @@ namespace Galmevo.SPCommon.Vibration
             var retval = _BlisInterfaceMgr.GetAvmDomainList(out AVMDomainsListItem[] domainData);
             if (retval != 0)
             {
-                DevExpress.XtraEditors.XtraMessageBox.Show(Properties.StrResources.stBlisFailedGetDomainList + QuateLio.BlueBlisWebServiceConnector.ErrorMessage(retval));
+                DevExpress.XtraEditors.XtraMessageBox.Show(Properties.StrResources.stBlisFailedGetDomainList + BlueBlisWebServiceConnector.ErrorMessage(retval));
             }
             else
             {
@@ -377,13 +381,13 @@ namespace Galmevo.SPCommon.Vibration
             switch (monitor)
             {
                 case MonitorSeedType.SeedInDisplacement:
-                    return BlisSeedFileSeedType.Displacement;
+                    return BlisSeedFileSeedType.SeedInDisplacement;
                 case MonitorSeedType.SeedInVelocity:
-                    return BlisSeedFileSeedType.Velocity;
+                    return BlisSeedFileSeedType.SeedInVelocity;
                 case MonitorSeedType.SeedInG:
-                    return BlisSeedFileSeedType.Accel;
+                    return BlisSeedFileSeedType.SeedInG;
                 default:
-                    return BlisSeedFileSeedType.Velocity;
+                    return BlisSeedFileSeedType.SeedInVelocity;
             }
         }
 

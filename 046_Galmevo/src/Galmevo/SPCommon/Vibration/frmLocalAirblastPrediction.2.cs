@@ -15,6 +15,7 @@ using QuateLio;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraCharts;
 using C5;
 using Newtonsoft.Json;

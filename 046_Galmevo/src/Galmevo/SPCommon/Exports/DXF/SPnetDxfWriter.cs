@@ -252,7 +252,7 @@ namespace Galmevo.SPCommon.Exports.DXF
 		{
 			// A full sweep starting at zero becomes a DXF circle, and any other sweep becomes an
 			// arc. The 0.001 tolerance absorbs rounding in the stored end angle.
-			if (circle.StartAngle == 0 && Math.Abs(circle.EndAngle - CircleClass.DEF_END_ANGLE) < 0.001)
+			if (circle.StartAngle == 0 && Math.Abs(circle.EndAngle - 2 * Math.PI) < 0.001)
 			{
 				return new EntityObject[]
 				{
@@ -431,7 +431,7 @@ namespace Galmevo.SPCommon.Exports.DXF
 		/// Maps the app's weight codes 0–3 to DXF line weights. Any unrecognised code falls back to
 		/// the code-1 weight, W50.
 		/// </summary>
-		private static netDxf.Lineweight GetLineweight(int weight)
+		private static netDxf.Lineweight GetLineweight(float weight)
 		{
 			switch (weight)
 			{

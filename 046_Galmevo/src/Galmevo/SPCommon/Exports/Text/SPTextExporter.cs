@@ -498,6 +498,7 @@ namespace Galmevo.SPCommon.Exports.Text
                                                 SPTextExporterFieldType.DeckComment12, 
                                             };
                 case SPTextExporterFieldType.Intercepts:
+                    {
                     List<SPTextExporterFieldType> results = new List<SPTextExporterFieldType>();
 
                     results.Add(SPTextExporterFieldType.InterceptA);
@@ -535,6 +536,7 @@ namespace Galmevo.SPCommon.Exports.Text
                     }
 
                     return results.ToArray();
+                    }
 
                 case SPTextExporterFieldType.DesignBackfillDeck:
                     return new SPTextExporterFieldType[] 

@@ -829,8 +829,8 @@ namespace Galmevo.SPCommon.Imports.DXF
 					{
 						if ((MessageBoxEnh.Show(AppUtils.MainForm, Properties.StrResources.stDXFReadManyPoints, Properties.StrResources.stConfirmation,
 							null, MessageBoxIcon.Warning,
-							new MessageBoxEnhButton(Properties.StrResources.stDXFCreatePointCloud, 1, Properties.StrResources.stDXFCreatePointCloudHint, true, false),
-							new MessageBoxEnhButton(Properties.StrResources.stDXFDontCreatePointCloud, 2, Properties.StrResources.stDXFDontCreatePointCloudHint, false, true)) == 1))
+							new MessageBoxEnhButton[] { new MessageBoxEnhButton(Properties.StrResources.stDXFCreatePointCloud, 1, Properties.StrResources.stDXFCreatePointCloudHint, true, false),
+							new MessageBoxEnhButton(Properties.StrResources.stDXFDontCreatePointCloud, 2, Properties.StrResources.stDXFDontCreatePointCloudHint, false, true) }) == 1))
 						{
 							processPointsAsGroup = true;
 						}
@@ -848,8 +848,8 @@ namespace Galmevo.SPCommon.Imports.DXF
 					{
 						if ((MessageBoxEnh.Show(AppUtils.MainForm, Properties.StrResources.stDXFReadManyPolylines, Properties.StrResources.stConfirmation,
 							null, MessageBoxIcon.Warning,
-							new MessageBoxEnhButton(Properties.StrResources.stDXFCreateCompositePolyline, 1, Properties.StrResources.stDXFCreateCompositePolylineHint, true, false),
-							new MessageBoxEnhButton(Properties.StrResources.stDXFDontCreateCompositePolyline, 2, Properties.StrResources.stDXFDontCreateCompositePolylineHint, false, true)) == 1))
+							new MessageBoxEnhButton[] { new MessageBoxEnhButton(Properties.StrResources.stDXFCreateCompositePolyline, 1, Properties.StrResources.stDXFCreateCompositePolylineHint, true, false),
+							new MessageBoxEnhButton(Properties.StrResources.stDXFDontCreateCompositePolyline, 2, Properties.StrResources.stDXFDontCreateCompositePolylineHint, false, true) }) == 1))
 						{
 							processLinesAsGroup = true;
 						}

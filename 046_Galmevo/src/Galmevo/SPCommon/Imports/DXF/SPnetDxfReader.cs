@@ -478,7 +478,7 @@ namespace Galmevo.SPCommon.Imports.DXF
     {
       // Runs before the commit, so recolouring is part of the same undo step. Layers with no
       // entities keep the colour from the file.
-      foreach (var olayer in _NewLayerList.OfType<BaseLayer>().Where(x => x.Entities.Count > 0))
+      foreach (var olayer in _NewLayerList.OfType<BaseLayer>().Where(x => x.Entities().Any()))
       {
         var color = olayer.Entities.First().DrawingColor.ToArgb();
         // The layer takes the entities' colour only when every entity on it has the same ARGB

@@ -228,7 +228,7 @@ namespace Galmevo.SPCommon.Imports.Text
 		/// <summary>
 		/// An empty list of fields returns true.
 		/// </summary>
-		public bool HasAllFields(SPTextImporterFieldType[] displayFields)
+		public bool HasAllFields(params SPTextImporterFieldType[] displayFields)
 		{
 			foreach(SPTextImporterFieldType displayField in displayFields)
 				if(FindField(displayField) == -1)
@@ -239,7 +239,7 @@ namespace Galmevo.SPCommon.Imports.Text
 		/// <summary>
 		/// An empty list of fields returns false.
 		/// </summary>
-		public bool HasAnyField(SPTextImporterFieldType[] displayFields)
+		public bool HasAnyField(params SPTextImporterFieldType[] displayFields)
 		{
 			foreach(SPTextImporterFieldType displayField in displayFields)
 				if(FindField(displayField) != -1)
