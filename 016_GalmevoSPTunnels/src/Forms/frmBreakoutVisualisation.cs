@@ -158,7 +158,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             if (DesignMode || _TransCheck)
                 return;
-            _UIPrefs.RememberForm(UIPrefsFormResize.ResizeNormal);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             NotificationMgr.RegisterObserver(this);
             glControl.AfterRender += this.AfterRender;
@@ -169,7 +169,7 @@ namespace Galmevo.SPTunnels.Forms
             _ToolManager._BarManager = barManager1;
             this.Text = this.Caption;
             glControl.Perspective = false;
-            glControl.Zoomable = ZoomMode.XY;
+            glControl.Zoomable = ZoomMode.Full;
             glControl.DataOwner = this;
             // The collar option is read from and written to the same user-data key, so the setting
             // persists across sessions.
@@ -794,7 +794,7 @@ namespace Galmevo.SPTunnels.Forms
                 foreach (BaseNode aNode in _DataOwner.Nodes)
                 {
                     if (aNode is BaseHole)
-                        yield return (aNode as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
+                        yield return (EVBaseViewObject)(aNode as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
                 }
             }
             else
@@ -802,9 +802,9 @@ namespace Galmevo.SPTunnels.Forms
                 foreach (BaseEntity entity in (_DataOwner.LayerManager as BaseLayerManager).EnumerateVisibleEntities())
                 {
                     if (entity is BaseHole)
-                        yield return (entity as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
+                        yield return (EVBaseViewObject)(entity as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
                     else
-                        yield return entity.GetViewObject(view);
+                        yield return (EVBaseViewObject)entity.GetViewObject(view);
                 }
             }
         }
