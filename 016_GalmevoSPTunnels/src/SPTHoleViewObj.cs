@@ -135,7 +135,7 @@ namespace Galmevo.SPTunnels
                     {
 
                         //sloped hole
-                        if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.SLOPED_COLLAR))
+                        if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack))
                         {
                             GL.Begin(PrimitiveType.Lines);
                             GL.Vertex3(glControl.WorldToVector3(Coords));
@@ -154,7 +154,7 @@ namespace Galmevo.SPTunnels
                             }
 
                         //as-drilled
-                        if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.AS_DRILLED) && _Hole.AsDrilled != null)
+                        if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDrilledTrack) && _Hole.AsDrilled != null)
                         {
                             GL.Begin(PrimitiveType.Lines);
                             GL.Vertex3(glControl.WorldToVector3(_Hole.AsDrilled.Coords));
@@ -171,7 +171,7 @@ namespace Galmevo.SPTunnels
                 T3DVector toePt;
                 // Prefer the as-drilled collar and toe when they are shown and exist; otherwise
                 // use the planned ones.
-                if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.AS_DRILLED) && _Hole.AsDrilled != null)
+                if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDrilledTrack) && _Hole.AsDrilled != null)
                 {
                     collarPt = _Hole.AsDrilled.Coords;
                     toePt = _Hole.AsDrilled.ToePt;
@@ -207,7 +207,7 @@ namespace Galmevo.SPTunnels
                 // charges are drawn.
                 GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Fill);
 
-                if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.AS_DRILLED) && _Hole.AsDrilled != null)
+                if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDrilledTrack) && _Hole.AsDrilled != null)
                 {
                     if (Blast.ViewHolesReversed)
                     {
@@ -219,7 +219,7 @@ namespace Galmevo.SPTunnels
                     }
 
                     //sloped hole
-                    if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.SLOPED_COLLAR))
+                    if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack))
                     {
                         // The planned slope line is dotted to tell it apart from the drilled
                         // track. The default style is restored afterwards so later lines are
@@ -234,7 +234,7 @@ namespace Galmevo.SPTunnels
                 }
                 else
                 {
-                    if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.SLOPED_COLLAR))
+                    if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack))
                     {
                         //2022-08-10 as-drilled now replaces the sloped plan object
                         if (Blast.ViewHolesReversed)
@@ -285,7 +285,7 @@ namespace Galmevo.SPTunnels
                 }
 
                 // Draws the drilled line solid blue on top of the dotted track drawn earlier.
-                if((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.AS_DRILLED) && _Hole.AsDrilled != null)
+                if((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDrilledTrack) && _Hole.AsDrilled != null)
                 {
                     GL.Color3(Color.Blue);
                     GL.Begin(PrimitiveType.Lines);
@@ -311,13 +311,13 @@ namespace Galmevo.SPTunnels
             // turned back on before returning.
             GL.Disable(EnableCap.DepthTest);
 
-            if ((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.AS_DRILLED) && _Hole.AsDrilled != null)
+            if ((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDrilledTrack) && _Hole.AsDrilled != null)
             {
                 // The grip goes on the drilled end. A second grip marks the planned end when the
                 // sloped collar is also shown.
                 glControl.DrawGripFilled(Blast.ViewHolesReversed ? _Hole.AsDrilled.ToePt : _Hole.AsDrilled.Coords, Layer.Locked);
 
-                if((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.SLOPED_COLLAR))
+                if((_Hole.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack))
                     glControl.DrawGripFilled(Blast.ViewHolesReversed ? _Hole.ToePt : Coords, Layer.Locked);
             }
             else
@@ -559,7 +559,7 @@ namespace Galmevo.SPTunnels
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ExplosivesPerDeck))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendDeckWeight, info, glControl.BackColor);
 
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.NONNEL_SEQ_NO))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Sequence))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendSequence, info, glControl.BackColor);
 
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.NUMBER_DECKS))
@@ -568,7 +568,7 @@ namespace Galmevo.SPTunnels
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.NUMBER_OF_CHARGES))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendSequence, info, glControl.BackColor);
 
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DET_DELAY_MS))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.InholeDelayNumbers))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendDelayNum, info, glControl.BackColor);
 
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.SurfaceNominal))
@@ -581,16 +581,16 @@ namespace Galmevo.SPTunnels
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendItemCount, info, glControl.BackColor);
 
             TextBlock txtRight = new TextBlock();
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DIP))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Angle))
                 txtRight.Add(SPTUserSettings.User_DisplayAnglesHorizontalVertical ? SPTunnels.Properties.strResources.stHoleLegendHorizontalAngle : SPTunnels.Properties.strResources.stHoleLegendAngle, info, glControl.BackColor);
 
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DESIGNATION))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleLabels))
                 txtRight.Add(SPTunnels.Properties.strResources.stHoleLegendHoleID, info, glControl.BackColor);
 
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Diameter))
                 txtRight.Add(SPTunnels.Properties.strResources.stHoleLegendDiam, info, glControl.BackColor);
 
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DEPTH_TO_GRADE))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Depth))
                 txtRight.Add(SPTunnels.Properties.strResources.stHoleLegendDepth, info, glControl.BackColor);
 
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Bearing))

@@ -19,7 +19,7 @@ namespace Galmevo.SPTunnels.Forms
         /// </summary>
         private void SetDefaultVisibility()
         {
-            _HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.AsDrilled, true);
+            _HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.HoleDrilledTrack, true);
             _HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Remain, true);
             _HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.RemainDeviated, true);
             _HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.RemainDeviatedGE, true);

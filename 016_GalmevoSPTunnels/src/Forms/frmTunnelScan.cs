@@ -335,14 +335,14 @@ namespace Galmevo.SPTunnels.Forms
             }
 
             foreach (SPTTunnelScanProfile s in _TunnelScan.BlastedSections) {
-                PolylineClass PLine = new PolylineClass(PolylineClassType.Profile) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_BLASTED_PROFILE) };
+                PolylineClass PLine = new PolylineClass(PolylineClassType.Polyline) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_BLASTED_PROFILE) };
                 PLine.CoordsList.AddRange(s.Profile);
                 
                 _DataOwner.AddEntity(PLine, false);
             }
 
             foreach (SPTTunnelScanProfile s in _TunnelScan.ShotcreteSections) {
-                PolylineClass PLine = new PolylineClass(PolylineClassType.Profile) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_SHOTCRETE_PROFILE) };
+                PolylineClass PLine = new PolylineClass(PolylineClassType.Polyline) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_SHOTCRETE_PROFILE) };
                 PLine.CoordsList.AddRange(s.Profile);
 
                 _DataOwner.AddEntity(PLine, false);
@@ -365,14 +365,14 @@ namespace Galmevo.SPTunnels.Forms
             }
 
             foreach (SPTTunnelScanProfile s in _TunnelScan.DesignedSections) {
-                PolylineClass PLine = new PolylineClass(PolylineClassType.Profile) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_DESIGN_PROFILE) };
+                PolylineClass PLine = new PolylineClass(PolylineClassType.Polyline) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_DESIGN_PROFILE) };
                 PLine.CoordsList.AddRange(s.Profile);
 
                 _DataOwner.AddEntity(PLine, false);
             }
 
             foreach (SPTTunnelScanProfile s in _TunnelScan.AsDrilledSections) {
-                PolylineClass PLine = new PolylineClass(PolylineClassType.Profile) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_AS_DRILLED_PROFILE) };
+                PolylineClass PLine = new PolylineClass(PolylineClassType.Polyline) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_AS_DRILLED_PROFILE) };
                 PLine.CoordsList.AddRange(s.Profile);
 
                 _DataOwner.AddEntity(PLine, false);
@@ -453,7 +453,7 @@ namespace Galmevo.SPTunnels.Forms
         /// back onto the tunnel line.
         /// </summary>
         private PolylineClass MakeFloor() {
-            PolylineClass floor = new PolylineClass(PolylineClassType.Profile) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_FLOOR_CUTOFF) };
+            PolylineClass floor = new PolylineClass(PolylineClassType.Polyline) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_FLOOR_CUTOFF) };
 
             T3DRectPrism lineExtents = new T3DRectPrism();
 
@@ -836,7 +836,7 @@ namespace Galmevo.SPTunnels.Forms
 
             foreach (SPTTunnelScanProfile s in _TunnelScan.BlastedSections) {
                 
-                PolylineClass PLine = new PolylineClass(PolylineClassType.Profile) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_BLASTED_PROFILE) };
+                PolylineClass PLine = new PolylineClass(PolylineClassType.Polyline) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_BLASTED_PROFILE) };
                 PLine.CoordsList.AddRange(s.Profile);
 
                 _DataOwner.AddEntity(PLine, false);
@@ -882,7 +882,7 @@ namespace Galmevo.SPTunnels.Forms
 
             foreach (SPTTunnelScanProfile s in _TunnelScan.ShotcreteSections) {
 
-                PolylineClass PLine = new PolylineClass(PolylineClassType.Profile) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_SHOTCRETE_PROFILE) };
+                PolylineClass PLine = new PolylineClass(PolylineClassType.Polyline) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_SHOTCRETE_PROFILE) };
                 PLine.CoordsList.AddRange(s.Profile);
 
                 _DataOwner.AddEntity(PLine, false);
@@ -921,7 +921,7 @@ namespace Galmevo.SPTunnels.Forms
 
             foreach (SPTTunnelScanProfile s in _TunnelScan.ExtrudedSections) {
 
-                PolylineClass PLine = new PolylineClass(PolylineClassType.Profile) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_EXTRUDED_PROFILE) };
+                PolylineClass PLine = new PolylineClass(PolylineClassType.Polyline) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_EXTRUDED_PROFILE) };
                 PLine.CoordsList.AddRange(s.Profile);
 
                 _DataOwner.AddEntity(PLine, false);
@@ -930,7 +930,7 @@ namespace Galmevo.SPTunnels.Forms
 
             foreach (SPTTunnelScanProfile s in _TunnelScan.DesignedSections) {
 
-                PolylineClass PLine = new PolylineClass(PolylineClassType.Profile) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_DESIGN_PROFILE) };
+                PolylineClass PLine = new PolylineClass(PolylineClassType.Polyline) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_DESIGN_PROFILE) };
                 PLine.CoordsList.AddRange(s.Profile);
 
                 _DataOwner.AddEntity(PLine, false);
@@ -976,7 +976,7 @@ namespace Galmevo.SPTunnels.Forms
             _TunnelScan.GetAsDrilledSections(_Blast.TunnelScanAsDrilledHoles(), _Blast.UserSettings.ScanSliceWidth, _Blast.UserSettings.ScanSectionSmoothness);
 
             foreach (SPTTunnelScanProfile s in _TunnelScan.AsDrilledSections) {
-                PolylineClass PLine = new PolylineClass(PolylineClassType.Profile) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_AS_DRILLED_PROFILE) };
+                PolylineClass PLine = new PolylineClass(PolylineClassType.Polyline) { Layer = _DataOwner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_AS_DRILLED_PROFILE) };
                 PLine.CoordsList.AddRange(s.Profile);
 
                 _DataOwner.AddEntity(PLine, false);

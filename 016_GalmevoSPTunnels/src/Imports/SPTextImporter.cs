@@ -456,7 +456,7 @@ namespace Galmevo.SPTunnels.Imports
                     {
                         foreach (var layer in pointsPerLayer.Keys)
                         {
-                            var pl = new PolylineClass(PolylineClassType.layerPolyline);
+                            var pl = new PolylineClass(PolylineClassType.Polyline);
                             pl.Layer = layer;
 
                             pl.CoordsList.AddRange(pointsPerLayer[layer]);
@@ -479,7 +479,7 @@ namespace Galmevo.SPTunnels.Imports
 
                     // All valid rows go into a single polyline. A file with only empty or skipped
                     // rows still adds an empty polyline.
-                    var pl = new PolylineClass(PolylineClassType.spml);
+                    var pl = new PolylineClass(PolylineClassType.Polyline);
                     pl.Layer = project.LayerManager.DefaultLayer;
 
                     foreach (var fields in _Parser.Rows)

@@ -34,7 +34,7 @@ namespace Galmevo.SPCommon
         {
             _CurrentHole = currentHole;
 
-            PolylineClass polyline = new PolylineClass(PolylineClassType.Array);
+            PolylineClass polyline = new PolylineClass(PolylineClassType.Polyline);
             // The surveyed track is preferred when present; otherwise the hole's design
             // coordinates are used.
             if (_CurrentHole.HasBoretrakData())

@@ -59,7 +59,7 @@ namespace Galmevo.SPCommon
             // the caller's polylines keep their own layer.
             foreach (EVPolyline polyline in contours)
             {
-                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Array); 
+                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Polyline); 
                 polylineclass.CoordsList.AddRange(polyline.CoordsList);
                 polylineclass.Layer = this.LayerManager.LayerByID(LAYER_POLYLINE_DATA);
                 this.AddEntity(polylineclass);
@@ -98,7 +98,7 @@ namespace Galmevo.SPCommon
             // A zero or negative spacing would never advance x and loop forever.
             for (double x = startX; x <= endX; x += unitDistance)
             {
-                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Array);
+                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Polyline);
                 polylineclass.Layer = this.LayerManager.LayerByID(LAYER_GRID_DATA);
                 polylineclass.CoordsList.Add(new T3DVector(x, startY, 0));
                 polylineclass.CoordsList.Add(new T3DVector(x, endY, 0));
@@ -114,7 +114,7 @@ namespace Galmevo.SPCommon
 
             for (double y = startY; y <= endY; y += unitDistance)
             {
-                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Array);
+                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Polyline);
                 polylineclass.Layer = this.LayerManager.LayerByID(LAYER_GRID_DATA);
                 polylineclass.CoordsList.Add(new T3DVector(startX, y, 0));
                 polylineclass.CoordsList.Add(new T3DVector(endX, y, 0));

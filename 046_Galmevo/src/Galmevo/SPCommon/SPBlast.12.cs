@@ -151,7 +151,7 @@ namespace Galmevo.SPCommon
 			// Creating the line inside one transaction lets a single undo remove it.
 			UndoManager.BeginTransaction(StrResources.stProjectPolylineToSurface);
 
-			var newPoly = new EV.PolylineClass(EV.PolylineClassType.Row);
+			var newPoly = new EV.PolylineClass(EV.PolylineClassType.Polyline);
 			newPoly.Layer = layer;
 			newPoly.CoordsList.AddRange(joinPoints);
 			// Intermediate points are added only on request, and they use the surface manager.

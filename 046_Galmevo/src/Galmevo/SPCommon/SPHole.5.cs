@@ -144,7 +144,7 @@ namespace Galmevo.SPCommon
         public void RebuildProfile()
         {
             //calculate the profile against the base design
-            if (BlastContext.Context.SurfaceMgr.SurfaceByID(SPSurfaceType.BlastDesign) is SPSurfaceClass surface)
+            if (BlastContext.Context.SurfaceMgr.SurfaceByID(SPSurfaceType.BlastFace) is SPSurfaceClass surface)
             {
                 EVDelaunay aface = surface.Delaunay;
             
@@ -282,7 +282,7 @@ namespace Galmevo.SPCommon
             DeleteDevProfile();
             if(Row != null && Row.Baseline != null && Row.GetRowNum() == 1)
             {
-                SPSurfaceClass surface =  BlastContext.Context.SurfaceMgr.SurfaceByID(SPSurfaceType.BlastDesign) as SPSurfaceClass;
+                SPSurfaceClass surface =  BlastContext.Context.SurfaceMgr.SurfaceByID(SPSurfaceType.BlastFace) as SPSurfaceClass;
                 if (surface != null)
                     CreateDevProfile(surface.Delaunay);
             }
