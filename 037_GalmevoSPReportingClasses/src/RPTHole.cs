@@ -10,7 +10,7 @@ namespace Galmevo.SPReporting.Classes
     /// One sample row per hole, each carrying its own deck and initiator child lists.
     /// </summary>
     [ReportDataSet]
-    public class RPTHole : BaseReportItem, IDisposable
+    public partial class RPTHole : BaseReportItem, IDisposable
     {
         public string HoleID { get; set; } = "";
         /// <summary>
@@ -26,9 +26,9 @@ namespace Galmevo.SPReporting.Classes
         public double DrillAngle { get; set; }
         public double DrillBearing { get; set; }
         public double Stemming { get; set; }
-        public double Water { get; set; }
-        public double WetSides { get; set; }
-        public double DesignDepth { get; set; }
+        public double? Water { get; set; }
+        public double? WetSides { get; set; }
+        public double? DesignDepth { get; set; }
         public double PowderFactor { get; set; }
         public string HoleType { get; set; }
         public int HoleTypeCode { get; set; }

@@ -20,7 +20,7 @@ namespace Galmevo.SPReporting.Classes
         public double Tamping { get; set; }
         public double Tolerance { get; set; }
         public double WeightTolerance { get; set; }
-        public double MaxWeight { get; set; }
+        public double? MaxWeight { get; set; }
         public double DipHorizon { get; set; }
         public double DipWeight { get; set; }
         public string DipProduct { get; set; } = "";

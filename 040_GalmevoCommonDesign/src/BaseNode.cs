@@ -135,6 +135,8 @@ namespace Galmevo.CommonDesign
 		}
 
 		public int LinkDistance;
+		public bool ProcessedFlag;
+		public int PolyOrder;
 		public int LoggingException
 		{
 			get => _LoggingException;

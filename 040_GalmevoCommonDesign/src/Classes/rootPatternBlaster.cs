@@ -1,7 +1,7 @@
 namespace Galmevo.CommonDesign.Classes
 {
     /// <summary>
-    /// One blaster of a Logger II pattern: its model and, for a Blaster 3000, the blaster's ID.
+    /// One blaster of a Logger II pattern: its model, for a Blaster 3000 the blaster's ID, and its loggers.
     /// </summary>
     [System.Serializable]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
@@ -12,5 +12,8 @@ namespace Galmevo.CommonDesign.Classes
 
         [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public rootPatternBlasterBlaster3000 Blaster3000 { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute("Logger", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public rootPatternBlasterLogger[] Logger { get; set; }
     }
 }

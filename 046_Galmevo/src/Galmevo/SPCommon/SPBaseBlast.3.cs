@@ -55,9 +55,9 @@ namespace Galmevo.SPCommon {
                 AddEntity( nextHole, false );
                 nextHole.DrillHole();
                 nextHole.UpdateBestAvailableData( false );
-                nextHole.MakeSnapshot( HoleUpdateSource.Bootstrap );
+                nextHole.MakeSnapshot( HoleUpdateSource.User );
                 UndoManager.MarkForAddUndo( nextHole );
-                nextHole.Invalidate( UndoOperation.UndoOperationType.Create );
+                nextHole.Invalidate( UndoOperation.UndoOperationType.Add );
                 nextHole.Selected = true;
                 ++holeCount;
 
@@ -102,9 +102,9 @@ namespace Galmevo.SPCommon {
                         AddEntity( nextHole, false );
                         nextHole.DrillHole();
                         nextHole.UpdateBestAvailableData( false );
-                        nextHole.MakeSnapshot( HoleUpdateSource.Bootstrap );
+                        nextHole.MakeSnapshot( HoleUpdateSource.User );
                         UndoManager.MarkForAddUndo( nextHole );
-                        nextHole.Invalidate( UndoOperation.UndoOperationType.Create );
+                        nextHole.Invalidate( UndoOperation.UndoOperationType.Add );
                         nextHole.Selected = true;
                         ++holeCount;
                         prevPt.AssignData( nextPt );

@@ -366,7 +366,7 @@ namespace Galmevo.SPCommon
                 foreach (BaseHole hole in holes)
                 {
                     if ((data[idet].DetID > 0) && (hole != null) &&
-                            (hole.LoggingException.HasFlag(LoggingExceptions.Extra)))
+                            ((hole.LoggingException & (int)LoggingExceptionType.ExtraHole) != 0))
                     {
                         return hole;
                     }
@@ -380,7 +380,7 @@ namespace Galmevo.SPCommon
             foreach (BaseHole hole in finalHoles)
             {
                 if ((data[idet].DetID > 0) && (hole != null) &&
-                       (hole.LoggingException.HasFlag(LoggingExceptions.Extra)))
+                       ((hole.LoggingException & (int)LoggingExceptionType.ExtraHole) != 0))
                 {
                     return hole;
                 }

@@ -358,7 +358,7 @@ namespace Galmevo.SPCommon
                         // physical detonator. The logger II fields are then copied over so the
                         // detonator's status follows the upload.
                         newDet.IkonID = ISResource.EBS_UNDEF_ID;
-                        newDet.IkonFlag = (uint)ISResource.EBSFlags.DMISSING;
+                        newDet.IkonFlag = (int)ISResource.EBSFlags.DMISSING;
                         newDet.IsPartOfExtraHole = detData.IsPartOfExtraHole;
                         newDet.LoggerType = detData.LoggerType;
                         // Assigned new detonator data for logger II
@@ -402,7 +402,7 @@ namespace Galmevo.SPCommon
                 if (newDet != null)
                 {
                     newDet.IkonID = ISResource.EBS_UNDEF_ID;
-                    newDet.IkonFlag = (uint)ISResource.EBSFlags.DNOLOG;
+                    newDet.IkonFlag = (int)ISResource.EBSFlags.DNOLOG;
                     newDet.IsPartOfExtraHole = detData.IsPartOfExtraHole;
                     newDet.LoggerType = detData.LoggerType;
                     // Assigned new detonator data for logger II
@@ -443,7 +443,7 @@ namespace Galmevo.SPCommon
                 if (newDet != null)
                 {
                     newDet.IkonID = ISResource.EBS_UNDEF_ID;
-                    newDet.IkonFlag = (uint)ISResource.EBSFlags.DNOTDRLD;
+                    newDet.IkonFlag = (int)ISResource.EBSFlags.DNOTDRLD;
                     newDet.IsPartOfExtraHole = detData.IsPartOfExtraHole;
                     newDet.LoggerType = detData.LoggerType;
                     // Assigned new detonator data for logger II
@@ -485,7 +485,7 @@ namespace Galmevo.SPCommon
                 if (newDet != null)
                 {
                     newDet.IkonID = ISResource.EBS_UNDEF_ID;
-                    newDet.IkonFlag = (uint)ISResource.EBSFlags.DBLK;
+                    newDet.IkonFlag = (int)ISResource.EBSFlags.DBLK;
                     newDet.IsPartOfExtraHole = detData.IsPartOfExtraHole;
                     newDet.LoggerType = detData.LoggerType;
                     // Assigned new detonator data for logger II

@@ -136,7 +136,7 @@ namespace Galmevo.SPCommon
                             {
                                 newInPoint.ProgramTime = detData.Delay;
                                 newInPoint.AutoTime = true;
-                                extraHole.SetHorizonToManual();
+                                extraHole.SetHorizonToManual(0);
                             }
                             else
                             {
@@ -241,7 +241,7 @@ namespace Galmevo.SPCommon
                         {
                             newInPoint.ProgramTime = detData.Delay;
                             newInPoint.AutoTime = true;
-                            extraHole.SetHorizonToManual();
+                            extraHole.SetHorizonToManual(0);
                         }
 
                         extraHole.CalcInholeTiming();
@@ -291,7 +291,7 @@ namespace Galmevo.SPCommon
                             {
                                 newInPoint.ProgramTime = detData.Delay;
                                 newInPoint.AutoTime = true;
-                                extraHole.SetHorizonToManual();
+                                extraHole.SetHorizonToManual(0);
                             }
                             else
                             {
@@ -620,7 +620,7 @@ namespace Galmevo.SPCommon
                 foreach (InitiationPoint det in DetsToDel)
                 {
                     harnessHole.Loading.DeleteInitPt(det);
-                    harnessHole.Invalidate(UndoOperation.UndoOperationType.Deleted);
+                    harnessHole.Invalidate(UndoOperation.UndoOperationType.Delete);
                 }
 
                 DetsToDel.Clear();

@@ -89,7 +89,7 @@ namespace Galmevo.SPCommon
 					if (spHole != null)
 					{
 						// Holes that are not in normal design mode are never copied.
-						if (spHole.DesignMode != DesignModeType.Normal)
+						if (spHole.DesignMode != DesignModeType.Design)
 						{
 							continue;
 						}
@@ -119,7 +119,7 @@ namespace Galmevo.SPCommon
 					}
 					//move any node that is NOT a calculated hole
 					SPHole spHole = entity as SPHole;
-					if (spHole != null && spHole.DesignMode != DesignModeType.Normal)
+					if (spHole != null && spHole.DesignMode != DesignModeType.Design)
 					{
 						continue;
 					}
@@ -338,7 +338,7 @@ namespace Galmevo.SPCommon
 					hole = this.MakeHoleAtPoint((entity as ICoordinate).Coords, data);
 					this.AddEntity(hole, false);
 					hole.DrillHole();
-					hole.MakeSnapshot(HoleUpdateSource.Auto);
+					hole.MakeSnapshot(HoleUpdateSource.User);
 					this.UndoManager.MarkForAddUndo(hole);
 					hole.Invalidate(UndoOperation.UndoOperationType.Add);
 					hole.Selected = true;
@@ -352,7 +352,7 @@ namespace Galmevo.SPCommon
 						this.AddEntity(hole, false);
 						hole.DrillHole();
 						this.UndoManager.MarkForAddUndo(hole);
-						hole.MakeSnapshot(HoleUpdateSource.Auto);
+						hole.MakeSnapshot(HoleUpdateSource.User);
 						hole.Invalidate(UndoOperation.UndoOperationType.Add);
 						hole.Selected = true;
 						numberOfHoles++;
@@ -398,7 +398,7 @@ namespace Galmevo.SPCommon
 				this.AddEntity(hole, false);
 				hole.DrillHole();
 				hole.UpdateBestAvailableData();
-				hole.MakeSnapshot(HoleUpdateSource.Auto);
+				hole.MakeSnapshot(HoleUpdateSource.User);
 				this.UndoManager.MarkForAddUndo(hole);
 				hole.Invalidate(UndoOperation.UndoOperationType.Add);
 				hole.Selected = true;
@@ -572,7 +572,7 @@ namespace Galmevo.SPCommon
 				this.AddEntity(hole, false);
 				hole.DrillHole();
 				hole.MaintainTrack = tempMaintainTrack;
-				hole.MakeSnapshot(HoleUpdateSource.Auto);
+				hole.MakeSnapshot(HoleUpdateSource.User);
 				this.UndoManager.MarkForAddUndo(hole);
 				hole.Invalidate(UndoOperation.UndoOperationType.Add);
 				hole.Selected = true;
@@ -595,7 +595,7 @@ namespace Galmevo.SPCommon
 				this.AddEntity(hole, false);
 				hole.DrillHole();
 				hole.UpdateBestAvailableData(false, false);
-				hole.MakeSnapshot(HoleUpdateSource.Auto);
+				hole.MakeSnapshot(HoleUpdateSource.User);
 				this.UndoManager.MarkForAddUndo(hole);
 				hole.Invalidate(UndoOperation.UndoOperationType.Add);
 				hole.Selected = true;

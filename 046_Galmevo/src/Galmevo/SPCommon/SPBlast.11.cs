@@ -46,7 +46,7 @@ namespace Galmevo.SPCommon
 
             GradePointType selection = ((GradePointType)gradePointType);
             ILayer newLayer = null;
-            if (selection == GradePointType.Design)
+            if (selection == GradePointType.Designed)
             {
                 // Design toe points go to a fixed layer looked up by ID, not one the user chooses.
                 newLayer = (LayerManager as BaseLayerManager).LayerByID(1001);
@@ -75,7 +75,7 @@ namespace Galmevo.SPCommon
                 {
                     PointClass pt = new PointClass();
                     pt.Layer = newLayer;
-                    if (selection == GradePointType.Design)
+                    if (selection == GradePointType.Designed)
                     {
                         // Falls back to the toe point when a hole has no design toe.
                         pt.Coords.AssignData(hole.DesignToe ?? hole.ToePt);

@@ -49,7 +49,7 @@ namespace Galmevo.SPCommon
 			// Design for every other type. A deck therefore lands in one column only. For example,
 			// a 25 kg design deck and a 23 kg actual deck of one explosive give Design 25 and
 			// Actual 23.
-			var results = decks3.GroupBy(d => d.Explosive.Name).Select(g => new RPTAsLoaded() { Explosive = g.Key, Actual = g.Where(d => d.Loading.LoadingType == HoleLoadingType.ActualLoading).Sum(d => d.Weight), Design = g.Where(d => d.Loading.LoadingType != HoleLoadingType.ActualLoading).Sum(d => d.Weight) });
+			var results = decks3.GroupBy(d => d.Explosive.Name).Select(g => new RPTAsLoaded() { Explosive = g.Key, Actual = g.Where(d => d.Loading.LoadingType == HoleLoadingType.Actual).Sum(d => d.Weight), Design = g.Where(d => d.Loading.LoadingType != HoleLoadingType.Actual).Sum(d => d.Weight) });
 
 			return results.ToList();
 		}
@@ -385,7 +385,7 @@ namespace Galmevo.SPCommon
 						HoleIndex = h.LoadingOrder,
 						MeasType = "depth",
 						MeasTime = v.Timestamp,
-						SetBy = v.User,
+						SetBy = v.Snapshot.Username,
 						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.Length)
 					});
 				}
@@ -398,7 +398,7 @@ namespace Galmevo.SPCommon
 						HoleIndex = h.LoadingOrder,
 						MeasType = "temperature",
 						MeasTime = v.Timestamp,
-						SetBy = v.User,
+						SetBy = v.Snapshot.Username,
 						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.Temperature)
 					});
 				}
@@ -411,7 +411,7 @@ namespace Galmevo.SPCommon
 						HoleIndex = h.LoadingOrder,
 						MeasType = "depthToWater",
 						MeasTime = v.Timestamp,
-						SetBy = v.User,
+						SetBy = v.Snapshot.Username,
 						AsDouble = UnitsMgr.Convert(h.Length - v.Value.Value, UnitType.Length),
 					});
 				}
@@ -426,7 +426,7 @@ namespace Galmevo.SPCommon
 						HoleIndex = h.LoadingOrder,
 						MeasType = "wetSide",
 						MeasTime = v.Timestamp,
-						SetBy = v.User,
+						SetBy = v.Snapshot.Username,
 						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.Length),
 					});
 				}
@@ -441,7 +441,7 @@ namespace Galmevo.SPCommon
 						HoleIndex = h.LoadingOrder,
 						MeasType = "wetState",
 						MeasTime = v.Timestamp,
-						SetBy = v.User,
+						SetBy = v.Snapshot.Username,
 						AsDouble = UnitsMgr.Convert(v.Value.Value, UnitType.Length),
 					});
 				}
@@ -454,8 +454,8 @@ namespace Galmevo.SPCommon
 						HoleIndex = h.LoadingOrder,
 						MeasType = "comment",
 						MeasTime = v.Timestamp,
-						SetBy= v.User,
-						AsString = v.ValueStr
+						SetBy= v.Snapshot.Username,
+						AsString = v.ValueString
 					});
 				}
 			}

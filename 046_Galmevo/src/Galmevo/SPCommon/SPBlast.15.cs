@@ -105,7 +105,7 @@ namespace Galmevo.SPCommon
             SPHole aHole = MakeHoleAtPoint(aPt, holeData) as SPHole;
             aHole.HoleID = anID;
             AddEntity(aHole, false);
-            aHole.MakeSnapshot(HoleUpdateSource.ToolHoleDrilled);
+            aHole.MakeSnapshot(HoleUpdateSource.User);
             UndoManager.MarkForAddUndo(aHole);
             aHole.Invalidate(UndoOperation.UndoOperationType.Add);
             return aHole;
@@ -376,7 +376,7 @@ namespace Galmevo.SPCommon
                     harnessHoles.Add(newHole);
                     ApplyLoadingRules(harnessHoles, out int holesChanged, out int holesAdded, out int holesRemoved, false);
                     UndoManager.MarkForAddUndo(newHole);
-                    (newHole as SPHole).MakeSnapshot(HoleUpdateSource.ToolHoleAddedHarness);
+                    (newHole as SPHole).MakeSnapshot(HoleUpdateSource.EBS);
                     // Keeps harness order: the new hole follows lasthole.
                     newHole.InsertInHarnessAfter(lasthole);
 
@@ -650,7 +650,7 @@ namespace Galmevo.SPCommon
             // This is the longest hole length. With no holes it stays at MinValue and the slicing
             // loop never runs.
             var maxCollarDepth = double.MinValue;
-            foreach (var hole in Holes())
+            foreach (SPHole hole in Holes())
             {
                 maxCollarDepth = Math.Max(maxCollarDepth, hole.Length);
                 if (!hole.AverageCalculated) hole.CalculateAverageHoleData(hole.HasBoretrakData());
@@ -717,7 +717,7 @@ namespace Galmevo.SPCommon
                 step += stepDown;
             }
             // Do a check for any holes which have excessive value
-            foreach (var hole in Holes())
+            foreach (SPHole hole in Holes())
             {
                 // -1 means no positive burden or spacing was found at any depth.
                 if (hole.AverageData.MinBurden == 9999d) hole.AverageData.MinBurden = -1d;

@@ -559,7 +559,7 @@ namespace Galmevo.SPCommon
                 hole.Invalidate();
                 UndoManager.MarkForAddUndo(hole);
                 hole.Selected = true;
-                hole.MakeSnapshot(HoleUpdateSource.ConvertDummyHole);
+                hole.MakeSnapshot(HoleUpdateSource.User);
                 if (point.Row != null)
                 {
                     (hole as BaseNode).SetPlaceInRow(point.Row, point.RowIndex);

@@ -208,7 +208,7 @@ namespace Galmevo.SPCommon
 					// points left without a time are then given one.
 					hole.RestoreInitiatorTimes();
 					hole.SetUnassignedTimes();
-					hole.MakeSnapshot(HoleUpdateSource.EditApplyRulesFromBulkEdit, null, null, null, false);
+					hole.MakeSnapshot(HoleUpdateSource.RulesLoading, null, null, null, false);
 
 					if (ldSuccess)
 						successCount++;
@@ -296,7 +296,7 @@ namespace Galmevo.SPCommon
 					hole.Invalidate(SPInvalidationSet.INVLD_HOLEDATA);
 					hole.InvalidateDisplay();
 
-					hole.MakeSnapshot(HoleUpdateSource.EditApplyRulesFromBulkEdit, null, null, null, false);
+					hole.MakeSnapshot(HoleUpdateSource.RulesLoading, null, null, null, false);
 
 					hole.UpdateGolddetsAfterEdit(provUndo);
 
@@ -368,7 +368,7 @@ namespace Galmevo.SPCommon
 						hole.Invalidate(SPInvalidationSet.INVLD_TIMING);
 						hole.InvalidateDisplay();
 
-						hole.MakeSnapshot(HoleUpdateSource.EditApplyRulesFromBulkEdit, null, null, null, false);
+						hole.MakeSnapshot(HoleUpdateSource.RulesLoading, null, null, null, false);
 
 						if (ldSuccess)
 							successLoading++;

@@ -583,7 +583,7 @@ namespace Galmevo.SPCommon
 								lHole.Invalidate(SPInvalidationSet.INVLD_DRILLSURFACES);
 							}
 							lHole.ReapplyRules();
-							lHole.MakeSnapshot(HoleUpdateSource.ImportData, null, null, "strata intercepts");
+							lHole.MakeSnapshot(HoleUpdateSource.Import, null, null, "strata intercepts");
 							lHoleCount++;
 						}
 					}

@@ -80,7 +80,7 @@ namespace Galmevo.SPCommon
 			SPEBSFieldReport newObject = new SPEBSFieldReport();
 			// Clone builds through AssignData so the logger list is deep copied rather than shared
 			// between the copy and the source.
-			newObject.AssignData(this, AssignDataType.adtUndo);
+			newObject.AssignData(this, AssignDataType.Undo);
 			return newObject;
 		}
 		public System.Collections.IList Collection => null;
@@ -221,7 +221,7 @@ namespace Galmevo.SPCommon
 		public object Clone()
 		{
 			SPEBSFieldReportData newObject = new SPEBSFieldReportData();
-			newObject.AssignData(this, AssignDataType.adtUndo);
+			newObject.AssignData(this, AssignDataType.Undo);
 			return newObject;
 		}
 		public System.Collections.IList Collection => null;

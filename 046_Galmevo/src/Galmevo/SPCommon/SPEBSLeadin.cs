@@ -228,29 +228,29 @@ namespace Galmevo.SPCommon
                         return StrResources.stDetOk;
                     case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.NoReply:
                         return StrResources.stNoReply;
-                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.Fault:
+                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.Faulty:
                         return StrResources.stFaultyDet;
                     case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.NotTested:
                         return StrResources.stNotTested;
-                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.NotProgrammed:
+                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.NotProg:
                         return StrResources.stNotProgrammed;
                     case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.DataError:
                         return StrResources.stDataError;
-                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.CapVoltageLow:
+                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.LowVolt:
                         return StrResources.stCapVoltsLow;
-                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.DetProgrammed:
+                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.Prog:
                         return StrResources.stDetProgrammed;
-                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.NotLogged:
+                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.Unlogged:
                         return StrResources.stNotLogged;
-                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.Unknown:
+                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.Undefined:
                         return StrResources.stUnknown;
-                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.FaultyFusehead:
+                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.Fusehead:
                         return StrResources.stFaultyFusehead;
-                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.TestingConnection:
+                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.Testing:
                         return StrResources.stTestingConnection;
                     case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.CommWarning:
                         return StrResources.stCommWarning;
-                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.DetLowVoltage:
+                    case Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetTestResult.DetLowVolt:
                         return StrResources.stDetLowVolt;
                     default:
                         return StrResources.stUnknown;
@@ -862,7 +862,7 @@ namespace Galmevo.SPCommon
 
         static DateTime SafeGetCreationDate(SPBlast Blast)
         {
-            if (Blast.DataFileMgr.Filename.IsNullOrEmpty() ||
+            if (string.IsNullOrEmpty(Blast.DataFileMgr.Filename) ||
                 !File.Exists(Blast.DataFileMgr.Filename))
                 return DateTime.Now;
 
@@ -882,7 +882,7 @@ namespace Galmevo.SPCommon
 
         static DateTime SafeGetModifiedDate(SPBlast Blast)
         {
-            if (Blast.DataFileMgr.Filename.IsNullOrEmpty() ||
+            if (string.IsNullOrEmpty(Blast.DataFileMgr.Filename) ||
                 !File.Exists(Blast.DataFileMgr.Filename))
                 return DateTime.Now;
 
@@ -959,7 +959,7 @@ namespace Galmevo.SPCommon
             var rootPatternBlasterLogger = new Galmevo.CommonDesign.Classes.rootPatternBlasterLogger();
 
             rootPatternBlasterLogger.ID = _LogID.ToString();
-            rootPatternBlasterLogger.LogMode = Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerLogMode.autoBlast;
+            rootPatternBlasterLogger.LogMode = Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerLogMode.Auto;
             // Sub-millisecond mode needs both the design-level permission and the per-leadin
             // setting.
             rootPatternBlasterLogger.SubMsMode = BlastContext.Context.SPDesignData.AllowSubMSTiming && _IsSubMSMode;
@@ -993,7 +993,7 @@ namespace Galmevo.SPCommon
 
                 rootpatternBlasterLoggerhole.UUID = hole.Guid.ToString();
                 rootpatternBlasterLoggerhole.Name = hole.HoleID;
-                rootpatternBlasterLoggerhole.Extra = ((hole.LoggingException & BaseHole.LogException.extraHole) != 0);
+                rootpatternBlasterLoggerhole.Extra = ((hole.LoggingException & (int)LoggingExceptionType.ExtraHole) != 0);
 
                 if (isWGB && (Blast.SpatialTransform != null) && Blast.SpatialTransform.IsValid) //WGB collar position
                 {
@@ -1234,7 +1234,7 @@ namespace Galmevo.SPCommon
             switch (blasterType)
             {
                 case Galmevo.CommonDesign.Classes.rootPatternBlasterType.Blaster3000:
-                    if (loggerIIData.Pattern.Blaster[0].Blaster3000.ID.IsNullOrEmpty())
+                    if (string.IsNullOrEmpty(loggerIIData.Pattern.Blaster[0].Blaster3000.ID))
                         throw new InvalidDataException($"Invalid Logger II data - No valid Blaster 3000 ID found: {loggerIIData.Pattern.Blaster[0].Blaster3000.ID}");
 
                     // Convert.ToInt32 throws on a non-numeric ID, so a non-empty but malformed ID
@@ -1245,7 +1245,7 @@ namespace Galmevo.SPCommon
                     throw new InvalidDataException($"Invalid Logger II data - Blaster 3000 not found");
             }
 
-            if (loggerIIData.Pattern.Blaster[0].Logger[0].ID.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(loggerIIData.Pattern.Blaster[0].Logger[0].ID))
                 throw new InvalidDataException($"Invalid Logger II data - No valid Logger ID found: {loggerIIData.Pattern.Blaster[0].Logger[0].ID}");
 
             // Rebuilds the flat leadin ID from the per-blaster logger ID, mirroring the grouping
@@ -1416,7 +1416,7 @@ namespace Galmevo.SPCommon
                     // By operator precedence this reads as (flags present and Missing not False)
                     // or DetID == 0. A detonator with no ID counts as missing whatever its flags
                     // say.
-                    if (data.LoggerIIDetFlags.IsNotNull() && data.LoggerIIDetFlags.Missing.IsNotNull() && (data.LoggerIIDetFlags.Missing != Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetFlagsMissing.False) || data.DetID == 0)
+                    if (data.LoggerIIDetFlags.IsNotNull() && data.LoggerIIDetFlags.Missing.IsNotNull() && (data.LoggerIIDetFlags.Missing != Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerHoleDetFlagsMissing.NotMissing) || data.DetID == 0)
                         nMissing++;
                     AppUtils.LogDebug(string.Format("SPEBSLeadin Read det {0}", data.ToString()));
                 }
@@ -1827,7 +1827,7 @@ namespace Galmevo.SPCommon
             // Leadins always go on layer 13.
             leadin.Layer = blast.LayerManager.LayerByID(13);
             blast.AddEntity(leadin, false);
-            leadin.Invalidate(QuateLio.UndoOperation.UndoOperationType.Modify);
+            leadin.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
             blast.UndoManager.MarkForAddUndo(leadin);
 
             if (intrans)

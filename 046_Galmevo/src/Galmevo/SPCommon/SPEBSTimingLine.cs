@@ -175,8 +175,8 @@ namespace Galmevo.SPCommon
             get { return _FocusedGrip; }
             set
             {
-                if (value > (_Coords.Count - 1))
-                    _FocusedGrip = _Coords.Count - 1;
+                if (value > (CoordsList.Count - 1))
+                    _FocusedGrip = CoordsList.Count - 1;
                 else
                     _FocusedGrip = value;
             }
@@ -271,21 +271,21 @@ namespace Galmevo.SPCommon
         /// </summary>
         public void CalcAngleEnds()
         {
-            _AngleEnd1.AssignData(_Coords[0]);
-            _AngleEnd2.AssignData(_Coords[0]);
+            _AngleEnd1.AssignData(CoordsList[0]);
+            _AngleEnd2.AssignData(CoordsList[0]);
 
             //Calc offsets...
-            T3DVector D = (_Coords[1] - _Coords[0]);
+            T3DVector D = (CoordsList[1] - CoordsList[0]);
             D.Normalize();
             D.Scale(20);
 
             _AngleEnd1.AssignData(D);
             _AngleEnd1.Rotate(T3DVector.ZUnitVector, System.Math.PI * 0.5 + Angle1 * Math.PI / 180.0);
-            _AngleEnd1.AddVector(_Coords[0]);
+            _AngleEnd1.AddVector(CoordsList[0]);
 
             _AngleEnd2.AssignData(D);
             _AngleEnd2.Rotate(T3DVector.ZUnitVector, -(System.Math.PI * 0.5 + Angle2 * Math.PI / 180.0));
-            _AngleEnd2.AddVector(_Coords[0]);
+            _AngleEnd2.AddVector(CoordsList[0]);
 
         }
 
@@ -363,7 +363,7 @@ namespace Galmevo.SPCommon
 
         public override string ToString()
         {
-            return string.Format(StrResources.stEBSTimingLineToString, GetID(), _Coords.Count.ToString(), Layer.Name);
+            return string.Format(StrResources.stEBSTimingLineToString, GetID(), CoordsList.Count.ToString(), Layer.Name);
         }
 
         #endregion EVEntityData Overrides...
@@ -388,12 +388,12 @@ namespace Galmevo.SPCommon
 
         public override IEnumerable<T3DVector> Grips()
         {
-            foreach (T3DVector vector in _Coords)
+            foreach (T3DVector vector in CoordsList)
                 yield return vector;
 
             // The two angle handles only exist once there is a first segment, which matches
             // GripCount.
-            if (_Coords.Count > 1)
+            if (CoordsList.Count > 1)
             {
                 yield return _AngleEnd1;
                 yield return _AngleEnd2;
@@ -405,11 +405,11 @@ namespace Galmevo.SPCommon
         {
             if (grip >= 0 && grip < GripCount())
             {
-                if (_Coords.Count < 2)
-                    return _Coords[grip];
-                else if (grip < _Coords.Count)
-                    return _Coords[grip];
-                else if (grip == _Coords.Count)
+                if (CoordsList.Count < 2)
+                    return CoordsList[grip];
+                else if (grip < CoordsList.Count)
+                    return CoordsList[grip];
+                else if (grip == CoordsList.Count)
                     return _AngleEnd1;
 
                 return _AngleEnd2;
@@ -420,10 +420,10 @@ namespace Galmevo.SPCommon
 
         public override int GripCount()
         {
-            if (_Coords.Count <= 1)
-                return _Coords.Count;
+            if (CoordsList.Count <= 1)
+                return CoordsList.Count;
 
-            return _Coords.Count + 2;
+            return CoordsList.Count + 2;
         }
 
         public override void Move(T3DVector offset, int grip)
@@ -432,33 +432,33 @@ namespace Galmevo.SPCommon
 
             if (grip == -1)
             {
-                foreach (T3DVector vector in _Coords)
+                foreach (T3DVector vector in CoordsList)
                     vector.AddVector(offset);
             }
             else
             {
-                if (grip < _Coords.Count)
+                if (grip < CoordsList.Count)
                     GetGrip(grip).AddVector(offset);
-                else if (_Coords.Count > 1)
+                else if (CoordsList.Count > 1)
                 {
-                    if (grip == _Coords.Count)
+                    if (grip == CoordsList.Count)
                     {
                         // The new handle angle is measured between the dragged handle and the line
                         // running back from the first point. It is 90 degrees minus the angle
                         // between the two, clamped at 0 so a handle cannot cross behind the line.
                         // For example, a handle at a right angle to the axis gives 0 degrees.
-                        T3DVector delta = _AngleEnd1.Add(offset).Sub(_Coords[0]);
-                        T3DVector axis = _Coords[0] - _Coords[1];
+                        T3DVector delta = _AngleEnd1.Add(offset).Sub(CoordsList[0]);
+                        T3DVector axis = CoordsList[0] - CoordsList[1];
                         delta.Normalize();
                         axis.Normalize();
                         double angle = System.Math.PI * 0.5 - System.Math.Acos(axis.DotProduct(delta));
                         if (angle < 0) angle = 0;
                         _Angle1 = angle * 180 / Math.PI;
                     }
-                    else if (grip == (_Coords.Count + 1))
+                    else if (grip == (CoordsList.Count + 1))
                     {
-                        T3DVector delta = _AngleEnd2.Add(offset).Sub(_Coords[0]);
-                        T3DVector axis = _Coords[0] - _Coords[1];
+                        T3DVector delta = _AngleEnd2.Add(offset).Sub(CoordsList[0]);
+                        T3DVector axis = CoordsList[0] - CoordsList[1];
                         delta.Normalize();
                         axis.Normalize();
                         double angle = System.Math.PI * 0.5 - System.Math.Acos(axis.DotProduct(delta));
@@ -669,7 +669,7 @@ namespace Galmevo.SPCommon
                         // check them all...
                         foreach (HoleProgramState state in hole.HorizonProgramState)
                         {
-                            if (state == HoleProgramState.ePSManual)
+                            if (state == HoleProgramState.Manual)
                             {
                                 flag = true;
                                 break;
@@ -678,7 +678,7 @@ namespace Galmevo.SPCommon
                     }
                     else
                     {
-                        flag = (hole.HorizonProgramState[i] == HoleProgramState.ePSManual);
+                        flag = (hole.HorizonProgramState[i] == HoleProgramState.Manual);
                     }
 
                     if (hole.ContainsEBS() && flag && (PolyOrder == hole.PolyOrder))
@@ -745,7 +745,7 @@ namespace Galmevo.SPCommon
                         // check them all...
                         foreach (HoleProgramState state in hole.HorizonProgramState)
                         {
-                            if (state == HoleProgramState.ePSManual)
+                            if (state == HoleProgramState.Manual)
                             {
                                 ok = true;
                                 if (AllHorizon)
@@ -758,7 +758,7 @@ namespace Galmevo.SPCommon
                     }
                     else
                     {
-                        if (hole.HorizonProgramState[i] == HoleProgramState.ePSManual)
+                        if (hole.HorizonProgramState[i] == HoleProgramState.Manual)
                         {
                             ok = true;
                             allowed = !AllHorizon;

@@ -55,7 +55,7 @@ namespace Galmevo.SPCommon
                                 bool bManual = false;
                                 foreach (HoleProgramState hps in hole.HorizonProgramState)
                                 {
-                                    if (hps == HoleProgramState.HPS_Manual)
+                                    if (hps == HoleProgramState.Manual)
                                     {
                                         bManual = true;
                                         break;
@@ -67,7 +67,7 @@ namespace Galmevo.SPCommon
                                     hole.UnProgramEBS();
                                 }
                             }
-                            else if (all || hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.HPS_Manual)
+                            else if (all || hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.Manual)
                             {
                                 hole.UnProgramEBSHorizon(BlastContext.Context.ActiveHorizon);
                             }
@@ -123,7 +123,7 @@ namespace Galmevo.SPCommon
                                 bool bManual = false;
                                 foreach (HoleProgramState hps in hole.HorizonProgramState)
                                 {
-                                    if (hps == HoleProgramState.HPS_Manual)
+                                    if (hps == HoleProgramState.Manual)
                                     {
                                         bManual = true;
                                         break;
@@ -135,7 +135,7 @@ namespace Galmevo.SPCommon
                                     hole.UnProgramEBS();
                                 }
                             }
-                            else if (selection == 2 || selection == 3 || (selection == 0 && hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.HPS_Manual) ||
+                            else if (selection == 2 || selection == 3 || (selection == 0 && hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.Manual) ||
                                     (selection == 1 && hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.HPS_EBS))
                             {
                                 hole.UnProgramEBSHorizon(BlastContext.Context.ActiveHorizon);

@@ -98,7 +98,7 @@ namespace Galmevo.SPCommon
                     {
                         _HoleException = 0;
                         var SPBlast = Owner as SPBlast;
-                        var StemmingLoading = SPBlast.UserSettings.ExceptionHorizonIsDesign ? GetDesignStateLoading(DesignStateType.Report) : GetUpdatedLoading() ?? FinalLoading;
+                        var StemmingLoading = SPBlast.UserSettings.ExceptionHorizonIsDesign ? GetDesignStateLoading(DesignStateType.Design) : GetUpdatedLoading() ?? FinalLoading;
                         var Underweight = SPBlast.SPDesignData.HoleDefaults[HoleType].UnderstemmedTolerance;
                         var Overweight = SPBlast.SPDesignData.HoleDefaults[HoleType].OverstemmedTolerance;
 
@@ -168,7 +168,7 @@ namespace Galmevo.SPCommon
                     {
                         _HoleException = 0;
                         var SPBlast = Owner as SPBlast;
-                        HoleLoading workingLoading = SPBlast.UserSettings.ExceptionLoadingIsDesign ? GetDesignStateLoading(DesignStateType.Report) : Loading;
+                        HoleLoading workingLoading = SPBlast.UserSettings.ExceptionLoadingIsDesign ? GetDesignStateLoading(DesignStateType.Design) : Loading;
 
                         var StemmingCharges = workingLoading.GetCharges(Intercepts);
                         var ActualCharges = ActualLoading.GetCharges(Intercepts);
@@ -296,7 +296,7 @@ namespace Galmevo.SPCommon
                     break;
                 case SPHoleException.WaterDepth:
                     // Dry and wet holes stay 0. Any other wet state is flagged.
-                    if (WetState == WetStateType.Dry || WetState == WetStateType.Wet)
+                    if (WetState == WetStateType.NoWater || WetState == WetStateType.AssumeWet)
                         break;
                     _HoleException = 1;
                     break;

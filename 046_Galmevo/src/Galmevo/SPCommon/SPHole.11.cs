@@ -73,10 +73,10 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 				return Color.Black; // only used for hole details panel
 
 			case SPHoleException.WaterDepth:
-				if (WetState == WetStateType.Wet) return Color.Blue;
+				if (WetState == WetStateType.AssumeWet) return Color.Blue;
 				// The shade runs from light blue at no water to full blue when the water amount
 				// equals the hole length. A null water amount counts as 0.
-				if (WetState == WetStateType.BelowGradews) return Utilities.GetColorInRange(AmtWaterEx ?? 0.0, 0, Length, Color.LightBlue, Color.Blue);
+				if (WetState == WetStateType.WetSides) return Utilities.GetColorInRange(AmtWaterEx ?? 0.0, 0, Length, Color.LightBlue, Color.Blue);
 				return Color.Black;
 
 			case SPHoleException.HoleType:
@@ -407,7 +407,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 			case SPHoleException.WaterDepth:
 				// An undefined wet state, or a wet hole without a below-grade amount, is shown as
 				// "?".
-				if (WetState == WetStateType.Wet || WetState == WetStateType.Undefined)
+				if (WetState == WetStateType.AssumeWet || WetState == WetStateType.NotMeasured)
 				{
 					tb.Add("?", foreColor, backColor);
 				}

@@ -83,17 +83,17 @@ namespace Galmevo.SPCommon
             EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
             // The ID label is moved 0.3 along X so that it does not sit on top of the collar POINT
             // written next.
-            EVDxfHelper.WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(Coords.X + 0.3)));
-            EVDxfHelper.WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(Coords.Y)));
-            EVDxfHelper.WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(Coords.Z)));
+            EVDxfHelper.WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(Coords.X + 0.3, UnitType.Length)));
+            EVDxfHelper.WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(Coords.Y, UnitType.Length)));
+            EVDxfHelper.WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(Coords.Z, UnitType.Length)));
             EVDxfHelper.WriteGroup(sb, 1, HoleID);
             EVDxfHelper.WriteGroup(sb, 40, "1");
 
             EVDxfHelper.WriteGroup(sb, 0, "POINT");
             EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
-            EVDxfHelper.WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(Coords.X)));
-            EVDxfHelper.WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(Coords.Y)));
-            EVDxfHelper.WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(Coords.Z)));
+            EVDxfHelper.WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(Coords.X, UnitType.Length)));
+            EVDxfHelper.WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(Coords.Y, UnitType.Length)));
+            EVDxfHelper.WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(Coords.Z, UnitType.Length)));
 
             EVDxfHelper.WriteGroup(sb, 0, "POLYLINE");
             EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
@@ -103,16 +103,16 @@ namespace Galmevo.SPCommon
             EVDxfHelper.WriteGroup(sb, 66, "1");
             EVDxfHelper.WriteGroup(sb, 0, "VERTEX");
             EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
-            EVDxfHelper.WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(Coords.X)));
-            EVDxfHelper.WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(Coords.Y)));
-            EVDxfHelper.WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(Coords.Z)));
+            EVDxfHelper.WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(Coords.X, UnitType.Length)));
+            EVDxfHelper.WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(Coords.Y, UnitType.Length)));
+            EVDxfHelper.WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(Coords.Z, UnitType.Length)));
             EVDxfHelper.WriteGroup(sb, 70, "32");
 
             EVDxfHelper.WriteGroup(sb, 0, "VERTEX");
             EVDxfHelper.WriteGroup(sb, 8, EVDxfHelper.ValidDxfLayerName(Layer.Name));
-            EVDxfHelper.WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(ToePt.X)));
-            EVDxfHelper.WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(ToePt.Y)));
-            EVDxfHelper.WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(ToePt.Z)));
+            EVDxfHelper.WriteGroup(sb, 10, XmlConvert.ToString(UnitsMgr.Convert(ToePt.X, UnitType.Length)));
+            EVDxfHelper.WriteGroup(sb, 20, XmlConvert.ToString(UnitsMgr.Convert(ToePt.Y, UnitType.Length)));
+            EVDxfHelper.WriteGroup(sb, 30, XmlConvert.ToString(UnitsMgr.Convert(ToePt.Z, UnitType.Length)));
             EVDxfHelper.WriteGroup(sb, 70, "32");
             EVDxfHelper.WriteGroup(sb, 0, "SEQEND");
 
@@ -309,11 +309,11 @@ namespace Galmevo.SPCommon
             switch (designState)
             {
                 case DesignStateType.Design: return this.DesignLoading;
-                case DesignStateType.Executed: return this.Loading;
+                case DesignStateType.UpdatedDesign: return this.Loading;
                 // Actuals are used only when actual loading exists and is not marked incomplete.
                 // The length, collar and toe methods below use the same rule, so all four stay in
                 // step for a given state.
-                case DesignStateType.ExecutedIfAvailable: return !this.ActualLoading.IsEmpty && !this.IncompleteActuals ? this.ActualLoading : this.Loading;
+                case DesignStateType.DesignAndActuals: return !this.ActualLoading.IsEmpty && !this.IncompleteActuals ? this.ActualLoading : this.Loading;
             }
             return this.Loading; // this 'should' be an error but needed to stop warnings for now.
         }
@@ -323,10 +323,10 @@ namespace Galmevo.SPCommon
             switch (designState)
             {
                 case DesignStateType.Design: return this.DesignLength ?? this.Length;
-                case DesignStateType.Executed: return this.Length;
+                case DesignStateType.UpdatedDesign: return this.Length;
                 // Even when actuals are in use, the length falls back to Length if neither a
                 // measured nor a drilled length exists.
-                case DesignStateType.ExecutedIfAvailable: return !this.ActualLoading.IsEmpty && !this.IncompleteActuals ? (this.ActualLength ?? this.Length) : this.Length;
+                case DesignStateType.DesignAndActuals: return !this.ActualLoading.IsEmpty && !this.IncompleteActuals ? (this.ActualLength ?? this.Length) : this.Length;
             }
             return this.Length; // this 'should' be an error but needed to stop warnings for now.
         }
@@ -336,8 +336,8 @@ namespace Galmevo.SPCommon
             switch (designState)
             {
                 case DesignStateType.Design: return this.DesignCoords ?? this.Coords;
-                case DesignStateType.Executed: return this._Coords;
-                case DesignStateType.ExecutedIfAvailable: return !this.ActualLoading.IsEmpty && !this.IncompleteActuals ? (this.GetActualCoords() ??  this._Coords) : this._Coords;
+                case DesignStateType.UpdatedDesign: return this._Coords;
+                case DesignStateType.DesignAndActuals: return !this.ActualLoading.IsEmpty && !this.IncompleteActuals ? (this.GetActualCoords() ??  this._Coords) : this._Coords;
             }
             return this._Coords; // this 'should' be an error but needed to stop warnings for now.
         }
@@ -347,8 +347,8 @@ namespace Galmevo.SPCommon
             switch (designState)
             {
                 case DesignStateType.Design: return this.DesignToe ?? this.ToePt;
-                case DesignStateType.Executed: return base.ToePt;
-                case DesignStateType.ExecutedIfAvailable: return !this.ActualLoading.IsEmpty && !this.IncompleteActuals ? (this.GetActualToeCoords() ?? base.ToePt) : base.ToePt;
+                case DesignStateType.UpdatedDesign: return base.ToePt;
+                case DesignStateType.DesignAndActuals: return !this.ActualLoading.IsEmpty && !this.IncompleteActuals ? (this.GetActualToeCoords() ?? base.ToePt) : base.ToePt;
             }
             return base.ToePt; // this 'should' be an error but needed to stop warnings for now.
         }

@@ -511,7 +511,7 @@ namespace Galmevo.SPCommon
 		//  NOTE: We use GetDesignPointDownHole when checking vs a rm rule and GetDesignPointDownHole with useBoretrak set to false when drawing the design
 		#region  > Exploded Design Loading
 
-		public override T3DVector GetDesignPointDownHole(double depth, bool useBoretrack)
+		public override T3DVector GetDesignPointDownHole(double depth, bool useBoretrack = false)
 		{
 			// Without surveyed boretrack data, or when the caller asks for the design line, this
 			// falls back to the base straight-line calculation.
@@ -611,7 +611,7 @@ namespace Galmevo.SPCommon
 			if (segLength < 0.000001) return new T3DVector(a);
 			return T3DVector.FindIntermediate(a, b, (depth - (totalDist - segLength)) / segLength);
 		}
-		public override T3DVector GetPointDownHole(double depth, bool useBoretrack)
+		public override T3DVector GetPointDownHole(double depth, bool useBoretrack = false)
 		{
 			// Same track walk as GetDesignPointDownHole; both must stay in step if one changes.
 			if (!HasBoretrakData() || !useBoretrack) return base.GetPointDownHole(depth, false);

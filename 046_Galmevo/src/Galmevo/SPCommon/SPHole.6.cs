@@ -805,7 +805,7 @@ namespace Galmevo.SPCommon
                     HoleIndex = reportData.LoadOrder,
                     MeasType = "depth",
                     MeasTime = depthMeas.Timestamp,
-                    SetBy = depthMeas.User,
+                    SetBy = depthMeas.Snapshot.Username,
                     AsDouble = UnitsMgr.Convert((double)(depthMeas.Value), UnitType.Length),
                 };
                 reportData.DipHistory.Add(item);
@@ -819,7 +819,7 @@ namespace Galmevo.SPCommon
                     HoleIndex = reportData.LoadOrder,
                     MeasType = "temperature",
                     MeasTime = depthMeas.Timestamp,
-                    SetBy = depthMeas.User,
+                    SetBy = depthMeas.Snapshot.Username,
                     AsDouble = UnitsMgr.Convert((double)(depthMeas.Value), UnitType.Temperature),
                 };
                 reportData.DipHistory.Add(item);
@@ -833,7 +833,7 @@ namespace Galmevo.SPCommon
                     HoleIndex = reportData.LoadOrder,
                     MeasType = "depthToWater",
                     MeasTime = depthMeas.Timestamp,
-                    SetBy = depthMeas.User,
+                    SetBy = depthMeas.Snapshot.Username,
                     AsDouble = UnitsMgr.Convert((double)(this.Length - depthMeas.Value), UnitType.Length),
                 };
                 reportData.DipHistory.Add(item);
@@ -847,7 +847,7 @@ namespace Galmevo.SPCommon
                     HoleIndex = reportData.LoadOrder,
                     MeasType = "wetSide",
                     MeasTime = depthMeas.Timestamp,
-                    SetBy = depthMeas.User,
+                    SetBy = depthMeas.Snapshot.Username,
                     AsDouble = UnitsMgr.Convert((double)(depthMeas.Value), UnitType.Length),
                 };
                 reportData.DipHistory.Add(item);
@@ -861,8 +861,8 @@ namespace Galmevo.SPCommon
                     HoleIndex = reportData.LoadOrder,
                     MeasType = "comment",
                     MeasTime = depthMeas.Timestamp,
-                    SetBy = depthMeas.User,
-                    AsString = depthMeas.ValueStr,
+                    SetBy = depthMeas.Snapshot.Username,
+                    AsString = depthMeas.ValueString,
                 };
                 reportData.DipHistory.Add(item);
             }
@@ -870,7 +870,7 @@ namespace Galmevo.SPCommon
             // format string. The hole's DipOrder is the index and 0 is the second argument.
             foreach (var loadingMeas in _Tracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Comment, false))
             {
-                reportData.LoadingError.Add(new RPTLoadingError(DipOrder, 0, string.Format(StrResources.stLoadingError7, loadingMeas.ValueStr), loadingMeas.Timestamp));
+                reportData.LoadingError.Add(new RPTLoadingError(DipOrder, 0, string.Format(StrResources.stLoadingError7, loadingMeas.ValueString), loadingMeas.Timestamp));
             }
 
             // Add the list of actual initiators
@@ -889,7 +889,7 @@ namespace Galmevo.SPCommon
 
             // Add consumption data
             var consHole = new RMConsumption();
-            this.UpdateConsumption(consHole, LoadingStateType.Committed);
+            this.UpdateConsumption(consHole, LoadingStateType.Final);
             foreach (ConsumptionItem item in consHole.Consumption.Values)
             {
                 RPTConsumption reportItem = SPBlast.MakeRPTConsumption(item, null);

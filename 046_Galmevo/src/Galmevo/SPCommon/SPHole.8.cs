@@ -324,7 +324,7 @@ namespace Galmevo.SPCommon
         info.Add(string.Format(Properties.StrResources.stHoleInfo2,
                                         DesignSubDrill.HasValue ? UIEditControlsMgr.DecimalFormatStr("HOLE_MEASURE", DesignSubDrill.Value, UnitType.Length) : "",
                                         DesignBenchHeight.HasValue ? UIEditControlsMgr.DecimalFormatStr("MEASURE", DesignBenchHeight.Value, UnitType.Length) : ""));
-        if (WetState == WetStateType.Dry)
+        if (WetState == WetStateType.NoWater)
         {
           info.Add(Properties.StrResources.stHoleInfo5);
         }

@@ -852,7 +852,7 @@ namespace Galmevo.SPCommon
                 }
             }
             base.ClearActuals(options);
-            MakeSnapshot(HoleUpdateSource.UserInput, null, null, null);
+            MakeSnapshot(HoleUpdateSource.User, null, null, null);
         }
 
         public override void MarkEdit()
@@ -870,7 +870,7 @@ namespace Galmevo.SPCommon
         }
 
         // this is called after the amendment has been made
-        public override bool MakeSnapshot(HoleUpdateSource source, string username, DateTime? timestamp, string extra, bool force = false)
+        public override bool MakeSnapshot(HoleUpdateSource source, string username = null, DateTime? timestamp = null, string extra = null, bool force = false)
         {
             // The marker is reset after logging so each later edit compares against the state just
             // recorded.
@@ -895,7 +895,7 @@ namespace Galmevo.SPCommon
                 username = "Unknown";
 
             var timestamp = DateTime.Now;
-            _Tracking.AddSnapShot(this, timestamp, HoleUpdateSource.UserInput, username, extra, false);
+            _Tracking.AddSnapShot(this, timestamp, HoleUpdateSource.User, username, extra, false);
             MarkForSnapshot();
         }
 

@@ -260,7 +260,7 @@ namespace Galmevo.SPCommon
             hole.DrillHole();
             hole.Invalidate(UndoOperation.UndoOperationType.Edit);
             // The design snapshot is taken after DrillHole, so it records the drilled state.
-            hole.MakeSnapshot(HoleUpdateSource.Design, null);
+            hole.MakeSnapshot(HoleUpdateSource.User, null);
             _Manager.EntityOwner.UndoManager.MarkForAddUndo(hole);
             _Manager.EntityOwner.UndoManager.CommitTransaction();
             _Manager.EditView.SetMouseRefPoint(coords);

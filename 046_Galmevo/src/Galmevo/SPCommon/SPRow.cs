@@ -42,7 +42,7 @@ namespace Galmevo.SPCommon
             // Defaults for a new row. Rows built from two points are not staggered.
             _Burden = 6;
             _Spacing = 7;
-            _SquareOpts = RowSquareOffOptions.Normal;
+            _SquareOpts = RowSquareOffOptions.None;
             _Staggered = true;
             _LeftOfs = 0.0;
             _RightOfs = 0.0;
@@ -344,7 +344,7 @@ namespace Galmevo.SPCommon
 
             switch (this.SquareOpts)
             {
-                case RowSquareOffOptions.Normal:
+                case RowSquareOffOptions.None:
                     //if it's staggered, then a column of regular rows
                     //must be even rows - don't react to a hole being 'squared off'
                     if (_Staggered && rowNum % 2 == modResult)
@@ -352,10 +352,10 @@ namespace Galmevo.SPCommon
                         chainageAlongRow += spaceAlongRow / 2;
                     }
                     break;
-                case RowSquareOffOptions.StartOnly:
+                case RowSquareOffOptions.Start:
                     squareOffStart = true;
                     break;
-                case RowSquareOffOptions.EndOnly:
+                case RowSquareOffOptions.End:
                     squareOffFinish = true;
                     if (_Staggered && rowNum % 2 == modResult)
                     {
@@ -406,7 +406,7 @@ namespace Galmevo.SPCommon
                 {
                     SPHole newHole = SPHole.AddHole(Owner, CollarVector, data, Guid.NewGuid(), false);
                     AddHole(newHole, false);
-                    newHole.MakeSnapshot(HoleUpdateSource.AppDefault);
+                    newHole.MakeSnapshot(HoleUpdateSource.User);
                 }
                 else
                 {
@@ -509,7 +509,7 @@ namespace Galmevo.SPCommon
                 Owner.UndoManager.MarkForAddUndo(newHole);
                 if (dummy.Row != null)
                     newHole.SetPlaceInRow(dummy.Row, dummy.RowIndex);
-                newHole.MakeSnapshot(HoleUpdateSource.AppDefault);
+                newHole.MakeSnapshot(HoleUpdateSource.User);
                 dummy.Delete(true, false);
                 AddHoleToSet(newHole);
             }
@@ -549,7 +549,7 @@ namespace Galmevo.SPCommon
 
             switch (this.SquareOpts)
             {
-                case RowSquareOffOptions.Normal:
+                case RowSquareOffOptions.None:
                     //if it's staggered, then a column of regular rows
                     //must be even rows - don't react to a hole being 'squared off'
                     if (_Staggered && rowNum % 2 == modResult)
@@ -557,10 +557,10 @@ namespace Galmevo.SPCommon
                         chainageAlongRow += spaceAlongRow / 2;
                     }
                     break;
-                case RowSquareOffOptions.StartOnly:
+                case RowSquareOffOptions.Start:
                     squareOffStart = true;
                     break;
-                case RowSquareOffOptions.EndOnly:
+                case RowSquareOffOptions.End:
                     squareOffFinish = true;
                     if (_Staggered && rowNum % 2 == modResult)
                     {
@@ -736,7 +736,7 @@ namespace Galmevo.SPCommon
                     BlastContext.Context.UndoManager.MarkForAddUndo(newHole);
                     chainageAlongRow += addHolesSpace;
                     
-                    newHole.MakeSnapshot(HoleUpdateSource.AppDefault);
+                    newHole.MakeSnapshot(HoleUpdateSource.User);
                     AddHoleToSet(newHole);
                 }
             }

@@ -406,7 +406,7 @@ namespace Galmevo.SPCommon
                     }
                 }
                 //
-                (row as BaseEntity).Invalidate(UndoOperation.UndoOperationType.Alter);
+                (row as BaseEntity).Invalidate(UndoOperation.UndoOperationType.Edit);
 
                 // Holes point at right angles to the row, matching the offset direction used
                 // above.

@@ -229,7 +229,7 @@ namespace Galmevo.SPCommon
         public override bool Edit(Galmevo.EVLibrary.ToolManager manager, List<BaseEntity> group, Galmevo.EVLibrary.IViewObject editViewObj, int grip)
         {
             // Surface ties cannot be edited in the dialog.
-            if (TieType == InholeTieType.Surface)
+            if (TieType == InholeTieType.Normal)
             {
                 return false;
             }
@@ -252,13 +252,13 @@ namespace Galmevo.SPCommon
 
             switch (TieType)
             {
-                case InholeTieType.Down:
+                case InholeTieType.Downline:
                     info.Add(String.Format(StrResources.stTieInfo1, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
-                case InholeTieType.Surface:
+                case InholeTieType.Normal:
                     info.Add(String.Format(StrResources.stTieInfo2, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
-                case InholeTieType.Up:
+                case InholeTieType.DoubleEnded:
                     info.Add(String.Format(StrResources.stTieInfo3, _Selector.Abbreviation, Galmevo.WinForms.UIEditControlsMgr.DecimalFormatStr("MEASURE", Length, UnitType.Length)));
                     break;
             } 
@@ -436,7 +436,7 @@ namespace Galmevo.SPCommon
             else
             {
                 // A surface tie of a non-programmed device adds no nominal delay.
-                if (TieType == InholeTieType.Surface)
+                if (TieType == InholeTieType.Normal)
                 {
                     return 0; // tie is turned off for NONEL see bug #5773
                 }
@@ -483,7 +483,7 @@ namespace Galmevo.SPCommon
 
                 delay = _Selector.MeanDelay + (_Selector.PropagationDelay * (length - dep - _Selector.CompensationLength));
             }
-            else if (TieType == InholeTieType.Surface)
+            else if (TieType == InholeTieType.Normal)
             {
                 delay = _Selector.PropagationDelay * (Length - _Selector.CompensationLength);
             }
@@ -509,7 +509,7 @@ namespace Galmevo.SPCommon
                 // percent) with a fixed term from the first resource.
                 return Math.Pow(_Selector.Resources[0].PropCV * MeanDelay() / 100.0, 2) + Math.Pow(_Selector.Resources[0].PropDel, 2);
             }
-            else if (TieType == InholeTieType.Surface)
+            else if (TieType == InholeTieType.Normal)
             {
                 // A surface tie only adds propagation scatter along its length: (delay per length
                 // × length × CV%)².
@@ -548,14 +548,14 @@ namespace Galmevo.SPCommon
             // For an up tie the lead must reach from the initiation depth to the surface and then
             // along the tie. The waste percentage is added on top: with 5% waste, 8 m + 2 m needs
             // 10.5 m.
-            if ((TieType == InholeTieType.Up) && (InitiationPt != null) && (Node1 is SPHole))
+            if ((TieType == InholeTieType.DoubleEnded) && (InitiationPt != null) && (Node1 is SPHole))
             {
                 if (_Selector != null)
                 {
                     _ISLengthInx = (_Selector as RMISSelector).GetBestLength((InitiationPt.Depth + Length) * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0));
                 }
             }
-            else if ((TieType == InholeTieType.Surface) && (InitiationPt != null) && (Node2 is SPHole))
+            else if ((TieType == InholeTieType.Normal) && (InitiationPt != null) && (Node2 is SPHole))
             {
                 if (_Selector != null)
                 {
@@ -580,19 +580,19 @@ namespace Galmevo.SPCommon
                     case SelectorType.eCORD_NONEL:
                     case SelectorType.eIKON:
                         // Surface ties of countable devices use no unit of their own.
-                        if (TieType != InholeTieType.Surface)
+                        if (TieType != InholeTieType.Normal)
                         {
                             // With no length chosen, consumption counts the longest length, and
                             // the flag passed as true marks that this one was assumed.
                             if (ISLengthInx < 0)
                             {
                                 consumption.Add(_Selector[_Selector.LongestAvailable()], 1, RMConsumptionType.ISItems,
-                                                true, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
+                                                true, 0, _Selector, RMConsumption.ConsumptionSource.Plan);
                             }
                             else
                             {
                                 consumption.Add(_Selector[_ISLengthInx], 1, RMConsumptionType.ISItems,
-                                                false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
+                                                false, 0, _Selector, RMConsumption.ConsumptionSource.Plan);
                             }
                         }
                         break;
@@ -600,18 +600,18 @@ namespace Galmevo.SPCommon
                     case SelectorType.eNONEL_RELAY:
                     case SelectorType.eCORD_RELAY:
                         consumption.Add(_Selector[0], Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.ISLength,
-                                        false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
+                                        false, 0, _Selector, RMConsumption.ConsumptionSource.Plan);
                         break;
                     // A cord delay uses one delay unit plus its length of cord.
                     case SelectorType.eCORD_DELAY:
                         consumption.Add(_Selector.CordDelayResource, 1, RMConsumptionType.ISItems,
-                                        false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
+                                        false, 0, _Selector, RMConsumption.ConsumptionSource.Plan);
                         consumption.Add(_Selector.CordResource, Length * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0), RMConsumptionType.ISLength,
-                                        false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
+                                        false, 0, _Selector, RMConsumption.ConsumptionSource.Plan);
                         break;
                     case SelectorType.eRCORD:
                         consumption.Add(_Selector[0], 1, RMConsumptionType.ISItems,
-                                        false, 0, _Selector, RMConsumption.ConsumptionSource.eTieConsumption);
+                                        false, 0, _Selector, RMConsumption.ConsumptionSource.Plan);
                         break;
                     default:
                         break;
@@ -1059,7 +1059,7 @@ namespace Galmevo.SPCommon
             // A tie that has an initiation point becomes an up tie running from that point.
             if (initPt != null)
             {
-                newTT.TieType = InholeTieType.Up;
+                newTT.TieType = InholeTieType.DoubleEnded;
                 newTT.InitiationPt = initPt;
             }
 

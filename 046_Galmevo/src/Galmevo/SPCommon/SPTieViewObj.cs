@@ -89,7 +89,7 @@ namespace Galmevo.SPCommon
 					GL.Begin(PrimitiveType.LineStrip);
 					// Bent pick strip goes through the interior bend points only (i =
 					// 1..NUM_SEG-1). With 6 segments it runs from 1/6 to 5/6 of the way along.
-					if (_Tie.Bent != BendType.None)
+					if (_Tie.Bent != SPTie.BendType.None)
 					{
 						for (int i = 1; i < NUM_SEG; i++)
 						{
@@ -229,7 +229,7 @@ namespace Galmevo.SPCommon
 						// gives 1 - 20/100 = 0.8. With no heads it stays 1.0 and the shaft reaches
 						// node2.
 						lineWeight = 1.0f - headSize * (i + 1) / dist;
-						if (_Tie.Bent != BendType.None)
+						if (_Tie.Bent != SPTie.BendType.None)
 						{
 							float disp = _Tie.GetBendDisp(1.0f - headSize * i / dist);
 							u1.X += Convert.ToInt32(disp * perpx);
@@ -279,7 +279,7 @@ namespace Galmevo.SPCommon
 
 					GL.Begin(PrimitiveType.LineStrip);
 					GL.Vertex2(node1.X, node1.Y);
-					if (_Tie.Bent != BendType.None)
+					if (_Tie.Bent != SPTie.BendType.None)
 					{
 						for (int i = 1; i <= NUM_SEG; i++)
 						{
@@ -308,7 +308,7 @@ namespace Galmevo.SPCommon
 					for (int i = 0; i < NUM_TAILS; i++)
 					{
 						PointF u1 = new PointF(tailPointArrow.X + i * headSize * dirx / 2.0f, tailPointArrow.Y + i * headSize * diry / 2.0f);
-						if (_Tie.Bent != BendType.None)
+						if (_Tie.Bent != SPTie.BendType.None)
 						{
 							// Every tail mark takes the midpoint bend displacement, so the marks
 							// stay on a bent tie's midpoint.
@@ -348,7 +348,7 @@ namespace Galmevo.SPCommon
 						float tt = _Tie.Selector.ItemType == SelectorType.WarningSign ? 0.5f : 0.8f;
 						float t1 = 1.0f - tt;
 						PointF u1 = new PointF(t1 * node1.X + tt * node2.X, t1 * node1.Y + tt * node2.Y);
-						if (_Tie.Bent != BendType.None)
+						if (_Tie.Bent != SPTie.BendType.None)
 						{
 							float disp = _Tie.GetBendDisp(0.8f);
 							u1.X += Convert.ToInt32(disp * perpx);
@@ -394,7 +394,7 @@ namespace Galmevo.SPCommon
 			{
 				// The bend offset uses perpx and perpy from the last DrawTie. The grip then
 				// follows the curve drawn on screen.
-				if (_Tie.Bent != BendType.None)
+				if (_Tie.Bent != SPTie.BendType.None)
 				{
 					float disp = _Tie.GetBendDisp(0.5f);
 					u2.X += Convert.ToInt32(disp * perpx);

@@ -1,0 +1,23 @@
+using Galmevo.CommonDesign;
+
+namespace Galmevo.SPCommon
+{
+    public partial class SPHole
+    {
+        /// <summary>
+        /// The LoggingException bits of a hole (those of LoggingExceptionType) as int values, for
+        /// testing against BaseNode.LoggingException.
+        /// </summary>
+        private static class EBSLoggingException
+        {
+            public const int NoLoggingException = 0;
+            public const int ExtraHole = (int)LoggingExceptionType.ExtraHole;
+            public const int ExtraDetonator = (int)LoggingExceptionType.ExtraDet;
+            public const int MissingDetonator = (int)LoggingExceptionType.MissingDet;
+            public const int BlockedHole = (int)LoggingExceptionType.BlockedHole;
+            public const int NotDrilled = (int)LoggingExceptionType.NotDrilled;
+            public const int NoLog = (int)LoggingExceptionType.NoLog;
+            public const int Deleted = (int)LoggingExceptionType.Deleted;
+        }
+    }
+}
