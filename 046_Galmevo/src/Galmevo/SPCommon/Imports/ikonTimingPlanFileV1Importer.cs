@@ -22,13 +22,13 @@ namespace Galmevo.SPCommon.Imports
             new Dictionary<string, EBSBlasterType>()
             {
                 {"Blaster 2400S / SURBS",   EBSBlasterType.BLASTER_SURBS},
-                {"Blaster 2400S Master/Slave", EBSBlasterType.i_Kon_2400S_Master_Slave},
+                {"Blaster 2400S Master/Slave", EBSBlasterType.BLASTER_2400MS},
                 {"Blaster 3000", EBSBlasterType.BLASTER_3000},
             };
 
         private static Dictionary<string, EBSLoggerType> GetLoggerTypes() =>
             new Dictionary<string, EBSLoggerType>() {
-                {"i-kon Logger I",   EBSLoggerType.Logger_I},
+                {"i-kon Logger I",   EBSLoggerType.IKON_LOGGER_OLDGEN},
                 {"i-kon Logger II", EBSLoggerType.IKON_LOGGER_II},
             };
 
