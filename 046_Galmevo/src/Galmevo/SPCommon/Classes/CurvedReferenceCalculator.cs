@@ -177,7 +177,7 @@ namespace Galmevo.SPCommon.Classes
 
                     // The hole bearing is set square to the row, on one side or the other
                     // depending on these two flags. When both are set, they cancel each other out.
-                    double bearingDelta = (_Settings.ReverseDirection ^ _Settings.SwitchFrontRow) ? MathD.PI/2.0 : -MathD.PI / 2.0;
+                    double bearingDelta = (_Settings.ReverseDirection ^ _Settings.SwitchFrontRow) ? System.Math.PI/2.0 : -System.Math.PI / 2.0;
 
                     bool rowHasPoints = AddHolesToRow(rowLine, holeDefaults, spacingOffset, bearingDelta, ref holeID);
                     // A row with no holes inside the polygon is recorded as null, so the row
@@ -223,7 +223,7 @@ namespace Galmevo.SPCommon.Classes
                 }
                 // Turns the bearing into a math angle measured from the x axis; the result is
                 // adjusted by bearingDelta and then wrapped into the 0 to 2π range.
-                double ang = MathD.PI / 2 - bearing;
+                double ang = System.Math.PI / 2 - bearing;
 
                 if (holeLoc != null && EVGeometricAlgor.Is2DPtInside(_Polygon.CoordsList, holeLoc))
                 {

@@ -49,11 +49,11 @@ namespace Galmevo.SPCommon.Classes
                         XtraMessageBox.Show(parentWindow, result.Error, Properties.StrResources.stError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return false;
 
-                    case global::Cosmos.Authentication.LoginResultStatus.Login:
+                    case global::Cosmos.Authentication.LoginResultStatus.Cancelled:
                     default:
                         return false;
 
-                    case global::Cosmos.Authentication.LoginResultStatus.Completed:
+                    case global::Cosmos.Authentication.LoginResultStatus.Success:
 
                         // The screenshot is taken once, before the form opens, so it shows the
                         // screen as it was when support was requested; every pass of the loop
