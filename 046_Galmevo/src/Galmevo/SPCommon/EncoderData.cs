@@ -302,7 +302,7 @@ namespace Galmevo.SPCommon
             this.Firmware = ed.Firmware;
             // The uploaded list is refilled through a deep copy, so the two objects do not share
             // the same detonator entries afterwards.
-            this.UploadedData.DeepCopyList<IkonDetUpData>(ed.UploadedData);
+            CalnozaUtils.DeepCopyList<IkonDetUpData>(this.UploadedData, ed.UploadedData);
             this.LoggerType = ed.LoggerType;
             this.Programmed = ed.Programmed;
             // Owner and the sub ms flag are not taken over; the target keeps its own.
@@ -465,7 +465,7 @@ namespace Galmevo.SPCommon
             _Owner = owner;
             // Each held encoder gets the new owner, since their walks and detonator lists go
             // through it.
-            _Encoders.Values.ForEach(x => x.Owner = owner);
+            _Encoders.Values.ToList().ForEach(x => x.Owner = owner);
         }
     }
 }

@@ -262,7 +262,7 @@ namespace Galmevo.SPCommon
       }
       catch (Exception ex)
       {
-        ex.LogError("Error creating metafile in profile print");
+        AppUtils.LogError("Error creating metafile in profile print", ex);
         // Any failure while building the vector metafile falls back to a raster bitmap of the same
         // pixel size, so the page still gets a profile image at lower quality.
         return CreateProfileImage(hole, width, height, showGrid);

@@ -171,7 +171,7 @@ namespace Galmevo.SPCommon
 
             // POS Do this after we have rehomed the row to its baseline so the rows line position is correct
             UpdateRowPositions(irow, false, true);   // ajust row baseline calculation, no undo, do adjust row to line
-            newRow.Invalidate();
+            newRow.Invalidate(QuateLio.UndoOperation.UndoOperationType.Add);
             // The bearing is set only after the row's line is placed, since it is read from the
             // row's final direction and the holes are then laid out along it.
             holeData.Bearing = newRow.HorizontalAnglePlus90();

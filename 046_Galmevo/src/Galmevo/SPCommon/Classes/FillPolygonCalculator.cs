@@ -216,7 +216,7 @@ namespace Galmevo.SPCommon.Classes
 
                 //Add the new patterrn
                 _EntityOwner.AddEntity(bl, false);
-                bl.Invalidate();
+                bl.Invalidate(QuateLio.UndoOperation.UndoOperationType.Add);
                 _EntityOwner.UndoManager.MarkForAddUndo(bl);
 
                 //Make a list of the points to be added
@@ -257,7 +257,7 @@ namespace Galmevo.SPCommon.Classes
 
                     bl.AddRow(row);
                     bl.UpdateRowPositions(i, false, true);
-                    row.Invalidate();
+                    row.Invalidate(QuateLio.UndoOperation.UndoOperationType.Add);
 
                     localHoleData.Bearing = row.HorizontalAnglePlus90();
                     row.AddHolesAlongRow(_NumHoles, true, lstPoints, localHoleData);

@@ -250,7 +250,7 @@ namespace Galmevo.SPCommon.Classes
                         if (isRes is AccessoryResource accRes)
                         {
                             consumption.Add(accRes, 1,
-                                Galmevo.RMLibrary.RMConsumptionType.Items);
+                                Galmevo.RMLibrary.RMConsumptionType.Items, false, 1);
                         }
                     }
                 }

@@ -33,6 +33,19 @@ namespace Galmevo.SPCommon
             return System.Convert.ToUInt32(value, 16);
         }
 
+        /// <summary>True when the value needs no more than maxDigits digits after the decimal point.</summary>
+        public static bool HasZeroToMaxFractionDigits(this decimal value, int maxDigits)
+        {
+            return decimal.Round(value, maxDigits) == value;
+        }
+
+        /// <summary>True when the text is a decimal number with no more than places digits after the point.</summary>
+        public static bool IsDecimalAndHasMaxDecimalPlacesOf(this string value, int places)
+        {
+            return decimal.TryParse(value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal d)
+                && d.HasZeroToMaxFractionDigits(places);
+        }
+
         /// <summary>True when the text is absent or holds at most maxLength characters.</summary>
         public static bool HasZeroToMaxLength(this string value, int maxLength)
         {
