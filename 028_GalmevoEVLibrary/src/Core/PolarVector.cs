@@ -141,6 +141,19 @@ namespace Galmevo.EVLibrary
             return new T3DVector(a * Length, b * Length, c * Length);
         }
 
+        /// <summary>The cross product of the displacement with the vector.</summary>
+        public T3DVector CrossProduct(T3DVector aVector)
+        {
+            return ToVector().CrossProduct(aVector);
+        }
+
+        /// <summary>Makes the vector one unit long, keeping its start and direction.</summary>
+        public void Normalize()
+        {
+            if (Length != 0)
+                Length = 1;
+        }
+
         public object Clone()
         {
             return new PolarVector(this);

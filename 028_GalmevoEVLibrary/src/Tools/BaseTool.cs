@@ -117,6 +117,12 @@ namespace Galmevo.EVLibrary
 
         public virtual void BeforePopup(PopupMenu menu) { }
 
+        /// <summary>Asks the tool manager to end this tool (its window closing, say).</summary>
+        public void Close()
+        {
+            _Manager?.CloseTool(this);
+        }
+
         protected virtual void mnuClose_Click(object sender, EventArgs e)
         {
             _Manager?.CloseTool(this);
