@@ -25,6 +25,19 @@ namespace Galmevo.SPCommon.Forms
             Controls.Add(editX);
             Name = "ucCoordsEdit";
             Height = editX.Height;
+            editX.ValueChanged += (sender, e) => ValueChanged?.Invoke(this, e);
+            editY.ValueChanged += (sender, e) => ValueChanged?.Invoke(this, e);
+            editZ.ValueChanged += (sender, e) => ValueChanged?.Invoke(this, e);
+        }
+
+        /// <summary>Raised when any of the three values changes.</summary>
+        public event System.EventHandler ValueChanged;
+
+        /// <summary>The point, in internal length units.</summary>
+        public Galmevo.EVLibrary.T3DVector Coords
+        {
+            get { return new Galmevo.EVLibrary.T3DVector(X, Y, Z); }
+            set { X = value.X; Y = value.Y; Z = value.Z; }
         }
 
         /// <summary>Easting, in internal length units.</summary>
