@@ -38,7 +38,7 @@ namespace Galmevo.SPCommon.Vibration
                 return;
             }
 
-            string dir = CalnozaUtils.IncludeTrailingPathDelimiter(Path.GetDirectoryName(Application.ExecutablePath));
+            string dir = Calnoza.Utils.CalnozaUtils.IncludeTrailingPathDelimiter(Path.GetDirectoryName(Application.ExecutablePath));
 
             // Load it now. 
             if (_SelectedMonitorPoint?.VibSeedData?._Data?.Count == 0 || _SelectedMonitorPoint?.VibSeedData?._Data?.Count == null)
