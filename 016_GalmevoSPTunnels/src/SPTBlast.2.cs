@@ -182,7 +182,7 @@ namespace Galmevo.SPTunnels
         // Called when the native loading rule editor is called, to show rules for the whole blast
         public override void EditRules()
         {
-            if (frmEditOldLoadingRules.Execute(AppUtils.MainForm, OldLoadingRules, UndoManager, false, DefaultLoadingDiameter, DefaultLoadingLength, 0))
+            if (frmEditOldLoadingRules.Execute(AppUtils.MainForm, LoadingRules, UndoManager, false, DefaultLoadingDiameter, DefaultLoadingLength, 0))
                 IsDirty = true;
         }
 
@@ -362,7 +362,7 @@ namespace Galmevo.SPTunnels
             layer.Visible = true;
             SPTCutObject cut = CutFromOwner(cutOwner, coords, layer);
 
-            OldLoadingRules.SetNewManager(Resources);
+            LoadingRules.SetNewManager(Resources);
 
             // The last added cut's guid is kept on the blast.
             _CutGuid = cutOwner.Guid;
@@ -509,7 +509,7 @@ namespace Galmevo.SPTunnels
 
                 // Times and initiators are restored only for holes where the rules applied
                 // successfully.
-                if (OldLoadingRules.ApplyRules(hole.Loading, hole))
+                if (LoadingRules.ApplyRules(hole.Loading, hole))
                 {
                     if (retainTiming)
                         hole.RestoreInitiators(false);

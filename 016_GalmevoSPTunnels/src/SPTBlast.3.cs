@@ -472,7 +472,7 @@ namespace Galmevo.SPTunnels
                 return;
             }
 
-            b.Invalidate();
+            b.Invalidate(SPInvalidationSet.INVLD_ALL);
 
             for (int i = 1; i < aList.Count; i++)
             {
@@ -484,7 +484,7 @@ namespace Galmevo.SPTunnels
                 aHole.SaveInitiatorTimes();
                 aHole.Loading.AssignTemplate(b.Loading, aHole, 0.001);
                 aHole.RestoreInitiatorTimes();
-                aHole.Invalidate();
+                aHole.Invalidate(SPInvalidationSet.INVLD_ALL);
             }
 
             UndoManager.CommitTransaction();
@@ -545,7 +545,7 @@ namespace Galmevo.SPTunnels
                 var h = new SPTHole(k.Coords, holeData) { Layer = LayerManager.LayerByID(2) };
                 AddEntity(h);
                 h.DrillHole();
-                h.Invalidate();
+                h.Invalidate(SPInvalidationSet.INVLD_ALL);
                 UndoManager.MarkForAddUndo(h);
                 h.Selected = true;
 

@@ -495,7 +495,7 @@ namespace Galmevo.SPTunnels
             var aLayer = LayerManager.LayerByID(2);
             aLayer.Visible = true;
             var holelist = new List<PolarVector>();
-            _Profile.GetRowHoles(aBaseline.CoordsList[0], aBaseline.CoordsList[1], HoleSpacing, OffsetFromFloor, OffsetFromEnd, LookDownAngle,
+            _Profile.GetRowHoles(aBaseline.StartCoords, aBaseline.EndCoords, HoleSpacing, OffsetFromFloor, OffsetFromEnd, LookDownAngle,
                 holelist, out AchievedSpacing);
             var tick = FindLastHoleIDNum("R") + 1;
             foreach (PolarVector aStar in holelist)

@@ -166,7 +166,7 @@ namespace Galmevo.SPTunnels
                     UndoManager.MarkForEditUndo(hole);
 
                 hole.SaveInitiatorTimes();
-                if (OldLoadingRules.ApplyRules(hole.Loading, hole))
+                if (LoadingRules.ApplyRules(hole.Loading, hole))
                 {
                     hole.RestoreInitiatorTimes();
                     hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);

@@ -383,13 +383,13 @@ namespace Galmevo.SPTunnels {
 						// with none, nothing is drawn.
 						int deckCount = 0;
 
-						foreach(ChargeInfo charge in _Hole.Charges) {
+						foreach(Galmevo.CommonDesign.Classes.ChargeInfo charge in _Hole.Charges) {
 							if(charge.MeanTime <= BlastContext.Context.VisualiseToTime)
 								deckCount++;
 						}
 						if(deckCount > 0) {
 
-							foreach(ChargeInfo charge in _Hole.Charges) {
+							foreach(Galmevo.CommonDesign.Classes.ChargeInfo charge in _Hole.Charges) {
 								if(charge.MeanTime <= BlastContext.Context.VisualiseToTime) {
 
 									// Despite its name, when true the icon goes to each deck's mid

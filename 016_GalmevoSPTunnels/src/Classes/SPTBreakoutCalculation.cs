@@ -54,7 +54,7 @@ namespace Galmevo.SPTunnels.Classes
 
 
                     T3DVector ichStartPt;
-                    Galmevo.CommonDesign.ChargeInfo ichStart;
+                    Galmevo.CommonDesign.Classes.ChargeInfo ichStart;
                     if (iHole.HasInHoleFiringEvent()
                                && iHole.GetFiringCharge(out ichStartPt, out ichStart))
                     {

@@ -201,8 +201,8 @@ namespace Galmevo.SPTunnels.Classes
                     _SPTHoleTypeNames.Add(parentBlast.HoleTypeNames[i]);
                 }
 
-                _DesignData.AssignData(parentBlast.SPDesignData);
-                _Defaults.AssignData(parentBlast.SPDefaultValues);
+                _DesignData.AssignData(parentBlast.SPDesignData, QuateLio.UndoManager.AssignDataType.Clone);
+                _Defaults.AssignData(parentBlast.SPDefaultValues, QuateLio.UndoManager.AssignDataType.Clone);
                 _FacePlane.AssignData(parentBlast.FacePlane);
                 _EndPlane.AssignData(parentBlast.EndPlane);
 

@@ -61,7 +61,7 @@ namespace Galmevo.SPTunnels.Classes {
 
                 DRPPlanWrapper iredesWrapper = new DRPPlanWrapper(iredes);
                 XmlDocument XIRPlan = new XmlDocument();
-                iredesWrapper.Generate(XIRPlan, XIRPlan, version);
+                iredesWrapper.Generate(XIRPlan, XIRPlan, version, false, false);
 
                 // Any exception, including from the save, is logged and shown as one generic
                 // export error; nothing is rethrown to the caller.
@@ -116,7 +116,7 @@ namespace Galmevo.SPTunnels.Classes {
 
                 DRPPlanWrapper iredesWrapper = new DRPPlanWrapper(iredes);
                 XmlDocument XIRPlan = new XmlDocument();
-                iredesWrapper.Generate(XIRPlan, XIRPlan, version);
+                iredesWrapper.Generate(XIRPlan, XIRPlan, version, false, false);
 
                 iredesWrapper.SaveToFile(XIRPlan, filename);
                 if (zeroHoleLengths)

@@ -1145,7 +1145,7 @@ namespace Galmevo.SPTunnels.Classes
             {
                 foreach (BaseEntity entity in oldEntities)
                     entity.Selected = true;
-                this.Delete();
+                this.Delete(true);
             }
             SelectNone();
             if (newEntities.Count > 0)
@@ -1212,7 +1212,7 @@ namespace Galmevo.SPTunnels.Classes
             {
                 foreach (BaseEntity entity in oldEntities)
                     entity.Selected = true;
-                this.Delete();
+                this.Delete(true);
             }
             SelectNone();
 
@@ -1418,7 +1418,7 @@ namespace Galmevo.SPTunnels.Classes
             {
                 foreach (BaseEntity entity in oldEntities)
                     entity.Selected = true;
-                Delete();
+                Delete(true);
             }
             SelectNone();
             bmap.Visible = true;

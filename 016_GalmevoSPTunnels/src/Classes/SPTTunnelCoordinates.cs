@@ -120,7 +120,7 @@ namespace Galmevo.SPTunnels.Classes
             if (_UseLocalCoordinates)
                 ResPt.AssignData(aPt);
             else
-                _Transform.Transform(aPt, ResPt);
+                ResPt.AssignData(_Transform.Transform(aPt));
         }
 
         public T3DVector TransformPoint(T3DVector aPt)

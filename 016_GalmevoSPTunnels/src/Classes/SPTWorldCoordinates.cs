@@ -75,7 +75,7 @@ namespace Galmevo.SPTunnels.Classes
             if (_UseLocalCoordinates)
                 ResPt.AssignData(aPt);
             else
-                _Transform.Transform(aPt, ResPt);
+                ResPt.AssignData(_Transform.Transform(aPt));
         }
 
         public void GetExtents(T3DRectPrism extents)

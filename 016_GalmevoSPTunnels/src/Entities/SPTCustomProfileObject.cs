@@ -280,7 +280,7 @@ namespace Galmevo.SPTunnels.Entities
 
             this._StartPoint = profObj._StartPoint;
             this._EndPoint = profObj._EndPoint;
-            this._IredesLineTable.AssignData(profObj._IredesLineTable);
+            this._IredesLineTable.AssignData(profObj._IredesLineTable, QuateLio.UndoManager.AssignDataType.Clone);
         }
 
         public override void ReadXml(XmlReader reader)

@@ -382,12 +382,12 @@ internal class SPTextExporter {
         table.Add(strResources.stExportActualDesignLength, UnitsMgr.Convert(hole.DesignLength, UnitType.Length)?.ToString(deckLengthFormat) ?? "");
         // Dip length, backfill and redrill are only exported when a dip length is present;
         // otherwise all three cells stay empty.
-        if (hole.DipLength == null) {
+        if (hole.MeasuredLength == null) {
             table.Add(strResources.stExportDipLength, string.Empty);
             table.Add(strResources.stExportBackfill, string.Empty);
             table.Add(strResources.stExportRedrill, string.Empty);
         } else {
-            table.Add(strResources.stExportDipLength, UnitsMgr.Convert(hole.DipLength.Value, UnitType.Length).ToString(deckLengthFormat));
+            table.Add(strResources.stExportDipLength, UnitsMgr.Convert(hole.MeasuredLength.Value, UnitType.Length).ToString(deckLengthFormat));
             table.Add(strResources.stExportBackfill, UnitsMgr.Convert(hole.Backfill, UnitType.Length).ToString(deckLengthFormat));
             table.Add(strResources.stExportRedrill, UnitsMgr.Convert(hole.Redrill, UnitType.Length).ToString(deckLengthFormat));
         }

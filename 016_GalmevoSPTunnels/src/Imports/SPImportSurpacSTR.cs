@@ -128,7 +128,7 @@ namespace Galmevo.SPTunnels.Imports
             if (_ImportDiam)
             {
                 _HoleData = new SPTHoleDesignData();
-                _HoleData.AssignData(_Blast.SPDesignData.HoleDefaults.PrimaryDesignData());
+                _HoleData.AssignData(_Blast.SPDesignData.HoleDefaults.PrimaryDesignData(), QuateLio.UndoManager.AssignDataType.Clone);
             }
             else
             {
@@ -289,7 +289,7 @@ namespace Galmevo.SPTunnels.Imports
                     {
                         // The defaults are restored after each hole so that one hole's diameter
                         // does not carry over to the next drill-and-blast string that gives none.
-                        _HoleData.AssignData(_Blast.SPDesignData.HoleDefaults.PrimaryDesignData());
+                        _HoleData.AssignData(_Blast.SPDesignData.HoleDefaults.PrimaryDesignData(), QuateLio.UndoManager.AssignDataType.Clone);
                     }
                     // Hole types are zero-based from the ID of hole type one, so with hole type
                     // one at 5, ID 5 gives type 0 and ID 7 gives type 2. IDs outside the range

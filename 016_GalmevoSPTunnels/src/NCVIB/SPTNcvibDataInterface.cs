@@ -250,7 +250,7 @@ namespace Galmevo.SPTunnels.Ncvib
                     continue;
 
                 int inxCount = 0;
-                foreach(ChargeInfo c in hole.Charges)
+                foreach(Galmevo.CommonDesign.Classes.ChargeInfo c in hole.Charges)
                 {
                     var ft = new BlisFiringTimes();
                     // HoleIndex depends on _NodeList, which GetHoles fills. This method must be
