@@ -64,7 +64,7 @@ namespace Galmevo.SPCommon
                     // FindMatchingHoles sorts its results with the same ID ordering as the full
                     // list. Reversing them means the selected match that sorts last is checked
                     // first, so the next step always moves on from the furthest selected match.
-                    foreach (BaseHole selectedHole in this.FindMatchingHolesByEBSInitID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
+                    foreach (BaseHole selectedHole in this.FindMatchingHolesByEBSInitID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).AsEnumerable().Reverse())
                     {
                         // foundIndex is the 0-based position of that selected hole in the full
                         // sorted list.
@@ -93,7 +93,7 @@ namespace Galmevo.SPCommon
 
                     break;
                 case FindHoleMode.ByWirelessBoosterID:
-                    foreach (BaseHole selectedHole in this.FindMatchingHolesByWirelessBoosterID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
+                    foreach (BaseHole selectedHole in this.FindMatchingHolesByWirelessBoosterID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).AsEnumerable().Reverse())
                     {
                         foundIndex = matchingHoles.LastIndexOf(selectedHole);
                         if (foundIndex >= 0)
@@ -113,7 +113,7 @@ namespace Galmevo.SPCommon
 
                     break;
                 case FindHoleMode.ByWirelessDrxID:
-                    foreach (BaseHole selectedHole in this.FindMatchingHolesByWirelessDrxID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
+                    foreach (BaseHole selectedHole in this.FindMatchingHolesByWirelessDrxID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).AsEnumerable().Reverse())
                     {
                         foundIndex = matchingHoles.LastIndexOf(selectedHole);
                         if (foundIndex >= 0)
@@ -178,7 +178,7 @@ namespace Galmevo.SPCommon
 
             // Selected holes are filtered with the booster matcher and sorted. They are walked
             // from the last one backwards so the step starts after the furthest selected match.
-            foreach (BaseHole selectedHole in this.FindMatchingHolesByWirelessBoosterID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
+            foreach (BaseHole selectedHole in this.FindMatchingHolesByWirelessBoosterID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).AsEnumerable().Reverse())
             {
                 foundIndex = matchingHoles.LastIndexOf(selectedHole);
                 if (foundIndex >= 0)
@@ -239,7 +239,7 @@ namespace Galmevo.SPCommon
 
             // Walking the sorted selected matches from the end makes the furthest selected match
             // the one the step moves on from.
-            foreach (BaseHole selectedHole in this.FindMatchingHolesByWirelessDrxID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
+            foreach (BaseHole selectedHole in this.FindMatchingHolesByWirelessDrxID(ebsInitID, allowWildcards, this.Selected().OfType<BaseHole>(), visibleOnly).AsEnumerable().Reverse())
             {
                 foundIndex = matchingHoles.LastIndexOf(selectedHole);
                 if (foundIndex >= 0)
@@ -292,7 +292,7 @@ namespace Galmevo.SPCommon
 
             // Empty holes among the current selection, in sorted order and walked from the last,
             // so the step moves on from the furthest one.
-            foreach (BaseHole selectedHole in FindEmptyHoles(this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
+            foreach (BaseHole selectedHole in FindEmptyHoles(this.Selected().OfType<BaseHole>(), visibleOnly).AsEnumerable().Reverse())
             {
                 foundIndex = matchingHoles.LastIndexOf(selectedHole);
                 if (foundIndex >= 0)
@@ -343,7 +343,7 @@ namespace Galmevo.SPCommon
             int foundIndex = -1;
 
             // Loaded holes among the selection, walked from the furthest in sorted order.
-            foreach (BaseHole selectedHole in FindHolesWithChargingData(this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
+            foreach (BaseHole selectedHole in FindHolesWithChargingData(this.Selected().OfType<BaseHole>(), visibleOnly).AsEnumerable().Reverse())
             {
                 foundIndex = matchingHoles.LastIndexOf(selectedHole);
                 if (foundIndex >= 0)
@@ -392,7 +392,7 @@ namespace Galmevo.SPCommon
             int foundIndex = -1;
 
             // Misfired holes among the selection, walked from the furthest in sorted order.
-            foreach (BaseHole selectedHole in FindMisfiredHoles(this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
+            foreach (BaseHole selectedHole in FindMisfiredHoles(this.Selected().OfType<BaseHole>(), visibleOnly).AsEnumerable().Reverse())
             {
                 foundIndex = matchingHoles.LastIndexOf(selectedHole);
                 if (foundIndex >= 0)
@@ -442,7 +442,7 @@ namespace Galmevo.SPCommon
             int foundIndex = -1;
 
             // Selected holes that match, walked from the furthest in sorted order.
-            foreach (BaseHole selectedHole in FindHolesWithUnprogrammedEBSInits(this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
+            foreach (BaseHole selectedHole in FindHolesWithUnprogrammedEBSInits(this.Selected().OfType<BaseHole>(), visibleOnly).AsEnumerable().Reverse())
             {
                 foundIndex = matchingHoles.LastIndexOf(selectedHole);
                 if (foundIndex >= 0)
@@ -491,7 +491,7 @@ namespace Galmevo.SPCommon
             int foundIndex = -1;
 
             // Selected holes that match, walked from the furthest in sorted order.
-            foreach (BaseHole selectedHole in FindHolesWithNoInitiators(this.Selected().OfType<BaseHole>(), visibleOnly).Reverse())
+            foreach (BaseHole selectedHole in FindHolesWithNoInitiators(this.Selected().OfType<BaseHole>(), visibleOnly).AsEnumerable().Reverse())
             {
                 foundIndex = matchingHoles.LastIndexOf(selectedHole);
                 if (foundIndex >= 0)

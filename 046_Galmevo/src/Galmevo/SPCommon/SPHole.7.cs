@@ -435,14 +435,14 @@ namespace Galmevo.SPCommon
                 if (elevation < attachPoint.Z)
                 {
                     _LastError = string.Format(StrResources.stHoleInvalidElevationBelowHole
-                        , UnitsMgr.Convert(attachPoint.Z - elevation, UnitType.Length), UnitsMgr.UnitStr(), HoleID);
+                        , UnitsMgr.Convert(attachPoint.Z - elevation, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length), HoleID);
                     return false;
                 }
                 else
                     if (elevation > this.Coords.Z)
                 {
                     _LastError = string.Format(StrResources.stHoleInvalidElevationAboveHole
-                        , UnitsMgr.Convert(elevation - this.Coords.Z, UnitType.Length), UnitsMgr.UnitStr(), HoleID);
+                        , UnitsMgr.Convert(elevation - this.Coords.Z, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length), HoleID);
                     return false;
                 }
                 return true;

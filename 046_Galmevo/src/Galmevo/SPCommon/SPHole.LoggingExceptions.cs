@@ -4,6 +4,9 @@ namespace Galmevo.SPCommon
 {
     public partial class SPHole
     {
+        // Zero-length tolerance for template loading, as the other template callers use.
+        private const double POINT_TOLERANCE = 0.001;
+
         /// <summary>
         /// The LoggingException bits of a hole (those of LoggingExceptionType) as int values, for
         /// testing against BaseNode.LoggingException.

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary.Classes;
 
@@ -47,5 +49,21 @@ namespace Galmevo.SPCommon
         private const int LOGGINGEXCEPTION_NONEXHOLE = 0x200;
         private const int LOGGINGEXCEPTION_DETONATEDHOLE = 0x400;
         private const int LOGGINGEXCEPTION_DRILLEDHOLE = 0x800;
+
+        /// <summary>
+        /// The wireless DRX IDs set on the hole's initiation points.
+        /// </summary>
+        private static IEnumerable<string> GetWirelessDrxIDs(BaseHole hole)
+        {
+            return hole.Loading.InitPoints.Select(x => x.DrxID).Where(x => !string.IsNullOrEmpty(x));
+        }
+
+        /// <summary>
+        /// The wireless booster IDs set on the hole's initiation points.
+        /// </summary>
+        private static IEnumerable<string> GetWirelessBoosterIDs(BaseHole hole)
+        {
+            return hole.Loading.InitPoints.Select(x => x.BoosterID).Where(x => !string.IsNullOrEmpty(x));
+        }
     }
 }
