@@ -9,7 +9,7 @@ namespace QuateLio
     /// Shared helpers of the QuateLio classes: file dialog filters, token reading and the standard
     /// Result/Reason reply of the maker's web services.
     /// </summary>
-    public static class Utilities
+    public static partial class Utilities
     {
         /// <summary>
         /// Preference node that general QuateLio settings live under.
@@ -40,6 +40,14 @@ namespace QuateLio
                 filter.Append(descriptionAndPattern[i]).Append(" (").Append(descriptionAndPattern[i + 1]).Append(")|").Append(descriptionAndPattern[i + 1]);
             }
             return filter.ToString();
+        }
+
+        /// <summary>
+        /// Index of the first occurrence of c in chars, or -1 when it is not there.
+        /// </summary>
+        public static int CharArrayIndexOf(char[] chars, char c)
+        {
+            return Array.IndexOf(chars, c);
         }
 
         /// <summary>

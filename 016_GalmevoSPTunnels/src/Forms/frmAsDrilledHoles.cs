@@ -111,7 +111,7 @@ namespace Galmevo.SPTunnels.Forms
             if (DesignMode || _TransCheck)
                 return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.Size);
+            _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
 
             NotificationMgr.RegisterObserver(this);
 
@@ -564,7 +564,7 @@ namespace Galmevo.SPTunnels.Forms
                     options,
                     0,
                     ref currentTemplate,
-                    ref importData)
+                    out importData)
                 && (importData.Count > 0))
             {
                 AppUtils.UserData.SetValue("AsDrilledHoleImportTemplate", currentTemplate);

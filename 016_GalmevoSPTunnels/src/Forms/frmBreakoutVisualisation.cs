@@ -158,7 +158,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             if (DesignMode || _TransCheck)
                 return;
-            _UIPrefs.RememberForm(UIPrefsFormResize.ResizeNormal);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             NotificationMgr.RegisterObserver(this);
             glControl.AfterRender += this.AfterRender;
@@ -274,7 +274,7 @@ namespace Galmevo.SPTunnels.Forms
             if (aNode.MeanTime < 9e6 && aNode.MeanTime >= 0)
             {
                 bool ebsStrata = SPFeatures.StrataBlasting && BlastContext.Context.SPDesignData.EBSStrataTiming;
-                foreach (ChargeInfo charge in hole.Charges)
+                foreach (Galmevo.CommonDesign.Classes.ChargeInfo charge in hole.Charges)
                 {
                     if (!charge.EBS && charge.NomInholeTime == 0)
                         return true;
@@ -794,7 +794,7 @@ namespace Galmevo.SPTunnels.Forms
                 foreach (BaseNode aNode in _DataOwner.Nodes)
                 {
                     if (aNode is BaseHole)
-                        yield return (aNode as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
+                        yield return (EVBaseViewObject)(aNode as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
                 }
             }
             else
@@ -802,9 +802,9 @@ namespace Galmevo.SPTunnels.Forms
                 foreach (BaseEntity entity in (_DataOwner.LayerManager as BaseLayerManager).EnumerateVisibleEntities())
                 {
                     if (entity is BaseHole)
-                        yield return (entity as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
+                        yield return (EVBaseViewObject)(entity as BaseHole).GetTimingViewObject(view, _VisibilityOptions);
                     else
-                        yield return entity.GetViewObject(view);
+                        yield return (EVBaseViewObject)entity.GetViewObject(view);
                 }
             }
         }

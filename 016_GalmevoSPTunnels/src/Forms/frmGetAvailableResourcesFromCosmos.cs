@@ -167,12 +167,12 @@ namespace Galmevo.SPTunnels.Forms
                 throw;
             }
 
-            if (result.Status == LoginResultStatus.OK)
+            if (result.Status == LoginResultStatus.Success)
             {
                 var ok = Execute(parent, blast, mgr, downloadOptions, out var results);
                 return Tuple.Create(ok, results);
             }
-            else if (result.Status != LoginResultStatus.NoConnection)
+            else if (result.Status != LoginResultStatus.Cancelled)
             {
                 XtraMessageBox.Show(result.Error, Galmevo.SPTunnels.Properties.strResources.stError, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -434,7 +434,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             ReferenceDataApi api = new ReferenceDataApi(CosmosConfiguration.ExternalApiUri().AbsoluteUri);
             api.Configuration.AccessToken = CosmosAuthenticator.Instance.ActiveLogin.AccessToken;
-            var pSiteApi = api.GetSiteListAsync(null, null); // No site type filter
+            var pSiteApi = api.GetSiteListAsync();
 
             pSiteApi.ContinueWith(t =>
             {

@@ -54,7 +54,7 @@ namespace Galmevo.SPTunnels.Forms {
             _Hole.Selected = true;
             _Blast.RefreshViews();
 
-            ucLoadingEditor1.SetBlasthole(_Hole as IBlastHoleData);
+            ucLoadingEditor1.SetBlasthole(_Hole as Galmevo.CommonDesign.Interfaces.IBlastHoleData);
         }
 
         private void frmLoadingTool_Load(object sender, EventArgs e) {
@@ -68,7 +68,7 @@ namespace Galmevo.SPTunnels.Forms {
 
             /// record ui state
             _UIPrefs.RememberForm(false);
-            _UIPrefs.RememberForm(UIPrefsFormResize.SaveSizeLocation);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             _UIPrefs.RememberProperty(ucLoadingEditor1, "ExplChoices");
             _UIPrefs.RememberProperty(ucLoadingEditor1, "ISChoices");
@@ -244,7 +244,7 @@ namespace Galmevo.SPTunnels.Forms {
             entities.Add(_Hole);
 
             if (frmEditHoleDlg.Execute(this, _Hole.Owner, entities)) {
-                _Hole.Invalidate(UndoOperation.UndoOperationType.Unknown);
+                _Hole.Invalidate(UndoOperation.UndoOperationType.Edit);
                 _Blast.UndoManager.CommitTransaction();
             }
             else
@@ -265,13 +265,13 @@ namespace Galmevo.SPTunnels.Forms {
             }
             // Nothing is restored when the rules report failure, and the transaction is aborted so
             // the undo mark is dropped.
-            if (_Blast.OldLoadingRules.ApplyRules(_Hole.Loading, (ILoadingRulesHoleData)(_Hole as SPTHole))) {
+            if (_Blast.OldLoadingRules.ApplyRules(_Hole.Loading, (Galmevo.CommonDesign.Interfaces.ILoadingRulesHoleData)(_Hole as SPTHole))) {
                 if (checkRetainExistingTiming.Checked) {
                     (_Hole as SPTHole).RestoreInitiators(false);
                 }
                 _Hole.RestoreInitiatorTimes();
 
-                _Hole.Invalidate(UndoOperation.UndoOperationType.Unknown);
+                _Hole.Invalidate(UndoOperation.UndoOperationType.Edit);
 
                 _Blast.UndoManager.CommitTransaction();
             }
@@ -337,7 +337,7 @@ namespace Galmevo.SPTunnels.Forms {
                 // worked out from the final initiator state.
                 hole.UpdateGolddetsAfterEdit(true);
 
-                hole.Invalidate(UndoOperation.UndoOperationType.Unknown);
+                hole.Invalidate(UndoOperation.UndoOperationType.Edit);
             }
         }
     }

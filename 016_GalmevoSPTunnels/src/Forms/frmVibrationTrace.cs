@@ -86,7 +86,7 @@ namespace Galmevo.SPTunnels.Forms
                 return;
             }
 
-            _UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.SN_POS_SIZE);
+            _UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.PositionAndSize);
             Calnoza.WinForms.NotificationMgr.RegisterObserver(this);
             // Cleared here so the offset spin edit ignores value changes made while the form is
             // being built and bound.
@@ -963,7 +963,7 @@ namespace Galmevo.SPTunnels.Forms
             _ViewDataOwner.VibrationData.Data.Clear();
             foreach (var item in vArray._Data)
             {
-                _ViewDataOwner.VibrationData.Data.Add(new SPTVibrationDataPoint(item._Time, item._Radial, item._Transverse, item._Vertical, item._VectorSum));
+                _ViewDataOwner.VibrationData.Data.Add(new SPTVibrationDataPoint(item._Time, item._Radial, item._Transverse, item._Vertical, item._VectorSum, item._Airblast));
             }
             return true;
         }

@@ -312,7 +312,7 @@ namespace Galmevo.SPCommon
             // remembered on its own, so a new option has to be registered for all three.
             if (_TransCheck || DesignMode) return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizePositionType);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             _UIPrefs.RememberProperty(checkStemmingLevel, "Checked");
             _UIPrefs.RememberProperty(checkMinMaxBurden, "Checked");
             _UIPrefs.RememberProperty(checkGradeLevel, "Checked");
@@ -673,7 +673,7 @@ namespace Galmevo.SPCommon
                     string s1 = deck.Explosive == null ? "" : string.Format("{0} {1:d}: {2} ", StrResources.stDeck, loading.Decks.IndexOf(deck), deck.Explosive.Name);
                     switch (deck.ExplosiveType())
                     {
-                        case DeckExplosiveType.None:
+                        case DeckExplosiveType.Empty:
                             return string.Format("{0} {1:d}: {2} ", StrResources.stDeck, loading.Decks.IndexOf(deck), StrResources.stEmpty);
                         case DeckExplosiveType.BulkStemming:
                             return s1 + "(" + StrResources.stBulkStemming + ")";

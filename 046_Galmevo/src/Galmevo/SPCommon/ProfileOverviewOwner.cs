@@ -59,7 +59,7 @@ namespace Galmevo.SPCommon
             // the caller's polylines keep their own layer.
             foreach (EVPolyline polyline in contours)
             {
-                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Array); 
+                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Polyline); 
                 polylineclass.CoordsList.AddRange(polyline.CoordsList);
                 polylineclass.Layer = this.LayerManager.LayerByID(LAYER_POLYLINE_DATA);
                 this.AddEntity(polylineclass);
@@ -98,7 +98,7 @@ namespace Galmevo.SPCommon
             // A zero or negative spacing would never advance x and loop forever.
             for (double x = startX; x <= endX; x += unitDistance)
             {
-                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Array);
+                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Polyline);
                 polylineclass.Layer = this.LayerManager.LayerByID(LAYER_GRID_DATA);
                 polylineclass.CoordsList.Add(new T3DVector(x, startY, 0));
                 polylineclass.CoordsList.Add(new T3DVector(x, endY, 0));
@@ -114,7 +114,7 @@ namespace Galmevo.SPCommon
 
             for (double y = startY; y <= endY; y += unitDistance)
             {
-                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Array);
+                PolylineClass polylineclass = new PolylineClass(PolylineClassType.Polyline);
                 polylineclass.Layer = this.LayerManager.LayerByID(LAYER_GRID_DATA);
                 polylineclass.CoordsList.Add(new T3DVector(startX, y, 0));
                 polylineclass.CoordsList.Add(new T3DVector(endX, y, 0));
@@ -137,7 +137,7 @@ namespace Galmevo.SPCommon
             // adding to old ones.
             this.LayerManager.Groups.Clear();
 
-            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strGroup);
+            LayerManager.EnsureGroupExists(MAIN_LAYER_GROUP, strGroup, 0);
             LayerManager.DefaultLayer = CreateOneLayer(MAIN_LAYER_GROUP, LAYER_HOLETRACK_DATA, strLAYER_HOLETRACK_DATA, Color.Black, false, false, BaseLayer.LayerLineStyle.Solid);
             CreateOneLayer(MAIN_LAYER_GROUP, LAYER_POLYLINE_DATA, strLAYER_POLYLINE_DATA, Color.Navy, false, false, BaseLayer.LayerLineStyle.Dashed);
             CreateOneLayer(MAIN_LAYER_GROUP, LAYER_GRID_DATA, strLAYER_GRID_DATA, Color.Gray, false, false, BaseLayer.LayerLineStyle.Dotted);
@@ -146,7 +146,7 @@ namespace Galmevo.SPCommon
         private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, BaseLayer.LayerLineStyle style)
         {
             ILayer resultLayer;
-            resultLayer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.Filled);
+            resultLayer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.Solid, false);
             resultLayer.Frozen = frozen;
             resultLayer.Locked = locked;
             resultLayer.ShowLabels = true;
