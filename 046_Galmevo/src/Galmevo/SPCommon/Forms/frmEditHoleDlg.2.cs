@@ -384,7 +384,7 @@ namespace Galmevo.SPCommon.Forms {
 					// Redrill candidates are all other holes in the blast that are not themselves
 					// redrills. Excluding this hole keeps it from becoming its own parent.
 					var answers = (from x in _SPBlast.Holes() where !x.IsRedrilled && x != hole select new ListItemHelper<CommonDesign.BaseHole>(x.HoleID, x)).ToList();
-					cbxRedrillOf.Properties.Items.AddRange(answers);
+					cbxRedrillOf.Properties.Items.AddRange(answers.ToArray());
 					if (hole.IsRedrilled)
 						cbxRedrillOf.SelectedIndex = ListItemHelperBase<string, CommonDesign.BaseHole>.FindInList(answers, hole.RedrillOf);
 					else

@@ -271,14 +271,14 @@ namespace Galmevo.SPCommon.Forms
                         // calculation is invalidated only when MakeSnapshot returns true.
                         if (_WasManuallyEditted)
                         {
-                            if (pEnt.MakeSnapshot(Galmevo.CommonDesign.Classes.HoleUpdateSource.ManualLoading, null))
+                            if (pEnt.MakeSnapshot(Galmevo.CommonDesign.Classes.HoleUpdateSource.ManualLoading, null, null, null))
                             {
                                 pEnt.Invalidate(EV.SPInvalidationSet.INVLD_VOLUME_CALC);
                             }
                         }
                         else
                         {
-                            if (pEnt.MakeSnapshot(Galmevo.CommonDesign.Classes.HoleUpdateSource.User, null))
+                            if (pEnt.MakeSnapshot(Galmevo.CommonDesign.Classes.HoleUpdateSource.User, null, null, null))
                             {
                                 pEnt.Invalidate(EV.SPInvalidationSet.INVLD_VOLUME_CALC);
                             }
@@ -303,7 +303,7 @@ namespace Galmevo.SPCommon.Forms
 
                     if (closing == true)
                     {
-                        if (pEnt.MakeSnapshot(Galmevo.CommonDesign.Classes.HoleUpdateSource.User, null))
+                        if (pEnt.MakeSnapshot(Galmevo.CommonDesign.Classes.HoleUpdateSource.User, null, null, null))
                         {
                             pEnt.Invalidate(EV.SPInvalidationSet.INVLD_VOLUME_CALC);
                         }

@@ -120,13 +120,13 @@ namespace Galmevo.SPCommon.Forms
             // Removal walks the selection from the highest index down, so each RemoveAt leaves the
             // positions still to remove unchanged. This assumes SelectedIndices comes back in
             // ascending order.
-            var selLeft = listLeft.SelectedIndices.ToArray();
+            var selLeft = listLeft.SelectedIndices.Cast<int>().ToArray();
             for (var i = selLeft.Length - 1; i >= 0; i--)
             {
                 _LeftUnmapped.RemoveAt(selLeft[i]);
             }
 
-            var selRight = listRight.SelectedIndices.ToArray();
+            var selRight = listRight.SelectedIndices.Cast<int>().ToArray();
             for (var i = selRight.Length - 1; i >= 0; i--)
             {
                 _RightUnmapped.RemoveAt(selRight[i]);
@@ -213,7 +213,7 @@ namespace Galmevo.SPCommon.Forms
             // An undone pair goes back into each unmapped list at the position of its original
             // index, so both lists keep their starting order. For example, index 2 goes before an
             // item with index 4.
-            foreach (var mappedIdx in listMapped.SelectedIndices)
+            foreach (int mappedIdx in listMapped.SelectedIndices)
             {
                 var mapped = _Mapped[mappedIdx];
                 _LeftUnmapped.Insert(IndexToInsert(_LeftUnmapped, mapped.Left), new UnmappedClass(mapped.Left, mapped.LeftStr));
@@ -222,7 +222,7 @@ namespace Galmevo.SPCommon.Forms
 
             // The undone pairs are removed only after all have been returned to the unmapped
             // lists, since the loop above reads _Mapped by the selected indices.
-            var sel = listMapped.SelectedIndices.ToArray();
+            var sel = listMapped.SelectedIndices.Cast<int>().ToArray();
             for (var i = sel.Length - 1; i >= 0; i--)
             {
                 _Mapped.RemoveAt(sel[i]);

@@ -104,6 +104,9 @@ namespace Galmevo.SPCommon.Fragmentation
                 return string.Join(delimiter, Quoted(Name), P10, P20, P30, P40, P50, P60, P70, P80, P90);
             }
 
+            // Double quotes around the text, with any quote inside doubled.
+            private static string Quoted(string text) => "\"" + (text ?? "").Replace("\"", "\"\"") + "\"";
+
         }
     }
 }
