@@ -93,7 +93,7 @@ namespace Galmevo.SPCommon
                 // Shifts the left label fully to the left of the start point: its measured width
                 // plus BaselineOffset. For example, a 30 pixel label with an offset of 5 is drawn
                 // 35 pixels to the left.
-                int labelLength = Convert.ToInt32(labelSize.Width) + _Baseline.Blast.SPDefaultValues.BaselineOffset;
+                int labelLength = Convert.ToInt32(labelSize.Width) + (_Baseline.Owner as SPBlast).SPDefaultValues.BaselineOffset;
 
                 //Draw the Marker number at the baseline's start position
                 if (glControl.WorldToGLScreen(_Baseline.StartCoords.X, _Baseline.StartCoords.Y, _Baseline.StartCoords.Z, out p1))
