@@ -20,5 +20,11 @@ namespace Galmevo.EVLibrary
         }
 
         protected abstract void DoCalculation(List<string> problems);
+
+        /// <summary>Runs the calculation now, whatever has been invalidated.</summary>
+        public void ForceCalculation(List<string> problems)
+        {
+            StartCalculation(problems);
+        }
     }
 }

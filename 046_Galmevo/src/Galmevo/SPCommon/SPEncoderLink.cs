@@ -28,6 +28,11 @@ namespace Galmevo.SPCommon
         private const int ENCODERLINK_RANK = 65;
 
         #endregion
+
+        /// <summary>
+        /// Order of the link along its encoder's walk (the link distance of the hole it leaves).
+        /// </summary>
+        public int SubRank { get; set; }
         #region Private Members
 
         private SPHole _Node1;
