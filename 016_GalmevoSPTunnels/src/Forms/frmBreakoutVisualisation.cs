@@ -289,7 +289,7 @@ namespace Galmevo.SPTunnels.Forms
 
         private void VisualiseTo()
         {
-            SoundManager.SetListener(glControl.WorldViewer.ToVector3(), glControl.CentreView.ToVector3(), glControl.UpVector.ToVector3());
+            SoundManager.SetListener(new SoundLocation(glControl.WorldViewer.X, glControl.WorldViewer.Y, glControl.WorldViewer.Z), new SoundLocation(glControl.CentreView.X, glControl.CentreView.Y, glControl.CentreView.Z), new SoundLocation(glControl.UpVector.X, glControl.UpVector.Y, glControl.UpVector.Z));
             // Reaching the end stops playback. UpdateEnableState then leaves the timer off and
             // Play disabled.
             if(_NextEvent == _FiringEvents.Count)

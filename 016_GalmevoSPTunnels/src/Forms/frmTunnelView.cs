@@ -412,7 +412,7 @@ namespace Galmevo.SPTunnels.Forms
                 return;
                 }
 
-            _LineLength = polyline.LineLength();
+            _LineLength = polyline.Length;
             glControl.NoDataToDisplay = false;
             SetTrackingAngles();
             // The spin box and slider work in display units, while _LineLength and _AtDistance

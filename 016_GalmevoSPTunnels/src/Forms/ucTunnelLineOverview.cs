@@ -35,7 +35,7 @@ namespace Galmevo.SPTunnels.Forms
 
                 if (_Project != null && _Project.TunnelLineEntity != null)
                 {
-                    _LineLength = _Project.TunnelLineEntity.LineLength();
+                    _LineLength = _Project.TunnelLineEntity.Length;
                 }
                 else
                 {
