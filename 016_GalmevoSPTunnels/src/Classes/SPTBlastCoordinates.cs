@@ -155,7 +155,7 @@ namespace Galmevo.SPTunnels.Classes
         {
             // The camber is converted to display angle units, but the distance and offsets are
             // shown as stored.
-            return string.Format(strResources.stBlastCoordinates, _DistanceAlongLine, UnitsMgr.Convert(_Camber, Utils.UnitType.Angle), _TunnelLineOffset.X, _TunnelLineOffset.Y);
+            return string.Format(strResources.stBlastCoordinates, _DistanceAlongLine, UnitsMgr.Convert(_Camber, UnitType.Angle), _TunnelLineOffset.X, _TunnelLineOffset.Y);
         }
         #endregion
     }

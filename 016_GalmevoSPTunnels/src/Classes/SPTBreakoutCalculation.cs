@@ -145,7 +145,7 @@ namespace Galmevo.SPTunnels.Classes
         {
             BreakoutVertex dataObj = data as BreakoutVertex;
             if (dataObj == null)
-                throw new InvalidAssignException("Attempt to assign from non-BreakoutVertex object");
+                throw new ArgumentException("Attempt to assign from non-BreakoutVertex object");
 
             x = dataObj.x;
             y = dataObj.y;

@@ -44,7 +44,7 @@ namespace Galmevo.SPTunnels.Entities
 
         public SPTCustomProfileObject()
         {
-            _PolylineType = PolylineClassType.ProfileObject;
+            PolylineType = PolylineClassType.ProfileObject;
         }
 
         private int _StartPoint = -1;

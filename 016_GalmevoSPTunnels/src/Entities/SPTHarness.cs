@@ -46,7 +46,7 @@ namespace Galmevo.SPTunnels.Entities
         public override object Clone()
         {
             SPTHarness clone = new SPTHarness();
-            clone.AssignData(this, AssignDataType.Clone);
+            clone.AssignData(this, QuateLio.UndoManager.AssignDataType.Clone);
             return clone;
         }
 
