@@ -104,7 +104,7 @@ namespace Galmevo.SPTunnels.IREDES
 
         private void frmExportIredes_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizeAndLocation);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
         }
 
         #region Analytics

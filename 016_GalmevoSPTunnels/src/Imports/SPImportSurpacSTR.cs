@@ -259,7 +259,7 @@ namespace Galmevo.SPTunnels.Imports
                         bool bExists = _Blast.LayerManager.GroupByID(101) != null;
                         var group = _Blast.LayerManager.EnsureGroupExists(101, strResources.stImportLayerGroupName, 800);
                         layer = group.CreateLayer(0, _id.ToString());
-                        layer.PointStyle = BaseLayer.LayerPointStyle.FullCross;
+                        layer.PointStyle = BaseLayer.LayerPointStyle.Cross;
                         layer.ShowLabels = false;
                         // The colour cycles through the palette by the group's count, so the ninth
                         // layer reuses the first colour.
@@ -313,7 +313,7 @@ namespace Galmevo.SPTunnels.Imports
                         bool bExists = _Blast.LayerManager.GroupByID(101) != null;
                         var group = _Blast.LayerManager.EnsureGroupExists(101, strResources.stImportLayerGroupName, 800);
                         layer = group.CreateLayer(0, _id.ToString());
-                        layer.PointStyle = BaseLayer.LayerPointStyle.FullCross;
+                        layer.PointStyle = BaseLayer.LayerPointStyle.Cross;
                         layer.ShowLabels = false;
                         layer.LayerColor = LAYER_COLORS[group.Count % LAYER_COLORS.Length];
                         layer.Visible = true;

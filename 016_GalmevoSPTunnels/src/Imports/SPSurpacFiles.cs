@@ -214,7 +214,7 @@ namespace Galmevo.SPTunnels.Imports {
                 bool groupExists = _Owner.LayerManager.GroupByID(0x65) != null;
                 ILayerGroup g = _Owner.LayerManager.EnsureGroupExists(0x65, strResources.stImportLayerGroupName, 800);
                 ret = g.CreateLayer(0, EVDxfHelper.DecodeSpaces(layerName.Trim()));
-                ret.PointStyle = LayerPointStyle.ppDot;
+                ret.PointStyle = LayerPointStyle.Dot;
                 ret.ShowLabels = false;
 
                 EVDxfHelper.DXFLayerDef ld;

@@ -363,7 +363,7 @@ namespace Galmevo.SPTunnels.Imports
                         project.AddEntity(hole, false);
                         hole.DrillHole();
 
-                    hole.Invalidate(UndoOperation.UndoOperationType.Empty);
+                    hole.Invalidate(UndoOperation.UndoOperationType.Nothing);
                         if (isNewHole)
                         {
                             undoMgr.MarkForAddUndo(hole);

@@ -496,7 +496,7 @@ namespace Galmevo.SPTunnels.Imports
 
         private void frmTextImportDialog_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizeFormOnly);
+            _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
         }
 
         private void frmTextImportDialog_Shown(object sender, EventArgs e)

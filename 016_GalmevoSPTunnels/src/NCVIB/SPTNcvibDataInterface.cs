@@ -696,11 +696,11 @@ namespace Galmevo.SPTunnels.Ncvib
                 ds.NItemsSpecified = false; // only specified where relevant
                 if (explosiveType == DeckExplosiveType.Air)
                 {
-                    ds.Type = BlisDeckDataType.air;
+                    ds.Type = BlisDeckDataType.Airbag;
                 }
                 else if (explosiveType == DeckExplosiveType.ConventionalPrimeCharge || explosiveType == DeckExplosiveType.NonStandardPrimeCharge)
                 {
-                    ds.Type = BlisDeckDataType.normal;
+                    ds.Type = BlisDeckDataType.Packaged;
                     ds.NItemsSpecified = true;
                     ds.NItems = deck.NItems;
                     ds.CoupledSpecified = true;
@@ -708,7 +708,7 @@ namespace Galmevo.SPTunnels.Ncvib
                 }
                 else if (explosiveType == DeckExplosiveType.Emulsion || explosiveType == DeckExplosiveType.ColumnEmulsion)
                 {
-                    ds.Type = BlisDeckDataType.fill;
+                    ds.Type = BlisDeckDataType.Explosive;
                 }
                 else if (explosiveType == DeckExplosiveType.Detonator)
                 {
@@ -1028,7 +1028,7 @@ namespace Galmevo.SPTunnels.Ncvib
 
                 if (l is SPLeadin)
                 {
-                    leadin.Type = BlisLeadinType.Pyrotechnic;
+                    leadin.Type = BlisLeadinType.Nonelectric;
                     leadin.TimeSpecified = true;
                     leadin.Time = (l as SPLeadin).Delay;
                     leadin.TimeSpecified = true;

@@ -185,7 +185,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 					bool existedBeforeGroup = _Owner.LayerManager.GroupByID(101) != null;
 					ILayerGroup LayerGroup = _Owner.LayerManager.EnsureGroupExists(101, strResources.stImportLayerGroupName, 800 );
 					result = LayerGroup.CreateLayer(0, EVDxfHelper.DecodeSpaces(layerName.Trim()));
-					result.PointStyle = BaseLayer.LayerPointStyle.ptSquare;
+					result.PointStyle = BaseLayer.LayerPointStyle.Square;
 					result.ShowLabels = false;
 					_NewLayers++;
 					EVDxfHelper.DXFLayerDef layerInfo;

@@ -159,7 +159,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
         {
             // Must run on Load, before the form is first shown, so the stored size and position
             // are applied without a visible jump.
-            _UIPrefs.RememberForm(UIPrefsFormResize.Maximized);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             labelUnitStr.Text = UnitsMgr.UnitStr(UnitType.Length);
         }
 

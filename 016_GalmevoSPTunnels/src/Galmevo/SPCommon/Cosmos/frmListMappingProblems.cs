@@ -44,7 +44,7 @@ namespace Galmevo.SPCommon.Cosmos
         private void frmCustomDrill_Load(object sender, EventArgs e)
         {
             // Registers the form as resizable so the saved size is restored.
-            _UIPrefs.RememberForm(UIPrefsFormResize.Resizable);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
         }
 
         private void frmCustomDrill_Shown(object sender, EventArgs e)
