@@ -366,13 +366,13 @@ namespace Galmevo.SPCommon.Fragmentation
             if (maskWithBlastBounds)
             {
                 // Hole bounds mask
-                EVOpenGLControl.beginMask(maskID: 1);
+                EVOpenGLControl.beginMask(maskvalue: 1);
 
                 foreach (var bound in _BlastBounds)
                     glControl.DrawFilledPolygon(bound.CoordsList, Color.Red);
 
                 EVOpenGLControl.endMask();
-                EVOpenGLControl.activateMask(maskID: 1);
+                EVOpenGLControl.activateMask(maskvalue: 1);
             }
 
             // The mask is switched off before this returns, so it only covers drawing done between

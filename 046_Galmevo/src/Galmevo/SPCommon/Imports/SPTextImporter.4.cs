@@ -386,7 +386,7 @@ namespace Galmevo.SPCommon.Imports
                                     coordsPerLayer.Add(designLayer, coords);
                                 }
 
-                                var point = CollarPointFromRow(r);
+                                var point = CollarPointFromRow(r, null);
                                 if (point == null)
                                 {
                                     row++;
@@ -483,7 +483,7 @@ namespace Galmevo.SPCommon.Imports
                                 coordsList = new List<T3DVector>();
                                 lastLayer = layer;
                             }
-                            var p = CollarPointFromRow(r);
+                            var p = CollarPointFromRow(r, null);
                             if (p == null)
                             {
                                 row++;
@@ -682,7 +682,7 @@ namespace Galmevo.SPCommon.Imports
                         affectedHoles.Add(hole);
 
                         // A snapshot is taken once per hole, when its first row is applied.
-                        hole.MakeSnapshot(Galmevo.CommonDesign.Classes.HoleUpdateSource.Import);
+                        hole.MakeSnapshot(Galmevo.CommonDesign.Classes.HoleUpdateSource.Import, null, null, null);
                     }
                     lastHoleId = item.HoleID;
                 }

@@ -791,7 +791,7 @@ namespace Galmevo.SPCommon.Imports
                     if (originalHole != null)
                     {
                         hole.RedrillOf = originalHole;
-                        hole.HoleID = originalHole.GetRedrillId(ref id);
+                        hole.HoleID = originalHole.GetRedrillId(out id);
                         hole.RedrillNum = id;
                         holeUpdated = true;
                     }

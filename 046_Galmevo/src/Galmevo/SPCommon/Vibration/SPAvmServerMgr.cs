@@ -492,7 +492,7 @@ namespace Galmevo.SPCommon.Vibration
                 SetStatus(Properties.StrResources.stValidatingTemplate);
                 // Validates against the currently loaded Domain. This check runs before _Domain is
                 // dereferenced below.
-                if (aBlast.CheckBlastTemplate(Domain, out validationString) == false)
+                if (aBlast.CheckBlastTemplate(Domain.ElevLimitMin, Domain.ElevLimitMax, Domain.Polygon, out validationString) == false)
                 {
                     Calnoza.WinForms.AppUtils.LogInfo(string.Format("Bounds error {0}", validationString));
                     using (frmVibValidate dlg = new frmVibValidate())

@@ -675,7 +675,7 @@ namespace Galmevo.SPCommon.Vibration
         private void btnCalculate_Click(object sender, EventArgs e)
         {
             // Runs before the try block, so an exception here is not caught by the handler below.
-            _Blast.CheckForIgnoredHoles(this);
+            _Blast.CheckForIgnoredHoles(this, null);
 
             try
             {

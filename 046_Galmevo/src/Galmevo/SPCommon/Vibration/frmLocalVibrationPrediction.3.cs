@@ -315,7 +315,7 @@ namespace Galmevo.SPCommon.Vibration
                 if (XtraMessageBox.Show(StrResources.stVibrationLocalLongSeed, StrResources.stConfirmation, MessageBoxButtons.YesNo) == DialogResult.No)
                     return;
             }
-            _Blast.CheckForIgnoredHoles(this);
+            _Blast.CheckForIgnoredHoles(this, null);
             try
             {
                 _Refreshing = true;

@@ -480,10 +480,10 @@ namespace Galmevo.SPCommon.Imports.DXF
       // entities keep the colour from the file.
       foreach (var olayer in _NewLayerList.OfType<BaseLayer>().Where(x => x.Entities().Any()))
       {
-        var color = olayer.Entities.First().DrawingColor.ToArgb();
+        var color = olayer.Entities().First().DrawingColor.ToArgb();
         // The layer takes the entities' colour only when every entity on it has the same ARGB
         // value.
-        if (olayer.Entities.All(x => x.DrawingColor.ToArgb() == color))
+        if (olayer.Entities().All(x => x.DrawingColor.ToArgb() == color))
           olayer.LayerColor = Color.FromArgb(color);
       }
     }

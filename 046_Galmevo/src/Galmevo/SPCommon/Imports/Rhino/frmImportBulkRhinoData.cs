@@ -55,7 +55,7 @@ namespace Galmevo.SPCommon.Imports.Rhino
 
 		private void frmImportRhinoData_Load(object sender, EventArgs e)
 		{
-			_UIPrefs.RememberForm();
+			_UIPrefs.RememberForm(Calnoza.WinForms.UIPrefsFormResize.PositionAndSize);
 			_UIPrefs.RememberProperty (editFolderName, "Text");
 			// Registered by its string name; this must stay in step with the property name above.
 			_UIPrefs.RememberProperty (this, "UserImportOptions");
