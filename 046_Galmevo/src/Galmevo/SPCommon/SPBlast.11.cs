@@ -207,7 +207,7 @@ namespace Galmevo.SPCommon
             newLayer.Visible = true;
 
             List<SPHole> holes = new List<SPHole>();
-            foreach (Entity ent in Selected())
+            foreach (BaseEntity ent in Selected())
             {
                 // Only selected holes that carry drill-path survey data produce a line.
                 if (ent is SPHole && (ent as SPHole).HasBoretrakData())
@@ -258,7 +258,7 @@ namespace Galmevo.SPCommon
             // The leftover distance is carried across segments and across polylines, so spacing
             // stays even around corners and from one line to the next.
             double lastDistance = 0;
-            foreach (Entity ent in Selected())
+            foreach (BaseEntity ent in Selected())
             {
                 if (ent is PolylineClass)
                 {
@@ -499,7 +499,7 @@ namespace Galmevo.SPCommon
             PolylineClass selPolyline = null;
             // If several surfaces or polylines are selected, the last one of each kind wins. Open
             // polylines are ignored as boundaries.
-            foreach (Entity ent in Selected())
+            foreach (BaseEntity ent in Selected())
             {
                 if (ent is SPSurfaceClass)
                     selSurface = ent as SPSurfaceClass;
@@ -615,7 +615,7 @@ namespace Galmevo.SPCommon
             double decimateSpacing;
             bool deleteOrig;
 
-            foreach (Entity ent in Selected())
+            foreach (BaseEntity ent in Selected())
             {
                 if (ent is SPSurfaceClass)
                     baseSurface = ent as SPSurfaceClass;
@@ -673,7 +673,7 @@ namespace Galmevo.SPCommon
             List<TextClass> texts = new List<TextClass>();
             List<SPHole> holes = new List<SPHole>();
 
-            foreach (Entity ent in Selected())
+            foreach (BaseEntity ent in Selected())
             {
                 // A grade peg object also serves as the drape surface. If several surfaces are
                 // selected, the last one is used.

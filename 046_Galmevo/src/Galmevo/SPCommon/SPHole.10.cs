@@ -8,6 +8,7 @@ using Galmevo.SPCommon.Classes;
 using Galmevo.CommonDesign.Classes;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.CommonDesign.Interfaces;
+using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
 
 namespace Galmevo.SPCommon
