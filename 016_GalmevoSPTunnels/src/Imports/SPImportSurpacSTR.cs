@@ -90,7 +90,7 @@ namespace Galmevo.SPTunnels.Imports
                 // Hole type one must come from ID 1 or higher, and the range always covers exactly
                 // the tunnel hole-type count.
                 _IDStringOfHoleTypeOne = Math.Max(1, value);
-                _IDStringOfHoleTypeMax = _IDStringOfHoleTypeOne + CDDefinitions.MAX_HOLE_TYPES_TUN - 1;
+                _IDStringOfHoleTypeMax = _IDStringOfHoleTypeOne + Galmevo.SPTunnels.Forms.ucSPTHoleTypesPrefs.NUM_HOLE_TYPES - 1;
             }
         }
 
@@ -109,7 +109,7 @@ namespace Galmevo.SPTunnels.Imports
             _ImportDiam = importDiam;
             _ImportIDStringsAsHoleTypes = importIDStringsAsHoleTypes;
             _IDStringOfHoleTypeOne = Math.Max(1, idStringOfHoleTypeOne);
-            _IDStringOfHoleTypeMax = _IDStringOfHoleTypeOne + CDDefinitions.MAX_HOLE_TYPES_TUN - 1;
+            _IDStringOfHoleTypeMax = _IDStringOfHoleTypeOne + Galmevo.SPTunnels.Forms.ucSPTHoleTypesPrefs.NUM_HOLE_TYPES - 1;
         }
 
         /// <summary>

@@ -263,7 +263,7 @@ namespace Galmevo.SPTunnels.Imports
             {
                 case ImportType.blastholes:
                 {
-                    if (!_Project.GetHoleDesignData(out var holeDesignData))
+                    if (!_Project.GetHoleDesignData(out var holeDesignData, false))
                         return false;
 
                     var undoMgr = project.UndoManager;

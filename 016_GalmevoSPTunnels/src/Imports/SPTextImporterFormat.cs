@@ -165,7 +165,7 @@ namespace Galmevo.SPTunnels.Imports
 			return true;
 		}
 
-        public bool HasAnyField(string[] displayFields)
+        public bool HasAnyField(params string[] displayFields)
         {
             for (int f = 0; f < displayFields.Length; f++)
                 if (FindField(displayFields[f]) != -1)

@@ -622,8 +622,8 @@ namespace Galmevo.SPTunnels.Imports.DXF
                     if (Value == "VERTEX")
                     {
 						// Discard X and Y found for the previous vertex
-						foundZ1 = foundZ1.Remove(CodesToRead.Xcode);
-						foundZ1 = foundZ1.Remove(CodesToRead.Ycode);
+						foundZ1.Remove(CodesToRead.Xcode);
+						foundZ1.Remove(CodesToRead.Ycode);
                         bool virtualVertex = false;
                         int vertex1 = 0, vertex2 = 0, vertex3 = 0;
 						int vertex4 = 0;
