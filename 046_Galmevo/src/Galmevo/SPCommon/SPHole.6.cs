@@ -243,7 +243,7 @@ namespace Galmevo.SPCommon
             reportData.HasBoretrack = HasBoretrakData();
 
             // Add chart, only for a small number of holes
-            if (Reporting.Instance["NumHoles"] != null && (int)Reporting.Instance["NumHoles"] < 2000)
+            if (Galmevo.SPReporting.Reporting.Instance["NumHoles"] != null && (int)Galmevo.SPReporting.Reporting.Instance["NumHoles"] < 2000)
             {
                 // The chart preferences are cloned, so whatever the diagram call does to them
                 // stays off the blast's shared defaults. Each diagram gets its own copy.
