@@ -224,7 +224,7 @@ namespace Galmevo.SPCommon.Forms
         private void FillTreeWithIS()
         {
             // ... Setup module header
-            _ISRoot = treeList1.AppendNode(new object[] { RMStrResources.stInitiation, null }, null, CheckState.Indeterminate);
+            _ISRoot = treeList1.AppendNode(new object[] { Galmevo.CommonDesign.Properties.StrResources.stInitiation, null }, null, CheckState.Indeterminate);
 
             // Site-specific records are merged first, so when a GRID appears both here and in the
             // general list, the site record is the one shown and edited.
@@ -423,7 +423,7 @@ namespace Galmevo.SPCommon.Forms
         private void FillTreeWithExpl()
         {
             // ... Setup module header
-            _ExplRoot = treeList1.AppendNode(new object[] { RMStrResources.stExplosives, null }, null, CheckState.Indeterminate);
+            _ExplRoot = treeList1.AppendNode(new object[] { Galmevo.SPCommon.Properties.StrResources.stExplosives, null }, null, CheckState.Indeterminate);
 
             var records = _PickList.ResourceMgr.SiteResources().OfType<ExplResource>().ToList();
             Dictionary<string, ExplResource> linkedSite = new Dictionary<string, ExplResource>();
@@ -626,7 +626,7 @@ namespace Galmevo.SPCommon.Forms
         private void FillTreeWithPrimers()
         {
             // ... Setup module header
-            _PrimersRoot = treeList1.AppendNode(new object[] { RMStrResources.stBoosters, null }, null, CheckState.Indeterminate);
+            _PrimersRoot = treeList1.AppendNode(new object[] { Galmevo.SPCommon.Properties.StrResources.stBoosters, null }, null, CheckState.Indeterminate);
 
             var records = _PickList.ResourceMgr.SiteResources().OfType<ExplResource>().ToList();
             Dictionary<string, ExplResource> linkedSite = new Dictionary<string, ExplResource>();

@@ -306,32 +306,32 @@ namespace Galmevo.SPCommon.Printing
                 y = y1;
                 FlyrockCalculator.ResultClass rs = this._Results[index];
 
-                // Distances are converted to metric before being rounded to whole units with "F0".
+                // Distances are converted to the display units before being rounded to whole units with "F0".
                 st = gr.DrawString((UnitsMgr.Convert(rs.MaxBurdenControlled,
-                    UnitType.Metric)).ToString("F0"), new RectangleF(col2Left + index * widthBurden, y,
+                    UnitType.Length)).ToString("F0"), new RectangleF(col2Left + index * widthBurden, y,
                     widthBurden, rowHeight));
                 st.HorzAlignment = HorzAlignment.Center;
                 st = gr.DrawString((UnitsMgr.Convert(rs.MaxBurdenControlledVertical,
-                    UnitType.Metric)).ToString("F0"), new RectangleF(col7Left + index * widthBurden, y,
+                    UnitType.Length)).ToString("F0"), new RectangleF(col7Left + index * widthBurden, y,
                     widthBurden, rowHeight));
                 st.HorzAlignment = HorzAlignment.Center;
 
                 y = y + rowHeight;
                 st = gr.DrawString((UnitsMgr.Convert(rs.MaxCrateringControlled,
-                    UnitType.Metric)).ToString("F0"),
+                    UnitType.Length)).ToString("F0"),
                     new RectangleF(col2Left + index * widthBurden, y, widthBurden, rowHeight));
                 st.HorzAlignment = HorzAlignment.Center;
                 st = gr.DrawString((UnitsMgr.Convert(rs.MaxCrateringControlledVertical,
-                    UnitType.Metric)).ToString("F0"),
+                    UnitType.Length)).ToString("F0"),
                     new RectangleF(col7Left + index * widthBurden, y, widthBurden, rowHeight));
                 st.HorzAlignment = HorzAlignment.Center;
 
                 y = y + rowHeight;
-                st = gr.DrawString((UnitsMgr.Convert(rs.MaxStemmingControlled, UnitType.Metric)).ToString("F0"),
+                st = gr.DrawString((UnitsMgr.Convert(rs.MaxStemmingControlled, UnitType.Length)).ToString("F0"),
                     new RectangleF(col2Left + index * widthBurden, y, widthBurden, rowHeight));
                 st.HorzAlignment = HorzAlignment.Center;
                 st = gr.DrawString((UnitsMgr.Convert(rs.MaxStemmingControlledVertical,
-                    UnitType.Metric)).ToString("F0"), new RectangleF(col7Left + index * widthBurden, y, widthBurden,
+                    UnitType.Length)).ToString("F0"), new RectangleF(col7Left + index * widthBurden, y, widthBurden,
                     rowHeight));
                 st.HorzAlignment = HorzAlignment.Center;
             }

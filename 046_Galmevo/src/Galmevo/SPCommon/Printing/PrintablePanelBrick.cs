@@ -48,7 +48,7 @@ namespace Galmevo.SPCommon.Printing
         {
         // Truncate drops the fractions, so a rect of 10.7 by 20.9 becomes 10 by 20; the drawn area
         // can lose up to one unit on each edge.
-        this._Data.PrintRender(gr,Rectangle.Truncate(rect),this._Viewport);
+        this._Data.PrintRender(gr,Rectangle.Truncate(rect),this._Viewport, 0);
         }
     }
 }

@@ -1322,7 +1322,7 @@ namespace Galmevo.SPCommon.Reporting
 							List<HoleTypeSummaryRecord> holeList = new List<HoleTypeSummaryRecord>();
 							for (int i = 0 ; i < CDDefinitions.MAX_HOLE_TYPES ; i++)
 							{
-								holeList.Add( new HoleTypeSummaryRecord() { holeTypeId = i , holeTypeName = _Blast.HoleTypeNames[i] , itemName = name , unitType = UnitType.WEIGHT_G } );
+								holeList.Add( new HoleTypeSummaryRecord() { holeTypeId = i , holeTypeName = _Blast.HoleTypeNames[i] , itemName = name , unitType = UnitType.ProductWeight } );
 							}
 							sections.Add( GRID , holeList );
 						}
@@ -1368,7 +1368,7 @@ namespace Galmevo.SPCommon.Reporting
 							List<HoleTypeSummaryRecord> holeList = new List<HoleTypeSummaryRecord>();
 							for (int i = 0 ; i < CDDefinitions.MAX_HOLE_TYPES ; i++)
 							{
-								holeList.Add( new HoleTypeSummaryRecord() { holeTypeId = i , holeTypeName = _Blast.HoleTypeNames[i] , itemName = name , unitType = UnitType.WEIGHT_G } );
+								holeList.Add( new HoleTypeSummaryRecord() { holeTypeId = i , holeTypeName = _Blast.HoleTypeNames[i] , itemName = name , unitType = UnitType.ProductWeight } );
 							}
 							sections.Add( GRID , holeList );
 						}

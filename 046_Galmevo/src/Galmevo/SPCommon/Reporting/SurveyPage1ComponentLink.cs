@@ -180,7 +180,7 @@ namespace Galmevo.SPCommon.Reporting
             // hundredths of an inch. A margin of 100 with a minimum of 25 gives 0.75 inch, which
             // is 225 units. Equal margins give a band of zero height.
             float headerHeight = GraphicsUnitConverter.Convert(
-            (gr.PrintingSystem.PageMargins.Top - gr.PrintingSystem.PageSettings.MinMargins.Top) / 100f,
+            (gr.PrintingSystem.PageSettings.Margins.Top - gr.PrintingSystem.PageSettings.MinMargins.Top) / 100f,
             System.Drawing.GraphicsUnit.Inch, System.Drawing.GraphicsUnit.Document);
             // The logo keeps its aspect ratio, so a 400 × 100 image in a 225-unit band is 900
             // units wide.
@@ -206,7 +206,7 @@ namespace Galmevo.SPCommon.Reporting
             Image image = Resources.Oricalogo;
             // Uses the same rule as the header, taken from the bottom margin.
             float footerHeight = GraphicsUnitConverter.Convert(
-            (gr.PrintingSystem.PageMargins.Bottom - gr.PrintingSystem.PageSettings.MinMargins.Bottom) / 100f,
+            (gr.PrintingSystem.PageSettings.Margins.Bottom - gr.PrintingSystem.PageSettings.MinMargins.Bottom) / 100f,
             System.Drawing.GraphicsUnit.Inch, System.Drawing.GraphicsUnit.Document);
             float imageWidth = image.Width * footerHeight / image.Height;
             // The logo is right-aligned, inset 2 units from the top and 4 units shorter than the

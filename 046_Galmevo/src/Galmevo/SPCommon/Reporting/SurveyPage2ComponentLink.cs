@@ -340,7 +340,7 @@ namespace Galmevo.SPCommon.Reporting
             // are in hundredths of an inch, so a margin of 100 with a minimum of 25 gives 0.75
             // inch, converted to document units.
             float logoHeight =
-                    GraphicsUnitConverter.Convert(((float)gr.PrintingSystem.PageMargins.Top -
+                    GraphicsUnitConverter.Convert(((float)gr.PrintingSystem.PageSettings.Margins.Top -
                                                   gr.PrintingSystem.PageSettings.MinMargins.Top) / 100,
                         GraphicsUnit.Inch, GraphicsUnit.Document);
             // Keeps the logo's aspect ratio. For example, a 400×100 image at a height of 50 gets a
@@ -366,7 +366,7 @@ namespace Galmevo.SPCommon.Reporting
             Image img = Properties.Resources.Oricalogo;
             // The footer logo height comes from the bottom margin, computed the same way as the
             // header logo.
-            float maxHeight = GraphicsUnitConverter.Convert(((float)gr.PrintingSystem.PageMargins.Bottom - gr.PrintingSystem.PageSettings.MinMargins.Bottom) / 100, GraphicsUnit.Inch, GraphicsUnit.Document);
+            float maxHeight = GraphicsUnitConverter.Convert(((float)gr.PrintingSystem.PageSettings.Margins.Bottom - gr.PrintingSystem.PageSettings.MinMargins.Bottom) / 100, GraphicsUnit.Inch, GraphicsUnit.Document);
             float maxWidth = img.Width * maxHeight / img.Height;
 
             // Insets the image by 2 units at the top and bottom.
