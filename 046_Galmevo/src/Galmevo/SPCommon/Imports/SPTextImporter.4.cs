@@ -48,7 +48,7 @@ namespace Galmevo.SPCommon.Imports
             {
                 case ImportType.blastholes:
                     // Retrieve project hole design as we're going to change it and we want the changes to become part of the undo
-                    if (!_Project.GetHoleDesignData(out var oldDefs, retrieveCase: false))
+                    if (!_Project.GetHoleDesignData(out var oldDefs, false))
                     {
                         return false;
                     }

@@ -293,7 +293,7 @@ namespace Galmevo.SPCommon.Imports
                             else
                             {
                                 // Add new tie
-                                SPTie.AddTie(prevHole, bhole, wireType);
+                                SPTie.AddTie(prevHole, bhole, wireType, SPTie.BendType.None);
                             }
                             bhole.Invalidate(UndoOperation.UndoOperationType.Edit);
                             prevHole = bhole;

@@ -573,7 +573,7 @@ namespace Galmevo.SPCommon.Vibration
         {
             // Write the SP2 that the user selected - whether it has been updated on disk or not..
 
-            _Blast.WriteTimingLinkedList(out MemoryStream linkMem, out int numHoles, out int numDecks, linkUpBinaryBlast: false);
+            _Blast.WriteTimingLinkedList(out MemoryStream linkMem, out int numHoles, out int numDecks, false, 0);
 
             // Compress the data
             byte[] linkData = null;

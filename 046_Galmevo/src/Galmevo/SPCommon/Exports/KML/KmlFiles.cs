@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Galmevo.EVLibrary;
+using Galmevo.EVLibrary.Coordinates;
 using Ionic.Zip;
 
 namespace Galmevo.SPCommon.Exports.KML

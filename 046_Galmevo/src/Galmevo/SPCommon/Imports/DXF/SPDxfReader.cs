@@ -1563,8 +1563,8 @@ namespace Galmevo.SPCommon.Imports.DXF
 					{
 						// X and Y are cleared for each vertex so a vertex missing them is not
 						// added with the previous values. Z is kept from the header elevation.
-						codes = codes.Remove(CodesToRead.Xcode);
-						codes = codes.Remove(CodesToRead.Ycode);
+						codes.Remove(CodesToRead.Xcode);
+						codes.Remove(CodesToRead.Ycode);
 						Boolean pointInFace = false;
 						Int32 face_index1 = 0, face_index2 = 0, face_index3 = 0, face_index4 = 0;
 						// Gather the point data
