@@ -37,7 +37,7 @@ namespace Cosmos.XApi
 
                     Toe = PositionPostDto.FromT3DVector(x.DrilledToe),
 
-                    Type = DrillDataType.Drilled
+                    Type = DrillDataType.Actual
                 };
             }
 
@@ -61,7 +61,7 @@ namespace Cosmos.XApi
 
                     TimeOccurred = (x.DrillDataUtc ?? DateTime.Now.Subtract(TimeSpan.FromMinutes(5))).ToUniversalTime(),
 
-                    Type = DrillDataType.Drilled
+                    Type = DrillDataType.Actual
                 };
             }
 
@@ -87,7 +87,7 @@ namespace Cosmos.XApi
 
                     TimeOccurred = (x.DrillDataUtc ?? DateTime.Now.Subtract(TimeSpan.FromMinutes(5))).ToUniversalTime(),
 
-                    Type = DrillDataType.Drilled,
+                    Type = DrillDataType.Actual,
                 };
             }
 

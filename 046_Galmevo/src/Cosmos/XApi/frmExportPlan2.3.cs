@@ -33,7 +33,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLines(initialValidationErrors
                     .Where(x => x.IsFatal)
                     .Select(x => x.Message)
-                    , 1);
+                    , 1, false);
                 htfOutput.AddLine();
             }
 
@@ -43,7 +43,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLine(Properties.StrResources.stCosmosExportLoadingRulesNotApplied0, 0, true);
                 htfOutput.AddLines(initialValidationWarnings
                     .Select(x => x.Message)
-                    , 1);
+                    , 1, false);
                 htfOutput.AddLine();
             }
 
@@ -54,7 +54,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLines(initialValidationErrors
                     .Where(x => !x.IsFatal)
                     .Select(x => x.Message)
-                    , 1);
+                    , 1, false);
                 htfOutput.AddLine();
             }
 
@@ -66,7 +66,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLines(validationErrors
                     .Where(x => x.Dependency == ValidationDependency.All && x.IsFatal)
                     .Select(x => x.Message)
-                    , 1);
+                    , 1, false);
                 htfOutput.AddLine();
             }
 
@@ -77,7 +77,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLines(validationErrors
                     .Where(x => x.Dependency == ValidationDependency.All && !x.IsFatal)
                     .Select(x => x.Message)
-                    , 1);
+                    , 1, false);
                 htfOutput.AddLine();
             }
 
@@ -90,7 +90,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLines(validationErrors
                     .Where(x => x.Dependency == ValidationDependency.ActualLoading)
                     .Select(x => x.Message)
-                    , 1);
+                    , 1, false);
                 htfOutput.AddLine();
             }
 
@@ -102,7 +102,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLines(validationErrors
                     .Where(x => x.Dependency == ValidationDependency.SurfaceTieUp)
                     .Select(x => x.Message)
-                    , 1);
+                    , 1, false);
                 htfOutput.AddLine();
             }
 
@@ -209,7 +209,7 @@ namespace Cosmos.XApi
                     htfOutput.AddLines(validationErrors
                         .Where(x => x.Dependency == ValidationDependency.Rules && x.IsFatal)
                         .Select(x => x.Message)
-                        , 0);
+                        , 0, false);
                     htfOutput.AddLine();
                 }
             }
@@ -222,7 +222,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLines(validationErrors
                     .Where(x => x.Dependency == ValidationDependency.All && x.IsFatal)
                     .Select(x => x.Message)
-                    , 0);
+                    , 0, false);
                 htfOutput.AddLine();
             }
 
@@ -236,7 +236,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLines(validationErrors
                     .Where(x => x.Dependency == ValidationDependency.ActualLoading)
                     .Select(x => x.Message)
-                    , 1);
+                    , 1, false);
                 htfOutput.AddLine();
             }
 
@@ -248,7 +248,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLines(validationErrors
                     .Where(x => x.Dependency == ValidationDependency.SurfaceTieUp)
                     .Select(x => x.Message)
-                    , 1);
+                    , 1, false);
                 htfOutput.AddLine();
             }
 
@@ -276,7 +276,7 @@ namespace Cosmos.XApi
                     htfOutput.AddLines(validationErrors
                         .Where(x => x.Dependency == ValidationDependency.Rules && !x.IsFatal)
                         .Select(x => x.Message)
-                        , 1);
+                        , 1, false);
                     htfOutput.AddLine();
                 }
             }
@@ -288,7 +288,7 @@ namespace Cosmos.XApi
                 htfOutput.AddLines(validationErrors
                     .Where(x => x.Dependency == ValidationDependency.All && !x.IsFatal)
                     .Select(x => x.Message)
-                    , 1);
+                    , 1, false);
                 htfOutput.AddLine();
             }
 

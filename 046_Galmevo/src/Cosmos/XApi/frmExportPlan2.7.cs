@@ -137,8 +137,8 @@ namespace Cosmos.XApi
             {
                 var warnUser = MessageBoxEnh.Show(StrResources.stCosmosExportQuarryLoadingRules, StrResources.stConfirmation, null, MessageBoxIcon.Warning, new[]
                 {
-                    new MessageBoxEnhButton(StrResources.stContinue, 1, "", isDefault: true),
-                    new MessageBoxEnhButton(StrResources.stCancel, 2, "", isCancel: true)
+                    new MessageBoxEnhButton(StrResources.stContinue, 1, "", true, false),
+                    new MessageBoxEnhButton(StrResources.stCancel, 2, "", false, true)
                 });
                 if (warnUser == 2) return;
                 _ExportRules = false;
@@ -224,9 +224,9 @@ namespace Cosmos.XApi
                     StrResources.stCosmosExportInvalidDesignData2
                 }), StrResources.stWarning, null, MessageBoxIcon.Warning, new[]
                 {
-                    new MessageBoxEnhButton(StrResources.stCosmosExportDesignOption1, 1, StrResources.stCosmosExportDesignOption1Hint, isDefault: true),
-                    new MessageBoxEnhButton(StrResources.stCosmosExportDesignOption2, 2, StrResources.stCosmosExportDesignOption2Hint),
-                    new MessageBoxEnhButton(StrResources.stCosmosExportDesignOption3, 3, StrResources.stCosmosExportDesignOption3Hint, isCancel: true)
+                    new MessageBoxEnhButton(StrResources.stCosmosExportDesignOption1, 1, StrResources.stCosmosExportDesignOption1Hint, true, false),
+                    new MessageBoxEnhButton(StrResources.stCosmosExportDesignOption2, 2, StrResources.stCosmosExportDesignOption2Hint, false, false),
+                    new MessageBoxEnhButton(StrResources.stCosmosExportDesignOption3, 3, StrResources.stCosmosExportDesignOption3Hint, false, true)
                 });
                 // Option 2 has no case and falls through, continuing the export with the design
                 // unchanged.
@@ -251,8 +251,8 @@ namespace Cosmos.XApi
             {
                 var warnUser = MessageBoxEnh.Show(this, StrResources.stCosmosExportIncompleteDrillData, StrResources.stWarning, null, MessageBoxIcon.Warning, new[]
                 {
-                    new MessageBoxEnhButton(StrResources.stContinue, 1, StrResources.stCosmosExportDrillOption1Hint, isDefault: true),
-                    new MessageBoxEnhButton(StrResources.stCancel, 2, StrResources.stCosmosExportDrillOption2Hint)
+                    new MessageBoxEnhButton(StrResources.stContinue, 1, StrResources.stCosmosExportDrillOption1Hint, true, false),
+                    new MessageBoxEnhButton(StrResources.stCancel, 2, StrResources.stCosmosExportDrillOption2Hint, false, false)
                 });
                 // A dismissed dialog returns neither 1 nor 2 and also continues.
                 switch (warnUser)

@@ -320,7 +320,7 @@ namespace Galmevo.SPCommon
         string sLength = "";
         double fLength = distanceArray[appIx].Dist;
         if (Math.Abs(fLength) > 0.001)
-          sLength = QuateLio.UnitsMgr.Convert(fLength, UnitType.Burden).ToString("F1");
+          sLength = QuateLio.UnitsMgr.Convert(fLength, UnitType.Length).ToString("F1");
 
         string sPlanBurden = "";
         string sPlanBurdenDepth = "";
@@ -332,16 +332,16 @@ namespace Galmevo.SPCommon
           // -999 marks a missing value; values at or below 0.001 are treated as empty and left
           // blank.
           if (fPBurden != -999 && fPBurden > 0.001)
-            sPlanBurden = QuateLio.UnitsMgr.Convert(fPBurden, UnitType.Burden).ToString("F1");
+            sPlanBurden = QuateLio.UnitsMgr.Convert(fPBurden, UnitType.Length).ToString("F1");
 
           double fPDepthBurden = hole.BaseProfile.EditVertBurdenArray[appIx].VertMinDist;
           // Values of 9000 or more are treated as "no value found" and left blank.
           if (fPDepthBurden != -999 && fPDepthBurden < 9000)
-            sPlanBurdenDepth = QuateLio.UnitsMgr.Convert(fPDepthBurden, UnitType.Burden).ToString("F1");
+            sPlanBurdenDepth = QuateLio.UnitsMgr.Convert(fPDepthBurden, UnitType.Length).ToString("F1");
 
           double fPMinDist = hole.BaseProfile.EditVertBurdenArray[appIx].AbsVertMinDist;
           if ((fPMinDist != -999) && (fPMinDist > 0.001) && (fPMinDist < 9000))
-            sPlanMinDist = QuateLio.UnitsMgr.Convert(fPMinDist, UnitType.Burden).ToString("F1");
+            sPlanMinDist = QuateLio.UnitsMgr.Convert(fPMinDist, UnitType.Length).ToString("F1");
         }
 
         // Rows past the end of the measured profile get -999 so that they print as blank.
@@ -400,7 +400,7 @@ namespace Galmevo.SPCommon
     {
       // Missing or non-positive values print as an empty string, but a cell can still be
       // highlighted.
-      string sActDist = (actual != -999 && actual > 0.001) ? QuateLio.UnitsMgr.Convert(actual, UnitType.Burden).ToString("F1") : "";
+      string sActDist = (actual != -999 && actual > 0.001) ? QuateLio.UnitsMgr.Convert(actual, UnitType.Length).ToString("F1") : "";
       // Values below the design minimum burden are highlighted, in light gray when printing in
       // black and white because yellow would not show. When alwaysDraw is false, cells within
       // range draw nothing at all.
@@ -476,18 +476,18 @@ namespace Galmevo.SPCommon
 
       SPHoleAverageData holeAverage = hole.AverageData;
 
-      gr.DrawString(hole.DesignLength.HasValue ? QuateLio.UnitsMgr.Convert(hole.DesignLength.Value, UnitType.Burden).ToString("f1") : "", new RectangleF(col1x, rowy[0], col2x - col1x, ah));
+      gr.DrawString(hole.DesignLength.HasValue ? QuateLio.UnitsMgr.Convert(hole.DesignLength.Value, UnitType.Length).ToString("f1") : "", new RectangleF(col1x, rowy[0], col2x - col1x, ah));
       gr.DrawString(hole.DesignAngle.HasValue ? QuateLio.UnitsMgr.Convert(hole.DesignAngle.Value, UnitType.Angle).ToString("f1") : "", new RectangleF(col1x, rowy[1], col2x - col1x, ah));
       gr.DrawString(QuateLio.UnitsMgr.Convert(hole.Bearing, UnitType.Bearing).ToString("f0"), new RectangleF(col1x, rowy[2], col2x - col1x, ah));
-      gr.DrawString(QuateLio.UnitsMgr.Convert(ox, UnitType.Burden).ToString("f1"), new RectangleF(col1x, rowy[3], col2x - col1x, ah));
-      gr.DrawString(QuateLio.UnitsMgr.Convert(oy, UnitType.Burden).ToString("f1"), new RectangleF(col1x, rowy[4], col2x - col1x, ah));
+      gr.DrawString(QuateLio.UnitsMgr.Convert(ox, UnitType.Length).ToString("f1"), new RectangleF(col1x, rowy[3], col2x - col1x, ah));
+      gr.DrawString(QuateLio.UnitsMgr.Convert(oy, UnitType.Length).ToString("f1"), new RectangleF(col1x, rowy[4], col2x - col1x, ah));
       if (hole.BaseProfile != null)
       {
-        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.BaseProfile.EditVertBurdenStat.MinPBurden, UnitType.Burden).ToString("f1"), new RectangleF(col1x, rowy[5], col2x - col1x, ah));
-        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.BaseProfile.EditVertBurdenStat.MinPBDepth, UnitType.Burden).ToString("f1"), new RectangleF(col1x, rowy[6], col2x - col1x, ah));
-        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.BaseProfile.EditVertBurdenStat.MaxPBurden, UnitType.Burden).ToString("f1"), new RectangleF(col1x, rowy[7], col2x - col1x, ah));
-        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.BaseProfile.EditVertBurdenStat.MaxPBDepth, UnitType.Burden).ToString("f1"), new RectangleF(col1x, rowy[8], col2x - col1x, ah));
-        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.BaseProfile.EditVertBurdenStat.AvgBurden, UnitType.Burden).ToString("f1"), new RectangleF(col1x, rowy[9], col2x - col1x, ah));
+        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.BaseProfile.EditVertBurdenStat.MinPBurden, UnitType.Length).ToString("f1"), new RectangleF(col1x, rowy[5], col2x - col1x, ah));
+        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.BaseProfile.EditVertBurdenStat.MinPBDepth, UnitType.Length).ToString("f1"), new RectangleF(col1x, rowy[6], col2x - col1x, ah));
+        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.BaseProfile.EditVertBurdenStat.MaxPBurden, UnitType.Length).ToString("f1"), new RectangleF(col1x, rowy[7], col2x - col1x, ah));
+        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.BaseProfile.EditVertBurdenStat.MaxPBDepth, UnitType.Length).ToString("f1"), new RectangleF(col1x, rowy[8], col2x - col1x, ah));
+        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.BaseProfile.EditVertBurdenStat.AvgBurden, UnitType.Length).ToString("f1"), new RectangleF(col1x, rowy[9], col2x - col1x, ah));
       }
       else
       {
@@ -500,18 +500,18 @@ namespace Galmevo.SPCommon
       if (hole.HasBoretrakData())
       {
         // The measured column's rectangles use the width of the design column, col2x - col1x.
-        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.Length, UnitType.Burden).ToString("f1"), new RectangleF(col2x, rowy[0], col2x - col1x, ah));
+        gr.DrawString(QuateLio.UnitsMgr.Convert(hole.Length, UnitType.Length).ToString("f1"), new RectangleF(col2x, rowy[0], col2x - col1x, ah));
         gr.DrawString(QuateLio.UnitsMgr.Convert(hole.Angle, UnitType.Angle).ToString("f1"), new RectangleF(col2x, rowy[1], col2x - col1x, ah));
         gr.DrawString("", new RectangleF(col2x, rowy[2], col2x - col1x, ah));
         gr.DrawString("", new RectangleF(col2x, rowy[3], col2x - col1x, ah));
         gr.DrawString("", new RectangleF(col2x, rowy[4], col2x - col1x, ah));
         if (hole.DevProfile != null)
         {
-          gr.DrawString(QuateLio.UnitsMgr.Convert(hole.DevProfile.EditVertBurdenStat.MinPBurden, UnitType.Burden).ToString("f1"), new RectangleF(col2x, rowy[5], col2x - col1x, ah));
-          gr.DrawString(QuateLio.UnitsMgr.Convert(hole.DevProfile.EditVertBurdenStat.MinPBDepth, UnitType.Burden).ToString("f1"), new RectangleF(col2x, rowy[6], col2x - col1x, ah));
-          gr.DrawString(QuateLio.UnitsMgr.Convert(hole.DevProfile.EditVertBurdenStat.MaxPBurden, UnitType.Burden).ToString("f1"), new RectangleF(col2x, rowy[7], col2x - col1x, ah));
-          gr.DrawString(QuateLio.UnitsMgr.Convert(hole.DevProfile.EditVertBurdenStat.MaxPBDepth, UnitType.Burden).ToString("f1"), new RectangleF(col2x, rowy[8], col2x - col1x, ah));
-          gr.DrawString(QuateLio.UnitsMgr.Convert(hole.DevProfile.EditVertBurdenStat.AvgBurden, UnitType.Burden).ToString("f1"), new RectangleF(col2x, rowy[9], col2x - col1x, ah));
+          gr.DrawString(QuateLio.UnitsMgr.Convert(hole.DevProfile.EditVertBurdenStat.MinPBurden, UnitType.Length).ToString("f1"), new RectangleF(col2x, rowy[5], col2x - col1x, ah));
+          gr.DrawString(QuateLio.UnitsMgr.Convert(hole.DevProfile.EditVertBurdenStat.MinPBDepth, UnitType.Length).ToString("f1"), new RectangleF(col2x, rowy[6], col2x - col1x, ah));
+          gr.DrawString(QuateLio.UnitsMgr.Convert(hole.DevProfile.EditVertBurdenStat.MaxPBurden, UnitType.Length).ToString("f1"), new RectangleF(col2x, rowy[7], col2x - col1x, ah));
+          gr.DrawString(QuateLio.UnitsMgr.Convert(hole.DevProfile.EditVertBurdenStat.MaxPBDepth, UnitType.Length).ToString("f1"), new RectangleF(col2x, rowy[8], col2x - col1x, ah));
+          gr.DrawString(QuateLio.UnitsMgr.Convert(hole.DevProfile.EditVertBurdenStat.AvgBurden, UnitType.Length).ToString("f1"), new RectangleF(col2x, rowy[9], col2x - col1x, ah));
         }
         else
           for (int appj = 5; appj < rows; appj++)

@@ -39,9 +39,9 @@ namespace Galmevo.SPCommon
 					// moves it to the copy.
 					switch (MessageBoxEnh.Show(StrResources.stCopyRegisteredSurfaces, StrResources.stConfirmation, icon: System.Windows.Forms.MessageBoxIcon.Warning, buttons: new[]
 					{
-									new MessageBoxEnhButton(StrResources.stCopyRegisteredSurfaceOriginal, 0, StrResources.stCopyRegisteredSurfaceOriginal, isDefault: true) ,
-									new MessageBoxEnhButton(StrResources.stCopyRegisteredSurfaceNew, 1, StrResources.stCopyRegisteredSurfaceNew) ,
-									new MessageBoxEnhButton(StrResources.stCopyRegisteredSurfaceCancel, 2, StrResources.stCopyRegisteredSurfaceCancel, isCancel: true)
+									new MessageBoxEnhButton(StrResources.stCopyRegisteredSurfaceOriginal, 0, StrResources.stCopyRegisteredSurfaceOriginal, true, false) ,
+									new MessageBoxEnhButton(StrResources.stCopyRegisteredSurfaceNew, 1, StrResources.stCopyRegisteredSurfaceNew, false, false) ,
+									new MessageBoxEnhButton(StrResources.stCopyRegisteredSurfaceCancel, 2, StrResources.stCopyRegisteredSurfaceCancel, false, true)
 								}))
 					{
 						case 0:

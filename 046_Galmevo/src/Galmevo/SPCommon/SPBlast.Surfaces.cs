@@ -7,6 +7,7 @@ using Galmevo.EVLibrary.Classes;
 using DevExpress.XtraEditors;
 using Galmevo.WinForms;
 using QuateLio;
+using QuateLio.Forms;
 using Calnoza.WinForms;
 using static QuateLio.UndoOperation;
 

@@ -79,10 +79,10 @@ namespace Galmevo.SPCommon
             v = _OpeningPoint.Coords + _OpeningPoint.GetSpacingEnd();
             v.Scale(0.5);
             String s = _OpeningPoint.SpacingDelay.ToString("f0") + "ms";
-            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.Graphics.TextAlignment.Center, TextPrinter.Graphics.TextAlignment.Far);
+            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Far);
 
             s = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Spacing, UnitType.Length, "f1");
-            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.Graphics.TextAlignment.Center, TextPrinter.Graphics.TextAlignment.Near);
+            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Near);
 
             // burden text
             v = _OpeningPoint.Coords + _OpeningPoint.GetBurdenEnd();
@@ -90,10 +90,10 @@ namespace Galmevo.SPCommon
             s = _OpeningPoint.BurdenDelay.ToString("f0") + "ms";
             // The burden leg is perpendicular to spacing, so its labels are offset across the line
             // with Top and Bottom alignment instead.
-            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.Graphics.TextAlignment.Near, TextPrinter.Graphics.TextAlignment.Center);
+            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Near, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
 
             s = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Burden, UnitType.Length, "f1");
-            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, TextPrinter.Graphics.TextAlignment.Far, TextPrinter.Graphics.TextAlignment.Center);
+            glControl.DrawString(s, v, color, null, _OpeningPoint.Bearing, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Far, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
 
             if (_OpeningPoint.Selected)
                 ShowSelection3D();

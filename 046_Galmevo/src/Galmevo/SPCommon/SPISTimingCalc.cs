@@ -1,3 +1,4 @@
+using static Galmevo.CommonDesign.CDDefinitions;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;

@@ -100,7 +100,7 @@ namespace Galmevo.SPCommon
                     // intercept labels sit half a unit after it and are left-aligned, so the two
                     // never overlap.
                     glControl.DrawString(UnitsMgr.Convert(depth, UnitType.Depth).ToString("F1"), p - 0.5 * sectionVector, glControl.GetColor(Color.Black), null, Math.PI * 0.5, 
-                        TextPrinter.Graphics.TextAlignment.Far, TextPrinter.Graphics.TextAlignment.Center);
+                        Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Far, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
                 }
             }
         }
@@ -118,7 +118,7 @@ namespace Galmevo.SPCommon
             var sectionVector = _Section.EndCoords - _Section.StartCoords;
             sectionVector = new T3DVector(sectionVector.X, sectionVector.Y, 0).Normalized();
             glControl.DrawString(label, p + 0.5 * sectionVector, glControl.GetColor(color), null, Math.PI * 0.5, 
-                TextPrinter.Graphics.TextAlignment.Near, TextPrinter.Graphics.TextAlignment.Center);
+                Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Near, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
         }
 
         private void DrawDeck(double depth) 
@@ -129,7 +129,7 @@ namespace Galmevo.SPCommon
                 // The leading space keeps the deck depth text clear of the hole track it is drawn
                 // against.
                 glControl.DrawString(" " + UnitsMgr.Convert(depth, UnitType.Depth).ToString("F1"), p, glControl.GetColor(Color.Black), null, Math.PI * 0.5, 
-                    TextPrinter.Graphics.TextAlignment.Near, TextPrinter.Graphics.TextAlignment.Center);
+                    Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Near, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
             }
         }
 

@@ -120,7 +120,7 @@ partial class frmProfileToolWorkbox
                                     int layerId = burden < selected.GetDesignData().MinBurden ? Galmevo.SPCommon.Printing.ProfileWorkboxEntityOwner.LAYER_LIGHT_BURDENS : Galmevo.SPCommon.Printing.ProfileWorkboxEntityOwner.LAYER_MAXMIN_BURDEN;
                                     PolarVector delta = new PolarVector(selected.SliceDir, EVDelStruct.VECHORIZ - selected.Angle, burden);
                                     dataOwner.AddEntity(new TaggedLineClass(pt, pt + delta.EndPoint(),
-                                                                            dataOwner.LayerManager.LayerByID(layerId), QuateLio.UnitsMgr.DisplayStr(burden, QuateLio.UnitType.Metres, "F1")), false);
+                                                                            dataOwner.LayerManager.LayerByID(layerId), QuateLio.UnitsMgr.DisplayStr(burden, QuateLio.UnitType.Length, "F1")), false);
                                 
                                 }
                             }
@@ -140,7 +140,7 @@ partial class frmProfileToolWorkbox
                 {
                     PolarVector delta = new PolarVector(selected.SliceDir, EVDelStruct.VECHORIZ - selected.Angle, maxBurden);
                     dataOwner.AddEntity(new TaggedLineClass(pt, pt + delta.EndPoint(),
-                                                             dataOwner.LayerManager.LayerByID(Galmevo.SPCommon.Printing.ProfileWorkboxEntityOwner.LAYER_MAXMIN_BURDEN), QuateLio.UnitsMgr.DisplayStr(maxBurden, QuateLio.UnitType.Metres, "F1")) { IsBold = true }, false);
+                                                             dataOwner.LayerManager.LayerByID(Galmevo.SPCommon.Printing.ProfileWorkboxEntityOwner.LAYER_MAXMIN_BURDEN), QuateLio.UnitsMgr.DisplayStr(maxBurden, QuateLio.UnitType.Length, "F1")) { IsBold = true }, false);
                 }
             }
             if (minBurden != 0.0)
@@ -150,7 +150,7 @@ partial class frmProfileToolWorkbox
                 {
                     PolarVector delta = new PolarVector(selected.SliceDir, EVDelStruct.VECHORIZ - selected.Angle, minBurden);
                     dataOwner.AddEntity(new TaggedLineClass(pt, pt + delta.EndPoint(),
-                                                             dataOwner.LayerManager.LayerByID(Galmevo.SPCommon.Printing.ProfileWorkboxEntityOwner.LAYER_MAXMIN_BURDEN), QuateLio.UnitsMgr.DisplayStr(minBurden, QuateLio.UnitType.Metres, "F1")) { IsBold = true }, false);
+                                                             dataOwner.LayerManager.LayerByID(Galmevo.SPCommon.Printing.ProfileWorkboxEntityOwner.LAYER_MAXMIN_BURDEN), QuateLio.UnitsMgr.DisplayStr(minBurden, QuateLio.UnitType.Length, "F1")) { IsBold = true }, false);
                
                 }
             }
@@ -314,11 +314,11 @@ partial class frmProfileToolWorkbox
         {
             case 0:
             default:
-                return QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinAtDepth.Value), QuateLio.UnitType.Metres);
+                return QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinAtDepth.Value), QuateLio.UnitType.Depth);
             case 1:
-                return QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinAtDepth2.Value), QuateLio.UnitType.Metres);
+                return QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinAtDepth2.Value), QuateLio.UnitType.Depth);
             case 2:
-                return QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinAtDepth3.Value), QuateLio.UnitType.Metres);
+                return QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinAtDepth3.Value), QuateLio.UnitType.Depth);
         }
     }
 
