@@ -37,7 +37,7 @@ namespace Galmevo.SPCommon
 					// Nothing has been started on the undo stack yet, so the cancel choice can
 					// simply return. Choice 0 leaves each registration on the original, choice 1
 					// moves it to the copy.
-					switch (MessageBoxEnh.Show(StrResources.stCopyRegisteredSurfaces, StrResources.stConfirmation, icon: System.Windows.Forms.MessageBoxIcon.Warning, buttons: new[]
+					switch (MessageBoxEnh.Show(StrResources.stCopyRegisteredSurfaces, StrResources.stConfirmation, null, System.Windows.Forms.MessageBoxIcon.Warning, new[]
 					{
 									new MessageBoxEnhButton(StrResources.stCopyRegisteredSurfaceOriginal, 0, StrResources.stCopyRegisteredSurfaceOriginal, true, false) ,
 									new MessageBoxEnhButton(StrResources.stCopyRegisteredSurfaceNew, 1, StrResources.stCopyRegisteredSurfaceNew, false, false) ,

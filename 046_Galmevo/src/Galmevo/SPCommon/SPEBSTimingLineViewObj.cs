@@ -201,7 +201,7 @@ namespace Galmevo.SPCommon
 						GL.Vertex2(xfinish - xoff, yfinish - yoff);
 						GL.End();
 						T3DVector pt = T3DVector.FindIntermediate(end1, _TimingLine.CoordsList[0], 0.5);
-						glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY1, deltaX1), Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
+						glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY1, deltaX1), Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
 					}
 					glControl.WorldToGLScreen(end2, out finish);
 					glControl.WorldToGLScreen(_TimingLine.CoordsList[0], out start);
@@ -232,7 +232,7 @@ namespace Galmevo.SPCommon
 						GL.Vertex2(xfinish - xoff, yfinish - yoff);
 						GL.End();
 						T3DVector pt = T3DVector.FindIntermediate(end2, _TimingLine.CoordsList[0], 0.5);
-						glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY1, deltaX1), Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
+						glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY1, deltaX1), Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
 					}
 					glControl.End2DGraphics();
 				}
@@ -287,7 +287,7 @@ namespace Galmevo.SPCommon
 					GL.Vertex2(xFinish - xOff, yFinish - yOff);
 					GL.End();
 					T3DVector pt = T3DVector.FindIntermediate(list[i], list[i + 1], 0.5);
-					glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY, deltaX), Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
+					glControl.DrawString(label, pt, color, null, -Math.Atan2(deltaY, deltaX), Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center, Galmevo.EVLibrary.TextPrinter.Graphics.TextAlignment.Center);
 					if (_TimingLine.Style == EBSTimingLineStyle.EBS_BurnLine)
 					{
 						GL.Begin(BeginMode.LineStrip);
