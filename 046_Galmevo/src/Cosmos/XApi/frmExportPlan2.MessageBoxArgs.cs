@@ -26,5 +26,14 @@ namespace Cosmos.XApi
         {
             return XtraMessageBoxHelpers.GetXtraMessageBoxArgsError(this, text, StrResources.stError, buttons);
         }
+
+        /// <summary>
+        /// Shows the plan name; callers run it from task continuations, so the update is
+        /// marshalled to the UI thread.
+        /// </summary>
+        private void SetPlanName(string value)
+        {
+            InvokeOnUiThread(() => txtPlanName.EditValue = value);
+        }
     }
 }
