@@ -257,14 +257,14 @@ namespace Galmevo.SPTunnels
 
             // Summary rows are label/value pairs: a quoted label, a comma, then a bare integer.
             builder.AppendLine('"' + strResources.stQuantHoleSummary + '"');
-            builder.AppendLine('"' + strResources.stQuantNumHolesSum + "\"," + counts[CountHoleTypes.ALL].ToString());
-            builder.AppendLine('"' + strResources.stQuantNumBlastHoleSum + "\"," + counts[CountHoleTypes.FIRING].ToString());
-            builder.AppendLine('"' + strResources.stQuantNumIkon + "\"," + counts[CountHoleTypes.STEMMING].ToString());
-            builder.AppendLine('"' + strResources.stQuantNumDummyHoles + "\"," + counts[CountHoleTypes.DUMMIES].ToString());
-            builder.AppendLine('"' + strResources.stQuantNumNotFiring + "\"," + counts[CountHoleTypes.NOT_FIRING].ToString());
-            builder.AppendLine('"' + strResources.stQuantNumNotConnected + "\"," + counts[CountHoleTypes.NOT_CONNECTED].ToString());
-            builder.AppendLine('"' + strResources.stQuantNumNoLeadin + "\"," + counts[CountHoleTypes.NO_LEADIN].ToString());
-            builder.AppendLine('"' + strResources.stQuantNumNoLogger + "\"," + counts[CountHoleTypes.NO_TOTAL].ToString());
+            builder.AppendLine('"' + strResources.stQuantNumHolesSum + "\"," + counts[CountHoleTypes.nHoles].ToString());
+            builder.AppendLine('"' + strResources.stQuantNumBlastHoleSum + "\"," + counts[CountHoleTypes.nBlast].ToString());
+            builder.AppendLine('"' + strResources.stQuantNumIkon + "\"," + counts[CountHoleTypes.nIkon].ToString());
+            builder.AppendLine('"' + strResources.stQuantNumDummyHoles + "\"," + counts[CountHoleTypes.nDummy].ToString());
+            builder.AppendLine('"' + strResources.stQuantNumNotFiring + "\"," + counts[CountHoleTypes.nNotFire].ToString());
+            builder.AppendLine('"' + strResources.stQuantNumNotConnected + "\"," + counts[CountHoleTypes.nNotConn].ToString());
+            builder.AppendLine('"' + strResources.stQuantNumNoLeadin + "\"," + counts[CountHoleTypes.nNoLeadin].ToString());
+            builder.AppendLine('"' + strResources.stQuantNumNoLogger + "\"," + counts[CountHoleTypes.nNoLogger].ToString());
 
             // The text is encoded as UTF-8 into a new stream, which the caller receives and
             // disposes. The position is set to 0 so readers start at the first byte.

@@ -296,7 +296,7 @@ namespace Galmevo.SPTunnels
                 // -1.5. The bearing is negated to match, so a bearing of 0.3 rad becomes -0.3, and
                 // the wrap below gives 2π - 0.3 ≈ 5.983.
                 double deltaX = -2 * newHole.Coords.X;
-                newHole.Move(new T3DVector(deltaX, 0, 0));
+                newHole.Move(new T3DVector(deltaX, 0, 0), -1);
                 newHole.Bearing = -newHole.Bearing;
 
                 // Ensure +ve angles

@@ -346,7 +346,7 @@ namespace Galmevo.SPTunnels
             var bm = LayerManager as BaseLayerManager;
             foreach (BaseEntity entity in bm.EnumerateVisibleEntities())
             {
-                yield return entity.GetViewObject(view);
+                yield return (EVBaseViewObject)entity.GetViewObject(view);
             }
         }
 
@@ -2245,7 +2245,7 @@ namespace Galmevo.SPTunnels
             bool firstIn = EVGeometricAlgor.Is2DPtInside(aPolygon, u1, eps);
             if (firstIn)
             {
-                aNewPolyline.CoordsList.Add(aPolyLine.CoordsList[0].Clone());
+                aNewPolyline.CoordsList.Add((T3DVector)aPolyLine.CoordsList[0].Clone());
             }
             for (int i = 0; i < aPolyLine.Count - 1; i++)
             {

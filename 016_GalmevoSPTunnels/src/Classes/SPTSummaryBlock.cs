@@ -114,7 +114,7 @@ namespace Galmevo.SPTunnels.Classes
             }
          }
          drawer.DrawString(1, 1, String.Format("{0}: {1:0}",
-             Properties.strResources.stSummaryBlockNumberOfHoles, counts[CommonDesign.CountHoleTypes.NormalHoles]));
+             Properties.strResources.stSummaryBlockNumberOfHoles, counts[CommonDesign.CountHoleTypes.nHoles]));
 
          drawer.DrawString(2, 1, String.Format("{0}: {1:d}",
             Properties.strResources.stSummaryBlockNumVoidHoles, numberOfVoidHoles));

@@ -57,7 +57,7 @@ namespace Galmevo.SPTunnels.Imports {
 
                 pl.CoordsList.AddRange(i._Points);
 
-                _Owner.AddEntity(pl, convertCoordinates: false);
+                _Owner.AddEntity(pl);
 
                 _Owner.UndoManager.MarkForAddUndo(pl);
             }
@@ -309,7 +309,7 @@ namespace Galmevo.SPTunnels.Imports {
 
                 cm.Layer = SetLayer("Surpac_Mesh_" + s._Code.ToString());
 
-                _Owner.AddEntity(cm, convertCoordinates: false);
+                _Owner.AddEntity(cm);
 
                 _Owner.UndoManager.MarkForAddUndo(cm);
             }
