@@ -587,7 +587,7 @@ namespace Galmevo.SPTunnels
         {
             switch (CosmosConfiguration.Environment)
             {
-                case CosmosEnvironment.Beta:
+                case CosmosEnvironment.Test:
                     return CalnozaWinUtils.AppDataFolder(BETA_PRODUCTS_CACHE, false);
                 case CosmosEnvironment.Production:
                     return CalnozaWinUtils.AppDataFolder(PRODUCTION_PRODUCTS_CACHE, false);

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using Calnoza.Utils.IO;
 using Galmevo.SPCommon;
+using Galmevo.EVLibrary;
 
 namespace Galmevo.SPTunnels
 {

@@ -57,7 +57,7 @@ namespace Galmevo.SPTunnels.Classes
       /// </summary>
       private ILayer CreateOneLayer(int groupID, int layerID, string layerName, Color color, bool frozen, bool locked, BaseLayer.LayerLineStyle style = BaseLayer.LayerLineStyle.Solid)
       {
-         var layer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.Opaque);
+         var layer = LayerManager.EnsureLayerExists(groupID, layerID, layerName, color, style, BaseLayer.LayerPointStyle.None, BaseLayer.LayerBrushStyle.Solid, false);
          layer.Frozen = frozen;
          layer.Locked = locked;
          layer.ShowLabels = true;

@@ -66,7 +66,7 @@ namespace Galmevo.SPTunnels.Entities
             }
             // Get the perimeter if closed loop, hose length otherwise
             double tCordLength = this._ClosedPath ? EVGeometricAlgor.Get3DPerimeter(points) : EVGeometricAlgor.Get3DLength(points);
-            consumption.Add(this._CordResource, tCordLength, RMConsumptionType.ISLength);
+            consumption.Add(this._CordResource, tCordLength, RMConsumptionType.ISLength, false, 0);
         }
 
         /// <summary>

@@ -195,7 +195,7 @@ namespace Galmevo.SPTunnels.Entities
             _ProfileType = (ProfileTypeEnum)extendedReader.ReadEnum("ProfileType", typeof(ProfileTypeEnum));
             // Files that hold no profile type read back as Undefined and are treated as square,
             // because this class only builds squares.
-            if (_ProfileType == ProfileTypeEnum.Undefined) _ProfileType = ProfileTypeEnum.Square;
+            if (_ProfileType == ProfileTypeEnum.None) _ProfileType = ProfileTypeEnum.Square;
 
             // the loop points aren't stored by design - they are recreated every time from the profile data members
             InternalCreate();

@@ -433,7 +433,7 @@ namespace Galmevo.SPTunnels.Exports
                     // use the file 
                     try
                     {
-                        showFormat(SPTextExporterFormat.load(stream));
+                        showFormat(SPTextExporterFormat.Load(stream));
                     }
                     finally
                     {
@@ -529,7 +529,7 @@ namespace Galmevo.SPTunnels.Exports
                     try
                     {
                         SPTextExporterFormat format = getFormat();
-                        format.save(stream);
+                        format.Save(stream);
                     }
                     finally
                     {

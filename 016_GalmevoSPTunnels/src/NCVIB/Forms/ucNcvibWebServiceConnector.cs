@@ -35,10 +35,10 @@ public partial class ucNcvibWebServiceConnector : XtraUserControl, IModuleAppSet
             return System.Diagnostics.Debugger.IsAttached;
 
         if (server.Contains("dev"))
-            return AppUtils.AppTestConfiguration != AppUtils.TestConfiguration.LIVE;
+            return AppUtils.AppTestConfiguration != AppUtils.TestConfiguration.Production;
 
         if (server.Contains("test"))
-            return AppUtils.AppTestConfiguration != AppUtils.TestConfiguration.LIVE;
+            return AppUtils.AppTestConfiguration != AppUtils.TestConfiguration.Production;
 
         return true;
     }
