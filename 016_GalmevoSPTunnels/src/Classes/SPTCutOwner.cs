@@ -2314,7 +2314,7 @@ namespace Galmevo.SPTunnels.Classes
             bool Error = false;
             string ErrorMessage = "";
 
-            choice = MessageBoxEnh.Show(strResources.stUpdateProducts, strResources.stBlastIQInvalidProducts, null, MessageBoxIcon.Question, new MessageBoxEnhButton(string.Format(strResources.stCountryListProducts, CountrySupport.CountryCode), 1, strResources.stUseCachedCountryData, true), new MessageBoxEnhButton(strResources.stSelectBlastIQSite, 2, strResources.stSelectBlastIQSiteTip), new MessageBoxEnhButton(strResources.stCancel, 3, strResources.stCancelTip, false, true));
+            choice = MessageBoxEnh.Show(strResources.stUpdateProducts, strResources.stBlastIQInvalidProducts, null, MessageBoxIcon.Question, new[] { new MessageBoxEnhButton(string.Format(strResources.stCountryListProducts, CountrySupport.CountryCode), 1, strResources.stUseCachedCountryData, true, false), new MessageBoxEnhButton(strResources.stSelectBlastIQSite, 2, strResources.stSelectBlastIQSiteTip, false, false), new MessageBoxEnhButton(strResources.stCancel, 3, strResources.stCancelTip, false, true) });
 
             if (choice == 3)
             {

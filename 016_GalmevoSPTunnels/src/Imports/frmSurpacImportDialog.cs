@@ -289,8 +289,8 @@ namespace Galmevo.SPTunnels.Imports
 			// pressing Enter or closing the box leaves zoomAll false.
 			int res = MessageBoxEnh.Show(string.Format(strResources.stSTRImportResult, Path.GetFileName(filename),
 													   holeCnt, hoverCnt, stringCnt, ignoredCnt), strResources.stSTRImportCaption, null, MessageBoxIcon.Exclamation,
-										 new MessageBoxEnhButton(strResources.stZoomAll, (int)DialogResult.OK, "", false, false),
-										 new MessageBoxEnhButton(strResources.stKeepView, (int)DialogResult.Cancel, "", true, true));
+										 new[] { new MessageBoxEnhButton(strResources.stZoomAll, (int)DialogResult.OK, "", false, false),
+										 new MessageBoxEnhButton(strResources.stKeepView, (int)DialogResult.Cancel, "", true, true) });
 
 			if (res == (int)DialogResult.OK)
 			{

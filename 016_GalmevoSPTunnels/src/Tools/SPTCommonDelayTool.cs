@@ -167,8 +167,8 @@ namespace Galmevo.SPTunnels.Tools
 
                     // The listener is set to the current camera so the positional sounds match the
                     // view.
-                    SoundManager.SetListener(_Manager.EditView.WorldViewer.ToVector3(), _Manager.EditView.CentreView.ToVector3(), _Manager.EditView.UpVector.ToVector3());
-                    SoundManager.PlaySound("StartTie.WAV", hole.Coords.ToVector3());
+                    SoundManager.SetListener(_Manager.EditView.WorldViewer.ToSoundLocation(), _Manager.EditView.CentreView.ToSoundLocation(), _Manager.EditView.UpVector.ToSoundLocation());
+                    SoundManager.PlaySound("StartTie.WAV", hole.Coords.ToSoundLocation());
                 }
                 else
                 {
@@ -179,11 +179,11 @@ namespace Galmevo.SPTunnels.Tools
                     // clicked hole.
                     if (Connect(_Node1, hole))
                     {
-                        SoundManager.PlaySound("EndTie.WAV", hole.Coords.ToVector3());
+                        SoundManager.PlaySound("EndTie.WAV", hole.Coords.ToSoundLocation());
                     }
                     else
                     {
-                        SoundManager.PlaySound("ErrTie.WAV", hole.Coords.ToVector3());
+                        SoundManager.PlaySound("ErrTie.WAV", hole.Coords.ToSoundLocation());
                     }
                     _Manager.EditView.RefreshViewImmediate(null);
                     // The clicked hole becomes the new start, so consecutive clicks link holes in

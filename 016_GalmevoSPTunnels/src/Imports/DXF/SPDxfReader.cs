@@ -108,8 +108,8 @@ namespace Galmevo.SPTunnels.Imports.DXF
 					{
 						if (MessageBoxEnh.Show(AppUtils.MainForm, strResources.stDXFReadManyPoints, strResources.stConfirmation, null, 
 							System.Windows.Forms.MessageBoxIcon.Exclamation,
-							new MessageBoxEnhButton(strResources.stDXFCreatePointCloud, 1, strResources.stDXFCreatePointCloudHint, true, false),
-							new MessageBoxEnhButton(strResources.stDXFDontCreatePointCloud, 2, strResources.stDXFDontCreatePointCloudHint, false, true)) == 1)
+							new[] { new MessageBoxEnhButton(strResources.stDXFCreatePointCloud, 1, strResources.stDXFCreatePointCloudHint, true, false),
+							new MessageBoxEnhButton(strResources.stDXFDontCreatePointCloud, 2, strResources.stDXFDontCreatePointCloudHint, false, true) }) == 1)
 							CreatePointCloud = true;
 					}
 					// Points are held per layer until all entities have been read, and only then
