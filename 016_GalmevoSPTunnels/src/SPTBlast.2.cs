@@ -104,7 +104,7 @@ namespace Galmevo.SPTunnels
         {
             // The consumed resource names are returned sorted, so their order is stable from call
             // to call.
-            return this._ConsumptionCalc.Result.Consumption.Keys.OrderBy(x => x).ToArray();
+            return this._ConsumptionCalc.Result.Consumption.Keys.Select(x => x.RID).Distinct().OrderBy(x => x).ToArray();
         }
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace Galmevo.SPTunnels
 
             // One pass counts the items for each section heading and gathers all records into one
             // list. The three sections below filter that list by type.
-            foreach (KeyValuePair<string, ConsumptionItem> kvp in consumption.Consumption)
+            foreach (var kvp in consumption.Consumption)
             {
                 if (kvp.Value.Type == RMConsumptionType.TIE_INIT ||
                     kvp.Value.Type == RMConsumptionType.TIE_FEEDER)

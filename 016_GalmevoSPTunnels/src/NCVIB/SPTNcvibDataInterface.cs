@@ -293,7 +293,7 @@ namespace Galmevo.SPTunnels.Ncvib
             // UpdateConsumption fills consum with one item per resource key.
             _Blast.UpdateConsumption(consum);
 
-            foreach (KeyValuePair<string, ConsumptionItem> kvp in consum.Consumption)
+            foreach (var kvp in consum.Consumption)
             {
                 var res = new BlisResourceUsage();
 
