@@ -720,7 +720,7 @@ namespace Galmevo.SPTunnels
                 BulkWeightUnit = UnitsMgr.UnitStr(UnitType.BulkWeight),
                 PPVUnit = UnitsMgr.UnitStr(UnitType.PPV),
                 AirblastUnit = UnitsMgr.UnitStr(UnitType.Airblast),
-                FiringTime = BlastHeader.FiringTime,
+                FiringTime = BlastHeader.FiringTime?.ToString() ?? "",
                 BlastDate = firingDate,
                 BlastTime = firingTime,
                 MainLogo = logoMain,
