@@ -325,5 +325,130 @@ namespace Galmevo.EVLibrary
             if (normal.Z < 0 || (normal.Z == 0 && (normal.Y < 0 || (normal.Y == 0 && normal.X < 0))))
                 normal.Scale(-1);
         }
-}
+
+
+        /// <summary>The convex hull of the points in plan (X, Y), anticlockwise, without collinear points.</summary>
+        public static List<T3DVector> CreateConvexHull(IEnumerable<T3DVector> points)
+        {
+            List<T3DVector> result = new List<T3DVector>();
+            CreateConvexHull(points, result);
+            return result;
+        }
+
+        /// <summary>Fills result (cleared first) with the convex hull of the points in plan, anticlockwise (monotone chain).</summary>
+        public static void CreateConvexHull(IEnumerable<T3DVector> points, List<T3DVector> result)
+        {
+            List<T3DVector> pts = new List<T3DVector>();
+            foreach (T3DVector p in points)
+                if (p != null) pts.Add(p);
+            pts.Sort((p, q) => p.X != q.X ? p.X.CompareTo(q.X) : p.Y.CompareTo(q.Y));
+            result.Clear();
+            if (pts.Count < 3)
+            {
+                result.AddRange(pts);
+                return;
+            }
+            T3DVector[] hull = new T3DVector[2 * pts.Count];
+            int k = 0;
+            for (int i = 0; i < pts.Count; i++)
+            {
+                while (k >= 2 && Cross2D(hull[k - 2], hull[k - 1], pts[i]) <= 0) k--;
+                hull[k++] = pts[i];
+            }
+            for (int i = pts.Count - 2, lower = k + 1; i >= 0; i--)
+            {
+                while (k >= lower && Cross2D(hull[k - 2], hull[k - 1], pts[i]) <= 0) k--;
+                hull[k++] = pts[i];
+            }
+            for (int i = 0; i < k - 1; i++)
+                result.Add(hull[i]);
+        }
+
+        private static double Cross2D(T3DVector o, T3DVector a, T3DVector b)
+        {
+            return (a.X - o.X) * (b.Y - o.Y) - (a.Y - o.Y) * (b.X - o.X);
+        }
+
+        /// <summary>
+        /// The plane z = a + b*x + c*y fitting the points by least squares in Z. False when fewer than
+        /// three points or when they do not span a plane in plan (all in a line).
+        /// </summary>
+        public static bool CalcLeastSquaresPlane(IEnumerable<T3DVector> points, out double a, out double b, out double c)
+        {
+            a = b = c = 0;
+            double n = 0, sx = 0, sy = 0, sz = 0, sxx = 0, sxy = 0, syy = 0, sxz = 0, syz = 0;
+            foreach (T3DVector p in points)
+            {
+                n++; sx += p.X; sy += p.Y; sz += p.Z;
+                sxx += p.X * p.X; sxy += p.X * p.Y; syy += p.Y * p.Y;
+                sxz += p.X * p.Z; syz += p.Y * p.Z;
+            }
+            if (n < 3)
+                return false;
+            // Centred sums keep the system well conditioned for mine coordinates.
+            double mx = sx / n, my = sy / n, mz = sz / n;
+            double cxx = sxx - n * mx * mx, cxy = sxy - n * mx * my, cyy = syy - n * my * my;
+            double cxz = sxz - n * mx * mz, cyz = syz - n * my * mz;
+            double det = cxx * cyy - cxy * cxy;
+            if (Math.Abs(det) < 1e-12 * Math.Max(1, cxx * cyy))
+                return false;
+            b = (cxz * cyy - cyz * cxy) / det;
+            c = (cyz * cxx - cxz * cxy) / det;
+            a = mz - b * mx - c * my;
+            return true;
+        }
+
+        /// <summary>
+        /// The distance in plan from origin along the ray of direction (cos, sin) to the nearest
+        /// segment of the polyline through the points it meets; double.MaxValue when it meets none.
+        /// </summary>
+        public static double DistanceToIntercept(IList<T3DVector> points, T3DVector origin, double cos, double sin)
+        {
+            double best = double.MaxValue;
+            for (int i = 0; i + 1 < points.Count; i++)
+            {
+                T3DVector p = points[i], q = points[i + 1];
+                double ex = q.X - p.X, ey = q.Y - p.Y;
+                double denom = cos * ey - sin * ex;
+                if (Math.Abs(denom) < 1e-12)
+                    continue;
+                double wx = p.X - origin.X, wy = p.Y - origin.Y;
+                double t = (wx * ey - wy * ex) / denom;   // along the ray
+                double u = (wx * sin - wy * cos) / denom; // along the segment
+                if (t >= 0 && u >= 0 && u <= 1 && t < best)
+                    best = t;
+            }
+            return best;
+        }
+        /// <summary>
+        /// The signed area of the polygon projected onto the plane with the given normal (any length):
+        /// positive when it winds anticlockwise seen from the side the normal points to.
+        /// </summary>
+        public static double Get3DArea(IList<T3DVector> polygon, T3DVector normal)
+        {
+            return Get3DArea(polygon, normal.X, normal.Y, normal.Z);
+        }
+
+        /// <summary>The signed area of the polygon projected onto the plane normal to the vector's direction.</summary>
+        public static double Get3DArea(IList<T3DVector> polygon, PolarVector normal)
+        {
+            return Get3DArea(polygon, normal.a, normal.b, normal.c);
+        }
+
+        private static double Get3DArea(IList<T3DVector> polygon, double nx, double ny, double nz)
+        {
+            double len = Math.Sqrt(nx * nx + ny * ny + nz * nz);
+            if (polygon.Count < 3 || len == 0)
+                return 0;
+            T3DVector o = polygon[0];
+            double sx = 0, sy = 0, sz = 0;
+            for (int i = 1; i + 1 < polygon.Count; i++)
+            {
+                double ux = polygon[i].X - o.X, uy = polygon[i].Y - o.Y, uz = polygon[i].Z - o.Z;
+                double vx = polygon[i + 1].X - o.X, vy = polygon[i + 1].Y - o.Y, vz = polygon[i + 1].Z - o.Z;
+                sx += uy * vz - uz * vy; sy += uz * vx - ux * vz; sz += ux * vy - uy * vx;
+            }
+            return (sx * nx + sy * ny + sz * nz) / (2 * len);
+        }
+    }
 }

@@ -49,6 +49,54 @@ namespace Galmevo.EVLibrary
 
 		#region Polyline functions
 
+		/// <summary>A polyline through copies of the points, every one at elevation z.</summary>
+		public static EVPolyline UseAverageZ(bool closed, IEnumerable<T3DVector> points, double z)
+		{
+			EVPolyline result = new EVPolyline(closed);
+			foreach (T3DVector p in points)
+				result._Points.Add(new T3DVector(p.X, p.Y, z));
+			return result;
+		}
+
+		/// <summary>The segments joining each point to the next; a closed polyline's last point joins its first.</summary>
+		public IEnumerable<Tuple<T3DVector, T3DVector>> LineSegments()
+		{
+			int count = _Closed ? _Points.Count : _Points.Count - 1;
+			if (_Points.Count < 2)
+				yield break;
+			for (int i = 0; i < count; i++)
+				yield return Tuple.Create(_Points[i], _Points[(i + 1) % _Points.Count]);
+		}
+
+		/// <summary>
+		/// The point of the polyline nearest pt (closed: the edge back to the first point counts),
+		/// with its distance along the line from the first point; null when it has no points.
+		/// </summary>
+		public T3DVector FindClosestApproach(T3DVector pt, out double distAlong)
+		{
+			distAlong = 0;
+			if (_Points.Count == 0)
+				return null;
+			T3DVector best = new T3DVector(_Points[0]);
+			double bestDist = T3DVector.Distance3D(pt, _Points[0]);
+			double along = 0;
+			T3DVector foot = new T3DVector();
+			foreach (Tuple<T3DVector, T3DVector> seg in LineSegments())
+			{
+				double ratio;
+				double dist = EVGeometricAlgor.FindClosestApproachSegment(pt, seg.Item1, seg.Item2, foot, out ratio);
+				double segLen = T3DVector.Distance3D(seg.Item1, seg.Item2);
+				if (dist < bestDist)
+				{
+					bestDist = dist;
+					best = new T3DVector(foot);
+					distAlong = along + ratio * segLen;
+				}
+				along += segLen;
+			}
+			return best;
+		}
+
 		public double LineLength()
 		{
 			double length;

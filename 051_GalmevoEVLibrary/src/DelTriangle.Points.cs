@@ -14,6 +14,23 @@ namespace Galmevo.EVLibrary
         }
 
         /// <summary>
+        /// The plane of the triangle as a*x + b*y + c*z = d, with (a, b, c) its unit normal (up for a
+        /// triangle anticlockwise in plan). Leaves the values as they were for a triangle with no area.
+        /// </summary>
+        public void GetWorldPlaneEq(ref double a, ref double b, ref double c, ref double d)
+        {
+            T3DVector p1 = GetP(1), p2 = GetP(2), p3 = GetP(3);
+            if (p1 == null || p2 == null || p3 == null) return;
+            double ux = p2.X - p1.X, uy = p2.Y - p1.Y, uz = p2.Z - p1.Z;
+            double vx = p3.X - p1.X, vy = p3.Y - p1.Y, vz = p3.Z - p1.Z;
+            double nx = uy * vz - uz * vy, ny = uz * vx - ux * vz, nz = ux * vy - uy * vx;
+            double len = Math.Sqrt(nx * nx + ny * ny + nz * nz);
+            if (len < 1e-12) return;
+            a = nx / len; b = ny / len; c = nz / len;
+            d = a * p1.X + b * p1.Y + c * p1.Z;
+        }
+
+        /// <summary>
         /// The barycentric coordinates of (x, y) in plan: l1..l3 weigh vertices 1..3 and sum to 1;
         /// all are in [0, 1] inside the triangle. False for a triangle with no area.
         /// </summary>

@@ -55,6 +55,12 @@ namespace Galmevo.EVLibrary
         public double Y => b * Length;
         public double Z => c * Length;
 
+        /// <summary>The dot product of the unit direction with v.</summary>
+        public double DotProduct(T3DVector v)
+        {
+            return a * v.X + b * v.Y + c * v.Z;
+        }
+
         /// <summary>The length of the displacement in plan.</summary>
         public double HorzLength()
         {
