@@ -450,5 +450,50 @@ namespace Galmevo.EVLibrary
             }
             return (sx * nx + sy * ny + sz * nz) / (2 * len);
         }
+        /// <summary>
+        /// Fills result (cleared first) with the closed polygon whose edges lie offset in plan from
+        /// the polygon's: a positive offset moves them inward, a negative one outward, whichever way
+        /// the points run. Each corner keeps its Z; corners are mitred.
+        /// </summary>
+        public static void FindPolygonByOffset(List<T3DVector> polygon, List<T3DVector> result, double offset)
+        {
+            result.Clear();
+            int n = polygon.Count;
+            if (n < 3)
+                return;
+            // The left normal of an anticlockwise polygon points inward.
+            double side = Get2DArea(polygon) >= 0 ? 1 : -1;
+            for (int i = 0; i < n; i++)
+            {
+                T3DVector prev = polygon[(i + n - 1) % n], cur = polygon[i], next = polygon[(i + 1) % n];
+                double n1x, n1y, n2x, n2y;
+                InwardNormal(prev, cur, side, out n1x, out n1y);
+                InwardNormal(cur, next, side, out n2x, out n2y);
+                double denom = 1 + n1x * n2x + n1y * n2y;
+                double mx, my;
+                if (denom < 1e-6)
+                {
+                    mx = n1x; my = n1y;
+                }
+                else
+                {
+                    mx = (n1x + n2x) / denom; my = (n1y + n2y) / denom;
+                }
+                result.Add(new T3DVector(cur.X + offset * mx, cur.Y + offset * my, cur.Z));
+            }
+        }
+
+        private static void InwardNormal(T3DVector a, T3DVector b, double side, out double nx, out double ny)
+        {
+            double dx = b.X - a.X, dy = b.Y - a.Y;
+            double len = Math.Sqrt(dx * dx + dy * dy);
+            if (len == 0)
+            {
+                nx = ny = 0;
+                return;
+            }
+            nx = -dy / len * side;
+            ny = dx / len * side;
+        }
     }
 }
