@@ -97,6 +97,13 @@ namespace Galmevo.EVLibrary
 			return best;
 		}
 
+		/// <summary>Reverses the points where they run anticlockwise in plan.</summary>
+		public void MakeClockwise()
+		{
+			if (_Points.Count > 2 && !EVGeometricAlgor.PolygonIsClockwise(_Points))
+				_Points.Reverse();
+		}
+
 		public double LineLength()
 		{
 			double length;

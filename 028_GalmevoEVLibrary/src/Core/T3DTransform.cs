@@ -39,6 +39,16 @@ namespace Galmevo.EVLibrary
             return (up - up.DotProduct(d) * d).Normalized();
         }
 
+        /// <summary>Takes the steps (and inverse) of another transform.</summary>
+        public void AssignData(object anObj, QuateLio.UndoManager.AssignDataType assignType)
+        {
+            if (anObj is T3DTransform other)
+            {
+                _M = (double[,])other._M.Clone();
+                _Inv = (double[,])other._Inv.Clone();
+            }
+        }
+
         private static double[,] Identity()
         {
             var m = new double[4, 4];
