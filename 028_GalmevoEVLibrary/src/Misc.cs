@@ -104,6 +104,39 @@ namespace Galmevo.EVLibrary
 				_Points.Reverse();
 		}
 
+		/// <summary>
+		/// The nearest point ahead along the ray (in plan, from its start along its direction) where
+		/// it meets the polyline, with the index of the segment's first point and how far along that
+		/// segment (0..1) it lies; Z is the segment's there. Null when the ray meets none.
+		/// </summary>
+		public T3DVector FindIntersection2D(PolarVector ray, out int segmentStart, out double segmentFraction)
+		{
+			segmentStart = -1;
+			segmentFraction = 0;
+			T3DVector result = null;
+			double best = double.MaxValue;
+			T3DVector o = ray.StartPt;
+			int count = _Closed ? _Points.Count : _Points.Count - 1;
+			for (int i = 0; i < count && _Points.Count > 1; i++)
+			{
+				T3DVector p = _Points[i], q = _Points[(i + 1) % _Points.Count];
+				double ex = q.X - p.X, ey = q.Y - p.Y;
+				double denom = ray.a * ey - ray.b * ex;
+				if (Math.Abs(denom) < 1e-12)
+					continue;
+				double wx = p.X - o.X, wy = p.Y - o.Y;
+				double t = (wx * ey - wy * ex) / denom;
+				double u = (wx * ray.b - wy * ray.a) / denom;
+				if (t < 0 || u < 0 || u > 1 || t >= best)
+					continue;
+				best = t;
+				segmentStart = i;
+				segmentFraction = u;
+				result = new T3DVector(p.X + u * ex, p.Y + u * ey, p.Z + u * (q.Z - p.Z));
+			}
+			return result;
+		}
+
 		public double LineLength()
 		{
 			double length;
