@@ -61,6 +61,15 @@ namespace Galmevo.EVLibrary
             return a * v.X + b * v.Y + c * v.Z;
         }
 
+        /// <summary>Sets result to the displacement with its part along normal taken away (the displacement within the plane normal to it).</summary>
+        public void NormalTo(T3DVector normal, T3DVector result)
+        {
+            double nl = Math.Sqrt(normal.X * normal.X + normal.Y * normal.Y + normal.Z * normal.Z);
+            double nx = nl > 0 ? normal.X / nl : 0, ny = nl > 0 ? normal.Y / nl : 0, nz = nl > 0 ? normal.Z / nl : 0;
+            double d = X * nx + Y * ny + Z * nz;
+            result.AssignValues(X - d * nx, Y - d * ny, Z - d * nz);
+        }
+
         /// <summary>The length of the displacement in plan.</summary>
         public double HorzLength()
         {
