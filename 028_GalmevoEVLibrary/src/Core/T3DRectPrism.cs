@@ -51,6 +51,24 @@ namespace Galmevo.EVLibrary
         }
 
         /// <summary>Includes a screen point as (X, Y, 0).</summary>
+        /// <summary>Scales the box about its centre by factor (1.1 makes each side 10% longer).</summary>
+        public void Dilate(double factor)
+        {
+            if (_Empty) return;
+            double cx = (MinX + MaxX) / 2, cy = (MinY + MaxY) / 2, cz = (MinZ + MaxZ) / 2;
+            double hx = (MaxX - MinX) / 2 * factor, hy = (MaxY - MinY) / 2 * factor, hz = (MaxZ - MinZ) / 2 * factor;
+            MinX = cx - hx; MaxX = cx + hx;
+            MinY = cy - hy; MaxY = cy + hy;
+            MinZ = cz - hz; MaxZ = cz + hz;
+        }
+
+        /// <summary>True when the two boxes overlap in plan (X, Y); neither box is changed.</summary>
+        public bool IntersectionXY(T3DRectPrism other)
+        {
+            if (_Empty || other == null || other._Empty) return false;
+            return MinX <= other.MaxX && other.MinX <= MaxX && MinY <= other.MaxY && other.MinY <= MaxY;
+        }
+
         public void Include(System.Drawing.Point p)
         {
             Include(p.X, p.Y, 0);
