@@ -23,5 +23,15 @@ namespace Galmevo.EVLibrary
             }
             return edges;
         }
+
+        /// <summary>The least distance between any two of the surface's points; 0 for fewer than two.</summary>
+        public double MinDistanceBetweenPoints()
+        {
+            double best = double.MaxValue;
+            for (int i = 0; i < _Points.Count; i++)
+                for (int j = i + 1; j < _Points.Count; j++)
+                    best = Math.Min(best, T3DVector.Distance3D(_Points[i], _Points[j]));
+            return best == double.MaxValue ? 0 : best;
+        }
     }
 }
