@@ -49,6 +49,94 @@ namespace Galmevo.EVLibrary
 
 		#region Polyline functions
 
+		/// <summary>A polyline through copies of the points, every one at elevation z.</summary>
+		public static EVPolyline UseAverageZ(bool closed, IEnumerable<T3DVector> points, double z)
+		{
+			EVPolyline result = new EVPolyline(closed);
+			foreach (T3DVector p in points)
+				result._Points.Add(new T3DVector(p.X, p.Y, z));
+			return result;
+		}
+
+		/// <summary>The segments joining each point to the next; a closed polyline's last point joins its first.</summary>
+		public IEnumerable<Tuple<T3DVector, T3DVector>> LineSegments()
+		{
+			int count = _Closed ? _Points.Count : _Points.Count - 1;
+			if (_Points.Count < 2)
+				yield break;
+			for (int i = 0; i < count; i++)
+				yield return Tuple.Create(_Points[i], _Points[(i + 1) % _Points.Count]);
+		}
+
+		/// <summary>
+		/// The point of the polyline nearest pt (closed: the edge back to the first point counts),
+		/// with its distance along the line from the first point; null when it has no points.
+		/// </summary>
+		public T3DVector FindClosestApproach(T3DVector pt, out double distAlong)
+		{
+			distAlong = 0;
+			if (_Points.Count == 0)
+				return null;
+			T3DVector best = new T3DVector(_Points[0]);
+			double bestDist = T3DVector.Distance3D(pt, _Points[0]);
+			double along = 0;
+			T3DVector foot = new T3DVector();
+			foreach (Tuple<T3DVector, T3DVector> seg in LineSegments())
+			{
+				double ratio;
+				double dist = EVGeometricAlgor.FindClosestApproachSegment(pt, seg.Item1, seg.Item2, foot, out ratio);
+				double segLen = T3DVector.Distance3D(seg.Item1, seg.Item2);
+				if (dist < bestDist)
+				{
+					bestDist = dist;
+					best = new T3DVector(foot);
+					distAlong = along + ratio * segLen;
+				}
+				along += segLen;
+			}
+			return best;
+		}
+
+		/// <summary>Reverses the points where they run anticlockwise in plan.</summary>
+		public void MakeClockwise()
+		{
+			if (_Points.Count > 2 && !EVGeometricAlgor.PolygonIsClockwise(_Points))
+				_Points.Reverse();
+		}
+
+		/// <summary>
+		/// The nearest point ahead along the ray (in plan, from its start along its direction) where
+		/// it meets the polyline, with the index of the segment's first point and how far along that
+		/// segment (0..1) it lies; Z is the segment's there. Null when the ray meets none.
+		/// </summary>
+		public T3DVector FindIntersection2D(PolarVector ray, out int segmentStart, out double segmentFraction)
+		{
+			segmentStart = -1;
+			segmentFraction = 0;
+			T3DVector result = null;
+			double best = double.MaxValue;
+			T3DVector o = ray.StartPt;
+			int count = _Closed ? _Points.Count : _Points.Count - 1;
+			for (int i = 0; i < count && _Points.Count > 1; i++)
+			{
+				T3DVector p = _Points[i], q = _Points[(i + 1) % _Points.Count];
+				double ex = q.X - p.X, ey = q.Y - p.Y;
+				double denom = ray.a * ey - ray.b * ex;
+				if (Math.Abs(denom) < 1e-12)
+					continue;
+				double wx = p.X - o.X, wy = p.Y - o.Y;
+				double t = (wx * ey - wy * ex) / denom;
+				double u = (wx * ray.b - wy * ray.a) / denom;
+				if (t < 0 || u < 0 || u > 1 || t >= best)
+					continue;
+				best = t;
+				segmentStart = i;
+				segmentFraction = u;
+				result = new T3DVector(p.X + u * ex, p.Y + u * ey, p.Z + u * (q.Z - p.Z));
+			}
+			return result;
+		}
+
 		public double LineLength()
 		{
 			double length;
