@@ -161,6 +161,15 @@ namespace DevExpress.XtraPrinting
       }
     }
 
+    /// <summary>The size of the text in the given font, in PageUnit.</summary>
+    public SizeF MeasureString( string text, Font font )
+    {
+      Font old = Font;
+      Font = font;
+      try { return MeasureString( text ); }
+      finally { Font = old; }
+    }
+
     /// <summary>Starts collecting the bounds of the bricks drawn until EndUnionRect.</summary>
     public void BeginUnionRect()
     {
