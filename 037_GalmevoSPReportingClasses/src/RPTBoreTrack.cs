@@ -8,7 +8,7 @@ namespace Galmevo.SPReporting.Classes
     {
         public int RowIndex { get; set; }
         public string HoleID { get; set; }
-        public int HoleNumber { get; set; }
+        public string HoleNumber { get; set; }
         public int DipOrder { get; set; }
         public string RowID { get; set; }
         public int DepthIndex { get; set; }

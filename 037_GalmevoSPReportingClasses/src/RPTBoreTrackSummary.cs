@@ -8,7 +8,7 @@ namespace Galmevo.SPReporting.Classes
     {
         public int RowIndex { get; set; }
         public string HoleID { get; set; }
-        public int HoleNumber { get; set; }
+        public string HoleNumber { get; set; }
         public int DipOrder { get; set; }
         public string RowID { get; set; }
         public int DepthIndex { get; set; }
@@ -23,14 +23,14 @@ namespace Galmevo.SPReporting.Classes
         public double Northing { get; set; }
         public double Elevation { get; set; }
         public double Azimuth { get; set; }
-        public DateTime? DataDate { get; set; }
+        public string DataDate { get; set; }
         public int FaceNum { get; set; }
         public double HoleLengthActual { get; set; }
         public double HoleLengthDesign { get; set; }
         public double HoleLengthDiff { get; set; }
         public double RodLength { get; set; }
         public double RodOffset { get; set; }
-        public string RawID { get; set; }
+        public int RawID { get; set; }
         public double AverPitch { get; set; }
         public double AverRoll { get; set; }
         public double AverXdev { get; set; }

@@ -1338,7 +1338,7 @@ namespace Galmevo.CommonDesign
         /// Picks the collar, diameter, angle, bearing and length from measured, then drilled, then
         /// design values, recalculates backfill and toes, then sets the design mode.
         /// </summary>
-        public void UpdateBestAvailableData(bool withUpdate, bool alwaysUpdate = false)
+        public void UpdateBestAvailableData(bool withUpdate = false, bool alwaysUpdate = false)
         {
             // first collar
             if (MeasuredCoords != null) 

@@ -375,14 +375,14 @@ namespace Galmevo.SPCommon
           // Each rule is created through LoadingRules.AddRule and then filled from the source. The
           // source objects are never added directly.
           HoleLoadingRule rule = LoadingRules.AddRule();
-          rule.AssignData(r, UndoManager.AssignDataType.Undo);
+          rule.AssignData(r, QuateLio.UndoManager.AssignDataType.Undo);
         }
       }
     }
 
     public virtual void EditRules()
     {
-      if (frmEditOldLoadingRules.Execute(AppUtils.MainForm, LoadingRules, UndoManager, Readonly))
+      if (frmEditOldLoadingRules.Execute(AppUtils.MainForm, LoadingRules, UndoManager, Readonly, 0, 0, 0))
       {
         IsDirty = true;
       }

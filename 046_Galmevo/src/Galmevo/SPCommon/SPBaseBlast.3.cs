@@ -150,7 +150,7 @@ namespace Galmevo.SPCommon {
             // least one deck.
             double loadingFactor = holes[0].Loading.Decks[0].LoadingFactor;
             if( Calnoza.WinForms.InputBoxEnh.Show( StrResources.stEnterLoadingFactor, StrResources.stLoading, System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question,
-                out string loadingStr, loadingFactor.ToString( "f2" ) ) != System.Windows.Forms.DialogResult.OK )
+                out string loadingStr, loadingFactor.ToString( "f2" ), false, 0 ) != System.Windows.Forms.DialogResult.OK )
                 return;
 
             // Only values strictly between 0.1 and 10 are taken, and a bad entry leaves every hole

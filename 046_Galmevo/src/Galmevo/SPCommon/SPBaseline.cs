@@ -216,6 +216,9 @@ namespace Galmevo.SPCommon
             return GetDrapeCoords(EndCoords);
         }
 
+        /// <summary>The start and end points themselves (not copies), so callers can move them in place.</summary>
+        public List<T3DVector> CoordsList => new List<T3DVector> { _StartCoords, _EndCoords };
+
         public List<T3DVector> GetDrapedLine()
         {
             List<T3DVector> result = new List<T3DVector>();

@@ -323,7 +323,7 @@ namespace Galmevo.SPCommon
             if (_TimingLine == null)
                 return;
             // If the edit is declined, the add transaction is undone and the new line is removed.
-            if (_TimingLine.Edit(_Manager, null) == false)
+            if (_TimingLine.Edit(_Manager, null, null, -1) == false)
             {
                 _Manager.EntityOwner.UndoManager.Undo();
                 _Manager.EntityOwner.RefreshViews();

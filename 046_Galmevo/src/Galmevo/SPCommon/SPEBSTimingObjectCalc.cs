@@ -40,7 +40,7 @@ namespace Galmevo.SPCommon
             // Only closed polylines on the materials-boundary layer count as boundaries.
             foreach (BaseEntity be in _Blast.SurveyEntities)
             {
-                if (be.Layer.ID == CDDefinitions.MAT_BOUND_LAYER && be is PolylineClass && (be as PolylineClass).PolylineType == PolylineClassType.Polygon)
+                if (be.Layer.ID == SPLayerDefs.MAT_LAYER && be is PolylineClass && (be as PolylineClass).PolylineType == PolylineClassType.Polygon)
                 {
                     mbPolys.Add(be as PolylineClass);
                 }

@@ -260,7 +260,7 @@ namespace Galmevo.SPCommon
 
         public void FindID(IWin32Window mainWindow)
         {
-            if (InputBoxEnh.Show(StrResources.stFindIDPrompt, StrResources.stFindIDCaption, out string text) == DialogResult.OK)
+            if (Calnoza.WinForms.InputBoxEnh.Show(StrResources.stFindIDPrompt, StrResources.stFindIDCaption, out string text) == DialogResult.OK)
             {
                 // Input is read as hex. Anything unparseable leaves the current selection
                 // untouched.
@@ -668,7 +668,7 @@ namespace Galmevo.SPCommon
             _OriginalTime = _Time;
             T3DVector coord = ((BasePoint)_Hole).Coords;
             T3DVector toePt = _Hole.ToePt;
-            T3DVector deckPt = charge.MidLocation;
+            double deckPt = charge.MidLocation;
             T3DVector point = T3DVector.FindIntermediate(coord, toePt, deckPt);
             _ArrivalTime = SPEBSUtils.AdjustForPathDelay(point, _Time, monitor);
             _InitPoints.Clear();

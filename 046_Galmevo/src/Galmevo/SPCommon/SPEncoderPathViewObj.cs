@@ -120,7 +120,7 @@ namespace Galmevo.SPCommon
 
                 OpenTK.Vector3 vec;
 
-                if (_Link.Bent != SPTie.BentState.None)
+                if (_Link.Bent != SPTie.BendType.None)
                 {
                     // if tie is bent then add a few intermediates along way
                     int n = 6;
@@ -321,7 +321,7 @@ namespace Galmevo.SPCommon
                 OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.LineStrip);
                 OpenTK.Graphics.OpenGL.GL.Vertex2(node1.X, node1.Y);
 
-                if (_Link.Bent != SPTie.BentState.None)
+                if (_Link.Bent != SPTie.BendType.None)
                 {
                     for (int i = 1; i <= n; i++)
                     {
@@ -347,7 +347,7 @@ namespace Galmevo.SPCommon
                 {
                     PointF mark = new PointF(firstMark.X + i * distFromEnd * dirx / 2.0f, firstMark.Y + i * distFromEnd * diry / 2.0f);
 
-                    if (_Link.Bent != SPTie.BentState.None)
+                    if (_Link.Bent != SPTie.BendType.None)
                     {
                         // Marks follow the bend at its midpoint, t=0.5, so they sit on the curved
                         // wire.
@@ -416,7 +416,7 @@ namespace Galmevo.SPCommon
             // drawing, so the grip stays on the drawn wire.
             if (glControl.WorldToGLScreen(mid_point.X, mid_point.Y, mid_point.Z, out p))
             {
-                if (_Link.Bent != SPTie.BentState.None)
+                if (_Link.Bent != SPTie.BendType.None)
                 {
                     // The bend offset uses the perpx/perpy fields left by the last DrawTie call,
                     // matching the bent mark drawn there.

@@ -48,7 +48,7 @@ namespace Galmevo.SPCommon
                 for (int i = 0; i < base.Charges.Length; i++)
                 {
                     int num3 = DepthToHorizon(base.Charges[i].MidDepth);
-                    if (base.Charges[i].MeanTime < num2 && (BlastContext.Context.HorizonCalculationMask & SPBlast.GetHorizonMask(num3)) != SPBlast.HorizonMasks.None)
+                    if (base.Charges[i].MeanTime < num2 && (BlastContext.Context.HorizonCalculationMask & SPBlast.GetHorizonMask(num3)) != 0)
                     {
                         num = i;
                         num2 = base.Charges[i].MeanTime;
@@ -81,7 +81,7 @@ namespace Galmevo.SPCommon
 
         private bool OriginNodeEBSFired()
         {
-            SPNode oRigN = base.OriginNode as SPNode;
+            BaseNode oRigN = base.OriginNode;
             return oRigN?.BackwardTies.Where((BaseTie x) => x.IsEBS()).Any() == true;
         }
 
@@ -115,7 +115,7 @@ namespace Galmevo.SPCommon
             {
                 if (_ForwardTies[num] is SPTie && ((_ForwardTies[num] as SPTie).Selector == selector))
                 {
-                    _ForwardTies[num].Delete(useCollection: true);
+                    _ForwardTies[num].Delete(true);
                 }
             }
             // The undo mark is taken only when at least one initiation point uses the selector, so
@@ -558,10 +558,10 @@ namespace Galmevo.SPCommon
             // Initiator times are saved before rule application and restored after, so rules do
             // not discard user-set delays; unassigned ones are then filled.
             SaveInitiatorTimes();
-            BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(base.Loading, this, applyToEmpty: false, applyToManual: true, out var _, out var _);
+            BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(base.Loading, this, false, true, out var _, out var _);
             RestoreInitiatorTimes();
             SetUnassignedTimes();
-            UpdateGolddetsAfterEdit(noCallback: true);
+            UpdateGolddetsAfterEdit(true);
         }
 
         public override void ReapplyRules(bool applyToEmpty, bool overwriteManual)
@@ -584,7 +584,7 @@ namespace Galmevo.SPCommon
                 // Rules run on a clone so HoleDataUpdated fires only when the result actually
                 // differs from the current loading.
                 HoleLoading holeLoading = (HoleLoading)base.Loading.Clone();
-                if (BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(holeLoading, this, applyToEmpty: true, applyToManual: true, out var _, out var _) && !base.Loading.IsSame(holeLoading))
+                if (BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(holeLoading, this, true, true, out var _, out var _) && !base.Loading.IsSame(holeLoading))
                 {
                     HoleDataUpdated();
                 }
@@ -604,12 +604,12 @@ namespace Galmevo.SPCommon
                 else
                 {
                     SaveInitiatorTimes();
-                    if (BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(base.Loading, this, applyToEmpty: true, applyToManual: true, out var _, out var _))
+                    if (BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(base.Loading, this, true, true, out var _, out var _))
                     {
                         // After a fresh rule application the manual template is cleared, since the
                         // loading is rule-driven again.
                         base.LoadingTemplate.EmptyHole();
-                        CheckForValidLoadingElseClear();
+                        CheckForValidLoadingElseClear(true);
                         if (base.UseBackfill)
                         {
                             base.Loading.RemoveExcessBackfill(BlastContext.Context.SPDesignData.GetBackfillTolerance(base.HoleType));
@@ -617,7 +617,7 @@ namespace Galmevo.SPCommon
                     }
                     RestoreInitiatorTimes();
                     SetUnassignedTimes();
-                    UpdateGolddetsAfterEdit(noCallback: true);
+                    UpdateGolddetsAfterEdit(true);
                 }
                 CalcInholeTiming();
             }
@@ -645,8 +645,8 @@ namespace Galmevo.SPCommon
             SetUnassignedTimes();
             base.Loading.LoadingType = HoleLoadingType.ManualStrict;
             base.Loading.Diameter = base.Diameter;
-            base.Loading.SetManualLoading(manuallyEdited: false);
-            UpdateGolddetsAfterEdit(noCallback: true);
+            base.Loading.SetManualLoading(false);
+            UpdateGolddetsAfterEdit(true);
             // Lengths within 0.001 of the template are treated as equal; a shorter hole truncates
             // the loading and drops zero-length decks.
             if (Length < base.LoadingTemplate.Length - 0.001)
@@ -655,7 +655,7 @@ namespace Galmevo.SPCommon
                 base.Loading.TruncateWithoutDelete(Length);
                 RestoreInitiatorTimes();
                 SetUnassignedTimes();
-                UpdateGolddetsAfterEdit(noCallback: true);
+                UpdateGolddetsAfterEdit(true);
                 base.Loading.DeleteZeroDecks();
             }
             else if (!(Length < base.LoadingTemplate.Length + 0.001))
@@ -761,7 +761,7 @@ namespace Galmevo.SPCommon
             {
                 length = base.Charges[num - charge + 1].MidLocation * Length;
             }
-            return GetPointDownHole(length, inHoleRef: false);
+            return GetPointDownHole(length, false);
         }
 
         public static SPHole AddHole(IEntityOwner owner, T3DVector location, HoleDesignData holeData, Guid guid, bool useRL)
@@ -771,12 +771,12 @@ namespace Galmevo.SPCommon
             sPHole.HoleID = BlastContext.Context.SPDesignData.NextHoleID;
             // The next hole ID is advanced right after being used, so consecutive adds receive
             // distinct IDs.
-            BlastContext.Context.SPDesignData.NextHoleID = ChangeHoleIDHole(BlastContext.Context.SPDesignData.NextHoleID);
+            BlastContext.Context.SPDesignData.NextHoleID = ChangeHoleIDHole(BlastContext.Context.SPDesignData.NextHoleID, 1);
             if (SPFeatures.AdvDrilling && useRL)
             {
                 sPHole.Coords.Z = holeData.RL;
             }
-            owner.AddEntity(sPHole, deleteLib: false);
+            owner.AddEntity(sPHole, false);
             if (sPHole.DrillMethod != DrillingMethodType.DrillToRL)
             {
                 // Grade RL is the collar height less the vertical drop of the length without

@@ -402,7 +402,7 @@ namespace Galmevo.SPCommon
             int firstCommInitNum;
             // The out values replace the MeanTime, NominalTime and Variance read just above, so
             // those earlier reads have no effect.
-            BaseHole.CalcInholeTiming(loading, this.HasIntercepts(), this.HorizonProgramState, out designMeanTime, out designNominalTime, out designVariance, out charges, out inits, out firstCommFiring, out firstCommIh, out firstHhFiring, out firstHhIh, out firstCommInitNum);
+            BaseHole.CalcInholeTiming(loading, this.HasIntercepts(), this.HorizonProgramState, ref designMeanTime, ref designNominalTime, ref designVariance, out charges, out inits, out firstCommFiring, out firstCommIh, out firstHhFiring, out firstHhIh, out firstCommInitNum);
             // A charge counts only if its nominal in-hole time is below MAX_FIRING_TIME, and the
             // loading must also report a firing event at the computed mean time.
             return charges.Any(x => x.NomInholeTime < BaseNode.MAX_FIRING_TIME) && BaseHole.HasFiringEvent(loading, designMeanTime);

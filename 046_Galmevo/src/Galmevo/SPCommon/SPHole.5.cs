@@ -149,7 +149,7 @@ namespace Galmevo.SPCommon
                 EVDelaunay aface = surface.Delaunay;
             
                 //calculate the profile against the base surface
-                _BaseProfile?.CalcProfile(aface, false);
+                _BaseProfile?.CalcProfile(aface, false, false);
 
                 //calculate the profile against the development surface
                 if (_DevProfile == null && HasBoretrakData())
@@ -164,7 +164,7 @@ namespace Galmevo.SPCommon
                 }
                 else
                 {
-                    _DevProfile?.CalcProfile(aface, HasBoretrakData());
+                    _DevProfile?.CalcProfile(aface, HasBoretrakData(), false);
                 }
                 // Set only when the blast design surface exists; without it no profile is
                 // recalculated.
@@ -275,7 +275,7 @@ namespace Galmevo.SPCommon
                 MeasuredBearing = (Math.PI / 2 - Math.Atan2(EndPnt.Y, EndPnt.X));
             }
 
-            UpdateBestAvailableData(addSlots:true);
+            UpdateBestAvailableData(withUpdate:true);
             CalcToePoints();
             // Any earlier dev profile belongs to the old track; a new one is built only for holes
             // on row 1 of a row with a baseline.
@@ -310,7 +310,7 @@ namespace Galmevo.SPCommon
             FirstLength = null;
             // The collar stays locked only while drilled or measured coordinates still fix it.
             _CollarLocked = (_DrilledCoords != null || _MeasuredCoords != null);
-            UpdateBestAvailableData(addSlots:true);
+            UpdateBestAvailableData(withUpdate:true);
             // With the survey gone the slice direction goes back to the design bearing, matching
             // how it follows MeasuredBearing while survey data exists.
             if (DesignBearing != null) SliceDir = DesignBearing.Value;

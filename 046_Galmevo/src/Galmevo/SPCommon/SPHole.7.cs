@@ -200,7 +200,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         public List<SPHole> GetNearestHoleList()
         {
-            double distSearch = (BlastContext.Context.SPDesignData as SPDesignData).HoleDefaults[HoleType].Spacing * (Owner as SPBlast).UserSettings.MarkoutSearch;
+            double distSearch = BlastContext.Context.SPDesignData.HoleDefaults[HoleType].Spacing * (Owner as SPBlast).UserSettings.MarkoutSearch;
             List<SPHole> theList = new List<SPHole>();
             theList.Add(this);
             foreach (SPHole h in (Owner as IHoleOwner).Holes().OfType<SPHole>())

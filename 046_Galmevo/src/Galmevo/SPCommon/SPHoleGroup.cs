@@ -118,7 +118,7 @@ namespace Galmevo.SPCommon
 
             if (assignType == AssignDataType.Clone)
             {
-                _Holes.CopyList(aCopy._Holes);
+                CalnozaUtils.CopyList(_Holes, aCopy._Holes);
             }
         }
 

@@ -28,8 +28,19 @@ namespace Galmevo.SPCommon
 
         public override IEntityOwner Owner { get{return _Blast;} set{_Blast = (SPBaseBlast)value;} }
 
+        private bool _Enabled;
+
+        /// <summary>While off, Update skips the level triangulations; switching it on rebuilds them at the next Update.</summary>
+        public bool Enabled
+        {
+            get { return _Enabled; }
+            set { if (value && !_Enabled) _NeedsUpdate = true; _Enabled = value; }
+        }
+
         public override void Update(IInvalidationSet mask, List<string> problems)
         {
+            if (!_Enabled)
+                return;
             // Coordinate, add/delete and mark-out changes all move hole positions, so any of them
             // invalidates the level triangulations.
             if(mask.IsInvalid(SPInvalidationSet.INVLD_COORDS) || mask.IsInvalid(SPInvalidationSet.INVLD_ADDDELETE) || mask.IsInvalid(SPInvalidationSet.INVLD_MARKOUT) || _NeedsUpdate)

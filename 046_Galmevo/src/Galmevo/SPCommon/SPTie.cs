@@ -1068,7 +1068,7 @@ namespace Galmevo.SPCommon
             // the length see it.
             newTT.Link();
 
-            newTT.Layer = blast.LayerManager.LayerByID((int)LayerManager.SPLAYER_SURFACE_TIES);
+            newTT.Layer = blast.LayerManager.LayerByID(SPLayerDefs.INIT_SYSLAYER);
             blast.AddEntity(newTT, false);
             blast.UndoManager.MarkForAddUndo(newTT);
             newTT.Invalidate(UndoOperationType.Add);

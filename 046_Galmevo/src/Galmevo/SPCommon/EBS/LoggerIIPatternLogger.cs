@@ -38,6 +38,21 @@ namespace Galmevo.CommonDesign.Classes
 
         [XmlAttribute]
         public bool SubMsMode { get; set; }
+
+        [XmlAttribute]
+        public uint SerialNo { get; set; }
+
+        [XmlAttribute]
+        public string Version { get; set; }
+
+        [XmlAttribute]
+        public string PreviousId { get; set; }
+
+        [XmlAttribute]
+        public string LIFVersion { get; set; }
+
+        [XmlAttribute]
+        public uint Unlogged { get; set; }
     }
 
     /// <summary>The blast state a logger reports: the leakage test of its harness.</summary>
@@ -83,6 +98,9 @@ namespace Galmevo.CommonDesign.Classes
 
         [XmlAttribute]
         public bool Extra { get; set; }
+
+        [XmlAttribute]
+        public string Comment { get; set; }
     }
 
     /// <summary>The collar position of a Logger II hole: latitude, longitude and height above sea level.</summary>
