@@ -10,6 +10,7 @@ namespace Galmevo.SPReporting.Classes
         public string PercentPassingStr { get; set; }
         public double SizePassing { get; set; }
         public string SizePassingStr { get; set; }
+        public double MappingSizePassing { get; set; }
         public string MappingSizePassingStr { get; set; }
         public double MappingPercentagePassing { get; set; }
         public string MappingPercentagePassingStr { get; set; }

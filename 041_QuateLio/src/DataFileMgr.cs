@@ -107,6 +107,26 @@ namespace QuateLio
     }
 
     /// <summary>
+    /// Constructor with the event fired when the file is to be saved; recovery settings come from
+    /// the preferences.
+    /// </summary>
+    public DataFileMgr(System.Windows.Forms.Form syncForm, DataFileMgrSaveEvent saveFile) : this(syncForm)
+    {
+      _SaveEvent = saveFile;
+    }
+
+    /// <summary>
+    /// Saves the document: opens the file, fires the save event and closes the file.
+    /// </summary>
+    /// <param name="template">True if the file name should not be assigned (template editor)</param>
+    public void SaveFile(bool template)
+    {
+      if (BeginSave(template) && _SaveEvent != null)
+        _SaveEvent(this, false);
+      EndSave(template);
+    }
+
+    /// <summary>
     /// Check for recovery file at application start, to avoid getting multiple notification for the
     /// same file, it is better to check preferences and do this only when there is at least one
     /// file available. It is a static function so it can be called before the DataFileMgr is created.

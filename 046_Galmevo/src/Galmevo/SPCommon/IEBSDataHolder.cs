@@ -7,7 +7,7 @@ namespace Galmevo.SPCommon
     /// Holds the electronic (EBS) detonator data of one logger or encoder: what was uploaded from it,
     /// the dets it logged and the nodes of its harness.
     /// </summary>
-    public interface IEBSDataHolder
+    public interface IEBSDataHolder : QuateLio.IUndoDataObject
     {
         List<IkonDetUpData> DetData { get; }
 
@@ -22,5 +22,8 @@ namespace Galmevo.SPCommon
         CDDefinitions.EBSLoggerType LoggerType { get; }
 
         IEnumerable<BaseNode> HarnessNodes();
+
+        /// <summary>The Logger II logger record the data came from (null for other loggers).</summary>
+        Galmevo.CommonDesign.Classes.rootPatternBlasterLogger BlasterLogger { get; }
     }
 }

@@ -37,7 +37,7 @@ namespace Galmevo.SPCommon
             if (polys.Count == 0) return null;
             // Overlapping circles are merged, so adjacent holes give one outline rather than many
             // rings.
-            var lists = Clipper.ClipperInterface.UnionMany(polys);
+            var lists = EVLibrary.Clipper.ClipperInterface.UnionMany(polys);
             if (lists.Count == 0) return null;
             // Holes is enumerated again here, so it must yield the same holes as it did for the
             // circles above.

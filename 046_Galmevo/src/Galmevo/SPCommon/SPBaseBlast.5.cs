@@ -189,7 +189,7 @@ namespace Galmevo.SPCommon
             Stack<BaseNode> stack = new Stack<BaseNode>();
             // Lat/long positions are written only for the LtoB blaster model, and only when a
             // valid spatial transform exists to map design coordinates back to geographic ones.
-            bool mapping = (DefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.PatternBlasterLoggerLtoB);
+            bool mapping = (_Defaults.EBSBlasterModel == CDDefinitions.EBSBlasterType.PatternBlasterLoggerLtoB);
             BaseNode parent = leadin.Node;
             stack.Clear();
             stack.Push(parent);
@@ -643,7 +643,7 @@ namespace Galmevo.SPCommon
                     // Lat and long are copied as they arrive, with no scaling.
                     hole.EbsHoleProperties.Latitude = Convert.ToDouble(rdiHole.Position.Lat);
                     hole.EbsHoleProperties.Longitude = Convert.ToDouble(rdiHole.Position.Long);
-                    hole.EbsHoleProperties.Hmsl = rdiHole.Position.Hmsl;
+                    hole.EbsHoleProperties.Hmsl = System.Convert.ToInt32(rdiHole.Position.Hmsl);
                     hole.EbsHoleProperties.Comment = rdiHole.Comment;
                 }
             }

@@ -189,7 +189,7 @@ namespace Galmevo.SPCommon
 				img2 = new Bitmap(PrintOptions.Image2Location);
 			}
 
-			Image appIcon = Resources.ProgramLogo;
+			Image appIcon = Properties.Resources.ProgramLogo;
 			_ReportData = new RPTHeader(
 				 FileHeader.Title, FileHeader.Author, FileHeader.Description, IOPath.GetFileName(DataFileMgr.Filename),
 				 Application.ProductVersion, SPFeatures.AppDisplayName, FileHeader.Revision,

@@ -295,7 +295,7 @@ namespace Galmevo.SPCommon
 			var items = new List<FragmentationResultItem>();
 			foreach (var hole in Nodes.OfType<SPHole>().Where(onlySelectedHole))
 			{
-				var item = _FragmentationModelling.Results.Results.FirstOrDefault(x => x.HoleGuid == hole.GUID);
+				var item = _FragmentationModelling.Results.Results.FirstOrDefault(x => x.HoleGuid == hole.Guid);
 				if (item != null)
 				{
 					items.Add(item);
@@ -499,12 +499,12 @@ namespace Galmevo.SPCommon
 						data.RecNum = readnum;
 						data.StationName = s.Name;
 						data.Profile = reading.Profile;
-						data.HorAngle = reading.HorizontalAngle;
-						data.VerAngle = reading.VerticalAngle;
-						data.Range = reading.Range;
-						data.Easting = reading.CoordX;
-						data.Northing = reading.CoordY;
-						data.Elevation = reading.CoordZ;
+						data.HorAngle = reading.HorzAngle();
+						data.VerAngle = reading.VertAngle();
+						data.Range = reading.Length;
+						data.Easting = reading.EndPoint().X;
+						data.Northing = reading.EndPoint().Y;
+						data.Elevation = reading.EndPoint().Z;
 						rec.RawData.Add(data);
                         readnum++;
 					}
@@ -661,7 +661,7 @@ namespace Galmevo.SPCommon
 			SPRow r = new SPRow();
 			r.Burden = 0;
 			r.Spacing = SPDesignData.HoleDefaults.PrimaryDesignData().Spacing;
-			r.Layer = (this as BaseBlast).LayerManager.LayerByID(14);
+			r.Layer = LayerManager.LayerByID(14);
 			AddEntity(r, false);
 			// The row is marked for add-undo before holes are added to it, so undoing the step
 			// removes the whole new row.

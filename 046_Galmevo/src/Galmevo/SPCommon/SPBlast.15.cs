@@ -473,7 +473,7 @@ namespace Galmevo.SPCommon
             }
 
             // Add the detonator to the hole
-            ip = new Galmevo.CommonDesign.InitiationPoint(ip.Selector, 0);
+            ip = new Galmevo.CommonDesign.InitiationPoint(ip.Selector, 0.0);
             // The det is added at depth 0 and its real depth is set afterwards.
             hole.Loading.AddInitPt(ip, 0);
             ip.Depth = d;

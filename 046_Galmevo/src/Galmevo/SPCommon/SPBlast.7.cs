@@ -582,7 +582,7 @@ namespace Galmevo.SPCommon
 							{
 								lHole.Invalidate(SPInvalidationSet.INVLD_DRILLSURFACES);
 							}
-							lHole.ReapplyRules();
+							lHole.ReapplyRules(false, false);
 							lHole.MakeSnapshot(HoleUpdateSource.Import, null, null, "strata intercepts");
 							lHoleCount++;
 						}

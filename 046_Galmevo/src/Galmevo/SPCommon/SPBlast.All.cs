@@ -421,7 +421,7 @@ namespace Galmevo.SPCommon
                 // error, independently of logging.
                 if (ep.InitPt.IkonID != 0)
                     LoggedDets++;
-                if (ep.InitPt.IkonFlag != (int)EBSIkonFlagType.edNone)
+                if (ep.InitPt.IkonFlag != BaseHole.FLAG_OK)
                     ErrorDets++;
             }
             // No defined time was seen (including no detonators at all), so both ends are reported

@@ -569,10 +569,10 @@ namespace Galmevo.SPCommon
             // Adding 270 degrees to the horizontal bearing of the first segment turns the
             // projection direction perpendicular to the line. For a line heading at 0 degrees, the
             // projection runs at 270 degrees.
-            double bearing = (tempVector.HorzAngle() + DegreesToRadian(270));
+            double bearing = (tempVector.HorzAngle() + (Math.PI * 1.5));
             // The entered hole angle is converted with the unit manager before use as the dip. The
             // projection vector has unit length, and only its start point changes per vertex.
-            tempVector.AssignFromAngles(bearing, angle.UnitsMgrConvertToExternal(QuateLio.UnitType.Angle), 1);
+            tempVector.AssignFromAngles(bearing, angle.ConvertExternal(QuateLio.UnitType.Angle), 1);
             List<T3DVector> intersections = new List<T3DVector>();
             List<T3DVector> data = new List<T3DVector>();
             int area = 0;

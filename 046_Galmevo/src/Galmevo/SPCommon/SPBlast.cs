@@ -537,7 +537,7 @@ namespace Galmevo.SPCommon
 				int numHoles = 0;
 				double dia = 0;
 
-				foreach (HoleDesignData hd in DesignData.HoleDefaults)
+				foreach (HoleDesignData hd in _DesignData.HoleDefaults)
 				{
 					numHoles++;
 					dia += hd.DrillDiameter;

@@ -61,7 +61,7 @@ namespace Galmevo.SPCommon
             // The bearing is turned from Atan2's east-based, anticlockwise angle into one measured
             // clockwise from +Y. For example, a toe straight along +Y gives PI/2 - PI/2 = 0, and a
             // toe along +X gives PI/2.
-            hole.DesignBearing = HelperFunc.PI_DIV_2 - Math.Atan2(toeLocation.Y - location.Y, toeLocation.X - location.X);
+            hole.DesignBearing = Math.PI / 2 - Math.Atan2(toeLocation.Y - location.Y, toeLocation.X - location.X);
             // The hole is added to its owner before DrillHole and UpdateBestAvailableData run.
             // SliceDir is copied from Bearing only after these calls, so it takes the bearing they
             // produce.

@@ -18,13 +18,13 @@ namespace Galmevo.SPCommon
         /// <summary>Shows the electronic logger report of the blast in the report preview.</summary>
         public static void DoEBSLoggerReport(SPBlast blast, RPTEBSLoggerHeader header, List<RPTEBSLogger> reportData, string reportName)
         {
-            Reporting.Instance.ShowLoggerReport(blast.ReportData, header, reportData, reportName);
+            global::Galmevo.SPReporting.Reporting.Instance.ShowLoggerReport(blast.ReportData, header, reportData, reportName);
         }
 
         /// <summary>Prints the electronic logger report of the blast.</summary>
         public static void PrintEBSLoggerReport(SPBlast blast, RPTEBSLoggerHeader header, List<RPTEBSLogger> reportData, string reportName)
         {
-            Reporting.Instance.PrintLoggerReport(blast.ReportData, header, reportData, reportName);
+            global::Galmevo.SPReporting.Reporting.Instance.PrintLoggerReport(blast.ReportData, header, reportData, reportName);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace Galmevo.SPCommon
 
             foreach (var selectorFull in listUnits)
             {
-                var matchedSelector = selectorFull.Selector ?? BlastContext.Context.Resources.GetSelectorSafe(selectorFull.ResourceKey);
+                var matchedSelector = selectorFull.Selector ?? BlastContext.Context.Resources.GetSelectorSafe(selectorFull.ResourceKey, false);
                 // A group whose selector cannot be resolved, or is not one of the surface
                 // selectors, takes no space in the legend.
                 if (matchedSelector == null || !listSelectors.Contains(matchedSelector)) continue;  //if matching selector can't be found don't even include it ENB-2372
@@ -87,7 +87,7 @@ namespace Galmevo.SPCommon
                     // products show a count, then the unit length when there is one, then the
                     // abbreviation. For example, 3 items of a product sold by count give "3x",
                     // then the length, then the abbreviation.
-                    string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length) : null;
+                    string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length, "f1") : null;
                     string tieStr = matchedSelector.SoldByLength() ? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.Length), matchedSelector.Abbreviation) : string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
 
                     var sz = openGLControl.MeasureString(tieStr);
@@ -138,12 +138,12 @@ namespace Galmevo.SPCommon
             {
                 // Unlike the screen measurement, this uses GetSelector rather than GetSelectorSafe
                 // and has no null check before Contains.
-                var matchedSelector = selectorFull.Selector ?? BlastContext.Context.Resources.GetSelector(selectorFull.ResourceKey);
+                var matchedSelector = selectorFull.Selector ?? BlastContext.Context.Resources.GetSelector(selectorFull.ResourceKey, false);
                 if (!listSelectors.Contains(matchedSelector)) continue;
 
                 foreach (var unitItem in selectorFull.Units)
                 {
-                    string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length) : null;
+                    string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length, "f1") : null;
                     string tieStr = matchedSelector.SoldByLength() ? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.Length), matchedSelector.Abbreviation) : string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
 
                     var sz = gr.MeasureString(tieStr, viewport.TextPrintFont);
@@ -240,7 +240,7 @@ namespace Galmevo.SPCommon
 
                 foreach (var selectorFull in listUnits)
                 {
-                    var matchedSelector = selectorFull.Selector ?? BlastContext.Context.Resources.GetSelector(selectorFull.ResourceKey);
+                    var matchedSelector = selectorFull.Selector ?? BlastContext.Context.Resources.GetSelector(selectorFull.ResourceKey, false);
                     if (!listSelectors.Contains(matchedSelector)) continue;
 
                     tie.Selector = matchedSelector;
@@ -251,7 +251,7 @@ namespace Galmevo.SPCommon
                     int tieHeightPixels = 0;
                     foreach (var unitItem in selectorFull.Units)
                     {
-                        string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length) : null;
+                        string unitItemStr = unitItem.Length.HasValue ? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length, "f1") : null;
                         string tieStr = matchedSelector.SoldByLength() ? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.Length), matchedSelector.Abbreviation) : string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
 
                         var sz = openGLControl.MeasureString(tieStr);
@@ -376,7 +376,7 @@ namespace Galmevo.SPCommon
 
                     foreach (var selectorFull in listUnits)
                     {
-                        var matchedSelector = selectorFull.Selector ?? BlastContext.Context.Resources.GetSelector(selectorFull.ResourceKey);
+                        var matchedSelector = selectorFull.Selector ?? BlastContext.Context.Resources.GetSelector(selectorFull.ResourceKey, false);
                         if (!listSelectors.Contains(matchedSelector)) continue;
 
                         tie.Selector = matchedSelector;
@@ -386,7 +386,7 @@ namespace Galmevo.SPCommon
 
                         foreach (var unitItem in selectorFull.Units)
                         {
-                            string unitItemStr = unitItem.Length.HasValue? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length): null;
+                            string unitItemStr = unitItem.Length.HasValue? " " + UnitsMgr.DisplayStrWithUnits(unitItem.Length.Value, UnitType.Length, "f1"): null;
                             string tieStr = matchedSelector.SoldByLength()? string.Format("{0}{1} {2}", unitItem.Quantity, UnitsMgr.UnitStr(UnitType.Length), matchedSelector.Abbreviation): string.Format("{0}x{1} {2}", unitItem.Quantity, unitItemStr, matchedSelector.Abbreviation);
 
                             size = gr.MeasureString(tieStr, viewport.TextPrintFont);

@@ -275,7 +275,7 @@ namespace Galmevo.SPCommon
 
         }
 
-        private IEnumerable<SPHole> SourceHoles => _Blast.Holes().OfType<SPHole>().Where(x=> x.HoleType == HoleTypes.Production);
+        private IEnumerable<SPHole> SourceHoles => _Blast.Holes().OfType<SPHole>().Where(x=> x.HoleType == 0);
 
         private void SetupViewport()
         {

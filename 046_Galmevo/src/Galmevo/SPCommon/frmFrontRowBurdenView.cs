@@ -93,7 +93,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         private IEnumerable<SPHole> SourceHoles
         {
-            get { return _Blast.Holes().OfType<SPHole>().Where(x => x.HoleType == HoleType.Production); }
+            get { return _Blast.Holes().OfType<SPHole>().Where(x => x.HoleType == 0); }
         }
 
         private enum HoleTrackSelection

@@ -351,7 +351,7 @@ partial class frmProfileToolWorkbox
         glControl.Viewport.OrthoScale = selected.Length * 1.5;
         glControl.SetupViewport();
 
-        if (selected.HoleType != HoleType.DrillHole)
+        if (selected.HoleType != 0)
             glControl.BackColor = System.Drawing.Color.FromArgb(255, 200, 200);
         else
             glControl.BackColor = glControl.BlackBackground ? System.Drawing.Color.Black : System.Drawing.Color.White;

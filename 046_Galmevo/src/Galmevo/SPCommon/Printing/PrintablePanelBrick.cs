@@ -23,6 +23,19 @@ namespace Galmevo.SPCommon.Printing
             this._Data=data;
             this._Viewport=viewport;
         }
+        private AfterBrickPaint _BeforePaint;
+        private AfterBrickPaint _AfterPaint;
+
+        /// <summary>
+        /// As above, with handlers that draw before and after the panel (legends, titles, grid)
+        /// in the same rectangle and viewport; either may be null.
+        /// </summary>
+        public PrintablePanelBrick(IScalePrint data, IScalePrintViewport viewport, AfterBrickPaint beforePaint, AfterBrickPaint afterPaint)
+            : this(data, viewport)
+        {
+            this._BeforePaint = beforePaint;
+            this._AfterPaint = afterPaint;
+        }
         public IScalePrint Data{
             get{return this._Data;}
         }
@@ -48,7 +61,9 @@ namespace Galmevo.SPCommon.Printing
         {
         // Truncate drops the fractions, so a rect of 10.7 by 20.9 becomes 10 by 20; the drawn area
         // can lose up to one unit on each edge.
+        this._BeforePaint?.Invoke(gr, rect, this._Viewport);
         this._Data.PrintRender(gr,Rectangle.Truncate(rect),this._Viewport, 0);
+        this._AfterPaint?.Invoke(gr, rect, this._Viewport);
         }
     }
 }
