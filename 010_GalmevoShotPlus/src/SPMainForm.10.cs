@@ -8,6 +8,7 @@ using System.Management;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
+using Calnoza.WinForms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -27,6 +28,8 @@ using ICSharpCode.SharpZipLib.Zip;
 
 #endregion
 
+using frmAllOrSelectedDlg = Galmevo.SPTunnels.Forms.frmAllOrSelectedDlg;
+using StrResources = Galmevo.ShotPlus.Properties.StrResources;
 namespace Galmevo.ShotPlus
 {
     /// <summary>

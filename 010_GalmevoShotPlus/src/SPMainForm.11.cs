@@ -23,6 +23,10 @@ using Galmevo.WinForms.Classes;
 using Galmevo.SPCommon.Classes;
 using System.IO;
 
+using frmAllOrSelectedDlg = Galmevo.SPTunnels.Forms.frmAllOrSelectedDlg;
+using frmTextImportDialog = Galmevo.SPTunnels.Imports.frmTextImportDialog;
+using frmTextExportDialog = Galmevo.SPTunnels.Exports.frmTextExportDialog;
+using frmDXFImportOptions = Galmevo.SPTunnels.Imports.DXF.frmDXFImportOptions;
 namespace Galmevo.ShotPlus
 {
     public partial class SPMainForm : DevExpress.XtraEditors.XtraForm, INotifyObserver,
@@ -107,7 +111,7 @@ namespace Galmevo.ShotPlus
 
         private void mnuToolsMWDClearEnergy_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            if (Galmevo.SPCommon.Forms.frmAllOrSelectedDlg.Execute(this, out bool allItems,
+            if (frmAllOrSelectedDlg.Execute(this, out bool allItems,
                 Properties.StrResources.stClearSpecificEnergy, Properties.StrResources.stHoles, false))
             {
                 _Project.ClearSpecificEnergy(allItems);

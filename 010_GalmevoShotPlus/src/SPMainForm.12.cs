@@ -1,3 +1,5 @@
+using frmTextImportDialog = Galmevo.SPTunnels.Imports.frmTextImportDialog;
+using frmSurpacImportDialog = Galmevo.SPTunnels.Imports.frmSurpacImportDialog;
 namespace Galmevo.ShotPlus
 {
     #region Using Directives
@@ -21,8 +23,6 @@ namespace Galmevo.ShotPlus
     
     using ISynchronizeInvoke = System.ComponentModel.ISynchronizeInvoke;
     using Galmevo.SPCommon.Forms;
-    using static Galmevo.SPCommon.Classes.ADBlastReportExporter;
-    using static Galmevo.EVLibrary.Extensions.MessageBoxHelper;
     using Galmevo.SPCommon.Imports.MWD;
 
     #endregion Using Directives

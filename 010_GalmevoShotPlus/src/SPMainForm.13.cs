@@ -20,15 +20,13 @@ using System;
 using System.Linq;
 using System.Management;
 using System.Windows.Forms;
-using static Galmevo.ProductRules.BlastingMachineProductRuleOptions;
-using static Galmevo.SPCommon.Forms.frmMoveHolesBetweenPlansWizard1;
-using SPCosmosUserSettings = Galmevo.SPCosmos.Settings.Settings;
 using Task = System.Threading.Tasks.Task;
-using CommonPaths = SPCommon.Classes.Paths;
 using Galmevo.SPCommon.Cosmos.XApi;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 
+using frmAllOrSelectedDlg = Galmevo.SPTunnels.Forms.frmAllOrSelectedDlg;
+using frmHoleTableView = Galmevo.SPTunnels.Forms.frmHoleTableView;
 namespace Galmevo.ShotPlus
 {
     public partial class SPMainForm : DevExpress.XtraEditors.XtraForm, System.ComponentModel.ISynchronizeInvoke, INotifyObserver, IProgressStatusControl, IHasToolManager

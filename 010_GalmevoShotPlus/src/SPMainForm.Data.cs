@@ -26,13 +26,13 @@ using Galmevo.SPCosmos;
 using Galmevo.SPReporting;
 using QuateLio;
 using static Galmevo.CommonDesign.CDDefinitions;
-using static Galmevo.Localization.CommonDesign.EnumExtensions;
 using static Galmevo.ShotPlus.Properties.StrResources;
 using static System.Windows.Forms.MessageBoxButtons;
 using static System.Windows.Forms.MessageBoxIcon;
 using static System.Windows.Forms.DialogResult;
 
 
+using frmAllOrSelectedDlg = Galmevo.SPTunnels.Forms.frmAllOrSelectedDlg;
 namespace Galmevo.ShotPlus
 {
     partial class SPMainForm

@@ -18,6 +18,7 @@ using Galmevo.SPCommon.Tools;
 
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
+using frmHoleTableView = Galmevo.SPTunnels.Forms.frmHoleTableView;
 
 namespace Galmevo.ShotPlus
 {

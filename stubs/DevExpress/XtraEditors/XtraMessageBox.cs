@@ -11,6 +11,9 @@ namespace DevExpress.XtraEditors
   /// <summary>Shows a message box and returns the answer.</summary>
   public static class XtraMessageBox
   {
+    /// <summary>Icons the program registers in place of the standard message box icons.</summary>
+    public static readonly Dictionary<MessageBoxIcon, Icon> Icons = new Dictionary<MessageBoxIcon, Icon>();
+
     /// <summary>Shows a box with the given icon and one button a result; returns the result of the button pressed.</summary>
     public static DialogResult Show( XtraMessageBoxArgs args )
     {
