@@ -25,6 +25,7 @@ using QuateLio;
 using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
+using Boolean = System.Boolean;
 
 namespace Galmevo.ShotPlus
 {

@@ -202,7 +202,7 @@ namespace Galmevo.ShotPlus
 			// handled with that tool in place.
 			_ToolManager.ClickButton(this, new DevExpress.XtraBars.ItemClickEventArgs(mnuFlyrockCalculatorTool, null));
 			// Must use PostNotification here otherwise the mouse move does not enable the draw mode.
-			NotificationMgr.PostNotification(new NotificationExclusionZoneMode(NotificationExclusionZoneMode.Mode.ZONEMODE_ADDINGZONE));
+			NotificationMgr.PostNotification(new NotificationExclusionZoneMode(NotificationExclusionZoneMode.ZONEMODE_ADDINGZONE));
 		}
 		
 		private void mnuToolsGeneralCreateBlastBounds_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -497,9 +497,9 @@ namespace Galmevo.ShotPlus
 					}
 				}
 
-				// A header that is not a Utils.FileHeader gives a null version, as do collections
+				// A header that is not a FileHeader gives a null version, as do collections
 				// that are null for the counts below.
-				analyticsDataBuilder.Add("FileCreatedWithApplicationVersion", (this._Project.FileHeader as Utils.FileHeader)?.ApplicationVersion);
+				analyticsDataBuilder.Add("FileCreatedWithApplicationVersion", (this._Project.FileHeader as FileHeader)?.ApplicationVersion);
 				analyticsDataBuilder.Add("ActiveHorizon", this._Project.ActiveHorizon);
 				analyticsDataBuilder.Add("AverageDiameter", this._Project.AverageDiameter);
 				analyticsDataBuilder.Add("Baselines", this._Project.Baselines?.Count);

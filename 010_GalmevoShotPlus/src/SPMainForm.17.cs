@@ -409,7 +409,7 @@ namespace Galmevo.ShotPlus
 		  new T3DVector(294186.16, 6.42578288e+6, 150),
 			};
 			T3DVector object2 = new T3DVector(294322.62, 6.42627684e+6, 117.9);
-			var what = EVGeometricAlgor.Is2DPtInside(points, object2);
+			var what = EVGeometricAlgor.Is2DPtInside(points, object2, 0.00001);
 		}
 
 		private async void mnuBlastIQEditActualLoading_ItemClick(object sender, ItemClickEventArgs e)
@@ -465,7 +465,7 @@ namespace Galmevo.ShotPlus
 			// The site's products are fetched and saved before the decks are checked, so the
 			// IsValidCosmos test on each explosive runs against the current list.
 			var products = await ProductService.GetProducts(_Project.BlastHeader.CosmosSettings.SiteID);
-			CosmosProductMgr.SaveProducts(_Project.BlastHeader.CosmosSettings.SiteID, _Project.BlastHeader.CosmosSettings.SiteName, products, CountryResources.CountrySupport.CountryCode);
+			CosmosProductMgr.SaveProducts(_Project.BlastHeader.CosmosSettings.SiteID, _Project.BlastHeader.CosmosSettings.SiteName, products, SPCommon.CountryResources.CountrySupport.CountryCode);
 
 			var badHoleIDs = new List<string>();
 			var badResources = new Dictionary<string, string>();

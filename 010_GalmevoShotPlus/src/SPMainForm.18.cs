@@ -187,7 +187,7 @@ namespace Galmevo.ShotPlus
                     // The count of imported products and the error list come back through the ref
                     // and list arguments. Errors are shown, but they do not stop the substitution
                     // dialog that follows.
-                    CosmosProductMgr.LoadCountryProductsFromCache(CountrySupport.CountryCode, _Project.Resources, errors, ref count, ref env);
+                    CosmosProductMgr.LoadCountryProductsFromCache(CountrySupport.CountryCode, _Project.Resources, errors, ref count, out env);
                     if (errors.Count > 0)
                     {
                         frmListMappingProblems.Execute(this, errors);

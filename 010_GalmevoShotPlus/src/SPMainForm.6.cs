@@ -20,6 +20,9 @@ using Galmevo.SPCommon.Forms;
 using QuateLio;
 using Galmevo.WinForms;
 using Galmevo.ShotPlus.Properties;
+using NotificationDisplayPolygon = Galmevo.SPCommon.NotificationDisplayPolygon;
+using NotificationDisplaySurface = Galmevo.SPCommon.NotificationDisplaySurface;
+using NotificationDisplayEntity = Galmevo.SPCommon.NotificationDisplayEntity;
 
 namespace Galmevo.ShotPlus
 {
@@ -69,7 +72,7 @@ namespace Galmevo.ShotPlus
 				// Writing the grid dimension back to itself makes the setter round it.
 				glControl1.GridObject.GridDimension = glControl1.GridObject.GridDimension; // rounds dimensions
 				if (BlastContext.Context != null)
-					spinTargetRadius.Value = (decimal) UnitsMgr.Convert(BlastContext.Context.SPDefaultValues.AutoConnectDist);
+					spinTargetRadius.Value = (decimal) UnitsMgr.Convert(BlastContext.Context.SPDefaultValues.AutoConnectDist, UnitType.Length);
 				Application.DoEvents(); // Need this to sort refreshing issue
 				glControl1.Invalidate();
 				glControl1.Refresh();
@@ -77,7 +80,7 @@ namespace Galmevo.ShotPlus
 
 				// Turning on object snapping switches grid snapping off, and the two are not left
 				// on together.
-				if (AppUtils.UserData.NavigatePath().asBool("General/SnapObjects"))
+				if (AppUtils.UserData.asBool("General/SnapObjects"))
 					glControl1.SnapToGrid = false;
 
 				if (_Project != null)

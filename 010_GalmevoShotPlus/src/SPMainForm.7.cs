@@ -186,7 +186,7 @@ namespace Galmevo.ShotPlus
         }
       }
       else
-        XtraMessageBox.Show(AppUtils.MainForm, String.Format(StrResources.stAppUpdateNoUpdateFound, az()), StrResources.stApplicationUpdates, MessageBoxButtons.OK, MessageBoxIcon.Question);
+        XtraMessageBox.Show(AppUtils.MainForm, String.Format(StrResources.stAppUpdateNoUpdateFound, Application.ProductVersion), StrResources.stApplicationUpdates, MessageBoxButtons.OK, MessageBoxIcon.Question);
     }
 
     private void mnuHelpRequestBlastiqLicence_ItemClick(object sender, ItemClickEventArgs e)

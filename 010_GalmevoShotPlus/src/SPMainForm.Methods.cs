@@ -102,7 +102,7 @@ namespace Galmevo.ShotPlus
 							{
 								// Only load country assets that we have successfully downloaded
 								string cacheMessage = null;
-								CosmosProductMgr.LoadCountryProductsFromCache(CountrySupport.CountryCode, ((RMResourceMgr)_Project.Resources), productValidationErrors, ref importedProductCount, ref cacheMessage);
+								CosmosProductMgr.LoadCountryProductsFromCache(CountrySupport.CountryCode, ((RMResourceMgr)_Project.Resources), productValidationErrors, ref importedProductCount, out cacheMessage);
 
 								Cursor.Current = Cursors.Default;
 

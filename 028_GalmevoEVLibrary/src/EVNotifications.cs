@@ -7,10 +7,26 @@ namespace Galmevo.EVLibrary
     {
         public NotificationInformError(string message)
         {
-            Message = message;
+            InformMessage = message;
         }
 
-        public string Message { get; }
+        public string InformMessage { get; }
+    }
+
+    /// <summary>A message from the program's assistant to show the user (shown by the main window).</summary>
+    public class NotificationInformDave : NotificationMessage
+    {
+        public NotificationInformDave(string message)
+        {
+            InformMessage = message;
+        }
+
+        public string InformMessage { get; }
+    }
+
+    /// <summary>The blast file has been saved (the main window updates its caption).</summary>
+    public class NotificationFileSaved : NotificationMessage
+    {
     }
 
     /// <summary>An entity owner has refreshed its views.</summary>

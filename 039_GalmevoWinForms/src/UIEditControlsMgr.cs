@@ -124,7 +124,7 @@ namespace Galmevo.WinForms
         /// afterwards gets the new values. Editors set up earlier keep their old values. If the
         /// name belongs to a string class, it throws instead of replacing the entry.
         /// </summary>
-        public static void AddNumEditUIClass(string uiClass, int numDecimal, int numDecimalImp, double minValue, double maxValue, double spinInc, bool isFloat)
+        public static void AddNumEditUIClass(string uiClass, int numDecimal, int numDecimalImp, double minValue, double maxValue, double spinInc, bool isFloat = false)
         {
             UIControlSettings uiControl = GetUIClassSettings(uiClass);
             if (uiControl != null)

@@ -168,6 +168,14 @@ namespace Galmevo.CommonDesign.Forms
 		private Label label1;
 
 		/// <summary>
+		/// Opens the dialog over the rules of a blast that has no preferred hole dimensions.
+		/// </summary>
+		public static bool Execute(IWin32Window owner, OldHoleLoadingRules loadingRules, IUndoManager undoMgr, bool readOnly = false)
+		{
+			return Execute(owner, loadingRules, undoMgr, readOnly, 0, 0, 0);
+		}
+
+		/// <summary>
 		/// Opens the dialog modally over the given rules and returns true only when the user closes
 		/// it with OK. With readOnly false and an undo manager supplied, edits are wrapped in an
 		/// undo transaction, and on cancel they are rolled back from a snapshot.

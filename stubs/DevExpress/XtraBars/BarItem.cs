@@ -113,6 +113,13 @@ namespace DevExpress.XtraBars
 
     internal bool IsShown { get { return _Visibility == BarItemVisibility.Always || _Visibility == BarItemVisibility.OnlyInRuntime; } }
 
+    /// <summary>The item's image (as ImageOptions.Image).</summary>
+    public System.Drawing.Image Glyph
+    {
+      get { return ImageOptions.Image; }
+      set { ImageOptions.Image = value; }
+    }
+
     /// <summary>Raises ItemClick as a click on the item does.</summary>
     public void PerformClick()
     {

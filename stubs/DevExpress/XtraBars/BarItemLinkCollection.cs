@@ -11,8 +11,14 @@ namespace DevExpress.XtraBars
 
     public new BarItemLink Add( BarItem item )
     {
-      BarItemLink link = new BarItemLink( item );
-      base.Add( link );
+      return Insert( Count, item );
+    }
+
+    /// <summary>Shows the item at the given place among the links.</summary>
+    public BarItemLink Insert( int index, BarItem item )
+    {
+      BarItemLink link = item is BarButtonItem ? new BarButtonItemLink( item ) : new BarItemLink( item );
+      base.Insert( index, link );
       item.Links.Add( link );
       Changed?.Invoke( this, EventArgs.Empty );
       return link;

@@ -13,5 +13,6 @@ namespace DevExpress.XtraBars
     public bool DrawDragBorder { get; set; } = true;
     public bool MultiLine { get; set; }
     public bool UseWholeRow { get; set; }
+    public bool Hidden { get; set; }
   }
 }

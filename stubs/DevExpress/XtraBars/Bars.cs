@@ -20,6 +20,12 @@ namespace DevExpress.XtraBars
       bar.Attach();
     }
 
+    /// <summary>The bar of the given name or caption; null if there is none.</summary>
+    public Bar this[ string name ]
+    {
+      get { return Find( bar => bar.BarName == name || bar.Text == name ); }
+    }
+
     public new void AddRange( IEnumerable<Bar> bars )
     {
       foreach( Bar bar in bars ) Add( bar );

@@ -40,13 +40,13 @@ namespace Calnoza.WinForms
             set;
         }
 
-        public MessageBoxEnhButton(string text, int result, string help, bool defaultBtn, bool cancelBtn)
+        public MessageBoxEnhButton(string text, int result, string help = "", bool preferred = false, bool cancel = false)
         {
             Text = text;
             Result = result;
             Help = help;
-            DefaultBtn = defaultBtn;
-            CancelBtn = cancelBtn;
+            DefaultBtn = preferred;
+            CancelBtn = cancel;
         }
     }
 }

@@ -434,6 +434,9 @@ namespace Galmevo.SPCommon
 
     public class NotificationExclusionZoneMode : NotificationMessage
     {
+        /// <summary>The mode in which the user adds an exclusion zone by drawing it.</summary>
+        public const int ZONEMODE_ADDINGZONE = 1;
+
         public int Mode;
 
         public NotificationExclusionZoneMode()
