@@ -574,7 +574,7 @@ namespace Galmevo.SPTunnels
                         CosmosProductMapper.AddorUpdateWirelessAssembly(mgr, (WirelessAssembly)product, ref numUpdated, siteName, siteGuid);
                     break;
                 // Unknown product types are ignored with no problem reported.
-                case ProductType.UnknownProduct:
+                case ProductType.Unknown:
                     break;
                 case ProductType.UnknownProductDoNotUse:
                     break;

@@ -334,10 +334,10 @@ namespace Galmevo.SPTunnels
                                 case DeckExplosiveType.Cords:
                                     diameter = ee.PackDiam;
                                     break;
-                                case DeckExplosiveType.Stemming:
+                                case DeckExplosiveType.StemmingDevice:
                                     diameter = ee.PackDiam;
                                     break;
-                                case DeckExplosiveType.Booster:
+                                case DeckExplosiveType.PackagedPrimer:
                                     diameter = ee.PackDiam;
                                     break;
                             }

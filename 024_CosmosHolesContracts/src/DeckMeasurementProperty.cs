@@ -26,6 +26,9 @@ namespace Cosmos.Holes.Contracts
         /// <summary>
         /// Deprecated: We do not count items
         /// </summary>
-        ItemCount
+        ItemCount,
+        HoleProperty,
+        ToeProductId,
+        ToeVariantId
     }
 }

@@ -48,6 +48,8 @@ namespace Cosmos.Holes.Contracts
 		PotentialMisfire,
 		WaterAfterDeck,
 		[MiningMethodSpecific("underground")]
-		Checked
+		Checked,
+		HoleProperty,
+		TriggerLengthSent
 	}
 }

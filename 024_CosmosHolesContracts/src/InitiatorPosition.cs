@@ -10,6 +10,8 @@ namespace Cosmos.Holes.Contracts
 		Middle = 2,
 		Bottom = 3,
 		Grade = 4,
-		PercentageDepth = 5
+		PercentageDepth = 5,
+		Depth = 6,
+		PercentAuto = 7
 	}
 }

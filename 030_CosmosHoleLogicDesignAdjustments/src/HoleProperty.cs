@@ -26,6 +26,12 @@ namespace Cosmos.HoleLogic.DesignAdjustments
         WetSides,
         Wet,
         DesignBreakthrough,
-        ActualBreakthrough
+        ActualBreakthrough,
+        DetDelay,
+        InitiationTime,
+        PF,
+        Sequence,
+        Tags,
+        ToeTolerance
     }
 }

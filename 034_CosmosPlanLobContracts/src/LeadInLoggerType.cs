@@ -10,6 +10,9 @@ namespace Cosmos.PlanLob.Contracts
 
         IKonI = 0,
         IKonII = 1,
-        Unitronic = 2
+        Unitronic = 2,
+        Spare,
+        ExpHl,
+        EvoHlp
     }
 }

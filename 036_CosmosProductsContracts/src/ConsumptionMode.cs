@@ -8,5 +8,6 @@ namespace Cosmos.Products.Contracts
         Unknown = -1,
         None = 0,
         Unit = 1,
+        Roll
     }
 }

@@ -19,6 +19,12 @@ namespace Cosmos.Products.Contracts
         DetonatingCord,
         WirelessAssembly,
         Msc,
-        HarnessWire
+        HarnessWire,
+        IgnitionSystem,
+        Simulant,
+        CordAccessory,
+        NonDetonatingCord,
+        MagneticSignalCord,
+        UnknownProductDoNotUse
     }
 }

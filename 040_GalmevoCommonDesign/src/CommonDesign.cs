@@ -36,7 +36,10 @@ namespace Galmevo.CommonDesign
         Middle,
         Bottom,
         Grade,
-        Custom
+        Custom,
+        Surface,
+        ABSOLUTE_DEPTH,
+        PERCENTAGE_AUTO
     }
 
     /// <summary>
@@ -56,7 +59,9 @@ namespace Galmevo.CommonDesign
         rcEqual,
         rcGreaterThan,
         rcIncludes,
-        rcMatches
+        rcMatches,
+        Is_Initiation,
+        NotEqualTo
     }
 
     /// <summary>
@@ -173,7 +178,15 @@ namespace Galmevo.CommonDesign
         SegLength22,
         SegLength23,
         SegLength24,
-        SegLength25
+        SegLength25,
+        Pattern,
+        MeasuredLength,
+        NumberMM,
+        Number,
+        Delay,
+        Factor,
+        Grouping,
+        WaterLevelMetres
     }
 
     /// <summary>
@@ -186,7 +199,9 @@ namespace Galmevo.CommonDesign
         Area,
         PerpUnderBurden,
         AbsUnderBurden,
-        Mwd
+        Mwd,
+        MARKOUT_BURDEN,
+        AVERAGE_BURDEN
     }
 
     /// <summary>
@@ -235,7 +250,8 @@ namespace Galmevo.CommonDesign
         Design,
         UpdatedDesign,
         Actual,
-        Final
+        Final,
+        WetActual
     }
 
     #endregion

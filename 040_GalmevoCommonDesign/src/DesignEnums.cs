@@ -11,7 +11,17 @@ namespace Galmevo.CommonDesign
         Accessory,
         CombinationDetonator,
         DetonatingCord,
-        WirelessAssembly
+        WirelessAssembly,
+        Supplementary,
+        Unknown,
+        WeakenerHole,
+        WeakenerTrim,
+        Distributor,
+        Contamination,
+        Elanium,
+        Modified,
+        Pentex,
+        Detnet
     }
 
     /// <summary>
@@ -33,7 +43,8 @@ namespace Galmevo.CommonDesign
         MeasuredDiameter = 256,
         Abandoned = 512,
         NotDrilled = 1024,
-        All = 2047
+        All = 2047,
+        Tracking = 2048
     }
 
     public enum CollarTieMethod
@@ -73,7 +84,20 @@ namespace Galmevo.CommonDesign
         Bulk,
         PackagedPrimer,
         Primer,
-        StemmingDevice
+        StemmingDevice,
+        StringCharge,
+        BlastingCapsule,
+        Cords,
+        Emulsion,
+        ColumnEmulsion,
+        ConventionalPrimeCharge,
+        NonStandardPrimeCharge,
+        Detonator,
+        Liquid,
+        Block,
+        Nonel,
+        Electric,
+        PrimedTop
     }
 
     /// <summary>
@@ -88,21 +112,25 @@ namespace Galmevo.CommonDesign
         Weight = 4,
         NameExpl = 8,
         Length = 16,
-        Cosmos = 32
+        Cosmos = 32,
+        Stemming = 64
     }
 
     public enum DelayFiringMethod
     {
         Up,
         Down,
-        None
+        None,
+        Galmevo61,
+        Galmevo65
     }
 
     public enum DesignModeType
     {
         Design,
         Updated,
-        Actual
+        Actual,
+        Nothing
     }
 
     public enum DesignStateType
@@ -117,7 +145,20 @@ namespace Galmevo.CommonDesign
         DrillToLength,
         DrillToBenchHeight,
         DrillToRL,
-        DrillToFloor
+        DrillToFloor,
+        DrillMaxAdvance,
+        dmAntiAngle,
+        DirectToSurface,
+        None,
+        Normal,
+        Rotary,
+        Vertical,
+        Straight,
+        Blasthole,
+        InclinedBench,
+        DrillMethod_Push,
+        TOP_HAMMER,
+        dmtNotDrilled
     }
 
     public enum HoleDeckType
@@ -126,7 +167,8 @@ namespace Galmevo.CommonDesign
         Standard,
         Pillow,
         BackFill,
-        CoalBackFill
+        CoalBackFill,
+        Primer
     }
 
     public enum HoleFiringType
@@ -140,14 +182,37 @@ namespace Galmevo.CommonDesign
         DetSmoke,
         DeckFire,
         Exclamation,
-        Electric
+        Electric,
+        E,
+        C,
+        H,
+        L,
+        M,
+        S,
+        M1,
+        M2,
+        M23,
+        eCharged,
+        eTagged,
+        eFired,
+        eDestroyed,
+        eVented,
+        eMeasureUp,
+        eMeasureDown
     }
 
     public enum HoleLoadingType
     {
         Template,
         Design,
-        Actual
+        Actual,
+        Manual,
+        Simple,
+        Advanced,
+        ManualStrict,
+        Mass,
+        NumItems,
+        MIXED
     }
 
     public enum HoleProgramState

@@ -102,7 +102,7 @@ namespace Galmevo.SPTunnels.Entities
 
         public SPTHole()
             {
-            DrillMethod = DrillingMethodType.dmDefault;
+            DrillMethod = DrillingMethodType.DrillToFloor;
             }
 
         public SPTHole(T3DVector coords, SPTHoleDesignData data)
@@ -372,7 +372,7 @@ namespace Galmevo.SPTunnels.Entities
                     endDepth = (Owner as SPTBlast).EndPlane.ZOffset / Math.Cos(Angle);
                     }
                 }
-            else if (DrillMethod == DrillingMethodType.dmDefault)
+            else if (DrillMethod == DrillingMethodType.DrillToFloor)
                 {
                 // default hole is drilled to floor
                 // let's do an intersection check with the floor
@@ -2158,7 +2158,7 @@ namespace Galmevo.SPTunnels.Entities
 
             // The undefined drill method makes DrillHole keep the length taken from the given toe,
             // instead of draping the hole to the floor or the end plane.
-            addHole.DrillMethod = DrillingMethodType.dmUndefinedMethod;
+            addHole.DrillMethod = DrillingMethodType.DrillToLength;
             addHole.Length = T3DVector.Distance3D(location, toeLocation);
 
             addHole.Angle = Math.Acos((location.Z - toeLocation.Z) / addHole.Length);
@@ -2194,7 +2194,7 @@ namespace Galmevo.SPTunnels.Entities
             addHole.HoleID = BlastContext.Context.SPDesignData.NextHoleID;
             BlastContext.Context.SPDesignData.NextHoleID = BaseHole.ChangeHoleIDHole(BlastContext.Context.SPDesignData.NextHoleID, 1);
 
-            addHole.DrillMethod = DrillingMethodType.dmUndefinedMethod;
+            addHole.DrillMethod = DrillingMethodType.DrillToLength;
             addHole.Length = T3DVector.Distance3D(location, toeLocation);
 
             addHole.Angle = Math.Acos((location.Z - toeLocation.Z) / addHole.Length);

@@ -124,7 +124,7 @@ namespace Galmevo.SPTunnels.Forms
                     editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.Bearing, UnitType.Length));
                 }
 
-                checkDrillMaxAdvance.Checked = (tei.DrillMethod == DrillingMethodType.Advance);
+                checkDrillMaxAdvance.Checked = (tei.DrillMethod == DrillingMethodType.DrillMaxAdvance);
                 checkDrillLength.Checked = !checkDrillMaxAdvance.Checked;
 
                 editComment.textEdit.Text = tei.Comment;
@@ -297,7 +297,7 @@ namespace Galmevo.SPTunnels.Forms
 
                     // Drill method and collar flag are written to every hole, even when they were
                     // mixed at load, because these controls have no Mixed state.
-                    tb.DrillMethod = checkDrillLength.Checked ? DrillingMethodType.DrillToLength : DrillingMethodType.Advance;
+                    tb.DrillMethod = checkDrillLength.Checked ? DrillingMethodType.DrillToLength : DrillingMethodType.DrillMaxAdvance;
                     tb.CollarKnown = !checkDrillFromFacePlane.Checked;
                     tb.DrillHole();
                     tb.SetInitPointHorizons();
@@ -512,7 +512,7 @@ namespace Galmevo.SPTunnels.Forms
             if (!editLength2.Mixed && editLength2.Enabled)
                 tb.Length = UnitsMgr.ConvertExternal(Convert.ToDouble(editLength2.spinEdit.Value), UnitType.Length);
 
-            tb.DrillMethod = checkDrillLength.Checked ? DrillingMethodType.DrillToLength : DrillingMethodType.Advance;
+            tb.DrillMethod = checkDrillLength.Checked ? DrillingMethodType.DrillToLength : DrillingMethodType.DrillMaxAdvance;
 
             if (!editDiameter.Mixed)
                 tb.Diameter = UnitsMgr.ConvertExternal(editDiameter.DirectValue, UnitType.Diameter);

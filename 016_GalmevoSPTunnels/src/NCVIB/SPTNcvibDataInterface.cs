@@ -694,7 +694,7 @@ namespace Galmevo.SPTunnels.Ncvib
                 // NItems is assigned for every deck, but it is flagged as specified only for prime
                 // charge and detonator decks.
                 ds.NItemsSpecified = false; // only specified where relevant
-                if (explosiveType == DeckExplosiveType.Air)
+                if (explosiveType == DeckExplosiveType.AirBagDeck)
                 {
                     ds.Type = BlisDeckDataType.Airbag;
                 }

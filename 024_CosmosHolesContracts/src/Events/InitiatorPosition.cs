@@ -15,6 +15,10 @@ namespace Cosmos.Holes.Contracts.Events
 
         Grade = 4,
 
-        PercentageDepth = 5
+        PercentageDepth = 5,
+
+        Depth = 6,
+
+        PercentAuto = 7
     }
 }

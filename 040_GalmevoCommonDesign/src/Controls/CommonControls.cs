@@ -9,7 +9,8 @@ namespace Galmevo.CommonDesign.Controls
     {
         DontShow,
         ShowOnLeft,
-        ShowOnRight
+        ShowOnRight,
+        Center
     }
 
     #region Events & Delegates

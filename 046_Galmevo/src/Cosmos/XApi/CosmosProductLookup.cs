@@ -163,7 +163,7 @@ namespace Cosmos.XApi
                         }
 
                         break;
-                    case ProductType.ExpPackaged:
+                    case ProductType.Packaged:
                         if (product.Id != Guid.Empty)
                         {
                             var pacProd = product as Products.Contracts.Get.Packaged;
@@ -223,7 +223,7 @@ namespace Cosmos.XApi
                         }
 
                         break;
-                    case ProductType.ExpBooster:
+                    case ProductType.Booster:
                         {
                             if (product.Id != Guid.Empty)
                             {
@@ -334,7 +334,7 @@ namespace Cosmos.XApi
                             }
                         }
                         break;
-                    case ProductType.ElectronicDetonator:
+                    case ProductType.Detonator:
                         {
                             if (product.Id != Guid.Empty)
                             {
@@ -549,7 +549,7 @@ namespace Cosmos.XApi
                             }
                         }
                         break;
-                    case ProductType.HarnessWires:
+                    case ProductType.HarnessWire:
                         {
                             if (product.Id != Guid.Empty)
                             {

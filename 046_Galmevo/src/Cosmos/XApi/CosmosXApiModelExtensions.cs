@@ -20,12 +20,12 @@ namespace Cosmos.XApi
                     // uses the invariant culture so the decimal point does not depend on locale.
                     return (double.Parse(value, CultureInfo.InvariantCulture) * 0.001).ToString(CultureInfo.InvariantCulture);
 
-                case RuleDataValue.SPHoleType:
+                case RuleDataValue.HoleType:
                     // The value is an index into the hole type list; a non-numeric or out-of-range
                     // value throws.
                     return spHoleTypes[int.Parse(value)];
 
-                case RuleDataValue.SPMaterialType:
+                case RuleDataValue.MaterialType:
                     return spMaterialTypes[int.Parse(value)];
 
                 case RuleDataValue.Pattern:
@@ -74,18 +74,18 @@ namespace Cosmos.XApi
                 case RuleDataValue.Pattern:
                     return HoleProperty.Name;
                 case RuleDataValue.MeasuredLength:
-                    return HoleProperty.MeasuredLength;
+                    return HoleProperty.ActualLength;
                 case RuleDataValue.NumberMM:
                     return HoleProperty.ToeTolerance;
                 case RuleDataValue.Number:
                     return HoleProperty.InitiationTime;
-                case RuleDataValue.SPHoleType:
+                case RuleDataValue.HoleType:
                     return HoleProperty.HoleType;
                 case RuleDataValue.Delay:
                     return HoleProperty.DetDelay;
-                case RuleDataValue.SPMaterialType:
+                case RuleDataValue.MaterialType:
                     return HoleProperty.MaterialType;
-                case RuleDataValue.Depth:
+                case RuleDataValue.HoleLength:
                     return HoleProperty.Length;
                 case RuleDataValue.Factor:
                     return HoleProperty.PF;
@@ -101,13 +101,13 @@ namespace Cosmos.XApi
             switch (value)
             {
                 case RelationalOperator.GreaterThan:
-                    return RuleCondition.Is_More_Than;
+                    return RuleCondition.rcGreaterThan;
                 case RelationalOperator.LessThan:
-                    return RuleCondition.Is_Less_Than;
+                    return RuleCondition.rcLessThan;
                 case RelationalOperator.EqualTo:
-                    return RuleCondition.Is_Exactly;
+                    return RuleCondition.rcEqual;
                 case RelationalOperator.Like:
-                    return RuleCondition.Is_Like;
+                    return RuleCondition.rcMatches;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(RuleCondition)}");
             }
@@ -119,24 +119,24 @@ namespace Cosmos.XApi
             {
                 case HoleProperty.Name:
                     return RuleDataValue.Pattern;
-                case HoleProperty.MeasuredLength:
+                case HoleProperty.ActualLength:
                     return RuleDataValue.MeasuredLength;
                 case HoleProperty.ToeTolerance:
                     return RuleDataValue.NumberMM;
-                case HoleProperty.Subdrill:
+                case HoleProperty.OverdrillLength:
                     return RuleDataValue.NumberMM;
                 case HoleProperty.InitiationTime:
                     return RuleDataValue.Number;
                 case HoleProperty.HoleType:
-                    return RuleDataValue.SPHoleType;
+                    return RuleDataValue.HoleType;
                 case HoleProperty.DetDelay:
                     return RuleDataValue.Delay;
                 case HoleProperty.MaterialType:
-                    return RuleDataValue.SPMaterialType;
+                    return RuleDataValue.MaterialType;
                 case HoleProperty.Sequence:
                     return RuleDataValue.MeasuredLength;
                 case HoleProperty.Length:
-                    return RuleDataValue.Depth;
+                    return RuleDataValue.HoleLength;
                 case HoleProperty.PF:
                     return RuleDataValue.Factor;
                 case HoleProperty.Tags:
@@ -150,13 +150,13 @@ namespace Cosmos.XApi
         {
             switch (value)
             {
-                case RuleCondition.Is_More_Than:
+                case RuleCondition.rcGreaterThan:
                     return RelationalOperator.GreaterThan;
-                case RuleCondition.Is_Less_Than:
+                case RuleCondition.rcLessThan:
                     return RelationalOperator.LessThan;
-                case RuleCondition.Is_Exactly:
+                case RuleCondition.rcEqual:
                     return RelationalOperator.EqualTo;
-                case RuleCondition.Is_Like:
+                case RuleCondition.rcMatches:
                 // Is_Initiation has no operator of its own and is sent as Like, so it returns as
                 // Is_Like.
                 case RuleCondition.Is_Initiation:

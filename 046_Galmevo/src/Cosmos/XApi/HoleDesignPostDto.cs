@@ -148,11 +148,11 @@ namespace Cosmos.XApi
         {
             switch (pos)
             {
-                case InitPointPosition.HOLE_TOP: return InitiatorPosition.Surface;
+                case InitPointPosition.Top: return InitiatorPosition.Top;
                 case InitPointPosition.ABSOLUTE_DEPTH: return InitiatorPosition.Depth;
-                case InitPointPosition.HOLE_BOTTOM: return InitiatorPosition.Bottom;
+                case InitPointPosition.Bottom: return InitiatorPosition.Bottom;
                 case InitPointPosition.PERCENTAGE_AUTO: return InitiatorPosition.PercentAuto;
-                case InitPointPosition.PERCENTAGE_MANUAL: return InitiatorPosition.Percent;
+                case InitPointPosition.Custom: return InitiatorPosition.PercentageDepth;
             }
             // Positions outside the switch fall back to Bottom.
             return InitiatorPosition.Bottom;

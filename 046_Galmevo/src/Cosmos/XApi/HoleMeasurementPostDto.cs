@@ -45,7 +45,7 @@ namespace Cosmos.XApi
                     && (depthToWaterMeasurement?.Value == null
                         || Math.Abs(hole.DepthToWaterEx.Value - double.Parse(depthToWaterMeasurement.Value, CultureInfo.InvariantCulture)) > 0.01))
                 {
-                    var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery._closest, HoleParamType.DepthToWater);
+                    var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WaterStart);
                     var parameters = parameterHistory.LastOrDefault();
 
                     // Without a tracked history entry, the record is stamped five minutes before
@@ -56,7 +56,7 @@ namespace Cosmos.XApi
                     {
                         DeviceName = deviceName,
                         HoleName = hole.HoleID,
-                        Property = HoleMeasurementProperty.WaterLevel,
+                        Property = HoleMeasurementProperty.DepthToWater,
                         TimeOccurred = timeOccurred,
                         UserName = userName,
                         Value = hole.DepthToWater.Value.ToString(CultureInfo.InvariantCulture)
@@ -74,7 +74,7 @@ namespace Cosmos.XApi
                 && (depthToWetSidesMeasurement?.Value == null
                     || Math.Abs(hole.Length - hole.WetSidesEx.Value - double.Parse(depthToWetSidesMeasurement.Value, CultureInfo.InvariantCulture)) > 0.01))
             {
-                var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery._closest, HoleParamType.WetSidesDepth);
+                var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.WetSides);
                 var parameters = parameterHistory.LastOrDefault();
 
                 var timeOccurred = parameters != null ? parameters.Timestamp.ToUniversalTime() : DateTime.Now.Subtract(TimeSpan.FromMinutes(5)).ToUniversalTime();
@@ -83,7 +83,7 @@ namespace Cosmos.XApi
                 {
                     DeviceName = deviceName,
                     HoleName = hole.HoleID,
-                    Property = HoleMeasurementProperty.WaterThreshold,
+                    Property = HoleMeasurementProperty.DepthToWetSides,
                     TimeOccurred = timeOccurred,
                     UserName = userName,
                     Value = (hole.Length - hole.WetSidesEx.Value).ToString(CultureInfo.InvariantCulture)
@@ -120,7 +120,7 @@ namespace Cosmos.XApi
                 var lengthMeasurement = hole.CosmosMeasurements.HoleMeasurements
                     .Where(x => x.Property == SPCosmosHoleMeasurement.PropertyEnum.Length)
                     .LastOrDefault();
-                var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery._closest, HoleParamType.MeasuredDepth);
+                var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.DippedLength);
                 var parameters = parameterHistory.LastOrDefault();
                 var timeOccurred = parameters != null ? parameters.Timestamp.ToUniversalTime() : DateTime.Now.Subtract(TimeSpan.FromMinutes(5)).ToUniversalTime();
 
@@ -162,7 +162,7 @@ namespace Cosmos.XApi
                 var temperatureMeasurement = hole.CosmosMeasurements.HoleMeasurements
                     .Where(x => x.Property == SPCosmosHoleMeasurement.PropertyEnum.Temperature)
                     .LastOrDefault();
-                var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery._closest, HoleParamType.HoleTemperature);
+                var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery.Loaded, HoleParamType.Temperature);
                 var parameters = parameterHistory.LastOrDefault();
                 var timeOccurred = parameters != null ? parameters.Timestamp.ToUniversalTime() : DateTime.Now.Subtract(TimeSpan.FromMinutes(5)).ToUniversalTime();
 
@@ -189,9 +189,9 @@ namespace Cosmos.XApi
                 .LastOrDefault();
             // Considered when either an open not-drilled history entry exists or the flag is
             // currently set. This lets a cleared flag still be compared against a stored "true".
-            if (hole.LoadingTracking.GetParameterHistory(HoleModeQuery._open, HoleParamType.NotDrilled, true).Any() || hole.NotDrilled)
+            if (hole.LoadingTracking.GetParameterHistory(HoleModeQuery.Any, HoleParamType.NotDrilled, true).Any() || hole.NotDrilled)
             {
-                var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery._open, HoleParamType.NotDrilled, true);
+                var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery.Any, HoleParamType.NotDrilled, true);
                 var parameters = parameterHistory.LastOrDefault();
                 var timeOccurred = parameters != null ? parameters.Timestamp.ToUniversalTime() : DateTime.Now.Subtract(TimeSpan.FromMinutes(5)).ToUniversalTime();
 
@@ -218,9 +218,9 @@ namespace Cosmos.XApi
                 .LastOrDefault();
             // Same rule as not-drilled: history or the current flag brings the hole into
             // consideration.
-            if (hole.LoadingTracking.GetParameterHistory(HoleModeQuery._open, HoleParamType.Abandoned, true).Any() || hole.IsAbandoned)
+            if (hole.LoadingTracking.GetParameterHistory(HoleModeQuery.Any, HoleParamType.Abandoned, true).Any() || hole.IsAbandoned)
             {
-                var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery._open, HoleParamType.Abandoned, true);
+                var parameterHistory = hole.LoadingTracking.GetParameterHistory(HoleModeQuery.Any, HoleParamType.Abandoned, true);
                 var parameters = parameterHistory.LastOrDefault();
                 var timeOccurred = parameters != null ? parameters.Timestamp.ToUniversalTime() : DateTime.Now.Subtract(TimeSpan.FromMinutes(5)).ToUniversalTime();
 

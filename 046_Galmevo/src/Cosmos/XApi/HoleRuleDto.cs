@@ -261,7 +261,7 @@ namespace Cosmos.XApi
                     Property = property.ToHoleProperty().ToString(),
                     Test = test.ToString(),
                     Value = property.ToValueString(value, spHoleTypes, spMaterialTypes,
-                        property == RuleDataValue.MaterialTypes && test == RelationalOperator.NotEqualTo)
+                        property == RuleDataValue.MaterialType && test == RelationalOperator.NotEqualTo)
                 });
             }
 
@@ -309,12 +309,12 @@ namespace Cosmos.XApi
                     // Here any state other than 0 is sent as not wet.
                     if (rule.WaterState == 0)
                     {
-                        AddCondition(RuleDataValue.HoleIsWet,
+                        AddCondition(RuleDataValue.IsWet,
                             RelationalOperator.EqualTo, "true");
                     }
                     else
                     {
-                        AddCondition(RuleDataValue.HoleIsWet,
+                        AddCondition(RuleDataValue.IsWet,
                             RelationalOperator.EqualTo, "false");
                     }
                 }
@@ -322,8 +322,8 @@ namespace Cosmos.XApi
 
             // Hole depth is always bounded by the first scheme, with a negative minimum clamped to
             // zero, e.g. MinHeight -1 and Height 12 give depth >= 0.00 and < 12.00.
-            AddCondition(RuleDataValue.HoleDepth, RelationalOperator.GreaterThanOrEqualTo, Math.Max(0, rule.Schemes[0].MinHeight).ToString("F2", CultureInfo.InvariantCulture));
-            AddCondition(RuleDataValue.HoleDepth, RelationalOperator.LessThan, rule.Schemes[0].Height.ToString("F2", CultureInfo.InvariantCulture));
+            AddCondition(RuleDataValue.HoleLength, RelationalOperator.GreaterThanOrEqualTo, Math.Max(0, rule.Schemes[0].MinHeight).ToString("F2", CultureInfo.InvariantCulture));
+            AddCondition(RuleDataValue.HoleLength, RelationalOperator.LessThan, rule.Schemes[0].Height.ToString("F2", CultureInfo.InvariantCulture));
 
             cosRule.Name = rule.RuleName;
             cosRule.Trigger = triggers.ToArray();
@@ -427,7 +427,7 @@ namespace Cosmos.XApi
                 Property = x.DataValueType.ToHoleProperty().ToString(),
                 Test = x.ConditionType.ToRelationalOperator().ToString(),
                 Value = x.DataValueType.ToValueString(x.Value, spHoleTypes, spMaterialTypes, 
-                    x.DataValueType == RuleDataValue.MaterialTypes && x.ConditionType == RuleCondition.NotEqualTo)
+                    x.DataValueType == RuleDataValue.MaterialType && x.ConditionType == RuleCondition.NotEqualTo)
             })
                 .ToArray();
 

@@ -101,7 +101,7 @@ namespace Cosmos.XApi
                     InitiatorProductId = GetInitProdId(pt.Selector),
                     InitiatorSurfaceDelay = Convert.ToInt32((pt.Selector.IsEBS() ? 0 : pt.Selector.Resources[0].Nom2)),
                     Number = range.Points.IndexOf(pt) + 1,
-                    PercentageDepth = pt.Position == InitPointPosition.PC_Depth ? (decimal)(pt.PercentageDepth / 100) : 0,
+                    PercentageDepth = pt.Position == InitPointPosition.Custom ? (decimal)(pt.PercentageDepth / 100) : 0,
                     WirelessAssemblyId = pt.Drx?.CosmosID,
                     Position = ToInitiatorPosition(pt.Position),
                 };
@@ -118,7 +118,7 @@ namespace Cosmos.XApi
                     InitiatorProductId = GetInitProdId(pt.Selector),
                     InitiatorSurfaceDelay = Convert.ToInt32((pt.Selector.IsEBS() ? 0 : pt.Selector.Resources[0].Nom1)),
                     Number = range.Points.IndexOf(pt) + 1,
-                    PercentageDepth = pt.Position == InitPointPosition.PC_Depth ? (decimal)(pt.PercentageDepth / 100) : 0,
+                    PercentageDepth = pt.Position == InitPointPosition.Custom ? (decimal)(pt.PercentageDepth / 100) : 0,
                     WirelessAssemblyId = pt.Drx?.CosmosID,
                     Position = ToInitiatorPosition(pt.Position),
                 };
@@ -132,11 +132,11 @@ namespace Cosmos.XApi
                 case InitPointPosition.Bottom: return InitiatorPosition.Bottom;
                 case InitPointPosition.Middle: return InitiatorPosition.Middle;
                 case InitPointPosition.Top: return InitiatorPosition.Top;
-                case InitPointPosition.Surface: return InitiatorPosition.Surface;
+                case InitPointPosition.Surface: return InitiatorPosition.Top;
                 // PC_Depth and any unlisted value both map to PcDepth.
-                case InitPointPosition.PC_Depth:
+                case InitPointPosition.Custom:
                 default:
-                    return InitiatorPosition.PcDepth;
+                    return InitiatorPosition.PercentageDepth;
             }
         }
 
@@ -163,7 +163,7 @@ namespace Cosmos.XApi
             // value is an index into spHoleTypes and must be in range.
             if (rule.HoleType != 999)
             {
-                triggers.Add(new HolePropertyValueTrigger() { Property = HoleProperty.Type.ToString(), Test = RelationalOperator.EqualTo.ToString(), Value = spHoleTypes[rule.HoleType] });
+                triggers.Add(new HolePropertyValueTrigger() { Property = HoleProperty.HoleType.ToString(), Test = RelationalOperator.EqualTo.ToString(), Value = spHoleTypes[rule.HoleType] });
             }
             // A charge-count trigger is always added, so a rule only fires on holes with exactly
             // NumberCharges charges.

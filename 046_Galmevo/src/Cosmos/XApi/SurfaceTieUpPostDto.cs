@@ -29,10 +29,10 @@ namespace Cosmos.XApi
         {
             // main blast node type (EBS, Detcord, Surface)
             if (blast.IsEBS())
-                _Type = SurfaceTieUpType.EBS;
+                _Type = SurfaceTieUpType.Ebs;
             else if (blast.IsDetonatingCord())
                 _Type = SurfaceTieUpType.DetonatingCord;
-            else _Type = SurfaceTieUpType.SurfaceTieUp;
+            else _Type = SurfaceTieUpType.NonElectric;
 
             // tie types
             _TieTypes = GetTieTypes(blast);

@@ -712,7 +712,7 @@ namespace Galmevo.SPCommon
 			foreach (var hole in Holes())
 			{
 				XYSeries data = new XYSeries(XYSeries.XYSeriesType.Scatter, Color.Red, 0, 0);
-				(hole as SPHole).GetProfileData(ProfileDataType.MWDData, out data.Points, out data.MinLimit, out data.MaxLimit, out data.Name);
+				(hole as SPHole).GetProfileData(ProfileDataType.Mwd, out data.Points, out data.MinLimit, out data.MaxLimit, out data.Name);
 				if (data.MaxLimit > maxVal)
 					maxVal = data.MaxLimit;
 				if (data.MinLimit < minVal)

@@ -545,7 +545,7 @@ namespace Galmevo.SPCommon
                     // a hole with no loading counts as empty.
                     return processHoles.Count(x => !(x.AvailableDesignLoadings().LastOrDefault()?.Loading.IsEmpty ?? true));
 
-                case LoadingStateType.AvailableUpdated:
+                case LoadingStateType.UpdatedDesign:
                     return processHoles.Count(x => !(x.AvailableUpdatedLoadings().LastOrDefault()?.Loading.IsEmpty ?? true));
 
                 case LoadingStateType.Actual:

@@ -459,7 +459,7 @@ namespace Galmevo.SPCommon
                 foreach (HoleLoadingRuleTest test in rule.Conditions)
                 {
                     int outval;
-                    if (test.DataValueType == RuleDataValue.Rock && !int.TryParse(test.Value, out outval))
+                    if (test.DataValueType == RuleDataValue.MaterialType && !int.TryParse(test.Value, out outval))
                     { // Value is not an in, so should be a string
                         int iPos = SPDefaultValues.MaterialTypes.IndexOf(test.Value);
                         if (iPos != -1) { test.Value = iPos.ToString(); }

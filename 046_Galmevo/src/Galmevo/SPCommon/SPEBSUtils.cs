@@ -136,7 +136,7 @@ namespace Galmevo.SPCommon
                                 }
                             }
                             else if (selection == 2 || selection == 3 || (selection == 0 && hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.Manual) ||
-                                    (selection == 1 && hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.HPS_EBS))
+                                    (selection == 1 && hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.Auto))
                             {
                                 hole.UnProgramEBSHorizon(BlastContext.Context.ActiveHorizon);
                             }

@@ -108,7 +108,7 @@ namespace Galmevo.SPCommon
                             // Stemming accuracy in this mode is the end of the first deck, so it
                             // needs at least two decks in both loadings and a measured start on
                             // the second actual deck; otherwise the hole stays 0 (no category).
-                            if (ActualLoading.NumDecks >= 2 && StemmingLoading.NumDecks >= 2 && ((DeckProperties)ActualLoading.Decks[1].ActualsEnteredForProperties).HasFlag(DeckProperties.DeckStart))
+                            if (ActualLoading.NumDecks >= 2 && StemmingLoading.NumDecks >= 2 && ((DeckProperties)ActualLoading.Decks[1].ActualsEnteredForProperties).HasFlag(DeckProperties.Horizon))
                             {
                                 // Rounded to 3 decimals so float noise near a tolerance edge does
                                 // not flip the result. A positive difference means the actual
@@ -142,7 +142,7 @@ namespace Galmevo.SPCommon
                         var x1 = ((SPBlast)Galmevo.CommonDesign.BlastContext.Context).ExceptionLoadingDeckIndex;
                         // The bounds checks come before the Decks lookup, and && short-circuits,
                         // so an out-of-range index never reaches the indexer.
-                        if (x1 >= 0 && x1 <= ActualLoading.NumDecks - 1 && x1 <= StemmingLoading.NumDecks - 1 && ((DeckProperties)ActualLoading.Decks[ActualLoading.NumDecks - x1 - 1].ActualsEnteredForProperties).HasFlag(DeckProperties.DeckStart))
+                        if (x1 >= 0 && x1 <= ActualLoading.NumDecks - 1 && x1 <= StemmingLoading.NumDecks - 1 && ((DeckProperties)ActualLoading.Decks[ActualLoading.NumDecks - x1 - 1].ActualsEnteredForProperties).HasFlag(DeckProperties.Horizon))
                         {
                             var x2 = Math.Round(ActualLoading.Decks[ActualLoading.NumDecks - x1 - 1].DeckStart - StemmingLoading.Decks[StemmingLoading.NumDecks - x1 - 1].DeckStart, 3);
                             bool isTol;

@@ -220,7 +220,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 					bool flag;
 					// Stemming is measured at the end of deck 0, so both loadings need at least
 					// two decks and deck 1 must have an actual position entered.
-					if (actual.NumDecks >= 2 && design.NumDecks >= 2 && actual.Decks[1].ActualsEnteredForProperties.HasFlag(DeckProperties.DeckPosition))
+					if (actual.NumDecks >= 2 && design.NumDecks >= 2 && actual.Decks[1].ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon))
 					{
 						// The difference is rounded to 3 decimals so that floating-point noise at
 						// a tolerance boundary does not flag a hole. For example, a design deck
@@ -247,7 +247,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 					// we don't know the deck order of design (it may be wrong way round)
 
 					if (lastDeckInx >= 0 && lastDeckInx <= (actual.NumDecks - 1) && lastDeckInx <= (design.NumDecks - 1)
-						&& actual.Decks[(actual.NumDecks) - lastDeckInx - 1].ActualsEnteredForProperties.HasFlag(DeckProperties.DeckPosition))
+						&& actual.Decks[(actual.NumDecks) - lastDeckInx - 1].ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon))
 					{
 						// Decks are counted from the bottom of the hole in both loadings, so index
 						// 0 with 5 decks compares deck 4 of each. The range check above guarantees

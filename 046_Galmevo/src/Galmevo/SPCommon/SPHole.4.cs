@@ -344,7 +344,7 @@ namespace Galmevo.SPCommon
             SPMarkoutCollection mO;
             switch (aType)
             {
-                case ProfileDataType.BURDEN:
+                case ProfileDataType.Burden:
                     name = StrResources.stHoleBurden;
                     // The profile is rebuilt lazily the first time burden is asked for. Boretrak
                     // deviation data is preferred over the base profile, and the markout
@@ -375,7 +375,7 @@ namespace Galmevo.SPCommon
                         maxLimit = designData.MaxBurden;
                     }
                     break;
-                case ProfileDataType.HOLE_SPACING:
+                case ProfileDataType.Spacing:
                     name = StrResources.stHoleSpacing;
                     nearby = GetNearestHoleList();
                     mO = new SPMarkoutCollection();
@@ -391,7 +391,7 @@ namespace Galmevo.SPCommon
                         maxLimit = designData.MaxSpacing;
                     }
                     break;
-                case ProfileDataType.BUENO_AREA:
+                case ProfileDataType.Area:
                     name = StrResources.stArea;
                     nearby = GetNearestHoleList();
                     mO = new SPMarkoutCollection();
@@ -433,7 +433,7 @@ namespace Galmevo.SPCommon
                         }
                     }
                     break;
-                case ProfileDataType.MWD_PROFILE_DATA:
+                case ProfileDataType.Mwd:
                     var idx = -1;
                     if (_GammaLog != null && CommonDesign.BlastContext.Context.SPDefaultValues.HoleLogDataSource > 0)
                         idx = _GammaLog.GetDataInx(CommonDesign.BlastContext.Context.SPDefaultValues.LogDataNames[CommonDesign.BlastContext.Context.SPDefaultValues.HoleLogDataSource - 1]);

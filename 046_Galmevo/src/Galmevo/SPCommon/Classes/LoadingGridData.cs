@@ -272,10 +272,10 @@ namespace Galmevo.SPCommon.Classes
             {
                 // Only these four properties pass the filter. ActualVariant entries are dropped
                 // here, so ReadMeasurements only sees a variant if it is given an unfiltered list.
-                if (actual.Property == DeckMeasurementProperty.ActualHorizon
-                 || actual.Property == DeckMeasurementProperty.ActualItemCount
-                 || actual.Property == DeckMeasurementProperty.ActualProduct
-                 || actual.Property == DeckMeasurementProperty.ActualWeight)
+                if (actual.Property == DeckMeasurementProperty.Horizon
+                 || actual.Property == DeckMeasurementProperty.ItemCount
+                 || actual.Property == DeckMeasurementProperty.Product
+                 || actual.Property == DeckMeasurementProperty.Weight)
                 {
                     moreRecentActuals.Add(actual);
                 }
@@ -405,25 +405,25 @@ namespace Galmevo.SPCommon.Classes
 
                     switch (measurements[k].Property)
                     {
-                        case DeckMeasurementProperty.ActualProduct:
+                        case DeckMeasurementProperty.Product:
                             if (Guid.TryParse(measurements[k].Value, out var pid))
                                 productId = pid;
                             break;
 
-                        case DeckMeasurementProperty.ActualVariant:
+                        case DeckMeasurementProperty.VariantProduct:
                             if (Guid.TryParse(measurements[k].Value, out var vid))
                                 variantId = vid;
                             break;
 
-                        case DeckMeasurementProperty.ActualWeight:
+                        case DeckMeasurementProperty.Weight:
                             actualWeight = value;
                             break;
 
-                        case DeckMeasurementProperty.ActualHorizon:
+                        case DeckMeasurementProperty.Horizon:
                             actualHorizon = value;
                             break;
 
-                        case DeckMeasurementProperty.ActualItemCount:
+                        case DeckMeasurementProperty.ItemCount:
                             actualNoItems = value;
                             break;
                     }

@@ -538,7 +538,7 @@ namespace Galmevo.SPCommon.Classes
         {
             // Only priming, weakener and distributor types count as initiators. Boosters, surface,
             // supplementary and unknown types are excluded. The result is ordered deepest first.
-            return _Initiators.Where(x => (x.InitiatorType == ActualInitiatorType.Priming) || 
+            return _Initiators.Where(x => (x.InitiatorType == ActualInitiatorType.Detonator) || 
                                           (x.InitiatorType == ActualInitiatorType.WeakenerHole) || 
                                           (x.InitiatorType == ActualInitiatorType.WeakenerTrim) || 
                                           (x.InitiatorType == ActualInitiatorType.Distributor)).OrderByDescending(x => x.Depth);
@@ -634,9 +634,9 @@ namespace Galmevo.SPCommon.Classes
                 case 3:
                 case 4:
                 case 13: 
-                    return ActualInitiatorType.Priming;
+                    return ActualInitiatorType.Detonator;
                 case 1:
-                    return ActualInitiatorType.Surface;
+                    return ActualInitiatorType.SurfaceConnector;
                 case 2:
                     return ActualInitiatorType.WeakenerHole;
                 case 15:

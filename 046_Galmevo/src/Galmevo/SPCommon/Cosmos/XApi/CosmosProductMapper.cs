@@ -141,7 +141,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
             #endregion /* IDEX */
 
             // process the compress data
-            if (product.CalculatedDensityTable != null && product.DensityMode == global::Cosmos.Products.Contracts.DensityMode.Compressed)
+            if (product.CalculatedDensityTable != null && product.DensityMode == global::Cosmos.Products.Contracts.DensityMode.CalculatedUsingTable)
             {
                 Expl.CompressData = new List<CompressDataRec>();
                 foreach (var row in product.CalculatedDensityTable)
@@ -160,9 +160,9 @@ namespace Galmevo.SPCommon.Cosmos.XApi
             Expl.IsCosmosProduct = true;
             Expl.ResType = "EXPL";
 
-            // Only SuitableForWaterState.Yes counts as wet. Every other state, including unknown,
+            // Only SuitableForWaterState.Wet counts as wet. Every other state, including unknown,
             // gives false.
-            Expl.WetProduct = product.SuitableForWaterState == global::Cosmos.Products.Contracts.SuitableForWaterState.Yes ? true : false; //PRODT-851
+            Expl.WetProduct = product.SuitableForWaterState == global::Cosmos.Products.Contracts.SuitableForWaterState.Wet ? true : false; //PRODT-851
             Expl.PackName = product.Name;
             Expl.IsDeleted = product.IsDeleted; // OP-12347
         }
