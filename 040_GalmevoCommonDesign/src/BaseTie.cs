@@ -22,7 +22,13 @@ namespace Galmevo.CommonDesign
         {
             Normal,
             DoubleEnded,
-            Downline
+            Downline,
+            Inhole1,
+            Inhole2,
+            EmbeddedDetonator,
+            Backward,
+            Forward,
+            LevelRiserTie
         };
 
         private const int TIE_RANK = 64;
