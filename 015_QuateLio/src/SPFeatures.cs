@@ -14,7 +14,10 @@ namespace QuateLio
 			Professional,
 			TPremier,
 			TProfessional,
-			T
+			T,
+			SP6BO,
+			SP6BD,
+			Relief
 		}
 
         private SPFeatures()

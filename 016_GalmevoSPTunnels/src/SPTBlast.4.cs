@@ -81,7 +81,7 @@ namespace Galmevo.SPTunnels
                     if (!kvp.Value.Resource.GetRID().Equals(ExplResource.RID_AIR))
                         numExpl++;
                 }
-                if (kvp.Value.Type == RMConsumptionType.DRILLING)
+                if (kvp.Value.Type == RMConsumptionType.DrillLength)
                 {
                     numDrill++;
                 }
@@ -229,7 +229,7 @@ namespace Galmevo.SPTunnels
                 {
                     switch (record.Type)
                     {
-                        case RMConsumptionType.DRILLING:
+                        case RMConsumptionType.DrillLength:
                             // DRILLING records are expected to carry a DrillResource.
                             DrillResource drillRes = record.Resource as DrillResource;
                             // The drill's diameter, formatted with the DIAMETER decimal setting

@@ -412,7 +412,7 @@ namespace Galmevo.SPTunnels
         {
             if (id == SPSurfaceType.BlastFace)
                 return _FacePlane;
-            if (id == SPSurfaceType.END_SURFACE)
+            if (id == SPSurfaceType.EndOfTunnel)
                 return _EndPlane;
             return null;
         }

@@ -577,7 +577,7 @@ namespace Galmevo.SPTunnels
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.InholeNominal))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendInHole, info, glControl.BackColor);
 
-            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.EDITING_ITEM_COUNT))
+            if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ItemCount))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendItemCount, info, glControl.BackColor);
 
             TextBlock txtRight = new TextBlock();

@@ -38,7 +38,14 @@ namespace QuateLio
 		RockIndex,
 		Density, // same units as bulk density at the moment
 		BulkDensity,
-		PenetrationRate
+		PenetrationRate,
+		Radians,
+		UT_None,
+		Percentage,
+		SignedPercentage,
+		SP_DELAY4,
+		Impulse,
+		TimeStep
 	}
 
 	/// <summary>

@@ -114,6 +114,9 @@ public enum BlisDeckDataType {
     
     /// <remarks/>
     Empty,
+
+    /// <remarks/>
+    detonator,
 }
 
 /// <remarks/>
@@ -145,6 +148,15 @@ public enum BlisResourceUsageResourceType {
     
     /// <remarks/>
     Miscellaneous,
+
+    /// <remarks/>
+    Downline,
+
+    /// <remarks/>
+    Mesh,
+
+    /// <remarks/>
+    AffixedBooster,
 }
 
 /// <remarks/>
@@ -164,4 +176,7 @@ public enum BlisResourceUsageUnitType {
     
     /// <remarks/>
     Volume,
+
+    /// <remarks/>
+    SquareMeter,
 }

@@ -976,7 +976,8 @@ namespace Galmevo.EVLibrary
             None,
             Stipple25,
             Stipple50,
-            Stipple75
+            Stipple75,
+            Form1
         }
 
         List<byte[]> _Stipples25 = new List<byte[]>();

@@ -28,7 +28,22 @@ namespace Galmevo.EVLibrary
     {
         Points = 0,
         Polyline = 1,
-        Polygon = 2
+        Polygon = 2,
+        Contour,
+        Centreline,
+        ProfileObject,
+        Tunnel,
+        Unformatted,
+        MAPPING_POLY,
+        SPTCustomProfileObject,
+        Circle,
+        mnzeBackfill,
+        Polydesign,
+        InactiveMiningZone,
+        Separated,
+        Joined,
+        plSurface,
+        Editable
     }
 
     public enum TBaseDelState
@@ -66,14 +81,29 @@ namespace Galmevo.EVLibrary
         Overview = 2,
         TieUp = 3,
         IgnoreClip = 4,
-        Thumbnail = 5
+        Thumbnail = 5,
+        view2D,
+        eLayers,
+        Label,
+        MouseIsHovering,
+        ShowUnassignedGolddet,
+        NamesMode,
+        Clone,
+        Drag,
+        Highlighted,
+        StretchOutline,
+        Shadow,
+        TempStatic
     }
 
     public enum ZoomMode
     {
         Full = 0,
         None = 1,
-        FixedCentre = 2
+        FixedCentre = 2,
+        V,
+        OnlyPositiveZoom,
+        Polar
     }
 
     #region SPDelaunayTypes
@@ -172,7 +202,15 @@ namespace Galmevo.EVLibrary
         PostStrataW = 32,
         PostStrataX = 33,
 
-        BurdenPlanningSurface = 34
+        BurdenPlanningSurface = 34,
+        EndOfTunnel,
+        Polygon,
+        ProgramGrid,
+        DS,
+        Topography,
+        RelativeElevation,
+        FrontRows,
+        FrontLine
     }
 
     /// <summary>State of tessellation in Group - Indicates whether the Tessellator is fed up and useless.</summary>

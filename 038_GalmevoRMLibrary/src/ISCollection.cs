@@ -943,7 +943,7 @@ namespace Galmevo.RMLibrary
         }
         private Dictionary<ConsumptionKey, ConsumptionItem> _Consumption = new Dictionary<ConsumptionKey, ConsumptionItem>();
 
-        public enum ConsumptionSource { Hole, Plan }
+        public enum ConsumptionSource { Hole, Plan, User }
         /// <summary>
         /// The key equals another when both the id string and the source match. RID must be
         /// non-null, because Equals and GetHashCode dereference it.

@@ -163,7 +163,9 @@ namespace Galmevo.CommonDesign
         Dipped,
         Released,
         Loaded,
-        All
+        All,
+        notDrilled,
+        reDrilled
     }
 
     public enum HotSpotMovementDir

@@ -305,7 +305,7 @@ internal class SPTextExporter {
 		table.Add(strResources.stExportVerticalAngle, UnitsMgr.Convert(hole.VerticalAngle, UnitType.Angle).ToString(bearingToStringFormat));
 
 		// SPVOD fields
-		bool isWet = (hole.WetState == Galmevo.CommonDesign.WetStateType.Wet);
+		bool isWet = (hole.WetState == Galmevo.CommonDesign.WetStateType.KnownWater);
 		table.Add(strResources.stExportWetDry, isWet.ToString());
 		// Depth to water is the hole length minus the water column; for example, a length of 12
 		// and water of 3 gives 9 before unit conversion.

@@ -740,7 +740,7 @@ namespace Galmevo.SPTunnels.Forms
             this.glControl.BackColor = System.Drawing.Color.White;
             this.glControl.Cursor = System.Windows.Forms.Cursors.Default;
             resources.ApplyResources(this.glControl, "glControl");
-            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.evaGridModeXZ;
+            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Simple;
             this.glControl.Name = "glControl";
             this.glControl.Perspective = false;
             this.barManager1.SetPopupContextMenu(this.glControl, this.popupMenuTools);

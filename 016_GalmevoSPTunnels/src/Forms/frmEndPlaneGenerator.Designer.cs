@@ -383,7 +383,7 @@ namespace Galmevo.SPTunnels.Forms
             this.glControl.DataOwner = null;
             resources.ApplyResources(this.glControl, "glControl");
             this.glControl.GradeLineObject = null;
-            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Complex;
+            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Simple;
             this.glControl.Name = "glControl";
             this.glControl.Perspective = false;
             this.barManager1.SetPopupContextMenu(this.glControl, this.popupMenuTools);

@@ -537,7 +537,7 @@ namespace Galmevo.SPTunnels.Forms
             this.glControl.BackColor = System.Drawing.Color.Black;
             this.glControl.Cursor = System.Windows.Forms.Cursors.Default;
             resources.ApplyResources(this.glControl, "glControl");
-            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.AUTO;
+            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Simple;
             this.glControl.Name = "glControl";
             this.glControl.Perspective = false;
             this.barManager1.SetPopupContextMenu(this.glControl, this.popupMenuTools);

@@ -587,7 +587,7 @@ namespace Galmevo.SPTunnels.Forms {
             this.glControl.BackColor = System.Drawing.Color.White;
             this.glControl.Cursor = System.Windows.Forms.Cursors.Default;
             resources.ApplyResources(this.glControl, "glControl");
-            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.GridBoth;
+            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Simple;
             this.glControl.Name = "glControl";
             this.glControl.Perspective = false;
             this.barManager1.SetPopupContextMenu(this.glControl, this.popupMenuTools);

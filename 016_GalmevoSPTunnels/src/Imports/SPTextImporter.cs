@@ -1003,18 +1003,18 @@ namespace Galmevo.SPTunnels.Imports
                 var val = (bool.TryParse(text2, out var parsed) && parsed) || string.Equals(text2, "dry", StringComparison.OrdinalIgnoreCase);
                 if (val)
                 {
-                    hole.SetWetStateWithHistory(WetStateType.dry, dateOfMeasurement);
+                    hole.SetWetStateWithHistory(WetStateType.NoWater, dateOfMeasurement);
                 }
                 else
                 {
                     if (_Parser.Format.HasField(strResources.stExportDepthToWater) ||
                         _Parser.Format.HasField(strResources.stExportAmountOfWater))
                     {
-                        hole.SetWetStateWithHistory(WetStateType.hybrid, dateOfMeasurement);
+                        hole.SetWetStateWithHistory(WetStateType.WetSides, dateOfMeasurement);
                     }
                     else
                     {
-                        hole.SetWetStateWithHistory(WetStateType.wet, dateOfMeasurement);
+                        hole.SetWetStateWithHistory(WetStateType.KnownWater, dateOfMeasurement);
                     }
                 }
             }

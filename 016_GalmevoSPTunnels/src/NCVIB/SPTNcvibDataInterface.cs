@@ -301,7 +301,7 @@ namespace Galmevo.SPTunnels.Ncvib
                 // BlisType codes not listed here leave ResourceType at its default. Density is set
                 // only for EX and PK items backed by an ExplResource.
                 if (kvp.Value.BlisType == "IS")
-                    res.ResourceType = BlisResourceUsageResourceType.InitiationSystem;
+                    res.ResourceType = BlisResourceUsageResourceType.Initiator;
                 else if (kvp.Value.BlisType == "DR")
                     res.ResourceType = BlisResourceUsageResourceType.Downline;
                 else if (kvp.Value.BlisType == "EX")
@@ -317,7 +317,7 @@ namespace Galmevo.SPTunnels.Ncvib
                     res.ResourceType = BlisResourceUsageResourceType.Mesh;
                 else if (kvp.Value.BlisType == "PK")
                 {
-                    res.ResourceType = BlisResourceUsageResourceType.PackagedExplosive;
+                    res.ResourceType = BlisResourceUsageResourceType.Packaged;
                     if (kvp.Value.Resource is ExplResource)
                     {
                         res.Density = (kvp.Value.Resource as ExplResource).Density;
@@ -348,9 +348,9 @@ namespace Galmevo.SPTunnels.Ncvib
                 #region Set Unit Type
 
                 // Consumption types not listed here leave UnitType at its default.
-                if (kvp.Value.Type == RMConsumptionType.InitiationCord)
+                if (kvp.Value.Type == RMConsumptionType.ISLength)
                     res.UnitType = BlisResourceUsageUnitType.Length;
-                else if (kvp.Value.Type == RMConsumptionType.Detonator)
+                else if (kvp.Value.Type == RMConsumptionType.ISItems)
                     res.UnitType = BlisResourceUsageUnitType.Count;
                 else if (kvp.Value.Type == RMConsumptionType.Connector)
                     res.UnitType = BlisResourceUsageUnitType.Length;
@@ -719,7 +719,7 @@ namespace Galmevo.SPTunnels.Ncvib
                 {
                     // Every type not listed above, including unrecognised ones, is exported as
                     // stemming.
-                    ds.Type = BlisDeckDataType.stemming;
+                    ds.Type = BlisDeckDataType.Stemming;
                 }
 
                 decks.Add(ds);
@@ -989,12 +989,12 @@ namespace Galmevo.SPTunnels.Ncvib
                 // must run after it.
                 tieTableEntry.TieTypeIndex = tie.Selector.BlisIndex;
 
-                if (tie.Bent == SPTie.BendType.BENT_HOLE1)
-                    tieTableEntry.Bend = BlisTieTableTypeBend.Item1;
-                else if (tie.Bent == SPTie.BendType.BENT_HOLE2)
-                    tieTableEntry.Bend = BlisTieTableTypeBend.Item2;
-                else if (tie.Bent == SPTie.BendType.BENT_NO)
-                    tieTableEntry.Bend = BlisTieTableTypeBend.Item0;
+                if (tie.Bent == SPTie.BendType.Clockwise)
+                    tieTableEntry.Bend = BlisTieTableTypeBend.Clockwise;
+                else if (tie.Bent == SPTie.BendType.AntiClockwise)
+                    tieTableEntry.Bend = BlisTieTableTypeBend.Anticlockwise;
+                else if (tie.Bent == SPTie.BendType.None)
+                    tieTableEntry.Bend = BlisTieTableTypeBend.None;
 
                 // Only EBS ties carry a program time.
                 if (tie.Selector.IsEBS())

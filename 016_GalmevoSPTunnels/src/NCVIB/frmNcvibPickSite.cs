@@ -63,7 +63,7 @@ namespace Galmevo.SPTunnels.Ncvib
         private void frmBlisPickSite_Load(object sender, EventArgs e)
         {
             // Restores the saved size and position. They are saved again on closing.
-            _UIPrefs.RememberForm(UIPrefsFormResize.ResizeBoth);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
             UpdateEnableState();
         }

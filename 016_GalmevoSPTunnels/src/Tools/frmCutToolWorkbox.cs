@@ -265,7 +265,7 @@ namespace Galmevo.SPTunnels.Tools
 
         private void frmCutToolWorkbox_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizeAndSplit);
+            _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
         }
 
         private void frmCutToolWorkbox_FormClosing(object sender, FormClosingEventArgs e)

@@ -9,7 +9,7 @@ namespace Galmevo.EVLibrary
     /// </summary>
     public class BaseLayer : ILayer
     {
-        public enum LayerLineStyle { Solid, Dashed, Dotted, DotDash, Invisible, Custom }
+        public enum LayerLineStyle { Solid, Dashed, Dotted, DotDash, Invisible, Custom, UserStyle2, Type4, Type10 }
         public enum LayerPointStyle { None, Cross, Dot, Square, Triangle, Circle }
         public enum LayerBrushStyle { None, Solid }
 

@@ -84,7 +84,7 @@ namespace Galmevo.EVLibrary.FileImport3D
             XmlElement child = Get(element, name);
             if (child == null)
             {
-                LogFile.Add(LogLevel.WARNING, "Element " + name + " not found");
+                LogFile.Add(LogLevel.Warning, "Element " + name + " not found");
                 return defaultValue;
             }
             // The invariant culture keeps '.' as the decimal separator whatever the machine locale
@@ -97,7 +97,7 @@ namespace Galmevo.EVLibrary.FileImport3D
             XmlElement child = Get(element, name);
             if (child == null)
             {
-                LogFile.Add(LogLevel.WARNING, "Element " + name + " not found");
+                LogFile.Add(LogLevel.Warning, "Element " + name + " not found");
                 return defaultValue;
             }
             // This parse uses the current culture, unlike the double and attribute readers.
@@ -109,7 +109,7 @@ namespace Galmevo.EVLibrary.FileImport3D
             XmlElement child = Get(element, name);
             if (child == null)
             {
-                LogFile.Add(LogLevel.WARNING, "Element " + name + " not found");
+                LogFile.Add(LogLevel.Warning, "Element " + name + " not found");
                 return defaultValue;
             }
             // Only "1" or any casing of "true" gives true. Every other text, including "yes" or
@@ -122,7 +122,7 @@ namespace Galmevo.EVLibrary.FileImport3D
             XmlElement child = Get(element, name);
             if (child == null)
             {
-                LogFile.Add(LogLevel.WARNING, "Element " + name + " not found");
+                LogFile.Add(LogLevel.Warning, "Element " + name + " not found");
                 return defaultValue;
             }
             // RoundtripKind keeps the kind the text states: a trailing 'Z' gives Utc, an offset

@@ -18,7 +18,7 @@ namespace Calnoza.WinForms
     public static class AppUtils
     {
         public enum CompileConfiguration { Debug, Release }
-        public enum TestConfiguration { Alpha, Beta, Production }
+        public enum TestConfiguration { Alpha, Beta, Production, None, Ci, Cosmos, Off }
 
         /// <summary>
         /// An empty array rather than null, so HasCmdSwitch works before Start. Start replaces it

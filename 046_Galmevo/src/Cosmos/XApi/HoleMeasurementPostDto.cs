@@ -30,7 +30,7 @@ namespace Cosmos.XApi
 
             var wetState = hole.WetState;
             // Depth to water is only considered when the hole is not in the no-water state.
-            if (wetState != WetStateType._nowater)
+            if (wetState != WetStateType.NoWater)
             {
                 // Depth to water
                 var depthToWaterMeasurement = hole.CosmosMeasurements.HoleMeasurements

@@ -30,7 +30,7 @@ namespace Galmevo.IREDES
     /// </summary>
     public enum CSysType { Left, Right, YXZ = Left, XYZ = Right }
 
-    public enum DrBitType { Button, Cross, Reaming, Others, Undefined }
+    public enum DrBitType { Button, Cross, Reaming, Others, Undefined, eDTT_ConcentricCasing }
 
     public enum TypeOfHole { Reference, CutHole, ReamingHole, EasersHole, BoltHole, InjectionHole, SecondContour, Bottom, Contour, Casing, Probe, Grout, Spiling, Cleaning, Others, Undefined }
 

@@ -78,7 +78,8 @@ namespace Galmevo.SPCommon
       {
          Perpendicular,
          Absolute,
-         ThreeD
+         ThreeD,
+         Unspecified
       }
 
       public object Clone()

@@ -413,15 +413,15 @@ namespace Galmevo.SPCommon
 
         public void SwapProducts()
         {
-            var webGenType = WebGenType.None;
+            var webGenType = WebGenType.NotWenGen;
             // Any blaster model other than Web1 or Web2 passes WebGenType.None to the swap dialog.
             if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Web1)
             {
-                webGenType = WebGenType.Web1;
+                webGenType = WebGenType.WebGen100;
             }
             else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Web2)
             {
-                webGenType = WebGenType.Web2;
+                webGenType = WebGenType.WebGen200;
             }
 
             var success = frmSwapProducts.Execute(

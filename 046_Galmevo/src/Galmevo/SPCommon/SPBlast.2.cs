@@ -440,9 +440,9 @@ namespace Galmevo.SPCommon
 
             _AvmDomain = domain;
 
-            ILayer boundaryLayer = LayerManager.LayerByID((int)QuateLio.SpLayerType.VibrationBoundary);
+            ILayer boundaryLayer = LayerManager.LayerByID((int)SPLayerType.VibrationBoundary);
             boundaryLayer.DeleteEntities(true, false);
-            ILayer modellingLocationsLayer = LayerManager.LayerByID((int)QuateLio.SpLayerType.VibrationBoundaryModelLocations);
+            ILayer modellingLocationsLayer = LayerManager.LayerByID((int)SPLayerType.VibrationBoundaryModelLocations);
             modellingLocationsLayer.DeleteEntities(true, false);
 
             VibrationBoundaryPoly boundaryPoly = new VibrationBoundaryPoly(PolylineClassType.Polygon, boundaryLayer);

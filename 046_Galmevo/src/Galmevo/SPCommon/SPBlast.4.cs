@@ -512,7 +512,7 @@ namespace Galmevo.SPCommon
 		{
 			// Only nodes available for vibration models are written. They are checked against the
 			// actual state when useActuals is set, and against the designed state otherwise.
-			return WriteTimingLinkedList(_Nodes.Where(x => x.IsAvailableForVibModels(useActuals ? DesignStateType.Actual : DesignStateType.Designed)).ToList(), out totalNodes, out totalCharges, useScales, aFormat, errorIfMissingAFiringEvent, useActuals);
+			return WriteTimingLinkedList(_Nodes.Where(x => x.IsAvailableForVibModels(useActuals ? DesignStateType.DesignAndActuals : DesignStateType.Design)).ToList(), out totalNodes, out totalCharges, useScales, aFormat, errorIfMissingAFiringEvent, useActuals);
 		}
 
 		#endregion Export

@@ -33,8 +33,8 @@ namespace Galmevo.SPCommon
         {
             NumberFormatInfo fmt = CultureInfo.InvariantCulture.NumberFormat;
             StringBuilder str = new StringBuilder(10240);
-            var state = DesignStateType.Deteministic;
-            if (useActuals) state = DesignStateType.Actual;
+            var state = DesignStateType.UpdatedDesign;
+            if (useActuals) state = DesignStateType.DesignAndActuals;
             int firstHole = 0, firstNode = 0;
             double grd = VibrationCalculateAverageSpacing();
             bool isMetric = UnitsMgr.IsMetric || !useScales;

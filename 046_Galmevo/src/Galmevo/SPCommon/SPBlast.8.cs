@@ -41,12 +41,12 @@ namespace Galmevo.SPCommon
                 // holes without one contribute nothing rather than a default point.
                 var v = new List<T3DVector>();
                 // calculate index for intercepts
-                var index = surfType - SPSurfaceType.DrillBench;
-                // Intercept slots run consecutively from SURFACE_DRILL, but the enum has three
-                // extra members between STRATA_CUSTOM11 and the SURFACE_STRATA values; subtracting
+                var index = surfType - SPSurfaceType.SurfaceA;
+                // Intercept slots run consecutively from SurfaceA, but the enum has three
+                // extra members (DrillFloor2 to 4) between SurfaceL and PostStrataM; subtracting
                 // 3 keeps the 24-intercept surfaces mapped onto contiguous slots. Adding or
                 // reordering enum members here shifts every later index.
-                if (surfType > SPSurfaceType.STRATA_CUSTOM11) index -= 3;
+                if (surfType > SPSurfaceType.SurfaceL) index -= 3;
 
                 foreach (var entity in Holes())
                 {
@@ -92,58 +92,58 @@ namespace Galmevo.SPCommon
                 return v;
             }
 
-            // Maps each strata surface to its fixed drawing layer: STRATA_CUSTOM..CUSTOM11 go to
-            // 51..61 and SURFACE_STRATA_0..11 go to 73..84. Any other type, including the drill
-            // surface, falls back to 50.
+            // Maps each strata surface to its fixed drawing layer: SurfaceB..SurfaceL go to
+            // 51..61 and PostStrataM..X go to 73..84. Any other type, including SurfaceA,
+            // falls back to 50.
             int GetLayerID(SPSurfaceType surf)
             {
                 switch (surf)
                 {
-                    case SPSurfaceType.STRATA_CUSTOM:
-                        return 51;
-                    case SPSurfaceType.STRATA_CUSTOM2:
-                        return 52;
-                    case SPSurfaceType.STRATA_CUSTOM3:
-                        return 53;
-                    case SPSurfaceType.STRATA_CUSTOM4:
-                        return 54;
-                    case SPSurfaceType.STRATA_CUSTOM5:
-                        return 55;
-                    case SPSurfaceType.STRATA_CUSTOM6:
-                        return 56;
-                    case SPSurfaceType.STRATA_CUSTOM7:
-                        return 57;
-                    case SPSurfaceType.STRATA_CUSTOM8:
-                        return 58;
-                    case SPSurfaceType.STRATA_CUSTOM9:
-                        return 59;
-                    case SPSurfaceType.STRATA_CUSTOM10:
-                        return 60;
-                    case SPSurfaceType.STRATA_CUSTOM11:
-                        return 61;
-                    case SPSurfaceType.SurfaceA:
-                        return 73;
                     case SPSurfaceType.SurfaceB:
-                        return 74;
+                        return 51;
                     case SPSurfaceType.SurfaceC:
-                        return 75;
+                        return 52;
                     case SPSurfaceType.SurfaceD:
-                        return 76;
+                        return 53;
                     case SPSurfaceType.SurfaceE:
-                        return 77;
+                        return 54;
                     case SPSurfaceType.SurfaceF:
-                        return 78;
+                        return 55;
                     case SPSurfaceType.SurfaceG:
-                        return 79;
+                        return 56;
                     case SPSurfaceType.SurfaceH:
-                        return 80;
+                        return 57;
                     case SPSurfaceType.SurfaceI:
-                        return 81;
+                        return 58;
                     case SPSurfaceType.SurfaceJ:
-                        return 82;
+                        return 59;
                     case SPSurfaceType.SurfaceK:
-                        return 83;
+                        return 60;
                     case SPSurfaceType.SurfaceL:
+                        return 61;
+                    case SPSurfaceType.PostStrataM:
+                        return 73;
+                    case SPSurfaceType.PostStrataN:
+                        return 74;
+                    case SPSurfaceType.PostStrataO:
+                        return 75;
+                    case SPSurfaceType.PostStrataP:
+                        return 76;
+                    case SPSurfaceType.PostStrataQ:
+                        return 77;
+                    case SPSurfaceType.PostStrataR:
+                        return 78;
+                    case SPSurfaceType.PostStrataS:
+                        return 79;
+                    case SPSurfaceType.PostStrataT:
+                        return 80;
+                    case SPSurfaceType.PostStrataU:
+                        return 81;
+                    case SPSurfaceType.PostStrataV:
+                        return 82;
+                    case SPSurfaceType.PostStrataW:
+                        return 83;
+                    case SPSurfaceType.PostStrataX:
                         return 84;
                 }
                 return 50;
@@ -157,18 +157,18 @@ namespace Galmevo.SPCommon
             UndoManager.MarkForEditUndo(SurfaceMgr as SPSurfaceMgr);
 
             // work out maximum surface
-            SPSurfaceType maxSurf = SPSurfaceType.STRATA_CUSTOM5;
+            SPSurfaceType maxSurf = SPSurfaceType.SurfaceF;
             // The number of surfaces built depends on the licensed intercept count: up to
-            // STRATA_CUSTOM5 by default, STRATA_CUSTOM11 with 12 intercepts, SURFACE_STRATA_11
+            // SurfaceF by default, SurfaceL with 12 intercepts, PostStrataX
             // with 24.
             if (SPFeatures.Allow24Intercepts)
-                maxSurf = SPSurfaceType.SurfaceL;
+                maxSurf = SPSurfaceType.PostStrataX;
             else if (SPFeatures.Allow12Intercepts)
-                maxSurf = SPSurfaceType.STRATA_CUSTOM11;
+                maxSurf = SPSurfaceType.SurfaceL;
 
             // Iterates the enum by integer value, so it relies on the surface types between
-            // SURFACE_DRILL and maxSurf being consecutive.
-            for (int i = (int)SPSurfaceType.DrillBench; i <= (int)maxSurf; i++)
+            // SurfaceA and maxSurf being consecutive.
+            for (int i = (int)SPSurfaceType.SurfaceA; i <= (int)maxSurf; i++)
             {
                 var surf = (SPSurfaceType)i;
                 var points = GetPoints(surf);
@@ -189,12 +189,12 @@ namespace Galmevo.SPCommon
                 // the points themselves.
                 surface.Delaunay = new EVDelaunay(points, holeboundary, null, 1, 0.25);
                 AddEntity(surface);
-                surface.Invalidate(UndoOperationType.UNDO);
+                surface.Invalidate(UndoOperationType.Edit);
                 UndoManager.MarkForAddUndo(surface);
                 // Registration happens after the add-undo mark so that undoing the transaction
                 // also unregisters the surface.
                 SurfaceMgr.RegisterSurface(surf, surface, UndoManager);
-                surface.Invalidate(UndoOperationType.UNDO);
+                surface.Invalidate(UndoOperationType.Edit);
             }
             UndoManager.CommitTransaction();
 

@@ -1610,7 +1610,7 @@ namespace Galmevo.SPCommon
             SPEBSLeadin item = new SPEBSLeadin();
             // Clone copies through AssignData, so any field added there is cloned too. Fields left
             // out of AssignData, such as wire lengths and the LoggerII values, are not cloned.
-            item.AssignData(this, QuateLio.UndoManager.AssignDataType.Move);
+            item.AssignData(this, QuateLio.UndoManager.AssignDataType.Clone);
             return item;
         }
 

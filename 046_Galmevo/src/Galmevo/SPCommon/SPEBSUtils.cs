@@ -230,7 +230,7 @@ namespace Galmevo.SPCommon
                             }
 
                             node.SetHorizonToManual(0);
-                            node.Invalidate(QuateLio.UndoOperation.UndoOperationType.UT_InvalidateEBSTiming);
+                            node.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
                         }
                     }
                 }

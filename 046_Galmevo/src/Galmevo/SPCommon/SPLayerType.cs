@@ -14,6 +14,10 @@ namespace Galmevo.SPCommon
         /// <summary>EBS data (opening points, sets).</summary>
         EBS = SPLayerDefs.EBS_LAYER,
         /// <summary>Measurement links between two points.</summary>
-        Links = SPLayerDefs.TUN_DIMENSION_LAYER
+        Links = SPLayerDefs.TUN_DIMENSION_LAYER,
+        /// <summary>The vibration boundary (domain) polygon.</summary>
+        VibrationBoundary = SPLayerDefs.VIB_BOUNDS_LAYER,
+        /// <summary>The monitor points made from the domain's modelling locations.</summary>
+        VibrationBoundaryModelLocations = SPLayerDefs.MONITOR_PT_LAYER
     }
 }

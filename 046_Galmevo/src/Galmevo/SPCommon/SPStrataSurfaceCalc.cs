@@ -39,9 +39,9 @@ namespace Galmevo.SPCommon
 
                     // Converts the surface ID into an index into the hole intercept arrays by
                     // offsetting from the first imported strata surface, with a further shift of 3
-                    // for IDs after DesignCalcedStrataSurface1.
-                    var iStrataSurfIndex = (int)surface.SurfaceID - (int)SPSurfaceID.ImportedStrataSurface1;
-                    if (surface.SurfaceID > SPSurfaceID.DesignCalcedStrataSurface1)
+                    // for IDs after the drill floors (DrillFloor2 to 4 sit between SurfaceL and PostStrataM).
+                    var iStrataSurfIndex = (int)surface.SurfaceID - (int)SPSurfaceType.SurfaceA;
+                    if (surface.SurfaceID > SPSurfaceType.DrillFloor4)
                         iStrataSurfIndex -= 3; //Temporary hack required as used to have 12 imported but now is 3!
                     //Get the hole depth of the strata for those holes which have manual intercepts
                     var vals = new List<T3DVector>();

@@ -520,7 +520,7 @@ namespace Galmevo.SPCommon
                 // the first pass.
                 if (_UseAsFloor)
                 {
-                    BlastContext.Context.SurfaceMgr.RegisterSurface(SPSurfaceType.MinedFloor, _CurrentEntity as ISurface, BlastContext.Context.UndoManager);
+                    BlastContext.Context.SurfaceMgr.RegisterSurface(SPSurfaceType.PostBlastFloor, _CurrentEntity as ISurface, BlastContext.Context.UndoManager);
                 }
             }
             else if (_CurrentProfile >= 85 /*scHoleCenter*/ && _CurrentProfile <= 88)

@@ -1394,7 +1394,7 @@ namespace Galmevo.SPCommon
             this.glControl.BackColor = System.Drawing.Color.Black;
             this.glControl.Cursor = System.Windows.Forms.Cursors.Default;
             resources.ApplyResources(this.glControl, "glControl");
-            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.xyz;
+            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Simple;
             this.glControl.Name = "glControl";
             this.glControl.Perspective = false;
             this.barManager1.SetPopupContextMenu(this.glControl, this.popupMenuTools);

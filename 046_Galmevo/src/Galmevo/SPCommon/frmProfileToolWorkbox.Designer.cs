@@ -79,7 +79,7 @@ partial class frmProfileToolWorkbox
         double minBurden=0;
         double minBurdenDepth=0;
 
-        if (dataOwner._BurdenDisplayMode == BurdenValRec.BurdenType.Normal) 
+        if (dataOwner._BurdenDisplayMode == BurdenValRec.BurdenType.Perpendicular) 
         {
             if (selected.DevProfile != null && options.Contains(Printing.ProfilePrintOptions.HoleDevData))
             {

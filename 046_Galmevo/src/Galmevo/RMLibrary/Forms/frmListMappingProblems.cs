@@ -39,7 +39,7 @@ namespace Galmevo.RMLibrary.Forms
 
     private void frmCustomDrill_Load ( object sender, EventArgs e )
     {
-      _UIPrefs.RememberForm ( Calnoza.WinForms.UIPrefsFormResize.Resize );
+      _UIPrefs.RememberForm ( Calnoza.WinForms.UIPrefsFormResize.SizeOnly );
     }
 
     private void frmCustomDrill_Shown ( object sender, EventArgs e )

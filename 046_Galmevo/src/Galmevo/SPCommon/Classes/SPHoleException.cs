@@ -16,6 +16,8 @@ namespace Galmevo.SPCommon.Classes
         HoleStateActualLoading,
         // The misfire modes from MisfireGTZeroSec to MisfireLT20Sec must stay contiguous.
         MisfireGTZeroSec, MisfireLT20Sec,
-        Blank, Toe, Stemming, Subdrill, ColumnRetained
+        Blank, Toe, Stemming, Subdrill, ColumnRetained,
+        heWirelessBooster,
+        heWirelessDrx
     }
 }

@@ -285,11 +285,11 @@ namespace Galmevo.SPCommon.CountryResources
             switch (CosmosConfiguration.Environment)
             {
                 default:
-                case CosmosEnvironment.Localhost:
+                case CosmosEnvironment.Development:
                     return CalnozaWinUtils.AppDataFolder(ALPHA_PRODUCTS_CACHE, false);
-                case CosmosEnvironment.Beta:
+                case CosmosEnvironment.Test:
                     return CalnozaWinUtils.AppDataFolder(BETA_PRODUCTS_CACHE, false); ;
-                case CosmosEnvironment.Prod:
+                case CosmosEnvironment.Production:
                     return CalnozaWinUtils.AppDataFolder(PRODUCTION_PRODUCTS_CACHE, false); ;
             }
         }

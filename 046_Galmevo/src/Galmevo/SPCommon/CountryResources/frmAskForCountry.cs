@@ -61,7 +61,7 @@ namespace Galmevo.SPCommon.CountryResources
             // In translation-check mode the form is shown without loading prefs or countries.
             if (_TransCheck) return;
 
-            _UIPrefs.RememberForm(UIPrefsFormResize.Persist);
+            _UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
             UIEditControlsMgr.SetUIEditors(this);
 
             foreach (Country c in Country.List)

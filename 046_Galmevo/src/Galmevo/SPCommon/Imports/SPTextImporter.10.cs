@@ -49,7 +49,8 @@ namespace Galmevo.SPCommon.Imports
             polyline = 0,
             blastholes = 1,
             points = 2,
-            measureWhileDrilling = 3
+            measureWhileDrilling = 3,
+            Unknown
         }
 
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]

@@ -57,15 +57,15 @@ namespace Galmevo.SPCommon.Cosmos.XApi
                         // sold by length.
                         if (isr.TieType == TieTypes.InitiatingSystem || isr.TieType == TieTypes.InitiatingSystemElectronic || isr.TieType == TieTypes.InitiatedHeader)
                         {
-                            consumption.Add(baseResource, ppa.Quantity, RMConsumptionType.Regular, false, 0, null, RMConsumption.ConsumptionSource.User);
+                            consumption.Add(baseResource, ppa.Quantity, RMConsumptionType.ISItems, false, 0, null, RMConsumption.ConsumptionSource.User);
                         }
                         else if (isr.SoldByLength())
                         {
-                            consumption.Add(baseResource, ppa.Quantity, RMConsumptionType.Length, false, 0, null, RMConsumption.ConsumptionSource.User);
+                            consumption.Add(baseResource, ppa.Quantity, RMConsumptionType.ISLength, false, 0, null, RMConsumption.ConsumptionSource.User);
                         }
                         else
                         {
-                            consumption.Add(baseResource, ppa.Quantity, RMConsumptionType.Regular, false, 0, null, RMConsumption.ConsumptionSource.User);
+                            consumption.Add(baseResource, ppa.Quantity, RMConsumptionType.ISItems, false, 0, null, RMConsumption.ConsumptionSource.User);
                         }
                     }
                     else
@@ -77,11 +77,11 @@ namespace Galmevo.SPCommon.Cosmos.XApi
                             // explosives count as bulk.
                             if (expl.Primer || expl.Packaged)
                             {
-                                consumption.Add(baseResource, ppa.Quantity, RMConsumptionType.PackageOrPrimer, false, 0, null, RMConsumption.ConsumptionSource.User);
+                                consumption.Add(baseResource, ppa.Quantity, RMConsumptionType.ExplItems, false, 0, null, RMConsumption.ConsumptionSource.User);
                             }
                             else
                             {
-                                consumption.Add(baseResource, ppa.Quantity, RMConsumptionType.Bulk, false, 0, null, RMConsumption.ConsumptionSource.User);
+                                consumption.Add(baseResource, ppa.Quantity, RMConsumptionType.ExplWeight, false, 0, null, RMConsumption.ConsumptionSource.User);
                             }
                         }
                     }

@@ -1,0 +1,14 @@
+namespace Galmevo.EVLibrary
+{
+    /// <summary>
+    /// Ids of the standard layers a tunnel cut asks its layer manager for (the ids are those of
+    /// <see cref="SPLayerDefs"/>; constants, so they pass as layer ids with or without a cast).
+    /// </summary>
+    public static class StandardLayerID
+    {
+        /// <summary>The holes (collars) layer.</summary>
+        public const int Holes = SPLayerDefs.COLLAR_LAYER;
+        /// <summary>The layer the node (hole) labels are drawn on.</summary>
+        public const int NodeLaybels = SPLayerDefs.TEXT_LAYER;
+    }
+}
