@@ -8,7 +8,7 @@ namespace Galmevo.EVLibrary
     {
         /// <summary>The holes (collars) layer.</summary>
         public const int Holes = SPLayerDefs.COLLAR_LAYER;
-        /// <summary>The layer the node (hole) labels are drawn on.</summary>
-        public const int NodeLaybels = SPLayerDefs.TEXT_LAYER;
+        /// <summary>The layer of the nodes (holes) whose labels are drawn with them: the collars layer.</summary>
+        public const int NodeLaybels = SPLayerDefs.COLLAR_LAYER;
     }
 }
