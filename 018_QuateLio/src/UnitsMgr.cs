@@ -386,6 +386,20 @@ namespace QuateLio
 				}
 			}
 
+			// Units that read the same in both systems.
+			switch (type) {
+			case UnitType.Percentage:
+			case UnitType.SignedPercentage:
+				return "%";
+			case UnitType.UT_None:
+				return "";
+			case UnitType.Radians:
+				return "rad";
+			case UnitType.TimeStep:
+			case UnitType.SP_DELAY4:
+				return "ms";
+			}
+
 			return "??";
 		}
 

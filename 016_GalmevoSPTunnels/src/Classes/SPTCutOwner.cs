@@ -215,9 +215,9 @@ namespace Galmevo.SPTunnels.Classes
                 }
             }
 
-            _HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.ShowLocations |
-                                          SPHoleVisibilityType.ShowEBSTags |
-                                          SPHoleVisibilityType.ShowTPADelays, true);
+            _HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.ShowLocations, true);
+            _HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.ShowEBSTags, true);
+            _HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.ShowTPADelays, true);
 
             if (attach)
                 RegisterModules();

@@ -1180,6 +1180,53 @@ namespace Galmevo.SPCommon
             this.EnsureItExists(SPHoleVisibilityType.FlagsLoadingStateStemmed, false);
             this.EnsureItExists(SPHoleVisibilityType.FlagsLoadingStateNotDrilled, false);
             this.EnsureItExists(SPHoleVisibilityType.FlagsLoadingStateAbandoned, false);
+
+            // The tunnel views' display options; they start hidden until a view turns them on.
+            this.EnsureItExists(SPHoleVisibilityType.ShowLocations);
+            this.EnsureItExists(SPHoleVisibilityType.ShowEBSTags);
+            this.EnsureItExists(SPHoleVisibilityType.ShowTPADelays);
+            this.EnsureItExists(SPHoleVisibilityType.hvHoleToe);
+            this.EnsureItExists(SPHoleVisibilityType.hvInitiationPoints);
+            this.EnsureItExists(SPHoleVisibilityType.hvHoleLoadNumber);
+            this.EnsureItExists(SPHoleVisibilityType.hvDeckNumber);
+            this.EnsureItExists(SPHoleVisibilityType.hvTime);
+            this.EnsureItExists(SPHoleVisibilityType.hvHoleLoadTime);
+            this.EnsureItExists(SPHoleVisibilityType.hvDeckType);
+            this.EnsureItExists(SPHoleVisibilityType.dvBlastTimeMajMin);
+            this.EnsureItExists(SPHoleVisibilityType.dvPackageCodes);
+            this.EnsureItExists(SPHoleVisibilityType.Remain);
+            this.EnsureItExists(SPHoleVisibilityType.RemainDeviated);
+            this.EnsureItExists(SPHoleVisibilityType.RemainDeviatedGE);
+            this.EnsureItExists(SPHoleVisibilityType.RemainDeviatedLT);
+            this.EnsureItExists(SPHoleVisibilityType.RemainOnProfile);
+            this.EnsureItExists(SPHoleVisibilityType.Blasted);
+            this.EnsureItExists(SPHoleVisibilityType.BlastedLT);
+            this.EnsureItExists(SPHoleVisibilityType.BlastedGE);
+            this.EnsureItExists(SPHoleVisibilityType.Mucked);
+            this.EnsureItExists(SPHoleVisibilityType.MuckedLT);
+            this.EnsureItExists(SPHoleVisibilityType.MuckedGE);
+            this.EnsureItExists(SPHoleVisibilityType.Firing);
+            this.EnsureItExists(SPHoleVisibilityType.HoleDiagnostics);
+            this.EnsureItExists(SPHoleVisibilityType.TieDiagnostics);
+            this.EnsureItExists(SPHoleVisibilityType.NullHole);
+            this.EnsureItExists(SPHoleVisibilityType.HolePlot);
+            this.EnsureItExists(SPHoleVisibilityType.SPHTFrosted);
+            this.EnsureItExists(SPHoleVisibilityType.HoleColor);
+            this.EnsureItExists(SPHoleVisibilityType.Edevs);
+            this.EnsureItExists(SPHoleVisibilityType.TOE_POSITION);
+            this.EnsureItExists(SPHoleVisibilityType.NUMBER_DECKS);
+            this.EnsureItExists(SPHoleVisibilityType.NUMBER_OF_CHARGES);
+            this.EnsureItExists(SPHoleVisibilityType.HoleAngleLine);
+            this.EnsureItExists(SPHoleVisibilityType.LoadedChargePlan);
+            this.EnsureItExists(SPHoleVisibilityType.FiringTimesDeck);
+            this.EnsureItExists(SPHoleVisibilityType.NominalFiringTime);
+            this.EnsureItExists(SPHoleVisibilityType.FiringTimes);
+            this.EnsureItExists(SPHoleVisibilityType.DrillingGradeHoleStart);
+            this.EnsureItExists(SPHoleVisibilityType.PlannedGradeHoleStart);
+            this.EnsureItExists(SPHoleVisibilityType.HoleStatusFlags);
+            this.EnsureItExists(SPHoleVisibilityType.Hole);
+            this.EnsureItExists(SPHoleVisibilityType.DesignedHB);
+            this.EnsureItExists(SPHoleVisibilityType.Coords);
         }
 
         /// <summary>
