@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using Galmevo.EVLibrary;
+using QuateLio;
 
 namespace Galmevo.SPCommon.Forms
 {
@@ -64,6 +66,50 @@ namespace Galmevo.SPCommon.Forms
             if (!double.IsNaN(value) && !double.IsInfinity(value))
                 nud.Value = Math.Min(nud.Maximum, Math.Max(nud.Minimum, (decimal)value));
             return nud;
+        }
+
+        /// <summary>A number box showing an internal length in display units.</summary>
+        protected static NumericUpDown LengthNum(double value, double min = -1e9, double max = 1e9)
+        {
+            return Num(UnitsMgr.Convert(value, UnitType.Length), 3, min, max);
+        }
+
+        /// <summary>The length a number box holds, in internal units.</summary>
+        protected static double LengthOf(NumericUpDown nud)
+        {
+            return UnitsMgr.ConvertExternal((double)nud.Value, UnitType.Length);
+        }
+
+        /// <summary>A number box showing an angle kept in radians, in degrees.</summary>
+        protected static NumericUpDown AngleNum(double radians, double min = -360, double max = 360)
+        {
+            return Num(radians * 180 / Math.PI, 2, min, max);
+        }
+
+        /// <summary>The angle a number box holds, in radians.</summary>
+        protected static double AngleOf(NumericUpDown nud)
+        {
+            return (double)nud.Value * Math.PI / 180;
+        }
+
+        /// <summary>
+        /// Shows the dialog; on OK marks the entity for undo, applies the entered values to it as
+        /// one undo step named after the dialog, and refreshes the views. True on OK.
+        /// </summary>
+        protected static bool ApplyEdit(IWin32Window owner, IEntityOwner entities, BaseEntity entity, SimpleEditDlg dlg, Action apply)
+        {
+            using (dlg)
+            {
+                if (dlg.ShowDialog(owner) != DialogResult.OK)
+                    return false;
+                entities.UndoManager.BeginTransaction(dlg.Text);
+                entities.UndoManager.MarkForEditUndo(entity);
+                apply();
+                entity.Invalidate(UndoOperation.UndoOperationType.Edit);
+                entities.UndoManager.CommitTransaction();
+                entities.RefreshViews(false);
+                return true;
+            }
         }
 
         /// <summary>A drop-down list of the given items with the current one chosen.</summary>
