@@ -52,6 +52,7 @@ namespace Galmevo.RMLibrary
         #endregion
         public static string PREF_NODENAME = "RMLibrary";
         public static string PREF_BETA = "ShowBetaData";
+        public static string PREF_REGION = "CountrySource";
         public static string PREF_FLAGS = "PersonalDataFlags";
         public static string OPTION_PAGE_RESOURCE = "Resource";
         public static Dictionary<string, string> _RegionNames = new Dictionary<string, string>();

@@ -83,6 +83,27 @@ namespace Galmevo.RMLibrary
             _UseCountryResources = true;
         }
 
+        /// <summary>
+        /// The source region of the pick lists, as set in the library preferences.
+        /// </summary>
+        public string Source => PreferenceMgr.UserData.asString(RMLibraryMgr.PREF_NODENAME + "/" + RMLibraryMgr.PREF_REGION);
+
+        /// <summary>
+        /// Clears the cloud catalogue ids and colours of all the resources.
+        /// </summary>
+        public void ClearCosmosID()
+        {
+            foreach (var res in _Resources.Values)
+            {
+                res.CosmosID = null;
+                res.CosmosVariantID = null;
+                if (res is ExplResource expl)
+                    expl.CosmosColor = null;
+                else if (res is ISResource isr)
+                    isr.CosmosColor = null;
+            }
+        }
+
         #region Utilities ==========================================================================================
 
         // add a resource to the stock list

@@ -50,7 +50,7 @@ namespace Cosmos.Holes.Contracts.Get
         public List<Ring> Rings { get; set; } = new List<Ring>();
         public PlanSettings Settings { get; set; }
         public List<HoleTypeTolerances> Tolerances { get; set; } = new List<HoleTypeTolerances>();
-        public List<HoleRule> Rules { get; set; } = new List<HoleRule>();
+        public List<Cosmos.HoleLogic.DesignAdjustments.HoleRule> Rules { get; set; } = new List<Cosmos.HoleLogic.DesignAdjustments.HoleRule>();
         [MiningMethodSpecific("surface")]
         public List<StrataIntervalDefinition> StrataIntervalDefinitions { get; set; } = new List<StrataIntervalDefinition>();
         public DateTime? DateRefreshed { get; set; }

@@ -35,8 +35,8 @@ namespace Cosmos.Holes.Contracts.Post
         [ExcludeFromApiDocument()]
         [Obsolete("Use tolerances property instead.")]
         public List<HoleTypeTolerances> HoleTolerances { get; set; } = new List<HoleTypeTolerances>();
-        public List<HoleTypeTolerances> Tolerances { get; set; } = new List<HoleTypeTolerances>();
-        public List<HoleRule> Rules { get; set; } = new List<HoleRule>();
+        public List<Cosmos.HoleLogic.Abstractions.Rules.HoleTypeTolerances> Tolerances { get; set; } = new List<Cosmos.HoleLogic.Abstractions.Rules.HoleTypeTolerances>();
+        public List<Cosmos.HoleLogic.DesignAdjustments.HoleRule> Rules { get; set; } = new List<Cosmos.HoleLogic.DesignAdjustments.HoleRule>();
 
         [MiningMethodSpecific("surface")]
         public List<StrataIntervalDefinition> StrataIntervalDefinitions { get; set; } = new List<StrataIntervalDefinition>();

@@ -117,7 +117,7 @@ namespace Cosmos.XApi
                         var errorBuilder = new StringBuilder();
                         // The untyped result is dynamic, so the code, message and errors members
                         // below are resolved at run time.
-                        var parsed = JsonConvert.DeserializeObject(ex.ErrorContent);
+                        dynamic parsed = JsonConvert.DeserializeObject(ex.ErrorContent);
                         if (HasProperty(parsed, "code"))
                         {
                             errorBuilder.AppendLine(string.Format("Error code: {0}", parsed.code));

@@ -185,9 +185,9 @@ namespace Cosmos.XApi
                                         // wins.
                                         var explRes = explResourceList
                                                         .Where(x => (x.Source == packSource || packSource == "*") && x.Name == packName)
-                                                        .Where(x => Math.Abs(variant.Diameter * 1000 - x.PackDiam) < 0.15 &&
-                                                                    Math.Abs(variant.Length * 1000 - x.PackLen) < 0.1 && //Mix the shaved stick and non-shaved stick
-                                                                    Math.Abs(variant.Weight - x.PackWght) < 0.001)
+                                                        .Where(x => Math.Abs((double)variant.Diameter * 1000 - x.PackDiam) < 0.15 &&
+                                                                    Math.Abs((double)variant.Length * 1000 - x.PackLen) < 0.1 && //Mix the shaved stick and non-shaved stick
+                                                                    Math.Abs((double)variant.Weight - x.PackWght) < 0.001)
                                                         .FirstOrDefault();
                                         if (explRes != null)
                                         {
@@ -238,9 +238,9 @@ namespace Cosmos.XApi
                                             // only among booster resources.
                                             var explRes = boosterResourceList
                                                             .Where(x => (x.Source == boostSource || boostSource == "*") && x.Name == boostName)
-                                                            .Where(x => Math.Abs(variant.Diameter * 1000 - x.PackDiam) < 0.15 &&
-                                                                        Math.Abs(variant.Length * 1000 - x.PackLen) < 0.1 && //Mix the shaved stick and non-shaved stick
-                                                                        Math.Abs(variant.Weight - x.PackWght) < 0.001)
+                                                            .Where(x => Math.Abs((double)variant.Diameter * 1000 - x.PackDiam) < 0.15 &&
+                                                                        Math.Abs((double)variant.Length * 1000 - x.PackLen) < 0.1 && //Mix the shaved stick and non-shaved stick
+                                                                        Math.Abs((double)variant.Weight - x.PackWght) < 0.001)
                                                             .FirstOrDefault();
                                             if (explRes != null)
                                             {
@@ -294,7 +294,7 @@ namespace Cosmos.XApi
                                                 {
                                                     first = rs;
                                                 }
-                                                else if (Math.Abs(variant.RollLength - rs.UnitLength) < Math.Abs(variant.RollLength - first.UnitLength))
+                                                else if (Math.Abs((double)variant.RollLength - rs.UnitLength) < Math.Abs((double)variant.RollLength - first.UnitLength))
                                                 {
                                                     first = rs;
                                                 }
@@ -356,7 +356,7 @@ namespace Cosmos.XApi
                                                 var detRes = detonatorResourceList
                                                                 .Where(x => x.Name == detName)
                                                                 .Where(x => Math.Abs(variant.Delay - x.Nom1) < 0.1 &&
-                                                                            Math.Abs(variant.Length - x.UnitLength) < 0.1);
+                                                                            Math.Abs((double)variant.Length - x.UnitLength) < 0.1);
                                                 if (detRes.Any())
                                                 {
                                                     foreach (var det in detRes)
@@ -383,7 +383,7 @@ namespace Cosmos.XApi
                                                 var detRes = detonatorResourceList
                                                                 .Where(x => (x.Source == detSource) && x.Name == detName)
                                                                 .Where(x => Math.Abs(variant.Delay - x.Nom1) < 0.1 &&
-                                                                            Math.Abs(variant.Length - x.UnitLength) < 0.1)
+                                                                            Math.Abs((double)variant.Length - x.UnitLength) < 0.1)
                                                                 .FirstOrDefault();
 
                                                 if (detRes != null)
@@ -436,7 +436,7 @@ namespace Cosmos.XApi
                                                             .Where(x => x.SurfaceOnly)
                                                             .Where(x => (x.Source == surfSource || surfSource == "*") && x.Name == surfName)
                                                             .Where(x => Math.Abs(variant.Delay - x.Nom1) < 0.1 &&
-                                                                        (x.TieType == 5 || Math.Abs(variant.Length - x.UnitLength) < 0.1))
+                                                                        (x.TieType == 5 || Math.Abs((double)variant.Length - x.UnitLength) < 0.1))
                                                             .FirstOrDefault();
                                             if (connRes != null)
                                             {
@@ -482,7 +482,7 @@ namespace Cosmos.XApi
                                                             .Where(x => (x.Source == comboSource || comboSource == "*") && x.Name == comboName)
                                                             .Where(x => Math.Abs(variant.InHoleDelay - x.Nom2) < 0.1 &&
                                                                         Math.Abs(variant.SurfaceDelay - x.Nom1) < 0.1 &&
-                                                                        Math.Abs(variant.Length - x.UnitLength) < 0.1)
+                                                                        Math.Abs((double)variant.Length - x.UnitLength) < 0.1)
                                                             .FirstOrDefault();
                                             if (combRes != null)
                                             {
@@ -563,7 +563,7 @@ namespace Cosmos.XApi
                                             // Harness wires match on length only, within 0.1.
                                             var wireRes = harnessWireResourceList
                                                             .Where(x => (x.Source == wireSource || wireSource == "*") && x.Name == wireName)
-                                                            .Where(x => Math.Abs(variant.Length - x.UnitLength) < 0.1)
+                                                            .Where(x => Math.Abs((double)variant.Length - x.UnitLength) < 0.1)
                                                             .FirstOrDefault();
                                             if (wireRes != null)
                                             {

@@ -119,7 +119,7 @@ namespace Cosmos.XApi
         {
             var list = blast.Leadins.Select((x, n) => new LeadInPost()
             {
-                Logger = (x as SPEBSLeadin == null) ? null : LeadInLoggerPostDto.FromLeadin(n, (SPEBSLeadin)x),
+                Logger = (x as SPEBSLeadin == null) ? null : LeadInLoggerPostDto.FromLeadin(n, (SPEBSLeadin)x, 0),
                 Node = blast.Nodes.IndexOf(x.Node),
                 TotalDets = (x as SPEBSLeadin == null) ? 0 : ((SPEBSLeadin)x).Count
             });

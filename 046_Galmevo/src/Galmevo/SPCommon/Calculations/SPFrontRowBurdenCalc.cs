@@ -40,7 +40,7 @@ namespace Galmevo.SPCommon.Calculations
 			_Blast = blast;
 			// The hole query is deferred, so production holes are enumerated when the calculator
 			// iterates it.
-			_BurdenCalculator = new SPCommon.Classes.FrontRowBurdenCalculator(blast, _UseBoretrak, _Blast.Holes().OfType<SPHole>().Where(x => x.HoleType == EVLibrary.SPHoleType.Production));
+			_BurdenCalculator = new SPCommon.Classes.FrontRowBurdenCalculator(blast, _UseBoretrak, _Blast.Holes().OfType<SPHole>().Where(x => x.HoleType == BlastHoleType.Production));
 		}
 
         protected override void DoCalculation(List<string> problems)

@@ -225,7 +225,7 @@ namespace Galmevo.SPCommon.Classes
                 // adjusted by bearingDelta and then wrapped into the 0 to 2π range.
                 double ang = System.Math.PI / 2 - bearing;
 
-                if (holeLoc != null && EVGeometricAlgor.Is2DPtInside(_Polygon.CoordsList, holeLoc))
+                if (holeLoc != null && EVGeometricAlgor.Is2DPtInside(_Polygon.CoordsList, holeLoc, 0.00001))
                 {
                     _Holes.Add(new CurvedReferenceBaselineHoleToAdd
                     {

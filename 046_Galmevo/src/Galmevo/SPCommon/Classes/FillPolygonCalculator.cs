@@ -204,10 +204,10 @@ namespace Galmevo.SPCommon.Classes
             try
             {
                 //Extend the baseline
-                T3DVector v = bl.CoordsList[1].Sub(bl.CoordsList[0]);
+                T3DVector v = bl.EndCoords.Sub(bl.StartCoords);
                 if (!holeData.BaselineWidth)
                     v.Normalize(bl.Length);
-                v.AddVector(bl.CoordsList[0]);
+                v.AddVector(bl.StartCoords);
                 if (_EntityOwner is SPBlast && ((SPBlast)_EntityOwner).Baselines.Count > 0)
                     bl.ID = StrResources.stSecondaryBaselineName;
 
@@ -365,7 +365,7 @@ namespace Galmevo.SPCommon.Classes
 
                 // Reversing a row swaps which end the baseline and hole labelling start from.
                 if (rowFound && _BlastTowardsRefPoint)
-                    row.Reverse();
+                    row.CoordsList.Reverse();
 
                 _Rows.Add(rowFound ? row : null);
                 // Rows alternate stagger whether or not they contain holes, which keeps the

@@ -338,7 +338,7 @@ namespace Galmevo.SPCommon.Classes
 
         public static double BurdenControlledVertical(double k, double? burden, SPHole hole, bool useActuals)
         {
-            return BurdenControlledVertical(k, hole.ChargeMassPerMetre(useActuals), burden);
+            return BurdenControlledVertical(k, hole.ChargeMassPerMetre(useActuals, -1), burden);
         }
 
         public static double BurdenControlledVertical(double k, double? chargeMassPerMetre, double? burden)

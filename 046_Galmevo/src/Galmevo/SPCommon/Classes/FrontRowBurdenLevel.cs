@@ -256,7 +256,7 @@ namespace Galmevo.SPCommon.Classes
 					continue;
 
 				// Ray from the hole point along its slice direction.
-				var holeIntercept = faceContour.FindIntersection2D(new PolarVector(holeSource, hole.SliceDir, Math.PI / 2), out segmentStart, out segmentFraction);
+				var holeIntercept = faceContour.FindIntersection2D(new PolarVector(holeSource, hole.SliceDir, Math.PI / 2, 1.0), out segmentStart, out segmentFraction);
 				if (null != holeIntercept)
 				{
 					retval.Add(new HoleFaceIntercepts

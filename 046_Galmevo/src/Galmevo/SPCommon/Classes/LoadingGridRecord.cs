@@ -3094,7 +3094,7 @@ namespace Galmevo.SPCommon.Classes
                 else
                 {
                     //convert to layt coords
-                    horizon = BackfillActualHorizon.ConvertExternal(UnitType.Length).Value;
+                    horizon = BackfillActualHorizon.Value.ConvertExternal(UnitType.Length);
                 }
 
             }

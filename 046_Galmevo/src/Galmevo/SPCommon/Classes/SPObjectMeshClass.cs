@@ -101,7 +101,7 @@ namespace Galmevo.SPCommon.Classes
 
         public int FindLineIntercept(EVLibrary.PolarVector Vec, bool forwardOnly, out EVLibrary.T3DVector intP, ref int triFound)
         {
-            return GetDelaunay().FindLineIntercept(Vec,  forwardOnly, out intP, ref triFound);
+            intP = null; return GetDelaunay().FindLineIntercept(Vec,  forwardOnly, ref intP, ref triFound);
         }
 
         public bool IsActual()

@@ -236,13 +236,13 @@ namespace Galmevo.SPCommon.Reporting
 						Tuple<string, string>[] availableTags = category.Tags.Where(x => !x.IsDeleted).Select(x => new Tuple<string, string>(x.Name, x.Tag)).ToArray();
 
 						string tagValues1 = Properties.StrResources.stBlastIqReportNoTags;
-						if((availableTags.Length > 0) && ((_BlastTags?.Tags.Count ?? 0) > 0))
+						if((availableTags.Length > 0) && ((_BlastTags?.Categories.Sum(c => c.Tags.Count) ?? 0) > 0))
 						{
 							// Each blast tag is mapped to its name within this category. Tags from
 							// other categories give null and are dropped, so a row lists only its
 							// own category's tags, in the blast's order. The result is empty when
 							// none match.
-							tagValues1 = string.Join(", ", _BlastTags?.Tags.Select(x => availableTags.FirstOrDefault(z => z.Item2 == x)?.Item1).Where(x => x != null)
+							tagValues1 = string.Join(", ", _BlastTags?.Categories.SelectMany(c => c.Tags).Select(x => availableTags.FirstOrDefault(z => z.Item2 == x)?.Item1).Where(x => x != null)
 								);
 
 							tb = gr.DrawString(tagValues1, new RectangleF(rightHeadingsStartX, startY, detailsRect.Width - halfWidth, headingHeight));

@@ -72,6 +72,13 @@ namespace Galmevo.SPCommon.Tools
             return worldHeight * 1000.0 / paperHeight;
         }
 
+        /// <summary>The wizard's page settings changed: the print frame is drawn again.</summary>
+        public void ControlPanelItemChanged()
+        {
+            if (_ShowFrame)
+                _Manager?.EditView?.RefreshViewImmediate();
+        }
+
         public override void OnClick()
         {
             if (_Form == null || _Form.IsDisposed)
