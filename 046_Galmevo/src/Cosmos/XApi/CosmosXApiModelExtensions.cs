@@ -9,26 +9,26 @@ namespace Cosmos.XApi
 {
     internal static class CosmosXApiModelExtensions
     {
-        // SPHoleType => ShotPlus hole type index
-        // SPMaterialType => ShotPlus material type index
+        // HoleType => ShotPlus hole type index
+        // MaterialType => ShotPlus material type index
         public static string ToValueString(this RuleDataValue valueType, string value, List<string> spHoleTypes, List<string> spMaterialTypes, bool isRegex = false)
         {
             switch (valueType)
             {
-                case RuleDataValue.NumberMM:
-                    // Rule values in millimetres become metres, e.g. "250" gives "0.25". Parsing
+                case RuleDataValue.HoleDiameter:
+                    // Rule diameters in millimetres become metres, e.g. "250" gives "0.25". Parsing
                     // uses the invariant culture so the decimal point does not depend on locale.
                     return (double.Parse(value, CultureInfo.InvariantCulture) * 0.001).ToString(CultureInfo.InvariantCulture);
 
-                case RuleDataValue.SPHoleType:
+                case RuleDataValue.HoleType:
                     // The value is an index into the hole type list; a non-numeric or out-of-range
                     // value throws.
                     return spHoleTypes[int.Parse(value)];
 
-                case RuleDataValue.SPMaterialType:
+                case RuleDataValue.MaterialType:
                     return spMaterialTypes[int.Parse(value)];
 
-                case RuleDataValue.Pattern:
+                case RuleDataValue.HoleID:
                     // Only when isRegex is set is a wildcard pattern converted; otherwise it
                     // passes unchanged.
                     return isRegex ? OldHoleLoadingRules.WildCardConversion(value) : value;
@@ -54,43 +54,41 @@ namespace Cosmos.XApi
                 case HoleProperty.MaterialType:
                     return spMaterialTypes[value].ToString();
 
-                case HoleProperty.ToeTolerance:
-                    // Toe tolerance goes from metres back to millimetres, e.g. "0.25" gives "250".
-                    var toeTol = double.Parse(value, CultureInfo.InvariantCulture) * 1000.0;
-                    return toeTol.ToString(CultureInfo.InvariantCulture);
+                case HoleProperty.Diameter:
+                    // The diameter goes from metres back to millimetres, e.g. "0.25" gives "250".
+                    var diameter = double.Parse(value, CultureInfo.InvariantCulture) * 1000.0;
+                    return diameter.ToString(CultureInfo.InvariantCulture);
 
                 default:
                     return value;
             }
         }
+
         /// <summary>
-        /// Not an exact inverse of ToRuleDataValue: Subdrill and Sequence map forward, but NumberMM
-        /// and MeasuredLength only map back to ToeTolerance and MeasuredLength.
+        /// The platform's hole property that a rule value tests; ToRuleDataValue is its inverse.
         /// </summary>
         public static HoleProperty ToHoleProperty(this RuleDataValue value)
         {
             switch (value)
             {
-                case RuleDataValue.Pattern:
+                case RuleDataValue.HoleID:
                     return HoleProperty.Name;
-                case RuleDataValue.MeasuredLength:
-                    return HoleProperty.MeasuredLength;
-                case RuleDataValue.NumberMM:
-                    return HoleProperty.ToeTolerance;
-                case RuleDataValue.Number:
-                    return HoleProperty.InitiationTime;
-                case RuleDataValue.SPHoleType:
-                    return HoleProperty.HoleType;
-                case RuleDataValue.Delay:
-                    return HoleProperty.DetDelay;
-                case RuleDataValue.SPMaterialType:
-                    return HoleProperty.MaterialType;
-                case RuleDataValue.Depth:
+                case RuleDataValue.HoleLength:
                     return HoleProperty.Length;
-                case RuleDataValue.Factor:
-                    return HoleProperty.PF;
-                case RuleDataValue.Grouping:
-                    return HoleProperty.Tags;
+                case RuleDataValue.HoleDiameter:
+                    return HoleProperty.Diameter;
+                case RuleDataValue.HoleAngle:
+                    return HoleProperty.Angle;
+                case RuleDataValue.HoleType:
+                    return HoleProperty.HoleType;
+                case RuleDataValue.MaterialType:
+                    return HoleProperty.MaterialType;
+                case RuleDataValue.WaterColLength:
+                    return HoleProperty.AmountOfWater;
+                case RuleDataValue.WetSideLen:
+                    return HoleProperty.WetSides;
+                case RuleDataValue.IsWet:
+                    return HoleProperty.Wet;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(HoleProperty)}");
             }
@@ -101,13 +99,15 @@ namespace Cosmos.XApi
             switch (value)
             {
                 case RelationalOperator.GreaterThan:
-                    return RuleCondition.Is_More_Than;
+                    return RuleCondition.rcGreaterThan;
                 case RelationalOperator.LessThan:
-                    return RuleCondition.Is_Less_Than;
+                    return RuleCondition.rcLessThan;
                 case RelationalOperator.EqualTo:
-                    return RuleCondition.Is_Exactly;
+                    return RuleCondition.rcEqual;
                 case RelationalOperator.Like:
-                    return RuleCondition.Is_Like;
+                    return RuleCondition.rcIncludes;
+                case RelationalOperator.RegEx:
+                    return RuleCondition.rcMatches;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(RuleCondition)}");
             }
@@ -118,29 +118,23 @@ namespace Cosmos.XApi
             switch (value)
             {
                 case HoleProperty.Name:
-                    return RuleDataValue.Pattern;
-                case HoleProperty.MeasuredLength:
-                    return RuleDataValue.MeasuredLength;
-                case HoleProperty.ToeTolerance:
-                    return RuleDataValue.NumberMM;
-                case HoleProperty.Subdrill:
-                    return RuleDataValue.NumberMM;
-                case HoleProperty.InitiationTime:
-                    return RuleDataValue.Number;
-                case HoleProperty.HoleType:
-                    return RuleDataValue.SPHoleType;
-                case HoleProperty.DetDelay:
-                    return RuleDataValue.Delay;
-                case HoleProperty.MaterialType:
-                    return RuleDataValue.SPMaterialType;
-                case HoleProperty.Sequence:
-                    return RuleDataValue.MeasuredLength;
+                    return RuleDataValue.HoleID;
                 case HoleProperty.Length:
-                    return RuleDataValue.Depth;
-                case HoleProperty.PF:
-                    return RuleDataValue.Factor;
-                case HoleProperty.Tags:
-                    return RuleDataValue.Grouping;
+                    return RuleDataValue.HoleLength;
+                case HoleProperty.Diameter:
+                    return RuleDataValue.HoleDiameter;
+                case HoleProperty.Angle:
+                    return RuleDataValue.HoleAngle;
+                case HoleProperty.HoleType:
+                    return RuleDataValue.HoleType;
+                case HoleProperty.MaterialType:
+                    return RuleDataValue.MaterialType;
+                case HoleProperty.AmountOfWater:
+                    return RuleDataValue.WaterColLength;
+                case HoleProperty.WetSides:
+                    return RuleDataValue.WetSideLen;
+                case HoleProperty.Wet:
+                    return RuleDataValue.IsWet;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(RuleDataValue)}");
             }
@@ -150,17 +144,16 @@ namespace Cosmos.XApi
         {
             switch (value)
             {
-                case RuleCondition.Is_More_Than:
+                case RuleCondition.rcGreaterThan:
                     return RelationalOperator.GreaterThan;
-                case RuleCondition.Is_Less_Than:
+                case RuleCondition.rcLessThan:
                     return RelationalOperator.LessThan;
-                case RuleCondition.Is_Exactly:
+                case RuleCondition.rcEqual:
                     return RelationalOperator.EqualTo;
-                case RuleCondition.Is_Like:
-                // Is_Initiation has no operator of its own and is sent as Like, so it returns as
-                // Is_Like.
-                case RuleCondition.Is_Initiation:
+                case RuleCondition.rcIncludes:
                     return RelationalOperator.Like;
+                case RuleCondition.rcMatches:
+                    return RelationalOperator.RegEx;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(RelationalOperator)}");
             }

@@ -334,7 +334,7 @@ namespace Cosmos.XApi
             // set it.
             _HasNotBlastControlLicence = false;
 
-            PrepareBlast().ContinueWith(t =>
+            AsyncValidatePlan().ContinueWith(t =>
             {
                 Exception error = t.Exception;
                 if (error == null && t.IsCanceled)

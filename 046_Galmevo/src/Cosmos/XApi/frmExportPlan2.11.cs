@@ -19,7 +19,7 @@ namespace Cosmos.XApi {
 
             // The continuation runs off the UI thread, so every control update is marshalled back
             // through InvokeOnUiThread.
-            GetPlanByCloudIdAsync(Guid.Parse(_AuthInfo.CosmosPlanId)).ContinueWith(t => {
+            planApi.GetPlanAsync(GetSiteID(), Blast.BlastHeader.CosmosSettings.PlanID, false).ContinueWith(t => {
                 var exception = GetException(t);
 
                 if (exception == null) {
@@ -38,7 +38,7 @@ namespace Cosmos.XApi {
         }
 
         private void txtPlanName_EditValueChanged(object sender, EventArgs e) {
-            var planId = SelectDestination(Document.Name);
+            var planId = Blast?.BlastHeader.CosmosSettings?.PlanID;
             var planName = txtPlanName.Text;
 
             void SetValidationErrors(string validationError = null) {

@@ -45,12 +45,11 @@ namespace Cosmos.XApi
             // flagged rather than treated as new.
             var planList = await planApi.GetPlanListAsync(
                 siteId: _SelectedSiteID,
-                fromLastUpdateDateTimeUtc: default,
-                name: _SelectedPlanName,
-                deleted: true,
-                includePlanData: true,
-                batchSize: default,
-                cancellation: default);
+                modifiedSince: default,
+                nameFilter: _SelectedPlanName,
+                includeDeleted: true,
+                limit: default,
+                cancellationToken: default);
 
             // The server filter by name may not be exact or case-insensitive, so the names are
             // matched again here ignoring case; a plan named "Pit A" matches a request for "pit

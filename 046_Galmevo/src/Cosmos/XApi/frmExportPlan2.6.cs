@@ -314,14 +314,14 @@ namespace Cosmos.XApi
             {
                 if (translateTask == null)
                 {
-                    LogService.Error($@"SetInitialPlanName({siteId},{planId},{planName}) returns empty result");
+                    Calnoza.WinForms.AppUtils.LogError($@"SetInitialPlanName({siteId},{planId},{planName}) returns empty result");
                     SetPlanName(planName);
                     return;
                 }
 
                 if (translateTask.IsFaulted)
                 {
-                    LogService.Error($@"SetInitialPlanName({siteId},{planId},{planName}) fails: {translateTask.Exception}");
+                    Calnoza.WinForms.AppUtils.LogError($@"SetInitialPlanName({siteId},{planId},{planName}) fails: {translateTask.Exception}");
                     SetPlanName(planName);
                     return;
                 }

@@ -334,7 +334,7 @@ namespace Cosmos.XApi
 
                         if (problems.Count > 0)
                         {
-                            frmListMappingProblems.Execute(this, problems);
+                            Galmevo.RMLibrary.Forms.frmListMappingProblems.Execute(this, problems);
 
                             XtraMessageBox.Show(this,
                                 string.Format(Properties.StrResources.stCosmosProductImported,
@@ -360,7 +360,7 @@ namespace Cosmos.XApi
 
                     if (problems.Count > 0)
                     {
-                        frmListMappingProblems.Execute(this, problems);
+                        Galmevo.RMLibrary.Forms.frmListMappingProblems.Execute(this, problems);
 
                         XtraMessageBox.Show(this,
                             string.Format(Properties.StrResources.stCosmosProductImported3, 

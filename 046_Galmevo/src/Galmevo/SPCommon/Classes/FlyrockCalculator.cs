@@ -1107,11 +1107,11 @@ namespace Galmevo.SPCommon.Classes
         {
             // Where the surface has no answer, the point is compared against the collar elevation,
             // as if the ground were flat there.
-            var test = surface.IsAbove(p, out var def);
-            if (def)
+            var surfacePt = new T3DVector(p);
+            if (!surface.DrapePointOnSurface(surfacePt))
                 return p.Z > defaultElevation;
 
-            return test;
+            return p.Z > surfacePt.Z;
         }
 
         private static List<T3DVector> GetSweepArc
