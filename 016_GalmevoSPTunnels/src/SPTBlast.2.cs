@@ -509,7 +509,7 @@ namespace Galmevo.SPTunnels
 
                 // Times and initiators are restored only for holes where the rules applied
                 // successfully.
-                if (LoadingRules.ApplyRules(hole.Loading, hole))
+                if (LoadingRules.ApplyRules(hole.Loading, hole, true, true, out _, out _))
                 {
                     if (retainTiming)
                         hole.RestoreInitiators(false);

@@ -466,7 +466,7 @@ namespace Galmevo.SPTunnels
 
             // When the dialog is cancelled, the transaction is aborted, so nothing is kept,
             // including the edit undo mark on the first hole.
-            if (!frmEditLoadingDlg.Execute(AppUtils.MainForm, b.Loading, aFlags))
+            if (!frmEditLoadingDlg.Execute(AppUtils.MainForm, b.Loading, aFlags, null, null, null))
             {
                 UndoManager.AbortTransaction();
                 return;

@@ -166,7 +166,7 @@ namespace Galmevo.SPTunnels
                     UndoManager.MarkForEditUndo(hole);
 
                 hole.SaveInitiatorTimes();
-                if (LoadingRules.ApplyRules(hole.Loading, hole))
+                if (LoadingRules.ApplyRules(hole.Loading, hole, true, true, out _, out _))
                 {
                     hole.RestoreInitiatorTimes();
                     hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);

@@ -1507,7 +1507,7 @@ namespace Galmevo.SPTunnels
             {
                 _Cache.Blasts.Clear();
                 char[] c2 = { '/' };
-                using (Calnoza.WinForms.frmProgressBar fp = new Calnoza.WinForms.frmProgressBar())
+                using (QuateLio.Forms.frmProgressBar fp = new QuateLio.Forms.frmProgressBar())
                 {
                     fp.IsProgress = true;
                     fp.CanCancel = false;
@@ -2953,7 +2953,7 @@ namespace Galmevo.SPTunnels
             IBlastContext oldContext = BlastContext.Context;
             try
             {
-                using (Calnoza.WinForms.frmProgressBar fp = new Calnoza.WinForms.frmProgressBar())
+                using (QuateLio.Forms.frmProgressBar fp = new QuateLio.Forms.frmProgressBar())
                 {
                     fp.IsProgress = true;
                     fp.CanCancel = false;

@@ -17,7 +17,7 @@ namespace Galmevo.CommonDesign
 	/// Loading profile deck class. Manages a loading deck a a hole.
 	/// </summary>
     [XSerializable]
-    public class HoleLoadingDeck : IXmlSerializable, ICloneable, IComparable
+    public partial class HoleLoadingDeck : IXmlSerializable, ICloneable, IComparable
 	{
 		#region -- Properties & attributes section -----------------------------------------------------------
         /// <summary>

@@ -279,7 +279,7 @@ namespace Galmevo.SPTunnels.Classes
         {
             foreach (BaseEntity entity in SurveyEntities)
             {
-                if (entity is Entities.BaseHole)
+                if (entity is BaseHole)
                     yield return entity as BaseHole;
             }
         }
@@ -1327,7 +1327,7 @@ namespace Galmevo.SPTunnels.Classes
                         hole.SaveInitiatorTimes();
                         if (retainTiming)           // Retain initiator types?
                             hole.SaveInitiators();
-                        if (CommonDesign.BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(((BaseHole)item).Loading, (ILoadingRulesHoleData)hole))
+                        if (CommonDesign.BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(((BaseHole)item).Loading, (ILoadingRulesHoleData)hole, true, true, out _, out _))
                         {
                             if (retainTiming)
                                 hole.RestoreInitiators(false);
@@ -1523,7 +1523,7 @@ namespace Galmevo.SPTunnels.Classes
             if (_DataFileMgr.ReadOnly)
                 options |= (int)frmEditLoadingDlg.EditOpts.FormReadonly;
 
-            if (frmEditLoadingDlg.Execute(AppUtils.MainForm, hole.Loading, options))
+            if (frmEditLoadingDlg.Execute(AppUtils.MainForm, hole.Loading, options, null, null, null))
             {
                 // Rules already applied don't apply new ones!
                 hole.Invalidate(UndoOperation.UndoOperationType.Edit);
@@ -1783,7 +1783,7 @@ namespace Galmevo.SPTunnels.Classes
 
             hole.Layer = LayerManager.LayerByID(StandardLayerID.Holes);
             hole.HoleID = CommonDesign.BlastContext.Context.SPDesignData.NextHoleID;
-            CommonDesign.BlastContext.Context.SPDesignData.NextHoleID = CommonDesign.BaseHole.ChangeHoleIDHole(hole.HoleID, StandardHoleIDChange.Next);
+            CommonDesign.BlastContext.Context.SPDesignData.NextHoleID = CommonDesign.BaseHole.ChangeHoleIDHole(hole.HoleID, true);
             hole.DrillHole();
             return hole;
         }

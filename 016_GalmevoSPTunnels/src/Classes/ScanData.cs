@@ -182,7 +182,7 @@ namespace Galmevo.SPTunnels.Classes
 			// list instead of keeping old ones.
 			if (_Points.Count == 0) return;	//< Can't get any sections if don't have any points, and might have deleted raw data
 
-            using (var progress = new frmProgressBar())
+            using (var progress = new QuateLio.Forms.frmProgressBar())
             {
                 progress.IsProgress = true;
                 progress.CanCancel = false;
@@ -229,7 +229,7 @@ namespace Galmevo.SPTunnels.Classes
 				return;
 			}
 
-            using (var progress = new frmProgressBar())
+            using (var progress = new QuateLio.Forms.frmProgressBar())
             {
                 progress.IsMarquee = true;
                 progress.CanCancel = false;

@@ -61,7 +61,7 @@ namespace Galmevo.SPTunnels.Entities
         public void AfterDeckEdit()
         {
             SaveInitiatorTimes();
-            BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(Loading, this, applyToEmpty: false, applyToManual: true, out var _, out var _);
+            BlastContext.Context.SPDesignData.LoadingRules.ApplyRules(Loading, this, false, true, out var _, out var _);
             RestoreInitiatorTimes();
             UpdateGolddetsAfterEdit(true);
         }

@@ -116,12 +116,12 @@ namespace Galmevo.SPTunnels.Forms
                 if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
                 {
                     editAngle.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.HorizontalAngle, UnitType.Angle));
-                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.VerticalAngle, UnitType.Length));
+                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.VerticalAngle, UnitType.Bearing));
                 }
                 else
                 {
                     editAngle.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.Angle, UnitType.Angle));
-                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.Bearing, UnitType.Length));
+                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.Bearing, UnitType.Bearing));
                 }
 
                 checkDrillMaxAdvance.Checked = (tei.DrillMethod == DrillingMethodType.Advance);
@@ -274,8 +274,8 @@ namespace Galmevo.SPTunnels.Forms
                     {
                         if (!editAngle.Mixed && !editBearing.Mixed)
                         {
-                            tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Length),
-                                         UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length));
+                            tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Bearing),
+                                         UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Bearing));
                         }
                     }
                     else
@@ -283,7 +283,7 @@ namespace Galmevo.SPTunnels.Forms
                         if (!editAngle.Mixed)
                             tb.Angle = UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Angle);
                         if (!editBearing.Mixed)
-                            tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length);
+                            tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Bearing);
                     }
 
                     if (!cbxHoleType.Mixed && cbxHoleType.comboBoxEdit.SelectedIndex > -1)
@@ -497,8 +497,8 @@ namespace Galmevo.SPTunnels.Forms
             {
                 if (!editAngle.Mixed && !editBearing.Mixed)
                 {
-                    tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Length),
-                                 UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length));
+                    tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Bearing),
+                                 UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Bearing));
                 }
             }
             else
@@ -506,7 +506,7 @@ namespace Galmevo.SPTunnels.Forms
                 if (!editAngle.Mixed)
                     tb.Angle = UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Angle);
                 if (!editBearing.Mixed)
-                    tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length);
+                    tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Bearing);
             }
 
             if (!editLength2.Mixed && editLength2.Enabled)

@@ -537,7 +537,7 @@ namespace Galmevo.SPTunnels.Tools
                 {
                     if (dlg.FileNames.Length > 0)
                     {
-                        using (frmProgressBar f = new frmProgressBar())
+                        using (QuateLio.Forms.frmProgressBar f = new QuateLio.Forms.frmProgressBar())
                         {
                             f.IsProgress = true;
                             f.FormCaption = strResources.stImportLegacyTemplates;
@@ -627,7 +627,7 @@ namespace Galmevo.SPTunnels.Tools
                 {
                     if (dlg.FileNames.Length > 0)
                     {
-                        using (frmProgressBar f = new frmProgressBar())
+                        using (QuateLio.Forms.frmProgressBar f = new QuateLio.Forms.frmProgressBar())
                         {
                             f.IsProgress = true;
                             f.FormCaption = strResources.stImportCutTemplates;

@@ -5,7 +5,7 @@ namespace QuateLio.Forms
     /// <summary>
     /// Small window showing the progress (0 to 100) of a long job, or a marquee when IsProgress is false.
     /// </summary>
-    public class frmProgressBar : Form
+    public partial class frmProgressBar : Form
     {
         private readonly ProgressBar _Bar = new ProgressBar { Dock = DockStyle.Fill, Minimum = 0, Maximum = 100 };
 
