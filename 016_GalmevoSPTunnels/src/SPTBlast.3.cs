@@ -275,9 +275,9 @@ namespace Galmevo.SPTunnels
 
                             // The range 0 to 1 takes in the whole horizon, so every charge inside
                             // it is written.
-                            if (h.ChargeInHorizonLoc(j, x1, x2))
+                            if (h.ChargeInHorizonLoc(h.Charges, j, x1, x2))
                             {
-                                h.CalcNotionalChargeCoord(j, out tmpX, out tmpY, out tmpZ, out tmpL);
+                                h.CalcNotionalChargeCoord(tmpChg, out tmpX, out tmpY, out tmpZ, out tmpL);
                                 var tmpWt = tmpChg.ExplWeight;
                                 if (useScales)
                                 {

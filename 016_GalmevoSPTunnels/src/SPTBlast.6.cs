@@ -52,7 +52,7 @@ namespace Galmevo.SPTunnels
                 {
                     UndoManager.MarkForEditUndo(entity as SPTHole);
                     (entity as SPTHole).UseRomanNumerals = true;
-                    entity.Invalidate(SPInvalidationSet.INVLD_ALL);
+                    (entity as SPTHole).Invalidate(SPInvalidationSet.INVLD_ALL);
                 }
             }
             UndoManager.CommitTransaction();

@@ -687,7 +687,7 @@ namespace Galmevo.SPTunnels
             if (!string.IsNullOrEmpty(PrintOptions.Image2Location) && File.Exists(PrintOptions.Image2Location))
                 logoSub = new Bitmap(PrintOptions.Image2Location);
 
-            var logoSH = Resources.SHOTPlusT_Pro_clr;
+            var logoSH = Properties.Resources.SHOTPlusT_Pro_clr;
 
             _ReportData = new RPTHeader
             {
@@ -695,7 +695,7 @@ namespace Galmevo.SPTunnels
                 Author = FileHeader.Author,
                 Description = FileHeader.Description,
                 Filename = Path.GetFileName(DataFileMgr.Filename),
-                FileVersion = AppUtils.ApplicationVersion,
+                Version = AppUtils.ApplicationVersion,
                 AppName = AppUtils.ApplicationName,
                 Revision = FileHeader.Revision,
                 MineName = _Project.FileHeader.Title,
@@ -712,7 +712,7 @@ namespace Galmevo.SPTunnels
                 LengthUnit = UnitsMgr.UnitStr(UnitType.Length),
                 DepthUnit = UnitsMgr.UnitStr(UnitType.Depth),
                 DiameterUnit = UnitsMgr.UnitStr(UnitType.Diameter),
-                DeckWeightUnit = UnitsMgr.UnitStr(UnitType.DeckWeight),
+                WeightUnit = UnitsMgr.UnitStr(UnitType.DeckWeight),
                 ProductWeightUnit = UnitsMgr.UnitStr(UnitType.ProductWeight),
                 TemperatureUnit = UnitsMgr.UnitStr(UnitType.Temperature),
                 AreaUnit = UnitsMgr.UnitStr(UnitType.Area),
@@ -723,12 +723,12 @@ namespace Galmevo.SPTunnels
                 FiringTime = BlastHeader.FiringTime?.ToString() ?? "",
                 BlastDate = firingDate,
                 BlastTime = firingTime,
-                MainLogo = logoMain,
-                SubLogo = logoSub,
+                Image1 = logoMain,
+                Image2 = logoSub,
                 RockDensity = 0,
-                ProgramLogo = logoSH,
+                AppIcon = logoSH,
                 SurveyTime = BlastHeader.SurveyTime,
-                BoretrakTime = BlastHeader.BoretrackTime,
+                BoretrackTime = BlastHeader.BoretrackTime,
                 Descriptor1 = BlastHeader.Descriptor1,
                 Descriptor2 = BlastHeader.Descriptor2,
             };

@@ -246,7 +246,7 @@ namespace Galmevo.SPTunnels
                     for (int j = 0; j < (node as BaseHole).Charges.Length; j++)
                     {
                         Galmevo.CommonDesign.Classes.ChargeInfo charge = (node as BaseHole).Charges[j];
-                        (node as BaseHole).CalcNotionalChargeCoord(j, out chargeX, out chargeY, out chargeZ, out chargeLength);
+                        (node as BaseHole).CalcNotionalChargeCoord(charge, out chargeX, out chargeY, out chargeZ, out chargeLength);
                         T3DVector transformedPoint = _Project.TunnelCoordinates.TransformPoint(new T3DVector(chargeX, chargeY, chargeZ));
                         double density = charge.ExplWeight;
                         chargeX = transformedPoint.X / lscale;

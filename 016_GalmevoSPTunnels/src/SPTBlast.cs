@@ -57,7 +57,7 @@ namespace Galmevo.SPTunnels
     private List<TypeOfHole> _IredesHoleTypeNames = new List<TypeOfHole>();
     private int _HolesFailedToMove = 0;
     private bool _ReverseView = false;
-    private readonly SPTEdevManager _EdevManager = new SPTEdevManager();
+    private SPTEdevManager _EdevManager = new SPTEdevManager();
     private SPTBreakoutCalculation _BreakoutCalculation = new SPTBreakoutCalculation();
     private SPTBurdenCalculation _BurdenCalculation = new SPTBurdenCalculation();
     private SPTPowderFactorCalculation _PowderFactorCalculation = new SPTPowderFactorCalculation();

@@ -78,7 +78,7 @@ namespace Galmevo.SPTunnels
         public override void Draw(Set<ViewObjectMode> mode)
         {
             // Hidden holes draw nothing at all, including selection grips and labels.
-            if(Blast == null || !Blast.HoleVisibilityMgr.IsHoleVisible(_Hole.HoleType, _Hole.MaterialType, 0, _Hole.HoleState))
+            if(Blast == null || !Blast.HoleVisibilityMgr.IsHoleVisible(_Hole.HoleType, _Hole.MaterialType, false, 0, Galmevo.SPCommon.Classes.CosmosHoleStateFlags.All))
                 return;
 
             double realHoleRadius = RealHoleRadius();
@@ -147,7 +147,7 @@ namespace Galmevo.SPTunnels
                         //actual collar position
                         if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar))
 
-                            if (glControl.WorldToGLScreen(_Hole.Coords, ref gridPt))
+                            if (glControl.WorldToGLScreen(_Hole.Coords, out gridPt))
                             {
                                 Rectangle rect = new Rectangle(gridPt.X - innerRadius, gridPt.Y - innerRadius, innerRadius * 2, innerRadius * 2);
                                 glControl.DrawSelectionRectangle(rect);
@@ -266,7 +266,7 @@ namespace Galmevo.SPTunnels
                     }
                     else
                     {
-                        foundPt = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, ref textPt);
+                        foundPt = glControl.WorldToGLScreen(_Hole.Coords.X, _Hole.Coords.Y, _Hole.Coords.Z, out textPt);
                     }
 
                     //must do this test, because hovering the mouse over a text block causes the mouse position to be passed in 

@@ -40,6 +40,14 @@ namespace Galmevo.SPReporting.Classes
         public string PFUnit { get; set; } = "";
         public string ItemUnit { get; set; } = "";
         public string BulkWeightUnit { get; set; } = "";
+        public string ProductWeightUnit { get; set; } = "";
+        public string TemperatureUnit { get; set; } = "";
+        public string AreaUnit { get; set; } = "";
+        public string PPVUnit { get; set; } = "";
+        public string AirblastUnit { get; set; } = "";
+        /// <summary>The firing date and the firing time of day as shown (tunnel reports).</summary>
+        public string BlastDate { get; set; } = "";
+        public string BlastTime { get; set; } = "";
 
         public DateTime? FiringDateTime { get; set; }
         /// <summary>The firing date and time as shown, empty when no firing time is set.</summary>

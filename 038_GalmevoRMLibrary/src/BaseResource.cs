@@ -86,6 +86,8 @@ namespace Galmevo.RMLibrary
         /// Name reserved for Default Site name
         /// </summary>
         public static String DEFAULT_SITE = "Default";
+        /// <summary>Site name of resources whose site is not known.</summary>
+        public static String UNKNOWN_SITE = "Unknown";
 
         // unique ID
         protected Guid _ID;

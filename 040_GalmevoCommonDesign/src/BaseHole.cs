@@ -195,7 +195,7 @@ namespace Galmevo.CommonDesign
         private int[] _SaveInitHorizons;
         private int[] _SaveInitChargeNum;
         private int[] _SaveInitChargeInx;
-        private double[] _SaveInitTimes;
+        protected double[] _SaveInitTimes;
         private double[] _SaveInitOfs;
         private int[] _SaveInitDecks;
         private uint[] _SaveIkonIDs;

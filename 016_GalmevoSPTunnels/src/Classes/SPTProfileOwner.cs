@@ -145,7 +145,7 @@ namespace Galmevo.SPTunnels.Classes
             // Add before deleting the standard profile, so the layer and coordinates are still
             // valid when copied.
             AddEntity(customProfile);
-            stdProfile.Delete(suppressInvalidate: false);
+            stdProfile.Delete(true, false);
         }
 
         /// <summary>
@@ -175,7 +175,7 @@ namespace Galmevo.SPTunnels.Classes
                 // the new entity has not been added yet, so it finds the old one.
                 var profile = FindProfile();
                 if (profile != null)
-                    profile.Delete(suppressInvalidate: true);
+                    profile.Delete(true, true);
             }
 
             // Add only after the old profile is deleted. If the order were reversed, FindProfile

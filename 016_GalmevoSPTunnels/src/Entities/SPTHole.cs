@@ -381,7 +381,7 @@ namespace Galmevo.SPTunnels.Entities
                 // Default holes stop where they meet the floor surface. When there is no floor
                 // hit, the length comes from the end plane, or from the blast's maximum drill
                 // length when there is no end plane.
-                if (BlastContext.Context.SurfaceMgr.DrapePointOnFloor(_Coords, Angle, Bearing, out pt))
+                if (BlastContext.Context.SurfaceMgr.DrapePointOnFloor(_Coords, Angle, Bearing, out pt, 0))
                     {
                     endDepth = T3DVector.Distance3D(_Coords, pt);
                     }
@@ -1250,7 +1250,7 @@ namespace Galmevo.SPTunnels.Entities
 		// Draw the hole in Data viewer
 		public override void PrintRender(Graphics gr, Rectangle rect, IScalePrintViewport viewport, float screenPrint)
 			{
-            if (Owner == null || !((Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsHoleVisible(HoleType, MaterialType, 0, HoleState)))
+            if (Owner == null || !((Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsHoleVisible(HoleType, MaterialType, false, 0, CosmosHoleStateFlags.All)))
                 return;
 
             float pixSizeDef = GraphicsUnitConverter.Convert(1f, GraphicsUnit.Millimeter, GraphicsUnit.Display);
@@ -1528,7 +1528,7 @@ namespace Galmevo.SPTunnels.Entities
             // there are fewer than 1000 of them. This keeps large reports from rendering one image
             // per hole.
             if (Reporting.Instance["NumHoles"] != null && (int)Reporting.Instance["NumHoles"] < 1000)
-                repitem.HoleDiagram = GetHoleDiaJpegStream(100, 600, 10, null);
+                repitem.HoleDiagram = GetHoleDiaJpegStream(100, 600, new Galmevo.CommonDesign.Classes.LoadingChartPrefs());
 
             repitem.ExplosiveEnergy = Loading.ExplosiveEnergy;
 
@@ -2118,7 +2118,7 @@ namespace Galmevo.SPTunnels.Entities
                 PolarVector pv = new PolarVector(_AsDrilled.Coords, _AsDrilled.ToePt);
                 T3DVector pt;
 
-                if (BlastContext.Context.SurfaceMgr.DrapePointOnFloor(pv, out pt))
+                if (BlastContext.Context.SurfaceMgr is SPTBlast tunnel && tunnel.DrapePointOnFloor(pv, out pt, 0))
                     {
                     _AsDrilled.ToePt = pt;
                     }

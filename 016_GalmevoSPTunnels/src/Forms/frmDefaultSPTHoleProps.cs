@@ -126,7 +126,7 @@ namespace Galmevo.SPTunnels.Forms
 
 			// _HoleType is restored from saved preferences and may be out of range. An invalid
 			// value falls back to the first type.
-			if ((_HoleType < 0) || (_HoleType >= CDDefinitions.MAX_HOLE_TYPES_TUN))
+			if ((_HoleType < 0) || (_HoleType >= ucSPTHoleTypesPrefs.NUM_HOLE_TYPES))
 			{
 				_HoleType = 0;
 			}

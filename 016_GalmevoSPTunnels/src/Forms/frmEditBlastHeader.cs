@@ -302,14 +302,14 @@ namespace Galmevo.SPTunnels.Forms
 
             if (!File.Exists(filename)) return;
 
-            FileHeader header = SPBaseBlast.ReadFileHeader(filename);
+            FileHeader header = SPBlast.ReadFileHeader(filename);
             if (header != null)
             {
                 editAuthor.Text = header.Author;
                 editDescription.Text = header.Description;
                 // The location is read separately and only after the file header has been read
                 // successfully.
-                BlastHeader templateHeader = SPBaseBlast.ReadBlastHeader(filename);
+                BlastHeader templateHeader = SPBlast.ReadBlastHeader(filename);
                 
                 if (templateHeader != null)
                 {

@@ -203,7 +203,7 @@ namespace Galmevo.SPTunnels.Forms
 		/// </summary>
 		private void FillTreeWithIS()
 		{
-			_ISRoot = treeList1.AppendNode(new object[] { StrResources.stInitiation, null }, null, CheckState.Indeterminate);
+			_ISRoot = treeList1.AppendNode(new object[] { strResources.stInitiation, null }, null, CheckState.Indeterminate);
 
 			// Site resources are collected first, so when the same GRID also appears in the
 			// general resource list the site copy is the one kept and shown; the general copy only
@@ -318,17 +318,17 @@ namespace Galmevo.SPTunnels.Forms
 						case TIE_TYPE.ELECTRONIC:
 						case TIE_TYPE.SPECIAL_DELAY:
                             case TIE_TYPE.QDX_PYROTECHNIC:
-							name = string.Format(StrResources.stDelay + " #{0} {1} ms {2}", res.DelayNum, res.Nom1, res.PackName);
+							name = string.Format(strResources.stDelay + " #{0} {1} ms {2}", res.DelayNum, res.Nom1, res.PackName);
 							break;
 
 						case TIE_TYPE.PYROTECHNIC:
 						case TIE_TYPE.TRUNKLINE:
 						case TIE_TYPE.NONEL_ELEMENT:
-							name = string.Format(StrResources.stDelay + " #{0} {1} ms {2}", res.DelayNum, res.Nom1, nom2);
+							name = string.Format(strResources.stDelay + " #{0} {1} ms {2}", res.DelayNum, res.Nom1, nom2);
 							break;
 
 						case TIE_TYPE.BI_DIRECTIONAL:
-							name = string.Format(StrResources.stDelay + " #{0} {1}/{2} ms {3}", res.DelayNum, res.Nom1, res.Nom2, nom2);
+							name = string.Format(strResources.stDelay + " #{0} {1}/{2} ms {3}", res.DelayNum, res.Nom1, res.Nom2, nom2);
 							break;
 
 						case TIE_TYPE.CORD_DOWN_LOGGER:
@@ -419,7 +419,7 @@ namespace Galmevo.SPTunnels.Forms
 		/// </summary>
 		private void FillTreeWithExpl()
 		{
-			_ExplRoot = treeList1.AppendNode(new object[] { StrResources.stExplosives, null }, null, CheckState.Indeterminate);
+			_ExplRoot = treeList1.AppendNode(new object[] { strResources.stExplosives, null }, null, CheckState.Indeterminate);
 
 			List<ExplResource> resources = _PickList.ResourceMgr.SiteResources().OfType<ExplResource>().ToList();
 			var deletedResources = new Dictionary<string, ExplResource>();
@@ -676,7 +676,7 @@ namespace Galmevo.SPTunnels.Forms
 		/// </summary>
 		private void FillTreeWithPrimers()
 		{
-			_PrimersRoot = treeList1.AppendNode(new object[] { StrResources.stBoosters, null }, null, CheckState.Indeterminate);
+			_PrimersRoot = treeList1.AppendNode(new object[] { strResources.stBoosters, null }, null, CheckState.Indeterminate);
 
 			List<ExplResource> resources = _PickList.ResourceMgr.SiteResources().OfType<ExplResource>().ToList();
 			var deletedResources = new Dictionary<string, ExplResource>();
@@ -997,20 +997,20 @@ namespace Galmevo.SPTunnels.Forms
 				{					
 					popupMenu1.ClearLinks();
 
-					BarItem item = new BarButtonItem(barManager1, StrResources.stExpandAll);
+					BarItem item = new BarButtonItem(barManager1, strResources.stExpandAll);
 					item.ItemClick += new ItemClickEventHandler(this.mnuExpandAll_Click);
 					popupMenu1.AddItem(item);
 
-					item = new BarButtonItem(barManager1, StrResources.stCollapseAll);
+					item = new BarButtonItem(barManager1, strResources.stCollapseAll);
 					item.ItemClick += new ItemClickEventHandler(this.mnuCollapseAll_Click);
 					popupMenu1.AddItem(item);
 
-					item = new BarButtonItem(barManager1, StrResources.stEnableAll);
+					item = new BarButtonItem(barManager1, strResources.stEnableAll);
 					item.Tag = -1;
 					item.ItemClick += new ItemClickEventHandler(this.mnuShowAll_Click);
 					popupMenu1.AddItem(item);
 
-					item = new BarButtonItem(barManager1, StrResources.stDisableAll);
+					item = new BarButtonItem(barManager1, strResources.stDisableAll);
 					item.Tag = -1;
 					item.ItemClick += new ItemClickEventHandler(this.mnuHideAll_Click);
 					popupMenu1.AddItem(item);

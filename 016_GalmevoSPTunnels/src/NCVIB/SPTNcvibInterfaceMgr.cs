@@ -407,7 +407,7 @@ public class SPTNcvibInterfaceMgr
         {
             project.IsDirty = true;
             var notification = new NotifyOwnerRefreshed(project);
-            _ = NotificationMgr.PostNotification(notification);
+            NotificationMgr.PostNotification(notification);
         }
 
         return true;

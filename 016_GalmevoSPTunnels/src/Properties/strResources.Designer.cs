@@ -6321,6 +6321,78 @@ namespace Galmevo.SPTunnels.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Boosters.
+        /// </summary>
+        internal static string stBoosters {
+            get {
+                return ResourceManager.GetString("stBoosters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Collapse all.
+        /// </summary>
+        internal static string stCollapseAll {
+            get {
+                return ResourceManager.GetString("stCollapseAll", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delay.
+        /// </summary>
+        internal static string stDelay {
+            get {
+                return ResourceManager.GetString("stDelay", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Disable all.
+        /// </summary>
+        internal static string stDisableAll {
+            get {
+                return ResourceManager.GetString("stDisableAll", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enable all.
+        /// </summary>
+        internal static string stEnableAll {
+            get {
+                return ResourceManager.GetString("stEnableAll", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Expand all.
+        /// </summary>
+        internal static string stExpandAll {
+            get {
+                return ResourceManager.GetString("stExpandAll", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Explosives.
+        /// </summary>
+        internal static string stExplosives {
+            get {
+                return ResourceManager.GetString("stExplosives", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Initiation.
+        /// </summary>
+        internal static string stInitiation {
+            get {
+                return ResourceManager.GetString("stInitiation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Unkown site.
         /// </summary>
         internal static string stUnkownSite {

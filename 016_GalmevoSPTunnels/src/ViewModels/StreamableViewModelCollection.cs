@@ -177,7 +177,7 @@ namespace Galmevo.SPTunnels.ViewModels
 
             // Replaces the list reference with a deep copy, so later edits to either collection's
             // records never reach the other. The assignType argument is not consulted.
-            _Records = p._Records.DeepCloneList();
+            _Records = CalnozaUtils.DeepCloneList(p._Records);
         }
 
         #region ICloneable Members

@@ -97,7 +97,7 @@ namespace Galmevo.SPTunnels.ViewObjects
 			// drawn nor picked.
 			if (Entity == null ||
 				Entity.Owner == null ||
-				(!(Entity.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsHoleVisible(_Hole.HoleType, HoleIDType.Primary, 0, HoleStateType.Design)))
+				(!(Entity.Owner as IHoleVisibilityOwner).HoleVisibilityMgr.IsHoleVisible(_Hole.HoleType, 0, false, 0, Galmevo.SPCommon.Classes.CosmosHoleStateFlags.Designed)))
 			{
 				return;
 			}
