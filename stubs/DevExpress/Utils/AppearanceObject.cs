@@ -25,6 +25,14 @@ namespace DevExpress.Utils
 
     public Color BackColor2 { get; set; } = Color.Empty;
 
+    public Image Image { get; set; }
+
+    /// <summary>Points added to the font size where the appearance is drawn.</summary>
+    public int FontSizeDelta { get; set; }
+
+    /// <summary>Styles added to the font where the appearance is drawn.</summary>
+    public FontStyle FontStyleDelta { get; set; }
+
     public Color BorderColor { get; set; } = Color.Empty;
 
     /// <summary>The direction of the blend from BackColor to BackColor2; only stored.</summary>

@@ -51,6 +51,49 @@ namespace DevExpress.Utils
       _Shown = control;
     }
 
+    /// <summary>False stops the controller from showing hints.</summary>
+    public bool Active { get; set; } = true;
+
+    /// <summary>Where hints stand by default, relative to the point they are shown at.</summary>
+    public ToolTipLocation ToolTipLocation { get; set; }
+
+    /// <summary>Raised as the mouse moves over a control served by this controller; a handler sets Info to show a hint.</summary>
+    public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
+
+    /// <summary>Serves a control: asks GetActiveObjectInfo as the mouse moves over it and shows or hides the hint.</summary>
+    internal void Attach( Control control, Control reported = null )
+    {
+      if( control == null ) return;
+      control.MouseMove += ( s, e ) =>
+      {
+        if( !Active || GetActiveObjectInfo == null ) return;
+        var args = new ToolTipControllerGetActiveObjectInfoEventArgs( reported ?? control, e.Location );
+        GetActiveObjectInfo( this, args );
+        if( args.Info == null ) { if( _Shown == control ) HideHint(); return; }
+        if( _Shown == control && _Tip.GetToolTip( control ) == args.Info.Text ) return;
+        ShowHint( args.Info );
+      };
+      control.MouseLeave += ( s, e ) => { if( _Shown == control ) HideHint(); };
+    }
+
+    public void ShowHint( ToolTipControllerShowEventArgs args )
+    {
+      ShowHint( args, Cursor.Position );
+    }
+
+    /// <summary>Shows the hint of args (its text, or the texts of its SuperTip) at a screen point.</summary>
+    public void ShowHint( ToolTipControllerShowEventArgs args, Point screenPoint )
+    {
+      if( !Active || args == null ) return;
+      string text = args.ToolTip ?? "";
+      if( args.SuperTip != null )
+        text = string.Join( "\n", args.SuperTip.Items.ConvertAll( i => i.Text ?? "" ).FindAll( t => t.Length > 0 ) );
+      Control control = args.SelectedControl ?? Form.ActiveForm;
+      if( control == null ) return;
+      ShowHint( new ToolTipControlInfo( control, text, args.Title, true, args.IconType ) { ToolTipPosition = screenPoint, ToolTipLocation = args.ToolTipLocation } );
+      if( !args.AutoHide ) _Tip.AutoPopDelay = 32767;
+    }
+
     public void HideHint()
     {
       if( _Shown != null && !_Shown.IsDisposed ) _Tip.Hide( _Shown );

@@ -18,6 +18,9 @@ namespace DevExpress.XtraBars
 
     public event EventHandler Popup;
 
+    /// <summary>Raised when the popup closes.</summary>
+    public event EventHandler CloseUp;
+
     public PopupControlContainer()
     {
       Visible = false;
@@ -95,6 +98,7 @@ namespace DevExpress.XtraBars
       if( _Home != null && !_Home.IsDisposed ) _Home.Controls.Add( this );
       Size = size;
       dropDown.Dispose();
+      CloseUp?.Invoke( this, EventArgs.Empty );
     }
   }
 }

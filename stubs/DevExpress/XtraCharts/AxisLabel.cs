@@ -16,6 +16,8 @@ namespace DevExpress.XtraCharts
 
     public bool Visible { get; set; } = true;
 
+    public ResolveOverlappingOptions ResolveOverlappingOptions { get; } = new ResolveOverlappingOptions();
+
     public Font Font { get; set; } = new Font( "Tahoma", 8f );
 
     public Color TextColor { get; set; } = Color.Empty;

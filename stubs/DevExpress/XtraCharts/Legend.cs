@@ -7,6 +7,5 @@ namespace DevExpress.XtraCharts
   [Serializable]
   public class Legend : LegendBase
   {
-    public int LegendID { get; set; } = -1;
   }
 }

@@ -6,12 +6,12 @@ namespace DevExpress.XtraCharts
 {
   /// <summary>The legend: a box listing each shown series with its colour; hidden when Visibility is False.</summary>
   [Serializable]
-  public abstract class LegendBase : ChartElement
+  public abstract class LegendBase : ChartElementNamed
   {
     private DefaultBoolean _Visibility = DefaultBoolean.Default;
 
     public DefaultBoolean Visibility { get { return _Visibility; } set { _Visibility = value; Changed(); } }
 
-    public string Name { get; set; } = "";
+    public int LegendID { get; set; } = -1;
   }
 }

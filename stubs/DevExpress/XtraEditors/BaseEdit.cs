@@ -76,6 +76,28 @@ namespace DevExpress.XtraEditors
     private static readonly ErrorProvider Errors = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
     private string _ErrorText = "";
 
+    private ErrorImageOptions _ErrorImageOptions;
+
+    /// <summary>Where the error icon stands beside the editor.</summary>
+    public ErrorImageOptions ErrorImageOptions
+    {
+      get { return _ErrorImageOptions ?? ( _ErrorImageOptions = new ErrorImageOptions( a => Errors.SetIconAlignment( this, a ) ) ); }
+    }
+
+    private ToolTip _HintTip;
+
+    /// <summary>The hint shown while the mouse rests on the editor.</summary>
+    public string ToolTip
+    {
+      get { return _HintTip == null ? "" : _HintTip.GetToolTip( this ); }
+      set
+      {
+        if( _HintTip == null ) _HintTip = new ToolTip();
+        _HintTip.SetToolTip( this, value );
+        if( _Inner != null ) _HintTip.SetToolTip( _Inner, value );
+      }
+    }
+
     /// <summary>An error told beside the editor (an error icon with the text as its hint); empty shows none.</summary>
     public string ErrorText
     {

@@ -36,6 +36,12 @@ namespace DevExpress.XtraEditors
       return button;
     }
 
+    protected override void OnEditValueChanged()
+    {
+      base.OnEditValueChanged();
+      Properties.RaiseColorChanged( this );
+    }
+
     protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemColorEdit(); }
 
     protected override void ShowValue( object value )

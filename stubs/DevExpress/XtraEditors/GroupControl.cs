@@ -23,6 +23,21 @@ namespace DevExpress.XtraEditors
       set { _Caption = value ?? ""; base.Text = _ShowCaption ? _Caption : ""; }
     }
 
+    private DevExpress.Utils.AppearanceObject _Appearance;
+
+    public DevExpress.Utils.AppearanceObject Appearance
+    {
+      get
+      {
+        if( _Appearance == null )
+        {
+          _Appearance = new DevExpress.Utils.AppearanceObject();
+          _Appearance.Changed += ( s, e ) => _Appearance.ApplyTo( this );
+        }
+        return _Appearance;
+      }
+    }
+
     public void BeginInit() { }
     public void EndInit() { }
   }

@@ -23,6 +23,7 @@ namespace DevExpress.XtraEditors
     {
       base.OnEditValueChanged();
       SelectedIndexChanged?.Invoke( this, EventArgs.Empty );
+      Properties.RaiseSelectedIndexChanged( this );
     }
 
     private ToolTip _Tip;

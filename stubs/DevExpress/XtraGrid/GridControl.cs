@@ -93,6 +93,15 @@ namespace DevExpress.XtraGrid
       _MainView?.Bind();
     }
 
+    private DevExpress.Utils.ToolTipController _ToolTipController;
+
+    /// <summary>The controller that shows this grid's hints (asked through its GetActiveObjectInfo).</summary>
+    public DevExpress.Utils.ToolTipController ToolTipController
+    {
+      get { return _ToolTipController; }
+      set { _ToolTipController = value; value?.Attach( _Grid, this ); }
+    }
+
     public object DataSource
     {
       get { return _DataSource; }

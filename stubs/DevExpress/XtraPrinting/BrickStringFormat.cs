@@ -25,7 +25,19 @@ namespace DevExpress.XtraPrinting
       Value.FormatFlags = flags;
     }
 
+    public BrickStringFormat( StringFormatFlags flags, StringAlignment alignment, StringAlignment lineAlignment ) : this( alignment, lineAlignment )
+    {
+      Value.FormatFlags = flags;
+    }
+
     public StringFormat Value { get; }
+
+    public BrickStringFormat ChangeFormatFlags( StringFormatFlags flags )
+    {
+      BrickStringFormat f = new BrickStringFormat( Value );
+      f.Value.FormatFlags = flags;
+      return f;
+    }
 
     public StringAlignment Alignment { get { return Value.Alignment; } }
 

@@ -71,6 +71,12 @@ namespace DevExpress.XtraPrinting
       CreateDocument();
     }
 
+    /// <summary>Makes the document; the stand-in always builds all pages at once.</summary>
+    public void CreateDocument( bool buildPagesInBackground )
+    {
+      CreateDocument();
+    }
+
     public void CreateDocument()
     {
       PrintingSystemBase ps = EnsurePrintingSystem();

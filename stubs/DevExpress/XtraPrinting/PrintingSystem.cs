@@ -11,7 +11,9 @@ namespace DevExpress.XtraPrinting
     public PrintingSystem( IContainer container ) : base( container ) { }
 
     /// <summary>The preview window's settings.</summary>
-    public PrintPreviewFormEx PreviewFormEx { get; } = new PrintPreviewFormEx();
+    public PrintPreviewFormEx PreviewFormEx { get { return _PreviewFormEx ?? ( _PreviewFormEx = new PrintPreviewFormEx( this ) ); } }
+
+    private PrintPreviewFormEx _PreviewFormEx;
 
     public void BeginInit() { }
     public void EndInit() { }

@@ -17,6 +17,9 @@ namespace DevExpress.XtraPrinting
 
     public PaddingInfo Padding { get; set; }
 
+    /// <summary>The brick's colours and borders as one style object.</summary>
+    public BrickStyle Style { get { return new BrickStyle( this ); } }
+
     /// <summary>The rectangle inside the padding.</summary>
     protected RectangleF Inner( RectangleF rect )
     {

@@ -78,6 +78,15 @@ namespace DevExpress.XtraTab
     /// <summary>Brings the page's header into view; Windows Forms keeps the headers of shown pages in view itself.</summary>
     public void MakePageVisible( XtraTabPage page ) { }
 
+    private DevExpress.Utils.ToolTipController _ToolTipController;
+
+    /// <summary>The controller that shows this control's hints (asked through its GetActiveObjectInfo).</summary>
+    public DevExpress.Utils.ToolTipController ToolTipController
+    {
+      get { return _ToolTipController; }
+      set { _ToolTipController = value; value?.Attach( this ); }
+    }
+
     public void BeginInit() { }
     public void EndInit() { }
   }

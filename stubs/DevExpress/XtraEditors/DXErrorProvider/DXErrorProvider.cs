@@ -42,6 +42,18 @@ namespace DevExpress.XtraEditors.DXErrorProvider
       base.Dispose( disposing );
     }
 
+    /// <summary>The icon shown for an error of the given type.</summary>
+    public static System.Drawing.Image GetErrorIconInternal( ErrorType type )
+    {
+      switch( type )
+      {
+        case ErrorType.None: return null;
+        case ErrorType.Information: return System.Drawing.SystemIcons.Information.ToBitmap();
+        case ErrorType.Warning: return System.Drawing.SystemIcons.Warning.ToBitmap();
+        default: return System.Drawing.SystemIcons.Error.ToBitmap();
+      }
+    }
+
     public void BeginInit() { }
     public void EndInit() { }
   }

@@ -10,7 +10,8 @@ namespace DevExpress.XtraEditors.Repository
 
     public string AutomaticColorButtonCaption { get; set; } = "";
 
-    public Color NullColor { get; set; } = Color.Empty;
+    public DevExpress.Utils.HorzAlignment ColorAlignment { get; set; }
+    public DevExpress.XtraEditors.ColorTooltipFormat TooltipFormat { get; set; }
 
     public ColorDialogOptions ColorDialogOptions { get; } = new ColorDialogOptions();
   }

@@ -19,6 +19,16 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>The number of columns of buttons; only stored (the stand-in lists the buttons in one column).</summary>
     public int Columns { get; set; }
 
+    public int ColumnIndent { get; set; }
+
+    /// <summary>Raised when a radio group of these properties selects another item.</summary>
+    public event System.EventHandler SelectedIndexChanged;
+
+    internal void RaiseSelectedIndexChanged( object editor )
+    {
+      SelectedIndexChanged?.Invoke( editor, System.EventArgs.Empty );
+    }
+
     private BorderStyles _BorderStyle;
 
     /// <summary>NoBorder draws no frame round the buttons; any other style a single line.</summary>

@@ -23,6 +23,30 @@ namespace DevExpress.XtraGrid.Columns
 
     public string FieldName { get; set; } = "";
 
+    private string _ToolTip = "";
+
+    /// <summary>The hint of the column header.</summary>
+    public string ToolTip
+    {
+      get { return _ToolTip; }
+      set { _ToolTip = value ?? ""; View?.ShowColumn( this ); }
+    }
+
+    /// <summary>The type of the column's values: that of the first row value that is not null, else object.</summary>
+    public System.Type ColumnType
+    {
+      get
+      {
+        if( View == null ) return typeof( object );
+        for( int i = 0; i < View.RowCount; i++ )
+        {
+          object v = View.GetRowCellValue( i, this );
+          if( v != null && v != System.DBNull.Value ) return v.GetType();
+        }
+        return typeof( object );
+      }
+    }
+
     public string Name { get; set; } = "";
 
     public int MinWidth { get; set; } = 20;

@@ -17,5 +17,6 @@ namespace DevExpress.XtraGrid.Columns
     public DefaultBoolean AllowSort { get; set; } = DefaultBoolean.Default;
     public bool FixedWidth { get; set; }
     public bool ReadOnly { get; set; }
+    public bool ShowCaption { get; set; } = true;
   }
 }

@@ -10,6 +10,16 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public string Name { get; set; }
 
+    /// <summary>Writes the layout of the view's columns (field name, shown, place, width; one line a column) to the stream.</summary>
+    public void SaveLayoutToStream( System.IO.Stream stream, DevExpress.Utils.OptionsLayoutBase options )
+    {
+      var writer = new System.IO.StreamWriter( stream, new System.Text.UTF8Encoding( false ), 1024, true );
+      if( this is DevExpress.XtraGrid.Views.Grid.GridView view )
+        foreach( DevExpress.XtraGrid.Columns.GridColumn c in view.Columns )
+          writer.WriteLine( string.Join( "\t", c.FieldName, c.Visible, c.VisibleIndex, c.Width ) );
+      writer.Flush();
+    }
+
     public object Tag { get; set; }
 
     public GridControl GridControl

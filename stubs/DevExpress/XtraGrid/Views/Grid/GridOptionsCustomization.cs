@@ -5,6 +5,7 @@ namespace DevExpress.XtraGrid.Views.Grid
   public class GridOptionsCustomization
   {
     public bool AllowColumnMoving { get; set; } = true;
+    public bool AllowRowSizing { get; set; }
     public bool AllowColumnResizing { get; set; } = true;
     public bool AllowFilter { get; set; } = true;
     public bool AllowGroup { get; set; } = true;

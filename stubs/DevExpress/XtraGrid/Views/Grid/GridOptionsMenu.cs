@@ -5,6 +5,7 @@ namespace DevExpress.XtraGrid.Views.Grid
   public class GridOptionsMenu
   {
     public bool EnableColumnMenu { get; set; } = true;
+    public bool ShowAutoFilterRowItem { get; set; } = true;
     public bool EnableFooterMenu { get; set; } = true;
     public bool EnableGroupPanelMenu { get; set; } = true;
     public bool ShowDateTimeGroupIntervalItems { get; set; } = true;

@@ -203,6 +203,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         if( c.Tag != column ) continue;
         c.HeaderText = string.IsNullOrEmpty( column.Caption ) ? column.FieldName : column.Caption;
         c.Width = column.Width;
+        c.ToolTipText = column.ToolTip ?? "";
       }
     }
 
