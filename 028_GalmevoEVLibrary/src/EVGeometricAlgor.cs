@@ -8,7 +8,7 @@ namespace Galmevo.EVLibrary
     /// orientation and containment, and the closest approach of a point to a line.
     /// Angles are in radians; 2D work uses X and Y only.
     /// </summary>
-    public static class EVGeometricAlgor
+    public static partial class EVGeometricAlgor
     {
         /// <summary>A point with the parameter Mu of where it lies along a segment (0 at its start, 1 at its end).</summary>
         public class T4DVector : T3DVector

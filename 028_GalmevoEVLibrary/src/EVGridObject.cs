@@ -87,6 +87,31 @@ namespace Galmevo.EVLibrary
             GL.End();
         }
 
+        /// <summary>
+        /// Prints the grid in the plane of the view (a section or elevation as well as a plan):
+        /// lines GridSpacing apart along the view's horizontal and vertical, placed at multiples of
+        /// the spacing measured from the world origin.
+        /// </summary>
+        public void PrintPlanar(Graphics gr, RectangleF rectF, IScalePrintViewport viewport, EVOpenGLControl view)
+        {
+            Rectangle rect = Rectangle.Round(rectF);
+            if (!ShowGrid || view.Width <= 0 || view.Height <= 0) return;
+            T3DVector o = view.ScreenToWorld(0, view.Height);
+            T3DVector u = view.ScreenToWorld(view.Width, view.Height) - o, v = view.ScreenToWorld(0, 0) - o;
+            double lu = u.Magnitude(), lv = v.Magnitude(), s = GridSpacing;
+            if (lu <= 0 || lv <= 0 || lu / s > 500 || lv / s > 500) return;
+            u = (1 / lu) * u;
+            v = (1 / lv) * v;
+            double ou = T3DVector.DotProduct(o, u), ov = T3DVector.DotProduct(o, v);
+            using (var pen = new Pen(viewport.CheckPrintColor(GridColor)))
+            {
+                for (double k = Math.Ceiling(ou / s) * s - ou; k <= lu; k += s)
+                    gr.DrawLine(pen, viewport.WorldToRect(o + k * u, rect), viewport.WorldToRect(o + k * u + lv * v, rect));
+                for (double k = Math.Ceiling(ov / s) * s - ov; k <= lv; k += s)
+                    gr.DrawLine(pen, viewport.WorldToRect(o + k * v, rect), viewport.WorldToRect(o + k * v + lu * u, rect));
+            }
+        }
+
         /// <summary>Prints the grid lines of the printed area.</summary>
         public void Print(Graphics gr, RectangleF rectF, IScalePrintViewport viewport, EVOpenGLControl view)
         {

@@ -107,6 +107,7 @@ namespace Galmevo.EVLibrary
                 {
                     _Viewport.Perspective = value;
                     SetupViewport();
+                    NotificationMgr.PostNotification(new NotificationOpenGLChangeProjection(this));
                 }
             }
         }

@@ -120,6 +120,12 @@ namespace Galmevo.EVLibrary
             SetOrientation(Vector3.UnitX, Vector3.UnitY);
         }
 
+        /// <summary>Tunnel view: looking along +Y of the tunnel's local axes (down the tunnel), Z up.</summary>
+        public void SetViewTunnelLookDown()
+        {
+            SetOrientation(Vector3.UnitX, Vector3.UnitZ);
+        }
+
         /// <summary>Elevation view looking along the bearing (radians clockwise from north), Z up.</summary>
         public void SetViewElevationSliceDir(double bearing)
         {

@@ -22,6 +22,20 @@ namespace Galmevo.EVLibrary
             return true;
         }
 
+        /// <summary>
+        /// Whether the full lines through (x1,y1)-(x2,y2) and (x3,y3)-(x4,y4) meet; t gets the place
+        /// of the crossing along the first (0 at its first point, 1 at its second, any value).
+        /// Parallel lines do not meet.
+        /// </summary>
+        public static bool LineIntersectionExt(double x1, double y1, double x2, double y2, double x3, double y3, double x4, double y4, ref double t)
+        {
+            double dx1 = x2 - x1, dy1 = y2 - y1, dx2 = x4 - x3, dy2 = y4 - y3;
+            double denom = dx1 * dy2 - dy1 * dx2;
+            if (Math.Abs(denom) < 1e-12) return false;
+            t = ((x3 - x1) * dy2 - (y3 - y1) * dx2) / denom;
+            return true;
+        }
+
         /// <summary>The angle (radians) brought into [0, 2 pi).</summary>
         public static double LimitAngleRange2PI(this double angle)
         {

@@ -20,6 +20,10 @@ namespace Galmevo.EVLibrary
         bool SkipCalculation { get; set; }
         /// <summary>True when the surface holds measured (as-built) data rather than design data.</summary>
         bool IsActual();
+        /// <summary>True when p lies above the surface; isOutside when the surface has no level under p.</summary>
+        bool IsAbove(T3DVector p, out bool isOutside);
+        /// <summary>The point of the surface straight below (or above) p, and the triangle it lies in; 0 when found, -1 off the surface.</summary>
+        int FindDownHoleGridIntercept(T3DVector p, ref T3DVector intercept, ref int triFaceIndex);
         void InvalidateCalculations();
     }
 }

@@ -7,6 +7,9 @@ namespace Galmevo.EVLibrary
         /// </summary>
         int GetTexture(int i);
 
+        /// <summary>The texture of hole state image i (-1: the wet-state image).</summary>
+        int GetStateTexture(int i);
+
         /// <summary>
         /// Releases OpenGL resources associated with the <see cref="ITextureProvider"/>.
         /// </summary>

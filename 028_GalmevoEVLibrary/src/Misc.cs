@@ -319,6 +319,40 @@ namespace Galmevo.EVLibrary
 		/// Find the distance along the polyline to the perpendicular project;
 		/// Assume that 'point' has the same z coordinate as the poles.
 		/// </summary>
+		/// <summary>As FindDistanceAlongToPoint, in plan: Z of the line and of the point is left out.</summary>
+		public double FindDistanceAlongToPoint2D(T3DVector point)
+		{
+			EVPolyline flat = new EVPolyline(_Closed);
+			foreach (T3DVector p in _Points) flat._Points.Add(new T3DVector(p.X, p.Y, 0));
+			return flat.FindDistanceAlongToPoint(new T3DVector(point.X, point.Y, 0));
+		}
+
+		/// <summary>The distance along the line to the point of it nearest pt.</summary>
+		public double FindDistanceAlongToClosestApproach(T3DVector pt)
+		{
+			FindClosestApproach(pt, out double distAlong);
+			return distAlong;
+		}
+
+		/// <summary>The index of the first point of the segment holding the distance along the line (the last segment past its end).</summary>
+		public int GetSegmentIndex(double dist)
+		{
+			double l = dist;
+			for (int i = 0; i < _Points.Count - 1; i++)
+			{
+				double seg = T3DVector.Distance3D(_Points[i], _Points[i + 1]);
+				if (l < seg) return i;
+				l -= seg;
+			}
+			return Math.Max(0, _Points.Count - 2);
+		}
+
+		/// <summary>Turns the line round: its points run from the last to the first.</summary>
+		public void Reverse()
+		{
+			_Points.Reverse();
+		}
+
 		public double FindDistanceAlongToPoint(T3DVector point)
 		{
 			T3DVector closeP = new();

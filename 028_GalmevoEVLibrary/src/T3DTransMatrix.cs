@@ -14,6 +14,20 @@ namespace Galmevo.EVLibrary
             for (int i = 0; i < 4; i++) _M[i, i] = 1.0;
         }
 
+        /// <summary>The coefficients (row, column), written through.</summary>
+        public double[,] _Coef => _M;
+
+        /// <summary>Adds a turn of angle radians about Z after the matrix's present steps (the sense of CreateArbitraryRotate about +Z).</summary>
+        public void Zrotation(double angle)
+        {
+            T3DTransMatrix r = CreateArbitraryRotate(T3DVector.ZUnitVector, angle);
+            var m = new double[4, 4];
+            for (int i = 0; i < 4; i++)
+                for (int j = 0; j < 4; j++)
+                    for (int k = 0; k < 4; k++) m[i, j] += r._M[i, k] * _M[k, j];
+            Array.Copy(m, _M, 16);
+        }
+
         public double this[int row, int col]
         {
             get { return _M[row, col]; }

@@ -11,6 +11,9 @@ namespace Galmevo.EVLibrary
 
         public double PerpDist { get; set; }
 
+        /// <summary>How far along the line from its start the foot of the perpendicular lies.</summary>
+        public double DistAlongLine { get; set; }
+
         /// <summary>True when the vertex's foot on the line falls between the segment's ends.</summary>
         public bool InsideSeg { get; set; }
 

@@ -208,6 +208,7 @@ namespace Galmevo.EVLibrary
                 {
                     VertexIndex = i,
                     PerpDist = perp,
+                    DistAlongLine = t * Math.Sqrt(len2),
                     InsideSeg = t >= 0 && t <= 1
                 });
             }

@@ -278,6 +278,23 @@ namespace Galmevo.SPTunnels.Classes
         return false;
     }
 
+    /// <summary>True when p lies above the end plane; isOutside when the plane has no level under p.</summary>
+    public bool IsAbove(T3DVector p, out bool isOutside)
+    {
+      T3DVector v = new T3DVector(p);
+      isOutside = !DrapePointOnSurface(v);
+      return !isOutside && p.Z > v.Z;
+    }
+
+    /// <summary>The point of the end plane straight below (or above) p; 0 when found, -1 off the plane.</summary>
+    public int FindDownHoleGridIntercept(T3DVector p, ref T3DVector intercept, ref int triFaceIndex)
+    {
+      T3DVector v = new T3DVector(p);
+      if (!DrapePointOnSurface(v)) return -1;
+      intercept = v;
+      return 0;
+    }
+
     public int CreateSegment(T3DVector P1, T3DVector P2, out List<T3DVector> resultCol)
     {
       return _Delaunay.CreateSegment(P1, P2, out resultCol);

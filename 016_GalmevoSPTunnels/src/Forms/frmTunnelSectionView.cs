@@ -241,7 +241,7 @@ namespace Galmevo.SPTunnels.Forms
             if (_TrackingLine == null)
                 return;
 
-            T3DVector pointOnLine = _TrackingLine.FindPointAlong(_AtDistance);  // a point just along the line
+            T3DVector pointOnLine = _TrackingLine.FindPointAlong(_AtDistance).StartPt;  // a point just along the line
             // The camera looks along the line direction at that chainage. Elevation is measured
             // from vertical and azimuth is turned by π, so the eye sits behind the point looking
             // forward.

@@ -212,7 +212,7 @@ namespace Galmevo.SPTunnels.Forms
                 return;
 
             // This is where 2D point displaced from our line
-            T3DVector AtPoint = _TrackingLine.FindPointAlong(_AtDistance);
+            T3DVector AtPoint = _TrackingLine.FindPointAlong(_AtDistance).StartPt;
 
             // The eye is turned to look along the line at the current distance, with angles taken
             // from the point's vertical and horizontal angles.

@@ -176,6 +176,12 @@ namespace Galmevo.EVLibrary
             _Owner?.Invalidate(mask);
         }
 
+        /// <summary>True for an entity printed in the first pass, under the others (e.g. holes under what drapes over them); false by default.</summary>
+        public virtual bool PrintFirst()
+        {
+            return false;
+        }
+
         /// <summary>The colour to draw with: black for black-and-white output, else the layer's.</summary>
         public virtual Color GetColor(bool blackAndWhite, bool useLayerColor)
         {

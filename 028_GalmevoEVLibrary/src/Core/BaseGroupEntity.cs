@@ -18,6 +18,20 @@ namespace Galmevo.EVLibrary
 
         public override IEnumerable<BaseEntity> SubEntities => _SubEntities;
 
+        /// <summary>Adds the entity at the end of the group.</summary>
+        public void StoreEntity(BaseEntity entity)
+        {
+            AddEntity(entity);
+        }
+
+        /// <summary>Puts the entity into the group at the given place (the end when past it).</summary>
+        public void StoreEntity(BaseEntity entity, int index)
+        {
+            if (entity == null || _SubEntities.Contains(entity)) return;
+            _SubEntities.Insert(Math.Max(0, Math.Min(index, _SubEntities.Count)), entity);
+            entity.Group = this;
+        }
+
         public void AddEntity(BaseEntity entity)
         {
             if (entity != null && !_SubEntities.Contains(entity))

@@ -53,6 +53,9 @@ namespace Galmevo.EVLibrary
         /// <summary>Opacity as a colour alpha, 0..255.</summary>
         public int OpacityAlpha => Opacity * 255 / 100;
 
+        /// <summary>The alpha the layer's surfaces are drawn with (OpacityAlpha as a byte).</summary>
+        public byte DisplayAlpha => (byte)System.Math.Max(0, System.Math.Min(255, OpacityAlpha));
+
         public int Count => _Entities.Count;
 
         public void Add(BaseEntity entity)

@@ -4,5 +4,8 @@ namespace Galmevo.EVLibrary
     public interface IEntity
     {
         ILayer Layer { get; }
+
+        /// <summary>Marks the parts of the entity named by the mask as out of date.</summary>
+        void Invalidate(IInvalidationSet mask);
     }
 }

@@ -105,6 +105,11 @@ namespace Galmevo.EVLibrary
             Include(other.MaxX, other.MaxY, other.MaxZ);
         }
 
+        public void Include(System.Collections.Generic.IEnumerable<T3DVector> points)
+        {
+            foreach (T3DVector p in points) Include(p);
+        }
+
         public void Include(ICoordinateList list)
         {
             foreach (T3DVector p in list.CoordsList) Include(p);

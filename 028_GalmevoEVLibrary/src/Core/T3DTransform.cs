@@ -164,6 +164,24 @@ namespace Galmevo.EVLibrary
         /// <summary>One coefficient of the transform matrix (row, column; p' = M * p).</summary>
         public double MatrixCoeff(int row, int col) => _M[row, col];
 
+        /// <summary>A copy of the transform matrix.</summary>
+        public T3DTransMatrix Matrix
+        {
+            get
+            {
+                var m = new T3DTransMatrix();
+                Array.Copy(_M, m._Coef, 16);
+                return m;
+            }
+        }
+
+        /// <summary>Makes the transform the given matrix and readies it (and its inverse) for use.</summary>
+        public void AssignMatrix(T3DTransMatrix matrix)
+        {
+            _M = (double[,])matrix._Coef.Clone();
+            ReadyToUse();
+        }
+
         /// <summary>The point that this transform takes to p.</summary>
         public T3DVector Invert(T3DVector p) => Apply(_Inv, p);
 

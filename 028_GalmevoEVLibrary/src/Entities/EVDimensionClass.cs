@@ -19,6 +19,9 @@ namespace Galmevo.EVLibrary
         /// <summary>Sideways spread of a DXF arrow head per unit of its length.</summary>
         public const double DXF_HEAD_RAKE = 0.25;
 
+        /// <summary>Height of a dimension's text written to DXF, in world units (that of an arrow head).</summary>
+        public const double DXF_TEXT_HEIGHT = DXF_HEAD_SIZE;
+
         private T3DVector _EndCoords = new T3DVector(0, 0, 0);
 
         public EVDimensionClass()
@@ -44,6 +47,9 @@ namespace Galmevo.EVLibrary
         public bool AdvancedMode { get; set; }
 
         public double Length => EVGeometricAlgor.Distance3D(_Coords, _EndCoords);
+
+        /// <summary>The bearing from the start to the end, radians clockwise from north (+Y).</summary>
+        public double Bearing => Math.Atan2(_EndCoords.X - _Coords.X, _EndCoords.Y - _Coords.Y);
 
         public override IEnumerable<T3DVector> Grips()
         {

@@ -87,6 +87,60 @@ namespace Galmevo.EVLibrary
             }
         }
 
+        /// <summary>The line as an EVPolyline over the same points.</summary>
+        private EVPolyline AsEVPolyline() => new EVPolyline(Closed, _CoordsList);
+
+        public double LineLength() => AsEVPolyline().LineLength();
+
+        /// <summary>The point at dist along the line, with the direction of the segment there; null off the line.</summary>
+        public PolarVector FindPointAlong(double dist)
+        {
+            EVPolyline line = AsEVPolyline();
+            T3DVector p = line.FindPointAlong(dist, out _);
+            if (p == null) return null;
+            line.GetAngles(dist, out int segment, out _, out _, out _);
+            PolarVector v = new PolarVector(_CoordsList[segment], _CoordsList[segment + 1]);
+            v.AssignStart(p);
+            return v;
+        }
+
+        public T3DVector GetStartOfSegment(double dist) => AsEVPolyline().GetStartOfSegment(dist);
+
+        public void GetAngles(double dist, out int segment, out double horzAngle, out double elevAngle, out double length)
+        {
+            AsEVPolyline().GetAngles(dist, out segment, out horzAngle, out elevAngle, out length);
+        }
+
+        public T3DTransform MakeLCSTransform(double distance) => AsEVPolyline().MakeLCSTransform(distance);
+
+        public double GetDistanceAlongSegment(double dist) => AsEVPolyline().GetDistanceAlongSegment(dist);
+
+        /// <summary>True where pt lies inside the outline in plan, or within tol of its edge.</summary>
+        public bool Is2DPointInside(T3DVector pt, double tol) => EVGeometricAlgor.Is2DPtInside(_CoordsList, pt, tol);
+
+        /// <summary>Adds points along each segment, one a metre, draped onto the bench surface where it lies below them.</summary>
+        public void AddIntermediatePoints(Galmevo.CommonDesign.ISurfaceMgr surfaces)
+        {
+            const double spacing = 1.0;
+            var result = new List<T3DVector>();
+            for (int i = 0; i < _CoordsList.Count; i++)
+            {
+                T3DVector a = _CoordsList[i];
+                result.Add(a);
+                if (i == _CoordsList.Count - 1 && !Closed) break;
+                if (i == _CoordsList.Count - 1 && _CoordsList.Count < 3) break;
+                T3DVector b = _CoordsList[(i + 1) % _CoordsList.Count];
+                int steps = (int)Math.Floor(T3DVector.Distance3D(a, b) / spacing);
+                for (int k = 1; k < steps; k++)
+                {
+                    T3DVector q = T3DVector.FindIntermediate(a, b, (double)k / steps);
+                    surfaces?.DrapePointOnBench(q);
+                    result.Add(q);
+                }
+            }
+            _CoordsList = result;
+        }
+
         public override T3DVector GetOrigin() => _CoordsList.Count > 0 ? _CoordsList[0] : new T3DVector(0, 0, 0);
 
         public override IEnumerable<T3DVector> Grips() => _CoordsList;

@@ -10,6 +10,12 @@ namespace Galmevo.EVLibrary.Entities
 {
     public class EVOrthogonalPoint : BasePoint
     {
+        /// <summary>The grips by GetGrip index: the point, the spacing end, the burden-direction end.</summary>
+        public enum gripIDs { gripOrigin = 0, gripLeft = 1, gripEnd = 2 }
+
+        /// <summary>The place of the point in an ordered set (e.g. the firing order of timing objects).</summary>
+        public int PolyOrder { get; set; }
+
         public EVOrthogonalPoint()
         {
         }

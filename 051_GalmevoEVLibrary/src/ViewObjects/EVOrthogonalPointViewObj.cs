@@ -68,13 +68,13 @@ namespace Galmevo.EVLibrary.ViewObjects
             var spacingPosition = _OpeningPoint.Coords + _OpeningPoint.GetSpacingEnd();
             spacingPosition.Scale(0.5);
             string str = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Spacing, UnitType.Length, "f1");
-            glControl.DrawString(str, spacingPosition, drawingColor, null, _OpeningPoint.Bearing, TextPrinter.TextAlignment.Center, TextPrinter.TextAlignment.Far);
+            glControl.DrawString(str, spacingPosition, drawingColor, null, _OpeningPoint.Bearing, TextPrinter.Graphics.TextAlignment.Center, TextPrinter.Graphics.TextAlignment.Far);
 
             var burdenPosition = _OpeningPoint.Coords + _OpeningPoint.GetBurdenEnd();
             burdenPosition.Scale(0.5);
             str = UnitsMgr.DisplayStrWithUnits(_OpeningPoint.Burden, UnitType.Length, "f1");
             glControl.DrawString(str, burdenPosition, drawingColor, null, _OpeningPoint.Bearing,
-                TextPrinter.TextAlignment.Near, TextPrinter.TextAlignment.Center);
+                TextPrinter.Graphics.TextAlignment.Near, TextPrinter.Graphics.TextAlignment.Center);
 
             if (_OpeningPoint.Selected) ShowSelection3D();
         }

@@ -301,7 +301,7 @@ namespace Galmevo.SPCommon
         {
             // Skips the work unless something changed since the last run; during undo or redo it
             // always runs so hole times follow the restored state.
-            if (!RequiresReCalc && !Owner.InUndo)
+            if (!RequiresReCalc && !((Owner.UndoManager as QuateLio.UndoManager)?.InUndo ?? false))
                 return;
 
             RequiresReCalc = false;
@@ -320,7 +320,7 @@ namespace Galmevo.SPCommon
             // True means holes with manual times are left as they are. Answering Yes below lets
             // this run overwrite them.
             bool manualOverride = !ApplyToManuallyTimed;
-            if (HasManualTimes() && !ApplyToManuallyTimed && !Owner.InUndo)
+            if (HasManualTimes() && !ApplyToManuallyTimed && !((Owner.UndoManager as QuateLio.UndoManager)?.InUndo ?? false))
             {
                 if (System.Windows.Forms.DialogResult.Yes == DevExpress.XtraEditors.XtraMessageBox.Show(StrResources.stAskApplyToManual, StrResources.stTimingLineCalc, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation))
                     manualOverride = false;

@@ -50,6 +50,20 @@ namespace Galmevo.SPCommon
             return true;
         }
 
+        public bool IsAbove(T3DVector p, out bool isOutside)
+        {
+            isOutside = _Delaunay == null || !_Delaunay.CalcElevation(p.X, p.Y, out double z);
+            return !isOutside && p.Z > z;
+        }
+
+        public int FindDownHoleGridIntercept(T3DVector p, ref T3DVector intercept, ref int triFaceIndex)
+        {
+            T3DVector v = new T3DVector(p);
+            if (_Delaunay == null || !_Delaunay.CalcElevationSpecial(v, ref triFaceIndex)) return -1;
+            intercept = v;
+            return 0;
+        }
+
         /// <summary>Drapes the segment P1-P2 over the surface; 0 when it crosses the surface.</summary>
         public int CreateSegment(T3DVector P1, T3DVector P2, out List<T3DVector> resultCol)
         {

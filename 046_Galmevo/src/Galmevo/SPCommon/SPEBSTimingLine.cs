@@ -700,7 +700,7 @@ namespace Galmevo.SPCommon
             // Nothing is recalculated unless a move or edit has flagged the line, except during
             // undo, when the times always have to be rebuilt. The flag is cleared first, so an
             // exception later will not retry.
-            if (!_RequiresReCalc && !Owner.InUndo) return;
+            if (!_RequiresReCalc && !((Owner.UndoManager as QuateLio.UndoManager)?.InUndo ?? false)) return;
             _RequiresReCalc = false;
 
             List<SPHole> holes = new List<SPHole>();
@@ -720,7 +720,7 @@ namespace Galmevo.SPCommon
 
             //This should always be true if executing from the menu...
             bool AllHorizon = !ApplyToManuallyTimed;
-            if (HasManualTimes() && !ApplyToManuallyTimed && !Owner.InUndo)
+            if (HasManualTimes() && !ApplyToManuallyTimed && !((Owner.UndoManager as QuateLio.UndoManager)?.InUndo ?? false))
                 if (XtraMessageBox.Show(StrResources.stAskApplyToManual, StrResources.stTimingLineCalc, MessageBoxButtons.YesNo, MessageBoxIcon.Warning)
                     == DialogResult.Yes)
                     AllHorizon = false;

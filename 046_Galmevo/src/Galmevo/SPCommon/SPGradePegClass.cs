@@ -568,6 +568,17 @@ namespace Galmevo.SPCommon
 
         //--------------------------------------------------------------
 
+        /// <summary>The point of the peg's plane straight below (or above) p; -1 for a vertical plane.</summary>
+        public int FindDownHoleGridIntercept(T3DVector p, ref T3DVector intercept, ref int triFaceIndex)
+        {
+           CalculatePlaneEquation(out double A, out double B, out double C, out double D);
+           if (C == 0.0)
+              return -1;
+           intercept = new T3DVector(p.X, p.Y, (D - A * p.X - B * p.Y) / C);
+           triFaceIndex = 0;
+           return 0;
+        }
+
         public bool SkipCalculation { get; set; }
     }
 }

@@ -36,7 +36,7 @@ namespace Galmevo.SPCommon
 
         //------------------------------------------------------------
 
-        public SPHarness() : base(true)
+        public SPHarness()
         {
         }
 
@@ -85,9 +85,9 @@ namespace Galmevo.SPCommon
         {
             // The entity is put between two connection points that are next to each other; if no
             // adjacent pair matches, it is added at the end.
-            for (int ii = 0; ii < SubEntities.Count - 1; ii++)
+            for (int ii = 0; ii < _SubEntities.Count - 1; ii++)
             {
-                if ((SubEntities[ii] == node1) && (SubEntities[ii + 1] == node2))
+                if ((_SubEntities[ii] == node1) && (_SubEntities[ii + 1] == node2))
                 {
                     StoreEntity(entity, ii + 1);
                     return;

@@ -221,7 +221,7 @@ namespace Galmevo.SPCommon
     #region Edit
     public override bool Edit(ToolManager manager, List<BaseEntity> group, IViewObject editViewObj, int grip)
     {
-      return frmEditHoleDlg.Execute(AppUtils.MainForm, Owner, group, Owner.Readonly);
+      return frmEditHoleDlg.Execute(AppUtils.MainForm, Owner, group, Owner is Galmevo.CommonDesign.IBlastContext bc && bc.Readonly);
     }
     #endregion
 

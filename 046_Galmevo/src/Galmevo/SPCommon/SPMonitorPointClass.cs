@@ -374,7 +374,7 @@ namespace Galmevo.SPCommon
         // edit the monitor point
         public override bool Edit(ToolManager manager, List<BaseEntity> group, IViewObject editViewObj, int grip)
         {
-            return frmEditMonitorPoint.Execute(AppUtils.ActiveForm, Owner, group, Owner.Readonly);
+            return frmEditMonitorPoint.Execute(AppUtils.ActiveForm, Owner, group, Owner is Galmevo.CommonDesign.IBlastContext bc && bc.Readonly);
         }
 
         // renders stuff for printing or bitmaps

@@ -1461,7 +1461,7 @@ namespace Galmevo.SPCommon
 
             if (pt != null)
             {
-                (this as IEntity).GetLocalCoords(pt, out curHoleX, out curHoleY, out curHoleZ);
+                GetLocalCoords(pt, out curHoleX, out curHoleY, out curHoleZ);
                 d = curHoleX;
                 rval = true;
             }

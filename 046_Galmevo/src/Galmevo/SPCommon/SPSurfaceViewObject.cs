@@ -172,7 +172,7 @@ namespace Galmevo.SPCommon
             GL.NewList(_DisplayList, ListMode.Compile);
             GL.Begin(PrimitiveType.Triangles);
 
-            var trisDisplayList = ((IEnumerable<BaseTriangle>)(_Surface.Delaunay as BaseDelaunay).Triangles)
+            var trisDisplayList = ((IEnumerable<BaseTriangle>)_Surface.Delaunay.Triangles)
                 .Where(x => x.IsValid() && x.IsVisible());
 
             double pla = 0, plb = 0, plc = 0, pld = 0;
@@ -203,7 +203,7 @@ namespace Galmevo.SPCommon
             GL.NewList(_SelectDisplayList, ListMode.Compile);
             GL.Begin(PrimitiveType.Triangles);
 
-            var trisSelectDisplayList = ((IEnumerable<BaseTriangle>)(_Surface.Delaunay as BaseDelaunay).Triangles)
+            var trisSelectDisplayList = ((IEnumerable<BaseTriangle>)_Surface.Delaunay.Triangles)
                 .Where(x => x.IsValid() && x.IsVisible());
 
             foreach (DelTriangle tri in trisSelectDisplayList)
@@ -224,7 +224,7 @@ namespace Galmevo.SPCommon
         {
             GL.Begin(PrimitiveType.Triangles);
 
-            var trisSimpleSelect = ((IEnumerable<BaseTriangle>)(_Surface.Delaunay as BaseDelaunay).Triangles)
+            var trisSimpleSelect = ((IEnumerable<BaseTriangle>)_Surface.Delaunay.Triangles)
                 .Where(x => x.IsValid() && x.IsVisible());
 
             foreach (DelTriangle tri in trisSimpleSelect)
@@ -598,7 +598,7 @@ namespace Galmevo.SPCommon
 
             GL.Begin(PrimitiveType.Triangles);
 
-            var trisBurden = (_Surface.Delaunay as BaseDelaunay).Triangles.OfType<DelTriangle>()
+            var trisBurden = _Surface.Delaunay.Triangles.OfType<DelTriangle>()
                 .Where(x => x.IsValid() && x.IsVisible());
 
             foreach (var tri in trisBurden)

@@ -510,7 +510,7 @@ namespace Galmevo.SPCommon.Classes
 
             return EVLibrary.Clipper.ClipperInterface
                 .UnionMany(list)
-                .Select(x => EVPolyline.SetAverageZ(true, x, aveZ))
+                .Select(x => EVPolyline.UseAverageZ(true, x, aveZ))
                 .ToList();
         }
 

@@ -121,6 +121,15 @@ namespace Galmevo.SPCommon.Classes
             return p.Z > surfacePt.Z;
         }
 
+        /// <summary>The point of the mesh straight below (or above) p and its triangle; 0 when found, -1 outside.</summary>
+        public int FindDownHoleGridIntercept(EVLibrary.T3DVector p, ref EVLibrary.T3DVector intercept, ref int triFaceIndex)
+        {
+            EVLibrary.T3DVector v = new EVLibrary.T3DVector(p);
+            if (!GetDelaunay().CalcElevation(v, ref triFaceIndex)) return -1;
+            intercept = v;
+            return 0;
+        }
+
         public bool SkipCalculation { get; set; }
 		#endregion
 		#endregion Surface Methods

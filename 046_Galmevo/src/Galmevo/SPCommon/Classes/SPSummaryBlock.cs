@@ -510,7 +510,7 @@ namespace Galmevo.SPCommon.Classes
             p.Add(new Point(_Rect.Left + _Rect.Width, _Rect.Top + _Rect.Height));
             p.Add(new Point(_Rect.Left, _Rect.Top + _Rect.Height));
 
-            _Target.Fill2DPolygon(p, BACKGROUND);
+            _Target.FillPolygon(p, BACKGROUND);
             _Target.DrawPolyline(p, 2, Color.Black, BaseLayer.LayerLineStyle.Solid);
         }
 
