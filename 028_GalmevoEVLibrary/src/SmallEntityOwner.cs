@@ -2,17 +2,13 @@ using System.Collections.Generic;
 
 namespace Galmevo.EVLibrary
 {
-    /// <summary>
-    /// A plain entity owner with its own layers, used to gather entities for an import or an
-    /// export apart from the project.
-    /// </summary>
+    /// <summary>A plain owner holding entities made for a moment (e.g. to write them out), with its own layers.</summary>
     public class SmallEntityOwner : BaseEntityOwner
     {
-        /// <summary>Adds each entity in turn.</summary>
         public void AddEntities(IEnumerable<BaseEntity> entities)
         {
             foreach (BaseEntity entity in entities)
-                AddEntity(entity);
+                AddEntity(entity, true);
         }
     }
 }
