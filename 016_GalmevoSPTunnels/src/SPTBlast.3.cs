@@ -275,9 +275,9 @@ namespace Galmevo.SPTunnels
 
                             // The range 0 to 1 takes in the whole horizon, so every charge inside
                             // it is written.
-                            if (h.ChargeInHorizonLoc(j, x1, x2))
+                            if (h.ChargeInHorizonLoc(h.Charges, j, x1, x2))
                             {
-                                h.CalcNotionalChargeCoord(j, out tmpX, out tmpY, out tmpZ, out tmpL);
+                                h.CalcNotionalChargeCoord(tmpChg, out tmpX, out tmpY, out tmpZ, out tmpL);
                                 var tmpWt = tmpChg.ExplWeight;
                                 if (useScales)
                                 {
@@ -334,10 +334,10 @@ namespace Galmevo.SPTunnels
                                 case DeckExplosiveType.Cords:
                                     diameter = ee.PackDiam;
                                     break;
-                                case DeckExplosiveType.Stemming:
+                                case DeckExplosiveType.StemmingDevice:
                                     diameter = ee.PackDiam;
                                     break;
-                                case DeckExplosiveType.Booster:
+                                case DeckExplosiveType.PackagedPrimer:
                                     diameter = ee.PackDiam;
                                     break;
                             }
@@ -466,7 +466,7 @@ namespace Galmevo.SPTunnels
 
             // When the dialog is cancelled, the transaction is aborted, so nothing is kept,
             // including the edit undo mark on the first hole.
-            if (!frmEditLoadingDlg.Execute(AppUtils.MainForm, b.Loading, aFlags))
+            if (!frmEditLoadingDlg.Execute(AppUtils.MainForm, b.Loading, aFlags, null, null, null))
             {
                 UndoManager.AbortTransaction();
                 return;

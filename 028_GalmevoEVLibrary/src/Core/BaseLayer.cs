@@ -9,7 +9,7 @@ namespace Galmevo.EVLibrary
     /// </summary>
     public class BaseLayer : ILayer
     {
-        public enum LayerLineStyle { Solid, Dashed, Dotted, DotDash, Invisible, Custom }
+        public enum LayerLineStyle { Solid, Dashed, Dotted, DotDash, Invisible, Custom, UserStyle2, Type4, Type10 }
         public enum LayerPointStyle { None, Cross, Dot, Square, Triangle, Circle }
         public enum LayerBrushStyle { None, Solid }
 
@@ -52,6 +52,9 @@ namespace Galmevo.EVLibrary
 
         /// <summary>Opacity as a colour alpha, 0..255.</summary>
         public int OpacityAlpha => Opacity * 255 / 100;
+
+        /// <summary>The alpha the layer's surfaces are drawn with (OpacityAlpha as a byte).</summary>
+        public byte DisplayAlpha => (byte)System.Math.Max(0, System.Math.Min(255, OpacityAlpha));
 
         public int Count => _Entities.Count;
 

@@ -136,7 +136,7 @@ namespace Galmevo.SPCommon
                                 }
                             }
                             else if (selection == 2 || selection == 3 || (selection == 0 && hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.Manual) ||
-                                    (selection == 1 && hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.HPS_EBS))
+                                    (selection == 1 && hole.HorizonProgramState[BlastContext.Context.ActiveHorizon - 1] == HoleProgramState.Auto))
                             {
                                 hole.UnProgramEBSHorizon(BlastContext.Context.ActiveHorizon);
                             }
@@ -230,7 +230,7 @@ namespace Galmevo.SPCommon
                             }
 
                             node.SetHorizonToManual(0);
-                            node.Invalidate(QuateLio.UndoOperation.UndoOperationType.UT_InvalidateEBSTiming);
+                            node.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
                         }
                     }
                 }

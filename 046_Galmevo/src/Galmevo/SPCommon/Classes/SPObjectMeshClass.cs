@@ -101,7 +101,7 @@ namespace Galmevo.SPCommon.Classes
 
         public int FindLineIntercept(EVLibrary.PolarVector Vec, bool forwardOnly, out EVLibrary.T3DVector intP, ref int triFound)
         {
-            return GetDelaunay().FindLineIntercept(Vec,  forwardOnly, out intP, ref triFound);
+            intP = null; return GetDelaunay().FindLineIntercept(Vec,  forwardOnly, ref intP, ref triFound);
         }
 
         public bool IsActual()
@@ -119,6 +119,15 @@ namespace Galmevo.SPCommon.Classes
             EVLibrary.T3DVector surfacePt = new EVLibrary.T3DVector(p);
             isOutside = !GetDelaunay().CalcElevation(surfacePt, ref triIndex);
             return p.Z > surfacePt.Z;
+        }
+
+        /// <summary>The point of the mesh straight below (or above) p and its triangle; 0 when found, -1 outside.</summary>
+        public int FindDownHoleGridIntercept(EVLibrary.T3DVector p, ref EVLibrary.T3DVector intercept, ref int triFaceIndex)
+        {
+            EVLibrary.T3DVector v = new EVLibrary.T3DVector(p);
+            if (!GetDelaunay().CalcElevation(v, ref triFaceIndex)) return -1;
+            intercept = v;
+            return 0;
         }
 
         public bool SkipCalculation { get; set; }
