@@ -52,7 +52,8 @@ namespace Galmevo.SPCommon
 
         public bool IsAbove(T3DVector p, out bool isOutside)
         {
-            isOutside = _Delaunay == null || !_Delaunay.CalcElevation(p.X, p.Y, out double z);
+            double z = 0;
+            isOutside = _Delaunay == null || !_Delaunay.CalcElevation(p.X, p.Y, out z);
             return !isOutside && p.Z > z;
         }
 

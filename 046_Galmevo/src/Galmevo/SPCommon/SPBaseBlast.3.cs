@@ -211,7 +211,7 @@ namespace Galmevo.SPCommon {
             foreach (var tie in _Ties ) {
                 //Set RMSelector for tie with sel = 8 (INITIATION Resources SELECTOR_INITCORD) and belong to harness.
                 //If the tie with selector = 8 and used to connect between none of tie point to harness cord point, we skip it. 
-                if( tie is SPTie && (tie as SPTie).Selector != null && (tie as SPTie).Selector.CordResource != null && (tie as SPTie).Selector.CordResource.TieType == (int)ResTieType.TIE_SEL_CORD_INIT &&
+                if( tie is SPTie && (tie as SPTie).Selector != null && (tie as SPTie).Selector.CordResource != null && (tie as SPTie).Selector.CordResource.TieType == ISResource.TTCORD &&
                     tie.Node1 is SPHarnessConnectionPoint && tie.Node2 is SPHarnessConnectionPoint &&
                         tie.Node1.Group == harness ) {
                     (tie as SPTie).Selector = Resources.GetSelector( cordRes.GetGRID(), false );

@@ -65,7 +65,7 @@ namespace Galmevo.SPCommon
 			}
 
 			EV.ILayer layer;
-			if (!frmSelectLayerDlg.Execute(AppUtils.MainForm, StrResources.stInterceptTwoSurfacesNewLayer, LayerManager as EV.BaseLayerManager, (LayerManager as EV.BaseLayerManager).GroupByID(eLayerGroup.BlastLayerGroup), LayerManager.DefaultLayer, true, out layer))
+			if (!frmSelectLayerDlg.Execute(AppUtils.MainForm, StrResources.stInterceptTwoSurfacesNewLayer, LayerManager as EV.BaseLayerManager, (LayerManager as EV.BaseLayerManager).GroupByID(LayerGroups.SURFACE), LayerManager.DefaultLayer, true, out layer))
 			{
 				return;
 			}

@@ -246,7 +246,7 @@ namespace Galmevo.SPCommon
 
         public void SetSpatialTransform(global::Cosmos.SiteConfig.Contracts.Get.SpatialSiteConfig spatialSiteConfig)
         {
-            _SpatialTransform.AssignData(spatialSiteConfig.SpatialTransformFromCosmos());
+            _SpatialTransform.AssignData(SpatialTransformExtensions.SpatialTransformFromCosmos(spatialSiteConfig));
         }
 
         public void SetBlastControlConfig(global::Cosmos.SiteConfig.Contracts.Get.BlastControlSiteConfig blastControlSiteConfig)

@@ -174,10 +174,10 @@ namespace Galmevo.SPCommon
                     var mean = n.MeanTime;
                     var nominal = n.NominalTime;
                     var v = n.Variance;
-                    // Fills charges and initPoints and accumulates the inhole1 to inhole4 and
-                    // inholeCount totals across all holes. The timing values passed by ref are
+                    // Fills charges and initPoints; inhole1 to inhole4 and inholeCount take the
+                    // node timing outputs, which are not used here. The timing values passed by ref are
                     // local copies, so the node's own times are left unchanged.
-                    BaseHole.CalcInholeTiming(loading, sp.HasIntercepts(), n.HorizonProgramState, ref mean, ref nominal, ref v, ref charges, ref initPoints, ref inhole1, ref inhole2, ref inhole3, ref inhole4, ref inholeCount);
+                    BaseHole.CalcInholeTiming(loading, sp.HasIntercepts(), n.HorizonProgramState, ref mean, ref nominal, ref v, out charges, out initPoints, out inhole1, out inhole2, out inhole3, out inhole4, out inholeCount);
                 }
 
                 int Nocharge;

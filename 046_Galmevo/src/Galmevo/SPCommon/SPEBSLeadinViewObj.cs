@@ -111,7 +111,7 @@ namespace Galmevo.SPCommon
             int TotalTaggantsCount = _Leadin.HarnessLogCount;
             string lilabel = null;
             // number of detailers/taggants per logger - without missing defined
-            int maxDetailersPerLogger = TotalTaggantsCount > 0 ? Blast.HarnessLoggerMaxDetailersPerLoggerWithMissing(_Leadin.LoggerType) : Blast.HarnessLoggerMaxDetailersPerLogger(_Leadin.LoggerType);
+            int maxDetailersPerLogger = TotalTaggantsCount > 0 ? Blast.SPDefaultValues.EBSMaxDetsPerLoggerWithMissing(_Leadin.LoggerType) : Blast.SPDefaultValues.EBSMaxDetsPerLogger(_Leadin.LoggerType);
             // A count above the logger's limit is shown as "####" instead of a number.
             if (TotalEBSCount > maxDetailersPerLogger)
             {

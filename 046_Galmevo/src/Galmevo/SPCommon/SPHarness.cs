@@ -122,7 +122,7 @@ namespace Galmevo.SPCommon
                     {
                         // Only harness-type ties between this harness's own connection points are
                         // counted.
-                        if ((tie is SPTie) && (tie as SPTie).Selector.CordResource.TieType == (byte)SharedData.SourcePart.SourceType.Harness && tie.Node1 is SPHarnessConnectionPoint && tie.Node2 is SPHarnessConnectionPoint && tie.Node1.Group == this &&
+                        if ((tie is SPTie) && (tie as SPTie).Selector.CordResource.TieType == ISResource.TTWIRE && tie.Node1 is SPHarnessConnectionPoint && tie.Node2 is SPHarnessConnectionPoint && tie.Node1.Group == this &&
                             (EVGeometricAlgor.DistancePointToLineSegment(aPt, (tie.Node1 as BasePoint).Coords, (tie.Node2 as BasePoint).Coords) <
                                 HARNESS_DUMMY_MIN_DISTANCE))
                         {
@@ -154,7 +154,7 @@ namespace Galmevo.SPCommon
 
                     foreach (BaseTie tie in hPt.ForwardTies)
                     {
-                        if ((tie is SPTie) && (tie as SPTie).Selector.CordResource.TieType == (byte)SharedData.SourcePart.SourceType.Harness && tie.Node1 is SPHarnessConnectionPoint && tie.Node2 is SPHarnessConnectionPoint && tie.Node1.Group == this)
+                        if ((tie is SPTie) && (tie as SPTie).Selector.CordResource.TieType == ISResource.TTWIRE && tie.Node1 is SPHarnessConnectionPoint && tie.Node2 is SPHarnessConnectionPoint && tie.Node1.Group == this)
                         {
                             double tDist = EVGeometricAlgor.FindClosestApproachSegment(aPoint, (tie.Node1 as BasePoint).Coords, (tie.Node2 as BasePoint).Coords, tmpPt);
 
@@ -295,7 +295,7 @@ namespace Galmevo.SPCommon
             double aLength = _ClosedPath ? EVGeometricAlgor.Get3DPerimeter(aCoords) : EVGeometricAlgor.Get3DLength(aCoords);
             // Cord use is the length plus the surface waste percentage; e.g. 100 m with 5% waste
             // counts as 105 m.
-            consumption.Add(_CordResource, aLength * (1.0 + BlastContext.Context.BaseDesignData.SurfaceWastePC/100.0), RMConsumptionType.ISLength, false);
+            consumption.Add(_CordResource, aLength * (1.0 + BlastContext.Context.BaseDesignData.SurfaceWastePC/100.0), RMConsumptionType.ISLength, false, 0);
         }
     }
 }

@@ -1938,7 +1938,7 @@ namespace Galmevo.SPCommon
         // Draw the labels next to the horizon crosses
         protected virtual void DrawInterceptLabel(string label, T3DVector p, Color color)
         {
-            glControl.DrawString(label, p, glControl.GetColor(color));
+            glControl.DrawString(label, p.X, p.Y, p.Z, glControl.GetColor(color));
         }
 
         // Give a point down the hole at the depth requested

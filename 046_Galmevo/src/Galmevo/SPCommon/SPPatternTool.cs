@@ -378,7 +378,7 @@ namespace Galmevo.SPCommon
 				var end = _Manager.EditView.WorldToScreen(_StartCoords);
 
 				var line = new Point[] { start, line1, line2, line3, end };
-				_Manager.EditView.DrawPolyline(line, 4);
+				_Manager.EditView.DrawPolyline(new List<Point>(line), 4);
 			}
 		}
 

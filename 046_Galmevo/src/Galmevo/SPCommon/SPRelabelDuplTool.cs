@@ -117,7 +117,7 @@ namespace Galmevo.SPCommon
         {
             if (_Manager != null)
             {
-                EditView view = _Manager.EditView;
+                IEditView view = _Manager.EditView;
             }
         }
         /// <summary>

@@ -259,7 +259,7 @@ namespace Galmevo.SPCommon
             // _X and _Y are set only by MouseMove, so before any move after the first click they
             // hold the last stored values.
             points[1] = new Point(_X, _Y);
-            _Manager.EditView.DrawPolyline(points, 1);
+            _Manager.EditView.DrawPolyline(new System.Collections.Generic.List<Point>(points), 1);
         }
         //
         public override void MouseStill(System.Windows.Forms.MouseEventArgs e)

@@ -177,7 +177,8 @@ namespace Galmevo.SPCommon
                 var rowWidth = _HoleData.Spacing * (_HoleData.NHoles - 1);
                 var patternWidth = _HoleData.Burden * (_HoleData.NRows - 1);
                 var pvRow = _Manager.EditView.ScreenToWorld(e.Location) - _Point1;
-                var pvPerp = pvRow.NormalTo(_Manager.EditView.ScreenNormal);
+                var pvPerp = new T3DVector();
+                pvRow.NormalTo(_Manager.EditView.ScreenNormal, pvPerp);
 
                 // The preview row edge lies along the mouse direction projected into the screen
                 // plane; the burden edge is at right angles to it in plan.

@@ -164,11 +164,11 @@ namespace Galmevo.SPCommon
             RMISSelector matchedSelector = null;
             // A programmable detonator is matched in the new owner by its timing values, not by
             // its id. If none matches, the lookup falls back to XRID.
-            if (this.Selector.DeviceResource != null && this.Selector.DeviceResource.TieType == (int)TriggerTool.TieType.ProgrammableDetonator && this.Selector.DeviceResource.PackName == ISResource.RID_PROGRAMMABLE)
+            if (this.Selector.DeviceResource != null && this.Selector.DeviceResource.TieType == ISResource.TTSPECIAL && this.Selector.DeviceResource.PackName == ISResource.RID_PROGRAMMABLE)
             {
                 // Selectors that are empty are skipped before DeviceResource is read.
                 matchedSelector = no.Resources.Selectors.Where(x=> !x.IsEmpty()
-                  && x.DeviceResource.TieType == (int)TriggerTool.TieType.ProgrammableDetonator
+                  && x.DeviceResource.TieType == ISResource.TTSPECIAL
                   && x.DeviceResource.PackName == ISResource.RID_PROGRAMMABLE
                   && x.DeviceResource.Nom1 == this.Selector.DeviceResource.Nom1
                   && x.DeviceResource.Mean1 == this.Selector.DeviceResource.Mean1

@@ -186,7 +186,7 @@ namespace Galmevo.SPCommon
 				}
 				else
 				{
-					SelectorDetail currentSelector = _Palette.CurrentSelector;
+					RMISSelector currentSelector = _Palette.CurrentSelector;
 					obj = ((currentSelector != null) ? new SelectorType?(currentSelector.ItemType) : ((SelectorType?)null));
 				}
 				// Swipe linking is offered only while the selected palette item is a hole-type
@@ -719,7 +719,7 @@ namespace Galmevo.SPCommon
 						bool adjust = false;
 						if (!_AdjustHeight)
 						{
-							int result = MessageBoxEnh.Show(string.Format(StrResources.stAdjustDummyZ, UnitsMgr.DisplayStrWithUnits(nodes[l].Coords.Z, UnitType.Length, "F1")), StrResources.stDummyZErr, MessageBoxButtons.YesNo, MessageBoxIcon.Question, new MessageBoxEnhButton(StrResources.stAll, 7));
+							int result = MessageBoxEnh.Show(string.Format(StrResources.stAdjustDummyZ, UnitsMgr.DisplayStrWithUnits(nodes[l].Coords.Z, UnitType.Length, "F1")), StrResources.stDummyZErr, MessageBoxButtons.YesNo, MessageBoxIcon.Question, new MessageBoxEnhButton[] { new MessageBoxEnhButton(StrResources.stAll, 7, StrResources.stAll, false, false) });
 							// 7 is the extra "All" button: it answers yes and sets _AdjustHeight,
 							// so later height problems are fixed without asking until Auto is
 							// toggled again. 6 is the Yes result.
@@ -749,7 +749,7 @@ namespace Galmevo.SPCommon
 						bool adjustNext = false;
 						if (!_AdjustHeight)
 						{
-							int result = MessageBoxEnh.Show(string.Format(StrResources.stAdjustDummyZ, UnitsMgr.DisplayStrWithUnits(nodes[l + 1].Coords.Z, UnitType.Length, "F1")), StrResources.stDummyZErr, MessageBoxButtons.YesNo, MessageBoxIcon.Question, new MessageBoxEnhButton(StrResources.stAll, 7));
+							int result = MessageBoxEnh.Show(string.Format(StrResources.stAdjustDummyZ, UnitsMgr.DisplayStrWithUnits(nodes[l + 1].Coords.Z, UnitType.Length, "F1")), StrResources.stDummyZErr, MessageBoxButtons.YesNo, MessageBoxIcon.Question, new MessageBoxEnhButton[] { new MessageBoxEnhButton(StrResources.stAll, 7, StrResources.stAll, false, false) });
 							if (result == 7)
 							{
 								_AdjustHeight = true;

@@ -164,6 +164,22 @@ namespace Galmevo.SPCommon
             _ToolManager.ToolFromButton(mnuPrint)?.OnClick();
         }
 
+        /// <summary>Hints the loading column of the burden grid with the deck at that row's depth.</summary>
+        private void toolTipController1_GetActiveObjectInfo(object sender, DevExpress.Utils.ToolTipControllerGetActiveObjectInfoEventArgs e)
+        {
+            SPHole selected = SelectedHole;
+            if (e.SelectedControl != gridControl1 || selected == null)
+                return;
+            var hit = gridView1.CalcHitInfo(e.ControlMousePosition);
+            if (!hit.InRowCell || hit.Column != gridColumnLoading)
+                return;
+            if (gridView1.GetRow(hit.RowHandle) is BurdenValRec rec)
+            {
+                e.Info = new DevExpress.Utils.ToolTipControlInfo(rec, ExplosiveNameFromLoading(selected.Loading, rec.Dist), "", true,
+                    DevExpress.Utils.ToolTipIconType.None);
+            }
+        }
+
         /// <summary>Prints the workbox entities (hole, profiles, markers) onto the page.</summary>
         public void PrintRenderBeta(Graphics gr, Rectangle marginBounds, IScalePrintViewport viewport, IEntityOwner entityOwner, float pixelPerM)
         {
