@@ -190,7 +190,7 @@ namespace Galmevo.CommonDesign
 
     public class XYSeries
     {
-        public enum XYSeriesType { Line, Cross, X, Square };
+        public enum XYSeriesType { Line, Cross, X, Square, Scatter };
 
         public XYSeriesType SeriesType { get; set; }
         public List<XYPoint> Points = new List<XYPoint>();

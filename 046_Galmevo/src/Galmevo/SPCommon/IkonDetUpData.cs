@@ -91,7 +91,7 @@ namespace Galmevo.SPCommon
                     // With logger II data, or Format 4 and above, the flag is derived from the
                     // logger II flags. Missing takes priority over Extra, and Extra maps to 32.
                     // Only the older formats return the stored byte.
-                    if (_loggerType == EBSLoggerType.EBSLogger2 || (Format >= 4))
+                    if (_loggerType == EBSLoggerType.IKON_LOGGER_II || (Format >= 4))
                     {
                         if (_loggerIIDetFlags.IsNull ())
                         {
@@ -266,7 +266,7 @@ namespace Galmevo.SPCommon
                     // RockmasterEBS is included here but not in Flag or ExtraFlag, so this
                     // property can be true while those still use the stored bytes.
                     return (
-                        _loggerType == EBSLoggerType.EBSLogger2 ||
+                        _loggerType == EBSLoggerType.IKON_LOGGER_II ||
                         _loggerType == EBSLoggerType.RockmasterEBS ||
                         _Format >= 4) && 
                         _loggerIIDetExtraHole;
@@ -285,7 +285,7 @@ namespace Galmevo.SPCommon
                     // In logger II mode the extra byte is derived. If a missing reason is set, an
                     // extra hole gives 16 and an extra detonator gives 8. Without a missing reason
                     // these are 33 and 32. An extra hole takes priority over an extra detonator.
-                    if (_loggerType == EBSLoggerType.EBSLogger2 || (Format >= 4))
+                    if (_loggerType == EBSLoggerType.IKON_LOGGER_II || (Format >= 4))
                     {
                         if (_loggerIIDetFlags.IsNull() && !_loggerIIDetExtraHole)
                         {
@@ -501,7 +501,7 @@ namespace Galmevo.SPCommon
                 {
                     // Logger II holes are identified by GUID, which is empty text if none is set.
                     // Other loggers use the hole string.
-                    if (LoggerType == EBSLoggerType.EBSLogger2)
+                    if (LoggerType == EBSLoggerType.IKON_LOGGER_II)
                     {
                         return HoleGuid == null ? string.Empty : HoleGuid.Value.ToString();
                     }

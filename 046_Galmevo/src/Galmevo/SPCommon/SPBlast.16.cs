@@ -415,11 +415,11 @@ namespace Galmevo.SPCommon
         {
             var webGenType = WebGenType.None;
             // Any blaster model other than Web1 or Web2 passes WebGenType.None to the swap dialog.
-            if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Web1)
+            if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100)
             {
                 webGenType = WebGenType.Web1;
             }
-            else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Web2)
+            else if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
             {
                 webGenType = WebGenType.Web2;
             }

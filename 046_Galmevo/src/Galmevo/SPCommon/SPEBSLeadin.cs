@@ -723,8 +723,8 @@ namespace Galmevo.SPCommon
         public void ConfirmLoggerType()
         {
             // A WebGen encoder blaster model overrides whatever logger type is stored.
-            if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.webGen100Encoder ||
-                BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.webGen200Encoder)
+            if (BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100 ||
+                BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
             {
                 LoggerType = CDDefinitions.EBSLoggerType.WebGenEncoder;
                 return;

@@ -386,7 +386,7 @@ public partial class frmEditHoleDlg : DevExpress.XtraEditors.XtraForm, IFormTran
             // Former, IConnect and Uni loggers skip the hole-name check. Only the first entity's
             // name in editID is checked.
             if (holeLeadInLoggerType.HasValue && holeLeadInLoggerType.Value != EBSLoggerType.Former &&
-                holeLeadInLoggerType.Value != EBSLoggerType.IConnect && holeLeadInLoggerType.Value != EBSLoggerType.Uni)
+                holeLeadInLoggerType.Value != EBSLoggerType.IConnect && holeLeadInLoggerType.Value != EBSLoggerType.UNI_SCANNER)
             {
                 var isValidHoleId = spHole.IsValidHoleName(editID.Text, holeLeadInLoggerType.Value);
                 if (DialogResult == DialogResult.OK && !isValidHoleId)
