@@ -12,7 +12,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             var c = blast.BlastCoordinates;
             nudDistance = AddRow("Distance along line", LengthNum(c.DistanceAlongLine));
-            nudCamber = AddRow("Camber (deg)", AngleNum(c.Camber));
+            nudCamber = AddRow("Camber", AngleNum(c.Camber));
             nudOfsX = AddRow("Offset across face", LengthNum(c.TunnelLineOffset.X));
             nudOfsY = AddRow("Offset Y", LengthNum(c.TunnelLineOffset.Y));
             nudOfsZ = AddRow("Offset Z", LengthNum(c.TunnelLineOffset.Z));

@@ -68,6 +68,18 @@ namespace Galmevo.SPCommon.Forms
             return nud;
         }
 
+        /// <summary>A number box showing an internal value of the unit type in display units.</summary>
+        protected static NumericUpDown UnitNum(double value, UnitType type, double min = -1e9, double max = 1e9)
+        {
+            return Num(UnitsMgr.Convert(value, type), 3, min, max);
+        }
+
+        /// <summary>The value of the unit type a number box holds, in internal units.</summary>
+        protected static double UnitOf(NumericUpDown nud, UnitType type)
+        {
+            return UnitsMgr.ConvertExternal((double)nud.Value, type);
+        }
+
         /// <summary>A number box showing an internal length in display units.</summary>
         protected static NumericUpDown LengthNum(double value, double min = -1e9, double max = 1e9)
         {
@@ -80,16 +92,16 @@ namespace Galmevo.SPCommon.Forms
             return UnitsMgr.ConvertExternal((double)nud.Value, UnitType.Length);
         }
 
-        /// <summary>A number box showing an angle kept in radians, in degrees.</summary>
-        protected static NumericUpDown AngleNum(double radians, double min = -360, double max = 360)
+        /// <summary>A number box showing an internal angle (radians) in display units.</summary>
+        protected static NumericUpDown AngleNum(double radians, double min = -400, double max = 400)
         {
-            return Num(radians * 180 / Math.PI, 2, min, max);
+            return Num(UnitsMgr.Convert(radians, UnitType.Angle), 2, min, max);
         }
 
-        /// <summary>The angle a number box holds, in radians.</summary>
+        /// <summary>The angle a number box holds, in internal units (radians).</summary>
         protected static double AngleOf(NumericUpDown nud)
         {
-            return (double)nud.Value * Math.PI / 180;
+            return UnitsMgr.ConvertExternal((double)nud.Value, UnitType.Angle);
         }
 
         /// <summary>

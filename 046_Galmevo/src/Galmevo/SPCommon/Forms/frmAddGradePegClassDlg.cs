@@ -11,9 +11,9 @@ namespace Galmevo.SPCommon.Forms
         private frmAddGradePegClassDlg(SPGradePegDesignData data) : base("Add Grade Peg")
         {
             txtID = AddRow("ID", new TextBox { Text = data._ID });
-            nudElevation = AddRow("Elevation", Num(data._Elevation, 3));
+            nudElevation = AddRow("Elevation", LengthNum(data._Elevation));
             nudGrade = AddRow("Grade", Num(data._Grade, 3));
-            nudBearing = AddRow("Bearing", Num(data._Bearing, 2, 0, 360));
+            nudBearing = AddRow("Bearing", AngleNum(data._Bearing));
             nudPercent = AddRow("Percent", Num(data._Percent, 2));
             AddOkCancel();
         }
@@ -26,9 +26,9 @@ namespace Galmevo.SPCommon.Forms
                 if (frm.ShowDialog(owner) != DialogResult.OK)
                     return false;
                 data._ID = frm.txtID.Text;
-                data._Elevation = (double)frm.nudElevation.Value;
+                data._Elevation = LengthOf(frm.nudElevation);
                 data._Grade = (double)frm.nudGrade.Value;
-                data._Bearing = (double)frm.nudBearing.Value;
+                data._Bearing = AngleOf(frm.nudBearing);
                 data._Percent = (double)frm.nudPercent.Value;
                 return true;
             }

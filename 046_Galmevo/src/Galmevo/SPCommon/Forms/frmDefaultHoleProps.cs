@@ -25,12 +25,12 @@ namespace Galmevo.SPCommon.Forms
             foreach (HoleDesignData design in defaults)
                 designs.Add(design);
             cboDesign = AddRow("Design", Choice(designs.FirstOrDefault(d => d.Name == _HoleData.Name), designs));
-            nudDiameter = AddRow("Diameter (mm)", Num(_HoleData.DrillDiameter, 1, 0, 10000));
-            nudLength = AddRow("Length", Num(_HoleData.Length, 2, 0, 10000));
-            nudAngle = AddRow("Angle (deg)", Num(Deg(_HoleData.Angle), 1, -180, 180));
-            nudBearing = AddRow("Bearing (deg)", Num(Deg(_HoleData.Bearing), 1, 0, 360));
-            nudSubdrill = AddRow("Subdrill", Num(_HoleData.Subdrill, 2, -1000, 1000));
-            nudStemming = AddRow("Stemming", Num(_HoleData.Stemming, 2, 0, 10000));
+            nudDiameter = AddRow("Diameter", UnitNum(_HoleData.DrillDiameter, UnitType.Diameter, 0));
+            nudLength = AddRow("Length", LengthNum(_HoleData.Length, 0));
+            nudAngle = AddRow("Angle", UnitNum(_HoleData.Angle, UnitType.DrillAngle));
+            nudBearing = AddRow("Bearing", UnitNum(_HoleData.Bearing, UnitType.Bearing));
+            nudSubdrill = AddRow("Subdrill", LengthNum(_HoleData.Subdrill));
+            nudStemming = AddRow("Stemming", LengthNum(_HoleData.Stemming, 0));
             chkBench = AddCheck("Drill from the bench surface", _HoleData.DrillFromBench);
             // Choosing another design shows its values.
             cboDesign.SelectedIndexChanged += (s, e) =>
@@ -39,33 +39,27 @@ namespace Galmevo.SPCommon.Forms
                 if (design == null)
                     return;
                 _HoleData.AssignData(design, UndoManager.AssignDataType.Clone);
-                nudDiameter.Value = Num(design.DrillDiameter, 1, 0, 10000).Value;
-                nudLength.Value = Num(design.Length, 2, 0, 10000).Value;
-                nudAngle.Value = Num(Deg(design.Angle), 1, -180, 180).Value;
-                nudBearing.Value = Num(Deg(design.Bearing), 1, 0, 360).Value;
-                nudSubdrill.Value = Num(design.Subdrill, 2, -1000, 1000).Value;
-                nudStemming.Value = Num(design.Stemming, 2, 0, 10000).Value;
+                nudDiameter.Value = UnitNum(design.DrillDiameter, UnitType.Diameter, 0).Value;
+                nudLength.Value = LengthNum(design.Length, 0).Value;
+                nudAngle.Value = UnitNum(design.Angle, UnitType.DrillAngle).Value;
+                nudBearing.Value = UnitNum(design.Bearing, UnitType.Bearing).Value;
+                nudSubdrill.Value = LengthNum(design.Subdrill).Value;
+                nudStemming.Value = LengthNum(design.Stemming, 0).Value;
                 chkBench.Checked = design.DrillFromBench;
             };
             AddOkCancel();
-        }
-
-        // The design keeps its angles in radians; the dialog shows degrees.
-        private static double Deg(double radians)
-        {
-            return radians * 180 / Math.PI;
         }
 
         private HoleDesignData Result()
         {
             var data = new HoleDesignData();
             data.AssignData(_HoleData, UndoManager.AssignDataType.Clone);
-            data.DrillDiameter = (double)nudDiameter.Value;
-            data.Length = (double)nudLength.Value;
-            data.Angle = (double)nudAngle.Value * Math.PI / 180;
-            data.Bearing = (double)nudBearing.Value * Math.PI / 180;
-            data.Subdrill = (double)nudSubdrill.Value;
-            data.Stemming = (double)nudStemming.Value;
+            data.DrillDiameter = UnitOf(nudDiameter, UnitType.Diameter);
+            data.Length = LengthOf(nudLength);
+            data.Angle = UnitOf(nudAngle, UnitType.DrillAngle);
+            data.Bearing = UnitOf(nudBearing, UnitType.Bearing);
+            data.Subdrill = LengthOf(nudSubdrill);
+            data.Stemming = LengthOf(nudStemming);
             data.DrillFromBench = chkBench.Checked;
             return data;
         }
