@@ -2,9 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Galmevo.EVLibrary;
+using Galmevo.SPCommon.Forms;
 using QuateLio;
 
-namespace Galmevo.SPCommon.Forms
+namespace Galmevo.SPCommon
 {
     /// <summary>
     /// Sets one or more coordinates (X, Y, Z, each only when ticked) of every point of the given

@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Galmevo.EVLibrary;
+using Galmevo.SPCommon.Forms;
 
-namespace Galmevo.SPCommon.Forms
+namespace Galmevo.SPCommon
 {
     /// <summary>Edits the ID, thickness and end points of a section line, as one undo step.</summary>
     public class frmEditSectionClassDlg : SimpleEditDlg
