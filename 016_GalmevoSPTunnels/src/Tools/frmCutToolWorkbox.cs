@@ -265,7 +265,7 @@ namespace Galmevo.SPTunnels.Tools
 
         private void frmCutToolWorkbox_Load(object sender, EventArgs e)
         {
-            _UIPrefs.RememberForm(UIPrefsFormResize.SizeAndSplit);
+            _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
         }
 
         private void frmCutToolWorkbox_FormClosing(object sender, FormClosingEventArgs e)
@@ -537,7 +537,7 @@ namespace Galmevo.SPTunnels.Tools
                 {
                     if (dlg.FileNames.Length > 0)
                     {
-                        using (frmProgressBar f = new frmProgressBar())
+                        using (QuateLio.Forms.frmProgressBar f = new QuateLio.Forms.frmProgressBar())
                         {
                             f.IsProgress = true;
                             f.FormCaption = strResources.stImportLegacyTemplates;
@@ -627,7 +627,7 @@ namespace Galmevo.SPTunnels.Tools
                 {
                     if (dlg.FileNames.Length > 0)
                     {
-                        using (frmProgressBar f = new frmProgressBar())
+                        using (QuateLio.Forms.frmProgressBar f = new QuateLio.Forms.frmProgressBar())
                         {
                             f.IsProgress = true;
                             f.FormCaption = strResources.stImportCutTemplates;

@@ -338,7 +338,7 @@ namespace Galmevo.SPCommon.Classes
 
         public static double BurdenControlledVertical(double k, double? burden, SPHole hole, bool useActuals)
         {
-            return BurdenControlledVertical(k, hole.ChargeMassPerMetre(useActuals), burden);
+            return BurdenControlledVertical(k, hole.ChargeMassPerMetre(useActuals, -1), burden);
         }
 
         public static double BurdenControlledVertical(double k, double? chargeMassPerMetre, double? burden)
@@ -510,7 +510,7 @@ namespace Galmevo.SPCommon.Classes
 
             return EVLibrary.Clipper.ClipperInterface
                 .UnionMany(list)
-                .Select(x => EVPolyline.SetAverageZ(true, x, aveZ))
+                .Select(x => EVPolyline.UseAverageZ(true, x, aveZ))
                 .ToList();
         }
 
@@ -1107,11 +1107,11 @@ namespace Galmevo.SPCommon.Classes
         {
             // Where the surface has no answer, the point is compared against the collar elevation,
             // as if the ground were flat there.
-            var test = surface.IsAbove(p, out var def);
-            if (def)
+            var surfacePt = new T3DVector(p);
+            if (!surface.DrapePointOnSurface(surfacePt))
                 return p.Z > defaultElevation;
 
-            return test;
+            return p.Z > surfacePt.Z;
         }
 
         private static List<T3DVector> GetSweepArc
