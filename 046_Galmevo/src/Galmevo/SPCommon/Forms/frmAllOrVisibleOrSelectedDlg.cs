@@ -16,7 +16,7 @@ namespace Galmevo.SPCommon.Forms
             rbVisible.Enabled = allowVisible;
             if (!allowVisible && rbVisible.Checked)
                 rbAll.Checked = true;
-            AddRow("", new Label { Height = 60 });
+            AddRow("", new Label { Height = 78 });
             AddOkCancel();
         }
 
