@@ -284,7 +284,7 @@ namespace Cosmos.XApi
             {
                 // The online window is given this form's Parent and the same blast; this form then
                 // closes with OK regardless of what that window returns.
-                await frmGetAvailableResourcesFromCosmos.ExecuteAsync(Parent, Blast, frmGetAvailableResourcesFromCosmos.DownloadOptions.Both, false);
+                frmPickCountrySite.Execute(Parent, Blast);
 
                 DialogResult = System.Windows.Forms.DialogResult.OK;
                 Close();
