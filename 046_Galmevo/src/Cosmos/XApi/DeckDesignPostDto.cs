@@ -10,7 +10,7 @@ namespace Cosmos.XApi
         /// <summary>
         /// One designed deck. Packaged products are sent by item count, stemming by length only,
         /// bulk products by weight as well. A product without a catalogue id goes as an empty id.
-        /// numDecks is the deck count of the loading the deck belongs to.
+        /// numDecks (the deck count of the loading) does not change a single deck's values.
         /// </summary>
         public static DeckDesignPost FromLoadingDeck(HoleLoadingDeck deck, int numDecks)
         {
@@ -22,7 +22,7 @@ namespace Cosmos.XApi
                 Length = (decimal)deck.Length,
                 Weight = expl == null || expl.Packaged || expl.Stemming ? null : (decimal?)deck.Weight,
                 ItemCount = expl != null && expl.Packaged ? deck.RoundedBIQNItems : 0,
-                IsVariable = numDecks > 1 && deck.Variable,
+                IsVariable = deck.Variable,
                 IsBackfill = deck.IsBackFill
             };
         }
