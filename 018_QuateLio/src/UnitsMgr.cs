@@ -38,7 +38,14 @@ namespace QuateLio
 		RockIndex,
 		Density, // same units as bulk density at the moment
 		BulkDensity,
-		PenetrationRate
+		PenetrationRate,
+		Radians,
+		UT_None,
+		Percentage,
+		SignedPercentage,
+		SP_DELAY4,
+		Impulse,
+		TimeStep
 	}
 
 	/// <summary>
@@ -377,6 +384,20 @@ namespace QuateLio
 				case UnitType.PenetrationRate:
 					return "ft/hr";
 				}
+			}
+
+			// Units that read the same in both systems.
+			switch (type) {
+			case UnitType.Percentage:
+			case UnitType.SignedPercentage:
+				return "%";
+			case UnitType.UT_None:
+				return "";
+			case UnitType.Radians:
+				return "rad";
+			case UnitType.TimeStep:
+			case UnitType.SP_DELAY4:
+				return "ms";
 			}
 
 			return "??";

@@ -195,7 +195,7 @@ namespace Galmevo.CommonDesign
         private int[] _SaveInitHorizons;
         private int[] _SaveInitChargeNum;
         private int[] _SaveInitChargeInx;
-        private double[] _SaveInitTimes;
+        protected double[] _SaveInitTimes;
         private double[] _SaveInitOfs;
         private int[] _SaveInitDecks;
         private uint[] _SaveIkonIDs;
@@ -1338,7 +1338,7 @@ namespace Galmevo.CommonDesign
         /// Picks the collar, diameter, angle, bearing and length from measured, then drilled, then
         /// design values, recalculates backfill and toes, then sets the design mode.
         /// </summary>
-        public void UpdateBestAvailableData(bool withUpdate, bool alwaysUpdate = false)
+        public void UpdateBestAvailableData(bool withUpdate = false, bool alwaysUpdate = false)
         {
             // first collar
             if (MeasuredCoords != null) 

@@ -9,14 +9,14 @@ namespace Cosmos.XApi
 {
     internal static class CosmosXApiModelExtensions
     {
-        // HoleType => ShotPlus hole type index
-        // MaterialType => ShotPlus material type index
+        // SPHoleType => ShotPlus hole type index
+        // SPMaterialType => ShotPlus material type index
         public static string ToValueString(this RuleDataValue valueType, string value, List<string> spHoleTypes, List<string> spMaterialTypes, bool isRegex = false)
         {
             switch (valueType)
             {
-                case RuleDataValue.HoleDiameter:
-                    // Rule diameters in millimetres become metres, e.g. "250" gives "0.25". Parsing
+                case RuleDataValue.NumberMM:
+                    // Rule values in millimetres become metres, e.g. "250" gives "0.25". Parsing
                     // uses the invariant culture so the decimal point does not depend on locale.
                     return (double.Parse(value, CultureInfo.InvariantCulture) * 0.001).ToString(CultureInfo.InvariantCulture);
 
@@ -28,7 +28,7 @@ namespace Cosmos.XApi
                 case RuleDataValue.MaterialType:
                     return spMaterialTypes[int.Parse(value)];
 
-                case RuleDataValue.HoleID:
+                case RuleDataValue.Pattern:
                     // Only when isRegex is set is a wildcard pattern converted; otherwise it
                     // passes unchanged.
                     return isRegex ? OldHoleLoadingRules.WildCardConversion(value) : value;
@@ -54,41 +54,43 @@ namespace Cosmos.XApi
                 case HoleProperty.MaterialType:
                     return spMaterialTypes[value].ToString();
 
-                case HoleProperty.Diameter:
-                    // The diameter goes from metres back to millimetres, e.g. "0.25" gives "250".
-                    var diameter = double.Parse(value, CultureInfo.InvariantCulture) * 1000.0;
-                    return diameter.ToString(CultureInfo.InvariantCulture);
+                case HoleProperty.ToeTolerance:
+                    // Toe tolerance goes from metres back to millimetres, e.g. "0.25" gives "250".
+                    var toeTol = double.Parse(value, CultureInfo.InvariantCulture) * 1000.0;
+                    return toeTol.ToString(CultureInfo.InvariantCulture);
 
                 default:
                     return value;
             }
         }
-
         /// <summary>
-        /// The platform's hole property that a rule value tests; ToRuleDataValue is its inverse.
+        /// Not an exact inverse of ToRuleDataValue: Subdrill and Sequence map forward, but NumberMM
+        /// and MeasuredLength only map back to ToeTolerance and MeasuredLength.
         /// </summary>
         public static HoleProperty ToHoleProperty(this RuleDataValue value)
         {
             switch (value)
             {
-                case RuleDataValue.HoleID:
+                case RuleDataValue.Pattern:
                     return HoleProperty.Name;
-                case RuleDataValue.HoleLength:
-                    return HoleProperty.Length;
-                case RuleDataValue.HoleDiameter:
-                    return HoleProperty.Diameter;
-                case RuleDataValue.HoleAngle:
-                    return HoleProperty.Angle;
+                case RuleDataValue.MeasuredLength:
+                    return HoleProperty.ActualLength;
+                case RuleDataValue.NumberMM:
+                    return HoleProperty.ToeTolerance;
+                case RuleDataValue.Number:
+                    return HoleProperty.InitiationTime;
                 case RuleDataValue.HoleType:
                     return HoleProperty.HoleType;
+                case RuleDataValue.Delay:
+                    return HoleProperty.DetDelay;
                 case RuleDataValue.MaterialType:
                     return HoleProperty.MaterialType;
-                case RuleDataValue.WaterColLength:
-                    return HoleProperty.AmountOfWater;
-                case RuleDataValue.WetSideLen:
-                    return HoleProperty.WetSides;
-                case RuleDataValue.IsWet:
-                    return HoleProperty.Wet;
+                case RuleDataValue.HoleLength:
+                    return HoleProperty.Length;
+                case RuleDataValue.Factor:
+                    return HoleProperty.PF;
+                case RuleDataValue.Grouping:
+                    return HoleProperty.Tags;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(HoleProperty)}");
             }
@@ -105,8 +107,6 @@ namespace Cosmos.XApi
                 case RelationalOperator.EqualTo:
                     return RuleCondition.rcEqual;
                 case RelationalOperator.Like:
-                    return RuleCondition.rcIncludes;
-                case RelationalOperator.RegEx:
                     return RuleCondition.rcMatches;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(RuleCondition)}");
@@ -118,23 +118,29 @@ namespace Cosmos.XApi
             switch (value)
             {
                 case HoleProperty.Name:
-                    return RuleDataValue.HoleID;
-                case HoleProperty.Length:
-                    return RuleDataValue.HoleLength;
-                case HoleProperty.Diameter:
-                    return RuleDataValue.HoleDiameter;
-                case HoleProperty.Angle:
-                    return RuleDataValue.HoleAngle;
+                    return RuleDataValue.Pattern;
+                case HoleProperty.ActualLength:
+                    return RuleDataValue.MeasuredLength;
+                case HoleProperty.ToeTolerance:
+                    return RuleDataValue.NumberMM;
+                case HoleProperty.OverdrillLength:
+                    return RuleDataValue.NumberMM;
+                case HoleProperty.InitiationTime:
+                    return RuleDataValue.Number;
                 case HoleProperty.HoleType:
                     return RuleDataValue.HoleType;
+                case HoleProperty.DetDelay:
+                    return RuleDataValue.Delay;
                 case HoleProperty.MaterialType:
                     return RuleDataValue.MaterialType;
-                case HoleProperty.AmountOfWater:
-                    return RuleDataValue.WaterColLength;
-                case HoleProperty.WetSides:
-                    return RuleDataValue.WetSideLen;
-                case HoleProperty.Wet:
-                    return RuleDataValue.IsWet;
+                case HoleProperty.Sequence:
+                    return RuleDataValue.MeasuredLength;
+                case HoleProperty.Length:
+                    return RuleDataValue.HoleLength;
+                case HoleProperty.PF:
+                    return RuleDataValue.Factor;
+                case HoleProperty.Tags:
+                    return RuleDataValue.Grouping;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(RuleDataValue)}");
             }
@@ -150,10 +156,11 @@ namespace Cosmos.XApi
                     return RelationalOperator.LessThan;
                 case RuleCondition.rcEqual:
                     return RelationalOperator.EqualTo;
-                case RuleCondition.rcIncludes:
-                    return RelationalOperator.Like;
                 case RuleCondition.rcMatches:
-                    return RelationalOperator.RegEx;
+                // Is_Initiation has no operator of its own and is sent as Like, so it returns as
+                // Is_Like.
+                case RuleCondition.Is_Initiation:
+                    return RelationalOperator.Like;
                 default:
                     throw new ArgumentException($"The specified value cannot be converted to a value of type {typeof(RelationalOperator)}");
             }
