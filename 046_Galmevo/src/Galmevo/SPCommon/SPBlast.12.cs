@@ -65,7 +65,7 @@ namespace Galmevo.SPCommon
 			}
 
 			EV.ILayer layer;
-			if (!frmSelectLayerDlg.Execute(AppUtils.MainForm, StrResources.stInterceptTwoSurfacesNewLayer, LayerManager as EV.BaseLayerManager, (LayerManager as EV.BaseLayerManager).GroupByID(eLayerGroup.BlastLayerGroup), LayerManager.DefaultLayer, true, out layer))
+			if (!frmSelectLayerDlg.Execute(AppUtils.MainForm, StrResources.stInterceptTwoSurfacesNewLayer, LayerManager as EV.BaseLayerManager, (LayerManager as EV.BaseLayerManager).GroupByID(LayerGroups.SURFACE), LayerManager.DefaultLayer, true, out layer))
 			{
 				return;
 			}
@@ -189,7 +189,7 @@ namespace Galmevo.SPCommon
 				img2 = new Bitmap(PrintOptions.Image2Location);
 			}
 
-			Image appIcon = Resources.ProgramLogo;
+			Image appIcon = Properties.Resources.ProgramLogo;
 			_ReportData = new RPTHeader(
 				 FileHeader.Title, FileHeader.Author, FileHeader.Description, IOPath.GetFileName(DataFileMgr.Filename),
 				 Application.ProductVersion, SPFeatures.AppDisplayName, FileHeader.Revision,
