@@ -245,7 +245,7 @@ public partial class SPTBlast
         foreach (var n in _Nodes)
             n.FindProductSubstitutions(SubstitutionMgr);
 
-        _DesignData.LoadingRules.FindProductSubstitutions(SubstitutionMgr);
+        LoadingRules.FindProductSubstitutions(SubstitutionMgr);
 
         return SubstitutionMgr;
     }
@@ -275,9 +275,8 @@ public partial class SPTBlast
         foreach (BaseTie tie in _Ties)
             tie.UpdateProductLength();
 
-        // The loading rules are given the selector manager after it has already applied the
-        // substitutions above.
-        _DesignData.LoadingRules.ApplyProductSubstitutions(substitutions, _RMSelectorMgr);
+        // The loading rules swap their products after the selectors and nodes have.
+        LoadingRules.ApplyProductSubstitutions(substitutions);
 
         // Every cached view is invalidated, because a substitution can change any hole, tie or
         // loading result.

@@ -712,7 +712,7 @@ namespace Galmevo.RMLibrary
             var r = reader as XmlExtendedReader;
             var products = new List<BaseResource>();
             r.ReadList("Resources", products);
-            var newIds = new Dictionary<string, Guid>();
+            var newIds = SharedCosmosIDLookup ?? new Dictionary<string, Guid>();
             // All ids are collected before any are assigned, so a record lacking a cosmos id can
             // reuse the id of a same-key record that appears later in the file.
             foreach (var prod in products)
@@ -988,6 +988,17 @@ namespace Galmevo.RMLibrary
             return lst;
         }
 
+        /// <summary>
+        /// Cosmos ids by RID (package part stripped) shared by every resource manager of the open
+        /// project, so each blast read gives a product the same id; null when none is shared.
+        /// </summary>
+        public static Dictionary<string, Guid> SharedCosmosIDLookup { get; set; }
+
+        /// <summary>
+        /// Cosmos variant ids by RID shared in the same way; null when none is shared.
+        /// </summary>
+        public static Dictionary<string, Guid> SharedVariantIDLookup { get; set; }
+
         public static void ScanForCosmosIds(BaseResource res, Dictionary<string, Guid> lookup)
         {
             // The key is the RID with its package part stripped, so all packages of one product
@@ -1069,7 +1080,15 @@ namespace Galmevo.RMLibrary
             {
                 // An existing non-empty variant is kept. Only a null or empty one is generated.
                 if (!res.CosmosVariantID.HasValue || res.CosmosVariantID.Value.Equals(Guid.Empty))
-                    res.CosmosVariantID = Guid.NewGuid();
+                {
+                    if (SharedVariantIDLookup != null && SharedVariantIDLookup.TryGetValue(res.GetRID(), out Guid variant))
+                        res.CosmosVariantID = variant;
+                    else
+                    {
+                        res.CosmosVariantID = Guid.NewGuid();
+                        SharedVariantIDLookup?.Add(res.GetRID(), res.CosmosVariantID.Value);
+                    }
+                }
             }
         }
 

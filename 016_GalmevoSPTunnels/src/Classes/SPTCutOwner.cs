@@ -2285,7 +2285,7 @@ namespace Galmevo.SPTunnels.Classes
                 node.ApplyProductSubstitutions(substitutions);
             }
             // Check ITEMS
-            OldLoadingRules.ApplyProductSubstitutions(substitutions, _RMSelectorMgr);
+            OldLoadingRules.ApplyProductSubstitutions(substitutions);
 
             this.IsDirty = true;
             // Force redraw

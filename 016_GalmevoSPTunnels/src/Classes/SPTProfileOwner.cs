@@ -68,7 +68,7 @@ namespace Galmevo.SPTunnels.Classes
         public UIDefaultValues UIDefaults { get { return _UIDefaults; } }
         public string SiteName { get { return CosmosSettings?.SiteName; } }
         public Guid? SiteId { get { return CosmosSettings?.SiteID; } }
-        public BlastCosmosSettings CosmosSettings { get { return BlastContext.Context?.CosmosSettings; } set { } }
+        public BlastCosmosSettings CosmosSettings { get { return (BlastContext.Context as SPTBlast)?.CosmosSettings ?? (BlastContext.Context as SPTCutOwner)?.CosmosSettings; } set { } }
         public Galmevo.RMLibrary.CheckForSiteResourceHandler CheckForSiteResources { get; set; }
         public IProjectContext ProjectContext { get; set; }
 

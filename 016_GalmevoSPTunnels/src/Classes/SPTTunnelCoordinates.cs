@@ -135,7 +135,7 @@ namespace Galmevo.SPTunnels.Classes
             if (_UseLocalCoordinates)
                 ResPt.AssignData(aPt);
             else
-                _Transform.Invert(aPt, ResPt);
+                ResPt.AssignData(_Transform.Invert(aPt));
         }
 
         public T3DVector InvTransformPoint(T3DVector aPt)
@@ -231,10 +231,10 @@ namespace Galmevo.SPTunnels.Classes
                 double dZ = endPt.Z - startPt.Z;
                 double length = Math.Sqrt(dX * dX + dY * dY + dZ * dZ);
 
-                // The cast writes the direction into the vector's own components while StartPt
+                // The direction goes into the vector's own components while StartPt
                 // keeps the position; a zero-length segment keeps the previous direction.
                 if (length > 0.0001) // save bearing
-                    ((T3DVector)vec).AssignValues(dX, dY, dZ);
+                    vec.AssignValues(new T3DVector(dX, dY, dZ));
 
                 if (dist <= length)
                 {

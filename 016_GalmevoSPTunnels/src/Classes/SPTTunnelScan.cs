@@ -938,7 +938,7 @@ namespace Galmevo.SPTunnels.Classes
 			{
 				foreach (SPTTunnelScanProfile profile in profiles)
 				{
-					double area = Polygon3DArea(vec, profile.Profile);
+					double area = Polygon3DArea(new T3DVector(vec.a, vec.b, vec.c), profile.Profile);
 					if ((profile == profiles[0]) || (profile == profiles[profiles.Count - 1]))
 						area *= 0.5;
 					total += area;
@@ -1436,7 +1436,7 @@ namespace Galmevo.SPTunnels.Classes
 			}
 
 			// If point are intersected, calculate areas
-			List<List<T3DVector>> intersectionPoly = Clipper.ClipperInterface.Intersection(leftProfile, rightProfile);
+			List<List<T3DVector>> intersectionPoly = Galmevo.EVLibrary.Clipper.ClipperInterface.Intersection(leftProfile, rightProfile);
 			// Areas are computed only when the outlines overlap in exactly one piece. Otherwise
 			// every output stays zero.
 			if (intersectionPoly.Count != 1)
@@ -1454,7 +1454,7 @@ namespace Galmevo.SPTunnels.Classes
 			if ((leftProfileAboveFloor.Count == 0) || (rightProfileAboveFloor.Count == 0))
 				return;
 
-			intersectionPoly = Clipper.ClipperInterface.Intersection(leftProfileAboveFloor, rightProfileAboveFloor);
+			intersectionPoly = Galmevo.EVLibrary.Clipper.ClipperInterface.Intersection(leftProfileAboveFloor, rightProfileAboveFloor);
 			if (intersectionPoly.Count != 1)
 				return;
 

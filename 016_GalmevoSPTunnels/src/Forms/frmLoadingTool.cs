@@ -265,7 +265,7 @@ namespace Galmevo.SPTunnels.Forms {
             }
             // Nothing is restored when the rules report failure, and the transaction is aborted so
             // the undo mark is dropped.
-            if (_Blast.OldLoadingRules.ApplyRules(_Hole.Loading, (Galmevo.CommonDesign.Interfaces.ILoadingRulesHoleData)(_Hole as SPTHole))) {
+            if (_Blast.LoadingRules.ApplyRules(_Hole.Loading, (Galmevo.CommonDesign.Interfaces.ILoadingRulesHoleData)(_Hole as SPTHole), true, true, out _, out _)) {
                 if (checkRetainExistingTiming.Checked) {
                     (_Hole as SPTHole).RestoreInitiators(false);
                 }

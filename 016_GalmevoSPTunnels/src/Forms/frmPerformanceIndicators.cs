@@ -312,8 +312,8 @@ namespace Galmevo.SPTunnels.Forms
       SetupDataTable();
 
       // Count the holes
-      Dictionary<CountHoleTypes, int> count = _ViewDataOwner.CountHoles();
-      int[] countholes = _ViewDataOwner.CountHolesByType();
+      Dictionary<CountHoleTypes, int> count = _Blast.CountHoles();
+      int[] countholes = _Blast.CountHolesByType();
       double totalDrillLength = 0.0;
       double totalExplosiveEnergy = 0.0, totalExplosiveWeight = 0.0;
       foreach (SPTHole hole in _ViewDataOwner.Nodes.OfType<SPTHole>())
@@ -356,7 +356,7 @@ namespace Galmevo.SPTunnels.Forms
     {
       // HoleTypeNames is indexed in step with the counts, so it needs at least as many entries as
       // the counts.
-      int[] countholes = _ViewDataOwner.CountHolesByType();
+      int[] countholes = _Blast.CountHolesByType();
       for (int idx = 0; idx < countholes.Length; ++idx)
       {
         AddRow(strResources.stHoleTypes, BlastContext.Context.HoleTypeNames[idx], countholes[idx].ToString());

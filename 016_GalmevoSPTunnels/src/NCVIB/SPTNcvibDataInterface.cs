@@ -734,10 +734,10 @@ namespace Galmevo.SPTunnels.Ncvib
 
         private BlisPolygon GetBlastBounds()
         {
-            List<PolylineClass> bounds = _Blast.BlastBounds();
+            List<EVPolyline> bounds = _Blast.UserBlastBounds();
 
             if (bounds == null || bounds.Count == 0)
-                bounds = _Blast.MakeBlastBounds(false, _Blast.SPDesignData.HoleDefaults[0].Burden);
+                bounds = _Blast.MakeBlastBounds(false);
 
             if (bounds == null || bounds.Count == 0)
                 return null;
@@ -891,7 +891,7 @@ namespace Galmevo.SPTunnels.Ncvib
                 holeType.Name = defs.Name;
 
                 holeType.Angle = UnitsMgr.Convert(defs.Angle, UnitType.Angle);
-                holeType.Diameter = defs.Diameter;
+                holeType.Diameter = defs.DrillDiameter;
 
                 // Every hole type gets the same loading tolerance, taken from the shared design
                 // data rather than from defs.

@@ -117,7 +117,7 @@ namespace Galmevo.SPTunnels.Tools
                 cut = new SPTCutOwner(null, false);
                 cut.DataFileMgr.Filename = fName;
                 // The cut takes the project context from the current blast context.
-                cut.ProjectContext = (BlastContext.Context as IBlastContext).ProjectContext;
+                cut.ProjectContext = (BlastContext.Context as QuateLio.IBaseBlastContext).ProjectContext;
                 
                 IBlastContext oldContext = BlastContext.Context;
                 try
