@@ -6393,6 +6393,15 @@ namespace Galmevo.SPTunnels.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Void.
+        /// </summary>
+        internal static string stHoleTypeVoid {
+            get {
+                return ResourceManager.GetString("stHoleTypeVoid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Unkown site.
         /// </summary>
         internal static string stUnkownSite {
