@@ -325,7 +325,7 @@ namespace Galmevo.SPTunnels.Imports
                             {
                                 if (_Parser.Format.HasAllFields("Z"))
                                 {
-                                    hole.CollarKnown = true;
+                                    ((Galmevo.SPTunnels.Entities.SPTHole)hole).CollarKnown = true;
                                 }
                                 if (_Parser.Format.HasAllFields(strResources.stExportToeZ))
                                 {
@@ -896,7 +896,7 @@ namespace Galmevo.SPTunnels.Imports
             if (_Parser.Format.HasField(strResources.stExportSubdrill))
             {
                 var subDrill = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportSubdrill)), UnitType.Length);
-                hole.SubDrill = subDrill;
+                hole.DesignSubDrill = subDrill;
             }
 
             //ToeZ always precedes length in the printout, but is offset with the length
