@@ -255,7 +255,7 @@ public partial class SPTBlast
         foreach (var n in _Nodes)
             n.EnsureResourcesFromBlast(Resources);
 
-        _DesignData.LoadingRules.EnsureResourcesFromBlast(Resources);
+        LoadingRules.EnsureResourcesFromBlast(Resources);
     }
 
     public void ApplyProductSubstitutions(RMProductSubstitutions substitutions)

@@ -183,6 +183,9 @@ namespace Galmevo.CommonDesign
 
 		public virtual void FindProductSubstitutions(RMProductSubstitutions substitutions) { }
 
+		/// <summary>Adds the products the node uses to the blast's resources where missing.</summary>
+		public virtual void EnsureResourcesFromBlast(RMSelectorMgr resources) { }
+
 		/// <summary>
 		/// Horizon 0 or less, or 1, also sets the main program time. Clearing the time with horizon
 		/// below 1 resets all horizons; otherwise only that horizon becomes unprogrammed.

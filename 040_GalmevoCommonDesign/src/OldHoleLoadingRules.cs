@@ -612,6 +612,16 @@ namespace Galmevo.CommonDesign
                 sub.SwapGRID(ref this._LowBurdenRID);
             }
         }
+        /// <summary>
+        /// Adds the products of the rule loadings to the blast's resources where missing.
+        /// </summary>
+        public virtual void EnsureResourcesFromBlast(RMSelectorMgr resources)
+        {
+            foreach (HoleLoadingRule aRule in _Rules)
+            {
+                BaseHole.EnsureLoadingResources(aRule.Loading, resources);
+            }
+        }
         public virtual void FindProductSubstitutions(RMProductSubstitutions substitutionMgr)
         {
             foreach (HoleLoadingRule aRule in _Rules)

@@ -2273,7 +2273,7 @@ namespace Galmevo.SPTunnels.Classes
             {
                 node.EnsureResourcesFromBlast(Resources);
             }
-            this.SPDesignData.LoadingRules.EnsureResourcesFromBlast(Resources);
+            OldLoadingRules.EnsureResourcesFromBlast(Resources);
         }
 
         public void ApplyProductSubstitutions(RMProductSubstitutions substitutions)
