@@ -212,7 +212,7 @@ namespace Galmevo.SPTunnels.Forms
                 return;
 
             // This is where 2D point displaced from our line
-            T3DVector AtPoint = _TrackingLine.FindPointAlong(_AtDistance);
+            T3DVector AtPoint = _TrackingLine.FindPointAlong(_AtDistance).StartPt;
 
             // The eye is turned to look along the line at the current distance, with angles taken
             // from the point's vertical and horizontal angles.
@@ -1176,7 +1176,7 @@ namespace Galmevo.SPTunnels.Forms
             this.glControl.BackColor = System.Drawing.Color.Black;
             this.glControl.Cursor = System.Windows.Forms.Cursors.Default;
             resources.ApplyResources(this.glControl, "glControl");
-            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.GridXYZ;
+            this.glControl.GridMode = Galmevo.EVLibrary.EVGridMode.Simple;
             this.glControl.Name = "glControl";
             this.glControl.Perspective = false;
             this.barManager1.SetPopupContextMenu(this.glControl, this.popupMenuTools);

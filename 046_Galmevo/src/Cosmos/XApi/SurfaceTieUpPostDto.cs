@@ -29,10 +29,10 @@ namespace Cosmos.XApi
         {
             // main blast node type (EBS, Detcord, Surface)
             if (blast.IsEBS())
-                _Type = SurfaceTieUpType.EBS;
+                _Type = SurfaceTieUpType.Ebs;
             else if (blast.IsDetonatingCord())
                 _Type = SurfaceTieUpType.DetonatingCord;
-            else _Type = SurfaceTieUpType.SurfaceTieUp;
+            else _Type = SurfaceTieUpType.NonElectric;
 
             // tie types
             _TieTypes = GetTieTypes(blast);
@@ -119,7 +119,7 @@ namespace Cosmos.XApi
         {
             var list = blast.Leadins.Select((x, n) => new LeadInPost()
             {
-                Logger = (x as SPEBSLeadin == null) ? null : LeadInLoggerPostDto.FromLeadin(n, (SPEBSLeadin)x),
+                Logger = (x as SPEBSLeadin == null) ? null : LeadInLoggerPostDto.FromLeadin(n, (SPEBSLeadin)x, 0),
                 Node = blast.Nodes.IndexOf(x.Node),
                 TotalDets = (x as SPEBSLeadin == null) ? 0 : ((SPEBSLeadin)x).Count
             });
