@@ -108,6 +108,11 @@ namespace Galmevo.EVLibrary
         /// <summary>
         /// True when pt lies inside the polygon in plan, or within tol of one of its edges.
         /// </summary>
+        public static bool Is2DPtInside(List<T3DVector> polygon, T3DVector pt)
+        {
+            return Is2DPtInside(polygon, pt, 0);
+        }
+
         public static bool Is2DPtInside(List<T3DVector> polygon, T3DVector pt, double tol)
         {
             int n = polygon.Count;
@@ -182,6 +187,11 @@ namespace Galmevo.EVLibrary
         /// <summary>
         /// As FindClosestApproach3D, but the foot is kept on the segment (ratio in 0..1).
         /// </summary>
+        public static double FindClosestApproachSegment(T3DVector pt, T3DVector p1, T3DVector p2, T3DVector result)
+        {
+            return FindClosestApproachSegment(pt, p1, p2, result, out _);
+        }
+
         public static double FindClosestApproachSegment(T3DVector pt, T3DVector p1, T3DVector p2, T3DVector result, out double ratio)
         {
             FindClosestApproach3D(pt, p1, p2, result, out ratio);

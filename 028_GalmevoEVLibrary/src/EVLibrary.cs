@@ -230,6 +230,12 @@ namespace Galmevo.EVLibrary
         /// r2), sweeping the angle from theta1 to theta2 in m steps. m must be positive, because it
         /// divides the sweep and the texture U coordinate.
         /// </summary>
+        /// <summary>A whole cone (all the way round).</summary>
+        public static void CreateCone(T3DVector p1, T3DVector p2, double r1, double r2, int m)
+        {
+            CreateCone(p1, p2, r1, r2, m, 0, 2 * System.Math.PI);
+        }
+
         public static void CreateCone(T3DVector p1, T3DVector p2, double r1, double r2, int m, double theta1, double theta2)
         {
             double mf = Convert.ToDouble(m);

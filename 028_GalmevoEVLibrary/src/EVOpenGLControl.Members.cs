@@ -73,7 +73,7 @@ namespace Galmevo.EVLibrary
 
         // text
         private ITextPrinter _TextPrinter = new Galmevo.EVLibrary.TextPrinter.Graphics.TextPrinter(TextQuality.High);
-        private TextPrinterOptions _TextPrinterOptions = TextPrinterOptions.Default;
+        public TextPrinterOptions _TextPrinterOptions = TextPrinterOptions.Default;
         private Font _TextPrintFont = new Font("Arial", 8f);
         private Font _SaveTextPrintFont;
         private Font _PrinterFont = new Font("Arial", 8f);

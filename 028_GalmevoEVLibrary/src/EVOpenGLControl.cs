@@ -553,6 +553,18 @@ namespace Galmevo.EVLibrary
                 return QuateLio.Utilities.ColorToGray(color);
             return color;
         }
+        /// <summary>The colour the view is cleared to.</summary>
+        public Color GetBackgroundColor()
+        {
+            return BackColor;
+        }
+
+        /// <summary>Draws the text at a world point.</summary>
+        public void DrawString(string s, T3DVector p, Color color)
+        {
+            DrawString(s, p.X, p.Y, p.Z, color);
+        }
+
         public Color GetBackgroundColor(Color color)
         {
             if (_BlackBackground)

@@ -28,7 +28,7 @@ namespace Galmevo.EVLibrary
 
 		#region Constructors
 
-		private EVPolyline() { }
+		public EVPolyline() { }
 
 		public EVPolyline(bool closed)
 		{

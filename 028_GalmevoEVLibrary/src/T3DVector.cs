@@ -452,6 +452,12 @@ namespace Galmevo.EVLibrary
                 + this.zCoord * aVector.zCoord);
         }
 
+        /// <summary>The cross product with the polar vector's displacement.</summary>
+        public T3DVector CrossProduct(PolarVector aVector)
+        {
+            return CrossProduct(new T3DVector(aVector.X, aVector.Y, aVector.Z));
+        }
+
         public T3DVector CrossProduct(T3DVector aVector)
         {
             return new T3DVector(yCoord * aVector.zCoord - zCoord * aVector.yCoord,
@@ -559,6 +565,14 @@ namespace Galmevo.EVLibrary
         /// Writes the component of this perpendicular to aVector into Result; a zero aVector gives
         /// zero rather than this.
         /// </summary>
+        /// <summary>The part of this vector at right angles to aVector.</summary>
+        public T3DVector NormalTo(T3DVector aVector)
+        {
+            T3DVector result = new T3DVector();
+            NormalTo(aVector, result);
+            return result;
+        }
+
         public void NormalTo(T3DVector aVector, T3DVector Result)
         {
             double magn = aVector.Magnitude();

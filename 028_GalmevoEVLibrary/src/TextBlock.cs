@@ -111,6 +111,11 @@ namespace Galmevo.EVLibrary
         /// <summary>
         /// Printer version of Draw; it works in Graphics units with the viewport print font.
         /// </summary>
+        public void PrintRender(Graphics gr, IScalePrintViewport viewport, Point p)
+        {
+            PrintRender(gr, viewport, p, 0, 0, 0);
+        }
+
         public void PrintRender(Graphics gr, IScalePrintViewport viewport, Point p, int dx, int dy, double angle)
         {
             if (_Items.Count == 0)

@@ -128,7 +128,7 @@ namespace Galmevo.SPTunnels.NCVIB
             foreach(var l in layers.EnumerateLayers())
             {
                 // Layers with no entities are not sent and get no made-up ID.
-                if (l.Entities.Count == 0) continue;
+                if (!l.Entities().Any()) continue;
 
                 int thisId = l.ID;
                 if(thisId == 0)

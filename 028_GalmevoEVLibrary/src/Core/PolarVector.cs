@@ -36,6 +36,12 @@ namespace Galmevo.EVLibrary
             AssignFromAngles(bearing, vertAngle, length);
         }
 
+        /// <summary>A unit vector from start at the given angles.</summary>
+        public PolarVector(T3DVector start, double bearing, double vertAngle)
+            : this(start, bearing, vertAngle, 1)
+        {
+        }
+
         public PolarVector(T3DVector start, double bearing, double vertAngle, double length)
         {
             AssignStart(start);

@@ -8,7 +8,7 @@ using static QuateLio.UndoManager;
 namespace Galmevo.EVLibrary
 {
     /// <summary>An entity that stands at one place (a node, hole or survey station): its coordinates move, transform, copy and save with it.</summary>
-    public abstract class BasePoint : BaseEntity
+    public abstract class BasePoint : BaseEntity, ICoordinate
     {
         protected T3DVector _Coords = new T3DVector(0, 0, 0);
 

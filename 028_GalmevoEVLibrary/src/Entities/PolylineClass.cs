@@ -22,6 +22,13 @@ namespace Galmevo.EVLibrary
         {
         }
 
+        /// <summary>A polygon (closed line) or polyline on the layer through copies of the line's points.</summary>
+        public PolylineClass(ILayer layer, EVPolyline line)
+            : this(line.Closed ? PolylineClassType.Polygon : PolylineClassType.Polyline, layer)
+        {
+            CoordsList = line.CoordsList.Select(p => new T3DVector(p)).ToList();
+        }
+
         public PolylineClass(PolylineClassType type, ILayer layer) : this(type)
         {
             Layer = layer;

@@ -311,7 +311,7 @@ namespace Galmevo.SPCommon {
 
         public List<EVPolyline> UserBlastBounds() {
             if( !(LayerManager.LayerByID((int) LayerID.OutLines) is BaseLayer layer) ) return null;
-            return layer.Entities.OfType<PolylineClass>().Where( x => x.PolylineType == PolylineClassType.Polygon ).
+            return layer.Entities().OfType<PolylineClass>().Where( x => x.PolylineType == PolylineClassType.Polygon ).
                 Select( x => new EVPolyline( true, x.CoordsList ) ).ToList();
         }
 

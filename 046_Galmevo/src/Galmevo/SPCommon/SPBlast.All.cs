@@ -199,16 +199,16 @@ namespace Galmevo.SPCommon
             if (visible)
             {
                 //do we have a surface?
-                if (!layer.Visible || !((layer as BaseLayer).Entities.Any(x => x is SPSurfaceClass)))
+                if (!layer.Visible || !((layer as BaseLayer).Entities().Any(x => x is SPSurfaceClass)))
                 {
                     UndoManager.BeginTransaction(Properties.StrResources.stUndoCreateSurface);
 
                     //clean up the old entities
-                    if (((layer as BaseLayer).Entities.Any(x => x is SPSurfaceClass)))
+                    if (((layer as BaseLayer).Entities().Any(x => x is SPSurfaceClass)))
                     {
                         SelectNone();
                         // Selection is cleared first so no deleted surface stays selected.
-                        DeleteRange(((layer as BaseLayer).Entities.OfType<SPSurfaceClass>()).AsEnumerable(), true);
+                        DeleteRange(((layer as BaseLayer).Entities().OfType<SPSurfaceClass>()).AsEnumerable(), true);
                     }
 
                     var newPoints = GetAutoSurfacePoints(surfType).ToList();

@@ -430,7 +430,7 @@ namespace Galmevo.SPCommon
             {
                 pts.Add(new Point(_X, _Y));
             }
-            _Manager.EditView.DrawPolyline(pts, 1, Color.Red, 1);
+            _Manager.EditView.DrawPolyline(pts, 1, Color.Red, (BaseLayer.LayerLineStyle)1);
 
 
             // The legs show the angle limits at the opening point: the line direction scaled to
@@ -474,7 +474,7 @@ namespace Galmevo.SPCommon
                 v.Rotate(T3DVector.ZUnitVector, -(Math.PI / 2 + _WorkBox.Quad2Angle));
                 v.AddVector(_Coords[0]);
                 quad.Add(_Manager.EditView.WorldToScreen(v));
-                _Manager.EditView.DrawPolyline(quad, 1, Color.Green, 3);
+                _Manager.EditView.DrawPolyline(quad, 1, Color.Green, (BaseLayer.LayerLineStyle)3);
             }
         }
 

@@ -1853,7 +1853,7 @@ namespace Galmevo.SPCommon
 
             if (mineBoundsLayer != null)
             {
-                var mineBoundPolylines = mineBoundsLayer.Entities.OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.InactiveMiningZone);
+                var mineBoundPolylines = mineBoundsLayer.Entities().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.InactiveMiningZone);
 
                 foreach (var polyline in mineBoundPolylines)
                 {

@@ -694,11 +694,11 @@ namespace Galmevo.SPCommon
          // Red while dragging (a multi-connect line), navy for a normal click-to-click segment.
          if (_Dragging)
          {
-            _Manager.EditView.DrawPolyline(path, 1, Color.Red, 1);
+            _Manager.EditView.DrawPolyline(path, 1, Color.Red, (BaseLayer.LayerLineStyle)1);
          }
          else
          {
-            _Manager.EditView.DrawPolyline(path, 1, Color.Navy, 1);
+            _Manager.EditView.DrawPolyline(path, 1, Color.Navy, (BaseLayer.LayerLineStyle)1);
          }
       }
 
