@@ -117,7 +117,7 @@ namespace Galmevo.IREDES
                 doc.WriteContentTo(xw);
                 xw.Flush();
 
-                uint checksum = Calnoza.Utils.Crc32.Compute(ms.ToArray());
+                uint checksum = QuateLio.Crc32.Compute(ms.ToArray());
 
 
                 XmlElement e = IredesHelpers.Get(me, "GenTrailer/ChkSum");

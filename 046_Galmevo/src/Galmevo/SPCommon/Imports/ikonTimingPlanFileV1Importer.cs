@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Schema;
+using Rebex.IO.Compression;
 
 namespace Galmevo.SPCommon.Imports
 {
