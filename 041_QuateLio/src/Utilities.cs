@@ -51,6 +51,19 @@ namespace QuateLio
         }
 
         /// <summary>
+        /// One entry per description with the pattern at the same place (descriptions[i] with
+        /// patterns[i]), followed by an "All files" entry.
+        /// </summary>
+        public static string BuildFilterAllFiles(string[] descriptions, string[] patterns)
+        {
+            var parts = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < Math.Min(descriptions.Length, patterns.Length); i++)
+                parts.Add(descriptions[i] + " (" + patterns[i] + ")|" + patterns[i]);
+            parts.Add("All files (*.*)|*.*");
+            return string.Join("|", parts);
+        }
+
+        /// <summary>
         /// One description over all the patterns given, followed by an "All files" entry.
         /// </summary>
         public static string BuildFilterAllFiles(string description, params string[] patterns)

@@ -176,6 +176,9 @@ namespace Galmevo.EVLibrary
             _Owner?.Invalidate(mask);
         }
 
+        /// <summary>A number the owner's tools may mark the entity with (e.g. to tell newly imported data from what was there).</summary>
+        public int Handle { get; set; }
+
         /// <summary>True for an entity printed in the first pass, under the others (e.g. holes under what drapes over them); false by default.</summary>
         public virtual bool PrintFirst()
         {

@@ -125,7 +125,7 @@ namespace Galmevo.SPCommon
             var boretrakAvailable = _SPHole?.HasBoretrakData() ?? false;
             // The deviation survey is drawn only when the view option is on and survey data
             // exists, and it also turns on the dashed design track so the two can be compared.
-            bool holeDeviationChecked = Viewer.ViewBuffer.ViewOptions.HoleDeviation == true && boretrakAvailable;
+            bool holeDeviationChecked = _VisibilityOptions.Contains(SPHoleVisibilityType.HoleDeviation) && boretrakAvailable;
             // When charges are requested but the hole has none, the design track is drawn so the
             // hole is not invisible.
             if (_VisibilityOptions.Contains(SPHoleVisibilityType.HoleDesignTrack) || (_VisibilityOptions.Contains(SPHoleVisibilityType.Charges) && _Hole.Charges.Length == 0) 

@@ -323,7 +323,7 @@ namespace Galmevo.SPCommon.IkonDigital
                     {
                         Index = selector.Index,
                         Name = selector.Abbreviation,
-                        DelayNumber = selector.DelayNumber,
+                        DelayNumber = int.TryParse(selector.DelayNumber, out var delayNumber) ? delayNumber : 0,
                         Delay = selector.NomDelay,
                         MeanDelay = selector.MeanDelay,
                         StdDev = Math.Sqrt(selector.Variance),
