@@ -116,15 +116,15 @@ namespace Galmevo.SPTunnels.Forms
                 if (SPTUserSettings.User_DisplayAnglesHorizontalVertical)
                 {
                     editAngle.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.HorizontalAngle, UnitType.Angle));
-                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.VerticalAngle, UnitType.Length));
+                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.VerticalAngle, UnitType.Bearing));
                 }
                 else
                 {
                     editAngle.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.Angle, UnitType.Angle));
-                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.Bearing, UnitType.Length));
+                    editBearing.spinEdit.Value = Convert.ToDecimal(UnitsMgr.Convert(tei.Bearing, UnitType.Bearing));
                 }
 
-                checkDrillMaxAdvance.Checked = (tei.DrillMethod == DrillingMethodType.Advance);
+                checkDrillMaxAdvance.Checked = (tei.DrillMethod == DrillingMethodType.DrillMaxAdvance);
                 checkDrillLength.Checked = !checkDrillMaxAdvance.Checked;
 
                 editComment.textEdit.Text = tei.Comment;
@@ -274,8 +274,8 @@ namespace Galmevo.SPTunnels.Forms
                     {
                         if (!editAngle.Mixed && !editBearing.Mixed)
                         {
-                            tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Length),
-                                         UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length));
+                            tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Bearing),
+                                         UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Bearing));
                         }
                     }
                     else
@@ -283,7 +283,7 @@ namespace Galmevo.SPTunnels.Forms
                         if (!editAngle.Mixed)
                             tb.Angle = UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Angle);
                         if (!editBearing.Mixed)
-                            tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length);
+                            tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Bearing);
                     }
 
                     if (!cbxHoleType.Mixed && cbxHoleType.comboBoxEdit.SelectedIndex > -1)
@@ -297,7 +297,7 @@ namespace Galmevo.SPTunnels.Forms
 
                     // Drill method and collar flag are written to every hole, even when they were
                     // mixed at load, because these controls have no Mixed state.
-                    tb.DrillMethod = checkDrillLength.Checked ? DrillingMethodType.DrillToLength : DrillingMethodType.Advance;
+                    tb.DrillMethod = checkDrillLength.Checked ? DrillingMethodType.DrillToLength : DrillingMethodType.DrillMaxAdvance;
                     tb.CollarKnown = !checkDrillFromFacePlane.Checked;
                     tb.DrillHole();
                     tb.SetInitPointHorizons();
@@ -497,8 +497,8 @@ namespace Galmevo.SPTunnels.Forms
             {
                 if (!editAngle.Mixed && !editBearing.Mixed)
                 {
-                    tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Length),
-                                 UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length));
+                    tb.SetAngles(UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Bearing),
+                                 UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Bearing));
                 }
             }
             else
@@ -506,13 +506,13 @@ namespace Galmevo.SPTunnels.Forms
                 if (!editAngle.Mixed)
                     tb.Angle = UnitsMgr.ConvertExternal(Convert.ToDouble(editAngle.spinEdit.Value), UnitType.Angle);
                 if (!editBearing.Mixed)
-                    tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Length);
+                    tb.Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(editBearing.spinEdit.Value), UnitType.Bearing);
             }
 
             if (!editLength2.Mixed && editLength2.Enabled)
                 tb.Length = UnitsMgr.ConvertExternal(Convert.ToDouble(editLength2.spinEdit.Value), UnitType.Length);
 
-            tb.DrillMethod = checkDrillLength.Checked ? DrillingMethodType.DrillToLength : DrillingMethodType.Advance;
+            tb.DrillMethod = checkDrillLength.Checked ? DrillingMethodType.DrillToLength : DrillingMethodType.DrillMaxAdvance;
 
             if (!editDiameter.Mixed)
                 tb.Diameter = UnitsMgr.ConvertExternal(editDiameter.DirectValue, UnitType.Diameter);
