@@ -2273,7 +2273,7 @@ namespace Galmevo.SPTunnels.Classes
             {
                 node.EnsureResourcesFromBlast(Resources);
             }
-            this.SPDesignData.LoadingRules.EnsureResourcesFromBlast(Resources);
+            OldLoadingRules.EnsureResourcesFromBlast(Resources);
         }
 
         public void ApplyProductSubstitutions(RMProductSubstitutions substitutions)
@@ -2285,7 +2285,7 @@ namespace Galmevo.SPTunnels.Classes
                 node.ApplyProductSubstitutions(substitutions);
             }
             // Check ITEMS
-            OldLoadingRules.ApplyProductSubstitutions(substitutions, _RMSelectorMgr);
+            OldLoadingRules.ApplyProductSubstitutions(substitutions);
 
             this.IsDirty = true;
             // Force redraw
