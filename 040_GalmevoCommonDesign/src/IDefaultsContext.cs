@@ -52,6 +52,9 @@ namespace Galmevo.CommonDesign
 
         int EBSMaxDetsPerLoggerWithMissing(CDDefinitions.EBSLoggerType logger);
 
+        /// <summary>Gap in pixels between a baseline's start and its left marker label.</summary>
+        int BaselineOffset { get; }
+
         /// <summary>
         /// Get the maximum total number of overall channels available, i.e. 16/32/64 on 8 logger switch 
         /// and 16/32/64 on 16 logger switch

@@ -252,6 +252,8 @@ namespace Galmevo.CommonDesign
             return 8;
         }
 
+        public int BaselineOffset => DefaultValues.BASELINE_LABEL_OFFSET;
+
         /// <summary>
         /// Same grouping as EBSMaxDetsPerLogger, but the default and NEWGEN branch gives 210
         /// instead of 200; the other limits are unchanged.
