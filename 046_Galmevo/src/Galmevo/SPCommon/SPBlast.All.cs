@@ -137,7 +137,7 @@ namespace Galmevo.SPCommon
 
         public void MakeBlastBoundsAtToe()
         {
-            if (!(this.LayerManager.LayerByID((int)BlastBoundsType.Toe) is BaseLayer toelayer)) return;
+            if (!(this.LayerManager.LayerByID((int)LayerID.OutLines) is BaseLayer toelayer)) return;
 
             // Do the work...
             UndoManager.BeginTransaction(Properties.StrResources.stCreateBlastBounds);

@@ -177,9 +177,8 @@ namespace Galmevo.SPCommon.Printing
 
             y = y + rowHeight;
             gr.DrawString(StrResources.stBlast, new RectangleF(col1Left, y, col1Width, rowHeight));
-            // The blast name printed is the file name without folder or extension. This cast
-            // requires the blast to be an EV3DBlast, otherwise it throws InvalidCastException.
-            gr.DrawString(System.IO.Path.GetFileNameWithoutExtension(((EV3DBlast)_Blast).FileName), 
+            // The blast name printed is the file name without folder or extension.
+            gr.DrawString(System.IO.Path.GetFileNameWithoutExtension(_Blast.DataFileMgr.Filename), 
                 new RectangleF(col2Left, y, rect.Width - col1Width, rowHeight));
 
             gr.EndUnionRect();
