@@ -343,7 +343,7 @@ namespace Galmevo.SPCommon
 					break;
 			}
 			glControl.SaveTextPrintFont();
-			glControl.SetTextPrintFont(8.25f);
+			glControl.SetTextPrintFont(8.25f, FontStyle.Regular);
 			Point topLeft;
 			// The block is placed so that its bottom sits on legendTop; with 3 items and line
 			// height h it starts 3h above it.
@@ -374,7 +374,7 @@ namespace Galmevo.SPCommon
 		public static void RenderHoleCounts(EVOpenGLControl glControl, ref int legendTop, List<HoleExceptionCount> exceptionCounts) {
 			Color textColor = glControl.GetColor(Color.Black);
 			glControl.SaveTextPrintFont();
-			glControl.SetTextPrintFont(8.25f);
+			glControl.SetTextPrintFont(8.25f, FontStyle.Regular);
 			// Seeding with the size of "A" gives a minimum width, so an empty or very short list
 			// still has a usable column width.
 			RectangleF captionSize = glControl.MeasureString("A");

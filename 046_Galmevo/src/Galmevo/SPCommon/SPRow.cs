@@ -927,7 +927,7 @@ namespace Galmevo.SPCommon
 
             foreach (BaseNode node in this.Holes)
             {
-                oldRowToGlobal.Invert(node.Coords, vLCS);
+                vLCS.AssignValues(oldRowToGlobal.Invert(node.Coords));
                 if (vLCS.X < xmin) xmin = vLCS.X;
                 if (vLCS.X > xmax) xmax = vLCS.X;
             }
@@ -935,15 +935,15 @@ namespace Galmevo.SPCommon
             if (provUndo)
                 BlastContext.Context.UndoManager.MarkForEditUndo(this);
 
-            oldRowToGlobal.Invert(this.StartCoords, vLCS);
+            vLCS.AssignValues(oldRowToGlobal.Invert(this.StartCoords));
             // The start keeps HoleOfs in front of the first hole, and the end sits exactly on the
             // last hole. If the row has no nodes, xmin and xmax stay at the double extremes.
             vLCS.X = xmin - this.HoleOfs;
-            oldRowToGlobal.Transform(vLCS, this.StartCoords);
+            this.StartCoords.AssignValues(oldRowToGlobal.Transform(vLCS));
 
-            oldRowToGlobal.Invert(this.EndCoords, vLCS);
+            vLCS.AssignValues(oldRowToGlobal.Invert(this.EndCoords));
             vLCS.X = xmax;
-            oldRowToGlobal.Transform(vLCS, this.EndCoords);
+            this.EndCoords.AssignValues(oldRowToGlobal.Transform(vLCS));
         }
 
         /// <summary>

@@ -837,7 +837,7 @@ namespace Galmevo.SPCommon
 			foreach (BaseNode node in blast.Nodes)
 			{
 				local = new T3DVector();
-				transform.Transform(node.Coords, local);
+				local.AssignValues(transform.Transform(node.Coords));
 				// Y above 0.1 drops startNode itself and anything behind or level with it.
 				if (local.Y > 0.1 && Math.Abs(local.X) < BlastContext.Context.SPDefaultValues.AutoConnectDist)
 				{
