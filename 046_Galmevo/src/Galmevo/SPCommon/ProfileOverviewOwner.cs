@@ -197,10 +197,8 @@ namespace Galmevo.SPCommon
             }
             else
             {
-                double xAngle;
-                double yAngle;
-                double zAngle;
-                Baseline.GetAngles(out xAngle, out yAngle, out zAngle);
+                // The baseline's direction in plan measured from +X (its bearing is measured from +Y).
+                double xAngle = Math.PI / 2 - Baseline.HorizontalAngle;
 
                 // The quarter-turn offset pairs with WorldToRect in OverviewPrintScaleViewport,
                 // which swaps axes when mapping to the page.

@@ -447,7 +447,7 @@ namespace Galmevo.SPCommon
                 if (hole != null)
                 {
                     UndoManager.MarkForEditUndo(hole);
-                    hole.Invalidate();
+                    hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
                 }
             }
         }

@@ -190,7 +190,7 @@ namespace Galmevo.SPCommon
       var group = LayerManager.GroupByID(1);
       // Clipped pieces go to layer 71 in group 1, created on demand, or to the default layer when
       // group 1 is absent.
-      var layer = group == null ? LayerManager.DefaultLayer : LayerManager.EnsureLayerExists(group.ID, 71, StrResources.stLayerConverted, Color.Blue);
+      var layer = group == null ? LayerManager.DefaultLayer : LayerManager.EnsureLayerExists(group.ID, 71, StrResources.stLayerConverted, Color.Blue, BaseLayer.LayerLineStyle.Solid, BaseLayer.LayerPointStyle.Cross, BaseLayer.LayerBrushStyle.None, false);
 
       foreach (var pLine in pLines)
       {

@@ -556,7 +556,7 @@ namespace Galmevo.SPCommon
                 hole.Layer = LayerManager.LayerByID(2); // Hole layer
                 AddEntity(hole, false);
                 hole.DrillHole();
-                hole.Invalidate();
+                hole.Invalidate(UndoOperation.UndoOperationType.Add);
                 UndoManager.MarkForAddUndo(hole);
                 hole.Selected = true;
                 hole.MakeSnapshot(HoleUpdateSource.User);
@@ -638,7 +638,7 @@ namespace Galmevo.SPCommon
                 {
                     UndoManager.MarkForEditUndo(polyline);
                     polyline.PolylineType = PolylineClassType.Polyline;
-                    polyline.Invalidate();
+                    polyline.Invalidate(UndoOperation.UndoOperationType.Edit);
                 }
                 UndoManager.CommitTransaction();
             }
@@ -662,7 +662,7 @@ namespace Galmevo.SPCommon
                 {
                     UndoManager.MarkForEditUndo(polyline);
                     polyline.PolylineType = PolylineClassType.Polygon;
-                    polyline.Invalidate();
+                    polyline.Invalidate(UndoOperation.UndoOperationType.Edit);
                 }
                 UndoManager.CommitTransaction();
             }

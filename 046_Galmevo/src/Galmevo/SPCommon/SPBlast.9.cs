@@ -424,12 +424,12 @@ namespace Galmevo.SPCommon
                     break;
 
                 case SPFeatures.SPVariant.ShotplusPrem:
-                    SPLayerDefs.EnsureSPPremLayersPresent(LayerManager, SPFeatures.Allow12Intercepts, SPFeatures.Allow24Intercepts);
+                    SPLayerDefs.EnsureSPPremLayersPresent(LayerManager, SPFeatures.Allow12Intercepts || SPFeatures.Allow24Intercepts);
                     break;
 
                 case SPFeatures.SPVariant.Professional:
                 default:
-                    SPLayerDefs.EnsureSPProLayersPresent(LayerManager, SPFeatures.Allow24Intercepts);
+                    SPLayerDefs.EnsureSPProLayersPresent(LayerManager);
                     break;
             }
         }

@@ -68,7 +68,7 @@ namespace Galmevo.SPCommon
       /// SPEncodingPathTool constructor
       /// </summary>
       public SPEncodingPathTool(BarButtonItem button, ucEncodingPathBar panel)
-         : base(button, null, null)
+         : base(button)
       {
          _ToolType = ToolMode.Design;
          _ToolName = StrResources.stEncodingPathTool;
