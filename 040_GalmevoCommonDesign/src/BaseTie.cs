@@ -31,6 +31,20 @@ namespace Galmevo.CommonDesign
             LevelRiserTie
         };
 
+        /// <summary>
+        /// Tie type codes of initiating-system products as the tie exports name them. ELECTRONIC is
+        /// ISResource.TTEBS; the length kinds have no stored code yet and take values above the
+        /// ISResource codes, so they match no product.
+        /// </summary>
+        public enum Type
+        {
+            ELECTRONIC = Galmevo.RMLibrary.ISResource.TTEBS,
+            LENGTH = 16,
+            LENGTH_NO_DELAY_VALUE,
+            LENGTH_NO_DELAY,
+            LENGTH_TIME
+        }
+
         private const int TIE_RANK = 64;
 
         private double _Length;           
