@@ -270,7 +270,7 @@ namespace Galmevo.SPCommon.Classes
             var moreRecentActuals = new List<DeckMeasurement>();
             foreach (var actual in measurements.Measurements)
             {
-                // Only these four properties pass the filter. ActualVariant entries are dropped
+                // Only these four properties pass the filter. VariantProduct entries are dropped
                 // here, so ReadMeasurements only sees a variant if it is given an unfiltered list.
                 if (actual.Property == DeckMeasurementProperty.Horizon
                  || actual.Property == DeckMeasurementProperty.ItemCount
@@ -431,7 +431,7 @@ namespace Galmevo.SPCommon.Classes
 
                 int deck = measurements[i].DeckNumber;
 
-                // productId.Value throws when no ActualProduct in the run held a Guid. GetProduct
+                // productId.Value throws when no Product measurement in the run held a Guid. GetProduct
                 // returns null for a product not found among the resources, and then the deck is
                 // skipped. Deck 0 only accepts stemming products; any other product throws
                 // InvalidOperationException.
