@@ -26,6 +26,13 @@ namespace Galmevo.SPCommon.Forms
             lblStep.SetBounds(8, 38, 90, 20);
             editStep.SetBounds(100, 36, 112, 21);
             Controls.AddRange(new Control[] { lblID, txtHoleID, lblStep, editStep });
+            // The tool keeps this workbox and shows it again, so closing it only hides it.
+            FormClosing += (s, e) =>
+            {
+                if (e.CloseReason != CloseReason.UserClosing) return;
+                e.Cancel = true;
+                Hide();
+            };
         }
 
         public SPHoleLabellingTool Tool { get; set; }
