@@ -23,6 +23,8 @@ namespace Cosmos.XApi
 
         public static string ToJson(this DrillDataArray drillData) => ApiHelperClasses.ToJson(drillData);
 
+        public static string ToJson(this HoleMeasurementArray measurements) => ApiHelperClasses.ToJson(measurements);
+
         public static string ToJson(this SiteProductsArray products) => ApiHelperClasses.ToJson(products);
     }
 }
