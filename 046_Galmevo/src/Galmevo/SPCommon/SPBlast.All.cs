@@ -199,16 +199,16 @@ namespace Galmevo.SPCommon
             if (visible)
             {
                 //do we have a surface?
-                if (!layer.Visible || !((layer as BaseLayer).Entities.Any(x => x is SPSurfaceClass)))
+                if (!layer.Visible || !((layer as BaseLayer).Entities().Any(x => x is SPSurfaceClass)))
                 {
                     UndoManager.BeginTransaction(Properties.StrResources.stUndoCreateSurface);
 
                     //clean up the old entities
-                    if (((layer as BaseLayer).Entities.Any(x => x is SPSurfaceClass)))
+                    if (((layer as BaseLayer).Entities().Any(x => x is SPSurfaceClass)))
                     {
                         SelectNone();
                         // Selection is cleared first so no deleted surface stays selected.
-                        DeleteRange(((layer as BaseLayer).Entities.OfType<SPSurfaceClass>()).AsEnumerable(), true);
+                        DeleteRange(((layer as BaseLayer).Entities().OfType<SPSurfaceClass>()).AsEnumerable(), true);
                     }
 
                     var newPoints = GetAutoSurfacePoints(surfType).ToList();
@@ -421,7 +421,7 @@ namespace Galmevo.SPCommon
                 // error, independently of logging.
                 if (ep.InitPt.IkonID != 0)
                     LoggedDets++;
-                if (ep.InitPt.IkonFlag != (int)EBSIkonFlagType.edNone)
+                if (ep.InitPt.IkonFlag != BaseHole.FLAG_OK)
                     ErrorDets++;
             }
             // No defined time was seen (including no detonators at all), so both ends are reported
