@@ -1,5 +1,5 @@
 using System.Linq;
-using Galmevo.SPCommon;
+using Galmevo.EVLibrary;
 using Galmevo.SPTunnels.Entities;
 
 namespace Galmevo.SPTunnels

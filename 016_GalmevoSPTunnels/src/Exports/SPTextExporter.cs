@@ -35,7 +35,7 @@ internal class SPTextExporter {
     private SPBaseBlast _Project;
     private int _MaxInitiationPoints;
     private int _MaxDecks;
-    private SPTextExporterFieldConverter _FieldConverter;
+    private SPTTextExporterFieldConverter _FieldConverter;
 
     private static Regex isNumberRegex = new Regex("^[\\d.\\-+]+$"); // RESOURCE
 
@@ -44,7 +44,7 @@ internal class SPTextExporter {
     /// by Microsoft Excel.
     /// </summary>
     public SPTextExporter(SPBaseBlast project) {
-        _FieldConverter = new SPTextExporterFieldConverter();
+        _FieldConverter = new SPTTextExporterFieldConverter();
         this._Project = project;
         calculateMaxes();
     }

@@ -479,7 +479,7 @@ namespace Galmevo.SPTunnels.Exports
             string[] newFields = new string[listboxFields.Items.Count];
             for (int i = 0; i < listboxFields.Items.Count; i++)
                 newFields[i] = listboxFields.Items[i].ToString();
-            return new SPTextExporterFormat(NeutralHeader(), newFields, GetDelimiter(), EuroFormat());
+            return new SPTextExporterFormat { header = NeutralHeader(), fields = newFields, delimiter = GetDelimiter(), EuroFormat = EuroFormat() };
         }
 
         /// <summary>

@@ -429,7 +429,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             var enumerator = _DataOwner.Holes().Where(h => h.IsVisible());
 
-            foreach ( BaseHole hole in enumerator )
+            foreach ( Entities.SPTHole hole in enumerator.OfType<Entities.SPTHole>() )
             {
                 yield return hole.GetExceptionViewObject(view, (int)_ExceptionType, _ShowCollarsOnly);
             }

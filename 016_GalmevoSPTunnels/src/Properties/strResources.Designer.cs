@@ -6402,6 +6402,15 @@ namespace Galmevo.SPTunnels.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Deck start.
+        /// </summary>
+        internal static string stExportDeckStart {
+            get {
+                return ResourceManager.GetString("stExportDeckStart", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Unkown site.
         /// </summary>
         internal static string stUnkownSite {
