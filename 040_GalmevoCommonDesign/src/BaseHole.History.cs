@@ -32,6 +32,27 @@ namespace Galmevo.CommonDesign
             MakeSnapshot(HoleUpdateSource.Import, null, dateOfMeasurement);
         }
 
+        /// <summary>
+        /// Sets the measured water state: AssumeWet assumes the hole wet; NoWater records a dry
+        /// hole (no standing water, no wet sides); NotMeasured clears the water data; KnownWater
+        /// and WetSides keep the water values measured with it.
+        /// </summary>
+        public void SetWetStateWithHistory(WetStateType wetState, DateTime dateOfMeasurement)
+        {
+            AssumeWet = wetState == WetStateType.AssumeWet;
+            if (wetState == WetStateType.NoWater)
+            {
+                DepthToWater = null;
+                WetSides = 0;
+            }
+            else if (wetState == WetStateType.NotMeasured)
+            {
+                DepthToWater = null;
+                WetSides = null;
+            }
+            MakeSnapshot(HoleUpdateSource.Import, null, dateOfMeasurement);
+        }
+
         public void SetCommentWithHistory(string comment, DateTime dateOfMeasurement)
         {
             Comment = comment;
