@@ -585,7 +585,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             // render exceptions legend
             int columnHeight;
-            _DataOwner.PrintRenderExceptionLegend(gr, rect, out columnHeight, _ExceptionType, viewport.BlackAndWhite, textSize);
+            ViewObjects.SPTExceptionViewObj.PrintRenderLegend(gr, rect, out columnHeight, _ExceptionType, _DataOwner, viewport.BlackAndWhite, textSize);
 
             // render holes legend
             SPExceptionViewObj.PrintRenderHoleLegend(gr, rect, ref columnHeight, _ExceptionType, 0, viewport.BlackAndWhite, textSize);
@@ -691,7 +691,7 @@ namespace Galmevo.SPTunnels.Forms
 
             // render exceptions legend
             int columnHeight;
-            _DataOwner.RenderExceptionLegend(openGLControl, out columnHeight, _ExceptionType);
+            ViewObjects.SPTExceptionViewObj.RenderLegend(openGLControl, out columnHeight, _ExceptionType, _DataOwner);
 
             // render holes legend
             SPExceptionViewObj.RenderHoleLegend(openGLControl, ref columnHeight, _ExceptionType);
