@@ -431,7 +431,7 @@ namespace Galmevo.SPTunnels.Forms
 
             foreach ( Entities.SPTHole hole in enumerator.OfType<Entities.SPTHole>() )
             {
-                yield return hole.GetExceptionViewObject(view, (int)_ExceptionType, _ShowCollarsOnly);
+                yield return hole.GetExceptionViewObject(view, (int)_ExceptionType, _ShowCollarsOnly) as EVBaseViewObject;
             }
 
             if (!_ShowCollarsOnly)

@@ -122,6 +122,8 @@ namespace Galmevo.SPCommon
         public EVOpenGLControlState MainWindowState { get { return _ViewportState; } set { _ViewportState = value; } }
         public SPHoleVisibility HoleVisibility { get { return _HoleVisibility; } set { _HoleVisibility = value; } }
         public EVGridObject GridObject { get { return _GridObject;} set {_GridObject = value;} }
+        /// <summary>The grade line of the view, kept while the program runs (not written to the file).</summary>
+        public EVGradeLineObject GradeLineObject { get; set; }
 
         public System.Xml.Schema.XmlSchema GetSchema()
         {

@@ -30,6 +30,9 @@ namespace Galmevo.SPCommon.Tools
         /// <summary>Text size of the printed legends, in points.</summary>
         public float TextSize { get; set; } = 10;
 
+        /// <summary>True when the page carries no title (the window prints its own headings).</summary>
+        public bool HideTitles { get; set; }
+
         public SPPrintMgrTool(BarItem button, AfterPrintDelegate beforePrint, PrintDelegate print, AfterPrintDelegate afterPrint, Form owner) : base(button)
         {
             _ToolType = ToolMode.Action;
@@ -60,7 +63,7 @@ namespace Galmevo.SPCommon.Tools
             {
                 int startY = (int)rect.Top;
                 // the title heads the page, the window's legends follow below it
-                if (!string.IsNullOrEmpty(Title))
+                if (!HideTitles && !string.IsNullOrEmpty(Title))
                 {
                     using (var font = new Font(FontFamily.GenericSansSerif, TextSize * 1.5f, FontStyle.Bold))
                     {
