@@ -585,7 +585,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             // render exceptions legend
             int columnHeight;
-            ViewObjects.SPTExceptionViewObj.PrintRenderLegend(gr, rect, out columnHeight, _ExceptionType, _DataOwner, viewport.BlackAndWhite, textSize);
+            global::Galmevo.SPTunnels.ViewObjects.SPTExceptionViewObj.PrintRenderLegend(gr, rect, out columnHeight, _ExceptionType, _DataOwner, viewport.BlackAndWhite, textSize);
 
             // render holes legend
             SPExceptionViewObj.PrintRenderHoleLegend(gr, rect, ref columnHeight, _ExceptionType, 0, viewport.BlackAndWhite, textSize);
@@ -691,7 +691,7 @@ namespace Galmevo.SPTunnels.Forms
 
             // render exceptions legend
             int columnHeight;
-            ViewObjects.SPTExceptionViewObj.RenderLegend(openGLControl, out columnHeight, _ExceptionType, _DataOwner);
+            global::Galmevo.SPTunnels.ViewObjects.SPTExceptionViewObj.RenderLegend(openGLControl, out columnHeight, _ExceptionType, _DataOwner);
 
             // render holes legend
             SPExceptionViewObj.RenderHoleLegend(openGLControl, ref columnHeight, _ExceptionType);
