@@ -429,9 +429,9 @@ namespace Galmevo.SPTunnels.Forms
         {
             var enumerator = _DataOwner.Holes().Where(h => h.IsVisible());
 
-            foreach ( BaseHole hole in enumerator )
+            foreach ( Entities.SPTHole hole in enumerator.OfType<Entities.SPTHole>() )
             {
-                yield return hole.GetExceptionViewObject(view, (int)_ExceptionType, _ShowCollarsOnly);
+                yield return hole.GetExceptionViewObject(view, (int)_ExceptionType, _ShowCollarsOnly) as EVBaseViewObject;
             }
 
             if (!_ShowCollarsOnly)
@@ -585,7 +585,7 @@ namespace Galmevo.SPTunnels.Forms
         {
             // render exceptions legend
             int columnHeight;
-            _DataOwner.PrintRenderExceptionLegend(gr, rect, out columnHeight, _ExceptionType, viewport.BlackAndWhite, textSize);
+            global::Galmevo.SPTunnels.ViewObjects.SPTExceptionViewObj.PrintRenderLegend(gr, rect, out columnHeight, _ExceptionType, _DataOwner, viewport.BlackAndWhite, textSize);
 
             // render holes legend
             SPExceptionViewObj.PrintRenderHoleLegend(gr, rect, ref columnHeight, _ExceptionType, 0, viewport.BlackAndWhite, textSize);
@@ -691,7 +691,7 @@ namespace Galmevo.SPTunnels.Forms
 
             // render exceptions legend
             int columnHeight;
-            _DataOwner.RenderExceptionLegend(openGLControl, out columnHeight, _ExceptionType);
+            global::Galmevo.SPTunnels.ViewObjects.SPTExceptionViewObj.RenderLegend(openGLControl, out columnHeight, _ExceptionType, _DataOwner);
 
             // render holes legend
             SPExceptionViewObj.RenderHoleLegend(openGLControl, ref columnHeight, _ExceptionType);
