@@ -84,6 +84,14 @@ namespace Galmevo.EVLibrary
             foreach (BaseEntity entity in _Entities.ToArray()) entity.Delete(provUndo, massive);
         }
 
+        /// <summary>Deletes the layer: its entities (as DeleteEntities) and then the layer itself from its group.</summary>
+        public void Delete(bool provUndo)
+        {
+            DeleteEntities(provUndo);
+            Group?.Layers.Remove(this);
+            Group = null;
+        }
+
         /// <summary>Marks the layer's entities for redrawing when the mask touches this layer.</summary>
         public void Invalidate(IInvalidationSet mask)
         {

@@ -25,6 +25,7 @@ namespace Galmevo.EVLibrary
         void Delete(BaseEntity entity);
         void DeleteEntities(bool provUndo);
         void DeleteEntities(bool provUndo, bool massive);
+        void Delete(bool provUndo);
         System.Collections.Generic.IEnumerable<BaseEntity> Entities();
         void Invalidate(IInvalidationSet mask);
     }
