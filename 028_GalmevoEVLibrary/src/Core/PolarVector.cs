@@ -18,6 +18,12 @@ namespace Galmevo.EVLibrary
         {
         }
 
+        /// <summary>The displacement s along the vector's unit direction.</summary>
+        public static T3DVector operator *(double s, PolarVector v)
+        {
+            return new T3DVector(s * v.a, s * v.b, s * v.c);
+        }
+
         public PolarVector(PolarVector other)
         {
             StartPt = new T3DVector(other.StartPt);

@@ -226,10 +226,10 @@ namespace Galmevo.SPCommon
                 newPoly.Layer = newLayer;
                 // Each line starts at the collar and then follows the survey points. Vertices are
                 // new vectors, not the hole's own objects.
-                newPoly.CoordsList.Add<T3DVector>(new T3DVector(hole.Coords));
+                newPoly.CoordsList.Add(new T3DVector(hole.Coords));
                 foreach (T3DVector pt in hole.Boretrack.TrakPolyline)
                 {
-                    newPoly.CoordsList.Add<T3DVector>(new T3DVector(pt));
+                    newPoly.CoordsList.Add(new T3DVector(pt));
                 }
                 AddEntity(newPoly, false);
                 UndoManager.MarkForAddUndo(newPoly);
