@@ -18,8 +18,16 @@ namespace Galmevo.SPCommon
 		/// <summary>True when the blast's file was opened read-only.</summary>
 		public bool Readonly => GetReadonly();
 
-		/// <summary>Repairs the links of the blast's items after they were read from a file.</summary>
-		public abstract void AfterLoading(bool attach);
+		/// <summary>
+		/// Repairs the links of the blast's items after they were read from a file: every node,
+		/// tie and lead-in resolves its references. Blasts that repair more override this.
+		/// </summary>
+		public virtual void AfterLoading(bool attach)
+		{
+			foreach (BaseNode node in _Nodes) { node.AfterLoad(); }
+			foreach (BaseTie tie in _Ties) { tie.AfterLoad(); }
+			foreach (BaseLeadin leadin in _Leadins) { leadin.AfterLoad(); }
+		}
 
 		/// <summary>Writes the blast's quantities (explosives, initiation, drilling) as a list.</summary>
 		public abstract void ExportQuantitiesList(out MemoryStream aStream);
