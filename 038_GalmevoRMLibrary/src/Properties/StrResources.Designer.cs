@@ -175,6 +175,46 @@ namespace Galmevo.RMLibrary.Properties {
             }
         }
         /// <summary>
+        ///   Looks up a localized string similar to Collapse all.
+        /// </summary>
+        internal static string stCollapseAll {
+            get {
+                return ResourceManager.GetString("stCollapseAll", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Delay.
+        /// </summary>
+        internal static string stDelay {
+            get {
+                return ResourceManager.GetString("stDelay", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Disable all.
+        /// </summary>
+        internal static string stDisableAll {
+            get {
+                return ResourceManager.GetString("stDisableAll", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Enable all.
+        /// </summary>
+        internal static string stEnableAll {
+            get {
+                return ResourceManager.GetString("stEnableAll", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Expand all.
+        /// </summary>
+        internal static string stExpandAll {
+            get {
+                return ResourceManager.GetString("stExpandAll", resourceCulture);
+            }
+        }
+        /// <summary>
         ///   Looks up a localized string similar to Deleted.
         /// </summary>
         internal static string stDeleted {
