@@ -42,7 +42,7 @@ namespace Galmevo.SPCommon.Forms
             // title whenever the type changes.
             _ToolManager.AddTool(_PrintMgrTool);
             // Select
-            _ToolManager.AddTool(new SPSectionViewSelectTool(mnuMainSelect));
+            _ToolManager.AddTool(new SPSectionViewSelectTool(mnuMainSelect, false, false, false, false));
             // Zoom
             _ToolManager.AddTool(new EVZoomTool(mnuZoomTool));
             _ToolManager.AddTool(new EVZoomInTool(mnuZoomInTool));
@@ -90,8 +90,8 @@ namespace Galmevo.SPCommon.Forms
             // In zone-of-influence mode the size slider is hidden, except for powder and energy
             // factor in consumption mode.
             bool showSizeControl = !_ZoneOfInfluence
-                                   || (_ExceptionType == SPHoleException.PowderFactor && _DataOwner.UserSettings.ExceptionPowderFactorMode == (int)PfMode.Consumption)
-                                   || (_ExceptionType == SPHoleException.EnergyFactor && _DataOwner.UserSettings.ExceptionEnergyFactorMode == (int)EfMode.Consumption);
+                                   || (_ExceptionType == SPHoleException.PowderFactor && _DataOwner.UserSettings.ExceptionPowderFactorMode == (int)SPExceptionViewException.PowderFactorColourMode.MinMax)
+                                   || (_ExceptionType == SPHoleException.EnergyFactor && _DataOwner.UserSettings.ExceptionEnergyFactorMode == (int)SPExceptionViewException.EnergyFactorColourMode.MinMax);
             mnuMainIndicatorSize.Visibility = showSizeControl ? BarItemVisibility.Always : BarItemVisibility.Never;
             
             //TSLoadingAccuracy
@@ -229,14 +229,14 @@ namespace Galmevo.SPCommon.Forms
                 foreach (SPHole hole in holes)
                 {
                     var ev = hole.GetExceptionViewObject(openGLControl, (int)_ExceptionType, GetSubMode(), _ZoneOfInfluence, _ShowAbandoned, _ShowNotDrilled,
-                                                   SPExceptionViewObj.DrawElements.Label, listboxGammaTraceNames.SelectedItem as string) as SPExceptionViewObj;
+                                                   SPExceptionViewObj.DrawElements.Label, listboxGammaTraceNames.SelectedItem as string, false) as SPExceptionViewObj;
                     ev.DrawLabel();
                 }
             }
             // Legend
             yOff = 0;
             SPExceptionViewObj.RenderLegend(openGLControl, ref yOff, _ExceptionType, GetSubMode(), 
-                _DataOwner.UserSettings, _ZoneOfInfluence, _ShowNotDrilled, _ShowAbandoned);
+                _DataOwner.UserSettings, _ZoneOfInfluence, _ShowNotDrilled, _ShowAbandoned, false);
             // ready for the hole legend.
             yOff -= SPExceptionViewObj.LEGEND_LINE_HEIGHT;
             if (_ShowLabels)

@@ -432,5 +432,13 @@ namespace Galmevo.SPCommon.Forms
 				_Resources.RemoveAt(index);
 			gridControlResources.RefreshDataSource();
 		}
+
+		/// <summary>
+		/// Filling from the design needs a project and a chosen drill template.
+		/// </summary>
+		private void UpdateEnableState()
+		{
+			btnPopulateFromDesign.Enabled = _Project != null && comboBoxDrills.SelectedIndex >= 0;
+		}
 	}
 }

@@ -478,5 +478,13 @@ namespace Galmevo.SPCommon.Forms
             labTemplateName.Text = "";
             loadingChart.Refresh();
         }
+
+        /// <summary>
+        /// Shows the temperature unit in use beside the temperature editor.
+        /// </summary>
+        private void RefreshLabelTemp()
+        {
+            labTempUnit.Text = "(" + UnitsMgr.UnitStr(UnitType.Temperature) + ")";
+        }
     }
 }
