@@ -22,6 +22,8 @@ namespace Galmevo.SPCommon.Fragmentation
         public MaterialTypeBaseCaseMgr MaterialTypeMgr { get; private set; } = new MaterialTypeBaseCaseMgr();
         public FragmentationResultSet Results { get; set; } = new FragmentationResultSet();
         public DateTime CalculatedAt { get; set; }
+        /// <summary>Check value of the inputs the results were calculated from (FragmentationCalculator).</summary>
+        public int InputCrc { get; set; }
 
         /// <summary>Drops the results; the mapping settings start again from their defaults.</summary>
         public void ClearResults()
@@ -62,6 +64,7 @@ namespace Galmevo.SPCommon.Fragmentation
             r.ReadList("MaterialTypeMap", MaterialTypeMgr.Map);
             Results = (FragmentationResultSet)r.ReadObjectValue("Results");
             CalculatedAt = r.ReadDateTime("CalculatedAt", CalculatedAt);
+            InputCrc = r.ReadInt("InputCrc", InputCrc);
             r.EndWrapper();
         }
 
@@ -73,6 +76,7 @@ namespace Galmevo.SPCommon.Fragmentation
             w.WriteList("MaterialTypeMap", MaterialTypeMgr.Map);
             w.WriteValue("Results", Results);
             w.WriteValue("CalculatedAt", CalculatedAt);
+            w.WriteValue("InputCrc", InputCrc);
             w.EndWrapper();
         }
 
@@ -84,6 +88,7 @@ namespace Galmevo.SPCommon.Fragmentation
                 copy.MaterialTypeMgr.Map.Add((MaterialTypeBaseCaseMap)map.Clone());
             copy.Results = (FragmentationResultSet)Results?.Clone();
             copy.CalculatedAt = CalculatedAt;
+            copy.InputCrc = InputCrc;
             return copy;
         }
     }

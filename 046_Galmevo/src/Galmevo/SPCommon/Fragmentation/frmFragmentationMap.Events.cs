@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Calnoza.Utils;
+using Calnoza.Utils.IO;
 using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
 using Galmevo.RMLibrary.Classes;

@@ -686,6 +686,10 @@ namespace Galmevo.SPCommon.MSW
             this.ClientSize = new System.Drawing.Size(760, 531);
             this.Name = "frmMSWAutoCalc";
             this.Text = "MSWAuto Calc";
+            this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 1", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 2", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 3", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 4", DevExpress.XtraCharts.ViewType.SwiftPlot));
             this.ResumeLayout(false);
         }
     }

@@ -58,11 +58,11 @@ namespace Galmevo.SPCommon.Vibration
         }
 
         /// <summary>
-        /// The airblast wave has one component, the pressure of series 0.
+        /// Wired to the first simulation box: series 0 holds the first simulation's pressure.
         /// </summary>
         private void checkBlastWaveformVectorSum_CheckedChanged(object sender, EventArgs e)
         {
-            chartBlastWaveform.Series[0].Visible = checkBlastWaveformVectorSum.Checked;
+            chartBlastWaveform.Series[0].Visible = checkBlastWaveformFirstSimulation.Checked;
         }
 
         private void TSResultsGraph_VisibleChanged(object sender, EventArgs e)

@@ -708,6 +708,25 @@ namespace Galmevo.SPCommon.Vibration
             this.ClientSize = new System.Drawing.Size(760, 505);
             this.Name = "frmLocalVibrationPrediction";
             this.Text = "Local Vibration Prediction";
+            this.chartBlastWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartBlastWaveform 1", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartBlastWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartBlastWaveform 2", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartBlastWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartBlastWaveform 3", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartBlastWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartBlastWaveform 4", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartBlastWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartBlastWaveform 5", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartBlastWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartBlastWaveform 6", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartChargeWeight.Series.Add(new DevExpress.XtraCharts.Series("chartChargeWeight 1", DevExpress.XtraCharts.ViewType.Line));
+            this.chartCumulativeMean.Series.Add(new DevExpress.XtraCharts.Series("chartCumulativeMean 1", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartResults.Series.Add(new DevExpress.XtraCharts.Series("chartResults 1", DevExpress.XtraCharts.ViewType.Line));
+            this.chartResults.Series.Add(new DevExpress.XtraCharts.Series("chartResults 2", DevExpress.XtraCharts.ViewType.Line));
+            this.chartResults.Series.Add(new DevExpress.XtraCharts.Series("chartResults 3", DevExpress.XtraCharts.ViewType.Line));
+            this.chartScaleDistance.Series.Add(new DevExpress.XtraCharts.Series("chartScaleDistance 1", DevExpress.XtraCharts.ViewType.Line));
+            this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 1", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 2", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 3", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 4", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 5", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartSpectrum.Series.Add(new DevExpress.XtraCharts.Series("chartSpectrum 1", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.chartResults.Titles.Add(new DevExpress.XtraCharts.ChartTitle());
             this.ResumeLayout(false);
         }
     }
