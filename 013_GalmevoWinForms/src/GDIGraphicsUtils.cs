@@ -119,6 +119,17 @@ namespace Galmevo.WinForms
         /// <summary>
         /// Rounds the point but truncates the size. For example, a width of 10.9 draws as 10.
         /// </summary>
+        /// <summary>A disc of the given radius about the centre cut into count equal slices, slice i filled with colors[i], clockwise from the top.</summary>
+        public static void DrawPie(Graphics gr, Point centre, float radius, int count, Color[] colors)
+        {
+            if (count <= 0 || radius <= 0) return;
+            RectangleF r = new RectangleF(centre.X - radius, centre.Y - radius, 2 * radius, 2 * radius);
+            float sweep = 360f / count;
+            for (int i = 0; i < count && i < colors.Length; i++)
+                using (Brush b = new SolidBrush(colors[i]))
+                    gr.FillPie(b, r.X, r.Y, r.Width, r.Height, -90f + i * sweep, sweep);
+        }
+
         public static void DrawRotatedRectangle(Graphics gr, float angle, PointF pt, SizeF size, Brush brush, Pen pen)
         {
             DrawRotatedRectangle(gr, angle, Point.Round(pt), Size.Truncate(size), brush, pen);

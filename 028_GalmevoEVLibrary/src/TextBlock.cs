@@ -116,6 +116,12 @@ namespace Galmevo.EVLibrary
             PrintRender(gr, viewport, p, 0, 0, 0);
         }
 
+        /// <summary>As the other overloads; the text takes the viewport's print font whether the print goes to the screen (screenPrint) or to paper.</summary>
+        public void PrintRender(Graphics gr, IScalePrintViewport viewport, Point p, int dx, int dy, double angle, float screenPrint)
+        {
+            PrintRender(gr, viewport, p, dx, dy, angle);
+        }
+
         public void PrintRender(Graphics gr, IScalePrintViewport viewport, Point p, int dx, int dy, double angle)
         {
             if (_Items.Count == 0)

@@ -73,6 +73,14 @@ namespace Galmevo.EVLibrary
         public virtual Cursor Cursor { get { return Cursors.Default; } }
 
         // called by the manager
+        /// <summary>The screen place (pixels) of a world point in the edit view.</summary>
+        protected void WorldToScreen(T3DVector world, ref int x, ref int y)
+        {
+            System.Drawing.Point p = _Manager.EditView.WorldToScreen(world);
+            x = p.X;
+            y = p.Y;
+        }
+
         public virtual void OnClick() { }
         public virtual void Closing() { }
         public virtual bool CanClose() { return true; }

@@ -344,7 +344,7 @@ namespace Galmevo.SPCommon
 							// The screen start is re-derived from the world point so the
 							// drag-tolerance test and the leg preview start from the same place as
 							// the stored vertex.
-							WorldToScreen(wpos, out _XStart, out _YStart);
+							WorldToScreen(wpos, ref _XStart, ref _YStart);
 
 							_Coords.Clear();
 							_Coords.Add(wpos);
@@ -367,7 +367,7 @@ namespace Galmevo.SPCommon
 						_YStart = e.Location.Y;
 						_Node1 = node;
 						T3DVector wpos = (T3DVector)node.Coords.Clone();
-						WorldToScreen(wpos, out _XStart, out _YStart);
+						WorldToScreen(wpos, ref _XStart, ref _YStart);
 						_Coords.Clear();
 						_Coords.Add(wpos);
 						_Manager.EditView.SetMouseRefPoint(wpos);
@@ -390,7 +390,7 @@ namespace Galmevo.SPCommon
 						_XStart = e.Location.X;
 						_YStart = e.Location.Y;
 						T3DVector wpos = (T3DVector)node.Coords.Clone();
-						WorldToScreen(wpos, out _XStart, out _YStart);
+						WorldToScreen(wpos, ref _XStart, ref _YStart);
 						bool found = false;
 						foreach (T3DVector vector in _Coords)
 						{
@@ -508,7 +508,7 @@ namespace Galmevo.SPCommon
                             T3DVector wpos = (T3DVector)node.Coords.Clone();
                             // The rubber-band end snaps to the hole's screen position rather than
                             // the raw mouse position.
-                            WorldToScreen(wpos, out _X, out _Y);
+                            WorldToScreen(wpos, ref _X, ref _Y);
                             
                             bool found = false;
                             foreach (T3DVector vector in _Coords)
