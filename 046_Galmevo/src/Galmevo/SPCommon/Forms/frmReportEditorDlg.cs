@@ -44,14 +44,14 @@ namespace Galmevo.SPCommon.Forms
                 blast.BeginReportingSession();
                 try
                 {
-                    blast.GetReportDataSources(null, data);
+                    blast.GetReportDataSources(null, data, false);
                 }
                 finally
                 {
                     blast.EndReportingSession();
                 }
-                string file = System.IO.Path.Combine(Reporting.ReportFolder, dlg._NewName.Text.Trim() + ".frx");
-                Reporting.Instance.DesignReport(data, file, false, System.IO.File.Exists(file));
+                string file = System.IO.Path.Combine(global::Galmevo.SPReporting.Reporting.ReportFolder, dlg._NewName.Text.Trim() + ".frx");
+                global::Galmevo.SPReporting.Reporting.Instance.DesignReport(data, file, false, System.IO.File.Exists(file));
             }
         }
     }

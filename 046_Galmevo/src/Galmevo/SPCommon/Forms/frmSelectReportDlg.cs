@@ -31,8 +31,8 @@ namespace Galmevo.SPCommon.Forms
             var preview = new Button { Text = "Preview", Location = new Point(60, 244), Width = 80 };
             var print = new Button { Text = "Print", Location = new Point(146, 244), Width = 80 };
             var close = new Button { Text = "Close", Location = new Point(232, 244), Width = 80, DialogResult = DialogResult.Cancel };
-            preview.Click += (s, e) => Reporting.Instance.PreviewReports(ReportData(), Ticked());
-            print.Click += (s, e) => Reporting.Instance.PrintReports(ReportData(), Ticked());
+            preview.Click += (s, e) => global::Galmevo.SPReporting.Reporting.Instance.PreviewReports(ReportData(), Ticked());
+            print.Click += (s, e) => global::Galmevo.SPReporting.Reporting.Instance.PrintReports(ReportData(), Ticked());
             Controls.AddRange(new Control[] { _Reports, preview, print, close });
             CancelButton = close;
         }
@@ -40,9 +40,9 @@ namespace Galmevo.SPCommon.Forms
         /// <summary>The templates of the report folder as "name.culture".</summary>
         internal static List<string> ReportNames()
         {
-            if (!Directory.Exists(Reporting.ReportFolder))
+            if (!Directory.Exists(global::Galmevo.SPReporting.Reporting.ReportFolder))
                 return new List<string>();
-            return Directory.GetFiles(Reporting.ReportFolder, "*.frx").Select(Path.GetFileNameWithoutExtension).Where(n => n.Contains('.')).OrderBy(n => n).ToList();
+            return Directory.GetFiles(global::Galmevo.SPReporting.Reporting.ReportFolder, "*.frx").Select(Path.GetFileNameWithoutExtension).Where(n => n.Contains('.')).OrderBy(n => n).ToList();
         }
 
         private List<string> Ticked() => _Reports.CheckedItems.Cast<string>().ToList();
@@ -53,7 +53,7 @@ namespace Galmevo.SPCommon.Forms
             _Blast.BeginReportingSession();
             try
             {
-                _Blast.GetReportDataSources(null, data);
+                _Blast.GetReportDataSources(null, data, false);
             }
             finally
             {
