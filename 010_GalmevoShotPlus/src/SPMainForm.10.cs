@@ -28,7 +28,7 @@ using ICSharpCode.SharpZipLib.Zip;
 
 #endregion
 
-using frmAllOrSelectedDlg = Galmevo.SPTunnels.Forms.frmAllOrSelectedDlg;
+using frmAllOrSelectedDlg = Galmevo.SPCommon.Forms.frmAllOrSelectedDlg;
 using StrResources = Galmevo.ShotPlus.Properties.StrResources;
 namespace Galmevo.ShotPlus
 {

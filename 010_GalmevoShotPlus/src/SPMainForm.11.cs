@@ -23,10 +23,10 @@ using Galmevo.WinForms.Classes;
 using Galmevo.SPCommon.Classes;
 using System.IO;
 
-using frmAllOrSelectedDlg = Galmevo.SPTunnels.Forms.frmAllOrSelectedDlg;
+using frmAllOrSelectedDlg = Galmevo.SPCommon.Forms.frmAllOrSelectedDlg;
 using frmTextImportDialog = Galmevo.SPTunnels.Imports.frmTextImportDialog;
 using frmTextExportDialog = Galmevo.SPTunnels.Exports.frmTextExportDialog;
-using frmDXFImportOptions = Galmevo.SPTunnels.Imports.DXF.frmDXFImportOptions;
+using frmDXFImportOptions = Galmevo.SPCommon.Imports.DXF.frmDXFImportOptions;
 namespace Galmevo.ShotPlus
 {
     public partial class SPMainForm : DevExpress.XtraEditors.XtraForm, INotifyObserver,
@@ -642,7 +642,7 @@ namespace Galmevo.ShotPlus
                                 numTotal.ToString(), numIgnored.ToString()),
                             Properties.StrResources.stDXFImportCaption,
                             icon: MessageBoxIcon.Warning,
-                            buttons: new MessageBoxEnhButton[] {
+                            buttons: null, customButtons: new MessageBoxEnhButton[] {
                                 new MessageBoxEnhButton(Properties.StrResources.stZoomAll, 1, "", false, false),
                                 new MessageBoxEnhButton(Properties.StrResources.stKeepView, 2, "", true, false) });
 

@@ -73,7 +73,7 @@ namespace Galmevo.ShotPlus
 
             // The modified flag is set even when the dialog is cancelled, so closing the project
             // afterwards will still prompt to save.
-            if (frmSurpacImportDialog.Execute(this, _Project, out bool zoomAll))
+            if (frmSurpacImportDialog.ExecuteBlastHoles(this, _Project, out bool zoomAll))
             {
                 // The dialog decides whether to zoom; the view is invalidated explicitly so the
                 // new extent is drawn at once.

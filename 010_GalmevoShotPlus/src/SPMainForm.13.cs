@@ -25,7 +25,7 @@ using Galmevo.SPCommon.Cosmos.XApi;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 
-using frmAllOrSelectedDlg = Galmevo.SPTunnels.Forms.frmAllOrSelectedDlg;
+using frmAllOrSelectedDlg = Galmevo.SPCommon.Forms.frmAllOrSelectedDlg;
 using frmHoleTableView = Galmevo.SPTunnels.Forms.frmHoleTableView;
 namespace Galmevo.ShotPlus
 {

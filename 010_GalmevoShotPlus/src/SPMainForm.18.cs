@@ -22,6 +22,7 @@ using Galmevo.SPCommon.Cosmos.XApi;
 using Galmevo.SPCommon.CountryResources;
 
 using SHOTPlus.Utils;
+using frmEditProductSubstitutionsDlg = Galmevo.SPTunnels.Forms.frmEditProductSubstitutionsDlg;
 
 namespace Galmevo.ShotPlus
 {
@@ -142,8 +143,8 @@ namespace Galmevo.ShotPlus
 
             if (showQuestion)
             {
-                result = MessageBoxEnh.Show(StrResources.stUpdateProducts, StrResources.stBlastIQInvalidProducts, icon: MessageBoxIcon.Question,
-                    buttons: new[]
+                result = MessageBoxEnh.Show(StrResources.stUpdateProducts, StrResources.stBlastIQInvalidProducts, icon: MessageBoxIcon.Question, buttons: null,
+                    customButtons: new[]
                     {
                         new MessageBoxEnhButton($"{string.Format(StrResources.stCountryListProducts, CountrySupport.CountryCode)}", 1, StrResources.stUseCachedCountryData, preferred: true),
                         new MessageBoxEnhButton(StrResources.stSelectBlastIQSite, 2, StrResources.stSelectBlastIQSiteTip),

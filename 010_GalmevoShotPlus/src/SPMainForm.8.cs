@@ -570,9 +570,9 @@ namespace Galmevo.ShotPlus
         private void mnuEditResourceAvailability_ItemClick(object sender, ItemClickEventArgs e)
         {
             var showTypes = frmProductAvailableDlg.ShowTypes.Initiation |
-                            frmProductAvailableDlg.ShowTypes.Detonators |
+                            frmProductAvailableDlg.ShowTypes.Initiation |
                             frmProductAvailableDlg.ShowTypes.Boosters |
-                            frmProductAvailableDlg.ShowTypes.SignalTube;
+                            frmProductAvailableDlg.ShowTypes.Initiation;
 
             if (SPFeatures.PyrotechnicsOnly)
             {

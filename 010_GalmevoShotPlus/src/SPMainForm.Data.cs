@@ -32,7 +32,7 @@ using static System.Windows.Forms.MessageBoxIcon;
 using static System.Windows.Forms.DialogResult;
 
 
-using frmAllOrSelectedDlg = Galmevo.SPTunnels.Forms.frmAllOrSelectedDlg;
+using frmAllOrSelectedDlg = Galmevo.SPCommon.Forms.frmAllOrSelectedDlg;
 namespace Galmevo.ShotPlus
 {
     partial class SPMainForm

@@ -37,10 +37,10 @@ namespace Galmevo.ShotPlus
 	{
 		/// <summary>
 		/// Refreshes the open design's product catalogue, either from cached country products or
-		/// from the site's cloud products. Does nothing when no project is open. Being async void,
-		/// exceptions escaping outside the try blocks are not observed by any caller.
+		/// from the site's cloud products. Does nothing when no project is open. Exceptions
+		/// escaping outside the try blocks reach the awaiting caller.
 		/// </summary>
-		private async void RefreshProucts()
+		private async System.Threading.Tasks.Task RefreshProucts()
 		{
 			if (_Project != null)
 			{
@@ -190,6 +190,17 @@ namespace Galmevo.ShotPlus
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// Refreshes the products of the open design and then the initiation palette, when it is
+		/// shown, so it lists the refreshed products.
+		/// </summary>
+		private async System.Threading.Tasks.Task GetProductsAndRefreshDockPanel()
+		{
+			await RefreshProucts();
+			if (_Project != null && dockISPalette.Visibility == DevExpress.XtraBars.Docking.DockVisibility.Visible)
+				ucISPalette1.Sync(_Project.Resources);
 		}
 	}
 }

@@ -57,6 +57,12 @@ namespace Galmevo.SPTunnels.Forms
             CancelButton = cancel;
         }
 
+        /// <summary>The same choice for an open-pit blast, from the blast's pick lists.</summary>
+        public static bool Execute(IWin32Window owner, Galmevo.SPCommon.SPBaseBlast blast, RMProductSubstitutions substitutions)
+        {
+            return Execute(owner, blast.PickLists, null, substitutions);
+        }
+
         /// <summary>Shows the dialog; on OK the substitutions take the chosen products and true is returned.</summary>
         public static bool Execute(IWin32Window owner, RMPickListMgr pickLists, SPTProject project, RMProductSubstitutions substitutions)
         {

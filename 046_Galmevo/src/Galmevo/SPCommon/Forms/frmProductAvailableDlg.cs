@@ -47,7 +47,8 @@ namespace Galmevo.SPCommon.Forms
             Initiation = 0x2,
             Stemming = 0x4,
             Boosters = 0x8,
-            NoEBS = 0x10
+            NoEBS = 0x10,
+            Accessory = 0x20
         }
 
         private string _SearchDir = "";
