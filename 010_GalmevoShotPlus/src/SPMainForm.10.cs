@@ -653,7 +653,7 @@ namespace Galmevo.ShotPlus
         #region Create Points at Grade
         private void mnuToolsHolesCreatePointsAtGrade_ItemClick(object sender, ItemClickEventArgs e)
         {
-            _Project.CreatePointsAtGrade();
+            _Project.CreatePointsAtGrade(false);
             _Project.RefreshViews();
         }
 

@@ -145,13 +145,13 @@ namespace Galmevo.ShotPlus
         }
         private void mnuToolsConvertSelectedToPolyline_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            _Project.FormPolyline(PolylineClassType.ePolyline, true);
+            _Project.FormPolyline(PolylineClassType.Polyline, true);
             _Project.RefreshViews(false);
         }
 
         private void mnuToolsConvertSelectedToPolygon_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            _Project.FormPolyline(PolylineClassType.ePolygon, true);
+            _Project.FormPolyline(PolylineClassType.Polygon, true);
             _Project.RefreshViews(false);
         }
 
@@ -388,7 +388,7 @@ namespace Galmevo.ShotPlus
 
             // Holes ignored for the chosen design or actual state are reported before the file
             // name is asked for.
-            _Project.CheckForIgnoredHoles(this, bDesign ? DesignStateType.eDesign : DesignStateType.eActual);
+            _Project.CheckForIgnoredHoles(this, bDesign ? DesignStateType.Design : DesignStateType.ActualsOnly);
 
             // Get filename through a save file dialog
             string fileName;
@@ -721,7 +721,7 @@ namespace Galmevo.ShotPlus
             {
                 // Only open polylines with exactly two vertices become holes. Every other entity
                 // read from the file stays in the temporary owner and is dropped with it.
-                if (entity is PolylineClass track && track.PolylineType == PolylineClassType.ePolyline && track.CoordsList.Count == 2)
+                if (entity is PolylineClass track && track.PolylineType == PolylineClassType.Polyline && track.CoordsList.Count == 2)
                 {
                     T3DVector p0 = track.CoordsList[0];
                     T3DVector p1 = track.CoordsList[1];
@@ -738,7 +738,7 @@ namespace Galmevo.ShotPlus
                     // Loading template always makes snapshot, so do this afterwards
                     hole.Loading.AssignTemplate(hDefaults.Loading, hole, 0.001, false);
                     // The snapshot is tagged with DXF as its source.
-                    hole.MakeSnapshot(HoleUpdateSource.eIDEOffload, null, null, "DXF", false);
+                    hole.MakeSnapshot(HoleUpdateSource.Import, null, null, "DXF", false);
 
                     numCreated++;
                 }

@@ -129,7 +129,7 @@ namespace Galmevo.ShotPlus
                     {
                         //set scan surface visible & holes fired to visible, 3D zoom to site
                         _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Scannable, true);
-                        _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Fired, true);
+                        _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Blasted, true);
                         _Project.RefreshViews(false);
 
                         return true;

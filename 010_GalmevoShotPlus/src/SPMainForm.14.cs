@@ -396,7 +396,7 @@ namespace Galmevo.ShotPlus
             if (polylog2 == null)
                 return;
 
-            EVPolyline polyline = new EVPolyline(polylog2.PolylineType == PolylineClassType.Bounding, polylog2.CoordsList);
+            EVPolyline polyline = new EVPolyline(polylog2.PolylineType == PolylineClassType.Polygon, polylog2.CoordsList);
             EVPolyline polylineCopy = (EVPolyline)polyline.Clone();
             
             // From tolerance 0.1
@@ -406,17 +406,17 @@ namespace Galmevo.ShotPlus
 
             // Each pass rebuilds the polyline from the untouched clone, so all three tolerances
             // start from the same input and do not compound.
-            polyline = new EVPolyline(polylog2.PolylineType == PolylineClassType.Bounding, polylineCopy.CoordsList);
+            polyline = new EVPolyline(polylog2.PolylineType == PolylineClassType.Polygon, polylineCopy.CoordsList);
             polyline.SimplifyPerpendicularDistance(0.1);
             polystring.AppendLine(polyline.CopyTextSpecial(2));
             polystring.AppendLine();
 
-            polyline = new EVPolyline(polylog2.PolylineType == PolylineClassType.Bounding, polylineCopy.CoordsList);
+            polyline = new EVPolyline(polylog2.PolylineType == PolylineClassType.Polygon, polylineCopy.CoordsList);
             polyline.SimplifyPerpendicularDistance(0.1, 5);
             polystring.AppendLine(polyline.CopyTextSpecial(3));
             polystring.AppendLine();
 
-            polyline = new EVPolyline(polylog2.PolylineType == PolylineClassType.Bounding, polylineCopy.CoordsList);
+            polyline = new EVPolyline(polylog2.PolylineType == PolylineClassType.Polygon, polylineCopy.CoordsList);
             polyline.SimplifyPerpendicularDistance(0.1, 10);
             polystring.AppendLine(polyline.CopyTextSpecial(4));
             polystring.AppendLine();            
@@ -480,7 +480,7 @@ namespace Galmevo.ShotPlus
             if (_Project == null)
                 return;
 
-            PolylineClass polyline = _Project.Entities().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.Bounding).FirstOrDefault();
+            PolylineClass polyline = _Project.Entities().OfType<PolylineClass>().Where(x => x.PolylineType == PolylineClassType.Polygon).FirstOrDefault();
             if (polyline == null)
                 return;
 
@@ -496,11 +496,11 @@ namespace Galmevo.ShotPlus
             // Offsets the smoothed polygon outward and inward by 2 units. Only the first polygon
             // of each offset result is kept.
             var polyin2 = EVLibrary.Clipper.ClipperInterface.Offset(polyline.CoordsList, true, 2, false);
-            PolylineClass firstPolygon4 = new PolylineClass(PolylineClassType.Bounding, layer, polyin2[0]);
+            PolylineClass firstPolygon4 = new PolylineClass(PolylineClassType.Polygon, layer, polyin2[0]);
             _Project.AddEntity(firstPolygon4, false);
 
             var polyout2 = EVLibrary.Clipper.ClipperInterface.Offset(polyline.CoordsList, true, -2, false);
-            PolylineClass firstPolygon2 = new PolylineClass(PolylineClassType.Bounding, layer, polyout2[0]);
+            PolylineClass firstPolygon2 = new PolylineClass(PolylineClassType.Polygon, layer, polyout2[0]);
             _Project.AddEntity(firstPolygon2, false);
 
             // The coordinates were changed in place, so everything is invalidated before

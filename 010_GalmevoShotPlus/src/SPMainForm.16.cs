@@ -108,7 +108,7 @@ namespace Galmevo.ShotPlus
             this.glControl1.ShowGrid = !this.glControl1.ShowGrid;
             // The grid-vertex visibility and the menu button's pressed state are kept the same as
             // ShowGrid.
-            _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.GridVertex, this.glControl1.ShowGrid);
+            _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Grid, this.glControl1.ShowGrid);
             this.mnuViewGrid.Down = this.glControl1.ShowGrid;
         }
 
@@ -130,7 +130,7 @@ namespace Galmevo.ShotPlus
             if (!_ManualSet)
             {
                 this.glControl1.ShowGrid = true;
-                _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.GridVertex, this.glControl1.ShowGrid);
+                _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Grid, this.glControl1.ShowGrid);
                 this.mnuViewGrid.Down = this.glControl1.ShowGrid;
             }
             // The radio index maps straight onto EVGridDimension, so the radio items must stay in
@@ -347,7 +347,7 @@ namespace Galmevo.ShotPlus
                 case 0:
                     AppUtils.UserData.NavigatePath("").SetValue(@"General/SnapObjects",false);
                     this.glControl1.SnapToGrid= false;
-                    _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.GridVertex, this.glControl1.ShowGrid);
+                    _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Grid, this.glControl1.ShowGrid);
                     break;
                 case 1:
                     AppUtils.UserData.NavigatePath("").SetValue(@"General/SnapObjects",true);
@@ -361,7 +361,7 @@ namespace Galmevo.ShotPlus
                     if(!this.glControl1.ShowGrid)
                     {
                         this.glControl1.ShowGrid = true;
-                        _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.GridVertex, this.glControl1.ShowGrid);
+                        _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Grid, this.glControl1.ShowGrid);
                     }
                     break;
             }

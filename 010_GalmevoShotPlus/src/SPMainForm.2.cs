@@ -223,7 +223,7 @@ namespace Galmevo.ShotPlus
 				// Create Midpoint shows only for a plain polyline with exactly two points, that
 				// is, a single segment. Polygons and longer polylines hide it.
 				mnuCreateMidPoint.Visibility = FromBool(
-					_Project.Selected().OfType<PolylineClass>().Any(x => x.PolylineType == PolylineClassType.NORMAL && x.Count == 2)
+					_Project.Selected().OfType<PolylineClass>().Any(x => x.PolylineType == PolylineClassType.Polyline && x.Count == 2)
 					);
 
 				mnuCreateMidPoint.Enabled = _Project != null && !_Project.Readonly;
@@ -289,8 +289,8 @@ namespace Galmevo.ShotPlus
 
 			_ToolManager.AddTool(new EVLibrary.PointTool(mnuPointTool));
 			_ToolManager.AddTool(new EVLibrary.TextTool(mnuTextTool));
-			_ToolManager.AddTool(new EVLibrary.PolylineTool(mnuPolyLineTool, PolylineClassType.NORMAL));
-			_ToolManager.AddTool(new EVLibrary.PolylineTool(mnuPolyGonTool, PolylineClassType.POLYGON));
+			_ToolManager.AddTool(new EVLibrary.PolylineTool(mnuPolyLineTool, PolylineClassType.Polyline));
+			_ToolManager.AddTool(new EVLibrary.PolylineTool(mnuPolyGonTool, PolylineClassType.Polygon));
 			
 			// With advanced loading rules on, the laser wizard button is hidden. This happens even
 			// if LaserSurvey registers its tool further down.

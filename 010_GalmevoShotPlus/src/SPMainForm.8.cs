@@ -112,7 +112,7 @@ namespace Galmevo.ShotPlus
 
         private void AfterRender_HoleStateLegend(EVOpenGLControl glControl)
         {
-            if (_Project != null && _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleState))
+            if (_Project != null && _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleStateLegend))
             {
                 SPHoleViewObj.DrawHoleStateLegend(_Project, glControl1, ref _LeftTopLegendOffset);
             }
@@ -120,7 +120,7 @@ namespace Galmevo.ShotPlus
 
         private void AfterRender_HoleFlagLegend(EVOpenGLControl glControl)
         {
-            if (_Project != null && _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Flags))
+            if (_Project != null && _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.FlagsLegend))
             {
                 SPHoleViewObj.DrawHoleFlagsLegend(_Project, glControl1, ref _LeftTopLegendOffset);
             }
@@ -128,7 +128,7 @@ namespace Galmevo.ShotPlus
 
         private void AfterRender_TieLegend(EVOpenGLControl glControl)
         {
-            if (_Project != null && _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Tie))
+            if (_Project != null && _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.TieLegend))
             {
                 SPTieLegend.DrawTieLegend(_Project, glControl1);
             }
@@ -189,7 +189,7 @@ namespace Galmevo.ShotPlus
                 if (_DisplayExtraEntity != null)
                 {
                     var vo = _DisplayExtraEntity.GetViewObject(glControl);
-                    if (vo != null) vo.Draw(new Set<ViewObjectMode>(ViewObjectMode.Normal));
+                    if (vo != null) vo.Draw(new Set<ViewObjectMode>(ViewObjectMode.Full));
                 }
             }
         }
@@ -235,7 +235,7 @@ namespace Galmevo.ShotPlus
             // When no radio item is selected, toe depth is used. Otherwise the selected index is
             // cast straight to the enum, so the order of the radio items must match the enum
             // values.
-            if (index == -1) return SPVolumeInstance.VolumeCalculationDepthType.UseToeDepth;
+            if (index == -1) return SPVolumeInstance.VolumeCalculationDepthType.FullVolumes;
            
             return (SPVolumeInstance.VolumeCalculationDepthType)index;          
         }

@@ -98,19 +98,19 @@ namespace Galmevo.ShotPlus
                 glControl1.PrintGrid(gr, rect, glControl1);
 
             // Print the hole color legend
-            if (_Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.ColourLegend))
+            if (_Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleColorLegend))
             {
                 SPHoleViewObj.PrintRenderHoleLegend(gr, rect, _Project, viewport.BlackAndWhite, textSize, screenPrint, ref startY);
                 // Each legend advances startY through its ref parameter, and the extra 50 keeps a
                 // gap before the next legend so stacked legends do not touch.
                 startY += 50;
             }
-            if (_Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.StateLegend))
+            if (_Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleStateLegend))
             {
                 SPHoleViewObj.PrintRenderHoleStateLegend(gr, rect, viewport.BlackAndWhite, textSize, screenPrint, ref startY);
                 startY += 50;
             }
-            if (_Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.FlagLegend))
+            if (_Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.FlagsLegend))
             {
                 SPHoleViewObj.PrintRenderHoleFlagsLegend(gr, rect, _Project, viewport.BlackAndWhite, textSize, screenPrint, ref startY);
                 startY += 50;
@@ -123,7 +123,7 @@ namespace Galmevo.ShotPlus
                 // Tie legend line width grows by half a unit per layer weight step above 1,
                 // starting at 1.5; e.g. a Ties layer with LineWeight 3 gives 1.5 + 2 * 0.5 = 2.5.
                 // Without a Ties layer the width stays at 1.0.
-                if (_Project?.LayerManager != null && _Project.LayerManager.LayerByID(LayerID.Ties) is { } layer)
+                if (_Project?.LayerManager != null && _Project.LayerManager.LayerByID((int)LayerID.Ties) is { } layer)
                     lineWeight = 1.5f + (layer.LineWeight - 1) * 0.5f;
                 SPTieLegend.PrintTieLegend(_Project, gr, rect, viewport.BlackAndWhite, lineWeight, textSize, screenPrint);
             }
@@ -510,7 +510,7 @@ namespace Galmevo.ShotPlus
                 return;
             // Clears all hole data display first so only collars remain visible.
             _Project.HoleVisibilityMgr.ClearAllHoleData();
-            _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Collars);
+            _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.HoleCollar);
             _Project.RefreshViews();
         }
 
@@ -588,7 +588,7 @@ namespace Galmevo.ShotPlus
                 return;
 
             // The water conflict warning is shown before rules are applied in both branches.
-            _Project.ShowConflictWaterWarning(this);
+            _Project.ShowConflictWaterWarning(this, -1);
             // The same handler serves two buttons; the link's item name tells which one fired, and
             // only btnApplyHoles limits rules to the current item selection.
             if (((BarButtonItemLink)e.Link).Item.Name == "btnApplyHoles")   // Visible Layering options "Apply Loading Rules"
@@ -611,7 +611,7 @@ namespace Galmevo.ShotPlus
             if (_Project == null)
                 return;
 
-            _Project.ShowConflictWaterWarning(this);
+            _Project.ShowConflictWaterWarning(this, -1);
             ItemSelection sel = default;
             bool inclManuallyAddedHoles = false;
             // Nothing is reapplied if the dialog is cancelled.

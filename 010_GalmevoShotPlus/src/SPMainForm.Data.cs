@@ -52,7 +52,7 @@ namespace Galmevo.ShotPlus
 			_Project.ValidateEBS();
 
 			// Loop through the encoders to see if any contain a negative delay, if so ask for confirmation
-			if (_Project.SPDefaultValues.EBSBlasterModel == EBSBlasterType.Ikon2 || _Project.SPDefaultValues.EBSBlasterModel == EBSBlasterType.Agile)
+			if (_Project.SPDefaultValues.EBSBlasterModel == EBSBlasterType.ikon2Det || _Project.SPDefaultValues.EBSBlasterModel == EBSBlasterType.Agile)
 			{
 				var encoderInfos = _Project.GetEncoderInfo();
 				List<string> groupsWithNoDelay = new List<string>();
@@ -269,25 +269,25 @@ namespace Galmevo.ShotPlus
 			line.CoordsList.Add(new T3DVector(0.0, 100.0, -100.0));
 			this._Project.AddEntity(line, false);
 
-			line = new PolylineClass(PolylineClassType.Line);
+			line = new PolylineClass(PolylineClassType.Polyline);
 			line.Layer = this._Project.LayerManager.DefaultLayer;
 			line.CoordsList.Add(new T3DVector(-100.0, -100.0, 100.0));
 			line.CoordsList.Add(new T3DVector(-100.0, -100.0, -100.0));
 			this._Project.AddEntity(line, false);
 
-			line = new PolylineClass(PolylineClassType.Line);
+			line = new PolylineClass(PolylineClassType.Polyline);
 			line.Layer = this._Project.LayerManager.DefaultLayer;
 			line.CoordsList.Add(new T3DVector(-100.0, 100.0, 100.0));
 			line.CoordsList.Add(new T3DVector(-100.0, 100.0, -100.0));
 			this._Project.AddEntity(line, false);
 
-			line = new PolylineClass(PolylineClassType.Line);
+			line = new PolylineClass(PolylineClassType.Polyline);
 			line.Layer = this._Project.LayerManager.DefaultLayer;
 			line.CoordsList.Add(new T3DVector(100.0, 100.0, 100.0));
 			line.CoordsList.Add(new T3DVector(100.0, 100.0, -100.0));
 			this._Project.AddEntity(line, false);
 
-			line = new PolylineClass(PolylineClassType.Line);
+			line = new PolylineClass(PolylineClassType.Polyline);
 			line.Layer = this._Project.LayerManager.DefaultLayer;
 			line.CoordsList.Add(new T3DVector(100.0, -100.0, 100.0));
 			line.CoordsList.Add(new T3DVector(100.0, -100.0, -100.0));
@@ -334,7 +334,7 @@ namespace Galmevo.ShotPlus
 			{
 				for (double x = 0.0;x < 20.0;x++)
 				{
-					PolylineClass line = new PolylineClass(PolylineClassType.Line);
+					PolylineClass line = new PolylineClass(PolylineClassType.Polyline);
 					line.Layer = this._Project.LayerManager.LayerByID(20);
 					line.CoordsList.Add(new T3DVector(-x, -x, z));
 					line.CoordsList.Add(new T3DVector(100.0 + x, -x, z));

@@ -93,7 +93,10 @@ namespace Galmevo.CommonDesign
             Wind4x32,
             Wind4x64,
             WirelessV1,
-            ikon2Det
+            ikon2Det,
+            Agile,
+            Pyrotechnics,
+            Block
         };
 
         public enum EBSLoggerType

@@ -9,6 +9,9 @@ namespace Galmevo.ShotPlus
     /// </summary>
     public class frmEBSFiringSummary : FloatingDataForm
     {
+        /// <summary>Set once the summary has been shown for the blast (the main window sets it after relabelling duplicates).</summary>
+        public bool _ShownOnce;
+
         public frmEBSFiringSummary() : base("EBS Firing Summary", "Hole", "First Firing (ms)", "Last EBS Time (ms)")
         {
         }

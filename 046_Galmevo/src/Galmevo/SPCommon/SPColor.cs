@@ -286,7 +286,8 @@ public enum SPHoleVisibilityType
 	HoleStatusFlags,
 	Hole,
 	DesignedHB,
-	Coords
+	Coords,
+	Scannable
 }
 
 /// <summary>

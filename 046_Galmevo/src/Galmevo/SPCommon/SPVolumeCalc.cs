@@ -278,6 +278,17 @@ namespace Galmevo.SPCommon
             _DesignVolume.DoCalculation(GetVolumeCalculationDepth());
             _AdjustedVolume.DoCalculation(GetVolumeCalculationDepth());
             _ActualVolume.DoCalculation(GetVolumeCalculationDepth());
+            _Invalid = false;
+        }
+
+        /// <summary>Whether the volumes have not been calculated for the current data yet.</summary>
+        public bool Invalid => _Invalid;
+
+        /// <summary>Calculates the volumes now when they are not up to date.</summary>
+        public void ForceCalculationIfRequired()
+        {
+            if (_Invalid)
+                ForceCalculation(new List<string>());
         }
 
         public override void Update(IInvalidationSet mask, List<string> problems)

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Galmevo.CommonDesign;
+using Galmevo.CommonDesign.Forms;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Properties;
 using QuateLio;
