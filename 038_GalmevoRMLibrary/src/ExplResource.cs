@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
 using Calnoza.Utils;
@@ -91,6 +92,45 @@ namespace Galmevo.RMLibrary
         public bool IsAirBag() { return _Stemming && _Packaged && _Decoupled; }
 
         public bool IsCompressible() { return _CompressData != null && _CompressData.Count > 0; }
+
+        /// <summary>
+        /// CPEX values for rock of Young's modulus ym and a charge of diameter diam, interpolated
+        /// linearly between the records around them, first along the diameter, then along YM;
+        /// values outside the table take the nearest records. A rock density of 0 or less takes
+        /// records of any density. IDEX rows (diameter -1) are used only when there are no CPEX
+        /// rows. Null when no record fits.
+        /// </summary>
+        public CpexDataRec InterpolateCpexData(double ym, double diam, double rockDensity)
+        {
+            if (_CpexDataRecs == null)
+                return null;
+            bool cpex = HasCpexRecords();
+            List<CpexDataRec> recs = _CpexDataRecs.FindAll(r => (cpex ? r.Diam >= 0 : r.Diam < 0) && (rockDensity <= 0 || r.RDensity == rockDensity));
+            if (recs.Count == 0)
+                return null;
+
+            Func<List<CpexDataRec>, Func<CpexDataRec, double>, double, CpexDataRec> between = (list, key, x) =>
+            {
+                List<double> keys = list.Select(key).Distinct().OrderBy(v => v).ToList();
+                double lo = keys.LastOrDefault(v => v <= x), hi = keys.FirstOrDefault(v => v >= x);
+                if (x < keys[0]) lo = hi = keys[0];
+                if (x > keys[keys.Count - 1]) lo = hi = keys[keys.Count - 1];
+                double t = hi > lo ? (x - lo) / (hi - lo) : 0.0;
+                CpexDataRec a = list.First(r => key(r) == lo), b = list.First(r => key(r) == hi);
+                return new CpexDataRec
+                {
+                    Diam = a.Diam + (b.Diam - a.Diam) * t, YM = a.YM + (b.YM - a.YM) * t,
+                    RDensity = a.RDensity + (b.RDensity - a.RDensity) * t, VOD = a.VOD + (b.VOD - a.VOD) * t,
+                    Pcj = a.Pcj + (b.Pcj - a.Pcj) * t, Peq = a.Peq + (b.Peq - a.Peq) * t,
+                    Eg = a.Eg + (b.Eg - a.Eg) * t, Esh = a.Esh + (b.Esh - a.Esh) * t, Est = a.Est + (b.Est - a.Est) * t,
+                    G0 = a.G0 + (b.G0 - a.G0) * t, G1 = a.G1 + (b.G1 - a.G1) * t, G2 = a.G2 + (b.G2 - a.G2) * t,
+                    G3 = a.G3 + (b.G3 - a.G3) * t, G4 = a.G4 + (b.G4 - a.G4) * t, CalcVer = a.CalcVer,
+                };
+            };
+
+            List<CpexDataRec> atYM = recs.Select(r => r.YM).Distinct().Select(y => between(recs.FindAll(r => r.YM == y), r => r.Diam, diam)).ToList();
+            return between(atYM, r => r.YM, ym);
+        }
 
         public override void ReadXml(XmlReader reader)
         {

@@ -381,7 +381,7 @@ namespace Galmevo.SPCommon
 
             if (QuateLio.SPFeatures.UseHorizons)
                 editMode |= (int)(frmEditExplLoadingDlg.EditMode.MinCoordLenRule | frmEditExplLoadingDlg.EditMode.ConsolidateFBDecks);
-            if (!frmEditExplLoadingDlg.Execute(AppUtils.MainForm, hole, editMode))
+            if (!frmEditExplLoadingDlg.Execute(AppUtils.MainForm, hole, false, editMode, null))
             {
                 // A cancelled dialog aborts the transaction, so the snapshot mark and undo mark on
                 // the first hole are dropped and nothing is committed.

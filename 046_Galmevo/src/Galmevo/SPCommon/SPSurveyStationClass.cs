@@ -213,6 +213,9 @@ namespace Galmevo.SPCommon
             return endPt;
         }
 
+        /// <summary>Block code of a reading taken at a resection station.</summary>
+        public const int ResectionProfile = 88;
+
         /// <summary>
         /// Codes 17 to 59 are block codes for existing stations. CreateEntity treats only 17 to 39
         /// as resection.

@@ -236,7 +236,7 @@ namespace Galmevo.SPCommon.Imports
                                         project.AddEntity(h, false);
                                         project.UndoManager.MarkForAddUndo(h);
                                         createdHoles += 1;
-                                        h.Invalidate(ProjectInvalidations.PROJ_INVLD_LOAD_EFFECTED);
+                                        h.Invalidate(SPInvalidationSet.INVLD_QUANTITIES);
                                     }
                                 }
                                 // An existing hole counts as updated only when actual values were

@@ -1211,7 +1211,7 @@ namespace Galmevo.SPCommon.Imports
                         bool skipDecks = false;
                         if (hasEntered)
                         {
-                            if (!AddEnteredBackfillToActuals(hole, ref currentHorizon))
+                            if (!AddEnteredBackfillToActuals(hole, row, lineNum, ref currentHorizon))
                             {
                                 skipDecks = true;
                             }
@@ -1369,7 +1369,7 @@ namespace Galmevo.SPCommon.Imports
                     else if (hasEntered)
                     {
                         // Add backfill.
-                        AddEnteredBackfillToActuals(hole, ref currentHorizon);
+                        AddEnteredBackfillToActuals(hole, row, lineNum, ref currentHorizon);
                         holeUpdated = true;
                     }
 

@@ -247,7 +247,7 @@ namespace Galmevo.SPCommon.Imports
                                 // New holes are always created with vertical drilling; the new
                                 // GUID passed here is replaced below by the file's GUID, which may
                                 // be null.
-                                bhole = SPHole.AddHole(blast, h.Location, new HoleDesignData() { Angle = h.Angle, Bearing = h.Bearing, DrillDiameter = h.DrillDiameter, DrillMethod = DrillingMethodType.Vertical, Length = h.Length }, Guid.NewGuid());
+                                bhole = SPHole.AddHole(blast, h.Location, new HoleDesignData() { Angle = h.Angle, Bearing = h.Bearing, DrillDiameter = h.DrillDiameter, DrillMethod = DrillingMethodType.Vertical, Length = h.Length }, Guid.NewGuid(), false);
 
                                 // Set the properties of the new hole
                                 bhole.ExternalID = h.ID;
