@@ -26,7 +26,7 @@ namespace Galmevo.CommonDesign
     /// so any insert or removal must be followed by it or by an equivalent recalculation.
     /// </summary>
     [XSerializable]
-    public class HoleLoading : IXmlSerializable, ICloneable, IComparable, IUndoDataObject
+    public partial class HoleLoading : IXmlSerializable, ICloneable, IComparable, IUndoDataObject
     {
         // constants
         private const double BUFFER_DIST = 10.0;

@@ -232,6 +232,14 @@ namespace Galmevo.SPTunnels.Entities
             }
         }
 
+        /// <summary>Removes one vertex; the markers move to the nearest surviving vertex.</summary>
+        public void AtDelete(int index)
+        {
+            SaveMarkers();
+            CoordsList.RemoveAt(index);
+            RestoreMarkers();
+        }
+
         /// <summary>
         /// Walks the ring including the wrap from last vertex to first, so a closing point equal to
         /// the start is removed too; the index only advances when nothing was removed, so runs of

@@ -51,6 +51,7 @@ namespace Galmevo.SPTunnels.Forms
         private SPTProject               _Project;
 
         private BlastSummary             _SelectedBlast      = null;
+        internal BlastSummary SelectedBlast => _SelectedBlast;
         private SPTTunnelScan            _SelectedScan       = null;
         private double                   _SelectedOffset     = 0.0;
         private bool                     _FormLoaded         = false;             

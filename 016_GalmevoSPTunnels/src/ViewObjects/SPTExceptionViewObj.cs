@@ -24,6 +24,23 @@ namespace Galmevo.SPTunnels.ViewObjects
             ExceptionCircleMultiplier = 0.005f;
         }
 
+        // The circle's radius is the multiplier's share of the view width, in world units.
+        public override void Draw(Set<ViewObjectMode> mode) {
+            DrawBaseHole((float)(ExceptionCircleMultiplier * glControl.Width / glControl.PixelsPerMetre()));
+        }
+
+        public override void DrawForPicking() {
+            DrawBaseHoleForPicking();
+        }
+
+        public override void ShowSelection() {
+            glControl.DrawGrip(((BaseHole)Entity).Coords, Entity.Layer.Locked);
+        }
+
+        public override void GetExtents(T3DRectPrism rect) {
+            rect.Include(((BaseHole)Entity).Coords);
+        }
+
         /// <summary>
         /// Draws the legend for the given exception mode in the top-left corner of the 2D overlay.
         /// Every branch assigns legendBottom, the screen Y where the legend ends, so the caller can

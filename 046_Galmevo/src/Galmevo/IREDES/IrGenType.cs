@@ -97,6 +97,7 @@ namespace Galmevo.IREDES
         public DRPositionType _PositionData = new DRPositionType();
         public DrillPosPlan _DrillPosPlan = new DrillPosPlan();
         public DrillPlan _DrillPlan = new DrillPlan();
+        public IRText _MDC_Export_GUID;
 
         public IREDESType()
         {
@@ -124,6 +125,8 @@ namespace Galmevo.IREDES
         public override void Generate(XmlDocument doc, XmlNode target, DocumentVersion version)
         {
             base.Generate(doc, target, version);
+            if (_MDC_Export_GUID != null)
+                target.AppendChild(IredesHelpers.CreateElementWithText(doc, "MDC_Export_GUID", Namespaces.IR, _MDC_Export_GUID.Value));
             if (version != Versions.Version_1_0)
                 _DRPLrefData.Generate(doc, target, version);
             if (version != Versions.Version_1_0)
