@@ -68,5 +68,46 @@ namespace Galmevo.Tests
             Assert.Equal(4.0, y, 6);
             Assert.Equal(perimeter / 2, SPTArchRoofCalc.GetPerimeterLengthToHeight(5.0, 4.0, 6.0, 0.0, 4.0), 6);
         }
+
+        // The charging unit export: stemming over bulk ANFO over bulk Centra Gold is a valid MDCU
+        // loading whose toe charge is the lowest explosive deck and ejection charge the highest;
+        // a packaged deck makes the loading one the unit cannot charge.
+        [Fact]
+        public void MdcuLoadingTakesBulkDecksOnlyWithToeAndEjectionCharges()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            Galmevo.CommonDesign.BlastContext.SetupTest();
+            var loading = new Galmevo.CommonDesign.HoleLoading { Diameter = 45, Length = 4 };
+            loading.Decks[0].Explosive = TunnelProduct("Stemming");
+            loading.Decks[0].LengthSetter = 0.5;
+            var column = loading.AddDeck(1, Galmevo.CommonDesign.HoleDeckType.Standard);
+            column.Explosive = TunnelProduct("ANFO");
+            column.LengthSetter = 2.5;
+            var toe = loading.AddDeck(2, Galmevo.CommonDesign.HoleDeckType.Standard);
+            toe.Explosive = TunnelProduct("Centra Gold 1.2");
+            toe.LengthSetter = 1;
+            loading.UpdatePositions();
+
+            Assert.True(loading.IsValidMdcuLoading);
+            Assert.Same(toe, loading.MdcuToeCharge);
+            Assert.Same(column, loading.MdcuEjectionCharge);
+
+            toe.Explosive = TunnelProduct("Magnum");
+            Assert.False(loading.IsValidMdcuLoading);
+        }
+
+        // The least toe charge is a fully coupled column of ten hole diameters at 1.2 g/cc (for a
+        // 45 mm hole about 0.859 kg); it grows with the cube of the diameter.
+        [Fact]
+        public void MdcuMinimumToeChargeIsTenDiametersOfCoupledCharge()
+        {
+            Assert.Equal(Math.PI * 0.45 * 0.0225 * 0.0225 * 1200, Galmevo.CommonDesign.HoleLoading.MdcuMinToeCharge(45), 6);
+            Assert.Equal(8 * Galmevo.CommonDesign.HoleLoading.MdcuMinToeCharge(45), Galmevo.CommonDesign.HoleLoading.MdcuMinToeCharge(90), 6);
+        }
+
+        private static Galmevo.RMLibrary.ExplResource TunnelProduct(string name)
+        {
+            return System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<Galmevo.RMLibrary.ExplResource>(Galmevo.CommonDesign.BlastContext.Context.Resources.Resources()), r => r.Name == name);
+        }
     }
 }
