@@ -14,6 +14,9 @@ namespace Galmevo.EVLibrary
         public BaseEntity Entity { get; set; }
         public EVBaseGroupViewObj Group { get; set; }
 
+        /// <summary>Set by a view object that draws behind the others (ties true, surfaces false).</summary>
+        protected bool _BackgroundDraw;
+
         /// <summary>The OpenGL view this object draws into, when its viewer is one.</summary>
         public EVOpenGLControl glControl { get { return Viewer as EVOpenGLControl; } }
 

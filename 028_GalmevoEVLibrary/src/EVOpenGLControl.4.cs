@@ -142,6 +142,36 @@ namespace Galmevo.EVLibrary
 		}
 
 		/// <summary>
+		/// A full circle cut into count equal slices, slice i filled with colors[i] (anticlockwise
+		/// from angle 0), then outlined (rim and slice edges) in the outline colour.
+		/// </summary>
+		public void DrawPie(T3DVector centre, double radius, int count, Color[] colors, Color outline)
+		{
+			if ( count < 1 ) return;
+			double slice = 2 * Math.PI / count;
+			for ( int i = 0; i < count; i++ )
+				DrawPie( centre, radius, i * slice, ( i + 1 ) * slice, colors[i] );
+
+			var c = WorldToVector3( centre );
+			GL.LineWidth( 1.0f );
+			GL.Color4( outline );
+			GL.Begin( PrimitiveType.LineLoop );
+			for ( int i = 0; i < 36; i++ )
+				GL.Vertex3( c.X + Math.Cos( i * Math.PI / 18 ) * radius, c.Y + Math.Sin( i * Math.PI / 18 ) * radius, c.Z );
+			GL.End();
+			if ( count > 1 )
+			{
+				GL.Begin( PrimitiveType.Lines );
+				for ( int i = 0; i < count; i++ )
+				{
+					GL.Vertex3( c.X, c.Y, c.Z );
+					GL.Vertex3( c.X + Math.Cos( i * slice ) * radius, c.Y + Math.Sin( i * slice ) * radius, c.Z );
+				}
+				GL.End();
+			}
+		}
+
+		/// <summary>
 		/// Always draws the solid grip at the point's screen position and never touches
 		/// _GripOverlap.
 		/// </summary>

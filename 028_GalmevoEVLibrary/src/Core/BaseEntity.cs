@@ -22,6 +22,8 @@ namespace Galmevo.EVLibrary
         protected IEntityOwner _Owner;
         private int _LayerID = -1;
         private bool _DisplayInvalid = true;
+        /// <summary>Set by entities whose editable values are shown read-only (holes, monitor points).</summary>
+        protected bool _IsEditableReadOnly;
 
         public ILayer Layer
         {

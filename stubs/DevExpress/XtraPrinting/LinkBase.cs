@@ -77,7 +77,7 @@ namespace DevExpress.XtraPrinting
       CreateDocument();
     }
 
-    public void CreateDocument()
+    public virtual void CreateDocument()
     {
       PrintingSystemBase ps = EnsurePrintingSystem();
       ps.PageSettings.Assign( Margins, PaperKind, Landscape );

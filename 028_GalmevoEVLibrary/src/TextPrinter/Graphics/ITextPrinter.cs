@@ -102,5 +102,7 @@ namespace Galmevo.EVLibrary.TextPrinter.Graphics
         /// This overrides any cached data in the <see cref="Text.GlyphCache"/>.
         /// </remarks>
         NoCache = 1,
+        /// <summary>The exception view's labels (printed as by default).</summary>
+        SPExceptions = 2,
     }
 }

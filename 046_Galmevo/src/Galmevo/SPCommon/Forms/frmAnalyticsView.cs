@@ -120,7 +120,7 @@ namespace Galmevo.SPCommon.Forms {
 			this.glControl.BeforeRender += BeforeRender;
 			this.glControl.AfterRender += AfterRender;
 			this.glControl.GetViewObjectsDelegate += GetViewObjects;
-			this.glControl._TextPrinterOptions = Galmevo.EVLibrary.TextPrinter.TextPrinterOptions.SPExceptions;
+			this.glControl._TextPrinterOptions = Galmevo.EVLibrary.TextPrinter.Graphics.TextPrinterOptions.SPExceptions;
 			this.glControl.UniqueID = _UniqueID;
 
 			// Labels and collars-only default to true when nothing has been saved yet. The other

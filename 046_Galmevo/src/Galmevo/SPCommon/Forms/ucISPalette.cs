@@ -21,6 +21,12 @@ namespace Galmevo.SPCommon.Forms
         private const int ItemHeight = 26;
 
         public event ucISPaletteItemSelectedDelegate ucISPaletteItemChanged;
+        /// <summary>Raised when the size the palette needs changes (items shown again, layout switched).</summary>
+        public event ucISPaletteSizeChangedDelegate ucISPaletteSizeChanged;
+
+        /// <summary>The size of one item button.</summary>
+        public int ButtonWidth => ItemWidth;
+        public int ButtonHeight => ItemHeight;
 
         private readonly FlowLayoutPanel pnlItems = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
         private readonly FlowLayoutPanel pnlOptions = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = ItemHeight * 2 };
@@ -72,6 +78,7 @@ namespace Galmevo.SPCommon.Forms
                 _VerticalMode = value;
                 pnlItems.FlowDirection = value ? FlowDirection.TopDown : FlowDirection.LeftToRight;
                 pnlItems.WrapContents = !value;
+                ucISPaletteSizeChanged?.Invoke();
             }
         }
 
@@ -102,6 +109,7 @@ namespace Galmevo.SPCommon.Forms
                 pnlItems.Controls.Add(item);
             }
             CurrentSelector = selectors.Contains(_CurrentSelector) ? _CurrentSelector : null;
+            ucISPaletteSizeChanged?.Invoke();
         }
 
         private IEnumerable<RMISSelector> SurfaceSelectors()
