@@ -1684,5 +1684,50 @@ namespace Galmevo.EVLibrary.Properties {
                 return ResourceManager.GetString("stVolCalcLayerName", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to E57 point clouds.
+        /// </summary>
+        public static string stE57Files {
+            get {
+                return ResourceManager.GetString("stE57Files", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Imports.
+        /// </summary>
+        public static string stImportLayerGroupName {
+            get {
+                return ResourceManager.GetString("stImportLayerGroupName", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Import point cloud.
+        /// </summary>
+        public static string stImportPointCloud {
+            get {
+                return ResourceManager.GetString("stImportPointCloud", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to LAS point clouds.
+        /// </summary>
+        public static string stLasFiles {
+            get {
+                return ResourceManager.GetString("stLasFiles", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The point cloud {0} could not be read: {1}.
+        /// </summary>
+        public static string stPointCloudReadError {
+            get {
+                return ResourceManager.GetString("stPointCloudReadError", resourceCulture);
+            }
+        }
     }
 }
