@@ -690,6 +690,11 @@ namespace Galmevo.SPCommon.MSW
             this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 2", DevExpress.XtraCharts.ViewType.SwiftPlot));
             this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 3", DevExpress.XtraCharts.ViewType.SwiftPlot));
             this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 4", DevExpress.XtraCharts.ViewType.SwiftPlot));
+            this.cbxSeedUnits.Properties.Items.AddRange(new object[] { "mm/s", "in/s" });
+            this.cbxScaleUnits.Properties.Items.AddRange(new object[] { "m/kg^0.5", "ft/lb^0.5" });
+            this.rgpChargeSource.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "Design"), new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "Actual") });
+            this.radioGroupHeatmapData.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "Dominant frequency"), new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "PPV") });
+            this.rgpSeedMethod.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "Selected seed"), new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "All seeds") });
             this.ResumeLayout(false);
         }
     }
