@@ -44,7 +44,7 @@ namespace Galmevo.SPCommon.Forms
                 blast.BeginReportingSession();
                 try
                 {
-                    blast.GetReportDataSources(null, data, false);
+                    blast.GetReportDataSources(null, data, false, null);
                 }
                 finally
                 {

@@ -53,7 +53,7 @@ namespace Galmevo.SPCommon.Forms
             _Blast.BeginReportingSession();
             try
             {
-                _Blast.GetReportDataSources(null, data, false);
+                _Blast.GetReportDataSources(null, data, false, null);
             }
             finally
             {
