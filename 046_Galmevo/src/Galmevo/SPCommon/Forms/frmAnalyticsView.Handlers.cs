@@ -173,9 +173,9 @@ namespace Galmevo.SPCommon.Forms
 
         private void checkAbsoluteTemperature_CheckedChanged(object sender, EventArgs e)
         {
+            // The settings themselves are read by editor_EditValueChanged, wired to EditValueChanged.
             checkTemperatureAboveAmbient.Checked = !checkAbsoluteTemperature.Checked;
             UpdateTemperatureTrendEnableState();
-            editor_EditValueChanged(sender, e);
         }
 
         private void TSTemperatureTrend_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
