@@ -388,7 +388,7 @@ namespace Galmevo.ShotPlus
 
             // Holes ignored for the chosen design or actual state are reported before the file
             // name is asked for.
-            _Project.CheckForIgnoredHoles(this, bDesign ? DesignStateType.Design : DesignStateType.ActualsOnly);
+            _Project.CheckForIgnoredHoles(this, bDesign ? DesignStateType.Design : DesignStateType.DesignAndActuals);
 
             // Get filename through a save file dialog
             string fileName;

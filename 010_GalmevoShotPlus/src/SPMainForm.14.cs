@@ -26,6 +26,8 @@ using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 using Boolean = System.Boolean;
+using frmExpandPolygonDlg = Galmevo.SPTunnels.Forms.frmExpandPolygonDlg;
+using frmMoveCopyEntitiesDlg = Galmevo.SPTunnels.Forms.frmMoveCopyEntitiesDlg;
 
 namespace Galmevo.ShotPlus
 {

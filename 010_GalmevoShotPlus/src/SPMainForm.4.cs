@@ -444,9 +444,9 @@ namespace Galmevo.ShotPlus
             glControl1.ResetView(START_IN_PERSPECTIVE);
             glControl1.ZoomAll();
 
-            glControl1.ShowAxes = _Project.HoleVisibilityMgr.IsVisible((int)SPHoleVisibilityType.Axes);
-            glControl1.ShowGrid = _Project.HoleVisibilityMgr.IsVisible((int)SPHoleVisibilityType.Grid);
-            glControl1.ShowGridLabels = _Project.HoleVisibilityMgr.IsVisible((int)SPHoleVisibilityType.GridLabels);
+            glControl1.ShowAxes = _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Axes);
+            glControl1.ShowGrid = _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Grid);
+            glControl1.ShowGridLabels = _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GridLabels);
 
             glControl1.InitialiseMouseReference();
             glControl1.Invalidate();
@@ -641,9 +641,9 @@ namespace Galmevo.ShotPlus
                 glControl1.ZoomAll();
             }
 
-            glControl1.ShowAxes = _Project.HoleVisibilityMgr.IsVisible((int)SPHoleVisibilityType.Axes);
-            glControl1.ShowGrid = _Project.HoleVisibilityMgr.IsVisible((int)SPHoleVisibilityType.Grid);
-            glControl1.ShowGridLabels = _Project.HoleVisibilityMgr.IsVisible((int)SPHoleVisibilityType.GridLabels);
+            glControl1.ShowAxes = _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Axes);
+            glControl1.ShowGrid = _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Grid);
+            glControl1.ShowGridLabels = _Project.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.GridLabels);
             glControl1.Origin.AssignData(_Project.CoordinateOrigin());
             glControl1.InitialiseMouseReference();
             glControl1.Invalidate();

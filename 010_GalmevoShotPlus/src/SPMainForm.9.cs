@@ -510,7 +510,7 @@ namespace Galmevo.ShotPlus
                 return;
             // Clears all hole data display first so only collars remain visible.
             _Project.HoleVisibilityMgr.ClearAllHoleData();
-            _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.HoleCollar);
+            _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.HoleCollar, true);
             _Project.RefreshViews();
         }
 
