@@ -44,7 +44,7 @@ namespace Galmevo.SPCommon.Imports.DXF
                         ignored++;
                         return false;
                     }
-                    last = p;
+                    last = new T3DVector(p);
                     return true;
                 };
                 SPDxfReader.ReadDXF(fileName, blast, frm.chkGroupPoints.Checked, frm.chkGroupLines.Checked, filter,
