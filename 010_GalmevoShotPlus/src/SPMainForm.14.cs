@@ -28,6 +28,7 @@ using OpenTK.Graphics.OpenGL;
 using Boolean = System.Boolean;
 using frmExpandPolygonDlg = Galmevo.SPTunnels.Forms.frmExpandPolygonDlg;
 using frmMoveCopyEntitiesDlg = Galmevo.SPTunnels.Forms.frmMoveCopyEntitiesDlg;
+using SPImportLasFile = Galmevo.EVLibrary.FileImport3D.SPImportLasFile;
 
 namespace Galmevo.ShotPlus
 {
