@@ -21,9 +21,9 @@ namespace Galmevo.SPTunnels.Forms
 
         private UserInterfacePrefsMgr _UIPrefs;
 
-        private SPTBlast Blast
+        private SPBaseBlast Blast
         {
-            get { return _Owner as SPTBlast; }
+            get { return _Owner as SPBaseBlast; }
         }
 
         public frmHoleTableView()
