@@ -78,7 +78,7 @@ namespace Galmevo.SPCommon
 		/// REPORT_SOURCE_NAMES) to <paramref name="dataList"/>; a null name adds them all. The blast
 		/// wide sources are kept until ClearCachedData; an unknown name gets sample data.
 		/// </summary>
-		public void GetReportDataSources(string sourceReq, List<ReportDataCollection> dataList, bool selectedOnly, object extraData)
+		public void GetReportDataSources(string sourceReq, List<ReportDataCollection> dataList, bool selectedOnly = false, object extraData = null)
 		{
 			if (sourceReq == null)
 			{

@@ -20,7 +20,7 @@ namespace Galmevo.SPCommon
 		/// baseline sits at height - n * LEGEND_LINE_HEIGHT and its swatch is centred half a line
 		/// lower, at height - (n + 0.5) * LEGEND_LINE_HEIGHT.
 		/// </summary>
-		public static void RenderLegend(EVOpenGLControl glControl, ref int legendBottom, SPHoleException exceptionType, int submode, SPUserSettings blastUserSettings, bool voronoiMode, bool showNotDrilled, bool showAbandoned, bool showPotentialMisfire)
+		public static void RenderLegend(EVOpenGLControl glControl, ref int legendBottom, SPHoleException exceptionType, int submode, SPUserSettings blastUserSettings, bool voronoiMode, bool showNotDrilled, bool showAbandoned, bool showPotentialMisfire = false)
 		{
 			// This switches to 2D drawing and forces filled polygons, so that legend circles draw
 			// solid even when the scene was left in wireframe mode. The current font is saved here

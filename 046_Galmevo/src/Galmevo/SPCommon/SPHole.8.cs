@@ -609,7 +609,7 @@ namespace Galmevo.SPCommon
 
     public IViewObject GetExceptionViewObject(IDataView viewer, int exceptionType,
       int submode, bool voronoiMode, bool showAbandoned, bool showNotDrilled,
-      SPExceptionViewObj.DrawElements drawElements, string gammaTraceName, bool showPotentialMisfire)
+      SPExceptionViewObj.DrawElements drawElements, string gammaTraceName, bool showPotentialMisfire = false)
     {
       if (viewer is EVOpenGLControl)
         return new SPExceptionViewObj(this, viewer, (SPHoleException)exceptionType, submode, voronoiMode, showAbandoned, showNotDrilled, drawElements, gammaTraceName, showPotentialMisfire);

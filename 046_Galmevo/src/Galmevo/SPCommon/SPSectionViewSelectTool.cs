@@ -25,7 +25,7 @@ namespace Galmevo.SPCommon
         }
 
         // Constructor:
-        public SPSectionViewSelectTool(BarButtonItem button, bool allowResetOrientation, bool allowMultipleSelect, bool allowLasso, bool allowMeasure) : base(button, allowLasso)
+        public SPSectionViewSelectTool(BarButtonItem button, bool allowResetOrientation = true, bool allowMultipleSelect = false, bool allowLasso = false, bool allowMeasure = false) : base(button, allowLasso)
         {
             _ToolType = ToolMode.Design;
             _ToolName = StrResources.stMergeZoneSelectTool;
