@@ -25,7 +25,7 @@ using Galmevo.SPCommon.Cosmos.XApi;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 
-using frmAllOrSelectedDlg = Galmevo.SPTunnels.Forms.frmAllOrSelectedDlg;
+using frmAllOrSelectedDlg = Galmevo.SPCommon.Forms.frmAllOrSelectedDlg;
 using frmHoleTableView = Galmevo.SPTunnels.Forms.frmHoleTableView;
 namespace Galmevo.ShotPlus
 {
@@ -129,7 +129,7 @@ namespace Galmevo.ShotPlus
                     {
                         //set scan surface visible & holes fired to visible, 3D zoom to site
                         _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Scannable, true);
-                        _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Fired, true);
+                        _Project.HoleVisibilityMgr.SetVisible(SPHoleVisibilityType.Blasted, true);
                         _Project.RefreshViews(false);
 
                         return true;
