@@ -63,26 +63,29 @@ namespace Galmevo.SPTunnels
             }
         }
 
-        private double Size(int i) => (double)_Sizes[i].Value;
+        private double SizeAt(int i) => (double)_Sizes[i].Value;
+
+        /// <summary>The profile made when the window closed with OK.</summary>
+        public TunnelProfileObject Profile { get; private set; }
 
         /// <summary>The profile of the chosen shape and sizes, or null where they make none.</summary>
-        public TunnelProfileObject MakeProfile()
+        private TunnelProfileObject MakeProfile()
         {
             switch (cbxShape.SelectedIndex)
             {
-                case 0: return TunnelProfileSquare.ValidateAndCreate(Size(0), Size(1));
-                case 1: return TunnelProfileEllipse.ValidateAndCreate(Size(0), Size(1));
-                case 2: return TunnelProfileHalfRound.ValidateAndCreate(Size(0), Size(1));
-                case 3: return TunnelProfileHorseshoe.ValidateAndCreate(Size(0), Size(1));
-                case 4: return TunnelProfileArchRoof.ValidateAndCreate(Size(0), Size(1), Size(2));
-                default: return TunnelProfileCurveHorseshoe.ValidateAndCreate(Size(0), Size(1), Size(2), Size(3), Size(4));
+                case 0: return TunnelProfileSquare.ValidateAndCreate(SizeAt(0), SizeAt(1));
+                case 1: return TunnelProfileEllipse.ValidateAndCreate(SizeAt(0), SizeAt(1));
+                case 2: return TunnelProfileHalfRound.ValidateAndCreate(SizeAt(0), SizeAt(1));
+                case 3: return TunnelProfileHorseshoe.ValidateAndCreate(SizeAt(0), SizeAt(1));
+                case 4: return TunnelProfileArchRoof.ValidateAndCreate(SizeAt(0), SizeAt(1), SizeAt(2));
+                default: return TunnelProfileCurveHorseshoe.ValidateAndCreate(SizeAt(0), SizeAt(1), SizeAt(2), SizeAt(3), SizeAt(4));
             }
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             // An invalid set of sizes keeps the window open.
-            if (DialogResult == DialogResult.OK && MakeProfile() == null)
+            if (DialogResult == DialogResult.OK && (Profile = MakeProfile()) == null)
             {
                 XtraMessageBox.Show(strResources.stProfileInvalidConfiguration);
                 e.Cancel = true;
@@ -99,7 +102,7 @@ namespace Galmevo.SPTunnels
             {
                 if (dlg.ShowDialog(owner) != DialogResult.OK)
                     return false;
-                blast.AddProfile(dlg.MakeProfile());
+                blast.AddProfile(dlg.Profile);
                 return true;
             }
         }
