@@ -28,7 +28,7 @@ using ICSharpCode.SharpZipLib.Zip;
 
 #endregion
 
-using frmAllOrSelectedDlg = Galmevo.SPTunnels.Forms.frmAllOrSelectedDlg;
+using frmAllOrSelectedDlg = Galmevo.SPCommon.Forms.frmAllOrSelectedDlg;
 using StrResources = Galmevo.ShotPlus.Properties.StrResources;
 namespace Galmevo.ShotPlus
 {
@@ -653,7 +653,7 @@ namespace Galmevo.ShotPlus
         #region Create Points at Grade
         private void mnuToolsHolesCreatePointsAtGrade_ItemClick(object sender, ItemClickEventArgs e)
         {
-            _Project.CreatePointsAtGrade();
+            _Project.CreatePointsAtGrade(false);
             _Project.RefreshViews();
         }
 
