@@ -12,8 +12,9 @@ namespace Galmevo.SPCommon.Blis
 {
     /// <summary>
     /// Builds the BLIS exchange data of a blast: its identification, holes, tie types, tie table,
-    /// lead-ins, bounds, crest and toe lines, annotation text, hole and material types and firing times. Holes are numbered in the order of
-    /// the blast's nodes; ties and lead-ins refer to them by that number.
+    /// lead-ins, bounds, crest and toe lines, annotation text, hole and material types and firing
+    /// times. Holes are numbered in the order of the blast's nodes; ties and lead-ins refer to them
+    /// by that number.
     /// </summary>
     public class SPBlisInterface
     {
