@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using Galmevo.CommonDesign;
@@ -11,8 +12,9 @@ namespace Galmevo.SPCommon.Blis
 {
     /// <summary>
     /// Builds the BLIS exchange data of a blast: its identification, holes, tie types, tie table,
-    /// lead-ins, bounds, crest and toe lines and annotation text. Holes are numbered in the order of
-    /// the blast's nodes; ties and lead-ins refer to them by that number.
+    /// lead-ins, bounds, crest and toe lines, annotation text, hole and material types and firing
+    /// times. Holes are numbered in the order of the blast's nodes; ties and lead-ins refer to them
+    /// by that number.
     /// </summary>
     public class SPBlisInterface
     {
@@ -36,6 +38,9 @@ namespace Galmevo.SPCommon.Blis
             data.CrestLine = new BlisBlastDataCrestLine { CrestLine = GetLines(SPLayerDefs.PRE_CREST_LAYER) };
             data.ToeLine = new BlisBlastDataToeLine { ToeLine = GetLines(SPLayerDefs.PRE_TOE_LAYER) };
             data.Annotation = new BlisBlastDataAnnotation { Text = GetText(SPLayerDefs.TEXT_LAYER) };
+            data.HoleTypes = new BlisBlastDataHoleTypes { HoleType = blast.HoleTypeNames.Select((n, i) => new BlisHorizonType { Index = i, Name = n }).ToArray() };
+            data.MaterialTypes = new BlisBlastDataMaterialTypes { MaterialType = (blast.SPDefaultValues.MaterialTypes ?? new List<string>()).Select((n, i) => new BlisHorizonType { Index = i, Name = n }).ToArray() };
+            data.FiringTimes = new BlisBlastDataFiringTimes { FiringTime = data.Holes.Hole.Where(h => h.FiringTimeSpecified).Select(h => new BlisFiringTimes { HoleIndex = h.Index, FiringTime = h.FiringTime }).ToArray() };
             return data;
         }
 

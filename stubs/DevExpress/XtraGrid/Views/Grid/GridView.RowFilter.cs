@@ -4,43 +4,28 @@ using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-  /// <summary>Custom row filtering of a grid view: rows a handler answers for are shown or hidden.</summary>
+  /// <summary>The custom row filter of a grid view: rows the handler marks not visible (and handled) are hidden.</summary>
   public partial class GridView
   {
-    private RowFilterEventHandler _CustomRowFilter;
-    private DataGridView _RowFilterGrid;
+    /// <summary>Asked for each data source row whenever the rows are shown anew.</summary>
+    public event RowFilterEventHandler CustomRowFilter;
 
-    /// <summary>
-    /// Raised for each data row (by its index in the data source) whenever the rows are loaded;
-    /// a handler that sets Handled decides with Visible whether the row shows.
-    /// </summary>
-    public event RowFilterEventHandler CustomRowFilter
+    private void Grid_DataBindingComplete( object sender, DataGridViewBindingCompleteEventArgs e )
     {
-      add { _CustomRowFilter += value; HookRowFilter(); }
-      remove { _CustomRowFilter -= value; }
+      ApplyRowFilter( (DataGridView)sender );
     }
 
-    private void HookRowFilter()
+    private void ApplyRowFilter( DataGridView grid )
     {
-      DataGridView grid = GridControl?.Grid;
-      if( grid == null || grid == _RowFilterGrid ) return;
-      _RowFilterGrid = grid;
-      grid.DataBindingComplete += ( s, e ) => ApplyRowFilter();
-    }
-
-    private void ApplyRowFilter()
-    {
-      DataGridView grid = _RowFilterGrid;
-      if( _CustomRowFilter == null || grid == null ) return;
-      foreach( DataGridViewRow row in grid.Rows )
+      if( CustomRowFilter == null ) return;
+      for( int i = 0; i < grid.Rows.Count; i++ )
       {
-        RowFilterEventArgs args = new RowFilterEventArgs( row.Index, true );
-        _CustomRowFilter( this, args );
+        if( grid.Rows[i].IsNewRow ) continue;
+        RowFilterEventArgs args = new RowFilterEventArgs( i, true );
+        CustomRowFilter( this, args );
         bool visible = !args.Handled || args.Visible;
-        if( row.Visible == visible ) continue;
-        // The current row cannot be hidden while it is current.
-        if( !visible && grid.CurrentCell != null && grid.CurrentCell.RowIndex == row.Index ) grid.CurrentCell = null;
-        row.Visible = visible;
+        if( !visible && grid.CurrentCell != null && grid.CurrentCell.RowIndex == i ) grid.CurrentCell = null;
+        grid.Rows[i].Visible = visible;
       }
     }
   }

@@ -391,7 +391,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             : col.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleRight;
         grid.Columns.Add( c );
       }
+      grid.DataBindingComplete -= Grid_DataBindingComplete;
+      grid.DataBindingComplete += Grid_DataBindingComplete;
       grid.DataSource = GridControl.Rows;
+      ApplyRowFilter( grid );
       grid.CurrentCellChanged += Grid_CurrentCellChanged;
       grid.CellFormatting += Grid_CellFormatting;
       grid.CellMouseClick += Grid_CellMouseClick;
