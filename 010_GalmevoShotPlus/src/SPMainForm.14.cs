@@ -26,6 +26,9 @@ using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 using Boolean = System.Boolean;
+using frmExpandPolygonDlg = Galmevo.SPTunnels.Forms.frmExpandPolygonDlg;
+using frmMoveCopyEntitiesDlg = Galmevo.SPTunnels.Forms.frmMoveCopyEntitiesDlg;
+using SPImportLasFile = Galmevo.EVLibrary.FileImport3D.SPImportLasFile;
 
 namespace Galmevo.ShotPlus
 {
