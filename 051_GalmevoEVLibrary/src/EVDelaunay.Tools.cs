@@ -34,6 +34,16 @@ namespace Galmevo.EVLibrary
             Triangulate();
         }
 
+        /// <summary>The caller's payload of a place inside a triangle (e.g. a value interpolated from the corners' payloads).</summary>
+        public Func<T3DVector, DelTriangle, object> PayloadFunction { get; }
+
+        /// <summary>Triangulates the points (tagged with payloads) and keeps the caller's payload interpolation.</summary>
+        public EVDelaunay(IEnumerable<T3DVector> points, Func<T3DVector, DelTriangle, object> payloadFunction)
+            : this(points, false)
+        {
+            PayloadFunction = payloadFunction;
+        }
+
         /// <summary>
         /// Triangulates tagged points (a point within minExtent in plan of one kept before is left
         /// out), then tells setLookup each kept point's payload and its index in the surface.

@@ -26,7 +26,7 @@ namespace Galmevo.EVLibrary.FileImport3D
         public static void AddPoints(BaseEntityOwner dataOwner, string filename, List<T3DVector> points)
         {
             ILayerGroup group = dataOwner.LayerManager.EnsureGroupExists(101, Properties.strResources.stImportLayerGroupName, 800);
-            ILayer layer = group.CreateLayer(0, Path.GetFileNameWithoutExtension(filename));
+            ILayer layer = group.CreateLayer(ILayerType.GeneralGraphics, Path.GetFileNameWithoutExtension(filename));
             layer.PointStyle = BaseLayer.LayerPointStyle.Dot;
             layer.Visible = true;
             dataOwner.UndoManager.BeginTransaction(Properties.strResources.stImportPointCloud);
