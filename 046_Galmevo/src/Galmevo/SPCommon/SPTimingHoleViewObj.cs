@@ -107,7 +107,7 @@ namespace Galmevo.SPCommon
 
             // The track is drawn when design tracks are shown, or when dipped tracks are shown and
             // the hole has no measured length, or when charges are shown by the blast or by this object's options.
-            if ((Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack) || (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DippedTrack) && (_Hole.MeasuredLength ?? 0.0) == 0.0)) || Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Charges) || _VisibilityOptions.Contains(SPHoleVisibilityType.Charges))
+            if ((Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack) || (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.DippedTrack) && (MathUtils.MathUtils.DoubleEquals(_Hole.MeasuredLength ?? 0.0, 0)))) || Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Charges) || _VisibilityOptions.Contains(SPHoleVisibilityType.Charges))
             {
                 // draw the track for this hole
                 glControl.SetLineStyle(BaseLayer.LayerLineStyle.Dashed);

@@ -66,7 +66,7 @@ namespace Galmevo.SPCommon.Classes
 				return null;
 			}
 
-			heatmap.Delaunay = new EVDelaunay(vecs);
+			heatmap.Delaunay = new EVDelaunay(vecs, heatmap.GetPayload);
 
 			return heatmap;
 		}

@@ -250,7 +250,7 @@ namespace Galmevo.SPCommon.Imports
 							// makes the group visible.
 							bool firstLayer = _Blast.LayerManager.GroupByID(101) != null;
 							ILayerGroup newLayerGroup = _Blast.LayerManager.EnsureGroupExists(101, StrResources.stImportLayerGroupName, 800);
-							currLayer = newLayerGroup.CreateLayer(0, _id.ToString());
+							currLayer = newLayerGroup.CreateLayer(ILayerType.GeneralGraphics, _id.ToString());
 							currLayer.PointStyle = BaseLayer.LayerPointStyle.Dot;
 							currLayer.ShowLabels = false;
 							// The colour is picked by the group's count after the layer is added,
@@ -272,7 +272,7 @@ namespace Galmevo.SPCommon.Imports
 						{
 							bool firstLayer = _Blast.LayerManager.GroupByID(101) != null;
 							ILayerGroup newLayerGroup = _Blast.LayerManager.EnsureGroupExists(101, StrResources.stImportLayerGroupName, 800);
-							currLayer = newLayerGroup.CreateLayer(0, _id.ToString());
+							currLayer = newLayerGroup.CreateLayer(ILayerType.GeneralGraphics, _id.ToString());
 							currLayer.PointStyle = BaseLayer.LayerPointStyle.Dot;
 							currLayer.ShowLabels = false;
 							currLayer.LayerColor = LAYER_COLORS[newLayerGroup.Count % LAYER_COLORS.Length];
