@@ -538,7 +538,7 @@ namespace Galmevo.ShotPlus
         {
             if (_Project != null)
             {
-                _Project.Edit(_ToolManager);
+                _Project.Edit(_ToolManager, null, -1);
                 _Project.RefreshViews(false);
             }
         }
