@@ -553,7 +553,7 @@ namespace Galmevo.ShotPlus
                     SetVolumeCalculatorMode((SPVolumeInstance.VolumeCalculationDepthType)_Project.UserSettings.VolumesCalculationMode);
                     // Everything is recalculated except the strata surfaces, which are left out of
                     // this refresh.
-                    var invalidationSet = SPInvalidationSet.INVLD_ALL;
+                    var invalidationSet = new SPInvalidationSet(SPInvalidationSet.INVLD_ALL.Bits);
                     invalidationSet.Clear(SPInvalidationSet.INVLD_STRATA_SURF);
                     _Project.Invalidate(invalidationSet);
                     _Project.RefreshViews(false);

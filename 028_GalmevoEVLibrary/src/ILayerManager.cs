@@ -28,6 +28,8 @@ namespace  Galmevo.EVLibrary
 		ILayer DefaultLayer { get; set; }
 		IEntityOwner Owner {get;}
 		IList VisibleLayers { get; }
+		/// <summary>The layers whose entities may be picked (not locked).</summary>
+		System.Collections.Generic.IEnumerable<ILayer> SelectableLayers();
 
 		/// <summary>
 		/// Indexed by integer layer id, the same key type LayerByID takes.

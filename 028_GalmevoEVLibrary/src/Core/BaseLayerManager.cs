@@ -49,6 +49,11 @@ namespace Galmevo.EVLibrary
 
         public ILayer this[int id] => LayerByID(id);
 
+        public IEnumerable<ILayer> SelectableLayers()
+        {
+            return EnumerateLayers().Where(l => !l.Locked).ToList();
+        }
+
         public IEnumerable<ILayer> EnumerateLayers()
         {
             return _Groups.OrderBy(g => g.SortOrder).SelectMany(g => g.Layers);

@@ -7,5 +7,8 @@ namespace Galmevo.EVLibrary
     public interface IInvalidationSet
     {
         bool IsInvalid(IInvalidationSet mask);
+
+        /// <summary>Marks the states of the mask valid again in this set.</summary>
+        void Clear(IInvalidationSet mask);
     }
 }

@@ -5,7 +5,7 @@ namespace Galmevo.EVLibrary
     /// </summary>
     public class SPInvalidationSet : IInvalidationSet
     {
-        private readonly long _Bits;
+        private long _Bits;
 
         public SPInvalidationSet(long bits)
         {
@@ -41,6 +41,13 @@ namespace Galmevo.EVLibrary
         public bool IsInvalid(IInvalidationSet mask)
         {
             return mask is SPInvalidationSet other && (_Bits & other._Bits) != 0;
+        }
+
+        /// <summary>Takes the mask's states out of this set (the set itself changes).</summary>
+        public void Clear(IInvalidationSet mask)
+        {
+            if (mask is SPInvalidationSet other)
+                _Bits &= ~other._Bits;
         }
 
         public static SPInvalidationSet operator |(SPInvalidationSet a, SPInvalidationSet b)
