@@ -644,8 +644,6 @@ namespace Galmevo.ShotPlus
         public int UpdateBlasting(double fromTimeTag, bool asImproved = false)
         {
             int removed;
-            // A checkpoint is taken first so all removals below undo as one step.
-            _Project.UndoManager.UndoStack.CheckPoint();
             ShotPlus.Class.cEntityOwners.UpdateBlasting(_Project, fromTimeTag, out removed, asImproved);
             _Project.RefreshViews();
             _Project.ZoomAll();        
