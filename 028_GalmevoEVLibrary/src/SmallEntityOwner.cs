@@ -10,5 +10,18 @@ namespace Galmevo.EVLibrary
             foreach (BaseEntity entity in entities)
                 AddEntity(entity, true);
         }
+
+        /// <summary>Keeps the added entity in this owner's list, which Entities() enumerates.</summary>
+        public override void AddEntity(BaseEntity entity, bool silent = false)
+        {
+            base.AddEntity(entity, silent);
+            SurveyEntities.Add(entity);
+        }
+
+        public override void RemoveEntity(BaseEntity entity, bool massive)
+        {
+            base.RemoveEntity(entity, massive);
+            SurveyEntities.Remove(entity);
+        }
     }
 }

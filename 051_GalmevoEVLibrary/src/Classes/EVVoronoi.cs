@@ -331,8 +331,8 @@ namespace Galmevo.EVLibrary.Classes
                 }
             }
             voronoiDistances.Sort();
-            // This throws if no Voronoi vertices were collected.
-            double median = voronoiDistances[voronoiDistances.Count / 2];
+            // One hole or holes on a line give no Voronoi vertices: the extent from the neighbours stands.
+            double median = voronoiDistances.Count > 0 ? voronoiDistances[voronoiDistances.Count / 2] : minExtent;
 
             double meddist = median > minExtent * 3 || median < 0.33 * minExtent ? minExtent : median;
 

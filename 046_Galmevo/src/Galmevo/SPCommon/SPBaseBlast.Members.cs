@@ -8,9 +8,9 @@ namespace Galmevo.SPCommon
     public abstract partial class SPBaseBlast
     {
         /// <summary>
-        /// Map transform of the blast; SPBlast reads and writes it with the file.
+        /// Map transform of the blast (a new blast has one, unset); SPBlast reads and writes it with the file.
         /// </summary>
-        protected EVSpatialTransform _SpatialTransform;
+        protected EVSpatialTransform _SpatialTransform = new EVSpatialTransform();
 
         /// <summary>
         /// Flag codes of an uploaded i-kon detonator record (IkonDetUpData.Flag). Where BaseHole

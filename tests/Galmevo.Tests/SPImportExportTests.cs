@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Calnoza.Utils.IO;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.EVLibrary.Classes;
+using Galmevo.SPCommon.Exports.DXF;
+using Galmevo.SPCommon.Imports.DXF;
+using Galmevo.SPCommon;
+using Galmevo.SPCommon.Exports.KML;
+using Galmevo.SPCommon.Exports.Text;
+using Galmevo.SPCommon.Imports.Text;
+using Galmevo.SPCommon.Imports;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    public class SPImportExportTests
+    {
+        private static readonly SPTextImporterFieldType[] HoleFields =
+        {
+            SPTextImporterFieldType.ID, SPTextImporterFieldType.X, SPTextImporterFieldType.Y, SPTextImporterFieldType.Z,
+            SPTextImporterFieldType.Angle, SPTextImporterFieldType.Bearing, SPTextImporterFieldType.DesignLength, SPTextImporterFieldType.Diameter
+        };
+
+        public SPImportExportTests()
+        {
+            XmlUserPreferenceMgr.Initialize("GalmevoTests", "SPImportExportTests", "");
+            // The design data reads its EBS deck methods with no default: a stored preference is needed.
+            PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", 0);
+            PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", 0);
+        }
+
+        private static SPBlast NewBlast()
+        {
+            var blast = new SPBlast();
+            BlastContext.Context = blast;
+            return blast;
+        }
+
+        private static string TempFile(string ext)
+        {
+            return Path.Combine(Path.GetTempPath(), "spio-" + Guid.NewGuid().ToString("N") + ext);
+        }
+
+        /// <summary>Runs a call that may show message boxes, answering each box it opens with OK and keeping its text.</summary>
+        private static T AnsweringOk<T>(Func<T> call, List<string> shown)
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        shown.Add(string.Join(" ", AllText(form)));
+                        form.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                return call();
+            }
+        }
+
+        private static IEnumerable<string> AllText(Control c)
+        {
+            yield return c.Text;
+            foreach (Control child in c.Controls)
+                foreach (string t in AllText(child))
+                    yield return t;
+        }
+
+        private static bool ImportCsv(SPBlast blast, string csv, List<string> shown)
+        {
+            var importer = new SPTextImporter(blast, new MemoryStream(Encoding.UTF8.GetBytes(csv)), null);
+            importer.Parse(new SPTextImporterFormat(SPTextImporter.ImportType.blastholes, ",", ".", "", 1, 0, false, HoleFields));
+            return AnsweringOk(() => importer.Import(blast, DateTime.Now, "csv", true, false, false, out _, out _), shown);
+        }
+
+        // Issue 17: holes of a small CSV file come into the blast with their values; the row whose
+        // easting is missing is reported and left out.
+        [Fact]
+        public void CsvHolesImportWithTheirValuesAndARowMissingAFieldIsReported()
+        {
+            var blast = NewBlast();
+            var shown = new List<string>();
+            bool ok = ImportCsv(blast,
+                "id,x,y,z,angle,bearing,length,diameter\n" +
+                "A1,100,200,50,10,45,12.5,115\n" +
+                "A2,105,200,50,0,90,11,115\n" +
+                "A3,,210,50,0,90,11,115\n", shown);
+
+            Assert.True(ok);
+            var holes = blast.Holes().OrderBy(h => h.HoleID).ToList();
+            Assert.Equal(new[] { "A1", "A2" }, holes.Select(h => h.HoleID));
+            Assert.Equal(100, holes[0].Coords.X, 3);
+            Assert.Equal(200, holes[0].Coords.Y, 3);
+            Assert.Equal(50, holes[0].Coords.Z, 3);
+            Assert.Equal(10 * Math.PI / 180, holes[0].Angle, 6);
+            Assert.Equal(45 * Math.PI / 180, holes[0].Bearing, 6);
+            Assert.Equal(12.5, holes[0].Length, 3);
+            Assert.Equal(115, holes[0].Diameter, 3);
+            Assert.Contains(shown, s => s.Contains("A3") || s.Contains("4"));
+        }
+
+        // Issue 17: the blast's holes exported to text (as the export dialog does) and read back.
+        [Fact]
+        public void HolesExportedToTextReadBackWithTheirValues()
+        {
+            var blast = NewBlast();
+            ImportCsv(blast, "id,x,y,z,angle,bearing,length,diameter\nB7,10.5,20.25,3,15,180,9,89\n", new List<string>());
+
+            var fields = new[] { SPTextExporterFieldType.ID, SPTextExporterFieldType.X, SPTextExporterFieldType.Y, SPTextExporterFieldType.Z,
+                SPTextExporterFieldType.Angle, SPTextExporterFieldType.Bearing, SPTextExporterFieldType.Length, SPTextExporterFieldType.Diameter };
+            var text = new MemoryStream();
+            using (var writer = new StreamWriter(text))
+            {
+                // The hole text exporter is internal to the library: made and called as its callers do.
+                object exporter = Activator.CreateInstance(typeof(SPBlast).Assembly.GetType("Galmevo.SPCommon.Exports.Text.SPTextExporter"), blast);
+                exporter.GetType().GetMethod("Save").Invoke(exporter, new object[] { writer, new SPTextExporterFormat("", fields, ",", SPTextExporterEuroFormat.None, false, true) });
+            }
+            string written = Encoding.UTF8.GetString(text.ToArray());
+
+            var back = NewBlast();
+            Assert.True(ImportCsv(back, written, new List<string>()), written);
+            var hole = back.Holes().Single();
+            Assert.Equal("B7", hole.HoleID);
+            Assert.Equal(10.5, hole.Coords.X, 2);
+            Assert.Equal(20.25, hole.Coords.Y, 2);
+            Assert.Equal(15 * Math.PI / 180, hole.Angle, 4);
+            Assert.Equal(Math.PI, hole.Bearing, 4);
+            Assert.Equal(9, hole.Length, 2);
+            Assert.Equal(89, hole.Diameter, 2);
+        }
+
+        // Issue 17: a Surpac string file (version line, title line, then code,y,x,z rows with code 0
+        // ending each string) is read as its polylines.
+        [Fact]
+        public void SurpacStringFileIsReadAsItsPolylines()
+        {
+            string file = TempFile(".str");
+            File.WriteAllLines(file, new[]
+            {
+                "pit,01-Jan-26,,", "0,0.000,0.000,0.000,",
+                "1,200.0,100.0,50.0", "1,210.0,110.0,51.0", "0,0,0,0",
+                "2,300.0,150.0,60.0", "2,305.0,155.0,60.0", "2,310.0,150.0,60.0", "0,0,0,0"
+            });
+            Assert.True(SPSurpacFiles.ReadPolylines(file, out var lines, out string error), error);
+            Assert.Equal(2, lines.Count);
+            Assert.Equal(2, lines[0].CoordsList.Count);
+            Assert.Equal(3, lines[1].CoordsList.Count);
+            Assert.Equal(100, lines[0].CoordsList[0].X, 3);
+            Assert.Equal(200, lines[0].CoordsList[0].Y, 3);
+            Assert.Equal(51, lines[0].CoordsList[1].Z, 3);
+        }
+
+        // Issue 17: the KML export writes each hole as a placemark named after the hole.
+        [Fact]
+        public void KmlExportWritesEachHoleAsAPlacemark()
+        {
+            var blast = NewBlast();
+            ImportCsv(blast, "id,x,y,z,angle,bearing,length,diameter\nK1,0,0,0,0,0,10,115\nK2,5,0,0,0,0,10,115\n", new List<string>());
+            // The site's coordinate system as its settings page sets it: three known points.
+            var site = blast.SpatialTransform;
+            site.UseThreeKnown = true;
+            site.KnownPoint1 = new EVSpatialTransformKnownPoint { Easting = 0, Northing = 0, Latitude = -27.0, Longitude = 153.0 };
+            site.KnownPoint2 = new EVSpatialTransformKnownPoint { Easting = 1000, Northing = 0, Latitude = -27.0, Longitude = 153.01 };
+            site.KnownPoint3 = new EVSpatialTransformKnownPoint { Easting = 0, Northing = 1000, Latitude = -26.991, Longitude = 153.0 };
+            Assert.True(site.IsValid);
+            string file = TempFile(".kml");
+            KmlFiles.Export(file, blast, ItemSelection.All);
+
+            XNamespace kml = "http://www.opengis.net/kml/2.2";
+            var names = XDocument.Load(file).Descendants(kml + "Placemark").Select(p => (string)p.Element(kml + "name")).OrderBy(n => n);
+            Assert.Equal(new[] { "K1", "K2" }, names);
+        }
+
+        // Issue 17: a line and a point written to DXF as the main window's export does (AutoCAD
+        // 2000, through netDxf) and read back into an owner as its DXF import does.
+        [Fact]
+        public void LinesAndPointsWrittenToDxfReadBack()
+        {
+            NewBlast();
+            var layer = new BaseLayer(1, "Crest");
+            var line = new PolylineClass(PolylineClassType.Polyline, layer, new[] { new T3DVector(0, 0, 10), new T3DVector(25, 5, 10), new T3DVector(40, 30, 12) });
+            var point = new PointClass(new T3DVector(7.5, 8.25, 3), layer);
+            string file = TempFile(".dxf");
+            SPDxfWriter.WriteDXF(file, new List<BaseEntity> { line, point }, SPDxfWriter.DxfExportFormat.AutoCad2000,
+                SPDxfWriter.SurfaceExportMode.Face3D, out int written, null);
+            Assert.Equal(2, written);
+
+            var owner = new SmallEntityOwner();
+            SPDxfReader.ReadDXF(file, owner, out int entities, out int points, out int layers, 1d);
+            var lineBack = owner.Entities().OfType<PolylineClass>().Single();
+            Assert.Equal(new[] { 0d, 25, 40 }, lineBack.CoordsList.Select(c => Math.Round(c.X, 3)));
+            Assert.Equal(30, lineBack.CoordsList[2].Y, 3);
+            Assert.Equal(12, lineBack.CoordsList[2].Z, 3);
+            var pointBack = owner.Entities().OfType<PointClass>().Single();
+            Assert.Equal(7.5, pointBack.Coords.X, 3);
+            Assert.Equal(8.25, pointBack.Coords.Y, 3);
+            Assert.Equal("CREST", pointBack.Layer.Name.ToUpperInvariant());
+        }
+    }
+}
