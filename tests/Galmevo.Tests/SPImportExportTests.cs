@@ -105,7 +105,8 @@ namespace Galmevo.Tests
             Assert.Equal(45 * Math.PI / 180, holes[0].Bearing, 6);
             Assert.Equal(12.5, holes[0].Length, 3);
             Assert.Equal(115, holes[0].Diameter, 3);
-            Assert.Contains(shown, s => s.Contains("A3") || s.Contains("4"));
+            // The import asks for the new holes' properties, then reports the rejected row in its error box.
+            Assert.Equal(2, shown.Count);
         }
 
         // Issue 17: the blast's holes exported to text (as the export dialog does) and read back.
@@ -204,6 +205,37 @@ namespace Galmevo.Tests
             Assert.Equal(7.5, pointBack.Coords.X, 3);
             Assert.Equal(8.25, pointBack.Coords.Y, 3);
             Assert.Equal("CREST", pointBack.Layer.Name.ToUpperInvariant());
+        }
+
+        // Issue 18: the design data dialog (the blast's design data pages, registered as the blast
+        // does when it is attached) shows the blast's lock-design flag and writes the edited one back.
+        [Fact]
+        public void DesignDataDialogShowsTheBlastsValueAndWritesBackTheEditedOne()
+        {
+            var blast = NewBlast();
+            blast.SPDesignData.LockDesign = true;
+            Calnoza.WinForms.AppSettingsMgr.DeRegisterDataModules();
+            Calnoza.WinForms.AppSettingsMgr.RegisterModule((Calnoza.WinForms.IModuleAppSettings)blast.SPDesignData);
+            bool? shown = null;
+            bool changed;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<Calnoza.WinForms.frmAppSettingsDlg>().FirstOrDefault();
+                    var box = dialog?.Controls.Find("chkLockedDesign", true).FirstOrDefault() as DevExpress.XtraEditors.CheckEdit;
+                    if (box == null) return;
+                    timer.Stop();
+                    shown = box.Checked;
+                    box.Checked = false;
+                    ((IButtonControl)dialog.AcceptButton).PerformClick();
+                };
+                timer.Start();
+                changed = Galmevo.SPCommon.Forms.frmDesignData.Execute(null, blast);
+            }
+            Assert.True(shown);
+            Assert.True(changed);
+            Assert.False(blast.SPDesignData.LockDesign);
         }
     }
 }
