@@ -27,6 +27,43 @@ namespace Galmevo.Tests
             service.PointSettingsAtHost();
         }
 
+        // A new blast, as the main window makes it, with a row of three holes 4 m apart.
+        private static SPBlast SmallBlast()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "SPEnvironmentTests", "");
+            // the deck firing methods as a user's saved settings hold them (they have no default)
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetInteger(DesignData.PREF_NODENAME + "/" + DesignData.PREF_EBSINTERMETH, 0);
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetInteger(DesignData.PREF_NODENAME + "/" + DesignData.PREF_EBSINTRAMETH, 0);
+            var blast = new SPBlast();
+            BlastContext.Context = blast;
+            blast.UndoManager.BeginTransaction("Add holes");
+            for (int i = 0; i < 3; i++)
+                blast.AddHole(new T3DVector(100 + 4 * i, 200, 50), new T3DVector(100 + 4 * i, 200, 38), new HoleDesignData(), Guid.NewGuid());
+            blast.UndoManager.CommitTransaction();
+            return blast;
+        }
+
+        [Fact]
+        public void BlastDrillPlanExportedToIredesIsReadBackWithItsHoles()
+        {
+            SPBlast blast = SmallBlast();
+            string file = Path.GetTempFileName();
+            try
+            {
+                SPIredesInterface.ExportIredesDataSPi(blast, file, Versions.Version_1_2, exportCoordinateSystem: SPIredesInterface.ExportCoordinateSystem.XYZ);
+                var plan = Assert.IsType<DRPPlanWrapper>(SPIredesInterface.ImportIredes(file));
+
+                var holes = blast.Nodes.OfType<BaseHole>().ToList();
+                Assert.Equal(holes.Select(h => h.HoleID), plan.Root._DrillPlan._Holes.Select(h => h._HoleName.Value));
+                Assert.Equal(108, plan.Root._DrillPlan._Holes[2]._StartPoint._PointX, 3);
+                Assert.Equal(38, plan.Root._DrillPlan._Holes[2]._EndPoint._PointZ, 3);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         [Fact]
         public async Task SiteProductsListedFromTheServiceAreKeptInTheProductCache()
         {
