@@ -205,6 +205,8 @@ namespace CosmosService
                 }
                 foreach (var property in holePost.Properties())
                     hole[ToCamel(property.Name)] = property.Value.DeepClone();
+                if (hole["design"] is JObject design && (design["decks"] == null || design["decks"].Type == JTokenType.Null))
+                    design["decks"] = new JArray(); // a design posted without decks is read back with none
                 hole["isDeleted"] = false;
                 hole["dateModified"] = now;
                 hole["latestEventTime"] = now;

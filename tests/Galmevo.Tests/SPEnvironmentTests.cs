@@ -65,6 +65,35 @@ namespace Galmevo.Tests
         }
 
         [Fact]
+        public async Task BlastDrillPlanExportedToTheServiceIsImportedIntoANewBlastWithTheSameHoles()
+        {
+            LoginResult login = await CosmosAuthenticator.Instance.AuthenticateWithUserLogin(null, true);
+            Assert.Equal(LoginResultStatus.Success, login.Status);
+            SPBlast blast = SmallBlast();
+            Guid siteId = Guid.NewGuid();
+            var plans = new PlanApi(CosmosConfiguration.ExternalApiUri().AbsoluteUri);
+            plans.Configuration.AccessToken = login.ActiveLogin.AccessToken;
+            var created = await plans.CreatePlanAsync(siteId, PlanPostDto.FromBlastSimple(blast));
+
+            string json;
+            using (var client = new HttpClient())
+            {
+                client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", login.ActiveLogin.AccessToken);
+                json = await client.GetStringAsync(CosmosConfiguration.ExternalApiUri().AbsoluteUri + "v3/" + siteId + "/plans/" + created.Id + "?includeHoles=true");
+            }
+            var sent = blast.Nodes.OfType<BaseHole>().ToList();
+            SPBlast imported = new SPBlast();
+            BlastContext.Context = imported;
+            // as the import window does: the blast refers to the site and plan, the plan's notes come along
+            imported.BlastHeader.CosmosSettings = new BlastCosmosSettings { SiteID = siteId, PlanID = created.Id };
+            var notes = await new PlanNoteApi().GetPlanNotesAsync(siteId, created.Id, true);
+            new CosmosImportPlan(imported).ImportPlan(json, null, notes, importActualsWherePresent: false, undoTransactionTitle: "Import plan");
+
+            var holes = imported.Nodes.OfType<BaseHole>().ToList();
+            Assert.Equal(sent.Select(h => h.HoleID), holes.Select(h => h.HoleID));
+            Assert.Equal(sent.Select(h => h.Coords.X), holes.Select(h => Math.Round(h.Coords.X, 3)));
+        }
+            [Fact]
         public async Task SiteProductsListedFromTheServiceAreKeptInTheProductCache()
         {
             LoginResult login = await CosmosAuthenticator.Instance.AuthenticateWithUserLogin(null, true);
