@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+using Cosmos.Authentication;
+using Cosmos.XApi;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.IREDES;
+using Galmevo.SPCommon;
+using Galmevo.SPCommon.Classes;
+using Galmevo.SPCommon.Cosmos.XApi;
+using Galmevo.SPCosmos.Api;
+using Galmevo.SPCosmos.Client;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    /// <summary>The jobs of issues 15, 19 and 20 run on a blast made as the main window makes it.</summary>
+    [Collection("Cloud")]
+    public class SPEnvironmentTests : IClassFixture<CloudServiceFixture>
+    {
+        public SPEnvironmentTests(CloudServiceFixture service)
+        {
+            service.PointSettingsAtHost();
+        }
+
+        // A new blast, as the main window makes it, with a row of three holes 4 m apart.
+        private static SPBlast SmallBlast()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "SPEnvironmentTests", "");
+            // the deck firing methods as a user's saved settings hold them (they have no default)
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetInteger(DesignData.PREF_NODENAME + "/" + DesignData.PREF_EBSINTERMETH, 0);
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetInteger(DesignData.PREF_NODENAME + "/" + DesignData.PREF_EBSINTRAMETH, 0);
+            var blast = new SPBlast();
+            BlastContext.Context = blast;
+            blast.UndoManager.BeginTransaction("Add holes");
+            for (int i = 0; i < 3; i++)
+                blast.AddHole(new T3DVector(100 + 4 * i, 200, 50), new T3DVector(100 + 4 * i, 200, 38), new HoleDesignData(), Guid.NewGuid());
+            blast.UndoManager.CommitTransaction();
+            return blast;
+        }
+
+        [Fact]
+        public void BlastDrillPlanExportedToIredesIsReadBackWithItsHoles()
+        {
+            SPBlast blast = SmallBlast();
+            string file = Path.GetTempFileName();
+            try
+            {
+                SPIredesInterface.ExportIredesDataSPi(blast, file, Versions.Version_1_2, exportCoordinateSystem: SPIredesInterface.ExportCoordinateSystem.XYZ);
+                var plan = Assert.IsType<DRPPlanWrapper>(SPIredesInterface.ImportIredes(file));
+
+                var holes = blast.Nodes.OfType<BaseHole>().ToList();
+                Assert.Equal(holes.Select(h => h.HoleID), plan.Root._DrillPlan._Holes.Select(h => h._HoleName.Value));
+                Assert.Equal(108, plan.Root._DrillPlan._Holes[2]._StartPoint._PointX, 3);
+                Assert.Equal(38, plan.Root._DrillPlan._Holes[2]._EndPoint._PointZ, 3);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public async Task BlastDrillPlanExportedToTheServiceIsImportedIntoANewBlastWithTheSameHoles()
+        {
+            LoginResult login = await CosmosAuthenticator.Instance.AuthenticateWithUserLogin(null, true);
+            Assert.Equal(LoginResultStatus.Success, login.Status);
+            SPBlast blast = SmallBlast();
+            Guid siteId = Guid.NewGuid();
+            var plans = new PlanApi(CosmosConfiguration.ExternalApiUri().AbsoluteUri);
+            plans.Configuration.AccessToken = login.ActiveLogin.AccessToken;
+            var created = await plans.CreatePlanAsync(siteId, PlanPostDto.FromBlastSimple(blast));
+
+            string json;
+            using (var client = new HttpClient())
+            {
+                client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", login.ActiveLogin.AccessToken);
+                json = await client.GetStringAsync(CosmosConfiguration.ExternalApiUri().AbsoluteUri + "v3/" + siteId + "/plans/" + created.Id + "?includeHoles=true");
+            }
+            var sent = blast.Nodes.OfType<BaseHole>().ToList();
+            SPBlast imported = new SPBlast();
+            BlastContext.Context = imported;
+            // as the import window does: the blast refers to the site and plan, the plan's notes come along
+            imported.BlastHeader.CosmosSettings = new BlastCosmosSettings { SiteID = siteId, PlanID = created.Id };
+            var notes = await new PlanNoteApi().GetPlanNotesAsync(siteId, created.Id, true);
+            new CosmosImportPlan(imported).ImportPlan(json, null, notes, importActualsWherePresent: false, undoTransactionTitle: "Import plan");
+
+            var holes = imported.Nodes.OfType<BaseHole>().ToList();
+            Assert.Equal(sent.Select(h => h.HoleID), holes.Select(h => h.HoleID));
+            Assert.Equal(sent.Select(h => h.Coords.X), holes.Select(h => Math.Round(h.Coords.X, 3)));
+        }
+            [Fact]
+        public async Task SiteProductsListedFromTheServiceAreKeptInTheProductCache()
+        {
+            LoginResult login = await CosmosAuthenticator.Instance.AuthenticateWithUserLogin(null, true);
+            Guid siteId = Guid.NewGuid();
+            using (var client = new HttpClient())
+            {
+                client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", login.ActiveLogin.AccessToken);
+                string products = "{\"products\":[{\"type\":\"bulk\",\"name\":\"Emulsion 80\"},{\"type\":\"packaged\",\"name\":\"Booster 400\"}]}";
+                Assert.True((await client.PostAsync(CosmosConfiguration.ExternalApiUri().AbsoluteUri + "v3/" + siteId + "/products", new StringContent(products, System.Text.Encoding.UTF8, "application/json"))).IsSuccessStatusCode);
+            }
+            Directory.CreateDirectory(CosmosProductMgr.GetProductCacheFolderName());
+
+            CosmosProductMgr.SaveProducts(siteId, "West Pit", await Galmevo.SPCosmos.Services.ProductService.GetProducts(siteId), "AU");
+
+            Assert.Contains(CosmosProductMgr.GetSiteList(), s => s.SiteId == siteId && s.SiteName.StartsWith("West Pit"));
+            var cached = CosmosProductMgr.GetCosmosProducts(siteId);
+            Assert.Equal(new[] { "Emulsion 80", "Booster 400" }, cached.Products.Products.Select(p => p.Name));
+            Assert.Equal("AU", cached.CountryCode);
+        }
+    }
+}
