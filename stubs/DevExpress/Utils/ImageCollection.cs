@@ -5,8 +5,13 @@ using System.Drawing;
 namespace DevExpress.Utils
 {
   /// <summary>A list of images (of one size) that buttons and editors take their pictures from.</summary>
-  public class ImageCollection : Component
+  public class ImageCollection : Component, System.ComponentModel.ISupportInitialize
   {
+    /// <summary>Nothing to defer: the designer's initialisation brackets do nothing here.</summary>
+    public void BeginInit() { }
+
+    public void EndInit() { }
+
     public ImageCollection() { }
 
     public ImageCollection( IContainer container )

@@ -5,8 +5,13 @@ using DevExpress.LookAndFeel;
 namespace DevExpress.XtraBars
 {
   /// <summary>Look settings shared by bar and dock managers; only stored (looks).</summary>
-  public class BarAndDockingController : Component
+  public class BarAndDockingController : Component, System.ComponentModel.ISupportInitialize
   {
+    /// <summary>Nothing to defer: the designer's initialisation brackets do nothing here.</summary>
+    public void BeginInit() { }
+
+    public void EndInit() { }
+
     public BarAndDockingController() { }
 
     public BarAndDockingController( IContainer container )

@@ -11,8 +11,13 @@ namespace DevExpress.XtraBars
   /// A panel of controls that pops up under a drop-down button: hidden where it is placed, it is moved
   /// into a ToolStripDropDown while shown and put back when that closes.
   /// </summary>
-  public class PopupControlContainer : Panel, IDXDropDownControl
+  public class PopupControlContainer : Panel, IDXDropDownControl, System.ComponentModel.ISupportInitialize
   {
+    /// <summary>Nothing to defer: the designer's initialisation brackets do nothing here.</summary>
+    public void BeginInit() { }
+
+    public void EndInit() { }
+
     private ToolStripDropDown _DropDown;
     private Control _Home;
 
