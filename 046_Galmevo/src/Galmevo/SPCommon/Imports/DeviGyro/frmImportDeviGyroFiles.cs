@@ -59,7 +59,7 @@ namespace Galmevo.SPCommon.Imports.DeviGyro
             }
         }
 
-        internal static DeviDeviceString ReadFile(string file)
+        public static DeviDeviceString ReadFile(string file)
         {
             var result = new DeviDeviceString { _HoleID = Path.GetFileNameWithoutExtension(file) };
             int e = 1, n = 2, z = 3;

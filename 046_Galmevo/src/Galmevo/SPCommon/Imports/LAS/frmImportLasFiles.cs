@@ -84,7 +84,7 @@ namespace Galmevo.SPCommon.Imports.LAS
         }
 
         /// <summary>Reads the well name, curve mnemonics, depth unit and data rows (NULL values as NaN).</summary>
-        internal static void ReadLas(string file, out string well, out List<string> curves, out bool feet, out List<double[]> rows)
+        public static void ReadLas(string file, out string well, out List<string> curves, out bool feet, out List<double[]> rows)
         {
             well = "";
             curves = new List<string>();
