@@ -105,6 +105,80 @@ namespace Galmevo.Tests
             Assert.Equal(8 * Galmevo.CommonDesign.HoleLoading.MdcuMinToeCharge(45), Galmevo.CommonDesign.HoleLoading.MdcuMinToeCharge(90), 6);
         }
 
+        // The main program's start check: with a country chosen and its product catalogue cached,
+        // CheckForDefaultCountry answers the country at once, asking nothing and logging in nowhere.
+        [Fact]
+        public void CountryWithCachedProductsIsAnsweredWithoutAsking()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            Galmevo.SPCommon.CountryResources.CountrySupport.CountryCode = "NZL";
+            string folder = Galmevo.SPCommon.CountryResources.CountrySupport.GetProductCacheFolderName();
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "NZL.dat"), "{}");
+
+            Assert.True(Galmevo.SPCommon.CountryResources.CountrySupport.CachedDataExists());
+            Assert.Equal("NZL", Galmevo.SPCommon.CountryResources.CountrySupport.CheckForDefaultCountry(null).Result);
+        }
+
+        // The text import dialog's parsing of a hole file: header lines are kept whole, runs of
+        // spaces make one delimiter, and a quoted cell keeps its spaces and doubled quotes.
+        [Fact]
+        public void TextImportParsesASpaceDelimitedHoleFile()
+        {
+            string file = "HoleID X Y Z\n\n\"H 1\"   10.5  20.25 100\nH2 11 21 \"say \"\"hi\"\"\"\n";
+            var importer = new Galmevo.SPTunnels.Imports.SPTextImporter(null, new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(file)));
+            var format = new Galmevo.SPTunnels.Imports.SPTextImporterFormat(Galmevo.SPTunnels.Imports.SPTextImporter.ImportType.blastholes,
+                " ", ".", "", 1, 0.1, new[] { "Hole ID", "Collar X", "Collar Y", "Collar Z" });
+            var parser = importer.Parse(format);
+
+            Assert.Equal("HoleID X Y Z", importer.FileHeader[0]);
+            Assert.Equal(2, importer.MaxRows);
+            Assert.Equal(4, importer.MaxColumns);
+            Assert.Equal("H 1", importer.Cell(0, 0));
+            Assert.Equal("20.25", importer.Cell(0, 2));
+            Assert.Equal("say \"hi\"", parser.Cell(1, 3));
+        }
+
+        // A tunnel project saved to its file and read back keeps its title and author.
+        [Fact]
+        public void TunnelProjectSavedAndReadBackKeepsItsHeader()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + "." + Galmevo.SPTunnels.SPTProject.DEFAULT_EXTENSION);
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            var project = new Galmevo.SPTunnels.SPTProject(false, false);
+            project.DataFileMgr.Filename = file;
+            project.FileHeader.Title = "Decline 4";
+            project.FileHeader.Author = "Shift engineer";
+            project.SaveFile();
+
+            var read = new Galmevo.SPTunnels.SPTProject(false, false);
+            read.DataFileMgr.Filename = file;
+            read.ReadFile(false);
+            Assert.Equal("Decline 4", read.FileHeader.Title);
+            Assert.Equal("Shift engineer", read.FileHeader.Author);
+            Assert.Equal(Galmevo.SPTunnels.SPTProject.FileFormatType.NewFormat, read.FileFormat);
+        }
+
+        // The powder factor calculator of a round: the rock is the convex hull of the picked
+        // points (inner points dropped) times the required advance.
+        [Fact]
+        public void PowderFactorRockIsTheHullAreaTimesTheAdvance()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            var cut = new Galmevo.SPTunnels.Classes.SPTCutOwner(null, false) { RequiredAdvance = 3.5 };
+            var hull = new System.Collections.Generic.List<Galmevo.EVLibrary.T3DVector>();
+            cut.PowderFactorCalculator(new[] { new Galmevo.EVLibrary.T3DVector(0, 0, 0), new Galmevo.EVLibrary.T3DVector(4, 0, 0),
+                new Galmevo.EVLibrary.T3DVector(1, 1, 0), new Galmevo.EVLibrary.T3DVector(4, 3, 0), new Galmevo.EVLibrary.T3DVector(0, 3, 0) },
+                hull, out double rock, out double mass);
+
+            Assert.Equal(4, hull.Count);
+            Assert.Equal(12 * 3.5, rock, 6);
+            Assert.Equal(0, mass);
+        }
+
         private static Galmevo.RMLibrary.ExplResource TunnelProduct(string name)
         {
             return System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<Galmevo.RMLibrary.ExplResource>(Galmevo.CommonDesign.BlastContext.Context.Resources.Resources()), r => r.Name == name);

@@ -14,6 +14,7 @@ namespace Galmevo.EVLibrary
     /// The layers of an entity owner, in groups sorted by their sort order; one layer is the
     /// default that new entities go on.
     /// </summary>
+    [XSerializable]
     public class BaseLayerManager : ILayerManager, IXmlSerializable
     {
         private readonly List<ILayerGroup> _Groups = new List<ILayerGroup>();
@@ -257,6 +258,7 @@ namespace Galmevo.EVLibrary
         }
 
         /// <summary>A layer group as written to XML.</summary>
+        [XSerializable]
         public class LayerGroupRecord : IXmlSerializable
         {
             public int ID, SortOrder;
@@ -296,6 +298,7 @@ namespace Galmevo.EVLibrary
         }
 
         /// <summary>A layer as written to XML.</summary>
+        [XSerializable]
         public class LayerRecord : IXmlSerializable
         {
             public int ID, Colour, LineStyle, PointStyle, BrushStyle;
