@@ -179,6 +179,37 @@ namespace Galmevo.Tests
             Assert.Equal(0, mass);
         }
 
+        // The hole table the main window opens: attached to a blast and shown, it lists the
+        // blast's holes one a row in hole ID order (A2 before A10).
+        [Fact]
+        public void HoleTableViewListsTheBlastsHolesInIDOrder()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            var blast = new Galmevo.SPCommon.SPBlast();
+            Galmevo.CommonDesign.BlastContext.Context = blast;
+            foreach (string id in new[] { "A10", "A2" })
+                blast.AddEntity(new Galmevo.SPCommon.SPHole(new Galmevo.EVLibrary.T3DVector(id.Length, 0, 0), new Galmevo.CommonDesign.HoleDesignData()) { HoleID = id, Layer = blast.LayerManager.LayerByID(2) });
+
+            var view = new Galmevo.SPTunnels.Forms.frmHoleTableView { DipView = false };
+            try
+            {
+                blast.AttachView(view);
+                view.Show();
+                view.RefreshView();
+                var grid = (System.Windows.Forms.DataGridView)view.Controls.Find("gridHoles", true)[0];
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal("A2", grid.Rows[0].Cells[0].Value);
+                Assert.Equal("A10", grid.Rows[1].Cells[0].Value);
+            }
+            finally
+            {
+                view.ForceClose();
+            }
+        }
+
         private static Galmevo.RMLibrary.ExplResource TunnelProduct(string name)
         {
             return System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<Galmevo.RMLibrary.ExplResource>(Galmevo.CommonDesign.BlastContext.Context.Resources.Resources()), r => r.Name == name);

@@ -11,8 +11,11 @@ namespace DevExpress.XtraBars
   /// A panel of controls that pops up under a drop-down button: hidden where it is placed, it is moved
   /// into a ToolStripDropDown while shown and put back when that closes.
   /// </summary>
-  public class PopupControlContainer : Panel, IDXDropDownControl
+  public class PopupControlContainer : Panel, IDXDropDownControl, ISupportInitialize
   {
+    void ISupportInitialize.BeginInit() { }
+    void ISupportInitialize.EndInit() { }
+
     private ToolStripDropDown _DropDown;
     private Control _Home;
 
