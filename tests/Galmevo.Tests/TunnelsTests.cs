@@ -210,6 +210,29 @@ namespace Galmevo.Tests
             }
         }
 
+        // The tunnel blast summary report data: one row with the round's hole count, and the
+        // numbered fields counting the holes of each hole type (field n is hole type n-1).
+        [Fact]
+        public void TunnelBlastSummaryCountsHolesByType()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            var blast = new Galmevo.SPTunnels.SPTBlast(false, false, 3.0);
+            Galmevo.CommonDesign.BlastContext.Context = blast;
+            foreach (int type in new[] { 0, 1, 0 })
+                blast.AddEntity(new Galmevo.SPTunnels.Entities.SPTHole(new Galmevo.EVLibrary.T3DVector(type, 0, 0), new Galmevo.SPTunnels.Classes.SPTHoleDesignData())
+                    { HoleType = type, Layer = blast.LayerManager.LayerByID(2) });
+
+            var data = new System.Collections.Generic.List<Galmevo.SPReporting.ReportDataCollection>();
+            blast.GetReportDataSources("RPTTunBlastSummary", data, false, null);
+            var summary = (Galmevo.SPReporting.Classes.RPTTunBlastSummary)System.Linq.Enumerable.Single(System.Linq.Enumerable.Cast<object>(data[0].Data));
+            Assert.Equal(3, summary.NoOfHoles);
+            Assert.Equal(2, summary.NoOfHoles1);
+            Assert.Equal(1, summary.NoOfHoles2);
+        }
+
         private static Galmevo.RMLibrary.ExplResource TunnelProduct(string name)
         {
             return System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<Galmevo.RMLibrary.ExplResource>(Galmevo.CommonDesign.BlastContext.Context.Resources.Resources()), r => r.Name == name);
