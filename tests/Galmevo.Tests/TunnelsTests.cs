@@ -233,6 +233,38 @@ namespace Galmevo.Tests
             Assert.Equal(1, summary.NoOfHoles2);
         }
 
+        // A cut from the cut owner placed on a round's face: its holes join the round's cut group moved by the
+        // given point, flattened onto the face (Z = 0), with their diameters kept.
+        [Fact]
+        public void CutHolesAreLaidOutOnTheFaceAtTheGivenPoint()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            var cut = new Galmevo.SPTunnels.Classes.SPTCutOwner(null, false);
+            Galmevo.CommonDesign.BlastContext.Context = cut;
+            foreach (double x in new[] { -0.5, 0.5 })
+                cut.AddEntity(new Galmevo.SPTunnels.Entities.SPTHole(new Galmevo.EVLibrary.T3DVector(x, 0.2, 1.0), new Galmevo.SPTunnels.Classes.SPTHoleDesignData())
+                    { Diameter = 102, Layer = cut.LayerManager.LayerByID(2) });
+
+            cut.DataFileMgr.Thumbnail = new System.Drawing.Bitmap(16, 16);
+            var project = new Galmevo.SPTunnels.SPTProject(false, false);
+            project.DataFileMgr.Filename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".stz");
+            project.SaveFile();
+            var blast = new Galmevo.SPTunnels.SPTBlast(false, false, 3.0) { Project = project };
+            Galmevo.CommonDesign.BlastContext.Context = blast;
+            blast.AddCut(cut, new Galmevo.EVLibrary.T3DVector(2, 1.5, 0));
+
+            var holes = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.OfType<Galmevo.SPTunnels.Entities.SPTHole>(blast.GetCut().SubEntities), h => h.Coords.X));
+            Assert.Equal(2, holes.Count);
+            Assert.Equal(1.5, holes[0].Coords.X, 6);
+            Assert.Equal(2.5, holes[1].Coords.X, 6);
+            Assert.Equal(1.7, holes[0].Coords.Y, 6);
+            Assert.Equal(0, holes[1].Coords.Z, 6);
+            Assert.Equal(102, holes[1].Diameter, 6);
+        }
+
         private static Galmevo.RMLibrary.ExplResource TunnelProduct(string name)
         {
             return System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<Galmevo.RMLibrary.ExplResource>(Galmevo.CommonDesign.BlastContext.Context.Resources.Resources()), r => r.Name == name);
