@@ -296,10 +296,9 @@ namespace Galmevo.CommonDesign
 			_EBSMaxFiringTime = PreferenceMgr.UserData.asDouble(PREF_NODENAME+"/"+PREF_EBSMAXTIME,DEF_EBS_MAX_TIME);
 			// Hole labelling starts at "A1" when no preference is stored.
 			_NextHoleID = PreferenceMgr.UserData.asString(PREF_NODENAME+"/"+PREF_NEXTID,"A1");
-			// No default is passed, so the method depends on whatever asInteger returns for a
-			// missing key.
-			_EBSInterDeckMethod = (DelayFiringMethod)PreferenceMgr.UserData.asInteger(PREF_NODENAME+"/"+PREF_EBSINTERMETH);
-			_EBSIntraDeckMethod = (DelayFiringMethod)PreferenceMgr.UserData.asInteger(PREF_NODENAME+"/"+PREF_EBSINTRAMETH);
+			// Nothing stores these two keys: a missing key reads as the first method.
+			_EBSInterDeckMethod = (DelayFiringMethod)PreferenceMgr.UserData.asInteger(PREF_NODENAME+"/"+PREF_EBSINTERMETH, 0);
+			_EBSIntraDeckMethod = (DelayFiringMethod)PreferenceMgr.UserData.asInteger(PREF_NODENAME+"/"+PREF_EBSINTRAMETH, 0);
 			_EBSHoleSpacing = PreferenceMgr.UserData.asDouble(PREF_NODENAME+"/"+PREF_EBSSPACING,5.0f);
 			_EBSHoleBurden = PreferenceMgr.UserData.asDouble(PREF_NODENAME+"/"+PREF_EBSBURDEN,6.0f);
 			_EBSSpacingDelay = PreferenceMgr.UserData.asDouble(PREF_NODENAME+"/"+PREF_EBSSPACINGDELAY,17.0f);
