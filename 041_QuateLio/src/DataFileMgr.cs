@@ -694,7 +694,7 @@ namespace QuateLio
     /// <returns>List of recovery filenames, empty if none available</returns>
     private static List<string> RecoveryFiles()
     {
-      string flist = Calnoza.Utils.IO.PreferenceMgr.UserData.asString(PREF_NODENAME + "/" + PREF_RECOVERY);
+      string flist = Calnoza.Utils.IO.PreferenceMgr.UserData.asString(PREF_NODENAME + "/" + PREF_RECOVERY, "");
       string[] fnames = flist.Split('|');
       // Only keep files that still exist
       List<string> rf = new List<string>();

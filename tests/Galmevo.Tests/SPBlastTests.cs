@@ -1,0 +1,63 @@
+using System;
+using System.Linq;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.SPCommon;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    public class SPBlastTests
+    {
+        /// <summary>A new blast as the main window makes it (File New without a template).</summary>
+        private static SPBlast NewBlast()
+        {
+            // The program reads its preferences and starts its units before the first blast.
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "SPBlastTests", "");
+            QuateLio.UnitsMgr.Initialize();
+            var blast = new SPBlast();
+            BlastContext.Context = blast;
+            return blast;
+        }
+
+        /// <summary>The hole command with collar and toe clicked, in its own undo transaction.</summary>
+        private static SPHole Add(SPBlast blast, T3DVector collar, T3DVector toe)
+        {
+            blast.UndoManager.BeginTransaction("Add hole");
+            var hole = (SPHole)blast.AddHole(collar, toe, new HoleDesignData(), Guid.Empty);
+            blast.UndoManager.CommitTransaction();
+            return hole;
+        }
+
+        // Hole command with collar and toe clicked: the hole takes the length, angle and bearing
+        // of the line between them and the next hole ID.
+        [Fact]
+        public void HoleAddedByCollarAndToeTakesTheirLineAndTheNextID()
+        {
+            SPBlast blast = NewBlast();
+            var hole = Add(blast, new T3DVector(10, 20, 100), new T3DVector(10, 20, 95));
+
+            Assert.Single(blast.Holes());
+            Assert.Equal(5.0, hole.Length, 6);
+            Assert.Equal(0.0, hole.DesignAngle.Value, 6);
+            Assert.NotEqual(hole.HoleID, blast.SPDesignData.NextHoleID);
+            Assert.Null(Add(blast, new T3DVector(0, 0, 0), new T3DVector(0, 0, 0.05)));
+        }
+
+        // Undo after adding a hole in one transaction takes it away again; redo brings it back.
+        [Fact]
+        public void UndoOfAnAddedHoleRemovesItAndRedoRestoresIt()
+        {
+            SPBlast blast = NewBlast();
+            blast.UndoManager.BeginTransaction("Add hole");
+            blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.Empty);
+            blast.UndoManager.CommitTransaction();
+            Assert.Single(blast.Holes());
+
+            Assert.True(blast.UndoManager.Undo());
+            Assert.Empty(blast.Holes());
+            Assert.True(blast.UndoManager.Redo());
+            Assert.Single(blast.Holes());
+        }
+    }
+}
