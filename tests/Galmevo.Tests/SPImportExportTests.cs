@@ -52,11 +52,12 @@ namespace Galmevo.Tests
         /// <summary>Runs a call that may show message boxes, answering each box it opens with OK and keeping its text.</summary>
         private static T AnsweringOk<T>(Func<T> call, List<string> shown)
         {
+            var before = Application.OpenForms.Cast<Form>().ToList();
             using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !before.Contains(f)).ToList())
                     {
                         shown.Add(string.Join(" ", AllText(form)));
                         form.DialogResult = DialogResult.OK;
