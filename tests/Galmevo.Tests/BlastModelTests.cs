@@ -1,0 +1,234 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
+using Galmevo.SPCommon;
+using Galmevo.SPCommon.Forms;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    public class BlastModelTests
+    {
+        /// <summary>A new blast as the main window makes it (File New without a template).</summary>
+        private static SPBlast NewBlast()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "BlastModelTests", "");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            QuateLio.UnitsMgr.Initialize();
+            var blast = new SPBlast();
+            BlastContext.Context = blast;
+            return blast;
+        }
+
+        /// <summary>
+        /// Runs a test as a premium session, whose licence brings the row and baseline layers the
+        /// pattern tool draws on; the variant is put back after.
+        /// </summary>
+        private static void Premium(Action test)
+        {
+            var before = QuateLio.SPFeatures.Variant;
+            try
+            {
+                QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+                test();
+            }
+            finally
+            {
+                QuateLio.SPFeatures.Variant = before;
+            }
+        }
+
+        private static SPHole Add(SPBlast blast, double x, double y)
+        {
+            blast.UndoManager.BeginTransaction("Add hole");
+            var hole = (SPHole)blast.AddHole(new T3DVector(x, y, 100), new T3DVector(x, y, 90), new HoleDesignData(), Guid.Empty);
+            blast.UndoManager.CommitTransaction();
+            return hole;
+        }
+
+        /// <summary>The pattern tool in a plan view: its workbox filled in, then two clicks along the first row.</summary>
+        private static void DrawPattern(SPBlast blast, decimal burden, decimal spacing, int holes, int rows)
+        {
+            using (var form = new Form { ClientSize = new Size(400, 400) })
+            using (var bars = new DevExpress.XtraBars.BarManager())
+            {
+                var view = new EVOpenGLControl { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                Application.DoEvents();
+                blast.AttachView(view);
+                view.InvalidateView();
+                view.ZoomAll();
+                var manager = new ToolManager { EntityOwner = blast, EditView = view, _BarManager = bars, _ParentForm = form };
+                var tool = new SPPatternTool();
+                manager.AddTool(tool);
+                manager.CurrentTool = tool;
+
+                var entries = Application.OpenForms.OfType<frmAddPatternDlg>().Last().Controls[0].Controls.Cast<Control>().ToList();
+                NumericUpDown Spin(string caption) => (NumericUpDown)entries[entries.FindIndex(c => c is Label && c.Text == caption) + 1];
+                Spin("Burden").Value = burden;
+                Spin("Spacing").Value = spacing;
+                Spin("Holes a row").Value = holes;
+                Spin("Rows").Value = rows;
+                tool.MouseDown(new MouseEventArgs(MouseButtons.Left, 1, 100, 200, 0));
+                tool.MouseDown(new MouseEventArgs(MouseButtons.Left, 1, 300, 200, 0));
+                manager.CurrentTool = null;
+                blast.ReleaseView(view);
+            }
+        }
+
+        /// <summary>Detonating cord put on the first surface slot of the palette; its delay is its propagation time.</summary>
+        private static RMISSelector Cord(SPBlast blast, double msPerMetre)
+        {
+            var cord = new ISResource { Name = "Cord", PackName = "500m", Source = "AUS", DelayNum = "0", PropDel = msPerMetre, TieType = ISResource.TTCORD, CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid() };
+            blast.Resources.AddResource(cord);
+            blast.Resources.SelectAt(cord.GetGRID(), 0);
+            return blast.Resources.GetSelector(0);
+        }
+
+        private static void Tie(SPBlast blast, BaseNode from, BaseNode to, RMISSelector selector)
+        {
+            blast.UndoManager.BeginTransaction("Tie");
+            SPTie.AddTie(from, to, selector, SPTie.BendType.None);
+            blast.UndoManager.CommitTransaction();
+        }
+
+        private static string TempFile(string ext) => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ext);
+
+        private static SPBlast Open(string file)
+        {
+            BlastContext.Context = null;
+            var read = new SPBlast();
+            read.DataFileMgr.Filename = file;
+            read.ReadFile(true, true);
+            return read;
+        }
+
+        // Job: a blast with holes, rows and ties saved to its file and read back equal.
+        [Fact]
+        public void BlastSavedToItsFileIsReadBackWithItsHolesRowsAndTies() => Premium(() =>
+        {
+            SPBlast blast = NewBlast();
+            DrawPattern(blast, 3, 4, 3, 2);
+            SPHole[] holes = blast.Holes().Cast<SPHole>().ToArray();
+            Tie(blast, holes[0], holes[1], Cord(blast, 0.5));
+            string file = TempFile(SPBlast.DEFAULT_EXTENSION_WITHDOT);
+            blast.DataFileMgr.Filename = file;
+            blast.SaveFile();
+
+            SPBlast read = Open(file);
+            Assert.Equal(holes.Select(h => h.HoleID + h.Coords), read.Holes().Select(h => h.HoleID + h.Coords));
+            Assert.Equal(blast.Rows.Select(r => r.Holes.Count), read.Rows.Select(r => r.Holes.Count));
+            SPTie tie = Assert.IsType<SPTie>(Assert.Single(read.Ties));
+            Assert.Equal(new[] { holes[0].HoleID, holes[1].HoleID }, new[] { ((SPHole)tie.Node1).HoleID, ((SPHole)tie.Node2).HoleID });
+            Assert.Equal(0.5 * 4, tie.MeanDelay(), 6);
+        });
+
+        // Job: a template saved and a new blast made from it, as File New with a template does.
+        [Fact]
+        public void NewBlastMadeFromASavedTemplateHasItsHolesAsANewDesign()
+        {
+            SPBlast blast = NewBlast();
+            Add(blast, 0, 0);
+            Add(blast, 4, 0);
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            SPTemplateMgr.SetTemplateFolder(folder);
+            blast.SaveTemplate(Path.Combine(folder, "Bench 12" + SPTemplateMgr.FILE_EXT));
+
+            var templates = new SPTemplateMgr();
+            TemplateItem item = templates.Items[templates.Indexof("Bench 12")];
+            var made = new SPBlast();
+            made.ReadTemplate(item.Filename);
+
+            Assert.Equal(blast.Holes().Select(h => h.HoleID), made.Holes().Select(h => h.HoleID));
+            Assert.NotEqual(blast.BlastHeader.Guid, made.BlastHeader.Guid);
+            Assert.Equal(0, made.FileHeader.Revision);
+            Assert.Equal("", made.DataFileMgr.Filename);
+        }
+
+        // Job: a file saved by a newer version of the program is refused with its exception.
+        [Fact]
+        public void FileOfANewerVersionIsRefused()
+        {
+            SPBlast blast = NewBlast();
+            Add(blast, 0, 0);
+            string file = TempFile(SPBlast.DEFAULT_EXTENSION_WITHDOT);
+            blast.DataFileMgr.Filename = file;
+            blast.SaveFile();
+            // The next major version writes its own version into the file header.
+            Version newer = null;
+            using (var zip = ZipFile.Open(file, ZipArchiveMode.Update))
+            {
+                ZipArchiveEntry entry = zip.GetEntry("SPNETData.Xml");
+                string xml;
+                using (var reader = new StreamReader(entry.Open()))
+                    xml = reader.ReadToEnd();
+                entry.Delete();
+                var saved = System.Text.RegularExpressions.Regex.Match(xml, "(<Application>[^/<]*/)([^<]*)");
+                newer = new Version(new Version(saved.Groups[2].Value).Major + 1, 0, 0, 0);
+                xml = xml.Replace(saved.Value, saved.Groups[1].Value + newer);
+                using (var writer = new StreamWriter(zip.CreateEntry("SPNETData.Xml").Open()))
+                    writer.Write(xml);
+            }
+
+            var ex = Assert.Throws<FileSavedByAMoreRecentVersionException>(() => Open(file));
+            Assert.Equal(newer, ex.VersionThatSavedFile);
+        }
+
+        // Job: holes added in a pattern get the spacing and burden asked.
+        [Fact]
+        public void PatternHolesGetTheSpacingAndBurdenAsked() => Premium(() =>
+        {
+            SPBlast blast = NewBlast();
+            DrawPattern(blast, 3.5M, 4.25M, 3, 2);
+
+            Assert.Equal(2, blast.Rows.Count);
+            Assert.All(blast.Rows, r => Assert.Equal(3, r.Holes.Count));
+            var first = blast.Rows[0].Holes.Cast<BaseNode>().Select(h => h.Coords).ToList();
+            var second = blast.Rows[1].Holes.Cast<BaseNode>().Select(h => h.Coords).ToList();
+            for (int i = 1; i < 3; i++)
+                Assert.Equal(4.25, Plan(first[i - 1], first[i]), 3);
+            Assert.Equal(3.5, Plan(first[0], second[0]), 3);
+        });
+
+        private static double Plan(T3DVector a, T3DVector b) => Math.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y));
+
+        // Job: a tie between two holes gives the downstream hole its delay: the lead-in hole fires
+        // at the lead-in's delay and each cord tie adds its propagation time along its length.
+        [Fact]
+        public void TieGivesTheDownstreamHoleItsDelay()
+        {
+            SPBlast blast = NewBlast();
+            SPHole a = Add(blast, 0, 0), b = Add(blast, 4, 0), c = Add(blast, 4, 3);
+            SPLeadin.AddToNode(blast, a, 10);
+            RMISSelector cord = Cord(blast, 0.5);
+            Tie(blast, a, b, cord);
+            Tie(blast, b, c, cord);
+            blast.RefreshViews(false);
+
+            Assert.Equal(10, a.MeanTime, 2);
+            Assert.Equal(12, b.MeanTime, 2);
+            Assert.Equal(13.5, c.MeanTime, 2);
+        }
+
+        // Job: the drilling and consumption calculations of a small blast.
+        [Fact]
+        public void ConsumptionOfASmallBlastCountsItsDrillingAndProducts()
+        {
+            SPBlast blast = NewBlast();
+            SPHole a = Add(blast, 0, 0), b = Add(blast, 4, 0);
+            blast.RefreshViews(false);
+
+            var drilled = blast.Consumption.Consumption.Values.Single(c => c.Type == RMConsumptionType.DrillLength);
+            Assert.Equal(20, drilled.Quantity, 6);
+            Assert.Equal(2, drilled.NumHoles);
+        }
+    }
+}
