@@ -153,6 +153,45 @@ namespace Galmevo.Tests
             Assert.Equal("", made.DataFileMgr.Filename);
         }
 
+        /// <summary>Rewrites the program version in a saved file's header, as another version of the program would have written it.</summary>
+        private static Version SetSavedVersion(string file, Func<Version, Version> other)
+        {
+            Version version;
+            using (var zip = ZipFile.Open(file, ZipArchiveMode.Update))
+            {
+                ZipArchiveEntry entry = zip.GetEntry("SPNETData.Xml");
+                string xml;
+                using (var reader = new StreamReader(entry.Open()))
+                    xml = reader.ReadToEnd();
+                entry.Delete();
+                var saved = System.Text.RegularExpressions.Regex.Match(xml, "(<Application>[^/<]*/)([^<]*)");
+                version = other(new Version(saved.Groups[2].Value));
+                xml = xml.Replace(saved.Value, saved.Groups[1].Value + version);
+                using (var writer = new StreamWriter(zip.CreateEntry("SPNETData.Xml").Open()))
+                    writer.Write(xml);
+            }
+            return version;
+        }
+
+        /// <summary>Runs a call that may show message boxes, answering each box it opens (and no other window) with OK.</summary>
+        private static void AnsweringOk(Action call, System.Collections.Generic.List<string> shown)
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !before.Contains(f)).ToList())
+                    {
+                        shown.Add(form.Text);
+                        form.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                call();
+            }
+        }
+
         // Job: a file saved by a newer version of the program is refused with its exception.
         [Fact]
         public void FileOfANewerVersionIsRefused()
@@ -162,24 +201,34 @@ namespace Galmevo.Tests
             string file = TempFile(SPBlast.DEFAULT_EXTENSION_WITHDOT);
             blast.DataFileMgr.Filename = file;
             blast.SaveFile();
-            // The next major version writes its own version into the file header.
-            Version newer = null;
-            using (var zip = ZipFile.Open(file, ZipArchiveMode.Update))
-            {
-                ZipArchiveEntry entry = zip.GetEntry("SPNETData.Xml");
-                string xml;
-                using (var reader = new StreamReader(entry.Open()))
-                    xml = reader.ReadToEnd();
-                entry.Delete();
-                var saved = System.Text.RegularExpressions.Regex.Match(xml, "(<Application>[^/<]*/)([^<]*)");
-                newer = new Version(new Version(saved.Groups[2].Value).Major + 1, 0, 0, 0);
-                xml = xml.Replace(saved.Value, saved.Groups[1].Value + newer);
-                using (var writer = new StreamWriter(zip.CreateEntry("SPNETData.Xml").Open()))
-                    writer.Write(xml);
-            }
+            Version newer = SetSavedVersion(file, v => new Version(v.Major + 1, 0, 0, 0));
 
             var ex = Assert.Throws<FileSavedByAMoreRecentVersionException>(() => Open(file));
             Assert.Equal(newer, ex.VersionThatSavedFile);
+        }
+
+        // A file of an older major version opens read-only after a warning, and saving it then
+        // leaves the file as it was.
+        [Fact]
+        public void FileOfAnOlderVersionOpensReadOnlyAndIsNotOverwritten()
+        {
+            SPBlast blast = NewBlast();
+            Add(blast, 0, 0);
+            string file = TempFile(SPBlast.DEFAULT_EXTENSION_WITHDOT);
+            blast.DataFileMgr.Filename = file;
+            blast.SaveFile();
+            SetSavedVersion(file, v => new Version(5, 3, 0, 0));
+            byte[] bytes = File.ReadAllBytes(file);
+
+            var shown = new System.Collections.Generic.List<string>();
+            SPBlast read = null;
+            AnsweringOk(() => read = Open(file), shown);
+            Assert.Single(shown);
+            Assert.True(read.OldFileFormat);
+            Assert.True(read.DataFileMgr.ReadOnly);
+            Assert.Single(read.Holes());
+            read.SaveFile();
+            Assert.Equal(bytes, File.ReadAllBytes(file));
         }
 
         // Job: holes added in a pattern get the spacing and burden asked.
@@ -196,6 +245,17 @@ namespace Galmevo.Tests
             for (int i = 1; i < 3; i++)
                 Assert.Equal(4.25, Plan(first[i - 1], first[i]), 3);
             Assert.Equal(3.5, Plan(first[0], second[0]), 3);
+        });
+
+        // A pattern with no spacing is no pattern: the clicks add nothing.
+        [Fact]
+        public void PatternWithoutSpacingAddsNoHoles() => Premium(() =>
+        {
+            SPBlast blast = NewBlast();
+            DrawPattern(blast, 3, 0, 3, 2);
+
+            Assert.Empty(blast.Holes());
+            Assert.Empty(blast.Rows);
         });
 
         private static double Plan(T3DVector a, T3DVector b) => Math.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y));
@@ -218,6 +278,29 @@ namespace Galmevo.Tests
             Assert.Equal(13.5, c.MeanTime, 2);
         }
 
+        // Two holes have at most one tie: tying them the other way round replaces the first tie
+        // (undone as one step).
+        [Fact]
+        public void TieTheOtherWayReplacesTheTieBetweenTwoHoles()
+        {
+            SPBlast blast = NewBlast();
+            SPHole a = Add(blast, 0, 0), b = Add(blast, 4, 0);
+            RMISSelector cord = Cord(blast, 0.5);
+            Tie(blast, a, b, cord);
+            Tie(blast, b, a, cord);
+
+            BaseTie tie = Assert.Single(blast.Ties);
+            Assert.Same(b, tie.Node1);
+            Assert.Empty(a.ForwardTies);
+            Assert.Single(b.ForwardTies);
+
+            // Undo brings back the first tie alone.
+            Assert.True(blast.UndoManager.Undo());
+            Assert.Same(a, Assert.Single(blast.Ties).Node1);
+            Assert.Single(a.ForwardTies);
+            Assert.Empty(b.ForwardTies);
+        }
+
         // Job: the drilling and consumption calculations of a small blast.
         [Fact]
         public void ConsumptionOfASmallBlastCountsItsDrillingAndProducts()
@@ -229,6 +312,9 @@ namespace Galmevo.Tests
             var drilled = blast.Consumption.Consumption.Values.Single(c => c.Type == RMConsumptionType.DrillLength);
             Assert.Equal(20, drilled.Quantity, 6);
             Assert.Equal(2, drilled.NumHoles);
+            // Each hole's design loading is 10 m of air in the 89 mm hole, counted by volume.
+            var air = blast.Consumption.Consumption.Values.Single(c => c.Type == RMConsumptionType.ExplVolume);
+            Assert.Equal(2 * 10 * Math.PI / 4 * 0.089 * 0.089, air.Quantity, 6);
         }
     }
 }

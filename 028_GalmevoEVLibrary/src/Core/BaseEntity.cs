@@ -97,7 +97,7 @@ namespace Galmevo.EVLibrary
         public virtual void Delete(bool provUndo)
         {
             if (provUndo && _Owner != null) _Owner.UndoManager.MarkForDeleteUndo(this);
-            _Layer?.Delete(this);
+            Unlink(); // off its layer and out of the links it made (a tie leaves its nodes), as undo of an add does
             DeletedFlag = true;
             _Owner?.RemoveEntity(this, !provUndo);
             InvalidateCalculations();
@@ -107,7 +107,7 @@ namespace Galmevo.EVLibrary
         public virtual bool Delete(bool provUndo, bool massive)
         {
             if (provUndo && _Owner != null) _Owner.UndoManager.MarkForDeleteUndo(this);
-            _Layer?.Delete(this);
+            Unlink(); // off its layer and out of the links it made (a tie leaves its nodes), as undo of an add does
             DeletedFlag = true;
             _Owner?.RemoveEntity(this, massive);
             if (!massive) InvalidateCalculations();
