@@ -41,11 +41,11 @@ namespace Galmevo.Tests
             }
         }
 
-        /// <summary>The hole command with collar and toe given, in its own undo transaction.</summary>
-        private static SPHole Add(SPBlast blast, T3DVector collar, T3DVector toe)
+        /// <summary>A hole by collar and toe as the main window adds one, in its own undo transaction.</summary>
+        private static SPHole Add(SPBlast blast, T3DVector collar, T3DVector toe, HoleDesignData data = null)
         {
             blast.UndoManager.BeginTransaction("Add hole");
-            var hole = (SPHole)blast.AddHole(collar, toe, new HoleDesignData(), Guid.Empty);
+            var hole = SPHole.AddHole(blast, collar, toe, data ?? new HoleDesignData(), Guid.NewGuid());
             blast.UndoManager.CommitTransaction();
             return hole;
         }
@@ -135,6 +135,37 @@ namespace Galmevo.Tests
                 Assert.Equal(2, blast.Holes().Count());
             }
         }
+
+        // The blast's volume is the rock between the collar level and the grade its holes are
+        // drilled to: each hole takes the mean of its collar and toe areas times its height, so a
+        // hole inside a staggered 5 m by 4 m pattern of vertical holes from RL 100 to grade 90 holds
+        // 5 x 4 x 10 m3, and a grade 2 m deeper adds a fifth to every hole.
+        [Fact]
+        public void BlastVolumeIsTheRockBetweenCollarAndToeLevels() => Premium(blast =>
+        {
+            List<SPHole> Pattern(SPBlast b, double grade)
+            {
+                var data = new HoleDesignData { DrillMethod = DrillingMethodType.DrillToRL, GradeRL = grade };
+                var made = new List<SPHole>();
+                for (int row = 0; row < 3; row++)
+                    for (int i = 0; i < 3; i++)
+                        made.Add(Add(b, new T3DVector(5 * i + 2.5 * (row % 2), 4 * row, 100), new T3DVector(5 * i + 2.5 * (row % 2), 4 * row, grade), data));
+                return made;
+            }
+            List<SPHole> holes = Pattern(blast, 90);
+            SPHole middle = holes[4];
+
+            // As the main window does before a report.
+            blast.VolumeCalc.ForceCalculationIfRequired();
+            double volume = blast.CalculateBlastVolume();
+            Assert.Equal(200, blast.VolumeCalc.DesignHoleVolume(middle), 6);
+            Assert.Equal(holes.Sum(h => blast.VolumeCalc.DesignHoleVolume(h)), volume, 6);
+
+            var deeper = NewBlast();
+            Pattern(deeper, 88);
+            deeper.VolumeCalc.ForceCalculationIfRequired();
+            Assert.Equal(volume * 1.2, deeper.CalculateBlastVolume(), 6);
+        });
 
         /// <summary>The box control the user enters a value in, found by the label before it.</summary>
         private static T Field<T>(Control box, string label) where T : Control
