@@ -18,7 +18,7 @@ namespace Galmevo.ShotPlus
             if (!(DataOwner is SPBlast blast) || blast.Consumption == null)
                 return;
             foreach (var item in blast.Consumption.Consumption.Values.OrderBy(x => x.ResourceString))
-                AddRow(item.ResourceString, item.Quantity.ToString("0.##"), item.Units, item.NumHoles.ToString());
+                AddRow(item.ResourceString, (item.Quantity * item.ConversionFactor).ToString("0.##"), item.Units, item.NumHoles.ToString());
         }
     }
 }

@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Calnoza.Utils.IO;
+using DevExpress.XtraPrinting;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using Galmevo.SPCommon.Forms;
+using Galmevo.SPCommon.Reporting;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    public class ReportsAndFormsTests
+    {
+        public ReportsAndFormsTests()
+        {
+            XmlUserPreferenceMgr.Initialize("GalmevoTests", "ReportsAndFormsTests", "");
+            QuateLio.UnitsMgr.Initialize();
+        }
+
+        /// <summary>
+        /// A new blast as the main window makes it with two 10 m holes of 89 mm, each loaded with
+        /// 3 m of stemming over 7 m of ANFO, in one undo transaction as the commands do.
+        /// </summary>
+        private static SPBlast SmallLoadedBlast()
+        {
+            var blast = new SPBlast();
+            BlastContext.Context = blast;
+            blast.Resources.AddTestResources();
+            ExplResource Product(string name) => blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+            blast.BlastHeader.BlastId = "Bench 12 North";
+            blast.UndoManager.BeginTransaction("Add holes");
+            foreach (double x in new[] { 0.0, 5.0 })
+            {
+                var hole = (SPHole)blast.AddHole(new T3DVector(x, 0, 100), new T3DVector(x, 0, 90), new HoleDesignData(), Guid.Empty);
+                hole.Loading.Decks[0].Explosive = Product("Stemming");
+                hole.Loading.Decks[0].LengthSetter = 3;
+                var charge = hole.Loading.AddDeck(1, HoleDeckType.Standard);
+                charge.Explosive = Product("ANFO");
+                charge.LengthSetter = 7;
+                hole.Loading.Decks.ForEach(d => d.UpdateDeckWeightNitems());
+                hole.Loading.UpdatePositions();
+            }
+            blast.UndoManager.CommitTransaction();
+            blast.Invalidate(SPInvalidationSet.INVLD_QUANTITIES);
+            blast.RefreshViews();
+            return blast;
+        }
+
+        /// <summary>ANFO (800 kg/m³) in 7 m of an 89 mm hole, for both holes.</summary>
+        private static readonly double AnfoOfTwoHoles = Math.PI / 4 * 0.089 * 0.089 * 7 * 800 * 2;
+
+        /// <summary>The texts a page of a document holds.</summary>
+        private static List<string> Texts(Page page)
+        {
+            var bricks = (IEnumerable<KeyValuePair<IBrick, System.Drawing.RectangleF>>)typeof(Page)
+                .GetField("Bricks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            return bricks.Select(b => b.Key).OfType<TextBrick>().Select(t => t.Text).ToList();
+        }
+
+        // Issue 18: the blast report of a small blast, its sections laid out as BlastReportManager's
+        // CreateDocument lays them: the front page (portrait), then each chosen section on its own
+        // printing system (landscape for the quantities) with its pages appended. The manager
+        // itself reads the printer's PageSettings, which Mono refuses without an installed printer.
+        [Fact]
+        public void BlastReportOfASmallBlastHasItsPagesWithTheBlastsNameOnTheFirst()
+        {
+            var blast = SmallLoadedBlast();
+            var elements = BlastReportManager.ReportElements.BlastHeader | BlastReportManager.ReportElements.BlastSummary | BlastReportManager.ReportElements.CalculationsQuantities;
+            var report = new PrintingSystem();
+            new PrintableComponentLink(report) { Component = new BlastReportFrontPageViewComponentLink(blast, elements), Landscape = false }.CreateDocument();
+            foreach (var (section, landscape) in new (IPrintable, bool)[] { (new BlastReportBlastSummaryViewComponentLink(blast), false), (new BlastReportQuantitiesViewComponentLink(blast), true) })
+            {
+                var link = new PrintableComponentLink(new PrintingSystem()) { Component = section, Landscape = landscape };
+                link.CreateDocument();
+                report.Pages.AddRange(link.PrintingSystem.Pages);
+            }
+
+            Assert.Equal(3, report.Pages.Count);
+            Assert.Contains("Bench 12 North", Texts(report.Pages[0]));
+            Assert.Contains("20.0m", Texts(report.Pages[1]));
+            List<string> quantities = Texts(report.Pages[2]);
+            Assert.Equal(AnfoOfTwoHoles.ToString("f1"), quantities[quantities.IndexOf("ANFO, 0.80") + 1]);
+        }
+
+        // Issue 18: the quantities window, opened and attached to the blast as the main window's
+        // Quantities command does, lists each product the blast consumes and the drilling.
+        [Fact]
+        public void QuantitiesWindowListsTheBlastsProductsAndDrilling()
+        {
+            var blast = SmallLoadedBlast();
+            var window = new frmQuantitiesCalculation();
+            try
+            {
+                window.Show();
+                blast.AttachView(window.DataViewer);
+                window.DataOwner = blast;
+                blast.Invalidate(SPInvalidationSet.INVLD_QUANTITIES);
+                blast.RefreshViews();
+
+                var rows = window.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>()
+                    .ToDictionary(i => i.Text, i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text).ToArray());
+                // Bulk explosive is kept in kg and shown in the bulk weight unit (tonnes).
+                Assert.Equal(new[] { (AnfoOfTwoHoles / 1000).ToString("0.##"), "tne", "2" }, rows["ANFO 0.8"]);
+                Assert.Equal(new[] { "20", "m", "2" }, rows["Drill, 89.0mm"]);
+            }
+            finally
+            {
+                window.ForceClose();
+            }
+        }
+    }
+}
