@@ -321,11 +321,11 @@ namespace Galmevo.SPTunnels.Forms
 			UpdateEnableState();
 
 			glControl1.ShowGrid = true;
-			glControl1.GridMode = EVGridMode.emSimple;
+			glControl1.GridMode = EVGridMode.Simple;
 			glControl1.SimpleGridSpacing = AppUtils.UserData.asDouble("General/GridSpacing", 1);
 			// The grid spacing is stored in internal units and shown converted to millimetres in
 			// the status editor. The default is 1 when nothing is stored.
-			mnuStatusGridSpacing.EditValue = UnitsMgr.Convert(glControl1.SimpleGridSpacing, UnitType.utMM);
+			mnuStatusGridSpacing.EditValue = UnitsMgr.Convert(glControl1.SimpleGridSpacing, UnitType.Length);
 
 			// The file is created or opened only after the view and grid are configured.
 			if (_NewMode)
@@ -827,7 +827,7 @@ namespace Galmevo.SPTunnels.Forms
 		{
 			// The spin editor shows millimetres, so the value is converted back to internal units
 			// before being applied and stored.
-			glControl1.SimpleGridSpacing = UnitsMgr.ConvertExternal(Convert.ToDouble((sender as DevExpress.XtraEditors.SpinEdit).Value), UnitType.utMM);
+			glControl1.SimpleGridSpacing = UnitsMgr.ConvertExternal(Convert.ToDouble((sender as DevExpress.XtraEditors.SpinEdit).Value), UnitType.Length);
 			AppUtils.UserData.SetDouble("General/GridSpacing", glControl1.SimpleGridSpacing);
 			glControl1.RefreshViewImmediate();
 		}

@@ -64,7 +64,7 @@ namespace Galmevo.SPTunnels.Forms
             else
             {
                 string exceptionMessage;
-                SPnetDxfReader.ReadDXF(fullname, profileOwner, false, false, null, out entitiesAdded, out entitiesInPlan, out skipped, out exceptionMessage, 1d);
+                Galmevo.SPCommon.Imports.DXF.SPnetDxfReader.ReadDXF(fullname, profileOwner, false, false, null, out entitiesAdded, out entitiesInPlan, out skipped, out exceptionMessage, 1d);
             }
 
             SPTCustomProfileObject profile = null;
@@ -79,7 +79,7 @@ namespace Galmevo.SPTunnels.Forms
                     // Only the first usable shape becomes the profile; a polyline whose type is
                     // NoType is passed over, and the loop stops at the first polyline or circle it
                     // meets.
-                    if (entity is PolylineClass && (entity as PolylineClass).PolylineType != PolylineClassType.NoType)
+                    if (entity is PolylineClass && (entity as PolylineClass).PolylineType != PolylineClassType.Points)
                     {
                         profile = new SPTCustomProfileObject();
                         profile.CoordsList.AddRange((entity as PolylineClass).CoordsList);
@@ -133,7 +133,7 @@ namespace Galmevo.SPTunnels.Forms
                 {
                     // Background import keeps the same filter as the single-entity case, so NoType
                     // polylines and all other entity kinds are dropped.
-                    if ((entity is PolylineClass && (entity as PolylineClass).PolylineType != PolylineClassType.NoType) || entity is CircleClass)
+                    if ((entity is PolylineClass && (entity as PolylineClass).PolylineType != PolylineClassType.Points) || entity is CircleClass)
                     {
                         // Each entity is cloned before it is added to the project, so the project
                         // does not share objects with the temporary reader owner.
@@ -452,13 +452,13 @@ namespace Galmevo.SPTunnels.Forms
 
         private void mnuConvertObjectsToPolylines_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            _Project.FormPolyline(PolylineClassType.PolylineType, true);
+            _Project.FormPolyline(PolylineClassType.Polyline, true);
             _Project.RefreshViews();
         }
 
         private void mnuConvertObjectsToPolygon_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            _Project.FormPolyline(PolylineClassType.PolygonType, true);
+            _Project.FormPolyline(PolylineClassType.Polygon, true);
             _Project.RefreshViews();
         }
 

@@ -17,7 +17,7 @@ using Galmevo.EVLibrary.Forms;
 using Galmevo.SPCommon;
 using Galmevo.SPReporting;
 using QuateLio;
-using PrintOperations = Galmevo.SPReporting.PrintOperations;
+using PrintOperations = Galmevo.SPTunnels.Forms.PrintOperations;
 
 namespace Galmevo.SPTunnels.Forms;
 
@@ -34,30 +34,7 @@ internal class TypeComboData
 
 public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, INotifyObserver
 {
-    /// <summary>
-    ///     This is the maximum number of recently opened documents that SPTunnels can keep track of
-    /// </summary>
-    private const int MAX_RECENT_FILES = 10;
-
     private FormHistory currentForm = FormHistory.HORIZON_MANAGEMENT;
-
-    public frmCustomProfileEditor() // SPTunnels Main Constructor, use with .Show()
-    {
-        InitializeComponent();
-        registerTranslations();
-        Text = CustomProfileControl.ToString();
-
-        SPCommon.Common.assignLookAndFeel(defaultLookAndFeel1);
-
-        if (isMdiChild)
-            BarParent = barManager1;
-
-        // The connection string is appended to the label's existing text, so each construction
-        // adds to whatever the designer set.
-        tslDatabase.Text += " " + DB.sSPT_SQLConnectionString;
-
-        barManager1.SetPopupContextMenu(glControl1, popupMenuTools);
-    }
 
     private void InitializeComponent()
     {
@@ -1889,7 +1866,7 @@ public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, I
         glControl1.Cursor = Cursors.Default;
         resources.ApplyResources(glControl1, "glControl1");
         glControl1.ForeColor = Color.White;
-        glControl1.GridMode = EVGridMode.Lines;
+        glControl1.GridMode = EVGridMode.Simple;
         glControl1.Name = "glControl1";
         glControl1.Perspective = false;
         barManager1.SetPopupContextMenu(glControl1, popupMenuTools);
@@ -2204,7 +2181,7 @@ public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, I
         LocalisationManager.Instance.RegisterFormTranslations(this);
         // Only barManager1 is handed to the translation check, so its bar items are covered along
         // with the form.
-        LocalisationManager.Instance.RegisterFormTranslationCheck(this, new List<Control> { barManager1 });
+        LocalisationManager.Instance.RegisterFormTranslationCheck(this, new List<Component> { barManager1 });
     }
 
     #endregion Implementation of IFormTranslationCheck
@@ -2422,7 +2399,7 @@ public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, I
     {
     }
 
-    public bool Checked(Entity ent)
+    public bool Checked(BaseEntity ent)
     {
         return true;
     }
@@ -2531,8 +2508,8 @@ public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, I
         waitForPDFExportThread.Start();
 
         // The drawing and view bars are left enabled while the file and edit items are locked.
-        barDrawingTools.Enabled = true;
-        barViewTools.Enabled = true;
+        foreach (BarItemLink link in barDrawingTools.ItemLinks) link.Item.Enabled = true;
+        foreach (BarItemLink link in barViewTools.ItemLinks) link.Item.Enabled = true;
     }
 
     #endregion Print

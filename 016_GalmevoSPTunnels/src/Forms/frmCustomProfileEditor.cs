@@ -315,7 +315,7 @@ namespace Galmevo.SPTunnels.Forms
             _ToolManager.AddTool(new ImageTool(mnuToolsImageTool));
             var polylineTool = new PolylineTool(mnuPolyLineTool);
             // Polylines drawn with this tool are created as blast-area polylines.
-            polylineTool.PolylineType = PolylineClassType.BlastArea;
+            polylineTool.PolylineType = PolylineClassType.Polygon;
             _ToolManager.AddTool(polylineTool);
             _ToolManager.AddTool(new SPTCustomProfileTool(mnuPolyGonTool));
             _ToolManager.AddTool(new SPTProfileRadiusTool(mnuRadiusTool));
@@ -439,7 +439,7 @@ namespace Galmevo.SPTunnels.Forms
             repositoryItemComboLayers.Items.Clear();
             if (_Project != null)
             {
-                foreach (var item in _Project.LayerManager.VisibleLayers)
+                foreach (ILayer item in _Project.LayerManager.VisibleLayers)
                 {
                     repositoryItemComboLayers.Items.Add(new ListItemHelper<ILayer>(item.Name, item));
                 }
@@ -636,7 +636,7 @@ namespace Galmevo.SPTunnels.Forms
             // take the data.
             if ((_Project.UIDefaults.GradeLineObject != null) && glControl1.GradeLineActive)
             {
-                glControl1.GradeLineObject.AssignData(_Project.UIDefaults.GradeLineObject);
+                glControl1.GradeLineObject.AssignData(_Project.UIDefaults.GradeLineObject, QuateLio.UndoManager.AssignDataType.Clone);
             }
 
             glControl1.InitialiseMouseReference();
