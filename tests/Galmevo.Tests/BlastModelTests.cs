@@ -110,7 +110,7 @@ namespace Galmevo.Tests
             return read;
         }
 
-        // Job: a blast with holes, rows and ties saved to its file and read back equal.
+        // Job: a blast with holes, rows, ties and a boundary saved to its file and read back equal.
         [Fact]
         public void BlastSavedToItsFileIsReadBackWithItsHolesRowsAndTies() => Premium(() =>
         {
@@ -118,6 +118,10 @@ namespace Galmevo.Tests
             DrawPattern(blast, 3, 4, 3, 2);
             SPHole[] holes = blast.Holes().Cast<SPHole>().ToArray();
             Tie(blast, holes[0], holes[1], Cord(blast, 0.5));
+            var bounds = new[] { new T3DVector(-5, -5, 100), new T3DVector(20, -5, 100), new T3DVector(20, 10, 100) };
+            blast.UndoManager.BeginTransaction("Boundary");
+            blast.AddEntity(new PolylineClass(PolylineClassType.Polyline, blast.LayerManager.LayerByID(SPLayerDefs.BOUNDS_LAYER), bounds), false);
+            blast.UndoManager.CommitTransaction();
             string file = TempFile(SPBlast.DEFAULT_EXTENSION_WITHDOT);
             blast.DataFileMgr.Filename = file;
             blast.SaveFile();
@@ -128,6 +132,7 @@ namespace Galmevo.Tests
             SPTie tie = Assert.IsType<SPTie>(Assert.Single(read.Ties));
             Assert.Equal(new[] { holes[0].HoleID, holes[1].HoleID }, new[] { ((SPHole)tie.Node1).HoleID, ((SPHole)tie.Node2).HoleID });
             Assert.Equal(0.5 * 4, tie.MeanDelay(), 6);
+            Assert.Equal(bounds.Select(p => p.ToString()), read.Entities().OfType<PolylineClass>().Single().CoordsList.Select(p => p.ToString()));
         });
 
         // Job: a template saved and a new blast made from it, as File New with a template does.

@@ -12,6 +12,7 @@ namespace Galmevo.EVLibrary
     /// Entities grouped into one: they move, select and delete together; the group's origin
     /// is the first entity's, its grips and extents are theirs.
     /// </summary>
+    [XSerializable]
     public class BaseGroupEntity : BaseEntity
     {
         protected List<BaseEntity> _SubEntities = new List<BaseEntity>();

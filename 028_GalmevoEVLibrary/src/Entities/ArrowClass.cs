@@ -9,6 +9,7 @@ using static QuateLio.UndoManager;
 namespace Galmevo.EVLibrary
 {
     /// <summary>An arrow from a start point to an end point, its head at the end; the ends are its grips.</summary>
+    [XSerializable]
     public class ArrowClass : BaseEntity
     {
         private T3DVector _StartCoords = new T3DVector(0, 0, 0);

@@ -12,6 +12,7 @@ namespace Galmevo.EVLibrary
     /// local frame: X runs horizontally along the line from the start, Y horizontally to its left,
     /// Z up from the start's elevation.
     /// </summary>
+    [XSerializable]
     public class BaseLineObj : BaseEntity
     {
         protected T3DVector _StartCoords = new T3DVector(0, 0, 0);

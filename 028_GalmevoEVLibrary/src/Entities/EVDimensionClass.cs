@@ -11,6 +11,7 @@ namespace Galmevo.EVLibrary
     /// A measured distance between Coords and EndCoords, drawn as a dimension line with its length;
     /// AdvancedMode draws arrow heads and witness lines.
     /// </summary>
+    [XSerializable]
     public class EVDimensionClass : BasePoint
     {
         /// <summary>Length of an arrow head written to DXF, in world units.</summary>

@@ -15,6 +15,7 @@ namespace Galmevo.EVLibrary
     /// runs along its top edge over its width and yAxis up its left edge over its height. Grip 1
     /// (top right) widens it keeping its aspect; grip 2 (bottom left) turns it about Coords.
     /// </summary>
+    [XSerializable]
     public class ImageClass : BasePoint
     {
         // World width a new picture gets until it is stretched.

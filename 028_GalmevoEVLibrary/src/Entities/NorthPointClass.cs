@@ -11,6 +11,7 @@ namespace Galmevo.EVLibrary
     /// A north arrow: it stands at Coords and points along Bearing (radians) with length Radius.
     /// Grip 0 moves it; grip 1, its tip, turns it with the radius held.
     /// </summary>
+    [XSerializable]
     public class NorthPointClass : BasePoint
     {
         public NorthPointClass()

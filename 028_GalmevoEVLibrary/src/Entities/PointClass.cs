@@ -8,6 +8,7 @@ using static QuateLio.UndoManager;
 namespace Galmevo.EVLibrary
 {
     /// <summary>A single point on a layer, with an optional text shown beside it.</summary>
+    [XSerializable]
     public class PointClass : BaseEntity
     {
         private T3DVector _Coords = new T3DVector(0, 0, 0);

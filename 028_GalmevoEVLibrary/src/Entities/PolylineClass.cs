@@ -12,6 +12,7 @@ namespace Galmevo.EVLibrary
     /// A line through points on a layer: loose points, an open polyline or a closed polygon
     /// (PolylineType); every point is a grip.
     /// </summary>
+    [XSerializable]
     public class PolylineClass : BasePolyline
     {
         public PolylineClass() : this(PolylineClassType.Polyline)
@@ -223,7 +224,7 @@ namespace Galmevo.EVLibrary
             if (reader is XmlExtendedReader xr)
             {
                 PolylineType = (PolylineClassType)xr.ReadInt("Type", (int)PolylineClassType.Polyline);
-                DisplayText = xr.ReadString("Text", null);
+                DisplayText = xr.IsStartElement("Text") ? xr.ReadString("Text", null) : null; // written only when set
                 PolyOrder = xr.ReadInt("PolyOrder", 0);
                 _CoordsList.Clear();
                 xr.ReadList("Points", _CoordsList);

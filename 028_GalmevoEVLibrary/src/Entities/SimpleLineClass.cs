@@ -9,6 +9,7 @@ using static QuateLio.UndoManager;
 namespace Galmevo.EVLibrary
 {
     /// <summary>A straight line between two points on a layer; its ends are its grips.</summary>
+    [XSerializable]
     public class SimpleLineClass : BaseEntity
     {
         private T3DVector _StartCoords = new T3DVector(0, 0, 0);

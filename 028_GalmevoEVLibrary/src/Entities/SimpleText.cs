@@ -9,6 +9,7 @@ using static QuateLio.UndoManager;
 namespace Galmevo.EVLibrary
 {
     /// <summary>A text at one place, drawn at a constant size on screen (points) whatever the zoom.</summary>
+    [XSerializable]
     public class SimpleText : BasePoint
     {
         public SimpleText()

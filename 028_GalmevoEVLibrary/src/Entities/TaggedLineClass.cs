@@ -12,6 +12,7 @@ namespace Galmevo.EVLibrary
     /// A line from Coords to EndCoords with a text drawn along its middle (a measured distance or a
     /// level on a profile); optional end marks, bold text and its own colour.
     /// </summary>
+    [XSerializable]
     public class TaggedLineClass : BasePoint
     {
         private T3DVector _EndCoords = new T3DVector(0, 0, 0);
@@ -116,7 +117,7 @@ namespace Galmevo.EVLibrary
             if (reader is XmlExtendedReader xr)
             {
                 if (xr.ReadObjectValue("EndCoords") is T3DVector p) _EndCoords = p;
-                DisplayText = xr.ReadString("Text", null);
+                DisplayText = xr.IsStartElement("Text") ? xr.ReadString("Text", null) : null; // written only when set
                 EndMarks = xr.ReadBool("EndMarks", false);
                 IsBold = xr.ReadBool("Bold", false);
                 int argb = xr.ReadInt("Color", 0);

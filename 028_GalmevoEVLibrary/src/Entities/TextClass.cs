@@ -13,6 +13,7 @@ namespace Galmevo.EVLibrary
     /// letters upright along UpVector, and its height is TextSize in world units. xAxis runs along
     /// its baseline over its width, yAxis up over its height.
     /// </summary>
+    [XSerializable]
     public class TextClass : BasePoint
     {
         private const float FontPixels = 32f;
