@@ -53,7 +53,7 @@ namespace Galmevo.Tests
         }
 
         /// <summary>The pattern tool in a plan view: its workbox filled in, then two clicks along the first row.</summary>
-        private static void DrawPattern(SPBlast blast, decimal burden, decimal spacing, int holes, int rows)
+        private static void DrawPattern(SPBlast blast, decimal burden, decimal spacing, int holes, int rows, bool staggered = false)
         {
             using (var form = new Form { ClientSize = new Size(400, 400) })
             using (var bars = new DevExpress.XtraBars.BarManager())
@@ -76,6 +76,7 @@ namespace Galmevo.Tests
                 Spin("Spacing").Value = spacing;
                 Spin("Holes a row").Value = holes;
                 Spin("Rows").Value = rows;
+                entries.OfType<CheckBox>().Single(c => c.Text == "Staggered").Checked = staggered;
                 tool.MouseDown(new MouseEventArgs(MouseButtons.Left, 1, 100, 200, 0));
                 tool.MouseDown(new MouseEventArgs(MouseButtons.Left, 1, 300, 200, 0));
                 manager.CurrentTool = null;
@@ -250,6 +251,24 @@ namespace Galmevo.Tests
             for (int i = 1; i < 3; i++)
                 Assert.Equal(4.25, Plan(first[i - 1], first[i]), 3);
             Assert.Equal(3.5, Plan(first[0], second[0]), 3);
+        });
+
+        // A staggered pattern shifts every second row half a spacing along the row; each row is
+        // labelled on from the last (A1.., B1..).
+        [Fact]
+        public void StaggeredPatternShiftsEverySecondRowHalfASpacing() => Premium(() =>
+        {
+            SPBlast blast = NewBlast();
+            DrawPattern(blast, 3.5M, 4.25M, 3, 2, true);
+
+            var first = blast.Rows[0].Holes.Cast<BaseHole>().ToList();
+            var second = blast.Rows[1].Holes.Cast<BaseHole>().ToList();
+            Assert.Equal(new[] { "A1", "A2", "A3", "B1", "B2", "B3" }, first.Concat(second).Select(h => h.HoleID));
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Equal(first[i].Coords.X + 4.25 / 2, second[i].Coords.X, 3);
+                Assert.Equal(first[i].Coords.Y + 3.5, second[i].Coords.Y, 3);
+            }
         });
 
         // A pattern with no spacing is no pattern: the clicks add nothing.
