@@ -21,6 +21,10 @@ namespace Galmevo.Tests
             Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "BlastModelTests", "");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
             QuateLio.UnitsMgr.Initialize();
+            // No main window, and a country whose products were never fetched: a window or a
+            // country's product cache left by other tests would take this blast's notices and products.
+            Calnoza.WinForms.NotificationMgr.Finished();
+            Galmevo.SPCommon.CountryResources.CountrySupport.CountryCode = "ATA";
             var blast = new SPBlast();
             BlastContext.Context = blast;
             return blast;
@@ -302,6 +306,31 @@ namespace Galmevo.Tests
             Assert.Equal(13.5, c.MeanTime, 2);
         }
 
+        // A tie from a hole's in-hole detonator (its down-line tied on to the next hole) gives that
+        // hole the detonator's surface delay.
+        [Fact]
+        public void DownLineTieGivesTheNextHoleTheDetonatorsSurfaceDelay()
+        {
+            SPBlast blast = NewBlast();
+            SPHole a = Add(blast, 0, 0), b = Add(blast, 4, 0);
+            var det = new ISResource { Name = "Det", PackName = "9m", Source = "AUS", DelayNum = "17/500", Nom1 = 17, Mean1 = 17, Nom2 = 500, Mean2 = 500,
+                TieType = ISResource.TTGOLDDET, UnitLength = 9, CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid() };
+            blast.Resources.AddResource(det);
+            blast.Resources.SelectAt(det.GetGRID(), 1);
+            RMISSelector inhole = blast.Resources.GetSelector(1);
+            blast.UndoManager.BeginTransaction("Detonator");
+            blast.UndoManager.MarkForEditUndo(a);
+            a.Loading.AddInitPt(new InitiationPoint { Selector = inhole, Depth = 9 }, 0);
+            blast.UndoManager.CommitTransaction();
+            SPLeadin.AddToNode(blast, a, 0);
+            Tie(blast, a, b, inhole);
+            blast.RefreshViews(false);
+
+            SPTie tie = Assert.IsType<SPTie>(Assert.Single(blast.Ties));
+            Assert.Equal(BaseTie.InholeTieType.DoubleEnded, tie.TieType);
+            Assert.Equal(17, b.MeanTime - a.MeanTime, 2);
+        }
+
         // Two holes have at most one tie: tying them the other way round replaces the first tie
         // (undone as one step).
         [Fact]
@@ -323,6 +352,21 @@ namespace Galmevo.Tests
             Assert.Same(a, Assert.Single(blast.Ties).Node1);
             Assert.Single(a.ForwardTies);
             Assert.Empty(b.ForwardTies);
+        }
+
+        // A hole edited in an undo transaction, as the edit commands do, is put back by undo.
+        [Fact]
+        public void HoleEditIsUndone()
+        {
+            SPBlast blast = NewBlast();
+            SPHole a = Add(blast, 0, 0);
+            blast.UndoManager.BeginTransaction("Edit hole");
+            blast.UndoManager.MarkForEditUndo(a);
+            a.Comment = "wet";
+            blast.UndoManager.CommitTransaction();
+
+            Assert.True(blast.UndoManager.Undo());
+            Assert.Equal("", a.Comment ?? "");
         }
 
         // Job: the drilling and consumption calculations of a small blast.

@@ -303,9 +303,9 @@ namespace Galmevo.EVLibrary
 
         public virtual int UndoSize() => 1;
 
+        /// <summary>Called by the undo manager as it records an edit of this entity (marking it again would recurse).</summary>
         public virtual void MarkEdit()
         {
-            _Owner?.UndoManager.MarkForEditUndo(this);
         }
 
         public void Invalidate(UndoOperation.UndoOperationType utype)

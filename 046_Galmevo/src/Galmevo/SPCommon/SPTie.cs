@@ -461,7 +461,7 @@ namespace Galmevo.SPCommon
                     delay = BaseNode.MAX_FIRING_TIME;
                 }
             }
-            else if ((_Selector.ItemType == SelectorType.eDET) && (InitiationPt != null) && (Node1 is BaseHole))
+            else if ((_Selector.ItemType == SelectorType.ISPAL_GOLDDET) && (InitiationPt != null) && (Node1 is BaseHole))
             {
                 double length = 0;
                 // An index of -1 means no stocked length was chosen, so the longest available one
@@ -893,7 +893,7 @@ namespace Galmevo.SPCommon
 
             switch (_Selector.ItemType)
             {
-                case SelectorType.eDET:
+                case SelectorType.ISPAL_GOLDDET:
                 case SelectorType.ISPAL_SIGTUBE:
                     // Indices 1 to 12 are shown by heads and ticks: heads cycle 1..3 and each
                     // group of three adds a tick. Index 7 gives 1 head and 2 ticks. Higher indices
@@ -1016,7 +1016,7 @@ namespace Galmevo.SPCommon
             InitiationPoint initPt = null;
             // An in-hole detonator needs a hole with a free initiation point. If there is none,
             // the existing tie with the same selector is kept and the call returns null.
-            if (selector.ItemType == SelectorType.eDET)
+            if (selector.ItemType == SelectorType.ISPAL_GOLDDET)
             {
                 // get first unallocated detonator
                 if (!(aNode1 is BaseHole))
