@@ -27,6 +27,13 @@ namespace Galmevo.Tests
             return typeof(SPMainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
         }
 
+        /// <summary>The window's teardown as its closing does, without the question to save the blast.</summary>
+        private static void Dispose(SPMainForm form)
+        {
+            form.Dispose();
+            Calnoza.WinForms.NotificationMgr.ShutDown();
+        }
+
         /// <summary>
         /// Makes and shows the main window as Program.Launch does after the licence check, and
         /// answers its start page with "New Blast"; other boxes the window opens are answered OK.
@@ -37,7 +44,11 @@ namespace Galmevo.Tests
             PreferenceMgr.UserData.SetValue("General/EULAAccepted", true);
             PreferenceMgr.UserData.SetValue("General/ShowProgramStartup", true);
             PreferenceMgr.UserData.SetValue("General/ShowNewBlastAssistant", false);
+            // A user who chose a country before and has its product catalogue cached.
             Galmevo.SPCommon.CountryResources.CountrySupport.CountryCode = "NZL";
+            string cache = Galmevo.SPCommon.CountryResources.CountrySupport.GetProductCacheFolderName();
+            Directory.CreateDirectory(cache);
+            File.WriteAllText(Path.Combine(cache, "NZL.dat"), "{}");
             QuateLio.UnitsMgr.Initialize();
             GeneralOptions.Initialize();
 
@@ -86,7 +97,7 @@ namespace Galmevo.Tests
             }
             finally
             {
-                form.Dispose();
+                Dispose(form);
             }
         }
 
@@ -119,7 +130,7 @@ namespace Galmevo.Tests
             }
             finally
             {
-                form.Dispose();
+                Dispose(form);
                 QuateLio.SPFeatures.Variant = variant;
             }
         }
