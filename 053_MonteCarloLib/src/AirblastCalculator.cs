@@ -440,7 +440,7 @@ namespace MonteCarloLib
                 {
                     lines.Add(w.ToString());
                 }
-                System.IO.File.WriteAllLines(System.IO.Path.Combine(_WorkingDir, "monte.txt"), lines);
+                System.IO.File.WriteAllLines(System.IO.Path.Combine(_WorkingDir, "MONTE.TXT"), lines);
             }
             /* ----- SECTION WCASC */
             if (NLOSWF == 1)
@@ -459,7 +459,7 @@ namespace MonteCarloLib
                     {
                         lines.Add(w.ToString());
                     }
-                    System.IO.File.WriteAllLines(System.IO.Path.Combine(_WorkingDir, "wave.txt"), lines);
+                    System.IO.File.WriteAllLines(System.IO.Path.Combine(_WorkingDir, "WAVE.TXT"), lines);
                 }
             }
 
@@ -479,7 +479,7 @@ namespace MonteCarloLib
                 {
                     lines.Add(w.ToString());
                 }
-                System.IO.File.WriteAllLines(System.IO.Path.Combine(_WorkingDir, "meanPSD.txt"), lines);
+                System.IO.File.WriteAllLines(System.IO.Path.Combine(_WorkingDir, "MeanPSD.TXT"), lines);
             }
         }
 

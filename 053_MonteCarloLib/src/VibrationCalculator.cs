@@ -473,7 +473,7 @@ namespace MonteCarloLib
             if (_FileOutput)
             {
                 var results = _MonteResults.ConvertAll(r => r.ToString());
-                File.WriteAllLines(Path.Combine(_WorkingDir, "monte.txt"), results);
+                File.WriteAllLines(Path.Combine(_WorkingDir, "MONTE.TXT"), results);
             }
             if (JU == 1)
             {
@@ -494,7 +494,7 @@ namespace MonteCarloLib
                 if (_FileOutput)
                 {
                     var results = _WaveResults.ConvertAll(w => w.ToString());
-                    File.WriteAllLines(Path.Combine(_WorkingDir, "wave.txt"), results);
+                    File.WriteAllLines(Path.Combine(_WorkingDir, "WAVE.TXT"), results);
                 }
             }
             _MeanPsd.Clear();
@@ -513,7 +513,7 @@ namespace MonteCarloLib
             if (_FileOutput)
             {
                 var results = _MeanPsd.ConvertAll(r => r.ToString());
-                File.WriteAllLines(Path.Combine(_WorkingDir, "meanPSD.txt"), results);
+                File.WriteAllLines(Path.Combine(_WorkingDir, "MeanPSD.TXT"), results);
             }
         }
 

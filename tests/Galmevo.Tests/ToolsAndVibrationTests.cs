@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
+using Galmevo.SPCommon.Vibration;
 using Xunit;
 
 namespace Galmevo.Tests
@@ -232,6 +235,163 @@ namespace Galmevo.Tests
                 Assert.Equal(2, blast.Holes().Count());
                 Assert.Empty(blast.Rows);
                 manager.CurrentTool = null;
+            }
+        });
+
+        // ---- Issue 19: vibration, airblast, fragmentation, merge zones ----
+
+        /// <summary>
+        /// Two holes 5 m apart on the X axis, each 3 m of stemming over 9 m of ANFO fired by an
+        /// electronic detonator at the bottom, the first at 0 ms and the second at 200 ms (so
+        /// their waves do not meet), with a monitor point added as the monitor point tool adds it.
+        /// </summary>
+        private static SPMonitorPointClass SmallTimedBlast(SPBlast blast, T3DVector monitorAt)
+        {
+            var resources = blast.Resources;
+            ((RMResourceMgr)resources).AddTestResources();
+            ExplResource Product(string name) => resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+            var ebs = resources.Resources().OfType<ISResource>().Select(r => resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            blast.UndoManager.BeginTransaction("Add holes");
+            for (int i = 0; i < 2; i++)
+            {
+                var hole = SPHole.AddHole(blast, new T3DVector(5 * i, 0, 100), new T3DVector(5 * i, 0, 88), new HoleDesignData(), Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 127, Length = 12 };
+                loading.Decks[0].Explosive = Product("Stemming");
+                var charge = loading.AddDeck(1, HoleDeckType.Standard);
+                charge.Explosive = Product("ANFO");
+                charge.Length = 9;
+                loading.AddInitPt(new InitiationPoint(ebs, InitPointPosition.Bottom), 1);
+                loading.UpdatePositions();
+                hole.Loading = loading;
+                hole.SetHorizonProgramTime(200 * i, 0);
+            }
+            blast.UndoManager.CommitTransaction();
+
+            blast.UndoManager.BeginTransaction("Add monitor point");
+            var point = new SPMonitorPointClass(monitorAt, blast.LayerManager.LayerByID(29)) { ID = blast.GetNextMonitorPtID() };
+            blast.AddEntity(point, false);
+            blast.UndoManager.MarkForAddUndo(point);
+            blast.UndoManager.CommitTransaction();
+            blast.RefreshViews(false);
+            return point;
+        }
+
+        /// <summary>
+        /// Opens a prediction window as the main window's command does and, once it shows, runs
+        /// its calculate button and hands back the result line it shows; boxes it opens are
+        /// answered OK and their texts kept.
+        /// </summary>
+        private static string RunPrediction<TForm>(Action open, List<string> boxes) where TForm : Form
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            string result = null;
+            using (var answer = new Timer { Interval = 200 })
+            using (var calc = new Timer { Interval = 300 })
+            {
+                answer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is TForm) && !before.Contains(f)).ToList())
+                    {
+                        boxes.Add(box.GetType().Name + ": " + string.Join(" ", Descendants(box).Select(c => c.Text)));
+                        box.DialogResult = DialogResult.OK;
+                    }
+                };
+                calc.Tick += (s, e) =>
+                {
+                    var window = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
+                    if (window == null)
+                        return;
+                    calc.Stop();
+                    Control Field(string name) => (Control)typeof(TForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                    // The button's click as the user gives it (PerformClick needs the button on the page in view).
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field("btnCalculate"), new object[] { EventArgs.Empty });
+
+                    result = Field("labelPPVResult").Text;
+                    window.Close();
+                };
+                answer.Start();
+                calc.Start();
+                open();
+            }
+            return result;
+        }
+
+        private static double Leading(string text) => double.Parse(text.Split(' ')[0], System.Globalization.CultureInfo.CurrentCulture);
+
+        // Vibration prediction window: the blast's decks are scaled by the square root of their
+        // charge weights at their distances to the monitor point, the monitor calculation (053)
+        // runs on the blast's own timing and the window shows the mean peak velocity: with no
+        // scatter, the site law A SD^-B of the closest scaled deck.
+        [Fact]
+        public void VibrationAtAMonitorPointIsPredictedFromTheBlastsChargesAndDistances() => Premium(blast =>
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "vibp-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                blast.DataFileMgr.Filename = Path.Combine(dir, "small.spb");
+                SPMonitorPointClass monitor = SmallTimedBlast(blast, new T3DVector(105, 0, 100));
+                string seed = Path.Combine(dir, "seed.txt");
+                File.WriteAllLines(seed, new[] { "Created by CYCAD", "Number of header lines = 3", "time rad trans vert" }
+                    .Concat(Enumerable.Range(0, 64).Select(i =>
+                    {
+                        double t = i * 0.001, v = Math.Sin(2 * Math.PI * 40 * t);
+                        return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} 0 {2}", t, v, 0.8 * v);
+                    })));
+                monitor.VibSeedFileName = seed;
+                monitor.SeedType = MonitorSeedType.SeedInVelocity;
+                // The site's model without delay scatter or random fluctuation, as set in the window.
+                monitor.VibModelData.VIB_Scatter = false;
+                monitor.VibModelData.VIB_Fluctuations = false;
+                monitor.VibModelData.VIB_COV = 0;
+
+                var boxes = new List<string>();
+                string shown = RunPrediction<frmLocalVibrationPrediction>(() => frmLocalVibrationPrediction.Execute(null, blast, false), boxes);
+
+                Assert.True(shown != null && char.IsDigit(shown[0]), shown + " | " + string.Join(" | ", boxes));
+                double closest = blast.Holes().OfType<SPHole>().SelectMany(h => h.Charges.Where(c => c.ExplWeight > 0).Select(c =>
+                    T3DVector.Distance3D(T3DVector.FindIntermediate(h.Coords, h.ToePt, c.MidLocation), monitor.Coords) / Math.Sqrt(c.ExplWeight))).Min();
+                double expected = monitor.VibModelData.VIB_ScaleA * Math.Pow(closest, -monitor.VibModelData.VIB_ScaleB);
+                // The seed is sampled every millisecond, so its peak is met to within a per cent or two.
+                Assert.InRange(Leading(shown), expected * 0.98, expected * 1.02);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        });
+
+        // Airblast prediction window: the decks are scaled by the cube root of their charge
+        // weights, and with no scatter the window shows the peak of the closest scaled deck,
+        // A SD^-B pascals, in decibels.
+        [Fact]
+        public void AirblastAtAMonitorPointIsPredictedFromTheBlastsChargesAndDistances() => Premium(blast =>
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "airp-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                blast.DataFileMgr.Filename = Path.Combine(dir, "small.spb");
+                SPMonitorPointClass monitor = SmallTimedBlast(blast, new T3DVector(-20, 300, 100));
+                string seed = Path.Combine(dir, "airseed.csv");
+                File.WriteAllLines(seed, new[] { "time,pressure" }.Concat(Enumerable.Range(0, 64).Select(i =>
+                    string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1}", i * 0.001, 30 * Math.Sin(2 * Math.PI * 15 * i * 0.001)))));
+                monitor.ABSeedFileName = seed;
+                monitor.VibModelData.AB_Scatter = false;
+                monitor.VibModelData.AB_COV = 0;
+
+                var boxes = new List<string>();
+                string shown = RunPrediction<frmLocalAirblastPrediction>(() => frmLocalAirblastPrediction.Execute(null, blast), boxes);
+
+                double closest = blast.Holes().OfType<SPHole>().SelectMany(h => h.Charges.Where(c => c.ExplWeight > 0).Select(c =>
+                    T3DVector.Distance3D(T3DVector.FindIntermediate(h.Coords, h.ToePt, c.MidLocation), monitor.Coords) / Math.Pow(c.ExplWeight, 1 / 3.0))).Min();
+                double expected = MonteCarloLib.AirblastCalculator.ConvertToDb(monitor.VibModelData.AB_ScaleA * Math.Pow(closest, -monitor.VibModelData.AB_ScaleB));
+                Assert.True(shown != null && char.IsDigit(shown[0]), shown + " | " + string.Join(" | ", boxes));
+                Assert.InRange(Leading(shown), expected - 0.3, expected + 0.3);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
             }
         });
     }

@@ -730,6 +730,7 @@ namespace Galmevo.SPCommon.Vibration
             this.rgBinResolution.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "0.01"), new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "0.1"), new DevExpress.XtraEditors.Controls.RadioGroupItem(2, "1"), new DevExpress.XtraEditors.Controls.RadioGroupItem(3, "10"), new DevExpress.XtraEditors.Controls.RadioGroupItem(4, "100"), new DevExpress.XtraEditors.Controls.RadioGroupItem(5, "1000"), new DevExpress.XtraEditors.Controls.RadioGroupItem(6, "Custom") });
             this.radioGraphView.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "Histogram"), new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "Cumulative probability") });
             this.radioFileGenerationMode.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "Simulate"), new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "From file") });
+            this.radioFileGenerationMode.SelectedIndex = 0;
             this.ResumeLayout(false);
         }
     }
