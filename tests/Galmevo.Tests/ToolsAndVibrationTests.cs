@@ -9,6 +9,7 @@ using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
+using Galmevo.SPCommon.Fragmentation;
 using Galmevo.SPCommon.Vibration;
 using Xunit;
 
@@ -254,7 +255,7 @@ namespace Galmevo.Tests
             blast.UndoManager.BeginTransaction("Add holes");
             for (int i = 0; i < 2; i++)
             {
-                var hole = SPHole.AddHole(blast, new T3DVector(5 * i, 0, 100), new T3DVector(5 * i, 0, 88), new HoleDesignData(), Guid.NewGuid());
+                var hole = SPHole.AddHole(blast, new T3DVector(5 * i, 0, 100), new T3DVector(5 * i, 0, 88), new HoleDesignData { DrillMethod = DrillingMethodType.DrillToRL, GradeRL = 88 }, Guid.NewGuid());
                 var loading = new HoleLoading { Diameter = 127, Length = 12 };
                 loading.Decks[0].Explosive = Product("Stemming");
                 var charge = loading.AddDeck(1, HoleDeckType.Standard);
@@ -392,6 +393,44 @@ namespace Galmevo.Tests
             finally
             {
                 Directory.Delete(dir, true);
+            }
+        });
+
+        // Fragmentation map: the calculate button takes the blast's base case to each hole's own
+        // pattern, charge and rock, giving one Swebrec curve a hole that passes 50% at its X50
+        // (so two holes charged differently get different sizes), and a check value that tells
+        // the window when the results no longer fit the design.
+        [Fact]
+        public void FragmentationMapGivesEachHoleItsSizeAtHalfPassing() => Premium(blast =>
+        {
+            SmallTimedBlast(blast, new T3DVector(0, 300, 100));
+            SPHole[] holes = blast.Holes().OfType<SPHole>().OrderBy(h => h.Coords.X).ToArray();
+            blast.UndoManager.BeginTransaction("Edit loading");
+            holes[1].Loading.Decks[1].Length = 6;
+            blast.UndoManager.CommitTransaction();
+            blast.RefreshViews(false);
+            // The map's settings: the site's rock, and ANFO's effective energy from the site's product list.
+            blast.FragmentationModelling.BaseCase.Rock = new RMRockClass { Name = "Basalt" };
+            blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == "ANFO").EffEnergy = BaseResource.ANFO_MJperKG;
+
+            using (var calculator = new FragmentationCalculator())
+                Assert.True(calculator.Execute(blast, null, null), string.Join("; ", calculator.Errors));
+
+            var results = blast.FragmentationModelling.Results.Results;
+            Assert.Equal(holes.Select(h => h.Guid).OrderBy(g => g), results.Select(r => r.HoleGuid).OrderBy(g => g));
+            double P50(SPHole h) => results.Single(r => r.HoleGuid == h.Guid).InterpolatePassing(50);
+            // The curve's 50% passing size is its X50 (cm), given in mm.
+            foreach (var r in results)
+                Assert.InRange(r.InterpolatePassing(50), r.SwebrecX50 * 10 * 0.97, r.SwebrecX50 * 10 * 1.03);
+            Assert.NotEqual(P50(holes[0]), P50(holes[1]), 1);
+            // The map marks its results stale once a hole's charge changes.
+            using (var calculator = new FragmentationCalculator())
+            {
+                Assert.False(calculator.HasCRCChanged(blast));
+                blast.UndoManager.BeginTransaction("Edit loading");
+                holes[0].Loading.Decks[1].Length = 8;
+                blast.UndoManager.CommitTransaction();
+                Assert.True(calculator.HasCRCChanged(blast));
             }
         });
     }

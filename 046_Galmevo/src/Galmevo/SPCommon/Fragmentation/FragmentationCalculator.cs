@@ -116,8 +116,8 @@ namespace Galmevo.SPCommon.Fragmentation
                     Errors.Add(StrResources.stFragmentationMapError3 + ": " + hole.HoleID);
                     continue;
                 }
-                // The base case works in cm, the result curves in mm.
-                results.Add(new FragmentationResultItem(holeCase.SwebrecUndulation, holeCase.SwebrecX50 * 10.0, holeCase.SwebrecXMax * 10.0)
+                // The curve takes the base case's cm and gives its mesh sizes in mm.
+                results.Add(new FragmentationResultItem(holeCase.SwebrecUndulation, holeCase.SwebrecX50, holeCase.SwebrecXMax)
                 {
                     HoleGuid = hole.Guid
                 });

@@ -147,7 +147,8 @@ namespace Galmevo.SPCommon.Fragmentation
             _SummaryResults.Clear();
             if (Results.Any())
             {
-                _SummaryResults.AddRange(MakeResults(_Results, blast));
+                // MakeResults gives null when the holes hold no volume; the summary then stays empty.
+                _SummaryResults.AddRange(MakeResults(_Results, blast) ?? new List<FragmentationPercentItem>());
             }
         }
 
