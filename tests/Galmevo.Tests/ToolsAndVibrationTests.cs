@@ -235,6 +235,53 @@ namespace Galmevo.Tests
                 Assert.True(blast.UndoManager.Undo());
                 Assert.Equal(2, blast.Holes().Count());
                 Assert.Empty(blast.Rows);
+                // Closing the tool closes its workbox for good.
+                manager.CurrentTool = null;
+                Assert.True(workbox.IsDisposed);
+            }
+        });
+
+        // Section tool: two clicks across a row draw a section named from its workbox (S1, then
+        // S2); of the row's holes the section cuts only the one within its thickness of the line,
+        // halfway along it. One undo takes the section away.
+        [Fact]
+        public void SectionAcrossARowCutsTheHoleItCrosses() => Premium(blast =>
+        {
+            var row = Enumerable.Range(0, 5).Select(i => Add(blast, new T3DVector(30 + 10 * i, 50, 100), new T3DVector(30 + 10 * i, 50, 90))).ToList();
+
+            using (var form = new Form())
+            using (var bars = new DevExpress.XtraBars.BarManager())
+            {
+                ToolManager manager = ShowPlan(form, blast, bars);
+                var view = (EVOpenGLControl)manager.EditView;
+                var tool = new SPSectionTool();
+                manager.AddTool(tool);
+                manager.CurrentTool = tool;
+
+                Point a = view.WorldToScreen(new T3DVector(50, 30, 100));
+                Point b = view.WorldToScreen(new T3DVector(50, 70, 100));
+                T3DVector wa = WorldAt(view, a), wb = WorldAt(view, b);
+                Click(view, a);
+                Click(view, b);
+
+                SPSectionClass section = blast.Entities().OfType<SPSectionClass>().Single();
+                Assert.Equal("S1", section.ID);
+                Assert.Equal(EVGeometricAlgor.Distance3D(wa, wb), section.Length, 6);
+                var cut = row.Where(h =>
+                {
+                    section.GetLocalMeasures(h.Coords, out double along, out double off);
+                    return Math.Abs(off) <= section.Thickness / 2 && along >= 0 && along <= section.Length;
+                }).ToList();
+                Assert.Same(row[2], Assert.Single(cut));
+                section.GetLocalMeasures(row[2].Coords, out double distance, out _);
+                Assert.Equal(section.Length / 2, distance, 1);
+
+                // The next section drawn takes the next ID.
+                Click(view, view.WorldToScreen(new T3DVector(70, 30, 100)));
+                Click(view, view.WorldToScreen(new T3DVector(70, 70, 100)));
+                Assert.Equal(new[] { "S1", "S2" }, blast.Entities().OfType<SPSectionClass>().Select(x => x.ID).OrderBy(x => x));
+                Assert.True(blast.UndoManager.Undo());
+                Assert.Equal("S1", blast.Entities().OfType<SPSectionClass>().Single().ID);
                 manager.CurrentTool = null;
             }
         });

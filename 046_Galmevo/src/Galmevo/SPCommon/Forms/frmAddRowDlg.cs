@@ -58,8 +58,9 @@ namespace Galmevo.SPCommon.Forms
             Controls.Add(table);
             FormClosing += (s, e) =>
             {
-                // Closing by the user only hides the workbox; the tool closes it for good.
-                if (e.CloseReason == CloseReason.UserClosing)
+                // Closing by the user only hides the workbox; the tool closes it for good (Close
+                // gives UserClosing too, so the tool's own close is told apart by its closing flag).
+                if (e.CloseReason == CloseReason.UserClosing && !_Tool.IsClosing)
                 {
                     e.Cancel = true;
                     Hide();
