@@ -305,7 +305,6 @@ namespace Galmevo.EVLibrary
 
         public virtual void MarkEdit()
         {
-            _Owner?.UndoManager.MarkForEditUndo(this);
         }
 
         public void Invalidate(UndoOperation.UndoOperationType utype)
