@@ -125,8 +125,7 @@ namespace Galmevo.SPCommon
                     {
                         // Harness trunk ties carry no surface delay. They are handled by
                         // HarnessSetup and HarnessTraverse and skipped here.
-                        if ((itie as SPTie).Selector.ItemType == SelectorType.ET100Tie
-                            || (itie as SPTie).Selector.ItemType == SelectorType.ET500Tie)
+                        if ((itie as SPTie).Selector.IsEBS())
                         {
                             continue;
                         }
@@ -231,7 +230,7 @@ namespace Galmevo.SPCommon
         }
 
         /// <summary>
-        /// This walks harness trunk ties (ET100Tie and ET500Tie) out from an EBS leadin node, and
+        /// This walks harness trunk ties (EBS surface wire) out from an EBS leadin node, and
         /// orients them away from it by flipping. MeanTime is used here only as a hop count, with
         /// each tie adding 1.0. Part 3 resets it before real timing.
         /// </summary>
@@ -258,7 +257,7 @@ namespace Galmevo.SPCommon
                 {
                     // Only trunk ties take part. Detonator ties and surface ties at the same node
                     // are ignored in this pass.
-                    if (itie.Selector.ItemType == SelectorType.ET100Tie || itie.Selector.ItemType == SelectorType.ET500Tie)
+                    if (itie.Selector.IsEBS())
                     {
                         BaseNode inode = itie.Node2;
 
@@ -288,7 +287,7 @@ namespace Galmevo.SPCommon
                     SPTie backTie = curNode.BackwardTies[i] as SPTie;
                     if (backTie != null)
                     {
-                        if (backTie.Selector.ItemType == SelectorType.ET100Tie || backTie.Selector.ItemType == SelectorType.ET500Tie)
+                        if (backTie.Selector.IsEBS())
                         {
                             BaseNode backNode = backTie.Node1;
 
@@ -391,8 +390,7 @@ namespace Galmevo.SPCommon
                     {
                         InitiationPoint iinitpt = initpoints[i];
 
-                        if (iinitpt.Selector.ItemType == SelectorType.ET100Det
-                                || iinitpt.Selector.ItemType == SelectorType.ET500Tie)
+                        if (iinitpt.Selector.IsEBS())
                         {
                             // Initiation points with one of these flag values count as missing.
                             // They add to nMissing rather than ndets, so they only affect the
@@ -671,7 +669,7 @@ namespace Galmevo.SPCommon
 
                     // Trunk ties add their length to the harness and their far node to the walk.
                     // Nothing here checks whether that node was already visited.
-                    if (ispotie.Selector.ItemType == SelectorType.ET100Tie || ispotie.Selector.ItemType == SelectorType.ET500Tie)
+                    if (ispotie.Selector.IsEBS())
                     {
                         ntrunks++;
                         harnessLength += itie.Length;
