@@ -115,5 +115,114 @@ namespace Galmevo.Tests
                 window.ForceClose();
             }
         }
+
+        /// <summary>
+        /// Runs a call that opens one dialog, answering the first dialog opened after it starts
+        /// (windows other tests left open are not touched).
+        /// </summary>
+        private static T Answering<T>(Action<Form> answer, Func<T> call)
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            Exception failure = null;
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !before.Contains(f));
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    try
+                    {
+                        answer(dialog);
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                T result = call();
+                if (failure != null)
+                    throw new InvalidOperationException("answering " + failure.Message, failure);
+                return result;
+            }
+        }
+
+        private static IEnumerable<T> All<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T t)
+                    yield return t;
+                foreach (T inner in All<T>(c))
+                    yield return inner;
+            }
+        }
+
+        private static void Ok(Form dialog) => ((IButtonControl)dialog.AcceptButton).PerformClick();
+
+        // Issue 18: dialogs of SPCommon/Forms the main window opens, each through its Execute as the
+        // main window calls it: each shows the values it is given and gives back what was entered.
+        [Fact]
+        public void DialogsOfTheMainWindowShowTheirDataAndGiveBackWhatWasEntered()
+        {
+            var blast = new SPBlast();
+            BlastContext.Context = blast;
+            blast.UndoManager.BeginTransaction("Add holes");
+            var first = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.Empty);
+            var second = (SPHole)blast.AddHole(new T3DVector(0.3, 0, 100), new T3DVector(0.3, 0, 90), new HoleDesignData(), Guid.Empty);
+            blast.UndoManager.CommitTransaction();
+
+            // File New: the blast header, shown with the given title, comes back edited.
+            string title = "Bench 12", description = "", author = "", mine = "North pit", location = "", customer = "", notes = "";
+            bool headerOk = Answering(d =>
+            {
+                TextBox box = All<TextBox>(d).First(t => t.Text == "Bench 12");
+                box.Text = "Bench 14";
+                Ok(d);
+            }, () => frmEditProjectHeader.Execute(null, ref title, ref description, ref author, ref mine, ref location, ref customer, ref notes, out string templatePath, true));
+            Assert.True(headerOk);
+            Assert.Equal("Bench 14", title);
+            Assert.Equal("North pit", mine);
+
+            // Check for duplicates: the nearness entered (in the display length unit) comes back in
+            // metres and selects one of the two holes 0.3 m apart, as the main window passes it on.
+            double nearness = 0;
+            bool includeManual = false;
+            Assert.True(Answering(d =>
+            {
+                All<NumericUpDown>(d).Single().Value = 0.5M;
+                All<CheckBox>(d).Single().Checked = true;
+                Ok(d);
+            }, () => frmSelectDuplicateHolesDlg.Execute(null, out nearness, out includeManual)));
+            Assert.Equal(0.5, nearness, 9);
+            Assert.True(includeManual);
+            blast.SelectDuplicateHoles(nearness, includeManual);
+            Assert.Equal(1, blast.SelectionCount);
+
+            // Empty holes: all or only the selected ones.
+            bool all = false;
+            Assert.True(Answering(d =>
+            {
+                All<RadioButton>(d).First(r => r.Text.StartsWith("All")).Checked = true;
+                Ok(d);
+            }, () => frmAllOrSelectedDlg.Execute(null, out all, "Empty holes", "holes")));
+            Assert.True(all);
+
+            // Relabel duplicates: the repeated ID is listed with a free one and given to the hole.
+            second.HoleID = first.HoleID;
+            var shown = new List<string>();
+            DialogResult relabel = Answering(d =>
+            {
+                shown.AddRange(All<ListView>(d).Single().Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + ">" + i.SubItems[1].Text));
+                All<Button>(d).Single(b => b.Text == "Relabel").PerformClick();
+            }, () => frmRelabelDuplsDlg.Execute(null, blast));
+            Assert.Equal(DialogResult.OK, relabel);
+            Assert.Single(shown);
+            Assert.NotEqual(first.HoleID, second.HoleID);
+            Assert.Equal(first.HoleID + ">" + second.HoleID, shown[0]);
+        }
     }
 }

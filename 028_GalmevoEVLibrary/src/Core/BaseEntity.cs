@@ -303,9 +303,9 @@ namespace Galmevo.EVLibrary
 
         public virtual int UndoSize() => 1;
 
+        // The undo manager calls this while it marks the entity for edit undo: nothing more to record here.
         public virtual void MarkEdit()
         {
-            _Owner?.UndoManager.MarkForEditUndo(this);
         }
 
         public void Invalidate(UndoOperation.UndoOperationType utype)
