@@ -27,6 +27,7 @@ namespace Galmevo.ShotPlus
             AppUtils.UserData.SetDefault("General/ShowProgramStartup", (object)"true");
             AppUtils.UserData.SetDefault("General/ShowNewBlastAssistant", (object)"true");
             AppUtils.UserData.SetDefault("General/SnapObjects", (object)"true");
+            AppUtils.UserData.SetDefault("General/BlackBackground", (object)"false");
             AppUtils.UserData.SetDefault("General/ShowHints", (object)"true");
             AppUtils.UserData.SetDefault("General/SnapSelectedOnly", (object)"true");
         }

@@ -1205,12 +1205,15 @@ namespace Galmevo.EVLibrary
             _LayerManager.Invalidate(SPInvalidationSet.INVLD_ALL);
 
             // Sanity check all entities read in to ensure they have a valid layer for their entities.
+            // Each is this model's, on the layer it was saved on (the default one if that is gone).
             foreach (BaseEntity itmEntity in _Entities)
             {
+                itmEntity.Owner = this;
                 if (itmEntity.Layer == null)
                 {
-                    itmEntity.Layer = LayerManager.DefaultLayer;
+                    itmEntity.Layer = LayerManager.LayerByID(itmEntity.LayerID) ?? LayerManager.DefaultLayer;
                 }
+                itmEntity.AddToLayer();
             }
         }
 

@@ -1,4 +1,8 @@
 using System;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+using Calnoza.Utils.IO;
 using OpenTK;
 
 namespace Galmevo.EVLibrary
@@ -11,7 +15,8 @@ namespace Galmevo.EVLibrary
     /// OrthoScale world units across the view's height.
     /// </summary>
     [Serializable]
-    public class EVOpenGLControlState : ICloneable
+    [XSerializable]
+    public class EVOpenGLControlState : ICloneable, IXmlSerializable
     {
         private T3DVector _WorldOrigin = new T3DVector(0, 0, 0);
         private T3DVector _WorldCentre = new T3DVector(0, 0, 0);
@@ -252,6 +257,47 @@ namespace Galmevo.EVLibrary
             var c = new EVOpenGLControlState(Perspective);
             c.AssignData(this);
             return c;
+        }
+
+        public XmlSchema GetSchema() => null;
+
+        /// <summary>The saved view of a drawing (its window's UI defaults): every camera value, in the order WriteXml writes them.</summary>
+        public void ReadXml(XmlReader reader)
+        {
+            var xr = (XmlExtendedReader)reader;
+            Perspective = xr.ReadBool("Perspective", Perspective);
+            ViewAngle = xr.ReadDouble("ViewAngle", ViewAngle);
+            NearClip = xr.ReadDouble("NearClip", NearClip);
+            FarClip = xr.ReadDouble("FarClip", FarClip);
+            NearClipOrtho = xr.ReadDouble("NearClipOrtho", NearClipOrtho);
+            FarClipOrtho = xr.ReadDouble("FarClipOrtho", FarClipOrtho);
+            OrthoScale = xr.ReadDouble("OrthoScale", OrthoScale);
+            EyeDistance = xr.ReadDouble("EyeDistance", EyeDistance);
+            if (xr.ReadObjectValue("WorldOrigin") is T3DVector origin) _WorldOrigin = origin;
+            if (xr.ReadObjectValue("WorldCentre") is T3DVector centre) _WorldCentre = centre;
+            _EyeLine = new Vector3((float)xr.ReadDouble("EyeLineX", _EyeLine.X), (float)xr.ReadDouble("EyeLineY", _EyeLine.Y), (float)xr.ReadDouble("EyeLineZ", _EyeLine.Z));
+            _EyeUpVector = new Vector3((float)xr.ReadDouble("EyeUpX", _EyeUpVector.X), (float)xr.ReadDouble("EyeUpY", _EyeUpVector.Y), (float)xr.ReadDouble("EyeUpZ", _EyeUpVector.Z));
+        }
+
+        public void WriteXml(XmlWriter writer)
+        {
+            var xw = (XmlExtendedWriter)writer;
+            xw.WriteValue("Perspective", Perspective);
+            xw.WriteValue("ViewAngle", ViewAngle);
+            xw.WriteValue("NearClip", NearClip);
+            xw.WriteValue("FarClip", FarClip);
+            xw.WriteValue("NearClipOrtho", NearClipOrtho);
+            xw.WriteValue("FarClipOrtho", FarClipOrtho);
+            xw.WriteValue("OrthoScale", OrthoScale);
+            xw.WriteValue("EyeDistance", EyeDistance);
+            xw.WriteValue("WorldOrigin", _WorldOrigin);
+            xw.WriteValue("WorldCentre", _WorldCentre);
+            xw.WriteValue("EyeLineX", (double)_EyeLine.X);
+            xw.WriteValue("EyeLineY", (double)_EyeLine.Y);
+            xw.WriteValue("EyeLineZ", (double)_EyeLine.Z);
+            xw.WriteValue("EyeUpX", (double)_EyeUpVector.X);
+            xw.WriteValue("EyeUpY", (double)_EyeUpVector.Y);
+            xw.WriteValue("EyeUpZ", (double)_EyeUpVector.Z);
         }
     }
 }

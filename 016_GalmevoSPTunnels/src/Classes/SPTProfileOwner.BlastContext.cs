@@ -9,11 +9,12 @@ namespace Galmevo.SPTunnels.Classes
     /// <summary>
     /// A profile is edited inside the cut or blast that is the current blast context, so the
     /// blast-context members a profile has no data of its own for are answered by that context,
-    /// as CosmosSettings already is.
+    /// as CosmosSettings already is. While the profile is itself the context (the custom profile
+    /// editor makes it so) there is no such context: those members answer empty.
     /// </summary>
     public partial class SPTProfileOwner
     {
-        private static IBlastContext Current => BlastContext.Context;
+        private IBlastContext Current => BlastContext.Context == this ? null : BlastContext.Context;
 
         Guid? Galmevo.RMLibrary.IBaseBlastContext.SiteCosmosId => SiteId;
 

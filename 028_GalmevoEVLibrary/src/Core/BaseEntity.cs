@@ -338,7 +338,7 @@ namespace Galmevo.EVLibrary
             {
                 xw.WriteValue("Layer", _Layer != null ? _Layer.ID : _LayerID);
                 xw.WriteValue("Immobile", Immobile);
-                if (_DrawingColor.HasValue) xw.WriteValue("DrawingColor", _DrawingColor.Value.ToArgb());
+                xw.WriteValue("DrawingColor", _DrawingColor.HasValue ? _DrawingColor.Value.ToArgb() : 0);
             }
         }
 

@@ -12,6 +12,7 @@ namespace Galmevo.EVLibrary
     /// A line through points on a layer: loose points, an open polyline or a closed polygon
     /// (PolylineType); every point is a grip.
     /// </summary>
+    [XSerializable]
     public class PolylineClass : BasePolyline
     {
         public PolylineClass() : this(PolylineClassType.Polyline)
@@ -236,7 +237,7 @@ namespace Galmevo.EVLibrary
             if (writer is XmlExtendedWriter xw)
             {
                 xw.WriteValue("Type", (int)PolylineType);
-                if (DisplayText != null) xw.WriteValue("Text", DisplayText);
+                xw.WriteValue("Text", DisplayText);
                 xw.WriteValue("PolyOrder", PolyOrder);
                 xw.WriteList("Points", _CoordsList);
             }
