@@ -21,7 +21,7 @@ namespace Galmevo.SPTunnels.Tools
         public SPTHoleLayoutTool(BarButtonItem button)
             : base(button)
         {
-            _ToolType = ToolMode.BackgroundTool;
+            _ToolType = ToolMode.Design;
             _ToolName = Properties.strResources.stHoleTool;
             _ToolHint = Properties.strResources.stHoleToolHint;
         }
@@ -36,7 +36,7 @@ namespace Galmevo.SPTunnels.Tools
             {
                 // The test configuration decides which workbox is built; only the Invalid setting
                 // gets frmHoleToolWorkbox, any other value gets frmHoleToolWorkboxOld.
-                if (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Invalid)
+                if (AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.None)
                 {
                     _Workbox = new frmHoleToolWorkbox();
                     _Workbox.Owner = AppUtils.MainForm;
