@@ -286,7 +286,7 @@ namespace Galmevo.Tests
             }
         });
 
-        // ---- Issue 19: vibration, airblast, fragmentation, merge zones ----
+        // ---- Issue 19: vibration, airblast, fragmentation ----
 
         /// <summary>
         /// Two holes 5 m apart on the X axis, each 3 m of stemming over 9 m of ANFO fired by an
@@ -353,7 +353,6 @@ namespace Galmevo.Tests
                     Control Field(string name) => (Control)typeof(TForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
                     // The button's click as the user gives it (PerformClick needs the button on the page in view).
                     typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field("btnCalculate"), new object[] { EventArgs.Empty });
-
                     result = Field("labelPPVResult").Text;
                     window.Close();
                 };
