@@ -20,8 +20,10 @@ namespace Galmevo.Tests
         /// <summary>A new blast as the main window makes it (File New without a template).</summary>
         private static SPBlast NewBlast()
         {
+            // The program reads its preferences, starts its units and sets its general options first.
             Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "ToolsAndVibrationTests", "");
             QuateLio.UnitsMgr.Initialize();
+            Galmevo.ShotPlus.GeneralOptions.Initialize();
             var blast = new SPBlast();
             BlastContext.Context = blast;
             return blast;
