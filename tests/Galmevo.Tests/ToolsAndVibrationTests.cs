@@ -20,8 +20,10 @@ namespace Galmevo.Tests
         /// <summary>A new blast as the main window makes it (File New without a template).</summary>
         private static SPBlast NewBlast()
         {
+            // The program reads its preferences, starts its units and sets its general options first.
             Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "ToolsAndVibrationTests", "");
             QuateLio.UnitsMgr.Initialize();
+            Galmevo.ShotPlus.GeneralOptions.Initialize();
             var blast = new SPBlast();
             BlastContext.Context = blast;
             return blast;
@@ -286,7 +288,7 @@ namespace Galmevo.Tests
             }
         });
 
-        // ---- Issue 19: vibration, airblast, fragmentation, merge zones ----
+        // ---- Issue 19: vibration, airblast, fragmentation ----
 
         /// <summary>
         /// Two holes 5 m apart on the X axis, each 3 m of stemming over 9 m of ANFO fired by an
@@ -353,7 +355,6 @@ namespace Galmevo.Tests
                     Control Field(string name) => (Control)typeof(TForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
                     // The button's click as the user gives it (PerformClick needs the button on the page in view).
                     typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field("btnCalculate"), new object[] { EventArgs.Empty });
-
                     result = Field("labelPPVResult").Text;
                     window.Close();
                 };
