@@ -32,6 +32,7 @@ namespace Galmevo.Tests
         {
             form.Dispose();
             Calnoza.WinForms.NotificationMgr.ShutDown();
+            File.Delete(Path.Combine(Galmevo.SPCommon.CountryResources.CountrySupport.GetProductCacheFolderName(), "NZL.dat"));
         }
 
         /// <summary>

@@ -116,8 +116,15 @@ namespace Galmevo.Tests
             System.IO.Directory.CreateDirectory(folder);
             System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "NZL.dat"), "{}");
 
-            Assert.True(Galmevo.SPCommon.CountryResources.CountrySupport.CachedDataExists());
-            Assert.Equal("NZL", Galmevo.SPCommon.CountryResources.CountrySupport.CheckForDefaultCountry(null).Result);
+            try
+            {
+                Assert.True(Galmevo.SPCommon.CountryResources.CountrySupport.CachedDataExists());
+                Assert.Equal("NZL", Galmevo.SPCommon.CountryResources.CountrySupport.CheckForDefaultCountry(null).Result);
+            }
+            finally
+            {
+                System.IO.File.Delete(System.IO.Path.Combine(folder, "NZL.dat"));
+            }
         }
 
         // The text import dialog's parsing of a hole file: header lines are kept whole, runs of

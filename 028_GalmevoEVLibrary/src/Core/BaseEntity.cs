@@ -327,7 +327,7 @@ namespace Galmevo.EVLibrary
             {
                 _LayerID = xr.ReadInt("Layer", -1);
                 Immobile = xr.ReadBool("Immobile", false);
-                int argb = xr.IsStartElement("DrawingColor") ? xr.ReadInt("DrawingColor", 0) : 0; // written only when set
+                int argb = xr.ReadInt("DrawingColor", 0);
                 if (argb != 0) _DrawingColor = Color.FromArgb(argb);
             }
         }
