@@ -32,6 +32,45 @@ namespace Galmevo.Tests
             ((DevExpress.XtraBars.BarItem)field.GetValue(editor)).PerformClick();
         }
 
+        /// <summary>A new blast as the main window makes it, with a selected 10 m square.</summary>
+        private static Galmevo.SPCommon.SPBlast BlastWithSelectedSquare(out PolylineClass square)
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsFormsTests", "");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            var blast = new Galmevo.SPCommon.SPBlast();
+            BlastContext.Context = blast;
+            square = new PolylineClass(PolylineClassType.Polygon, blast.LayerManager.LayerByID(SPLayerDefs.BOUNDS_LAYER));
+            square.CoordsList.AddRange(new[] { new T3DVector(0, 0, 0), new T3DVector(10, 0, 0), new T3DVector(10, 10, 0), new T3DVector(0, 10, 0) });
+            blast.UndoManager.BeginTransaction("Add polygon");
+            blast.AddEntity(square, false);
+            blast.UndoManager.MarkForAddUndo(square);
+            blast.UndoManager.CommitTransaction();
+            blast.Select(square);
+            return blast;
+        }
+
+        /// <summary>Runs a dialog call, filling the dialog of type T it opens and pressing OK.</summary>
+        private static bool Answering<T>(Func<bool> call, Action<T> fill) where T : Form
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !before.Contains(f));
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    fill(dialog);
+                    ((Button)dialog.AcceptButton).PerformClick();
+                };
+                timer.Start();
+                return call();
+            }
+        }
+
         // Issue 21: the custom profile editor opened on a profile file shows that profile; a
         // polyline picked and converted becomes the profile (the old one goes, as does the
         // polyline), and Save then closing gives back the file, which holds the edited profile.
@@ -99,6 +138,53 @@ namespace Galmevo.Tests
             Assert.Single(read.Entities());
             Assert.NotEqual(-1, saved.StartPoint);
             Assert.NotEqual(-1, saved.EndPoint);
+        }
+        // Issue 21: Expand Polygon as the main window runs it: the tunnel dialog's distance,
+        // expansion and keep choice go to the blast, whose selected square grows by the distance
+        // on every side, the original kept beside it.
+        [Fact]
+        public void ExpandPolygonDialogGrowsTheBlastsSelectedSquareKeepingTheOriginal()
+        {
+            var blast = BlastWithSelectedSquare(out PolylineClass square);
+            double distance = 0;
+            int expansion = 0;
+            bool keep = false;
+            Assert.True(Answering<frmExpandPolygonDlg>(() => frmExpandPolygonDlg.Execute(null, out distance, out expansion, out keep),
+                dialog => dialog.Controls.OfType<NumericUpDown>().Single().Value = 1));
+            blast.ExpandPolygon(distance, expansion, keep);
+
+            var polygons = blast.Entities().OfType<PolylineClass>().Where(p => p.PolylineType == PolylineClassType.Polygon).ToList();
+            Assert.Equal(2, polygons.Count);
+            Assert.Equal(0, square.CoordsList.Min(p => p.X));
+            var grown = polygons.Single(p => p != square);
+            Assert.Equal(-1, grown.CoordsList.Min(p => p.X), 6);
+            Assert.Equal(11, grown.CoordsList.Max(p => p.X), 6);
+            Assert.Equal(-1, grown.CoordsList.Min(p => p.Y), 6);
+            Assert.Equal(11, grown.CoordsList.Max(p => p.Y), 6);
+        }
+
+        // Issue 21: Move / Copy Entities as the main window runs it: with Copy ticked the selected
+        // square is copied by the dialog's offset and the original stays where it was.
+        [Fact]
+        public void MoveCopyDialogCopiesTheSelectedSquareByTheOffset()
+        {
+            var blast = BlastWithSelectedSquare(out PolylineClass square);
+            T3DVector offset = null;
+            bool copy = false;
+            Assert.True(Answering<frmMoveCopyEntitiesDlg>(() => frmMoveCopyEntitiesDlg.Execute(null, out offset, out copy), dialog =>
+            {
+                var numbers = dialog.Controls.OfType<NumericUpDown>().OrderBy(n => n.Top).ToList();
+                numbers[0].Value = 3;
+                numbers[1].Value = 4;
+                dialog.Controls.OfType<CheckBox>().Single().Checked = true;
+            }));
+            blast.MoveCopyEntities(offset, copy);
+
+            var polygons = blast.Entities().OfType<PolylineClass>().Where(p => p.PolylineType == PolylineClassType.Polygon).ToList();
+            Assert.Equal(2, polygons.Count);
+            Assert.Equal(0, square.CoordsList.Min(p => p.X));
+            var copied = polygons.Single(p => p != square);
+            Assert.Equal(new[] { (3.0, 4.0), (13.0, 4.0), (13.0, 14.0), (3.0, 14.0) }, copied.CoordsList.Select(p => (p.X, p.Y)));
         }
     }
 }

@@ -303,9 +303,9 @@ namespace Galmevo.EVLibrary
 
         public virtual int UndoSize() => 1;
 
+        /// <summary>Called by the undo manager as it records an edit of the entity (so not a way to record one).</summary>
         public virtual void MarkEdit()
         {
-            _Owner?.UndoManager.MarkForEditUndo(this);
         }
 
         public void Invalidate(UndoOperation.UndoOperationType utype)

@@ -53,7 +53,7 @@ namespace Galmevo.EVLibrary.Forms
                 bool hasRadius = double.TryParse(dlg._Radius.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out double radius) && radius > 0;
                 foreach (CircleClass c in circles)
                 {
-                    c.MarkEdit();
+                    c.Owner?.UndoManager.MarkForEditUndo(c);
                     if (hasRadius) c.Radius = QuateLio.UnitsMgr.ConvertExternal(radius, QuateLio.UnitType.Length);
                     c.CentreCross = dlg._CentreCross.Checked;
                     c.InvalidateDisplay();
