@@ -97,7 +97,7 @@ namespace Galmevo.EVLibrary
         public virtual void Delete(bool provUndo)
         {
             if (provUndo && _Owner != null) _Owner.UndoManager.MarkForDeleteUndo(this);
-            _Layer?.Delete(this);
+            Unlink(); // off its layer and out of the links it made (a tie leaves its nodes), as undo of an add does
             DeletedFlag = true;
             _Owner?.RemoveEntity(this, !provUndo);
             InvalidateCalculations();
@@ -107,7 +107,7 @@ namespace Galmevo.EVLibrary
         public virtual bool Delete(bool provUndo, bool massive)
         {
             if (provUndo && _Owner != null) _Owner.UndoManager.MarkForDeleteUndo(this);
-            _Layer?.Delete(this);
+            Unlink(); // off its layer and out of the links it made (a tie leaves its nodes), as undo of an add does
             DeletedFlag = true;
             _Owner?.RemoveEntity(this, massive);
             if (!massive) InvalidateCalculations();
@@ -303,7 +303,7 @@ namespace Galmevo.EVLibrary
 
         public virtual int UndoSize() => 1;
 
-        /// <summary>Called by the undo manager as it records an edit of the entity (so not a way to record one).</summary>
+        // The undo manager calls this while it marks the entity for edit undo: nothing more to record here.
         public virtual void MarkEdit()
         {
         }
@@ -327,7 +327,7 @@ namespace Galmevo.EVLibrary
             {
                 _LayerID = xr.ReadInt("Layer", -1);
                 Immobile = xr.ReadBool("Immobile", false);
-                int argb = xr.ReadInt("DrawingColor", 0);
+                int argb = xr.IsStartElement("DrawingColor") ? xr.ReadInt("DrawingColor", 0) : 0; // written only when set
                 if (argb != 0) _DrawingColor = Color.FromArgb(argb);
             }
         }
