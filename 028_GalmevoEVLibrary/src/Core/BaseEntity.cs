@@ -303,7 +303,7 @@ namespace Galmevo.EVLibrary
 
         public virtual int UndoSize() => 1;
 
-        /// <summary>Called by the undo manager as it records an edit of this entity (marking it again would recurse).</summary>
+        // The undo manager calls this while it marks the entity for edit undo: nothing more to record here.
         public virtual void MarkEdit()
         {
         }
@@ -327,7 +327,7 @@ namespace Galmevo.EVLibrary
             {
                 _LayerID = xr.ReadInt("Layer", -1);
                 Immobile = xr.ReadBool("Immobile", false);
-                int argb = xr.IsStartElement("DrawingColor") ? xr.ReadInt("DrawingColor", 0) : 0; // written only when set
+                int argb = xr.ReadInt("DrawingColor", 0);
                 if (argb != 0) _DrawingColor = Color.FromArgb(argb);
             }
         }
@@ -338,7 +338,7 @@ namespace Galmevo.EVLibrary
             {
                 xw.WriteValue("Layer", _Layer != null ? _Layer.ID : _LayerID);
                 xw.WriteValue("Immobile", Immobile);
-                if (_DrawingColor.HasValue) xw.WriteValue("DrawingColor", _DrawingColor.Value.ToArgb());
+                xw.WriteValue("DrawingColor", _DrawingColor.HasValue ? _DrawingColor.Value.ToArgb() : 0);
             }
         }
 

@@ -224,7 +224,7 @@ namespace Galmevo.EVLibrary
             if (reader is XmlExtendedReader xr)
             {
                 PolylineType = (PolylineClassType)xr.ReadInt("Type", (int)PolylineClassType.Polyline);
-                DisplayText = xr.IsStartElement("Text") ? xr.ReadString("Text", null) : null; // written only when set
+                DisplayText = xr.ReadString("Text", null);
                 PolyOrder = xr.ReadInt("PolyOrder", 0);
                 _CoordsList.Clear();
                 xr.ReadList("Points", _CoordsList);
@@ -237,7 +237,7 @@ namespace Galmevo.EVLibrary
             if (writer is XmlExtendedWriter xw)
             {
                 xw.WriteValue("Type", (int)PolylineType);
-                if (DisplayText != null) xw.WriteValue("Text", DisplayText);
+                xw.WriteValue("Text", DisplayText);
                 xw.WriteValue("PolyOrder", PolyOrder);
                 xw.WriteList("Points", _CoordsList);
             }

@@ -117,7 +117,7 @@ namespace Galmevo.EVLibrary
             if (reader is XmlExtendedReader xr)
             {
                 if (xr.ReadObjectValue("EndCoords") is T3DVector p) _EndCoords = p;
-                DisplayText = xr.IsStartElement("Text") ? xr.ReadString("Text", null) : null; // written only when set
+                DisplayText = xr.ReadString("Text", null);
                 EndMarks = xr.ReadBool("EndMarks", false);
                 IsBold = xr.ReadBool("Bold", false);
                 int argb = xr.ReadInt("Color", 0);
@@ -131,7 +131,7 @@ namespace Galmevo.EVLibrary
             if (writer is XmlExtendedWriter xw)
             {
                 xw.WriteValue("EndCoords", _EndCoords);
-                if (DisplayText != null) xw.WriteValue("Text", DisplayText);
+                xw.WriteValue("Text", DisplayText); // always, as the reader looks for it before later values
                 xw.WriteValue("EndMarks", EndMarks);
                 xw.WriteValue("Bold", IsBold);
                 if (DrawColor.HasValue) xw.WriteValue("Color", DrawColor.Value.ToArgb());
