@@ -21,12 +21,11 @@ namespace Galmevo.Tests
             Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "BlastModelTests", "");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
             QuateLio.UnitsMgr.Initialize();
-            // No main window, and a country whose products were never fetched: a window or a
-            // country's product cache left by other tests would take this blast's notices and products.
-            Calnoza.WinForms.NotificationMgr.Finished();
-            Galmevo.SPCommon.CountryResources.CountrySupport.CountryCode = "ATA";
             var blast = new SPBlast();
             BlastContext.Context = blast;
+            // The blast keeps to its own products: a country's product cache left by other tests is
+            // not loaded into it when it is read back.
+            blast.Resources.UseCountryResources = false;
             return blast;
         }
 
