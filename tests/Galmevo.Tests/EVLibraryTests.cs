@@ -289,6 +289,9 @@ namespace Galmevo.Tests
                 EVDimensionClass dim = layer.Entities().OfType<EVDimensionClass>().Single();
                 Assert.Equal(EVGeometricAlgor.Distance3D(wa, wb), dim.Length, 6);
                 Assert.InRange(dim.Length, 49, 51);
+                manager.CurrentTool = null;
+                // the workbox the tool keeps for reuse goes with its window, as when the program closes
+                foreach (Form left in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) left.Dispose();
             }
         }
 

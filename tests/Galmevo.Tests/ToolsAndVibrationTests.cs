@@ -285,6 +285,8 @@ namespace Galmevo.Tests
                 Assert.True(blast.UndoManager.Undo());
                 Assert.Equal("S1", blast.Entities().OfType<SPSectionClass>().Single().ID);
                 manager.CurrentTool = null;
+                // the workbox the tool keeps for reuse goes with its window, as when the program closes
+                foreach (Form left in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) left.Dispose();
             }
         });
 

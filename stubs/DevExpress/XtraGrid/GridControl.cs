@@ -25,6 +25,11 @@ namespace DevExpress.XtraGrid
       _Grid.AllowUserToDeleteRows = false;
       _Grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
       _Grid.MultiSelect = false;
+      // Mono's DataGridView sizes its horizontal scroll bar from its first column whenever the row headers
+      // alone are wider than the grid (a page not yet laid out): no row headers while there are no columns.
+      _Grid.RowHeadersVisible = false;
+      _Grid.ColumnAdded += ( s, e ) => _Grid.RowHeadersVisible = true;
+      _Grid.ColumnRemoved += ( s, e ) => _Grid.RowHeadersVisible = _Grid.ColumnCount > 0;
       Controls.Add( _Grid );
       // Drag and drop over the table is the grid control's.
       _Grid.DragEnter += ( s, e ) => OnDragEnter( e );
