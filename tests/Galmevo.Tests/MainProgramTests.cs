@@ -27,6 +27,33 @@ namespace Galmevo.Tests
             return typeof(SPMainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
         }
 
+        /// <summary>Runs what is posted to it when the test's message loop calls Run.</summary>
+        private sealed class PumpedContext : SynchronizationContext
+        {
+            private readonly Queue<KeyValuePair<SendOrPostCallback, object>> _Posted = new Queue<KeyValuePair<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                lock (_Posted) _Posted.Enqueue(new KeyValuePair<SendOrPostCallback, object>(d, state));
+            }
+
+            public override SynchronizationContext CreateCopy() => this;
+
+            public void Run()
+            {
+                while (true)
+                {
+                    KeyValuePair<SendOrPostCallback, object> item;
+                    lock (_Posted)
+                    {
+                        if (_Posted.Count == 0) return;
+                        item = _Posted.Dequeue();
+                    }
+                    item.Key(item.Value);
+                }
+            }
+        }
+
         /// <summary>The window's teardown as its closing does, without the question to save the blast.</summary>
         private static void Dispose(SPMainForm form)
         {
@@ -53,9 +80,12 @@ namespace Galmevo.Tests
             QuateLio.UnitsMgr.Initialize();
             GeneralOptions.Initialize();
 
-            // Application.Run gives the program's thread this context, where the window's awaits resume.
+            // Application.Run gives the program's thread a context where the window's awaits resume on it.
+            // (Mono's WindowsFormsSynchronizationContext posts to the thread that first made one, which
+            // under xunit may be another test's thread: this one is pumped here with the messages.)
             var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var pumped = new PumpedContext();
+            SynchronizationContext.SetSynchronizationContext(pumped);
             var before = Application.OpenForms.Cast<Form>().ToList();
             var form = new SPMainForm();
             using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
@@ -75,7 +105,10 @@ namespace Galmevo.Tests
                 form.Show();
                 var watch = Stopwatch.StartNew();
                 while (Field(form, "_Project") == null && watch.Elapsed.TotalSeconds < 60)
+                {
                     Application.DoEvents();
+                    pumped.Run();
+                }
             }
             SynchronizationContext.SetSynchronizationContext(context);
             return form;
