@@ -19,7 +19,9 @@ using Xunit;
 namespace Galmevo.Tests
 {
     // The main program: its window made behind the licence check, as a try of it begins, and its
-    // start as a user starts it.
+    // start as a user starts it. It runs alone with the cloud tests: they sign in to the cloud and
+    // write the product cache this start reads.
+    [Collection("Cloud")]
     public class MainProgramTests
     {
         private static object Field(SPMainForm form, string name)
@@ -72,7 +74,8 @@ namespace Galmevo.Tests
             PreferenceMgr.UserData.SetValue("General/EULAAccepted", true);
             PreferenceMgr.UserData.SetValue("General/ShowProgramStartup", true);
             PreferenceMgr.UserData.SetValue("General/ShowNewBlastAssistant", false);
-            // A user who chose a country before and has its product catalogue cached.
+            // A user who chose a country before and has its product catalogue cached, not signed in.
+            Cosmos.Authentication.CosmosAuthenticator.Instance.Logout().Wait();
             Galmevo.SPCommon.CountryResources.CountrySupport.CountryCode = "NZL";
             string cache = Galmevo.SPCommon.CountryResources.CountrySupport.GetProductCacheFolderName();
             Directory.CreateDirectory(cache);
@@ -81,11 +84,12 @@ namespace Galmevo.Tests
             GeneralOptions.Initialize();
 
             // Application.Run gives the program's thread a context where the window's awaits resume on it.
-            // (Mono's WindowsFormsSynchronizationContext posts to the thread that first made one, which
-            // under xunit may be another test's thread: this one is pumped here with the messages.)
+            // (Mono's WindowsFormsSynchronizationContext, which each new control installs, posts to the
+            // thread that first made one, under xunit another test's thread: this one is pumped here.)
             var context = SynchronizationContext.Current;
             var pumped = new PumpedContext();
             SynchronizationContext.SetSynchronizationContext(pumped);
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             var before = Application.OpenForms.Cast<Form>().ToList();
             var form = new SPMainForm();
             using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
@@ -110,6 +114,7 @@ namespace Galmevo.Tests
                     pumped.Run();
                 }
             }
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             SynchronizationContext.SetSynchronizationContext(context);
             return form;
         }
