@@ -24,7 +24,7 @@ namespace Galmevo.Tests
     [Collection("Cloud")]
     public class MainProgramTests
     {
-        private static object Field(SPMainForm form, string name)
+        internal static object Field(SPMainForm form, string name)
         {
             return typeof(SPMainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
         }
@@ -57,7 +57,7 @@ namespace Galmevo.Tests
         }
 
         /// <summary>The window's teardown as its closing does, without the question to save the blast.</summary>
-        private static void Dispose(SPMainForm form)
+        internal static void Dispose(SPMainForm form)
         {
             form.Dispose();
             Calnoza.WinForms.NotificationMgr.ShutDown();
@@ -68,7 +68,7 @@ namespace Galmevo.Tests
         /// Makes and shows the main window as Program.Launch does after the licence check, and
         /// answers its start page with "New Blast"; other boxes the window opens are answered OK.
         /// </summary>
-        private static SPMainForm ShowWithNewBlast(List<string> shown)
+        internal static SPMainForm ShowWithNewBlast(List<string> shown)
         {
             XmlUserPreferenceMgr.Initialize("GalmevoTests", "MainProgramTests", "");
             PreferenceMgr.UserData.SetValue("General/EULAAccepted", true);
