@@ -980,6 +980,8 @@ namespace Galmevo.SPTunnels.Imports
             if (_Parser.Format.HasField(strResources.stExportDiameter))
             {
                 hole.Diameter = UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, strResources.stExportDiameter)), UnitType.Diameter);
+                // The design diameter is set too, as UpdateBestAvailableData takes the diameter from it.
+                hole.DesignDiameter = hole.Diameter;
             }
 
             if (_Parser.Format.HasField(strResources.stExportWetSides))

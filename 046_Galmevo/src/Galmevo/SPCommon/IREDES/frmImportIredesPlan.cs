@@ -64,6 +64,9 @@ namespace Galmevo.SPCommon.IREDES
         {
             var data = new HoleDesignData();
             data.AssignData(blast.SPDesignData.HoleDefaults.PrimaryDesignData(), AssignDataType.Clone);
+            // Each hole is drilled to its end point's RL with no subdrill, so it ends at the plan's toe.
+            data.DrillMethod = DrillingMethodType.DrillToRL;
+            data.Subdrill = 0;
             int added = 0;
             blast.UndoManager.BeginTransaction("Import IREDES");
             foreach (var h in holes)
@@ -73,6 +76,7 @@ namespace Galmevo.SPCommon.IREDES
                     continue;
                 var collar = new T3DVector(h._StartPoint._PointX, h._StartPoint._PointY, h._StartPoint._PointZ);
                 var toe = new T3DVector(h._EndPoint._PointX, h._EndPoint._PointY, h._EndPoint._PointZ);
+                data.GradeRL = toe.Z;
                 var hole = SPHole.AddHole(blast, collar, toe, data, Guid.NewGuid());
                 if (hole == null)
                     continue;

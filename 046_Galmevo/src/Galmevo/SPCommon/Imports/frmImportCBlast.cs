@@ -59,12 +59,16 @@ namespace Galmevo.SPCommon.Imports
 
                 var data = new HoleDesignData();
                 data.AssignData(blast.SPDesignData.HoleDefaults.PrimaryDesignData(), AssignDataType.Clone);
+                // Each hole is drilled to its toe's RL with no subdrill, so it ends at the file's toe.
+                data.DrillMethod = DrillingMethodType.DrillToRL;
+                data.Subdrill = 0;
                 blast.UndoManager.BeginTransaction(frm.Text);
                 int added = 0;
                 foreach (var row in frm._Rows)
                 {
                     if (frm.chkSkipExisting.Checked && blast.FindHoleByID(row.Item1) != null)
                         continue;
+                    data.GradeRL = row.Item3.Z;
                     var hole = SPHole.AddHole(blast, row.Item2, row.Item3, data, Guid.NewGuid());
                     if (hole == null)
                         continue;
