@@ -1,9 +1,11 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System.ComponentModel;
 using System.Drawing;
 
 namespace DevExpress.Drawing
 {
   /// <summary>A font; converts to and from System.Drawing.Font.</summary>
+  [TypeConverter( typeof( DXFontConverter ) )]
   public class DXFont
   {
     public DXFont( string familyName, float size ) : this( new Font( familyName, size ) ) { }
