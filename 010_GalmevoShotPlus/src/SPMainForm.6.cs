@@ -351,8 +351,9 @@ namespace Galmevo.ShotPlus
 			string process = Process.GetCurrentProcess().ProcessName;
 			foreach (Process proc in Process.GetProcesses())
 			{
-				if (proc.ProcessName.Contains(process))
-					count += 1;
+				// Mono reads a process's name when asked: one that has ended meanwhile is not counted.
+				try { if (proc.ProcessName.Contains(process)) count += 1; }
+				catch (InvalidOperationException) { }
 			}
 			return count;
 		}
