@@ -16,6 +16,9 @@ namespace DevExpress.XtraEditors
     public CheckedListBoxControl()
     {
       _List.Dock = DockStyle.Fill;
+      // Wider than its borders: Mono gives a list squeezed to nothing (a hidden dock panel's) a negative
+      // client width, and a multi-column one then scrolls to column -1 and throws as it is cleared or filled.
+      _List.MinimumSize = new System.Drawing.Size( 8, 8 );
       _List.ItemCheck += List_ItemCheck;
       Controls.Add( _List );
       Items.Changed += ( s, e ) => ShowItems();
