@@ -2715,6 +2715,7 @@ namespace Galmevo.ShotPlus
 			// mnuFileNewFromTemplate
 			this.mnuFileNewFromTemplate.Caption = "New From Template";
 			this.mnuFileNewFromTemplate.Name = "mnuFileNewFromTemplate";
+			this.mnuFileNewFromTemplate.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileNew_ItemClick);
 			// btnApplyHoles
 			this.btnApplyHoles.Caption = "Apply Holes";
 			this.btnApplyHoles.Name = "btnApplyHoles";

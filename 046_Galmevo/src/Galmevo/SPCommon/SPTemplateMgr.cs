@@ -144,9 +144,8 @@ namespace Galmevo.SPCommon {
 						loc = blHeader.Location;
 					}
 
-					// The filename is stored lower-cased, so Filename can differ in case from the
-					// file on disk. The display name keeps the case from the file.
-					var item = new TemplateItem(filename.ToLower(), s, header.Description, header.Author,
+					// The filename is kept as found, so it opens where file names are case-sensitive.
+					var item = new TemplateItem(filename, s, header.Description, header.Author,
 						header.Revision, mine, loc, "");
 					_Items.Add(item);
 				}
