@@ -2677,10 +2677,12 @@ namespace Galmevo.ShotPlus
 			// mnuDisplayUnitsMetric
 			this.mnuDisplayUnitsMetric.Caption = "Metric";
 			this.mnuDisplayUnitsMetric.Name = "mnuDisplayUnitsMetric";
+			this.mnuDisplayUnitsMetric.GroupIndex = 1;
 			this.mnuDisplayUnitsMetric.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuDisplayUnits_CheckedChanged);
 			// mnuDisplayUnitsImperial
 			this.mnuDisplayUnitsImperial.Caption = "Imperial";
 			this.mnuDisplayUnitsImperial.Name = "mnuDisplayUnitsImperial";
+			this.mnuDisplayUnitsImperial.GroupIndex = 1;
 			this.mnuDisplayUnitsImperial.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuDisplayUnits_CheckedChanged);
 			// mnuDisplayUnits
 			this.mnuDisplayUnits.Caption = "Display Units";
