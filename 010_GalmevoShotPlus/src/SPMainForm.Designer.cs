@@ -1181,6 +1181,7 @@ namespace Galmevo.ShotPlus
 			this.mnuFile.AddItem(this.mnuFileSaveAsTemplate);
 			this.mnuFile.AddItem(this.mnuFileImport);
 			this.mnuFile.AddItem(this.mnuFileExport);
+			this.mnuFile.AddItem(this.mnuFileMineSight3D);
 			this.mnuFile.AddItem(this.mnuFileNewFromTemplate);
 			this.mnuFile.Popup += new System.EventHandler(this.mnuFile_Popup);
 			// mnuFileOpen
@@ -1611,7 +1612,6 @@ namespace Galmevo.ShotPlus
 			this.mnuFileImport.AddItem(this.mnuFileImportIntercepts);
 			this.mnuFileImport.AddItem(this.mnuFileImportBlastMetrixObj);
 			this.mnuFileImport.AddItem(this.mnuFileImportXolFile);
-			this.mnuFileImport.AddItem(this.mnuFileMineSight3D);
 			this.mnuFileImport.AddItem(this.mnuFileImportCBlast);
 			this.mnuFileImport.AddItem(this.mnuFileImportDxfHoleTracks);
 			this.mnuFileImport.AddItem(this.mnuFileImportIKN);
@@ -2442,6 +2442,7 @@ namespace Galmevo.ShotPlus
 			// mnuFileExportMineSight3D
 			this.mnuFileExportMineSight3D.Caption = "Mine Sight 3 D";
 			this.mnuFileExportMineSight3D.Name = "mnuFileExportMineSight3D";
+			this.mnuFileExportMineSight3D.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileMineSight3D_ItemClick);
 			// mnuToolsProjectLineToSurface
 			this.mnuToolsProjectLineToSurface.Caption = "Project Line To Surface";
 			this.mnuToolsProjectLineToSurface.Name = "mnuToolsProjectLineToSurface";
