@@ -122,6 +122,13 @@ namespace Galmevo.SPCommon
                 // at this blast before anything below uses them. Encoder links are read later, so
                 // they are owned separately further down.
                 be.Owner = this;
+                // Each goes on the layer it was saved on (the default one if that is gone), as the
+                // base's own entities do; a merge moves them from these layers to its own.
+                if (be.Layer == null)
+                {
+                    be.Layer = LayerManager.LayerByID(be.LayerID) ?? LayerManager.DefaultLayer;
+                }
+                be.AddToLayer();
             }
 
             _ActiveHorizon = rd.ReadInt("ActiveHorizon", 0);
