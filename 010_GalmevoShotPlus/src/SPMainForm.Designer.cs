@@ -3237,6 +3237,7 @@ namespace Galmevo.ShotPlus
 			this.dockLayerManager.Name = "dockLayerManager";
 			this.dockLayerManager.Text = "Layer Manager";
 			this.dockLayerManager.Size = new System.Drawing.Size(260, 200);
+			this.dockLayerManager.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.conLayerMgr.Controls.Add(this.frmLayerManager1);
 			this.conLayerMgr.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.conLayerMgr.Name = "conLayerMgr";
@@ -3248,6 +3249,7 @@ namespace Galmevo.ShotPlus
 			this.dockWindowManager.Name = "dockWindowManager";
 			this.dockWindowManager.Text = "Window Manager";
 			this.dockWindowManager.Size = new System.Drawing.Size(260, 200);
+			this.dockWindowManager.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.conWindowMgr.Controls.Add(this.ucFloatingWindowManager1);
 			this.conWindowMgr.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.conWindowMgr.Name = "conWindowMgr";
@@ -3259,6 +3261,7 @@ namespace Galmevo.ShotPlus
 			this.dockISPalette.Name = "dockISPalette";
 			this.dockISPalette.Text = "Initiation Systems Palette";
 			this.dockISPalette.Size = new System.Drawing.Size(260, 200);
+			this.dockISPalette.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.conISPalette.Controls.Add(this.ucISPalette1);
 			this.conISPalette.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.conISPalette.Name = "conISPalette";
@@ -3270,6 +3273,7 @@ namespace Galmevo.ShotPlus
 			this.dockViewDataMgr.Name = "dockViewDataMgr";
 			this.dockViewDataMgr.Text = "View Data Manager";
 			this.dockViewDataMgr.Size = new System.Drawing.Size(260, 200);
+			this.dockViewDataMgr.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.conViewDataMgr.Controls.Add(this.ucViewCustomData2);
 			this.conViewDataMgr.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.conViewDataMgr.Name = "conViewDataMgr";
@@ -3303,6 +3307,7 @@ namespace Galmevo.ShotPlus
 			this.dockFilterAndSearch.Name = "dockFilterAndSearch";
 			this.dockFilterAndSearch.Text = "Filter And Search";
 			this.dockFilterAndSearch.Size = new System.Drawing.Size(260, 200);
+			this.dockFilterAndSearch.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.controlContainer1.Controls.Add(this.ucFilterAndSearch1);
 			this.controlContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.controlContainer1.Name = "controlContainer1";
