@@ -104,9 +104,9 @@ namespace Galmevo.Tests
             }
         }
 
-        // File > Save As Template, then File > New From Template (past its licence check, which
-        // refuses here and closes nothing once the user keeps the window): the new blast has the
-        // template's holes.
+        // File > Save As Template under a name with capitals, then File > New From Template: with no
+        // licence its check refuses and asks to close the window, the user keeps the window and drops
+        // the open blast, and picks the template; the new blast has the template's holes.
         [Fact]
         public void NewFromTemplateHasTheTemplatesHoles()
         {
