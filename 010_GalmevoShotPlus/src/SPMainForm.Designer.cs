@@ -1181,6 +1181,7 @@ namespace Galmevo.ShotPlus
 			this.mnuFile.AddItem(this.mnuFileSaveAsTemplate);
 			this.mnuFile.AddItem(this.mnuFileImport);
 			this.mnuFile.AddItem(this.mnuFileExport);
+			this.mnuFile.AddItem(this.mnuFileMineSight3D);
 			this.mnuFile.AddItem(this.mnuFileNewFromTemplate);
 			this.mnuFile.Popup += new System.EventHandler(this.mnuFile_Popup);
 			// mnuFileOpen
@@ -1611,7 +1612,6 @@ namespace Galmevo.ShotPlus
 			this.mnuFileImport.AddItem(this.mnuFileImportIntercepts);
 			this.mnuFileImport.AddItem(this.mnuFileImportBlastMetrixObj);
 			this.mnuFileImport.AddItem(this.mnuFileImportXolFile);
-			this.mnuFileImport.AddItem(this.mnuFileMineSight3D);
 			this.mnuFileImport.AddItem(this.mnuFileImportCBlast);
 			this.mnuFileImport.AddItem(this.mnuFileImportDxfHoleTracks);
 			this.mnuFileImport.AddItem(this.mnuFileImportIKN);
@@ -2442,6 +2442,7 @@ namespace Galmevo.ShotPlus
 			// mnuFileExportMineSight3D
 			this.mnuFileExportMineSight3D.Caption = "Mine Sight 3 D";
 			this.mnuFileExportMineSight3D.Name = "mnuFileExportMineSight3D";
+			this.mnuFileExportMineSight3D.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileMineSight3D_ItemClick);
 			// mnuToolsProjectLineToSurface
 			this.mnuToolsProjectLineToSurface.Caption = "Project Line To Surface";
 			this.mnuToolsProjectLineToSurface.Name = "mnuToolsProjectLineToSurface";
@@ -2677,10 +2678,12 @@ namespace Galmevo.ShotPlus
 			// mnuDisplayUnitsMetric
 			this.mnuDisplayUnitsMetric.Caption = "Metric";
 			this.mnuDisplayUnitsMetric.Name = "mnuDisplayUnitsMetric";
+			this.mnuDisplayUnitsMetric.GroupIndex = 1;
 			this.mnuDisplayUnitsMetric.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuDisplayUnits_CheckedChanged);
 			// mnuDisplayUnitsImperial
 			this.mnuDisplayUnitsImperial.Caption = "Imperial";
 			this.mnuDisplayUnitsImperial.Name = "mnuDisplayUnitsImperial";
+			this.mnuDisplayUnitsImperial.GroupIndex = 1;
 			this.mnuDisplayUnitsImperial.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuDisplayUnits_CheckedChanged);
 			// mnuDisplayUnits
 			this.mnuDisplayUnits.Caption = "Display Units";
@@ -2715,6 +2718,7 @@ namespace Galmevo.ShotPlus
 			// mnuFileNewFromTemplate
 			this.mnuFileNewFromTemplate.Caption = "New From Template";
 			this.mnuFileNewFromTemplate.Name = "mnuFileNewFromTemplate";
+			this.mnuFileNewFromTemplate.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileNew_ItemClick);
 			// btnApplyHoles
 			this.btnApplyHoles.Caption = "Apply Holes";
 			this.btnApplyHoles.Name = "btnApplyHoles";
@@ -3233,6 +3237,7 @@ namespace Galmevo.ShotPlus
 			this.dockLayerManager.Name = "dockLayerManager";
 			this.dockLayerManager.Text = "Layer Manager";
 			this.dockLayerManager.Size = new System.Drawing.Size(260, 200);
+			this.dockLayerManager.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.conLayerMgr.Controls.Add(this.frmLayerManager1);
 			this.conLayerMgr.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.conLayerMgr.Name = "conLayerMgr";
@@ -3244,6 +3249,7 @@ namespace Galmevo.ShotPlus
 			this.dockWindowManager.Name = "dockWindowManager";
 			this.dockWindowManager.Text = "Window Manager";
 			this.dockWindowManager.Size = new System.Drawing.Size(260, 200);
+			this.dockWindowManager.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.conWindowMgr.Controls.Add(this.ucFloatingWindowManager1);
 			this.conWindowMgr.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.conWindowMgr.Name = "conWindowMgr";
@@ -3255,6 +3261,7 @@ namespace Galmevo.ShotPlus
 			this.dockISPalette.Name = "dockISPalette";
 			this.dockISPalette.Text = "Initiation Systems Palette";
 			this.dockISPalette.Size = new System.Drawing.Size(260, 200);
+			this.dockISPalette.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.conISPalette.Controls.Add(this.ucISPalette1);
 			this.conISPalette.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.conISPalette.Name = "conISPalette";
@@ -3266,6 +3273,7 @@ namespace Galmevo.ShotPlus
 			this.dockViewDataMgr.Name = "dockViewDataMgr";
 			this.dockViewDataMgr.Text = "View Data Manager";
 			this.dockViewDataMgr.Size = new System.Drawing.Size(260, 200);
+			this.dockViewDataMgr.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.conViewDataMgr.Controls.Add(this.ucViewCustomData2);
 			this.conViewDataMgr.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.conViewDataMgr.Name = "conViewDataMgr";
@@ -3299,6 +3307,7 @@ namespace Galmevo.ShotPlus
 			this.dockFilterAndSearch.Name = "dockFilterAndSearch";
 			this.dockFilterAndSearch.Text = "Filter And Search";
 			this.dockFilterAndSearch.Size = new System.Drawing.Size(260, 200);
+			this.dockFilterAndSearch.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.controlContainer1.Controls.Add(this.ucFilterAndSearch1);
 			this.controlContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.controlContainer1.Name = "controlContainer1";
