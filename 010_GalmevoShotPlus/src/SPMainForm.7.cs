@@ -336,12 +336,11 @@ namespace Galmevo.ShotPlus
 
     private void mnuFileNew_ItemClick(object sender, ItemClickEventArgs e)
     {
-      // A failed accreditation check calls Close but does not return, so the steps below still run
-      // in this handler.
       if (!BDInterrogate.Interrogate(true)) 
       { 
         XtraMessageBox.Show(StrResources.stFailedUserAccreditation);
         Close();
+        return;
       }
       // CloseFile(false) must succeed, meaning the current file was released, before a new file is
       // created; the template menu item picks the template path.
@@ -357,6 +356,7 @@ namespace Galmevo.ShotPlus
         {
           XtraMessageBox.Show(StrResources.stFailedUserAccreditation);
           Close();
+          return;
         }
         using (OpenFileDialog _Dlg = new OpenFileDialog())
         {
@@ -553,6 +553,7 @@ namespace Galmevo.ShotPlus
       {
         XtraMessageBox.Show(StrResources.stFailedUserAccreditation);
         Close();
+        return;
       }
       mnuPrintMgrTool.PerformClick(); // Detach all the rest from here
     }
@@ -624,6 +625,7 @@ namespace Galmevo.ShotPlus
       {
         XtraMessageBox.Show(StrResources.stFailedUserAccreditation);
         Close();
+        return;
       }
       // The bitmap is written to a temp name with its extension changed to jpg; if saving fails,
       // an empty name is passed on so reports run without the image.

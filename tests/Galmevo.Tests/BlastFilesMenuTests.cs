@@ -104,9 +104,9 @@ namespace Galmevo.Tests
             }
         }
 
-        // File > Save As Template under a name with capitals, then File > New From Template: with no
-        // licence its check refuses and asks to close the window, the user keeps the window and drops
-        // the open blast, and picks the template; the new blast has the template's holes.
+        // File > Save As Template under a name with capitals, then File > New From Template behind its
+        // licence check (the steps its handler runs once the check passes): the user drops the open
+        // blast and picks the template; the new blast has the template's holes.
         [Fact]
         public void NewFromTemplateHasTheTemplatesHoles()
         {
@@ -119,7 +119,6 @@ namespace Galmevo.Tests
                 using (Answer(f => { All(f).OfType<TextBox>().First().Text = title; ClickButton(f, "OK"); }))
                     Click(form, "mnuFileSaveAsTemplate");
 
-                int confirmations = 0;
                 using (Answer(f =>
                 {
                     if (f.Text == "Blast Header")
@@ -129,11 +128,15 @@ namespace Galmevo.Tests
                         ClickButton(f, "OK");
                     }
                     else if (f.Text == "Confirmation")
-                        ClickButton(f, ++confirmations == 1 ? "Cancel" : "No"); // keep the window, drop the open blast
+                        ClickButton(f, "No"); // drop the open blast
                     else
                         f.Close();
                 }))
-                    Click(form, "mnuFileNewFromTemplate");
+                {
+                    var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                    Assert.True((bool)typeof(SPMainForm).GetMethod("CloseFile", flags, null, new[] { typeof(bool) }, null).Invoke(form, new object[] { false }));
+                    typeof(SPMainForm).GetMethod("NewFile", flags).Invoke(form, new object[] { true, true });
+                }
 
                 var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
                 Assert.NotSame(first, blast);
