@@ -18,11 +18,17 @@ namespace Galmevo.ShotPlus
             if (!(DataOwner is SPBlast blast) || blast.Consumption == null)
                 return;
             double total = 0.0;
-            foreach (var item in blast.Consumption.Consumption.Values.Where(x => x.Resource != null).OrderBy(x => x.ResourceString))
+            var items = blast.Consumption.Consumption.Values.OrderBy(x => x.ResourceString).ToList();
+            // Products in use that the blast's cost scheme has no record of yet take their catalogue cost.
+            blast.ResourceCostMgr.LoadFromResources(items.Where(x => x.Resource != null).Select(x => x.Resource));
+            foreach (var item in items)
             {
-                double cost = item.Quantity * item.Resource.Cost;
+                // The stored quantity (kg for bulk products) in the units the scheme's cost is per.
+                double quantity = QuateLio.UnitsMgr.Convert(item.Quantity, item.ResourceUnitType);
+                double unitCost = blast.ResourceCostMgr.GetCost(item);
+                double cost = quantity * unitCost;
                 total += cost;
-                AddRow(item.ResourceString, item.Quantity.ToString("0.##"), item.Resource.Cost.ToString("0.00"), cost.ToString("0.00"));
+                AddRow(item.ResourceString, quantity.ToString("0.##") + " " + item.Units, unitCost.ToString("0.00"), cost.ToString("0.00"));
             }
             AddRow("Total", "", "", total.ToString("0.00"));
         }

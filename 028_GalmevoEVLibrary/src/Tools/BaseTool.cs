@@ -231,10 +231,12 @@ namespace Galmevo.EVLibrary
         }
 
         // layers
-        protected void EnsureLayerVisible(int layerId, bool visible)
+        protected void EnsureLayerVisible(int layerId, bool refresh)
         {
             ILayer layer = _Manager?.EntityOwner?.LayerManager?.LayerByID(layerId);
-            if (layer != null) layer.Visible = visible;
+            if (layer == null || layer.Visible) return;
+            layer.Visible = true;
+            if (refresh) _Manager.EntityOwner.RefreshViews();
         }
 
         protected void EnsureLayerLocked(int layerId, bool locked)

@@ -95,7 +95,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         public override void OnClick()
         {
-            // Layers 2 and 91 are hidden and layer 8 is shown while this tool is in use.
+            // Layers 2 and 91 (the points to pick) and 8 are shown while this tool is in use.
             EnsureLayerVisible(2, false);
             EnsureLayerVisible(91, false);
             EnsureLayerVisible(8, true);

@@ -148,8 +148,7 @@ namespace Galmevo.SPCommon
             EnsureLayerVisible((int)SPLayerID.LAYER_ENTITIES, false);
             //
             EnsureLayerVisible((int)SPLayerID.LAYER_NEW, false);
-            // This second pair of calls is the one that takes effect: entities are shown, since
-            // the new row is placed on the entities layer.
+            // The entities layer is refreshed at once, since the new row is placed on it.
             EnsureLayerVisible((int)SPLayerID.LAYER_ENTITIES, true);
             SetProgressStatus(0, StrResources.stSelRowStart);
             if (_Baseline == null)

@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
+using Galmevo.RMLibrary.Classes;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    // The timing commands of the main window (lead-in tool, advanced timing line, loggers, timing
+    // analysis windows) and its project costs, each run from its menu item on a small blast.
+    [Collection("Cloud")]
+    public class TimingMenuTests
+    {
+        /// <summary>Runs a job on the main window with a new blast, then closes it.</summary>
+        private static void WithMainWindow(Action<SPMainForm, SPBlast> job)
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            // The helper's product cache "{}" holds no product list, so the window's new blast
+            // stopped at its country products before the tools were given it: it is made again
+            // from an empty list.
+            string cache = System.IO.Path.Combine(Galmevo.SPCommon.CountryResources.CountrySupport.GetProductCacheFolderName(), "NZL.dat");
+            System.IO.File.WriteAllText(cache, "{\"Products\":{\"Products\":[]}}");
+            typeof(SPMainForm).GetMethod("NewFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false, false });
+            try
+            {
+                job(form, (SPBlast)MainProgramTests.Field(form, "_Project"));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        private static void Click(SPMainForm form, string item) => ((BarItem)MainProgramTests.Field(form, item)).PerformClick();
+
+        /// <summary>Runs a click while a timer answers the first new window that matches.</summary>
+        private static void Answering(Func<Form, bool> match, Action<Form> answer, Action click)
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && !before.Contains(x) && match(x));
+                    if (f == null)
+                        return;
+                    timer.Stop();
+                    answer(f);
+                };
+                timer.Start();
+                click();
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+
+        /// <summary>A left click on the main window's plan view at a world point, as the view hands it to its tool.</summary>
+        private static void ClickPlan(SPMainForm form, T3DVector world)
+        {
+            var manager = (ToolManager)MainProgramTests.Field(form, "_ToolManager");
+            var view = (EVOpenGLControl)manager.EditView;
+            view.ZoomAll();
+            Point at = view.WorldToScreen(world);
+            var e = new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { e });
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { e });
+        }
+
+        /// <summary>
+        /// Four holes 5 m apart along X, each with a 17/500 ms detonator (17 ms at the surface) whose
+        /// down-line is tied on to the next hole.
+        /// </summary>
+        private static SPHole[] FourTiedHoles(SPBlast blast)
+        {
+            var det = new ISResource { Name = "Det", PackName = "9m", Source = "AUS", DelayNum = "17/500", Nom1 = 17, Mean1 = 17, Nom2 = 500, Mean2 = 500,
+                TieType = ISResource.TTGOLDDET, UnitLength = 9, CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid() };
+            blast.Resources.AddResource(det);
+            blast.Resources.SelectAt(det.GetGRID(), 1);
+            RMISSelector inhole = blast.Resources.GetSelector(1);
+            blast.UndoManager.BeginTransaction("Add holes");
+            SPHole[] holes = Enumerable.Range(0, 4).Select(i => (SPHole)blast.AddHole(new T3DVector(5 * i, 0, 100), new T3DVector(5 * i, 0, 90), new HoleDesignData(), Guid.Empty)).ToArray();
+            foreach (SPHole hole in holes)
+                hole.Loading.AddInitPt(new InitiationPoint { Selector = inhole, Depth = 9 }, 0);
+            blast.UndoManager.CommitTransaction();
+            for (int i = 0; i < 3; i++)
+            {
+                blast.UndoManager.BeginTransaction("Tie");
+                SPTie.AddTie(holes[i], holes[i + 1], inhole, SPTie.BendType.None);
+                blast.UndoManager.CommitTransaction();
+            }
+            blast.RefreshViews(false);
+            return holes;
+        }
+
+        // Lead-in tool: its delay is asked for, then a click on the first hole of the tied row adds a
+        // lead-in there, and the row fires from the lead-in's delay on, 17 ms a tie.
+        [Fact]
+        public void LeadinToolAddsItsDelayToTheHoleClicked() => WithMainWindow((form, blast) =>
+        {
+            SPHole[] holes = FourTiedHoles(blast);
+            Answering(f => f is Galmevo.SPCommon.Forms.frmEditLeadinDlg, f =>
+            {
+                Descendants(f).OfType<NumericUpDown>().First().Value = 10;
+                f.DialogResult = DialogResult.OK;
+            }, () => Click(form, "mnuLeadinTool"));
+            ClickPlan(form, holes[0].Coords);
+            blast.RefreshViews(false);
+
+            Assert.Single(blast.Leadins);
+            Assert.Equal(new[] { 10.0, 27, 44, 61 }, holes.Select(h => Math.Round(h.MeanTime, 2)));
+        });
+
+        // Project costs: each product's cost is its quantity in the units the cost is per (tonnes of
+        // a bulk product) times the cost in the blast's cost scheme, not the catalogue's.
+        [Fact]
+        public void ProjectCostsAreQuantityInTheCostsUnitsTimesTheSchemesCost() => WithMainWindow((form, blast) =>
+        {
+            ((RMResourceMgr)blast.Resources).AddTestResources();
+            ExplResource anfo = blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == "ANFO");
+            blast.UndoManager.BeginTransaction("Add hole");
+            var hole = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.Empty);
+            var loading = new HoleLoading { Diameter = 127, Length = 10 };
+            loading.Decks[0].Explosive = anfo;
+            loading.UpdatePositions();
+            hole.Loading = loading;
+            blast.UndoManager.CommitTransaction();
+            blast.ResourceCostMgr.Records[anfo.GetGRID()] = new RMResourceCostRecord(anfo.GetGRID(), "ANFO", 650, "$/tne");
+
+            Click(form, "mnuCalculationsProjectCosts");
+
+            var window = (frmProjectCosts)MainProgramTests.Field(form, "_ProjectCostsWindow");
+            var table = (ListView)typeof(FloatingDataForm).GetField("_Table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+            ListViewItem row = table.Items.Cast<ListViewItem>().Single(r => r.Text == "ANFO 0.8");
+            double kg = blast.Consumption.Consumption.Values.Single(c => c.Resource == anfo).Quantity;
+            Assert.True(kg > 0);
+            Assert.Equal("650.00", row.SubItems[2].Text);
+            Assert.Equal((kg / 1000 * 650).ToString("0.00"), row.SubItems[3].Text);
+        });
+    }
+}
