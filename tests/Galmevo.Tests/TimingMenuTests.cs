@@ -101,6 +101,35 @@ namespace Galmevo.Tests
             return holes;
         }
 
+        /// <summary>
+        /// Four holes 5 m apart along X, each with 9 m of ANFO fired by an electronic detonator at
+        /// the bottom, not yet programmed.
+        /// </summary>
+        private static SPHole[] FourEbsHoles(SPBlast blast)
+        {
+            var resources = blast.Resources;
+            ((RMResourceMgr)resources).AddTestResources();
+            ExplResource Product(string name) => resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+            var ebs = resources.Resources().OfType<ISResource>().Select(r => resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            blast.UndoManager.BeginTransaction("Add holes");
+            SPHole[] holes = Enumerable.Range(0, 4).Select(i =>
+            {
+                var hole = SPHole.AddHole(blast, new T3DVector(5 * i, 0, 100), new T3DVector(5 * i, 0, 88), new HoleDesignData { DrillMethod = DrillingMethodType.DrillToRL, GradeRL = 88 }, Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 127, Length = 12 };
+                loading.Decks[0].Explosive = Product("Stemming");
+                var charge = loading.AddDeck(1, HoleDeckType.Standard);
+                charge.Explosive = Product("ANFO");
+                charge.Length = 9;
+                loading.AddInitPt(new InitiationPoint(ebs, InitPointPosition.Bottom), 1);
+                loading.UpdatePositions();
+                hole.Loading = loading;
+                return hole;
+            }).ToArray();
+            blast.UndoManager.CommitTransaction();
+            blast.RefreshViews(false);
+            return holes;
+        }
+
         // Lead-in tool: its delay is asked for, then a click on the first hole of the tied row adds a
         // lead-in there, and the row fires from the lead-in's delay on, 17 ms a tie.
         [Fact]
@@ -117,6 +146,30 @@ namespace Galmevo.Tests
 
             Assert.Single(blast.Leadins);
             Assert.Equal(new[] { 10.0, 27, 44, 61 }, holes.Select(h => Math.Round(h.MeanTime, 2)));
+        });
+
+        // EBS advanced timing line: a line traced from the first hole to the last and added from the
+        // workbox gives the holes it crosses their times from the start offset on, the burden
+        // relief (ms/m) times their distance along it.
+        [Fact]
+        public void AdvancedTimingLineTimesTheHolesItCrosses() => WithMainWindow((form, blast) =>
+        {
+            SPHole[] holes = FourEbsHoles(blast);
+            Click(form, "mnuEBSAdvTimingLineTool");
+            var tool = (SPEBSAdvTimingLineTool)((ToolManager)MainProgramTests.Field(form, "_ToolManager")).CurrentTool;
+            ClickPlan(form, holes[0].Coords);
+            ClickPlan(form, holes[3].Coords);
+            // Finish from the tool's menu.
+            typeof(SPEBSAdvTimingLineTool).GetMethod("mnuFinishEntry_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tool, new object[] { null, EventArgs.Empty });
+            Form box = Application.OpenForms.OfType<Galmevo.SPCommon.Forms.frmEBSAdvTimingAddBox>().Single();
+            List<NumericUpDown> values = Descendants(box).OfType<NumericUpDown>().ToList();
+            values[values.Count - 2].Value = 20;
+            values[values.Count - 1].Value = 10;
+            Descendants(box).OfType<Button>().Single(b => b.Text == "Add").PerformClick();
+            blast.RefreshViews(false);
+
+            Assert.Single(blast.SurveyEntities.OfType<SPEBSTimingLine>());
+            Assert.Equal(new[] { 20.0, 70, 120, 170 }, holes.Select(h => Math.Round(h.Loading.InitPoints.First().ProgramTime, 2)));
         });
 
         // Project costs: each product's cost is its quantity in the units the cost is per (tonnes of

@@ -610,7 +610,7 @@ namespace Galmevo.SPCommon
 				SPEBSTimingLine leLine = new SPEBSTimingLine();
 				{
 					leLine.Layer = _Manager.EntityOwner.LayerManager.LayerByID(9/*LID_EBSTIMING*/);
-					leLine.Offset = BlastContext.Context.SPDesignData.EBSToolStartOffset;
+					leLine.Offset = offset;
 
 					// The horizon is stored only when strata blasting and strata timing are both
 					// on. Otherwise the line keeps its default horizon.
