@@ -172,6 +172,83 @@ namespace Galmevo.Tests
             Assert.Equal(new[] { 20.0, 70, 120, 170 }, holes.Select(h => Math.Round(h.Loading.InitPoints.First().ProgramTime, 2)));
         });
 
+        // Loggers: the window's firing summary writes a Logger II logger's download (the timing it
+        // sends) as a transfer file in the folder picked, and reads back the log file the logger
+        // writes after logging (found in the folder picked), giving the logger its logged
+        // detonators. Boxes are answered as a user would (OK, Yes).
+        [Fact]
+        public void LoggersWindowWritesTheDownloadFileAndReadsALogBack() => WithMainWindow((form, blast) =>
+        {
+            // Logger II loggers are on a Blaster 3000.
+            blast.SPDefaultValues.EBSBlasterModel = CDDefinitions.EBSBlasterType.BLASTER_3000;
+            SPHole[] holes = FourEbsHoles(blast);
+            var wire = blast.Resources.Resources().OfType<ISResource>().Select(r => blast.Resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            blast.UndoManager.BeginTransaction("Logger");
+            SPEBSLeadin.AddToNode(blast, holes[0], 1, "Bench3", "Shot7", CDDefinitions.EBSLoggerType.IKON_LOGGER_II, false);
+            for (int i = 0; i < 3; i++)
+                SPTie.AddTie(holes[i], holes[i + 1], wire, SPTie.BendType.None);
+            for (int i = 0; i < 4; i++)
+            {
+                holes[i].SetHorizonProgramTime(100 + 25 * i, 0);
+                holes[i].Loading.InitPoints.First().IkonID = (uint)(0x1000A1 + i);
+            }
+            blast.UndoManager.CommitTransaction();
+            blast.RefreshViews();
+            SPEBSLeadin leadin = blast.Leadins.OfType<SPEBSLeadin>().Single();
+            string sent = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "loggers-" + Guid.NewGuid().ToString("N"));
+            string logged = sent + "-log";
+            System.IO.Directory.CreateDirectory(sent);
+            System.IO.Directory.CreateDirectory(logged);
+            try
+            {
+                Click(form, "mnuCalculationsLoggers");
+                var window = (frmEBSFiringSummary)MainProgramTests.Field(form, "_EBSFiringSummaryWindow");
+                var panel = Descendants(window).OfType<Galmevo.SPCommon.Forms.ucEBSFiringSummary>().Single();
+                Control Part(string name) => (Control)typeof(Galmevo.SPCommon.Forms.ucEBSFiringSummary).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                // The transfer button's click, each box it opens answered OK (Yes to a question).
+                void Transfer()
+                {
+                    var before = Application.OpenForms.Cast<Form>().ToList();
+                    using (var timer = new Timer { Interval = 200 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            foreach (Form box in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal && !before.Contains(x)).ToList())
+                            {
+                                Button yes = Descendants(box).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
+                                if (yes != null) yes.PerformClick(); else box.DialogResult = DialogResult.OK;
+                            }
+                        };
+                        timer.Start();
+                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Part("btnImportExportForLogger"), new object[] { EventArgs.Empty });
+                    }
+                }
+
+                panel.RecentFolder = sent;
+                Transfer();
+                string download = System.IO.Path.Combine(sent, "SP5_DWNLD_01.lgf");
+                Assert.True(System.IO.File.Exists(download));
+                string xml = System.Text.Encoding.UTF8.GetString(QuateLio.Utilities.GUnzipStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(download))));
+                Assert.Contains("RimId=\"001000A1\" Order=\"1\" DelaySP5=\"100\"", xml);
+
+                // The logger's log: the detonator logged at its delay, with the fingerprint of the log.
+                xml = xml.Replace("Delay=\"unassigned\"", "Delay=\"100\"");
+                xml = System.Text.RegularExpressions.Regex.Replace(xml, "Fingerprint Value=\"[0-9A-F]+\"", "Fingerprint Value=\"" + leadin.GetLoggerIIFingerprint(xml).ToString("X8") + "\"");
+                System.IO.File.WriteAllText(System.IO.Path.Combine(logged, "SP5_LOG_01.lgf"), xml);
+                ((DevExpress.XtraEditors.RadioGroup)Part("rg_UpDown")).SelectedIndex = 1;
+                panel.RecentFolder = logged;
+                Transfer();
+
+                Assert.Equal(new[] { 0x1000A1u }, leadin.UploadedData.Select(d => d.DetID));
+                Assert.Equal(new[] { 100.0 }, leadin.UploadedData.Select(d => d.Delay));
+            }
+            finally
+            {
+                System.IO.Directory.Delete(sent, true);
+                System.IO.Directory.Delete(logged, true);
+            }
+        });
+
         // Project costs: each product's cost is its quantity in the units the cost is per (tonnes of
         // a bulk product) times the cost in the blast's cost scheme, not the catalogue's.
         [Fact]

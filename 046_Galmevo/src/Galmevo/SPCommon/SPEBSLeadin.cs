@@ -959,7 +959,8 @@ namespace Galmevo.SPCommon
             var rootPatternBlasterLogger = new Galmevo.CommonDesign.Classes.rootPatternBlasterLogger();
 
             rootPatternBlasterLogger.ID = _LogID.ToString();
-            rootPatternBlasterLogger.LogMode = Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerLogMode.Auto;
+            // Files written by this program are in its own log mode, the one SPLogger.ValidateLoggerIIData requires.
+            rootPatternBlasterLogger.LogMode = Galmevo.CommonDesign.Classes.rootPatternBlasterLoggerLogMode.SP5;
             // Sub-millisecond mode needs both the design-level permission and the per-leadin
             // setting.
             rootPatternBlasterLogger.SubMsMode = BlastContext.Context.SPDesignData.AllowSubMSTiming && _IsSubMSMode;

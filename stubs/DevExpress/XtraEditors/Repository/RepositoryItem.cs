@@ -85,6 +85,9 @@ namespace DevExpress.XtraEditors.Repository
 
     public bool AutoWidth { get; set; }
 
+    /// <summary>The editor's border, as set through the base settings.</summary>
+    public BorderStyles BorderStyle { get; set; }
+
     public object Tag { get; set; }
 
     private bool _ReadOnly;

@@ -15,6 +15,6 @@ namespace DevExpress.XtraEditors.Repository
     }
 
     /// <summary>Only stored.</summary>
-    public BorderStyles BorderStyle { get; set; }
+    public new BorderStyles BorderStyle { get; set; }
   }
 }

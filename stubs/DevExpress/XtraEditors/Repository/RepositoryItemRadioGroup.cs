@@ -32,7 +32,7 @@ namespace DevExpress.XtraEditors.Repository
     private BorderStyles _BorderStyle;
 
     /// <summary>NoBorder draws no frame round the buttons; any other style a single line.</summary>
-    public BorderStyles BorderStyle
+    public new BorderStyles BorderStyle
     {
       get { return _BorderStyle; }
       set { _BorderStyle = value; OnPropertiesChanged(); }

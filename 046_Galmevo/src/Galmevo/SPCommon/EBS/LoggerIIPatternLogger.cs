@@ -145,8 +145,9 @@ namespace Galmevo.CommonDesign.Classes
         [XmlAttribute]
         public string Delay { get; set; }
 
+        // A detonator written before logging has no status bits yet.
         [XmlAttribute]
-        public string Status { get; set; }
+        public string Status { get; set; } = "00000000";
 
         [XmlAttribute]
         public rootPatternBlasterLoggerHoleDetTestResult TestResult { get; set; }

@@ -110,7 +110,7 @@ namespace Galmevo.SPCommon.Forms
                 btnImportExportForLogger.Visible = true;
                 rg_UpDown.Visible = true;
                 chkUploadTimes.Visible = (rg_UpDown.SelectedIndex == 1 && BlastContext.Context.SPDesignData.EBSApplyIDsAndDelaysFromUploads);
-                chkAllLoggers.Visible = (_logger != null && _logger.LoggerType == CDDefinitions.EBSLoggerType.DigitalLogger);
+                chkAllLoggers.Visible = (_logger != null && _logger.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II);
                 labelLoggerType.Visible = true;
                 cbxLoggerType.Visible = true;
                 cbxLoggerType.Enabled = false;
@@ -161,7 +161,7 @@ namespace Galmevo.SPCommon.Forms
                 // DragonDet panel keeps whichever direction was last selected.
                 rg_UpDown.Visible = false;
                 chkUploadTimes.Visible = (rg_UpDown.SelectedIndex == 1 && BlastContext.Context.SPDesignData.EBSApplyIDsAndDelaysFromUploads);
-                chkAllLoggers.Visible = (_logger != null && (_logger.LoggerType == CDDefinitions.EBSLoggerType.DigitalLogger || _logger.LoggerType == CDDefinitions.EBSLoggerType.DragondetBlaster));
+                chkAllLoggers.Visible = (_logger != null && (_logger.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II || _logger.LoggerType == CDDefinitions.EBSLoggerType.DRAGONDET));
                 labelLoggerType.Visible = true;
                 cbxLoggerType.Visible = true;
                 cbxLoggerType.Enabled = false;
@@ -173,12 +173,12 @@ namespace Galmevo.SPCommon.Forms
                 lbl_FirmwareVersion.Visible = true;
                 lbl_LoggedDets.Visible = true;
 
-                // The restore-IDs button appears only in the development test configuration.
-                btnRestoreIDs.Visible = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Development;
+                // The restore-IDs button appears only in the alpha test configuration.
+                btnRestoreIDs.Visible = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Alpha;
 
                 // The RowID column is shown only for these two logger types. With no logger
                 // selected it stays hidden.
-                gridView1.Columns["RowID"].Visible = (_logger != null && (_logger.LoggerType == CDDefinitions.EBSLoggerType.Ikon24_EVRII || _logger.LoggerType == CDDefinitions.EBSLoggerType.LoggerII));
+                gridView1.Columns["RowID"].Visible = (_logger != null && (_logger.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II_NS || _logger.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II));
                 gridView1.Columns["DetID"].Visible = true;
                 gridView1.Columns["Status"].Visible = true;
                 gridView1.Columns["Flag"].Visible = true;
@@ -189,7 +189,7 @@ namespace Galmevo.SPCommon.Forms
                 {
                     // Location columns need both the upload view and a digital logger. A null
                     // logger leaves them hidden.
-                    _IP = (rg_UpDown.SelectedIndex == 1 && (_logger.LoggerType == CDDefinitions.EBSLoggerType.DigitalLogger || _logger.LoggerType == CDDefinitions.EBSLoggerType.DigitalLoggerII));
+                    _IP = (rg_UpDown.SelectedIndex == 1 && (_logger.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II || _logger.LoggerType == CDDefinitions.EBSLoggerType.BLASTER_DIGITAL_PATH));
                 }
                 gridView1.Columns["Latitude"].Visible = gridView1.Columns["Longitude"].Visible = gridView1.Columns["Timestamp"].Visible
                                                       = _IP;
@@ -199,7 +199,7 @@ namespace Galmevo.SPCommon.Forms
                 gridView1.Columns["Notes"].Visible = rg_UpDown.SelectedIndex == 1;
                 // The logger-file comment column appears only for uploads when the blaster model
                 // is Ikon Digital.
-                collgfComment.Visible = rg_UpDown.SelectedIndex == 1 && BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.IkonDigital;
+                collgfComment.Visible = rg_UpDown.SelectedIndex == 1 && BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.BLASTER_3000_RDI;
                 colExceptionComment.Visible = false;
                 colExceptionReason.Visible = false;
 
@@ -219,7 +219,7 @@ namespace Galmevo.SPCommon.Forms
                 btnImportExportForLogger.Visible = !_Blast.SPDefaultValues.IsIkonDigital();
                 rg_UpDown.Visible = true;
                 chkUploadTimes.Visible = (rg_UpDown.SelectedIndex == 1 && BlastContext.Context.SPDesignData.EBSApplyIDsAndDelaysFromUploads);
-                chkAllLoggers.Visible = (_logger != null && _logger.LoggerType == CDDefinitions.EBSLoggerType.DigitalLogger);
+                chkAllLoggers.Visible = (_logger != null && _logger.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II);
                 labelLoggerType.Visible = true;
                 cbxLoggerType.Visible = true;
                 cbxLoggerType.Enabled = true;
@@ -279,7 +279,7 @@ namespace Galmevo.SPCommon.Forms
                     lbl_LoggedDets.Text = String.Format("{0} {1}", StrResources.stNumEncoderDets, _files);
                     // _enc may be null here; the null-conditional leaves just the firmware label
                     // followed by a space.
-                    lbl_FirmwareVersion.Text = StrResources.stFirmware + " " + _enc?.Firmware;
+                    lbl_FirmwareVersion.Text = StrResources.stFirmware + " " + (_enc as SPEBSLeadin)?.Firmware;
                 }
                 else
                 {
@@ -339,7 +339,7 @@ namespace Galmevo.SPCommon.Forms
                 {
                     switch (_logger.LoggerType)
                     {
-                        case CDDefinitions.EBSLoggerType.DigitalLogger:
+                        case CDDefinitions.EBSLoggerType.IKON_LOGGER_II:
                             {
                                 // Index 1 is the digital-logger entry and is used only when Logger
                                 // II is allowed; every other type maps to index 0.
@@ -409,7 +409,7 @@ namespace Galmevo.SPCommon.Forms
             if (cb_Loggers.SelectedIndex > -1)
             {
                 LoadLoggerDetailReport((cb_Loggers.SelectedItem as ListItemHelper<int>).Payload);
-                LogFile.Add(LogLevel.Info, "Previewing report " + GetReportName());
+                LogFile.Add(LogLevel.Information, "Previewing report " + GetReportName());
                 SPReporting.DoEBSLoggerReport(_Blast, _Header, _ReportData, GetReportName());
             }
         }
@@ -423,7 +423,7 @@ namespace Galmevo.SPCommon.Forms
         private string GetReportName()
         {
             bool _isWebGen = _Blast.SPDefaultValues.IsWireless();
-            bool _is100Blaster = _Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WebGen100;
+            bool _is100Blaster = _Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100;
 
             if (_isWebGen)
             {
@@ -439,7 +439,7 @@ namespace Galmevo.SPCommon.Forms
             if (rg_UpDown.SelectedIndex == 1)
             {
                 //uploading
-                if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.IkonDigital)
+                if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.BLASTER_3000_RDI)
                 {
                     return DIGITAL_UPLOAD_REPORT_NAME;
                 }
@@ -454,7 +454,7 @@ namespace Galmevo.SPCommon.Forms
             {
                 return DRAGON_DOWNLOAD_REPORT_NAME;
             }
-            if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.IkonDigital)
+            if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.BLASTER_3000_RDI)
             {
                 return DIGITAL_DOWNLOAD_REPORT_NAME;
             }
@@ -480,7 +480,7 @@ namespace Galmevo.SPCommon.Forms
         {
             // The two model checks read different sources, _Blast and the shared context. The
             // WebGen route is taken if either one matches.
-            if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WebGen100 || BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WebGen200)
+            if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100 || BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
             {
                 GetImportReport_WebGen(_loggerId);
                 return;
@@ -549,11 +549,9 @@ namespace Galmevo.SPCommon.Forms
                 {
                     _data.Flag = "";
                 }
-                if (_ptAndDet.InitPt.IkonFlag == (int)CDDefinitions.EBSFlagType.EBSFlagType_Armed ||
-                    _ptAndDet.InitPt.IkonFlag == (int)CDDefinitions.EBSFlagType.EBSFlagType_ArmedNoPower ||
-                    _ptAndDet.InitPt.IkonFlag == (int)CDDefinitions.EBSFlagType.EBSFlagType_Fired ||
-                    _ptAndDet.InitPt.IkonFlag == (int)CDDefinitions.EBSFlagType.EBSFlagType_FiredNoCell ||
-                    _ptAndDet.InitPt.IkonFlag == MAX_LOGGERII_FILENAME_TITLE_LENGTH ||
+                // (The armed and fired flags of the logger named here, CDDefinitions.EBSFlagType,
+                // are declared nowhere in the program, so only these two blank the status.)
+                if (_ptAndDet.InitPt.IkonFlag == MAX_LOGGERII_FILENAME_TITLE_LENGTH ||
                     _ptAndDet.InitPt.IkonFlag == 255)
                 {
                     _data.Status = ""; // please leave space here;

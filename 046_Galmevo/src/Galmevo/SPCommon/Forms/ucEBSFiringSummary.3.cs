@@ -58,7 +58,7 @@ namespace Galmevo.SPCommon.Forms
                 _Header.Current = 0;
             if (_Blast.SPDefaultValues.IsUnitronic())
             {
-                _Header.LoggerID = string.Format("{1} #{0}", _selectedLogger.ID.ToString(), StrResources.stScanner); // 0792-Change Logger to Scanner
+                _Header.LoggerID = string.Format("{1} #{0}", _selectedLogger.ID.ToString(), Galmevo.CommonDesign.Properties.StrResources.stScanner); // 0792-Change Logger to Scanner
                 _Header.HarnessLen = UnitsMgr.Convert(_selectedLogger.HarnessWireLength, UnitType.Length);
             }
             else if (_Blast.SPDefaultValues.IsDragonDet())
@@ -142,7 +142,7 @@ namespace Galmevo.SPCommon.Forms
         {
             // Nassau and WebGen blasters build the report from encoder data instead of leadin
             // data.
-            if (_Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.Nassau || BlastContext.Context.SPDefaultValues.EBSBlasterModel == EBSBlasterType.WebGen)
+            if (_Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.WEBGEN_100 || BlastContext.Context.SPDefaultValues.EBSBlasterModel == EBSBlasterType.WEBGEN_200)
             {
                 GetExportReport_WebGen(_loggerId);
                 return;
@@ -176,7 +176,7 @@ namespace Galmevo.SPCommon.Forms
             _Header.LoggerID = BlastContext.Context.SPDefaultValues.EBSLoggerAbbrev(_loggerId);
             _Header.HarnessLen = 0;
             List<RPTEBSLogger> data = new List<RPTEBSLogger>();
-            List<EncoderInitPoint> encoderInitPoints = _Blast.EncoderInitPoints(encoder);
+            List<EncoderInitPoint> encoderInitPoints = _Blast.EncoderInitPoints(encoder).ToList();
             foreach (EncoderInitPoint encoderInitPoint in encoderInitPoints)
             {
                 RPTEBSLogger logDet = new RPTEBSLogger();
@@ -254,7 +254,7 @@ namespace Galmevo.SPCommon.Forms
             //00-Update Harness Wire Length
             if (_Blast.SPDefaultValues.IsUnitronic())
             {
-                _Header.LoggerID = string.Format("{1} #{0}", _selectedLogger.ID.ToString(), StrResources.stScanner);
+                _Header.LoggerID = string.Format("{1} #{0}", _selectedLogger.ID.ToString(), Galmevo.CommonDesign.Properties.StrResources.stScanner);
             }
             else if (_Blast.SPDefaultValues.IsWireless())
             {
@@ -342,10 +342,10 @@ namespace Galmevo.SPCommon.Forms
         {
             //Get each logger and print it!
             _Leadins = _Blast.GetEBSLeadins();
-            LogFile.Add(LogLevel.Diagnostic, $"Print all using report {GetReportName()}");
+            LogFile.Add(LogLevel.Debug, $"Print all using report {GetReportName()}");
             // Print settings are cleared once before the loop, so all loggers print with the same
             // settings.
-            Reporting.Instance.ClearPrintSettings();
+            Galmevo.SPReporting.Reporting.Instance.ClearPrintSettings();
             foreach (SPEBSLeadin _selectedLogger in _Leadins)
             {
                 // The report is built into the shared _Header and _ReportData fields, so it must
@@ -369,11 +369,11 @@ namespace Galmevo.SPCommon.Forms
                 // Upload
                 int masterId = 1;
                 //If not pencil then we have to select master or subsequent logger
-                bool isPencilLogger = _selectedLogger.LoggerType == EBSLoggerType.Pencil;
+                bool isPencilLogger = _selectedLogger.LoggerType == EBSLoggerType.IKON_LOGGER_II;
                 if (!isPencilLogger)
                 {
-                    bool isDCM5 = _Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM6 || BlastContext.Context.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM5;
-                    if (isDCM5 || _Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM2 || _Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM4)
+                    bool isDCM5 = _Blast.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM6" || BlastContext.Context.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM5";
+                    if (isDCM5 || _Blast.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM2" || _Blast.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM4")
                     {
                         // Cancelling the master selection aborts the upload.
                         if (!frmLoggerSelectorDlg.Execute(AppUtils.MainForm, isDCM5, out masterId))
@@ -444,7 +444,7 @@ namespace Galmevo.SPCommon.Forms
             {
                 XtraMessageBox.Show(this.ParentForm, StrResources.stLoadingRulesWithoutEBS, StrResources.stWarning);
             }
-            if (selectedlogger.LoggerType == EBSLoggerType.Pencil)
+            if (selectedlogger.LoggerType == EBSLoggerType.IKON_LOGGER_II)
                 UploadLoggerII(selectedlogger, master); // import from Logger II files
             else
                 UploadLogger(selectedlogger, master); // upload using com/serial port
@@ -468,30 +468,30 @@ namespace Galmevo.SPCommon.Forms
             {
                 // The outer catch reports a failure to open the serial port. The inner catches
                 // report read failures after the port is open.
-                using (SPLogger logger = new SPLogger(Handshake.None))
+                using (SPLogger logger = new SPLogger(Handshake.None, null))
                 {
                     try
                     {
                         logger._leadin = new SPEBSLeadin();
                         // The read is told whether the logger is a Twig type.
-                        logger.ReadData(selectedlogger.LoggerType == EBSLoggerType.Twig);
+                        logger.ReadData(selectedlogger.LoggerType == EBSLoggerType.IKON_LOGGER_522D);
                         int loggerId = logger._leadin.ID;
                         // Serial logger ids are shifted so that a cascaded blaster's loggers do
                         // not collide with the first one. On xDCM2 with master 2 the offset is 8,
                         // so id 1 becomes 9. On xDCM4 with master 2 it is 12, so 1 becomes 13. On
                         // xDCM5/xDCM6 it is 12 per master after the first, so id 2 on master 3
                         // becomes 2 + 24 = 26. Master 1 leaves the id unchanged.
-                        if (_Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM2 && master == 2)
+                        if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM2" && master == 2)
                         {
                             // 2nd xDCM is using logger ids 9-16
                             loggerId += 8;
                         }
-                        else if (_Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM4 && master == 2)
+                        else if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM4" && master == 2)
                         {
                             // second DCM4, uses Loggerids 13-24
                             loggerId += 12;
                         }
-                        else if (_Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM6 || _Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM5)
+                        else if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM6" || _Blast.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM5")
                         {
                             // cascade DCMs, base offset is 12, so each subsequent is +12
                             loggerId += 12 * (master - 1);
@@ -577,7 +577,7 @@ namespace Galmevo.SPCommon.Forms
                     if (string.IsNullOrEmpty(uploadFile))
                     {
                         // If no file matches, the user picks one. Cancelling aborts.
-                        if (!frmListBoxInput.Execute(this.ParentForm, StrResources.stEbsSelectLoggerFile, filePaths.Select(x => Path.GetFileNameWithoutExtension(x)).ToArray(), true, false, out var selectedIndices))
+                        if (!frmListBoxInput.Execute(this.ParentForm, StrResources.stEbsSelectLoggerFile, filePaths.Select(x => Path.GetFileNameWithoutExtension(x)).ToArray(), true, false, out var selectedIndices, StrResources.stEbsSelectLoggerFile))
                             return;
                         // Only the first selected file is used.
                         uploadFile = filePaths[selectedIndices[0]];
@@ -606,12 +606,12 @@ namespace Galmevo.SPCommon.Forms
                                 int loggerId = logger._leadin.ID;
                                 // Only the xDCM2 and xDCM4 second-master offsets are applied to
                                 // file uploads. Other models use the id read from the file as is.
-                                if (_Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM2 && master == 2)
+                                if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM2" && master == 2)
                                 {
                                     // 2nd xDCM is using logger ids 9-16 if it's DCM2
                                     loggerId += 8;
                                 }
-                                else if (_Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM4 && master == 2)
+                                else if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM4" && master == 2)
                                 {
                                     // second DCM4, uses Loggerids 13-24 if it's DCM4
                                     loggerId += 12;
@@ -625,7 +625,7 @@ namespace Galmevo.SPCommon.Forms
                                     // files.
                                     break;
                                 }
-                                if (selectedLogger.LoggerType != EBSLoggerType.Pencil)
+                                if (selectedLogger.LoggerType != EBSLoggerType.IKON_LOGGER_II)
                                 {
                                     XtraMessageBox.Show(string.Format(StrResources.stLoggerNotLogger2, _Blast.SPDefaultValues.EBSLoggerAbbrev(loggerId)));
                                     // A non-pencil target skips only this file.
@@ -648,7 +648,7 @@ namespace Galmevo.SPCommon.Forms
                                     _Blast.ImportIkonData(Parent, selectedLogger, chkUploadTimes.Checked && BlastContext.Context.SPDesignData.EBSApplyIDsAndDelaysFromUploads);
                                 }
                                 // RDI position properties apply only to xDCM5.
-                                if (_Blast.SPDefaultValues.EBSBlasterModel == EBSBlasterType.xDCM5)
+                                if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "xDCM5")
                                 {
                                     _Blast.SetRdiPositionProperties(logger._leadin);
                                 }

@@ -58,18 +58,18 @@ namespace Galmevo.SPCommon.Forms
         {
             if (logger != null)
             {
-                if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.E3)
+                if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "E3")
                 {
                     // The shown ID wraps into 1..12. Example: ID 13 gives 1 and ID 24 gives 12.
                     // The file name uses the same wrap, so the two stay matched.
                     logger.LogID = (logger.ID - 1) % 12 + 1;
                 }
-                else if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Trojan)
+                else if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "Trojan")
                 {
                     // Trojan wraps into 1..8. Example: ID 9 gives 1.
                     logger.LogID = (logger.ID - 1) % 8 + 1;
                 }
-                else if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Fortress || _Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Blue)
+                else if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "Fortress" || _Blast.SPDefaultValues.EBSBlasterModel.ToString() == "Blue")
                 {
                     logger.LogID = (logger.ID - 1) % 12 + 1;
                 }
@@ -122,7 +122,7 @@ namespace Galmevo.SPCommon.Forms
 
                 // Known detonator IDs on a non-legacy logger while reload support is off only
                 // warns; the user can go on with OK.
-                if (leadin.GetNumIdsKnown() > 0 && _logger.LoggerType != CDDefinitions.EBSLoggerType.__DepricatedMC3 && !BlastContext.Context.SPDesignData.SupportIkonReload)
+                if (leadin.GetNumIdsKnown() > 0 && _logger.LoggerType != CDDefinitions.EBSLoggerType.IKON_LOGGER_II && !BlastContext.Context.SPDesignData.SupportIkonReload)
                 {
                     if (XtraMessageBox.Show(StrResources.stNoReloadMode, StrResources.stWarning, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.Cancel)
                     {
@@ -156,7 +156,7 @@ namespace Galmevo.SPCommon.Forms
             // Hole counts come from the whole blast even when a single logger is exported, so
             // empty or partly loaded holes elsewhere still raise the prompt.
             var typeCounts = _Blast.CountHoles();
-            if (typeCounts[CountHoleTypes.kInvalid] != 0 || typeCounts[CountHoleTypes.kIncompletilyLoaded] != 0 || typeCounts[CountHoleTypes.kMissed] != 0)
+            if (typeCounts[CountHoleTypes.nNotConn] != 0 || typeCounts[CountHoleTypes.nNotFire] != 0 || typeCounts[CountHoleTypes.nNoLogger] != 0)
             {
                 if (XtraMessageBox.Show(StrResources.stLogWarning, StrResources.stEmptyHoles, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.Cancel)
                 {
@@ -177,7 +177,7 @@ namespace Galmevo.SPCommon.Forms
             // Only legacy loggers write files. A null baseFolder and filename mean the non-legacy
             // path sends over the port, and the catch blocks use filename == null to pick a port
             // message over a file message.
-            if (_logger.LoggerType == CDDefinitions.EBSLoggerType.__DepricatedMC3)
+            if (_logger.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II)
             {
                 baseFolder = FindMC3ImportFolder();
                 if (baseFolder == null)
@@ -202,7 +202,7 @@ namespace Galmevo.SPCommon.Forms
                     // For EBS, unlike MC3, the default value when uploading to blast can accept alphanumerical value
                     
                     string loggerFilename = GetLoggerNameForDownloadFilename(_logger);
-                    string title = GetTitleForDownloadFilename(CDDefinitions.EBSLoggerType.__DepricatedMC3);
+                    string title = GetTitleForDownloadFilename(CDDefinitions.EBSLoggerType.IKON_LOGGER_II);
                     // This name uses LoggerII_File_Extension. The all-loggers loop builds its
                     // names with ".xml" and an "SP5_" prefix instead, so the two paths can give
                     // different files.
@@ -257,7 +257,7 @@ namespace Galmevo.SPCommon.Forms
             try
             {
                 string sessionId = string.Empty;
-                if (_logger.LoggerType == CDDefinitions.EBSLoggerType.__DepricatedMC3)
+                if (_logger.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II)
                 {
                     // Counts files written without a session id. Each pass adds one and takes it
                     // back if SendData returned a session id, which is then shown on its own.
@@ -268,7 +268,7 @@ namespace Galmevo.SPCommon.Forms
                         // written. Other types are skipped and not counted.
                         foreach (SPEBSLeadin leadin in _Leadins)
                         {
-                            if (leadin.LoggerType == CDDefinitions.EBSLoggerType.__DepricatedMC3)
+                            if (leadin.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II)
                             {
                                 // A failed check partway through returns at once, so loggers
                                 // already written keep their files and no summary is shown.
@@ -277,7 +277,7 @@ namespace Galmevo.SPCommon.Forms
                                 // written for this logger.
                                 SetLogID(leadin);
                                 string loggerFilename = GetLoggerNameForDownloadFilename(leadin);
-                                string title = GetTitleForDownloadFilename(CDDefinitions.EBSLoggerType.__DepricatedMC3);
+                                string title = GetTitleForDownloadFilename(CDDefinitions.EBSLoggerType.IKON_LOGGER_II);
                                 string txt = string.Format(DOWNLOAD_FILENAME_FORMAT, title, loggerFilename) + ".xml";
 
                                 // The file is written under this "SP5_" name, while the checks
@@ -316,7 +316,7 @@ namespace Galmevo.SPCommon.Forms
                                 using (SPLogger logger = new SPLogger(Handshake.None, filename))
                                 {
                                     logger._leadin = leadin;
-                                    logger.SendData(CDDefinitions.EBSLoggerType.__DepricatedMC3, out sessionId);
+                                    logger.SendData(CDDefinitions.EBSLoggerType.LoggerIITextFile, out sessionId);
                                     if (sessionId.IsNotNullOrEmpty())
                                     {
                                         total_written -= 1;
@@ -333,7 +333,7 @@ namespace Galmevo.SPCommon.Forms
                         using (SPLogger logger = new SPLogger(Handshake.None, filename))
                         {
                             logger._leadin = _logger;
-                            logger.SendData(CDDefinitions.EBSLoggerType.__DepricatedMC3, out sessionId);
+                            logger.SendData(CDDefinitions.EBSLoggerType.LoggerIITextFile, out sessionId);
                             XtraMessageBox.Show(sessionId.IsNotNullOrEmpty() ? sessionId : string.Format(StrResources.stSendLoggerSuccess, _Blast.SPDefaultValues.EBSLoggerAbbrev(_logger.ID), _logger.Count));
                         }
                     }
@@ -348,7 +348,7 @@ namespace Galmevo.SPCommon.Forms
                         try
                         {
                             logger._leadin = _logger;
-                            logger.SendData(_logger.LoggerType == CDDefinitions.EBSLoggerType.RE3);
+                            logger.SendData(_logger.LoggerType == CDDefinitions.EBSLoggerType.ShotLoc);
                             XtraMessageBox.Show(string.Format(StrResources.stSendLoggerSuccess, _Blast.SPDefaultValues.EBSLoggerAbbrev(_logger.ID), _logger.Count));
                         }
                         catch (Exception ex2)
@@ -420,7 +420,7 @@ namespace Galmevo.SPCommon.Forms
         private string GetLoggerNameForDownloadFilename(SPEBSLeadin _logger)
         {
             string idAsString = _logger.ID.ToString("d2");
-            if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.E3)
+            if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "E3")
             {
                 idAsString = ((((_logger.ID - 1) % 12) + 1)).ToString();
                 // Any ID past 12 is marked S, so IDs 13 and 25 both give "1S".
@@ -434,7 +434,7 @@ namespace Galmevo.SPCommon.Forms
                 }
             }
 
-            else if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Trojan)
+            else if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "Trojan")
             {
                 idAsString = (((((_logger.ID - 1) % 8) + 1)).ToString());
                 if (_logger.ID > 8)
@@ -446,11 +446,11 @@ namespace Galmevo.SPCommon.Forms
                     idAsString += "M";
                 }
             }
-            else if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Fortress || _Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.Blue)
+            else if (_Blast.SPDefaultValues.EBSBlasterModel.ToString() == "Fortress" || _Blast.SPDefaultValues.EBSBlasterModel.ToString() == "Blue")
             {
                 // Two-digit slot within a bank of 12, then "B" and the 1-based bank number.
                 idAsString = ((_logger.ID - 1) % 12 + 1).ToString("D2") + "B" + ((_logger.ID - 1) / 12 + 1).ToString();
-                if (_logger.LoggerType == CDDefinitions.EBSLoggerType.__DepricatedMC3)
+                if (_logger.LoggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II)
                 {
                     // The "L" prefix is added only for legacy loggers on Fortress and Blue.
                     idAsString = "L" + idAsString;
@@ -473,7 +473,7 @@ namespace Galmevo.SPCommon.Forms
             if (string.IsNullOrWhiteSpace(title))
             {
                 // A title that ends up empty gets a fixed fallback; the legacy one is upper case.
-                title = loggerType == CDDefinitions.EBSLoggerType.__DepricatedMC3 ? "DWNLD" : "download";
+                title = loggerType == CDDefinitions.EBSLoggerType.IKON_LOGGER_II ? "DWNLD" : "download";
             }
             return title;
         }
@@ -555,7 +555,7 @@ namespace Galmevo.SPCommon.Forms
             var holes = _Blast.GetHarnessHoles(leadin);
             foreach (var h in holes)
             {
-                h.Invalidate(QuateLio.UndoOperation.UndoOperationType.kEdit);
+                h.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
             }
 
             // refresh view
@@ -581,24 +581,24 @@ namespace Galmevo.SPCommon.Forms
             switch (selectedIndex)
             {
                 case 1:
-                    newLoggerType = CDDefinitions.EBSLoggerType.__DepricatedMC3; break;   //Legacy
+                    newLoggerType = CDDefinitions.EBSLoggerType.IKON_LOGGER_II; break;   //Legacy
                 default:
                     {
                         if (BlastContext.Context.SPDefaultValues.IsDragonDet())
                         {
-                            newLoggerType = CDDefinitions.EBSLoggerType.Dragon;    //Dragon
+                            newLoggerType = CDDefinitions.EBSLoggerType.DRAGONDET;    //Dragon
                         }
                         else if (BlastContext.Context.SPDesignData.SupportIkonReload)
                         {
-                            newLoggerType = CDDefinitions.EBSLoggerType.RE3;    //Reload
+                            newLoggerType = CDDefinitions.EBSLoggerType.ShotLoc;    //Reload
                         }
                         else if (BlastContext.Context.SPDesignData.SupportIkon2dets)
                         {
-                            newLoggerType = CDDefinitions.EBSLoggerType.RE2;    //2 dets
+                            newLoggerType = CDDefinitions.EBSLoggerType.IKON_LOGGER_II;    //2 dets
                         }
                         else
                         {
-                            newLoggerType = CDDefinitions.EBSLoggerType.RE;    //1 det
+                            newLoggerType = CDDefinitions.EBSLoggerType.ikon;    //1 det
                         }
                     } break;
             }
@@ -641,7 +641,7 @@ namespace Galmevo.SPCommon.Forms
                 // Logging exceptions are rebuilt before invalidating, so the redraw uses the
                 // changed flags.
                 h.UpdateLoggingExceptions();
-                h.Invalidate(QuateLio.UndoOperation.UndoOperationType.kEdit);
+                h.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
             }
 
             // refresh

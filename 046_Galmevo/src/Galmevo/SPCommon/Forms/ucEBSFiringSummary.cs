@@ -76,8 +76,8 @@ namespace Galmevo.SPCommon.Forms
             InitializeComponent();
             ApplyUIClasses();
 
-            // The restore button is only offered in the unclassified test configuration.
-            btnRestoreIDs.Visible = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Unclassified;
+            // The restore button is only offered in the alpha test configuration.
+            btnRestoreIDs.Visible = AppUtils.AppTestConfiguration == AppUtils.TestConfiguration.Alpha;
         }
 
         private void ConfigureForWiredOrWireless()
@@ -93,8 +93,8 @@ namespace Galmevo.SPCommon.Forms
 
             // WebGen 100 and 200 are the only models that read encoder info; _EncoderInfos is left
             // unchanged for other models, so it must not be relied on unless _WebGen is true.
-            _WebGen = (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WebGen100 ||
-                          _Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WebGen200);
+            _WebGen = (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100 ||
+                          _Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200);
             if (_WebGen)
             {
                 _EncoderInfos = _Blast.GetEncoderInfo();
@@ -192,11 +192,11 @@ namespace Galmevo.SPCommon.Forms
             cbxLoggerType.Properties.Items.Clear();
             if (lbWireless)
             {
-                if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WebGen100)
+                if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100)
                 {
                     cbxLoggerType.Properties.Items.Add(StrResources.stWebGen100Encoder);
                 }
-                if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WebGen200)
+                if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
                 {
                     cbxLoggerType.Properties.Items.Add(StrResources.stWebGen200Encoder);
                 }
@@ -355,8 +355,8 @@ namespace Galmevo.SPCommon.Forms
 
             // The WebGen200 check reads BlastContext.Context rather than _Blast, so both must
             // refer to the same blast for this branch to be taken consistently.
-            if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WebGen100 ||
-                BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WebGen200)
+            if (_Blast.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_100 ||
+                BlastContext.Context.SPDefaultValues.EBSBlasterModel == CDDefinitions.EBSBlasterType.WEBGEN_200)
             {
                 // Find is called on _EncoderInfos, which is only filled when the blast was
                 // configured as WebGen; an ID not in the list disables all actions and empties the

@@ -810,6 +810,12 @@ namespace Galmevo.SPCommon.Properties {
             }
         }
         
+        internal static string stSendLoggerSuccess {
+            get {
+                return ResourceManager.GetString("stSendLoggerSuccess", resourceCulture);
+            }
+        }
+        
         internal static string stExportMaterialType {
             get {
                 return ResourceManager.GetString("stExportMaterialType", resourceCulture);
