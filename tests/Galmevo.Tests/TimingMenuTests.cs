@@ -68,6 +68,13 @@ namespace Galmevo.Tests
         {
             var manager = (ToolManager)MainProgramTests.Field(form, "_ToolManager");
             var view = (EVOpenGLControl)manager.EditView;
+            // The plan view gets room where a layout saved by an earlier run squeezed it shut.
+            if (view.Width < 100 || view.Height < 100)
+            {
+                view.Dock = DockStyle.None;
+                view.Bounds = new Rectangle(0, 0, 400, 400);
+                Application.DoEvents();
+            }
             view.ZoomAll();
             Point at = view.WorldToScreen(world);
             var e = new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0);
