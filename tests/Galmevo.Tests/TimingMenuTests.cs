@@ -256,6 +256,31 @@ namespace Galmevo.Tests
             }
         });
 
+        // Time envelope: the timing overlap window draws how many charges vibrate at once, each for
+        // the time window from its firing, and lists the charges firing within the window at the
+        // peak: with holes firing every 10 ms and a 25 ms window, the first three.
+        [Fact]
+        public void TimingOverlapListsTheChargesFiringWithinTheWindow() => WithMainWindow((form, blast) =>
+        {
+            SPHole[] holes = FourEbsHoles(blast);
+            var wire = blast.Resources.Resources().OfType<ISResource>().Select(r => blast.Resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            blast.UndoManager.BeginTransaction("Logger");
+            SPEBSLeadin.AddToNode(blast, holes[0], 1, "Bench3", "Shot7", CDDefinitions.EBSLoggerType.IKON_LOGGER_II, false);
+            for (int i = 0; i < 3; i++)
+                SPTie.AddTie(holes[i], holes[i + 1], wire, SPTie.BendType.None);
+            for (int i = 0; i < 4; i++)
+                holes[i].SetHorizonProgramTime(100 + 10 * i, 0);
+            blast.UndoManager.CommitTransaction();
+            blast.RefreshViews();
+
+            Click(form, "mnuCalculationsTimeEnvelope");
+            var window = (frmTimingOverlap)MainProgramTests.Field(form, "_TimingOverlapWindow");
+            Descendants(window).OfType<NumericUpDown>().Single().Value = 25;
+
+            var table = (ListView)typeof(FloatingDataForm).GetField("_Table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+            Assert.Equal(holes.Take(3).Select(h => h.HoleID), table.Items.Cast<ListViewItem>().Select(r => r.Text));
+        });
+
         // Project costs: each product's cost is its quantity in the units the cost is per (tonnes of
         // a bulk product) times the cost in the blast's cost scheme, not the catalogue's.
         [Fact]
