@@ -38,7 +38,53 @@ namespace Galmevo.SPCommon.Forms
             Width = 420;
             Height = 420;
             glControl.Dock = DockStyle.Fill;
+            glControl.AfterRender += RenderTiming;
             Controls.Add(glControl);
+        }
+
+        /// <summary>
+        /// Draws over the blast, by the window's mode, what the blast's timing calculation gives, as
+        /// the print methods below draw it: the triangles coloured by their relief, the lines of
+        /// equal firing time, or the first movement arrows (their settings as the print reads them).
+        /// </summary>
+        private void RenderTiming(EVOpenGLControl gl)
+        {
+            if (!(_DataOwner is SPBaseBlast blast) || blast.DelaunayCalc?.Delaunay == null)
+                return;
+            EVIETimingDelaunay del = blast.DelaunayCalc.Delaunay;
+            var triangles = del.Triangles.OfType<EVIETimingDelTriangle>().Where(t => t.Valid && del.IsInternal(t)).ToList();
+            switch (_Mode)
+            {
+                case TimingCalculationMode.BurdenRelief:
+                    double maxSlope = AppUtils.UserData.asDouble("TimingCalculation/MaxSlope", -1);
+                    double max = maxSlope > 0 ? maxSlope : del.MaxSlope;
+                    foreach (var tri in triangles)
+                        gl.DrawPolygon(new[] { del.Vertices[tri.v[1]], del.Vertices[tri.v[2]], del.Vertices[tri.v[3]] }, ReliefColor(tri.slope, max));
+                    break;
+                case TimingCalculationMode.TimingContours:
+                    if (del.Zvalues.Length < 3)
+                        return;
+                    double min = del.Zvalues[0], top = del.Zvalues[del.Zvalues.Length - 1];
+                    double interval = AppUtils.UserData.asBool("TimingCalculation/AutoContour", true) ? (top - min) / 10.0 : AppUtils.UserData.asDouble("TimingCalculation/ContourInterval", 100);
+                    if (interval <= 0)
+                        return;
+                    for (double level = Math.Ceiling(min / interval) * interval; level <= top; level += interval)
+                    {
+                        var lines = new List<EVPolyline>();
+                        del.CalcZContour(level, 0.001, lines);
+                        foreach (var line in lines.Where(l => l.CoordsList.Count > 1))
+                            gl.DrawPolyline(line.CoordsList.ToList(), EVOpenGLControl.OpenGLLineDrawTypes.Simple, Color.Blue);
+                    }
+                    break;
+                case TimingCalculationMode.FirstMovement:
+                    double arrowSize = AppUtils.UserData.asDouble("TimingCalculation/ArrowSize", 2);
+                    foreach (var tri in triangles.Where(t => t.slope > 0))
+                    {
+                        T3DVector mid = del.TriMidPt(tri);
+                        gl.DrawPolyline(new List<T3DVector> { mid, new T3DVector(mid.X - tri.a / tri.slope * arrowSize, mid.Y - tri.b / tri.slope * arrowSize, mid.Z) }, EVOpenGLControl.OpenGLLineDrawTypes.Simple, Color.DarkRed);
+                    }
+                    break;
+            }
         }
 
         public TimingCalculationMode Mode { get { return _Mode; } }
