@@ -35,8 +35,8 @@ namespace Galmevo.SPTunnels.Forms
                 gridHoles.Rows.Add(hole.HoleID,
                     UnitsMgr.DisplayStrWithUnits(hole.Length, UnitType.Length, "f2"),
                     hole.Diameter.ToString("f0"),
-                    hole.Angle.ToString("f1"),
-                    hole.Bearing.ToString("f1"));
+                    UnitsMgr.DisplayStrWithUnits(hole.Angle, UnitType.Angle, "f1"),
+                    UnitsMgr.DisplayStrWithUnits(hole.Bearing, UnitType.Bearing, "f1"));
             gridHoles.ResumeLayout();
 
             int index = current == null ? -1 : _Holes.IndexOf(current);

@@ -111,6 +111,13 @@ namespace Galmevo.SPTunnels.Forms
 
         }
 
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            // A hidden window is not refreshed, so it is filled when it is shown.
+            RefreshView();
+        }
+
         public void RefreshView()
         {
             // A hidden window is not refreshed.
