@@ -17,6 +17,7 @@ using SHOTPlus.Services;
 using System.IO;
 using QuateLio;
 using Galmevo.SPCommon.Exports.Text;
+using Galmevo.SPTunnels.Entities;
 
 namespace Galmevo.SPTunnels.Exports
 {
@@ -561,10 +562,7 @@ namespace Galmevo.SPTunnels.Exports
                     try
                     {
                         // Save to the specified file
-                        SPTextExporter exporter = new SPTextExporter(_Project);
-                        // When checkSelectedOnly is ticked, false is passed. The exporter's flag
-                        // therefore means "all holes" rather than "selected only".
-                        exporter.Save(stream, getFormat(), !checkSelectedOnly.Checked);
+                        Save(stream);
                     }
                     finally
                     {
@@ -578,8 +576,7 @@ namespace Galmevo.SPTunnels.Exports
         {
             Stream stream = new MemoryStream();
             // Save to a memory stream
-            SPTextExporter exporter = new SPTextExporter(_Project);
-            exporter.Save(stream, getFormat(), !checkSelectedOnly.Checked);
+            Save(stream);
             // The stream is rewound after writing so the reader starts at the first byte rather
             // than at the end.
             stream.Position = 0;
@@ -587,6 +584,33 @@ namespace Galmevo.SPTunnels.Exports
             frmMemoOutput dialog = new frmMemoOutput();
             dialog.Content =  new StreamReader(stream).ReadToEnd();
             dialog.ShowDialog();
+        }
+
+        /// <summary>
+        /// Tunnel holes are written by the tunnel exporter; the holes of an open-pit blast by
+        /// SPCommon's exporter, each field of this dialog taken to its field type through the
+        /// resource name both parts give it.
+        /// </summary>
+        private void Save(Stream stream)
+        {
+            SPTextExporterFormat format = getFormat();
+            if (_Project.Holes().OfType<SPTHole>().Any())
+            {
+                // When checkSelectedOnly is ticked, false is passed. The exporter's flag
+                // therefore means "all holes" rather than "selected only".
+                new SPTextExporter(_Project).Save(stream, format, !checkSelectedOnly.Checked);
+                return;
+            }
+            var converter = new SPTextExporterFieldConverter();
+            var names = strResources.ResourceManager.GetResourceSet(System.Globalization.CultureInfo.CurrentUICulture, true, true)
+                .Cast<DictionaryEntry>().Where(x => x.Value is string).GroupBy(x => (string)x.Value).ToDictionary(x => x.Key, x => (string)x.First().Key);
+            format.newFields = format.fields.Select(f => names.TryGetValue(f, out string name) ? Galmevo.SPCommon.Properties.StrResources.ResourceManager.GetString(name) : f)
+                .Select(d => Enum.GetValues(typeof(SPTextExporterFieldType)).Cast<SPTextExporterFieldType>().FirstOrDefault(t => converter.Display(t) == d)).ToArray();
+            format.SelectedOnly = checkSelectedOnly.Checked;
+            format.IncludeHeaders = true;
+            StreamWriter writer = new StreamWriter(stream);
+            new Galmevo.SPCommon.Exports.Text.SPTextExporter(_Project).Save(writer, format);
+            writer.Flush();
         }
 
         private void UpdateEnableState()
