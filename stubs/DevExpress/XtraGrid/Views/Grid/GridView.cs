@@ -422,7 +422,9 @@ namespace DevExpress.XtraGrid.Views.Grid
       try
       {
         DataGridViewColumn first = grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault( c => c.Visible );
-        if( first != null ) grid.CurrentCell = grid.Rows[_FocusedRowHandle].Cells[first.Index];
+        // A row the grid has not yet given its cells (as it rebinds) is left without a current cell.
+        DataGridViewRow row = grid.Rows[_FocusedRowHandle];
+        if( first != null && first.Index < row.Cells.Count ) grid.CurrentCell = row.Cells[first.Index];
       }
       finally { _Syncing = false; }
     }
