@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    // Issue 36: the main window's hole table, text export, hole edit, loading editor and view windows
+    // on a blast of four holes.
+    [Collection("Cloud")]
+    public class ViewWindowsTests
+    {
+        /// <summary>A new blast in the main window with four 10 m holes 4 m apart, the second leaning east; all selected.</summary>
+        private static SPMainForm ShowWithFourHoles(out List<SPHole> holes)
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+            blast.UndoManager.BeginTransaction("Add holes");
+            holes = Enumerable.Range(0, 4)
+                .Select(i => (SPHole)blast.AddHole(new T3DVector(4 * i, 0, 100), new T3DVector(4 * i + (i == 1 ? 3 : 0), 0, 90), new HoleDesignData(), Guid.Empty))
+                .ToList();
+            blast.UndoManager.CommitTransaction();
+            holes.ForEach(h => h.Selected = true);
+            return form;
+        }
+
+        private static void Click(SPMainForm form, string item)
+        {
+            ((BarItem)MainProgramTests.Field(form, item)).PerformClick();
+        }
+
+        /// <summary>While the click runs, each window it opens is handed to answer once.</summary>
+        private static void ClickAnswering(SPMainForm form, string item, Action<Form> answer)
+        {
+            var seen = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                    {
+                        seen.Add(f);
+                        // Answered from the message loop, so that the timer goes on ticking in a window the answer opens.
+                        f.BeginInvoke(new Action(() => answer(f)));
+                    }
+                };
+                timer.Start();
+                Click(form, item);
+            }
+        }
+
+        private static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        private static void PressButton(Form f, string text)
+        {
+            AllControls(f).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
+        }
+
+        private static IEnumerable<Control> AllControls(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in AllControls(x)) yield return y;
+            }
+        }
+
+        // View > Table View shows a row a hole as it opens, the bearing in degrees.
+        [Fact]
+        public void TableViewOpensWithTheHolesAndTheirBearingInDegrees()
+        {
+            SPMainForm form = ShowWithFourHoles(out _);
+            try
+            {
+                Click(form, "mnuTableView");
+                var grid = (DataGridView)Field(MainProgramTests.Field(form, "_HoleTableViewWindow"), "gridHoles");
+                Assert.Equal(4, grid.Rows.Count);
+                Assert.Equal("A2", grid.Rows[1].Cells["HoleID"].Value);
+                Assert.Equal("90.0 °", grid.Rows[1].Cells["Bearing"].Value);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // File > Export > Text previews a row for each open-pit hole under the field row.
+        [Fact]
+        public void TextExportWritesTheOpenPitHoles()
+        {
+            SPMainForm form = ShowWithFourHoles(out _);
+            string preview = null;
+            try
+            {
+                ClickAnswering(form, "mnuFileExportText", f =>
+                {
+                    if (f.GetType().Name == "frmTextExportDialog")
+                    {
+                        // As a double click on the field tree's "hole data" does.
+                        Call(f, "enterFields");
+                        Call(f, "addFieldNode", "Export hole data");
+                        PressButton(f, "Preview");
+                        f.Close();
+                    }
+                    else
+                    {
+                        preview = ((Calnoza.WinForms.frmMemoOutput)f).Content;
+                        f.Close();
+                    }
+                });
+                string[] lines = preview.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                Assert.StartsWith("ID,", lines[0]);
+                Assert.Equal(new[] { "A1", "A2", "A3", "A4" }, lines.Skip(1).Select(l => l.Split(',')[0]));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Edit > Edit on a hole, OK with its optional fields left empty: no refusal, the length stays.
+        [Fact]
+        public void HoleEditWithEmptyOptionalFieldsKeepsTheLength()
+        {
+            SPMainForm form = ShowWithFourHoles(out List<SPHole> holes);
+            var boxes = new List<string>();
+            try
+            {
+                holes.Skip(1).ToList().ForEach(h => h.Selected = false);
+                double length = holes[0].Length;
+                Form dialog = null;
+                ClickAnswering(form, "mnuEditEdit", f =>
+                {
+                    if (f.GetType().Name == "frmEditHoleDlg")
+                    {
+                        dialog = f;
+                        PressButton(f, "OK");
+                    }
+                    else
+                    {
+                        boxes.Add(f.Text);
+                        f.DialogResult = DialogResult.OK;
+                        dialog.BeginInvoke(new Action(() => PressButton(dialog, "Cancel")));
+                    }
+                });
+                Assert.Empty(boxes);
+                Assert.Equal(length, holes[0].Length, 6);
+                Assert.Null(holes[0].MeasuredLength);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Tools > Holes > Edit Loading on the selected holes: Add Deck, a length for it, OK.
+        [Fact]
+        public void AddDeckThenOkGivesEachSelectedHoleTwoDecks()
+        {
+            SPMainForm form = ShowWithFourHoles(out List<SPHole> holes);
+            try
+            {
+                ClickAnswering(form, "mnuToolsHolesEditLoading", f =>
+                {
+                    if (f.GetType().Name == "frmEditExplLoadingDlg")
+                    {
+                        ((Control)Field(f, "btnAddDeck")).GetType().GetMethod("PerformClick").Invoke(Field(f, "btnAddDeck"), null);
+                        var view = (DevExpress.XtraGrid.Views.Grid.GridView)Field(f, "gridExplView");
+                        view.SetRowCellValue(view.FocusedRowHandle, "DisplayLengthNodelete", 5.0);
+                    }
+                    PressButton(f, "OK");
+                });
+                Assert.All(holes, h => Assert.Equal(2, h.Loading.NumDecks));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+    }
+}
