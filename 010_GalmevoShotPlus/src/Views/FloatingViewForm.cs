@@ -34,10 +34,10 @@ namespace Galmevo.ShotPlus
         }
 
         /// <summary>The view to attach to the blast.</summary>
-        public IDataView Viewer => glControl;
+        public virtual IDataView Viewer => glControl;
 
         /// <summary>The view to attach to the blast.</summary>
-        public IDataView DataViewer => glControl;
+        public virtual IDataView DataViewer => glControl;
 
         /// <summary>Sets the view up from the main view, then turns it as this window looks.</summary>
         public void InitialiseView()
