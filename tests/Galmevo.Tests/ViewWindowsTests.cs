@@ -197,5 +197,50 @@ namespace Galmevo.Tests
                 MainProgramTests.Dispose(form);
             }
         }
+
+        // View > Loading shows the selected hole's loading.
+        [Fact]
+        public void LoadingWindowShowsTheSelectedHole()
+        {
+            SPMainForm form = ShowWithFourHoles(out List<SPHole> holes);
+            try
+            {
+                holes.ForEach(h => h.Selected = h == holes[2]);
+                Click(form, "mnuViewLoading");
+                var window = (frmSingleHoleView)MainProgramTests.Field(form, "_LoadingWindow");
+                ((SPBlast)MainProgramTests.Field(form, "_Project")).RefreshViews(false);
+                Assert.Same(holes[2], window.Hole);
+                var chart = (Galmevo.CommonDesign.Controls.LoadingChart)Field(window, "_Chart");
+                Assert.Same(holes[2].Loading, chart.Loading);
+                Assert.Equal("A3", chart.HoleID);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // The horizontal slice cuts only the holes crossing its level, each where it crosses.
+        [Fact]
+        public void HorizontalSliceCutsTheHolesCrossingTheLevel()
+        {
+            SPMainForm form = ShowWithFourHoles(out List<SPHole> holes);
+            try
+            {
+                Click(form, "mnuViewHorizontalSlice");
+                var slice = (frmHorizontalSliceView)MainProgramTests.Field(form, "_HorizontalSliceView");
+                slice.Level = holes[1].Coords.Z + (holes[1].ToePt.Z - holes[1].Coords.Z) / 2;
+                var cuts = slice.Cuts();
+                Assert.Equal(4, cuts.Count);
+                var a2 = cuts.Single(c => c.Key == holes[1]).Value;
+                Assert.Equal((holes[1].Coords.X + holes[1].ToePt.X) / 2, a2.X, 6);
+                slice.Level = holes[0].Coords.Z + 1;
+                Assert.Empty(slice.Cuts());
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
     }
 }
