@@ -208,7 +208,6 @@ namespace Galmevo.Tests
                 holes.ForEach(h => h.Selected = h == holes[2]);
                 Click(form, "mnuViewLoading");
                 var window = (frmSingleHoleView)MainProgramTests.Field(form, "_LoadingWindow");
-                ((SPBlast)MainProgramTests.Field(form, "_Project")).RefreshViews(false);
                 Assert.Same(holes[2], window.Hole);
                 var chart = (Galmevo.CommonDesign.Controls.LoadingChart)Field(window, "_Chart");
                 Assert.Same(holes[2].Loading, chart.Loading);

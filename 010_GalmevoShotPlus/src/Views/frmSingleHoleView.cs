@@ -29,6 +29,13 @@ namespace Galmevo.ShotPlus
 
         public override IDataView DataViewer => this;
 
+        /// <summary>The main window invalidates the window once it has given it the blast: the chart is filled then.</summary>
+        protected override void OnInvalidated(InvalidateEventArgs e)
+        {
+            base.OnInvalidated(e);
+            RefreshView();
+        }
+
         protected override void SetViewDirection()
         {
             glControl.Perspective = false;
