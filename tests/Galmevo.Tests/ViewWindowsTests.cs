@@ -241,5 +241,28 @@ namespace Galmevo.Tests
                 MainProgramTests.Dispose(form);
             }
         }
+
+        // Tools > Vibration Analysis marks the charges' firing times: an electronic charge without
+        // its own time at its hole's, a non-electronic one with no time left out.
+        [Fact]
+        public void VibrationTraceTakesTheChargesFiringTimes()
+        {
+            SPMainForm form = ShowWithFourHoles(out List<SPHole> holes);
+            try
+            {
+                Click(form, "mnuToolsVibrationAnalysis");
+                var trace = (frmVibrationTraceSwift)MainProgramTests.Field(form, "_VibrationTraceWindow");
+                FieldInfo charges = typeof(BaseHole).GetField("_Charges", BindingFlags.Instance | BindingFlags.NonPublic);
+                holes.ForEach(h => h.MeanTime = 25);
+                charges.SetValue(holes[0], new[] { new Galmevo.CommonDesign.Classes.ChargeInfo { EBS = true, MeanTime = -1 } });
+                charges.SetValue(holes[1], new[] { new Galmevo.CommonDesign.Classes.ChargeInfo { MeanTime = 42 } });
+                charges.SetValue(holes[2], new[] { new Galmevo.CommonDesign.Classes.ChargeInfo { MeanTime = 1e7 } });
+                Assert.Equal(new[] { "A1:25", "A2:42" }, trace.FiringTimes().Select(x => x.Key + ":" + x.Value));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
     }
 }
