@@ -3296,6 +3296,7 @@ namespace Galmevo.ShotPlus
 			this.dockEBSControls.Name = "dockEBSControls";
 			this.dockEBSControls.Text = "EBS Controls";
 			this.dockEBSControls.Size = new System.Drawing.Size(200, 120);
+			this.dockEBSControls.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.conEBSToolbar.Controls.Add(this.ucEBSTool1);
 			this.conEBSToolbar.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.conEBSToolbar.Name = "conEBSToolbar";
@@ -3319,6 +3320,7 @@ namespace Galmevo.ShotPlus
 			this.dockEncodingPath.Name = "dockEncodingPath";
 			this.dockEncodingPath.Text = "Encoding Path";
 			this.dockEncodingPath.Size = new System.Drawing.Size(200, 120);
+			this.dockEncodingPath.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.controlContainer3.Controls.Add(this.ucEncodingPathBar1);
 			this.controlContainer3.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.controlContainer3.Name = "controlContainer3";
