@@ -3342,7 +3342,7 @@ namespace Galmevo.ShotPlus
 			this.AllowDrop = true;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(1280, 800);
+			this.ClientSize = new System.Drawing.Size(1024, 768);
 			this.Controls.Add(this.glControl1);
 			this.Controls.Add(this.dockLayerManager);
 			this.Controls.Add(this.dockWindowManager);
