@@ -3296,6 +3296,7 @@ namespace Galmevo.ShotPlus
 			this.dockEBSControls.Name = "dockEBSControls";
 			this.dockEBSControls.Text = "EBS Controls";
 			this.dockEBSControls.Size = new System.Drawing.Size(200, 120);
+			this.dockEBSControls.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.conEBSToolbar.Controls.Add(this.ucEBSTool1);
 			this.conEBSToolbar.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.conEBSToolbar.Name = "conEBSToolbar";
@@ -3319,6 +3320,7 @@ namespace Galmevo.ShotPlus
 			this.dockEncodingPath.Name = "dockEncodingPath";
 			this.dockEncodingPath.Text = "Encoding Path";
 			this.dockEncodingPath.Size = new System.Drawing.Size(200, 120);
+			this.dockEncodingPath.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
 			this.controlContainer3.Controls.Add(this.ucEncodingPathBar1);
 			this.controlContainer3.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.controlContainer3.Name = "controlContainer3";
@@ -3340,7 +3342,7 @@ namespace Galmevo.ShotPlus
 			this.AllowDrop = true;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(1280, 800);
+			this.ClientSize = new System.Drawing.Size(1024, 768);
 			this.Controls.Add(this.glControl1);
 			this.Controls.Add(this.dockLayerManager);
 			this.Controls.Add(this.dockWindowManager);
