@@ -74,12 +74,12 @@ namespace Galmevo.Tests
             PreferenceMgr.UserData.SetValue("General/EULAAccepted", true);
             PreferenceMgr.UserData.SetValue("General/ShowProgramStartup", true);
             PreferenceMgr.UserData.SetValue("General/ShowNewBlastAssistant", false);
-            // A user who chose a country before and has its product catalogue cached, not signed in.
+            // A user who chose a country before and has its (empty) product catalogue cached, not signed in.
             Cosmos.Authentication.CosmosAuthenticator.Instance.Logout().Wait();
             Galmevo.SPCommon.CountryResources.CountrySupport.CountryCode = "NZL";
             string cache = Galmevo.SPCommon.CountryResources.CountrySupport.GetProductCacheFolderName();
             Directory.CreateDirectory(cache);
-            File.WriteAllText(Path.Combine(cache, "NZL.dat"), "{}");
+            File.WriteAllText(Path.Combine(cache, "NZL.dat"), "{\"Products\":{\"Products\":[]}}");
             QuateLio.UnitsMgr.Initialize();
             GeneralOptions.Initialize();
 

@@ -24,12 +24,6 @@ namespace Galmevo.Tests
         private static void WithMainWindow(Action<SPMainForm, SPBlast> job)
         {
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
-            // The helper's product cache "{}" holds no product list, so the window's new blast
-            // stopped at its country products before the tools were given it: it is made again
-            // from an empty list.
-            string cache = System.IO.Path.Combine(Galmevo.SPCommon.CountryResources.CountrySupport.GetProductCacheFolderName(), "NZL.dat");
-            System.IO.File.WriteAllText(cache, "{\"Products\":{\"Products\":[]}}");
-            typeof(SPMainForm).GetMethod("NewFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false, false });
             try
             {
                 job(form, (SPBlast)MainProgramTests.Field(form, "_Project"));
