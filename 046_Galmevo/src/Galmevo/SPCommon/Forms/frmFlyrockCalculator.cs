@@ -32,7 +32,7 @@ namespace Galmevo.SPCommon.Forms
         private readonly ComboBoxEdit cbFrontRow = new ComboBoxEdit();
         private readonly ComboBoxEdit cbDirection = new ComboBoxEdit();
         private readonly SpinEdit spinBlastDirection = new SpinEdit();
-        private readonly CheckEdit checkActualCharge = new CheckEdit { Properties = { Caption = "Use actual charge weights and hole tracks" } };
+        private readonly CheckEdit checkActualCharge = new CheckEdit { Properties = { Caption = "Use actuals" } };
         private readonly ComboBoxEdit cbBasis = new ComboBoxEdit();
         private readonly SpinEdit spinSafetyPolygon = new SpinEdit();
         private readonly SpinEdit spinSafetySurface = new SpinEdit();
@@ -58,7 +58,7 @@ namespace Galmevo.SPCommon.Forms
             Text = "Flyrock";
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             ShowInTaskbar = false;
-            ClientSize = new System.Drawing.Size(620, 560);
+            ClientSize = new System.Drawing.Size(680, 560);
 
             var inputs = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 4, AutoSize = true, Padding = new Padding(6) };
             inputs.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150));
@@ -70,10 +70,11 @@ namespace Galmevo.SPCommon.Forms
             AddRow(inputs, "Front row hole type", cbFrontRow, "Calculation basis", cbBasis);
             AddRow(inputs, "Direction of throw", cbDirection, "Throw bearing (deg)", spinBlastDirection);
             AddRow(inputs, "Safety factor (polygon)", spinSafetyPolygon, "Safety factor (surface)", spinSafetySurface);
-            AddRow(inputs, "", checkActualCharge, "", checkHiRes);
+            AddRow(inputs, "Charge", checkActualCharge, "Surface", checkHiRes);
 
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(4) };
             buttons.Controls.AddRange(new Control[] { btnClose, btnAddSurface, btnAddPolygon, btnCalculate });
+            foreach (Control b in buttons.Controls) b.AutoSize = true;
 
             foreach (var grid in new[] { gridResults, gridHoles })
             {
