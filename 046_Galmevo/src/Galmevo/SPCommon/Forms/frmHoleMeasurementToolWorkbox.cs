@@ -167,9 +167,6 @@ namespace Galmevo.SPCommon.Forms
             btnAddToPlan.Enabled = _LastToPoint != null && _LastDistance != 0.0;
         }
 
-        /// <summary>The distance measured last, in internal units; 0 when there is none.</summary>
-        public double Distance => _LastDistance;
-
         private void btnAddToPlan_Click(object sender, EventArgs e)
         {
             if (_LastFromPoint == null || _LastToPoint == null)
