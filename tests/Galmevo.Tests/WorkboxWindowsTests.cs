@@ -26,12 +26,7 @@ namespace Galmevo.Tests
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
             try
             {
-                // ShowWithNewBlast returns once the window holds its new blast; the window hands it to
-                // its tools last in NewFile, which under the test's context may not have run yet.
-                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
-                var tools = (ToolManager)MainProgramTests.Field(form, "_ToolManager");
-                tools.EntityOwner = tools.EntityOwner ?? blast;
-                job(form, blast);
+                job(form, (SPBlast)MainProgramTests.Field(form, "_Project"));
             }
             finally
             {
