@@ -1,6 +1,7 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 using System;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraWaitForm;
 
@@ -77,16 +78,36 @@ namespace DevExpress.XtraSplashScreen
       _Form.Refresh();
     }
 
+    /// <summary>Closes the form; a call from another thread (a background worker's) is handed to the form's thread.</summary>
     public void CloseWaitForm()
     {
-      if( _Form == null ) return;
-      _Form.Close();
-      _Form.Dispose();
-      _Form = null;
+      Form form = _Form;
+      if( form == null || form.IsDisposed ) return;
+      if( form.InvokeRequired )
+      {
+        form.BeginInvoke( new Action( () => Close( form ) ) );
+        return;
+      }
+      Close( form );
     }
 
-    /// <summary>Returns once the form is closed; the form is closed on the calling thread, so at once.</summary>
-    public void WaitForSplashFormClose() { }
+    private void Close( Form form )
+    {
+      if( form.IsDisposed ) return;
+      form.Close();
+      form.Dispose();
+      if( _Form == form ) _Form = null;
+    }
+
+    /// <summary>Returns once the form is closed (by CloseWaitForm, also from a worker thread), handling the window messages meanwhile.</summary>
+    public void WaitForSplashFormClose()
+    {
+      while( _Form != null && !_Form.IsDisposed )
+      {
+        Application.DoEvents();
+        Thread.Sleep( 10 );
+      }
+    }
 
     public void SetWaitFormCaption( string caption )
     {
