@@ -440,6 +440,13 @@ namespace Galmevo.ShotPlus
             // project is marked modified even if the notes are left unchanged.
             if (await BlastIQSetSiteAndResources())
             {
+                // A blast linked to its plan sends its notes to the plan and lists the plan's
+                // notes (ManagePlanNotes); otherwise they are kept in the blast until then.
+                if ((_Project.BlastHeader.CosmosSettings?.PlanID ?? Guid.Empty) != Guid.Empty)
+                {
+                    ManagePlanNotes();
+                    return;
+                }
                 Cosmos.XApi.frmDrillRigNotes.Execute(this, _Project);
                 _Project.SetModified();
             }

@@ -140,7 +140,7 @@ namespace Galmevo.ShotPlus
 			//CM-1995 Rev-2
 			mnuFileImportIredesPlanFile.Visibility = mnuFileImportIredesQuality.Visibility = mnuFileImportIredesQualityUpdate.Visibility = proVis;
 			mnuEBSOpeningPtTool.Visibility = mnuEBSRowSetTool.Visibility = mnuEBSSetTool.Visibility = mnuEBSAdvTimingLineTool.Visibility = mnuEBSTimeSetTool.Visibility = mnuEBSVeeSetTool.Visibility = mnuIkonLoggerTool.Visibility = pyroVis;
-			mnuCalculationsLoggers.Visibility = mnuCalculationsFieldReport.Visibility = mnuToolsEBS.Visibility = mnuToolsHolesFindHolesByEBSInitID.Visibility = mnuToolsHolesFindHolesUnprogrammedEBSInits.Visibility = pyroVis;
+			mnuCalculationsLoggers.Visibility = mnuCalculationsFieldReport.Visibility = mnuToolsEBS.Visibility = mnuToolsHolesFindHolesByEBSInitID.Visibility = mnuToolsHolesFindHolesUnprogrammedEBSInits.Visibility = mnuToolsHolesFindHolesWirelessDrxID.Visibility = mnuToolsHolesFindHolesWirelessBoosterID.Visibility = pyroVis;
 			mnuToolsGeneralOffsetPolyline.Visibility = FromBool(debugging);
 			mnuToolsGeneralCurvedReference.Visibility = (proVis);
 			mnuEditResourceCostScheme.Visibility = mnuCalculationsProjectCosts.Visibility = debugVis;
@@ -187,7 +187,7 @@ namespace Galmevo.ShotPlus
 			//BlastIQ
 			mnuBlastiqMoveHoles.Visibility = FromBool(premOrPro);
 			mnuBlastIqBlastReport.Visibility = mnuBlastIQSetSiteAndResources.Visibility = mnuBlastIQExportHoleHistories.Visibility = mnuBlastIQExportDeckHistories.Visibility = mnuBlastIQBlastProperties.Visibility = proVis;
-			mnuBlastIQEditActualLoading.Visibility = proVis;
+			mnuBlastIQEditActualLoading.Visibility = mnuBlastIQPlanNotes.Visibility = proVis;
 			mnuBlastIQSelectHelixSite.Visibility = mnuBlastIQDownloadHelixFile.Visibility = mnuBlastIQUploadHelixFile.Visibility = debugVis;
 
 			//Avm Online

@@ -110,6 +110,7 @@ namespace Galmevo.ShotPlus
 			this.barSurveyTools = new Bar();
 			this.mnuPointTool = new BarButtonItem();
 			this.mnuTextTool = new BarButtonItem();
+			this.mnuTextBigger = new BarButtonItem();
 			this.mnuArrowTool = new BarButtonItem();
 			this.mnuLaserWizard = new BarButtonItem();
 			this.mnuSurveyPtTool = new BarButtonItem();
@@ -278,6 +279,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsProductsChangeSurfaceProductType = new BarButtonItem();
 			this.mnuToolsProductsDeleteSurfaceProductType = new BarButtonItem();
 			this.mnuToolsProductsRefreshProductList = new BarButtonItem();
+			this.mnuToolsProductsReadFreshData = new BarButtonItem();
 			this.repositoryItemComboVibCurrentSite = new RepositoryItemComboBox();
 			this.repositoryItemSpinEdit2 = new RepositoryItemSpinEdit();
 			this.repositoryItemSpinEdit3 = new RepositoryItemSpinEdit();
@@ -380,12 +382,15 @@ namespace Galmevo.ShotPlus
 			this.mnuViewSetBlastOrientation = new BarButtonItem();
 			this.mnuBlisGetAvmTemplates = new BarButtonItem();
 			this.mnuBlisPutAvmTemplate = new BarButtonItem();
+			this.mnuBlisExportOverlay = new BarButtonItem();
+			this.mnuBlisExportPOI = new BarButtonItem();
 			this.mnuToolsDrillBetweenLinesTool = new BarButtonItem();
 			this.barButtonItem6 = new BarButtonItem();
 			this.mnuToolsRelabelDuplicates = new BarButtonItem();
 			this.mnuToolsEBSCLearFlags = new BarButtonItem();
 			this.mnuToolsVibrationAnalysis = new BarButtonItem();
 			this.mnuEditResourceCostScheme = new BarButtonItem();
+			this.mnuEditSiteCoordinateSystem = new BarButtonItem();
 			this.mnuCalculationsProjectCosts = new BarButtonItem();
 			this.mnuToolsGeneralMarkClearanceZone = new BarButtonItem();
 			this.mnuCalculationsMSWVibration = new BarSubItem();
@@ -418,6 +423,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHolesFindHolesWithChargingData = new BarButtonItem();
 			this.barStatusEnd = new BarStaticItem();
 			this.mnuToolsHolesFindHolesUnprogrammedEBSInits = new BarButtonItem();
+			this.mnuToolsHolesFindHolesNoInitiators = new BarButtonItem();
 			this.mnuLanguage = new BarSubItem();
 			this.mnuLanguageEnglish = new BarCheckItem();
 			this.mnuLanguageSpanish = new BarCheckItem();
@@ -433,6 +439,8 @@ namespace Galmevo.ShotPlus
 			this.mnuDisplayUnits = new BarSubItem();
 			this.mnuDisplayUnitsImperialFeetAndInches = new BarCheckItem();
 			this.mnuToolsHolesFindHolesByEBSInitID = new BarButtonItem();
+			this.mnuToolsHolesFindHolesWirelessDrxID = new BarButtonItem();
+			this.mnuToolsHolesFindHolesWirelessBoosterID = new BarButtonItem();
 			this.mnuFileExportLeica = new BarButtonItem();
 			this.mnuFileExportStrataIntercepts = new BarButtonItem();
 			this.barStaticItem1 = new BarStaticItem();
@@ -460,6 +468,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsApplyInitRules = new BarButtonItem();
 			this.mnuToolsHolesGammaProfileLogging = new BarButtonItem();
 			this.mnuToolsSurfacesExpandSurface = new BarButtonItem();
+			this.mnuToolsSurfacesImproveSurface = new BarButtonItem();
 			this.mnuGammaProfileTool = new BarButtonItem();
 			this.mnuFileImportMwdSingleFile = new BarButtonItem();
 			this.btnFilterSelected = new BarButtonItem();
@@ -475,6 +484,7 @@ namespace Galmevo.ShotPlus
 			this.mnuBlastIQSetSiteAndResources = new BarButtonItem();
 			this.mnuBlastIQExportDeckHistories = new BarButtonItem();
 			this.mnuBlastIQBlastProperties = new BarButtonItem();
+			this.mnuBlastIQPlanNotes = new BarButtonItem();
 			this.mnuFileImportLasLidarFiles = new BarButtonItem();
 			this.mnuVolumeOverviewTool = new BarButtonItem();
 			this.mnuBlastIQAvm = new BarSubItem();
@@ -615,6 +625,7 @@ namespace Galmevo.ShotPlus
 				this.mnuUnlockHoles,
 				this.mnuPointTool,
 				this.mnuTextTool,
+				this.mnuTextBigger,
 				this.mnuArrowTool,
 				this.mnuLaserWizard,
 				this.mnuSurveyPtTool,
@@ -760,6 +771,7 @@ namespace Galmevo.ShotPlus
 				this.mnuToolsProductsChangeSurfaceProductType,
 				this.mnuToolsProductsDeleteSurfaceProductType,
 				this.mnuToolsProductsRefreshProductList,
+				this.mnuToolsProductsReadFreshData,
 				this.barButtonItem4,
 				this.mnuHelpOpenGLConsole,
 				this.mnuTestEBSHoleView,
@@ -834,12 +846,15 @@ namespace Galmevo.ShotPlus
 				this.mnuViewSetBlastOrientation,
 				this.mnuBlisGetAvmTemplates,
 				this.mnuBlisPutAvmTemplate,
+				this.mnuBlisExportOverlay,
+				this.mnuBlisExportPOI,
 				this.mnuToolsDrillBetweenLinesTool,
 				this.barButtonItem6,
 				this.mnuToolsRelabelDuplicates,
 				this.mnuToolsEBSCLearFlags,
 				this.mnuToolsVibrationAnalysis,
 				this.mnuEditResourceCostScheme,
+				this.mnuEditSiteCoordinateSystem,
 				this.mnuCalculationsProjectCosts,
 				this.mnuToolsGeneralMarkClearanceZone,
 				this.mnuCalculationsMSWVibration,
@@ -871,6 +886,7 @@ namespace Galmevo.ShotPlus
 				this.mnuToolsHolesFindHolesWithChargingData,
 				this.barStatusEnd,
 				this.mnuToolsHolesFindHolesUnprogrammedEBSInits,
+				this.mnuToolsHolesFindHolesNoInitiators,
 				this.mnuLanguage,
 				this.mnuLanguageEnglish,
 				this.mnuLanguageSpanish,
@@ -886,6 +902,8 @@ namespace Galmevo.ShotPlus
 				this.mnuDisplayUnits,
 				this.mnuDisplayUnitsImperialFeetAndInches,
 				this.mnuToolsHolesFindHolesByEBSInitID,
+				this.mnuToolsHolesFindHolesWirelessDrxID,
+				this.mnuToolsHolesFindHolesWirelessBoosterID,
 				this.mnuFileExportLeica,
 				this.mnuFileExportStrataIntercepts,
 				this.barStaticItem1,
@@ -904,6 +922,7 @@ namespace Galmevo.ShotPlus
 				this.mnuToolsApplyInitRules,
 				this.mnuToolsHolesGammaProfileLogging,
 				this.mnuToolsSurfacesExpandSurface,
+				this.mnuToolsSurfacesImproveSurface,
 				this.mnuGammaProfileTool,
 				this.mnuFileImportMwdSingleFile,
 				this.btnFilterSelected,
@@ -919,6 +938,7 @@ namespace Galmevo.ShotPlus
 				this.mnuBlastIQSetSiteAndResources,
 				this.mnuBlastIQExportDeckHistories,
 				this.mnuBlastIQBlastProperties,
+				this.mnuBlastIQPlanNotes,
 				this.mnuFileImportLasLidarFiles,
 				this.mnuVolumeOverviewTool,
 				this.mnuBlastIQAvm,
@@ -1064,6 +1084,7 @@ namespace Galmevo.ShotPlus
 			this.barSurveyTools.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
 			this.barSurveyTools.AddItem(this.mnuPointTool);
 			this.barSurveyTools.AddItem(this.mnuTextTool);
+			this.barSurveyTools.AddItem(this.mnuTextBigger);
 			this.barSurveyTools.AddItem(this.mnuArrowTool);
 			this.barSurveyTools.AddItem(this.mnuLaserWizard);
 			this.barSurveyTools.AddItem(this.mnuSurveyPtTool);
@@ -1147,6 +1168,7 @@ namespace Galmevo.ShotPlus
 			this.barBlastIqTools.AddItem(this.mnuBlastIQSetSiteAndResources);
 			this.barBlastIqTools.AddItem(this.mnuBlastIQExportDeckHistories);
 			this.barBlastIqTools.AddItem(this.mnuBlastIQBlastProperties);
+			this.barBlastIqTools.AddItem(this.mnuBlastIQPlanNotes);
 			this.barBlastIqTools.AddItem(this.mnuBlastIQImportFiredHolePositions);
 			this.barBlastIqTools.AddItem(this.mnuBlastIQEditActualLoading);
 			this.barBlastIqTools.AddItem(this.mnuBlastIqBlastReport);
@@ -1225,6 +1247,7 @@ namespace Galmevo.ShotPlus
 			this.mnuEdit.AddItem(this.mnuEditDesignData);
 			this.mnuEdit.AddItem(this.mnuEditTemplates);
 			this.mnuEdit.AddItem(this.mnuEditResourceCostScheme);
+			this.mnuEdit.AddItem(this.mnuEditSiteCoordinateSystem);
 			this.mnuEdit.Popup += new System.EventHandler(this.mnuEdit_Popup);
 			// mnuEditCut
 			this.mnuEditCut.Caption = "Cut";
@@ -1432,6 +1455,10 @@ namespace Galmevo.ShotPlus
 			this.mnuTextTool.Caption = "Text";
 			this.mnuTextTool.Name = "mnuTextTool";
 			this.mnuTextTool.Tag = "Tool";
+			// mnuTextBigger
+			this.mnuTextBigger.Caption = "Text Bigger";
+			this.mnuTextBigger.Name = "mnuTextBigger";
+			this.mnuTextBigger.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuTextBigger_ItemClick);
 			// mnuArrowTool
 			this.mnuArrowTool.Caption = "Arrow";
 			this.mnuArrowTool.Name = "mnuArrowTool";
@@ -1883,6 +1910,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsSurfaces.AddItem(this.mnuToolsSurfaceBenchLayoutPolyline);
 			this.mnuToolsSurfaces.AddItem(this.mnuToolsSurfaceSectionXYExport);
 			this.mnuToolsSurfaces.AddItem(this.mnuToolsSurfacesExpandSurface);
+			this.mnuToolsSurfaces.AddItem(this.mnuToolsSurfacesImproveSurface);
 			this.mnuToolsSurfaces.AddItem(this.mnuToolsSurfaceMinimum);
 			this.mnuToolsSurfaces.AddItem(this.mnuToolsSurfaceMaximum);
 			// mnuToolsConvert
@@ -1909,6 +1937,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsProducts.AddItem(this.mnuToolsProductsChangeSurfaceProductType);
 			this.mnuToolsProducts.AddItem(this.mnuToolsProductsDeleteSurfaceProductType);
 			this.mnuToolsProducts.AddItem(this.mnuToolsProductsRefreshProductList);
+			this.mnuToolsProducts.AddItem(this.mnuToolsProductsReadFreshData);
 			this.mnuToolsProducts.AddItem(this.mnuToolsProductsRefreshProducts);
 			this.mnuToolsProducts.AddItem(this.mnuToolsProductsUpdateProducts);
 			this.mnuToolsProducts.AddItem(this.mnuSwapProducts);
@@ -2150,6 +2179,10 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsProductsRefreshProductList.Caption = "Refresh Product List";
 			this.mnuToolsProductsRefreshProductList.Name = "mnuToolsProductsRefreshProductList";
 			this.mnuToolsProductsRefreshProductList.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsProductsRefreshProductList_ItemClick);
+			// mnuToolsProductsReadFreshData
+			this.mnuToolsProductsReadFreshData.Caption = "Read Fresh Data";
+			this.mnuToolsProductsReadFreshData.Name = "mnuToolsProductsReadFreshData";
+			this.mnuToolsProductsReadFreshData.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsProductsReadFreshData_ItemClick);
 			// barButtonItem4
 			this.barButtonItem4.Caption = "4";
 			this.barButtonItem4.Name = "barButtonItem4";
@@ -2411,6 +2444,8 @@ namespace Galmevo.ShotPlus
 			this.mnuCalculationsBlis.AddItem(this.mnuToolsBlisLogoff);
 			this.mnuCalculationsBlis.AddItem(this.mnuBlisGetAvmTemplates);
 			this.mnuCalculationsBlis.AddItem(this.mnuBlisPutAvmTemplate);
+			this.mnuCalculationsBlis.AddItem(this.mnuBlisExportOverlay);
+			this.mnuCalculationsBlis.AddItem(this.mnuBlisExportPOI);
 			this.mnuCalculationsBlis.Popup += new System.EventHandler(this.mnuCalculationsBlis_Popup);
 			// mnuHelpFindMissingObjects
 			this.mnuHelpFindMissingObjects.Caption = "Find Missing Objects";
@@ -2459,6 +2494,14 @@ namespace Galmevo.ShotPlus
 			// mnuBlisPutAvmTemplate
 			this.mnuBlisPutAvmTemplate.Caption = "Put Avm Template";
 			this.mnuBlisPutAvmTemplate.Name = "mnuBlisPutAvmTemplate";
+			// mnuBlisExportOverlay
+			this.mnuBlisExportOverlay.Caption = "Export Overlay";
+			this.mnuBlisExportOverlay.Name = "mnuBlisExportOverlay";
+			this.mnuBlisExportOverlay.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlisExportOverlay_ItemClick);
+			// mnuBlisExportPOI
+			this.mnuBlisExportPOI.Caption = "Export POI";
+			this.mnuBlisExportPOI.Name = "mnuBlisExportPOI";
+			this.mnuBlisExportPOI.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlisExportPOI_ItemClick);
 			// mnuToolsDrillBetweenLinesTool
 			this.mnuToolsDrillBetweenLinesTool.Caption = "Drill Between Lines";
 			this.mnuToolsDrillBetweenLinesTool.Name = "mnuToolsDrillBetweenLinesTool";
@@ -2482,6 +2525,10 @@ namespace Galmevo.ShotPlus
 			this.mnuEditResourceCostScheme.Caption = "Resource Cost Scheme";
 			this.mnuEditResourceCostScheme.Name = "mnuEditResourceCostScheme";
 			this.mnuEditResourceCostScheme.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuEditResourceCostScheme_ItemClick);
+			// mnuEditSiteCoordinateSystem
+			this.mnuEditSiteCoordinateSystem.Caption = "Site Coordinate System";
+			this.mnuEditSiteCoordinateSystem.Name = "mnuEditSiteCoordinateSystem";
+			this.mnuEditSiteCoordinateSystem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuEditSiteCoordinateSystem_ItemClick);
 			// mnuCalculationsProjectCosts
 			this.mnuCalculationsProjectCosts.Caption = "Project Costs";
 			this.mnuCalculationsProjectCosts.Name = "mnuCalculationsProjectCosts";
@@ -2605,7 +2652,10 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHoleFindHoles.AddItem(this.mnuToolsHolesFindHolesNext);
 			this.mnuToolsHoleFindHoles.AddItem(this.mnuToolsHolesFindHolesWithChargingData);
 			this.mnuToolsHoleFindHoles.AddItem(this.mnuToolsHolesFindHolesUnprogrammedEBSInits);
+			this.mnuToolsHoleFindHoles.AddItem(this.mnuToolsHolesFindHolesNoInitiators);
 			this.mnuToolsHoleFindHoles.AddItem(this.mnuToolsHolesFindHolesByEBSInitID);
+			this.mnuToolsHoleFindHoles.AddItem(this.mnuToolsHolesFindHolesWirelessDrxID);
+			this.mnuToolsHoleFindHoles.AddItem(this.mnuToolsHolesFindHolesWirelessBoosterID);
 			// mnuToolsHolesFindHolesWithChargingData
 			this.mnuToolsHolesFindHolesWithChargingData.Caption = "With Charging Data";
 			this.mnuToolsHolesFindHolesWithChargingData.Name = "mnuToolsHolesFindHolesWithChargingData";
@@ -2617,6 +2667,10 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHolesFindHolesUnprogrammedEBSInits.Caption = "Unprogrammed EBS Inits";
 			this.mnuToolsHolesFindHolesUnprogrammedEBSInits.Name = "mnuToolsHolesFindHolesUnprogrammedEBSInits";
 			this.mnuToolsHolesFindHolesUnprogrammedEBSInits.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesFindHolesUnprogrammedEBSInits_ItemClick);
+			// mnuToolsHolesFindHolesNoInitiators
+			this.mnuToolsHolesFindHolesNoInitiators.Caption = "No Initiators";
+			this.mnuToolsHolesFindHolesNoInitiators.Name = "mnuToolsHolesFindHolesNoInitiators";
+			this.mnuToolsHolesFindHolesNoInitiators.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesFindHolesNoInitiators_ItemClick);
 			// mnuLanguage
 			this.mnuLanguage.Caption = "Language";
 			this.mnuLanguage.Name = "mnuLanguage";
@@ -2696,6 +2750,14 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHolesFindHolesByEBSInitID.Caption = "By EBS Init ID";
 			this.mnuToolsHolesFindHolesByEBSInitID.Name = "mnuToolsHolesFindHolesByEBSInitID";
 			this.mnuToolsHolesFindHolesByEBSInitID.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesFindHolesByEBSInitID_ItemClick);
+			// mnuToolsHolesFindHolesWirelessDrxID
+			this.mnuToolsHolesFindHolesWirelessDrxID.Caption = "Wireless Drx ID";
+			this.mnuToolsHolesFindHolesWirelessDrxID.Name = "mnuToolsHolesFindHolesWirelessDrxID";
+			this.mnuToolsHolesFindHolesWirelessDrxID.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesFindHolesWirelessDrxID_ItemClick);
+			// mnuToolsHolesFindHolesWirelessBoosterID
+			this.mnuToolsHolesFindHolesWirelessBoosterID.Caption = "Wireless Booster ID";
+			this.mnuToolsHolesFindHolesWirelessBoosterID.Name = "mnuToolsHolesFindHolesWirelessBoosterID";
+			this.mnuToolsHolesFindHolesWirelessBoosterID.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesFindHolesWirelessBoosterID_ItemClick);
 			// mnuFileExportLeica
 			this.mnuFileExportLeica.Caption = "Leica";
 			this.mnuFileExportLeica.Name = "mnuFileExportLeica";
@@ -2770,6 +2832,10 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsSurfacesExpandSurface.Caption = "Expand Surface";
 			this.mnuToolsSurfacesExpandSurface.Name = "mnuToolsSurfacesExpandSurface";
 			this.mnuToolsSurfacesExpandSurface.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsSurfacesExpandSurface_ItemClick);
+			// mnuToolsSurfacesImproveSurface
+			this.mnuToolsSurfacesImproveSurface.Caption = "Improve Surface";
+			this.mnuToolsSurfacesImproveSurface.Name = "mnuToolsSurfacesImproveSurface";
+			this.mnuToolsSurfacesImproveSurface.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsSurfacesImproveSurface_ItemClick);
 			// mnuGammaProfileTool
 			this.mnuGammaProfileTool.Caption = "Gamma Profile";
 			this.mnuGammaProfileTool.Name = "mnuGammaProfileTool";
@@ -2834,6 +2900,10 @@ namespace Galmevo.ShotPlus
 			this.mnuBlastIQBlastProperties.Caption = "Blast IQ Blast Properties";
 			this.mnuBlastIQBlastProperties.Name = "mnuBlastIQBlastProperties";
 			this.mnuBlastIQBlastProperties.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQBlastProperties_ItemClick);
+			// mnuBlastIQPlanNotes
+			this.mnuBlastIQPlanNotes.Caption = "Blast IQ Plan Notes";
+			this.mnuBlastIQPlanNotes.Name = "mnuBlastIQPlanNotes";
+			this.mnuBlastIQPlanNotes.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQPlanNotes_ItemClick);
 			// mnuFileImportLasLidarFiles
 			this.mnuFileImportLasLidarFiles.Caption = "Las Lidar Files";
 			this.mnuFileImportLasLidarFiles.Name = "mnuFileImportLasLidarFiles";

@@ -285,6 +285,7 @@ namespace Galmevo.ShotPlus
 		private Bar barSurveyTools;
 		private BarButtonItem mnuPointTool;
 		private BarButtonItem mnuTextTool;
+		private BarButtonItem mnuTextBigger;
 		private BarButtonItem mnuArrowTool;
 		private BarButtonItem mnuLaserWizard;
 		private BarButtonItem mnuSurveyPtTool;
@@ -453,6 +454,7 @@ namespace Galmevo.ShotPlus
 		private BarButtonItem mnuToolsProductsChangeSurfaceProductType;
 		private BarButtonItem mnuToolsProductsDeleteSurfaceProductType;
 		private BarButtonItem mnuToolsProductsRefreshProductList;
+		private BarButtonItem mnuToolsProductsReadFreshData;
 		private RepositoryItemComboBox repositoryItemComboVibCurrentSite;
 		private RepositoryItemSpinEdit repositoryItemSpinEdit2;
 		private RepositoryItemSpinEdit repositoryItemSpinEdit3;
@@ -567,12 +569,15 @@ namespace Galmevo.ShotPlus
 	    private BarButtonItem mnuViewSetBlastOrientation;
 	    private BarButtonItem mnuBlisGetAvmTemplates;
 	    private BarButtonItem mnuBlisPutAvmTemplate;
+	    private BarButtonItem mnuBlisExportOverlay;
+	    private BarButtonItem mnuBlisExportPOI;
 	    private BarButtonItem mnuToolsDrillBetweenLinesTool;
 	    private BarButtonItem barButtonItem6;
 	    private BarButtonItem mnuToolsRelabelDuplicates;
 	    private BarButtonItem mnuToolsEBSCLearFlags;
 	    private BarButtonItem mnuToolsVibrationAnalysis;
 	    private BarButtonItem mnuEditResourceCostScheme;
+	    private BarButtonItem mnuEditSiteCoordinateSystem;
 	    private BarButtonItem mnuCalculationsProjectCosts;
 	    private BarButtonItem mnuToolsGeneralMarkClearanceZone;
 	    private BarSubItem mnuCalculationsMSWVibration;
@@ -605,6 +610,7 @@ namespace Galmevo.ShotPlus
 	    private BarButtonItem mnuToolsHolesFindHolesWithChargingData;
 	    private BarStaticItem barStatusEnd;
 	    private BarButtonItem mnuToolsHolesFindHolesUnprogrammedEBSInits;
+	    private BarButtonItem mnuToolsHolesFindHolesNoInitiators;
 	    private BarSubItem mnuLanguage;
 	    private BarCheckItem mnuLanguageEnglish;
 	    private BarCheckItem mnuLanguageSpanish;
@@ -620,6 +626,8 @@ namespace Galmevo.ShotPlus
 	    private BarSubItem mnuDisplayUnits;
 	    private BarCheckItem mnuDisplayUnitsImperialFeetAndInches;
 	    private BarButtonItem mnuToolsHolesFindHolesByEBSInitID;
+	    private BarButtonItem mnuToolsHolesFindHolesWirelessDrxID;
+	    private BarButtonItem mnuToolsHolesFindHolesWirelessBoosterID;
 	    private BarButtonItem mnuFileExportLeica;
 	    private BarButtonItem mnuFileExportStrataIntercepts;
 	    private BarStaticItem barStaticItem1;
@@ -647,6 +655,7 @@ namespace Galmevo.ShotPlus
 	    private BarButtonItem mnuToolsApplyInitRules;
 	    private BarButtonItem mnuToolsHolesGammaProfileLogging;
 	    private BarButtonItem mnuToolsSurfacesExpandSurface;
+	    private BarButtonItem mnuToolsSurfacesImproveSurface;
 	    private BarButtonItem mnuGammaProfileTool;
 	    private BarButtonItem mnuFileImportMwdSingleFile;
 	    private BarButtonItem btnFilterSelected;
@@ -662,6 +671,7 @@ namespace Galmevo.ShotPlus
 	    private BarButtonItem mnuBlastIQSetSiteAndResources;
 	    private BarButtonItem mnuBlastIQExportDeckHistories;
 	    private BarButtonItem mnuBlastIQBlastProperties;
+	    private BarButtonItem mnuBlastIQPlanNotes;
 	    private BarButtonItem mnuFileImportLasLidarFiles;
 	    private BarButtonItem mnuVolumeOverviewTool;
 	    private BarSubItem mnuBlastIQAvm;
