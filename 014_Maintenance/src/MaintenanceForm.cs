@@ -22,7 +22,7 @@ namespace Maintenance
         private static string UPDATER_LOG_FILE = "Calnoza\\UpdateAndRestart\\UpdateAndRestart00.log";
 
         // The machine's text and folder viewers: Notepad and Explorer on Windows, the desktop's opener elsewhere
-        private static string TEXT_VIEWER = Environment.OSVersion.Platform == PlatformID.Win32NT ? "Notepad" : "xdg-open";
+        private static string TEXT_VIEWER = Calnoza.Utils.IO.TextViewer.Program;
         private static string FOLDER_VIEWER = Environment.OSVersion.Platform == PlatformID.Win32NT ? "explorer" : "xdg-open";
 
         private string[] _Args;

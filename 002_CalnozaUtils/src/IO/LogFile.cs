@@ -375,8 +375,8 @@ namespace Calnoza.Utils.IO
 
       Process process = new Process();
       process.EnableRaisingEvents = false;
-      process.StartInfo.FileName = "Notepad";
-      process.StartInfo.Arguments = FullName();
+      process.StartInfo.FileName = TextViewer.Program;
+      process.StartInfo.Arguments = "\"" + FullName() + "\"";
       process.Start();
     }
 
@@ -390,8 +390,8 @@ namespace Calnoza.Utils.IO
 
       Process process = new Process();
       process.EnableRaisingEvents = false;
-      process.StartInfo.FileName = "Notepad";
-      process.StartInfo.Arguments = _FilePath + _SessionFilename;
+      process.StartInfo.FileName = TextViewer.Program;
+      process.StartInfo.Arguments = "\"" + _FilePath + _SessionFilename + "\"";
       process.Start();
     }
 
