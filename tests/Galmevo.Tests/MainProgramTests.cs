@@ -30,7 +30,7 @@ namespace Galmevo.Tests
         }
 
         /// <summary>Runs what is posted to it when the test's message loop calls Run.</summary>
-        private sealed class PumpedContext : SynchronizationContext
+        internal sealed class PumpedContext : SynchronizationContext
         {
             private readonly Queue<KeyValuePair<SendOrPostCallback, object>> _Posted = new Queue<KeyValuePair<SendOrPostCallback, object>>();
 
