@@ -155,11 +155,11 @@ namespace Galmevo.EVLibrary
             foreach (ILayer layer in EnumerateLayers()) layer.Visible = false;
         }
 
-        /// <summary>Adds the states that changed; they stay invalid until Refresh.</summary>
+        /// <summary>Adds the states that changed; they stay invalid until Refresh. An add or delete changes what the layers hold, so the views rebuild their objects.</summary>
         public void Invalidate(IInvalidationSet mask)
         {
             if (mask is SPInvalidationSet set)
-                _DataState = _DataState | set;
+                _DataState = _DataState | set | (set.IsInvalid(SPInvalidationSet.INVLD_ADDDELETE) ? SPInvalidationSet.INVLD_LAYERS : SPInvalidationSet.INVLD_NONE);
         }
 
         /// <summary>Before the views update: the layers whose mask meets the changed states mark their entities for redrawing.</summary>
