@@ -36,6 +36,13 @@ namespace DevExpress.XtraEditors
       set { EditValue = value; }
     }
 
+    /// <summary>The text shown: the chosen item's display text (or the text typed); setting it sets EditValue.</summary>
+    public override string Text
+    {
+      get { return Combo.Text; }
+      set { EditValue = value; }
+    }
+
     protected override Control CreateInner()
     {
       ComboBox combo = new ComboBox();
