@@ -297,8 +297,9 @@ namespace Galmevo.SPCommon
         }
 
         /// <summary>
-        /// Uses the same depth-first walk as GetSurfaceDets but collects the holes themselves. The
-        /// leadin's own node is included if it is a hole.
+        /// Uses the same depth-first walk as GetSurfaceDets but collects the holes themselves, and
+        /// also follows the EBS trunk ties, as the timing calculation walks the harness when it lists
+        /// the leadin's detonators. The leadin's own node is included if it is a hole.
         /// </summary>
         public List<BaseHole> GetHarnessHoles(BaseLeadin leadin)
         {
@@ -321,7 +322,7 @@ namespace Galmevo.SPCommon
                 foreach (SPTie tie in parent.ForwardTies.OfType<SPTie>())
                 {
                     if ((tie.Selector.ItemType == SelectorType.BazookaSelector)
-                        || (tie.Selector.ItemType == SelectorType.JumperSelector))
+                        || (tie.Selector.ItemType == SelectorType.JumperSelector) || tie.Selector.IsEBS())
                     {
                         stack.Push(tie.Node2);
                     }
