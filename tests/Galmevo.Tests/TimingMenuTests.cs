@@ -235,13 +235,13 @@ namespace Galmevo.Tests
                 // The logger's log: the detonator logged at its delay, with the fingerprint of the log.
                 xml = xml.Replace("Delay=\"unassigned\"", "Delay=\"100\"");
                 xml = System.Text.RegularExpressions.Regex.Replace(xml, "Fingerprint Value=\"[0-9A-F]+\"", "Fingerprint Value=\"" + leadin.GetLoggerIIFingerprint(xml).ToString("X8") + "\"");
-                System.IO.File.WriteAllText(System.IO.Path.Combine(logged, "SP5_LOG_01.lgf"), xml);
+                System.IO.File.WriteAllText(System.IO.Path.Combine(logged, "SP5_LOG_L01B1.lgf"), xml);
                 ((DevExpress.XtraEditors.RadioGroup)Part("rg_UpDown")).SelectedIndex = 1;
                 panel.RecentFolder = logged;
                 Transfer();
 
-                Assert.Equal(new[] { 0x1000A1u }, leadin.UploadedData.Select(d => d.DetID));
-                Assert.Equal(new[] { 100.0 }, leadin.UploadedData.Select(d => d.Delay));
+                Assert.Equal(new[] { 0x1000A1u, 0x1000A2u, 0x1000A3u, 0x1000A4u }, leadin.UploadedData.Select(d => d.DetID));
+                Assert.Equal(new[] { 100.0, 100.0, 100.0, 100.0 }, leadin.UploadedData.Select(d => d.Delay));
             }
             finally
             {
