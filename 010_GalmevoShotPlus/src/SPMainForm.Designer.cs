@@ -1027,6 +1027,8 @@ namespace Galmevo.ShotPlus
 			this.barStandardButtons.BarName = "Standard Buttons";
 			this.barStandardButtons.Text = "Standard Buttons";
 			this.barStandardButtons.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+			this.barStandardButtons.DockCol = 0;
+			this.barStandardButtons.DockRow = 1;
 			this.barStandardButtons.AddItem(this.mnuFileNew);
 			this.barStandardButtons.AddItem(this.mnuFileOpen);
 			this.barStandardButtons.AddItem(this.mnuFileSave);
@@ -1045,6 +1047,8 @@ namespace Galmevo.ShotPlus
 			this.barMainMenu.BarName = "Main Menu";
 			this.barMainMenu.Text = "Main Menu";
 			this.barMainMenu.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+			this.barMainMenu.DockCol = 0;
+			this.barMainMenu.DockRow = 0;
 			this.barMainMenu.AddItem(this.mnuFile);
 			this.barMainMenu.AddItem(this.mnuEdit);
 			this.barMainMenu.AddItem(this.mnuView);
@@ -1066,6 +1070,8 @@ namespace Galmevo.ShotPlus
 			this.barViewTools.BarName = "View Tools";
 			this.barViewTools.Text = "View Tools";
 			this.barViewTools.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+			this.barViewTools.DockCol = 1;
+			this.barViewTools.DockRow = 1;
 			this.barViewTools.AddItem(this.mnuEVSelectTool);
 			this.barViewTools.AddItem(this.mnu3DRotateTool);
 			this.barViewTools.AddItem(this.mnuZoomTool);
@@ -1082,6 +1088,8 @@ namespace Galmevo.ShotPlus
 			this.barSurveyTools.BarName = "Survey Tools";
 			this.barSurveyTools.Text = "Survey Tools";
 			this.barSurveyTools.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+			this.barSurveyTools.DockCol = 0;
+			this.barSurveyTools.DockRow = 2;
 			this.barSurveyTools.AddItem(this.mnuPointTool);
 			this.barSurveyTools.AddItem(this.mnuTextTool);
 			this.barSurveyTools.AddItem(this.mnuTextBigger);
@@ -1099,6 +1107,8 @@ namespace Galmevo.ShotPlus
 			this.barBlastDesignTools.BarName = "Blast Design Tools";
 			this.barBlastDesignTools.Text = "Blast Design Tools";
 			this.barBlastDesignTools.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+			this.barBlastDesignTools.DockCol = 1;
+			this.barBlastDesignTools.DockRow = 2;
 			this.barBlastDesignTools.AddItem(this.mnuHoleTool);
 			this.barBlastDesignTools.AddItem(this.mnuRowTool);
 			this.barBlastDesignTools.AddItem(this.mnuProfileTool);
@@ -1121,6 +1131,8 @@ namespace Galmevo.ShotPlus
 			this.barLoadingTools.BarName = "Loading Tools";
 			this.barLoadingTools.Text = "Loading Tools";
 			this.barLoadingTools.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+			this.barLoadingTools.DockCol = 0;
+			this.barLoadingTools.DockRow = 3;
 			this.barLoadingTools.AddItem(this.mnuLoadingTool);
 			this.barLoadingTools.AddItem(this.mnuTieTool);
 			this.barLoadingTools.AddItem(this.mnuLeadinTool);
@@ -1137,12 +1149,16 @@ namespace Galmevo.ShotPlus
 			this.barEBSTools.BarName = "EBS Tools";
 			this.barEBSTools.Text = "EBS Tools";
 			this.barEBSTools.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+			this.barEBSTools.DockCol = 1;
+			this.barEBSTools.DockRow = 3;
 			this.barEBSTools.AddItem(this.mnuEncodingPathTool);
 			this.barEBSTools.AddItem(this.mnuEBSAdvTimingLineTool);
 			// barDrawingTools
 			this.barDrawingTools.BarName = "Drawing Tools";
 			this.barDrawingTools.Text = "Drawing Tools";
 			this.barDrawingTools.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+			this.barDrawingTools.DockCol = 2;
+			this.barDrawingTools.DockRow = 3;
 			this.barDrawingTools.AddItem(this.mnuDimensionTool);
 			this.barDrawingTools.AddItem(this.mnuNorthPointTool);
 			this.barDrawingTools.AddItem(this.barLegendEdit);
@@ -1150,6 +1166,8 @@ namespace Galmevo.ShotPlus
 			this.barBlastManagement.BarName = "Blast Management";
 			this.barBlastManagement.Text = "Blast Management";
 			this.barBlastManagement.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+			this.barBlastManagement.DockCol = 0;
+			this.barBlastManagement.DockRow = 4;
 			this.barBlastManagement.AddItem(this.barLayerCombo);
 			this.barBlastManagement.AddItem(this.barHorizonSelect);
 			this.barBlastManagement.AddItem(this.mnuViewLayerManager);
@@ -1158,6 +1176,8 @@ namespace Galmevo.ShotPlus
 			this.barBlastIqTools.BarName = "Blast Iq Tools";
 			this.barBlastIqTools.Text = "Blast Iq Tools";
 			this.barBlastIqTools.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+			this.barBlastIqTools.DockCol = 1;
+			this.barBlastIqTools.DockRow = 4;
 			this.barBlastIqTools.AddItem(this.mnuToolsHolesDeleteOutsidePolygon);
 			this.barBlastIqTools.AddItem(this.mnuToolsLoadingReapply);
 			this.barBlastIqTools.AddItem(this.mnuToolsGeneralCreateBlastBounds);

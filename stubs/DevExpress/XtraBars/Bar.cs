@@ -56,7 +56,7 @@ namespace DevExpress.XtraBars
     /// <summary>The links whose items are shown (Visibility Always or OnlyInRuntime).</summary>
     public List<BarItemLink> VisibleLinks { get { return ItemLinks.FindAll( l => l.Item.IsShown ); } }
 
-    /// <summary>The row and column of the bar among the bars of its side; only stored.</summary>
+    /// <summary>The row and column of the bar among the bars of its side (its BarDockControl places it by them).</summary>
     public int DockRow { get; set; }
 
     public int DockCol { get; set; }
@@ -132,15 +132,21 @@ namespace DevExpress.XtraBars
       {
         _Strip = (ToolStrip)Activator.CreateInstance( kind );
         _Strip.Visible = _Visible;
+        _Strip.Tag = this;
       }
+      System.Windows.Forms.DockStyle side;
       switch( _DockStyle )
       {
-        case BarDockStyle.Bottom: _Strip.Dock = System.Windows.Forms.DockStyle.Bottom; break;
-        case BarDockStyle.Left: _Strip.Dock = System.Windows.Forms.DockStyle.Left; break;
-        case BarDockStyle.Right: _Strip.Dock = System.Windows.Forms.DockStyle.Right; break;
-        default: _Strip.Dock = System.Windows.Forms.DockStyle.Top; break;
+        case BarDockStyle.Bottom: side = System.Windows.Forms.DockStyle.Bottom; break;
+        case BarDockStyle.Left: side = System.Windows.Forms.DockStyle.Left; break;
+        case BarDockStyle.Right: side = System.Windows.Forms.DockStyle.Right; break;
+        default: side = System.Windows.Forms.DockStyle.Top; break;
       }
-      Control place = _DockStyle == BarDockStyle.Standalone && _Standalone != null ? _Standalone : Manager.DockControlAt( _Strip.Dock ) ?? Manager.Form;
+      Control place = _DockStyle == BarDockStyle.Standalone && _Standalone != null ? _Standalone : Manager.DockControlAt( side ) ?? Manager.Form;
+      // A dock control across the top or bottom places its bars in rows itself (DockRow, DockCol).
+      bool inRows = place is BarDockControl && ( (BarDockControl)place ).InRows;
+      _Strip.Dock = inRows ? System.Windows.Forms.DockStyle.None : side;
+      _Strip.AutoSize = !inRows;
       if( _Strip.Parent != place ) place.Controls.Add( _Strip );
       Fill();
     }
