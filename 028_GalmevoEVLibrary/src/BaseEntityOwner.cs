@@ -668,7 +668,8 @@ namespace Galmevo.EVLibrary
                     //  Before post processing
 					entity.BeforePaste();
 
-                    //  Add the entity to the survey
+                    //  Add the entity to the survey, on the layer it was copied from (the default one if that is gone), as a load does
+					if (entity.Layer == null) entity.Layer = LayerManager.LayerByID(entity.LayerID) ?? LayerManager.DefaultLayer;
 					AddEntity(entity);
 
 					//  used to be in IO reader
