@@ -78,5 +78,29 @@ namespace Galmevo.Tests
                 MainProgramTests.Dispose(form);
             }
         }
+
+        // Calculations > MSW Vibration > Model opens the model window with delay steps its heat map can loop over.
+        [Fact]
+        public void MswModelWindowOpensWithDelaySteps()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                AddHoles(form, 2);
+                decimal inter = -1, intra = -1;
+                ClickAnswering(form, "mnuCalculationsMSWVibrationModel", f =>
+                {
+                    inter = ((DevExpress.XtraEditors.SpinEdit)Field(f, "editInterIncrement")).Value;
+                    intra = ((DevExpress.XtraEditors.SpinEdit)Field(f, "editIntraIncrement")).Value;
+                    f.DialogResult = DialogResult.Cancel;
+                });
+
+                Assert.True(inter > 0 && intra > 0, "steps " + inter + ", " + intra);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
     }
 }

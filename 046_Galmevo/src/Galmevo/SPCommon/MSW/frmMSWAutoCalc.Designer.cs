@@ -618,6 +618,9 @@ namespace Galmevo.SPCommon.MSW
             this.labelControl42.Size = new System.Drawing.Size(150, 20);
             this.editIntraIncrement.Location = new System.Drawing.Point(10, 153);
             this.editIntraIncrement.Size = new System.Drawing.Size(150, 22);
+            // The delay steps start at 1 ms: with a zero step the heat map's delay loops never end.
+            this.editInterIncrement.Value = 1;
+            this.editIntraIncrement.Value = 1;
             this.heatmapControl1.Location = new System.Drawing.Point(10, 179);
             this.heatmapControl1.Size = new System.Drawing.Size(480, 220);
             this.radioGroupHeatmapData.Location = new System.Drawing.Point(10, 403);
