@@ -102,5 +102,25 @@ namespace Galmevo.Tests
                 MainProgramTests.Dispose(form);
             }
         }
+
+        // Calculations > Exceptions opens the analytics view on its first category, whose checks it lists.
+        [Fact]
+        public void ExceptionsViewOpensListingTheFirstCategory()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                AddHoles(form, 2);
+                Click(form, "mnuCalculationsExceptions");
+
+                var view = (Form)MainProgramTests.Field(form, "_AnalyticsView");
+                Assert.True(view.Visible);
+                Assert.True(((DevExpress.XtraEditors.ListBoxControl)Field(view, "listBoxSelection")).ItemCount > 0);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
     }
 }
