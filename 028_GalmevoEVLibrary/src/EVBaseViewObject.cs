@@ -29,7 +29,8 @@ namespace Galmevo.EVLibrary
         public virtual void Draw(Set<ViewObjectMode> mode) { }
         public virtual void ShowSelection() { }
         public virtual void DrawSelection() { ShowSelection(); }
-        public virtual void DrawForPicking() { }
+        /// <summary>Draws the object for picking (the view's selection pass); by default its Draw in selection mode.</summary>
+        public virtual void DrawForPicking() { Draw(new Set<ViewObjectMode>(ViewObjectMode.Selection)); }
         public virtual void DrawStretchOutline(int gripIndex, T3DVector offset) { }
         public virtual void DrawDragOutline(T3DVector offset) { }
         public virtual void DrawRotateOutline(double offset, T3DVector normal, T3DTransform trans) { }

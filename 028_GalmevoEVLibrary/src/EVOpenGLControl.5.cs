@@ -269,13 +269,15 @@ namespace Galmevo.EVLibrary {
             ClearSelectNames();
             if (_RevDrawOrder) {
                 foreach (EVBaseViewObject v in _ViewObjects) {
-                    if ((!selectedOnly || v.Entity.Selected) && (!notFrozen || !v.Entity.UnSelectable))
-                        v.Draw(mode);
+                    if ((!selectedOnly || v.Entity.Selected) && (!notFrozen || !v.Entity.UnSelectable)) {
+                        if (mode.Contains(ViewObjectMode.Selection)) v.DrawForPicking(); else v.Draw(mode);
+                    }
                 }
             } else {
                 foreach (EVBaseViewObject v in _RevViewObjects) {
-                    if ((!selectedOnly || v.Entity.Selected) && (!notFrozen || !v.Entity.UnSelectable))
-                        v.Draw(mode);
+                    if ((!selectedOnly || v.Entity.Selected) && (!notFrozen || !v.Entity.UnSelectable)) {
+                        if (mode.Contains(ViewObjectMode.Selection)) v.DrawForPicking(); else v.Draw(mode);
+                    }
                 }
             }
         }

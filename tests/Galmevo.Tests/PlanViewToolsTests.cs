@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    [Collection("Cloud")]
+    public class PlanViewToolsTests
+    {
+        // The main window with a new blast of six holes 5 m apart, its plan view zoomed to them.
+        private static SPMainForm ShowWithHoles(out SPBlast blast, out EVOpenGLControl view)
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+            blast.UndoManager.BeginTransaction("Add holes");
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 2; j++)
+                    blast.AddHole(new T3DVector(5 * i, 5 * j, 50), new T3DVector(5 * i, 5 * j, 38), new HoleDesignData(), Guid.NewGuid());
+            blast.UndoManager.CommitTransaction();
+            blast.RefreshViews();
+            view = (EVOpenGLControl)MainProgramTests.Field(form, "glControl1");
+            view.ZoomAll();
+            Application.DoEvents();
+            return form;
+        }
+
+        // A left click on the view as the mouse gives it: down, up, click.
+        private static void ClickAt(EVOpenGLControl view, Point p)
+        {
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+        }
+
+        // Select tool: a click on a hole in the plan view selects that hole alone.
+        [Fact]
+        public void SelectToolClickOnAHoleSelectsIt()
+        {
+            SPMainForm form = ShowWithHoles(out SPBlast blast, out EVOpenGLControl view);
+            try
+            {
+                ((BarItem)MainProgramTests.Field(form, "mnuEVSelectTool")).PerformClick();
+                blast.SelectNone();
+                ClickAt(view, view.WorldToScreen(new T3DVector(5, 5, 50)));
+                BaseHole hole = Assert.Single(blast.Holes().Where(h => h.Selected));
+                Assert.Equal(5, hole.Coords.X, 3);
+                Assert.Equal(5, hole.Coords.Y, 3);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+    }
+}
