@@ -14,8 +14,21 @@ using Xunit;
 namespace Galmevo.Tests
 {
     [Collection("Cloud")]
-    public class PlanViewToolsTests
+    public class PlanViewToolsTests : IDisposable
     {
+        private readonly QuateLio.SPFeatures.SPVariant _Variant = QuateLio.SPFeatures.Variant;
+
+        // The premium variant registers every design tool of the main window.
+        public PlanViewToolsTests()
+        {
+            QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+        }
+
+        public void Dispose()
+        {
+            QuateLio.SPFeatures.Variant = _Variant;
+        }
+
         // The main window with a new blast of six holes 5 m apart, its plan view zoomed to them.
         private static SPMainForm ShowWithHoles(out SPBlast blast, out EVOpenGLControl view)
         {
@@ -54,6 +67,31 @@ namespace Galmevo.Tests
                 BaseHole hole = Assert.Single(blast.Holes().Where(h => h.Selected));
                 Assert.Equal(5, hole.Coords.X, 3);
                 Assert.Equal(5, hole.Coords.Y, 3);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Hole Measure: with two selected holes where the To hole does not reach the From point's
+        // elevation, the workbox opens and tells why instead of failing.
+        [Fact]
+        public void HoleMeasureToolTellsWhenTheToHoleMissesTheElevation()
+        {
+            SPMainForm form = ShowWithHoles(out SPBlast blast, out EVOpenGLControl view);
+            try
+            {
+                blast.UndoManager.BeginTransaction("Add hole");
+                blast.AddHole(new T3DVector(20, 0, 100), new T3DVector(20, 0, 88), new HoleDesignData(), Guid.NewGuid());
+                blast.UndoManager.CommitTransaction();
+                blast.SelectNone();
+                foreach (BaseHole hole in blast.Holes().Where(h => h.Coords.X == 20 || (h.Coords.X == 0 && h.Coords.Y == 0)))
+                    hole.Selected = true;
+                ((BarItem)MainProgramTests.Field(form, "mnuHoleMeasureTool")).PerformClick();
+                Form workbox = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "frmHoleMeasurementToolWorkbox");
+                var status = (Control)workbox.GetType().GetField("labelStatus", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(workbox);
+                Assert.StartsWith("Hole invalid elevation", status.Text);
             }
             finally
             {
