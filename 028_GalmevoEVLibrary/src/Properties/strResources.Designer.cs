@@ -804,6 +804,15 @@ namespace Galmevo.EVLibrary.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Connection Points.
+        /// </summary>
+        public static string stConnPointLayerName {
+            get {
+                return ResourceManager.GetString("stConnPointLayerName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Init.
         /// </summary>
         public static string stInitGroupName {
