@@ -9,7 +9,7 @@ namespace Galmevo.EVLibrary
 {
     /// <summary>A single point on a layer, with an optional text shown beside it.</summary>
     [XSerializable]
-    public class PointClass : BaseEntity
+    public class PointClass : BaseEntity, ICoordinate
     {
         private T3DVector _Coords = new T3DVector(0, 0, 0);
 
