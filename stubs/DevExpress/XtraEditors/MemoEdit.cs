@@ -11,6 +11,8 @@ namespace DevExpress.XtraEditors
     {
       Box.Multiline = true;
       Box.ScrollBars = ScrollBars.Vertical;
+      // Under Mono the box takes a one-line height when its handle is made; give it the editor's height again.
+      Box.SizeChanged += ( s, e ) => { if( Box.Height < ClientSize.Height ) Box.Height = ClientSize.Height; };
     }
 
     /// <summary>The text, one string a line.</summary>
