@@ -25,7 +25,10 @@ namespace Galmevo.Tests
     {
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        /// <summary>Runs answer once on each window that opens from now on, until the timer is disposed.</summary>
+        /// <summary>
+        /// Runs answer once on each window that opens from now on, until the timer is disposed; again
+        /// on the next tick where the window is not filled in yet (answer finds no control or entry it needs).
+        /// </summary>
         private static System.Windows.Forms.Timer Answer(Action<Form> answer)
         {
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
@@ -33,7 +36,10 @@ namespace Galmevo.Tests
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
-                    answer(f);
+                {
+                    try { answer(f); }
+                    catch (InvalidOperationException) { seen.Remove(f); }
+                }
             };
             timer.Start();
             return timer;
@@ -124,7 +130,7 @@ namespace Galmevo.Tests
                     if (f.Text == "Blast Header")
                     {
                         var templates = All(f).OfType<ComboBox>().Single();
-                        templates.SelectedIndex = templates.Items.Cast<object>().ToList().FindIndex(x => x.ToString() == title);
+                        templates.SelectedItem = templates.Items.Cast<object>().First(x => x.ToString() == title);
                         ClickButton(f, "OK");
                     }
                     else if (f.Text == "Confirmation")
