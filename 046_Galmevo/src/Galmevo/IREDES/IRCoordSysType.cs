@@ -28,7 +28,7 @@ namespace Galmevo.IREDES
             IRCoordSysType p = new IRCoordSysType();
             p._CoordSysName = new IRTextShort(IredesHelpers.GetValue(me, "CoordSysName", IredesStringFormat.SHORT_STRING));
             p._TMatrix = IR4x4Matrix.Create(me);
-            p._CSysType = IredesHelpers.GetValue(me, "CSysType") == "L" ? CSysType.Left : CSysType.Right;
+            p._CSysType = IredesHelpers.GetValue(me, "CsysType") == "L" ? CSysType.Left : CSysType.Right;
             // A ChildCSys element makes the method recurse, building a chain of nested systems.
             XmlElement c = IredesHelpers.Get(parent, "ChildCSys");
             if (c != null)

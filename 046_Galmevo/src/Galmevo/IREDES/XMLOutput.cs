@@ -582,7 +582,7 @@ namespace Galmevo.IREDES
 
         /// <summary>
         /// Null include means every version passes; exclude is checked after include, so a version
-        /// in both fails.
+        /// in both fails. Versions match by name, as a file read gives a new version object.
         /// </summary>
         public bool OK(DocumentVersion version)
         {
@@ -591,7 +591,7 @@ namespace Galmevo.IREDES
                 bool found = false;
                 foreach (DocumentVersion v in _Include)
                 {
-                    if (version == v)
+                    if (version.Name == v.Name)
                     {
                         found = true;
                         break;
@@ -603,7 +603,7 @@ namespace Galmevo.IREDES
             {
                 foreach (DocumentVersion v in _Exclude)
                 {
-                    if (version == v) return false;
+                    if (version.Name == v.Name) return false;
                 }
             }
             return true;
