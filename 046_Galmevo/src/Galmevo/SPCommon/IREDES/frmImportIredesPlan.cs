@@ -12,7 +12,7 @@ namespace Galmevo.SPCommon.IREDES
 {
     /// <summary>
     /// Imports the holes of an IREDES drill plan (DRPPlan) file: each plan hole becomes a hole from
-    /// its start point to its end point, named by the plan's hole ID.
+    /// its start point to its end point, named by the plan's hole name.
     /// </summary>
     public class frmImportIredesPlan : XtraForm
     {
@@ -49,7 +49,7 @@ namespace Galmevo.SPCommon.IREDES
                     var doc = new XmlDocument();
                     doc.Load(frm.txtFile.Text);
                     var plan = DRPPlanWrapper.Create(doc).Root;
-                    int added = AddHoles(blast, plan._DrillPlan._Holes, frm.chkSkipExisting.Checked);
+                    int added = AddHoles(blast, plan._DrillPlan._Holes, frm.chkSkipExisting.Checked, plan._PositionData._CoordSystem._CSysType == CSysType.YXZ);
                     XtraMessageBox.Show(owner, string.Format("{0} holes imported.", added));
                 }
                 catch (Exception ex)
@@ -59,8 +59,11 @@ namespace Galmevo.SPCommon.IREDES
             }
         }
 
-        /// <summary>Adds one hole per IREDES hole (coordinates taken as X, Y, Z of the design).</summary>
-        internal static int AddHoles(SPBlast blast, IEnumerable<DRHoleType> holes, bool skipExisting)
+        /// <summary>
+        /// Adds one hole per IREDES hole, named by its hole name (the hole ID the export writes;
+        /// its id is its place); a YXZ plan holds each point's Y first.
+        /// </summary>
+        internal static int AddHoles(SPBlast blast, IEnumerable<DRHoleType> holes, bool skipExisting, bool yxz = false)
         {
             var data = new HoleDesignData();
             data.AssignData(blast.SPDesignData.HoleDefaults.PrimaryDesignData(), AssignDataType.Clone);
@@ -71,11 +74,11 @@ namespace Galmevo.SPCommon.IREDES
             blast.UndoManager.BeginTransaction("Import IREDES");
             foreach (var h in holes)
             {
-                string id = h._HoleID.Value ?? "";
+                string id = h._HoleName.Value ?? h._HoleID.Value ?? "";
                 if (skipExisting && id != "" && blast.FindHoleByID(id) != null)
                     continue;
-                var collar = new T3DVector(h._StartPoint._PointX, h._StartPoint._PointY, h._StartPoint._PointZ);
-                var toe = new T3DVector(h._EndPoint._PointX, h._EndPoint._PointY, h._EndPoint._PointZ);
+                var collar = yxz ? new T3DVector(h._StartPoint._PointY, h._StartPoint._PointX, h._StartPoint._PointZ) : new T3DVector(h._StartPoint._PointX, h._StartPoint._PointY, h._StartPoint._PointZ);
+                var toe = yxz ? new T3DVector(h._EndPoint._PointY, h._EndPoint._PointX, h._EndPoint._PointZ) : new T3DVector(h._EndPoint._PointX, h._EndPoint._PointY, h._EndPoint._PointZ);
                 data.GradeRL = toe.Z;
                 var hole = SPHole.AddHole(blast, collar, toe, data, Guid.NewGuid());
                 if (hole == null)

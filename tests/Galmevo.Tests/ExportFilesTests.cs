@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    // The main window's exports, each run from its menu item on a small blast, the file read back.
+    [Collection("Cloud")]
+    public class ExportFilesTests
+    {
+        private static void WithMainWindow(Action<SPMainForm, SPBlast> job)
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                job(form, (SPBlast)MainProgramTests.Field(form, "_Project"));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+
+        /// <summary>
+        /// Clicks a menu item and answers each window it opens as a user would: a file dialog gets
+        /// `file`, the IREDES import form gets `file` with its skip box cleared, others their OK.
+        /// </summary>
+        private static void ClickAnswering(SPMainForm form, string item, string file)
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !before.Contains(x)).ToList())
+                    {
+                        before.Add(f);
+                        List<Control> all = Descendants(f).ToList();
+                        if (f.GetType().FullName.Contains("CommonDialog"))
+                            all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = file;
+                        else if (f is Galmevo.SPCommon.IREDES.frmImportIredesPlan)
+                        {
+                            all.OfType<TextBox>().First().Text = file;
+                            all.OfType<CheckBox>().First().Checked = false;
+                        }
+                        Button b = all.OfType<Button>().First(x => new[] { "Save", "OK" }.Contains(x.Text.Replace("&", "")));
+                        // Clicked once this tick is over, so that a window it opens is answered too.
+                        f.BeginInvoke(new Action(b.PerformClick));
+                    }
+                };
+                timer.Start();
+                ((BarItem)MainProgramTests.Field(form, item)).PerformClick();
+            }
+        }
+
+        // IREDES drill plan: the plan written by File > Export > IREDES (Y before X, each hole's ID
+        // as its name) is read back by File > Import > IREDES plan with the blast's ids, collars and toes.
+        [Fact]
+        public void IredesPlanExportedReadsBackWithItsHoleIdsAndCoordinates() => WithMainWindow((form, blast) =>
+        {
+            blast.UndoManager.BeginTransaction("Add holes");
+            SPHole[] holes = Enumerable.Range(0, 3).Select(i =>
+            {
+                var hole = (SPHole)blast.AddHole(new T3DVector(1000 + 5 * i, 2000 + 3 * i, 100), new T3DVector(1001 + 5 * i, 2000 + 3 * i, 88), new HoleDesignData(), Guid.Empty);
+                hole.HoleID = "P" + (i + 1);
+                return hole;
+            }).ToArray();
+            blast.UndoManager.CommitTransaction();
+            string file = Path.Combine(Path.GetTempPath(), "exports-" + Guid.NewGuid().ToString("N") + ".xml");
+
+            ClickAnswering(form, "mnuFileExportIredes", file);
+            ClickAnswering(form, "mnuFileImportIredesPlanFile", file);
+
+            List<SPHole> back = blast.Holes().OfType<SPHole>().Except(holes).OrderBy(h => h.HoleID).ToList();
+            Assert.Equal(new[] { "P1", "P2", "P3" }, back.Select(h => h.HoleID));
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Equal(holes[i].Coords.ToString(), back[i].Coords.ToString());
+                Assert.Equal(holes[i].ToePt.ToString(), back[i].ToePt.ToString());
+            }
+        });
+    }
+}
