@@ -194,6 +194,11 @@ namespace Galmevo.CommonDesign.Forms
                 if (BlastContext.Context != null)
                 {
                     string XRID = "";
+                    if (cbxBackfill.SelectedIndex != -1) 
+                        XRID = (cbxBackfill.SelectedItem as PickListItem).XRID;
+                    BlastContext.Context.BaseDesignData.BackfillRID = XRID;
+
+                    XRID = "";
                     if (cbxCoalBackfill.SelectedIndex != -1) 
                         XRID = (cbxCoalBackfill.SelectedItem as PickListItem).XRID;
                     BlastContext.Context.BaseDesignData.AltBackfillRID = XRID;

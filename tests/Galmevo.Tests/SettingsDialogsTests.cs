@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using Galmevo.CommonDesign;
+using Galmevo.CommonDesign.Forms;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using Galmevo.SPCommon.Forms;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    // The main window's settings dialogs (Edit > Properties, Edit > Options), each opened from its
+    // menu item; a value changed on a page and OK must reach what the page edits.
+    [Collection("Cloud")]
+    public class SettingsDialogsTests
+    {
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        /// <summary>Clicks the menu item and runs edit on the settings page of type TPage in the dialog it opens, then OK.</summary>
+        private static void EditPage<TPage>(SPMainForm form, string item, Action<TPage> edit) where TPage : Control
+        {
+            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
+                    {
+                        edit(All(f).OfType<TPage>().First());
+                        All(f).OfType<Button>().First(b => b.Name == "btnOk").PerformClick();
+                    }
+                };
+                timer.Start();
+                ((BarItem)MainProgramTests.Field(form, item)).PerformClick();
+            }
+        }
+
+        // Edit > Properties, Loading rules: the backfill product picked for the blast becomes its backfill.
+        [Fact]
+        public void BlastLoadingRulesPageSetsTheBackfill()
+        {
+            var variant = QuateLio.SPFeatures.Variant;
+            QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                string old = blast.BaseDesignData.BackfillRID, picked = null;
+                EditPage<ucLoadingRulesPrefs>(form, "mnuEditProperties", page =>
+                {
+                    var combo = (ComboBoxEdit)All(page).First(c => c.Name == "cbxBackfill");
+                    combo.SelectedIndex = (combo.SelectedIndex + 1) % combo.Properties.Items.Count;
+                    picked = ((Galmevo.RMLibrary.PickListItem)combo.SelectedItem).XRID;
+                });
+                Assert.NotEqual(old, picked);
+                Assert.Equal(picked, blast.BaseDesignData.BackfillRID);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+                QuateLio.SPFeatures.Variant = variant;
+            }
+        }
+    }
+}
