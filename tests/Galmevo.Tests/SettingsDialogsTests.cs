@@ -65,5 +65,30 @@ namespace Galmevo.Tests
                 QuateLio.SPFeatures.Variant = variant;
             }
         }
+
+        // Edit > Options with no blast open, Loading options: the pillow decks choice is the one new blasts take.
+        [Fact]
+        public void DefaultLoadingOptionsPageSetsPillowDecksOfNewBlasts()
+        {
+            var variant = QuateLio.SPFeatures.Variant;
+            QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                ((BarItem)MainProgramTests.Field(form, "mnuFileClose")).PerformClick();
+                bool picked = false;
+                EditPage<ucLoadingPrefs>(form, "mnuEditOptions", page =>
+                {
+                    var check = (CheckEdit)All(page).First(c => c.Name == "chkUsePillowDecks");
+                    picked = check.Checked = !check.Checked;
+                });
+                Assert.Equal(picked, new DesignData().UsePillowDecks);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+                QuateLio.SPFeatures.Variant = variant;
+            }
+        }
     }
 }

@@ -64,9 +64,6 @@ namespace Galmevo.CommonDesign.Forms
                 editSurface.Value = Convert.ToDecimal(PreferenceMgr.UserData.asDouble(
                     RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_SURFACEWASTE, RMSelectorMgr.DEF_SURFACE_WASTE));
 
-                // Pillow decks are written under the RMResourceMgr.PREF_NODENAME node in
-                // GetControlValues but read here from the SPDesignData node, so the two keys are
-                // not the same path.
                 chkUsePillowDecks.Checked = PreferenceMgr.UserData.asBool("SPDesignData/" + RMSelectorMgr.PREF_USEPILLOWDECKS, RMSelectorMgr.DEF_USE_PILLOWDECKS);
                 chkUseBackfillTolerance.Checked = PreferenceMgr.UserData.asBool("SPDesignData/UseBackfillTolerance", RMSelectorMgr.DEF_USE_BACKFILLTOL);
                 // The lock flag and reapply flag default to true when no preference has been saved
@@ -111,7 +108,7 @@ namespace Galmevo.CommonDesign.Forms
                 PreferenceMgr.UserData.SetValue(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_INHOLEWASTE, Convert.ToDouble(editInHole.Value));
                 PreferenceMgr.UserData.SetValue(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_MAXPRIMERSTANDOFF, UnitsMgr.ConvertExternal(Convert.ToDouble(editPrimer.Value), UnitType.Length));
 
-                PreferenceMgr.UserData.SetValue(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_USEPILLOWDECKS, chkUsePillowDecks.Checked);
+                PreferenceMgr.UserData.SetValue("SPDesignData/" + RMSelectorMgr.PREF_USEPILLOWDECKS, chkUsePillowDecks.Checked);
                 PreferenceMgr.UserData.SetValue("SPDesignData/UseBackfillTolerance", chkUseBackfillTolerance.Checked);
                 PreferenceMgr.UserData.SetValue("SPDesignData/LockDesign", chkLockedDesign.Checked);
                 PreferenceMgr.UserData.SetValue("SPDesignData/ReapplyRules", chkReapplyRule.Checked);
