@@ -20,7 +20,10 @@ namespace Galmevo.Tests
     {
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        /// <summary>Clicks the menu item and runs edit on the settings page of type TPage in the dialog it opens, then OK.</summary>
+        /// <summary>
+        /// Clicks the menu item and runs edit on the settings pages of type TPage in the dialog it opens, then OK
+        /// (the program pages of earlier tests' blasts stay registered in this process, so a page may stand twice).
+        /// </summary>
         private static void EditPage<TPage>(SPMainForm form, string item, Action<TPage> edit) where TPage : Control
         {
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
@@ -30,7 +33,8 @@ namespace Galmevo.Tests
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
                     {
-                        edit(All(f).OfType<TPage>().First());
+                        foreach (TPage page in All(f).OfType<TPage>().ToList())
+                            edit(page);
                         All(f).OfType<Button>().First(b => b.Name == "btnOk").PerformClick();
                     }
                 };
@@ -83,6 +87,31 @@ namespace Galmevo.Tests
                     picked = check.Checked = !check.Checked;
                 });
                 Assert.Equal(picked, new DesignData().UsePillowDecks);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+                QuateLio.SPFeatures.Variant = variant;
+            }
+        }
+
+        // Edit > Options with no blast open, Summary Block: the front row hole type is the one new blasts take.
+        [Fact]
+        public void DefaultSummaryBlockPageSetsFrontRowTypeOfNewBlasts()
+        {
+            var variant = QuateLio.SPFeatures.Variant;
+            QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                ((BarItem)MainProgramTests.Field(form, "mnuFileClose")).PerformClick();
+                int picked = 0;
+                EditPage<ucSummaryBlockPrefs>(form, "mnuEditOptions", page =>
+                {
+                    var frontRowType = All(page).OfType<NumericUpDown>().ElementAt(1);
+                    frontRowType.Value = picked = ((int)frontRowType.Value + 1) % 4;
+                });
+                Assert.Equal(picked, new SPUserSettings().SummaryBlockFrontRowType);
             }
             finally
             {

@@ -1108,6 +1108,8 @@ namespace Galmevo.SPCommon {
 			_SummaryBlockVolumeCalculation = PreferenceMgr.UserData.asInteger(PREF_NODENAME + "/" + PREF_SummaryBlockVolumeCalculation, DEF_SummaryBlockVolumeCalculation);
 			_SummaryBlockShowAsWeight = PreferenceMgr.UserData.asBool(PREF_NODENAME + "/" + PREF_SummaryBlockShowAsWeight, DEF_SummaryBlockShowAsWeight);
 			_SummaryBlockPosition = PreferenceMgr.UserData.asInteger(PREF_NODENAME + "/" + PREF_SummaryBlockPosition, DEF_SummaryBlockPosition);
+			_SummaryBlockFrontRowType = PreferenceMgr.UserData.asInteger(PREF_NODENAME + "/" + PREF_SummaryBlockFrontRowType, DEF_SummaryBlockFrontRowType);
+			_SummaryBlockBodyHoleType = PreferenceMgr.UserData.asInteger(PREF_NODENAME + "/" + PREF_SummaryBlockBodyHoleType, DEF_SummaryBlockBodyHoleType);
 			_SummaryBlockShowVolumes = PreferenceMgr.UserData.asBool(PREF_NODENAME + "/" + PREF_SummaryBlockShowVolumes, DEF_SummaryBlockShowVolumes);
 			_SummaryBlockShowTonnage = PreferenceMgr.UserData.asBool(PREF_NODENAME + "/" + PREF_SummaryBlockShowTonnage, DEF_SummaryBlockShowTonnage);
 			_SummaryBlockVolumeManualEntry = PreferenceMgr.UserData.asBool(PREF_NODENAME + "/" + PREF_SummaryBlockVolumeManualEntry, DEF_SummaryBlockVolumeManualEntry);
