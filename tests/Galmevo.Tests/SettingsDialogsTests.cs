@@ -119,5 +119,26 @@ namespace Galmevo.Tests
                 QuateLio.SPFeatures.Variant = variant;
             }
         }
+
+        // Edit > Options, Units: the hole angle convention and the currency symbol each stand under their label.
+        [Fact]
+        public void UnitsPageLabelsItsFields()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var labels = new List<string>();
+                EditPage<QuateLio.Forms.ucRMUnitsPrefs>(form, "mnuEditOptions", page =>
+                {
+                    foreach (Control field in All(page).Where(c => c is ComboBox || c is TextBox))
+                        labels.Add(page.Controls.OfType<Label>().SingleOrDefault(l => l.Bottom == field.Top)?.Text);
+                });
+                Assert.Equal(new[] { "Currency symbol", "Hole angle convention" }, labels);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
     }
 }

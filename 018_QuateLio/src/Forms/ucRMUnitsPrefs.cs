@@ -25,8 +25,11 @@ namespace QuateLio.Forms
             _Convention.Items.AddRange(new object[] { HoleAngleConventionType.Default, HoleAngleConventionType.ZeroUp, HoleAngleConventionType.ZeroHorizPosUp, HoleAngleConventionType.ZeroHorizPosDown, HoleAngleConventionType.ZeroDown });
             _Convention.SelectedItem = UnitsMgr.HoleAngleConvention;
             _Currency.Text = UnitsMgr.CurrencySymbol;
+            Size = new System.Drawing.Size(300, 200);
             Controls.Add(_Currency);
+            Controls.Add(new Label { Text = "Currency symbol", Dock = DockStyle.Top });
             Controls.Add(_Convention);
+            Controls.Add(new Label { Text = "Hole angle convention", Dock = DockStyle.Top });
             Controls.Add(_DrillZeroDown);
             Controls.Add(_ZUp);
             Controls.Add(_FeetInches);
