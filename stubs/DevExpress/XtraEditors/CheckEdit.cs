@@ -20,6 +20,13 @@ namespace DevExpress.XtraEditors
 
     public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
 
+    /// <summary>The caption: Text and Properties.Caption are one value.</summary>
+    public override string Text
+    {
+      get { return Properties.Caption; }
+      set { Properties.Caption = value ?? ""; }
+    }
+
     public bool Checked
     {
       get { return EditValue is bool && (bool)EditValue; }
