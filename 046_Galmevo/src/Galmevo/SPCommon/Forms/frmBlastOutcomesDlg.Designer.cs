@@ -366,12 +366,12 @@ namespace Galmevo.SPCommon.Forms
             this.gridViewResources.GridControl = this.gridControlResources;
             this.gridControlVibration.MainView = this.gridViewVibration;
             this.gridViewVibration.GridControl = this.gridControlVibration;
-            this.gridColumn1.Caption = "1";
-            this.gridColumn1.FieldName = "1";
+            this.gridColumn1.Caption = "Product";
+            this.gridColumn1.FieldName = "ResourceString";
             this.gridColumn1.Visible = true;
             this.gridViewResources.Columns.Add(this.gridColumn1);
-            this.gridColumn2.Caption = "2";
-            this.gridColumn2.FieldName = "2";
+            this.gridColumn2.Caption = "Quantity";
+            this.gridColumn2.FieldName = "Quantity";
             this.gridColumn2.Visible = true;
             this.gridViewResources.Columns.Add(this.gridColumn2);
             this.gridColumnLocation.Caption = "Location";
