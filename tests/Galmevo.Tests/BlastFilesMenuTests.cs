@@ -27,18 +27,24 @@ namespace Galmevo.Tests
 
         /// <summary>
         /// Runs answer once on each window that opens from now on, until the timer is disposed; again
-        /// on the next tick where the window is not filled in yet (answer finds no control or entry it needs).
+        /// on the next tick where the window is not filled in yet (answer finds no control or entry it
+        /// needs), for ten seconds, after which the window is closed unanswered.
         /// </summary>
         private static System.Windows.Forms.Timer Answer(Action<Form> answer)
         {
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var tries = new Dictionary<Form, int>();
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
                 {
                     try { answer(f); }
-                    catch (InvalidOperationException) { seen.Remove(f); }
+                    catch (InvalidOperationException)
+                    {
+                        tries[f] = tries.TryGetValue(f, out int n) ? n + 1 : 1;
+                        if (tries[f] < 50) seen.Remove(f); else f.Close();
+                    }
                 }
             };
             timer.Start();
