@@ -535,8 +535,8 @@ namespace Galmevo.ShotPlus
       _Project.BlastHeader.Comment = _Comment;
 
       // The template file name is taken from the title, made safe for a file name, and stored in
-      // the app-data Templates folder; an existing file is only overwritten after confirmation.
-      string _TemplateFile = Path.Combine(AppUtils.GetAppDataSubfolder("Templates"), CalnozaUtils.MakeSafeFilename(_Title, ' ') + SPTemplateMgr.FILE_EXT);
+      // the template folder set in the options; an existing file is only overwritten after confirmation.
+      string _TemplateFile = Path.Combine(SPTemplateMgr.TemplateFolder, CalnozaUtils.MakeSafeFilename(_Title, ' ') + SPTemplateMgr.FILE_EXT);
       if (File.Exists(_TemplateFile) && XtraMessageBox.Show(String.Format(StrResources.stFileAlreadyExists, _TemplateFile), StrResources.stConfirmation, MessageBoxButtons.YesNo) == DialogResult.No) return;
       _Project.SaveTemplate(_TemplateFile);
       AppUtils.LogSession("Saved as template " + _TemplateFile);

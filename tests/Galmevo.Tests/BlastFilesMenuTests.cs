@@ -116,14 +116,19 @@ namespace Galmevo.Tests
             }
         }
 
-        // File > Save As Template under a name with capitals, then File > New From Template behind its
-        // licence check (the steps its handler runs once the check passes): the user drops the open
-        // blast and picks the template; the new blast has the template's holes.
+        // File > Save As Template under a name with capitals, into the template folder chosen in the
+        // options, then File > New From Template behind its licence check (the steps its handler runs
+        // once the check passes): the user drops the open blast and picks the template; the new blast
+        // has the template's holes.
         [Fact]
         public void NewFromTemplateHasTheTemplatesHoles()
         {
             string title = "Bench " + Guid.NewGuid().ToString("N");
+            string folder = Path.Combine(Path.GetTempPath(), "Templates" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            string before = SPTemplateMgr.TemplateFolder;
+            SPTemplateMgr.SetTemplateFolder(folder); // the folder chosen in the options
             try
             {
                 CacheEmptyCatalogue();
@@ -157,7 +162,8 @@ namespace Galmevo.Tests
             finally
             {
                 MainProgramTests.Dispose(form);
-                File.Delete(Path.Combine(SPTemplateMgr.TemplateFolder, title + SPTemplateMgr.FILE_EXT));
+                SPTemplateMgr.SetTemplateFolder(before);
+                Directory.Delete(folder, true);
             }
         }
 

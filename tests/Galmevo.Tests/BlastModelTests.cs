@@ -148,10 +148,12 @@ namespace Galmevo.Tests
             Add(blast, 4, 0);
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            string before = SPTemplateMgr.TemplateFolder;
             SPTemplateMgr.SetTemplateFolder(folder);
             blast.SaveTemplate(Path.Combine(folder, "Bench 12" + SPTemplateMgr.FILE_EXT));
 
             var templates = new SPTemplateMgr();
+            SPTemplateMgr.SetTemplateFolder(before);
             TemplateItem item = templates.Items[templates.Indexof("Bench 12")];
             var made = new SPBlast();
             made.ReadTemplate(item.Filename);
