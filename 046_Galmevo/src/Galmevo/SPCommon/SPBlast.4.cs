@@ -50,7 +50,7 @@ namespace Galmevo.SPCommon
 			double spacing = ((HoleDesignData)hd).Spacing;
 			double relHeight = 0.0;
 			bool stem = false, toe = false, even=false, multi = false;
-			// Even spacing is offered only when holes are not drilled from the bench drilling to the
+			// Drilling to the right is offered only when holes are not drilled from the bench to the
 			// floor surface.
 			bool checkEvenSpacing = !(((HoleDesignData)hd).DrillFromBench && ((HoleDesignData)hd).DrillMethod == DrillingMethodType.DrillToFloor);
 			if (frmAddHolesToLine.Execute(AppUtils.MainForm, pSelected, ref spacing, 

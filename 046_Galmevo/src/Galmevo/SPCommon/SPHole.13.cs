@@ -62,6 +62,9 @@ namespace Galmevo.SPCommon
             // clockwise from +Y. For example, a toe straight along +Y gives PI/2 - PI/2 = 0, and a
             // toe along +X gives PI/2.
             hole.DesignBearing = Math.PI / 2 - Math.Atan2(toeLocation.Y - location.Y, toeLocation.X - location.X);
+            // Drilled to RL, the length follows the grade RL: the grade is put where the given
+            // toe (less the subdrill) lies, so DrillHole keeps the hole ending at the toe.
+            hole.DesignGradeRL = location.Z - (hole.Length - (hole.DesignSubDrill ?? 0)) * Math.Cos(hole.DesignAngle.Value);
             // The hole is added to its owner before DrillHole and UpdateBestAvailableData run.
             // SliceDir is copied from Bearing only after these calls, so it takes the bearing they
             // produce.

@@ -4,10 +4,10 @@ using Galmevo.EVLibrary;
 namespace Galmevo.SPCommon.Forms
 {
     /// <summary>
-    /// Asks how holes are put along the selected line: their spacing, their height relative to
-    /// the line, whether the line marks the stemming or the toe instead of the collar, even
-    /// spacing (offered only where the caller allows it) and whether each segment is a line of
-    /// its own.
+    /// Asks how holes are put along the selected line, in the order the blast's
+    /// AddHolesAlongSelectedLines takes them: spacing, the offset of the first hole along the
+    /// line, a hole at the end of the whole line, the line reversed, drilling to the right
+    /// (offered only where the caller allows it) and design at grade.
     /// </summary>
     public class frmAddHolesToLine : SimpleEditDlg
     {
@@ -18,16 +18,12 @@ namespace Galmevo.SPCommon.Forms
             : base("Add Holes Along Line")
         {
             nudSpacing = AddRow("Spacing", LengthNum(spacing, 0));
-            nudRelHeight = AddRow("Relative height", LengthNum(relHeight));
-            chkStem = AddCheck("Line marks the top of stemming", stem);
-            chkToe = AddCheck("Line marks the toe", toe);
-            chkEven = AddCheck("Even spacing over the line", even && checkEvenSpacing);
+            nudRelHeight = AddRow("Offset along the line", LengthNum(relHeight));
+            chkStem = AddCheck("Use the entire line", stem);
+            chkToe = AddCheck("Reverse the line", toe);
+            chkEven = AddCheck("Drill to the right", even && checkEvenSpacing);
             chkEven.Enabled = checkEvenSpacing;
-            chkMulti = AddCheck("Each segment separately", multi);
-            chkMulti.Enabled = line == null || line.Count > 2;
-            // The line marks one of collar, stemming or toe.
-            chkStem.CheckedChanged += (s, e) => { if (chkStem.Checked) chkToe.Checked = false; };
-            chkToe.CheckedChanged += (s, e) => { if (chkToe.Checked) chkStem.Checked = false; };
+            chkMulti = AddCheck("Design at grade", multi);
             AddOkCancel();
         }
 

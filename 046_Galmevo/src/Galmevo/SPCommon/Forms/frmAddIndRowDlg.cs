@@ -8,7 +8,7 @@ namespace Galmevo.SPCommon.Forms
 {
     /// <summary>
     /// The workbox of the row tool without a baseline: the burden, spacing and hole offset each
-    /// drawn row is laid out with, and the row ID the next row takes.
+    /// drawn row is laid out with (in the display length unit), and the row ID the next row takes.
     /// </summary>
     public class frmAddIndRowDlg : XtraForm
     {
@@ -30,9 +30,9 @@ namespace Galmevo.SPCommon.Forms
             var design = data ?? (owner as SPBlast)?.SPDesignData.HoleDefaults.PrimaryDesignData();
             if (design != null)
             {
-                spnBurden.Value = System.Math.Min(spnBurden.Maximum, System.Math.Max(0, (decimal)design.Burden));
-                spnSpacing.Value = System.Math.Min(spnSpacing.Maximum, System.Math.Max(0, (decimal)design.Spacing));
-                spnHoleOfs.Value = System.Math.Min(spnHoleOfs.Maximum, System.Math.Max(spnHoleOfs.Minimum, (decimal)design.HoleOffset));
+                spnBurden.Value = System.Math.Min(spnBurden.Maximum, System.Math.Max(0, (decimal)QuateLio.UnitsMgr.Convert(design.Burden, QuateLio.UnitType.Length)));
+                spnSpacing.Value = System.Math.Min(spnSpacing.Maximum, System.Math.Max(0, (decimal)QuateLio.UnitsMgr.Convert(design.Spacing, QuateLio.UnitType.Length)));
+                spnHoleOfs.Value = System.Math.Min(spnHoleOfs.Maximum, System.Math.Max(spnHoleOfs.Minimum, (decimal)QuateLio.UnitsMgr.Convert(design.HoleOffset, QuateLio.UnitType.Length)));
             }
             var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2 };
             table.Controls.Add(new Label { Text = "Row ID", AutoSize = true });
@@ -70,9 +70,9 @@ namespace Galmevo.SPCommon.Forms
                 return false;
             if (data == null)
                 data = new HoleDesignData();
-            data.Burden = (double)spnBurden.Value;
-            data.Spacing = (double)spnSpacing.Value;
-            data.HoleOffset = (double)spnHoleOfs.Value;
+            data.Burden = QuateLio.UnitsMgr.ConvertExternal((double)spnBurden.Value, QuateLio.UnitType.Length);
+            data.Spacing = QuateLio.UnitsMgr.ConvertExternal((double)spnSpacing.Value, QuateLio.UnitType.Length);
+            data.HoleOffset = QuateLio.UnitsMgr.ConvertExternal((double)spnHoleOfs.Value, QuateLio.UnitType.Length);
             return true;
         }
 

@@ -13,7 +13,8 @@ namespace Galmevo.SPCommon.Forms
     /// <summary>
     /// The workbox of the pattern tool: the layout the pattern is drawn with (burden, spacing,
     /// holes a row, rows, staggered, rear baseline, width from the drawn line) or the blast's
-    /// drill design (BDA). It opens on the tool's values and gives the entered ones back.
+    /// drill design (BDA). It opens on the tool's values and gives the entered ones back; burden
+    /// and spacing are shown and entered in the display length unit.
     /// </summary>
     public class frmAddPatternDlg : XtraForm
     {
@@ -93,8 +94,8 @@ namespace Galmevo.SPCommon.Forms
             if (!_Loaded)
             {
                 _Loaded = true;
-                spnBurden.Value = Clamp(spnBurden, data.Burden);
-                spnSpacing.Value = Clamp(spnSpacing, data.Spacing);
+                spnBurden.Value = Clamp(spnBurden, QuateLio.UnitsMgr.Convert(data.Burden, QuateLio.UnitType.Length));
+                spnSpacing.Value = Clamp(spnSpacing, QuateLio.UnitsMgr.Convert(data.Spacing, QuateLio.UnitType.Length));
                 spnHoles.Value = Clamp(spnHoles, data.NHoles);
                 spnRows.Value = Clamp(spnRows, data.NRows);
                 chkStaggered.Checked = data.Staggered;
@@ -105,8 +106,8 @@ namespace Galmevo.SPCommon.Forms
             nRows = (int)spnRows.Value;
             if (!SettingsValid)
                 return false;
-            data.Burden = (double)spnBurden.Value;
-            data.Spacing = (double)spnSpacing.Value;
+            data.Burden = QuateLio.UnitsMgr.ConvertExternal((double)spnBurden.Value, QuateLio.UnitType.Length);
+            data.Spacing = QuateLio.UnitsMgr.ConvertExternal((double)spnSpacing.Value, QuateLio.UnitType.Length);
             data.NHoles = (int)spnHoles.Value;
             data.NRows = nRows;
             data.Staggered = chkStaggered.Checked;

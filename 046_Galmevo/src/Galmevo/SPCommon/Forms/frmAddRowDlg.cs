@@ -11,7 +11,7 @@ namespace Galmevo.SPCommon.Forms
     /// <summary>
     /// The workbox of the row tool on a selected baseline: each "Add row" puts a row of holes
     /// behind the baseline's last row with the entered burden, spacing, hole offset and count
-    /// (or the whole baseline width), as one undo step.
+    /// (or the whole baseline width), as one undo step. Lengths are in the display length unit.
     /// </summary>
     public class frmAddRowDlg : XtraForm, INotifyObserver
     {
@@ -35,10 +35,10 @@ namespace Galmevo.SPCommon.Forms
             var design = (owner as SPBlast)?.SPDesignData.HoleDefaults.PrimaryDesignData();
             if (design != null)
                 _HoleData.AssignData(design, QuateLio.UndoManager.AssignDataType.Clone);
-            spnRowOfs.Value = Clamp(spnRowOfs, _HoleData.RowOffset);
-            spnBurden.Value = Clamp(spnBurden, _HoleData.Burden);
-            spnSpacing.Value = Clamp(spnSpacing, _HoleData.Spacing);
-            spnHoleOfs.Value = Clamp(spnHoleOfs, _HoleData.HoleOffset);
+            spnRowOfs.Value = Clamp(spnRowOfs, QuateLio.UnitsMgr.Convert(_HoleData.RowOffset, QuateLio.UnitType.Length));
+            spnBurden.Value = Clamp(spnBurden, QuateLio.UnitsMgr.Convert(_HoleData.Burden, QuateLio.UnitType.Length));
+            spnSpacing.Value = Clamp(spnSpacing, QuateLio.UnitsMgr.Convert(_HoleData.Spacing, QuateLio.UnitType.Length));
+            spnHoleOfs.Value = Clamp(spnHoleOfs, QuateLio.UnitsMgr.Convert(_HoleData.HoleOffset, QuateLio.UnitType.Length));
             Text = "Add Row";
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             ShowInTaskbar = false;
@@ -86,10 +86,10 @@ namespace Galmevo.SPCommon.Forms
                 XtraMessageBox.Show(StrResources.stSpacingTooSmall);
                 return;
             }
-            _HoleData.RowOffset = (double)spnRowOfs.Value;
-            _HoleData.Burden = (double)spnBurden.Value;
-            _HoleData.Spacing = (double)spnSpacing.Value;
-            _HoleData.HoleOffset = (double)spnHoleOfs.Value;
+            _HoleData.RowOffset = QuateLio.UnitsMgr.ConvertExternal((double)spnRowOfs.Value, QuateLio.UnitType.Length);
+            _HoleData.Burden = QuateLio.UnitsMgr.ConvertExternal((double)spnBurden.Value, QuateLio.UnitType.Length);
+            _HoleData.Spacing = QuateLio.UnitsMgr.ConvertExternal((double)spnSpacing.Value, QuateLio.UnitType.Length);
+            _HoleData.HoleOffset = QuateLio.UnitsMgr.ConvertExternal((double)spnHoleOfs.Value, QuateLio.UnitType.Length);
             _HoleData.NHoles = (int)spnHoles.Value;
             _HoleData.BaselineWidth = chkWidth.Checked;
             _Owner.UndoManager.BeginTransaction(StrResources.stUndoAddRow);

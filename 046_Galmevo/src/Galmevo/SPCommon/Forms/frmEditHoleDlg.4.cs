@@ -115,7 +115,7 @@ namespace Galmevo.SPCommon.Forms
                         first_hole.ActualIntercepts[18] = chkImported19.Checked;
                         first_hole.ActualIntercepts[19] = chkImported20.Checked;
                         first_hole.ActualIntercepts[20] = chkImported21.Checked;
-                        first_hole.ActualIntercepts[21] = chkImported23.Checked;
+                        first_hole.ActualIntercepts[21] = chkImported22.Checked;
                         first_hole.ActualIntercepts[22] = chkImported23.Checked;
                         first_hole.ActualIntercepts[23] = chkImported24.Checked;
                         // This runs after all values and flags are written and before the recalc
