@@ -172,6 +172,51 @@ namespace Galmevo.Tests
             }
         }
 
+        // Drill Between Lines with a collar line and a toe line selected: Create at spacing 5 m
+        // drills three holes, each to the point across on the toe line.
+        [Fact]
+        public void DrillBetweenLinesTakesTheLinesSelectedBeforeIt()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                SPBlast blast = Blast(form);
+                PolylineClass collars = AddLine(blast, new T3DVector(0, 0, 50), new T3DVector(10, 0, 50));
+                PolylineClass toes = AddLine(blast, new T3DVector(0, 3, 38), new T3DVector(10, 3, 38));
+                collars.Selected = true;
+                toes.Selected = true;
+                Click(form, "mnuToolsDrillBetweenLinesTool");
+                Form workbox = Workbox("frmDrillHolesBetweenLines");
+                Number(workbox, "Spacing").Value = 5;
+                Press(workbox, "Create");
+                Assert.Equal(new[] { 0.0, 5.0, 10.0 }, blast.Holes().Select(h => Math.Round(h.ToePt.X, 3)));
+                Assert.All(blast.Holes(), h => Assert.Equal(3, h.ToePt.Y, 3));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Lock Holes, shown while the holes layer is locked: a click unlocks it.
+        [Fact]
+        public void LockHolesButtonUnlocksTheLockedHoles()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                Click(form, "mnuUnlockHoles");
+                ILayer holes = Blast(form).LayerManager.LayerByID(2);
+                Assert.True(holes.Locked);
+                Click(form, "mnuLockHolesTool");
+                Assert.False(holes.Locked);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         private static SPBlast Blast(SPMainForm form)
         {
             return (SPBlast)MainProgramTests.Field(form, "_Project");

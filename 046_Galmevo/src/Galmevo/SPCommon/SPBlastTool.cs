@@ -457,8 +457,8 @@ namespace Galmevo.SPCommon
         }
 
         /// <summary>
-        /// The workbox is built once and given the tool and the current blast; later clicks only
-        /// show it again.
+        /// The workbox is built once and given the tool and the current blast; each click takes
+        /// the lines already selected and shows it.
         /// </summary>
         public override void OnClick()
         {
@@ -469,6 +469,7 @@ namespace Galmevo.SPCommon
                 (_Workbox as Galmevo.SPCommon.Forms.frmDrillHolesBetweenLines).Tool = this;
                 (_Workbox as Galmevo.SPCommon.Forms.frmDrillHolesBetweenLines).Blast = this._Manager.EntityOwner as SPBlast;
             }
+            (_Workbox as Galmevo.SPCommon.Forms.frmDrillHolesBetweenLines).UpdateSelection();
             _Workbox.Show();
         }
 
