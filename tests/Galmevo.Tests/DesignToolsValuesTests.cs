@@ -172,6 +172,71 @@ namespace Galmevo.Tests
             }
         }
 
+        // Simple pattern tool (without advanced hole layout) in feet: a 3 x 2 pattern at burden
+        // 12 ft, spacing 15 ft has its rows 3.6576 m and its holes 4.572 m apart.
+        [Fact]
+        public void SimplePatternToolTakesBurdenAndSpacingInTheDisplayUnit()
+        {
+            SPFeatures.Variant = SPFeatures.SPVariant.Shotplus;
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                UnitsMgr.SetUnits(false);
+                Answering(new Dictionary<string, Action<Form>>
+                {
+                    ["frmAddSimplePatternDlg"] = f =>
+                    {
+                        Number(f, "Burden").Value = 12;
+                        Number(f, "Spacing").Value = 15;
+                        Number(f, "Holes a row").Value = 3;
+                        Number(f, "Rows").Value = 2;
+                        Press(f, "OK");
+                    },
+                }, () => Click(form, "mnuPatternTool"));
+                var view = (EVOpenGLControl)MainProgramTests.Field(form, "glControl1");
+                ClickAt(view, new T3DVector(0, 0, 0));
+                ClickAt(view, new T3DVector(30, 0, 0));
+                List<BaseHole> holes = Blast(form).Holes().ToList();
+                Assert.Equal(6, holes.Count);
+                Assert.Equal(15 * 0.3048, holes[1].Coords.X - holes[0].Coords.X, 3);
+                Assert.Equal(12 * 0.3048, holes[3].Coords.Y - holes[0].Coords.Y, 3);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Simple row tool in feet: a row drawn at spacing 10 ft has its holes 3.048 m apart.
+        [Fact]
+        public void SimpleRowToolTakesTheSpacingInTheDisplayUnit()
+        {
+            SPFeatures.Variant = SPFeatures.SPVariant.Shotplus;
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                UnitsMgr.SetUnits(false);
+                Answering(new Dictionary<string, Action<Form>>
+                {
+                    ["frmAddSimpleRowDlg"] = f =>
+                    {
+                        Number(f, "Spacing").Value = 10;
+                        Press(f, "OK");
+                    },
+                }, () => Click(form, "mnuRowTool"));
+                var view = (EVOpenGLControl)MainProgramTests.Field(form, "glControl1");
+                ClickAt(view, new T3DVector(0, 0, 0));
+                ClickAt(view, new T3DVector(10, 0, 0));
+                List<BaseHole> holes = Blast(form).Holes().OrderBy(h => h.Coords.X).ToList();
+                Assert.Equal(4, holes.Count);
+                Assert.Equal(3.048, holes[1].Coords.X - holes[0].Coords.X, 3);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // Drill Between Lines with a collar line and a toe line selected: Create at spacing 5 m
         // drills three holes, each to the point across on the toe line.
         [Fact]
@@ -225,7 +290,11 @@ namespace Galmevo.Tests
         private static void Click(SPMainForm form, string item)
         {
             ((BarItem)MainProgramTests.Field(form, item)).PerformClick();
-            Application.DoEvents();
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
         }
 
         private static PolylineClass AddLine(SPBlast blast, params T3DVector[] points)

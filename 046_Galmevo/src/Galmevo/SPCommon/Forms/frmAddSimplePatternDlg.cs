@@ -14,8 +14,8 @@ namespace Galmevo.SPCommon.Forms
 
         private frmAddSimplePatternDlg(HoleDesignData data) : base("Simple Pattern")
         {
-            nudBurden = AddRow("Burden", Num(data.Burden, 2, 0, 1000));
-            nudSpacing = AddRow("Spacing", Num(data.Spacing, 2, 0, 1000));
+            nudBurden = AddRow("Burden", LengthNum(data.Burden, 0, 1000));
+            nudSpacing = AddRow("Spacing", LengthNum(data.Spacing, 0, 1000));
             nudHoles = AddRow("Holes a row", Num(data.NHoles, 0, 1, 10000));
             nudRows = AddRow("Rows", Num(data.NRows, 0, 1, 10000));
             chkStaggered = AddCheck("Staggered", data.Staggered);
@@ -31,8 +31,8 @@ namespace Galmevo.SPCommon.Forms
             {
                 if (frm.ShowDialog(owner) != DialogResult.OK)
                     return false;
-                data.Burden = (double)frm.nudBurden.Value;
-                data.Spacing = (double)frm.nudSpacing.Value;
+                data.Burden = LengthOf(frm.nudBurden);
+                data.Spacing = LengthOf(frm.nudSpacing);
                 data.NHoles = (int)frm.nudHoles.Value;
                 data.NRows = (int)frm.nudRows.Value;
                 data.Staggered = frm.chkStaggered.Checked;

@@ -13,7 +13,7 @@ namespace Galmevo.SPCommon.Forms
 
         private frmAddSimpleRowDlg(HoleDesignData data) : base("Simple Row")
         {
-            nudSpacing = AddRow("Spacing", Num(data.Spacing, 2, 0, 1000));
+            nudSpacing = AddRow("Spacing", LengthNum(data.Spacing, 0, 1000));
             AddOkCancel();
         }
 
@@ -26,7 +26,7 @@ namespace Galmevo.SPCommon.Forms
             {
                 if (frm.ShowDialog(owner) != DialogResult.OK)
                     return false;
-                data.Spacing = (double)frm.nudSpacing.Value;
+                data.Spacing = LengthOf(frm.nudSpacing);
                 return true;
             }
         }
