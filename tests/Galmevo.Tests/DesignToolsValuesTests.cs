@@ -26,10 +26,13 @@ namespace Galmevo.Tests
             SPFeatures.Variant = SPFeatures.SPVariant.ShotplusPrem;
         }
 
+        // The tools' workboxes only hide when closed, so they are disposed with the test.
         public void Dispose()
         {
             SPFeatures.Variant = _Variant;
             UnitsMgr.SetUnits(true);
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.StartsWith("frmAdd") || x.GetType().Name == "frmDrillHolesBetweenLines").ToList())
+                f.Dispose();
         }
 
         // Tools > Holes > Add Along Polyline: the offset and Reverse entered place the holes from
@@ -136,6 +139,40 @@ namespace Galmevo.Tests
                 SPRow second = blast.Rows.Cast<SPRow>().Last();
                 Assert.Equal(12 * 0.3048, second.Burden, 4);
                 Assert.Equal(15 * 0.3048, second.Spacing, 4);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Pattern tool over a selected polygon with "Fill the selected polygons": of a 5 x 3
+        // pattern at burden 4, spacing 5 only the 3 x 2 holes inside the 13 x 7 polygon are made.
+        [Fact]
+        public void PatternToolFillsTheSelectedPolygonOnly()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                SPBlast blast = Blast(form);
+                blast.UndoManager.BeginTransaction("Add polygon");
+                var polygon = new PolylineClass(PolylineClassType.Polygon) { Layer = blast.LayerManager.DefaultLayer };
+                polygon.CoordsList.AddRange(new[] { new T3DVector(-1, -1, 0), new T3DVector(12, -1, 0), new T3DVector(12, 6, 0), new T3DVector(-1, 6, 0) });
+                blast.AddEntity(polygon, false);
+                blast.UndoManager.CommitTransaction();
+                polygon.Selected = true;
+                Click(form, "mnuPatternTool");
+                Form workbox = Workbox("frmAddPatternDlg");
+                Number(workbox, "Burden").Value = 4;
+                Number(workbox, "Spacing").Value = 5;
+                Number(workbox, "Holes a row").Value = 5;
+                Number(workbox, "Rows").Value = 3;
+                All(workbox).OfType<CheckBox>().Single(c => c.Text == "Fill the selected polygons").Checked = true;
+                var view = (EVOpenGLControl)MainProgramTests.Field(form, "glControl1");
+                ClickAt(view, new T3DVector(0, 0, 0));
+                ClickAt(view, new T3DVector(30, 0, 0));
+                Assert.Equal(6, blast.Holes().Count());
+                Assert.All(blast.Holes(), h => Assert.True(h.Coords.X < 12 && h.Coords.Y < 6));
             }
             finally
             {
@@ -349,7 +386,7 @@ namespace Galmevo.Tests
 
         private static Form Workbox(string type)
         {
-            return Application.OpenForms.Cast<Form>().Single(f => f.Visible && f.GetType().Name == type);
+            return Application.OpenForms.Cast<Form>().Last(f => f.Visible && f.GetType().Name == type);
         }
 
         // The number box beside a label, in a table or a column of rows.

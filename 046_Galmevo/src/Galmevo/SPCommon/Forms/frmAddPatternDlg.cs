@@ -12,9 +12,10 @@ namespace Galmevo.SPCommon.Forms
 {
     /// <summary>
     /// The workbox of the pattern tool: the layout the pattern is drawn with (burden, spacing,
-    /// holes a row, rows, staggered, rear baseline, width from the drawn line) or the blast's
-    /// drill design (BDA). It opens on the tool's values and gives the entered ones back; burden
-    /// and spacing are shown and entered in the display length unit.
+    /// holes a row, rows, staggered, rear baseline, width from the drawn line, holes only inside
+    /// the polygons selected when the tool started) or the blast's drill design (BDA). It opens on
+    /// the tool's values and gives the entered ones back; burden and spacing are shown and entered
+    /// in the display length unit.
     /// </summary>
     public class frmAddPatternDlg : XtraForm
     {
@@ -29,6 +30,7 @@ namespace Galmevo.SPCommon.Forms
         private readonly CheckBox chkRearBaseline = new CheckBox { Text = "Rear baseline", AutoSize = true };
         private readonly CheckBox chkBaselineWidth = new CheckBox { Text = "Width from line", AutoSize = true };
         private readonly CheckBox chkUseBDA = new CheckBox { Text = "Use drill design", AutoSize = true };
+        private readonly CheckBox chkFillPolygon = new CheckBox { Text = "Fill the selected polygons", AutoSize = true };
         private bool _Loaded;
 
         public frmAddPatternDlg(IEntityOwner owner, SPPatternTool tool, bool hasSurface)
@@ -40,7 +42,7 @@ namespace Galmevo.SPCommon.Forms
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             ShowInTaskbar = false;
             Width = 260;
-            Height = 300;
+            Height = 330;
             var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2 };
             AddRow(table, "Burden", spnBurden);
             AddRow(table, "Spacing", spnSpacing);
@@ -54,6 +56,8 @@ namespace Galmevo.SPCommon.Forms
             table.SetColumnSpan(chkBaselineWidth, 2);
             table.Controls.Add(chkUseBDA);
             table.SetColumnSpan(chkUseBDA, 2);
+            table.Controls.Add(chkFillPolygon);
+            table.SetColumnSpan(chkFillPolygon, 2);
             // The drill design gives the rows, so they are not entered then.
             chkUseBDA.CheckedChanged += (s, e) => spnRows.Enabled = !chkUseBDA.Checked;
             chkBaselineWidth.CheckedChanged += (s, e) => spnHoles.Enabled = !chkBaselineWidth.Checked;
@@ -101,6 +105,7 @@ namespace Galmevo.SPCommon.Forms
                 chkStaggered.Checked = data.Staggered;
                 chkRearBaseline.Checked = data.RearBaseline;
                 chkBaselineWidth.Checked = data.BaselineWidth;
+                chkFillPolygon.Checked = data.FillPolygon;
             }
             useBDA = chkUseBDA.Checked;
             nRows = (int)spnRows.Value;
@@ -113,6 +118,7 @@ namespace Galmevo.SPCommon.Forms
             data.Staggered = chkStaggered.Checked;
             data.RearBaseline = chkRearBaseline.Checked;
             data.BaselineWidth = chkBaselineWidth.Checked;
+            data.FillPolygon = chkFillPolygon.Checked;
             return true;
         }
 
