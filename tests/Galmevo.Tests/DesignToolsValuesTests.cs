@@ -180,6 +180,42 @@ namespace Galmevo.Tests
             }
         }
 
+        // Edit > Edit on a pattern's baseline: a first row offset of 2 m moves its rows and holes
+        // 2 m out from the baseline.
+        [Fact]
+        public void BaselineEditMovesTheRowsByTheFirstRowOffset()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                SPBlast blast = Blast(form);
+                Click(form, "mnuPatternTool");
+                Form workbox = Workbox("frmAddPatternDlg");
+                Number(workbox, "Burden").Value = 4;
+                Number(workbox, "Holes a row").Value = 3;
+                Number(workbox, "Rows").Value = 2;
+                var view = (EVOpenGLControl)MainProgramTests.Field(form, "glControl1");
+                ClickAt(view, new T3DVector(0, 0, 0));
+                ClickAt(view, new T3DVector(30, 0, 0));
+                Click(form, "mnuEVSelectTool");
+                blast.SelectNone();
+                ((SPBaseline)blast.Baselines.Cast<object>().Single()).Selected = true;
+                Answering(new Dictionary<string, Action<Form>>
+                {
+                    ["frmEditBaselineDlg"] = f =>
+                    {
+                        All(f).OfType<NumericUpDown>().Single().Value = 2;
+                        Press(f, "OK");
+                    },
+                }, () => Click(form, "mnuEditEdit"));
+                Assert.Equal(new[] { 2.0, 6.0 }, blast.Holes().Select(h => Math.Round(h.Coords.Y, 3)).Distinct());
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // Row tool in feet (no baseline): a row drawn at spacing 10 ft, hole offset 5 ft has its
         // holes 1.524 m in and 3.048 m apart.
         [Fact]

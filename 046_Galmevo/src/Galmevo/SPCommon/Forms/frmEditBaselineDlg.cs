@@ -9,7 +9,8 @@ namespace Galmevo.SPCommon.Forms
 {
     /// <summary>
     /// Edits baselines: the ID, the marker IDs at the two ends, the offset of the first row, and
-    /// whether rows are referred from the right end, staggered, or laid behind (rear baseline).
+    /// whether rows are referred from the right end, staggered, or laid behind (rear baseline);
+    /// their rows and holes follow.
     /// </summary>
     public class frmEditBaselineDlg : XtraForm
     {
@@ -57,6 +58,8 @@ namespace Galmevo.SPCommon.Forms
                     baseline.ReferFromRight = dlg.chkReferRight.Checked;
                     baseline.StaggerRows = dlg.chkStagger.Checked;
                     baseline.RearBaseline = dlg.chkRear.Checked;
+                    // the rows and their holes are laid out again from the new offset and stagger
+                    baseline.UpdateRowPositions(0, true, true);
                     baseline.Invalidate(UndoOperation.UndoOperationType.Edit);
                 }
                 if (owner != null)
