@@ -216,6 +216,37 @@ namespace Galmevo.Tests
             }
         }
 
+        // Tools > General > Move Copy Entities in feet: a hole moved by X 10 ft is 3.048 m along,
+        // its toe with it.
+        [Fact]
+        public void MoveCopyEntitiesTakesTheOffsetInTheDisplayUnit()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                UnitsMgr.SetUnits(false);
+                SPBlast blast = Blast(form);
+                blast.UndoManager.BeginTransaction("Add hole");
+                BaseHole hole = blast.AddHole(new T3DVector(0, 0, 50), new T3DVector(0, 0, 38), new HoleDesignData(), Guid.NewGuid());
+                blast.UndoManager.CommitTransaction();
+                hole.Selected = true;
+                Answering(new Dictionary<string, Action<Form>>
+                {
+                    ["frmMoveCopyEntitiesDlg"] = f =>
+                    {
+                        All(f).OfType<NumericUpDown>().OrderBy(n => n.Top).First().Value = 10;
+                        Press(f, "OK");
+                    },
+                }, () => Click(form, "mnuToolsGeneralMoveCopyEntities"));
+                Assert.Equal(3.048, hole.Coords.X, 3);
+                Assert.Equal(3.048, hole.ToePt.X, 3);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // Row tool in feet (no baseline): a row drawn at spacing 10 ft, hole offset 5 ft has its
         // holes 1.524 m in and 3.048 m apart.
         [Fact]

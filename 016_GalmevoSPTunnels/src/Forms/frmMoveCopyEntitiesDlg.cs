@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Forms;
+using QuateLio;
 
 namespace Galmevo.SPTunnels.Forms
 {
@@ -15,8 +16,9 @@ namespace Galmevo.SPTunnels.Forms
 
         private frmMoveCopyEntitiesDlg()
         {
-            DialogRows.Build(this, "Move / Copy Entities", ("Offset X (m)", editX), ("Offset Y (m)", editY),
-                             ("Offset Z (m)", editZ), (null, checkCopy));
+            string unit = " (" + UnitsMgr.UnitStr(UnitType.Length) + ")";
+            DialogRows.Build(this, "Move / Copy Entities", ("Offset X" + unit, editX), ("Offset Y" + unit, editY),
+                             ("Offset Z" + unit, editZ), (null, checkCopy));
         }
 
         public static bool Execute(IWin32Window owner, out T3DVector offset, out bool copy)
@@ -24,7 +26,9 @@ namespace Galmevo.SPTunnels.Forms
             using (var dlg = new frmMoveCopyEntitiesDlg())
             {
                 bool ok = dlg.ShowDialog(owner) == DialogResult.OK;
-                offset = new T3DVector((double)dlg.editX.Value, (double)dlg.editY.Value, (double)dlg.editZ.Value);
+                // the offset is entered in the display length unit and handed on in internal units
+                offset = new T3DVector(UnitsMgr.ConvertExternal((double)dlg.editX.Value, UnitType.Length),
+                    UnitsMgr.ConvertExternal((double)dlg.editY.Value, UnitType.Length), UnitsMgr.ConvertExternal((double)dlg.editZ.Value, UnitType.Length));
                 copy = dlg.checkCopy.Checked;
                 return ok;
             }

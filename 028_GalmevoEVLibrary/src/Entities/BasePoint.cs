@@ -37,10 +37,12 @@ namespace Galmevo.EVLibrary
 
         public override T3DVector GetOrigin() => _Coords;
 
+        /// <summary>Shifts the point, then lets it follow the move (a hole takes its new collar and is drilled again).</summary>
         public override void Move(T3DVector offset, int grip)
         {
             base.Move(offset, grip);
             _Coords.AddOffset(offset.X, offset.Y, offset.Z);
+            AfterMove();
         }
 
         public override void TransformMove(T3DTransform aMoveTrans, double scale, double angle, T3DTransform rotate, bool provUndo)
