@@ -390,9 +390,8 @@ namespace Galmevo.SPCommon.Forms
             this.gridColumnDistance.FieldName = "Distance";
             this.gridColumnDistance.Visible = true;
             this.gridViewVibration.Columns.Add(this.gridColumnDistance);
-            this.gridColumn3.Caption = "3";
-            this.gridColumn3.FieldName = "3";
-            this.gridColumn3.Visible = true;
+            // gridColumn3: no vibration record field is known for it, so it is not shown
+            this.gridColumn3.Visible = false;
             this.gridViewVibration.Columns.Add(this.gridColumn3);
             this.gridColumnNoTrigger.Caption = "No Trigger";
             this.gridColumnNoTrigger.FieldName = "NoTrigger";
