@@ -388,13 +388,14 @@ namespace Galmevo.SPCommon
                 UndoManager.AbortTransaction();
                 return;
             }
+            hole.UpdateGolddetsAfterEdit(true);
             hole.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
             hole.AddUserSnapShot(StrResources.stUndoAddLoading);
 
             // Every hole after the first takes a copy of the first hole's loading, which was just
             // edited in the dialog. Initiator times are saved before the template is assigned and
             // restored afterwards, so copying the loading does not lose the timing already set on
-            // each hole.
+            // each hole; the hole's ties are then pointed at the detonators of its new loading.
             for (int index = 1; index < edit.Count; index++)
             {
                 SPHole hole1 = (SPHole)edit[index];
@@ -409,6 +410,7 @@ namespace Galmevo.SPCommon
 
                 hole1.RestoreInitiatorTimes();
                 hole1.SetUnassignedTimes();
+                hole1.UpdateGolddetsAfterEdit(true);
                 hole1.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
             }
             UndoManager.CommitTransaction();

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Galmevo.CommonDesign;
+using Galmevo.CommonDesign.Forms;
+using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
+using Galmevo.RMLibrary.Classes;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using Galmevo.SPCommon.Forms;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    // Ties that start at an in-hole detonator, as the main window's loading commands leave them.
+    [Collection("Cloud")]
+    public class TieLoadingTests
+    {
+        /// <summary>When a new visible window of type F appears (also inside a modal loop), runs answer on it once.</summary>
+        private static void OnWindow<F>(Action<F> answer) where F : Form
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                F f = Application.OpenForms.OfType<F>().FirstOrDefault(x => x.Visible && !before.Contains(x));
+                if (f == null)
+                    return;
+                timer.Dispose();
+                answer(f);
+            };
+            timer.Start();
+        }
+
+        private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+
+        private static void Ok(Form f) => Descendants(f).OfType<Button>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
+
+        // Edit Loading on all holes gives the holes after the first a copy of the edited loading;
+        // a tie from such a hole then starts at the detonator now in its loading, not the one it replaced.
+        [Fact]
+        public void EditLoadingPointsTiesAtTheHolesNewDetonators()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                var det = new ISResource { Name = "Det", PackName = "9m", Source = "AUS", DelayNum = "17/500", Nom1 = 17, Mean1 = 17, Nom2 = 500, Mean2 = 500,
+                    TieType = ISResource.TTGOLDDET, UnitLength = 9, CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid() };
+                blast.Resources.AddResource(det);
+                blast.Resources.SelectAt(det.GetGRID(), 1);
+                RMISSelector inhole = blast.Resources.GetSelector(1);
+                blast.UndoManager.BeginTransaction("Add holes");
+                SPHole[] holes = Enumerable.Range(0, 3).Select(i => (SPHole)blast.AddHole(new T3DVector(5 * i, 0, 100), new T3DVector(5 * i, 0, 90), new HoleDesignData(), Guid.Empty)).ToArray();
+                foreach (SPHole hole in holes)
+                    hole.Loading.AddInitPt(new InitiationPoint { Selector = inhole, Depth = 9 }, 0);
+                blast.UndoManager.CommitTransaction();
+                blast.UndoManager.BeginTransaction("Tie");
+                SPTie tie = SPTie.AddTie(holes[1], holes[2], inhole, SPTie.BendType.None);
+                blast.UndoManager.CommitTransaction();
+
+                OnWindow<frmAllOrSelectedDlg>(f =>
+                {
+                    OnWindow<frmEditExplLoadingDlg>(Ok);
+                    Descendants(f).OfType<RadioButton>().First(r => r.Text.StartsWith("All")).Checked = true;
+                    Ok(f);
+                });
+                ((BarItem)MainProgramTests.Field(form, "mnuToolsHolesEditLoading")).PerformClick();
+
+                InitiationPoint now = Assert.Single(holes[1].Loading.InitPoints);
+                Assert.Same(now, tie.InitiationPt);
+                Assert.Same(tie, now.DLineExt);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+    }
+}
