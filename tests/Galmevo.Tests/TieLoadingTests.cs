@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Cosmos.Products.Contracts.Get;
+using Cosmos.Products.Contracts.Get.Variants;
 using DevExpress.XtraBars;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Forms;
@@ -10,6 +13,7 @@ using Galmevo.RMLibrary;
 using Galmevo.RMLibrary.Classes;
 using Galmevo.ShotPlus;
 using Galmevo.SPCommon;
+using Galmevo.SPCommon.Cosmos.XApi;
 using Galmevo.SPCommon.Forms;
 using Xunit;
 
@@ -73,6 +77,38 @@ namespace Galmevo.Tests
                 InitiationPoint now = Assert.Single(holes[1].Loading.InitPoints);
                 Assert.Same(now, tie.InitiationPt);
                 Assert.Same(tie, now.DLineExt);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // The palette of a new blast holds no product; after a site's products are loaded (as Set Site
+        // and Resources maps them) its product list offers them, and the one picked is put on the
+        // palette and pressed, so ties can be drawn with it.
+        [Fact]
+        public void PaletteOffersTheSitesProductsAndPressesThePickedOne()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((BarItem)MainProgramTests.Field(form, "mnuToolsTiesShowPalette")).PerformClick();
+                var palette = (ucISPalette)MainProgramTests.Field(form, "ucISPalette1");
+                var connector = new SurfaceConnector { Id = Guid.NewGuid(), Name = "Surface 42", Abbreviation = "S42",
+                    Variants = new[] { new SurfaceConnectorVariant { Id = Guid.NewGuid(), Length = 6, Delay = 42, DisplayName = "6m" } } };
+                int updated = 0;
+                CosmosProductMgr.UpdateProduct(blast.Resources, connector, new List<string>(), ref updated, "North Pit", Guid.NewGuid());
+                Assert.Null(palette.CurrentSelector);
+
+                var list = (ComboBox)typeof(ucISPalette).GetField("cboAdd", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(palette);
+                typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+                list.SelectedItem = Assert.Single(list.Items.Cast<PickListItem>());
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+
+                Assert.Equal("Surface 42", palette.CurrentSelector.GetPickName());
+                Assert.Same(blast.Resources.Selectors[0], palette.CurrentSelector);
             }
             finally
             {

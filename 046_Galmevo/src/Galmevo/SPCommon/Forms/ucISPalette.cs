@@ -12,8 +12,10 @@ namespace Galmevo.SPCommon.Forms
 {
     /// <summary>
     /// The initiation system palette of the tie tool: the blast's surface selectors as buttons (the
-    /// one pressed is what ties are made with), the auto, multi and swipe connect options and the
-    /// bend of new ties. Pressing another item raises ucISPaletteItemChanged; so does an option.
+    /// one pressed is what ties are made with), a list of the products the blast's pick lists offer
+    /// (its site or country products), one of which picked goes into a free surface slot and is
+    /// pressed, the auto, multi and swipe connect options and the bend of new ties. Pressing another
+    /// item raises ucISPaletteItemChanged; so does an option.
     /// </summary>
     public class ucISPalette : XtraUserControl
     {
@@ -34,6 +36,7 @@ namespace Galmevo.SPCommon.Forms
         private readonly CheckBox chkMulti = new CheckBox { Text = "Multi", AutoSize = true };
         private readonly CheckBox chkSwipe = new CheckBox { Text = "Swipe", AutoSize = true };
         private readonly ComboBox cboBend = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 90 };
+        private readonly ComboBox cboAdd = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Top };
         private RMSelectorMgr _Resources;
         private RMPickListMgr _PickLists;
         private RMISSelector _CurrentSelector;
@@ -47,9 +50,12 @@ namespace Galmevo.SPCommon.Forms
             chkMulti.CheckedChanged += (s, e) => OnItemChanged();
             chkSwipe.CheckedChanged += (s, e) => OnItemChanged();
             cboBend.SelectedIndexChanged += (s, e) => OnItemChanged();
+            cboAdd.DropDown += (s, e) => FillProducts();
+            cboAdd.SelectionChangeCommitted += (s, e) => AddProduct(cboAdd.SelectedItem as PickListItem);
             pnlOptions.Controls.AddRange(new Control[] { chkAuto, chkMulti, chkSwipe, cboBend });
             Controls.Add(pnlItems);
             Controls.Add(pnlOptions);
+            Controls.Add(cboAdd);
         }
 
         /// <summary>The selector ties are made with; null when none is pressed.</summary>
@@ -119,6 +125,24 @@ namespace Galmevo.SPCommon.Forms
             return _Resources.Selectors.Take(RMSelectorMgr.NUMBER_SURFITEMS).Where(s => !s.IsEmpty());
         }
 
+        /// <summary>Lists the initiation products the pick lists offer now (after a site or country load too).</summary>
+        private void FillProducts()
+        {
+            cboAdd.Items.Clear();
+            _PickLists?.GetPickList(RMPickListMgr.GetAnyIS | RMPickListMgr.GetNoPackages)?.FillList(cboAdd.Items);
+        }
+
+        /// <summary>Puts a picked product into a free surface slot (or its own slot) and presses it.</summary>
+        private void AddProduct(PickListItem product)
+        {
+            RMISSelector selector = product == null || _Resources == null ? null : _Resources.AddSurfaceSelector(product.XRID);
+            if (selector == null)
+                return;
+            Sync(_Resources);
+            CurrentSelector = selector;
+            OnItemChanged();
+        }
+
         private void Item_Click(object sender, EventArgs e)
         {
             var selector = (RMISSelector)((Control)sender).Tag;
@@ -143,7 +167,7 @@ namespace Galmevo.SPCommon.Forms
         public int NecessaryHeight()
         {
             int n = Math.Max(1, pnlItems.Controls.Count);
-            return (_VerticalMode ? n * (ItemHeight + 6) : ItemHeight + 6) + pnlOptions.Height;
+            return (_VerticalMode ? n * (ItemHeight + 6) : ItemHeight + 6) + pnlOptions.Height + cboAdd.Height;
         }
     }
 }
