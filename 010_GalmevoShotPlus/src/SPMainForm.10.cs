@@ -76,8 +76,8 @@ namespace Galmevo.ShotPlus
                 bool holesLocked = _Project != null && _Project.LayerManager.LayerByID(2).Locked;
                 // Exactly one of the two buttons is shown: unlock while locked, lock while
                 // unlocked.
-                mnuUnlockHoles.Visibility = FromBool(!holesLocked);
-                mnuLockHolesTool.Visibility = FromBool(holesLocked);
+                mnuUnlockHoles.Visibility = FromBool(holesLocked);
+                mnuLockHolesTool.Visibility = FromBool(!holesLocked);
             }
         }
 

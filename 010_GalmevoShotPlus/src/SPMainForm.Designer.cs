@@ -2099,6 +2099,7 @@ namespace Galmevo.ShotPlus
 			this.mnuLockHolesTool.Caption = "Lock Holes";
 			this.mnuLockHolesTool.Name = "mnuLockHolesTool";
 			this.mnuLockHolesTool.Tag = "Tool";
+			this.mnuLockHolesTool.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuUnlockHoles_ItemClick);
 			// mnuNorthPointTool
 			this.mnuNorthPointTool.Caption = "North Point";
 			this.mnuNorthPointTool.Name = "mnuNorthPointTool";

@@ -6,7 +6,8 @@ namespace Galmevo.EVLibrary.Clipper
 {
     /// <summary>
     /// Polygon offset, clipping and union of T3DVector outlines through Clipper2. Clipper works in
-    /// the XY plane: Z is dropped on input and every result point has Z = 0.
+    /// the XY plane: Z is dropped on input and every result point has Z = 0, but the pieces of a
+    /// clipped polyline, which take the line's heights.
     /// </summary>
     public static class ClipperInterface
     {
@@ -73,7 +74,20 @@ namespace Galmevo.EVLibrary.Clipper
             var closedSolution = new PathsD();
             var openSolution = new PathsD();
             c.Execute(clipType, FillRule.NonZero, closedSolution, openSolution);
-            return FromPaths(openSolution);
+            var pieces = FromPaths(openSolution);
+            // The clipper works in the plane: each vertex of the pieces takes the height of the
+            // line where it lies.
+            foreach (T3DVector p in pieces.SelectMany(x => x))
+            {
+                double best = double.MaxValue;
+                for (int i = 0; i + 1 < line.Count; i++)
+                {
+                    var foot = new T3DVector();
+                    double d = EVGeometricAlgor.FindClosestApproachSegment(new T3DVector(p.X, p.Y, 0), new T3DVector(line[i].X, line[i].Y, 0), new T3DVector(line[i + 1].X, line[i + 1].Y, 0), foot, out double ratio);
+                    if (d < best) { best = d; p.Z = line[i].Z + ratio * (line[i + 1].Z - line[i].Z); }
+                }
+            }
+            return pieces;
         }
 
         public static List<List<T3DVector>> Intersection(List<T3DVector> subject, List<T3DVector> clip)

@@ -48,13 +48,14 @@ namespace Galmevo.SPCommon
             ILayer newLayer = null;
             if (selection == GradePointType.Designed)
             {
-                // Design toe points go to a fixed layer looked up by ID, not one the user chooses.
-                newLayer = (LayerManager as BaseLayerManager).LayerByID(1001);
+                // Design toe points go to a fixed layer of the survey group (made when missing), not
+                // one the user chooses.
+                newLayer = (LayerManager as BaseLayerManager).EnsureLayerExists(SPLayerDefs.SURVEY_GROUP, 1001, StrResources.stLayerToePointsDesign);
             }
             if (selection == GradePointType.Dipped)
             {
                 // Dipped toe points go to a separate fixed layer, so the two kinds stay apart.
-                newLayer = (LayerManager as BaseLayerManager).LayerByID(1002);
+                newLayer = (LayerManager as BaseLayerManager).EnsureLayerExists(SPLayerDefs.SURVEY_GROUP, 1002, StrResources.stLayerToePointsDipped);
             }
             if (newLayer != null)
             {
