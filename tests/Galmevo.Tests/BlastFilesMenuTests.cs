@@ -28,7 +28,7 @@ namespace Galmevo.Tests
         /// <summary>
         /// Runs answer once on each window that opens from now on, until the timer is disposed; again
         /// on the next tick where the window is not filled in yet (answer finds no control or entry it
-        /// needs), for ten seconds, after which the window is closed unanswered.
+        /// needs, or what it clicks fails), for ten seconds, after which the window is closed unanswered.
         /// </summary>
         private static System.Windows.Forms.Timer Answer(Action<Form> answer)
         {
@@ -40,7 +40,7 @@ namespace Galmevo.Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
                 {
                     try { answer(f); }
-                    catch (InvalidOperationException)
+                    catch (Exception)
                     {
                         tries[f] = tries.TryGetValue(f, out int n) ? n + 1 : 1;
                         if (tries[f] < 50) seen.Remove(f); else f.Close();
@@ -49,6 +49,20 @@ namespace Galmevo.Tests
             };
             timer.Start();
             return timer;
+        }
+
+        /// <summary>
+        /// A folder of the test's own, where Mono's open/save dialog opens: it lists the folder it was
+        /// last left in (kept across runs in ~/.mono/mwf_config) as it opens, which would otherwise be the
+        /// shared temp folder other programs write into meanwhile.
+        /// </summary>
+        internal static string DialogFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "filedialog-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue", BindingFlags.Static | BindingFlags.Public)
+                .Invoke(null, new object[] { "FileDialog", "LastFolder", folder });
+            return folder;
         }
 
         /// <summary>Types the file name into Mono's open/save dialog and confirms it.</summary>
@@ -85,7 +99,7 @@ namespace Galmevo.Tests
         [Fact]
         public void SavedBlastReopensWritableFromRecentFiles()
         {
-            string path = Path.Combine(Path.GetTempPath(), "Reopen" + Guid.NewGuid().ToString("N") + ".spf");
+            string folder = DialogFolder(), path = Path.Combine(folder, "Reopen.spf");
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
             try
             {
@@ -112,7 +126,7 @@ namespace Galmevo.Tests
             finally
             {
                 MainProgramTests.Dispose(form);
-                File.Delete(path);
+                Directory.Delete(folder, true);
             }
         }
 
@@ -171,7 +185,7 @@ namespace Galmevo.Tests
         [Fact]
         public void MergeAddsTheOtherBlastsHoles()
         {
-            string path = Path.Combine(Path.GetTempPath(), "Merge" + Guid.NewGuid().ToString("N") + ".spf");
+            string folder = DialogFolder(), path = Path.Combine(folder, "Merge.spf");
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
             try
             {
@@ -188,7 +202,7 @@ namespace Galmevo.Tests
             finally
             {
                 MainProgramTests.Dispose(form);
-                File.Delete(path);
+                Directory.Delete(folder, true);
             }
         }
 

@@ -18,7 +18,7 @@ namespace Galmevo.Tests
         /// <summary>A new blast as the main window makes it (File New without a template).</summary>
         private static SPBlast NewBlast()
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "BlastModelTests", "");
+            TestPreferences.Fresh("BlastModelTests");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
             QuateLio.UnitsMgr.Initialize();
             var blast = new SPBlast();

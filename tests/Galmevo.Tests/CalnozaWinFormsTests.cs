@@ -9,11 +9,23 @@ using Xunit;
 
 namespace Galmevo.Tests
 {
-    public class CalnozaWinFormsTests
+    public class CalnozaWinFormsTests : System.IDisposable
     {
         private const string ProgramName = "CalnozaWinFormsTestProgram";
         private static readonly object StartLock = new object();
         private static bool _Started;
+
+        // The start renames the program and reads its preferences, from which the program's folders
+        // (templates, reports, rocks) and settings follow: the tests after these keep the ones before.
+        private readonly string _Name = AppUtils.ApplicationName;
+        private readonly Calnoza.Utils.IO.IPreferenceMgr _Preferences = Calnoza.Utils.IO.PreferenceMgr.IsInitialized() ? Calnoza.Utils.IO.PreferenceMgr.Instance : null;
+
+        public void Dispose()
+        {
+            AppUtils.ApplicationName = _Name;
+            if (_Preferences != null)
+                typeof(Calnoza.Utils.IO.PreferenceMgr).GetField("_Instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, _Preferences);
+        }
 
         private static void StartProgram()
         {

@@ -82,7 +82,12 @@ namespace Galmevo.Tests
                 field.SetValue(null, Activator.CreateInstance(clientSystem, true));
         }
 
-        public void Dispose() => Host.Dispose();
+        /// <summary>The sign-in the tests made ends with the service, so the tests after them start signed out.</summary>
+        public void Dispose()
+        {
+            CosmosAuthenticator.Instance.Logout().Wait();
+            Host.Dispose();
+        }
     }
 
     /// <summary>The settings are process-wide: these tests run alone.</summary>

@@ -14,7 +14,7 @@ namespace Galmevo.Tests
     {
         public CommonDesignTests()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "CommonDesignTests", "");
+            TestPreferences.Fresh("CommonDesignTests");
             BlastContext.SetupTest();
         }
 

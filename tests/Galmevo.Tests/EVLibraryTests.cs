@@ -92,7 +92,7 @@ namespace Galmevo.Tests
         private static EVOpenGLControl ShowView(Form form, BaseEntityOwner owner)
         {
             // The view reads the user's display settings, as in the program.
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "EVLibraryTests", "");
+            TestPreferences.Fresh("EVLibraryTests");
             var view = new EVOpenGLControl { Dock = DockStyle.Fill, BackColor = Color.White };
             form.ClientSize = new Size(200, 200);
             form.Controls.Add(view);

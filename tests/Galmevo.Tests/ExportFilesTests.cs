@@ -76,10 +76,16 @@ namespace Galmevo.Tests
                 return hole;
             }).ToArray();
             blast.UndoManager.CommitTransaction();
-            string file = Path.Combine(Path.GetTempPath(), "exports-" + Guid.NewGuid().ToString("N") + ".xml");
-
-            ClickAnswering(form, "mnuFileExportIredes", file);
-            ClickAnswering(form, "mnuFileImportIredesPlanFile", file);
+            string folder = BlastFilesMenuTests.DialogFolder(), file = Path.Combine(folder, "exports.xml");
+            try
+            {
+                ClickAnswering(form, "mnuFileExportIredes", file);
+                ClickAnswering(form, "mnuFileImportIredesPlanFile", file);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
 
             List<SPHole> back = blast.Holes().OfType<SPHole>().Except(holes).OrderBy(h => h.HoleID).ToList();
             Assert.Equal(new[] { "P1", "P2", "P3" }, back.Select(h => h.HoleID));

@@ -25,7 +25,7 @@ namespace Galmevo.Tests
 
         public ImportMenuTests()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "ImportMenuTests", "");
+            TestPreferences.Fresh("ImportMenuTests");
             // The design data reads its EBS deck methods with no default: a stored preference is needed.
             PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", 0);
             PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", 0);

@@ -88,7 +88,7 @@ namespace Galmevo.Tests
         [Fact]
         public void StartLicenceCheckRefusesAMachineWithNoLicenceFile()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "LicenceTests", "");
+            TestPreferences.Fresh("LicenceTests");
             CosmosLicenceMgr.CreateLicenceMgr("LicenceTests-" + Guid.NewGuid().ToString("N"), CosmosLicenceMgr.SP6_APPLICATION_CODES,
                 CosmosLicenceMgr.WARNING_DAYS, new Dictionary<string, string>());
             Assert.Null(CosmosLicenceMgr.GetCurrentLicence());
@@ -103,7 +103,7 @@ namespace Galmevo.Tests
         [Fact]
         public void ProductKeyCheckRefusesWhenNoProductKeyIsInstalled()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "LicenceTests", "");
+            TestPreferences.Fresh("LicenceTests");
             CosmosLicenceMgr.UsingLegacyProductKey = true;
             try
             {
@@ -130,7 +130,7 @@ namespace Galmevo.Tests
         [Fact]
         public void AboutBoxShowsTheProgramsNameAndVersion()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "LicenceTests", "");
+            TestPreferences.Fresh("LicenceTests");
             var texts = new List<string>();
             using (var mainWindow = new Form())
             using (var timer = new Timer { Interval = 200 })
@@ -168,7 +168,7 @@ namespace Galmevo.Tests
         [Fact]
         public void StoredLicenceIsRefusedByTheLicenceServer()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "LicenceTests", "");
+            TestPreferences.Fresh("LicenceTests");
             CosmosLicenceMgr.CreateLicenceMgr("LicenceTests-" + Guid.NewGuid().ToString("N"), CosmosLicenceMgr.SP6_APPLICATION_CODES,
                 CosmosLicenceMgr.WARNING_DAYS, new Dictionary<string, string>());
             // a licence file of another computer, expired and unsigned: it passes no check here

@@ -70,7 +70,7 @@ namespace Galmevo.Tests
         /// </summary>
         internal static SPMainForm ShowWithNewBlast(List<string> shown)
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "MainProgramTests", "");
+            TestPreferences.Fresh("MainProgramTests");
             PreferenceMgr.UserData.SetValue("General/EULAAccepted", true);
             PreferenceMgr.UserData.SetValue("General/ShowProgramStartup", true);
             PreferenceMgr.UserData.SetValue("General/ShowNewBlastAssistant", false);

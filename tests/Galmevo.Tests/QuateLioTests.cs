@@ -202,7 +202,7 @@ namespace Galmevo.Tests
         [Fact]
         public void UpdateWithoutAServerEndsAsCannotConnect()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "QuateLioTests", "");
+            TestPreferences.Fresh("QuateLioTests");
             string app = Path.Combine(Path.GetTempPath(), "upd-" + Guid.NewGuid().ToString("N"), "App.exe");
             var update = new RemoteUpdate(Guid.NewGuid().ToString(), RemoteUpdatePromotion.Beta, "AU", Path.GetDirectoryName(app), app, false);
             update.PerformRemoteUpdate();

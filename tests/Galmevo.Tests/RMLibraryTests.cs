@@ -60,12 +60,18 @@ namespace Galmevo.Tests
             var library = new RMRockClassMgr();
             library.AddNew(rock);
             library.UpdateLibrary();
-
-            var read = new RMRockClassMgr().GetRock(rock.GlobalId);
-            Assert.NotNull(read);
-            Assert.Equal(rock.Name, read.Name);
-            Assert.Equal(2.65, read.RockDensity);
-            Assert.Equal(45, read.YoungsModulus);
+            try
+            {
+                var read = new RMRockClassMgr().GetRock(rock.GlobalId);
+                Assert.NotNull(read);
+                Assert.Equal(rock.Name, read.Name);
+                Assert.Equal(2.65, read.RockDensity);
+                Assert.Equal(45, read.YoungsModulus);
+            }
+            finally
+            {
+                File.Delete(RMRockClassMgr.GetFileName(rock)); // the common rocks folder every library reads
+            }
         }
 
         // A rock left in the old per-program folder is moved into the common rocks folder (made
@@ -78,11 +84,19 @@ namespace Galmevo.Tests
             string oldFile = RMRockClassMgr.GetFileName(AppUtils.GetAppDataSubfolder(RMRockClassMgr.ROCKS_FOLDER), rock);
             rock.SaveToFile(oldFile);
 
-            RMRockClassMgr.MigrateToCommonAppFolder();
+            try
+            {
+                RMRockClassMgr.MigrateToCommonAppFolder();
 
-            Assert.False(File.Exists(oldFile));
-            Assert.True(File.Exists(RMRockClassMgr.GetFileName(rock)));
-            Assert.NotNull(new RMRockClassMgr().GetRock(rock.GlobalId));
+                Assert.False(File.Exists(oldFile));
+                Assert.True(File.Exists(RMRockClassMgr.GetFileName(rock)));
+                Assert.NotNull(new RMRockClassMgr().GetRock(rock.GlobalId));
+            }
+            finally
+            {
+                File.Delete(oldFile);
+                File.Delete(RMRockClassMgr.GetFileName(rock));
+            }
         }
 
         // A rock removed from the library loses its file in the common folder, so it does not

@@ -141,7 +141,7 @@ namespace Galmevo.Tests
         [Fact]
         public void ReportingFillsTheHeaderParametersOfAPreparedReport()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "ReportingTests", "");
+            TestPreferences.Fresh("ReportingTests");
             string file = Path.Combine(TempFolder(), "Logger.en.frx");
             File.WriteAllText(file,
                 "<Report><ReportPage>" +
@@ -180,8 +180,9 @@ namespace Galmevo.Tests
         [Fact]
         public void ReportTemplateIsLookedUpForTheCultureThenEnglish()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "ReportingTests", "");
+            TestPreferences.Fresh("ReportingTests");
             string folder = TempFolder();
+            string reports = Reporting.ReportFolder, culture = PreferenceMgr.UserData.asString("Localization/Culture", "en");
             Reporting.Instance.SetReportFolder(folder);
             PreferenceMgr.UserData.SetValue("Localization/Culture", "de");
             try
@@ -195,7 +196,9 @@ namespace Galmevo.Tests
             }
             finally
             {
-                PreferenceMgr.UserData.SetValue("Localization/Culture", "en");
+                PreferenceMgr.UserData.SetValue("Localization/Culture", culture);
+                Reporting.Instance.SetReportFolder(reports);
+                Directory.Delete(folder, true);
             }
         }
     }

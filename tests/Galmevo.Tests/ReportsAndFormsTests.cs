@@ -20,7 +20,7 @@ namespace Galmevo.Tests
     {
         public ReportsAndFormsTests()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "ReportsAndFormsTests", "");
+            TestPreferences.Fresh("ReportsAndFormsTests");
             QuateLio.UnitsMgr.Initialize();
         }
 

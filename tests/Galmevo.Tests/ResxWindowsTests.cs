@@ -27,9 +27,11 @@ namespace Galmevo.Tests
         [Fact]
         public void FirstStartAsksForTheCountryAndOkGivesTheChosenCode()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "ResxWindowsTests", "");
+            TestPreferences.Fresh("ResxWindowsTests");
             Cosmos.Authentication.CosmosAuthenticator.Instance.Logout().Wait();
-            typeof(CountrySupport).GetField("_CountryCode", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            FieldInfo chosen = typeof(CountrySupport).GetField("_CountryCode", BindingFlags.Static | BindingFlags.NonPublic);
+            object before = chosen.GetValue(null);
+            chosen.SetValue(null, null);
             PreferenceMgr.UserData.SetValue(CountrySupport.PREF_NODENAME + "/" + CountrySupport.PREF_COUNTRYCODE, "");
             // Chile's product catalogue is cached, so the start goes on without a download.
             string cached = Path.Combine(CountrySupport.GetProductCacheFolderName(), "CHL.dat");
@@ -69,7 +71,7 @@ namespace Galmevo.Tests
             finally
             {
                 File.Delete(cached);
-                CountrySupport.CountryCode = "NZL";
+                chosen.SetValue(null, before);
             }
         }
 

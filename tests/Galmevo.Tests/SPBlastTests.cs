@@ -13,7 +13,7 @@ namespace Galmevo.Tests
         private static SPBlast NewBlast()
         {
             // The program reads its preferences and starts its units before the first blast.
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "SPBlastTests", "");
+            TestPreferences.Fresh("SPBlastTests");
             QuateLio.UnitsMgr.Initialize();
             var blast = new SPBlast();
             BlastContext.Context = blast;

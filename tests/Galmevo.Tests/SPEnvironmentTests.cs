@@ -30,7 +30,7 @@ namespace Galmevo.Tests
         // A new blast, as the main window makes it, with a row of three holes 4 m apart.
         private static SPBlast SmallBlast()
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "SPEnvironmentTests", "");
+            TestPreferences.Fresh("SPEnvironmentTests");
             // the deck firing methods as a user's saved settings hold them (they have no default)
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetInteger(DesignData.PREF_NODENAME + "/" + DesignData.PREF_EBSINTERMETH, 0);
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetInteger(DesignData.PREF_NODENAME + "/" + DesignData.PREF_EBSINTRAMETH, 0);

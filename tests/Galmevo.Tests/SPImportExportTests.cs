@@ -31,7 +31,7 @@ namespace Galmevo.Tests
 
         public SPImportExportTests()
         {
-            XmlUserPreferenceMgr.Initialize("GalmevoTests", "SPImportExportTests", "");
+            TestPreferences.Fresh("SPImportExportTests");
             // The design data reads its EBS deck methods with no default: a stored preference is needed.
             PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", 0);
             PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", 0);

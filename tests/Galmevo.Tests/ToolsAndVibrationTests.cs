@@ -21,7 +21,7 @@ namespace Galmevo.Tests
         private static SPBlast NewBlast()
         {
             // The program reads its preferences, starts its units and sets its general options first.
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "ToolsAndVibrationTests", "");
+            TestPreferences.Fresh("ToolsAndVibrationTests");
             QuateLio.UnitsMgr.Initialize();
             Galmevo.ShotPlus.GeneralOptions.Initialize();
             var blast = new SPBlast();

@@ -35,7 +35,7 @@ namespace Galmevo.Tests
         /// <summary>A new blast as the main window makes it, with a selected 10 m square.</summary>
         private static Galmevo.SPCommon.SPBlast BlastWithSelectedSquare(out PolylineClass square)
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsFormsTests", "");
+            TestPreferences.Fresh("TunnelsFormsTests");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
@@ -77,7 +77,7 @@ namespace Galmevo.Tests
         [Fact]
         public void CustomProfileEditorConvertsAPickedPolylineToTheProfileAndSavesIt()
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsFormsTests", "");
+            TestPreferences.Fresh("TunnelsFormsTests");
             // As the program's general options set it at start.
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetDefault("General/BlackBackground", (object)"false");
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".SPP2");
@@ -97,6 +97,7 @@ namespace Galmevo.Tests
             int shownPoints = -1;
             Exception failure = null;
             var before = Application.OpenForms.Cast<Form>().ToList();
+            object stale = BlastContext.Context; // this test's owner, or one an earlier test left
             bool ok;
             string result = file;
             using (var timer = new Timer { Interval = 300 })
@@ -105,7 +106,7 @@ namespace Galmevo.Tests
                 {
                     var editor = Application.OpenForms.OfType<frmCustomProfileEditor>().FirstOrDefault(f => f.Visible && !before.Contains(f));
                     // Shown opens the file; until then the editor has no profile to show.
-                    if (editor == null || !(BlastContext.Context is SPTProfileOwner))
+                    if (editor == null || !(BlastContext.Context is SPTProfileOwner) || BlastContext.Context == stale)
                         return;
                     timer.Stop();
                     try

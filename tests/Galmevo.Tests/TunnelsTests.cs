@@ -75,7 +75,7 @@ namespace Galmevo.Tests
         [Fact]
         public void MdcuLoadingTakesBulkDecksOnlyWithToeAndEjectionCharges()
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            TestPreferences.Fresh("TunnelsTests");
             Galmevo.CommonDesign.BlastContext.SetupTest();
             var loading = new Galmevo.CommonDesign.HoleLoading { Diameter = 45, Length = 4 };
             loading.Decks[0].Explosive = TunnelProduct("Stemming");
@@ -110,7 +110,7 @@ namespace Galmevo.Tests
         [Fact]
         public void CountryWithCachedProductsIsAnsweredWithoutAsking()
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            TestPreferences.Fresh("TunnelsTests");
             Galmevo.SPCommon.CountryResources.CountrySupport.CountryCode = "NZL";
             string folder = Galmevo.SPCommon.CountryResources.CountrySupport.GetProductCacheFolderName();
             System.IO.Directory.CreateDirectory(folder);
@@ -150,7 +150,7 @@ namespace Galmevo.Tests
         [Fact]
         public void TunnelProjectSavedAndReadBackKeepsItsHeader()
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            TestPreferences.Fresh("TunnelsTests");
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + "." + Galmevo.SPTunnels.SPTProject.DEFAULT_EXTENSION);
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
             var project = new Galmevo.SPTunnels.SPTProject(false, false);
@@ -172,7 +172,7 @@ namespace Galmevo.Tests
         [Fact]
         public void PowderFactorRockIsTheHullAreaTimesTheAdvance()
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            TestPreferences.Fresh("TunnelsTests");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
             var cut = new Galmevo.SPTunnels.Classes.SPTCutOwner(null, false) { RequiredAdvance = 3.5 };
@@ -191,7 +191,7 @@ namespace Galmevo.Tests
         [Fact]
         public void HoleTableViewListsTheBlastsHolesInIDOrder()
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            TestPreferences.Fresh("TunnelsTests");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
@@ -222,7 +222,7 @@ namespace Galmevo.Tests
         [Fact]
         public void TunnelBlastSummaryCountsHolesByType()
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            TestPreferences.Fresh("TunnelsTests");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
@@ -245,7 +245,7 @@ namespace Galmevo.Tests
         [Fact]
         public void CutHolesAreLaidOutOnTheFaceAtTheGivenPoint()
         {
-            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TunnelsTests", "");
+            TestPreferences.Fresh("TunnelsTests");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
             Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
