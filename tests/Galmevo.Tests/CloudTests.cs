@@ -46,8 +46,7 @@ namespace Galmevo.Tests
         /// </summary>
         public void PointSettingsAtHost()
         {
-            if (ConfigurationManager.GetSection("cosmos") == null)
-                UseTheProgramsConfigurationAgain();
+            UseTheProgramsConfigurationAgain();
             try
             {
                 // Mono reads the configuration file once and refreshes no section, but lets its sections be set
@@ -72,10 +71,12 @@ namespace Galmevo.Tests
         /// <summary>
         /// Under Mono, a web service proxy made by another test (QuateLio's) puts System.Web's
         /// configuration system in place of the program's, which knows no cosmos section; the
-        /// program's own one is put back.
+        /// program's own one is put back (by that test when it ends, and here before each cloud test).
         /// </summary>
-        private static void UseTheProgramsConfigurationAgain()
+        internal static void UseTheProgramsConfigurationAgain()
         {
+            if (ConfigurationManager.GetSection("cosmos") != null)
+                return;
             var field = typeof(ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
             var clientSystem = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
             if (field != null && clientSystem != null)

@@ -205,12 +205,20 @@ namespace Galmevo.Tests
             TestPreferences.Fresh("QuateLioTests");
             string app = Path.Combine(Path.GetTempPath(), "upd-" + Guid.NewGuid().ToString("N"), "App.exe");
             var update = new RemoteUpdate(Guid.NewGuid().ToString(), RemoteUpdatePromotion.Beta, "AU", Path.GetDirectoryName(app), app, false);
-            update.PerformRemoteUpdate();
-            Assert.Equal(UpdateStatus.usCantConnect, update.UpdateStatus);
+            try
+            {
+                update.PerformRemoteUpdate();
+                Assert.Equal(UpdateStatus.usCantConnect, update.UpdateStatus);
 
-            string result;
-            Assert.False(WebServiceConnector.TestConnection(out result));
-            Assert.False(string.IsNullOrEmpty(result));
+                string result;
+                Assert.False(WebServiceConnector.TestConnection(out result));
+                Assert.False(string.IsNullOrEmpty(result));
+            }
+            finally
+            {
+                // the web service proxy leaves System.Web's configuration in place of the program's
+                CloudServiceFixture.UseTheProgramsConfigurationAgain();
+            }
         }
     }
 }

@@ -50,7 +50,13 @@ namespace Galmevo.Tests
         private static T OpenWorkbox<T>(SPMainForm form, string item) where T : Form
         {
             ((BarItem)MainProgramTests.Field(form, item)).PerformClick();
-            Application.DoEvents();
+            // the workbox shows from the window's messages: they are run until it does (for ten seconds at most)
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!Application.OpenForms.OfType<T>().Any(f => f.Visible) && watch.Elapsed.TotalSeconds < 10)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
             return Application.OpenForms.OfType<T>().Single(f => f.Visible);
         }
 
