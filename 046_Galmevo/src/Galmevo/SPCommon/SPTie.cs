@@ -435,8 +435,9 @@ namespace Galmevo.SPCommon
             }
             else
             {
-                // A surface tie of a non-programmed device adds no nominal delay.
-                if (TieType == InholeTieType.Normal)
+                // A down-line tie to a hole's in-hole detonator adds no nominal delay (the
+                // detonator's delay is the hole's); a surface tie adds its connector's delay.
+                if (TieType == InholeTieType.Downline)
                 {
                     return 0; // tie is turned off for NONEL see bug #5773
                 }
@@ -483,7 +484,7 @@ namespace Galmevo.SPCommon
 
                 delay = _Selector.MeanDelay + (_Selector.PropagationDelay * (length - dep - _Selector.CompensationLength));
             }
-            else if (TieType == InholeTieType.Normal)
+            else if (TieType == InholeTieType.Downline)
             {
                 delay = _Selector.PropagationDelay * (Length - _Selector.CompensationLength);
             }
@@ -509,9 +510,9 @@ namespace Galmevo.SPCommon
                 // percent) with a fixed term from the first resource.
                 return Math.Pow(_Selector.Resources[0].PropCV * MeanDelay() / 100.0, 2) + Math.Pow(_Selector.Resources[0].PropDel, 2);
             }
-            else if (TieType == InholeTieType.Normal)
+            else if (TieType == InholeTieType.Downline)
             {
-                // A surface tie only adds propagation scatter along its length: (delay per length
+                // A down-line tie only adds propagation scatter along its length: (delay per length
                 // × length × CV%)².
                 return Math.Pow(_Selector.PropagationDelay * Length * _Selector.PropagationCV / 100.0, 2);
             }

@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using Galmevo.SPCommon.Forms;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    // The values a user enters in the timing commands of the main window reach the firing times.
+    [Collection("Cloud")]
+    public class TimingValuesTests
+    {
+        private static void WithMainWindow(Action<SPMainForm, SPBlast> job)
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                job(form, (SPBlast)MainProgramTests.Field(form, "_Project"));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        private static void Click(SPMainForm form, string item) => ((BarItem)MainProgramTests.Field(form, item)).PerformClick();
+
+        private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+
+        /// <summary>Runs a click while a timer answers the first new window of type F.</summary>
+        private static void Answering<F>(Action<F> answer, Action click) where F : Form
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    F f = Application.OpenForms.OfType<F>().FirstOrDefault(x => x.Visible && !before.Contains(x));
+                    if (f == null)
+                        return;
+                    timer.Stop();
+                    answer(f);
+                };
+                timer.Start();
+                click();
+            }
+        }
+
+        /// <summary>A left click on the main window's plan view at a world point.</summary>
+        private static void ClickPlan(SPMainForm form, T3DVector world)
+        {
+            var view = (EVOpenGLControl)((ToolManager)MainProgramTests.Field(form, "_ToolManager")).EditView;
+            if (view.Width < 100 || view.Height < 100)
+            {
+                view.Dock = DockStyle.None;
+                view.Bounds = new Rectangle(0, 0, 400, 400);
+                Application.DoEvents();
+            }
+            view.ZoomAll();
+            Point at = view.WorldToScreen(world);
+            var e = new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0);
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { e });
+        }
+
+        /// <summary>A shock-tube product of one delay, put in the palette slot given.</summary>
+        private static RMISSelector Tube(SPBlast blast, string name, double delay, int slot)
+        {
+            var tube = new ISResource { Name = name, PackName = "9m", Source = "AUS", DelayNum = delay.ToString(), Nom1 = delay, Mean1 = delay,
+                TieType = ISResource.TTSIGDET, UnitLength = 9, CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid() };
+            blast.Resources.AddResource(tube);
+            blast.Resources.SelectAt(tube.GetGRID(), slot);
+            return blast.Resources.GetSelector(slot);
+        }
+
+        // Tie tool: four holes with 500 ms in-hole detonators tied in a chain with a 42 ms surface
+        // connector from the palette, a 0 ms lead-in on the first: they fire at 500, 542, 584, 626.
+        [Fact]
+        public void TieToolChainAddsTheSurfaceConnectorsDelay() => WithMainWindow((form, blast) =>
+        {
+            Tube(blast, "Surface", 42, 0);
+            RMISSelector inhole = Tube(blast, "Inhole", 500, RMSelectorMgr.NUMBER_SURFITEMS);
+            blast.UndoManager.BeginTransaction("Add holes");
+            SPHole[] holes = Enumerable.Range(0, 4).Select(i => (SPHole)blast.AddHole(new T3DVector(5 * i, 0, 100), new T3DVector(5 * i, 0, 90), new HoleDesignData(), Guid.Empty)).ToArray();
+            foreach (SPHole hole in holes)
+                hole.Loading.AddInitPt(new InitiationPoint { Selector = inhole, Depth = 9 }, 0);
+            blast.UndoManager.CommitTransaction();
+            blast.RefreshViews(false);
+
+            var palette = (ucISPalette)MainProgramTests.Field(form, "ucISPalette1");
+            Click(form, "mnuTieTool");
+            // One tie a click: multi and auto connect off, the surface connector pressed.
+            palette.MultiConnect = false;
+            palette.AutoConnect = false;
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Descendants(palette).OfType<CheckBox>().First(c => c.Text.StartsWith("Surface")), new object[] { EventArgs.Empty });
+            foreach (SPHole hole in holes)
+                ClickPlan(form, hole.Coords);
+            Answering<frmEditLeadinDlg>(f =>
+            {
+                Descendants(f).OfType<NumericUpDown>().First().Value = 0;
+                f.DialogResult = DialogResult.OK;
+            }, () => Click(form, "mnuLeadinTool"));
+            ClickPlan(form, holes[0].Coords);
+            blast.RefreshViews(false);
+
+            Assert.Equal(3, blast.Ties.Count);
+            Assert.Equal(new[] { 500.0, 542, 584, 626 }, holes.Select(h => Math.Round(h.FirstFiringTime, 2)));
+        });
+    }
+}
