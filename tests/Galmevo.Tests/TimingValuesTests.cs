@@ -8,6 +8,7 @@ using DevExpress.XtraBars;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.RMLibrary;
+using Galmevo.RMLibrary.Classes;
 using Galmevo.ShotPlus;
 using Galmevo.SPCommon;
 using Galmevo.SPCommon.Forms;
@@ -82,6 +83,39 @@ namespace Galmevo.Tests
             return blast.Resources.GetSelector(slot);
         }
 
+        /// <summary>
+        /// Two rows 5 m apart of four holes 5 m apart along X, each with 9 m of ANFO fired by an
+        /// electronic detonator at the bottom, not yet programmed.
+        /// </summary>
+        private static SPHole[] EbsHoles(SPBlast blast)
+        {
+            var resources = blast.Resources;
+            ((RMResourceMgr)resources).AddTestResources();
+            ExplResource Product(string name) => resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+            var ebs = resources.Resources().OfType<ISResource>().Select(r => resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            blast.UndoManager.BeginTransaction("Add holes");
+            SPHole[] holes = Enumerable.Range(0, 8).Select(i =>
+            {
+                var hole = SPHole.AddHole(blast, new T3DVector(5 * (i % 4), -5 * (i / 4), 100), new T3DVector(5 * (i % 4), -5 * (i / 4), 88), new HoleDesignData { DrillMethod = DrillingMethodType.DrillToRL, GradeRL = 88 }, Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 127, Length = 12 };
+                loading.Decks[0].Explosive = Product("Stemming");
+                var charge = loading.AddDeck(1, HoleDeckType.Standard);
+                charge.Explosive = Product("ANFO");
+                charge.Length = 9;
+                loading.AddInitPt(new InitiationPoint(ebs, InitPointPosition.Bottom), 1);
+                loading.UpdatePositions();
+                hole.Loading = loading;
+                return hole;
+            }).ToArray();
+            blast.UndoManager.CommitTransaction();
+            blast.RefreshViews(false);
+            return holes;
+        }
+
+        private static double[] ProgramTimes(SPHole[] holes) => holes.Select(h => Math.Round(h.Loading.InitPoints.First().ProgramTime, 2)).ToArray();
+
+        private static ToolManager Tools(SPMainForm form) => (ToolManager)MainProgramTests.Field(form, "_ToolManager");
+
         // Tie tool: four holes with 500 ms in-hole detonators tied in a chain with a 42 ms surface
         // connector from the palette, a 0 ms lead-in on the first: they fire at 500, 542, 584, 626.
         [Fact]
@@ -114,6 +148,57 @@ namespace Galmevo.Tests
 
             Assert.Equal(3, blast.Ties.Count);
             Assert.Equal(new[] { 500.0, 542, 584, 626 }, holes.Select(h => Math.Round(h.FirstFiringTime, 2)));
+        });
+
+        // EBS opening point: placed on the first hole with a 100 ms first time, the holes fire
+        // 17 ms a 5 m spacing and 42 ms a 6 m burden on from it; its first time edited to 200
+        // moves every hole on by 100 ms.
+        [Fact]
+        public void OpeningPointTimesTheHolesAndItsEditRetimesThem() => WithMainWindow((form, blast) =>
+        {
+            SPHole[] holes = EbsHoles(blast);
+            Answering<frmEditEBSOpeningPointDlg>(f =>
+            {
+                Descendants(f).OfType<NumericUpDown>().First().Value = 100;
+                f.DialogResult = DialogResult.OK;
+            }, () => Click(form, "mnuEBSOpeningPtTool"));
+            ClickPlan(form, holes[0].Coords);
+            blast.RefreshViews(false);
+            Assert.Equal(new[] { 100.0, 117, 134, 151, 135, 152, 169, 186 }, ProgramTimes(holes));
+
+            var point = blast.SurveyEntities.OfType<SPEBSOpeningPoint>().Single();
+            Answering<frmEditEBSOpeningPointDlg>(f =>
+            {
+                Descendants(f).OfType<NumericUpDown>().First().Value = 200;
+                f.DialogResult = DialogResult.OK;
+            }, () => point.Edit(Tools(form), new List<BaseEntity> { point }, null, 0));
+            blast.RefreshViews(false);
+
+            Assert.Equal(new[] { 200.0, 217, 234, 251, 235, 252, 269, 286 }, ProgramTimes(holes));
+        });
+
+        // EBS vee set (timing line): a line traced 2.5 m beyond the first row asks for its values
+        // when finished; with 8 ms/m relief and a 100 ms offset the far row fires at 100 ms and
+        // the near row 5 m x 8 ms/m later.
+        [Fact]
+        public void TimingLineTakesTheReliefAndOffsetEntered() => WithMainWindow((form, blast) =>
+        {
+            SPHole[] holes = EbsHoles(blast);
+            Click(form, "mnuEBSVeeSetTool");
+            ClickPlan(form, new T3DVector(-2.5, 2.5, 100));
+            System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime + 100);
+            ClickPlan(form, new T3DVector(17.5, 2.5, 100));
+            Answering<frmEditEBSTimingLineDlg>(f =>
+            {
+                List<NumericUpDown> values = Descendants(f).OfType<NumericUpDown>().ToList();
+                values[1].Value = 8;
+                values[2].Value = 100;
+                f.DialogResult = DialogResult.OK;
+            }, () => typeof(SPEBSTimeLineTool).GetMethod("mnuFinishEntry_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Tools(form).CurrentTool, new object[] { null, EventArgs.Empty }));
+            blast.RefreshViews(false);
+
+            Assert.Single(blast.SurveyEntities.OfType<SPEBSTimingLine>());
+            Assert.Equal(new[] { 140.0, 140, 140, 140, 100, 100, 100, 100 }, ProgramTimes(holes));
         });
     }
 }

@@ -53,6 +53,9 @@ namespace Galmevo.SPCommon.Forms
                     point.Offset = dlg.FirstTime;
                     point.Bearing = dlg.Bearing;
                     point.Horizon = dlg.Horizon;
+                    point.ApplyToManuallyTimed = dlg.ApplyToManaual;
+                    // The point times its holes again with the values edited.
+                    point.RequiresReCalc = true;
                 }
                 owner.Invalidate(SPInvalidationSet.INVLD_TIMING);
             });

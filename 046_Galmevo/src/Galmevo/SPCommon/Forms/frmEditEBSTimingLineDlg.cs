@@ -13,7 +13,8 @@ namespace Galmevo.SPCommon.Forms
         {
             chkEnabled = AddCheck("Enabled", line.Enabled);
             nudHorizon = AddRow("Horizon", Num(line.Horizon, 0, 0, 1000));
-            nudRelief = AddRow("Burden relief", Num(line.BurdenRelief, 2, -100000, 100000));
+            // The relief (ms/m) is its segments' (BurdenRelief is the advanced line's, edited in its own dialog).
+            nudRelief = AddRow("Burden relief", Num(line.Data.Count > 0 ? line.Data[0].Relief : 0, 2, -100000, 100000));
             nudOffset = AddRow("Offset", Num(line.Offset, 2, -100000, 100000));
             nudProgress = AddRow("Progress rate", Num(line.ProgressRate, 0, -100000, 100000));
             chkProgressive = AddCheck("Progressive", line.UseProgressive);
@@ -27,7 +28,8 @@ namespace Galmevo.SPCommon.Forms
         {
             line.Enabled = chkEnabled.Checked;
             line.Horizon = (int)nudHorizon.Value;
-            line.BurdenRelief = (double)nudRelief.Value;
+            foreach (SPEBSTimingLineItem item in line.Data)
+                item.Relief = (double)nudRelief.Value;
             line.Offset = (double)nudOffset.Value;
             line.ProgressRate = (int)nudProgress.Value;
             line.UseProgressive = chkProgressive.Checked;
