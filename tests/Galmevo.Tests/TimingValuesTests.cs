@@ -200,5 +200,84 @@ namespace Galmevo.Tests
             Assert.Single(blast.SurveyEntities.OfType<SPEBSTimingLine>());
             Assert.Equal(new[] { 140.0, 140, 140, 140, 100, 100, 100, 100 }, ProgramTimes(holes));
         });
+
+        // Edit Increments (EBS, offsets off as the menu item needs): a hole of two charges set to
+        // 100 ms, given a 40 ms inter-deck delay, fires its upper charge 40 ms after the lower
+        // one (the blast's deck method is Up).
+        [Fact]
+        public void EditIncrementsSpreadsTheDecksByTheDelayEntered() => WithMainWindow((form, blast) =>
+        {
+            var resources = blast.Resources;
+            ((RMResourceMgr)resources).AddTestResources();
+            ExplResource Product(string name) => resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+            var ebs = resources.Resources().OfType<ISResource>().Select(r => resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            blast.UndoManager.BeginTransaction("Add hole");
+            var hole = SPHole.AddHole(blast, new T3DVector(0, 0, 100), new T3DVector(0, 0, 88), new HoleDesignData { DrillMethod = DrillingMethodType.DrillToRL, GradeRL = 88 }, Guid.NewGuid());
+            var loading = new HoleLoading { Diameter = 127, Length = 12 };
+            loading.Decks[0].Explosive = Product("Stemming");
+            foreach (var deck in new[] { ("ANFO", 4.0), ("Stemming", 1.0), ("ANFO", 4.0) })
+            {
+                var added = loading.AddDeck(loading.Decks.Count, HoleDeckType.Standard);
+                added.Explosive = Product(deck.Item1);
+                added.Length = deck.Item2;
+            }
+            loading.AddInitPt(new InitiationPoint(ebs, InitPointPosition.Bottom), 1);
+            loading.AddInitPt(new InitiationPoint(ebs, InitPointPosition.Bottom), 3);
+            loading.UpdatePositions();
+            hole.Loading = loading;
+            blast.SPDesignData.EBSUseOffsets = false;
+            hole.SetHorizonProgramTime(100, 0);
+            blast.UndoManager.CommitTransaction();
+
+            Answering<frmAdjustEBSIncrements>(f =>
+            {
+                Descendants(f).OfType<NumericUpDown>().First().Value = 40;
+                f.DialogResult = DialogResult.OK;
+            }, () => Click(form, "mnuToolsEBSEditIncrements"));
+
+            Assert.Equal(DelayFiringMethod.Up, blast.SPDesignData.EBSInterDeckMethod);
+            Assert.Equal(new[] { 140.0, 100 }, hole.Loading.InitPoints.OrderBy(p => p.Depth).Select(p => p.ProgramTime));
+        });
+
+        // Convert Pyro To EBS: the device list names its devices; each hole's detonator becomes
+        // the device picked, programmed at the time the hole fired: lead-in 25 ms, 500 ms in the
+        // hole, 42 ms hole to hole and 67 ms to the second row.
+        [Fact]
+        public void ConvertPyroToEbsProgramsTheTimesTheTiesGave() => WithMainWindow((form, blast) =>
+        {
+            RMISSelector surface = Tube(blast, "Surface", 42, 0);
+            RMISSelector rowTie = Tube(blast, "Row", 67, 1);
+            RMISSelector inhole = Tube(blast, "Inhole", 500, RMSelectorMgr.NUMBER_SURFITEMS);
+            ((RMResourceMgr)blast.Resources).AddTestResources();
+            RMISSelector ebs = blast.Resources.Resources().OfType<ISResource>().Select(r => blast.Resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            blast.UndoManager.BeginTransaction("Add holes");
+            SPHole[] holes = Enumerable.Range(0, 8).Select(i => (SPHole)blast.AddHole(new T3DVector(5 * (i % 4), -5 * (i / 4), 100), new T3DVector(5 * (i % 4), -5 * (i / 4), 90), new HoleDesignData(), Guid.Empty)).ToArray();
+            foreach (SPHole hole in holes)
+                hole.Loading.AddInitPt(new InitiationPoint { Selector = inhole, Depth = 9 }, 0);
+            for (int i = 0; i < 8; i++)
+                if (i % 4 != 3)
+                    SPTie.AddTie(holes[i], holes[i + 1], surface, SPTie.BendType.None);
+            SPTie.AddTie(holes[0], holes[4], rowTie, SPTie.BendType.None);
+            blast.UndoManager.CommitTransaction();
+            Answering<frmEditLeadinDlg>(f =>
+            {
+                Descendants(f).OfType<NumericUpDown>().First().Value = 25;
+                f.DialogResult = DialogResult.OK;
+            }, () => Click(form, "mnuLeadinTool"));
+            ClickPlan(form, holes[0].Coords);
+            blast.RefreshViews(false);
+
+            string shown = null;
+            Answering<frmEBSPickDeviceDlg>(f =>
+            {
+                var devices = Descendants(f).OfType<ComboBox>().Single();
+                shown = devices.GetItemText(devices.SelectedItem);
+                f.DialogResult = DialogResult.OK;
+            }, () => Click(form, "mnuToolsTiesConvertPyroToEBS"));
+
+            Assert.Equal(ebs.GetPickName(), shown);
+            Assert.Empty(blast.Ties);
+            Assert.Equal(new[] { 525.0, 567, 609, 651, 592, 634, 676, 718 }, ProgramTimes(holes));
+        });
     }
 }

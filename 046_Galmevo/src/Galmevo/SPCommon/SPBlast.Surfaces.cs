@@ -484,28 +484,29 @@ namespace Galmevo.SPCommon
             // only the selected ones.
             if (Galmevo.SPCommon.Forms.frmAdjustEBSIncrements.Execute(AppUtils.MainForm, out bool wholePlot, ref interDeckDelay, ref intraDeckDelay))
             {
-                // The sign of the applied shift depends on the firing method: Galmevo61 applies
-                // the entered inter-deck delay as given, and Galmevo65 negates it. Any other
-                // method leaves the shift at zero, so those holes are still marked for undo but
-                // their inter-deck timing does not move.
+                // The sign of the applied shift depends on the firing method: Up (as the holes'
+                // own EBS times read it) or Galmevo61 applies the entered inter-deck delay as
+                // given, and Down or Galmevo65 negates it. Any other method leaves the shift at
+                // zero, so those holes are still marked for undo but their inter-deck timing does
+                // not move.
                 double dIDelay = 0;
-                if (Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSInterDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Galmevo61)
+                if (Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSInterDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Up || Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSInterDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Galmevo61)
                 {
                     dIDelay = interDeckDelay;
                 }
-                else if (Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSInterDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Galmevo65)
+                else if (Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSInterDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Down || Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSInterDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Galmevo65)
                 {
                     dIDelay = -interDeckDelay;
                 }
                 
                 // Same sign rule for the intra-deck delay. For example, an entry of 5 gives +5
-                // under Galmevo61, -5 under Galmevo65, and 0 for any other method.
+                // under Up or Galmevo61, -5 under Down or Galmevo65, and 0 for any other method.
                 double dIaDelay = 0;
-                if (Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSIntraDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Galmevo61)
+                if (Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSIntraDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Up || Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSIntraDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Galmevo61)
                 {
                     dIaDelay = intraDeckDelay;
                 }
-                else if (Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSIntraDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Galmevo65)
+                else if (Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSIntraDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Down || Galmevo.CommonDesign.BlastContext.Context.SPDesignData.EBSIntraDeckMethod == Galmevo.CommonDesign.DelayFiringMethod.Galmevo65)
                 {
                     dIaDelay = -intraDeckDelay;
                 }

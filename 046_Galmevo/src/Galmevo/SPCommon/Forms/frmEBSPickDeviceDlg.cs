@@ -14,6 +14,8 @@ namespace Galmevo.SPCommon.Forms
         {
             var devices = BlastContext.Context.Resources.Selectors.Where(s => s.IsEBS()).ToList();
             cboDevice = AddRow("Device", Choice(null, devices));
+            cboDevice.FormattingEnabled = true;
+            cboDevice.Format += (s, e) => e.Value = ((RMISSelector)e.ListItem).GetPickName();
             AddOkCancel();
         }
 
