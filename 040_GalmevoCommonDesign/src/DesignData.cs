@@ -314,7 +314,7 @@ namespace Galmevo.CommonDesign
 			_SupportIkonReload = PreferenceMgr.UserData.asBool(PREF_NODENAME+"/"+PREF_EBSSUPPORTRELOAD,false);			
 			_MarkManualTimes = PreferenceMgr.UserData.asBool(PREF_NODENAME+"/"+PREF_EBSSTARTIMES,false);
 			_AllowSubMSTiming = PreferenceMgr.UserData.asBool(PREF_NODENAME+"/"+PREF_EBSSUBMSTIMES,false);
-			_LabelFromRight = PreferenceMgr.UserData.asBool(PREF_NODENAME+"/"+PREF_EBSSUBMSTIMES,false);
+			_LabelFromRight = PreferenceMgr.UserData.asBool(PREF_NODENAME+"/"+PREF_LABELFROMRIGHT,false);
 			_LabelStep = PreferenceMgr.UserData.asInteger(PREF_NODENAME+"/"+PREF_LABELSTEP,DEF_LABELSTEP);
 			_EBSEnableAllCharges = PreferenceMgr.UserData.asBool(PREF_NODENAME+"/"+PREF_EBSENABLEALLCHARGES,DEF_EBS_ENABLEALLCHARGES);			
             // This is assigned through the property, which writes the private auto property

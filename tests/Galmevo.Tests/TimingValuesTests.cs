@@ -279,5 +279,24 @@ namespace Galmevo.Tests
             Assert.Empty(blast.Ties);
             Assert.Equal(new[] { 525.0, 567, 609, 651, 592, 634, 676, 718 }, ProgramTimes(holes));
         });
+
+        // The sub-millisecond timing preference (EBS options) is read as that alone: it does not
+        // also turn the row labels of new blasts right to left.
+        [Fact]
+        public void SubMillisecondTimingPreferenceLeavesTheLabelOrder()
+        {
+            Calnoza.Utils.IO.XmlUserPreferenceMgr.Initialize("GalmevoTests", "TimingValuesTests", "");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue(DesignData.PREF_NODENAME + "/" + DesignData.PREF_EBSSUBMSTIMES, true);
+            try
+            {
+                var data = new DesignData();
+                Assert.True(data.AllowSubMSTiming);
+                Assert.False(data.LabelFromRight);
+            }
+            finally
+            {
+                Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue(DesignData.PREF_NODENAME + "/" + DesignData.PREF_EBSSUBMSTIMES, false);
+            }
+        }
     }
 }
