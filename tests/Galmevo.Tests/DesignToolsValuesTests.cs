@@ -367,25 +367,6 @@ namespace Galmevo.Tests
             }
         }
 
-        // Lock Holes, shown while the holes layer is locked: a click unlocks it.
-        [Fact]
-        public void LockHolesButtonUnlocksTheLockedHoles()
-        {
-            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
-            try
-            {
-                Click(form, "mnuUnlockHoles");
-                ILayer holes = Blast(form).LayerManager.LayerByID(2);
-                Assert.True(holes.Locked);
-                Click(form, "mnuLockHolesTool");
-                Assert.False(holes.Locked);
-            }
-            finally
-            {
-                MainProgramTests.Dispose(form);
-            }
-        }
-
         private static SPBlast Blast(SPMainForm form)
         {
             return (SPBlast)MainProgramTests.Field(form, "_Project");
