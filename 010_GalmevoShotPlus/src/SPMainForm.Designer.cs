@@ -3039,6 +3039,7 @@ namespace Galmevo.ShotPlus
 			this.mnuPrintMgrTool.Name = "mnuPrintMgrTool";
 			this.mnuPrintMgrTool.Tag = "Tool";
 			// mnuViewSummaryBlock
+			this.mnuViewSummaryBlock.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
 			this.mnuViewSummaryBlock.Caption = "Summary Block";
 			this.mnuViewSummaryBlock.Name = "mnuViewSummaryBlock";
 			this.mnuViewSummaryBlock.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuViewSummaryBlock_ItemClick);
