@@ -357,11 +357,11 @@ namespace Galmevo.EVLibrary
             tri = _Triangles.FirstOrDefault(t => ElevationInTriangle(t, p.X, p.Y, out _));
         }
 
-        /// <summary>The area of point i's Voronoi region; promiscuous (and area 0) for a point on the outline, whose region is open.</summary>
+        /// <summary>The area of point i's Voronoi region; promiscuous (and area 0) for a point on the outline, whose region reaches outside.</summary>
         public double VoronoiArea(int i, out bool promiscuous)
         {
             List<T3DVector> region = GetVoronoiPolygon(i, out List<int> tris);
-            promiscuous = tris.Any(t => _Triangles[t].IsExternal()) || region.Count < 3;
+            promiscuous = tris.Contains(UNSETINDEX) || tris.Any(t => _Triangles[t].IsExternal()) || region.Count < 3;
             return promiscuous ? 0 : Math.Abs(EVGeometricAlgor.Get2DArea(region));
         }
 

@@ -51,8 +51,9 @@ namespace Galmevo.EVLibrary
 
         /// <summary>
         /// The circumcentres of the triangles having point i as a corner, anticlockwise about it,
-        /// and those triangles' indices in the same order. A point on the outline has an open fan,
-        /// so its region is left open on the outside.
+        /// and those triangles' indices in the same order. A point on the outline has an open fan:
+        /// its region is closed far out on the bisectors of its two outline edges, and UNSETINDEX
+        /// ends the triangle list to mark that it reaches outside (the caller clips it to its boundary).
         /// </summary>
         public List<T3DVector> GetVoronoiPolygon(int i, out List<int> tris)
         {
@@ -63,7 +64,25 @@ namespace Galmevo.EVLibrary
                 if (_Triangles[t].IsVert(i)) tris.Add(t);
             }
             tris = tris.OrderBy(t => AngleAbout(p, _Triangles[t])).ToList();
-            return tris.Select(t => new T3DVector(((DelTriangle)GetTri(t)).CircumCentre)).ToList();
+            List<T3DVector> region = tris.Select(t => new T3DVector(((DelTriangle)GetTri(t)).CircumCentre)).ToList();
+            // An edge (i, v) of only one triangle is on the outline; its bisector runs out from that
+            // triangle's circumcentre, away from the triangle's third corner.
+            var open = new List<T3DVector>();
+            var corners = tris.SelectMany(t => Enumerable.Range(1, 3).Select(k => _Triangles[t].GetV(k))).Where(v => v != i).ToList();
+            double far = 10 * corners.Select(v => T3DVector.Distance2D(p, _Points[v])).DefaultIfEmpty(0).Max();
+            foreach (int t in tris)
+                foreach (int v in Enumerable.Range(1, 3).Select(k => _Triangles[t].GetV(k)).Where(v => v != i && corners.Count(c => c == v) == 1))
+                {
+                    T3DVector q = _Points[v], w = _Points[Enumerable.Range(1, 3).Select(k => _Triangles[t].GetV(k)).First(x => x != i && x != v)];
+                    double nx = -(q.Y - p.Y), ny = q.X - p.X, len = Math.Sqrt(nx * nx + ny * ny);
+                    if (nx * (w.X - p.X) + ny * (w.Y - p.Y) > 0) { nx = -nx; ny = -ny; }
+                    T3DVector c = ((DelTriangle)GetTri(t)).CircumCentre;
+                    open.Add(new T3DVector(c.X + nx / len * far, c.Y + ny / len * far, c.Z));
+                }
+            if (open.Count == 0) return region;
+            tris.Add(UNSETINDEX);
+            // The region of a point is convex round it, so its corners go anticlockwise by angle.
+            return region.Concat(open).OrderBy(v => Math.Atan2(v.Y - p.Y, v.X - p.X)).ToList();
         }
 
         private double AngleAbout(T3DVector p, DelTriangle t)

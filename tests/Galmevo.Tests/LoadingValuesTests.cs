@@ -1,7 +1,17 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Views.Grid;
+using Galmevo.CommonDesign;
+using Galmevo.CommonDesign.Classes;
+using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
 using Galmevo.ShotPlus;
 using Galmevo.SPCommon;
+using Galmevo.SPReporting;
+using Galmevo.SPReporting.Classes;
 using Xunit;
 
 namespace Galmevo.Tests
@@ -11,6 +21,29 @@ namespace Galmevo.Tests
     [Collection("Cloud")]
     public class LoadingValuesTests
     {
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        private static void Press(Control c) => c.GetType().GetMethod("PerformClick").Invoke(c, null);
+
+        /// <summary>While the item's click runs, each window it opens is handed to answer once.</summary>
+        private static void ClickAnswering(SPMainForm form, string item, Action<Form> answer)
+        {
+            var seen = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                    {
+                        seen.Add(f);
+                        f.BeginInvoke(new Action(() => answer(f)));
+                    }
+                };
+                timer.Start();
+                ((BarItem)MainProgramTests.Field(form, item)).PerformClick();
+            }
+        }
+
         // View > Summary Block shows the block on the plan (position 1) and a second click hides it.
         [Fact]
         public void SummaryBlockItemShowsThenHidesTheBlock()
@@ -29,6 +62,75 @@ namespace Galmevo.Tests
             {
                 MainProgramTests.Dispose(form);
             }
+        }
+
+        // Edit Loading on a 3 x 3 pattern of 89 mm holes 4 m apart (made as the hole tool makes
+        // them): 6 m of ANFO (0.8 g/cc) under stemming weighs pi/4 x 0.089^2 x 800 x 6 = 29.86 kg in
+        // every hole, and the report's powder factor of a corner hole is that over its rock, which
+        // reaches past the pattern's outline (at least burden x spacing x 21.2 m).
+        [Fact]
+        public void EditedChargeOverACornerHolesRockIsItsReportedPowderFactor()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                string Grid(string name) => blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == name).GetGRID();
+                blast.UndoManager.BeginTransaction("Add holes");
+                var holes = Enumerable.Range(0, 9).Select(i => (SPHole)blast.AddHole(new T3DVector(4 * (i % 3), -4 * (i / 3), 100), new T3DVector(4 * (i % 3), -4 * (i / 3), 90), new HoleDesignData(), Guid.NewGuid())).ToList();
+                holes.ForEach(h => h.MakeSnapshot(HoleUpdateSource.User, null));
+                blast.UndoManager.CommitTransaction();
+                holes.ForEach(h => h.Selected = true);
+
+                ClickAnswering(form, "mnuToolsHolesEditLoading", f =>
+                {
+                    if (f.GetType().Name == "frmEditExplLoadingDlg")
+                    {
+                        var view = (GridView)f.GetType().GetField("gridExplView", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
+                        view.SetRowCellValue(view.FocusedRowHandle, "ExplosiveGRID", Grid("Stemming"));
+                        Press(All(f).First(c => c.Name == "btnAddDeck"));
+                        view.SetRowCellValue(view.FocusedRowHandle, "ExplosiveGRID", Grid("ANFO"));
+                        view.SetRowCellValue(view.FocusedRowHandle, "DisplayLengthNodelete", 6.0);
+                    }
+                    Press(All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "OK"));
+                });
+
+                double anfo = Math.PI / 4 * 0.089 * 0.089 * 800 * 6;
+                Assert.All(holes, h => Assert.Equal(anfo, h.Loading.ExplosiveWeight, 3));
+                blast.VolumeCalc.ForceCalculationIfRequired();
+                var data = new List<ReportDataCollection>();
+                blast.BeginReportingSession();
+                blast.GetReportDataSources("RPTHole", data);
+                blast.EndReportingSession();
+                var corner = ((IEnumerable<RPTHole>)data.Single().Data).Single(h => h.HoleID == holes[0].HoleID);
+                Assert.InRange(holes[0].DesignHoleVolume(), 4 * 4 * 21.2, 5 * 5 * 21.2);
+                Assert.Equal(anfo / holes[0].DesignHoleVolume(), corner.PowderFactor, 6);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // The region of a corner of a 3 x 3 grid is closed far out on the bisectors of its outline
+        // edges, round the point, and marked (UNSETINDEX) as reaching outside, so that the volume
+        // areas clip it to the blast boundary; before, it held one circumcentre and no area.
+        [Fact]
+        public void VoronoiRegionOfAnOutlinePointIsClosedBeyondTheOutline()
+        {
+            var points = new List<T3DVector>();
+            for (int i = -1; i <= 1; i++)
+                for (int j = -1; j <= 1; j++)
+                    points.Add(new T3DVector(10 * i + 0.01 * j, 10 * j, 0));
+            var surface = new EVDelaunay(points, true);
+            int corner = Enumerable.Range(0, surface.NumPoints).Single(k => surface.GetPt(k).X < -9 && surface.GetPt(k).Y < -9);
+
+            List<T3DVector> region = surface.GetVoronoiPolygon(corner, out List<int> tris);
+
+            Assert.Equal(EVDelaunay.UNSETINDEX, tris.Last());
+            Assert.True(EVGeometricAlgor.Is2DPtInside(region, surface.GetPt(corner)));
+            Assert.True(EVGeometricAlgor.Get2DArea(region) > 100);
         }
     }
 }

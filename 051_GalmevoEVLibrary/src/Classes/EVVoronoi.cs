@@ -52,7 +52,9 @@ namespace Galmevo.EVLibrary.Classes
             {
                 // There is a small chance that the Voronoi region includes a tri's circumcentre outside of the pattern.
                 // Always using the clip-to-boundary method seems to cause regions to wrongly clip to the boundary, often outside the parent tri.
-                bool tritest = false;
+                // A point on the outline (its triangle list ends with UNSETINDEX) has a region
+                // reaching outside, so it is clipped to the boundary too.
+                bool tritest = tris.Contains(EVDelaunay.UNSETINDEX);
                 // Clipping to the boundary only happens when one of the region's triangles has its
                 // circumcentre outside the boundary. Otherwise the raw region is used as it is.
                 foreach (int test in tris)
