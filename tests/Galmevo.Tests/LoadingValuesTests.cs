@@ -113,6 +113,46 @@ namespace Galmevo.Tests
             }
         }
 
+        // Tools > Holes > Set Loading F of 1.2 on a hole of 10 m of ANFO in 127 mm: the charge and
+        // the blast's quantity grow from pi/4 x 0.127^2 x 800 x 10 = 101.3 kg by 1.2 (the
+        // quantities were left as they were before).
+        [Fact]
+        public void LoadingFactorScalesTheChargeAndTheBlastsQuantity()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                ExplResource anfo = blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == "ANFO");
+                blast.UndoManager.BeginTransaction("Add hole");
+                var hole = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 127, Length = 10 };
+                loading.Decks[0].Explosive = anfo;
+                loading.UpdatePositions();
+                hole.Loading = loading;
+                blast.UndoManager.CommitTransaction();
+                hole.Selected = true;
+                blast.RefreshViews();
+                double kg = Math.PI / 4 * 0.127 * 0.127 * 800 * 10;
+                Assert.Equal(kg, blast.Consumption.Consumption.Values.Single(c => c.Resource == anfo).Quantity, 3);
+
+                ClickAnswering(form, "mnuToolsHolesSetLoadingF", f =>
+                {
+                    if (f is Calnoza.WinForms.InputBoxEnh)
+                        All(f).OfType<TextBox>().First().Text = "1.2";
+                    Press(All(f).First(c => c.Text.Replace("&", "") == "OK"));
+                });
+
+                Assert.Equal(1.2 * kg, hole.Loading.ExplosiveWeight, 3);
+                Assert.Equal(1.2 * kg, blast.Consumption.Consumption.Values.Single(c => c.Resource == anfo).Quantity, 3);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // The region of a corner of a 3 x 3 grid is closed far out on the bisectors of its outline
         // edges, round the point, and marked (UNSETINDEX) as reaching outside, so that the volume
         // areas clip it to the blast boundary; before, it held one circumcentre and no area.

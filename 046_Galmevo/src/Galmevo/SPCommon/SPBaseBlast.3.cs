@@ -165,6 +165,8 @@ namespace Galmevo.SPCommon {
                 hole.Loading.LoadingFactor = loadingFactor;
             }
             UndoManager.CommitTransaction();
+            // The factor changes the decks' weights, so the quantities are worked out again.
+            Invalidate( SPInvalidationSet.INVLD_QUANTITIES );
             RefreshViews();
         }
 
