@@ -153,6 +153,64 @@ namespace Galmevo.Tests
             }
         }
 
+        // File > Export > Quantities of a hole of 127 mm with 8 m of ANFO (0.8 g/cc) over 2 m of
+        // packaged Magnum: the bulk product is listed by its weight, pi/4 x 0.127^2 x 800 x 8 =
+        // 81.1 kg, the packaged one by its count of items (bulk was left out, items were in "m").
+        [Fact]
+        public void QuantitiesExportListsBulkByWeightAndPackagedByItems()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Quantities" + Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                ExplResource Product(string name) => blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+                blast.UndoManager.BeginTransaction("Add hole");
+                var hole = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 127, Length = 10 };
+                loading.Decks[0].Explosive = Product("ANFO");
+                loading.Decks[0].LengthSetter = 8;
+                var packaged = loading.AddDeck(1, HoleDeckType.Standard);
+                packaged.Explosive = Product("Magnum");
+                packaged.LengthSetter = 2;
+                loading.Decks.ForEach(d => d.UpdateDeckWeightNitems());
+                loading.UpdatePositions();
+                hole.Loading = loading;
+                blast.UndoManager.CommitTransaction();
+                blast.RefreshViews();
+
+                // Mono's save dialog (it opens on the user's desktop folder, as on a user's machine):
+                // its file name typed in and Save pressed, once it is filled in.
+                System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var f = Application.OpenForms.Cast<Form>().Where(x => x.Visible && x != form).SelectMany(All).ToList();
+                        var name = f.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                        var save = f.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
+                        if (name == null || save == null) return;
+                        timer.Stop();
+                        name.Text = file;
+                        save.PerformClick();
+                    };
+                    timer.Start();
+                    ((BarItem)MainProgramTests.Field(form, "mnuFileExportQuantities")).PerformClick();
+                }
+
+                string csv = System.IO.File.ReadAllText(file);
+                double kg = Math.PI / 4 * 0.127 * 0.127 * 800 * 8;
+                Assert.Contains("\"ANFO 0.8\",\"0.80 g/cc\"," + kg.ToString("f1", System.Globalization.CultureInfo.InvariantCulture) + ",\"kg\"", csv);
+                Assert.Contains("\"Magnum 250x75\",\"1.10 g/cc\"," + packaged.RoundedNItems.ToString("f1", System.Globalization.CultureInfo.InvariantCulture) + ",\"Item\"", csv);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+                System.IO.File.Delete(file);
+            }
+        }
+
         // The region of a corner of a 3 x 3 grid is closed far out on the bisectors of its outline
         // edges, round the point, and marked (UNSETINDEX) as reaching outside, so that the volume
         // areas clip it to the blast boundary; before, it held one circumcentre and no area.

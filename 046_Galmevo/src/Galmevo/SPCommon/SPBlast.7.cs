@@ -62,7 +62,7 @@ namespace Galmevo.SPCommon
 					lNumInitSys++;
                 
                 if (lItem.Type == RMConsumptionType.ISLength || lItem.Type == RMConsumptionType.ExplItems ||
-                    lItem.Type == RMConsumptionType.GrainLoaded || lItem.Type == RMConsumptionType.Emulsion)
+                    lItem.Type == RMConsumptionType.GrainLoaded || lItem.Type == RMConsumptionType.ExplWeight)
                 {
                     // Air fill is counted as grain loaded, but it is not an explosive. It is
                     // skipped here and again in the GrainLoaded branch so the heading count
@@ -163,8 +163,9 @@ namespace Galmevo.SPCommon
                                                 Math.Round(lItem.Quantity).ToString("f0", lCultureInfo), StrResources.stQuantItems));
                         lItemNum++;
 					}
-					else if (lItem.Type == RMConsumptionType.Emulsion)
+					else if (lItem.Type == RMConsumptionType.ExplWeight)
 					{
+						// Bulk products are consumed by weight (ExplWeight), in kg.
 						ExplResource lExp = lItem.Resource as ExplResource;
                         lStrList.Append(string.Format("{0:d},{1:d},\"{2}\",", lItemNum, (int)lItem.Type, lExp.PackName));
                         lStrList.Append(string.Format("\"{0} g/cc\",", lExp.Density.ToString("f2", lCultureInfo)));
@@ -179,9 +180,9 @@ namespace Galmevo.SPCommon
 						ExplResource lExp = lItem.Resource as ExplResource;
                         lStrList.Append(string.Format("{0:d},{1:d},\"{2}\",", lItemNum, (int)lItem.Type, lExp.PackName));
 						lStrList.Append(string.Format("\"{0} g/cc\",", lExp.Density.ToString("f2", lCultureInfo)));
-						// Booster quantity is converted as a short distance, not as a mass.
+						// Packaged products (boosters, cartridges) are consumed as a count of items.
 						lStrList.AppendLine(string.Format("{0},\"{1}\"", 
-										UnitsMgr.Convert(lItem.Quantity, UnitType.Length).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(UnitType.Length)));
+										UnitsMgr.Convert(lItem.Quantity, UnitType.Item).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(UnitType.Item)));
 						lItemNum++;
 					}
                     else if (lItem.Type == RMConsumptionType.GrainLoaded)
