@@ -1047,7 +1047,8 @@ namespace Galmevo.CommonDesign.Controls
                                 }
                                 else
                                 {
-                                    string sWeight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BulkWeight);
+                                    // A deck's weight is labelled in the deck weight unit (kg or lb), as the loading editor labels it.
+                                    string sWeight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
                                     int numDec;
                                     if (UnitsMgr.IsMetric)
                                     {
@@ -1068,7 +1069,7 @@ namespace Galmevo.CommonDesign.Controls
                                             numDec++;
                                         }
 
-                                        sWeight = String.Format("{0:F" + numDec.ToString() + "} {1}", UnitsMgr.Convert(Deck.Weight, UnitType.BulkWeight), UnitsMgr.UnitStr(UnitType.BulkWeight));
+                                        sWeight = String.Format("{0:F" + numDec.ToString() + "} {1}", UnitsMgr.Convert(Deck.Weight, UnitType.DeckWeight), UnitsMgr.UnitStr(UnitType.DeckWeight));
                                         if (Deck.Explosive.Packaged)
                                         {
                                             sOut[3] = string.Format("{0} {1}", Deck.RoundedNItems, StrResources.stlcItems);
@@ -1083,7 +1084,7 @@ namespace Galmevo.CommonDesign.Controls
 
                                         if (!Actual)
                                         {
-                                            sWeight = String.Format("{0:F" + numDec.ToString() + "} {1}", UnitsMgr.Convert(Deck.Weight, UnitType.BulkWeight), UnitsMgr.UnitStr(UnitType.BulkWeight));
+                                            sWeight = String.Format("{0:F" + numDec.ToString() + "} {1}", UnitsMgr.Convert(Deck.Weight, UnitType.DeckWeight), UnitsMgr.UnitStr(UnitType.DeckWeight));
                                             if (Deck.Explosive.Packaged)
                                             {
                                                 sOut[3] = string.Format("{0} {1}", Deck.RoundedNItems, StrResources.stlcItems);
@@ -1097,7 +1098,7 @@ namespace Galmevo.CommonDesign.Controls
                                         }
                                         else
                                         {
-                                            sWeight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BulkWeight);
+                                            sWeight = StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
                                         }
                                     }
 
@@ -1203,7 +1204,7 @@ namespace Galmevo.CommonDesign.Controls
                                         {
                                             if (_Reporting)
                                             {
-                                                string sLine1 = bShowInferred ? sOut[0] + " " + sOut[1] : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BulkWeight);
+                                                string sLine1 = bShowInferred ? sOut[0] + " " + sOut[1] : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
                                                 gr.DrawString(sLine1, txt, Brushes.Black, x1, y1);
                                                 if (!string.IsNullOrEmpty(sOut[2]) && bShowInferred)
                                                 {
@@ -1223,7 +1224,7 @@ namespace Galmevo.CommonDesign.Controls
                                             }
                                             else
                                             {
-                                                string sLine1 = bShowInferred ? string.Format("{0} {1} {2}", sOut[0], sOut[1], sOut[2]) : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.BulkWeight);
+                                                string sLine1 = bShowInferred ? string.Format("{0} {1} {2}", sOut[0], sOut[1], sOut[2]) : StrResources.stInferredValuePlaceholder + UnitsMgr.UnitStr(UnitType.DeckWeight);
                                                 // Products that fail the check get a red cross after
                                                 // the text and a pale red box behind it. The box is
                                                 // drawn before the text so the text stays readable.
