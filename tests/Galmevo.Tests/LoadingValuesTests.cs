@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Views.Grid;
+using Galmevo.CommonDesign;
+using Galmevo.CommonDesign.Classes;
+using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using Galmevo.SPReporting;
+using Galmevo.SPReporting.Classes;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    // The main window's loading and quantities jobs: the values a user enters reach the blast and
+    // what sums its loading.
+    [Collection("Cloud")]
+    public class LoadingValuesTests
+    {
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        private static void Press(Control c) => c.GetType().GetMethod("PerformClick").Invoke(c, null);
+
+        /// <summary>While the item's click runs, each window it opens is handed to answer once.</summary>
+        private static void ClickAnswering(SPMainForm form, string item, Action<Form> answer)
+        {
+            var seen = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                    {
+                        seen.Add(f);
+                        f.BeginInvoke(new Action(() => answer(f)));
+                    }
+                };
+                timer.Start();
+                ((BarItem)MainProgramTests.Field(form, item)).PerformClick();
+            }
+        }
+
+        // View > Summary Block shows the block on the plan (position 1) and a second click hides it.
+        [Fact]
+        public void SummaryBlockItemShowsThenHidesTheBlock()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                var item = (BarItem)MainProgramTests.Field(form, "mnuViewSummaryBlock");
+                item.PerformClick();
+                Assert.Equal(1, blast.UserSettings.SummaryBlockPosition);
+                item.PerformClick();
+                Assert.Equal(0, blast.UserSettings.SummaryBlockPosition);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Edit Loading on a 3 x 3 pattern of 89 mm holes 4 m apart (made as the hole tool makes
+        // them): 6 m of ANFO (0.8 g/cc) under stemming weighs pi/4 x 0.089^2 x 800 x 6 = 29.86 kg in
+        // every hole, and the report's powder factor of a corner hole is that over its rock, which
+        // reaches past the pattern's outline (at least burden x spacing x 21.2 m).
+        [Fact]
+        public void EditedChargeOverACornerHolesRockIsItsReportedPowderFactor()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                string Grid(string name) => blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == name).GetGRID();
+                blast.UndoManager.BeginTransaction("Add holes");
+                var holes = Enumerable.Range(0, 9).Select(i => (SPHole)blast.AddHole(new T3DVector(4 * (i % 3), -4 * (i / 3), 100), new T3DVector(4 * (i % 3), -4 * (i / 3), 90), new HoleDesignData(), Guid.NewGuid())).ToList();
+                holes.ForEach(h => h.MakeSnapshot(HoleUpdateSource.User, null));
+                blast.UndoManager.CommitTransaction();
+                holes.ForEach(h => h.Selected = true);
+
+                ClickAnswering(form, "mnuToolsHolesEditLoading", f =>
+                {
+                    if (f.GetType().Name == "frmEditExplLoadingDlg")
+                    {
+                        var view = (GridView)f.GetType().GetField("gridExplView", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
+                        view.SetRowCellValue(view.FocusedRowHandle, "ExplosiveGRID", Grid("Stemming"));
+                        Press(All(f).First(c => c.Name == "btnAddDeck"));
+                        view.SetRowCellValue(view.FocusedRowHandle, "ExplosiveGRID", Grid("ANFO"));
+                        view.SetRowCellValue(view.FocusedRowHandle, "DisplayLengthNodelete", 6.0);
+                    }
+                    Press(All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "OK"));
+                });
+
+                double anfo = Math.PI / 4 * 0.089 * 0.089 * 800 * 6;
+                Assert.All(holes, h => Assert.Equal(anfo, h.Loading.ExplosiveWeight, 3));
+                blast.VolumeCalc.ForceCalculationIfRequired();
+                var data = new List<ReportDataCollection>();
+                blast.BeginReportingSession();
+                blast.GetReportDataSources("RPTHole", data);
+                blast.EndReportingSession();
+                var corner = ((IEnumerable<RPTHole>)data.Single().Data).Single(h => h.HoleID == holes[0].HoleID);
+                Assert.InRange(holes[0].DesignHoleVolume(), 4 * 4 * 21.2, 5 * 5 * 21.2);
+                Assert.Equal(anfo / holes[0].DesignHoleVolume(), corner.PowderFactor, 6);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Tools > Holes > Set Loading F of 1.2 on a hole of 10 m of ANFO in 127 mm: the charge and
+        // the blast's quantity grow from pi/4 x 0.127^2 x 800 x 10 = 101.3 kg by 1.2 (the
+        // quantities were left as they were before).
+        [Fact]
+        public void LoadingFactorScalesTheChargeAndTheBlastsQuantity()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                ExplResource anfo = blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == "ANFO");
+                blast.UndoManager.BeginTransaction("Add hole");
+                var hole = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 127, Length = 10 };
+                loading.Decks[0].Explosive = anfo;
+                loading.UpdatePositions();
+                hole.Loading = loading;
+                blast.UndoManager.CommitTransaction();
+                hole.Selected = true;
+                blast.RefreshViews();
+                double kg = Math.PI / 4 * 0.127 * 0.127 * 800 * 10;
+                Assert.Equal(kg, blast.Consumption.Consumption.Values.Single(c => c.Resource == anfo).Quantity, 3);
+
+                ClickAnswering(form, "mnuToolsHolesSetLoadingF", f =>
+                {
+                    if (f is Calnoza.WinForms.InputBoxEnh)
+                        All(f).OfType<TextBox>().First().Text = "1.2";
+                    Press(All(f).First(c => c.Text.Replace("&", "") == "OK"));
+                });
+
+                Assert.Equal(1.2 * kg, hole.Loading.ExplosiveWeight, 3);
+                Assert.Equal(1.2 * kg, blast.Consumption.Consumption.Values.Single(c => c.Resource == anfo).Quantity, 3);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // File > Export > Quantities of a hole of 127 mm with 8 m of ANFO (0.8 g/cc) over 2 m of
+        // packaged Magnum: the bulk product is listed by its weight, pi/4 x 0.127^2 x 800 x 8 =
+        // 81.1 kg, the packaged one by its count of items (bulk was left out, items were in "m").
+        [Fact]
+        public void QuantitiesExportListsBulkByWeightAndPackagedByItems()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Quantities" + Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                ExplResource Product(string name) => blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+                blast.UndoManager.BeginTransaction("Add hole");
+                var hole = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 127, Length = 10 };
+                loading.Decks[0].Explosive = Product("ANFO");
+                loading.Decks[0].LengthSetter = 8;
+                var packaged = loading.AddDeck(1, HoleDeckType.Standard);
+                packaged.Explosive = Product("Magnum");
+                packaged.LengthSetter = 2;
+                loading.Decks.ForEach(d => d.UpdateDeckWeightNitems());
+                loading.UpdatePositions();
+                hole.Loading = loading;
+                blast.UndoManager.CommitTransaction();
+                blast.RefreshViews();
+
+                // Mono's save dialog (it opens on the user's desktop folder, as on a user's machine):
+                // its file name typed in and Save pressed, once it is filled in.
+                System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var f = Application.OpenForms.Cast<Form>().Where(x => x.Visible && x != form).SelectMany(All).ToList();
+                        var name = f.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                        var save = f.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
+                        if (name == null || save == null) return;
+                        timer.Stop();
+                        name.Text = file;
+                        save.PerformClick();
+                    };
+                    timer.Start();
+                    ((BarItem)MainProgramTests.Field(form, "mnuFileExportQuantities")).PerformClick();
+                }
+
+                string csv = System.IO.File.ReadAllText(file);
+                double kg = Math.PI / 4 * 0.127 * 0.127 * 800 * 8;
+                Assert.Contains("\"ANFO 0.8\",\"0.80 g/cc\"," + kg.ToString("f1", System.Globalization.CultureInfo.InvariantCulture) + ",\"kg\"", csv);
+                Assert.Contains("\"Magnum 250x75\",\"1.10 g/cc\"," + packaged.RoundedNItems.ToString("f1", System.Globalization.CultureInfo.InvariantCulture) + ",\"Item\"", csv);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+                System.IO.File.Delete(file);
+            }
+        }
+
+        // The region of a corner of a 3 x 3 grid is closed far out on the bisectors of its outline
+        // edges, round the point, and marked (UNSETINDEX) as reaching outside, so that the volume
+        // areas clip it to the blast boundary; before, it held one circumcentre and no area.
+        [Fact]
+        public void VoronoiRegionOfAnOutlinePointIsClosedBeyondTheOutline()
+        {
+            var points = new List<T3DVector>();
+            for (int i = -1; i <= 1; i++)
+                for (int j = -1; j <= 1; j++)
+                    points.Add(new T3DVector(10 * i + 0.01 * j, 10 * j, 0));
+            var surface = new EVDelaunay(points, true);
+            int corner = Enumerable.Range(0, surface.NumPoints).Single(k => surface.GetPt(k).X < -9 && surface.GetPt(k).Y < -9);
+
+            List<T3DVector> region = surface.GetVoronoiPolygon(corner, out List<int> tris);
+
+            Assert.Equal(EVDelaunay.UNSETINDEX, tris.Last());
+            Assert.True(EVGeometricAlgor.Is2DPtInside(region, surface.GetPt(corner)));
+            Assert.True(EVGeometricAlgor.Get2DArea(region) > 100);
+        }
+    }
+}
