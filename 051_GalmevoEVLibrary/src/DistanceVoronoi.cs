@@ -6,8 +6,8 @@ namespace Galmevo.EVLibrary
 {
     /// <summary>
     /// An incremental Delaunay triangulation of blast-hole points in plan, with each hole's Voronoi
-    /// region limited by distance: at most the back break along the hole's bearing either way and
-    /// the side break across it. Four super points (-1..-4) at a rectangle well outside the points
+    /// region limited beyond the pattern's outline: at most the back break along the hole's bearing
+    /// and the side break across it past the outer holes. Four super points (-1..-4) at a rectangle well outside the points
     /// start it; triangle 0 is a blank, so a neighbour index of 0 means none. Edge i of a triangle
     /// runs from vertex i to vertex Inc3[i].
     /// </summary>
@@ -328,7 +328,10 @@ namespace Galmevo.EVLibrary
 
         /// <summary>
         /// The region of point index: its Voronoi cell (the circumcentres of the triangles round it,
-        /// in order) cut to the back break along its bearing either way and the side break across.
+        /// in order), which for a hole on the pattern's outline reaches at most the break past it:
+        /// past each outline edge at the hole (an edge with a super point's triangle beyond it) and
+        /// past the outermost hole along the hole's bearing either way (back break) and across it
+        /// (side break). An interior hole keeps its whole cell.
         /// </summary>
         public List<T3DVector> GetRegion(int index)
         {
@@ -341,11 +344,40 @@ namespace Galmevo.EVLibrary
 
             double bearing = p is BHMarkoutPoint bh ? bh.Bearing : 0;
             double dx = Math.Sin(bearing), dy = Math.Cos(bearing);
-            cell = ClipHalfPlane(cell, p, dx, dy, _BackBreak);
-            cell = ClipHalfPlane(cell, p, -dx, -dy, _BackBreak);
-            cell = ClipHalfPlane(cell, p, dy, -dx, _SideBreak);
-            cell = ClipHalfPlane(cell, p, -dy, dx, _SideBreak);
+            // The break outwards along (nx, ny): the back break along the bearing, the side break across.
+            Func<double, double, double> reach = (nx, ny) => _BackBreak * Math.Abs(nx * dx + ny * dy) + _SideBreak * Math.Abs(nx * dy - ny * dx);
+            for (int i = 1; i < _Tri.Count; i++)
+            {
+                DelTriangle t = _Tri[i];
+                if (!t.IsVert(index)) continue;
+                int q = -1, s = 0;
+                for (int k = 1; k <= 3; k++)
+                {
+                    int v = t.GetV(k);
+                    if (v < 0) s = s == 0 ? v : 1;
+                    else if (v != index) q = v;
+                }
+                if (q < 0 || s >= 0) continue;
+                Tagged3DVector qp = _Pts.GetPt(q), sp = _Pts.GetPt(s);
+                double len = T3DVector.Distance2D(p, qp), ex = (qp.X - p.X) / len, ey = (qp.Y - p.Y) / len;
+                double sign = Side(p, qp, sp) > 0 ? 1 : -1;
+                cell = ClipHalfPlane(cell, p, -ey * sign, ex * sign, reach(-ey * sign, ex * sign));
+            }
+            cell = ClipHalfPlane(cell, p, dx, dy, Farthest(p, dx, dy) + _BackBreak);
+            cell = ClipHalfPlane(cell, p, -dx, -dy, Farthest(p, -dx, -dy) + _BackBreak);
+            cell = ClipHalfPlane(cell, p, dy, -dx, Farthest(p, dy, -dx) + _SideBreak);
+            cell = ClipHalfPlane(cell, p, -dy, dx, Farthest(p, -dy, dx) + _SideBreak);
             return cell;
+        }
+
+        // How far the outermost hole lies from p along (nx, ny).
+        private double Farthest(T3DVector p, double nx, double ny)
+        {
+            double far = 0;
+            for (int i = 0; i < _Pts.Count; i++)
+                if (IsBlasthole(_Pts.GetPt(i)))
+                    far = Math.Max(far, (_Pts.GetPt(i).X - p.X) * nx + (_Pts.GetPt(i).Y - p.Y) * ny);
+            return far;
         }
 
         private static T3DVector CircumCentre(DelTriangle t)
