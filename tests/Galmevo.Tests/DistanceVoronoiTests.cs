@@ -48,13 +48,14 @@ namespace Galmevo.Tests
                 view.ZoomAll();
                 Application.DoEvents();
 
+                var before = Application.OpenForms.Cast<Form>().ToList();
                 ((BarItem)MainProgramTests.Field(form, "mnuMarkOutTool")).PerformClick();
                 Point p = view.WorldToScreen(new T3DVector(4, 5, 50));
                 foreach (string handler in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
                     typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
                         .Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
 
-                Form workbox = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "frmMarkoutToolWorkbox" && f.Owner == form);
+                Form workbox = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "frmMarkoutToolWorkbox" && !before.Contains(f));
                 Assert.Equal("20.00 m²", ((Control)workbox.GetType().GetField("labelArea", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(workbox)).Text);
             }
             finally
