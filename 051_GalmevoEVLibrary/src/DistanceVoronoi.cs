@@ -7,9 +7,9 @@ namespace Galmevo.EVLibrary
     /// <summary>
     /// An incremental Delaunay triangulation of blast-hole points in plan, with each hole's Voronoi
     /// region limited beyond the pattern's outline: at most the back break along the hole's bearing
-    /// and the side break across it past the outer holes. Four super points (-1..-4) at a rectangle well outside the points
-    /// start it; triangle 0 is a blank, so a neighbour index of 0 means none. Edge i of a triangle
-    /// runs from vertex i to vertex Inc3[i].
+    /// and the side break across it past the outer holes. Four super points (-1..-4) at a rectangle
+    /// well outside the points start it; triangle 0 is a blank, so a neighbour index of 0 means
+    /// none. Edge i of a triangle runs from vertex i to vertex Inc3[i].
     /// </summary>
     public class DistanceVoronoi
     {
