@@ -67,7 +67,7 @@ namespace Galmevo.Tests
         // Edit Loading on a 3 x 3 pattern of 89 mm holes 4 m apart (made as the hole tool makes
         // them): 6 m of ANFO (0.8 g/cc) under stemming weighs pi/4 x 0.089^2 x 800 x 6 = 29.86 kg in
         // every hole, and the report's powder factor of a corner hole is that over its rock, which
-        // reaches past the pattern's outline (at least burden x spacing x 21.2 m).
+        // reaches past the pattern's outline (at least burden x spacing x the 10 m bench).
         [Fact]
         public void EditedChargeOverACornerHolesRockIsItsReportedPowderFactor()
         {
@@ -104,7 +104,7 @@ namespace Galmevo.Tests
                 blast.GetReportDataSources("RPTHole", data);
                 blast.EndReportingSession();
                 var corner = ((IEnumerable<RPTHole>)data.Single().Data).Single(h => h.HoleID == holes[0].HoleID);
-                Assert.InRange(holes[0].DesignHoleVolume(), 4 * 4 * 21.2, 5 * 5 * 21.2);
+                Assert.InRange(holes[0].DesignHoleVolume(), 4 * 4 * 10.0, 5 * 5 * 10.0);
                 Assert.Equal(anfo / holes[0].DesignHoleVolume(), corner.PowderFactor, 6);
             }
             finally
@@ -160,7 +160,7 @@ namespace Galmevo.Tests
         public void QuantitiesExportListsBulkByWeightAndPackagedByItems()
         {
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Quantities" + Guid.NewGuid().ToString("N") + ".csv");
+            string folder = BlastFilesMenuTests.DialogFolder(), file = System.IO.Path.Combine(folder, "Quantities.csv");
             try
             {
                 var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
@@ -180,9 +180,8 @@ namespace Galmevo.Tests
                 blast.UndoManager.CommitTransaction();
                 blast.RefreshViews();
 
-                // Mono's save dialog (it opens on the user's desktop folder, as on a user's machine):
-                // its file name typed in and Save pressed, once it is filled in.
-                System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+                // Mono's save dialog (it opens in the folder last used, here the test's own): its file
+                // name typed in and Save pressed, once it is filled in.
                 using (var timer = new Timer { Interval = 200 })
                 {
                     timer.Tick += (s, e) =>
@@ -207,7 +206,7 @@ namespace Galmevo.Tests
             finally
             {
                 MainProgramTests.Dispose(form);
-                System.IO.File.Delete(file);
+                System.IO.Directory.Delete(folder, true);
             }
         }
 
