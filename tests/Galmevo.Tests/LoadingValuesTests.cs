@@ -186,7 +186,8 @@ namespace Galmevo.Tests
                 {
                     timer.Tick += (s, e) =>
                     {
-                        var f = Application.OpenForms.Cast<Form>().Where(x => x.Visible && x != form).SelectMany(All).ToList();
+                        var f = Application.OpenForms.Cast<Form>().Where(x => x.Visible && x != form).Select(x => All(x).ToList())
+                            .FirstOrDefault(c => c.OfType<Button>().Any(b => b.Text.Replace("&", "") == "Save")) ?? new List<Control>();
                         var name = f.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
                         var save = f.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
                         if (name == null || save == null) return;
