@@ -58,7 +58,7 @@ namespace Galmevo.SPCommon
 			// Collect Information
 			foreach (ConsumptionItem lItem in Consumption.Consumption.Values)
 			{
-				if (lItem.Type == RMConsumptionType.DetTieSurface || lItem.Type == RMConsumptionType.DetTieLeadIn)
+				if (lItem.Type == RMConsumptionType.DetTieSurface || lItem.Type == RMConsumptionType.ISItems)
 					lNumInitSys++;
                 
                 if (lItem.Type == RMConsumptionType.ISLength || lItem.Type == RMConsumptionType.ExplItems ||
@@ -94,7 +94,8 @@ namespace Galmevo.SPCommon
 				int lItemNum = 1;
                 foreach (ConsumptionItem lItem in lItems)
 				{
-					if (lItem.Type == RMConsumptionType.DetTieLeadIn)
+					// Detonators and connectors are consumed as a count of items (ISItems).
+					if (lItem.Type == RMConsumptionType.ISItems)
 					{
 						ISResource lRes = lItem.Resource as ISResource;
                         // These tie types are exported as single units with a unit length. Any

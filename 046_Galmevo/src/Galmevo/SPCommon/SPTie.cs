@@ -556,7 +556,7 @@ namespace Galmevo.SPCommon
                     _ISLengthInx = (_Selector as RMISSelector).GetBestLength((InitiationPt.Depth + Length) * (1 + BlastContext.Context.BaseDesignData.SurfaceWastePC / 100.0));
                 }
             }
-            else if ((TieType == InholeTieType.Normal) && (InitiationPt != null) && (Node2 is SPHole))
+            else if ((TieType == InholeTieType.Downline) && (InitiationPt != null) && (Node2 is SPHole))
             {
                 if (_Selector != null)
                 {
@@ -580,8 +580,9 @@ namespace Galmevo.SPCommon
                     case SelectorType.ISPAL_EBS:
                     case SelectorType.eCORD_NONEL:
                     case SelectorType.eIKON:
-                        // Surface ties of countable devices use no unit of their own.
-                        if (TieType != InholeTieType.Normal)
+                        // A down-line tie is the lead of the hole's in-hole detonator, which the hole
+                        // loading counts; surface ties count one connector each.
+                        if (TieType != InholeTieType.Downline)
                         {
                             // With no length chosen, consumption counts the longest length, and
                             // the flag passed as true marks that this one was assumed.
