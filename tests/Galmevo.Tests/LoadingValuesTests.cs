@@ -191,8 +191,7 @@ namespace Galmevo.Tests
                         var name = f.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
                         var save = f.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
                         if (name == null || save == null) return;
-                        timer.Stop();
-                        name.Text = file;
+                        name.Text = file; // again on each tick while the dialog stays open (a press it takes before it is ready is lost)
                         save.PerformClick();
                     };
                     timer.Start();

@@ -40,7 +40,7 @@ namespace Galmevo.Tests
         public void TieToolChainCountsThreeSurfaceConnectorsInTheQuantitiesExport()
         {
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Quantities" + Guid.NewGuid().ToString("N") + ".csv");
+            string folder = BlastFilesMenuTests.DialogFolder(), file = System.IO.Path.Combine(folder, "Quantities.csv");
             try
             {
                 var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
@@ -71,18 +71,18 @@ namespace Galmevo.Tests
                 }
                 blast.RefreshViews(false);
 
-                // Mono's save dialog: its file name typed in and Save pressed.
-                System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+                // Mono's save dialog (it opens in the folder last used, here the test's own): its file
+                // name typed in and Save pressed.
                 using (var timer = new Timer { Interval = 200 })
                 {
                     timer.Tick += (s, e) =>
                     {
-                        var f = Application.OpenForms.Cast<Form>().Where(x => x.Visible && x != form).SelectMany(All).ToList();
+                        var f = Application.OpenForms.Cast<Form>().Where(x => x.Visible && x != form).Select(x => All(x).ToList())
+                            .FirstOrDefault(c => c.OfType<Button>().Any(b => b.Text.Replace("&", "") == "Save")) ?? new List<Control>();
                         var name = f.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
                         var save = f.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save");
                         if (name == null || save == null) return;
-                        timer.Stop();
-                        name.Text = file;
+                        name.Text = file; // again on each tick while the dialog stays open (a press it takes before it is ready is lost)
                         save.PerformClick();
                     };
                     timer.Start();
@@ -96,7 +96,7 @@ namespace Galmevo.Tests
             finally
             {
                 MainProgramTests.Dispose(form);
-                System.IO.File.Delete(file);
+                System.IO.Directory.Delete(folder, true);
             }
         }
     }
