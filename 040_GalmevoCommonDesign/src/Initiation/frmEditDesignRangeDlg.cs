@@ -185,8 +185,8 @@ namespace Galmevo.CommonDesign.Initiation
             // These remembered values carry the last-used product, primer, count and offset over
             // to later sessions. They seed new points when the grid has no focused row.
             _UIPrefs.RememberForm(UIPrefsFormResize.SizeOnly);
-            _UIPrefs.RememberProperty(this, "_ProductRID");
-            _UIPrefs.RememberProperty(this, "_PrimerRID");
+            _UIPrefs.RememberProperty(this, "_ProductRid");
+            _UIPrefs.RememberProperty(this, "_PrimerRid");
             _UIPrefs.RememberProperty(this, "_PrimerCount");
             _UIPrefs.RememberProperty(this, "_Increment");
 
@@ -205,8 +205,8 @@ namespace Galmevo.CommonDesign.Initiation
 
             if (_IsNew)
             {
-                editMinLength.Value = (decimal)_Range.MinLength;
-                editMaxLength.Value = (decimal)_Range.MaxLength;
+                editMinLength.Value = (decimal)UnitsMgr.Convert(_Range.MinLength, UnitType.Length);
+                editMaxLength.Value = (decimal)UnitsMgr.Convert(_Range.MaxLength, UnitType.Length);
             }
 
         }
