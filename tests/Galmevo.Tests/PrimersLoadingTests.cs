@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
+using Galmevo.CommonDesign.Forms;
+using Galmevo.CommonDesign.Initiation;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using QuateLio;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    // The loading rules' initiation settings (in-hole detonator and primer points of a rule's
+    // charge-length ranges) as the main window's Loading Rules item edits them.
+    [Collection("Cloud")]
+    public class PrimersLoadingTests
+    {
+        private static object Field(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+        /// <summary>When a new visible window of type F appears (also inside a modal loop), runs answer on it once.</summary>
+        private static void OnWindow<F>(Action<F> answer) where F : Form
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                F f = Application.OpenForms.OfType<F>().FirstOrDefault(x => x.Visible && !before.Contains(x));
+                if (f == null)
+                    return;
+                timer.Dispose();
+                answer(f);
+            };
+            timer.Start();
+        }
+
+        // Add Range on the Initiation tab, in feet, starts from the focused range of 3.048..9.144 m:
+        // it shows 10..30 ft (the copy's metres were shown as feet and so shrank on OK).
+        [Fact]
+        public void AddedRangeShowsTheCopiedLengthsInDisplayUnits()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                UnitsMgr.SetUnits(false);
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                var rule = new HoleInitiationRule { RulesType = InitiationRules.RULE_TYPE_PYRO };
+                rule.Ranges.Add(new DesignInitiationRange { MinLength = 3.048, MaxLength = 9.144 });
+                blast.LoadingRules.InitiationRules.AddRule(rule);
+                decimal min = 0, max = 0;
+                OnWindow<frmEditOldLoadingRules>(f =>
+                {
+                    ((XtraTabControl)Field(f, "xtraTabControl1")).SelectedTabPage = (XtraTabPage)Field(f, "xtraTabPage2");
+                    ((GridView)Field(f, "gridViewInitRules")).FocusedRowHandle = 0;
+                    ((GridView)Field(f, "gridViewRanges")).FocusedRowHandle = 0;
+                    OnWindow<frmEditDesignRangeDlg>(r =>
+                    {
+                        min = ((SpinEdit)Field(r, "editMinLength")).Value;
+                        max = ((SpinEdit)Field(r, "editMaxLength")).Value;
+                        r.DialogResult = DialogResult.Cancel;
+                    });
+                    ((Button)Field(f, "btnAddRange")).PerformClick();
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                ((BarItem)MainProgramTests.Field(form, "mnuLoadingRules")).PerformClick();
+
+                Assert.Equal(10m, Math.Round(min, 3));
+                Assert.Equal(30m, Math.Round(max, 3));
+            }
+            finally
+            {
+                UnitsMgr.SetUnits(true);
+                MainProgramTests.Dispose(form);
+            }
+        }
+    }
+}
