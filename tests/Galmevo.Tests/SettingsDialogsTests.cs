@@ -120,6 +120,33 @@ namespace Galmevo.Tests
             }
         }
 
+        // Edit > Properties fits a 1280 x 900 screen: the strata page scrolls its definitions.
+        [Fact]
+        public void BlastPropertiesFitTheScreenAndTheStrataPageScrolls()
+        {
+            var variant = QuateLio.SPFeatures.Variant;
+            QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                int height = 0;
+                bool scrolls = false;
+                EditPage<ucStrataPrefs>(form, "mnuEditProperties", page =>
+                {
+                    height = page.FindForm().Height;
+                    var panel = (ScrollableControl)All(page).First(c => c.Name == "xtraScrollableControl1");
+                    scrolls = panel.AutoScroll && panel.Controls.Cast<Control>().Max(c => c.Bottom) > panel.ClientSize.Height;
+                });
+                Assert.InRange(height, 1, 900);
+                Assert.True(scrolls);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+                QuateLio.SPFeatures.Variant = variant;
+            }
+        }
+
         // Edit > Options, Units: the hole angle convention and the currency symbol each stand under their label.
         [Fact]
         public void UnitsPageLabelsItsFields()
