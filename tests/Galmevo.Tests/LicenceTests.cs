@@ -10,6 +10,8 @@ using Cosmos.Authentication;
 using Cosmos.Security.Contracts.Get;
 using CosmosService;
 using Galmevo.SPCommon.Cosmos;
+using Galmevo.SPCommon.Cosmos.XApi;
+using Galmevo.ShotPlus;
 using Galmevo.SHOTPlusUG;
 using Galmevo.SHOTPlusUG.Forms;
 using QuateLio;
@@ -196,6 +198,34 @@ namespace Galmevo.Tests
             finally
             {
                 CosmosLicenceMgr.DeleteLicenceFile(out _);
+            }
+        }
+
+        // Help > Request Licence: the server's refusal is shown in the window, with no error report, and no licence is stored.
+        [Fact]
+        public void RequestLicenceShowsTheServersRefusal()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                CosmosLicenceMgr.CreateLicenceMgr("LicenceTests-" + Guid.NewGuid().ToString("N"), CosmosLicenceMgr.SP6_APPLICATION_CODES,
+                    CosmosLicenceMgr.WARNING_DAYS, new Dictionary<string, string>());
+                var windows = new List<string>();
+                string shown = null;
+                CloudMenuTests.ClickUntil(form, "mnuHelpRequestBlastiqLicence", () => true, f =>
+                {
+                    windows.Add(f.GetType().Name);
+                    shown = f.Controls.OfType<Label>().FirstOrDefault()?.Text;
+                    // not ready while it signs in and looks up the licences
+                    return f is frmRequestLicence && shown.EndsWith("...");
+                });
+                Assert.Equal("No licence is granted: this is a local stand-in of the licence server.", shown);
+                Assert.DoesNotContain("frmErrorReporting", windows);
+                Assert.Null(CosmosLicenceMgr.GetCurrentLicence());
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
             }
         }
     }

@@ -10,6 +10,7 @@ using DevExpress.XtraEditors;
 using Galmevo.SPCommon.Properties;
 using Galmevo.SPCosmos.Api;
 using Galmevo.SPCosmos.Client;
+using Newtonsoft.Json.Linq;
 using RestSharp;
 
 namespace Galmevo.SPCommon.Cosmos.XApi
@@ -102,8 +103,8 @@ namespace Galmevo.SPCommon.Cosmos.XApi
             }
             catch (Exception ex)
             {
-                AppUtils.LogException(ex, false);
-                labProgress.Text = StrResources.stLicRequestError;
+                AppUtils.LogError(StrResources.stLicRequestError, ex);
+                labProgress.Text = ex is ApiException apiEx && apiEx.ErrorCode == 402 ? (string)JObject.Parse(apiEx.ErrorContent)["message"] : StrResources.stLicRequestError;
             }
         }
 
@@ -133,7 +134,7 @@ namespace Galmevo.SPCommon.Cosmos.XApi
             }
             catch (Exception ex)
             {
-                AppUtils.LogException(ex, false);
+                AppUtils.LogError(StrResources.stLicRequestError, ex);
                 labProgress.Text = ex is ApiException apiEx && apiEx.ErrorCode == 402 ? StrResources.stLicRequestDenied : StrResources.stLicRequestError;
             }
             btnActivate.Enabled = lstLicences.SelectedIndex >= 0;
