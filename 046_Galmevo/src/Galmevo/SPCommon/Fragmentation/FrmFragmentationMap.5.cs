@@ -1933,6 +1933,7 @@ namespace Galmevo.SPCommon.Fragmentation
 			this.gridView1.OptionsCustomization.AllowSort = false;
 			this.gridView1.OptionsView.ShowGroupPanel = false;
 			this.gridView1.OptionsView.ShowIndicator = false;
+			this.gridView1.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.gridView1_CellValueChanged);
 			// 
 			// gridColumnMaterialType
 			// 

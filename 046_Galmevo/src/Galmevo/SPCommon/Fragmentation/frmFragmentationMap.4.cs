@@ -205,6 +205,11 @@ namespace Galmevo.SPCommon.Fragmentation
 
         }
 
+        private void gridView1_CellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
+        {
+            NotificationMgr.PostNotification(new NotificationRockChanged((MaterialTypeBaseCaseMap)gridView1.GetRow(e.RowHandle)));
+        }
+
         private void colorEditFinest_EditValueChanged(object sender, EventArgs e)
         {
             _FinestColor = ((ColorEdit)sender).Color;

@@ -179,6 +179,15 @@ namespace Galmevo.SPCommon.Fragmentation
 				TSError.PageVisible = false;
 			}
 
+			// One row per material type (a hole's material type indexes them), given the base case's
+			// rock until another is picked in the grid.
+			for (int i = _ModelData.MaterialTypeMgr.Map.Count; i < BlastContext.Context.SPDefaultValues.MaterialTypes.Count && _ModelData.BaseCase?.Rock != null; i++)
+			{
+				var map = new MaterialTypeBaseCaseMap { MaterialType = i, MaterialTypeStr = BlastContext.Context.SPDefaultValues.MaterialTypes[i] };
+				map.PopulateRock(_Rock);
+				_ModelData.MaterialTypeMgr.Map.Add(map);
+			}
+
 			//setup grid
 			gridMaterialTypeMap.DataSource = _ModelData.MaterialTypeMgr.Map;
 

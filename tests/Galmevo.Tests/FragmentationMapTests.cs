@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using Galmevo.CommonDesign;
+using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
+using Galmevo.RMLibrary.Classes;
+using Galmevo.ShotPlus;
+using Galmevo.SPCommon;
+using Galmevo.SPCommon.Fragmentation;
+using Xunit;
+
+namespace Galmevo.Tests
+{
+    [Collection("Cloud")]
+    public class FragmentationMapTests
+    {
+        private static object Field(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+        // Calculations > Fragmentation Map on four 10 m holes of 89 mm in the blast's 4 x 4 m pattern,
+        // 3 m of stemming over 7 m of ANFO (RWS 100), with a granite (2.7 t/m3, E 45 GPa, joints 0.4 m,
+        // blocks 1.5 m) picked for their material type in the grid. Kuz-Ram: Q = pi/4 x 0.089^2 x 800
+        // x 7 = 34.84 kg, K = Q / 160 m3 = 0.2177 kg/m3, A = 0.06 x (35 + 40 + 17.5 + 45/3) = 6.45,
+        // A K^-0.8 Q^(1/6) (115/100)^(19/30) = 43.12 cm; n = (2.2 - 14 x 4/89) x (1 - 0.67/4) x 1.1^0.1
+        // x 0.7 = 0.924, and the median is ln2^(1/n) / Gamma(1 + 1/n) = 0.648 of it: X50 = 27.95 cm.
+        [Fact]
+        public void CalculateGivesEachHoleTheKuzRamX50OfTheRockPickedForItsMaterialType()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            var boxes = new List<string>();
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                ExplResource Product(string name) => blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+                Product("ANFO").EffEnergy = BaseResource.ANFO_MJperKG;
+                blast.UndoManager.BeginTransaction("Add holes");
+                for (int i = 0; i < 4; i++)
+                {
+                    var hole = (SPHole)blast.AddHole(new T3DVector(4 * (i % 2), -4 * (i / 2), 100), new T3DVector(4 * (i % 2), -4 * (i / 2), 90), new HoleDesignData(), Guid.NewGuid());
+                    var loading = new HoleLoading { Diameter = 89, Length = 10 };
+                    loading.Decks[0].Explosive = Product("Stemming");
+                    loading.Decks[0].LengthSetter = 3;
+                    var anfo = loading.AddDeck(1, HoleDeckType.Standard);
+                    anfo.Explosive = Product("ANFO");
+                    anfo.LengthSetter = 7;
+                    loading.UpdatePositions();
+                    hole.Loading = loading;
+                }
+                blast.UndoManager.CommitTransaction();
+                var granite = new RMRockClass { Name = "Granite", RockDensity = 2.7, YoungsModulus = 45, InSituBlockSize = 1.5, JointSpacing = 0.4 };
+                ((RMRockClassMgr)MainProgramTests.Field(form, "_RockClassMgr")).Rocks.Add(granite);
+
+                var seen = Application.OpenForms.Cast<Form>().ToList();
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                        {
+                            seen.Add(f);
+                            if (!(f is frmFragmentationMap))
+                            {
+                                boxes.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                                f.Close();
+                                continue;
+                            }
+                            f.BeginInvoke(new Action(() =>
+                            {
+                                ((GridView)Field(f, "gridView1")).SetRowCellValue(0, "RockId", granite.GlobalId);
+                                var watch = Stopwatch.StartNew();
+                                while (blast.FragmentationModelling.MaterialTypeMgr.Map[0].Rock.Name != "Granite" && watch.Elapsed.TotalSeconds < 10)
+                                    Application.DoEvents();
+                                ((SimpleButton)Field(f, "btnCalculate")).PerformClick();
+                                f.Close();
+                            }));
+                        }
+                    };
+                    timer.Start();
+                    ((BarItem)MainProgramTests.Field(form, "mnuCalculationsFragmentationMap")).PerformClick();
+                }
+
+                Assert.Empty(boxes);
+                var results = blast.FragmentationModelling.Results.Results;
+                Assert.Equal(4, results.Count);
+                Assert.All(results, r => Assert.Equal(27.95, r.SwebrecX50, 2));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+    }
+}
