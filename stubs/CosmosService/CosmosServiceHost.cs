@@ -259,6 +259,10 @@ namespace CosmosService
                     return Answer.Json(200, _store.Measurements(m => (Guid)m["planId"] == planId, Date(q["receivedSince"]), q["propertyFilter"]));
                 case "POST holemeasurements":
                     return _store.AddMeasurements(plan, Object(body), user) ? Answer.Empty(204) : Answer.Error(400, "A measurement names no hole of the plan.");
+                case "GET deckmeasurements":
+                    return Answer.Json(200, _store.Measurements(m => (Guid)m["planId"] == planId, Date(q["receivedSince"]), q["propertyFilter"], true));
+                case "POST deckmeasurements":
+                    return _store.AddMeasurements(plan, Object(body), user, true) ? Answer.Empty(204) : Answer.Error(400, "A measurement names no hole of the plan.");
                 case "GET drilldata":
                     return Answer.Json(200, new JObject { ["drillData"] = CosmosStore.Value(plan, "drillData") ?? new JArray() });
                 case "POST drilldata":

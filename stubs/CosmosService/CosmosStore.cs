@@ -1,6 +1,6 @@
 // Stand-in for the cloud service: what the program has posted, kept in memory for the life of
 // the process (sites' products, country products, plans with their holes, notes, hole
-// measurements and uploaded files, sites and their configurations, drill data, surface tie-ups
+// and deck measurements and uploaded files, sites and their configurations, drill data, surface tie-ups
 // and actual decks). Every read is answered from what was posted before.
 using System;
 using System.Collections.Generic;
@@ -19,6 +19,7 @@ namespace CosmosService
         private readonly Dictionary<Guid, List<JObject>> _avmDomains = new Dictionary<Guid, List<JObject>>();
         private readonly Dictionary<Guid, List<JObject>> _avmJobs = new Dictionary<Guid, List<JObject>>();
         private readonly List<JObject> _measurements = new List<JObject>();
+        private readonly List<JObject> _deckMeasurements = new List<JObject>();
         private readonly Dictionary<Guid, byte[]> _blobs = new Dictionary<Guid, byte[]>();
         private readonly List<JObject> _files = new List<JObject>();
         private readonly List<JObject> _sites = new List<JObject>();
@@ -451,9 +452,9 @@ namespace CosmosService
 
         /// <summary>
         /// Measurements name their hole by ring and name; one that names no hole of the plan is
-        /// refused, as nothing could hold it.
+        /// refused, as nothing could hold it. Deck measurements are kept apart from the holes' own.
         /// </summary>
-        public bool AddMeasurements(JObject plan, JObject post, string user)
+        public bool AddMeasurements(JObject plan, JObject post, string user, bool decks = false)
         {
             var added = new List<JObject>();
             foreach (JObject m in (Value(post, "measurements") as JArray ?? new JArray()).OfType<JObject>())
@@ -473,13 +474,13 @@ namespace CosmosService
                     measurement["userName"] = user;
                 added.Add(measurement);
             }
-            _measurements.AddRange(added);
+            (decks ? _deckMeasurements : _measurements).AddRange(added);
             return true;
         }
 
-        public JObject Measurements(Func<JObject, bool> where, DateTime? receivedSince, string propertyFilter)
+        public JObject Measurements(Func<JObject, bool> where, DateTime? receivedSince, string propertyFilter, bool decks = false)
         {
-            var list = _measurements.Where(where)
+            var list = (decks ? _deckMeasurements : _measurements).Where(where)
                 .Where(m => receivedSince == null || (DateTime)m["timeReceived"] > receivedSince.Value)
                 .Where(m => string.IsNullOrEmpty(propertyFilter) || propertyFilter.Split(',').Contains((string)m["property"], StringComparer.OrdinalIgnoreCase));
             return new JObject { ["measurements"] = new JArray(list) };

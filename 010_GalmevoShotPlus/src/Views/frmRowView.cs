@@ -17,7 +17,16 @@ namespace Galmevo.ShotPlus
         public SPBlast Blast
         {
             get => DataOwner as SPBlast;
-            set => DataOwner = value;
+            set
+            {
+                DataOwner = value;
+                // A window already shown sets its view up here, as OnShown does for one shown with its blast.
+                if (Visible && value != null)
+                {
+                    InitialiseView();
+                    ZoomAll();
+                }
+            }
         }
 
         protected override void SetViewDirection()

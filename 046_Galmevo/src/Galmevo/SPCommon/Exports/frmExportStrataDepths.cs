@@ -55,7 +55,7 @@ namespace Galmevo.SPCommon.Exports
                                 if (depth <= SPHole.MIN_INTERCEPT || depth > hole.Length)
                                     csv.WriteItem("");
                                 else
-                                    csv.WriteItem(depth, "0.000");
+                                    csv.WriteItem(depth, "{0:0.000}");
                             }
                             csv.NewLine();
                         }

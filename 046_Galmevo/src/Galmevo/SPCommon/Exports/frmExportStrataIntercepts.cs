@@ -54,9 +54,9 @@ namespace Galmevo.SPCommon.Exports
                                 var pt = hole.GetInterceptPointDownHole(depth);
                                 csv.WriteItem(hole.HoleID);
                                 csv.WriteItem(i);
-                                csv.WriteItem(pt.X, "0.000");
-                                csv.WriteItem(pt.Y, "0.000");
-                                csv.WriteItem(pt.Z, "0.000");
+                                csv.WriteItem(pt.X, "{0:0.000}");
+                                csv.WriteItem(pt.Y, "{0:0.000}");
+                                csv.WriteItem(pt.Z, "{0:0.000}");
                                 csv.NewLine();
                             }
                         }
