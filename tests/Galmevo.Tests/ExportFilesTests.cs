@@ -63,6 +63,32 @@ namespace Galmevo.Tests
             }
         }
 
+        // File > Export > Strata Depths and Strata Positions write each hole's strata depths, and the
+        // points where it meets them, as numbers.
+        [Fact]
+        public void StrataExportsHoldTheHolesDepthsAndPositions() => WithMainWindow((form, blast) =>
+        {
+            blast.UndoManager.BeginTransaction("Add hole");
+            var hole = (SPHole)blast.AddHole(new T3DVector(1000, 2000, 100), new T3DVector(1000, 2000, 88), new HoleDesignData(), Guid.Empty);
+            blast.UndoManager.CommitTransaction();
+            hole.HoleID = "S1";
+            bool? overwrite = true;
+            bool changed = false;
+            hole.ImportIntercepts(new double?[] { 2.5, 7.25 }, ref overwrite, ref changed);
+            string folder = BlastFilesMenuTests.DialogFolder(), depths = Path.Combine(folder, "depths.csv"), positions = Path.Combine(folder, "positions.csv");
+            try
+            {
+                ClickAnswering(form, "mnuFileExportStrataDepths", depths);
+                ClickAnswering(form, "mnuFileExportStrataPositions", positions);
+                Assert.StartsWith("S1,2.500,7.250,", File.ReadAllLines(depths)[1]);
+                Assert.Equal(new[] { "S1,1,1000.000,2000.000,97.500", "S1,2,1000.000,2000.000,92.750" }, File.ReadAllLines(positions).Skip(1));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        });
+
         // IREDES drill plan: the plan written by File > Export > IREDES (Y before X, each hole's ID
         // as its name) is read back by File > Import > IREDES plan with the blast's ids, collars and toes.
         [Fact]

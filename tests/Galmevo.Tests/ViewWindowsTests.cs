@@ -219,6 +219,55 @@ namespace Galmevo.Tests
             }
         }
 
+        // Tools > Front Row opens the Row View side on (the eye level with the blast), not in plan.
+        [Fact]
+        public void FrontRowOpensTheRowViewSideOn()
+        {
+            SPMainForm form = ShowWithFourHoles(out _);
+            try
+            {
+                Click(form, "mnuFrontRowTool");
+                var view = (EVOpenGLControl)Field(MainProgramTests.Field(form, "_RowView"), "glControl");
+                view.Viewport.GetEyeAngles(out double elevation, out _);
+                Assert.Equal(0, elevation, 6);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Tools > Project Line To Surface projects the selected polygon's points at the angle from
+        // vertical typed in degrees: 30 degrees from 10 m above a flat surface lands 10 tan 30 m aside.
+        [Fact]
+        public void ProjectLineToSurfaceProjectsAtTheAngleTyped()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                var flat = new[] { new T3DVector(-100, -100, 0), new T3DVector(100, -100, 0), new T3DVector(100, 100, 0), new T3DVector(-100, 100, 0), new T3DVector(0, 0, 0) };
+                ((SPSurfaceMgr)blast.SurfaceMgr).RegisterSurface(SPSurfaceType.Polygon, new SPSurfaceClass { Delaunay = new EVDelaunay(flat, true) }, null);
+                var line = new PolylineClass(PolylineClassType.Polygon) { Layer = blast.LayerManager.DefaultLayer };
+                line.CoordsList.AddRange(new[] { new T3DVector(0, -10, 10), new T3DVector(0, 10, 10) });
+                blast.AddEntity(line, false);
+                blast.Select(line);
+                ClickAnswering(form, "mnuToolsProjectLineToSurface", f =>
+                {
+                    if (f is Galmevo.SPCommon.Forms.frmProjectLineToSurfaceInput)
+                        ((NumericUpDown)Field(f, "editDistance")).Value = 30;
+                    PressButton(f, "OK");
+                });
+                PolylineClass projected = blast.Entities().OfType<PolylineClass>().Single(p => p != line);
+                Assert.Equal(2, projected.CoordsList.Count);
+                Assert.All(projected.CoordsList, p => Assert.Equal(-10 * Math.Tan(Math.PI / 6), p.X, 6));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // The horizontal slice cuts only the holes crossing its level, each where it crosses.
         [Fact]
         public void HorizontalSliceCutsTheHolesCrossingTheLevel()
