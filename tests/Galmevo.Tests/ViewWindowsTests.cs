@@ -219,17 +219,20 @@ namespace Galmevo.Tests
             }
         }
 
-        // Tools > Front Row opens the Row View side on (the eye level with the blast), not in plan.
+        // Tools > Front Row opens the Row View side on (the eye level with the blast), not in plan,
+        // with the holes' collars and toes in the window.
         [Fact]
         public void FrontRowOpensTheRowViewSideOn()
         {
-            SPMainForm form = ShowWithFourHoles(out _);
+            SPMainForm form = ShowWithFourHoles(out List<SPHole> holes);
             try
             {
                 Click(form, "mnuFrontRowTool");
+                Application.DoEvents();
                 var view = (EVOpenGLControl)Field(MainProgramTests.Field(form, "_RowView"), "glControl");
                 view.Viewport.GetEyeAngles(out double elevation, out _);
                 Assert.Equal(0, elevation, 6);
+                Assert.All(holes.SelectMany(h => new[] { h.Coords, h.ToePt }), p => Assert.True(view.ClientRectangle.Contains(view.WorldToScreen(p)), p.ToString()));
             }
             finally
             {

@@ -20,12 +20,10 @@ namespace Galmevo.ShotPlus
             set
             {
                 DataOwner = value;
-                // A window already shown sets its view up here, as OnShown does for one shown with its blast.
+                // A window already shown sets its view up here, as OnShown does for one shown with its
+                // blast: once the caller has drawn the blast in it, so that ZoomAll fits its objects.
                 if (Visible && value != null)
-                {
-                    InitialiseView();
-                    ZoomAll();
-                }
+                    BeginInvoke(new System.Windows.Forms.MethodInvoker(() => { InitialiseView(); ZoomAll(); }));
             }
         }
 
