@@ -17,7 +17,14 @@ namespace Galmevo.ShotPlus
         public SPBlast Blast
         {
             get => DataOwner as SPBlast;
-            set => DataOwner = value;
+            set
+            {
+                DataOwner = value;
+                // A window already shown sets its view up here, as OnShown does for one shown with its
+                // blast: once the caller has drawn the blast in it, so that ZoomAll fits its objects.
+                if (Visible && value != null)
+                    BeginInvoke(new System.Windows.Forms.MethodInvoker(() => { InitialiseView(); ZoomAll(); }));
+            }
         }
 
         protected override void SetViewDirection()
