@@ -446,6 +446,86 @@ namespace Galmevo.Tests
             }
         });
 
+        /// <summary>The blast's holes tied in turn by an EBS harness, as the tie tool ties them with an EBS product.</summary>
+        private static void TieByHarness(SPBlast blast)
+        {
+            var ebs = blast.Resources.Resources().OfType<ISResource>().Select(r => blast.Resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            SPHole[] holes = blast.Holes().OfType<SPHole>().OrderBy(h => h.Coords.X).ToArray();
+            blast.UndoManager.BeginTransaction("Add ties");
+            for (int i = 0; i + 1 < holes.Length; i++)
+                SPTie.AddTie(holes[i], holes[i + 1], ebs, SPTie.BendType.None);
+            blast.UndoManager.CommitTransaction();
+        }
+
+        // Vibration prediction of a blast tied by an EBS harness from its first hole (the link
+        // list once led that hole to itself, and the calculation never ended): the window shows
+        // the site law of the closest scaled deck, read from a seed with a heading line.
+        [Fact]
+        public void VibrationOfABlastTiedByAnEbsHarnessIsPredicted() => Premium(blast =>
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "vibt-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                blast.DataFileMgr.Filename = Path.Combine(dir, "tied.spb");
+                SPMonitorPointClass monitor = SmallTimedBlast(blast, new T3DVector(105, 0, 100));
+                TieByHarness(blast);
+                monitor.VibSeedFileName = Path.Combine(dir, "seed.txt");
+                File.WriteAllLines(monitor.VibSeedFileName, new[] { "time s, radial, transverse, vertical" }.Concat(Enumerable.Range(0, 32).Select(i =>
+                    string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},0,{2}", i * 0.001, Math.Sin(2 * Math.PI * 40 * i * 0.001), 0.8 * Math.Sin(2 * Math.PI * 40 * i * 0.001)))));
+                monitor.SeedType = MonitorSeedType.SeedInVelocity;
+                monitor.VibModelData.VIB_Scatter = false;
+                monitor.VibModelData.VIB_Fluctuations = false;
+                monitor.VibModelData.VIB_COV = 0;
+
+                var boxes = new List<string>();
+                string shown = RunPrediction<frmLocalVibrationPrediction>(() => frmLocalVibrationPrediction.Execute(null, blast, false), boxes);
+
+                Assert.True(shown != null && char.IsDigit(shown[0]), shown + " | " + string.Join(" | ", boxes));
+                double closest = blast.Holes().OfType<SPHole>().SelectMany(h => h.Charges.Select(c =>
+                    T3DVector.Distance3D(T3DVector.FindIntermediate(h.Coords, h.ToePt, c.MidLocation), monitor.Coords) / Math.Sqrt(c.ExplWeight))).Min();
+                double expected = monitor.VibModelData.VIB_ScaleA * Math.Pow(closest, -monitor.VibModelData.VIB_ScaleB);
+                Assert.InRange(Leading(shown), expected * 0.98, expected * 1.02);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        });
+
+        // Airblast prediction of the same harness-tied blast, from a "time,pressure" seed: the
+        // peak of the closest deck scaled by the cube root of its charge, in decibels.
+        [Fact]
+        public void AirblastOfABlastTiedByAnEbsHarnessIsPredicted() => Premium(blast =>
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "airt-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                blast.DataFileMgr.Filename = Path.Combine(dir, "tied.spb");
+                SPMonitorPointClass monitor = SmallTimedBlast(blast, new T3DVector(-20, 300, 100));
+                TieByHarness(blast);
+                monitor.ABSeedFileName = Path.Combine(dir, "airseed.txt");
+                File.WriteAllLines(monitor.ABSeedFileName, new[] { "time,pressure" }.Concat(Enumerable.Range(0, 32).Select(i =>
+                    string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1}", i * 0.001, 30 * Math.Sin(2 * Math.PI * 15 * i * 0.001)))));
+                monitor.VibModelData.AB_Scatter = false;
+                monitor.VibModelData.AB_COV = 0;
+
+                var boxes = new List<string>();
+                string shown = RunPrediction<frmLocalAirblastPrediction>(() => frmLocalAirblastPrediction.Execute(null, blast), boxes);
+
+                Assert.True(shown != null && char.IsDigit(shown[0]), shown + " | " + string.Join(" | ", boxes));
+                double closest = blast.Holes().OfType<SPHole>().SelectMany(h => h.Charges.Select(c =>
+                    T3DVector.Distance3D(T3DVector.FindIntermediate(h.Coords, h.ToePt, c.MidLocation), monitor.Coords) / Math.Pow(c.ExplWeight, 1 / 3.0))).Min();
+                double expected = MonteCarloLib.AirblastCalculator.ConvertToDb(monitor.VibModelData.AB_ScaleA * Math.Pow(closest, -monitor.VibModelData.AB_ScaleB));
+                Assert.InRange(Leading(shown), expected - 0.3, expected + 0.3);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        });
+
         // Fragmentation map: the calculate button takes the blast's base case to each hole's own
         // pattern, charge and rock, giving one Swebrec curve a hole that passes 50% at its X50
         // (so two holes charged differently get different sizes), and a check value that tells

@@ -160,7 +160,7 @@ namespace Galmevo.SPCommon
                     if (l > 0) tieCount += l;
                     foreach (var t in _Ties)
                     {
-                        if (t.IsEBS())
+                        if (t.IsEBS() && t.Node1 != n)
                             tieCount++;
                     }
                 }
@@ -271,7 +271,8 @@ namespace Galmevo.SPCommon
                 }
 
                 // Lead-ins and EBS ties are attached only to the first EBS hole, so that they
-                // appear once in the file.
+                // appear once in the file; a tie from that hole itself is left out, as a link to
+                // itself would never end the calculators' walk of the links.
                 if (i + 1 == firstHole)
                 {
                     foreach (var lead in _Leadins)
@@ -285,7 +286,7 @@ namespace Galmevo.SPCommon
 
                     foreach (var t in _Ties)
                     {
-                        if (t.IsEBS())
+                        if (t.IsEBS() && t.Node1 != n)
                             str.AppendLine(string.Join(",",
                                 t.Node1.IndexValue.ToString(fmt),
                                 stemminglength.ToString("f", fmt),
