@@ -569,10 +569,10 @@ namespace Galmevo.ShotPlus
 
         private void mnuEditResourceAvailability_ItemClick(object sender, ItemClickEventArgs e)
         {
-            var showTypes = frmProductAvailableDlg.ShowTypes.Initiation |
+            var showTypes = frmProductAvailableDlg.ShowTypes.Explosives |
                             frmProductAvailableDlg.ShowTypes.Initiation |
                             frmProductAvailableDlg.ShowTypes.Boosters |
-                            frmProductAvailableDlg.ShowTypes.Initiation;
+                            frmProductAvailableDlg.ShowTypes.Stemming;
 
             if (SPFeatures.PyrotechnicsOnly)
             {

@@ -2709,46 +2709,55 @@ namespace Galmevo.ShotPlus
 			this.mnuLanguageEnglish.Caption = "English";
 			this.mnuLanguageEnglish.Name = "mnuLanguageEnglish";
 			this.mnuLanguageEnglish.Tag = "en";
+			this.mnuLanguageEnglish.GroupIndex = 2;
 			this.mnuLanguageEnglish.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuLanguage_CheckedChanged);
 			// mnuLanguageSpanish
 			this.mnuLanguageSpanish.Caption = "Spanish";
 			this.mnuLanguageSpanish.Name = "mnuLanguageSpanish";
 			this.mnuLanguageSpanish.Tag = "es";
+			this.mnuLanguageSpanish.GroupIndex = 2;
 			this.mnuLanguageSpanish.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuLanguage_CheckedChanged);
 			// mnuLanguageFrench
 			this.mnuLanguageFrench.Caption = "French";
 			this.mnuLanguageFrench.Name = "mnuLanguageFrench";
 			this.mnuLanguageFrench.Tag = "fr";
+			this.mnuLanguageFrench.GroupIndex = 2;
 			this.mnuLanguageFrench.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuLanguage_CheckedChanged);
 			// mnuLanguageRussian
 			this.mnuLanguageRussian.Caption = "Russian";
 			this.mnuLanguageRussian.Name = "mnuLanguageRussian";
 			this.mnuLanguageRussian.Tag = "ru";
+			this.mnuLanguageRussian.GroupIndex = 2;
 			this.mnuLanguageRussian.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuLanguage_CheckedChanged);
 			// mnuLanguageGerman
 			this.mnuLanguageGerman.Caption = "German";
 			this.mnuLanguageGerman.Name = "mnuLanguageGerman";
 			this.mnuLanguageGerman.Tag = "de";
+			this.mnuLanguageGerman.GroupIndex = 2;
 			this.mnuLanguageGerman.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuLanguage_CheckedChanged);
 			// mnuLanguageIndonesian
 			this.mnuLanguageIndonesian.Caption = "Indonesian";
 			this.mnuLanguageIndonesian.Name = "mnuLanguageIndonesian";
 			this.mnuLanguageIndonesian.Tag = "id";
+			this.mnuLanguageIndonesian.GroupIndex = 2;
 			this.mnuLanguageIndonesian.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuLanguage_CheckedChanged);
 			// mnuLanguageSimplifiedChinese
 			this.mnuLanguageSimplifiedChinese.Caption = "Simplified Chinese";
 			this.mnuLanguageSimplifiedChinese.Name = "mnuLanguageSimplifiedChinese";
 			this.mnuLanguageSimplifiedChinese.Tag = "zh-Hans";
+			this.mnuLanguageSimplifiedChinese.GroupIndex = 2;
 			this.mnuLanguageSimplifiedChinese.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuLanguage_CheckedChanged);
 			// mnuLanguageSwedish
 			this.mnuLanguageSwedish.Caption = "Swedish";
 			this.mnuLanguageSwedish.Name = "mnuLanguageSwedish";
 			this.mnuLanguageSwedish.Tag = "sv";
+			this.mnuLanguageSwedish.GroupIndex = 2;
 			this.mnuLanguageSwedish.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuLanguage_CheckedChanged);
 			// mnuLanguageNorwegian
 			this.mnuLanguageNorwegian.Caption = "Norwegian";
 			this.mnuLanguageNorwegian.Name = "mnuLanguageNorwegian";
 			this.mnuLanguageNorwegian.Tag = "no";
+			this.mnuLanguageNorwegian.GroupIndex = 2;
 			this.mnuLanguageNorwegian.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuLanguage_CheckedChanged);
 			// mnuDisplayUnitsMetric
 			this.mnuDisplayUnitsMetric.Caption = "Metric";

@@ -67,12 +67,13 @@ namespace Galmevo.RMLibrary.Forms
 		{
 			_UIPrefs.RememberForm(UIPrefsFormResize.PositionAndSize);
 
-			// For primer rules the second type entry is dropped. Otherwise the first entry is
-			// relabelled and selected, which also fires SetupLists through SelectedIndexChanged
-			// before the explicit call below.
+			// For any explosive (-1) the second type entry is dropped. Otherwise the first entry is
+			// relabelled. Either way the first entry is selected, which also fires SetupLists
+			// through SelectedIndexChanged before the explicit call below.
 			if (_RulesType == -1)
 			{
-				cbxType.Properties.Items.RemoveAt(1);	// remove explosives
+				cbxType.Properties.Items.RemoveAt(1);	// remove initiation
+				cbxType.SelectedIndex = 0;
 			}
 			else
 			{

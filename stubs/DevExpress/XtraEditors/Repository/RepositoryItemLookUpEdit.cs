@@ -71,5 +71,12 @@ namespace DevExpress.XtraEditors.Repository
       object item = LookUpList.FindByValue( this, value );
       return item == null ? ( value == null ? NullText : "" ) : LookUpList.Field( item, DisplayMember )?.ToString() ?? "";
     }
+
+    internal override bool FormatsValue { get { return true; } }
+
+    internal override string FormatValue( object value, string text )
+    {
+      return LookUpList.FindByValue( this, value ) != null ? GetDisplayText( value ) : text;
+    }
   }
 }
