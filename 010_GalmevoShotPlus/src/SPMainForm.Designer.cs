@@ -3297,10 +3297,14 @@ namespace Galmevo.ShotPlus
 			// popupControlContainer2
 			this.popupControlContainer2.Manager = this.barManager1;
 			this.popupControlContainer2.Name = "popupControlContainer2";
-			this.popupControlContainer2.Size = new System.Drawing.Size(180, 40);
+			this.popupControlContainer2.Size = new System.Drawing.Size(200, 100);
 			this.radioVolumeCalculatorMode.Name = "radioVolumeCalculatorMode";
 			this.radioVolumeCalculatorMode.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.popupControlContainer2.Controls.Add(this.radioVolumeCalculatorMode);
+			this.radioVolumeCalculatorMode.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
+				new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "Design Burden and Spacing"),
+				new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "Simple Volumes"),
+				new DevExpress.XtraEditors.Controls.RadioGroupItem(2, "Full Volumes")});
 			this.radioGridSpacing.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
 				new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "None"),
 				new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "1"),

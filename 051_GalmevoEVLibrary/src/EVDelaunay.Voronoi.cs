@@ -63,6 +63,18 @@ namespace Galmevo.EVLibrary
             {
                 if (_Triangles[t].IsVert(i)) tris.Add(t);
             }
+            T3DVector end = tris.Count == 0 ? _Points.OrderBy(q => T3DVector.Distance2D(p, q)).Last() : p;
+            double span = T3DVector.Distance2D(p, end);
+            if (span > 0)
+            {
+                // Points on one line make no triangles: the region is the strip between the
+                // bisectors with the neighbours on each side, reaching far out across the line.
+                double ux = (end.X - p.X) / span, uy = (end.Y - p.Y) / span, reach = 10 * span;
+                List<double> along = _Points.Select(q => (q.X - p.X) * ux + (q.Y - p.Y) * uy).ToList();
+                double lo = along.Where(a => a < 0).DefaultIfEmpty(-2 * reach).Max() / 2, hi = along.Where(a => a > 0).DefaultIfEmpty(2 * reach).Min() / 2;
+                tris.Add(UNSETINDEX);
+                return new[] { lo, hi, hi, lo }.Select((a, k) => new T3DVector(p.X + a * ux + (k < 2 ? reach : -reach) * uy, p.Y + a * uy - (k < 2 ? reach : -reach) * ux, p.Z)).ToList();
+            }
             tris = tris.OrderBy(t => AngleAbout(p, _Triangles[t])).ToList();
             List<T3DVector> region = tris.Select(t => new T3DVector(((DelTriangle)GetTri(t)).CircumCentre)).ToList();
             // An edge (i, v) of only one triangle is on the outline; its bisector runs out from that

@@ -105,5 +105,14 @@ namespace Galmevo.SPCommon
             // changes before the tool has been clicked.
             _Workbox.UpdateSelection();
         } // SelectionChanged
+
+
+        /// <summary>
+        /// The blast's views were refreshed (e.g. after Edit > Select All): the workbox shows its selection again.
+        /// </summary>
+        public override void NotifyOwnerRefreshed()
+        {
+            _Workbox?.UpdateSelection();
+        } // NotifyOwnerRefreshed
     } // SPVolumeTool
 } // Galmevo.SPCommon

@@ -80,8 +80,12 @@ namespace Galmevo.SPCommon.Forms
             if (calc == null) return;
             _Filling = true;
             cbMode.SelectedIndex = (int)calc.DesignMode;
-            checkAtDepth.Checked = calc.CalculateAtDepth;
-            spinDepth.Value = Convert.ToDecimal(calc.DownHoleValue.Convert(UnitType.Length));
+            // Simple volumes take no areas (the calculation holds none), so they have no boundary at depth.
+            if (calc.VolumeCalculationDepth != SPVolumeInstance.VolumeCalculationDepthType.SimpleVolumes)
+            {
+                checkAtDepth.Checked = calc.CalculateAtDepth;
+                spinDepth.Value = Convert.ToDecimal(calc.DownHoleValue.Convert(UnitType.Length));
+            }
             _Filling = false;
             UpdateSelection();
         }
@@ -96,7 +100,7 @@ namespace Galmevo.SPCommon.Forms
             if (_Filling || blast == null) return;
             spinDepth.Enabled = checkAtDepth.Checked;
             blast.VolumeCalc.DesignMode = (SPVolumeInstance.VolumeMode)Math.Max(0, cbMode.SelectedIndex);
-            blast.VolumeCalc.CalculateAtDepth = checkAtDepth.Checked;
+            if (checkAtDepth.Enabled) blast.VolumeCalc.CalculateAtDepth = checkAtDepth.Checked;
             blast.VolumeCalc.DownHoleValue = UnitsMgr.ConvertExternal(Convert.ToDouble(spinDepth.Value), UnitType.Length);
             blast.RefreshViews(false);
             UpdateSelection();
@@ -109,7 +113,8 @@ namespace Galmevo.SPCommon.Forms
             if (blast == null) return;
             var calc = blast.VolumeCalc;
             calc.ForceCalculationIfRequired();
-            spinDepth.Enabled = checkAtDepth.Checked;
+            checkAtDepth.Enabled = calc.VolumeCalculationDepth != SPVolumeInstance.VolumeCalculationDepthType.SimpleVolumes;
+            spinDepth.Enabled = checkAtDepth.Enabled && checkAtDepth.Checked;
             labelBlastVolume.Text = UnitsMgr.DisplayStrWithUnits(calc.BlastVolume, UnitType.Volume, "N0");
             var selected = blast.GetActiveHoleList(true);
             labelSelectedVolume.Text = selected.Count == 0 ? "None selected"
