@@ -70,6 +70,7 @@ namespace Galmevo.SPCommon.IREDES
             // Each hole is drilled to its end point's RL with no subdrill, so it ends at the plan's toe.
             data.DrillMethod = DrillingMethodType.DrillToRL;
             data.Subdrill = 0;
+            double diameter = data.DrillDiameter;
             int added = 0;
             blast.UndoManager.BeginTransaction("Import IREDES");
             foreach (var h in holes)
@@ -80,6 +81,7 @@ namespace Galmevo.SPCommon.IREDES
                 var collar = yxz ? new T3DVector(h._StartPoint._PointY, h._StartPoint._PointX, h._StartPoint._PointZ) : new T3DVector(h._StartPoint._PointX, h._StartPoint._PointY, h._StartPoint._PointZ);
                 var toe = yxz ? new T3DVector(h._EndPoint._PointY, h._EndPoint._PointX, h._EndPoint._PointZ) : new T3DVector(h._EndPoint._PointX, h._EndPoint._PointY, h._EndPoint._PointZ);
                 data.GradeRL = toe.Z;
+                data.DrillDiameter = h._DrillBitDia.Value > 0 ? h._DrillBitDia.Value : diameter;
                 var hole = SPHole.AddHole(blast, collar, toe, data, Guid.NewGuid());
                 if (hole == null)
                     continue;

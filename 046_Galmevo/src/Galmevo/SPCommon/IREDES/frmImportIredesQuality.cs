@@ -61,6 +61,11 @@ namespace Galmevo.SPCommon.IREDES
                             blast.UndoManager.MarkForEditUndo(hole);
                             hole.DrilledCoords = new T3DVector(h._StartPoint._PointX, h._StartPoint._PointY, h._StartPoint._PointZ);
                             hole.DrilledToe = new T3DVector(h._EndPoint._PointX, h._EndPoint._PointY, h._EndPoint._PointZ);
+                            // The drilled length, angle and bearing hold the toe when the hole is recalculated.
+                            var drilled = hole.DrilledToe - hole.DrilledCoords;
+                            hole.DrilledLength = drilled.Magnitude();
+                            hole.DrilledAngle = Math.PI - drilled.VertAngle();
+                            hole.DrilledBearing = (drilled.HorzAngle() + (2 * Math.PI)) % (2 * Math.PI);
                             count++;
                         }
                         blast.UndoManager.CommitTransaction();
