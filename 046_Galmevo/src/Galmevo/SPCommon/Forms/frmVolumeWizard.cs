@@ -80,12 +80,8 @@ namespace Galmevo.SPCommon.Forms
             if (calc == null) return;
             _Filling = true;
             cbMode.SelectedIndex = (int)calc.DesignMode;
-            // Simple volumes take no areas (the calculation holds none), so they have no boundary at depth.
-            if (calc.VolumeCalculationDepth != SPVolumeInstance.VolumeCalculationDepthType.SimpleVolumes)
-            {
-                checkAtDepth.Checked = calc.CalculateAtDepth;
-                spinDepth.Value = Convert.ToDecimal(calc.DownHoleValue.Convert(UnitType.Length));
-            }
+            // UpdateSelection shows the boundary at depth afresh.
+            checkAtDepth.Enabled = false;
             _Filling = false;
             UpdateSelection();
         }
@@ -113,8 +109,18 @@ namespace Galmevo.SPCommon.Forms
             if (blast == null) return;
             var calc = blast.VolumeCalc;
             calc.ForceCalculationIfRequired();
-            checkAtDepth.Enabled = calc.VolumeCalculationDepth != SPVolumeInstance.VolumeCalculationDepthType.SimpleVolumes;
-            spinDepth.Enabled = checkAtDepth.Enabled && checkAtDepth.Checked;
+            // Simple volumes take no areas (the calculation holds none), so they have no boundary at
+            // depth; it is shown again when a mode with areas is picked.
+            bool byArea = calc.VolumeCalculationDepth != SPVolumeInstance.VolumeCalculationDepthType.SimpleVolumes;
+            if (byArea && !checkAtDepth.Enabled)
+            {
+                _Filling = true;
+                checkAtDepth.Checked = calc.CalculateAtDepth;
+                spinDepth.Value = Convert.ToDecimal(calc.DownHoleValue.Convert(UnitType.Length));
+                _Filling = false;
+            }
+            checkAtDepth.Enabled = byArea;
+            spinDepth.Enabled = byArea && checkAtDepth.Checked;
             labelBlastVolume.Text = UnitsMgr.DisplayStrWithUnits(calc.BlastVolume, UnitType.Volume, "N0");
             var selected = blast.GetActiveHoleList(true);
             labelSelectedVolume.Text = selected.Count == 0 ? "None selected"
