@@ -151,7 +151,9 @@ namespace Galmevo.EVLibrary
 
         /// <summary>
         /// Points on rings round the surface's outline, the first ring distance out and each next
-        /// one distance further, spaced along each ring no more than maxSpacing apart. With
+        /// one distance further, spaced along each ring no more than maxSpacing apart, and each
+        /// within its ring's distance and maxSpacing of a data point (an outline edge between data
+        /// points far apart, e.g. one mistyped far off, is not filled along its length). With
         /// includeOriginals the surface's own data points come first; with keepElevation each
         /// grown point takes the level of the nearest data point, else the mean level; with
         /// dropDuplicates a point within a thousandth of maxSpacing of one already made is left out.
@@ -179,8 +181,10 @@ namespace Galmevo.EVLibrary
                         {
                             double f = (double)s / steps;
                             var p = new T3DVector(a.X + f * (b.X - a.X), a.Y + f * (b.Y - a.Y), meanZ);
+                            T3DVector nearest = data.OrderBy(d => T3DVector.Distance2D(d, p)).First();
+                            if (T3DVector.Distance2D(nearest, p) > distance * r + maxSpacing) continue;
                             if (keepElevation)
-                                p.Z = data.OrderBy(d => T3DVector.Distance2D(d, p)).First().Z;
+                                p.Z = nearest.Z;
                             if (dropDuplicates && result.Any(q => T3DVector.Distance2D(q, p) < tol)) continue;
                             result.Add(p);
                         }
