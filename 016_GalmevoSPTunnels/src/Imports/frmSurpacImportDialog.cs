@@ -7,6 +7,8 @@ using Calnoza.WinForms;
 using DevExpress.XtraEditors;
 using Galmevo.EVLibrary;
 using Galmevo.SPCommon;
+using Galmevo.SPCommon.Imports;
+using Galmevo.SPCommon.Imports.Text;
 using Galmevo.SPTunnels.Exports;
 using Galmevo.SPTunnels.Properties;
 using QuateLio;
@@ -272,8 +274,21 @@ namespace Galmevo.SPTunnels.Imports
 			// new or appended?
 			int orgCnt = project.GetCount();
 
-			SPImportSurpacSTR import = new(importDiameters, importIDStringsAsHoleTypes, idStringOfHoleTypeOne);
-			import.ImportSurpacStrFile(project, filename, out int holeCnt, out int hoverCnt, out int stringCnt, out int ignoredCnt);
+			int holeCnt, hoverCnt, stringCnt, ignoredCnt;
+			if (project is SPTBlast)
+			{
+				SPImportSurpacSTR import = new(importDiameters, importIDStringsAsHoleTypes, idStringOfHoleTypeOne);
+				import.ImportSurpacStrFile(project, filename, out holeCnt, out hoverCnt, out stringCnt, out ignoredCnt);
+			}
+			else
+			{
+				// An open-pit blast takes the open-pit importer, with the columns this window's files have
+				// (string number, Y, X, Z, descriptor, -, hole ID, -, diameter in m) and the collar first.
+				var template = new SurpacImportTemplate("", new[] { SPTextImporterFieldType.StringNumber, SPTextImporterFieldType.Y, SPTextImporterFieldType.X, SPTextImporterFieldType.Z,
+					SPTextImporterFieldType.None, SPTextImporterFieldType.None, SPTextImporterFieldType.ID, SPTextImporterFieldType.None, importDiameters ? SPTextImporterFieldType.Diameter : SPTextImporterFieldType.None });
+				new Galmevo.SPCommon.Imports.SPImportSurpacSTR(template) { ImportIDStringsAsHoleTypes = importIDStringsAsHoleTypes, IDStringOfHoleTypeOne = idStringOfHoleTypeOne, ReverseHoleCoordinates = false }
+					.ImportSurpacStrFileAsHoles(project, filename, out holeCnt, out hoverCnt, out stringCnt, out ignoredCnt);
+			}
 
 			// short version
 			if (orgCnt == 0)

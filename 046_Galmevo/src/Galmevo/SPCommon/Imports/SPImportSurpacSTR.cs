@@ -139,12 +139,12 @@ namespace Galmevo.SPCommon.Imports
 		}
 
 		/// <summary>
-		/// Reads holes from a Surpac STR file into a blast in memory
+		/// Reads holes from a Surpac STR file into a blast in memory; a string that makes no hole is read as a point, line or polygon
 		/// </summary>
 		/// <param name="owner">SPBaseBlast object model to add the holes to</param>
 		/// <param name="filename">the surpack STR file to read holes from</param>
 		/// <param name="nHoles">the number of holes read</param>
-		public void ImportSurpacStrFileAsHoles(SPBaseBlast owner, string filename, out int nHoles)
+		public void ImportSurpacStrFileAsHoles(SPBaseBlast owner, string filename, out int nHoles, out int nPoints, out int nLines, out int nPolygons)
 		{
 			this._Blast = owner;
 			_HoleData = null;
@@ -160,7 +160,7 @@ namespace Galmevo.SPCommon.Imports
 			}
 			else if (!frmDefaultHoleProps.Execute(AppUtils.MainForm, out _HoleData,false)) //Not using the "_Template.Diameter" so prompt for diameter
 			{
-				nHoles = 0;
+				nHoles = nPoints = nLines = nPolygons = 0;
 				return;
 			}
 
@@ -195,6 +195,9 @@ namespace Galmevo.SPCommon.Imports
 			owner.RefreshViews(false);
 			owner.LayerManager.LayerByID(2).Visible = true;
 			nHoles = _nHoles;
+			nPoints = _nPoints;
+			nLines = _nLines;
+			nPolygons = _nPolygons;
 		}
 
 		private bool ParseLineAsString(string aLine, List<T3DVector> pointCol, out bool eof)
@@ -440,6 +443,8 @@ namespace Galmevo.SPCommon.Imports
 									newHole.MakeSnapshot(HoleUpdateSource.Import, null, null, "Surpac", false);
 								}
 							}
+							else
+								return ParseLineAsString(aLine, pointCol, out eof);
 						}
 
 					}
@@ -472,6 +477,8 @@ namespace Galmevo.SPCommon.Imports
 							newHole.MakeSnapshot(HoleUpdateSource.Import, null, null, "Surpac", false);
 						}
 					}
+					else
+						return ParseLineAsString(aLine, pointCol, out eof);
 					pointCol.Clear();
 				}
 				else
