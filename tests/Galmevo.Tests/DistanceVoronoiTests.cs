@@ -64,6 +64,52 @@ namespace Galmevo.Tests
             }
         }
 
+        // A hole mistyped 300 km off three holes 4 m by 5 m apart: the volumes are computed (the
+        // Voronoi areas' expanded surface filled the 300 km outline edges and never ended), and Help >
+        // Find Missing Objects lists the far hole and deletes it.
+        [Fact]
+        public void AFarHoleHasTheVolumesComputedAndIsFoundAndDeleted()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                blast.UndoManager.BeginTransaction("Add holes");
+                foreach (var p in new[] { new T3DVector(0, 0, 50), new T3DVector(4, 0, 50), new T3DVector(0, 5, 50), new T3DVector(300000, 0, 50) })
+                    blast.AddHole(p, new T3DVector(p.X, p.Y, 38), new HoleDesignData(), Guid.NewGuid());
+                blast.UndoManager.CommitTransaction();
+                Assert.True(System.Threading.Tasks.Task.Run(() => blast.VolumeCalc.ForceCalculation(new List<string>())).Wait(TimeSpan.FromSeconds(60)), "the volume calculation did not end");
+                Assert.All(blast.Holes().Where(h => h.Coords.X < 10), h => Assert.InRange(((SPHole)h).DesignHoleVolume(), 100, 500));
+                blast.RefreshViews();
+                ((EVOpenGLControl)MainProgramTests.Field(form, "glControl1")).ZoomAll();
+                Application.DoEvents();
+
+                var listed = new List<string>();
+                var before = Application.OpenForms.Cast<Form>().ToList();
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && !before.Contains(x) && x.Text == "Isolated data");
+                        if (f == null)
+                            return;
+                        timer.Stop();
+                        listed.AddRange(f.Controls.OfType<CheckedListBox>().Single().CheckedItems.Cast<object>().Select(i => i.ToString()));
+                        f.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First(b => b.Text == "Delete checked").PerformClick();
+                    };
+                    timer.Start();
+                    ((BarItem)MainProgramTests.Field(form, "mnuHelpFindMissingObjects")).PerformClick();
+                }
+
+                Assert.Equal(new[] { "SPHole (300000.0, 0.0, 50.0)" }, listed);
+                Assert.Equal(3, blast.Holes().Count());
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         private class Pattern : DistanceVoronoi
         {
             public Pattern(double backBreak, double sideBreak, double bearing)
