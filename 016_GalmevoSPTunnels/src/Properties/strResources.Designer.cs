@@ -5331,7 +5331,7 @@ namespace Galmevo.SPTunnels.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to STR import caption.
+        ///   Looks up a localized string similar to Surpac import.
         /// </summary>
         internal static string stSTRImportCaption {
             get {
@@ -5340,7 +5340,7 @@ namespace Galmevo.SPTunnels.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to STR import result: {0}, {1}, {2}, {3}, {4}.
+        ///   Looks up a localized string similar to Imported from {0}: holes {1}, points {2}, lines {3}, polygons {4}..
         /// </summary>
         internal static string stSTRImportResult {
             get {
