@@ -144,6 +144,9 @@ namespace Galmevo.SPCommon.Imports
 		/// <param name="owner">SPBaseBlast object model to add the holes to</param>
 		/// <param name="filename">the surpack STR file to read holes from</param>
 		/// <param name="nHoles">the number of holes read</param>
+		/// <param name="nPoints">number of points read</param>
+		/// <param name="nLines">number of lines read</param>
+		/// <param name="nPolygons">number of polygons read</param>
 		public void ImportSurpacStrFileAsHoles(SPBaseBlast owner, string filename, out int nHoles, out int nPoints, out int nLines, out int nPolygons)
 		{
 			this._Blast = owner;
