@@ -153,10 +153,11 @@ namespace DevExpress.XtraPrinting
     {
       using( Bitmap bmp = new Bitmap( 1, 1 ) )
       using( Graphics g = Graphics.FromImage( bmp ) )
+      using( Font font = TextBrick.DocumentFont( Font ?? new Font( "Tahoma", 8f ) ) )
       {
-        g.PageUnit = GraphicsUnit.Document;
+        // Measured in pixels with the font sized in document units, as text bricks draw it.
         float w = width == int.MaxValue ? float.MaxValue : ToDoc( width );
-        SizeF s = g.MeasureString( text ?? "", Font ?? new Font( "Tahoma", 8f ), new SizeF( w, float.MaxValue ), StringFormat.Value );
+        SizeF s = g.MeasureString( text ?? "", font, new SizeF( w, float.MaxValue ), StringFormat.Value );
         return new SizeF( FromDoc( s.Width ), FromDoc( s.Height ) );
       }
     }

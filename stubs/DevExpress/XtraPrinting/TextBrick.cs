@@ -1,5 +1,6 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using DevExpress.Drawing;
 using DevExpress.Utils;
 
@@ -38,8 +39,20 @@ namespace DevExpress.XtraPrinting
       {
         if( HorzAlignment != HorzAlignment.Default ) f.Alignment = (StringAlignment)( HorzAlignment - 1 );
         if( VertAlignment != VertAlignment.Default ) f.LineAlignment = (StringAlignment)( VertAlignment - 1 );
-        gr.DrawString( Text ?? "", Font ?? new Font( "Tahoma", 8f ), b, Inner( rect ), f );
+        // Text is drawn in pixels through a world transform of the document unit, in a font sized in
+        // document units: libgdiplus (Mono) places and sizes text without the page unit.
+        GraphicsState state = gr.Save();
+        gr.PageUnit = GraphicsUnit.Pixel;
+        gr.ScaleTransform( gr.DpiX / 300f, gr.DpiY / 300f );
+        using( Font font = DocumentFont( Font ?? new Font( "Tahoma", 8f ) ) ) gr.DrawString( Text ?? "", font, b, Inner( rect ), f );
+        gr.Restore( state );
       }
+    }
+
+    /// <summary>The font with its size in document units (1/300 inch), for text drawn or measured in document units.</summary>
+    internal static Font DocumentFont( Font font )
+    {
+      return new Font( font.FontFamily, font.SizeInPoints * 300f / 72f, font.Style, GraphicsUnit.Pixel );
     }
   }
 }

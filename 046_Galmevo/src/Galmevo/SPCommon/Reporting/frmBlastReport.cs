@@ -991,7 +991,9 @@ namespace Galmevo.SPCommon.Reporting
 					{
 						wfrm.ExportDocument(dlgSave.FileName);
 						splashScreenManager.CloseWaitForm();
-						Process.Start(dlgSave.FileName);
+						// Opened as the log files are: Mono refuses to start a document itself.
+						if (Environment.OSVersion.Platform == PlatformID.Win32NT) Process.Start(dlgSave.FileName);
+						else Process.Start(Calnoza.Utils.IO.TextViewer.Program, "\"" + dlgSave.FileName + "\"");
 						return true;
 					}
 					catch (Exception ex)
