@@ -186,12 +186,15 @@ namespace DevExpress.XtraPrinting
       return doc;
     }
 
-    /// <summary>Shows the pages in a print preview dialog.</summary>
+    /// <summary>Shows the pages in a print preview dialog; its Print button prints them through the print dialog.</summary>
     public void PreviewDialog( IWin32Window owner )
     {
       using( PrintPreviewDialog dlg = new PrintPreviewDialog() )
       {
         dlg.Document = CreatePrintDocument();
+        // Mono's preview has a tool bar whose first button (Print) does nothing itself.
+        ToolBar bar = dlg.Controls.OfType<ToolBar>().FirstOrDefault();
+        if( bar != null ) bar.ButtonClick += ( s, e ) => { if( e.Button == bar.Buttons[0] ) PrintDlg(); };
         dlg.ShowDialog( owner );
       }
     }
