@@ -37,12 +37,11 @@ namespace Galmevo.SPCommon.Forms
             CancelButton = close;
         }
 
-        /// <summary>The templates of the report folder as "name.culture".</summary>
+        /// <summary>The templates of the report folder and of Reports beside the exe (where Reporting looks them up) as "name.culture".</summary>
         internal static List<string> ReportNames()
         {
-            if (!Directory.Exists(global::Galmevo.SPReporting.Reporting.ReportFolder))
-                return new List<string>();
-            return Directory.GetFiles(global::Galmevo.SPReporting.Reporting.ReportFolder, "*.frx").Select(Path.GetFileNameWithoutExtension).Where(n => n.Contains('.')).OrderBy(n => n).ToList();
+            return new[] { global::Galmevo.SPReporting.Reporting.ReportFolder, Calnoza.WinForms.AppUtils.ExePath() + global::Galmevo.SPReporting.Reporting.SYSTEM_REPORT_FOLDER }.Where(Directory.Exists)
+                .SelectMany(folder => Directory.GetFiles(folder, "*.frx")).Select(Path.GetFileNameWithoutExtension).Where(n => n.Contains('.')).Distinct().OrderBy(n => n).ToList();
         }
 
         private List<string> Ticked() => _Reports.CheckedItems.Cast<string>().ToList();
