@@ -163,6 +163,94 @@ namespace Galmevo.Tests
 
         private static void Ok(Form dialog) => ((IButtonControl)dialog.AcceptButton).PerformClick();
 
+        /// <summary>
+        /// The folder the PDF queue writes into: PDF in the home of the user's account (cups-pdf's
+        /// Out ${HOME}/PDF), which is not $HOME when that is set to another folder.
+        /// </summary>
+        private static string PdfQueueFolder()
+        {
+            string[] account = System.IO.File.ReadAllLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName);
+            return System.IO.Path.Combine(account[5], "PDF");
+        }
+
+        /// <summary>The text of a PDF (pdftotext).</summary>
+        private static string PdfText(string file)
+        {
+            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string text = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return text;
+            }
+        }
+
+        // Issue 43: File > Print Reports (behind its licence check) lists the templates the build
+        // ships in Reports (beside the exe; here the test host is the exe, so the report folder is
+        // pointed there); the blast holes report, ticked and printed on the default printer (the PDF
+        // queue .ci/run sets up), comes out with the blast's name and a line per hole.
+        [Fact]
+        public void PrintReportsPrintsTheShippedBlastHolesReportToThePdfQueue()
+        {
+            var blast = SmallLoadedBlast();
+            string reports = Galmevo.SPReporting.Reporting.ReportFolder;
+            Galmevo.SPReporting.Reporting.Instance.SetReportFolder(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports"));
+            blast.FileHeader.Title = "Bench 12 North";
+            string folder = PdfQueueFolder();
+            var before = System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "*.pdf").ToList() : new List<string>();
+            var listed = new List<string>();
+            var opened = Application.OpenForms.Cast<Form>().ToList();
+            bool printing = false;
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !opened.Contains(f)).ToList())
+                    {
+                        if (f is frmSelectReportDlg && !printing)
+                        {
+                            printing = true;
+                            CheckedListBox list = All<CheckedListBox>(f).Single();
+                            listed.AddRange(list.Items.Cast<string>());
+                            list.SetItemChecked(list.Items.IndexOf("BlastHoles.en"), true);
+                            // pressed after this tick, so the timer goes on to answer the print dialog
+                            f.BeginInvoke((Action)(() =>
+                            {
+                                All<Button>(f).Single(b => b.Text == "Print").PerformClick();
+                                f.Close();
+                            }));
+                        }
+                        else if (f.Text == "Print")
+                            All<Button>(f).Single(b => b.Text == "OK").PerformClick();
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    frmSelectReportDlg.Execute(null, blast);
+                }
+                finally
+                {
+                    Galmevo.SPReporting.Reporting.Instance.SetReportFolder(reports);
+                }
+            }
+
+            Assert.Contains("BlastHoles.en", listed);
+            string text = "";
+            for (int i = 0; i < 60 && !text.Contains("A2"); i++)
+            {
+                System.Threading.Thread.Sleep(500);
+                string printed = System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "*.pdf").Except(before).FirstOrDefault() : null;
+                if (printed == null)
+                    continue;
+                text = PdfText(printed);
+                if (text.Contains("A2"))
+                    System.IO.File.Delete(printed);
+            }
+            Assert.Contains("Bench 12 North", text);
+            Assert.Contains("A1 ", text);
+            Assert.Contains("A2 ", text);
+        }
+
         // Issue 18: dialogs of SPCommon/Forms the main window opens, each through its Execute as the
         // main window calls it: each shows the values it is given and gives back what was entered.
         [Fact]
