@@ -56,18 +56,46 @@ namespace Galmevo.Tests
         /// <summary>ANFO (800 kg/m³) in 7 m of an 89 mm hole, for both holes.</summary>
         private static readonly double AnfoOfTwoHoles = Math.PI / 4 * 0.089 * 0.089 * 7 * 800 * 2;
 
-        /// <summary>The texts a page of a document holds.</summary>
-        private static List<string> Texts(Page page)
+        /// <summary>The text bricks a page of a document holds, with where they stand (1/300 inch from the paper's corner).</summary>
+        private static List<KeyValuePair<IBrick, System.Drawing.RectangleF>> TextBricks(Page page)
         {
             var bricks = (IEnumerable<KeyValuePair<IBrick, System.Drawing.RectangleF>>)typeof(Page)
                 .GetField("Bricks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-            return bricks.Select(b => b.Key).OfType<TextBrick>().Select(t => t.Text).ToList();
+            return bricks.Where(b => b.Key is TextBrick).ToList();
+        }
+
+        /// <summary>The texts a page of a document holds.</summary>
+        private static List<string> Texts(Page page) => TextBricks(page).Select(b => ((TextBrick)b.Key).Text).ToList();
+
+        /// <summary>
+        /// The dark pixels inside (borders left out) the rectangle of the brick holding the text, on
+        /// the page of the exported PDF rendered at 75 dpi (pdftoppm).
+        /// </summary>
+        private static int InkWhereTheTextStands(string pdf, Page page, int pageNumber, string text)
+        {
+            System.Drawing.RectangleF r = TextBricks(page).First(b => ((TextBrick)b.Key).Text == text).Value;
+            string png = System.IO.Path.ChangeExtension(pdf, null) + "-" + pageNumber;
+            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", $"-r 75 -png -singlefile -f {pageNumber} -l {pageNumber} \"{pdf}\" \"{png}\"") { UseShellExecute = false }))
+                p.WaitForExit();
+            using (var image = new System.Drawing.Bitmap(png + ".png"))
+            {
+                float k = 75f / 300f;
+                var inner = System.Drawing.Rectangle.Round(new System.Drawing.RectangleF(r.X * k, r.Y * k, r.Width * k, r.Height * k));
+                inner.Inflate(-2, -2);
+                int ink = 0;
+                for (int y = inner.Top; y < inner.Bottom; y++)
+                    for (int x = inner.Left; x < inner.Right; x++)
+                        if (image.GetPixel(x, y).GetBrightness() < 0.5f)
+                            ink++;
+                return ink;
+            }
         }
 
         // Issue 18: the blast report of a small blast, its sections laid out as BlastReportManager's
         // CreateDocument lays them: the front page (portrait), then each chosen section on its own
-        // printing system (landscape for the quantities) with its pages appended. The manager
-        // itself reads the printer's PageSettings, which Mono refuses without an installed printer.
+        // printing system (landscape for the quantities) with its pages appended (the manager itself
+        // takes the report wizard as its print viewport). Issue 43: exported as the wizard exports
+        // it, the PDF's page images show the texts where their bricks stand.
         [Fact]
         public void BlastReportOfASmallBlastHasItsPagesWithTheBlastsNameOnTheFirst()
         {
@@ -87,6 +115,19 @@ namespace Galmevo.Tests
             Assert.Contains("20.0m", Texts(report.Pages[1]));
             List<string> quantities = Texts(report.Pages[2]);
             Assert.Equal(AnfoOfTwoHoles.ToString("f1"), quantities[quantities.IndexOf("ANFO, 0.80") + 1]);
+
+            string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BlastReport" + Guid.NewGuid().ToString("N") + ".pdf");
+            try
+            {
+                report.ExportToPdf(pdf);
+                Assert.True(InkWhereTheTextStands(pdf, report.Pages[0], 1, "Bench 12 North") > 20);
+                Assert.True(InkWhereTheTextStands(pdf, report.Pages[2], 3, AnfoOfTwoHoles.ToString("f1")) > 20);
+            }
+            finally
+            {
+                foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(pdf) + "*"))
+                    System.IO.File.Delete(file);
+            }
         }
 
         // Issue 18: the quantities window, opened and attached to the blast as the main window's
