@@ -23,9 +23,16 @@ namespace DevExpress.XtraPrinting
     internal int Number { get; set; } = 1;
     internal int Count { get; set; } = 1;
 
+    /// <summary>
+    /// The unit text bricks draw their text in while a page is drawn: libgdiplus draws text in the
+    /// device's own unit, pixels on a bitmap (and a preview), points on a printer's page.
+    /// </summary>
+    internal static GraphicsUnit TextUnit { get; private set; } = GraphicsUnit.Pixel;
+
     /// <summary>Paints the page on a Graphics whose unit the page sets to the document unit.</summary>
-    internal void Draw( Graphics gr )
+    internal void Draw( Graphics gr, GraphicsUnit textUnit = GraphicsUnit.Pixel )
     {
+      TextUnit = textUnit;
       gr.PageUnit = GraphicsUnit.Document;
       foreach( KeyValuePair<IBrick, RectangleF> b in Bricks )
       {

@@ -179,7 +179,7 @@ namespace DevExpress.XtraPrinting
         {
           // The printer's origin is the printable area; move back to the paper's corner.
           if( !doc.OriginAtMargins ) e.Graphics.TranslateTransform( -e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY );
-          Pages[next++].Draw( e.Graphics );
+          Pages[next++].Draw( e.Graphics, doc.PrintController.IsPreview ? GraphicsUnit.Pixel : GraphicsUnit.Point );
         }
         e.HasMorePages = next < Pages.Count;
       };

@@ -39,11 +39,11 @@ namespace DevExpress.XtraPrinting
       {
         if( HorzAlignment != HorzAlignment.Default ) f.Alignment = (StringAlignment)( HorzAlignment - 1 );
         if( VertAlignment != VertAlignment.Default ) f.LineAlignment = (StringAlignment)( VertAlignment - 1 );
-        // Text is drawn in pixels through a world transform of the document unit, in a font sized in
-        // document units: libgdiplus (Mono) places and sizes text without the page unit.
+        // Text is drawn in the page's text unit through a world transform of the document unit, in a
+        // font sized in document units: libgdiplus (Mono) places and sizes text without the page unit.
         GraphicsState state = gr.Save();
-        gr.PageUnit = GraphicsUnit.Pixel;
-        gr.ScaleTransform( gr.DpiX / 300f, gr.DpiY / 300f );
+        gr.PageUnit = Page.TextUnit;
+        gr.ScaleTransform( ( Page.TextUnit == GraphicsUnit.Point ? 72f : gr.DpiX ) / 300f, ( Page.TextUnit == GraphicsUnit.Point ? 72f : gr.DpiY ) / 300f );
         using( Font font = DocumentFont( Font ?? new Font( "Tahoma", 8f ) ) ) gr.DrawString( Text ?? "", font, b, Inner( rect ), f );
         gr.Restore( state );
       }
