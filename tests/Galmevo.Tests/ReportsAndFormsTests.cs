@@ -56,18 +56,46 @@ namespace Galmevo.Tests
         /// <summary>ANFO (800 kg/m³) in 7 m of an 89 mm hole, for both holes.</summary>
         private static readonly double AnfoOfTwoHoles = Math.PI / 4 * 0.089 * 0.089 * 7 * 800 * 2;
 
-        /// <summary>The texts a page of a document holds.</summary>
-        private static List<string> Texts(Page page)
+        /// <summary>The text bricks a page of a document holds, with where they stand (1/300 inch from the paper's corner).</summary>
+        private static List<KeyValuePair<IBrick, System.Drawing.RectangleF>> TextBricks(Page page)
         {
             var bricks = (IEnumerable<KeyValuePair<IBrick, System.Drawing.RectangleF>>)typeof(Page)
                 .GetField("Bricks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-            return bricks.Select(b => b.Key).OfType<TextBrick>().Select(t => t.Text).ToList();
+            return bricks.Where(b => b.Key is TextBrick).ToList();
+        }
+
+        /// <summary>The texts a page of a document holds.</summary>
+        private static List<string> Texts(Page page) => TextBricks(page).Select(b => ((TextBrick)b.Key).Text).ToList();
+
+        /// <summary>
+        /// The dark pixels inside (borders left out) the rectangle of the brick holding the text, on
+        /// the page of the exported PDF rendered at 75 dpi (pdftoppm).
+        /// </summary>
+        private static int InkWhereTheTextStands(string pdf, Page page, int pageNumber, string text)
+        {
+            System.Drawing.RectangleF r = TextBricks(page).First(b => ((TextBrick)b.Key).Text == text).Value;
+            string png = System.IO.Path.ChangeExtension(pdf, null) + "-" + pageNumber;
+            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", $"-r 75 -png -singlefile -f {pageNumber} -l {pageNumber} \"{pdf}\" \"{png}\"") { UseShellExecute = false }))
+                p.WaitForExit();
+            using (var image = new System.Drawing.Bitmap(png + ".png"))
+            {
+                float k = 75f / 300f;
+                var inner = System.Drawing.Rectangle.Round(new System.Drawing.RectangleF(r.X * k, r.Y * k, r.Width * k, r.Height * k));
+                inner.Inflate(-2, -2);
+                int ink = 0;
+                for (int y = inner.Top; y < inner.Bottom; y++)
+                    for (int x = inner.Left; x < inner.Right; x++)
+                        if (image.GetPixel(x, y).GetBrightness() < 0.5f)
+                            ink++;
+                return ink;
+            }
         }
 
         // Issue 18: the blast report of a small blast, its sections laid out as BlastReportManager's
         // CreateDocument lays them: the front page (portrait), then each chosen section on its own
-        // printing system (landscape for the quantities) with its pages appended. The manager
-        // itself reads the printer's PageSettings, which Mono refuses without an installed printer.
+        // printing system (landscape for the quantities) with its pages appended (the manager itself
+        // takes the report wizard as its print viewport). Issue 43: exported as the wizard exports
+        // it, the PDF's page images show the texts where their bricks stand.
         [Fact]
         public void BlastReportOfASmallBlastHasItsPagesWithTheBlastsNameOnTheFirst()
         {
@@ -87,6 +115,19 @@ namespace Galmevo.Tests
             Assert.Contains("20.0m", Texts(report.Pages[1]));
             List<string> quantities = Texts(report.Pages[2]);
             Assert.Equal(AnfoOfTwoHoles.ToString("f1"), quantities[quantities.IndexOf("ANFO, 0.80") + 1]);
+
+            string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BlastReport" + Guid.NewGuid().ToString("N") + ".pdf");
+            try
+            {
+                report.ExportToPdf(pdf);
+                Assert.True(InkWhereTheTextStands(pdf, report.Pages[0], 1, "Bench 12 North") > 20);
+                Assert.True(InkWhereTheTextStands(pdf, report.Pages[2], 3, AnfoOfTwoHoles.ToString("f1")) > 20);
+            }
+            finally
+            {
+                foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(pdf) + "*"))
+                    System.IO.File.Delete(file);
+            }
         }
 
         // Issue 18: the quantities window, opened and attached to the blast as the main window's
@@ -162,6 +203,94 @@ namespace Galmevo.Tests
         }
 
         private static void Ok(Form dialog) => ((IButtonControl)dialog.AcceptButton).PerformClick();
+
+        /// <summary>
+        /// The folder the PDF queue writes into: PDF in the home of the user's account (cups-pdf's
+        /// Out ${HOME}/PDF), which is not $HOME when that is set to another folder.
+        /// </summary>
+        private static string PdfQueueFolder()
+        {
+            string[] account = System.IO.File.ReadAllLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName);
+            return System.IO.Path.Combine(account[5], "PDF");
+        }
+
+        /// <summary>The text of a PDF (pdftotext).</summary>
+        private static string PdfText(string file)
+        {
+            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string text = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return text;
+            }
+        }
+
+        // Issue 43: File > Print Reports (behind its licence check) lists the templates the build
+        // ships in Reports (beside the exe; here the test host is the exe, so the report folder is
+        // pointed there); the blast holes report, ticked and printed on the default printer (the PDF
+        // queue .ci/run sets up), comes out with the blast's name and a line per hole.
+        [Fact]
+        public void PrintReportsPrintsTheShippedBlastHolesReportToThePdfQueue()
+        {
+            var blast = SmallLoadedBlast();
+            string reports = Galmevo.SPReporting.Reporting.ReportFolder;
+            Galmevo.SPReporting.Reporting.Instance.SetReportFolder(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports"));
+            blast.FileHeader.Title = "Bench 12 North";
+            string folder = PdfQueueFolder();
+            var before = System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "*.pdf").ToList() : new List<string>();
+            var listed = new List<string>();
+            var opened = Application.OpenForms.Cast<Form>().ToList();
+            bool printing = false;
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !opened.Contains(f)).ToList())
+                    {
+                        if (f is frmSelectReportDlg && !printing)
+                        {
+                            printing = true;
+                            CheckedListBox list = All<CheckedListBox>(f).Single();
+                            listed.AddRange(list.Items.Cast<string>());
+                            list.SetItemChecked(list.Items.IndexOf("BlastHoles.en"), true);
+                            // pressed after this tick, so the timer goes on to answer the print dialog
+                            f.BeginInvoke((Action)(() =>
+                            {
+                                All<Button>(f).Single(b => b.Text == "Print").PerformClick();
+                                f.Close();
+                            }));
+                        }
+                        else if (f.Text == "Print")
+                            All<Button>(f).Single(b => b.Text == "OK").PerformClick();
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    frmSelectReportDlg.Execute(null, blast);
+                }
+                finally
+                {
+                    Galmevo.SPReporting.Reporting.Instance.SetReportFolder(reports);
+                }
+            }
+
+            Assert.Contains("BlastHoles.en", listed);
+            string text = "";
+            for (int i = 0; i < 60 && !text.Contains("A2"); i++)
+            {
+                System.Threading.Thread.Sleep(500);
+                string printed = System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "*.pdf").Except(before).FirstOrDefault() : null;
+                if (printed == null)
+                    continue;
+                text = PdfText(printed);
+                if (text.Contains("A2"))
+                    System.IO.File.Delete(printed);
+            }
+            Assert.Contains("Bench 12 North", text);
+            Assert.Contains("A1 ", text);
+            Assert.Contains("A2 ", text);
+        }
 
         // Issue 18: dialogs of SPCommon/Forms the main window opens, each through its Execute as the
         // main window calls it: each shows the values it is given and gives back what was entered.

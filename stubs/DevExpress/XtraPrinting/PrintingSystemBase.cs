@@ -179,19 +179,22 @@ namespace DevExpress.XtraPrinting
         {
           // The printer's origin is the printable area; move back to the paper's corner.
           if( !doc.OriginAtMargins ) e.Graphics.TranslateTransform( -e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY );
-          Pages[next++].Draw( e.Graphics );
+          Pages[next++].Draw( e.Graphics, doc.PrintController.IsPreview ? GraphicsUnit.Pixel : GraphicsUnit.Point );
         }
         e.HasMorePages = next < Pages.Count;
       };
       return doc;
     }
 
-    /// <summary>Shows the pages in a print preview dialog.</summary>
+    /// <summary>Shows the pages in a print preview dialog; its Print button prints them through the print dialog.</summary>
     public void PreviewDialog( IWin32Window owner )
     {
       using( PrintPreviewDialog dlg = new PrintPreviewDialog() )
       {
         dlg.Document = CreatePrintDocument();
+        // Mono's preview has a tool bar whose first button (Print) does nothing itself.
+        ToolBar bar = dlg.Controls.OfType<ToolBar>().FirstOrDefault();
+        if( bar != null ) bar.ButtonClick += ( s, e ) => { if( e.Button == bar.Buttons[0] ) PrintDlg(); };
         dlg.ShowDialog( owner );
       }
     }
