@@ -331,9 +331,9 @@ namespace Galmevo.Tests
         /// <summary>
         /// Opens a prediction window as the main window's command does and, once it shows, runs
         /// its calculate button and hands back the result line it shows; boxes it opens are
-        /// answered OK and their texts kept.
+        /// answered OK and their texts kept; look sees the window's fields before and after.
         /// </summary>
-        private static string RunPrediction<TForm>(Action open, List<string> boxes) where TForm : Form
+        private static string RunPrediction<TForm>(Action open, List<string> boxes, Action<Func<string, Control>, bool> look = null) where TForm : Form
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
             string result = null;
@@ -355,9 +355,11 @@ namespace Galmevo.Tests
                         return;
                     calc.Stop();
                     Control Field(string name) => (Control)typeof(TForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                    look?.Invoke(Field, false);
                     // The button's click as the user gives it (PerformClick needs the button on the page in view).
                     typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field("btnCalculate"), new object[] { EventArgs.Empty });
                     result = Field("labelPPVResult").Text;
+                    look?.Invoke(Field, true);
                     window.Close();
                 };
                 answer.Start();
@@ -486,6 +488,41 @@ namespace Galmevo.Tests
                     T3DVector.Distance3D(T3DVector.FindIntermediate(h.Coords, h.ToePt, c.MidLocation), monitor.Coords) / Math.Sqrt(c.ExplWeight))).Min();
                 double expected = monitor.VibModelData.VIB_ScaleA * Math.Pow(closest, -monitor.VibModelData.VIB_ScaleB);
                 Assert.InRange(Leading(shown), expected * 0.98, expected * 1.02);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        });
+
+        // The vibration window as a user meets it: Calculate and the result line on the page it
+        // opens at, Select Waveform File on a page whose tab is shown, and the result still in
+        // view once the calculation has added the charts' pages.
+        [Fact]
+        public void VibrationWindowKeepsSeedCalculateAndResultWithinReach() => Premium(blast =>
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "vibw-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                blast.DataFileMgr.Filename = Path.Combine(dir, "reach.spb");
+                SPMonitorPointClass monitor = SmallTimedBlast(blast, new T3DVector(105, 0, 100));
+                monitor.VibSeedFileName = Path.Combine(dir, "seed.txt");
+                File.WriteAllLines(monitor.VibSeedFileName, new[] { "time s, radial, transverse, vertical" }.Concat(Enumerable.Range(0, 32).Select(i =>
+                    string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},0,0", i * 0.001, Math.Sin(2 * Math.PI * 40 * i * 0.001)))));
+                monitor.SeedType = MonitorSeedType.SeedInVelocity;
+
+                var seen = new List<string>();
+                string shown = RunPrediction<frmLocalVibrationPrediction>(() => frmLocalVibrationPrediction.Execute(null, blast, false), new List<string>(), (field, calculated) =>
+                {
+                    Control select = field("btnSelectWaveformFile"), page = select;
+                    while (!(page is TabPage)) page = page.Parent;
+                    seen.Add(calculated ? "result " + field("labelPPVResult").Visible
+                        : "calculate " + field("btnCalculate").Visible + " result " + field("labelPPVResult").Visible + " seed tab " + ((TabControl)field("xtraTabControl1")).TabPages.Contains((TabPage)page));
+                });
+
+                Assert.Equal(new[] { "calculate True result True seed tab True", "result True" }, seen);
+                Assert.True(shown != null && char.IsDigit(shown[0]), shown);
             }
             finally
             {

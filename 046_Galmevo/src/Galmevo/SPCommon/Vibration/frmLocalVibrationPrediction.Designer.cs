@@ -551,11 +551,13 @@ namespace Galmevo.SPCommon.Vibration
             this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 5", DevExpress.XtraCharts.ViewType.SwiftPlot));
             this.chartSpectrum.Series.Add(new DevExpress.XtraCharts.Series("chartSpectrum 1", DevExpress.XtraCharts.ViewType.SwiftPlot));
             this.chartResults.Titles.Add(new DevExpress.XtraCharts.ChartTitle());
+            // The histogram alone until another graph view is chosen.
+            this.chartResults.Series[1].Visible = false;
+            this.chartResults.Series[2].Visible = false;
             this.rgBinResolution.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "0.01"), new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "0.1"), new DevExpress.XtraEditors.Controls.RadioGroupItem(2, "1"), new DevExpress.XtraEditors.Controls.RadioGroupItem(3, "10"), new DevExpress.XtraEditors.Controls.RadioGroupItem(4, "100"), new DevExpress.XtraEditors.Controls.RadioGroupItem(5, "1000"), new DevExpress.XtraEditors.Controls.RadioGroupItem(6, "Custom") });
             this.radioGraphView.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "Histogram"), new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "Cumulative probability") });
             this.radioFileGenerationMode.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "Simulate"), new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "From file") });
             this.radioFileGenerationMode.SelectedIndex = 0;
-            this.radioGraphView.SelectedIndex = 0;
             this.ResumeLayout(false);
         }
     }
