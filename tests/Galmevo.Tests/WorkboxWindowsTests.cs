@@ -132,6 +132,7 @@ namespace Galmevo.Tests
                 for (int i = 0; i < 3; i++)
                     holes.Add(Add(blast, new T3DVector(5 * i + 2.5 * (row % 2), 4 * row, 100), new T3DVector(5 * i + 2.5 * (row % 2), 4 * row, 90), 90));
             blast.UndoManager.CommitTransaction();
+            blast.RefreshViews(false); // as the tools that add holes do: the volumes follow the blast's refresh
             blast.Holes().ToList().ForEach(h => h.Selected = h == holes[4]);
 
             var box = OpenWorkbox<frmVolumeWizard>(form, "mnuVolumeTool");
