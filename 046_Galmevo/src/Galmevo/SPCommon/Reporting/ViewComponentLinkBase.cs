@@ -68,8 +68,11 @@ namespace Galmevo.SPCommon.Reporting
 			using( Graphics g = Graphics.FromImage( image ) )
 			{
 				g.Clear( Color.White );
-				Rectangle rect = new Rectangle( 0, 0, w, h );
+				// The viewport's print region and scale are in document units (1/300 inch), as the report sets them.
+				g.ScaleTransform( 96f / 300f, 96f / 300f );
+				Rectangle rect = new Rectangle( 0, 0, w * 300 / 96, h * 300 / 96 );
 				if( _Blast != null && _Viewport != null ) RenderView( g, rect );
+				g.ResetTransform();
 				if( _ShowNorth && _Viewport != null ) frmPrintMgrToolBox.PrintNorth( g, new Rectangle( 10, 10, 100, 100 ), _Viewport );
 			}
 			gr.DrawImage( image, new RectangleF( 0, titleHeight, w, h ) );

@@ -790,10 +790,11 @@ namespace Galmevo.SPCommon.Reporting
 			_PaperKind = (cbxPageSize.SelectedItem as ListItemHelper<PaperKind>).Payload;
 
 			// The PaperSize object is taken from the current printer's own list so it matches that
-			// printer. If no entry has this kind, the previous paper size stays.
+			// printer. If no entry has this kind and name (a printer may list several sizes of kind Custom),
+			// the previous paper size stays.
 			foreach (PaperSize item in _PrintDocument.PrinterSettings.PaperSizes)
 			{
-				if (item.Kind == _PaperKind)
+				if (item.Kind == _PaperKind && item.PaperName == _PageSize)
 				{
 					// Specify default paper size. 
 					_PageSettings.PaperSize = item;
@@ -924,7 +925,7 @@ namespace Galmevo.SPCommon.Reporting
 
 		/// <summary>
 		/// Returns an empty rectangle when there is no print document or the printer lacks this
-		/// paper kind. Callers then treat the height as 0.
+		/// paper kind and name. Callers then treat the height as 0.
 		/// </summary>
 		private RectangleF PagePhysicalSize(PaperKind papersize)
 		{
@@ -935,7 +936,7 @@ namespace Galmevo.SPCommon.Reporting
 
 			foreach (PaperSize item in _PrintDocument.PrinterSettings.PaperSizes)
 			{
-				if (item.Kind == papersize)
+				if (item.Kind == papersize && item.PaperName == _PageSize)
 				{
 					return new RectangleF(0, 0, item.Width, item.Height);
 				}
@@ -953,7 +954,7 @@ namespace Galmevo.SPCommon.Reporting
 		{
 			foreach (PaperSize item in _PrintDocument.PrinterSettings.PaperSizes)
 			{
-				if (item.Kind == papersize)
+				if (item.Kind == papersize && item.PaperName == _PageSize)
 				{
 					_PrintDocument.DefaultPageSettings.PaperSize = item;
 					var bounds = _PrintDocument.DefaultPageSettings.Bounds;
