@@ -143,6 +143,9 @@ namespace FastReport
             using (PrintDocument document = CreateDocument())
             using (var dialog = new PrintPreviewDialog { Document = document, Text = FileName ?? "" })
             {
+                // Mono's preview has a tool bar whose first button (Print) does nothing itself.
+                ToolBar bar = dialog.Controls.OfType<ToolBar>().FirstOrDefault();
+                if (bar != null) bar.ButtonClick += (s, e) => { if (e.Button == bar.Buttons[0]) PrintPrepared(); };
                 dialog.ShowDialog();
             }
         }
