@@ -16,6 +16,8 @@ using Xunit;
 
 namespace Galmevo.Tests
 {
+    // With the cloud tests: one test makes the main window, as they do.
+    [Collection("Cloud")]
     public class ReportsAndFormsTests
     {
         public ReportsAndFormsTests()
@@ -290,6 +292,80 @@ namespace Galmevo.Tests
             Assert.Contains("Bench 12 North", text);
             Assert.Contains("A1 ", text);
             Assert.Contains("A2 ", text);
+        }
+
+        // Issue 43: File > Print > Blast Report from its item on the main window's blast, with a map
+        // section ticked and the wizard stepped through with Next on the PDF printer's A4 (which the
+        // queue lists as a paper of kind Custom): Finish writes the PDF without an error box, and its
+        // map page shows the holes of the plan.
+        [Fact]
+        public void BlastReportWithAMapSectionWritesThePlanPage()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            string pdf = System.IO.Path.Combine(BlastFilesMenuTests.DialogFolder(), "Map.pdf");
+            var boxes = new List<string>();
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                blast.UndoManager.BeginTransaction("Add holes");
+                foreach (double x in new[] { 0.0, 5.0 })
+                    blast.AddHole(new T3DVector(x, 0, 100), new T3DVector(x, 0, 90), new HoleDesignData(), Guid.Empty);
+                blast.UndoManager.CommitTransaction();
+                blast.RefreshViews();
+                ((DevExpress.XtraBars.BarItem)MainProgramTests.Field(form, "mnuFilePrintBlastReport")).PerformClick();
+                frmBlastReport wizard = Application.OpenForms.OfType<frmBlastReport>().Single();
+                ((DevExpress.XtraEditors.CheckEdit)typeof(frmBlastReport).GetField("checkViewsTemperature", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).Checked = true;
+                for (int page = 1; page < 5; page++)
+                    All<Button>(wizard).Single(b => b.Text.StartsWith("Next")).PerformClick();
+                var opened = Application.OpenForms.Cast<Form>().ToList();
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    // The save dialog gets the file; any other box is noted and closed.
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !opened.Contains(f)).ToList())
+                        {
+                            opened.Add(f);
+                            if (f.GetType().FullName.Contains("CommonDialog"))
+                            {
+                                All<ComboBox>(f).First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = pdf;
+                                f.BeginInvoke((Action)All<Button>(f).First(b => b.Text.Replace("&", "") == "Save").PerformClick);
+                            }
+                            else
+                            {
+                                boxes.Add(f.Text);
+                                f.DialogResult = DialogResult.OK;
+                            }
+                        }
+                    };
+                    timer.Start();
+                    All<Button>(wizard).Single(b => b.Text.Replace("&", "") == "Finish").PerformClick();
+                }
+
+                Assert.Empty(boxes);
+                string png = System.IO.Path.ChangeExtension(pdf, null);
+                using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", $"-r 75 -png -singlefile -f 2 -l 2 \"{pdf}\" \"{png}\"") { UseShellExecute = false }))
+                    p.WaitForExit();
+                using (var image = new System.Drawing.Bitmap(png + ".png"))
+                {
+                    // The two holes and their labels, 5 m apart about the middle of the page (below the
+                    // title and north arrow), on the page's scale.
+                    var holes = new List<int>();
+                    for (int y = image.Height / 4; y < image.Height * 3 / 4; y++)
+                        for (int x = 0; x < image.Width; x++)
+                            if (image.GetPixel(x, y).GetBrightness() < 0.5f)
+                                holes.Add(x);
+                    Assert.NotEmpty(holes);
+                    Assert.InRange(holes.Max() - holes.Min(), 5, image.Width / 3);
+                }
+            }
+            finally
+            {
+                foreach (frmBlastReport wizard in Application.OpenForms.OfType<frmBlastReport>().ToList())
+                    wizard.Close();
+                MainProgramTests.Dispose(form);
+                System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(pdf), true);
+            }
         }
 
         // Issue 18: dialogs of SPCommon/Forms the main window opens, each through its Execute as the
