@@ -113,6 +113,51 @@ namespace Galmevo.Tests
             }
         }
 
+        // Edit > Edit, Loading tab, Edit Loading on a hole whose lower deck is a stratum: the strata
+        // column names it (deck strata 1 is the stratum from intercept A), not its bare number.
+        [Fact]
+        public void LoadingEditorNamesAStrataDecksStratum()
+        {
+            var variant = QuateLio.SPFeatures.Variant;
+            QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusPrem; // its horizons show the strata
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                blast.UndoManager.BeginTransaction("Add hole");
+                var hole = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 127, Length = 10 };
+                loading.SetStrata(loading.AddDeck(1, HoleDeckType.Standard), true);
+                hole.Loading = loading;
+                blast.UndoManager.CommitTransaction();
+                hole.Selected = true;
+
+                var shown = new List<string>();
+                ClickAnswering(form, "mnuEditEdit", f =>
+                {
+                    object Of(string field) => f.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
+                    if (f.GetType().Name == "frmEditHoleDlg")
+                    {
+                        ((DevExpress.XtraTab.XtraTabControl)Of("xtraTabControl1")).SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)Of("xtraTabLoading");
+                        Press((Control)Of("btnEditLoading"));
+                    }
+                    else if (f.GetType().Name == "frmEditLoadingDlg")
+                    {
+                        var view = (GridView)Of("gridExplView");
+                        shown.AddRange(Enumerable.Range(0, view.RowCount).Select(r => view.GetRowCellDisplayText(r, view.Columns["DisplayStrata"])));
+                    }
+                    Press(All(f).First(c => c.Text.Replace("&", "") == "Cancel"));
+                });
+
+                Assert.Equal(new[] { "None", "Strata A" }, shown);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+                QuateLio.SPFeatures.Variant = variant;
+            }
+        }
+
         // Tools > Holes > Set Loading F of 1.2 on a hole of 10 m of ANFO in 127 mm: the charge and
         // the blast's quantity grow from pi/4 x 0.127^2 x 800 x 10 = 101.3 kg by 1.2 (the
         // quantities were left as they were before).
