@@ -76,7 +76,7 @@ namespace DevExpress.XtraEditors.Repository
 
     internal override string FormatValue( object value, string text )
     {
-      return LookUpList.FindByValue( this, value ) != null ? GetDisplayText( value ) : text;
+      return GetDisplayText( value );
     }
   }
 }
