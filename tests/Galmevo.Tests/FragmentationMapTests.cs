@@ -34,6 +34,7 @@ namespace Galmevo.Tests
         {
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
             var boxes = new List<string>();
+            List<string> shown = null;
             try
             {
                 var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
@@ -73,7 +74,9 @@ namespace Galmevo.Tests
                             }
                             f.BeginInvoke(new Action(() =>
                             {
-                                ((GridView)Field(f, "gridView1")).SetRowCellValue(0, "RockId", granite.GlobalId);
+                                var view = (GridView)Field(f, "gridView1");
+                                view.SetRowCellValue(0, "RockId", granite.GlobalId);
+                                shown = Enumerable.Range(0, 2).Select(r => view.GetRowCellDisplayText(r, view.Columns["RockId"])).ToList();
                                 var watch = Stopwatch.StartNew();
                                 while (blast.FragmentationModelling.MaterialTypeMgr.Map[0].Rock.Name != "Granite" && watch.Elapsed.TotalSeconds < 10)
                                     Application.DoEvents();
@@ -87,6 +90,8 @@ namespace Galmevo.Tests
                 }
 
                 Assert.Empty(boxes);
+                // The picked rock shows its name; the base case's own rock, not in the library, shows no text (not its id).
+                Assert.Equal(new[] { "Granite", "" }, shown);
                 var results = blast.FragmentationModelling.Results.Results;
                 Assert.Equal(4, results.Count);
                 Assert.All(results, r => Assert.Equal(27.95, r.SwebrecX50, 2));
