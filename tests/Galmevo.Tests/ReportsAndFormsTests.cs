@@ -294,16 +294,54 @@ namespace Galmevo.Tests
             Assert.Contains("A2 ", text);
         }
 
+        /// <summary>
+        /// Opens the blast report wizard from the main window's item, ticks the box, steps it through
+        /// with Next on the PDF printer's A4 (which the queue lists as a paper of kind Custom) and
+        /// Finishes into the file; gives back the titles of any other boxes (noted and closed).
+        /// </summary>
+        private static List<string> WriteBlastReport(SPMainForm form, string item, string box, string pdf)
+        {
+            var boxes = new List<string>();
+            ((DevExpress.XtraBars.BarItem)MainProgramTests.Field(form, item)).PerformClick();
+            frmBlastReport wizard = Application.OpenForms.OfType<frmBlastReport>().Single();
+            ((DevExpress.XtraEditors.CheckEdit)typeof(frmBlastReport).GetField(box, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).Checked = true;
+            for (int page = 1; page < 5; page++)
+                All<Button>(wizard).Single(b => b.Text.StartsWith("Next")).PerformClick();
+            var opened = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                // The save dialog gets the file; any other box is noted and closed.
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !opened.Contains(f)).ToList())
+                    {
+                        opened.Add(f);
+                        if (f.GetType().FullName.Contains("CommonDialog"))
+                        {
+                            All<ComboBox>(f).First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = pdf;
+                            f.BeginInvoke((Action)All<Button>(f).First(b => b.Text.Replace("&", "") == "Save").PerformClick);
+                        }
+                        else
+                        {
+                            boxes.Add(f.Text);
+                            f.DialogResult = DialogResult.OK;
+                        }
+                    }
+                };
+                timer.Start();
+                All<Button>(wizard).Single(b => b.Text.Replace("&", "") == "Finish").PerformClick();
+            }
+            return boxes;
+        }
+
         // Issue 43: File > Print > Blast Report from its item on the main window's blast, with a map
-        // section ticked and the wizard stepped through with Next on the PDF printer's A4 (which the
-        // queue lists as a paper of kind Custom): Finish writes the PDF without an error box, and its
-        // map page shows the holes of the plan.
+        // section ticked: Finish writes the PDF without an error box, and its map page shows the holes
+        // of the plan.
         [Fact]
         public void BlastReportWithAMapSectionWritesThePlanPage()
         {
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
             string pdf = System.IO.Path.Combine(BlastFilesMenuTests.DialogFolder(), "Map.pdf");
-            var boxes = new List<string>();
             try
             {
                 var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
@@ -312,37 +350,8 @@ namespace Galmevo.Tests
                     blast.AddHole(new T3DVector(x, 0, 100), new T3DVector(x, 0, 90), new HoleDesignData(), Guid.Empty);
                 blast.UndoManager.CommitTransaction();
                 blast.RefreshViews();
-                ((DevExpress.XtraBars.BarItem)MainProgramTests.Field(form, "mnuFilePrintBlastReport")).PerformClick();
-                frmBlastReport wizard = Application.OpenForms.OfType<frmBlastReport>().Single();
-                ((DevExpress.XtraEditors.CheckEdit)typeof(frmBlastReport).GetField("checkViewsTemperature", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard)).Checked = true;
-                for (int page = 1; page < 5; page++)
-                    All<Button>(wizard).Single(b => b.Text.StartsWith("Next")).PerformClick();
-                var opened = Application.OpenForms.Cast<Form>().ToList();
-                using (var timer = new Timer { Interval = 200 })
-                {
-                    // The save dialog gets the file; any other box is noted and closed.
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !opened.Contains(f)).ToList())
-                        {
-                            opened.Add(f);
-                            if (f.GetType().FullName.Contains("CommonDialog"))
-                            {
-                                All<ComboBox>(f).First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = pdf;
-                                f.BeginInvoke((Action)All<Button>(f).First(b => b.Text.Replace("&", "") == "Save").PerformClick);
-                            }
-                            else
-                            {
-                                boxes.Add(f.Text);
-                                f.DialogResult = DialogResult.OK;
-                            }
-                        }
-                    };
-                    timer.Start();
-                    All<Button>(wizard).Single(b => b.Text.Replace("&", "") == "Finish").PerformClick();
-                }
 
-                Assert.Empty(boxes);
+                Assert.Empty(WriteBlastReport(form, "mnuFilePrintBlastReport", "checkViewsTemperature", pdf));
                 string png = System.IO.Path.ChangeExtension(pdf, null);
                 using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", $"-r 75 -png -singlefile -f 2 -l 2 \"{pdf}\" \"{png}\"") { UseShellExecute = false }))
                     p.WaitForExit();
@@ -365,6 +374,61 @@ namespace Galmevo.Tests
                     wizard.Close();
                 MainProgramTests.Dispose(form);
                 System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(pdf), true);
+            }
+        }
+
+        // Issue 50: BlastIQ > Blast Report of a blast linked to its plan on the local service writes
+        // the BlastIQ report: after its front page, the notes page with a sub-heading band (user,
+        // device, time) over each of the plan's two notes.
+        [Fact]
+        public void BlastIqBlastReportHasThePlansNotesOnTheirPage()
+        {
+            using (var service = new CloudServiceFixture())
+            {
+                SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+                string pdf = System.IO.Path.Combine(BlastFilesMenuTests.DialogFolder(), "BlastIq.pdf");
+                try
+                {
+                    Guid site = Guid.NewGuid(), plan;
+                    using (var client = CloudMenuTests.Client())
+                    {
+                        plan = (Guid)Newtonsoft.Json.Linq.JObject.Parse(client.PostAsync(CloudMenuTests.Api + site + "/plans", new System.Net.Http.StringContent("{\"name\":\"Bench 9\"}", System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result)["id"];
+                        foreach (string note in new[] { "Wet holes on row 2", "Hard toe at A3" })
+                            Assert.True(client.PostAsync(CloudMenuTests.Api + site + "/plans/" + plan + "/notes", new System.Net.Http.StringContent("{\"note\":\"" + note + "\"}", System.Text.Encoding.UTF8, "application/json")).Result.IsSuccessStatusCode);
+                    }
+                    ((SPBlast)MainProgramTests.Field(form, "_Project")).BlastHeader.CosmosSettings = new BlastCosmosSettings { SiteID = site, PlanID = plan };
+
+                    Assert.Empty(WriteBlastReport(form, "mnuBlastIqBlastReport", "checkViewsBlastHeader", pdf));
+                    string png = System.IO.Path.ChangeExtension(pdf, null);
+                    using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftoppm", $"-r 75 -png \"{pdf}\" \"{png}\"") { UseShellExecute = false }))
+                        p.WaitForExit();
+                    Assert.Equal(2, System.IO.Directory.GetFiles(System.IO.Path.GetDirectoryName(pdf), "*.png").Length);
+                    using (var image = new System.Drawing.Bitmap(png + "-2.png"))
+                    {
+                        // the runs of rows a quarter or more of the sub-heading grey (its texts take some): one band over each note
+                        int bands = 0;
+                        bool band = false;
+                        for (int y = 0; y < image.Height; y++)
+                        {
+                            int grey = 0;
+                            for (int x = 0; x < image.Width; x++)
+                            {
+                                var c = image.GetPixel(x, y);
+                                if (Math.Abs(c.R - 222) < 8 && Math.Abs(c.B - 230) < 8) grey++;
+                            }
+                            if (grey > image.Width / 4 && !band) bands++;
+                            band = grey > image.Width / 4;
+                        }
+                        Assert.Equal(2, bands);
+                    }
+                }
+                finally
+                {
+                    foreach (frmBlastReport wizard in Application.OpenForms.OfType<frmBlastReport>().ToList())
+                        wizard.Close();
+                    MainProgramTests.Dispose(form);
+                    System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(pdf), true);
+                }
             }
         }
 

@@ -990,7 +990,10 @@ namespace Galmevo.SPCommon.Reporting
 
 					try
 					{
-						wfrm.ExportDocument(dlgSave.FileName);
+						if (_Tool is BlastIq.SPBlastIqReportTool blastIq)
+							blastIq.ExportDocument(dlgSave.FileName, _Blast, _DateFired, GetReportElements(), _PageSettings, _PaperKind, !_NotShowNorth, this);
+						else
+							wfrm.ExportDocument(dlgSave.FileName);
 						splashScreenManager.CloseWaitForm();
 						// Opened as the log files are: Mono refuses to start a document itself.
 						if (Environment.OSVersion.Platform == PlatformID.Win32NT) Process.Start(dlgSave.FileName);
