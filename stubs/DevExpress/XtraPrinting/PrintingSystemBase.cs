@@ -170,9 +170,16 @@ namespace DevExpress.XtraPrinting
     {
       PrintDocument doc = new PrintDocument();
       doc.DocumentName = ExportOptions.PrintPreview.DefaultFileName;
+      // The printer's job takes its orientation from the document's default page settings.
+      doc.DefaultPageSettings.Landscape = PageSettings.Landscape;
       int next = 0;
       doc.BeginPrint += ( s, e ) => next = 0;
-      doc.QueryPageSettings += ( s, e ) => e.PageSettings.Landscape = PageSettings.Landscape;
+      doc.QueryPageSettings += ( s, e ) =>
+      {
+        e.PageSettings.Landscape = PageSettings.Landscape;
+        // Mono's preview draws a page on its paper size as it stands, whatever the orientation.
+        if( PageSettings.Landscape && doc.PrintController.IsPreview ) e.PageSettings.PaperSize = new PaperSize( "Landscape", e.PageSettings.PaperSize.Height, e.PageSettings.PaperSize.Width );
+      };
       doc.PrintPage += ( s, e ) =>
       {
         if( next < Pages.Count )

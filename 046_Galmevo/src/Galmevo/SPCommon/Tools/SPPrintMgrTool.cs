@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -103,7 +104,14 @@ namespace Galmevo.SPCommon.Tools
                 IScalePrintViewport vp = viewport ?? _Viewport;
                 if (_Tool._Print == null || _Tool._Manager?.EntityOwner == null)
                     return;
-                vp?.SetPrintRegion(rect, rect, rect.Height);
+                // The view's own region, widened about its centre to the page's shape when the page
+                // is the wider, fills the page's printable area: nothing of the view is cut.
+                if (vp is Control view)
+                {
+                    Size size = view.ClientSize;
+                    int width = Math.Max(size.Width, size.Height * rect.Width / rect.Height);
+                    vp.SetPrintRegion(new Rectangle((size.Width - width) / 2, 0, width, size.Height), rect, rect.Height);
+                }
                 _Tool._Print(gr, rect, vp, _Tool._Manager.EntityOwner, PixelsPerMetre(gr, vp));
             }
         }
