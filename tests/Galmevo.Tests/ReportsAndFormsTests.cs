@@ -216,10 +216,10 @@ namespace Galmevo.Tests
             return System.IO.Path.Combine(account[5], "PDF");
         }
 
-        /// <summary>The text of a PDF (pdftotext).</summary>
-        private static string PdfText(string file)
+        /// <summary>The text of a PDF (pdftotext, with the given options).</summary>
+        private static string PdfText(string file, string options = "")
         {
-            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+            using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", options + " \"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
             {
                 string text = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
@@ -365,6 +365,73 @@ namespace Galmevo.Tests
                     wizard.Close();
                 MainProgramTests.Dispose(form);
                 System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(pdf), true);
+            }
+        }
+
+        // Issue 50: File > Print View from its item on the main window's 3 x 3 grid of holes, printed
+        // from the preview's Print button on the PDF queue: the page is landscape, as the print asks,
+        // and holds every hole's label, the top row's too (the view fills the page's printable area,
+        // not cut at its margin).
+        [Fact]
+        public void PrintViewPrintsEveryHoleOfThePlanOnALandscapePage()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            string folder = PdfQueueFolder();
+            var before = System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "*.pdf").ToList() : new List<string>();
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                blast.UndoManager.BeginTransaction("Add holes");
+                for (int i = 0; i < 9; i++)
+                    blast.AddHole(new T3DVector(i % 3 * 5, i / 3 * 4, 100), new T3DVector(i % 3 * 5, i / 3 * 4, 90), new HoleDesignData(), Guid.Empty);
+                blast.UndoManager.CommitTransaction();
+                blast.RefreshViews();
+                var opened = Application.OpenForms.Cast<Form>().ToList();
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !opened.Contains(f)).ToList())
+                        {
+                            opened.Add(f);
+                            if (f is PrintPreviewDialog)
+                            {
+                                // Mono's preview tool bar: its first button prints (through the print dialog).
+                                ToolBar bar = All<ToolBar>(f).Single();
+                                f.BeginInvoke((Action)(() =>
+                                {
+                                    typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(bar.Buttons[0]) });
+                                    f.Close();
+                                }));
+                            }
+                            else if (f.Text == "Print")
+                                All<Button>(f).Single(b => b.Text == "OK").PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    ((DevExpress.XtraBars.BarItem)MainProgramTests.Field(form, "mnuPrintMgrTool")).PerformClick();
+                }
+
+                string text = "";
+                for (int i = 0; i < 60 && !text.Contains("</page>"); i++)
+                {
+                    System.Threading.Thread.Sleep(500);
+                    string printed = System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "*.pdf").Except(before).FirstOrDefault() : null;
+                    if (printed == null)
+                        continue;
+                    text = PdfText(printed, "-bbox");
+                    if (text.Contains("</page>"))
+                        System.IO.File.Delete(printed);
+                }
+                var page = System.Text.RegularExpressions.Regex.Match(text, "<page width=\"([0-9.]+)\" height=\"([0-9.]+)\"");
+                Assert.True(page.Success);
+                Assert.True(double.Parse(page.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) > double.Parse(page.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture));
+                for (int n = 1; n <= 9; n++)
+                    Assert.Contains(">A" + n + "<", text);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
             }
         }
 
