@@ -1,4 +1,5 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using DevExpress.Drawing;
@@ -155,9 +156,18 @@ namespace DevExpress.XtraPrinting
       using( Graphics g = Graphics.FromImage( bmp ) )
       using( Font font = TextBrick.DocumentFont( Font ?? new Font( "Tahoma", 8f ) ) )
       {
-        // Measured in pixels with the font sized in document units, as text bricks draw it.
+        // Measured in pixels with the font sized in document units, as text bricks draw it, scaled as
+        // pages are drawn (screen, export, printers): hinted glyphs are wider at some scales, and the
+        // widest keeps the text on the lines it was measured for.
         float w = width == int.MaxValue ? float.MaxValue : ToDoc( width );
-        SizeF s = g.MeasureString( text ?? "", font, new SizeF( w, float.MaxValue ), StringFormat.Value );
+        SizeF s = SizeF.Empty;
+        foreach( float dpi in new[] { 300f, 96f, 150f, 600f } )
+        {
+          g.ResetTransform();
+          g.ScaleTransform( dpi / 300f, dpi / 300f );
+          SizeF m = g.MeasureString( text ?? "", font, new SizeF( w, float.MaxValue ), StringFormat.Value );
+          s = new SizeF( Math.Max( s.Width, m.Width ), Math.Max( s.Height, m.Height ) );
+        }
         return new SizeF( FromDoc( s.Width ), FromDoc( s.Height ) );
       }
     }
