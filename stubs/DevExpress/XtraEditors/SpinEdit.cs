@@ -59,6 +59,7 @@ namespace DevExpress.XtraEditors
       spin.Spinning = OnSpin;
       spin.Minimum = decimal.MinValue;
       spin.Maximum = decimal.MaxValue;
+      spin.DecimalPlaces = 2; // IsFloatValue is true until the properties say otherwise
       spin.ValueChanged += ( s, e ) => SetValueFromInner( spin.Value );
       return spin;
     }

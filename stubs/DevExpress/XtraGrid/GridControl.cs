@@ -70,6 +70,8 @@ namespace DevExpress.XtraGrid
       get { return _MainView; }
       set
       {
+        // Only the main view handles the grid's events: the one it replaces lets them go.
+        if( _MainView != null && _MainView != value ) _MainView.Unbind();
         _MainView = value;
         if( value != null )
         {

@@ -38,6 +38,9 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>The text these settings show for a value.</summary>
     internal virtual string FormatValue( object value, string text ) { return text; }
 
+    /// <summary>The values a grid cell with these settings offers in a list to pick from; null when it offers none.</summary>
+    internal virtual System.Collections.IList PickValues() { return null; }
+
     internal void RaiseEditValueChanging( object editor, ChangingEventArgs e )
     {
       EditValueChanging?.Invoke( editor, e );

@@ -1,4 +1,5 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System.Linq;
 using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
@@ -20,6 +21,11 @@ namespace DevExpress.XtraEditors.Repository
     {
       ImageComboBoxItem item = Items.GetItem( value );
       return item != null ? item.Description : text;
+    }
+
+    internal override System.Collections.IList PickValues()
+    {
+      return Items.Select( i => i.Value ).ToList();
     }
   }
 }

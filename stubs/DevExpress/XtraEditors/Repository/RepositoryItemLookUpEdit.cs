@@ -78,5 +78,12 @@ namespace DevExpress.XtraEditors.Repository
     {
       return GetDisplayText( value );
     }
+
+    internal override System.Collections.IList PickValues()
+    {
+      var values = new System.Collections.ArrayList();
+      foreach( object item in LookUpList.Items( DataSource ) ) values.Add( LookUpList.Field( item, ValueMember ) );
+      return values;
+    }
   }
 }

@@ -59,7 +59,7 @@ namespace DevExpress.XtraGrid.Columns
 
     public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
 
-    /// <summary>When the buttons of the cells' editor show; only stored (cells edit as text).</summary>
+    /// <summary>When the buttons of the cells' editor show; only stored.</summary>
     public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
 
     /// <summary>What the column sorts by; only stored (rows sort by value).</summary>
@@ -113,7 +113,8 @@ namespace DevExpress.XtraGrid.Columns
       set { _Width = value; View?.ShowColumn( this ); }
     }
 
-    /// <summary>The editor settings of the column's cells; its CustomDisplayText gives the cells' texts (cells edit as text).</summary>
+    /// <summary>The editor settings of the column's cells; its CustomDisplayText gives the cells' texts. A lookup or image combo
+    /// offers its items in a list, a check edit a check box; others edit as text.</summary>
     public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
 
     /// <summary>Bound: the column shows its FieldName of each row; else the view's CustomUnboundColumnData gives the values.</summary>

@@ -36,6 +36,9 @@ namespace DevExpress.XtraGrid.Views.Base
     /// <summary>Shows the grid control's data source anew.</summary>
     internal protected virtual void Bind() { }
 
+    /// <summary>Lets go of the grid control's events (the view is no longer its main view).</summary>
+    internal protected virtual void Unbind() { }
+
     public void BeginInit() { }
     public void EndInit() { }
   }

@@ -163,6 +163,51 @@ namespace DevExpress.XtraGrid.Views.Grid
       MouseDown?.Invoke( this, new MouseEventArgs( e.Button, e.Clicks, e.X + grid.Left, e.Y + grid.Top, e.Delta ) );
     }
 
+    /// <summary>The column a grid column shows in: a list of its editor's items to pick from (a lookup, an image combo), a check box (a check edit), else a text box.</summary>
+    private static DataGridViewColumn NewColumn( DevExpress.XtraEditors.Repository.RepositoryItem edit )
+    {
+      if( edit?.PickValues() != null ) return new DataGridViewComboBoxColumn { CellTemplate = new PickCell() };
+      if( edit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit ) return new DataGridViewCheckBoxColumn();
+      return new DataGridViewTextBoxColumn();
+    }
+
+    /// <summary>A cell whose list shows its editor's items; it keeps the value of the item picked.</summary>
+    private class PickCell : DataGridViewComboBoxCell
+    {
+      public override object ParseFormattedValue( object formattedValue, DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter )
+      {
+        ComboBox list = DataGridView?.EditingControl as ComboBox;
+        System.Collections.IList values = list?.Tag as System.Collections.IList;
+        return values != null && list.SelectedIndex >= 0 ? values[list.SelectedIndex] : Value;
+      }
+    }
+
+    /// <summary>An opened editor shows the cell's value: a list its editor's items (read now), with the cell's item picked;
+    /// a text box of a formatted number the whole number.</summary>
+    private void ShowEditValue( DataGridViewEditingControlShowingEventArgs e )
+    {
+      DataGridViewCell cell = GridControl.Grid.CurrentCell;
+      DevExpress.XtraEditors.Repository.RepositoryItem edit = ColumnAt( cell.ColumnIndex )?.ColumnEdit;
+      System.Collections.IList values = edit?.PickValues();
+      if( e.Control is ComboBox list && values != null )
+      {
+        list.Items.Clear();
+        foreach( object v in values ) list.Items.Add( edit.DisplayTextOf( this, v, Convert.ToString( v ) ) );
+        list.Tag = values;
+        list.SelectedIndex = values.IndexOf( cell.Value );
+      }
+      else if( e.Control is TextBox && !string.IsNullOrEmpty( e.CellStyle.Format ) ) e.Control.Text = Convert.ToString( cell.Value );
+    }
+
+    /// <summary>An item picked from a cell's list is the new value of the column's editor, posted to the row at once.</summary>
+    private void Picks_SelectedIndexChanged( object sender, EventArgs e )
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null || grid.EditingControl != sender || ( (ComboBox)sender ).SelectedIndex < 0 ) return;
+      ColumnAt( grid.CurrentCell.ColumnIndex )?.ColumnEdit?.RaiseEditValueChanged( this );
+      PostEditor();
+    }
+
     private void Grid_CellDisplayText( object sender, DataGridViewCellFormattingEventArgs e )
     {
       if( CustomColumnDisplayText == null || e.RowIndex < 0 || e.ColumnIndex < 0 ) return;

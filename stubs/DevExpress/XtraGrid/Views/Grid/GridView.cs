@@ -47,7 +47,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// <summary>Raised when the user has entered a new value in a cell, before it is stored.</summary>
     public event CellValueChangedEventHandler CellValueChanging;
 
-    /// <summary>Raised for a cell about to be edited; the editor a handler sets is only stored in the args (cells edit as text).</summary>
+    /// <summary>Raised for a cell about to be edited; the editor a handler sets is only stored in the args (cells edit in the column's editor).</summary>
     public event CustomRowCellEditEventHandler CustomRowCellEdit;
 
     public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
@@ -342,15 +342,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
       if( GridControl == null || GridControl.MainView != this ) return;
       DataGridView grid = GridControl.Grid;
-      grid.CurrentCellChanged -= Grid_CurrentCellChanged;
-      grid.CellFormatting -= Grid_CellFormatting;
-      grid.CellMouseClick -= Grid_CellMouseClick;
-      grid.CellPainting -= Grid_CellPainting;
-      grid.CellValidating -= Grid_CellValidating;
-      grid.CellValueChanged -= Grid_CellValueChanged;
-      grid.CellBeginEdit -= Grid_CellBeginEdit;
-      grid.EditingControlShowing -= Grid_EditingControlShowing;
-      grid.SelectionChanged -= Grid_SelectionChanged;
+      Unbind();
       grid.ReadOnly = !OptionsBehavior.Editable || OptionsBehavior.ReadOnly;
       grid.AllowUserToAddRows = OptionsBehavior.AllowAddRows == DefaultBoolean.True;
       grid.AllowUserToDeleteRows = OptionsBehavior.AllowDeleteRows == DefaultBoolean.True;
@@ -365,16 +357,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         grid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
         grid.ColumnHeadersHeight = ColumnPanelRowHeight;
       }
-      grid.KeyDown -= Grid_KeyDown;
-      grid.Click -= Grid_Click;
-      grid.CellDoubleClick -= Grid_CellDoubleClick;
       Appearance.ApplyTo( grid );
       grid.DataSource = null;
       grid.Columns.Clear();
       grid.AutoGenerateColumns = Columns.Count == 0;
       foreach( GridColumn col in Columns.Where( c => c.Visible ).OrderBy( c => c.VisibleIndex ) )
       {
-        DataGridViewTextBoxColumn c = new DataGridViewTextBoxColumn();
+        DataGridViewColumn c = NewColumn( col.ColumnEdit );
         c.DataPropertyName = col.UnboundType == DevExpress.Data.UnboundColumnType.Bound ? col.FieldName : "";
         c.HeaderText = string.IsNullOrEmpty( col.Caption ) ? col.FieldName : col.Caption;
         c.Width = col.Width;
@@ -386,12 +375,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         if( !col.AppearanceCell.BackColor.IsEmpty ) c.DefaultCellStyle.BackColor = col.AppearanceCell.BackColor;
         if( !col.AppearanceCell.ForeColor.IsEmpty ) c.DefaultCellStyle.ForeColor = col.AppearanceCell.ForeColor;
         if( col.AppearanceCell.Font != null ) c.DefaultCellStyle.Font = col.AppearanceCell.Font;
+        if( col.DisplayFormat.FormatType != FormatType.None ) c.DefaultCellStyle.Format = col.DisplayFormat.FormatString;
         if( col.AppearanceCell.Options.UseTextOptions && col.AppearanceCell.TextOptions.HAlignment != HorzAlignment.Default )
           c.DefaultCellStyle.Alignment = col.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Near ? DataGridViewContentAlignment.MiddleLeft
             : col.AppearanceCell.TextOptions.HAlignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleRight;
         grid.Columns.Add( c );
       }
-      grid.DataBindingComplete -= Grid_DataBindingComplete;
       grid.DataBindingComplete += Grid_DataBindingComplete;
       grid.DataSource = GridControl.Rows;
       ApplyRowFilter( grid );
@@ -411,6 +400,27 @@ namespace DevExpress.XtraGrid.Views.Grid
       int focused = _FocusedRowHandle;
       _FocusedRowHandle = GridControl.InvalidRowHandle;
       FocusedRowHandle = RowCount == 0 ? GridControl.InvalidRowHandle : ( focused < 0 ? 0 : focused );
+    }
+
+    internal protected override void Unbind()
+    {
+      DataGridView grid = GridControl?.Grid;
+      if( grid == null ) return;
+      grid.CurrentCellChanged -= Grid_CurrentCellChanged;
+      grid.CellFormatting -= Grid_CellFormatting;
+      grid.CellMouseClick -= Grid_CellMouseClick;
+      grid.CellPainting -= Grid_CellPainting;
+      grid.CellValidating -= Grid_CellValidating;
+      grid.CellValueChanged -= Grid_CellValueChanged;
+      grid.CellBeginEdit -= Grid_CellBeginEdit;
+      grid.EditingControlShowing -= Grid_EditingControlShowing;
+      grid.SelectionChanged -= Grid_SelectionChanged;
+      grid.KeyDown -= Grid_KeyDown;
+      grid.Click -= Grid_Click;
+      grid.CellDoubleClick -= Grid_CellDoubleClick;
+      grid.DataBindingComplete -= Grid_DataBindingComplete;
+      grid.MouseDown -= Grid_MouseDown;
+      grid.CellFormatting -= Grid_CellDisplayText;
     }
 
     private void ShowFocus()
@@ -465,8 +475,11 @@ namespace DevExpress.XtraGrid.Views.Grid
     private void Grid_EditingControlShowing( object sender, DataGridViewEditingControlShowingEventArgs e )
     {
       if( _EditingControl != null ) _EditingControl.KeyUp -= EditingControl_KeyUp;
+      if( _EditingControl is ComboBox picks ) picks.SelectedIndexChanged -= Picks_SelectedIndexChanged;
       _EditingControl = e.Control;
+      ShowEditValue( e );
       if( _EditingControl != null ) _EditingControl.KeyUp += EditingControl_KeyUp;
+      if( _EditingControl is ComboBox list ) list.SelectedIndexChanged += Picks_SelectedIndexChanged;
     }
 
     private void EditingControl_KeyUp( object sender, KeyEventArgs e )
@@ -615,6 +628,13 @@ namespace DevExpress.XtraGrid.Views.Grid
       if( args.Handled )
       {
         e.Handled = true;
+        return;
+      }
+      if( GridControl.Grid.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn )
+      {
+        // a check box paints itself, in the colours the handler gave
+        e.CellStyle.BackColor = appearance.BackColor;
+        e.CellStyle.ForeColor = appearance.ForeColor;
         return;
       }
       e.PaintBackground( e.CellBounds, true );
