@@ -113,6 +113,99 @@ namespace Galmevo.Tests
             }
         }
 
+        // Tools > Holes > Edit Loading: ANFO picked from the list of a 10 m Centra Gold 1.2 deck's
+        // Explosive cell is the hole's product after OK, pi/4 x 0.089^2 x 800 x 10 = 49.77 kg (the
+        // cell was a text box, and a typed name was refused).
+        [Fact]
+        public void ProductPickedFromTheExplosiveCellsListLoadsTheHole()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                blast.UndoManager.BeginTransaction("Add hole");
+                var hole = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 89, Length = 10 };
+                loading.Decks[0].Explosive = blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == "Centra Gold 1.2");
+                loading.UpdatePositions();
+                hole.Loading = loading;
+                blast.UndoManager.CommitTransaction();
+                hole.Selected = true;
+
+                ClickAnswering(form, "mnuToolsHolesEditLoading", f =>
+                {
+                    if (f.GetType().Name == "frmEditExplLoadingDlg")
+                    {
+                        var table = All(f).OfType<DataGridView>().First();
+                        table.CurrentCell = table.Rows[0].Cells[table.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "Explosive").Index];
+                        table.BeginEdit(true);
+                        var list = (ComboBox)table.EditingControl;
+                        list.SelectedIndex = list.Items.Cast<string>().ToList().FindIndex(x => x.StartsWith("ANFO"));
+                    }
+                    Press(All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "OK"));
+                });
+
+                Assert.Equal("ANFO", hole.Loading.Decks[0].Explosive.Name);
+                Assert.Equal(Math.PI / 4 * 0.089 * 0.089 * 800 * 10, hole.Loading.ExplosiveWeight, 3);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Edit > Edit, Loading tab, Edit Loading: the deck table, whose grid holds a second view, shows
+        // the decks' product names (each cell was formatted by both views, so left blank) and their
+        // lengths as "#0.0".
+        [Fact]
+        public void HoleLoadingTableShowsProductNamesAndFormattedLengths()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                ExplResource Product(string name) => blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+                blast.UndoManager.BeginTransaction("Add hole");
+                var hole = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 89, Length = 10 };
+                loading.Decks[0].Explosive = Product("Stemming");
+                loading.Decks[0].LengthSetter = 2.6345;
+                var anfo = loading.AddDeck(1, HoleDeckType.Standard);
+                anfo.Explosive = Product("ANFO");
+                anfo.LengthSetter = 7.3655;
+                loading.UpdatePositions();
+                hole.Loading = loading;
+                blast.UndoManager.CommitTransaction();
+                hole.Selected = true;
+
+                var shown = new List<string>();
+                ClickAnswering(form, "mnuEditEdit", f =>
+                {
+                    object Of(string field) => f.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
+                    if (f.GetType().Name == "frmEditHoleDlg")
+                    {
+                        ((DevExpress.XtraTab.XtraTabControl)Of("xtraTabControl1")).SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)Of("xtraTabLoading");
+                        Press((Control)Of("btnEditLoading"));
+                    }
+                    else if (f.GetType().Name == "frmEditLoadingDlg")
+                    {
+                        var table = All((Control)Of("gridExpl")).OfType<DataGridView>().First();
+                        foreach (DataGridViewRow row in table.Rows)
+                            shown.Add(string.Join(" ", new[] { "Explosive", "Length" }.Select(h => row.Cells[table.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == h).Index].FormattedValue)));
+                    }
+                    Press(All(f).First(c => c.Text.Replace("&", "") == "Cancel"));
+                });
+
+                Assert.Equal(new[] { "Stemming(2.5) 2.6", "ANFO 0.8 7.4" }, shown);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // Edit > Edit, Loading tab, Edit Loading on a hole whose lower deck is a stratum: the strata
         // column names it (deck strata 1 is the stratum from intercept A), not its bare number.
         [Fact]
