@@ -182,7 +182,7 @@ namespace DevExpress.XtraGrid.Views.Grid
       }
     }
 
-    /// <summary>An opened editor shows the cell's value: a list its editor's items (read now), with the cell's item picked;
+    /// <summary>An opened editor shows the cell's value: a list shows its editor's items (read now), with the cell's item picked;
     /// a text box of a formatted number the whole number.</summary>
     private void ShowEditValue( DataGridViewEditingControlShowingEventArgs e )
     {
