@@ -371,7 +371,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         if( col.OptionsColumn.ReadOnly || !col.OptionsColumn.AllowEdit ) c.ReadOnly = true;
         if( !col.OptionsColumn.AllowSize || col.OptionsColumn.FixedWidth ) c.Resizable = DataGridViewTriState.False;
         if( col.Fixed == FixedStyle.Left && grid.Columns.Cast<DataGridViewColumn>().All( x => x.Frozen ) ) c.Frozen = true;
-        if( col.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ) c.SortMode = DataGridViewColumnSortMode.NotSortable;
+        c.SortMode = col.OptionsColumn.AllowSort == DevExpress.Utils.DefaultBoolean.False ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Automatic;
         if( !col.AppearanceCell.BackColor.IsEmpty ) c.DefaultCellStyle.BackColor = col.AppearanceCell.BackColor;
         if( !col.AppearanceCell.ForeColor.IsEmpty ) c.DefaultCellStyle.ForeColor = col.AppearanceCell.ForeColor;
         if( col.AppearanceCell.Font != null ) c.DefaultCellStyle.Font = col.AppearanceCell.Font;
