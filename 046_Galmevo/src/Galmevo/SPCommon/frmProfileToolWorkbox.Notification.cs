@@ -8,13 +8,14 @@ namespace Galmevo.SPCommon
     {
         /// <summary>
         /// Holes added to or deleted from the blast change the hole list; changed preferences
-        /// (units, colours) redraw the profile.
+        /// (units, colours) redraw the profile. The entities the workbox draws for itself are not
+        /// blast entities: reacting to them would redraw, draw and repopulate without end.
         /// </summary>
         public void Notification(NotificationMessage anObject)
         {
             if (_TransCheck || _Blast == null || !Visible) return;
 
-            if (anObject is NotificationAddDeleteEntity)
+            if (anObject is NotificationAddDeleteEntity added && added._Entity?.Owner != _DataOwner)
             {
                 SPHole selected = SelectedHole;
                 PopulateHoleList();
