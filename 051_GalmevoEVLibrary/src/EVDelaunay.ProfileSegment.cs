@@ -11,7 +11,7 @@ namespace Galmevo.EVLibrary
         /// triangle edges, and its ends where they lie on the surface, in order from p1, each at the
         /// surface's Z. Returns 0 when the line meets the surface, 1 when it does not (points empty).
         /// </summary>
-        public int CreateProfileSegmentNew(T3DVector p1, T3DVector p2, out List<T3DVector> points)
+        public virtual int CreateProfileSegmentNew(T3DVector p1, T3DVector p2, out List<T3DVector> points)
         {
             List<KeyValuePair<double, T3DVector>> found = new List<KeyValuePair<double, T3DVector>>();
             double dx = p2.X - p1.X, dy = p2.Y - p1.Y;

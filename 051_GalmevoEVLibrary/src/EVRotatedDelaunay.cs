@@ -94,6 +94,17 @@ namespace Galmevo.EVLibrary
             }
         }
 
+        /// <summary>
+        /// The section under the line p1-p2 as the viewer sees it: world ends taken into the
+        /// surface's frame, the points found given back in the world.
+        /// </summary>
+        public override int CreateProfileSegmentNew(T3DVector p1, T3DVector p2, out List<T3DVector> points)
+        {
+            int result = base.CreateProfileSegmentNew(_Transformer.Transform(p1), _Transformer.Transform(p2), out points);
+            points = points.Select(p => _Transformer.Invert(p)).ToList();
+            return result;
+        }
+
         public override void GetExtents(T3DRectPrism rect)
         {
             foreach (Tagged3DVector p in WorldPoints()) rect.Include(p);

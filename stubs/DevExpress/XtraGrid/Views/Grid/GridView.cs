@@ -637,6 +637,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         e.CellStyle.ForeColor = appearance.ForeColor;
         return;
       }
+      e.CellStyle.BackColor = appearance.BackColor;
       e.PaintBackground( e.CellBounds, true );
       TextRenderer.DrawText( e.Graphics, args.DisplayText, e.CellStyle.Font, e.CellBounds, appearance.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter );
       e.Handled = true;
