@@ -98,5 +98,34 @@ namespace Galmevo.Tests
                 MainProgramTests.Dispose(form);
             }
         }
+
+        // Profile: with a face 4 m east of the last column at its crest and 6 m at its toe 12 m
+        // down, the workbox opens and the grid gives a picked hole's burden to the face.
+        [Fact]
+        public void ProfileToolGivesAPickedHolesBurdenToTheFace()
+        {
+            SPMainForm form = ShowWithHoles(out SPBlast blast, out EVOpenGLControl view);
+            try
+            {
+                var face = new List<T3DVector>();
+                for (int y = -10; y <= 15; y += 5)
+                    face.AddRange(new[] { new T3DVector(14, y, 50), new T3DVector(16, y, 38) });
+                ((SPSurfaceMgr)blast.SurfaceMgr).RegisterSurface(SPSurfaceType.BlastFace, new SPSurfaceClass { Delaunay = new EVDelaunay(face, true) }, null);
+                ((BarItem)MainProgramTests.Field(form, "mnuProfileTool")).PerformClick();
+                blast.SelectNone();
+                ClickAt(view, view.WorldToScreen(new T3DVector(10, 0, 50)));
+                Application.DoEvents();
+                Form workbox = Application.OpenForms.OfType<frmProfileToolWorkbox>().Single();
+                var grid = (DevExpress.XtraGrid.GridControl)workbox.GetType().GetField("gridControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(workbox);
+                BurdenValRec at6m = ((List<BurdenValRec>)grid.DataSource).Single(r => Math.Abs(r.Dist - 6) < 1e-6);
+                Assert.Equal(5, at6m.Burden, 6);
+            }
+            finally
+            {
+                foreach (Form f in Application.OpenForms.OfType<frmProfileToolWorkbox>().ToList())
+                    f.Dispose();
+                MainProgramTests.Dispose(form);
+            }
+        }
     }
 }
