@@ -1,4 +1,5 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
+using System;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -21,5 +22,8 @@ namespace DevExpress.XtraEditors
     public AppearanceObject Appearance { get { return _Appearance; } }
 
     public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
+    /// <summary>Shown comes once the code that showed the form has run (Mono raises it inside Show; .NET Framework posts it).</summary>
+    protected override void OnShown( EventArgs e ) { BeginInvoke( new Action( () => base.OnShown( e ) ) ); }
   }
 }
