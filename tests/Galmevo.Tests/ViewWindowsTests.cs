@@ -240,6 +240,33 @@ namespace Galmevo.Tests
             }
         }
 
+        // View > Front Row Volume View shows each front-row hole's volume: four vertical 10 m holes 4 m
+        // apart in a row, the face 3 m ahead at the collars and 5.5 m at the toes, give a middle hole
+        // 4 m by 4.25 m on average over 21 half-metre levels, 178.5 m3.
+        [Fact]
+        public void FrontRowVolumeViewShowsTheHolesVolumes()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                blast.UndoManager.BeginTransaction("Add holes");
+                for (int i = 0; i < 4; i++)
+                    blast.AddHole(new T3DVector(0, 4 * i, 100), new T3DVector(0, 4 * i, 90), new HoleDesignData(), Guid.NewGuid());
+                blast.UndoManager.CommitTransaction();
+                var face = new[] { -10, 3, 6, 20 }.SelectMany(x => new[] { new T3DVector(x, -10, x < 5 ? 100 : 88), new T3DVector(x, 30, x < 5 ? 100 : 88) });
+                ((SPSurfaceMgr)blast.SurfaceMgr).RegisterSurface(SPSurfaceType.BlastFace, new SPSurfaceClass { Delaunay = new EVDelaunay(face.ToArray(), true) }, null);
+                Click(form, "mnuViewFrontRowVolumeView");
+                Application.DoEvents();
+                var grid = (DevExpress.XtraGrid.Views.Grid.GridView)Field(MainProgramTests.Field(form, "_FrontRowBurdenView"), "gridView1");
+                Assert.Equal(178.5, (double)grid.GetRowCellValue(1, "DisplayVolume"), 6);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // Tools > Project Line To Surface projects the selected polygon's points at the angle from
         // vertical typed in degrees: 30 degrees from 10 m above a flat surface lands 10 tan 30 m aside.
         [Fact]
