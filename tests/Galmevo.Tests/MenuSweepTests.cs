@@ -112,6 +112,7 @@ namespace Galmevo.Tests
             {
                 AddHoles(form, 2);
                 Click(form, "mnuCalculationsExceptions");
+                Application.DoEvents(); // the window fills its list when shown, once the click has run
 
                 var view = (Form)MainProgramTests.Field(form, "_AnalyticsView");
                 Assert.True(view.Visible);
