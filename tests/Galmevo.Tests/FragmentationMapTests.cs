@@ -74,6 +74,7 @@ namespace Galmevo.Tests
                             }
                             f.BeginInvoke(new Action(() =>
                             {
+                                Application.DoEvents(); // the window's Shown first, as a user picks once it is up
                                 var view = (GridView)Field(f, "gridView1");
                                 view.SetRowCellValue(0, "RockId", granite.GlobalId);
                                 shown = Enumerable.Range(0, 2).Select(r => view.GetRowCellDisplayText(r, view.Columns["RockId"])).ToList();
