@@ -9,8 +9,9 @@ using System.Windows.Forms;
 namespace DevExpress.XtraLayout
 {
   /// <summary>Places its controls by a tree of layout items: the items of a group stand in rows (by their design
-  /// Location), share the row's width in proportion to their design widths and keep their design heights; a group
-  /// with a caption bar collapses to that bar when its expand button is clicked, and what follows moves up.</summary>
+  /// Location), share the row's width in proportion to their design widths and keep their design heights (at least
+  /// their control's MinimumSize height); a group with a caption bar collapses to that bar when its expand button is
+  /// clicked, and what follows moves up.</summary>
   public class LayoutControl : ScrollableControl, ISupportInitialize
   {
     private const int CaptionHeight = 22;
@@ -60,8 +61,24 @@ namespace DevExpress.XtraLayout
     {
       if( _UpdateCount > 0 || _Root == null || _Arranging ) return;
       _Arranging = true;
-      try { Arrange(); }
+      try
+      {
+        // A scroll bar that comes or goes while arranging changes the width there is: arrange again for the new width.
+        for( int pass = 0; pass < 3; pass++ )
+        {
+          int width = ViewWidth;
+          Arrange();
+          if( width == ViewWidth ) break;
+        }
+      }
       finally { _Arranging = false; }
+    }
+
+    /// <summary>The width the items have: the client width less a shown vertical scroll bar (Mono leaves the bar in ClientSize
+    /// and takes it off DisplayRectangle).</summary>
+    private int ViewWidth
+    {
+      get { return Math.Min( ClientSize.Width, DisplayRectangle.Width ); }
     }
 
     private void Arrange()
@@ -69,7 +86,7 @@ namespace DevExpress.XtraLayout
       _Captions.Clear();
       _Labels.Clear();
       Point scroll = AutoScrollPosition;
-      int height = Arrange( _Root, new Rectangle( scroll.X, scroll.Y, ClientSize.Width, 0 ), true, true );
+      int height = Arrange( _Root, new Rectangle( scroll.X, scroll.Y, ViewWidth, 0 ), true, true );
       AutoScrollMinSize = new Size( 0, height );
       Invalidate();
     }
@@ -97,10 +114,14 @@ namespace DevExpress.XtraLayout
     private int Arrange( BaseLayoutItem item, Rectangle bounds, bool place, bool shown )
     {
       if( item is LayoutControlGroup group ) return ArrangeGroup( group, bounds, place, shown );
+      int height = item.Size.Height;
+      // The control's MinimumSize bounds its item, as the layout control takes it for the item's size constraint.
+      if( item is LayoutControlItem mi && mi.Control != null )
+        height = Math.Max( height, mi.Control.MinimumSize.Height + mi.Padding.Top + mi.Padding.Bottom );
       if( place && item is LayoutControlItem ci && ci.Control != null )
       {
         Rectangle r = Rectangle.FromLTRB( bounds.Left + ci.Padding.Left, bounds.Top + ci.Padding.Top,
-          bounds.Right - ci.Padding.Right, bounds.Top + ci.Size.Height - ci.Padding.Bottom );
+          bounds.Right - ci.Padding.Right, bounds.Top + height - ci.Padding.Bottom );
         if( ci.TextVisible && ci.Text.Length > 0 )
         {
           int tw = ci.TextSize.Width > 0 ? ci.TextSize.Width : TextRenderer.MeasureText( ci.Text, Font ).Width;
@@ -111,7 +132,7 @@ namespace DevExpress.XtraLayout
         ci.Control.Bounds = new Rectangle( r.Left, r.Top, Math.Max( 0, r.Width ), Math.Max( 0, r.Height ) );
         ci.Control.Visible = shown;
       }
-      return item.Size.Height;
+      return height;
     }
 
     private readonly Dictionary<Rectangle, string> _Labels = new Dictionary<Rectangle, string>();

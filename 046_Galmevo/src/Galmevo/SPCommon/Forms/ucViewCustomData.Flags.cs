@@ -32,6 +32,7 @@ namespace Galmevo.SPCommon.Forms
         private void comboBoxFlagTypeSelector_SelectedIndexChanged(object sender, EventArgs e)
         {
             XtraTabControlFlags.SelectedTabPageIndex = comboBoxFlagTypeSelector.SelectedIndex;
+            UpdateEnableState();
         }
 
         private void checkListHoleTypes_ItemCheck(object sender, DevExpress.XtraEditors.Controls.ItemCheckEventArgs e)
