@@ -1425,7 +1425,7 @@ namespace Galmevo.ShotPlus
 			this.mnuEVSelectTool.Name = "mnuEVSelectTool";
 			this.mnuEVSelectTool.Tag = "Tool";
 			// mnu3DRotateTool
-			this.mnu3DRotateTool.Caption = "3 D Rotate";
+			this.mnu3DRotateTool.Caption = "3D Rotate";
 			this.mnu3DRotateTool.Name = "mnu3DRotateTool";
 			this.mnu3DRotateTool.Tag = "Tool";
 			// mnuZoomTool
@@ -1495,11 +1495,11 @@ namespace Galmevo.ShotPlus
 			this.mnuSurfaceManager.Caption = "Surface Manager";
 			this.mnuSurfaceManager.Name = "mnuSurfaceManager";
 			// mnuPolyLineTool
-			this.mnuPolyLineTool.Caption = "Poly Line";
+			this.mnuPolyLineTool.Caption = "Polyline";
 			this.mnuPolyLineTool.Name = "mnuPolyLineTool";
 			this.mnuPolyLineTool.Tag = "Tool";
 			// mnuPolyGonTool
-			this.mnuPolyGonTool.Caption = "Poly Gon";
+			this.mnuPolyGonTool.Caption = "Polygon";
 			this.mnuPolyGonTool.Name = "mnuPolyGonTool";
 			this.mnuPolyGonTool.Tag = "Tool";
 			// mnuBaselineTool
@@ -2209,7 +2209,7 @@ namespace Galmevo.ShotPlus
 			this.barButtonItem4.Name = "barButtonItem4";
 			this.barButtonItem4.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem4_ItemClick);
 			// mnuHelpOpenGLConsole
-			this.mnuHelpOpenGLConsole.Caption = "Open GL Console";
+			this.mnuHelpOpenGLConsole.Caption = "OpenGL Console";
 			this.mnuHelpOpenGLConsole.Name = "mnuHelpOpenGLConsole";
 			this.mnuHelpOpenGLConsole.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuHelpOpenGLConsole_ItemClick);
 			// mnuTestEBSHoleView
@@ -2229,7 +2229,7 @@ namespace Galmevo.ShotPlus
 			this.mnuFileExportDeckTable.Name = "mnuFileExportDeckTable";
 			this.mnuFileExportDeckTable.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileExportDeckTable_ItemClick);
 			// mnuToolsHolesSetLoadingF
-			this.mnuToolsHolesSetLoadingF.Caption = "Set Loading F";
+			this.mnuToolsHolesSetLoadingF.Caption = "Set Loading Factor";
 			this.mnuToolsHolesSetLoadingF.Name = "mnuToolsHolesSetLoadingF";
 			this.mnuToolsHolesSetLoadingF.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolHolesSetLoadingF_ItemClick);
 			// mnuToolsEBSAdjustIntervals
@@ -2492,11 +2492,11 @@ namespace Galmevo.ShotPlus
 			this.mnuFileImportXolFile.Name = "mnuFileImportXolFile";
 			this.mnuFileImportXolFile.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportXolFile_ItemClick);
 			// mnuFileMineSight3D
-			this.mnuFileMineSight3D.Caption = "File Mine Sight 3 D";
+			this.mnuFileMineSight3D.Caption = "Export MineSight 3D";
 			this.mnuFileMineSight3D.Name = "mnuFileMineSight3D";
 			this.mnuFileMineSight3D.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileMineSight3D_ItemClick);
 			// mnuFileExportMineSight3D
-			this.mnuFileExportMineSight3D.Caption = "Mine Sight 3 D";
+			this.mnuFileExportMineSight3D.Caption = "MineSight 3D";
 			this.mnuFileExportMineSight3D.Name = "mnuFileExportMineSight3D";
 			this.mnuFileExportMineSight3D.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileMineSight3D_ItemClick);
 			// mnuToolsProjectLineToSurface
@@ -2536,7 +2536,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsRelabelDuplicates.Name = "mnuToolsRelabelDuplicates";
 			this.mnuToolsRelabelDuplicates.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolRelabelDupl_ItemClick);
 			// mnuToolsEBSCLearFlags
-			this.mnuToolsEBSCLearFlags.Caption = "C Lear Flags";
+			this.mnuToolsEBSCLearFlags.Caption = "Clear Flags";
 			this.mnuToolsEBSCLearFlags.Name = "mnuToolsEBSCLearFlags";
 			this.mnuToolsEBSCLearFlags.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsEBSCLearFlags_ItemClick);
 			// mnuToolsVibrationAnalysis
@@ -2578,7 +2578,7 @@ namespace Galmevo.ShotPlus
 			this.mnuCalculationsMSWScaleLawCalculator.Name = "mnuCalculationsMSWScaleLawCalculator";
 			this.mnuCalculationsMSWScaleLawCalculator.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuCalculationsMSWScaleLawCalculator_ItemClick);
 			// mnuFileImportCBlast
-			this.mnuFileImportCBlast.Caption = "C Blast";
+			this.mnuFileImportCBlast.Caption = "CBlast";
 			this.mnuFileImportCBlast.Name = "mnuFileImportCBlast";
 			this.mnuFileImportCBlast.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportCBlast_ItemClick);
 			// mnuFileExportEls
@@ -3265,12 +3265,12 @@ namespace Galmevo.ShotPlus
 			this.btnTextRight.Size = new System.Drawing.Size(170, 25);
 			this.popupControlContainer1.Controls.Add(this.btnTextRight);
 			this.btnTextCWise.Name = "btnTextCWise";
-			this.btnTextCWise.Text = "Text C Wise";
+			this.btnTextCWise.Text = "Text Clockwise";
 			this.btnTextCWise.Location = new System.Drawing.Point(5, 125);
 			this.btnTextCWise.Size = new System.Drawing.Size(170, 25);
 			this.popupControlContainer1.Controls.Add(this.btnTextCWise);
 			this.btnTextAntiCWise.Name = "btnTextAntiCWise";
-			this.btnTextAntiCWise.Text = "Text Anti C Wise";
+			this.btnTextAntiCWise.Text = "Text Anticlockwise";
 			this.btnTextAntiCWise.Location = new System.Drawing.Point(5, 155);
 			this.btnTextAntiCWise.Size = new System.Drawing.Size(170, 25);
 			this.popupControlContainer1.Controls.Add(this.btnTextAntiCWise);
