@@ -23,18 +23,23 @@ namespace Galmevo.Tests
     {
         private static object Field(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
+        private static IEnumerable<Control> AllControls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
+
         // Calculations > Fragmentation Map on four 10 m holes of 89 mm in the blast's 4 x 4 m pattern,
         // 3 m of stemming over 7 m of ANFO (RWS 100), with a granite (2.7 t/m3, E 45 GPa, joints 0.4 m,
         // blocks 1.5 m) picked for their material type in the grid. Kuz-Ram: Q = pi/4 x 0.089^2 x 800
         // x 7 = 34.84 kg, K = Q / 160 m3 = 0.2177 kg/m3, A = 0.06 x (35 + 40 + 17.5 + 45/3) = 6.45,
         // A K^-0.8 Q^(1/6) (115/100)^(19/30) = 43.12 cm; n = (2.2 - 14 x 4/89) x (1 - 0.67/4) x 1.1^0.1
         // x 0.7 = 0.924, and the median is ln2^(1/n) / Gamma(1 + 1/n) = 0.648 of it: X50 = 27.95 cm.
+        // Mapping settings, Size passing at 300 mm: the Swebrec curve (X50 279.5 mm, b 2.614, Xmax 1990 mm)
+        // has 1 / (1 + (ln(1990/300) / ln(1990/279.5))^2.614) = 52.4 % finer than 300 mm in each hole.
         [Fact]
         public void CalculateGivesEachHoleTheKuzRamX50OfTheRockPickedForItsMaterialType()
         {
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
             var boxes = new List<string>();
             List<string> shown = null;
+            List<double> mapped = null;
             try
             {
                 var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
@@ -82,6 +87,12 @@ namespace Galmevo.Tests
                                 while (blast.FragmentationModelling.MaterialTypeMgr.Map[0].Rock.Name != "Granite" && watch.Elapsed.TotalSeconds < 10)
                                     Application.DoEvents();
                                 ((SimpleButton)Field(f, "btnCalculate")).PerformClick();
+                                // Mapping settings: Size passing at 300 mm, applied, maps each hole's percentage finer than 300 mm.
+                                AllControls(f).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Mapping settings").PerformClick();
+                                ((CheckEdit)Field(f, "radSizePassingMode")).Checked = true;
+                                ((SpinEdit)Field(f, "spinSizePassing")).EditValue = 300m;
+                                ((SimpleButton)Field(f, "btnMappingSettingsApply")).PerformClick();
+                                mapped = ((List<frmFragmentationMap.MapResult>)Field(f, "mapResults")).Select(m => m.Value).ToList();
                                 f.Close();
                             }));
                         }
@@ -96,6 +107,7 @@ namespace Galmevo.Tests
                 var results = blast.FragmentationModelling.Results.Results;
                 Assert.Equal(4, results.Count);
                 Assert.All(results, r => Assert.Equal(27.95, r.SwebrecX50, 2));
+                Assert.All(mapped, v => Assert.Equal(52.4, v, 0));
             }
             finally
             {

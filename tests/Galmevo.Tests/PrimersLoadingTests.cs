@@ -7,6 +7,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
+using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Forms;
 using Galmevo.CommonDesign.Initiation;
 using Galmevo.ShotPlus;
@@ -75,6 +76,40 @@ namespace Galmevo.Tests
             finally
             {
                 UnitsMgr.SetUnits(true);
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // Test on a blast's rule: 89 mm and 12 m typed into the test window reach the hole its chart draws.
+        [Fact]
+        public void TestRulesDrawsTheHoleOfTheTypedDiameterAndLength()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                ((SPBlast)MainProgramTests.Field(form, "_Project")).LoadingRules.AddRule();
+                double diameter = 0, length = 0;
+                OnWindow<frmEditOldLoadingRules>(f =>
+                {
+                    OnWindow<frmTestRulesDlg>(t =>
+                    {
+                        ((SpinEdit)Field(t, "editDiameter")).EditValue = 89m;
+                        ((SpinEdit)Field(t, "editLength")).EditValue = 12m;
+                        var loading = (HoleLoading)Field(t, "_Loading");
+                        diameter = loading.Diameter;
+                        length = loading.Length;
+                        t.Close();
+                    });
+                    ((Button)Field(f, "btnTest")).PerformClick();
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                ((BarItem)MainProgramTests.Field(form, "mnuLoadingRules")).PerformClick();
+
+                Assert.Equal(89, diameter, 6);
+                Assert.Equal(12, length, 6);
+            }
+            finally
+            {
                 MainProgramTests.Dispose(form);
             }
         }
