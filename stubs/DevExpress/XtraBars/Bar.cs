@@ -133,6 +133,15 @@ namespace DevExpress.XtraBars
         _Strip = (ToolStrip)Activator.CreateInstance( kind );
         _Strip.Visible = _Visible;
         _Strip.Tag = this;
+        // Mono's ToolStrip lays its overflow out in the middle of its own layout, which moves items coming back
+        // from the overflow to overflow places and fills the overflow's list twice (its items placed twice over,
+        // below an empty space): the overflow is laid out once, when the bar's layout is done (menus and status
+        // bars have no overflow).
+        if( kind == typeof( ToolStrip ) )
+        {
+          _Strip.Layout += ( s, e ) => ( (ToolStrip)s ).OverflowButton.DropDown.SuspendLayout();
+          _Strip.LayoutCompleted += ( s, e ) => ( (ToolStrip)s ).OverflowButton.DropDown.ResumeLayout( true );
+        }
       }
       System.Windows.Forms.DockStyle side;
       switch( _DockStyle )

@@ -155,7 +155,7 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>The image the item shows now: the disabled one while disabled (when it has one).</summary>
-    private Image CurrentImage()
+    internal virtual Image CurrentImage()
     {
       Image normal = ImageOptions.Image ?? ImageAt( ImageOptions.ImageIndex );
       if( _Enabled ) return normal;
