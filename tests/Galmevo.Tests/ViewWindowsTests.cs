@@ -104,6 +104,36 @@ namespace Galmevo.Tests
             }
         }
 
+        // View > Table View: with a row picked, a product added in its loading editor (Add, then a
+        // click in the hole) is in that hole's loading.
+        [Fact]
+        public void TableViewAddsADeckToThePickedHolesLoading()
+        {
+            SPMainForm form = ShowWithFourHoles(out List<SPHole> holes);
+            try
+            {
+                Click(form, "mnuTableView");
+                object view = MainProgramTests.Field(form, "_HoleTableViewWindow");
+                var grid = (DataGridView)Field(view, "gridHoles");
+                grid.CurrentCell = grid.Rows[1].Cells[0];
+                var editor = (ucLoadingEditor)Field(view, "ucLoadingEditor1");
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((Galmevo.RMLibrary.RMResourceMgr)blast.Resources).AddTestResources();
+                string anfo = blast.Resources.Resources().OfType<Galmevo.RMLibrary.ExplResource>().First(r => r.Name == "ANFO").GetGRID();
+                editor.ExplChoices = "ANFO;" + anfo + ";2;false;false;|";
+                var list = (ListBox)Field(editor, "lbxAddItems");
+                list.SelectedIndex = 0;
+                Call(editor, "listBoxControl1_Click", list, EventArgs.Empty);
+                var hole = (System.Drawing.Rectangle)Field(editor, "_HoleOutline");
+                Call(editor, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, hole.X + hole.Width / 2, hole.Y + hole.Height / 2, 0));
+                Assert.Contains(holes[1].Loading.Decks, d => d.ExplosiveGRID == anfo);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // File > Export > Text previews a row for each open-pit hole under the field row.
         [Fact]
         public void TextExportWritesTheOpenPitHoles()

@@ -33,7 +33,8 @@ namespace Galmevo.SPTunnels.Forms
             this.splitContainer1.Name = "splitContainer1";
             this.splitContainer1.Panel1.Controls.Add(this.gridHoles);
             this.splitContainer1.Panel2.Controls.Add(this.ucLoadingEditor1);
-            this.splitContainer1.SplitterDistance = 420;
+            this.splitContainer1.Size = new System.Drawing.Size(1196, 700);
+            this.splitContainer1.SplitterDistance = 520;
             // 
             // gridHoles
             // 
