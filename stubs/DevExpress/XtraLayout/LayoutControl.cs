@@ -11,14 +11,15 @@ namespace DevExpress.XtraLayout
   /// <summary>Places its controls by a tree of layout items: the items of a group stand in rows (by their design
   /// Location), share the row's width in proportion to their design widths and keep their design heights (at least
   /// their control's MinimumSize height); a group with a caption bar collapses to that bar when its expand button is
-  /// clicked, and what follows moves up.</summary>
-  public class LayoutControl : ScrollableControl, ISupportInitialize
+  /// clicked, and what follows moves up; the mouse wheel over it scrolls it.</summary>
+  public class LayoutControl : ScrollableControl, ISupportInitialize, IMessageFilter
   {
     private const int CaptionHeight = 22;
     private LayoutControlGroup _Root;
     private int _UpdateCount;
     private bool _Arranging;
     private readonly List<Tuple<LayoutControlGroup, Rectangle>> _Captions = new List<Tuple<LayoutControlGroup, Rectangle>>();
+    private Point _Scroll;
 
     public LayoutControl()
     {
@@ -74,6 +75,12 @@ namespace DevExpress.XtraLayout
       finally { _Arranging = false; }
     }
 
+    /// <summary>How far the panel has scrolled since the captions and labels were placed.</summary>
+    private Size Scrolled
+    {
+      get { return new Size( AutoScrollPosition.X - _Scroll.X, AutoScrollPosition.Y - _Scroll.Y ); }
+    }
+
     /// <summary>The width the items have: the client width less a shown vertical scroll bar (Mono leaves the bar in ClientSize
     /// and takes it off DisplayRectangle).</summary>
     private int ViewWidth
@@ -85,7 +92,7 @@ namespace DevExpress.XtraLayout
     {
       _Captions.Clear();
       _Labels.Clear();
-      Point scroll = AutoScrollPosition;
+      Point scroll = _Scroll = AutoScrollPosition;
       int height = Arrange( _Root, new Rectangle( scroll.X, scroll.Y, ViewWidth, 0 ), true, true );
       AutoScrollMinSize = new Size( 0, height );
       Invalidate();
@@ -100,7 +107,25 @@ namespace DevExpress.XtraLayout
     protected override void OnHandleCreated( EventArgs e )
     {
       base.OnHandleCreated( e );
+      Application.AddMessageFilter( this );
       if( _Root != null ) RaiseShowing( _Root );
+    }
+
+    protected override void OnHandleDestroyed( EventArgs e )
+    {
+      Application.RemoveMessageFilter( this );
+      base.OnHandleDestroyed( e );
+    }
+
+    /// <summary>The wheel scrolls the panel under the pointer (Mono sends it to the focused window only).</summary>
+    public bool PreFilterMessage( ref Message m )
+    {
+      const int WM_MOUSEWHEEL = 0x020A;
+      if( m.Msg != WM_MOUSEWHEEL || !Visible ) return false;
+      Point p = PointToClient( MousePosition );
+      if( !ClientRectangle.Contains( p ) ) return false;
+      OnMouseWheel( new MouseEventArgs( MouseButtons.None, 0, p.X, p.Y, (short)( (long)m.WParam >> 16 ) ) );
+      return true;
     }
 
     private static void RaiseShowing( LayoutControlGroup group )
@@ -171,7 +196,7 @@ namespace DevExpress.XtraLayout
       e.Graphics.Clear( BackColor );
       foreach( var c in _Captions )
       {
-        Rectangle r = c.Item2;
+        Rectangle r = new Rectangle( c.Item2.Location + Scrolled, c.Item2.Size );
         using( var b = new SolidBrush( SystemColors.ControlLight ) ) e.Graphics.FillRectangle( b, r );
         e.Graphics.DrawRectangle( SystemPens.ControlDark, r.X, r.Y, r.Width - 1, r.Height - 1 );
         int tx = r.Left + 6;
@@ -188,14 +213,15 @@ namespace DevExpress.XtraLayout
           TextRenderer.DrawText( e.Graphics, c.Item1.Text, Font, new Rectangle( tx, r.Top, r.Right - tx, r.Height ), ForeColor,
             TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis );
       }
-      foreach( var l in _Labels ) TextRenderer.DrawText( e.Graphics, l.Value, Font, l.Key, ForeColor, TextFormatFlags.VerticalCenter );
+      foreach( var l in _Labels )
+        TextRenderer.DrawText( e.Graphics, l.Value, Font, new Rectangle( l.Key.Location + Scrolled, l.Key.Size ), ForeColor, TextFormatFlags.VerticalCenter );
       base.OnPaint( e );
     }
 
     protected override void OnMouseClick( MouseEventArgs e )
     {
       base.OnMouseClick( e );
-      var hit = _Captions.FirstOrDefault( c => c.Item2.Contains( e.Location ) );
+      var hit = _Captions.FirstOrDefault( c => c.Item2.Contains( e.Location - Scrolled ) );
       if( hit == null ) return;
       if( hit.Item1.ExpandButtonVisible ) hit.Item1.Expanded = !hit.Item1.Expanded;
       hit.Item1.RaiseClick();
