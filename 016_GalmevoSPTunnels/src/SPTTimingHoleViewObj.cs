@@ -333,7 +333,7 @@ namespace Galmevo.SPTunnels {
 				}
 
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Diameter)) {
-					t1.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Hole.Diameter, UnitType.Length), bc, glControl.BackColor);
+					t1.Add(UIEditControlsMgr.DecimalFormatStr("DIAMETER", _Hole.Diameter, UnitType.Diameter), bc, glControl.BackColor);
 				}
 				if(Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.Depth)) {
 					t1.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", _Hole.Length, UnitType.Length), bc, glControl.BackColor);

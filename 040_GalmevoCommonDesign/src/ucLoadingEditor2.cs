@@ -1417,7 +1417,7 @@ namespace Galmevo.CommonDesign
 					// Hole ID and Diameter
 					if (this.ShowDiameter || this.ShowHoleID)
 					{
-						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.Length, UIEditControlsMgr.UINumberFormat("DIAMETER"));
+						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.Diameter, UIEditControlsMgr.UINumberFormat("DIAMETER"));
 						s = g.MeasureString(diameter, this.Font);
 						if (this.ShowDiameter)
 						{
@@ -2032,7 +2032,7 @@ namespace Galmevo.CommonDesign
 					// Hole ID and Diameter
 					if (this.ShowDiameter || this.ShowHoleID)
 					{
-						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.Length, UIEditControlsMgr.UINumberFormat("DIAMETER"));
+						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.Diameter, UIEditControlsMgr.UINumberFormat("DIAMETER"));
 						s = g.MeasureString(diameter, this.Font);
 						if (this.ShowDiameter)
 						{
@@ -2489,7 +2489,7 @@ namespace Galmevo.CommonDesign
 					// Hole ID and Diameter
 					if (this.ShowDiameter || this.ShowHoleID)
 					{
-						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.Length, UIEditControlsMgr.UINumberFormat("DIAMETER"));
+						string diameter = "ø" + UnitsMgr.DisplayStrWithUnits(_Diameter, UnitType.Diameter, UIEditControlsMgr.UINumberFormat("DIAMETER"));
 						s = g.MeasureString(diameter, this.Font);
 						if (this.ShowDiameter)
 						{

@@ -59,5 +59,27 @@ namespace Galmevo.Tests
             Assert.True(blast.UndoManager.Redo());
             Assert.Single(blast.Holes());
         }
+
+        // Exceptions > Drilling diameter labels a 127 mm hole in the diameter unit: mm, or inches in imperial.
+        [Fact]
+        public void DrillingDiameterExceptionLabelIsInMillimetresOrInches()
+        {
+            SPBlast blast = NewBlast();
+            var hole = Add(blast, new T3DVector(10, 20, 100), new T3DVector(10, 20, 90));
+            hole.Diameter = 127;
+            string Label() => string.Join(" ", hole.GetExceptionLegendText(System.Drawing.Color.Black, System.Drawing.Color.White,
+                (int)Galmevo.SPCommon.Classes.SPHoleException.DrillingDiameter, 0).Items.Select(i => i.Text));
+
+            Assert.Equal(hole.HoleID + " 127 mm", Label());
+            QuateLio.UnitsMgr.SetUnitsDirect(false);
+            try
+            {
+                Assert.Equal(hole.HoleID + " 5.000 in", Label());
+            }
+            finally
+            {
+                QuateLio.UnitsMgr.SetUnitsDirect(true);
+            }
+        }
     }
 }

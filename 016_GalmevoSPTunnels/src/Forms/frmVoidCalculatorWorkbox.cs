@@ -193,12 +193,12 @@ namespace Galmevo.SPTunnels.Forms
                 numFmt = "f2";
 
             if (_FiringHole != null)
-                txt = string.Format(SPTunnels.Properties.strResources.stVoidCalcHole1, _FiringHole.HoleID, UnitsMgr.Convert(_FiringHole.Diameter, QuateLio.UnitType.Length).ToString(numFmt), UnitsMgr.UnitStr(QuateLio.UnitType.Length));
+                txt = string.Format(SPTunnels.Properties.strResources.stVoidCalcHole1, _FiringHole.HoleID, UnitsMgr.Convert(_FiringHole.Diameter, QuateLio.UnitType.Diameter).ToString(numFmt), UnitsMgr.UnitStr(QuateLio.UnitType.Diameter));
             else
                 txt = SPTunnels.Properties.strResources.stVoidCalcFiring + SPTunnels.Properties.strResources.stVoidCalcNoHoleSelected;
 
             if (_VoidHole != null)
-                txt2 = string.Format(SPTunnels.Properties.strResources.stVoidCalcHole2, _VoidHole.HoleID, UnitsMgr.Convert(_VoidHole.Diameter, QuateLio.UnitType.Length).ToString(numFmt), UnitsMgr.UnitStr(QuateLio.UnitType.Length));
+                txt2 = string.Format(SPTunnels.Properties.strResources.stVoidCalcHole2, _VoidHole.HoleID, UnitsMgr.Convert(_VoidHole.Diameter, QuateLio.UnitType.Diameter).ToString(numFmt), UnitsMgr.UnitStr(QuateLio.UnitType.Diameter));
             else
                 txt2 = SPTunnels.Properties.strResources.stVoidCalcVoid + SPTunnels.Properties.strResources.stVoidCalcNoHoleSelected;
 

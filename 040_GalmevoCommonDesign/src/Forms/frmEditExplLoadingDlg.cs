@@ -945,14 +945,14 @@ namespace Galmevo.CommonDesign.Forms
 		private void btnSetDiam_Click(object sender, EventArgs e)
 		{
 			string newDiam = "";
-			if (InputBoxEnh.Show(string.Format(StrResources.stEnterNewDia, UnitsMgr.UnitStr(UnitType.Length)), StrResources.stSetTemplateDia,
+			if (InputBoxEnh.Show(string.Format(StrResources.stEnterNewDia, UnitsMgr.UnitStr(UnitType.Diameter)), StrResources.stSetTemplateDia,
 				MessageBoxButtons.OKCancel, MessageBoxIcon.Question, out newDiam) == DialogResult.OK)
 			{
 				// Only values between 0 and 1000 in the user's small length unit are accepted.
 				// They are then converted to internal units.
 				if (double.TryParse(newDiam, out double newDiamVal) && newDiamVal > 0 && newDiamVal < 1000)
 				{
-					_Loading.Diameter = UnitsMgr.ConvertExternal(newDiamVal, UnitType.Length);
+					_Loading.Diameter = UnitsMgr.ConvertExternal(newDiamVal, UnitType.Diameter);
 					gridExpl.RefreshDataSource();
 					loadingChart1.Refresh();
 				}

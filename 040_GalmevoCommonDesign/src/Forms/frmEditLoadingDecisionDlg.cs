@@ -165,7 +165,7 @@ namespace Galmevo.CommonDesign.Forms
                 dlg.editValue.Text = paramValue.ToString( "F2" );
                 break;
               case RuleDataValue.HoleDiameter:
-                paramValue = UnitsMgr.Convert( paramValue, UnitType.Length );
+                paramValue = UnitsMgr.Convert( paramValue, UnitType.Diameter );
                 dlg.editValue.Text = paramValue.ToString( "F2" );
                 break;
               // Every parameter without its own case, such as lengths, burden, spacing and segment
@@ -328,7 +328,7 @@ namespace Galmevo.CommonDesign.Forms
                   value = System.Xml.XmlConvert.ToString( paramValue );
                   break;
                 case RuleDataValue.HoleDiameter:
-                  paramValue = UnitsMgr.ConvertExternal( paramValue, UnitType.Length );
+                  paramValue = UnitsMgr.ConvertExternal( paramValue, UnitType.Diameter );
                   value = System.Xml.XmlConvert.ToString( paramValue );
                   break;
                 default:

@@ -269,13 +269,13 @@ namespace Galmevo.CommonDesign.Forms {
 
         private void btnSetDiam_Click(object sender, EventArgs e) {
             string strVal = "";
-            if (InputBoxEnh.Show(string.Format(StrResources.stEnterNewDia, UnitsMgr.UnitStr(UnitType.Length)),
+            if (InputBoxEnh.Show(string.Format(StrResources.stEnterNewDia, UnitsMgr.UnitStr(UnitType.Diameter)),
                                  StrResources.stSetTemplateDia, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, out strVal) == DialogResult.OK) {
                 double dVal;
                 // Only a number above SMALL_DIFF and below 1000, in the displayed minor length
                 // unit, is accepted; it is converted to internal units before being stored.
                 if (double.TryParse(strVal, out dVal) && dVal > CDDefinitions.SMALL_DIFF && dVal < (double)1000.0) {
-                    _Loading.Diameter = UnitsMgr.ConvertExternal(dVal, UnitType.Length);
+                    _Loading.Diameter = UnitsMgr.ConvertExternal(dVal, UnitType.Diameter);
                     gridExpl.RefreshDataSource();
                     loadingChart1.Refresh();
                 }

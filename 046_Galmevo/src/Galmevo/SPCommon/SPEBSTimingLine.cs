@@ -569,7 +569,7 @@ namespace Galmevo.SPCommon
                         xc /= m; yc /= m;
 
                         // Start drawing arrowhead
-                        string str = " " + UnitsMgr.Convert(GetRelief(i), QuateLio.UnitType.Length).ToString("f1") + " ";
+                        string str = " " + UnitsMgr.Convert(GetRelief(i), QuateLio.UnitType.Relief).ToString("f1") + " ";
                         SizeF msize = gr.MeasureString(str, viewport.TextPrintFont);
 
                         float x3 = (p0.X + p1.X) / 2;

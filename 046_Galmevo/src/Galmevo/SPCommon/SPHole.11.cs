@@ -494,7 +494,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 				break;
 
 			case SPHoleException.DrillingDiameter:
-				tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits((double)Diameter, UnitType.Length, UIEditControlsMgr.DecimalFormatStr("DIAMETER")), foreColor, backColor);
+				tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits((double)Diameter, UnitType.Diameter, UIEditControlsMgr.DecimalFormatStr("DIAMETER")), foreColor, backColor);
 				break;
 
 			case SPHoleException.DrillingDrillToMethod:

@@ -239,7 +239,7 @@ namespace Galmevo.SPCommon
                                                                               HoleID, UnitsMgr.Convert(Length, UnitType.Length),
                                                                               UnitsMgr.Convert(Angle, UnitType.Angle),
                                                                               UnitsMgr.Convert(Bearing, UnitType.Bearing),
-                                                                              UnitsMgr.Convert(Diameter, UnitType.Length));
+                                                                              UnitsMgr.Convert(Diameter, UnitType.Diameter));
     }
     #endregion
 
@@ -307,19 +307,19 @@ namespace Galmevo.SPCommon
       info.Add(string.Format(Properties.StrResources.stHoleInfo1, UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", Length, UnitType.Length),
                                                                    UIEditControlsMgr.DecimalFormatStr("HOLE_ANGLE", Angle, UnitType.Angle),
                                                                    UIEditControlsMgr.DecimalFormatStr("BEARING", Bearing, UnitType.Bearing),
-                                                                   UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Length)));
+                                                                   UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Diameter)));
       if (SPFeatures.AdvDrilling)
       {
         info.Add("");
         if (DrillFromBench)
         {
           info.Add(string.Format(Properties.StrResources.stHoleInfo15,
-                                          UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Length), DrillMethodName));
+                                          UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Diameter), DrillMethodName));
         }
         else
         {
           info.Add(string.Format(Properties.StrResources.stHoleInfo4,
-                                          UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Length), DrillMethodName));
+                                          UIEditControlsMgr.DecimalFormatStr("DIAMETER", Diameter, UnitType.Diameter), DrillMethodName));
         }
         info.Add(string.Format(Properties.StrResources.stHoleInfo2,
                                         DesignSubDrill.HasValue ? UIEditControlsMgr.DecimalFormatStr("HOLE_MEASURE", DesignSubDrill.Value, UnitType.Length) : "",
@@ -448,7 +448,7 @@ namespace Galmevo.SPCommon
       // HoleType is shown one-based.
       return string.Format(Properties.StrResources.stHoleStatus, HoleID, HoleType + 1,
                                                                   UnitsMgr.Convert(Length, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length),
-                                                                  UnitsMgr.Convert(Diameter, UnitType.Length),
+                                                                  UnitsMgr.Convert(Diameter, UnitType.Diameter),
                                                                   UnitsMgr.Convert(Angle, UnitType.Angle), UnitsMgr.Convert(Bearing, UnitType.Bearing), UnitsMgr.Convert(DesignSubDrill, UnitType.Length), UnitsMgr.Convert(DesignBenchHeight, UnitType.Length));
     }
 
