@@ -81,5 +81,18 @@ namespace Galmevo.Tests
                 QuateLio.UnitsMgr.SetUnitsDirect(true);
             }
         }
+
+        // Hovering a hole with the select tool shows its information: a line gives its 89 mm diameter.
+        [Fact]
+        public void HoleInformationGivesItsDiameterInMillimetres()
+        {
+            SPBlast blast = NewBlast();
+            var hole = Add(blast, new T3DVector(10, 20, 100), new T3DVector(10, 20, 88));
+            hole.Diameter = 89;
+            var info = new System.Collections.Generic.List<string>();
+
+            hole.AddInformation(info, -1);
+            Assert.Contains(info, l => l.Contains("89mm"));
+        }
     }
 }

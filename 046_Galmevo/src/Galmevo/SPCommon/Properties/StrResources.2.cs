@@ -93,7 +93,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Nothing to display.
+        ///   Looks up a localized string similar to Hole {0} ({1}).
         /// </summary>
         internal static string stHoleInfo0 {
             // The stHoleInfo keys form a numbered series of hole messages, 0 to 22. The members
@@ -105,7 +105,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole has not finished drilling..
+        ///   Looks up a localized string similar to Length {0}, angle {1}, bearing {2}, diameter {3}.
         /// </summary>
         internal static string stHoleInfo1 {
             // This is one of the numbered hole messages. A caller that looks it up by composing
@@ -161,12 +161,9 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The api rejects the deck and decking divisionPositions..
+        ///   Looks up a localized string similar to Diameter {0}, {1}, drilled from the bench.
         /// </summary>
         internal static string stHoleInfo15 {
-            // The text reads "The api rejects the deck and decking divisionPositions." with
-            // "divisionPositions" as one word. Translations of this key are looked up under the
-            // same key name.
             get {
                 return ResourceManager.GetString("stHoleInfo15", resourceCulture);
             }
@@ -228,11 +225,9 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole is missing an application id where one is required..
+        ///   Looks up a localized string similar to Redrill number {0}.
         /// </summary>
         internal static string stHoleInfo21 {
-            // The entries 21 and 22 differ only in "application id" versus "aggregation id".
-            // Swapping the key names would silently swap the two messages.
             get {
                 return ResourceManager.GetString("stHoleInfo21", resourceCulture);
             }
@@ -257,11 +252,9 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole has already been imported, if re-imported the original will be deleted and a new blasthole will be imported instead..
+        ///   Looks up a localized string similar to Diameter {0}, {1}.
         /// </summary>
         internal static string stHoleInfo4 {
-            // This text tells the user that a re-import deletes the original hole and imports a
-            // new one. Any code that shows it should match that behaviour.
             get {
                 return ResourceManager.GetString("stHoleInfo4", resourceCulture);
             }
@@ -903,11 +896,9 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Loaded in data as of {0} UTC.
+        ///   Looks up a localized string similar to Holes loaded with.
         /// </summary>
         internal static string stHolesLoadedWith {
-            // {0} is printed followed by the literal "UTC". A time passed in local time would be
-            // labelled UTC all the same, so the caller must convert it before formatting.
             get {
                 return ResourceManager.GetString("stHolesLoadedWith", resourceCulture);
             }
@@ -1411,11 +1402,9 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0}hr.
+        ///   Looks up a localized string similar to hr.
         /// </summary>
         internal static string stHour {
-            // The text takes one argument with "hr" right after it, so 3 shows as "3hr", with no
-            // space and no plural.
             get {
                 return ResourceManager.GetString("stHour", resourceCulture);
             }
@@ -1483,7 +1472,7 @@ namespace Galmevo.SPCommon.Properties {
         
         /// <summary>
         ///   Looks up a localized string similar to IKON Digital data not uploaded.
-        ///IKON was not uploaded due to an important parameter in this model being different between the Cosmos environment and the IKON environment..
+        ///IKON was not uploaded due to an important parameter in this model being different between the Cosmos environment ({0}) and the IKON environment..
         /// </summary>
         internal static string stIkonDigitalEnvironmentMismatch {
             // The text spans two lines: a short heading, then the reason.
@@ -1911,12 +1900,11 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Operation failed due to a server error: {0}; check the log for more information..
+        ///   Looks up a localized string similar to Operation failed due to a {0} server error: {1}; check the log for more information..
         /// </summary>
         internal static string stImportFailedDueToServerErrorWithMessageCheckTheLogForMoreInformation {
-            // The text takes one argument, the server's message. Its sibling with "WithStackTrace"
-            // adds a second argument, {1}, for the stack, so the two keys need different argument
-            // counts.
+            // The text takes two arguments: {0} for the environment name and {1} for the server's
+            // message.
             get {
                 return ResourceManager.GetString("stImportFailedDueToServerErrorWithMessageCheckTheLogForMoreInformation", resourceCulture);
             }
@@ -2042,11 +2030,9 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Invalid value (&lt;column&gt;:&lt;records&gt;): {0}.
+        ///   Looks up a localized string similar to Invalid value (line {0}, column {1}): {2}.
         /// </summary>
         internal static string stImportInvalidField {
-            // &lt; and &gt; in this doc comment stand for angle brackets, so the user sees
-            // "<column>:<records>". {0} receives the list of invalid values in that form.
             get {
                 return ResourceManager.GetString("stImportInvalidField", resourceCulture);
             }
