@@ -116,7 +116,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole collar is outside the plan boundary..
+        ///   Looks up a localized string similar to No loading.
         /// </summary>
         internal static string stHoleInfo10 {
             get {
@@ -125,7 +125,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole collar is off bench..
+        ///   Looks up a localized string similar to {0} decks, {1} primers, {2} charges.
         /// </summary>
         internal static string stHoleInfo11 {
             get {
@@ -134,7 +134,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole number has already been used on an executed hole..
+        ///   Looks up a localized string similar to Template {0}: {1} decks, {2} primers, {3} charges.
         /// </summary>
         internal static string stHoleInfo12 {
             get {
@@ -143,7 +143,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole has no deck and decking positions..
+        ///   Looks up a localized string similar to Deck weights [sequence]:.
         /// </summary>
         internal static string stHoleInfo13 {
             get {
@@ -152,7 +152,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole does not have a valid deck and decking positions..
+        ///   Looks up a localized string similar to Delays:.
         /// </summary>
         internal static string stHoleInfo14 {
             get {
@@ -170,7 +170,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The initial holes are missing or there are too few initial holes to define a valid orientation..
+        ///   Looks up a localized string similar to Hole group {0}.
         /// </summary>
         internal static string stHoleInfo16 {
             get {
@@ -179,7 +179,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The initial holes are missing or there are too few initial holes to define initial position..
+        ///   Looks up a localized string similar to Firing times, mean (std dev):.
         /// </summary>
         internal static string stHoleInfo17 {
             get {
@@ -198,7 +198,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole has invalid coordinates..
+        ///   Looks up a localized string similar to {0}: average {1:0.00}, min {2:0.00}, max {3:0.00}.
         /// </summary>
         internal static string stHoleInfo19 {
             get {
@@ -207,7 +207,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole is an empty hole..
+        ///   Looks up a localized string similar to Subdrill {0}, bench height {1}.
         /// </summary>
         internal static string stHoleInfo2 {
             get {
@@ -216,7 +216,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole has an invalid relative location..
+        ///   Looks up a localized string similar to Measurement tags:.
         /// </summary>
         internal static string stHoleInfo20 {
             get {
@@ -234,7 +234,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole is missing an aggregation id where one is required..
+        ///   Looks up a localized string similar to Redrill number {0} of hole {1}.
         /// </summary>
         internal static string stHoleInfo22 {
             get {
@@ -243,7 +243,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole has been drilled..
+        ///   Looks up a localized string similar to Hole {0} ({1}), material {2}.
         /// </summary>
         internal static string stHoleInfo3 {
             get {
@@ -261,7 +261,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole has a corresponding duplicate blasthole and has been ignored in the import..
+        ///   Looks up a localized string similar to No water.
         /// </summary>
         internal static string stHoleInfo5 {
             get {
@@ -270,7 +270,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole elevation is above the plan top elevation..
+        ///   Looks up a localized string similar to Water {0}, wet sides {1}.
         /// </summary>
         internal static string stHoleInfo6 {
             get {
@@ -279,7 +279,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole elevation is below the plan base elevation..
+        ///   Looks up a localized string similar to Backfill {0}, temperature {1}.
         /// </summary>
         internal static string stHoleInfo7 {
             get {
@@ -288,7 +288,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole is no longer valid and has been made invalid..
+        ///   Looks up a localized string similar to Design mode: {0}.
         /// </summary>
         internal static string stHoleInfo8 {
             get {
@@ -297,7 +297,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The blasthole has an invalid inclination..
+        ///   Looks up a localized string similar to Geology:.
         /// </summary>
         internal static string stHoleInfo9 {
             get {
@@ -1243,7 +1243,7 @@ namespace Galmevo.SPCommon.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Blasthole Status.
+        ///   Looks up a localized string similar to Hole {0}, type {1}, length {2:0.0}{3}, diameter {4:0.##}, angle {5:0.0}°, bearing {6:0.0}°, subdrill {7:0.0}{3}, bench height {8:0.0}{3}.
         /// </summary>
         internal static string stHoleStatus {
             get {
