@@ -1174,7 +1174,7 @@ namespace Galmevo.ShotPlus
 			this.barBlastManagement.AddItem(this.btnFilterSelected);
 			// barBlastIqTools
 			this.barBlastIqTools.BarName = "Blast Iq Tools";
-			this.barBlastIqTools.Text = "Blast Iq Tools";
+			this.barBlastIqTools.Text = "BlastIQ Tools";
 			this.barBlastIqTools.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
 			this.barBlastIqTools.DockCol = 1;
 			this.barBlastIqTools.DockRow = 4;
@@ -1199,10 +1199,10 @@ namespace Galmevo.ShotPlus
 			this.barStaticItemModified.Caption = "Modified";
 			this.barStaticItemModified.Name = "barStaticItemModified";
 			// barLocationLabel
-			this.barLocationLabel.Caption = "Location Label";
+			this.barLocationLabel.Caption = "";
 			this.barLocationLabel.Name = "barLocationLabel";
 			// barStatusLabel
-			this.barStatusLabel.Caption = "Status Label";
+			this.barStatusLabel.Caption = "";
 			this.barStatusLabel.Name = "barStatusLabel";
 			// mnuFileNew
 			this.mnuFileNew.Caption = "New";
@@ -1488,7 +1488,7 @@ namespace Galmevo.ShotPlus
 			this.mnuLaserWizard.Caption = "Laser Wizard";
 			this.mnuLaserWizard.Name = "mnuLaserWizard";
 			// mnuSurveyPtTool
-			this.mnuSurveyPtTool.Caption = "Survey Pt";
+			this.mnuSurveyPtTool.Caption = "Survey Point";
 			this.mnuSurveyPtTool.Name = "mnuSurveyPtTool";
 			this.mnuSurveyPtTool.Tag = "Tool";
 			// mnuSurfaceManager
@@ -1584,7 +1584,7 @@ namespace Galmevo.ShotPlus
 			this.mnuLeadinTool.Name = "mnuLeadinTool";
 			this.mnuLeadinTool.Tag = "Tool";
 			// mnuInHoleDetLoadingTool
-			this.mnuInHoleDetLoadingTool.Caption = "In Hole Det Loading";
+			this.mnuInHoleDetLoadingTool.Caption = "In-Hole Detonator Loading";
 			this.mnuInHoleDetLoadingTool.Name = "mnuInHoleDetLoadingTool";
 			this.mnuInHoleDetLoadingTool.Tag = "Tool";
 			// mnuHoleLabelTool
@@ -1596,7 +1596,7 @@ namespace Galmevo.ShotPlus
 			this.mnuIkonLoggerTool.Name = "mnuIkonLoggerTool";
 			this.mnuIkonLoggerTool.Tag = "Tool";
 			// mnuMonitorPtTool
-			this.mnuMonitorPtTool.Caption = "Monitor Pt";
+			this.mnuMonitorPtTool.Caption = "Monitor Point";
 			this.mnuMonitorPtTool.Name = "mnuMonitorPtTool";
 			this.mnuMonitorPtTool.Tag = "Tool";
 			// mnuEBSSetTool
@@ -1616,7 +1616,7 @@ namespace Galmevo.ShotPlus
 			this.mnuEBSRowSetTool.Name = "mnuEBSRowSetTool";
 			this.mnuEBSRowSetTool.Tag = "Tool";
 			// mnuEBSOpeningPtTool
-			this.mnuEBSOpeningPtTool.Caption = "EBS Opening Pt";
+			this.mnuEBSOpeningPtTool.Caption = "EBS Opening Point";
 			this.mnuEBSOpeningPtTool.Name = "mnuEBSOpeningPtTool";
 			this.mnuEBSOpeningPtTool.Tag = "Tool";
 			// mnuViewWindowManager
@@ -1624,7 +1624,7 @@ namespace Galmevo.ShotPlus
 			this.mnuViewWindowManager.Name = "mnuViewWindowManager";
 			this.mnuViewWindowManager.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuViewWindowManager_ItemClick);
 			// mnuFilePrintSub
-			this.mnuFilePrintSub.Caption = "Print Sub";
+			this.mnuFilePrintSub.Caption = "Print";
 			this.mnuFilePrintSub.Name = "mnuFilePrintSub";
 			this.mnuFilePrintSub.AddItem(this.mnuFilePrintReports);
 			this.mnuFilePrintSub.AddItem(this.mnuFilePrintView);
@@ -1706,7 +1706,7 @@ namespace Galmevo.ShotPlus
 			this.mnuEditCopyImage.Name = "mnuEditCopyImage";
 			this.mnuEditCopyImage.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuEditCopyImage_ItemClick);
 			// mnuFileMerge
-			this.mnuFileMerge.Caption = "File Merge";
+			this.mnuFileMerge.Caption = "Merge Blast File";
 			this.mnuFileMerge.Name = "mnuFileMerge";
 			this.mnuFileMerge.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileMerge_ItemClick);
 			// mnuFileImportText
@@ -2050,7 +2050,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsTiesConvertPyroToEBS.Name = "mnuToolsTiesConvertPyroToEBS";
 			this.mnuToolsTiesConvertPyroToEBS.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsTiesConvertPyroToEBS_ItemClick);
 			// mnuToolsTiesAddSubtractTime
-			this.mnuToolsTiesAddSubtractTime.Caption = "Add Subtract Time";
+			this.mnuToolsTiesAddSubtractTime.Caption = "Add/Subtract Time";
 			this.mnuToolsTiesAddSubtractTime.Name = "mnuToolsTiesAddSubtractTime";
 			this.mnuToolsTiesAddSubtractTime.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsTiesAddSubtractTime_ItemClick);
 			// mnuToolsTiesReprogramEBS
@@ -2308,7 +2308,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsSurfaceSectionXYExport.Caption = "Section XY Export";
 			this.mnuToolsSurfaceSectionXYExport.Name = "mnuToolsSurfaceSectionXYExport";
 			// mnuToolsSurveyCentreGravityPolygons
-			this.mnuToolsSurveyCentreGravityPolygons.Caption = "Centre Gravity Polygons";
+			this.mnuToolsSurveyCentreGravityPolygons.Caption = "Centre of Gravity of Polygons";
 			this.mnuToolsSurveyCentreGravityPolygons.Name = "mnuToolsSurveyCentreGravityPolygons";
 			this.mnuToolsSurveyCentreGravityPolygons.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsSurveyCentreGravityPolygons_ItemClick);
 			// mnuToolsSurveyClipPolylineInsidePolygon
@@ -2371,7 +2371,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsGeneralExpandPolygon.Name = "mnuToolsGeneralExpandPolygon";
 			this.mnuToolsGeneralExpandPolygon.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsGeneralExpandPolygon_ItemClick);
 			// mnuToolsGeneralMoveCopyEntities
-			this.mnuToolsGeneralMoveCopyEntities.Caption = "Move Copy Entities";
+			this.mnuToolsGeneralMoveCopyEntities.Caption = "Move/Copy Entities";
 			this.mnuToolsGeneralMoveCopyEntities.Name = "mnuToolsGeneralMoveCopyEntities";
 			this.mnuToolsGeneralMoveCopyEntities.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsGeneralMoveCopyEntities_ItemClick);
 			// mnuEditSelectInvert
@@ -2399,11 +2399,11 @@ namespace Galmevo.ShotPlus
 			this.mnuHelpContents.Name = "mnuHelpContents";
 			this.mnuHelpContents.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuHelpContents_ItemClick);
 			// mnuFileExportIredes
-			this.mnuFileExportIredes.Caption = "Iredes";
+			this.mnuFileExportIredes.Caption = "IREDES";
 			this.mnuFileExportIredes.Name = "mnuFileExportIredes";
 			this.mnuFileExportIredes.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileExportIredes_ItemClick);
 			// mnuFileImportBlastMetrixObj
-			this.mnuFileImportBlastMetrixObj.Caption = "Blast Metrix Obj";
+			this.mnuFileImportBlastMetrixObj.Caption = "BlastMetrix OBJ";
 			this.mnuFileImportBlastMetrixObj.Name = "mnuFileImportBlastMetrixObj";
 			this.mnuFileImportBlastMetrixObj.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportBlastMetrixObj_ItemClick);
 			// mnuToolsConvertToPolylines
@@ -2415,7 +2415,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsConvertToPolygons.Name = "mnuToolsConvertToPolygons";
 			this.mnuToolsConvertToPolygons.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsConvertToPolygons_ItemClick);
 			// mnuToolsCreateIntersectionTwoSurfaces2
-			this.mnuToolsCreateIntersectionTwoSurfaces2.Caption = "Create Intersection Two Surfaces 2";
+			this.mnuToolsCreateIntersectionTwoSurfaces2.Caption = "Create Intersection of Two Surfaces";
 			this.mnuToolsCreateIntersectionTwoSurfaces2.Name = "mnuToolsCreateIntersectionTwoSurfaces2";
 			this.mnuToolsCreateIntersectionTwoSurfaces2.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsCreateIntersectionTwoSurfaces2_ItemClick);
 			// mnuToolsHolesCreatePointsAtToe
@@ -2423,7 +2423,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHolesCreatePointsAtToe.Name = "mnuToolsHolesCreatePointsAtToe";
 			this.mnuToolsHolesCreatePointsAtToe.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesCreatePointsAtToe_ItemClick);
 			// mnuConvertPtsMonitorPts
-			this.mnuConvertPtsMonitorPts.Caption = "Convert Pts Monitor Pts";
+			this.mnuConvertPtsMonitorPts.Caption = "Points To Monitor Points";
 			this.mnuConvertPtsMonitorPts.Name = "mnuConvertPtsMonitorPts";
 			this.mnuConvertPtsMonitorPts.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuConvertPtsMonitorPts_ItemClick);
 			// mnuToolsHolesClearIntercepts
@@ -2460,7 +2460,7 @@ namespace Galmevo.ShotPlus
 			this.barLegendEdit.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.DropDown;
 			this.barLegendEdit.DropDownControl = this.popupControlContainer1;
 			// mnuCalculationsBlis
-			this.mnuCalculationsBlis.Caption = "Blis";
+			this.mnuCalculationsBlis.Caption = "BLIS";
 			this.mnuCalculationsBlis.Name = "mnuCalculationsBlis";
 			this.mnuCalculationsBlis.AddItem(this.mnuToolsBlisLogoff);
 			this.mnuCalculationsBlis.AddItem(this.mnuBlisGetAvmTemplates);
@@ -2488,7 +2488,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsBlisLogoff.Name = "mnuToolsBlisLogoff";
 			this.mnuToolsBlisLogoff.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsBlisLogoff_ItemClick);
 			// mnuFileImportXolFile
-			this.mnuFileImportXolFile.Caption = "Xol File";
+			this.mnuFileImportXolFile.Caption = "XOL File";
 			this.mnuFileImportXolFile.Name = "mnuFileImportXolFile";
 			this.mnuFileImportXolFile.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportXolFile_ItemClick);
 			// mnuFileMineSight3D
@@ -2511,10 +2511,10 @@ namespace Galmevo.ShotPlus
 			this.mnuViewSetBlastOrientation.Name = "mnuViewSetBlastOrientation";
 			this.mnuViewSetBlastOrientation.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuViewSetBlastOrientation_ItemClick);
 			// mnuBlisGetAvmTemplates
-			this.mnuBlisGetAvmTemplates.Caption = "Get Avm Templates";
+			this.mnuBlisGetAvmTemplates.Caption = "Get AVM Templates";
 			this.mnuBlisGetAvmTemplates.Name = "mnuBlisGetAvmTemplates";
 			// mnuBlisPutAvmTemplate
-			this.mnuBlisPutAvmTemplate.Caption = "Put Avm Template";
+			this.mnuBlisPutAvmTemplate.Caption = "Put AVM Template";
 			this.mnuBlisPutAvmTemplate.Name = "mnuBlisPutAvmTemplate";
 			// mnuBlisExportOverlay
 			this.mnuBlisExportOverlay.Caption = "Export Overlay";
@@ -2582,7 +2582,7 @@ namespace Galmevo.ShotPlus
 			this.mnuFileImportCBlast.Name = "mnuFileImportCBlast";
 			this.mnuFileImportCBlast.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportCBlast_ItemClick);
 			// mnuFileExportEls
-			this.mnuFileExportEls.Caption = "Els";
+			this.mnuFileExportEls.Caption = "ELS";
 			this.mnuFileExportEls.Name = "mnuFileExportEls";
 			this.mnuFileExportEls.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileExportEls_ItemClick);
 			// mnuFileExportSurpac
@@ -2590,7 +2590,7 @@ namespace Galmevo.ShotPlus
 			this.mnuFileExportSurpac.Name = "mnuFileExportSurpac";
 			this.mnuFileExportSurpac.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileExportSurpac_ItemClick);
 			// mnuFileImportDxfHoleTracks
-			this.mnuFileImportDxfHoleTracks.Caption = "Dxf Hole Tracks";
+			this.mnuFileImportDxfHoleTracks.Caption = "DXF Hole Tracks";
 			this.mnuFileImportDxfHoleTracks.Name = "mnuFileImportDxfHoleTracks";
 			this.mnuFileImportDxfHoleTracks.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportDxfHoleTracks_ItemClick);
 			// mnuCalculationsFragmentationMap
@@ -2610,11 +2610,11 @@ namespace Galmevo.ShotPlus
 			this.mnuHelpCheckForUpdates.Name = "mnuHelpCheckForUpdates";
 			this.mnuHelpCheckForUpdates.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuHelpCheckForUpdates_ItemClick);
 			// mnuCosmosExportDrillPlan
-			this.mnuCosmosExportDrillPlan.Caption = "Cosmos Export Drill Plan";
+			this.mnuCosmosExportDrillPlan.Caption = "BlastIQ Drill Plan";
 			this.mnuCosmosExportDrillPlan.Name = "mnuCosmosExportDrillPlan";
 			this.mnuCosmosExportDrillPlan.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuCosmosExportDrillPlan_ItemClick);
 			// mnuCosmosImportDrillPlan
-			this.mnuCosmosImportDrillPlan.Caption = "Cosmos Import Drill Plan";
+			this.mnuCosmosImportDrillPlan.Caption = "BlastIQ Drill Plan";
 			this.mnuCosmosImportDrillPlan.Name = "mnuCosmosImportDrillPlan";
 			this.mnuCosmosImportDrillPlan.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuCosmosImportDrillPlan_ItemClick);
 			// mnuCosmosEnvironment
@@ -2666,7 +2666,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHolesFindHolesNext.Name = "mnuToolsHolesFindHolesNext";
 			this.mnuToolsHolesFindHolesNext.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesFindHolesNext_ItemClick);
 			// mnuToolsHoleFindHoles
-			this.mnuToolsHoleFindHoles.Caption = "Hole Find Holes";
+			this.mnuToolsHoleFindHoles.Caption = "Find Holes";
 			this.mnuToolsHoleFindHoles.Name = "mnuToolsHoleFindHoles";
 			this.mnuToolsHoleFindHoles.AddItem(this.mnuToolsHolesFindHolesByID);
 			this.mnuToolsHoleFindHoles.AddItem(this.mnuToolsHolesFindHolesEmpty);
@@ -2683,10 +2683,10 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHolesFindHolesWithChargingData.Name = "mnuToolsHolesFindHolesWithChargingData";
 			this.mnuToolsHolesFindHolesWithChargingData.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesFindHolesWithChargingData_ItemClick);
 			// barStatusEnd
-			this.barStatusEnd.Caption = "Status End";
+			this.barStatusEnd.Caption = "";
 			this.barStatusEnd.Name = "barStatusEnd";
 			// mnuToolsHolesFindHolesUnprogrammedEBSInits
-			this.mnuToolsHolesFindHolesUnprogrammedEBSInits.Caption = "Unprogrammed EBS Inits";
+			this.mnuToolsHolesFindHolesUnprogrammedEBSInits.Caption = "Unprogrammed EBS Initiators";
 			this.mnuToolsHolesFindHolesUnprogrammedEBSInits.Name = "mnuToolsHolesFindHolesUnprogrammedEBSInits";
 			this.mnuToolsHolesFindHolesUnprogrammedEBSInits.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesFindHolesUnprogrammedEBSInits_ItemClick);
 			// mnuToolsHolesFindHolesNoInitiators
@@ -2780,11 +2780,11 @@ namespace Galmevo.ShotPlus
 			this.mnuDisplayUnitsImperialFeetAndInches.Name = "mnuDisplayUnitsImperialFeetAndInches";
 			this.mnuDisplayUnitsImperialFeetAndInches.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuDisplayUnitsImperialFeetAndInches_CheckedChanged);
 			// mnuToolsHolesFindHolesByEBSInitID
-			this.mnuToolsHolesFindHolesByEBSInitID.Caption = "By EBS Init ID";
+			this.mnuToolsHolesFindHolesByEBSInitID.Caption = "By EBS Initiator ID";
 			this.mnuToolsHolesFindHolesByEBSInitID.Name = "mnuToolsHolesFindHolesByEBSInitID";
 			this.mnuToolsHolesFindHolesByEBSInitID.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesFindHolesByEBSInitID_ItemClick);
 			// mnuToolsHolesFindHolesWirelessDrxID
-			this.mnuToolsHolesFindHolesWirelessDrxID.Caption = "Wireless Drx ID";
+			this.mnuToolsHolesFindHolesWirelessDrxID.Caption = "Wireless DRX ID";
 			this.mnuToolsHolesFindHolesWirelessDrxID.Name = "mnuToolsHolesFindHolesWirelessDrxID";
 			this.mnuToolsHolesFindHolesWirelessDrxID.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesFindHolesWirelessDrxID_ItemClick);
 			// mnuToolsHolesFindHolesWirelessBoosterID
@@ -2802,7 +2802,7 @@ namespace Galmevo.ShotPlus
 			this.barStaticItem1.Caption = "1";
 			this.barStaticItem1.Name = "barStaticItem1";
 			// barFileExportStrataIntercepts
-			this.barFileExportStrataIntercepts.Caption = "File Export Strata Intercepts";
+			this.barFileExportStrataIntercepts.Caption = "Strata";
 			this.barFileExportStrataIntercepts.Name = "barFileExportStrataIntercepts";
 			this.barFileExportStrataIntercepts.AddItem(this.mnuFileExportStrataIntercepts);
 			this.barFileExportStrataIntercepts.AddItem(this.mnuFileExportStrataPositions);
@@ -2820,7 +2820,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHolesDeleteOutsidePolygon.Name = "mnuToolsHolesDeleteOutsidePolygon";
 			this.mnuToolsHolesDeleteOutsidePolygon.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesDeleteOutsidePolygon_ItemClick);
 			// mnuToolsLoadingReapply
-			this.mnuToolsLoadingReapply.Caption = "Loading Reapply";
+			this.mnuToolsLoadingReapply.Caption = "Reapply Loading Rules";
 			this.mnuToolsLoadingReapply.Name = "mnuToolsLoadingReapply";
 			this.mnuToolsLoadingReapply.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsLoadingReapply_ItemClick);
 			// mnuToolsGeneralCreateBlastBounds
@@ -2839,7 +2839,7 @@ namespace Galmevo.ShotPlus
 			this.mnuViewFilterAndSearch.Name = "mnuViewFilterAndSearch";
 			this.mnuViewFilterAndSearch.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuViewFilterAndSearch_ItemClick);
 			// mnuFileImportLasFiles
-			this.mnuFileImportLasFiles.Caption = "Las Files";
+			this.mnuFileImportLasFiles.Caption = "LAS Files";
 			this.mnuFileImportLasFiles.Name = "mnuFileImportLasFiles";
 			this.mnuFileImportLasFiles.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportLasFiles_ItemClick);
 			// mnuToolsHolesClearAllIntercepts
@@ -2847,7 +2847,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHolesClearAllIntercepts.Name = "mnuToolsHolesClearAllIntercepts";
 			this.mnuToolsHolesClearAllIntercepts.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesClearAllIntercepts_ItemClick);
 			// mnuFileImportIredesMwd
-			this.mnuFileImportIredesMwd.Caption = "Iredes Mwd";
+			this.mnuFileImportIredesMwd.Caption = "IREDES MWD";
 			this.mnuFileImportIredesMwd.Name = "mnuFileImportIredesMwd";
 			this.mnuFileImportIredesMwd.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportIredesMwd_ItemClick);
 			// mnuToolsAutoLoadingInitiationRules
@@ -2855,7 +2855,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsAutoLoadingInitiationRules.Name = "mnuToolsAutoLoadingInitiationRules";
 			this.mnuToolsAutoLoadingInitiationRules.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsAutoLoadingInitiationRules_ItemClick);
 			// mnuToolsApplyInitRules
-			this.mnuToolsApplyInitRules.Caption = "Apply Init Rules";
+			this.mnuToolsApplyInitRules.Caption = "Apply Initiation Rules";
 			this.mnuToolsApplyInitRules.Name = "mnuToolsApplyInitRules";
 			this.mnuToolsApplyInitRules.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsApplyInitRules_ItemClick);
 			// mnuToolsHolesGammaProfileLogging
@@ -2875,7 +2875,7 @@ namespace Galmevo.ShotPlus
 			this.mnuGammaProfileTool.Name = "mnuGammaProfileTool";
 			this.mnuGammaProfileTool.Tag = "Tool";
 			// mnuFileImportMwdSingleFile
-			this.mnuFileImportMwdSingleFile.Caption = "Mwd Single File";
+			this.mnuFileImportMwdSingleFile.Caption = "MWD Single File";
 			this.mnuFileImportMwdSingleFile.Name = "mnuFileImportMwdSingleFile";
 			this.mnuFileImportMwdSingleFile.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportMwdSingleFile_ItemClick);
 			// btnFilterSelected
@@ -2884,15 +2884,15 @@ namespace Galmevo.ShotPlus
 			this.btnFilterSelected.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
 			this.btnFilterSelected.DownChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.btnFilterSelected_CheckedChanged);
 			// mnuFileImportDeviShotBoretrakStrFile
-			this.mnuFileImportDeviShotBoretrakStrFile.Caption = "Shot Boretrak Str File";
+			this.mnuFileImportDeviShotBoretrakStrFile.Caption = "Shot Boretrak STR File";
 			this.mnuFileImportDeviShotBoretrakStrFile.Name = "mnuFileImportDeviShotBoretrakStrFile";
 			this.mnuFileImportDeviShotBoretrakStrFile.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportDeviShotBoretrakStrFile_ItemClick);
 			// mnuFileImportDeviShotBoretrakCsvFile
-			this.mnuFileImportDeviShotBoretrakCsvFile.Caption = "Shot Boretrak Csv File";
+			this.mnuFileImportDeviShotBoretrakCsvFile.Caption = "Shot Boretrak CSV File";
 			this.mnuFileImportDeviShotBoretrakCsvFile.Name = "mnuFileImportDeviShotBoretrakCsvFile";
 			this.mnuFileImportDeviShotBoretrakCsvFile.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportDeviShotBoretrakCsvFile_ItemClick);
 			// mnuFileImportDeviGyroBoretrakCsvFile
-			this.mnuFileImportDeviGyroBoretrakCsvFile.Caption = "Gyro Boretrak Csv File";
+			this.mnuFileImportDeviGyroBoretrakCsvFile.Caption = "Gyro Boretrak CSV File";
 			this.mnuFileImportDeviGyroBoretrakCsvFile.Name = "mnuFileImportDeviGyroBoretrakCsvFile";
 			this.mnuFileImportDeviGyroBoretrakCsvFile.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportDeviGyroBoretrakCsvFile_ItemClick);
 			// mnuFileImportHoleDeviationFiles
@@ -2911,7 +2911,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHolesSetTopIntercept.Name = "mnuToolsHolesSetTopIntercept";
 			this.mnuToolsHolesSetTopIntercept.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesSetTopIntercept_ItemClick);
 			// mnuBlastiqMoveHoles
-			this.mnuBlastiqMoveHoles.Caption = "Blastiq Move Holes";
+			this.mnuBlastiqMoveHoles.Caption = "BlastIQ Move Holes";
 			this.mnuBlastiqMoveHoles.Name = "mnuBlastiqMoveHoles";
 			this.mnuBlastiqMoveHoles.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastiqMoveHoles_ItemClick);
 			// mnuFileImportBoretrakCarlsonDRL
@@ -2919,27 +2919,27 @@ namespace Galmevo.ShotPlus
 			this.mnuFileImportBoretrakCarlsonDRL.Name = "mnuFileImportBoretrakCarlsonDRL";
 			this.mnuFileImportBoretrakCarlsonDRL.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportBoretrakCarlsonDRL_ItemClick);
 			// mnuBlastIQExportHoleHistories
-			this.mnuBlastIQExportHoleHistories.Caption = "Blast IQ Export Hole Histories";
+			this.mnuBlastIQExportHoleHistories.Caption = "BlastIQ Export Hole Histories";
 			this.mnuBlastIQExportHoleHistories.Name = "mnuBlastIQExportHoleHistories";
 			this.mnuBlastIQExportHoleHistories.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQExportHoleHistories_ItemClick);
 			// mnuBlastIQSetSiteAndResources
-			this.mnuBlastIQSetSiteAndResources.Caption = "Blast IQ Set Site And Resources";
+			this.mnuBlastIQSetSiteAndResources.Caption = "BlastIQ Set Site and Resources";
 			this.mnuBlastIQSetSiteAndResources.Name = "mnuBlastIQSetSiteAndResources";
 			this.mnuBlastIQSetSiteAndResources.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQSetSiteAndResources_ItemClick);
 			// mnuBlastIQExportDeckHistories
-			this.mnuBlastIQExportDeckHistories.Caption = "Blast IQ Export Deck Histories";
+			this.mnuBlastIQExportDeckHistories.Caption = "BlastIQ Export Deck Histories";
 			this.mnuBlastIQExportDeckHistories.Name = "mnuBlastIQExportDeckHistories";
 			this.mnuBlastIQExportDeckHistories.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQExportDeckHistories_ItemClick);
 			// mnuBlastIQBlastProperties
-			this.mnuBlastIQBlastProperties.Caption = "Blast IQ Blast Properties";
+			this.mnuBlastIQBlastProperties.Caption = "BlastIQ Blast Properties";
 			this.mnuBlastIQBlastProperties.Name = "mnuBlastIQBlastProperties";
 			this.mnuBlastIQBlastProperties.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQBlastProperties_ItemClick);
 			// mnuBlastIQPlanNotes
-			this.mnuBlastIQPlanNotes.Caption = "Blast IQ Plan Notes";
+			this.mnuBlastIQPlanNotes.Caption = "BlastIQ Plan Notes";
 			this.mnuBlastIQPlanNotes.Name = "mnuBlastIQPlanNotes";
 			this.mnuBlastIQPlanNotes.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQPlanNotes_ItemClick);
 			// mnuFileImportLasLidarFiles
-			this.mnuFileImportLasLidarFiles.Caption = "Las Lidar Files";
+			this.mnuFileImportLasLidarFiles.Caption = "LAS Lidar Files";
 			this.mnuFileImportLasLidarFiles.Name = "mnuFileImportLasLidarFiles";
 			this.mnuFileImportLasLidarFiles.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportLasLidarFiles_ItemClick);
 			// mnuVolumeOverviewTool
@@ -2948,7 +2948,7 @@ namespace Galmevo.ShotPlus
 			this.mnuVolumeOverviewTool.Tag = "Tool";
 			this.mnuVolumeOverviewTool.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuVolumeOverviewTool_ItemClick);
 			// mnuBlastIQAvm
-			this.mnuBlastIQAvm.Caption = "Blast IQ Avm";
+			this.mnuBlastIQAvm.Caption = "BlastIQ AVM";
 			this.mnuBlastIQAvm.Name = "mnuBlastIQAvm";
 			this.mnuBlastIQAvm.AddItem(this.mnuBlastIQAvmSelectDomain);
 			this.mnuBlastIQAvm.AddItem(this.mnuBlastIQAvmSubmitJob);
@@ -2970,7 +2970,7 @@ namespace Galmevo.ShotPlus
 			this.mnuEncodingPathTool.Name = "mnuEncodingPathTool";
 			this.mnuEncodingPathTool.Tag = "Tool";
 			// mnuFileImportObjFile
-			this.mnuFileImportObjFile.Caption = "Obj File";
+			this.mnuFileImportObjFile.Caption = "OBJ File";
 			this.mnuFileImportObjFile.Name = "mnuFileImportObjFile";
 			this.mnuFileImportObjFile.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportObjFile_ItemClick);
 			// mnuBlastIQAvmJobQueue
@@ -2978,7 +2978,7 @@ namespace Galmevo.ShotPlus
 			this.mnuBlastIQAvmJobQueue.Name = "mnuBlastIQAvmJobQueue";
 			this.mnuBlastIQAvmJobQueue.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQAvmJobQueue_ItemClick);
 			// mnuFileImportIredesPlanFile
-			this.mnuFileImportIredesPlanFile.Caption = "Iredes Plan File";
+			this.mnuFileImportIredesPlanFile.Caption = "IREDES Plan File";
 			this.mnuFileImportIredesPlanFile.Name = "mnuFileImportIredesPlanFile";
 			this.mnuFileImportIredesPlanFile.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportIredesPlanFile_ItemClick);
 			// mnuFileExportStrataPositions
@@ -3017,7 +3017,7 @@ namespace Galmevo.ShotPlus
 			this.mnuHelpTestIkonTiming.Name = "mnuHelpTestIkonTiming";
 			this.mnuHelpTestIkonTiming.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuHelpTestIkonTiming_ItemClick);
 			// mnuBlastIQImportFiredHolePositions
-			this.mnuBlastIQImportFiredHolePositions.Caption = "Blast IQ Import Fired Hole Positions";
+			this.mnuBlastIQImportFiredHolePositions.Caption = "BlastIQ Import Fired Hole Positions";
 			this.mnuBlastIQImportFiredHolePositions.Name = "mnuBlastIQImportFiredHolePositions";
 			this.mnuBlastIQImportFiredHolePositions.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQImportFiredHolePositions_ItemClick);
 			// mnuFlyrockCalculatorTool
@@ -3025,7 +3025,7 @@ namespace Galmevo.ShotPlus
 			this.mnuFlyrockCalculatorTool.Name = "mnuFlyrockCalculatorTool";
 			this.mnuFlyrockCalculatorTool.Tag = "Tool";
 			// mnuEBSAdvTimingLineTool
-			this.mnuEBSAdvTimingLineTool.Caption = "EBS Adv Timing Line";
+			this.mnuEBSAdvTimingLineTool.Caption = "EBS Advanced Timing Line";
 			this.mnuEBSAdvTimingLineTool.Name = "mnuEBSAdvTimingLineTool";
 			this.mnuEBSAdvTimingLineTool.Tag = "Tool";
 			// mnuFileImportRhinoData
@@ -3033,11 +3033,11 @@ namespace Galmevo.ShotPlus
 			this.mnuFileImportRhinoData.Name = "mnuFileImportRhinoData";
 			this.mnuFileImportRhinoData.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportRhinoData_ItemClick);
 			// mnuBlastIQEditActualLoading
-			this.mnuBlastIQEditActualLoading.Caption = "Blast IQ Edit Actual Loading";
+			this.mnuBlastIQEditActualLoading.Caption = "BlastIQ Edit Actual Loading";
 			this.mnuBlastIQEditActualLoading.Name = "mnuBlastIQEditActualLoading";
 			this.mnuBlastIQEditActualLoading.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQEditActualLoading_ItemClick);
 			// mnuFileImportSurpacDtm
-			this.mnuFileImportSurpacDtm.Caption = "Surpac Dtm";
+			this.mnuFileImportSurpacDtm.Caption = "Surpac DTM";
 			this.mnuFileImportSurpacDtm.Name = "mnuFileImportSurpacDtm";
 			this.mnuFileImportSurpacDtm.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportSurpacDtm_ItemClick);
 			// mnuHelpSelectVisualStyle
@@ -3045,7 +3045,7 @@ namespace Galmevo.ShotPlus
 			this.mnuHelpSelectVisualStyle.Name = "mnuHelpSelectVisualStyle";
 			this.mnuHelpSelectVisualStyle.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuHelpSelectVisualStyle_ItemClick);
 			// mnuPrintMgrTool
-			this.mnuPrintMgrTool.Caption = "Print Mgr";
+			this.mnuPrintMgrTool.Caption = "Print Manager";
 			this.mnuPrintMgrTool.Name = "mnuPrintMgrTool";
 			this.mnuPrintMgrTool.Tag = "Tool";
 			// mnuViewSummaryBlock
@@ -3054,15 +3054,15 @@ namespace Galmevo.ShotPlus
 			this.mnuViewSummaryBlock.Name = "mnuViewSummaryBlock";
 			this.mnuViewSummaryBlock.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuViewSummaryBlock_ItemClick);
 			// mnuFileImportIredesSandvik
-			this.mnuFileImportIredesSandvik.Caption = "Iredes Sandvik";
+			this.mnuFileImportIredesSandvik.Caption = "IREDES Sandvik";
 			this.mnuFileImportIredesSandvik.Name = "mnuFileImportIredesSandvik";
 			this.mnuFileImportIredesSandvik.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportIredesSandvik_ItemClick);
 			// mnuFileImportIredesQuality
-			this.mnuFileImportIredesQuality.Caption = "Iredes Quality";
+			this.mnuFileImportIredesQuality.Caption = "IREDES Quality";
 			this.mnuFileImportIredesQuality.Name = "mnuFileImportIredesQuality";
 			this.mnuFileImportIredesQuality.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportIredesQuality_ItemClick);
 			// mnuBlastIqBlastReport
-			this.mnuBlastIqBlastReport.Caption = "Blast Iq Blast Report";
+			this.mnuBlastIqBlastReport.Caption = "BlastIQ Blast Report";
 			this.mnuBlastIqBlastReport.Name = "mnuBlastIqBlastReport";
 			// mnuToolsHolesCreatePointsAtChargeToe
 			this.mnuToolsHolesCreatePointsAtChargeToe.Caption = "Create Points At Charge Toe";
@@ -3073,7 +3073,7 @@ namespace Galmevo.ShotPlus
 			this.mnuFileImportImageOverlay.Name = "mnuFileImportImageOverlay";
 			this.mnuFileImportImageOverlay.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportImageOverlay_ItemClick);
 			// mnuFileExportKml
-			this.mnuFileExportKml.Caption = "Kml";
+			this.mnuFileExportKml.Caption = "KML";
 			this.mnuFileExportKml.Name = "mnuFileExportKml";
 			this.mnuFileExportKml.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileExportKml_ItemClick);
 			// mnuToolsHolesButtCheck
@@ -3081,7 +3081,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsHolesButtCheck.Name = "mnuToolsHolesButtCheck";
 			this.mnuToolsHolesButtCheck.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsHolesButtCheck_ItemClick);
 			// mnuFileImportGeoTif
-			this.mnuFileImportGeoTif.Caption = "Geo Tif";
+			this.mnuFileImportGeoTif.Caption = "GeoTIFF";
 			this.mnuFileImportGeoTif.Name = "mnuFileImportGeoTif";
 			this.mnuFileImportGeoTif.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportGeoTif_ItemClick);
 			// mnuViewVolumeOverview
@@ -3089,7 +3089,7 @@ namespace Galmevo.ShotPlus
 			this.mnuViewVolumeOverview.Name = "mnuViewVolumeOverview";
 			this.mnuViewVolumeOverview.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuViewVolumeOverview_ItemClick);
 			// mnuHelpRequestBlastiqLicence
-			this.mnuHelpRequestBlastiqLicence.Caption = "Request Blastiq Licence";
+			this.mnuHelpRequestBlastiqLicence.Caption = "Request BlastIQ Licence";
 			this.mnuHelpRequestBlastiqLicence.Name = "mnuHelpRequestBlastiqLicence";
 			this.mnuHelpRequestBlastiqLicence.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuHelpRequestBlastiqLicence_ItemClick);
 			// mnuFileExportProfileLogs
@@ -3108,7 +3108,7 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsSurveyAssessment.Caption = "Assessment";
 			this.mnuToolsSurveyAssessment.Name = "mnuToolsSurveyAssessment";
 			// mnuVolumeCalculatorMode3
-			this.mnuVolumeCalculatorMode3.Caption = "Volume Calculator Mode 3";
+			this.mnuVolumeCalculatorMode3.Caption = "Volume Calculation Mode";
 			this.mnuVolumeCalculatorMode3.Name = "mnuVolumeCalculatorMode3";
 			this.mnuVolumeCalculatorMode3.ActAsDropDown = true;
 			this.mnuVolumeCalculatorMode3.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.DropDown;
@@ -3119,11 +3119,11 @@ namespace Galmevo.ShotPlus
 			this.barButtonItem1.Name = "barButtonItem1";
 			this.barButtonItem1.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem1_ItemClick);
 			// mnuFileImportIredesQualityUpdate
-			this.mnuFileImportIredesQualityUpdate.Caption = "Iredes Quality Update";
+			this.mnuFileImportIredesQualityUpdate.Caption = "IREDES Quality Update";
 			this.mnuFileImportIredesQualityUpdate.Name = "mnuFileImportIredesQualityUpdate";
 			this.mnuFileImportIredesQualityUpdate.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportIredesQualityUpdate_ItemClick);
 			// mnuFileExportKmz
-			this.mnuFileExportKmz.Caption = "Kmz";
+			this.mnuFileExportKmz.Caption = "KMZ";
 			this.mnuFileExportKmz.Name = "mnuFileExportKmz";
 			this.mnuFileExportKmz.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileExportKmz_ItemClick);
 			// mnuToolsProductsRefreshProducts
@@ -3147,7 +3147,7 @@ namespace Galmevo.ShotPlus
 			this.mnuCalculationsTimeEnvelopeOverview.Name = "mnuCalculationsTimeEnvelopeOverview";
 			this.mnuCalculationsTimeEnvelopeOverview.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuCalculationsTimingOverlapOverview_ItemClick);
 			// mnuFileImportKml
-			this.mnuFileImportKml.Caption = "Kml";
+			this.mnuFileImportKml.Caption = "KML";
 			this.mnuFileImportKml.Name = "mnuFileImportKml";
 			this.mnuFileImportKml.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuFileImportKml_ItemClick);
 			// mnuHelpSendFeedback
@@ -3171,15 +3171,15 @@ namespace Galmevo.ShotPlus
 			this.mnuToolsGeneralCurvedReference.Name = "mnuToolsGeneralCurvedReference";
 			this.mnuToolsGeneralCurvedReference.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuToolsGeneralCurvedReference_ItemClick);
 			// mnuBlastIQDownloadHelixFile
-			this.mnuBlastIQDownloadHelixFile.Caption = "Blast IQ Download Helix File";
+			this.mnuBlastIQDownloadHelixFile.Caption = "BlastIQ Download Helix File";
 			this.mnuBlastIQDownloadHelixFile.Name = "mnuBlastIQDownloadHelixFile";
 			this.mnuBlastIQDownloadHelixFile.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQDownloadHelixFile_ItemClick);
 			// mnuBlastIQSelectHelixSite
-			this.mnuBlastIQSelectHelixSite.Caption = "Blast IQ Select Helix Site";
+			this.mnuBlastIQSelectHelixSite.Caption = "BlastIQ Select Helix Site";
 			this.mnuBlastIQSelectHelixSite.Name = "mnuBlastIQSelectHelixSite";
 			this.mnuBlastIQSelectHelixSite.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQSelectHelixSite_ItemClick);
 			// mnuBlastIQUploadHelixFile
-			this.mnuBlastIQUploadHelixFile.Caption = "Blast IQ Upload Helix File";
+			this.mnuBlastIQUploadHelixFile.Caption = "BlastIQ Upload Helix File";
 			this.mnuBlastIQUploadHelixFile.Name = "mnuBlastIQUploadHelixFile";
 			this.mnuBlastIQUploadHelixFile.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuBlastIQUploadHelixFile_ItemClick);
 			// mnuFilePrintBlastReport
