@@ -10,6 +10,7 @@ using DevExpress.XtraTab;
 using Galmevo.CommonDesign;
 using Galmevo.CommonDesign.Forms;
 using Galmevo.CommonDesign.Initiation;
+using Galmevo.RMLibrary;
 using Galmevo.ShotPlus;
 using Galmevo.SPCommon;
 using QuateLio;
@@ -80,24 +81,31 @@ namespace Galmevo.Tests
             }
         }
 
-        // Test on a blast's rule: 89 mm and 12 m typed into the test window reach the hole its chart draws.
+        // Test on a blast's rule of ANFO: 89 mm, 12 m and a loading factor of 1 typed into the test
+        // window reach the hole its chart draws, 59.7 kg of ANFO.
         [Fact]
         public void TestRulesDrawsTheHoleOfTheTypedDiameterAndLength()
         {
             SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
             try
             {
-                ((SPBlast)MainProgramTests.Field(form, "_Project")).LoadingRules.AddRule();
-                double diameter = 0, length = 0;
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                HoleLoading template = blast.LoadingRules.AddRule().Loading;
+                template.Decks[0].Explosive = blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == "ANFO");
+                template.SetVariableDeck(template.Decks[0]);
+                double diameter = 0, length = 0, weight = 0;
                 OnWindow<frmEditOldLoadingRules>(f =>
                 {
                     OnWindow<frmTestRulesDlg>(t =>
                     {
                         ((SpinEdit)Field(t, "editDiameter")).EditValue = 89m;
                         ((SpinEdit)Field(t, "editLength")).EditValue = 12m;
+                        ((SpinEdit)Field(t, "editLoadingFactor")).EditValue = 1m;
                         var loading = (HoleLoading)Field(t, "_Loading");
                         diameter = loading.Diameter;
                         length = loading.Length;
+                        weight = loading.ExplosiveWeight;
                         t.Close();
                     });
                     ((Button)Field(f, "btnTest")).PerformClick();
@@ -107,6 +115,7 @@ namespace Galmevo.Tests
 
                 Assert.Equal(89, diameter, 6);
                 Assert.Equal(12, length, 6);
+                Assert.Equal(Math.PI / 4 * 0.089 * 0.089 * 800 * 12, weight, 3);
             }
             finally
             {

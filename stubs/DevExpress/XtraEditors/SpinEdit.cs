@@ -60,16 +60,33 @@ namespace DevExpress.XtraEditors
       spin.Minimum = decimal.MinValue;
       spin.Maximum = decimal.MaxValue;
       spin.DecimalPlaces = 2; // IsFloatValue is true until the properties say otherwise
-      spin.ValueChanged += ( s, e ) => SetValueFromInner( spin.Value );
+      // The box holds any number, so a value set in code shows as it is; what the user enters is brought into the range.
+      spin.ValueChanged += ( s, e ) =>
+      {
+        if( _ShowingValue ) return;
+        decimal v = InRange( spin.Value );
+        if( v != spin.Value ) spin.Value = v;
+        else SetValueFromInner( v );
+      };
       return spin;
+    }
+
+    /// <summary>The value brought into the range of the settings; equal bounds (the default 0, 0) mean no range.</summary>
+    private decimal InRange( decimal v )
+    {
+      RepositoryItemSpinEdit p = Properties;
+      return p.MinValue == p.MaxValue ? v : Math.Max( p.MinValue, Math.Min( p.MaxValue, v ) );
     }
 
     protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemSpinEdit(); }
 
+    private bool _ShowingValue;
+
     protected override void ShowValue( object value )
     {
-      decimal v = value == null ? 0m : Convert.ToDecimal( value );
-      SpinControl.Value = Math.Max( SpinControl.Minimum, Math.Min( SpinControl.Maximum, v ) );
+      _ShowingValue = true;
+      try { SpinControl.Value = value == null ? 0m : Convert.ToDecimal( value ); }
+      finally { _ShowingValue = false; }
     }
 
     protected override void OnEditValueChanged()
@@ -81,10 +98,6 @@ namespace DevExpress.XtraEditors
     protected override void OnPropertiesChanged()
     {
       RepositoryItemSpinEdit p = Properties;
-      // Equal bounds (the default 0, 0) mean no range.
-      bool ranged = p.MinValue != p.MaxValue;
-      SpinControl.Minimum = ranged ? p.MinValue : decimal.MinValue;
-      SpinControl.Maximum = ranged ? p.MaxValue : decimal.MaxValue;
       SpinControl.Increment = p.Increment;
       SpinControl.DecimalPlaces = p.IsFloatValue ? 2 : 0;
       SpinControl.Enabled = !p.ReadOnly;
