@@ -29,11 +29,10 @@ namespace Calnoza.WinForms
 
         protected override bool ShowWithoutActivation => true;
 
-        /// <summary>Places the box just below and right of a point of the control.</summary>
+        /// <summary>Places the box just below and right of a screen point (its callers pass the cursor's).</summary>
         public void SetLocation(Control control, Point position)
         {
-            Point screen = control != null ? control.PointToScreen(position) : position;
-            Location = new Point(screen.X + 12, screen.Y + 16);
+            Location = new Point(position.X + 12, position.Y + 16);
         }
 
         protected override void OnLoad(System.EventArgs e)
