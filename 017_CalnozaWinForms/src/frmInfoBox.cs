@@ -19,7 +19,6 @@ namespace Calnoza.WinForms
             StartPosition = FormStartPosition.Manual;
             BackColor = SystemColors.Info;
             ForeColor = SystemColors.InfoText;
-            _Label.AutoSize = true;
             _Label.Location = new Point(3, 3);
             Controls.Add(_Label);
         }
@@ -35,10 +34,15 @@ namespace Calnoza.WinForms
             Location = new Point(position.X + 12, position.Y + 16);
         }
 
+        /// <summary>Wraps lines longer than half the cursor's screen and keeps the box inside its working area.</summary>
         protected override void OnLoad(System.EventArgs e)
         {
+            Rectangle area = Screen.FromPoint(Cursor.Position).WorkingArea;
             _Label.Text = string.Join("\n", Lines);
-            Size = new Size(_Label.PreferredWidth + 6, _Label.PreferredHeight + 6);
+            _Label.Size = TextRenderer.MeasureText(_Label.Text, _Label.Font, new Size(area.Width / 2, 0), TextFormatFlags.WordBreak);
+            Size = new Size(_Label.Width + 6, _Label.Height + 6);
+            // A box that would run off the bottom stands above the cursor instead, so it never comes under it.
+            Location = new Point(System.Math.Max(area.Left, System.Math.Min(Left, area.Right - Width)), Bottom > area.Bottom ? System.Math.Max(area.Top, Top - 20 - Height) : Top);
             base.OnLoad(e);
         }
     }
