@@ -943,7 +943,7 @@ namespace Galmevo.SPCommon.Forms
             this.btnDeleteResource.Click += this.btnDeleteResource_Click;
             this.ClientSize = new System.Drawing.Size(760, 571);
             this.Name = "frmBlastOutcomesDlg";
-            this.Text = "Blast Outcomes Dlg";
+            this.Text = "Blast outcomes";
             this.comboBoxFumeExtent.Properties.Items.AddRange(new object[] { "A", "B", "C", "D", "E" });
             this.comboBoxFumeLevel.Properties.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5" });
             this.comboBlastClass.Properties.Items.AddRange(new object[] { "3", "4", "5", "6", "7" });

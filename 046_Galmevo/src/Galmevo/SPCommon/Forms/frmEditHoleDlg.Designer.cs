@@ -1516,7 +1516,7 @@ namespace Galmevo.SPCommon.Forms
             this.btnEmpty.Click += this.btnEmpty_Click;
             this.ClientSize = new System.Drawing.Size(760, 531);
             this.Name = "frmEditHoleDlg";
-            this.Text = "Edit Hole Dlg";
+            this.Text = "Edit hole";
             this.rgbDrillMethod.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] { new DevExpress.XtraEditors.Controls.RadioGroupItem((decimal)(int)Galmevo.CommonDesign.DrillingMethodType.DrillToLength, "Design length"), new DevExpress.XtraEditors.Controls.RadioGroupItem((decimal)(int)Galmevo.CommonDesign.DrillingMethodType.DrillToBenchHeight, "Bench height"), new DevExpress.XtraEditors.Controls.RadioGroupItem((decimal)(int)Galmevo.CommonDesign.DrillingMethodType.DrillToRL, "Grade RL"), new DevExpress.XtraEditors.Controls.RadioGroupItem((decimal)(int)Galmevo.CommonDesign.DrillingMethodType.DrillToFloor, "Drill floor") });
             this.cbxIgnoreIntercepts.Properties.Items.AddRange(new object[] { "None", "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X" });
             this.ResumeLayout(false);

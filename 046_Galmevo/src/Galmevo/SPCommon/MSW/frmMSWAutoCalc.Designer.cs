@@ -688,7 +688,7 @@ namespace Galmevo.SPCommon.MSW
             this.chartSeedWaveform.CustomPaint += this.chartSeedWaveform_CustomPaint;
             this.ClientSize = new System.Drawing.Size(760, 531);
             this.Name = "frmMSWAutoCalc";
-            this.Text = "MSWAuto Calc";
+            this.Text = "MSW vibration model";
             this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 1", DevExpress.XtraCharts.ViewType.SwiftPlot));
             this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 2", DevExpress.XtraCharts.ViewType.SwiftPlot));
             this.chartSeedWaveform.Series.Add(new DevExpress.XtraCharts.Series("chartSeedWaveform 3", DevExpress.XtraCharts.ViewType.SwiftPlot));
