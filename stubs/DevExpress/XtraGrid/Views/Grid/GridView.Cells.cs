@@ -199,11 +199,13 @@ namespace DevExpress.XtraGrid.Views.Grid
       else if( e.Control is TextBox && !string.IsNullOrEmpty( e.CellStyle.Format ) ) e.Control.Text = Convert.ToString( cell.Value );
     }
 
-    /// <summary>An item picked from a cell's list is the new value of the column's editor, posted to the row at once.</summary>
+    /// <summary>An item picked from a cell's list is the new value of the column's editor, posted to the row at once.
+    /// The open list is closed first: posting may end the edit and dispose the list, which a typed letter's handling then would use.</summary>
     private void Picks_SelectedIndexChanged( object sender, EventArgs e )
     {
       DataGridView grid = GridControl?.Grid;
       if( grid == null || grid.EditingControl != sender || ( (ComboBox)sender ).SelectedIndex < 0 ) return;
+      ( (ComboBox)sender ).DroppedDown = false;
       ColumnAt( grid.CurrentCell.ColumnIndex )?.ColumnEdit?.RaiseEditValueChanged( this );
       PostEditor();
     }
