@@ -206,6 +206,67 @@ namespace Galmevo.Tests
             }
         }
 
+        // Edit > Edit, Loading tab, Edit Loading: "B" typed into the open list of a Stemming deck's
+        // Explosive cell picks Backfill (the product "Stemming backfill"), which the deck holds after
+        // OK (the pick, posted while the list still handled the key, ended the edit under it: an
+        // error report).
+        [Fact]
+        public void LetterTypedInTheExplosiveCellsOpenListPicksTheProduct()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            var errors = new List<Exception>();
+            System.Threading.ThreadExceptionEventHandler caught = (s, e) => errors.Add(e.Exception);
+            Application.ThreadException += caught;
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                blast.UndoManager.BeginTransaction("Add hole");
+                var hole = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.NewGuid());
+                var loading = new HoleLoading { Diameter = 89, Length = 10 };
+                loading.Decks[0].Explosive = blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == "Stemming");
+                loading.UpdatePositions();
+                hole.Loading = loading;
+                blast.UndoManager.CommitTransaction();
+                hole.Selected = true;
+
+                ClickAnswering(form, "mnuEditEdit", f =>
+                {
+                    object Of(string field) => f.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
+                    if (f.GetType().Name == "frmEditHoleDlg")
+                    {
+                        ((DevExpress.XtraTab.XtraTabControl)Of("xtraTabControl1")).SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)Of("xtraTabLoading");
+                        Press((Control)Of("btnEditLoading"));
+                    }
+                    else if (f.GetType().Name == "frmEditLoadingDlg")
+                    {
+                        var table = All((Control)Of("gridExpl")).OfType<DataGridView>().First();
+                        table.CurrentCell = table.Rows[0].Cells[table.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "Explosive").Index];
+                        table.BeginEdit(true);
+                        var list = (ComboBox)table.EditingControl;
+                        list.Focus();
+                        list.DroppedDown = true;
+                        // A key press of "B" as the keyboard gives it (Mono's X11 key events to the focused list).
+                        var hidden = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+                        typeof(SendKeys).GetMethod("Parse", hidden).Invoke(null, new object[] { "B" });
+                        typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("SendInput", hidden)
+                            .Invoke(null, new[] { list.Handle, typeof(SendKeys).GetField("keys", hidden).GetValue(null) });
+                        var wait = System.Diagnostics.Stopwatch.StartNew();
+                        while (wait.ElapsedMilliseconds < 1000) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                    }
+                    Press(All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "OK"));
+                });
+
+                Assert.Empty(errors);
+                Assert.Equal("Stemming backfill", hole.Loading.Decks[0].Explosive.Name);
+            }
+            finally
+            {
+                Application.ThreadException -= caught;
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // Edit > Edit, Loading tab, Edit Loading on a hole whose lower deck is a stratum: the strata
         // column names it (deck strata 1 is the stratum from intercept A), not its bare number.
         [Fact]
