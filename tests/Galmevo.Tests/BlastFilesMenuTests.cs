@@ -26,24 +26,25 @@ namespace Galmevo.Tests
         private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         /// <summary>
-        /// Runs answer once on each window that opens from now on, until the timer is disposed; again
-        /// on the next tick where the window is not filled in yet (answer finds no control or entry it
-        /// needs, or what it clicks fails), for ten seconds, after which the window is closed unanswered.
+        /// Runs answer on each window that opens from now on, until the timer is disposed, and again while
+        /// it stays open; on the next tick where the window is not filled in yet (answer finds no control or
+        /// entry it needs, or what it clicks fails), for ten seconds, after which the window is closed unanswered.
         /// </summary>
         private static System.Windows.Forms.Timer Answer(Action<Form> answer)
         {
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var ticks = new Dictionary<Form, int>();
             var tries = new Dictionary<Form, int>();
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f) && MainProgramTests.AnswerDue(ticks, f)).ToList())
                 {
                     try { answer(f); }
                     catch (Exception)
                     {
                         tries[f] = tries.TryGetValue(f, out int n) ? n + 1 : 1;
-                        if (tries[f] < 50) seen.Remove(f); else f.Close();
+                        if (tries[f] < 50) ticks.Remove(f); else f.Close();
                     }
                 }
             };

@@ -29,13 +29,13 @@ namespace Galmevo.Tests
                 outcomes.Resources.Add(new ResourceUsage(115.0, 250.0, 240.0));
                 string shown = null;
                 var seen = Application.OpenForms.Cast<Form>().ToList();
+                var ticks = new Dictionary<Form, int>();
                 using (var timer = new Timer { Interval = 200 })
                 {
                     timer.Tick += (s, e) =>
                     {
-                        Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && !seen.Contains(x) && x.GetType().Name == "frmBlastOutcomesDlg");
+                        Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && !seen.Contains(x) && x.GetType().Name == "frmBlastOutcomesDlg" && MainProgramTests.AnswerDue(ticks, x));
                         if (f == null) return;
-                        seen.Add(f);
                         f.BeginInvoke(new Action(() =>
                         {
                             var view = (GridView)Field(f, "gridViewResources");

@@ -25,13 +25,13 @@ namespace Galmevo.Tests
             try
             {
                 var seen = Application.OpenForms.Cast<Form>().ToList();
+                var ticks = new Dictionary<Form, int>();
                 using (var timer = new Timer { Interval = 200 })
                 {
                     timer.Tick += (s, e) =>
                     {
-                        Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && !seen.Contains(x) && x.GetType().Name == "frmBlastOutcomesDlg");
+                        Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && !seen.Contains(x) && x.GetType().Name == "frmBlastOutcomesDlg" && MainProgramTests.AnswerDue(ticks, x));
                         if (f == null) return;
-                        seen.Add(f);
                         f.BeginInvoke(new Action(() =>
                         {
                             TypeOnTab(f, "TSOverbreak", "textEditOverbreakComment", "Little back break");

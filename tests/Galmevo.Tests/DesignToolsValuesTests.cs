@@ -411,13 +411,13 @@ namespace Galmevo.Tests
         private static void Answering(Dictionary<string, Action<Form>> handlers, Action click)
         {
             var seen = Application.OpenForms.Cast<Form>().ToList();
+            var ticks = new Dictionary<Form, int>();
             using (var timer = new Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !seen.Contains(x)).ToList())
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !seen.Contains(x) && MainProgramTests.AnswerDue(ticks, x)).ToList())
                     {
-                        seen.Add(f);
                         f.BeginInvoke(new Action(() =>
                         {
                             if (handlers.TryGetValue(f.GetType().Name, out Action<Form> answer))

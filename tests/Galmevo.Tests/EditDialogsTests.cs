@@ -59,13 +59,13 @@ namespace Galmevo.Tests
         private static void ClickAnswering(SPMainForm form, string item, string dialog, string tab, string editor, string text)
         {
             var seen = Application.OpenForms.Cast<Form>().ToList();
+            var ticks = new Dictionary<Form, int>();
             using (var timer = new Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && !seen.Contains(x) && x.GetType().Name == dialog);
+                    Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && !seen.Contains(x) && x.GetType().Name == dialog && MainProgramTests.AnswerDue(ticks, x));
                     if (f == null) return;
-                    seen.Add(f);
                     f.BeginInvoke(new Action(() =>
                     {
                         var page = (XtraTabPage)Field(f, tab);

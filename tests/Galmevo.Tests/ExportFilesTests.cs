@@ -32,19 +32,19 @@ namespace Galmevo.Tests
         private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
 
         /// <summary>
-        /// Clicks a menu item and answers each window it opens as a user would: a file dialog gets
+        /// Clicks a menu item and answers each window it opens as a user would (again while it stays open): a file dialog gets
         /// `file`, the IREDES import form gets `file` with its skip box cleared, others their OK.
         /// </summary>
         private static void ClickAnswering(SPMainForm form, string item, string file)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
+            var ticks = new Dictionary<Form, int>();
             using (var timer = new Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !before.Contains(x)).ToList())
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !before.Contains(x) && MainProgramTests.AnswerDue(ticks, x)).ToList())
                     {
-                        before.Add(f);
                         List<Control> all = Descendants(f).ToList();
                         if (f.GetType().FullName.Contains("CommonDialog"))
                             all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = file;

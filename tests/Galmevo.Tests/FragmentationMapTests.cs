@@ -64,16 +64,16 @@ namespace Galmevo.Tests
                 ((RMRockClassMgr)MainProgramTests.Field(form, "_RockClassMgr")).Rocks.Add(granite);
 
                 var seen = Application.OpenForms.Cast<Form>().ToList();
+                var ticks = new Dictionary<Form, int>();
                 using (var timer = new Timer { Interval = 200 })
                 {
                     timer.Tick += (s, e) =>
                     {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f) && MainProgramTests.AnswerDue(ticks, f)).ToList())
                         {
-                            seen.Add(f);
                             if (!(f is frmFragmentationMap))
                             {
-                                boxes.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                                if (ticks[f] == 0) boxes.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
                                 f.Close();
                                 continue;
                             }

@@ -55,16 +55,16 @@ namespace Galmevo.Tests
         private T Answering<T>(Func<T> call, params string[] buttons)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
+            var ticks = new Dictionary<Form, int>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !before.Contains(f)).ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !before.Contains(f) && MainProgramTests.AnswerDue(ticks, f)).ToList())
                     {
-                        before.Add(form);
                         // Mono's message box draws its text, which it keeps in msgbox_text.
                         var drawn = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                        _Shown.Add(string.Join(" ", AllText(form)) + " " + drawn?.GetValue(form));
+                        if (ticks[form] == 0) _Shown.Add(string.Join(" ", AllText(form)) + " " + drawn?.GetValue(form));
                         AllControls(form).OfType<Button>().First(b => buttons.Contains(b.Text.Replace("&", ""))).PerformClick();
                     }
                 };

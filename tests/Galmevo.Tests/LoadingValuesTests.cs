@@ -25,17 +25,17 @@ namespace Galmevo.Tests
 
         private static void Press(Control c) => c.GetType().GetMethod("PerformClick").Invoke(c, null);
 
-        /// <summary>While the item's click runs, each window it opens is handed to answer once.</summary>
+        /// <summary>While the item's click runs, each window it opens is handed to answer (again while it stays open).</summary>
         private static void ClickAnswering(SPMainForm form, string item, Action<Form> answer)
         {
             var seen = Application.OpenForms.Cast<Form>().ToList();
+            var ticks = new Dictionary<Form, int>();
             using (var timer = new Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f) && MainProgramTests.AnswerDue(ticks, f)).ToList())
                     {
-                        seen.Add(f);
                         f.BeginInvoke(new Action(() => answer(f)));
                     }
                 };

@@ -24,6 +24,19 @@ namespace Galmevo.Tests
     [Collection("Cloud")]
     public class MainProgramTests
     {
+        /// <summary>
+        /// Whether a timer that answers new windows answers f on this tick: the first time it meets f,
+        /// and again every 20 seconds that f stays open and enabled, since an answer that comes before
+        /// the window is ready to take it is lost and nothing else would close the window.
+        /// </summary>
+        internal static bool AnswerDue(Dictionary<Form, int> ticks, Form f)
+        {
+            if (ticks.TryGetValue(f, out int n) && !f.Enabled)
+                return false;
+            ticks[f] = ticks.ContainsKey(f) ? n + 1 : 0;
+            return ticks[f] % 100 == 0;
+        }
+
         internal static object Field(SPMainForm form, string name)
         {
             return typeof(SPMainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);

@@ -37,13 +37,13 @@ namespace Galmevo.Tests
             {
                 var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
                 var before = Application.OpenForms.Cast<Form>().ToList();
+                var ticks = new Dictionary<Form, int>();
                 using (var timer = new Timer { Interval = 200 })
                 {
                     timer.Tick += (s, e) =>
                     {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !before.Contains(x)).ToList())
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !before.Contains(x) && MainProgramTests.AnswerDue(ticks, x)).ToList())
                         {
-                            before.Add(f);
                             if (f is Galmevo.SPTunnels.Imports.frmSurpacImportDialog)
                             {
                                 T Get<T>(string name) => (T)f.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);

@@ -42,13 +42,13 @@ namespace Galmevo.Tests
         private static void ClickAnswering(SPMainForm form, string item, Action<Form> answer)
         {
             var seen = Application.OpenForms.Cast<Form>().ToList();
+            var ticks = new Dictionary<Form, int>();
             using (var timer = new Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f) && MainProgramTests.AnswerDue(ticks, f)).ToList())
                     {
-                        seen.Add(f);
                         f.BeginInvoke(new Action(() => answer(f)));
                     }
                 };

@@ -27,11 +27,12 @@ namespace Galmevo.Tests
         private static void EditPage<TPage>(SPMainForm form, string item, Action<TPage> edit) where TPage : Control
         {
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var ticks = new Dictionary<Form, int>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f) && MainProgramTests.AnswerDue(ticks, f)).ToList())
                     {
                         foreach (TPage page in All(f).OfType<TPage>().ToList())
                             edit(page);

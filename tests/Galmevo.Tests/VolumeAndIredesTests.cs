@@ -118,16 +118,16 @@ namespace Galmevo.Tests
         private static void ImportAnswering(SPMainForm form, string item, string file)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
+            var ticks = new Dictionary<Form, int>();
             using (var timer = new Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !before.Contains(x)).ToList())
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !before.Contains(x) && MainProgramTests.AnswerDue(ticks, x)).ToList())
                     {
-                        before.Add(f);
                         if (f is frmImportIredesPlan)
                             Field<TextBox>(f, "txtFile").Text = file;
-                        else if (f is frmImportIredesQuality)
+                        else if (f is frmImportIredesQuality && ticks[f] == 0)
                             Field<ListBox>(f, "lstFiles").Items.Add(file);
                         Button ok = Descendants(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "OK");
                         if (ok != null) f.BeginInvoke(new Action(ok.PerformClick));
