@@ -217,10 +217,11 @@ namespace Calnoza.WinForms
       {
         NotificationMessage message = null;
 
-        // Collect next message
+        // Collect next message; a window not made yet (whose InvokeRequired is false until then)
+        // takes its messages once it is made, on its own thread.
         lock (_MessageQueue)
         {
-          if (_MessageQueue.Count > 0)
+          if (_MessageQueue.Count > 0 && !(_Invoker is Control && !((Control)_Invoker).IsHandleCreated))
           {
             if (_MessageQueue[0] == null)
               return;
