@@ -72,8 +72,10 @@ namespace Galmevo.Tests
         /// <summary>The window's teardown as its closing does, without the question to save the blast.</summary>
         internal static void Dispose(SPMainForm form)
         {
-            form.Dispose();
+            // As the window's closing does: its notifications stop before its handle goes, which a
+            // notification taken meanwhile would Invoke on (an exception that ends the test host).
             Calnoza.WinForms.NotificationMgr.ShutDown();
+            form.Dispose();
             File.Delete(Path.Combine(Galmevo.SPCommon.CountryResources.CountrySupport.GetProductCacheFolderName(), "NZL.dat"));
         }
 
