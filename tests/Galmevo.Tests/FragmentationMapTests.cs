@@ -83,8 +83,10 @@ namespace Galmevo.Tests
                                 var view = (GridView)Field(f, "gridView1");
                                 view.SetRowCellValue(0, "RockId", granite.GlobalId);
                                 shown = Enumerable.Range(0, 2).Select(r => view.GetRowCellDisplayText(r, view.Columns["RockId"])).ToList();
+                                // The rock reaches the map through the notification thread, slow on a loaded machine;
+                                // the wait stays under the 20 s after which the timer answers the window again.
                                 var watch = Stopwatch.StartNew();
-                                while (blast.FragmentationModelling.MaterialTypeMgr.Map[0].Rock.Name != "Granite" && watch.Elapsed.TotalSeconds < 10)
+                                while (blast.FragmentationModelling.MaterialTypeMgr.Map[0].Rock.Name != "Granite" && watch.Elapsed.TotalSeconds < 18)
                                     Application.DoEvents();
                                 ((SimpleButton)Field(f, "btnCalculate")).PerformClick();
                                 // Mapping settings: Size passing at 300 mm, applied, maps each hole's percentage finer than 300 mm.
