@@ -305,8 +305,13 @@ namespace Calnoza.WinForms
         _MessageQueue.Add(null);  // Insert cancel into the queue.
 
         _WaitForMessages.Set();
-        _MessageThread.Abort();
       }
+
+      // The thread returns on the null; it is aborted only when it does not within a second (an
+      // Invoke onto this thread that cannot run meanwhile). Aborting it while it runs managed code
+      // ended the whole process under Mono on ARM64 (a crash unwinding the aborted thread).
+      if (!_MessageThread.Join(1000))
+        _MessageThread.Abort();
 
       _Observers.Clear();
     }
