@@ -65,10 +65,12 @@ namespace Galmevo.Tests
 
                 var seen = Application.OpenForms.Cast<Form>().ToList();
                 var ticks = new Dictionary<Form, int>();
+                int tick = 0, pickedAt = -1;
                 using (var timer = new Timer { Interval = 200 })
                 {
                     timer.Tick += (s, e) =>
                     {
+                        tick++;
                         foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f) && MainProgramTests.AnswerDue(ticks, f)).ToList())
                         {
                             if (!(f is frmFragmentationMap))
@@ -77,25 +79,35 @@ namespace Galmevo.Tests
                                 f.Close();
                                 continue;
                             }
-                            f.BeginInvoke(new Action(() =>
+                            if (shown == null)
+                                f.BeginInvoke(new Action(() =>
+                                {
+                                    Application.DoEvents(); // the window's Shown first, as a user picks once it is up
+                                    var view = (GridView)Field(f, "gridView1");
+                                    view.SetRowCellValue(0, "RockId", granite.GlobalId);
+                                    shown = Enumerable.Range(0, 2).Select(r => view.GetRowCellDisplayText(r, view.Columns["RockId"])).ToList();
+                                    pickedAt = tick;
+                                }));
+                        }
+                        // The picked rock reaches the map through the notification thread, which waits meanwhile
+                        // for the main window to handle earlier notifications (and this timer may tick inside
+                        // one of them), so the window is calculated on a later tick once the rock is there, not
+                        // in a wait here; after 30 s it is calculated anyway, so that the test ends.
+                        var map = Application.OpenForms.OfType<frmFragmentationMap>().FirstOrDefault(f => f.Visible);
+                        if (map != null && pickedAt >= 0 && mapped == null
+                            && (blast.FragmentationModelling.MaterialTypeMgr.Map[0].Rock.Name == "Granite" || tick - pickedAt > 150))
+                        {
+                            pickedAt = int.MaxValue;
+                            map.BeginInvoke(new Action(() =>
                             {
-                                Application.DoEvents(); // the window's Shown first, as a user picks once it is up
-                                var view = (GridView)Field(f, "gridView1");
-                                view.SetRowCellValue(0, "RockId", granite.GlobalId);
-                                shown = Enumerable.Range(0, 2).Select(r => view.GetRowCellDisplayText(r, view.Columns["RockId"])).ToList();
-                                // The rock reaches the map through the notification thread, slow on a loaded machine;
-                                // the wait stays under the 20 s after which the timer answers the window again.
-                                var watch = Stopwatch.StartNew();
-                                while (blast.FragmentationModelling.MaterialTypeMgr.Map[0].Rock.Name != "Granite" && watch.Elapsed.TotalSeconds < 18)
-                                    Application.DoEvents();
-                                ((SimpleButton)Field(f, "btnCalculate")).PerformClick();
+                                ((SimpleButton)Field(map, "btnCalculate")).PerformClick();
                                 // Mapping settings: Size passing at 300 mm, applied, maps each hole's percentage finer than 300 mm.
-                                AllControls(f).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Mapping settings").PerformClick();
-                                ((CheckEdit)Field(f, "radSizePassingMode")).Checked = true;
-                                ((SpinEdit)Field(f, "spinSizePassing")).EditValue = 300m;
-                                ((SimpleButton)Field(f, "btnMappingSettingsApply")).PerformClick();
-                                mapped = ((List<frmFragmentationMap.MapResult>)Field(f, "mapResults")).Select(m => m.Value).ToList();
-                                f.Close();
+                                AllControls(map).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Mapping settings").PerformClick();
+                                ((CheckEdit)Field(map, "radSizePassingMode")).Checked = true;
+                                ((SpinEdit)Field(map, "spinSizePassing")).EditValue = 300m;
+                                ((SimpleButton)Field(map, "btnMappingSettingsApply")).PerformClick();
+                                mapped = ((List<frmFragmentationMap.MapResult>)Field(map, "mapResults")).Select(m => m.Value).ToList();
+                                map.Close();
                             }));
                         }
                     };
