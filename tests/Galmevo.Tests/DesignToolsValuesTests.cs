@@ -116,6 +116,57 @@ namespace Galmevo.Tests
             }
         }
 
+        // Edit > Edit with the design unlocked: Assume wet ticked reaches the hole; the drill-to,
+        // maintain plane and not drilled choices enable and disable their fields at once, so the
+        // length typed after a click on "Design length" is the hole's.
+        [Fact]
+        public void HoleEditSavesAssumeWetAndFollowsTheChoicesThatEnableFields()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                SPBlast blast = Blast(form);
+                blast.SPDesignData.LockDesign = false;
+                blast.UndoManager.BeginTransaction("Add hole");
+                var hole = (SPHole)blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 88), new HoleDesignData(), Guid.NewGuid());
+                blast.UndoManager.CommitTransaction();
+                hole.DrillMethod = DrillingMethodType.DrillToBenchHeight;
+                hole.Selected = true;
+                var seen = new List<bool>();
+                Answering(new Dictionary<string, Action<Form>>
+                {
+                    ["frmEditHoleDlg"] = f =>
+                    {
+                        var length = (Galmevo.WinForms.ucGroupSpinEdit)Field(f, "editDesignLength");
+                        var x = ((Galmevo.SPCommon.Forms.ucCoordsEdit)Field(f, "designCoordsEdit")).editX;
+                        var measured = (Control)Field(f, "editMeasuredLength");
+                        var maintainPlane = (CheckEdit)Field(f, "chkMaintainPlane");
+                        var notDrilled = (Galmevo.WinForms.ucCheckEdit)Field(f, "ucCheckNotDrilled");
+                        seen.Add(length.Enabled);
+                        All((Control)Field(f, "rgbDrillMethod")).OfType<RadioButton>().First(b => b.Text == "Design length").PerformClick();
+                        seen.Add(length.Enabled);
+                        length.spinEdit.Value = 15;
+                        maintainPlane.Checked = true;
+                        seen.Add(x.Enabled);
+                        maintainPlane.Checked = false;
+                        seen.Add(x.Enabled);
+                        notDrilled.Value = true;
+                        seen.Add(measured.Enabled);
+                        notDrilled.Value = false;
+                        ((CheckEdit)Field(f, "chkIsWet")).Checked = true;
+                        Press(f, "OK");
+                    },
+                }, () => Click(form, "mnuEditEdit"));
+                Assert.Equal(new[] { false, true, false, true, false }, seen);
+                Assert.True(hole.AssumeWet);
+                Assert.Equal(15, hole.Length, 6);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // Pattern tool in feet: a 2 x 2 pattern at burden 12 ft, spacing 15 ft is laid out at
         // 3.6576 m and 4.572 m.
         [Fact]

@@ -228,6 +228,18 @@ namespace Galmevo.SPCommon.Forms
 
         private void chkIsWet_CheckedChanged(object sender, EventArgs e)
         {
+            if (!_Setup)
+                _IsWetEditted = true;
+        }
+
+        /// <summary>
+        /// The drill method, maintain plane, drill from bench and not drilled choices decide which
+        /// fields can be edited, so the enabled states follow each change made by the user.
+        /// </summary>
+        private void EnableStateChoice_Changed(object sender, EventArgs e)
+        {
+            if (!_Setup)
+                UpdateEnableState();
         }
 
         /// <summary>
