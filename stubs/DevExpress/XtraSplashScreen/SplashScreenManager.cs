@@ -9,7 +9,7 @@ namespace DevExpress.XtraSplashScreen
 {
   /// <summary>
   /// Shows a splash or wait form of a given type over a parent form and closes it. The form is shown on
-  /// the calling thread and repainted whenever its caption or description changes. The static ShowForm
+  /// the calling thread and repainted on that thread whenever its caption or description changes. The static ShowForm
   /// and CloseForm work through Default.
   /// </summary>
   public class SplashScreenManager
@@ -111,25 +111,47 @@ namespace DevExpress.XtraSplashScreen
 
     public void SetWaitFormCaption( string caption )
     {
-      if( _Form == null ) return;
-      if( _Form is WaitForm wait ) wait.SetCaption( caption );
-      else _Form.Text = caption;
-      _Form.Refresh();
+      OnFormThread( form =>
+      {
+        if( form is WaitForm wait ) wait.SetCaption( caption );
+        else form.Text = caption;
+        form.Refresh();
+      } );
     }
 
     public void SetWaitFormDescription( string description )
     {
-      if( _Form is WaitForm wait )
+      OnFormThread( form =>
       {
-        wait.SetDescription( description );
-        wait.Refresh();
-      }
+        if( form is WaitForm wait )
+        {
+          wait.SetDescription( description );
+          wait.Refresh();
+        }
+      } );
     }
 
     /// <summary>Repaints the form.</summary>
     public void Invalidate()
     {
-      _Form?.Refresh();
+      OnFormThread( form => form.Refresh() );
+    }
+
+    /// <summary>
+    /// Runs the change on the form. A call from another thread (a background worker's) is handed to
+    /// the form's thread, as CloseWaitForm's is: only that thread may paint the form, which it does
+    /// meanwhile in WaitForSplashFormClose.
+    /// </summary>
+    private void OnFormThread( Action<Form> change )
+    {
+      Form form = _Form;
+      if( form == null || form.IsDisposed ) return;
+      if( form.InvokeRequired )
+      {
+        form.BeginInvoke( new Action( () => { if( !form.IsDisposed ) change( form ); } ) );
+        return;
+      }
+      change( form );
     }
   }
 }
