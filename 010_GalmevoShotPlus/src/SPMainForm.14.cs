@@ -12,6 +12,7 @@ using Cosmos.Authentication;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.FileImport3D;
 using Galmevo.EVLibrary.Forms;
@@ -540,14 +541,15 @@ namespace Galmevo.ShotPlus
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
-        	// The FontEdit is only created, initialised and disposed on the worker thread. The
-        	// work it causes during initialisation is logged as font loading.
+        	// Only the font editor's properties are created, initialised and disposed on the worker
+        	// thread: they load the installed fonts, which is logged as font loading. The editor
+        	// itself is a control that measures text as it is built; libgdiplus takes font work from
+        	// one thread at a time, and the window's thread measures and draws text meanwhile.
         	AppUtils.LogInfo("Started loading fonts");
-        	using (FontEdit fontEdit = new FontEdit())
+        	using (RepositoryItemFontEdit fontProperties = new RepositoryItemFontEdit())
         	{
-        		((System.ComponentModel.ISupportInitialize)(fontEdit.Properties)).BeginInit();
-        		fontEdit.Name = "fontEdit1";
-        		((System.ComponentModel.ISupportInitialize)(fontEdit.Properties)).EndInit();
+        		((System.ComponentModel.ISupportInitialize)fontProperties).BeginInit();
+        		((System.ComponentModel.ISupportInitialize)fontProperties).EndInit();
         	}
         }
 
