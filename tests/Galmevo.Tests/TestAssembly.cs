@@ -1,12 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Windows.Forms;
 using Xunit;
+using Xunit.Sdk;
 
 // Windows Forms under Mono keeps one X11 connection per process: forms and GL views made on
 // several test threads at once interfere, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Galmevo.Tests.FinalizeAfterEachTest]
 
 namespace System.Runtime.CompilerServices
 {
@@ -32,6 +38,34 @@ namespace Galmevo.Tests
         internal static void Keep()
         {
             _Kept = new[] { FontFamily.GenericSansSerif, FontFamily.GenericSerif, FontFamily.GenericMonospace };
+        }
+    }
+
+    /// <summary>
+    /// After each test: disposes the windows the test opened on its thread and left open, then has the
+    /// finalizer run to its end while the test's thread waits. Mono's finalizer thread deletes what a
+    /// test left to it (the fonts, string formats and regions of closed windows, their back buffers)
+    /// through libgdiplus, pango and fontconfig, which do not take that from two threads at once: done
+    /// while the next test's windows draw, it corrupted the native heap, found later at a free (a
+    /// font's family, a region) and ending or hanging the test host. Left to the next garbage
+    /// collection, it ran beside the next test.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    internal sealed class FinalizeAfterEachTestAttribute : BeforeAfterTestAttribute
+    {
+        private HashSet<Form> _Open = new HashSet<Form>();
+
+        public override void Before(MethodInfo methodUnderTest)
+        {
+            _Open = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        }
+
+        public override void After(MethodInfo methodUnderTest)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !_Open.Contains(f) && !f.InvokeRequired).ToList())
+                form.Dispose();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 
