@@ -1,6 +1,7 @@
 // Stand-in for DevExpress (not served by any registry): a small working replacement built on Windows Forms.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
@@ -160,10 +161,21 @@ namespace DevExpress.XtraBars
       Fill();
     }
 
+    /// <summary>
+    /// Disposes the items a strip shows before it is filled again: an item only cleared stays in its bar
+    /// item's list of shown items for good, without a parent, and each change of the bar item then asks
+    /// Mono for its font, a new font each time, left to the finalizer thread.
+    /// </summary>
+    internal static void DisposeItems( ToolStripItemCollection items )
+    {
+      foreach( ToolStripItem item in new List<ToolStripItem>( items.Cast<ToolStripItem>() ) ) item.Dispose();
+      items.Clear();
+    }
+
     private void Fill()
     {
       if( _Strip == null ) return;
-      _Strip.Items.Clear();
+      DisposeItems( _Strip.Items );
       bool inMenu = _Strip is MenuStrip;
       foreach( BarItemLink link in ItemLinks ) _Strip.Items.Add( link.Item.MakeToolStripItem( link, inMenu ) );
     }

@@ -38,7 +38,7 @@ namespace DevExpress.XtraBars
       {
         GetItemData?.Invoke( this, EventArgs.Empty );
         Popup?.Invoke( this, EventArgs.Empty );
-        t.DropDownItems.Clear();
+        Bar.DisposeItems( t.DropDownItems );
         foreach( BarItemLink l in ItemLinks ) t.DropDownItems.Add( l.Item.MakeToolStripItem( l, true ) );
       };
       t.DropDownItems.Add( new ToolStripMenuItem() );

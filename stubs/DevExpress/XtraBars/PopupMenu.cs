@@ -58,7 +58,7 @@ namespace DevExpress.XtraBars
         _Strip = new ContextMenuStrip();
         _Strip.Closed += ( s, a ) => CloseUp?.Invoke( this, System.EventArgs.Empty );
       }
-      _Strip.Items.Clear();
+      Bar.DisposeItems( _Strip.Items );
       foreach( BarItemLink link in ItemLinks )
       {
         if( link.BeginGroup && _Strip.Items.Count > 0 ) _Strip.Items.Add( new ToolStripSeparator() );
