@@ -173,9 +173,8 @@ namespace Calnoza.Utils
         /// <param name="xmlRoot">The XmlNode to search for attributes in</param>
         public void LoadFromXml(XmlNode xmlRoot)
         {
-            // Every child of xmlRoot must be an element; a text or comment child makes the cast
-            // throw InvalidCastException.
-            foreach (XmlElement elem in xmlRoot)
+            // Only element children of xmlRoot are read; text and comment children are skipped.
+            foreach (XmlElement elem in xmlRoot.ChildNodes.OfType<XmlElement>())
             {
                 if (elem.LocalName == "control")
                 {
