@@ -347,6 +347,9 @@ namespace Calnoza.Utils {
 
                 chisq = fchisq(pfit);
                 flambda *= 10;
+                if (chisq == chisq1) {
+                    break;
+                }
             }
 
             for (int j = 0; j < _param.Length; j++) {
