@@ -267,7 +267,7 @@ namespace Calnoza.Utils
 			if(secondDayOfWeek == 0) secondDayOfWeek = 7;
 			int firstDayOfWeek = (int)a.DayOfWeek;
 			if(firstDayOfWeek == 0) firstDayOfWeek = 7;
-			if(diff.Days <= 7)
+			if(diff.Days < 7)
 			{
 				// Within a week, a weekday on the earlier date that falls after the later date's
 				// weekday means a Monday lies between them.
@@ -279,8 +279,8 @@ namespace Calnoza.Utils
 			}
 			else
 			{
-				// For example, a Wednesday (3) and a date 10 days later give (10 + 3) / 7 = 1.
-				int d = diff.Days + secondDayOfWeek;
+				// For example, a Wednesday (3) and a date 10 days later give (10 + 3 - 1) / 7 = 1.
+				int d = diff.Days + secondDayOfWeek - 1;
 				return (d / 7);
 			}
 		}
