@@ -113,8 +113,7 @@ namespace Calnoza.Utils.IO
         public void Serialize(Object anObject)
         {
             _writer = new BinaryWriter(_stream);
-            _lastClassID = 0;
-            _lastObjID = 0;
+            ClearCaches();
 
             //Write out a signature to ensure valid BinaryFiler content
             Write(SIGNATURE);
@@ -409,7 +408,7 @@ namespace Calnoza.Utils.IO
             }
             if (value.GetType().IsEnum)
             {
-                Int32 enumValue = (Int32)value;
+                Int32 enumValue = Convert.ToInt32(value);
                 _writer.Write(ENUM_PROP_TYPE);
                 _writer.Write(enumValue);
                 return;
