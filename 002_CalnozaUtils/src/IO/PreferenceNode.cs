@@ -173,9 +173,8 @@ namespace Calnoza.Utils.IO
 					XmlSerializer serializer = new XmlSerializer(value.GetType());
 					serializer.Serialize(stream, value);
 					stream.Close();
-					// GetBuffer returns the whole internal buffer, which can be longer than the
-					// data written.
-					byte[] buffer = stream.GetBuffer();
+					// ToArray returns only the data written, not the whole internal buffer.
+					byte[] buffer = stream.ToArray();
 					_Value = buffer;
 				}
 
