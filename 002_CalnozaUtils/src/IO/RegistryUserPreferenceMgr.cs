@@ -194,7 +194,7 @@ namespace Calnoza.Utils.IO
 				{
 					if (pref.IsDeleted)
 					{
-						regKey.DeleteValue(s);
+						regKey.DeleteValue(s, false);
 					}
 					else
 					{
