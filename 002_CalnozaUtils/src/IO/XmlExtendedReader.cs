@@ -169,7 +169,7 @@ namespace Calnoza.Utils.IO
                 foreach (string filter in filters)
                 {
                     //Match on start of name filter - maybe acceptable do't need wildcard filtering
-                    if (asm.FullName.StartsWith(filter))
+                    if (asm.FullName.StartsWith(filter.Trim().TrimEnd('*')))
                     {
                         AddAssemblyClasses(asm);
                         break;
@@ -808,7 +808,15 @@ namespace Calnoza.Utils.IO
             T[] buffer = new T[objCount];
             if (objCount > 0)
             {
-                System.Buffer.BlockCopy(binData, 0, buffer, 0, binData.Length);
+                GCHandle handle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
+                try
+                {
+                    Marshal.Copy(binData, 0, handle.AddrOfPinnedObject(), objCount * oSize);
+                }
+                finally
+                {
+                    handle.Free();
+                }
             }
             return buffer;
         }
@@ -873,11 +881,13 @@ namespace Calnoza.Utils.IO
                 //Deserialise a primitive value
                 value = null;
                 if (aname == "Boolean") value = ReadBool(aname);
-                else if (aname == "Int32" || aname == "UInt32" ||
-                            aname == "Int16" || aname == "UInt16")
+                else if (aname == "Int32")
                 {
                     value = this.ReadInt(aname);
                 }
+                else if (aname == "UInt32") value = ReadUInt32(aname);
+                else if (aname == "Int16") value = Convert.ToInt16(this.ReadInt(aname));
+                else if (aname == "UInt16") value = Convert.ToUInt16(this.ReadInt(aname));
                 else if (aname == "Double") value = ReadDouble(aname);
                 else if (aname == "DateTime") value = ReadDateTime(aname);
                 else if (aname == "Guid") value = ReadGuid(aname);
@@ -1028,9 +1038,10 @@ namespace Calnoza.Utils.IO
             MoveToContent();
             if (IsStartElement())
             {
+                bool match = LocalName == name;
                 _WrapStack.Push(LocalName);
                 Read();
-                return LocalName == name;
+                return match;
             }
             else
             {
