@@ -361,10 +361,9 @@ namespace Calnoza.Utils.IO
             }
             else if (value.GetType().IsEnum)
             {
-                // Unboxing to int throws InvalidCastException unless the enum's underlying type is
-                // int.
-                int ival = (int)value;
-                WriteElementString(name, XmlConvert.ToString(ival));
+                // The enum is written as the number of its underlying integral type.
+                object ival = Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType()));
+                WriteElementString(name, Convert.ToString(ival, System.Globalization.CultureInfo.InvariantCulture));
             }
             else if (value is char)
             {
@@ -460,7 +459,7 @@ namespace Calnoza.Utils.IO
         #region ============ WritingObjects ============
         void WriteObject(Object anObject, bool writeClass)
         {
-            WriteObject(anObject.GetType().Name, anObject, writeClass, false);
+            WriteObject(anObject == null ? typeof(Object).Name : anObject.GetType().Name, anObject, writeClass, false);
         }
 
         #region Binary Array
@@ -491,7 +490,7 @@ namespace Calnoza.Utils.IO
         /// </summary>
         void WriteObject(Object anObject, bool writeClass, bool refOnly)
         {
-            WriteObject(anObject.GetType().Name, anObject, writeClass, true);
+            WriteObject(anObject == null ? typeof(Object).Name : anObject.GetType().Name, anObject, writeClass, true);
         }
 
         void WriteObject(string itemName, Object anObject, bool writeClass, bool refOnly)
