@@ -89,7 +89,9 @@ namespace Calnoza.Utils.IO
 			if (!string.IsNullOrEmpty(_UserFilename))
 			{
 				CreateXmlDocument();
+				Directory.CreateDirectory(Path.GetDirectoryName(_UserFilename));
 				_UserDocument.Save(_UserFilename);
+				Directory.CreateDirectory(Path.GetDirectoryName(_MachineFilename));
 				_MachineDocument.Save(_MachineFilename);
 			}
 		}
@@ -328,13 +330,13 @@ namespace Calnoza.Utils.IO
 
 			foreach (string childname in nodenames)
 			{
-				// Child names are trimmed before lookup. The XML element is then found again
-				// through the tree path rather than taken from the current XML node.
+				// Child names are trimmed for the tree lookup. The XML element is taken from the
+				// current XML node by its stored name.
 				if (!aNode.DoesChildExist(childname.Trim()))
 				{
 					aNode.AddNew(childname.Trim());
 				}
-				ReadSubTree(GetXmlNode(aNode.Child(childname.Trim()).PathString), aNode.Child(childname.Trim()));
+				ReadSubTree(FindNamedNode(childname, xmlNode), aNode.Child(childname.Trim()));
 			}
 		}
 
@@ -467,16 +469,19 @@ namespace Calnoza.Utils.IO
 			string[] nodenames = aNode.GetChildrenNames();
 			foreach (string nodename in nodenames)
 			{
-				// A child is removed only when it is both deleted and changed. RemoveChild gets
-				// whatever FindNamedNode returns, which may be null if the XML has no element of
-				// that name.
+				// A child is removed only when it is both deleted and changed, and only if the
+				// XML has an element of that name.
 				if (aNode.Child(nodename).IsDeleted && aNode.Child(nodename).IsChanged)
 				{
-					xmlNode.RemoveChild(FindNamedNode(nodename, xmlNode));
+					XmlNode nodedeleted = FindNamedNode(nodename, xmlNode);
+					if (nodedeleted != null)
+					{
+						xmlNode.RemoveChild(nodedeleted);
+					}
 				}
 				else
 				{
-					XmlNode nodechild = FindNamedNode(nodename, xmlNode);
+					XmlNode nodechild = object.ReferenceEquals(aNode, _RootNode) ? GetXmlNode(aNode.Child(nodename).PathString) : FindNamedNode(nodename, xmlNode);
 					if (nodechild == null)
 					{
 						nodechild = xmlDocument.CreateElement("Node");
