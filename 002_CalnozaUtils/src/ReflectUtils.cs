@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Collections.Generic;
 
 namespace Calnoza.Utils
 {
@@ -86,6 +87,9 @@ namespace Calnoza.Utils
 		public static bool SetFieldValue(object instance, string fieldName, object value, object indexValue)
 		{
 			string remainingFieldName = fieldName;
+			List<object> parents = new List<object>();
+			List<MemberInfo> members = new List<MemberInfo>();
+			List<object[]> indexes = new List<object[]>();
 			object parent = instance;
 			PropertyInfo prop;
 			FieldInfo field;
@@ -110,6 +114,9 @@ namespace Calnoza.Utils
 					// The property must take one index parameter, such as the C# indexer named
 					// "Item". For example, "Item[].Name" with indexValue 2 reads this[2] and then
 					// its Name.
+					parents.Add(parent);
+					members.Add(prop);
+					indexes.Add(isArray && indexValue != null ? new object[] { indexValue } : null);
 					if (isArray && indexValue != null)
 						parent = prop.GetValue(parent, new object[] { indexValue });
 					else
@@ -125,6 +132,9 @@ namespace Calnoza.Utils
 
 					if (field != null)
 					{
+						parents.Add(parent);
+						members.Add(field);
+						indexes.Add(null);
 						parent = field.GetValue(parent);
 						remainingFieldName = remainingFieldName.Substring(index + 1);
 					}
@@ -178,6 +188,7 @@ namespace Calnoza.Utils
 					else
 						prop.SetValue(parent, vl, null);
 
+					WriteBack(parents, members, indexes, parent);
 					return true;
 				}
 
@@ -208,10 +219,23 @@ namespace Calnoza.Utils
 						vl = value;
 
 					field.SetValue(parent, vl);
+					WriteBack(parents, members, indexes, parent);
 					return true;
 				}
 			}
 			return false;
+		}
+
+		private static void WriteBack(List<object> parents, List<MemberInfo> members, List<object[]> indexes, object child)
+		{
+			for (int i = parents.Count - 1; i >= 0 && child != null && child.GetType().IsValueType; i--)
+			{
+				if (members[i] is PropertyInfo)
+					((PropertyInfo)members[i]).SetValue(parents[i], child, indexes[i]);
+				else
+					((FieldInfo)members[i]).SetValue(parents[i], child);
+				child = parents[i];
+			}
 		}
 
 		/// <summary>
