@@ -52,6 +52,9 @@ namespace Calnoza.Utils
 		public static void AssignNewKey()
 		{
 			AssignParameter();
+			rsa.PersistKeyInCsp = false;
+			rsa.Clear();
+			AssignParameter();
 			StreamWriter writer = new StreamWriter("C:\\galmevo\\baseapp\\oricabaseapp\\privatekey.xml");
 			// true includes the private parameters. Only the private file can decrypt.
 			string publicPrivateKeyXML = rsa.ToXmlString(true);
