@@ -103,9 +103,9 @@ namespace Calnoza.Utils
 			CheckInitialised();
 			foreach (string s in _Text)
 			{
-				// An item that starts with '=' yields an empty name.
+				// An item that starts with '=' or has no '=' yields an empty name.
 				int idx = s.IndexOf(NAMEVALUESEPARATOR);
-				if (idx == 0)
+				if (idx <= 0)
 					yield return "";
 				else
 				{
