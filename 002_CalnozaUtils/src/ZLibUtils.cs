@@ -73,8 +73,8 @@ namespace Calnoza.Utils
             ZlibStream outputStream = new ZlibStream(buffer, CompressionMode.Decompress, true);
             MemoryStream ms = new MemoryStream(data);
             CopyStream(ms, outputStream);
-            // The ZlibStream is never closed here, so the output depends on what it writes during
-            // the copy and the flush.
+            // Closing the ZlibStream finishes the inflate; leaveOpen is true, so buffer stays open.
+            outputStream.Close();
             buffer.Position = 0;
             return buffer;
         }
@@ -90,6 +90,7 @@ namespace Calnoza.Utils
                 ZlibStream outputStream = new ZlibStream(ms, CompressionMode.Decompress, true);
                 MemoryStream inData = new MemoryStream(data);
                 CopyStream(inData, outputStream);
+                outputStream.Close();
                 // ToArray copies the whole buffer whatever its position, so this rewind has no
                 // effect on the result.
                 ms.Position = 0;
