@@ -127,6 +127,7 @@ namespace AviFileWriter
             string caption, HorizontalAlignment horizAlign, VerticalAlignment vertAlign)
         {
             VideoStream videoStream = null;
+            int framesWritten = 0;
 
             // Frame i is paired with line i of the times file. If there are more images than
             // lines, indexing the list throws, and that error is reported as a video failure.
@@ -158,11 +159,12 @@ namespace AviFileWriter
                     // predecessor. For example, times 0.2, 0.5 and 0.6 give holds of 0.2, 0.3 and
                     // 0.1 seconds.
                     double frameTime = (i == 0) ? _RecordingTimes[i] : _RecordingTimes[i] - _RecordingTimes[i - 1];
-                    // The cast truncates toward zero, so a hold shorter than one output frame
-                    // writes nothing. At 15 fps a 0.3 s gap gives 4 repeats (4.5 truncated), and a
-                    // 0.05 s gap gives 0. Rounding losses are not carried forward, so the video
-                    // can run shorter than the recording.
-                    int repeats = (int) (frameTime * framesPerSec);
+                    // The repeat count is taken from the cumulative time rounded to whole output
+                    // frames, less the frames already written, so rounding is carried forward and
+                    // the video length tracks the recording. A hold shorter than one output frame
+                    // may still write nothing.
+                    int repeats = Math.Max(0, (int) Math.Round((i == 0 ? frameTime : _RecordingTimes[i]) * framesPerSec) - framesWritten);
+                    framesWritten += repeats;
                     
                     for (int j = 0; j < repeats; j++)
                     {
