@@ -32,8 +32,8 @@ namespace AviFileWriter
             try
             {
                 // A failure in either stream prints a message and returns false, and the finally
-                // block still closes the file. The caller in Program ignores this result and
-                // reports success either way.
+                // block still closes the file. The caller in Program then reports the failure
+                // and exits with code 1.
                 try
                 {
                     AddVideoStream(frameStore, framesPerSec, codec, quality, caption, horizAlign, vertAlign);

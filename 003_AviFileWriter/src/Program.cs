@@ -121,12 +121,16 @@ namespace AviFileWriter
                 Console.WriteLine("Starting AVI storage...");
 
                 AviRecorder recorder = new AviRecorder();
-                recorder.SaveAVIRecording(destAviFile, recordingFolder, framesPerSec, codec, quality, caption, horizAlign, vertAlign);
+                if (!recorder.SaveAVIRecording(destAviFile, recordingFolder, framesPerSec, codec, quality, caption, horizAlign, vertAlign))
+                {
+                    Console.WriteLine("Failed to save AVI file");
+                    return 1;
+                }
                 
                 Console.WriteLine("Done.");
 
-                // This returns 0 even when SaveAVIRecording returned false. Only an exception
-                // thrown out of it gives exit code 1.
+                // This returns 0 only when SaveAVIRecording returned true. A false result or an
+                // exception thrown out of it gives exit code 1.
                 return 0;
             }
             catch (Exception e)
