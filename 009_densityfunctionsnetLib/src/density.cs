@@ -74,8 +74,11 @@ namespace density_functions_net.Lib
             seg.Pressure = segs[i - 1].Pressure + (segs[i - 1].Density * gz + A0) * ΔL; // Pascal.Pa
 
             seg.N2MolEq = Physics.NitrSolAq(hole.FinalTemp, seg.Pressure) + Physics.NitrSolOil(hole.FinalTemp, seg.Pressure);
-            // Deep down, dissolved moles can exceed the total and make gas moles negative, since
-            // only the top segment is clamped.
+            // Deep down, dissolved moles can exceed the total, so they are clamped as at the top.
+            if (seg.N2MolEq > molsN2)
+            {
+               seg.N2MolEq = molsN2;
+            }
             seg.N2MolGas = molsN2 - seg.N2MolEq;
             seg.SpecificVolGas = Physics.VolumeGas(seg.N2MolGas, seg.Pressure, hole.FinalTemp);
             seg.Density = 1 / (v0 + seg.SpecificVolGas);
@@ -104,11 +107,11 @@ namespace density_functions_net.Lib
 
             // Trapezoid rule: mass per unit area to this depth.
             seg.DensitySum = segs[i - 1].DensitySum + 0.5 * (seg.Density + segs[i - 1].Density) * ΔL;
-            seg.AverageDensity = seg.DensitySum / seg.Length;
+            seg.AverageDensity = seg.Length == 0 ? seg.Density : seg.DensitySum / seg.Length;
             seg.Mass = seg.DensitySum * area; // kg * sqr m
             // A LoadedDensity of 0 gives LoadedLength 0 and hence an expansion factor of 0.
             seg.LoadedLength = hole.LoadedDensity == 0 ? 0 : seg.DensitySum / hole.LoadedDensity; //  kg/m3 / (kg/m3/m) = m
-            seg.ExpansionFactor = seg.LoadedLength / seg.Length; // m/m
+            seg.ExpansionFactor = seg.Length == 0 ? 1 : seg.LoadedLength / seg.Length; // m/m
 
             segs[i] = seg;
          }
