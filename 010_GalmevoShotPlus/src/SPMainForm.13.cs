@@ -607,7 +607,7 @@ namespace Galmevo.ShotPlus
             {
                 if (t.Exception == null && t.Result)
                 {
-                    this.glControl1.ZoomAll();
+                    BeginInvoke(new MethodInvoker(() => { this.glControl1.ZoomAll(); }));
                 }
             });
         }
