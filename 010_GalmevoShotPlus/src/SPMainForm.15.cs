@@ -169,6 +169,9 @@ namespace Galmevo.ShotPlus
 
 		private void mnuEditResourceCostScheme_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
+			if (_Project == null)
+				return;
+
 			if (frmEditCostSchema.Execute(this, _Project.ResourceCostMgr))
 			{
 				_Project.Invalidate(SPInvalidationSet.INVLD_QUANTITIES);
@@ -178,6 +181,9 @@ namespace Galmevo.ShotPlus
 
 		private void mnuCalculationsProjectCosts_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
+			if (_Project == null)
+				return;
+
 			// The costs window is created once and reused. It is bound to the project that is open
 			// when it is first created.
 			if (_ProjectCostsWindow == null)
