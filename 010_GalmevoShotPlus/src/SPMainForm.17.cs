@@ -175,8 +175,9 @@ namespace Galmevo.ShotPlus
 
 
 
-			// The import prompts below run only after the results box is closed, and only when the
-			// design has ReapplyRule set; a null or unchanged hole result skips them all.
+			// The import prompts below run only after the results box is closed. The measurement and
+			// disabled-rules prompts need ReapplyRule set; the manually-loaded notice shows only when
+			// it is not. A null or unchanged hole result skips them all.
 			if (holeImportResult?.AnyChanges() == true && _Project.SPDesignData.ReapplyRule == true)
 			{
 				// The question about reapplying rules to holes with new measurements is asked only
@@ -197,7 +198,7 @@ namespace Galmevo.ShotPlus
 					}
 				}
 			}
-			else if (holeImportResult?.AnyChanges() == true && _Project.SPDesignData.ReapplyRule == true)
+			else if (holeImportResult?.AnyChanges() == true && _Project.SPDesignData.ReapplyRule != true)
 			{
 				if (holeImportResult.HolesExportedAsManuallyLoaded > 0)
 				{
@@ -262,7 +263,7 @@ namespace Galmevo.ShotPlus
 
 			// A project environment that differs from the current configuration gives only a
 			// warning. The job flow goes on afterwards.
-			if (!string.IsNullOrEmpty(_Project.BlastHeader.CosmosSettings.Environment))
+			if (!string.IsNullOrEmpty(_Project.BlastHeader.CosmosSettings?.Environment))
 			{
 				if (_Project.BlastHeader.CosmosSettings.Environment != CosmosConfiguration.Environment.ToString())
 				{
@@ -302,7 +303,7 @@ namespace Galmevo.ShotPlus
 
 			// Same environment and identifier checks as job submission, done before the job queue
 			// is opened.
-			if (!string.IsNullOrEmpty(_Project.BlastHeader.CosmosSettings.Environment))
+			if (!string.IsNullOrEmpty(_Project.BlastHeader.CosmosSettings?.Environment))
 			{
 				if (_Project.BlastHeader.CosmosSettings.Environment != CosmosConfiguration.Environment.ToString())
 				{
