@@ -435,7 +435,8 @@ namespace Galmevo.ShotPlus
             }
             else
             {
-                _OverviewWindow.Show(this);
+                if (!_OverviewWindow.Visible)
+                    _OverviewWindow.Show(this);
             }
         }
 
