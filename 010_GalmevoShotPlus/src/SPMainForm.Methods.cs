@@ -70,7 +70,7 @@ namespace Galmevo.ShotPlus
 				}
 				catch (Exception xx)
 				{
-					CosmosHandleException.HandleException(xx, true, "RefreshProucts", this, null, _Project.BlastHeader.CosmosSettings.SiteName, null, _Project.BlastHeader.CosmosSettings.PlanName);
+					CosmosHandleException.HandleException(xx, true, "RefreshProucts", this, null, _Project.BlastHeader.CosmosSettings?.SiteName, null, _Project.BlastHeader.CosmosSettings?.PlanName);
 					XtraMessageBox.Show(this, Properties.StrResources.stUnableToLogin, Properties.StrResources.stBlastIQUpdateProducts, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					return;
 				}
