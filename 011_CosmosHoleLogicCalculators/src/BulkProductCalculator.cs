@@ -113,7 +113,7 @@ namespace Cosmos.HoleLogic.Calculators
                     // With this option on, the vertical-length check replaces the critical density
                     // result, but only when both the limit and the angle are known; otherwise the
                     // formula result stands.
-                    if (logicOptions.UseMaxVerticalChargeLengthInsteadOfCriticalDensity)
+                    if (logicOptions.UseMaxVerticalChargeLengthInsteadOfCriticalDensity && res != DensityCalculationResult.ProductDiameterOutOfRange)
                     {
                         if (product.MaxVerticalChargeLength.HasValue && holeAngle.HasValue)
                         {
