@@ -32,7 +32,7 @@ namespace Galmevo.WinForms
       set
       {
         _ParentControl = value;
-        // Must not be null. This is a screen snapshot, refreshed only by ResizeParent.
+        // Must not be null. This is a screen snapshot, refreshed by ResizeParent and MoveParent.
         _RectangleLimit = _ParentControl.RectangleToScreen(_ParentControl.ClientRectangle);
       }
     }
@@ -96,6 +96,7 @@ namespace Galmevo.WinForms
     {
       if (_ParentControl != null)
       {
+        _RectangleLimit = _ParentControl.RectangleToScreen(_ParentControl.ClientRectangle);
         Location = _ParentControl.PointToScreen(_ParentOffset);
         CheckWithinParent();
       }
@@ -152,7 +153,8 @@ namespace Galmevo.WinForms
     {
       _Dragging = false;
       Cursor.Clip = new Rectangle();
-      MoveChild();
+      if (_ParentControl != null)
+        MoveChild();
     }
 
     private const int WM_SYSKEYDOWN = 0x0104;
