@@ -150,7 +150,9 @@ namespace Galmevo.WinForms
                 || (line1._Start.Y >= line1._End.Y) && (line2._Start.Y <= line2._End.Y) && (line2._Start.Y > line1._Start.Y)
                 || (line1._Start.Y >= line1._End.Y) && (line2._End.Y < line2._Start.Y) && (line2._End.Y > line1._Start.Y)
                 || (line1._End.Y >= line1._Start.Y) && (line2._Start.Y <= line2._End.Y) && (line2._Start.Y > line1._End.Y)
-                || (line1._End.Y >= line1._Start.Y) && (line2._End.Y < line2._Start.Y) && (line2._End.Y > line1._End.Y);
+                || (line1._End.Y >= line1._Start.Y) && (line2._End.Y < line2._Start.Y) && (line2._End.Y > line1._End.Y)
+                || (Math.Max(line2._Start.X, line2._End.X) < Math.Min(line1._Start.X, line1._End.X))
+                || (Math.Max(line2._Start.Y, line2._End.Y) < Math.Min(line1._Start.Y, line1._End.Y));
             return !over;
         }
 
