@@ -82,7 +82,13 @@ namespace Galmevo.WinForms {
 					AppUtils.LogDebug("Found addin " + dll);
 					// LoadFrom keeps the assembly loaded in the process; Clear removes the links
 					// but does not unload the assembly or remove the buttons.
-					Assembly assembly = Assembly.LoadFrom(dll);
+					Assembly assembly;
+					try {
+						assembly = Assembly.LoadFrom(dll);
+					} catch (BadImageFormatException) {
+						AppUtils.LogDebug("Skipped non-managed file " + dll);
+						continue;
+					}
 
 					SearchForAddins(assembly, mgr);
 				}
@@ -90,11 +96,17 @@ namespace Galmevo.WinForms {
 		}
 
 		public static void SearchForAddins(Assembly assembly, BarManager mgr) {
-			// Every public type in the assembly is scanned, so a plug-in whose types cannot all be
-			// loaded throws here and stops the rest of the scan.
-			foreach (Type t in assembly.GetTypes()) {
-				if (typeof(IMenuExtensionItem).IsAssignableFrom(t)) {
-					if (t.IsClass) {
+			// Every public type in the assembly is scanned; types that cannot be loaded are
+			// skipped and the rest of the scan continues.
+			Type[] types;
+			try {
+				types = assembly.GetTypes();
+			} catch (ReflectionTypeLoadException ex) {
+				types = ex.Types;
+			}
+			foreach (Type t in types) {
+				if (t != null && typeof(IMenuExtensionItem).IsAssignableFrom(t)) {
+					if (t.IsClass && !t.IsAbstract) {
 						IMenuExtensionItem item = (IMenuExtensionItem)Activator.CreateInstance(t);
 
 						string location = item.MenuLocation; // location e.g. File|Export, or Tools|Extensions
@@ -134,7 +146,7 @@ namespace Galmevo.WinForms {
 							}
 						}
 
-						if (parentItem != null) {
+						if (parentItem != null && parentItem.Item is BarSubItem) {
 							BarButtonItem btn = new BarButtonItem(mgr, caption);
 							((parentItem.Item as BarSubItem) as BarLinkContainerItem).AddItem(btn);
 
