@@ -269,11 +269,16 @@ namespace Galmevo.WinForms {
 		}
 
 		/// <summary>
-		/// The hash is based on the object's identity, so two equal points can have different
-		/// hashes, and hashed collections do not treat them as one key.
+		/// The hash is based on the coordinates, so two equal points have the same hash, and
+		/// hashed collections treat them as one key.
 		/// </summary>
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			unchecked {
+				int hash = (_x + 0.0).GetHashCode();
+				hash = hash * 31 + (_y + 0.0).GetHashCode();
+				hash = hash * 31 + (_z + 0.0).GetHashCode();
+				return hash;
+			}
 		}
 
 		public void AssignData(object anObj) {
