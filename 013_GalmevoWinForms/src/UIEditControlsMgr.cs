@@ -375,10 +375,8 @@ namespace Galmevo.WinForms
                 text.DisplayFormat.FormatString = format;
                 text.EditFormat.FormatType = FormatType.Custom;
                 text.EditFormat.FormatString = format;
-                // The mask type is RegEx while the mask is a numeric format such as "F2", so the
-                // text is matched as a regular expression built from that string, not as a number
-                // pattern.
-                text.Mask.MaskType = MaskType.RegEx;
+                // The mask type is Numeric, so a format such as "F2" is read as a number pattern.
+                text.Mask.MaskType = MaskType.Numeric;
                 text.Mask.EditMask = format;
                 text.Appearance.TextOptions.HAlignment = HorzAlignment.Far;
             }
@@ -393,7 +391,7 @@ namespace Galmevo.WinForms
                 text.Properties.EditFormat.FormatType = FormatType.Custom;
                 text.Properties.EditFormat.FormatString = format;
 
-                text.Properties.Mask.MaskType = MaskType.RegEx;
+                text.Properties.Mask.MaskType = MaskType.Numeric;
                 text.Properties.Mask.EditMask = format;
                 text.Properties.Appearance.TextOptions.HAlignment = HorzAlignment.Far;
             }
