@@ -123,9 +123,9 @@ namespace Galmevo.SPTunnels.Classes
             else if (paperX < _LeftMargin + _LeftPaneWidth + _MiddlePaneWidth)
             {
                 segment = Segment.Roof;
-                // The roof pane is scaled by the tunnel height, not the width, so the 100 units of
-                // pane width cover x from -5 to 2 for a height of 7.
-                tmpX = -_TunnelWidth / 2 + (paperX - _LeftMargin - _LeftPaneWidth) * _TunnelHeight / _MiddlePaneWidth;
+                // The roof pane is scaled by the tunnel width, so the 100 units of
+                // pane width cover x from -5 to 5 for a width of 10.
+                tmpX = -_TunnelWidth / 2 + (paperX - _LeftMargin - _LeftPaneWidth) * _TunnelWidth / _MiddlePaneWidth;
                 tmpY = _TunnelHeight;
             }
             else
