@@ -104,9 +104,9 @@ namespace Galmevo.SPTunnels.Classes
         /// </summary>
         public void UpdateFromBlast(SPTBlast blast)
         {
-            // Can set _Profile or _Coordinates to null. ProfileHeight, ProfileArea and CompareTo
-            // then throw.
-            _Profile = blast.Profile == null ? null : new List<T3DVector>(blast.Profile.CoordsList);
+            // Can set _Coordinates to null. CompareTo then throws. A null profile leaves an empty
+            // list.
+            _Profile = blast.Profile == null ? new List<T3DVector>() : new List<T3DVector>(blast.Profile.CoordsList);
             _Coordinates = blast.BlastCoordinates == null ? null : (SPTBlastCoordinates)blast.BlastCoordinates.Clone();
             _RoundType = blast.RoundType;
             _ScanHeightFromFloor = blast.UserSettings.ScanHeightFromFloor;
