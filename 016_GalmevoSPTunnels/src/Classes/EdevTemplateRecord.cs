@@ -137,7 +137,7 @@ namespace Galmevo.SPTunnels.Classes
         // A plain integer clears the prefix; otherwise the first character becomes the prefix and
         // the rest is parsed, leaving DelayNum 0 when that fails, so "B12" gives prefix 'B' and
         // 12.
-        if (Int32.TryParse(value, out _DelayNum) == true)
+        if (Int32.TryParse(value, out _DelayNum) == true || string.IsNullOrEmpty(value))
           _DelayPrefix = ' ';
         else
         {
