@@ -1,6 +1,7 @@
 #region Using directives
 
 using System;
+using System.Globalization;
 using System.Xml;
 using Galmevo.IREDES;
 
@@ -29,8 +30,7 @@ namespace Galmevo.SPTunnels.Classes
         #region Public Methods
 
         /// <summary>
-        /// Child element order is fixed here. Numbers use the current culture's decimal separator,
-        /// because ToString is called without a culture.
+        /// Child element order is fixed here. Decimal numbers are written with the invariant culture.
         /// </summary>
         public void Generate(XmlDocument doc, XmlNode target, DocumentVersion version)
         {
@@ -38,14 +38,14 @@ namespace Galmevo.SPTunnels.Classes
             target.AppendChild(IredesHelpers.CreateElementWithText(doc, "ProductName", Namespaces.IR, ProductName));
             target.AppendChild(IredesHelpers.CreateElementWithText(doc, "ProductID", Namespaces.IR, ProductID.ToString()));
             target.AppendChild(IredesHelpers.CreateElementWithText(doc, "ChargeWeightKg", Namespaces.IR,
-                ChargeWeightKg.ToString("F3")));
+                ChargeWeightKg.ToString("F3", CultureInfo.InvariantCulture)));
             target.AppendChild(IredesHelpers.CreateElementWithText(doc, "ChargeLengthM", Namespaces.IR,
-                ChargeLengthM.ToString("F3")));
+                ChargeLengthM.ToString("F3", CultureInfo.InvariantCulture)));
             target.AppendChild(IredesHelpers.CreateElementWithText(doc, "IsStringCharge", Namespaces.IR,
                 IsStringCharge.ToString()));
             // "F0" rounds string weight to whole grams per metre, so 12.6 is written as "13".
             target.AppendChild(IredesHelpers.CreateElementWithText(doc, "StringWeightGperM", Namespaces.IR,
-                StringWeightGperM.ToString("F0")));
+                StringWeightGperM.ToString("F0", CultureInfo.InvariantCulture)));
         }
 
 		#endregion
