@@ -82,12 +82,13 @@ namespace Galmevo.SPTunnels.Classes
             var xmlreader = reader as XmlExtendedReader;
 
             // The current values are passed as defaults, so missing elements keep what was there
-            // before. TunnelLineOffset has no default.
+            // before.
             _Camber = xmlreader.ReadDouble("Camber", _Camber);
             _DistanceAlongLine = xmlreader.ReadDouble("DistanceAlongLine", _DistanceAlongLine);
-            // This field can become null if the element is missing, and then Clone and ToString
-            // throw.
-            _TunnelLineOffset = (T3DVector)xmlreader.ReadObjectValue("TunnelLineOffset");
+            // A missing offset element keeps the current offset.
+            var offset = (T3DVector)xmlreader.ReadObjectValue("TunnelLineOffset");
+            if (offset != null)
+                _TunnelLineOffset = offset;
         }
 
         /// <summary>
