@@ -408,7 +408,8 @@ namespace Galmevo.SPTunnels.Classes
                 s.ConnectLinks();
             }
             // The outer index i moves from the back, and j always stays below i. So RemoveAt(j)
-            // never shifts s1 or any chain already checked against it. Each s1 absorbs any number
+            // never shifts a chain already checked against s1, but it does shift s1 down, so i is
+            // reset to s1's new index after the sweep. Each s1 absorbs any number
             // of earlier chains in a single sweep.
             for (int i = connectedStrings.Count - 1; i >= 1; i--)
             {
@@ -449,6 +450,7 @@ namespace Galmevo.SPTunnels.Classes
 
 
                 }
+                i = connectedStrings.IndexOf(s1);
             }
             _Strings.Clear();
             _Strings.AddRange(connectedStrings);
