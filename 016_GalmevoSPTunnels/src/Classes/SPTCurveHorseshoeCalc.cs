@@ -668,9 +668,8 @@ namespace Galmevo.SPTunnels.Classes
 						position += (anglqv - anglq) * (_r2 - _Offset);
 					}
 					dist2rv = System.Math.Sqrt((_xr1 - _xu1) * (_xr1 - _xu1) + (_yr1 - _yu1) * (_yr1 - _yu1));
-					// This compares the accumulated position, not the height, against the straight
-					// length.
-					if ((dist2rv > 0.001) && (position < dist2rv))
+					// This compares the height against the top of the straight section.
+					if ((dist2rv > 0.001) && (height <= _yr1))
 					{
 						return position + ((height - _yu1) * dist2rv / (_yr1 - _yu1));
 					}
