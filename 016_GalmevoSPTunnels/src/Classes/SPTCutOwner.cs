@@ -1311,9 +1311,8 @@ namespace Galmevo.SPTunnels.Classes
         {
             holeCount = 0;
             successCount = 0;
-            // The loop casts every survey entity to BaseNode, so a non-node entity in the list
-            // would throw.
-            foreach (BaseNode item in SurveyEntities)
+            // The loop visits only the node entities in the survey list.
+            foreach (BaseNode item in Nodes())
             {
                 if (item is SPTHole)
                 {
@@ -1498,7 +1497,7 @@ namespace Galmevo.SPTunnels.Classes
         public void EditLoading(bool all)
         {
             List<BaseEntity> holes = new List<BaseEntity>();
-            foreach (BaseNode item in Entities())
+            foreach (BaseNode item in Nodes())
             {
                 if (item is Entities.SPTHole)
                 {
@@ -1553,7 +1552,7 @@ namespace Galmevo.SPTunnels.Classes
         {
 
             UndoManager.BeginTransaction(strResources.stEmptyHoles);
-            foreach (BaseNode item in Entities())
+            foreach (BaseNode item in Nodes())
             {
                 if (item is BaseHole)
                 {
@@ -1608,6 +1607,7 @@ namespace Galmevo.SPTunnels.Classes
                 {
                     hole.Bearing = 3 * Math.PI / 2 - angle;
                 }
+                hole.DrillHole();
 
                 AddEntity(hole);
                 UndoManager.MarkForAddUndo(hole);
@@ -1618,7 +1618,6 @@ namespace Galmevo.SPTunnels.Classes
 
                 num++;
             }
-            UndoManager.CommitTransaction();
             if (num > 0)
             {
                 UndoManager.CommitTransaction();
@@ -1925,7 +1924,8 @@ namespace Galmevo.SPTunnels.Classes
             if (olist.Count == 0)
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show(strResources.stNoLinesSelectedToDrillAlong);
-                // The transaction begun above is left open on this return.
+                // The transaction begun above is aborted on this return.
+                UndoManager.AbortTransaction();
                 return;
             }
             SelectNone();
