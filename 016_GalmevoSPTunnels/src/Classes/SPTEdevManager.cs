@@ -184,6 +184,8 @@ namespace Galmevo.SPTunnels.Classes
             foreach (BaseEntity ent in _Blast.Nodes())
                 if (ent is SPTHole && (ent as SPTHole).EdevMajor == delayNum)
                     BlastContext.Context.UndoManager.MarkForEditUndo(ent);
+            if (hole.EdevMajor != delayNum)
+                BlastContext.Context.UndoManager.MarkForEditUndo(hole);
 
             hole.EdevMajor = delayNum;
             hole.EdevMinor = minor;
@@ -330,10 +332,10 @@ namespace Galmevo.SPTunnels.Classes
 
                 val = eIndex;
 
-                if (DetDelInc)
+                if (DetDelInc && eIndex != -1)
                     curTime += _EdevTemplateArray[eIndex].DelayIncrement;
 
-                if (item.aHole.EdevMinor > 0)
+                if (item.aHole.EdevMinor > 0 && eIndex != -1)
                     curTime += _EdevTemplateArray[eIndex].DelayOffset;
 
                 item.aHole.Loading.InitPoints[item.initIndex].ProgramTime = curTime;
