@@ -187,8 +187,8 @@ namespace Galmevo.SPTunnels.Classes {
 
         /// <summary>
         /// Keys are one-based per hole type, for example HoleType 1 reads under "HoleTypeDefs2".
-        /// Stemming is loaded here, but SaveDefaults does not write it, so it keeps its preference
-        /// value or the default of 4.0.
+        /// Stemming is loaded here and written by SaveDefaults, falling back to 4.0 when no
+        /// preference value exists.
         /// </summary>
         public void LoadDefaults() {
             _Length = PreferenceMgr.UserData.asDouble("SPDesignData/HoleTypeDefs" + (_HoleType + 1).ToString() + "/" + PREF_DEFLENGTH, 21.2);
@@ -200,6 +200,7 @@ namespace Galmevo.SPTunnels.Classes {
 
         public void SaveDefaults() {
             PreferenceMgr.UserData.SetDouble("SPDesignData/HoleTypeDefs" + (_HoleType + 1).ToString() + "/" + PREF_DEFLENGTH, _Length);
+            PreferenceMgr.UserData.SetDouble("SPDesignData/HoleTypeDefs" + (_HoleType + 1).ToString() + "/" + PREF_DEFSTEMMING, _Stemming);
             PreferenceMgr.UserData.SetDouble("SPDesignData/HoleTypeDefs" + (_HoleType + 1).ToString() + "/" + PREF_DEFANGLE, _Angle);
             PreferenceMgr.UserData.SetDouble("SPDesignData/HoleTypeDefs" + (_HoleType + 1).ToString() + "/" + PREF_DEFTARGETPF, _TargetPF);
             PreferenceMgr.UserData.SetDouble("SPDesignData/HoleTypeDefs" + (_HoleType + 1).ToString() + "/" + PREF_DEFDIAMETER, _Diameter);
