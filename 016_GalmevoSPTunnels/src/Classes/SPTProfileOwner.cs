@@ -420,12 +420,14 @@ namespace Galmevo.SPTunnels.Classes
             proc.StartInfo.FileName = AppUtils.ExePath() + "SPPConverter.exe";
             proc.StartInfo.Arguments = ("\"" + filename + "\" \"" + tempProfileFile + "\"");
             proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+            if (File.Exists(tempProfileFile))
+                File.Delete(tempProfileFile);
             proc.Start();
             proc.WaitForExit();
             int exitCode = proc.ExitCode;
             proc.Close();
 
-            if (!File.Exists(tempProfileFile))
+            if (exitCode != 0 || !File.Exists(tempProfileFile))
             {
                 if (!silent)
                     DevExpress.XtraEditors.XtraMessageBox.Show(strResources.stFailedToConvertProfileFile + " " + Path.GetFileName(filename));
@@ -788,10 +790,14 @@ namespace Galmevo.SPTunnels.Classes
             List<T3DVector> newVerts = new List<T3DVector>();
             EVGeometricAlgor.FindPolygonByOffset(newPoly.CoordsList, newVerts, -distance);
             // With fewer than three vertices the result is not a polygon, so the method returns
-            // early. The undo transaction opened above is neither committed nor aborted here, and
-            // a cloned polygon stays added.
+            // early. Any cloned polygon is removed and the undo transaction opened above is aborted.
             if (newVerts.Count < 3)
+            {
+                if (keepOriginal)
+                    RemoveEntity(newPoly, false);
+                UndoManager.AbortTransaction();
                 return;
+            }
 
             //Fix Z up
             ExpandPolygon_FixElevations(newPoly.CoordsList, newVerts, (expansionType == 0));
@@ -909,9 +915,9 @@ namespace Galmevo.SPTunnels.Classes
                     if (ptEnd.X - ptc.X == 0)
                     {
                         if (ptEnd.Y - ptc.Y > 0)
-                            angle = 0.0;
+                            angle = Math.PI / 2;
                         else
-                            angle = Math.PI;
+                            angle = -Math.PI / 2;
                     }
                     else
                         angle = Math.Atan2(ptEnd.Y - ptc.Y, ptEnd.X - ptc.X);
