@@ -254,6 +254,11 @@ namespace Galmevo.SPTunnels.Classes
                   cyls.Add(new T3DVector((Math.PI / 2 - ang) * 360 / (2 * Math.PI), profileLeft.Offset, rightDist - leftDist));
             }
          }
+         if (cyls.Count == 0)
+         {
+            _MissingDataMessage = Properties.strResources.stScanContourNoOverlap;
+            return;
+         }
          _Data = new double[NUM_X, NUM_Y];
          _MinZ = double.MaxValue;
          _MaxZ = double.MinValue;
@@ -293,14 +298,14 @@ namespace Galmevo.SPTunnels.Classes
 
       public bool GetTextureCoords(T3DVector p, out float x, out float y)
       {
-         if (_Scan == null)
+         if (_Scan == null || _Extents == null)
          {
             x = 0;
             y = 0;
             return false;
          }
          // Uses _MidPoint and _Extents from the last calculation, so it needs a completed surface;
-         // only a missing scan is checked.
+         // a missing scan or missing extents are checked.
          T3DVector vector = _Scan.LineVectorTransform.Invert(p);
 
          double theta = Math.Atan2(vector.Y - _MidPoint.Y, vector.X - _MidPoint.X);
