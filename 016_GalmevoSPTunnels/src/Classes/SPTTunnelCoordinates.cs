@@ -89,10 +89,10 @@ namespace Galmevo.SPTunnels.Classes
             }
 
             // Unlike the local or null branch, a failed origin lookup leaves the previous
-            // _Transform in place, so this can return true while holding a transform for another
-            // distance.
+            // _Transform in place; success is detected by a new transform having been built.
+            T3DTransform previousTransform = _Transform;
             CalculateTransform(blastCoordinates);
-            return _Transform != null;
+            return _Transform != previousTransform;
         }
 
         public bool IsValidTransform(SPTBlastCoordinates blastCoordinates)
