@@ -49,7 +49,7 @@ namespace Galmevo.SPTunnels.Classes
 
         /// <summary>
         /// In local mode the transform is reset to identity. In world mode it is rebuilt, but if no
-        /// origin can be found the previous transform is kept, so this still returns true.
+        /// origin can be found the previous transform is kept, and this returns false.
         /// </summary>
         public bool GetValidTransform()
         {
@@ -62,7 +62,7 @@ namespace Galmevo.SPTunnels.Classes
             else
             {
                 CalculateTransform();
-                return _Transform != null;
+                return GetProjectOrigin(new T3DVector(), out _, out _);
             }
         }
 
@@ -88,17 +88,17 @@ namespace Galmevo.SPTunnels.Classes
 
         /// <summary>
         /// Gives a bearing measured clockwise from +Y (north) from the X and Y deltas. For example
-        /// a=1, b=0 gives PI/2 (east). When |a| &lt; 0.0001 the result is ±PI/2, and b=0 gives
-        /// -PI/2.
+        /// a=1, b=0 gives PI/2 (east). When |a| &lt; 0.0001 the result is 0 or PI, and b=0 gives
+        /// PI.
         /// </summary>
         private double CalcBearing(double a, double b)
         {
             if (Abs(a) < 0.0001)
             {
                 if (Sign(b) > 0)
-                    return PI / 2;
+                    return 0.0;
                 else
-                    return -PI / 2;
+                    return PI;
             }
             else
                 return (PI / 2) - Atan2(b, a);
