@@ -208,9 +208,11 @@ namespace Galmevo.SPTunnels.Classes
 					}
 
 					dist += scanSliceWidth;
-                    // Divides by zero when designStart equals designEnd. Convert.ToInt32 throws on
-                    // the resulting NaN or infinity.
-                    progress.Progress = Convert.ToInt32((dist - designStart) * 100 / (designEnd - designStart));
+                    // When designStart equals designEnd there is no range to divide by, so the
+                    // progress is shown as complete.
+                    progress.Progress = designEnd != designStart
+                        ? Convert.ToInt32((dist - designStart) * 100 / (designEnd - designStart))
+                        : 100;
                     // Pumps messages so the progress form repaints during a long loop on the UI
                     // thread.
                     Application.DoEvents();
