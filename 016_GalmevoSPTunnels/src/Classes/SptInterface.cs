@@ -177,6 +177,8 @@ namespace Galmevo.SPTunnels.Classes
             //First define the transform from the file to the current blast, based
             //on the number of points.
             SPTHoleDesignData defaultDesign = new SPTHoleDesignData();
+            if (_Transform == null)
+                _Transform = new T3DTransform();
             // Translate is applied to the existing _Transform, so the result depends on whatever
             // the file's transform held.
             if (Holes.Count == 1)
