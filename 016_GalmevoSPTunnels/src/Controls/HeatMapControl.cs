@@ -503,7 +503,9 @@ namespace Galmevo.SPTunnels.Controls
         {
             // RainbowProvider throws when MinZ is not below MaxZ. SaturationProvider throws only
             // for the ranges its own adjustment cannot make straddle zero.
-            _ColourProvider.SetMinMax(data.MinZ, data.MaxZ);
+            double minZ, maxZ;
+            GetMinMaxValues(data, out minZ, out maxZ);
+            _ColourProvider.SetMinMax(minZ, maxZ);
             using (Pen p = new Pen(Color.Black))
             {
                 using (SolidBrush brush = new SolidBrush(Color.Empty))
@@ -577,6 +579,12 @@ namespace Galmevo.SPTunnels.Controls
             // reject.
             minValue = (data == null || !data.ValidData) ? -1 : data.MinZ;
             maxValue = (data == null || !data.ValidData) ? 1 : data.MaxZ;
+            // Data whose values are all equal is given a range of one either side of that value.
+            if (minValue == maxValue)
+            {
+                minValue -= 1;
+                maxValue += 1;
+            }
         }
 
         /// <summary>
