@@ -276,8 +276,9 @@ namespace Galmevo.SPTunnels
             List<CachedCountryItem> countryList = new List<CachedCountryItem>();
 
             var productFolder = GetProductCacheFolderName();
-            // Lists the current environment's folder only. It throws if that folder is missing,
-            // and it only ever gets created by a first save.
+            // Lists the current environment's folder only. It gives an empty list if that folder is
+            // missing, and it only ever gets created by a first save.
+            if (!Directory.Exists(productFolder)) { return countryList.ToArray(); }
             foreach (var file in Directory.GetFiles(productFolder, "*.dat"))
             {
                 var lastModified = File.GetLastWriteTime(file);
