@@ -92,6 +92,7 @@ namespace Galmevo.SPTunnels.Entities
                     if (cordResource1 != null)
                     {
                         cordResource1.AddRef();
+                        this._CordResource = cordResource1 as ISResource ?? this._CordResource;
                     }
                 }
             }
