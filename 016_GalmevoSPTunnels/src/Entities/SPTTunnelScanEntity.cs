@@ -47,7 +47,7 @@ public class SPTTunnelScanEntity : BaseEntity, IXmlSerializable, ICloneable
 
     /// <summary>
     /// Copies into the existing scan object, so _Scan must already be set. A fresh entity has no
-    /// scan, so Clone fails unless a scan is first assigned.
+    /// scan, so Clone assigns a new scan first.
     /// </summary>
     public override void AssignData(object anObj, AssignDataType assignType)
     {
@@ -205,6 +205,7 @@ public class SPTTunnelScanEntity : BaseEntity, IXmlSerializable, ICloneable
     public override object Clone()
     {
         var result = new SPTTunnelScanEntity();
+        result._Scan = new SPTTunnelScan();
         result.AssignData(this);
         return result;
     }
