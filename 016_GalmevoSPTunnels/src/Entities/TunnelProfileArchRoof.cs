@@ -201,9 +201,9 @@ namespace Galmevo.SPTunnels.Entities
 
         public override bool IsPointInside(double x, double y)
         {
-            // Rejects points outside the circle's x range or below the floor before the wall and
+            // Rejects points outside the walls or below the floor before the wall and
             // arc tests.
-            if (Math.Abs(x) > _Radius || y < 0) return false;
+            if (Math.Abs(x) > _Width / 2 || y < 0) return false;
 
             double offsetX = _Width / 2;
             double offsetY = _Radius - Math.Sqrt(_Radius * _Radius - offsetX * offsetX);
