@@ -32,7 +32,7 @@ namespace Galmevo.SPTunnels.Entities
 
         public TunnelProfileCurveHorseshoe() : base()
         {
-            _ProfileType = ProfileTypeEnum.Horseshoe;
+            _ProfileType = ProfileTypeEnum.HorseshoeCurve;
         }
 
         public TunnelProfileCurveHorseshoe(double height1, double height2, double radius1, double radius2, double width) : this()
@@ -203,6 +203,7 @@ namespace Galmevo.SPTunnels.Entities
                 ? holeLength * Math.Sin(lookDownAngle) / Math.Cos(lookDownAngle) / Math.Sqrt(2)
                 : 0;
 
+            int first = aCol.Count;
             foreach (T3DVector pt in hs.GetFloorHoles(desiredSpacing, offsetFromSides, offsetFromFloor, (double)offsetBack))
             {
                 // The achieved spacing is read during enumeration because the calculator sets it
@@ -214,21 +215,21 @@ namespace Galmevo.SPTunnels.Entities
                 aCol.Add(aVect);
             }
 
-            // This assumes at least one floor hole was produced. An empty list would throw here.
-            if (offsetFromFloor < 0.5) // outer holes dirting agains sides of Rock 
+            // The corner adjustments apply only to floor holes produced by this call.
+            if (offsetFromFloor < 0.5 && aCol.Count > first) // outer holes dirting agains sides of Rock 
             {
                 // Corner holes angle 45 degrees toward the walls and use the same dip correction
                 // as the arched-roof profile.
-                aCol[0].AssignFromAngles(-3 * Math.PI / 4, Math.Asin(Math.Sqrt(2) * Math.Sin(lookDownAngle)), aCol[0].Length);
+                aCol[first].AssignFromAngles(-3 * Math.PI / 4, Math.Asin(Math.Sqrt(2) * Math.Sin(lookDownAngle)), aCol[first].Length);
 
                 aCol[aCol.Count - 1].AssignFromAngles(3 * Math.PI / 4, Math.Asin(Math.Sqrt(2) * Math.Sin(lookDownAngle)), aCol[aCol.Count - 1].Length);
             }
 
-            if (spacingAtToe)
+            if (spacingAtToe && aCol.Count > first)
             {
                 // These signs are the reverse of the arched-roof code because the first hole here
                 // sits at the left, on the negative x side.
-                aCol[0].StartPt.X += (double)offsetBack;
+                aCol[first].StartPt.X += (double)offsetBack;
                 aCol[aCol.Count - 1].StartPt.X -= (double)offsetBack;
             }
         }
@@ -268,7 +269,7 @@ namespace Galmevo.SPTunnels.Entities
                 }
                 else
                 {
-                    horz = EVGeometricAlgor.LimitAngle(Math.PI / 2 - Math.Atan2(pt.Y, pt.X));
+                    horz = EVGeometricAlgor.LimitAngle(Math.PI / 2 - Math.Atan2(pt.Y, Math.Abs(pt.X)));
                     // Left-side points mirror the angle so holes on both walls point outward
                     // symmetrically.
                     if (pt.X < 0) horz = 2 * Math.PI - horz;
