@@ -254,6 +254,7 @@ namespace Galmevo.SPTunnels.Entities
 				var p = new PolarVector();
 				SPTEllipseCalc.GetPointAroundPerimeter(_Major -OffsetFromSides, _Minor - OffsetFromSides, 
 					distRHS, out yPoint, out zPoint);
+				if (StopAt && zPoint > StopHeight) continue;
 				p.StartPt.X = yPoint;
 				p.StartPt.Y = zPoint;
 				p.StartPt.Z = 0;
