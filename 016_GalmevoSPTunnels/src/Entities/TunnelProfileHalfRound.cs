@@ -476,7 +476,7 @@ namespace Galmevo.SPTunnels.Entities
 				arcStart = -Math.PI / 2 + (heightNext / (_Radius - OffsetFromSides));
 			}
 			//Move up via arcs
-			for (; arcStart <= 0; arcStart += deltaArc)
+			for (; arcStart <= -0.001; arcStart += deltaArc)
 			{
 				height = (_Radius - OffsetFromSides) * Math.Cos(arcStart) + _Height;
 				if (StopAt && height <= StopHeight + 0.05 || !StopAt)
