@@ -232,7 +232,9 @@ namespace Galmevo.SPTunnels.Entities
             // Near the floor, the two end holes are swung to plus or minus 135 degrees so they fan
             // into the corners. Asin(√2·sin a) keeps the vertical drop of the diagonal hole equal
             // to that of the straight ones. If √2·sin a exceeds 1, for angles above 45 degrees,
-            // the result is NaN. An empty list throws on aCol[0].
+            // the result is NaN. An empty list returns with the desired spacing.
+            if (aCol.Count == 0) return;
+
             if (offsetFromFloor < 0.5)
             {
                 aCol[0].AssignFromAngles(-3 * Math.PI / 4, Math.Asin(Math.Sqrt(2) * Math.Sin(lookDownAngle)), aCol[0].Length);
