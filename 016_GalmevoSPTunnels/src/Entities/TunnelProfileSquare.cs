@@ -508,9 +508,9 @@ namespace Galmevo.SPTunnels.Entities
         {
 		    // convert these measurements to the bottom of the excavation according to the stagger offset chosen
 		    double StaggerOffset;
-		    // Unlike the floor, roof stagger does not depend on the ceiling offset; only the
-		    // corner angle change does.
-		    if (SpacingAtToe)
+		    // As for the floor, roof stagger applies only to holes near the ceiling (offset under
+		    // 0.5) and only when spacing is measured at the toe.
+		    if (SpacingAtToe && OffsetFromCeiling < 0.5)
 		    {
 			    StaggerOffset = HoleLength * Math.Sin(LookDownAngle) / Math.Cos(LookDownAngle) / Math.Sqrt(2);
 		    }
