@@ -24,7 +24,8 @@ namespace Galmevo.SPTunnels.Exports
         /// <summary>
         /// The headings of one repeat of an expanded field, in the order the field map writes the
         /// values: the combined deck field has length, weight, start and contents; the combined
-        /// initiation point field has depth and delay; the others are one column each.
+        /// initiation point field has depth and delay; the actual as loaded field has the product, the
+        /// booster and the loaded flag; the others are one column each.
         /// </summary>
         public string[] ExpandList(string field)
         {
@@ -32,6 +33,8 @@ namespace Galmevo.SPTunnels.Exports
                 return new[] { strResources.stExportDeckLength, strResources.stExportDeckWeight, strResources.stExportDeckStart, strResources.stExportDeckContents };
             if (field == strResources.stExportEBSInitiationPoints)
                 return new[] { strResources.stExportDetDepth, strResources.stExportDetDelay };
+            if (field == strResources.stExportActualAsLoaded)
+                return new[] { strResources.stExportDeckContents, strResources.stBoosters, strResources.stExportActualAsLoaded };
             return new[] { field };
         }
 
@@ -44,7 +47,8 @@ namespace Galmevo.SPTunnels.Exports
         private static bool IsDeckField(string field)
         {
             return field == strResources.stExportDecks || field == strResources.stExportDeckLength ||
-                   field == strResources.stExportDeckWeight || field == strResources.stExportDeckContents;
+                   field == strResources.stExportDeckWeight || field == strResources.stExportDeckContents ||
+                   field == strResources.stExportActualAsLoaded;
         }
 
         private static bool IsInitiationPointField(string field)

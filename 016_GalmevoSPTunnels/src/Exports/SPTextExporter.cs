@@ -426,9 +426,9 @@ internal class SPTextExporter {
                 asLoadedArrList.Add("1");
             }
         }
-        // Each deck adds three values here but the list is padded to six per deck, so the spare
-        // cells stay empty.
-        table.Add(strResources.stExportActualAsLoaded, setArrayLength(asLoadedArrList, 6 * _MaxDecks, ""));
+        // Each deck adds three values here and the list is padded to three per deck, so holes with
+        // fewer decks get empty cells.
+        table.Add(strResources.stExportActualAsLoaded, setArrayLength(asLoadedArrList, 3 * _MaxDecks, ""));
 
 
         return table;
