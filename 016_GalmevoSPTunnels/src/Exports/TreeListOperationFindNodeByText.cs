@@ -16,9 +16,9 @@ namespace Galmevo.SPTunnels.Exports {
             // This assumes every visited node has a non-null value in the column.
             string value = node[column].ToString();
 
-            // Every visited node is tested, so a later match overwrites an earlier one; children
+            // Only the first match is kept, later matches are ignored; children
             // are no longer visited once something has been found.
-            if (value.StartsWith(substr)) {
+            if (foundNode == null && value.StartsWith(substr)) {
                 foundNode = node;
             }
         }
