@@ -348,9 +348,12 @@ namespace Galmevo.SPTunnels.Exports
         {
             enterFields();
             // The effect comes from the drag source. It is Copy for tree drags and Move for
-            // reorders within the list, so other drag sources get whatever dragState was last set
-            // to.
-            e.Effect = dragState;
+            // reorders within the list. Non-text data is refused, and other text drag sources get
+            // whatever dragState was last set to.
+            if (e.Data.GetDataPresent(DataFormats.Text))
+                e.Effect = dragState;
+            else
+                e.Effect = DragDropEffects.None;
         }
 
         private void listboxFields_DragOver(object sender, DragEventArgs e)
@@ -375,6 +378,7 @@ namespace Galmevo.SPTunnels.Exports
                     // move.
                     dragState = DragDropEffects.Move;
                     listboxFields.DoDragDrop((listboxFields.Items[dragItem]).ToString(), DragDropEffects.Move);
+                    dragState = DragDropEffects.Copy;
                 }
             }
         }
