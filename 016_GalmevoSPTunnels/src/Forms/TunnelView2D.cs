@@ -107,7 +107,7 @@ namespace Galmevo.SPTunnels.Forms
 
             // Both ends are excluded, so _y[xIndex + 1] is always inside the array; positions
             // outside return null.
-            if (x > _x0 && x < _xMax)
+            if (_y.Length > 1 && x > _x0 && x < _xMax)
             {
                 var xIndex = GetXIndex(x);
                 var x0 = GetXValue(xIndex);
