@@ -31,6 +31,12 @@ namespace Galmevo.SPTunnels.Forms
                     // handler has already saved the preferences. The option controls are still
                     // read here because the form is not disposed until the using block ends.
                     f.ProcessFile();
+                    if (!f._Processed)
+                        {
+                        entities = null;
+                        points = null;
+                        return false;
+                        }
                     entities = f._Entities;
                     points = f._Points;
 
@@ -333,7 +339,7 @@ namespace Galmevo.SPTunnels.Forms
                 foreach (string line in lines)
                     {
                     string[] split = line.Split(splitOn, StringSplitOptions.RemoveEmptyEntries);
-                    if (split.Length >= 6)
+                    if (split.Length >= 3)
                         {
                         double x1 = double.Parse(split[0], CultureInfo.InvariantCulture);
                         double y1 = double.Parse(split[1], CultureInfo.InvariantCulture);
@@ -351,7 +357,7 @@ namespace Galmevo.SPTunnels.Forms
                 {
                 Echo(Properties.strResources.stErrorReadingFile);
                 Echo(ex.Message);
-                _Entities.Clear();
+                _Points.Clear();
                 return false;
                 }
             }
