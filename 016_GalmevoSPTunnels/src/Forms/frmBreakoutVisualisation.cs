@@ -450,7 +450,7 @@ namespace Galmevo.SPTunnels.Forms
             // Converts the slider percentage back to an event index by integer division. For
             // example, 50% of 12 events gives 6, and 100% gives Count, which shows all events as
             // fired.
-            int percentage = (int)((TrackBarControl)sender).Value;
+            int percentage = Convert.ToInt32(e.NewValue);
             // The view is cleared before redrawing because a seek can move backwards.
             ClearVisualisation();
             _NextEvent = (_FiringEvents.Count * percentage) / 100;
