@@ -140,6 +140,7 @@ namespace Galmevo.SPTunnels.Forms
                         BaseEntity newEntity = (BaseEntity)entity.Clone();
                         newEntity.Layer = _Project.LayerManager.LayerByID((int)SPT_LayerType.IrregularProfileBackground);
                         _Project.AddEntity(newEntity, false);
+                        _Project.UndoManager.MarkForAddUndo(newEntity);
                     }
                 }
                 _Project.UndoManager.CommitTransaction();
