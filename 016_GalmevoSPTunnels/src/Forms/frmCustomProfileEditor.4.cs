@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Calnoza.WinForms;
@@ -2042,7 +2043,7 @@ public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, I
 
     /// <summary>
     /// Polls every 100 ms on the background thread started by print until the export flag drops.
-    /// Controls are re-enabled only on a cancel, never after a normal finish.
+    /// Controls are re-enabled on the UI thread when the export ends or is cancelled.
     /// </summary>
     private void printWait()
     {
@@ -2054,9 +2055,9 @@ public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, I
             if (PrintOperations.exportPrintReportToPDFThreadRunning == false)
                 //  The user canceled and export print report thread stopped or Exported form Export Print Report button click to PDF.
             {
-                // Application.OpenForms is read from the background thread here; closing a form
-                // while it is being enumerated can change the collection.
-                foreach (Form item in Application.OpenForms)
+                // Application.OpenForms is copied before the loop, since closing a form changes
+                // the collection.
+                foreach (Form item in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (item is PrintWaitForm)
                     {
@@ -2070,12 +2071,17 @@ public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, I
                                 f.Invoke(new Action(() => f.Close()));
                             else
                                 f.Close();
-
-                            enableControls(true);
-                            Cursor.Current = Cursors.Default;
                         }
                     }
                 }
+
+                // The editor may have been closed during the export; it then has no handle.
+                if (IsHandleCreated)
+                    Invoke(new Action(() =>
+                    {
+                        enableControls(true);
+                        Cursor.Current = Cursors.Default;
+                    }));
                 break;
             }
 
@@ -2084,7 +2090,7 @@ public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, I
             if (PrintOperations.exportPrintReportToPDFThreadRunning && PrintWaitForm.cancelPressed)
             {
                 //  The user canceled the print
-                foreach (Form item in Application.OpenForms)
+                foreach (Form item in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (item is PrintWaitForm)
                     {
@@ -2108,8 +2114,13 @@ public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, I
                 //  Make sure the export print report thread is closed
                 PrintOperations.exportPrintReportToPDFThreadRunning = false;
 
-                enableControls(true);
-                Cursor.Current = Cursors.Default;
+                // The editor may have been closed during the export; it then has no handle.
+                if (IsHandleCreated)
+                    Invoke(new Action(() =>
+                    {
+                        enableControls(true);
+                        Cursor.Current = Cursors.Default;
+                    }));
             }
 
             //  User didn't cancel so wait.
@@ -2484,7 +2495,7 @@ public partial class frmCustomProfileEditor : XtraForm, IFormTranslationCheck, I
         printOperations.runPrintReportThread(printType, includeBoundaries, false, dialog, userName, this);
 
         // These items stay disabled after the call; printWait only re-enables controls, not bar
-        // items, and only on a cancel.
+        // items.
         DevExpress.XtraBars.BarItem[] buttons =
         {
             mnuPrintReports,
