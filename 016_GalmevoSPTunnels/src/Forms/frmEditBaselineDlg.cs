@@ -253,10 +253,10 @@ namespace Galmevo.SPTunnels.Forms
 				editName.Enabled = false;
 				labelControl1.Enabled = false;
 
-				// For a group both coordinate editors are disabled, so group coordinates are shown
-				// but cannot be changed here.
-				startCoordsEdit.Enabled = false;
-				endCoordsEdit.Enabled = false;
+				// For a group both coordinate editors stay enabled, so group coordinates can be
+				// changed here.
+				startCoordsEdit.Enabled = true;
+				endCoordsEdit.Enabled = true;
 			}
 		}
 
