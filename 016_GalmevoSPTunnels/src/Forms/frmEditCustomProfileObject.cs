@@ -276,6 +276,10 @@ namespace Galmevo.SPTunnels.Forms
       // copy, and the original moves to the next position.
       T3DVector vector = new T3DVector(polyline.CoordsList[_CurrentPoint]);
       polyline.CoordsList.Insert(_CurrentPoint, vector);
+      if (polyline.StartPoint >= _CurrentPoint)
+        polyline.StartPoint++;
+      if (polyline.EndPoint >= _CurrentPoint)
+        polyline.EndPoint++;
 
       if (_CurrentPoint > PointCount() - 1)
         _CurrentPoint = PointCount() - 1;
