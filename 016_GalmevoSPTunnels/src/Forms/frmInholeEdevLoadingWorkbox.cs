@@ -251,7 +251,9 @@ namespace Galmevo.SPTunnels.Forms
                         EdevManager.DeckingMode = false;
                     }
 
+                    _ManualSet = true;
                     checkDeckMode.Checked = EdevManager.DeckingMode;
+                    _ManualSet = false;
 
                     UpdateEnableState();
                 }
@@ -390,7 +392,7 @@ namespace Galmevo.SPTunnels.Forms
 	    /// </summary>
 	    private void btnAcceptChanges_Click(object sender, EventArgs e)
 	    {
-	        if (EdevManager.EDevTemplateCount > 0 && EdevManager.EDevTemplateCount <= EdevManager.HighestLoadedHole)
+	        if (EdevManager.EDevTemplateCount > 0 && _EditList.Count <= EdevManager.HighestLoadedHole)
 	        {
                 if (XtraMessageBox.Show(strResources.stEdevDeletedRows, strResources.stConfirmation, MessageBoxButtons.YesNo) == DialogResult.No)
                     return;
