@@ -43,7 +43,7 @@ namespace Galmevo.SPTunnels.Forms {
         private void MoveToHole(BaseHole hole) {
             // Returns early when the hole is already current, which also stops the reselect in the
             // notification handlers from redrawing. On a units change the same hole is passed in,
-            // so nothing here runs again.
+            // so nothing here runs again; that handler rebinds the editor itself.
             if (_Hole == hole)
                 return;
 
@@ -193,6 +193,8 @@ namespace Galmevo.SPTunnels.Forms {
             }
             else if (anObject is RMLibraryUnitsChange) {
                 MoveToHole(_Hole);
+                if (_Hole != null)
+                    ucLoadingEditor1.SetBlasthole(_Hole as Galmevo.CommonDesign.Interfaces.IBlastHoleData);
                 ucLoadingEditor1.Invalidate();
             }
         }
