@@ -731,10 +731,9 @@ namespace Galmevo.SPTunnels.Forms
 
 					brandNode = treeList1.AppendNode(new object[] { siten, grids.Length == 1 ? grid : null }, _PrimersRoot, CheckState.Indeterminate);
 
-					// The brand node is tagged with the whole GRID list here, and that tag is
-					// replaced only when the brand has a single product; for multi-pack brands it
-					// stays and is read by SetList and SetFromList.
-					brandNode.Tag = grid;
+					// The brand node is tagged here only when it stands for a single product; for
+					// multi-pack brands it stays untagged, so SetList and SetFromList read the packs.
+					brandNode.Tag = grids.Length == 1 ? grid : null;
 
 					if (lastParentNode != null && lastParentNode.HasChildren)
 					{
@@ -1210,7 +1209,7 @@ namespace Galmevo.SPTunnels.Forms
 			if (e.Node.Level > 0 && e.Column.AbsoluteIndex == 0)
 			{
 				// Only nodes whose tag is a key in _LookupGrids get a colour swatch and marker, so
-				// multi-pack brand nodes tagged with a GRID list are drawn plainly.
+				// multi-pack brand nodes, which carry no tag, are drawn plainly.
 				if (e.Node.Tag != null && _LookupGrids.ContainsKey((string)e.Node.Tag))
 				{
 					var resource = _LookupGrids[(string)e.Node.Tag];
@@ -1294,7 +1293,7 @@ namespace Galmevo.SPTunnels.Forms
 					}
 					catch (Exception exception)
 					{
-						CosmosHandleException.HandleException(exception, true, "RefreshProucts", this, null, _Blast.CosmosSettings.SiteName, null, _Blast.CosmosSettings.PlanName);
+						CosmosHandleException.HandleException(exception, true, "RefreshProucts", this, null, _Blast.CosmosSettings?.SiteName, null, _Blast.CosmosSettings?.PlanName);
 						XtraMessageBox.Show(this, strResources.stUnableToLogin, strResources.stCosmosProducts, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						return;
 					}
