@@ -153,6 +153,8 @@ namespace Galmevo.SPTunnels.Forms
 
         private void frmProjectOverviewWindow_Shown(object sender, EventArgs e)
         {
+            if (_TransCheck || _Project == null)
+                return;
             _Project.ProjectVisibilityMgr.SetAllCheckItems();
             _Project.Invalidate(SPInvalidationSet.INVLD_ALL);
             _Project.RefreshViews();
@@ -1075,9 +1077,9 @@ namespace Galmevo.SPTunnels.Forms
             string title = _Project.FileHeader.Title;
             string description = _Project.FileHeader.Description;
             string author = _Project.FileHeader.Author;
-            // Density always starts from the default, not from the project's current RockDensity,
-            // and the dialog result overwrites the project value.
-            double density = SPTProjectHeader.DEF_RockDensity;
+            // Density starts from the project's current RockDensity, and the dialog result
+            // overwrites the project value.
+            double density = _Project.ProjectHeader.RockDensity;
             if (Forms.frmEditProjectHeader.Execute(this, ref title, ref description, ref author, ref density, false))
             {
                 this._Project.FileHeader.Title = title;
