@@ -312,7 +312,8 @@ namespace Galmevo.SPTunnels.Forms
                 strClip += strLine2 + "\r\n";
             }
 
-            Clipboard.SetText(strClip);
+            if (!string.IsNullOrEmpty(strClip))
+                Clipboard.SetText(strClip);
         }
 
         private void UpdateCosts()
