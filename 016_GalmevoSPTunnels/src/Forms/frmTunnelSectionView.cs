@@ -869,6 +869,7 @@ namespace Galmevo.SPTunnels.Forms
             else
             {
                 SPTTunnelScanEntity scanEntity = _Project.GetScan(this._SelectedBlast._Guid);
+                this._SelectedOffset = 0.0;
                 this._SelectedScan = (scanEntity == null) ? null : scanEntity.Scan;
                 this._AtDistance = _SelectedBlast._Coordinates.DistanceAlongLine;
                 if (this._SelectedScan != null)
