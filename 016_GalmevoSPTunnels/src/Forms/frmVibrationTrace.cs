@@ -1078,9 +1078,9 @@ namespace Galmevo.SPTunnels.Forms
                 visualMin = xa.WholeRange.MinValueInternal;
                 visualMax += shift;
             }
-            // The whole range is reset to the shifted window, so later wheel steps clamp against
-            // this new range.
-            xa.WholeRange.SetMinMaxValues(visualMin, visualMax);
+            // The visual range is moved to the shifted window, and the whole range stays as the
+            // limit that later wheel steps clamp against.
+            xa.VisualRange.SetMinMaxValues(visualMin, visualMax);
         }
 
         private void chartControl1_Resize(object sender, EventArgs e)
