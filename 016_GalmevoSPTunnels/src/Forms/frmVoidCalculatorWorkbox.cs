@@ -34,6 +34,7 @@ namespace Galmevo.SPTunnels.Forms
         private List<SPTHole> _VoidHoles;
 
         private List<T3DVector> _Polygon = new List<T3DVector>();
+        private List<T3DVector> _VoidOutline = new List<T3DVector>();
 
         public frmVoidCalculatorWorkbox()
         {
@@ -136,6 +137,7 @@ namespace Galmevo.SPTunnels.Forms
             _CornerHoles.Clear();
             _VoidHoles.Clear();
             _Polygon.Clear();
+            _VoidOutline.Clear();
         }
 
         private void SetSelection()
@@ -172,8 +174,8 @@ namespace Galmevo.SPTunnels.Forms
                 // the last outline.
                 if (checkEdit3.Checked && obj is PolylineClass && (obj as PolylineClass).PolylineType == PolylineClassType.Polygon)
                 {
-                    _Polygon.Clear();
-                    _Polygon.AddRange((obj as PolylineClass).CoordsList);
+                    _VoidOutline.Clear();
+                    _VoidOutline.AddRange((obj as PolylineClass).CoordsList);
                     Mode4Calc();
                     UpdateScreenData();
                     NotificationMgr.PostNotification(new NotificationVoidCalcChanged());
@@ -286,11 +288,16 @@ namespace Galmevo.SPTunnels.Forms
         }
 
         /// <summary>
-        /// This relies on _Polygon still holding the last void outline picked in SetSelection; it
-        /// does not clear the polygon or the areas first.
+        /// This loads _Polygon from the last void outline picked in SetSelection before
+        /// calculating the areas.
         /// </summary>
         private void Mode4Calc()
         {
+            _Polygon.Clear();
+            _VoidHoles.Clear();
+            _RockArea = 0F;
+            _VoidArea = 0F;
+            _Polygon.AddRange(_VoidOutline);
             _Blast.CalculateVoidRatio(_Polygon, _VoidHoles, out _RockArea, out _VoidArea);
         }
 
