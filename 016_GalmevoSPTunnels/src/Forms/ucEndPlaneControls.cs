@@ -165,7 +165,7 @@ namespace Galmevo.SPTunnels.Forms
 			labelControl3.Enabled=checkTiltedPlane.Checked;
 			editXAngle.Enabled=checkTiltedPlane.Checked;
 			editYAngle.Enabled=checkTiltedPlane.Checked;
-			btnImportCustom.Enabled=checkCustom.Checked && SPFeatures.T2AdvancedDesign;
+			btnImportCustom.Enabled=checkCustom.Checked && SPFeatures.T2AdvancedDesign && _TunnelCoordinates!=null;
 			// Reusing the previous scan needs a previous scan whose blasted scan has a face.
 			// btnUsePrevious_Click relies on this and does not check those values itself.
 			btnUsePrevious.Enabled=checkCustom.Checked && SPFeatures.T2AdvancedDesign && _PreviousTunnelScan!=null && _PreviousTunnelScan.BlastedScan.Face!=null;
@@ -259,6 +259,7 @@ namespace Galmevo.SPTunnels.Forms
 
 				_EndPlane.XAngle=y2-y1;
 				_EndPlane.YAngle=x2-x1;
+				_EndPlane.EndPlaneMode=SPTEndPlane.EndPlaneModeType.TunnelLine;
 				// Pushes the computed angles back into the edits while _UserSet is raised, so the
 				// angle handlers do not overwrite them with the old edit values.
 				SetControls();
