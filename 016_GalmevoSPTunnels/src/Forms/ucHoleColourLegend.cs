@@ -38,7 +38,7 @@ namespace Galmevo.SPTunnels.Forms
 				if (FontSize!=value)
 				{
 					_FontSize=value;
-					SetFormSize();
+					if (_DataOwner!=null) SetFormSize();
 				}
 			}
 		}
