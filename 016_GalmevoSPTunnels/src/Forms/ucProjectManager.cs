@@ -532,6 +532,12 @@ namespace Galmevo.SPTunnels.Forms
 
         private void popupMenu1_BeforePopup(object sender, CancelEventArgs e)
         {
+            if (treeList1.FocusedNode == null)
+            {
+                e.Cancel = true;
+                return;
+            }
+
             var target = TargetFromNode(treeList1.FocusedNode);
             if (target == MainFormRequestTarget.None)
                 return;
