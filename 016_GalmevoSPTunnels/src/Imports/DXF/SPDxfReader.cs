@@ -232,6 +232,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 			private void ProcessPoint()
 			{
 				double x = 0.0, y = 0.0, z = 0.0;
+				double baseX = this._BaseX, baseY = this._BaseY, baseZ = this._BaseZ;
 				bool foundX = false, foundY = false, foundZ = false;
 				int icolor = 256;
 
@@ -268,7 +269,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 
 				if ((entityLayer != null) && (foundX && foundY && foundZ))
 				{
-					T3DVector point = new T3DVector(x + this._BaseX, y + this._BaseY, z + this._BaseZ);
+					T3DVector point = new T3DVector(x + baseX, y + baseY, z + baseZ);
 					if (_PointFilter == null || _PointFilter(point))
 					{
 						if (!this._LayerPoints.ContainsKey(entityLayer.Name))
@@ -286,6 +287,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 				double x = 0.0, y = 0.0, z = 0.0;
 				double x1 = 0.0, y1 = 0, z1 = 1;
 				double radius = 1;
+				double baseX = this._BaseX, baseY = this._BaseY, baseZ = this._BaseZ;
 				int icolor = 256;
 				Set<CodesToRead> foundCircle = new Set<CodesToRead>();
 
@@ -343,7 +345,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 					}
 					// The insert offset is added after the extrusion transform, so it stays in
 					// world axes.
-					circle.Coords.AddOffset(this._BaseX, this._BaseY, this._BaseZ);
+					circle.Coords.AddOffset(baseX, baseY, baseZ);
 					circle.UpdateLocation();
 					if (icolor != 256)
 						circle.DrawingColor = EVDxfHelper.ACI[icolor];
@@ -361,6 +363,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 				double x1 = 0.0, y1 = 0, z1 = 1;
 				double radius = 1;
 				double startAngle = 0, endAngle = 0;
+				double baseX = this._BaseX, baseY = this._BaseY, baseZ = this._BaseZ;
 
 				int icolor = 256;
 				Set<CodesToRead> foundCircle = new Set<CodesToRead>();
@@ -449,7 +452,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 						T3DTransMatrix mat = EVDxfHelper.CalcArbitraryAxes(v);
 						mat.ApplyTo(circle.Coords);
 					}
-					circle.Coords.AddOffset(this._BaseX, this._BaseY, this._BaseZ);
+					circle.Coords.AddOffset(baseX, baseY, baseZ);
 					circle.UpdateLocation();
 					if (icolor != 256)
 						circle.DrawingColor = EVDxfHelper.ACI[icolor];
@@ -700,7 +703,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 								}
 							} else if (foundZ1.Contains(CodesToRead.Xcode) && foundZ1.Contains(CodesToRead.Ycode) && foundZ1.Contains(CodesToRead.Zcode))
                             { 
-								aline2Pts.Add(new T3DVector(x, y, z));
+								aline2Pts.Add(new T3DVector(x + _BaseX, y + _BaseY, z + _BaseZ));
 								_NewPoints++;
 							}
 						}
@@ -779,6 +782,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 				int flags = 0;
 				int numpoints = 0;
 				bool foundP = false;
+				double baseX = this._BaseX, baseY = this._BaseY, baseZ = this._BaseZ;
 				PolylineClass aline = null;
 				int icolor = 256;
 				bool newline = false;
@@ -856,7 +860,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 							mat.ApplyTo(value);
 					}
 					foreach (T3DVector value in aline.CoordsList)
-						value.AddOffset(_BaseX, _BaseY, _BaseZ);
+						value.AddOffset(baseX, baseY, baseZ);
 					if (icolor != 256)
 						aline.DrawingColor = EVDxfHelper.ACI[icolor];
 					_NewEntities++;
@@ -876,6 +880,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 				double x = 0, y = 0, z = 0;
 				double x2 = 0, y2 = 0, z2 = 1;
 				string thetext = "";
+				double baseX = this._BaseX, baseY = this._BaseY, baseZ = this._BaseZ;
 				double textsize = 4.0;
 				double thetangle = 0;
 				int icolor = 256;
@@ -936,7 +941,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 						T3DTransMatrix mat = EVDxfHelper.CalcArbitraryAxes(v);
 						mat.ApplyTo(atext.Coords);
 					}
-					atext.Coords.AddOffset(_BaseX, _BaseY, _BaseZ);
+					atext.Coords.AddOffset(baseX, baseY, baseZ);
 					atext.Layer = entityLayer;
 					atext.Text = ParseText(thetext);
 					atext.TextSize = textsize;
@@ -990,6 +995,7 @@ namespace Galmevo.SPTunnels.Imports.DXF
 				double x2 = 0.0, y2 = 0.0, z2 = 0.0;
 				double x3 = 0.0, y3 = 0.0, z3 = 0.0;
 				double x4 = 0.0, y4 = 0.0, z4 = 0.0;
+				double baseX = this._BaseX, baseY = this._BaseY, baseZ = this._BaseZ;
 				Set<CodesToRead> foundFace = new Set<CodesToRead>();
 				do
 				{
@@ -1077,15 +1083,15 @@ namespace Galmevo.SPTunnels.Imports.DXF
 				{
 					PolylineClass aline = new PolylineClass();
 					aline.PolylineType = PolylineClassType.Polygon;
-					aline.CoordsList.Add(new T3DVector(x + _BaseX, y + _BaseY, z + _BaseZ));
-					aline.CoordsList.Add(new T3DVector(x2 + _BaseX, y2 + _BaseY, z2 + _BaseZ));
-					aline.CoordsList.Add(new T3DVector(x3 + _BaseX, y3 + _BaseY, z3 + _BaseZ));
+					aline.CoordsList.Add(new T3DVector(x + baseX, y + baseY, z + baseZ));
+					aline.CoordsList.Add(new T3DVector(x2 + baseX, y2 + baseY, z2 + baseZ));
+					aline.CoordsList.Add(new T3DVector(x3 + baseX, y3 + baseY, z3 + baseZ));
 					if (foundFace.Contains(CodesToRead.Xcode4) && foundFace.Contains(CodesToRead.Ycode4) && foundFace.Contains(CodesToRead.Zcode4))
 					{
 						// The fourth corner is kept only if it lies more than 0.001 from the first
 						// in some axis. A 3DFACE that repeats its first corner stays a triangle.
 						if ((Math.Abs(x4 - x) > 0.001) || (Math.Abs(y4 - y) > 0.001) || (Math.Abs(z4 - z) > 0.001))
-							aline.CoordsList.Add(new T3DVector(x4 + _BaseX, y4 + _BaseY, z4 + _BaseZ));
+							aline.CoordsList.Add(new T3DVector(x4 + baseX, y4 + baseY, z4 + baseZ));
 					}
 					aline.Layer = entityLayer;
 					_Owner.AddEntity(aline, false);
