@@ -219,13 +219,13 @@ namespace Galmevo.SPTunnels.Imports.DXF {
             List<EVMeshTriRef> faces = new List<EVMeshTriRef>();
             foreach (var faceSet in mesh.Faces) {
                 // Faces with three indexes stay as they are. Four-index faces are split along the
-                // diagonal from the first to the third corner, so (1,2,3,4) becomes (0,1,2) and
+                // diagonal from the first to the third corner, so (0,1,2,3) becomes (0,1,2) and
                 // (0,2,3). Faces of any other length are dropped.
                 if (faceSet.Length == 3) {
-                    faces.Add(new EVMeshTriRef(faceSet[0] - 1, faceSet[1] - 1, faceSet[2] - 1));
+                    faces.Add(new EVMeshTriRef(faceSet[0], faceSet[1], faceSet[2]));
                 } else if (faceSet.Length == 4) {
-                    faces.Add(new EVMeshTriRef(faceSet[0] - 1, faceSet[1] - 1, faceSet[2] - 1));
-                    faces.Add(new EVMeshTriRef(faceSet[0] - 1, faceSet[2] - 1, faceSet[3] - 1));
+                    faces.Add(new EVMeshTriRef(faceSet[0], faceSet[1], faceSet[2]));
+                    faces.Add(new EVMeshTriRef(faceSet[0], faceSet[2], faceSet[3]));
                 }
             }
             EVConnectedMesh vibMesh = new EVConnectedMesh(vertices, faces);
@@ -341,7 +341,7 @@ namespace Galmevo.SPTunnels.Imports.DXF {
                 // palette.
                 _NewLayers++;
                 EVDxfHelper.DXFLayerDef dxfLayer;
-                if (_LayerTable.TryGetValue(layerName, out dxfLayer)) {
+                if (_LayerTable.TryGetValue(EVDxfHelper.EncodeSpaces(layerName.Trim()), out dxfLayer)) {
                     result.LineStyle = dxfLayer.LineStyle;
                     // A white layer colour is treated as unspecified and replaced by the next
                     // palette colour.
