@@ -214,7 +214,8 @@ namespace Galmevo.SPTunnels.Imports
             }
             double x, y, z;
             // Survey rows are ID, Y, X, Z, so column 2 is parsed into x and column 1 into y.
-            if (!double.TryParse(coords[2], NumberStyles.Float, ci, out x)
+            if (coords.Length < 4
+                || !double.TryParse(coords[2], NumberStyles.Float, ci, out x)
                 || !double.TryParse(coords[1], NumberStyles.Float, ci, out y)
                 || !double.TryParse(coords[3], NumberStyles.Float, ci, out z))
             {
@@ -222,7 +223,7 @@ namespace Galmevo.SPTunnels.Imports
                 return false;
             }
             // 0 ,0 ,0 ,0 ,END
-            eof = (newId == 0 && x == 0 && y == 0 && z == 0 && coords[4].Trim().ToUpper() == "END");
+            eof = (newId == 0 && x == 0 && y == 0 && z == 0 && coords.Length >= 5 && coords[4].Trim().ToUpper() == "END");
             // A zero ID marks a separator row, so the last non-zero ID is kept as the ID of the
             // string being built.
             if (newId != 0)
