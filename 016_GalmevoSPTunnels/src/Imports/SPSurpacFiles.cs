@@ -37,11 +37,11 @@ namespace Galmevo.SPTunnels.Imports {
             {
                 var pl = new PolylineClass();
 
-                // A string whose first and last points lie within 0.01 of each other becomes a
-                // closed polyline. The duplicate end point is dropped because the closed type
+                // A string of two or more points whose first and last points lie within 0.01 of
+                // each other becomes a closed polyline. The duplicate end point is dropped because the closed type
                 // joins back to the start itself. An empty point list would throw here, but the
                 // readers only store strings that have points.
-                if (T3DVector.Distance3D(i._Points[0], i._Points[i._Points.Count - 1]) < 0.01)
+                if (i._Points.Count > 1 && T3DVector.Distance3D(i._Points[0], i._Points[i._Points.Count - 1]) < 0.01)
                 { 
                     pl.PolylineType = PolylineClassType.Polygon;
                     // This removes the point from the shared SurpacString list. It changes the
