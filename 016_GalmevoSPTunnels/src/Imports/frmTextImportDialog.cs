@@ -257,6 +257,10 @@ namespace Galmevo.SPTunnels.Imports
                 }
             }
 
+            // Drop grid columns left over from a file with more columns
+            while (this.gridViewData.Columns.Count > numCols)
+                this.gridViewData.Columns.RemoveAt(this.gridViewData.Columns.Count - 1);
+
 
             this.gridViewData.EndUpdate();
         }
@@ -283,9 +287,9 @@ namespace Galmevo.SPTunnels.Imports
             // and ImportType.
             comboImportType.SelectedIndex = (int)format.ImportType;
 
-            if (format.GroupingChar == ".")
+            if (format.GroupingChar == ",")
                 cbxThousands.SelectedIndex = 1;
-            else if (format.GroupingChar == ",")
+            else if (format.GroupingChar == ".")
                 cbxThousands.SelectedIndex = 2;
             else
                 cbxThousands.SelectedIndex = 0;
