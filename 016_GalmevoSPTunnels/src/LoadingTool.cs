@@ -437,7 +437,7 @@ namespace Galmevo.SPTunnels
             // limit is rolled back with Undo. This relies on the load having recorded an undo
             // step.
             double maxDelay = Workbox.SelectedProduct.XRID.ToUpper().Contains("EDEV II") ? MAX_TIME_EDEV_II : MAX_TIME_EDEV_I;
-            if (EdevManager.HighestLoadedDelay > maxDelay)
+            if (result == AddModeResult.Success && EdevManager.HighestLoadedDelay > maxDelay)
             {
                 _Manager.EntityOwner.UndoManager.Undo();
                 result = AddModeResult.Failure;
