@@ -62,9 +62,8 @@ public class SPTNcvibInterfaceMgr
     }
 
     /// <summary>
-    /// Logs on only when the connector reports no session. The message shows when _Authenticated is
-    /// false, so it also shows when the connector is logged in but this manager has not set the
-    /// flag yet.
+    /// Logs on when the connector reports no session or this manager has not set its flag. The
+    /// message shows when _Authenticated is still false after that.
     /// </summary>
     bool Authenticate()
     {
@@ -72,7 +71,7 @@ public class SPTNcvibInterfaceMgr
 
         string s = "";
 
-        if (!NcvibWebServiceConnector.LoggedIn)
+        if (!NcvibWebServiceConnector.LoggedIn || !_Authenticated)
             Login();
 
         if (!_Authenticated)
