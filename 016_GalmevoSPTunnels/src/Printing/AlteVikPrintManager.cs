@@ -172,6 +172,7 @@ namespace Galmevo.SPTunnels.Printing
             _DefaultFont = new Font("Tahoma", 7, FontStyle.Regular);
             _SmallFont = new Font("Tahoma", 6, FontStyle.Regular);
             _SmallItalicFont = new Font("Tahoma", 6, FontStyle.Italic);
+            gr.Font = _DefaultFont;
 
             CreateDetail_Detail(gr, pageRect, drawRect);
         }
