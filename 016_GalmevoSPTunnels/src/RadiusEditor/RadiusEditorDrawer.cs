@@ -127,6 +127,8 @@ namespace Galmevo.SPTunnels.RadiusEditor
         /// </summary>
         public int Selected(double x, double y)
         {
+            if (_Model == null || _Model.Extent == null)
+                return -1;
             return _Model.SelectedSegment(TranslateXToWorld(x), TranslateYToWorld(y));
         }
 
@@ -151,6 +153,8 @@ namespace Galmevo.SPTunnels.RadiusEditor
         /// <param name="g"></param>
         public void Draw(Graphics g)
         {
+            if (_Model == null || _Model.Extent == null)
+                return;
             // Draw the grid
             Pen blackPen = new Pen(Brushes.Gray);
             double minX = TranslateXToWorld(0);
