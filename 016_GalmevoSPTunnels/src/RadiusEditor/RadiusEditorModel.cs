@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using Galmevo.EVLibrary;
@@ -233,9 +234,9 @@ namespace Galmevo.SPTunnels.RadiusEditor
                 Segment s = (Segment)_Segments[i];
 
                 // Fields are index, centre X, centre Y, radius, degrees, and -1 for straight or 0
-                // for arc. Numbers use the current culture's format, and Load parses them the same
+                // for arc. Numbers use the invariant culture's format, and Load parses them the same
                 // way.
-                target.WriteLine(String.Format("{0},{1},{2},{3},{4},{5}", i, s.CentreX, s.CentreY, s.Radius, s.Degrees, s.Straight ? "-1" : "0"));
+                target.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5}", i, s.CentreX, s.CentreY, s.Radius, s.Degrees, s.Straight ? "-1" : "0"));
             }
 
             target.Flush();
@@ -268,7 +269,7 @@ namespace Galmevo.SPTunnels.RadiusEditor
                     string[] parts = line.Split(new char[] { ',' });
                     // CentreY is written in the user orientation, so Y_DIRECTION is applied again
                     // to store it.
-                    model._Segments.Add(new Segment(model, parts[5] == "-1", double.Parse(parts[1]), Y_DIRECTION*double.Parse(parts[2]), double.Parse(parts[3]), double.Parse(parts[4])));
+                    model._Segments.Add(new Segment(model, parts[5] == "-1", double.Parse(parts[1], CultureInfo.InvariantCulture), Y_DIRECTION*double.Parse(parts[2], CultureInfo.InvariantCulture), double.Parse(parts[3], CultureInfo.InvariantCulture), double.Parse(parts[4], CultureInfo.InvariantCulture)));
                 }
             }
 
