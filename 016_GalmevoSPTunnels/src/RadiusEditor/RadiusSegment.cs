@@ -91,11 +91,13 @@ namespace Galmevo.SPTunnels.RadiusEditor
 
             double angle  = Math.Atan2(y - _Centre.Y, x - _Centre.X);
             double radius = EVGeometricAlgor.Distance2D(new T3DVector(x, y, 0), _Centre);
+            double delta  = angle - StartAngle;
+            if (delta < 0)
+                delta += 2 * Math.PI;
 
-            // Atan2 gives an angle in (-pi, pi], which is compared directly with the start angle
-            // plus the sweep. A hit also has to lie within 10% of the radius from the arc.
-            return (angle >= StartAngle) &&
-                   (angle <= StartAngle + SweepAngle) &&
+            // The angle measured from the start angle is brought into [0, 2pi) and compared with
+            // the sweep. A hit also has to lie within 10% of the radius from the arc.
+            return (delta <= SweepAngle) &&
                    Math.Abs(radius - _Radius) < (_Radius * 0.1);
         }
 
