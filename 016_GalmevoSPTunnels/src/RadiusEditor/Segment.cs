@@ -103,7 +103,7 @@ namespace Galmevo.SPTunnels.RadiusEditor
                 // to 1.
                 if (Math.Abs(_CentreX) > _Radius) _Radius = Math.Abs(_CentreX);
                 // The start angle moves off 270 by the ratio CentreX/Radius.
-                _StartAngle = RadiusEditorModel.START_ANGLE - Math.Sin(_CentreX/_Radius)*180/Math.PI;
+                _StartAngle = RadiusEditorModel.START_ANGLE - Math.Asin(_CentreX/_Radius)*180/Math.PI;
             }
             CalculatePoints();
         }
@@ -142,6 +142,14 @@ namespace Galmevo.SPTunnels.RadiusEditor
                 if (d < min) min = d;
             }
             return min;
+        }
+
+        private bool Crosses(double angle)
+        {
+            double lo = Math.Min(_StartAngle, EndAngle);
+            double hi = Math.Max(_StartAngle, EndAngle);
+            double a = angle + 360.0 * Math.Ceiling((lo - angle) / 360.0);
+            return a < hi;
         }
 
         private double Max(double[] candidates)
@@ -198,8 +206,8 @@ namespace Galmevo.SPTunnels.RadiusEditor
             double x1 = _EndX + _Radius * Math.Cos(theta);
             double y1 = _EndY + _Radius * Math.Sin(theta);
 
-            double x2 = _EndX - _Radius * Math.Cos(theta);
-            double y2 = _EndY - _Radius * Math.Sin(theta);
+            double x2 = _EndX + _Radius * Math.Cos(beta - gamma);
+            double y2 = _EndY + _Radius * Math.Sin(beta - gamma);
 
             // Choose the closest point
 
@@ -220,7 +228,10 @@ namespace Galmevo.SPTunnels.RadiusEditor
             if (_EndAngle < 0) _EndAngle += 360;
 
 
-            _Degrees = _EndAngle - _StartAngle;
+            double sweep = _EndAngle - _StartAngle;
+            if (_Degrees < 0 && sweep > 0) sweep -= 360;
+            else if (_Degrees > 0 && sweep < 0) sweep += 360;
+            _Degrees = sweep;
             Recalculate();
         }
         public bool Contains(double x, double y)
@@ -411,10 +422,10 @@ namespace Galmevo.SPTunnels.RadiusEditor
             {
                 // When the arc crosses an axis direction, the circle's extreme point on that side
                 // is included; otherwise a sentinel that Min or Max ignores takes its place.
-                double minX = ((_StartAngle < 180 && EndAngle > 180)) ? _CentreX - Radius : 1.0E99;
-                double maxX = ((_StartAngle < 0 && EndAngle > 0)) ? _CentreX + Radius : -1.0E99;
-                double minY = ((_StartAngle < 270 && EndAngle > 270)) ? _CentreY - Radius : 1.0E99;
-                double maxY = ((_StartAngle < 90 && EndAngle > 90)) ? _CentreY + Radius : -1.0E99;
+                double minX = Crosses(180) ? _CentreX - Radius : 1.0E99;
+                double maxX = Crosses(0) ? _CentreX + Radius : -1.0E99;
+                double minY = Crosses(270) ? _CentreY - Radius : 1.0E99;
+                double maxY = Crosses(90) ? _CentreY + Radius : -1.0E99;
 
                 Extent e = new Extent(Min(new double[] { _StartX, _EndX, _CentreX, minX }),
                                       Max(new double[] { _StartX, _EndX, _CentreX, maxX }),
