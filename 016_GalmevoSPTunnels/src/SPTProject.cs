@@ -371,8 +371,8 @@ namespace Galmevo.SPTunnels
             IBlastContext oldContext = BlastContext.Context;
 
             _AllBlasts.Clear();
-            // _AllBlasts is cleared first but _AllCuts is not, so calling this twice adds every
-            // cut a second time.
+            _AllCuts.Clear();
+            // Both lists are cleared first, so calling this twice does not load any item twice.
             for (int i = 0; i < _Cache.Blasts.Count; i++)
             {
                 try
@@ -2359,9 +2359,14 @@ namespace Galmevo.SPTunnels
             List<T3DVector> points = new List<T3DVector>();
             // The distance is negated before the offset is taken.
             EVGeometricAlgor.FindPolygonByOffset(newPolygon.CoordsList, points, -distance);
-            // An offset that leaves fewer than 3 points returns here with the undo transaction
-            // still open.
-            if (points.Count < 3) { return; }
+            // An offset that leaves fewer than 3 points removes any added copy, ends the undo
+            // transaction and returns here.
+            if (points.Count < 3)
+            {
+                if (keepOriginal) { newPolygon.Delete(false, false); }
+                UndoManager.AbortTransaction();
+                return;
+            }
 
             ExpandPolygon_FixElevations(newPolygon.CoordsList, points, expansionType == 0);
 
