@@ -90,7 +90,7 @@ namespace SPTunnels.Classes
                 // line's vector.
                 vu_x /= vu_l;
                 vu_y /= vu_l;
-                pc = new T3DVector(p0.X - vu_y * Offset, p0.Y + vu_x * Offset, 0);
+                pc = new T3DVector(p1.X - vu_y * Offset, p1.Y + vu_x * Offset, 0);
                 return true;
             }
             vu_x /= vu_l;
@@ -327,7 +327,7 @@ namespace SPTunnels.Classes
             rslt = (dy != 0);
             if (rslt)
             {
-                pint.X = p1.X + (dx * (p1.Y - height) / dy);
+                pint.X = p1.X + (dx * (height - p1.Y) / dy);
                 pint.Y = height;
             }
             return rslt;
