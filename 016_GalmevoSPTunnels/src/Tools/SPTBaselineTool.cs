@@ -164,8 +164,8 @@ namespace Galmevo.SPTunnels.Tools
                 int X = e.X;
                 int Y = e.Y;
                 // With V held the X is locked to the last click, and with H held the Y is, so the
-                // line stays vertical or horizontal. This affects only the screen line; the stored
-                // point comes from snapping the raw mouse location.
+                // line stays vertical or horizontal. The stored point comes from snapping the
+                // constrained location.
                 if (_Started && IsKeyPressed(Keys.V))
                 {
                     X = _MouseStart.X;
@@ -176,7 +176,7 @@ namespace Galmevo.SPTunnels.Tools
                 }
                 T3DVector coords = new T3DVector();
                 // The world point is snapped to a target first and then to the grid.
-                SnapToTarget(e.Location, coords);
+                SnapToTarget(new Point(X, Y), coords);
                 _Manager.EditView.SnapPointToGrid(coords);
                 _MouseStart = e.Location;
 
