@@ -32,6 +32,7 @@ namespace Galmevo.SPTunnels.Tools
         private SPTCutTool _Tool;
         List<CutEntry> _Data = new List<CutEntry>();
         private UserInterfacePrefsMgr _UIPrefs;
+        private bool _RestartLoading;
 
         string CACHE_FILE = "Cache\\TunnelCuts.stream";
         int CACHE_FILE_VERSION = 1;
@@ -108,8 +109,9 @@ namespace Galmevo.SPTunnels.Tools
                     {
                         int numBytes = sr.ReadInt32();
                         using (MemoryStream ms = new MemoryStream(sr.ReadBytes(numBytes)))
+                        using (Bitmap b = new Bitmap(ms))
                         {
-                            data[i].Thumbnail = new Bitmap(ms);
+                            data[i].Thumbnail = new Bitmap(b);
                         }
                     }
 
@@ -233,7 +235,7 @@ namespace Galmevo.SPTunnels.Tools
                 Bitmap thumb;
                 if (SPTCutOwner.OpenFileHeader(file.FullName, out title, out author, out desc, out thumb))
                 {
-                    AddOrEditCut(file.FullName, title, author, desc, thumb);
+                    this.Invoke((Action)(() => AddOrEditCut(file.FullName, title, author, desc, thumb)));
                 }
                 i++;
                 backgroundWorker1.ReportProgress(Convert.ToInt32(i * 100.0 / files.Length), LoadingState.Loading);
@@ -273,6 +275,7 @@ namespace Galmevo.SPTunnels.Tools
             // Kill anyting that may be happening in the background
             if (backgroundWorker1.IsBusy)
             {
+                _RestartLoading = false;
                 backgroundWorker1.CancelAsync();
             }
 
@@ -297,7 +300,12 @@ namespace Galmevo.SPTunnels.Tools
             // Project cuts are added before the cache so they head the list, then cached file
             // entries show at once while the worker reads the folder.
             LoadProjectCuts();
-            LoadCutCache();
+            try
+            {
+                LoadCutCache();
+            }
+            catch (IOException) { }
+            catch (ArgumentException) { }
             gridControl1.DataSource = _Data;  // This just loads what we have cached for now
             if (_Data.Count > 0)
                 gridView1.SelectRow(0);
@@ -305,7 +313,7 @@ namespace Galmevo.SPTunnels.Tools
             this.Focus();
             UpdateEnableState();
             // The worker runs conversion then folder reading on another thread, adding to _Data
-            // through AddOrEditCut; the grid sees the changes on each progress report.
+            // through AddOrEditCut invoked on the UI thread; the grid sees the changes on each progress report.
             backgroundWorker1.RunWorkerAsync(); // this reads the template folder
         }
 
@@ -362,7 +370,7 @@ namespace Galmevo.SPTunnels.Tools
 
             // Restart loading operation if it was suspended
             if (working)
-                backgroundWorker1.RunWorkerAsync();
+                RestartLoading();
         }
 
         private void btnEditTemplate_Click(object sender, EventArgs e)
@@ -402,6 +410,14 @@ namespace Galmevo.SPTunnels.Tools
 
             // Restart loading operation if it was suspended
             if (working)
+                RestartLoading();
+        }
+
+        private void RestartLoading()
+        {
+            if (backgroundWorker1.IsBusy)
+                _RestartLoading = true;
+            else
                 backgroundWorker1.RunWorkerAsync();
         }
 
@@ -487,6 +503,11 @@ namespace Galmevo.SPTunnels.Tools
             // grid along the way.
             if (!e.Cancelled)
                 gridControl1.RefreshDataSource();
+            if (_RestartLoading)
+            {
+                _RestartLoading = false;
+                backgroundWorker1.RunWorkerAsync();
+            }
         }
 
         private void backgroundWorker1_ProgressChanged(object sender, ProgressChangedEventArgs e)
