@@ -208,13 +208,14 @@ namespace Galmevo.SPTunnels
                             {
                                 // When the panel prints black and white, logos are converted to
                                 // greyscale to match.
-                                logo1 = ConvertToGreyScale(logo1);
+                                using (Bitmap colour1 = logo1) { logo1 = ConvertToGreyScale(colour1); }
                             }
                             // The logo is inset by 2 units left and 1 unit up so it does not cover
                             // the drawing border.
                             gr.DrawImage(logo1, new RectangleF(rect.Left + 2, rect.Bottom - _LogoHeight - 1,
                                          _LogoHeight * logo1.Width / logo1.Height, _LogoHeight));
                             logoDistance += (_LogoHeight * logo1.Width / logo1.Height);
+                            logo1.Dispose();
                         }
                         catch {}
                     }
@@ -226,7 +227,7 @@ namespace Galmevo.SPTunnels
                             Bitmap logo2 = new Bitmap(PrintOptions.Image2Location);
                             if (_BlastDesignPanel.BlackAndWhite)
                             {
-                                logo2 = ConvertToGreyScale(logo2);
+                                using (Bitmap colour2 = logo2) { logo2 = ConvertToGreyScale(colour2); }
                             }
 
                             // The second logo follows the first one's truncated width, plus a
@@ -234,6 +235,7 @@ namespace Galmevo.SPTunnels
                             gr.DrawImage(logo2, new RectangleF(rect.Left + logoDistance + 2, rect.Bottom - _LogoHeight - 1,
                                          _LogoHeight * logo2.Width / logo2.Height, _LogoHeight));
                             logoDistance += (_LogoHeight * logo2.Width / logo2.Height);
+                            logo2.Dispose();
                         }
                         catch {}
                     }
