@@ -34,7 +34,7 @@ namespace Galmevo.SPTunnels.ViewModels
         {
             try
             {
-                using (Stream s = new FileStream(filename, FileMode.Open))
+                using (Stream s = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     StreamableViewModelCollection p = new StreamableViewModelCollection();
                     p.LoadFromStream(s);
