@@ -56,8 +56,7 @@ namespace Galmevo.SPTunnels
             {
                 cbxCountries.Properties.Items.Add(new ListItemHelper<Country>(country.Name, country));
             }
-            // OK starts disabled until a country is picked, so FormClosing always has a selected
-            // item on OK.
+            // OK starts disabled until a country is picked.
             UpdateEnableState();
         }
 
@@ -72,7 +71,13 @@ namespace Galmevo.SPTunnels
             {
                 // The code is read while closing, because the combo box cannot be read once the
                 // form is disposed.
-                _CountryCode = (cbxCountries.SelectedItem as ListItemHelper<Country>).Payload.ThreeLetterCode;
+                ListItemHelper<Country> item = cbxCountries.SelectedItem as ListItemHelper<Country>;
+                if (item == null)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                _CountryCode = item.Payload.ThreeLetterCode;
                 AppUtils.LogInfo("Ask for country selected: " + _CountryCode);
             }
             else
