@@ -45,6 +45,7 @@ public partial class frmPickCountrySite : XtraForm, IFormTranslationCheck
 	private bool _UseCountry;
 
 	private bool AsyncFormCloseHack = true;
+	private bool _ClosingActionsRunning;
 
 	private SiteList _Sites;
 	private SiteList _Countries;
@@ -167,8 +168,18 @@ public partial class frmPickCountrySite : XtraForm, IFormTranslationCheck
 			cbxCountries.SelectedIndex = ListItemHelperBase<string, string>.FindInList(cbxCountries.Properties.Items, _SelectedCountryCode);
 		}
 		
-		await FillSites();
-		splashScreenManager.CloseWaitForm();
+		try
+		{
+			await FillSites();
+		}
+		catch (Exception ex)
+		{
+			if (splashScreenManager.IsSplashFormVisible)
+				splashScreenManager.CloseWaitForm();
+			CosmosHandleException.HandleException(ex, true, ExceptionSource, this);
+		}
+		if (splashScreenManager.IsSplashFormVisible)
+			splashScreenManager.CloseWaitForm();
 
 		UpdateEnabled();
 		_Updating = false;
@@ -391,6 +402,12 @@ public partial class frmPickCountrySite : XtraForm, IFormTranslationCheck
 
 	private async void frmPickCountrySite_FormClosing(object sender, FormClosingEventArgs e)
 	{
+		if (_ClosingActionsRunning)
+		{
+			e.Cancel = true;
+			return;
+		}
+
 		if (DialogResult == DialogResult.OK)
 		{
 			// An OK close is refused when the chosen mode has no value to work with. The dialog
@@ -412,6 +429,7 @@ public partial class frmPickCountrySite : XtraForm, IFormTranslationCheck
 				{
 					// The controls are locked while the async import runs, because the form stays
 					// open and interactive during that time.
+					_ClosingActionsRunning = true;
 					LockUserUI();
 					await FormCloseActions();
 				}
@@ -420,6 +438,7 @@ public partial class frmPickCountrySite : XtraForm, IFormTranslationCheck
 					// This runs even when FormCloseActions fails, so the dialog still closes as
 					// OK. A failed import has already been reported by HandleException.
 					AsyncFormCloseHack = false;
+					_ClosingActionsRunning = false;
 					DialogResult = DialogResult.OK;
 					Close();
 				}
