@@ -268,8 +268,8 @@ namespace Calnoza.WinForms
                     _WaitWhileInvoking.Reset();
                     // Invoke is synchronous, so the dispatch thread waits for the UI thread to
                     // finish this observer and a slow observer delays all the others. Exceptions
-                    // from Notification return here. Only the three types below are swallowed; any
-                    // other leaves ThreadMethod.
+                    // from Notification return here and are swallowed below, so the dispatch
+                    // thread keeps running.
                     _Invoker.Invoke(d, new object[] { message });
                   }
                   finally
@@ -280,6 +280,7 @@ namespace Calnoza.WinForms
                 catch (ArgumentException) { }
                 catch (ObjectDisposedException) { }
                 catch(DataVerifyException) { } // Ignore any user thrown DataVerifyExceptions.
+                catch (Exception) { }
               }
               else
                 (aKeys[ix] as INotifyObserver).Notification(message);
