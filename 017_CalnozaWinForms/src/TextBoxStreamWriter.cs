@@ -80,7 +80,7 @@ namespace Calnoza.WinForms
       }
 
       // Attempt to make it more responsive during heavy tasks
-      Application.DoEvents();
+      if (_output != null && !_output.InvokeRequired) _output.Update();
     }
 
     /// <summary>
