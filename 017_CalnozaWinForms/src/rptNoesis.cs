@@ -174,11 +174,12 @@ namespace Calnoza.WinForms
             // 1234.5 shows as 1,234.50 in an en-US culture.
             if (format != "")
             {
-                // This clears every group summary in the view, not only this column's. That
-                // includes those the call above just added, those of columns added earlier, and
-                // the one set up in InitializeComponent. Only the ones re-added below, with the
-                // format applied, remain.
-                gridView1.GroupSummary.Clear();
+                // This removes only the group summaries the call above placed under this column.
+                // Those of columns added earlier and the one set up in InitializeComponent stay.
+                // This column's are re-added below with the format applied.
+                for (int i = gridView1.GroupSummary.Count - 1; i >= 0; i--)
+                    if (gridView1.GroupSummary[i].ShowInGroupColumnFooter == col)
+                        gridView1.GroupSummary.RemoveAt(i);
                 if ( options.Contains(ReportColumnOptions.SummaryCount) )
                     col.SummaryItem.SetSummary(DevExpress.Data.SummaryItemType.Count, Calnoza.WinForms.Properties.StrResources.stCount + " = {0:" + format + "}");
                 if ( options.Contains(ReportColumnOptions.SummarySum) )
