@@ -445,7 +445,8 @@ namespace QuateLio
                 var st = anEntry.Open();
                 st.CopyTo(ms);
                 ms.Position = 0;
-                return new Bitmap(ms);
+                using (var bmp = new Bitmap(ms))
+                    return new Bitmap(bmp);
             }
         }
 
@@ -510,7 +511,7 @@ namespace QuateLio
         {
             try
             {
-                using (var file = new FileStream(filename, FileMode.Open))
+                using (var file = new FileStream(filename, FileMode.Open, FileAccess.Read))
                 using (var anArchive = new ZipArchive(file, ZipArchiveMode.Read))
                 {
                     var anEntry = anArchive.GetEntry(streamName);
@@ -756,7 +757,7 @@ namespace QuateLio
 
         private void StopRecoveryTimer()
         {
-            _RecoveryTimer.Stop();
+            _RecoveryTimer?.Stop();
         }
 
         private void DoRecoverySave()
