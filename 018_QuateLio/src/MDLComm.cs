@@ -40,6 +40,7 @@ namespace QuateLio
 		private int _ErrorCount = 0;
 		private String _CommError = "";
 		private bool _StopIfError = true;
+		private int _Ended = 0;
 
 		private IMainForm MainForm;
 		private DownloadProgressDelegate _ProgressCallback;
@@ -153,6 +154,7 @@ namespace QuateLio
 
 		private void port_DataReceived(object sender, SerialDataReceivedEventArgs e)
 		{
+			if (Thread.VolatileRead(ref _Ended) != 0) return;
 			//Perform a literal or other read operation
 			String temp = _CommPort.ReadExisting();
 			// The whole buffer is kept for progress and post-processing, but only the new chunk is
@@ -182,6 +184,7 @@ namespace QuateLio
  			// Reset before Open so errors and data from an earlier download do not carry over.
  			_ErrorCount = 0;
 			_IncomingData = "";
+			Thread.VolatileWrite(ref _Ended, 0);
 			try
 			{
 				// Throws if the constructor failed and the port is null; only exceptions from Open
@@ -200,9 +203,10 @@ namespace QuateLio
 
 		private void EndCommunication()
 		{
+            if (Interlocked.Exchange(ref _Ended, 1) != 0) return;
             DisableCom();
-            // Post-processing starts while the port is still being closed on the other thread, so
-            // a late DataReceived could still append to the same string.
+            // Post-processing starts while the port is still being closed on the other thread;
+            // a late DataReceived returns without appending once the end has been taken.
             _Device.PostProcess(ref _IncomingData);
             if (_CompleteCallback != null)
 			{
@@ -292,6 +296,7 @@ namespace QuateLio
                 // the handler added in the constructor.
                 _CommPort.DataReceived -= new SerialDataReceivedEventHandler(port_DataReceived);
                 _CommPort.ErrorReceived -= new SerialErrorReceivedEventHandler(port_ErrorReceived);
+                _CommPort.Dispose();
             }
         }
     }
