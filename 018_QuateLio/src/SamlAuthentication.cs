@@ -115,7 +115,7 @@ namespace QuateLio
                     // Only the first child of a matching Attribute is read, and only when it is an
                     // AttributeValue element.
                     if (node.Attributes["Name"].Value == attributeName)
-                        if (node.FirstChild != null && node.FirstChild.Name == "AttributeValue")
+                        if (node.FirstChild != null && node.FirstChild.LocalName == "AttributeValue")
                             return node.FirstChild.InnerText;
                 }
                 return "";
