@@ -44,6 +44,7 @@ namespace QuateLio
             {
                 Instance._UseSound = value;
                 PreferenceMgr.UserData.SetValue(PREF_NODENAME + "/" + PREF_USESOUND, value);
+                CreateContext(Instance._AdvancedSound);
             }
             get
             {
@@ -402,7 +403,7 @@ namespace QuateLio
 				(4 +							// Format ID type (4 chars)
 				(CHUNK_HEADER_SIZE + 16) +		// fmt Chunk
 				CHUNK_HEADER_SIZE) +		// data Chunk Header
-				(buffer.Length * tracks * bytesPerSample);	// data chunk
+				buffer.Length;	// data chunk
 
 			writer.Write(totalBytesInFile);
 			
@@ -436,12 +437,11 @@ namespace QuateLio
 
 			writer.Write(new char[4]{'d', 'a', 't', 'a'});
 
-			int dataChunkSize = (buffer.Length * tracks * bytesPerSample);
+			int dataChunkSize = buffer.Length;
 			writer.Write(dataChunkSize);
 			#endregion
 
-            // The bytes are written as given, while the declared sizes multiply by tracks and
-            // bytes per sample.
+            // The bytes are written as given, matching the declared sizes.
             for (int i = 0; i < buffer.Length; i++)
             {
                 writer.Write(buffer[i]);
@@ -661,10 +661,11 @@ namespace QuateLio
                     if (sample_rate != sample_rate0)
                     {
                         int mult = sample_rate / sample_rate0;
-                        byte[] new_buffer = new byte[recovered_buffer.Length / mult];
+                        int block = channels * ((bits_per_sample + 7) / 8);
+                        byte[] new_buffer = new byte[recovered_buffer.Length / (mult * block) * block];
                         for (int i = 0; i < new_buffer.Length; i++)
                         {
-                            new_buffer[i] = recovered_buffer[i * mult];
+                            new_buffer[i] = recovered_buffer[(i / block) * block * mult + i % block];
                         }
                         stored_sounds[name] = new_buffer;
                     }
@@ -809,6 +810,8 @@ namespace QuateLio
                 if (_Index >= _Buffer.Length-1)
                     return short.MinValue;
                 short val = BitConverter.ToInt16(_Buffer, _Index);
+                if (val == short.MinValue)
+                    val++;
                 _Index+= 2;
                 return val;
             }
