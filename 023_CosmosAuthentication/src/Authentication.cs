@@ -250,7 +250,7 @@ namespace Cosmos.Authentication {
         /// An <see cref="IEnumerable{String}"/>
         /// object containing the element keys.
         /// </value>
-        public IEnumerable<string> Keys => BaseGetAllKeys().OfType<string>();
+        public IEnumerable<string> Keys => BaseGetAllKeys().Select(k => k?.ToString());
 
         /// <summary>
         /// When overridden in a derived class, gets the name used to identify this collection of
@@ -297,9 +297,8 @@ namespace Cosmos.Authentication {
         public CosmosEnvironmentElement this[CosmosEnvironment environment] => (CosmosEnvironmentElement)BaseGet(environment);
 
         /// <summary>
-        /// Compares against the keys as strings; GetElementKey stores enum values, which
-        /// OfType&lt;string&gt; in Keys filters out, so this can return false for configured
-        /// environments.
+        /// Compares against the keys as strings; Keys converts the enum values stored by
+        /// GetElementKey to their names.
         /// </summary>
         public bool ContainsKey(string key) => Keys.Contains(key);
 
