@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Cosmos.Holes.Contracts.Post;
 using Newtonsoft.Json;
@@ -43,13 +44,13 @@ namespace Cosmos.Holes.Contracts.Serialization
                 var match = PositionFormatRegex.Match(measurement.Value);
                 // Text that does not match, or fails to parse, is left exactly as sent.
                 if (match.Success &&
-                    decimal.TryParse(match.Groups["x"].Value, out var x) &&
-                    decimal.TryParse(match.Groups["y"].Value, out var y) &&
-                    decimal.TryParse(match.Groups["z"].Value, out var z))
+                    decimal.TryParse(match.Groups["x"].Value, NumberStyles.Number, CultureInfo.InvariantCulture, out var x) &&
+                    decimal.TryParse(match.Groups["y"].Value, NumberStyles.Number, CultureInfo.InvariantCulture, out var y) &&
+                    decimal.TryParse(match.Groups["z"].Value, NumberStyles.Number, CultureInfo.InvariantCulture, out var z))
                 {
                     // Spaces are removed, e.g. "[ 1.23456 , -2 , 3.5 ]" becomes "[1.235,-2,3.5]".
-                    // The formatting uses the current culture.
-                    measurement.Value = $"[{decimal.Round(x, PositionDecimalPlaces)},{decimal.Round(y, PositionDecimalPlaces)},{decimal.Round(z, PositionDecimalPlaces)}]";
+                    // The formatting uses the invariant culture.
+                    measurement.Value = FormattableString.Invariant($"[{decimal.Round(x, PositionDecimalPlaces)},{decimal.Round(y, PositionDecimalPlaces)},{decimal.Round(z, PositionDecimalPlaces)}]");
                 }
             }
 
