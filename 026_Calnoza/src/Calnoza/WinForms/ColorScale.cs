@@ -35,18 +35,18 @@ namespace Calnoza.WinForms
         }
 
         /// <summary>
-        /// val is a 0..1 fraction, and it is clipped to the two hues divided by 256. For example,
-        /// yellow (hue 60) to blue (hue 240) gives a range of 0.234..0.9375. It is then scaled back
-        /// to degrees, with full saturation and brightness. A NaN val passes through both Math.Max
+        /// val is a 0..1 fraction, and it is clipped to 0..1 and interpolated between the two hues. For
+        /// example, yellow (hue 60) to blue (hue 240) gives a hue range of 60..240 degrees, used with
+        /// full saturation and brightness. A NaN val passes through both Math.Max
         /// and Math.Min unchanged.
         /// </summary>
         public Color ClippedColorInRange(double val, Color minColor, Color maxColor)
         {
             // Clip out-of-range values to the min and max scales
-            val = Math.Max(val, minColor.GetHue() / (float)256.0);
-            val = Math.Min(val, maxColor.GetHue() / (float)256.0);
+            val = Math.Max(val, 0.0);
+            val = Math.Min(val, 1.0);
 
-            val *= 256.0;
+            val = minColor.GetHue() + val * (maxColor.GetHue() - minColor.GetHue());
 
             return ColorFromHSV(val, 1.0, 1.0);
         }
