@@ -282,6 +282,7 @@ namespace Calnoza.WinForms
             // A timeout reports 0. Button results come from the Tag values, and a close without a
             // button reports -1.
             _Result = 0;
+            DialogResult = System.Windows.Forms.DialogResult.OK;
             Close();
         }
 
