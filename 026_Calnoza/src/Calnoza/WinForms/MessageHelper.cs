@@ -84,7 +84,7 @@ namespace Calnoza.WinForms
         cds.dwData = (IntPtr)100;
         cds.lpData = msg;
         cds.cbData = len + 1;
-        result = PostMessage(hWnd, WM_COPYDATA, wParam, ref cds);
+        result = SendMessage(hWnd, WM_COPYDATA, wParam, ref cds);
       }
       return result;
     }
