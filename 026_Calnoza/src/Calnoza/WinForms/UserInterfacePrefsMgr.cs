@@ -222,7 +222,7 @@ namespace Calnoza.WinForms
             {
                 if (PreferenceMgr.UserData.DoesPathExist(_PrefRoot + "/" + path))
                 {
-                    ReflectUtils.SetFieldValue(target, property, PreferenceMgr.UserData.NavigatePath(_PrefRoot + "/" + path).Value);
+                    ReflectUtils.SetFieldValue(target, field, PreferenceMgr.UserData.NavigatePath(_PrefRoot + "/" + path).Value);
                 }
             }
             catch
