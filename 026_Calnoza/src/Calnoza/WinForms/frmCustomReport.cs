@@ -125,9 +125,10 @@ namespace Calnoza.WinForms
             grd.DisplayFormat.FormatString = format;
             if (format != "")
             {
-                // Clears every group summary in the view, not only this column's, before re-adding
-                // this column's with the format.
-                gridView1.GroupSummary.Clear();
+                // Removes this column's group summaries before re-adding them with the format.
+                for (int i = gridView1.GroupSummary.Count - 1; i >= 0; i--)
+                    if (((GridGroupSummaryItem)gridView1.GroupSummary[i]).ShowInGroupColumnFooter == grd)
+                        gridView1.GroupSummary.RemoveAt(i);
                 // With format "n2", a sum of 1234.5 reads stTotal + " = 1,234.50", with separators
                 // depending on the culture.
                 if (options.Contains(ReportColumnOptions.SummaryCount))
