@@ -654,7 +654,7 @@ namespace Calnoza.WinForms
                                     if (s != "" && !int.TryParse(s, out i))
                                     {
                                         res = false;
-                                        error = string.Format(Properties.StrResources.stImportColError, s, _FieldNames[j], Properties.StrResources.stIntegerNumber);
+                                        error = string.Format(Properties.StrResources.stImportColError, s, _FieldNames[j2], Properties.StrResources.stIntegerNumber);
                                     }
                                     o[j] = i;
                                 }
@@ -667,7 +667,7 @@ namespace Calnoza.WinForms
                                     if (!CalnozaUtils.TryParseDoubleAU(s, out f))
                                     {
                                         res = false;
-                                        error = string.Format(Properties.StrResources.stImportColError, s, _FieldNames[j],
+                                        error = string.Format(Properties.StrResources.stImportColError, s, _FieldNames[j2],
                                             Properties.StrResources.stFloatingNumber);
                                     }
                                     o[j] = f;
@@ -681,7 +681,7 @@ namespace Calnoza.WinForms
                                     if (!CalnozaUtils.TryParseDoubleAU(s, out d))
                                     {
                                         res = false;
-                                        error = string.Format(Properties.StrResources.stImportColError, s, _FieldNames[j], 
+                                        error = string.Format(Properties.StrResources.stImportColError, s, _FieldNames[j2], 
                                             Properties.StrResources.stFloatingNumber);
                                     }
                                     Single f = Convert.ToSingle(d);
@@ -697,7 +697,7 @@ namespace Calnoza.WinForms
                                 else if (s != "")
                                 {
                                     res = false;
-                                    error = string.Format(Properties.StrResources.stImportColError, s, _FieldNames[j], 
+                                    error = string.Format(Properties.StrResources.stImportColError, s, _FieldNames[j2], 
                                         Properties.StrResources.stBoolFlag);
                                 }
 
@@ -773,8 +773,7 @@ namespace Calnoza.WinForms
                 {
                     UniversalTextImportTemplate template = UniversalTextImportTemplate.CreateFromFile(dialog.FileName);
                     // The loaded template replaces the field definitions passed to Execute. The
-                    // grid columns are not rebuilt here, so the map length may differ from the
-                    // column count until the file is read again.
+                    // file is read again afterwards, so the grid columns and map length match.
                     _Delimiter = template.Delimitter[0];
                     _NHeader = template.NumHeaderLines;
                     _MaxFields = template.MaxFields;
@@ -782,8 +781,9 @@ namespace Calnoza.WinForms
                     _DisplayNames = template.DisplayNames;
                     _Mandatory = template.Mandatory;
                     _FieldsMap = template.FieldMap;
-                    _Types = template.Types.Select(x => TypeFromString(x)).ToArray();
+                    _Types = template.Types.Select(x => Type.GetType(x) ?? TypeFromString(x)).ToArray();
                     SetControls();
+                    TestReadFile();
                     gridData.RefreshDataSource();
                 }
             }
@@ -799,9 +799,8 @@ namespace Calnoza.WinForms
             template.DisplayNames = _DisplayNames;
             template.Mandatory = _Mandatory;
             template.FieldMap = _FieldsMap;
-            // Types are saved as full type names, such as "System.Int32". When loaded,
-            // TypeFromString only recognises short names like "int", so those types come back as
-            // string.
+            // Types are saved as full type names, such as "System.Int32". When loaded, full
+            // names are resolved directly and short names like "int" go through TypeFromString.
             template.Types = _Types.Select(x => x.ToString()).ToArray();
 
             using (SaveFileDialog dialog = new SaveFileDialog())
