@@ -170,10 +170,9 @@ namespace Galmevo.EVLibrary
 
         public override void GetExtents(T3DRectPrism extents)
         {
-            // The three dot products with the unit axes give back the normal's own components. The
-            // box therefore grows along the normal, scaled to the radius, not across the plane of
-            // the circle.
-            T3DVector radiusVec = new T3DVector(_Normal.DotProduct(T3DVector.XUnitVector), _Normal.DotProduct(T3DVector.YUnitVector), _Normal.DotProduct(T3DVector.ZUnitVector));
+            // Along each axis the circle reaches out by the radius times the sine of the angle
+            // between that axis and the normal, so the box spans the plane of the circle.
+            T3DVector radiusVec = new T3DVector(Math.Sqrt(Math.Max(0.0, 1.0 - (_Normal.X * _Normal.X))), Math.Sqrt(Math.Max(0.0, 1.0 - (_Normal.Y * _Normal.Y))), Math.Sqrt(Math.Max(0.0, 1.0 - (_Normal.Z * _Normal.Z))));
             radiusVec.Scale(_Radius);
             extents.Include(T3DVector.Add(_Coords, radiusVec));
             extents.Include(T3DVector.Subtract(_Coords, radiusVec));
@@ -245,17 +244,17 @@ namespace Galmevo.EVLibrary
             double magSqrt;
             T3DVector ptOut;
             // Picks whichever plane (XY or XZ) the normal has more weight in, which avoids
-            // dividing by a near-zero magnitude. The resulting vector is only perpendicular to the
-            // normal when one of its components is zero.
+            // dividing by a near-zero magnitude. The resulting vector lies in that plane and is
+            // perpendicular to the normal.
             if (((_Normal.X * _Normal.X) + (_Normal.Z * _Normal.Z)) < (_Normal.X * _Normal.X) + (_Normal.Y * _Normal.Y))
             {
                 magSqrt = Math.Sqrt((_Normal.X * _Normal.X) + (_Normal.Y * _Normal.Y));
-                ptOut = new T3DVector(_Normal.Y / magSqrt, _Normal.X / magSqrt, 0.0);
+                ptOut = new T3DVector(_Normal.Y / magSqrt, -_Normal.X / magSqrt, 0.0);
             }
             else
             {
                 magSqrt = Math.Sqrt((_Normal.X * _Normal.X) + (_Normal.Z * _Normal.Z));
-                ptOut = new T3DVector(_Normal.Z / magSqrt, 0.0, _Normal.X / magSqrt);
+                ptOut = new T3DVector(_Normal.Z / magSqrt, 0.0, -_Normal.X / magSqrt);
             }
             ptOut.Scale(_Radius);
 
@@ -270,12 +269,12 @@ namespace Galmevo.EVLibrary
                 endAngle = _EndAngle + DEF_END_ANGLE;
             }
             _StoredGrips.Clear();     // clear and rebuild each time.
+            // A full circle divides by resolution so it does not repeat its first point; an arc
+            // divides by one step fewer so its last point lands on the end angle.
+            int steps = _IsComplete ? resolution : Math.Max(1, resolution - 1);
             for (int i = 0; i < resolution; i++)
             {
-                // The step divides by resolution rather than resolution − 1. A full circle
-                // therefore does not repeat its first point, and an arc stops one step short of
-                // its end angle.
-                double angle = startAngle + (i * (endAngle - startAngle) / resolution);
+                double angle = startAngle + (i * (endAngle - startAngle) / steps);
                 Vector4 listPt = new Vector4((float)ptOut.X, (float)ptOut.Y, (float)ptOut.Z, 0);
                 // The angle is given in radians about the normal and converted to float, so points
                 // carry single-precision error.
@@ -384,9 +383,8 @@ namespace Galmevo.EVLibrary
         public override IEnumerable<T3DVector> Grips()
         {
             yield return _Coords;
-            // The count is recomputed rather than read from _StoredGrips. It matches only while
-            // the cache is current.
-            int numberVertices = NumberVertices();
+            // The count is read from _StoredGrips, so the loop stays within the cache.
+            int numberVertices = _StoredGrips.Count;
             for (int i = 0; i < numberVertices; i++)
             {
                 T3DVector coordAsPoint = _StoredGrips[i];
@@ -456,19 +454,24 @@ namespace Galmevo.EVLibrary
                 System.Drawing.Point endPt;
 
                 // The first vertex is kept so the outline can be closed back to it after the loop.
-                T3DVector vertex = new T3DVector(GetVertex(0));
-                endPt = viewport.WorldToRect(vertex, rect);
-                for (int i = 1; i < VertexCount; i++)
+                if (VertexCount > 0)
                 {
-                    vertex.AssignData(GetVertex(i));
-                    startPt = viewport.WorldToRect(vertex, rect);
-                    gr.DrawLine(pen, endPt.X, endPt.Y, startPt.X, startPt.Y);
-                    endPt = startPt;
+                    T3DVector vertex = new T3DVector(GetVertex(0));
+                    endPt = viewport.WorldToRect(vertex, rect);
+                    for (int i = 1; i < VertexCount; i++)
+                    {
+                        vertex.AssignData(GetVertex(i));
+                        startPt = viewport.WorldToRect(vertex, rect);
+                        gr.DrawLine(pen, endPt.X, endPt.Y, startPt.X, startPt.Y);
+                        endPt = startPt;
+                    }
+                    // A complete circle joins its last point back to the first; an arc stays open.
+                    if (_IsComplete)
+                    {
+                        startPt = viewport.WorldToRect(GetVertex(0), rect);
+                        gr.DrawLine(pen, endPt.X, endPt.Y, startPt.X, startPt.Y);
+                    }
                 }
-                // The last point always joins back to the first, so arcs print with a chord across
-                // their opening.
-                startPt = viewport.WorldToRect(GetVertex(0), rect);
-                gr.DrawLine(pen, endPt.X, endPt.Y, startPt.X, startPt.Y);
 
                 if (_CentreCross)
                 {
