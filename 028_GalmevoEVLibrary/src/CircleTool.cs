@@ -192,7 +192,7 @@ namespace Galmevo.EVLibrary
 
         void mnuFinishEntry_Click(object sender, EventArgs e)
         {
-            AddEntity();
+            if (_Active) AddEntity();
             _Active = false;
             SetProgressStatus(0.0, "");
             _Manager.EditView.RefreshViewImmediate();
