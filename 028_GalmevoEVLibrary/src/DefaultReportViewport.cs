@@ -33,7 +33,7 @@ namespace Galmevo.EVLibrary
             _PrintScale = printScale;
             // textSize is in millimetres. It is converted to GDI+ document units (1/300 inch)
             // before it is used as the font size.
-            _PrintFont = new Font("Tahoma", MMToDocument((float)textSize));
+            _PrintFont = new Font("Tahoma", MMToDocument((float)textSize), GraphicsUnit.Document);
             _BlackAndWhite = blackAndWhite;
         }
 

@@ -358,6 +358,8 @@ namespace Galmevo.SPCommon.Printing
             transform.ReadyToUse();
 
             var viewport = new DefaultReportViewport(rect.Width, rect.Height, transform, _PrintScale, _TextSize, _BlackAndWhite);
+            // The bitmap's pixels stand for document units on the page, so the text is sized in pixels.
+            viewport.TextPrintFont = new Font("Tahoma", DefaultReportViewport.MMToDocument((float)_TextSize), GraphicsUnit.Pixel);
 
             var bitmap = new Bitmap(rect.Width, rect.Height);
             Graphics gr = Graphics.FromImage(bitmap);
@@ -380,6 +382,8 @@ namespace Galmevo.SPCommon.Printing
             transform.ReadyToUse();
 
             var viewport = new DefaultReportViewport(rect.Width, rect.Height, transform, _PrintScale, _TextSize, _BlackAndWhite);
+            // The bitmap's pixels stand for document units on the page, so the text is sized in pixels.
+            viewport.TextPrintFont = new Font("Tahoma", DefaultReportViewport.MMToDocument((float)_TextSize), GraphicsUnit.Pixel);
 
             var bitmap = new Bitmap(rect.Width, rect.Height);
             Graphics gr = Graphics.FromImage(bitmap);
@@ -400,6 +404,8 @@ namespace Galmevo.SPCommon.Printing
             transform.ReadyToUse();
 
             var viewport = new DefaultReportViewport(rect.Width, rect.Height, transform, _PrintScale, _TextSize, _BlackAndWhite);
+            // The bitmap's pixels stand for document units on the page, so the text is sized in pixels.
+            viewport.TextPrintFont = new Font("Tahoma", DefaultReportViewport.MMToDocument((float)_TextSize), GraphicsUnit.Pixel);
 
             var bitmap = new Bitmap(rect.Width, rect.Height);
             Graphics gr = Graphics.FromImage(bitmap);
@@ -419,6 +425,8 @@ namespace Galmevo.SPCommon.Printing
             transform.ReadyToUse();
 
             var viewport = new DefaultReportViewport(rect.Width, rect.Height, transform, _PrintScale, _TextSize, _BlackAndWhite);
+            // The bitmap's pixels stand for document units on the page, so the text is sized in pixels.
+            viewport.TextPrintFont = new Font("Tahoma", DefaultReportViewport.MMToDocument((float)_TextSize), GraphicsUnit.Pixel);
 
             var bitmap = new Bitmap(rect.Width, rect.Height);
             Graphics gr = Graphics.FromImage(bitmap);
