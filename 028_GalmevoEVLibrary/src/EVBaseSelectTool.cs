@@ -303,7 +303,8 @@ namespace Galmevo.EVLibrary
         {
             if (_InfoBox != null)
             {
-                _InfoBox.Hide();
+                _InfoBox.Close();
+                _InfoBox.Dispose();
                 _InfoBox = null;
             }
 
