@@ -199,10 +199,12 @@ namespace Galmevo.EVLibrary
 		{
 			rect.Include(_Image.Coords);
 			T3DVector t = T3DVector.Add(_Image.Coords, _Image.xAxis);
-			// The opposite corner Coords+xAxis-yAxis with Coords covers the image only when the
-			// box is aligned with the axes.
+			// The opposite corner Coords+xAxis-yAxis, with Coords and the two remaining corners,
+			// covers the image whatever way its axes are turned.
 			t.SubVector(_Image.yAxis);
 			rect.Include(t);
+			rect.Include(T3DVector.Add(_Image.Coords, _Image.xAxis));
+			rect.Include(T3DVector.Subtract(_Image.Coords, _Image.yAxis));
 		}
 
 		#region Members
