@@ -256,7 +256,7 @@ namespace Galmevo.EVLibrary
             // DirNorm and PerpPoint form two perpendicular directions around the axis. They are
             // combined with cos and sin to place each ring vertex.
             T3DVector DirNorm = CROSSPROD(PerpPoint, DirectionP);
-            PerpPoint = CROSSPROD(DirectionP, DirNorm);
+            PerpPoint = CROSSPROD(PerpPoint, DirNorm);
             Normalise(PerpPoint);
             Normalise(DirNorm);
             T3DVector EndSide = new T3DVector();
