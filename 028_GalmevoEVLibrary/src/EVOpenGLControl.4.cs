@@ -57,7 +57,7 @@ namespace Galmevo.EVLibrary
 			{
 				startAng += 2 * Math.PI;
 			}
-			if ( endAng < 0 )
+			if ( endAng < startAng )
 			{
 				endAng += 2 * Math.PI;
 			}
@@ -97,7 +97,7 @@ namespace Galmevo.EVLibrary
 			{
 				startAng += 2 * Math.PI;
 			}
-			if ( endAng < 0 )
+			if ( endAng < startAng )
 			{
 				endAng += 2 * Math.PI;
 			}
@@ -705,6 +705,7 @@ namespace Galmevo.EVLibrary
 			var size2 = new Size( Convert.ToInt32( MathHelper.NextPowerOfTwo( size.Width ) ), 
 								  Convert.ToInt32( MathHelper.NextPowerOfTwo( size.Height ) ) );
 
+			textBitmap.Dispose();
 			textBitmap = new Bitmap( (int)size2.Width, (int)size2.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb );
 			using ( var g = Graphics.FromImage( textBitmap ) )
 			{
@@ -712,6 +713,7 @@ namespace Galmevo.EVLibrary
 				g.Clear( backColor );
 				g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 				g.DrawString( stringToRender, font, brush, 0, 0 );
+				brush.Dispose();
 			}
 
 			#region OpenGL texture set up
@@ -765,11 +767,13 @@ namespace Galmevo.EVLibrary
 
 			GL.Disable( EnableCap.Blend );
 			GL.Disable( EnableCap.Texture2D );
+			GL.DeleteTexture( texId );
 
 			// Shrinks the outputs from the padded quad down to the text. In the example, 2.13 *
 			// 30/32 = 2.
 			upSize *= size.Height / size2.Height;
 			xAxis.Scale( size.Width / size2.Width );
+			textBitmap.Dispose();
 		}
 		#endregion
 
