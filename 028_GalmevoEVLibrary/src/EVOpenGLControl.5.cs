@@ -298,6 +298,7 @@ namespace Galmevo.EVLibrary {
                         if ((object)prevv.Entity.Layer != (object)v.Entity.Layer || !prevv.GetType().IsAssignableFrom(v.GetType())) {
                             prevv.CloseDrawFast(ref iByteOffset);
                             iByteOffset = 0;
+                            prevv = null;
                         }
                     }
                     if (v.AccelerateDraw()) {
@@ -305,8 +306,10 @@ namespace Galmevo.EVLibrary {
                         prevv = v;
                     } else {
                         // A non-accelerated object is drawn on its own. It breaks the batch, so
-                        // the previous object and the byte offset are reset and nothing is closed
-                        // twice.
+                        // any open batch is closed first, then the previous object and the byte
+                        // offset are reset.
+                        if (prevv != null)
+                            prevv.CloseDrawFast(ref iByteOffset);
                         v.Draw(mode);
                         prevv = null;
                         iByteOffset = 0;
@@ -323,12 +326,15 @@ namespace Galmevo.EVLibrary {
                         if ((object)prevv.Entity.Layer != (object)v.Entity.Layer || !prevv.GetType().IsAssignableFrom(v.GetType())) {
                             prevv.CloseDrawFast(ref iByteOffset);
                             iByteOffset = 0;
+                            prevv = null;
                         }
                     }
                     if (v.AccelerateDraw()) {
                         v.DrawFast(mode, ref iByteOffset);
                         prevv = v;
                     } else {
+                        if (prevv != null)
+                            prevv.CloseDrawFast(ref iByteOffset);
                         v.Draw(mode);
                         prevv = null;
                         iByteOffset = 0;
