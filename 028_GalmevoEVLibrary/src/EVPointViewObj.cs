@@ -189,8 +189,8 @@ namespace Galmevo.EVLibrary
         case BaseLayer.LayerPointStyle.Dot:
           GL.PointSize(2.0f);
           GL.Begin(PrimitiveType.Points);
-            // The Dot style draws at the stored Coords rather than at p.
-            GL.Vertex3(glControl.WorldToVector3(_Point.Coords));
+            // The Dot style draws at p, like the other styles.
+            GL.Vertex3(glControl.WorldToVector3(p));
           GL.End();
           break;
         case BaseLayer.LayerPointStyle.Triangle: glControl.DrawStandardTriangle(p); break;
