@@ -160,6 +160,7 @@ namespace Galmevo.EVLibrary
 
 
                     _StartCoords.AssignData(_CurrentCoords);
+                    _Vector.AssignStart(_CurrentCoords);
                     _StartView = _Manager.EditView;
                 }
                 else
