@@ -180,19 +180,21 @@ namespace Galmevo.EVLibrary
 			}
 
 			double l = dist;
-			// Walks only the open segments, so on a closed polyline the closing segment counted by
-			// LineLength is never reached and distances on it fall through to the end checks.
-			for (int i = 0; i < _Points.Count - 1; i++)
+			// Walks every segment counted by LineLength, including the closing segment of a
+			// closed polyline.
+			int segCount = _Closed ? _Points.Count : _Points.Count - 1;
+			for (int i = 0; i < segCount; i++)
 			{
-				double segLenLeft = T3DVector.Distance3D(_Points[i], _Points[i + 1]);
+				int next = (i + 1) % _Points.Count;
+				double segLenLeft = T3DVector.Distance3D(_Points[i], _Points[next]);
 				// Strict less-than sends a distance landing exactly on a vertex to the next
 				// segment, where it maps to ratio 0 at that segment's start.
 				if (l < segLenLeft)
 				{
-					double deltaY = _Points[i + 1].Y - _Points[i].Y;
-					double deltaX = _Points[i + 1].X - _Points[i].X;
+					double deltaY = _Points[next].Y - _Points[i].Y;
+					double deltaX = _Points[next].X - _Points[i].X;
 					angle = Math.Atan2(deltaY, deltaX);
-					return T3DVector.FindIntermediate(_Points[i], _Points[i + 1],
+					return T3DVector.FindIntermediate(_Points[i], _Points[next],
 													l / segLenLeft);
 				}
 				l = l - segLenLeft;
@@ -202,12 +204,13 @@ namespace Galmevo.EVLibrary
 			// 10.0005 leaves l = 0.0005. Anything more left over returns null.
 			if (Math.Abs(l) < 0.001)
 			{
-				int i = _Points.Count - 2;
-				double segLenLeft = T3DVector.Distance3D(_Points[i], _Points[i + 1]);
-				double deltaY = _Points[i + 1].Y - _Points[i].Y;
-				double deltaX = _Points[i + 1].X - _Points[i].X;
+				int i = segCount - 1;
+				int next = (i + 1) % _Points.Count;
+				double segLenLeft = T3DVector.Distance3D(_Points[i], _Points[next]);
+				double deltaY = _Points[next].Y - _Points[i].Y;
+				double deltaX = _Points[next].X - _Points[i].X;
 				angle = Math.Atan2(deltaY, deltaX);
-				return new T3DVector(_Points[i + 1]);
+				return new T3DVector(_Points[next]);
 			}
 			return null;
 		}
@@ -258,13 +261,15 @@ namespace Galmevo.EVLibrary
 			}
 
 			double l = dist;
-			for (int i = 0; i < _Points.Count - 1; i++)
+			int segCount = _Closed ? _Points.Count : _Points.Count - 1;
+			for (int i = 0; i < segCount; i++)
 			{
-				double segLenLeft = T3DVector.Distance3D(_Points[i], _Points[i + 1]);
+				int next = (i + 1) % _Points.Count;
+				double segLenLeft = T3DVector.Distance3D(_Points[i], _Points[next]);
 				if (l < segLenLeft)
 				{
 					segment = i;
-					v = new T3DVector(_Points[i], _Points[i + 1]);
+					v = new T3DVector(_Points[i], _Points[next]);
 					horzAngle = v.HorzAngle();
 					elevAngle = Math.PI / 2 - v.VertAngle();
 					length = v.Magnitude();
