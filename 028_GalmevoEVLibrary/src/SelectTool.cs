@@ -257,7 +257,7 @@ namespace Galmevo.EVLibrary
 
                     if (_InfoBox != null)
                     {
-                        _InfoBox.Hide();
+                        _InfoBox.Dispose();
                         _InfoBox = null;
                     }
 
@@ -287,7 +287,7 @@ namespace Galmevo.EVLibrary
             {
                 if (_InfoBox != null)
                 {
-                    _InfoBox.Hide();
+                    _InfoBox.Dispose();
                     _InfoBox = null;
                 }
 
@@ -327,7 +327,7 @@ namespace Galmevo.EVLibrary
 
             if (_InfoBox != null)
             {
-                _InfoBox.Hide();
+                _InfoBox.Dispose();
                 _InfoBox = null;
             }
 
@@ -1235,6 +1235,7 @@ namespace Galmevo.EVLibrary
             {
                 case ToolState.Dragging:
                 case ToolState.Stretching:
+                case ToolState.StretchingOnTarget:
                 case ToolState.DrawPoly:
                     // clear the polygon.
                     ClearPolygon();
