@@ -162,9 +162,8 @@ namespace Galmevo.EVLibrary
                 {
                     using (Brush bb = new SolidBrush(itm.BackColor))
                     {
-                        // The fill uses the size of the last measured text at p and does not
-                        // follow each line's offset.
-                        gr.FillRectangle(bb, new Rectangle(p, new Size(Convert.ToInt32(s.Width), Convert.ToInt16(s.Height))));
+                        // The fill uses this line's measured text size at the line's offset.
+                        gr.FillRectangle(bb, new RectangleF(new PointF(dx + offX, dy - offY), gr.MeasureString(itm.Text, viewport.TextPrintFont)));
                     }
                 }
                 using (Brush br = new SolidBrush(itm.ForeColor))
