@@ -212,8 +212,8 @@ namespace Galmevo.EVLibrary.ViewObjects
 
             GL.Begin(PrimitiveType.Triangles);
 
-            // Only every tenth triangle is drawn, so a mesh of 1,000 triangles emits 100.
-            for (int n = 0; n < _Surface.ObjectMesh.Triangles.Length; n += 10)
+            // Every triangle is drawn, so a mesh of 1,000 triangles emits 1,000.
+            for (int n = 0; n < _Surface.ObjectMesh.Triangles.Length; n++)
             {
                 ObjTriangle tri = _Surface.ObjectMesh.Triangles[n];
                 Vector3 v = _Surface.ObjectMesh.Vertices[tri.Index0].Vertex;
