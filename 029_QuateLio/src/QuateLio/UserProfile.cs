@@ -153,6 +153,11 @@ namespace QuateLio
                             {
                                 doc.Load(fs);
                             }
+                            catch (XmlException)
+                            {
+                                AppUtils.LogError("UserProfile file could not be read");
+                                doc = new XmlDocument();
+                            }
                             finally
                             {
                                 fs.Close();
