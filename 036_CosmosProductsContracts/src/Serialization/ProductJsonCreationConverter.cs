@@ -46,7 +46,7 @@ namespace Cosmos.Products.Contracts.Serialization
             if (jObject == null)
                 throw new ArgumentNullException("jObject");
 
-            var typeValue = jObject["type"];
+            var typeValue = jObject.GetValue("type", StringComparison.OrdinalIgnoreCase);
             // A missing type field fails the read instead of falling back to UnknownProduct.
             if (typeValue == null)
                 throw new ArgumentNullException("type");
