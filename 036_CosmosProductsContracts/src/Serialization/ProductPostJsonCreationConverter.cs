@@ -43,7 +43,7 @@ namespace Cosmos.Products.Contracts.Serialization
             if (jObject == null)
                 throw new ArgumentNullException("jObject");
 
-            var typeValue = jObject["type"];
+            var typeValue = jObject.GetValue("type", StringComparison.OrdinalIgnoreCase);
             // A request without a type field is rejected before any subclass is chosen.
             if (typeValue == null)
                 throw new ArgumentNullException("type");
