@@ -593,6 +593,7 @@ namespace Galmevo.RMLibrary
             this._ID = source._ID;
             this._CosmosID = source._CosmosID;
             this._CosmosVariantID = source._CosmosVariantID;
+            this._IsCosmosProduct = source._IsCosmosProduct;
             this._Disabled = source._Disabled;
             this._SiteName = source._SiteName;
             this._SiteGuid = source._SiteGuid;
