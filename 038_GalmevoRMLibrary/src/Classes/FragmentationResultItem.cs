@@ -53,7 +53,7 @@ namespace Galmevo.RMLibrary.Classes
         public double SwebrecUndulation
         {
             get { return _SwebrecUndulation; }
-            set { _SwebrecUndulation = value; }
+            set { _SwebrecUndulation = value; _Results = null; }
         }
 
         //******************************************************************************
@@ -64,7 +64,7 @@ namespace Galmevo.RMLibrary.Classes
         public double SwebrecX50
         {
             get { return _SwebrecX50; }
-            set { _SwebrecX50 = value; }
+            set { _SwebrecX50 = value; _Results = null; }
         }
 
         //******************************************************************************
@@ -75,7 +75,7 @@ namespace Galmevo.RMLibrary.Classes
         public double SwebrecXMax
         {
             get { return _SwebrecXMax; }
-            set { _SwebrecXMax = value; }
+            set { _SwebrecXMax = value; _Results = null; }
         }
 
         //******************************************************************************
@@ -86,8 +86,8 @@ namespace Galmevo.RMLibrary.Classes
         /// <value>A list of prepared result values.</value>
         public virtual List<FragmentationPercentItem> Results
         {
-            // Parameter setters do not clear _Results, so once generated the list keeps the old
-            // curve until GenerateResults is called again.
+            // Parameter setters clear _Results, so the list is regenerated for the new curve on
+            // the next access.
             get
             {
                 if (_Results == null)
@@ -282,7 +282,7 @@ namespace Galmevo.RMLibrary.Classes
             }
 
             // add if the last point is under 10 mm
-            if (mesh < swFitMax + 10)
+            if (mesh < swFitMax + 10 && (results.Count == 0 || (swFitMax - 1) * 10 > results[results.Count - 1].MeshSize))
             {
                 // XMax itself is avoided because its log term is zero, which would give 100
                 // percent exactly.
