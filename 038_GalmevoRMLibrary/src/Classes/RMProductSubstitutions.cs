@@ -281,8 +281,9 @@ namespace Galmevo.RMLibrary.Classes
                         }
                         else
                         {
-                            // Throws if OldMscResource or OldResource is not an ISResource.
-                            if (RMResourceMgr.WildRIDSource((sub.OldMscResource as ISResource).GetRIDNoPackNoDelay()) +
+                            // Throws if OldResource is not an ISResource; without an ISResource
+                            // OldMscResource the entry matches only on the exact GRID.
+                            if (sub.OldMscResource is ISResource && RMResourceMgr.WildRIDSource((sub.OldMscResource as ISResource).GetRIDNoPackNoDelay()) +
                                 @"\\" + RMResourceMgr.WildRIDSource((sub.OldResource as ISResource).GetRIDNoPackNoDelay()) == item.Data)
                             {
                                 if ((sub.OldMscResource as ISResource).Nom1.ToString("F0") == item.SubType)
