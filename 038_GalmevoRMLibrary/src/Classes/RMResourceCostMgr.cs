@@ -48,7 +48,7 @@ namespace Galmevo.RMLibrary.Classes
             // callers have to handle null.
             try
             {
-                using (Stream aStream = new FileStream(filename, FileMode.Open))
+                using (Stream aStream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     RMResourceCostMgr aNew = new RMResourceCostMgr();
                     aNew.LoadFromStream(aStream);
