@@ -174,9 +174,9 @@ namespace Galmevo.RMLibrary
             {
                 if (Items[_To].Name.ToUpper().Contains("STEMMING"))
                 {
-                    // _To is left unchanged after a removal; once it passes the end, the next
-                    // check still refers to a valid index because removal shortens the list.
+                    // _To moves back after a removal so the next check refers to a valid index.
                     Items.RemoveAt(_To);
+                    _To--;
                 }
                 else
                 {
