@@ -870,9 +870,9 @@ namespace Galmevo.RMLibrary
                 (Contains(qual, GetIncludePackaged) && res.Packaged && !res.Stemming) ||
                 (Contains(qual, GetExplosives) && !res.Primer &&
                    ((!Contains(qual, GetWetProduct) || res.WetProduct || res.Stemming)
-                   && (!Contains(qual, GetDryProduct) || !res.WetProduct || res.Stemming)) ||
+                   && (!Contains(qual, GetDryProduct) || !res.WetProduct || res.Stemming))) ||
                 (Contains(qual, GetBackFill) && res.Stemming && !res.Packaged
-                && !res.Decoupled)))
+                && !res.Decoupled))
             {
                 // GetNoStemming is applied last, so it also removes stemming that matched through
                 // the explosive or backfill rules.
