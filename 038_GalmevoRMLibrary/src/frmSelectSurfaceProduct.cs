@@ -97,6 +97,12 @@ namespace Galmevo.RMLibrary
 
         private readonly List<string> _Rids = new List<string>();
 
+        private int GetProductIndex()
+        {
+            var index = radioGroup1.SelectedIndex;
+            return (_NoEBS && index >= 4) ? index + 2 : index;
+        }
+
         /// <summary>
         /// User has completed the dialog box so validate the edit fields and
         /// save the settings for later on
@@ -117,7 +123,7 @@ namespace Galmevo.RMLibrary
 
             // The case numbers here and in SetupProducts follow the order of the radio items in
             // InitializeComponent, so reordering those items changes which branch runs.
-            switch (radioGroup1.SelectedIndex)
+            switch (GetProductIndex())
             {
                 case 0: //Signaltube
                 case 3: //Electric
@@ -145,9 +151,24 @@ namespace Galmevo.RMLibrary
                     _XResourceID = ISResource.GRID_PROGRAMMABLE + "," + editDelay.EditValue.ToString();
                     break;
 
+                case 5: //E-Detonator
+                    if (comboProductFamily.Enabled && (comboProductFamily.Properties.Items.Count > 0))
+                    {
+                        for (var i = 0; i < _DelayPickList.Count; i++)
+                        {
+                            ISResource.GetISData(_DelayPickList.Items[i].Data, out string productName, out string _, out string _,
+                                                out int _, out double _);
+                            if (productName == (string)comboProductFamily.EditValue)
+                            {
+                                _XResourceID = _DelayPickList.Items[i].XRID;
+                                break;
+                            }
+                        }
+                    }
+                    break;
+
                 case 2: //Detonating cord
                 case 4: //Harness wire
-                case 5: //E-Detonator
                     if (comboProductFamily.Enabled && (comboProductFamily.Properties.Items.Count > 0))
                     {
                         // For detonating cord and harness wire, the family combo is filled
@@ -178,7 +199,7 @@ namespace Galmevo.RMLibrary
                 return;
             }
 
-            switch (radioGroup1.SelectedIndex)
+            switch (GetProductIndex())
             {
                 case 0: //Signaltube
                     SetupSignalTube();
