@@ -142,7 +142,7 @@ namespace Galmevo.WinForms
 			}
 			else
 			{
-				Point p = Parent.PointToClient(Location);
+				Point p = Location;
 				Point r = Location;
 
 				if (p.X > _ParentSize.Width / 2)
@@ -162,8 +162,8 @@ namespace Galmevo.WinForms
 		private void CheckWithinParent()
 		{
 			Point point = Location;
-			Point topLeft = Parent.PointToScreen(new Point(Parent.ClientRectangle.Left, Parent.ClientRectangle.Top));
-			Point bottomRight = Parent.PointToScreen(new Point(Parent.ClientRectangle.Right, Parent.ClientRectangle.Bottom));
+			Point topLeft = new Point(Parent.ClientRectangle.Left, Parent.ClientRectangle.Top);
+			Point bottomRight = new Point(Parent.ClientRectangle.Right, Parent.ClientRectangle.Bottom);
 
 			if (Left < topLeft.X)
 				point.X = point.X + (topLeft.X - Left);
