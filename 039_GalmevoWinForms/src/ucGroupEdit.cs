@@ -43,7 +43,11 @@ namespace Galmevo.WinForms
         }
         public double Value
         {
-            get { return Convert.ToDouble(textEdit.EditValue); }
+            get
+            {
+                try { return Convert.ToDouble(textEdit.EditValue); }
+                catch (FormatException) { return 0; }
+            }
 
             set { textEdit.EditValue = value; }
         }
