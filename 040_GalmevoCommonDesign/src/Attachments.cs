@@ -247,9 +247,10 @@ namespace Galmevo.CommonDesign
         {
             if (anObj is FileAttachment)
             {
-                // Only the ID is copied; the file name and original file name are not, so a clone
-                // keeps null for both.
+                // The ID, file name and original file name are all copied.
                 _ID = (anObj as FileAttachment).ID;
+                _FileName = (anObj as FileAttachment)._FileName;
+                _OriginalFileName = (anObj as FileAttachment)._OriginalFileName;
             }
             else
                 throw new System.ArgumentException("FileAttachment.AssignData() argument is not a FileAttachment object");
