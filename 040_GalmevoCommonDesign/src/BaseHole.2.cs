@@ -184,8 +184,8 @@ namespace Galmevo.CommonDesign
             else
             {
                 string rowID, sep, holeID;
-                // The holeID argument to this method is checked; the RowID test below reads this
-                // hole's own ID.
+                // The holeID argument to this method is checked; the row test below reads the row
+                // split from it.
                 SplitHoleID(holeName, out rowID, out sep, out holeID);    //NB: This will return "" if the ID is all digits.
                 int holeIDNum = 1;
                 if (!int.TryParse(holeID, out holeIDNum))
@@ -198,7 +198,7 @@ namespace Galmevo.CommonDesign
                 {
                     return false;
                 }
-                if (RowID.Length > 4 && BlastContext.Context.SPDesignData.EBSApplyIDsAndDelaysFromUploads)
+                if (rowID.Length > 4 && BlastContext.Context.SPDesignData.EBSApplyIDsAndDelaysFromUploads)
                 {
                     return false;
                 }
