@@ -61,7 +61,7 @@ namespace Galmevo.CommonDesign
 
 		public override bool CanCopy()
 		{
-			return _Node.Selected;
+			return _Node != null && _Node.Selected;
 		}
 
 		public override void AssignData(object anObj,
@@ -89,7 +89,8 @@ namespace Galmevo.CommonDesign
 
 			// Sets the back reference directly through the internal field, so the node points at
 			// this lead-in once loading finishes.
-			_Node._Leadin = this;
+			if (null != _Node)
+				_Node._Leadin = this;
 		}
 
 		public override void WriteXml(XmlWriter writer)
