@@ -37,6 +37,9 @@ namespace Calnoza.Utils
     public static void AssignNewKey()
     {
       AssignParameter();
+      rsa.PersistKeyInCsp = false;
+      rsa.Clear();
+      AssignParameter();
 
       var objstreamreader = new StreamWriter("C:\\galmevo\\baseapp\\oricabaseapp\\privatekey.xml");
       string key = rsa.ToXmlString(true);
