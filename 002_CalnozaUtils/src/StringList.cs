@@ -155,9 +155,10 @@ namespace Calnoza.Utils
 		public string NameByIndex(int i)
 		{
 			string s = _Text[i];
-			// The item must contain '='. Otherwise Substring(0, -1) throws
-			// ArgumentOutOfRangeException.
+			// An item with no '=' has no name.
 			int pos = s.IndexOf(NAMEVALUESEPARATOR);
+			if (pos == -1)
+				return "";
 			return s.Substring(0, pos);
 		}
 
