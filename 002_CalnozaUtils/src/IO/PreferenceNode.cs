@@ -163,7 +163,7 @@ namespace Calnoza.Utils.IO
 				else if (value.GetType().IsEnum)
 				{
 					// Assign enums as an integer value
-					_Value = (int)value;
+					_Value = Convert.ToInt32(value);
 				}
 				else
 				{
