@@ -469,10 +469,21 @@ namespace Calnoza.Utils.IO
             if (array != null)
             {
                 // Marshal.SizeOf gives the byte width of T, e.g. 8 for double, so 3 doubles give
-                // 24 bytes copied by BlockCopy.
+                // 24 bytes copied from the pinned array.
                 int byteSize=Marshal.SizeOf(typeof(T));
                 byte[] data = new byte[array.Length * byteSize];
-                Buffer.BlockCopy(array, 0, data, 0, data.Length);
+                if (data.Length > 0)
+                {
+                    GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
+                    try
+                    {
+                        Marshal.Copy(handle.AddrOfPinnedObject(), data, 0, data.Length);
+                    }
+                    finally
+                    {
+                        handle.Free();
+                    }
+                }
 
                 // A null or empty array still writes an empty element; an empty element stands for
                 // both.
