@@ -105,8 +105,8 @@ namespace Cosmos.HoleLogic.Calculators
             segments.Add(segment);
             segment.Length = 0;
             segment.Pressure = pressureAmbient;
-            // At the top only, dissolved nitrogen is capped at the total mole balance so the free
-            // gas is never negative there.
+            // Dissolved nitrogen is capped at the total mole balance, here and at each step below,
+            // so the free gas is never negative.
             segment.N2MolEq = Math.Min(molBalance, NitrSolAq(temperatureFinal, pressureAmbient) + NitrSolOil(temperatureFinal, pressureAmbient));
             segment.N2MolGas = molBalance - segment.N2MolEq;
             segment.SpecificVolGas = VolumeGas(segment.N2MolGas, segment.Pressure, temperatureFinal);
@@ -123,7 +123,7 @@ namespace Cosmos.HoleLogic.Calculators
                 // along the hole, plus the yield-stress head, over one step; the order matters
                 // because each step needs the prior density.
                 segment.Pressure = prevSegment.Pressure + ((prevSegment.Density * gravForce) + densityHead) * segLength;
-                segment.N2MolEq = NitrSolAq(temperatureFinal, segment.Pressure) + NitrSolOil(temperatureFinal, segment.Pressure);
+                segment.N2MolEq = Math.Min(molBalance, NitrSolAq(temperatureFinal, segment.Pressure) + NitrSolOil(temperatureFinal, segment.Pressure));
                 segment.N2MolGas = molBalance - segment.N2MolEq;
                 segment.SpecificVolGas = VolumeGas(segment.N2MolGas, segment.Pressure, temperatureFinal);
                 segment.Density = 1.0 / (specificVolumeReduced + segment.SpecificVolGas);
