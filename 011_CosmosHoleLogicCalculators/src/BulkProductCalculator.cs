@@ -254,7 +254,7 @@ namespace Cosmos.HoleLogic.Calculators
                 // yield term over one step.
                 segment.Pressure = previous.Pressure + ((previous.Density * gravityPositiveForExplosive) + yieldingStrain) * segmentLength;
 
-                segment.N2MolEq = NitrSolAq(finalTemperature, segment.Pressure) + NitrSolOil(finalTemperature, segment.Pressure);
+                segment.N2MolEq = Math.Min(gasMoles, NitrSolAq(finalTemperature, segment.Pressure) + NitrSolOil(finalTemperature, segment.Pressure));
                 segment.N2MolGas = gasMoles - segment.N2MolEq;
                 segment.SpecificVolGas = VolumeGas(segment.N2MolGas, segment.Pressure, finalTemperature);
 
