@@ -226,7 +226,7 @@ namespace Cosmos.HoleLogic.Calculators
                 // Pressure grows from the density of the previous segment, so the profile must be
                 // built in order from the first segment.
                 segment.Pressure = prevSegment.Pressure + (prevSegment.Density * accelerationDueToGravity + yieldStressSheerModulus) * segmentLength;
-                segment.N2MolEq = NitrSolAq(finalTemperature,segment.Pressure) + NitrSolOil(finalTemperature,segment.Pressure);
+                segment.N2MolEq = Math.Min(totalN2Moles,NitrSolAq(finalTemperature,segment.Pressure)+NitrSolOil(finalTemperature,segment.Pressure));
                 segment.N2MolGas = totalN2Moles - segment.N2MolEq;
                 segment.SpecificVolGas = VolumeGas(segment.N2MolGas, segment.Pressure, finalTemperature);
                 segment.Density = 1 / (thermalExpansionCorrectedSpecificVolume + segment.SpecificVolGas);
