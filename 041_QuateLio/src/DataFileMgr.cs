@@ -402,7 +402,8 @@ namespace QuateLio
             Stream f = e.Open();
             f.CopyTo(ms);
             ms.Position = 0;
-            return new System.Drawing.Bitmap(ms);
+            using (var bmp = new System.Drawing.Bitmap(ms))
+              return new System.Drawing.Bitmap(bmp);
           }
         }
       }
@@ -481,7 +482,7 @@ namespace QuateLio
     {
       try
       {
-        using (FileStream zipToOpen = new FileStream(filename, FileMode.Open))
+        using (FileStream zipToOpen = new FileStream(filename, FileMode.Open, FileAccess.Read))
         {
           using (ZipArchive z = new ZipArchive(zipToOpen, ZipArchiveMode.Read))
           {
