@@ -184,7 +184,7 @@ namespace Calnoza.WinForms
         // Any failure while restoring is ignored. The finally still adds the item, so its current
         // value is saved on the next Save.
         if (PreferenceMgr.UserData.DoesPathExist(_PrefRoot + "/" + path))
-          ReflectUtils.SetFieldValue(target, property, PreferenceMgr.UserData.NavigatePath(_PrefRoot + "/" + path).Value, null);
+          ReflectUtils.SetFieldValue(target, field, PreferenceMgr.UserData.NavigatePath(_PrefRoot + "/" + path).Value, null);
       }
       catch
       {
