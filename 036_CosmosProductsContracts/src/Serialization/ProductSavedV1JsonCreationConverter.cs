@@ -42,7 +42,7 @@ namespace Cosmos.Products.Contracts.Serialization
             if (jObject == null)
                 throw new ArgumentNullException("jObject");
 
-            var typeValue = jObject["type"];
+            var typeValue = jObject.GetValue("type", StringComparison.OrdinalIgnoreCase);
             // An event without a type field fails the read; only an unparseable type value falls
             // back to the unknown event.
             if (typeValue == null)
