@@ -219,10 +219,10 @@ namespace Galmevo.SPTunnels.Entities
         public override void GetFloorHoles(double DesiredSpacing, double OffsetFromSides, double OffsetFromFloor,
             double LookDownAngle, bool SpacingAtToe, double HoleLength, List<PolarVector> aCol, out double AchievedSpacing)
         {
-            // With spacing measured at the toe, each end hole is pushed out sideways by its toe
-            // displacement along a 45 degree lookout. That displacement is
-            // HoleLength·tan(LookDownAngle)/√2.
-            double offsetBack = SpacingAtToe ? HoleLength * Math.Sin(LookDownAngle) / Math.Cos(LookDownAngle) / Math.Sqrt(2) : 0;
+            // With spacing measured at the toe and holes near the floor (offset under 0.5), each end
+            // hole is pushed out sideways by its toe displacement along a 45 degree lookout. That
+            // displacement is HoleLength·tan(LookDownAngle)/√2.
+            double offsetBack = (SpacingAtToe && OffsetFromFloor < 0.5) ? HoleLength * Math.Sin(LookDownAngle) / Math.Cos(LookDownAngle) / Math.Sqrt(2) : 0;
             double floatProfileWidth = (_Width - OffsetFromSides * 2 + 2 * offsetBack);
             // Rounds to the nearest count, then takes one more if that lands closer to the desired
             // spacing. A zero count would make the spacing infinite.
