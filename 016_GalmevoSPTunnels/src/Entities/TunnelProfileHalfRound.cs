@@ -255,9 +255,9 @@ namespace Galmevo.SPTunnels.Entities
 		public override void GetFloorHoles(double DesiredSpacing, double OffsetFromSides, double OffsetFromFloor, 
             double LookDownAngle, bool SpacingAtToe, double HoleLength, List<PolarVector> aCol, out double AchievedSpacing)
         {
-			//Adjust spacing to accomodate toe spacing if required
+			//Adjust spacing to accomodate toe spacing if required (end holes near the floor only)
 			double offsetTheta;
-			if (SpacingAtToe)
+			if (SpacingAtToe && OffsetFromFloor < 0.5)
 			{
 				offsetTheta = HoleLength * Math.Sin(LookDownAngle) / Math.Cos(LookDownAngle) / Math.Sqrt(2.0);
 			}
