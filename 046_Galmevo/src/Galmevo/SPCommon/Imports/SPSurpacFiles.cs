@@ -35,8 +35,8 @@ namespace Galmevo.SPCommon.Imports
         PolylineClass pl = new PolylineClass();
         // A string whose first and last points lie within 0.01 of each other is treated as closed,
         // and the repeated end point is dropped so the closed polyline does not hold a duplicate
-        // vertex. A string with a single point always matches and becomes closed.
-        if (T3DVector.Distance3D(s._Points[0], s._Points[s._Points.Count - 1]) < 0.01)
+        // vertex. A string with a single point stays an open polyline.
+        if (s._Points.Count > 1 && T3DVector.Distance3D(s._Points[0], s._Points[s._Points.Count - 1]) < 0.01)
         {
           pl.PolylineType = PolylineClassType.Polygon;
           s._Points.RemoveAt(s._Points.Count - 1);
