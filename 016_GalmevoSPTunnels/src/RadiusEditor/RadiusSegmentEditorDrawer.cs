@@ -99,11 +99,15 @@ namespace Galmevo.SPTunnels.RadiusEditor
 
         public int Selected(double x, double y)
         {
+            if (_Model == null || _Model.Extent == null)
+                return -1;
             return _Model.SelectedSegment(TranslateXToWorld(x), TranslateYToWorld(y));
         }
 
         public void Draw(Graphics g)
         {
+            if (_Model == null || _Model.Extent == null)
+                return;
             using (Pen p = new Pen(Brushes.Gray))
             {
                 double arg0 = TranslateXToWorld(0);
