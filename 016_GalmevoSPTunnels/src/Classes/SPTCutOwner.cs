@@ -1748,10 +1748,13 @@ namespace Galmevo.SPTunnels.Classes
             // The offset is passed as -distance, so a positive distance grows the polygon outward.
             EVGeometricAlgor.FindPolygonByOffset(newPoly.CoordsList, newPoint, -distance);
 
-            // The method returns here with the transaction still open, and with any clone already
-            // added.
+            // With fewer than three points the method returns here; aborting the undo transaction
+            // also takes back any clone already added.
             if (newPoint.Count < 3)
+            {
+                UndoManager.AbortTransaction();
                 return;
+            }
 
             // recalculate elevations...
             // Keep the same plane as the original polygon
