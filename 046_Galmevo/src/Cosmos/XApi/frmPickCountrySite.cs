@@ -33,6 +33,7 @@ namespace Cosmos.XApi
         private bool _UseCountry;
         private bool _Updating = true;
         private bool AsyncFormCloseHack = true;
+        private bool _ClosingActionsRunning;
         private SiteList _Sites;
         private Site _Site;
 
@@ -150,9 +151,19 @@ namespace Cosmos.XApi
             if (!string.IsNullOrEmpty(_SelectedCountryCode))
                 cbxCountries.SelectedIndex = ListItemHelperBase<string, string>.FindInList(cbxCountries.Properties.Items, _SelectedCountryCode);
 
-            await FillSites();
+            try
+            {
+                await FillSites();
+            }
+            catch (Exception ex)
+            {
+                if (splashScreenManager.IsSplashFormVisible)
+                    splashScreenManager.CloseWaitForm();
+                CosmosHandleException.HandleException(ex, true, ExceptionSource, this);
+            }
 
-            splashScreenManager.CloseWaitForm();
+            if (splashScreenManager.IsSplashFormVisible)
+                splashScreenManager.CloseWaitForm();
 
             UpdateEnabled();
 
@@ -405,6 +416,12 @@ namespace Cosmos.XApi
 
         private async void frmPickCountrySite_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (_ClosingActionsRunning)
+            {
+                e.Cancel = true;
+                return;
+            }
+
             if (DialogResult == DialogResult.OK)
             {
                 // A site choice needs a site ID and a country choice needs a code; if either is
@@ -425,12 +442,14 @@ namespace Cosmos.XApi
 
                     try
                     {
+                        _ClosingActionsRunning = true;
                         LockUserUI();
                         await FormCloseActions();
                     }
                     finally
                     {
                         AsyncFormCloseHack = false;
+                        _ClosingActionsRunning = false;
                         DialogResult = DialogResult.OK;
                         Close();
                     }
