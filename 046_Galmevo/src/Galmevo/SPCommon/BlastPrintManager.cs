@@ -169,7 +169,7 @@ namespace Galmevo.SPCommon
                                 // Convert to black and white if required
                                 if (_BlastDesignPanel.BlackAndWhite)
                                 {
-                                    logo1 = ConvertToGreyScale(logo1);
+                                    using (Bitmap colour1 = logo1) { logo1 = ConvertToGreyScale(colour1); }
                                 }
 
                                 // Width follows the aspect ratio at the fixed height; for example,
@@ -178,6 +178,7 @@ namespace Galmevo.SPCommon
                                 // hoffset moves the second logo and the scale text to the right of
                                 // whatever has already been drawn.
                                 hoffset += _LogoHeight * logo1.Width / logo1.Height;
+                                logo1.Dispose();
                             }
                             catch
                             {
@@ -194,13 +195,14 @@ namespace Galmevo.SPCommon
                                 // Convert to black and white if required
                                 if (_BlastDesignPanel.BlackAndWhite)
                                 {
-                                    logo2 = ConvertToGreyScale(logo2);
+                                    using (Bitmap colour2 = logo2) { logo2 = ConvertToGreyScale(colour2); }
                                 }
 
                                 // The second logo starts where the first ends, or at the left edge
                                 // when the first was skipped.
                                 gr.DrawImage(logo2, new RectangleF(rect.Left + hoffset + 2, rect.Bottom - _LogoHeight - 1, _LogoHeight * logo2.Width / logo2.Height, _LogoHeight));
                                 hoffset += _LogoHeight * logo2.Width / logo2.Height;
+                                logo2.Dispose();
                             }
                             catch
                             {
