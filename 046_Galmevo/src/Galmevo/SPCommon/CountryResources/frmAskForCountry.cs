@@ -17,8 +17,7 @@ namespace Galmevo.SPCommon.CountryResources
         /// </summary>
         string _CountryCode;
         /// <summary>
-        /// Stays false until the combo box reports a selection, and OK is disabled until then, so
-        /// the OK branch of FormClosing always has a selected item.
+        /// Stays false until the combo box reports a selection, and OK is disabled until then.
         /// </summary>
         bool codeOK = false;
         bool _TransCheck = false;
@@ -87,8 +86,15 @@ namespace Galmevo.SPCommon.CountryResources
             //  if ok button, then check that we are going to proceed and if so save prefs
             if (this.DialogResult == DialogResult.OK)
             {
-                // The cast relies on OK being enabled only after a selection has been made.
-                _CountryCode = (cbxCountries.SelectedItem as ListItemHelper<Country>).Payload.ThreeLetterCode;
+                // Text typed over the selection leaves no list item selected; the dialog then
+                // stays open.
+                var item = cbxCountries.SelectedItem as ListItemHelper<Country>;
+                if (item == null)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                _CountryCode = item.Payload.ThreeLetterCode;
                 AppUtils.LogInfo("Ask for country selected: " + _CountryCode);
             }
             else
