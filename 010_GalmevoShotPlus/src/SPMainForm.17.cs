@@ -433,7 +433,7 @@ namespace Galmevo.ShotPlus
 			}
 			catch (Exception ex)
 			{
-				CosmosHandleException.HandleException(ex, true, "EditActualLoading", this, null, _Project.BlastHeader.CosmosSettings.SiteName, null, _Project.BlastHeader.CosmosSettings.PlanName);
+				CosmosHandleException.HandleException(ex, true, "EditActualLoading", this, null, _Project.BlastHeader.CosmosSettings?.SiteName, null, _Project.BlastHeader.CosmosSettings?.PlanName);
 
 				XtraMessageBox.Show(this, StrResources.stUnableToLogin, StrResources.stBlastIQEditLoading, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
@@ -648,7 +648,7 @@ namespace Galmevo.ShotPlus
 			}
 			catch (Exception ex)
 			{
-				CosmosHandleException.HandleException(ex, true, "EditActualLoading", this, null, _Project.BlastHeader.CosmosSettings.SiteName, null, _Project.BlastHeader.CosmosSettings.PlanName);
+				CosmosHandleException.HandleException(ex, true, "EditActualLoading", this, null, _Project.BlastHeader.CosmosSettings?.SiteName, null, _Project.BlastHeader.CosmosSettings?.PlanName);
 
 				XtraMessageBox.Show(this, StrResources.stUnableToLogin, StrResources.stBlastIQEditLoading, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
