@@ -218,7 +218,8 @@ namespace Galmevo.ShotPlus
 			// The bounds tool is created once and keeps the project it was created with.
 			if (_BlastBoundsTool == null)
 				_BlastBoundsTool = new frmMakeBlastBounds(_Project);
-			_BlastBoundsTool.Show(this);
+			if (!_BlastBoundsTool.Visible)
+				_BlastBoundsTool.Show(this);
 		}
 
 		#endregion
