@@ -600,7 +600,8 @@ namespace Galmevo.ShotPlus
 				_ClearActualsDlg = new frmClearActualOptionsDlg(this, _Project);
 			}
 
-			_ClearActualsDlg.Show(this);
+			if (!_ClearActualsDlg.Visible)
+				_ClearActualsDlg.Show(this);
 		}
 
 		private void mnuCalculations_Popup(object sender, EventArgs e)
