@@ -40,7 +40,11 @@ namespace Galmevo.SHOTPlusUG
     {
         private void MnuCalculationsProjectCosts_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            // Unlike the EBS windows, _Project is not checked for null here.
+            if (_Project == null)
+            {
+                return;
+            }
+
             if (_ProjectCostsWindow == null)
             {
                 _ProjectCostsWindow = new frmProjectCosts { Owner = this, DataOwner = _Project };
