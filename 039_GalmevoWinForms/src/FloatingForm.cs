@@ -18,8 +18,8 @@ namespace Galmevo.WinForms
 		
 		protected System.Windows.Forms.Control _ParentControl;
 		/// <summary>
-		/// Parent client area in screen coordinates. It is refreshed only by the ParentControl
-		/// setter and ResizeParent, and drags are clipped to it.
+		/// Parent client area in screen coordinates. It is refreshed by the ParentControl setter,
+		/// ResizeParent and MoveParent, and drags are clipped to it.
 		/// </summary>
 		protected System.Drawing.Rectangle _RectangleLimit;
 		/// <summary>
@@ -125,6 +125,7 @@ namespace Galmevo.WinForms
 			{
 				// Re-places the form at its stored offset after the parent moves, then pulls it
 				// back inside.
+				_RectangleLimit = _ParentControl.RectangleToScreen( _ParentControl.ClientRectangle);
 				Location = _ParentControl.PointToScreen( _ParentOffset);
 				CheckWithinParent();
 			}
@@ -226,10 +227,11 @@ namespace Galmevo.WinForms
 		private void FloatingForm_MouseUp(object sender, MouseEventArgs e)
 		{
 			_Dragging = false;
-			// Also runs for non-left buttons. MoveChild then records the position relative to the
-			// parent.
+			// Also runs for non-left buttons. With a parent set, MoveChild then records the position
+			// relative to the parent.
 			Cursor.Clip = new Rectangle(); // clear clipping
-			MoveChild();
+			if( _ParentControl != null)
+				MoveChild();
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
