@@ -410,6 +410,10 @@ namespace Calnoza.WinForms
                                 {
                                     // Propagated from target
                                 }
+                                catch ( Exception )
+                                {
+                                    // Any other exception from the target; the thread keeps running
+                                }
                             }
                             else
                             {
