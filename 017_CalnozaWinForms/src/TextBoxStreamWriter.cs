@@ -95,7 +95,7 @@ namespace Calnoza.WinForms
       {
         string output = value.ToString();
         // TextWriter sends Write(string) and its other inherited overloads through here one
-        // character at a time, so each character costs its own Invoke and DoEvents.
+        // character at a time, so each character costs its own Invoke and repaint.
         if (value == '\n')
         {
           output += _indent;
@@ -113,7 +113,7 @@ namespace Calnoza.WinForms
       }
 
       // Attempt to make it more responsive during heavy tasks
-      Application.DoEvents();
+      if (_output != null && !_output.InvokeRequired) _output.Update();
     }
 
     /// <summary>
