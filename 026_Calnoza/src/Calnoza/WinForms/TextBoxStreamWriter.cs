@@ -22,8 +22,7 @@ namespace Calnoza.WinForms
         }
 
         /// <summary>
-        /// Uses the first TextBox directly inside the control. If there is none, writes are dropped
-        /// but DoEvents still runs.
+        /// Uses the first TextBox directly inside the control. If there is none, writes are dropped.
         /// </summary>
         public TextBoxStreamWriter( Control memoEdit )
         {
@@ -83,13 +82,13 @@ namespace Calnoza.WinForms
                     appendTextDelegate();
                 }
             }
-            // Pumps the message queue so the box repaints during long synchronous output.
-            Application.DoEvents();
+            // Repaints the box during long synchronous output.
+            if ( _output != null && !_output.InvokeRequired ) _output.Update();
         }
 
         /// <summary>
         /// Inherited Write(string) and Write(char[]) overloads arrive here one character at a time,
-        /// so each character is marshalled and pumped separately.
+        /// so each character is marshalled and repainted separately.
         /// </summary>
         public override void Write( char value )
         {
@@ -114,7 +113,7 @@ namespace Calnoza.WinForms
                     appendTextDelegate();
                 }
             }
-            Application.DoEvents();
+            if ( _output != null && !_output.InvokeRequired ) _output.Update();
         }
 
         public override Encoding Encoding
