@@ -176,7 +176,7 @@ namespace Galmevo.EVLibrary
         /// </summary>
         protected override void mnuClose_Click(object sender, EventArgs e)
         {
-            AddEntity();
+            if (_Active) AddEntity();
             _Active = false;
 
             _Manager.CloseTool(this);
