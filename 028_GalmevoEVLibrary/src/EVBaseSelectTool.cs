@@ -264,7 +264,8 @@ namespace Galmevo.EVLibrary
             // Any existing box is discarded so only one info box exists at a time.
             if (_InfoBox != null)
             {
-                _InfoBox.Hide();
+                _InfoBox.Close();
+                _InfoBox.Dispose();
                 _InfoBox = null;
             }
 
