@@ -223,9 +223,10 @@ namespace Galmevo.EVLibrary
 			if (dist >= LineLength()) return new T3DVector(_Points[_Points.Count - 2]);
 
 			double l = dist;
-			for (int i = 0; i < _Points.Count - 1; i++)
+			int segCount = _Closed ? _Points.Count : _Points.Count - 1;
+			for (int i = 0; i < segCount; i++)
 			{
-				double segLenLeft = T3DVector.Distance3D(_Points[i], _Points[i + 1]);
+				double segLenLeft = T3DVector.Distance3D(_Points[i], _Points[(i + 1) % _Points.Count]);
 				if (l < segLenLeft)
 				{
 					return new T3DVector(_Points[i]);
