@@ -214,10 +214,10 @@ namespace Galmevo.EVLibrary
 		private void UpdateGripLocations()
 		{
 			_StoredGrips.Clear();
-			_StoredGrips.AddRange(GetGripLocations(NumberVertices(), _Coords, _Normal, _StartAngle, _EndAngle, _Radius));
+			_StoredGrips.AddRange(GetGripLocations(NumberVertices(), _Coords, _Normal, _StartAngle, _EndAngle, _Radius, _IsComplete));
 		}
 
-		public static List<T3DVector> GetGripLocations(int numberVertices, T3DVector centre, T3DVector normal, double startAngle, double endAngle, double radius)
+		public static List<T3DVector> GetGripLocations(int numberVertices, T3DVector centre, T3DVector normal, double startAngle, double endAngle, double radius, bool isComplete)
 		{
 			// This wraps an arc that crosses zero so the sweep stays positive. For example, start
 			// 3π/2 and end π/2 becomes an end of 5π/2, a sweep of π.
@@ -234,11 +234,12 @@ namespace Galmevo.EVLibrary
 			p.FindTwoOrthogonalVectors(out d1, out d2);
 
 			List<T3DVector> grips = new List<T3DVector>();
+			// A full circle divides by the vertex count so it does not repeat its first point; an
+			// arc divides by one step fewer so its last point lands on the end angle.
+			double steps = isComplete ? numberVertices : Math.Max(1, numberVertices - 1);
 			for (int i = 0; i < numberVertices; i++)
 			{
-				// The step divides by the vertex count, so the end angle itself is never emitted.
-				// For a full circle the last point then stops one step short of the first.
-				double angle = startAngle + i * (endAngle - startAngle) / (double)numberVertices;
+				double angle = startAngle + i * (endAngle - startAngle) / steps;
 				grips.Add(centre + radius * (Math.Cos(angle) * d1 + Math.Sin(angle) * d2));
 			}
 
@@ -349,10 +350,8 @@ namespace Galmevo.EVLibrary
 		{
 			yield return _Coords; // the centre
 
-			// This assumes NumberVertices still matches the stored grip count. That holds after
-			// each UpdateGripLocations, but setting StartAngle or EndAngle directly does not
-			// rebuild the grips.
-			int numberVertices = NumberVertices();
+			// The count is read from _StoredGrips, so the loop stays within the stored grips.
+			int numberVertices = _StoredGrips.Count;
 			for (int i = 0; i < numberVertices; i++)
 			{
 				T3DVector vec = _StoredGrips[i];
@@ -431,9 +430,16 @@ namespace Galmevo.EVLibrary
 			{
 				aPen.DashStyle = EVOpenGLControl.DashStyleFromLayerLineStyle(_Layer.LineStyle);
 				aPen.Width = (float)_Layer.LineWeight;
-				// The circle is printed as a closed polygon through the stored sample points, so
-				// its smoothness follows NumberVertices.
-				gr.DrawPolygon(aPen, _StoredGrips.Select(x => viewport.WorldToRect(x, rect)).ToArray());
+				// A full circle is printed as a closed polygon through the stored sample points and
+				// an arc as an open line, so its smoothness follows NumberVertices.
+				Point[] points = _StoredGrips.Select(x => viewport.WorldToRect(x, rect)).ToArray();
+				if (points.Length > 1)
+				{
+					if (_IsComplete)
+						gr.DrawPolygon(aPen, points);
+					else
+						gr.DrawLines(aPen, points);
+				}
 				if (_CentreCross)
 				{
 					// The centre cross is always solid, whatever line style the layer uses.
