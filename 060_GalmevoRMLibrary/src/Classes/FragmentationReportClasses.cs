@@ -54,19 +54,19 @@ namespace Galmevo.RMLibrary.Classes
 		public double SwebrecUndulation
 		{
 			get { return _SwebrecUndulation; }
-			set { _SwebrecUndulation = value; }
+			set { _SwebrecUndulation = value; _Results = null; }
 		}
 
 		public double SwebrecX50
 		{
 			get { return _SwebrecX50; }
-			set { _SwebrecX50 = value; }
+			set { _SwebrecX50 = value; _Results = null; }
 		}
 
 		public double SwebrecXMax
 		{
 			get { return _SwebrecXMax; }
-			set { _SwebrecXMax = value; }
+			set { _SwebrecXMax = value; _Results = null; }
 		}
 
 		public virtual List<FragmentationPercentItem> Results
@@ -206,9 +206,10 @@ namespace Galmevo.RMLibrary.Classes
 				++id;
 			}
 
-			// Because gap never exceeds 10, this is always true after the loop. It adds a closing
-			// point at swFitMax - 1, with an Id one past the last.
-			if (mesh < (swFitMax + 10))
+			// Because gap never exceeds 10, the first test is always true after the loop. It adds a
+			// closing point at swFitMax - 1, with an Id one past the last, unless that point would
+			// not lie above the last mesh.
+			if (mesh < (swFitMax + 10) && (result.Count == 0 || (swFitMax - 1.0) * 10 > result[result.Count - 1].MeshSize))
 			{
 				mesh = swFitMax - 1.0;
 				double passing = 100.0 / (1 + Math.Pow((Math.Log(swFitMax / mesh) / logArg), swB));
