@@ -58,7 +58,7 @@ namespace Galmevo.RMLibrary.Classes
             // null rather than throwing, so callers must check for null.
             try
             {
-                using (Stream fs = new FileStream(filename, FileMode.Open))
+                using (Stream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     var mgr = new RMResourceCostMgr();
                     mgr.LoadFromStream(fs);
