@@ -169,6 +169,7 @@ namespace Galmevo.RMLibrary
 				if (Items[j].Name.ToUpper().Contains("STEMMING"))
 				{
 					Items.RemoveAt(j);
+					j--;
 				}
 				else
 				{
