@@ -1,6 +1,7 @@
 #region Using directives
 
 using System;
+using System.Globalization;
 using System.Xml;
 using Galmevo.IREDES;
 
@@ -36,7 +37,7 @@ namespace Galmevo.SPTunnels.Classes
             // rounding of double formatting.
             target.AppendChild(IredesHelpers.CreateElementWithText(doc, "DelayTime", Namespaces.IR, DelayTime.ToString("F0")));
             // Depth keeps two decimals, so 3.456 is written as "3.46".
-            target.AppendChild(IredesHelpers.CreateElementWithText(doc, "DepthM", Namespaces.IR, DepthM.ToString("F2")));
+            target.AppendChild(IredesHelpers.CreateElementWithText(doc, "DepthM", Namespaces.IR, DepthM.ToString("F2", CultureInfo.InvariantCulture)));
         }
 
         #endregion
