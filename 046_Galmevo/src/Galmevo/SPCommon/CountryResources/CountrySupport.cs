@@ -313,6 +313,8 @@ namespace Galmevo.SPCommon.CountryResources
         {
             var list = new List<CachedCountryItem>();
             var folderName = GetProductCacheFolderName();
+            if (!Directory.Exists(folderName))
+                return list.ToArray();
             //  find all files
             foreach(var newFile in Directory.GetFiles(folderName, "*."+PRODUCT_FILE_EXT))
             {
