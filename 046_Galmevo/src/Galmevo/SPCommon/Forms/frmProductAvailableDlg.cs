@@ -680,10 +680,9 @@ namespace Galmevo.SPCommon.Forms
                 {
                     string deletedMsg = record.IsDeleted ? $" ({StrResources.stDeleted})" : string.Empty;
                     nodeModuleHdr = treeList1.AppendNode(new object[] { string.Format("{0}{1}", record.Name, MultiLingualSite(record.SiteName) + deletedMsg), splGrid.Length == 1 ? grid : null }, _PrimersRoot, CheckState.Indeterminate);
-                    // Primer headers get the GRID as Tag immediately. For multi-part products the
-                    // header's Tag is still set, so SetList also reads the header's tick as an
-                    // item of its own.
-                    nodeModuleHdr.Tag = grid;
+                    // Primer headers get the GRID as Tag immediately only for a single product; for
+                    // multi-part products the header stays untagged, so SetList reads the packs.
+                    nodeModuleHdr.Tag = splGrid.Length == 1 ? grid : null;
 
                     if (nodeModuleOldDet != null && nodeModuleOldDet.HasChildren)
                     {
@@ -1167,7 +1166,7 @@ namespace Galmevo.SPCommon.Forms
                     catch (Exception ex)
                     {
                         CosmosHandleException.HandleException(ex, true, "RefreshProucts", this,
-                           siteName: _Blast.BlastHeader.CosmosSettings.SiteName, planName: _Blast.BlastHeader.CosmosSettings.PlanName);
+                           siteName: _Blast.BlastHeader.CosmosSettings?.SiteName, planName: _Blast.BlastHeader.CosmosSettings?.PlanName);
                         XtraMessageBox.Show(this, StrResources.stUnableToLogin, StrResources.stCosmosProducts, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         // The inner finally blocks are skipped by this return, but the outer
                         // finally still turns the buttons back on.
@@ -1293,8 +1292,8 @@ namespace Galmevo.SPCommon.Forms
         }
         /// <summary>
         /// Every tagged node that is unticked becomes an exclusion; nodes with no Tag are ignored,
-        /// such as category roots and the headers of multi-part initiation, explosive and stemming
-        /// products. The manager's list is replaced, not added to.
+        /// such as category roots and the headers of multi-part initiation, explosive, stemming and
+        /// booster products. The manager's list is replaced, not added to.
         /// </summary>
         private void SetList()
         {
