@@ -1037,6 +1037,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 
 				Int32 colorIndex = 256;
 
+				Double offsetX = _BaseX, offsetY = _BaseY, offsetZ = _BaseZ;
 				do
 				{
 					GetDXFGroup(out igroup, out Value);
@@ -1078,7 +1079,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 
 				if ((entityLayer != null) && codeXset && codeYset && codeZset)
 				{
-					var point = new T3DVector(pointX + _BaseX, pointY + _BaseY, pointZ + _BaseZ);
+					var point = new T3DVector(pointX + offsetX, pointY + offsetY, pointZ + offsetZ);
 
 					// Points rejected by the filter are not counted.
 					if ((_PointFilter == null) || _PointFilter(point))
@@ -1120,6 +1121,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 
 				Int32 colorIndex = 256;
 
+				Double offsetX = _BaseX, offsetY = _BaseY, offsetZ = _BaseZ;
 				Set<CodesToRead> codes = new Set<CodesToRead>();
 
 				do
@@ -1191,7 +1193,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 						aMatrix.ApplyTo(circle.Coords);
 					}
 					//' and then to actual dwg coords
-					circle.Coords.AddOffset(_BaseX, _BaseY, _BaseZ);
+					circle.Coords.AddOffset(offsetX, offsetY, offsetZ);
 					circle.UpdateLocation();
 
 					// A colour of 256 means by layer and leaves the layer colour in effect.
@@ -1227,6 +1229,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 
 				Int32 colorIndex = 256;
 
+				Double offsetX = _BaseX, offsetY = _BaseY, offsetZ = _BaseZ;
 				Set<CodesToRead> codes = new Set<CodesToRead>();
 				do
 				{
@@ -1324,7 +1327,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 						aMatrix.ApplyTo(circle.Coords);
 					}
 					//' and then to actual dwg coords
-					circle.Coords.AddOffset(_BaseX, _BaseY, _BaseZ);
+					circle.Coords.AddOffset(offsetX, offsetY, offsetZ);
 					circle.UpdateLocation();
 
 					if (colorIndex != 256 && colorIndex >= 0)
@@ -1660,7 +1663,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 							{
 								if (codes.Contains(CodesToRead.Xcode) && codes.Contains(CodesToRead.Ycode) && codes.Contains(CodesToRead.Zcode))
 								{
-									polyMesh.Add(new T3DVector(pointX, pointY, pointZ));
+									polyMesh.Add(new T3DVector(pointX + _BaseX, pointY + _BaseY, pointZ + _BaseZ));
 									_NewPoints++;
 								}
 							}
@@ -1745,6 +1748,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 				Boolean skipPoints = false;
 				Int32 colorIndex = 256;
 
+				Double offsetX = _BaseX, offsetY = _BaseY, offsetZ = _BaseZ;
 				Set<CodesToRead> codes = new Set<CodesToRead>();
 
 				do
@@ -1841,7 +1845,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 					}
 					foreach (var coords in poly.CoordsList)
 					{
-						coords.AddOffset(_BaseX, _BaseY, _BaseZ);
+						coords.AddOffset(offsetX, offsetY, offsetZ);
 					}
 					if (colorIndex != 256)
 					{
@@ -1877,6 +1881,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 				String text = "";
 				Double RotationAngle = 0.0;
 				Int32 colorIndex = 256;
+				Double offsetX = _BaseX, offsetY = _BaseY, offsetZ = _BaseZ;
 				Set<CodesToRead> codes = new Set<CodesToRead>();
 				do
 				{
@@ -1957,7 +1962,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 						aMatrix.ApplyTo(newText.Coords);
 					}
 					//And the offset coordinates.
-					newText.Coords.AddOffset(_BaseX, _BaseY, _BaseZ);
+					newText.Coords.AddOffset(offsetX, offsetY, offsetZ);
 
 					newText.Layer = entityLayer;
 					newText.Text = ParseText(text);
@@ -2083,6 +2088,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 				Double X4 = 0.0;
 				Double Y4 = 0.0;
 				Double Z4 = 0.0;
+				Double offsetX = _BaseX, offsetY = _BaseY, offsetZ = _BaseZ;
 				Set<CodesToRead> codes = new Set<CodesToRead>();
 				do
 				{
@@ -2174,9 +2180,9 @@ namespace Galmevo.SPCommon.Imports.DXF
 					// A 3D face is stored as a closed polyline on its layer, not as a surface
 					// face.
 					EVPolyline poly = new EVPolyline(true);
-					poly.CoordsList.Add(new T3DVector(X + _BaseX, Y + _BaseY, Z + _BaseZ));
-					poly.CoordsList.Add(new T3DVector(X2 + _BaseX, Y2 + _BaseY, Z2 + _BaseZ));
-					poly.CoordsList.Add(new T3DVector(X3 + _BaseX, Y3 + _BaseY, Z3 + _BaseZ));
+					poly.CoordsList.Add(new T3DVector(X + offsetX, Y + offsetY, Z + offsetZ));
+					poly.CoordsList.Add(new T3DVector(X2 + offsetX, Y2 + offsetY, Z2 + offsetZ));
+					poly.CoordsList.Add(new T3DVector(X3 + offsetX, Y3 + offsetY, Z3 + offsetZ));
 					// only add the fourth vertex (only if different) making sure that it has at least 3 points (cannot make a polygon matter what)
 					if (codes.Contains(CodesToRead.Xcode4) && codes.Contains(CodesToRead.Ycode4) && codes.Contains(CodesToRead.Zcode4))
 					{
@@ -2184,7 +2190,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 						// every axis, so triangles stored with a repeated corner stay three-sided.
 						if (Math.Abs(X4 - X) > .001 || Math.Abs(Y4 - Y) > .001 || Math.Abs(Z4 - Z) > .001)
 						{
-							poly.CoordsList.Add(new T3DVector(X4 + _BaseX, Y4 + _BaseY, Z4 + _BaseZ));
+							poly.CoordsList.Add(new T3DVector(X4 + offsetX, Y4 + offsetY, Z4 + offsetZ));
 						}
 					}
 					if (!_LayerLines.ContainsKey(entityLayer.Name))
