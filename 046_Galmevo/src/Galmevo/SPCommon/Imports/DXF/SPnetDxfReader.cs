@@ -304,12 +304,12 @@ namespace Galmevo.SPCommon.Imports.DXF
       {
         if (face.Length == 3)
         {
-          tris.Add(new EVMeshTriRef(face[0] - 1, face[1] - 1, face[2] - 1));
+          tris.Add(new EVMeshTriRef(face[0], face[1], face[2]));
         }
         else if (face.Length == 4)
         {
-          tris.Add(new EVMeshTriRef(face[0] - 1, face[1] - 1, face[2] - 1));
-          tris.Add(new EVMeshTriRef(face[0] - 1, face[2] - 1, face[3] - 1));
+          tris.Add(new EVMeshTriRef(face[0], face[1], face[2]));
+          tris.Add(new EVMeshTriRef(face[0], face[2], face[3]));
         }
       }
       var entity = new EVConnectedMesh(vertices, tris);
