@@ -214,9 +214,10 @@ namespace Galmevo.SPCommon.Imports
 
 			int strNo;
 			double XCoord, YCoord, ZCoord;
-			// Any record whose string number or coordinates do not parse stops the import with an
-			// error message; a record shorter than a template column index throws instead.
-			if ((!int.TryParse(splitStr[0], out strNo)) ||
+			// Any record whose string number or coordinates do not parse, or that is shorter than a
+			// template column index, stops the import with an error message.
+			if ((splitStr.Length <= Math.Max(_Template.X, Math.Max(_Template.Y, _Template.Z))) ||
+				 (!int.TryParse(splitStr[0], out strNo)) ||
 				 (!(double.TryParse(splitStr[_Template.X], System.Globalization.NumberStyles.Float, ci, out XCoord))) ||
 				 (!(double.TryParse(splitStr[_Template.Y], System.Globalization.NumberStyles.Float, ci, out YCoord))) ||
 				 (!(double.TryParse(splitStr[_Template.Z], System.Globalization.NumberStyles.Float, ci, out ZCoord))))
@@ -326,7 +327,8 @@ namespace Galmevo.SPCommon.Imports
 
 			int strNo;
 			double XCoord, YCoord, ZCoord;
-			if ((!int.TryParse(splitStr[0], out strNo)) ||
+			if ((splitStr.Length <= Math.Max(_Template.X, Math.Max(_Template.Y, _Template.Z))) ||
+				 (!int.TryParse(splitStr[0], out strNo)) ||
 				 (!(double.TryParse(splitStr[_Template.X], System.Globalization.NumberStyles.Float, ci, out XCoord))) ||
 				 (!(double.TryParse(splitStr[_Template.Y], System.Globalization.NumberStyles.Float, ci, out YCoord))) ||
 				 (!(double.TryParse(splitStr[_Template.Z], System.Globalization.NumberStyles.Float, ci, out ZCoord))))
