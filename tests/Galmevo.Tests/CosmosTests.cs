@@ -100,6 +100,29 @@ namespace Galmevo.Tests
         }
 
         [Fact]
+        public void FormulaDensityOutsideTheCriticalDiameterRangesTagsTheHoleWithTheVerticalLengthOption()
+        {
+            // The only critical density range is for 0.2 m to 0.3 m holes, so the 0.1 m hole is
+            // outside it, though the 4 m vertical deck keeps within the 20 m vertical limit.
+            var bulk = new DeckProduct
+            {
+                ProductId = BulkId, Type = DeckProductType.Bulk, DensityMode = DensityMode.Calculated,
+                MaxVerticalChargeLength = 20m,
+                CalculatedDensity = new CalculatedDensity
+                {
+                    CriticalDensities = new List<CriticalDensity> { new CriticalDensity { MinDiameter = 0.2m, MaxDiameter = 0.3m, Density = 1.3m } }
+                }
+            };
+            var hole = Hole();
+
+            var weight = BulkProductCalculator.CalculateDeckWeight(hole, bulk, 4m, 1m, new LogicOptions { UseMaxVerticalChargeLengthInsteadOfCriticalDensity = true });
+
+            Assert.Equal(0m, weight);
+            Assert.Contains("invalid_design", hole.Tags);
+            Assert.Contains("invalid_design_product_diameter_out_of_range", hole.Tags);
+        }
+
+        [Fact]
         public void TableDensityIsInterpolatedByDeckHeight()
         {
             var bulk = new DeckProduct
@@ -237,6 +260,36 @@ namespace Galmevo.Tests
             Assert.Equal(BulkId, (Guid)written["Id"]);
             Assert.Equal(1.15m, (decimal)written["Density"]);
             Assert.IsType<UnknownProduct>(unknown);
+        }
+
+        [Fact]
+        public void ProductWrittenByTheDefaultSerializerIsReadBack()
+        {
+            var json = "{\"type\":\"Bulk\",\"id\":\"" + BulkId + "\",\"name\":\"Emulsion 70\",\"density\":1.15}";
+            var written = JsonConvert.SerializeObject(JsonConvert.DeserializeObject<Product>(json, new ProductJsonCreationConverter()));
+
+            var product = JsonConvert.DeserializeObject<Product>(written, new ProductJsonCreationConverter());
+
+            Assert.Equal("Emulsion 70", Assert.IsType<Bulk>(product).Name);
+        }
+
+        [Fact]
+        public void CollarPositionKeepsDotDecimalsUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+
+                var measurement = JsonConvert.DeserializeObject<Cosmos.Holes.Contracts.Post.HoleMeasurementPost>(
+                    "{\"property\":\"Collar\",\"value\":\"[ 1.23456 , -2 , 3.5 ]\"}");
+
+                Assert.Equal("[1.235,-2,3.5]", measurement.Value);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -336,5 +336,32 @@ namespace Galmevo.Tests
             var copy = (EVRotatedDelaunay)face.Clone();
             Assert.True(copy.WorldPoints().Last().Equals(facePts.Last(), 1e-9));
         }
+
+        // A closed square (perimeter 40): 35 m along lies on the closing edge from (0,10) back to
+        // (0,0), 5 m down it, heading south.
+        [Fact]
+        public void ClosedPolylineFindsAPointOnItsClosingEdge()
+        {
+            var square = new EVPolyline(true, new[] { new T3DVector(0, 0, 0), new T3DVector(10, 0, 0), new T3DVector(10, 10, 0), new T3DVector(0, 10, 0) });
+
+            T3DVector p = square.FindPointAlong(35, out double angle);
+
+            Assert.NotNull(p);
+            Assert.True(p.Equals(new T3DVector(0, 5, 0), 1e-9), p.ToString());
+            Assert.Equal(-Math.PI / 2, angle, 9);
+        }
+
+        // An arc as the DXF reader makes it, a quarter turn from 0 to 90 degrees: its points run
+        // from the start angle to the end angle itself.
+        [Fact]
+        public void ArcPointsRunFromItsStartAngleToItsEndAngle()
+        {
+            ILayer layer = new BaseEntityOwner().LayerManager.DefaultLayer;
+            var arc = new CircleClass(new T3DVector(0, 0, 0), new T3DVector(0, 0, 1).Normalized(), 50, layer, 0, Math.PI / 2);
+
+            // The first and last points are a quarter turn apart: 50 * sqrt(2) from each other.
+            Assert.True(arc.GetVertex(0).Equals(new T3DVector(50, 0, 0), 1e-3), arc.GetVertex(0).ToString());
+            Assert.Equal(50 * Math.Sqrt(2), T3DVector.Distance3D(arc.GetVertex(0), arc.GetVertex(arc.VertexCount - 1)), 3);
+        }
 }
 }

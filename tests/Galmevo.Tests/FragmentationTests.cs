@@ -309,5 +309,20 @@ namespace Galmevo.Tests
             Assert.Equal(dry.averageDensity / 1250, dry.expansionFactor, 6);
             Assert.Equal(12 - dry.ungassedCharge, dry.ungassedCollar, 10);
         }
+
+        [Fact]
+        public void DeepLightlyGassedColumnIsNeverDenserThanTheSolidProduct()
+        {
+            // Cup density close to the solid one: below about 13 m all the nitrogen dissolves.
+            DensityHole hole = GassedEmulsionHole(25);
+            hole.CupDensity = 1250;
+            hole.ChargeLength = 40;
+            hole.Radius = 0.1;
+
+            Assert.True(density_functions_net.Lib.Density.ProfileWithoutStemming(hole, false, out var segs));
+
+            Assert.All(segs, s => Assert.InRange(s.Density, 1200, 1300 + 1e-6));
+            Assert.All(segs, s => Assert.InRange(s.N2MolGas, 0, 1));
+        }
     }
 }

@@ -84,6 +84,19 @@ namespace Galmevo.Tests
         }
 
         [Fact]
+        public void AviFileWriterCarriesPartFramesForward()
+        {
+            // Held 0.3 s each at 4 frames a second: 1.2 s of recording gives round(4.8) = 5 frames.
+            string folder = FrameFolder(16, 16, "0.3", "0.6", "0.9", "1.2");
+            string avi = Path.Combine(folder, "out.avi");
+
+            Run("AviFileWriter.exe", "/d:\"" + avi + "\" /f:\"" + folder + "\" /p:4 /c:DIB /q:90", out int exitCode);
+
+            Assert.Equal(0, exitCode);
+            Assert.Equal(5, BitConverter.ToInt32(File.ReadAllBytes(avi), 48));   // total frames
+        }
+
+        [Fact]
         public void AviFileWriterWithoutArgumentsPrintsUsage()
         {
             string output = Run("AviFileWriter.exe", "", out int exitCode);

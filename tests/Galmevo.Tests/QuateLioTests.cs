@@ -220,5 +220,22 @@ namespace Galmevo.Tests
                 CloudServiceFixture.UseTheProgramsConfigurationAgain();
             }
         }
+
+        [Fact]
+        public void WaveHeaderDeclaresTheBytesItHolds()
+        {
+            // Four 16-bit stereo frames: 16 bytes of data
+            var data = new byte[16];
+
+            using (var wave = SoundManager.MakeWave(data, 22050, 16, 2))
+            using (var reader = new BinaryReader(wave))
+            {
+                wave.Position = 4;
+                Assert.Equal(36 + data.Length, reader.ReadInt32());
+                wave.Position = 40;
+                Assert.Equal(data.Length, reader.ReadInt32());
+                Assert.Equal(44 + data.Length, wave.Length);
+            }
+        }
     }
 }

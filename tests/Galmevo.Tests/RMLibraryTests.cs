@@ -31,6 +31,20 @@ namespace Galmevo.Tests
             Assert.True(residStdDev < 1.0);
         }
 
+        // The fragmentation map sets a curve's parameters on a case whose results were read
+        // before; the results then follow the new maximum size, not the old one.
+        [Fact]
+        public void CurveResultsFollowAChangedMaximumSize()
+        {
+            var curve = new FragmentationResultItem(2.5, 150, 1200);
+            Assert.True(curve.MaxMesh > 10000);
+
+            curve.SwebrecXMax = 600;
+
+            Assert.True(curve.MaxMesh <= 6000, curve.MaxMesh.ToString());
+            Assert.All(curve.Results, p => Assert.True(p.MeshSize <= 6000));
+        }
+
         // With fewer than two points there is nothing to fit, and the fit says so.
         [Fact]
         public void CurveFitOfASinglePointFails()

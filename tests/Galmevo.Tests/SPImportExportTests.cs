@@ -161,6 +161,21 @@ namespace Galmevo.Tests
             Assert.Equal(51, lines[0].CoordsList[1].Z, 3);
         }
 
+        // A Surpac string of a single point, such as a spot height, is imported as a one-point
+        // line that keeps its point.
+        [Fact]
+        public void SurpacSpotHeightImportKeepsItsPoint()
+        {
+            NewBlast();
+            string file = TempFile(".str");
+            File.WriteAllLines(file, new[] { "pit,01-Jan-26,,", "0,0.000,0.000,0.000,", "3,200.0,100.0,50.0", "0,0,0,0" });
+            var owner = new SmallEntityOwner();
+            Assert.True(new SPSurpacFiles().ImportFile(file, owner, false, out string error), error);
+            var spot = owner.Entities().OfType<PolylineClass>().Single();
+            Assert.Equal(PolylineClassType.Polyline, spot.PolylineType);
+            Assert.Equal(50, spot.CoordsList.Single().Z, 3);
+        }
+
         // Issue 17: the KML export writes each hole as a placemark named after the hole.
         [Fact]
         public void KmlExportWritesEachHoleAsAPlacemark()
@@ -206,6 +221,30 @@ namespace Galmevo.Tests
             Assert.Equal(7.5, pointBack.Coords.X, 3);
             Assert.Equal(8.25, pointBack.Coords.Y, 3);
             Assert.Equal("CREST", pointBack.Layer.Name.ToUpperInvariant());
+        }
+
+        // Issue 77: in the tunnel DXF import, a circle that is the last entity of a block is placed
+        // at the insert point, though the block's end clears the insert offset while it is read.
+        [Fact]
+        public void TunnelDxfImportPlacesTheLastEntityOfABlockAtTheInsertPoint()
+        {
+            NewBlast();
+            string file = TempFile(".dxf");
+            File.WriteAllLines(file, new[]
+            {
+                "0", "SECTION", "2", "BLOCKS",
+                "0", "BLOCK", "8", "0", "2", "RING", "70", "0", "10", "0.0", "20", "0.0", "30", "0.0",
+                "0", "CIRCLE", "8", "Rings", "10", "5.0", "20", "6.0", "30", "0.0", "40", "2.0",
+                "0", "ENDBLK", "0", "ENDSEC",
+                "0", "SECTION", "2", "ENTITIES",
+                "0", "INSERT", "8", "Rings", "2", "RING", "10", "100.0", "20", "200.0", "30", "0.0",
+                "0", "ENDSEC", "0", "EOF"
+            });
+            var owner = new SmallEntityOwner();
+            Galmevo.SPTunnels.Imports.DXF.SPDxfReader.ReadDXF(file, owner, out int entities, out int points, out int layers, 1d);
+            var circle = owner.Entities().OfType<CircleClass>().Single();
+            Assert.Equal(105, circle.Coords.X, 3);
+            Assert.Equal(206, circle.Coords.Y, 3);
         }
 
         // Issue 18: the design data dialog (the blast's design data pages, registered as the blast

@@ -187,5 +187,29 @@ namespace Galmevo.Tests
             var copied = polygons.Single(p => p != square);
             Assert.Equal(new[] { (3.0, 4.0), (13.0, 4.0), (13.0, 14.0), (3.0, 14.0) }, copied.CoordsList.Select(p => (p.X, p.Y)));
         }
+
+        /// <summary>Heat map data whose values are all the same, 0.3 in every cell.</summary>
+        private class FlatHeatMapData : Galmevo.SPTunnels.Controls.IHeatMapData
+        {
+            public bool ValidData => true;
+            public int NumX => 4;
+            public int NumY => 4;
+            public double GetZ(int i, int j) => 0.3;
+            public double MinZ => 0.3;
+            public double MaxZ => 0.3;
+            public double GetX(int i) => i;
+            public double GetY(int i) => i;
+            public string MissingDataMessage => "";
+        }
+
+        // The scan contour plot's heat map image, as the plot takes it, of a scan whose values are
+        // all equal, in the rainbow colours: it is drawn, in one colour.
+        [Fact]
+        public void HeatMapOfEqualValuesIsDrawnInTheRainbowColours()
+        {
+            using (var heatMap = new Galmevo.SPTunnels.Controls.HeatMapControl())
+            using (Bitmap image = heatMap.GetBitmap(new Size(40, 40), new FlatHeatMapData()))
+                Assert.Equal(image.GetPixel(5, 5), image.GetPixel(30, 30));
+        }
     }
 }

@@ -272,6 +272,114 @@ namespace Galmevo.Tests
             Assert.Equal(102, holes[1].Diameter, 6);
         }
 
+        // An arch roof of radius 5, peak 4 and width 6 has its walls at x = ±3: a point low down
+        // between the wall and the radius is outside the tunnel.
+        [Fact]
+        public void ArchRoofPointPastTheWallIsOutside()
+        {
+            var profile = Galmevo.SPTunnels.Entities.TunnelProfileArchRoof.ValidateAndCreate(5.0, 4.0, 6.0);
+            Assert.True(profile.IsPointInside(2.5, 1.0));
+            Assert.False(profile.IsPointInside(4.0, 1.0));
+        }
+
+        // The curve horseshoe's perimeter holes look outward on both walls: each hole off the
+        // centreline leans towards its own side.
+        [Fact]
+        public void CurveHorseshoePerimeterHolesLookOutwardOnBothWalls()
+        {
+            var profile = Galmevo.SPTunnels.Entities.TunnelProfileCurveHorseshoe.ValidateAndCreate(5.0, 2.0, 4.0, 4.0, 4.0);
+            var holes = new System.Collections.Generic.List<Galmevo.EVLibrary.PolarVector>();
+            profile.GetPerimeterHoles(0.8, 0.2, 0.5, 0.0, 0.1, 0.1, false, 0.0, holes, out double spacing);
+
+            Assert.Contains(holes, h => h.StartPt.X < -0.01);
+            Assert.Contains(holes, h => h.StartPt.X > 0.01);
+            foreach (var hole in System.Linq.Enumerable.Where(holes, h => Math.Abs(h.StartPt.X) > 0.01))
+                Assert.Equal(Math.Sign(hole.StartPt.X), Math.Sign(hole.a));
+        }
+
+        // Cloning a tunnel scan entity, as undo and copy do, gives a new entity with its own copy
+        // of the scan.
+        [Fact]
+        public void TunnelScanEntityClonesWithItsOwnScan()
+        {
+            var entity = new Galmevo.SPTunnels.Entities.SPTTunnelScanEntity(new SPTTunnelScan(Guid.NewGuid()), null);
+            var clone = (Galmevo.SPTunnels.Entities.SPTTunnelScanEntity)entity.Clone();
+            Assert.NotNull(clone.Scan);
+            Assert.NotSame(entity.Scan, clone.Scan);
+        }
+
+        // The radius editor's first segment starts on the profile's centre line: with its centre
+        // 2 off the axis and radius 5, the start point is (0, sqrt(21)).
+        [Fact]
+        public void FirstRadiusSegmentOffTheAxisStartsOnTheCentreLine()
+        {
+            var model = new Galmevo.SPTunnels.RadiusEditor.RadiusEditorModel(new RadiusView());
+            model.AddDefault();
+            var segment = (Galmevo.SPTunnels.RadiusEditor.Segment)model.Segments[0];
+            segment.CentreX = 2;
+            Assert.Equal(0, segment.StartX, 6);
+            Assert.Equal(Math.Sqrt(21), segment.StartY, 6);
+        }
+
+        // A radius segment from 150 to 210 degrees round the origin crosses the negative X axis;
+        // a click on the arc at 200 degrees selects it.
+        [Fact]
+        public void RadiusSegmentArcIsHitPastTheNegativeXAxis()
+        {
+            double r = 2;
+            var arc = new Galmevo.SPTunnels.RadiusEditor.RadiusSegment(null, r * Math.Cos(150 * Math.PI / 180), r * Math.Sin(150 * Math.PI / 180),
+                r * Math.Cos(210 * Math.PI / 180), r * Math.Sin(210 * Math.PI / 180), r);
+            Assert.True(arc.Contains(r * Math.Cos(200 * Math.PI / 180), r * Math.Sin(200 * Math.PI / 180)));
+            Assert.False(arc.Contains(r * Math.Cos(230 * Math.PI / 180), r * Math.Sin(230 * Math.PI / 180)));
+        }
+
+        private class RadiusView : Galmevo.SPTunnels.RadiusEditor.RadiusEditorView
+        {
+            public void ModelChanged() { }
+        }
+
+        // World coordinates on a project line running due north: the bearing is 0, so the face's
+        // across (X) axis points east and a point one unit across the face lies one unit east of
+        // the line. A distance past the line's end builds no transform and says so.
+        [Fact]
+        public void WorldCoordinatesOnANorthLineKeepTheFaceAcrossEast()
+        {
+            var world = new SPTWorldCoordinates { UseLocalCoordinates = false, DistanceAlongLine = 5 };
+            world.ProjectLine.Add(new Galmevo.EVLibrary.T3DVector(0, 0, 0));
+            world.ProjectLine.Add(new Galmevo.EVLibrary.T3DVector(0, 10, 0));
+            Assert.True(world.GetValidTransform());
+
+            var p = new Galmevo.EVLibrary.T3DVector();
+            world.TransformPoint(new Galmevo.EVLibrary.T3DVector(1, 0, 0), p);
+            Assert.Equal(1.0, p.X, 6);
+            Assert.Equal(5.0, p.Y, 6);
+
+            world.DistanceAlongLine = 20;
+            Assert.False(world.GetValidTransform());
+        }
+
+        // Emptying the holes of a cut that also holds a drawn line: the line is passed over, the
+        // holes are emptied (the cut is changed) and the undo step is closed.
+        [Fact]
+        public void EmptyingACutsHolesPassesOverItsDrawnLines()
+        {
+            TestPreferences.Fresh("TunnelsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            var cut = new Galmevo.SPTunnels.Classes.SPTCutOwner(null, false);
+            Galmevo.CommonDesign.BlastContext.Context = cut;
+            cut.AddEntity(new Galmevo.EVLibrary.PolylineClass(Galmevo.EVLibrary.PolylineClassType.Polyline) { Layer = cut.LayerManager.DefaultLayer });
+            var hole = new Galmevo.SPTunnels.Entities.SPTHole(new Galmevo.EVLibrary.T3DVector(0, 0.2, 1.0), new Galmevo.SPTunnels.Classes.SPTHoleDesignData())
+                { Layer = cut.LayerManager.LayerByID(2) };
+            cut.AddEntity(hole);
+            cut.IsDirty = false;
+
+            cut.EmptyHoles(true, false);
+            Assert.False(cut.UndoManager.InTransaction());
+            Assert.True(cut.IsDirty);
+        }
+
         private static Galmevo.RMLibrary.ExplResource TunnelProduct(string name)
         {
             return System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<Galmevo.RMLibrary.ExplResource>(Galmevo.CommonDesign.BlastContext.Context.Resources.Resources()), r => r.Name == name);

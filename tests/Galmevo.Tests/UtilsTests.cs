@@ -65,6 +65,32 @@ namespace Galmevo.Tests
         }
 
         [Fact]
+        public void PreferencesUpdatedThroughTheRootPathAreStored()
+        {
+            string app = "UtilsTests" + Guid.NewGuid().ToString("N");
+            var mgr = new XmlUserPreferenceMgr("GalmevoTests", app, "");
+            mgr.InternalReadStore();
+            mgr.InternalRootNode["User"].AddNew("Grid").SetValue("Spacing", 2.5);
+            mgr.InternalUpdateStore("/");
+
+            try
+            {
+                var again = new XmlUserPreferenceMgr("GalmevoTests", app, "");
+                again.InternalReadStore();
+                Assert.Equal(2.5, again.InternalRootNode["User"]["Grid"].asDouble("Spacing"));
+            }
+            finally
+            {
+                foreach (var special in new[] { Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolder.CommonApplicationData })
+                {
+                    string folder = Path.Combine(Environment.GetFolderPath(special), "GalmevoTests", app);
+                    if (Directory.Exists(folder))
+                        Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        [Fact]
         public void IniFileIsParsedIntoSectionsAndTypedSettings()
         {
             var ini = IniFile.FromString("; comment\r\n[Blast]\r\nHoles = 42\r\nEBS=true\r\n\r\n[Site]\r\nName=North Pit\r\n");
