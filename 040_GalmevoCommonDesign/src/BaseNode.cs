@@ -335,8 +335,8 @@ namespace Galmevo.CommonDesign
 			if (_Row == null || _Row.Baseline == null)
 				return 1;
 
-			// For example, 5 baseline entries and row number 1 give 5 - 1 - 1 = 3.
-			return _Row.Baseline.Count - _Row.GetRowNum() - 1;
+			// For example, 5 baseline entries and row number 1 give 5 - 1 + 1 = 5.
+			return _Row.Baseline.Count - _Row.GetRowNum() + 1;
 		}
 
 		public virtual bool IsPreviousConnection(BaseNode node)
