@@ -78,7 +78,7 @@ namespace Galmevo.CommonDesign.Classes
         }
 
         /// <summary>
-        /// FirstDeck and LastDeck are not copied, so the copy always has 0 for both. DelayNum
+        /// FirstDeck and LastDeck are copied along with the other fields. DelayNum
         /// shares the same string reference.
         /// </summary>
         public ChargeInfo(ChargeInfo copy)
@@ -101,6 +101,10 @@ namespace Galmevo.CommonDesign.Classes
             MeanInholeTime = copy.MeanInholeTime;
             VarianceInholeTime = copy.VarianceInholeTime;
 
+            NomTime = copy.NomTime;
+            MeanTime = copy.MeanTime;
+            VarianceTime = copy.VarianceTime;
+
             EBS = copy.EBS;
             CordInit = copy.CordInit;
 
@@ -108,6 +112,9 @@ namespace Galmevo.CommonDesign.Classes
             DelayNum = copy.DelayNum;
 
             Horizon = copy.Horizon;
+
+            FirstDeck = copy.FirstDeck;
+            LastDeck = copy.LastDeck;
         }
     }
 }
