@@ -390,7 +390,7 @@ namespace Galmevo.CommonDesign.Classes
 			_FirstIntercept = xReader.ReadInt("FirstIntercept", 0);
 			// in case we loaded an old scheme
 			while (_Schemes.Count < CDDefinitions.MAX_HORIZONS)
-				_Schemes.Insert(_Schemes.Count - 2, new LoadingScheme(LoadingSchemeType.Strata, 0, 50, 0, _FirstIntercept));
+				_Schemes.Insert(Math.Max(0, _Schemes.Count - 1), new LoadingScheme(LoadingSchemeType.Strata, 0, 50, 0, _FirstIntercept));
 
 			// Horizon numbers are rewritten from list position after padding, so any Horizon value
 			// stored in the file is replaced. Every scheme also takes the rule-level
