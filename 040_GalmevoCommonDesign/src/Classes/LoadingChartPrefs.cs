@@ -208,15 +208,15 @@ namespace Galmevo.CommonDesign.Classes
             _ShowWater = UserData.asBool(PREF_NODENAME + @"/" + PREF_ShowWater, DEF_ShowWater);
             _ShowInferredValues = UserData.asBool(PREF_NODENAME + @"/" + PREF_ShowInferredValues, DEF_ShowInferredValues);
 
-            // The four position values are read into locals only, so the fields keep their DEF_
+            // The four position values are read into their fields, falling back to their DEF_
             // values.
-            var initSys = (LoadDiaShowPosition)UserData.asEnum(PREF_NODENAME + @"/" + PREF_InitSysPosition, typeof(LoadDiaShowPosition),
+            _InitSys = (LoadDiaShowPosition)UserData.asEnum(PREF_NODENAME + @"/" + PREF_InitSysPosition, typeof(LoadDiaShowPosition),
                                                                                 DEF_InitSys);
-            var explos = (LoadDiaShowPosition)UserData.asEnum(PREF_NODENAME + @"/" + PREF_ExplPosition, typeof(LoadDiaShowPosition),
+            _Explos = (LoadDiaShowPosition)UserData.asEnum(PREF_NODENAME + @"/" + PREF_ExplPosition, typeof(LoadDiaShowPosition),
                                                                                 DEF_Explos);
-            var intercepts = (LoadDiaShowPosition)UserData.asEnum(PREF_NODENAME + @"/" + PREF_InterceptPosition, typeof(LoadDiaShowPosition),
+            _Intercepts = (LoadDiaShowPosition)UserData.asEnum(PREF_NODENAME + @"/" + PREF_InterceptPosition, typeof(LoadDiaShowPosition),
                                                                                 DEF_Intercepts);
-            var relLevel = (LoadDiaShowPosition)UserData.asEnum(PREF_NODENAME + @"/" + PREF_RLPosition, typeof(LoadDiaShowPosition),
+            _RelLevel = (LoadDiaShowPosition)UserData.asEnum(PREF_NODENAME + @"/" + PREF_RLPosition, typeof(LoadDiaShowPosition),
                                                                                 DEF_RelLevel);
             _PrintFontSize = (float)UserData.asDouble(PREF_NODENAME + @"/" + PREF_PrintFontSize, DEF_PrintFontSize);
             // This key is joined with a resource string rather than "/", unlike every other key
