@@ -337,9 +337,8 @@ namespace Galmevo.CommonDesign.Classes
             var reader = new XmlExtendedReader(s);
             reader.AddDefaultClasses(GetType().Assembly);
             reader.AddDefaultClasses(typeof(RMResourceMgr).Assembly);
-            // The reader root name "LoadingRules" differs from the "InitiationRules" root that
-            // SaveToStream writes.
-            reader.XmlRootName = "LoadingRules";
+            // The reader root name matches the "InitiationRules" root that SaveToStream writes.
+            reader.XmlRootName = "InitiationRules";
 
             reader.BeginDoc();
 
@@ -362,9 +361,12 @@ namespace Galmevo.CommonDesign.Classes
 
         private void SetNewManager(RMSelectorMgr mgr)
         {
-            // Only ordinary rules are re-pointed at the new manager. Strata rules are left as they
-            // are.
+            // Both ordinary and strata rules are re-pointed at the new manager.
             foreach (var rule in _Rules)
+            {
+                rule.SetNewManager(mgr);
+            }
+            foreach (var rule in _StrataRules)
             {
                 rule.SetNewManager(mgr);
             }
@@ -436,8 +438,8 @@ namespace Galmevo.CommonDesign.Classes
                         continue; //no good for this material type
 
                     if (rule.WaterState != CDDefinitions.HOLEWATER_ANY &&
-                        ((rule.WaterState == 1 && !hole.IsWet) ||
-                         (rule.WaterState == 0 && hole.IsWet)))
+                        ((rule.WaterState == 1 && hole.IsWet) ||
+                         (rule.WaterState == 0 && !hole.IsWet)))
                         continue; //no good for this water state
 
                     // A strata rule must start on exactly the first intercept. It must also end on
@@ -482,7 +484,7 @@ namespace Galmevo.CommonDesign.Classes
                         // segment wins.
                         var useAlternate = rule.Schemes[useSchemeIndex].Alternates.Count - 1;
                         //If we've got more than one alternate they apply in order, last one being an ELSE
-                        for (var j = 0; j < rule.Schemes[istrata - firstIntercept + 1].Alternates.Count - 1; j++)
+                        for (var j = 0; j < rule.Schemes[useSchemeIndex].Alternates.Count - 1; j++)
                         {
                             //Check above
                             if (istrata != firstIntercept - 1 && rule.Schemes[useSchemeIndex].Alternates[j].MinAbove !=
