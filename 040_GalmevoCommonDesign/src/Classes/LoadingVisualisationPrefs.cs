@@ -101,9 +101,9 @@ namespace Galmevo.CommonDesign.Classes
                     if (expl != null)
                     {
                         rec.GRID = expl.GetGRID();
-                        // If two old records resolve to the same GRID, Add throws on the second
-                        // one.
-                        _CustomColours.Add(rec.GRID, rec);
+                        // If two old records resolve to the same GRID, the later one replaces the
+                        // earlier one.
+                        _CustomColours[rec.GRID] = rec;
                     }
                 }
             }
@@ -138,10 +138,10 @@ namespace Galmevo.CommonDesign.Classes
                 ExplResource expl = (ExplResource)BlastContext.Context.Resources.GetResourceByRID(rec.RID);
                 if (expl != null)
                 {
-                    // After this the RID field holds the GRID and becomes the key, while the
-                    // record's GRID field is left as it was.
-                    rec.RID = expl.GetGRID();
-                    _CustomColours.Add(rec.RID, rec);
+                    // After this the record's GRID field holds the GRID and becomes the key, while
+                    // the RID field is left as it was.
+                    rec.GRID = expl.GetGRID();
+                    _CustomColours.Add(rec.GRID, rec);
                 }
             }
         }
