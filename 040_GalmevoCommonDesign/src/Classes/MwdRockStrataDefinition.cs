@@ -245,16 +245,13 @@ namespace Galmevo.CommonDesign.Classes
             double thickness;
             double testValue;
 
+            Reorder();
             List<double> searchValues = new List<double>();
             foreach (RockStrataDefinition def in _StrataDefinitions)
             {
-                // Duplicate boundary values are dropped, so GetSection ranges count distinct
-                // values. If there are duplicates, range-1 may then index a different definition
-                // than intended.
-                if(!searchValues.Contains(def.Value))
-                {
-                    searchValues.Add(def.Value);
-                }
+                // Every boundary value is kept, duplicates included, so range-1 indexes the
+                // matching definition in the sorted list.
+                searchValues.Add(def.Value);
             }
 
             searchValues.Sort();
