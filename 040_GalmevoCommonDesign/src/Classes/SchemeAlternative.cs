@@ -1320,7 +1320,7 @@ namespace Galmevo.CommonDesign.Classes
 						DeckVariations[apt].DeckLengths[ideckSub] = 0.0;
 						ideckSub--;
 
-						if (ideckSub == 0)
+						if (ideckSub < 0)
 						{
 							ideckSub = DeckVariations[apt].DeckLengths.Length - 1;
 						}
