@@ -165,6 +165,7 @@ namespace Galmevo.CommonDesign.Controls
             var c = chart as DualLoadingChart;
             Printing = true;
             _LeftLoading = c._LeftLoading;
+            _RightLoading = c._RightLoading;
             _HoleData = c._HoleData;
             _ShowDiameter = c._ShowDiameter;
             _ShowExplosivesLabel = c._ShowExplosivesLabel;
@@ -399,12 +400,11 @@ namespace Galmevo.CommonDesign.Controls
                 DrawHoleOutline(gr, isZeroLengthHole);
                 {
                     var size = gr.MeasureString(StrResources.stInconsistentDecks, top);
-                    // Both loadings are dereferenced here, so Draw needs both left and right
-                    // loading set even though OnPaint only returns early when both are null.
-                    if (_LeftLoading.Inconsistent)
+                    // Either loading may be missing here; OnPaint only returns early when both are null.
+                    if (_LeftLoading?.Inconsistent == true)
                         gr.DrawString(StrResources.stInconsistentDecks, top, Brushes.Red,
                             new PointF(_HoleLeft - size.Width/2, rect.Top + (rect.Height - size.Height)/2 - 100));
-                    if (_RightLoading.Inconsistent)
+                    if (_RightLoading?.Inconsistent == true)
                         gr.DrawString(StrResources.stInconsistentDecks, top, Brushes.Red,
                             new PointF(_HoleCentre - size.Width/2, rect.Top + (rect.Height - size.Height)/2 - 100));
                 }
@@ -412,14 +412,15 @@ namespace Galmevo.CommonDesign.Controls
                 // would put them all on the top line.
                 if (!isZeroLengthHole)
                 {
-                    DrawExplosives(gr, _LeftLoading, true);
-                    DrawExplosives(gr, _RightLoading, false);
-                    DrawInitiators(gr, rect, _LeftLoading, true);
-                    DrawInitiators(gr, rect, _RightLoading, false);
-                    DrawDepthsLeft(gr);
-                    DrawDepthsRight(gr);
+                    if (_LeftLoading != null) DrawExplosives(gr, _LeftLoading, true);
+                    if (_RightLoading != null) DrawExplosives(gr, _RightLoading, false);
+                    if (_LeftLoading != null) DrawInitiators(gr, rect, _LeftLoading, true);
+                    if (_RightLoading != null) DrawInitiators(gr, rect, _RightLoading, false);
+                    if (_LeftLoading != null) DrawDepthsLeft(gr);
+                    if (_RightLoading != null) DrawDepthsRight(gr);
                 }
-                DrawInterceptLeft(gr, rect, _LeftLoading);
+                if (_LeftLoading != null || _RightLoading != null)
+                    DrawInterceptLeft(gr, rect, _LeftLoading ?? _RightLoading);
             }
             finally
             {
@@ -970,8 +971,8 @@ namespace Galmevo.CommonDesign.Controls
                     if (h.Selector != null && h.Selector.ItemType == SelectorType.ISPAL_OTHER)
                     {
                         // Padlock clips get a red link up to the nearest upline, taken from the
-                        // left loading's decks by this initiator's deck index.
-                        if (_LeftLoading?.CordTracing != null && !_LeftLoading.Decks[h.DeckInx].Upline
+                        // decks of the loading being drawn by this initiator's deck index.
+                        if (_LeftLoading?.CordTracing != null && !loading.Decks[h.DeckInx].Upline
                                                              && h.GetNearestUpline() > 0)
                             gr.DrawLine(redPen, _HoleLeft + 3, GetDepthY(h.GetNearestUpline()), _HoleLeft + 3, y);
                     }
