@@ -639,7 +639,7 @@ namespace Galmevo.CommonDesign.Controls
                 // skips the water, toe, deck, IS and depth drawing.
                 bool bEmpty = (loading?.Length ?? 0) == 0;
                 //Put inconsistent loading message if needed (it will draw underneath the hole). Makes it easier for the user to see where the error occurs.
-                if (loading.Inconsistent)
+                if (loading?.Inconsistent == true)
                 {
                     var fsize = gr.MeasureString(StrResources.stInconsistentDecks, boldFont);
                     gr.DrawString(StrResources.stInconsistentDecks, boldFont, Brushes.Red, new PointF(rect.Left + (rect.Width - fsize.Width) / 2, (rect.Top + (rect.Height - fsize.Height) / 2) - 100));
@@ -888,8 +888,8 @@ namespace Galmevo.CommonDesign.Controls
                 //======================================
                 //draw edges of hole
                 //======================================
-                gr.DrawLine(p, _HoleLeft, _HoleTop, _HoleLeft, GetDepthY(loading.Length));
-                gr.DrawLine(p, _HoleRight, GetDepthY(loading.Length), _HoleRight, _HoleTop);
+                gr.DrawLine(p, _HoleLeft, _HoleTop, _HoleLeft, GetDepthY(loading?.Length ?? 0));
+                gr.DrawLine(p, _HoleRight, GetDepthY(loading?.Length ?? 0), _HoleRight, _HoleTop);
 
                 //======================================
                 //draw toe
@@ -1129,9 +1129,9 @@ namespace Galmevo.CommonDesign.Controls
                                         strMin = "";
                                 }
 
-                                // Unlike the minimum, a plain positive MaxLimit is shown without
+                                // Like the minimum, a plain positive MaxLimit is shown with
                                 // unit conversion.
-                                double dMaxText = Deck.MaxLimit;
+                                double dMaxText = UnitsMgr.Convert(Deck.MaxLimit, UnitType.Length);
 
                                 if (Deck.MaxLimit == -2)
                                     dMaxText = UnitsMgr.Convert(Deck.Length, UnitType.Length);
@@ -1314,7 +1314,7 @@ namespace Galmevo.CommonDesign.Controls
                                 {
                                     // A det-cord point on a deck that has no upline of its own
                                     // gets a red line up to the nearest upline depth.
-                                    if (_Loading?.CordTracing != null && !_Loading.Decks[initPoint.DeckInx].Upline)
+                                    if (_Loading?.CordTracing != null && !loading.Decks[initPoint.DeckInx].Upline)
                                     {
                                         if (initPoint.GetNearestUpline() > 0)
                                         {
@@ -1330,6 +1330,7 @@ namespace Galmevo.CommonDesign.Controls
 
                                 if (_ISDataPosition == LoadDiaShowPosition.ShowOnLeft) x2 = LeftBoundary + 5;
                                 else x2 = _HoleRight + 20;
+                                int wrapWidth = _ISDataPosition == LoadDiaShowPosition.ShowOnLeft ? _HoleLeft - x2 : rect.Right - x2;
 
                                 if (initPoint.Selector != null)
                                 {
@@ -1369,15 +1370,15 @@ namespace Galmevo.CommonDesign.Controls
                                         // lines it takes, so that the pale red box can be sized.
                                         // It is drawn again afterwards so it stays on top of the
                                         // box.
-                                        DrawStringWrap(gr, Font, Brushes.Black, sBuf, TextHeight, _HoleLeft - x2, new PointF(x2, y1), out int noLinesUsed);
+                                        DrawStringWrap(gr, Font, Brushes.Black, sBuf, TextHeight, wrapWidth, new PointF(x2, y1), out int noLinesUsed);
                                         Pen p1 = new Pen(Color.Red, 2);
                                         gr.DrawLine(p1, new PointF((_HoleLeft - 12), y1 + 2), new PointF((_HoleLeft - 12 + 10), y1 + 12));
                                         gr.DrawLine(p1, new PointF((_HoleLeft - 12 + 10), y1 + 2), new PointF((_HoleLeft - 12), y1 + 12));
 
                                         Brush backgroundCosmosError = new SolidBrush(Color.FromArgb(31, 255, 0, 0));
-                                        gr.FillRectangle(backgroundCosmosError, new RectangleF(x2, y1, _HoleLeft - x2, TextHeight * noLinesUsed));
+                                        gr.FillRectangle(backgroundCosmosError, new RectangleF(x2, y1, wrapWidth, TextHeight * noLinesUsed));
 
-                                        DrawStringWrap(gr, Font, Brushes.Black, sBuf, TextHeight, _HoleLeft - x2, new PointF(x2, y1), out noLinesUsed);
+                                        DrawStringWrap(gr, Font, Brushes.Black, sBuf, TextHeight, wrapWidth, new PointF(x2, y1), out noLinesUsed);
                                         // Each label advances y1 by its lines less a fifth of a
                                         // line. The fifth is added back after the primer line, so
                                         // consecutive labels sit snugly.
@@ -1385,7 +1386,7 @@ namespace Galmevo.CommonDesign.Controls
                                     }
                                     else
                                     {
-                                        DrawStringWrap(gr, Font, Brushes.Black, sBuf, TextHeight, _HoleLeft - x2, new PointF(x2, y1), out int noLinesUsed);
+                                        DrawStringWrap(gr, Font, Brushes.Black, sBuf, TextHeight, wrapWidth, new PointF(x2, y1), out int noLinesUsed);
                                         y1 += TextHeight * noLinesUsed - (TextHeight / 5);
                                     }
                                 }
@@ -1519,7 +1520,7 @@ namespace Galmevo.CommonDesign.Controls
                 //======================================
                 //Draw RL at depths in hole
                 //======================================
-                if (_RLPosition != LoadDiaShowPosition.DontShow && _HoleData != null && loading.LoadingType != HoleLoadingType.Actual)
+                if (_RLPosition != LoadDiaShowPosition.DontShow && _HoleData != null && loading?.LoadingType != HoleLoadingType.Actual)
                 {
                     if (!bEmpty)
                     {
@@ -1553,7 +1554,7 @@ namespace Galmevo.CommonDesign.Controls
                 //======================================
                 //Draw Intercepts along the left and right hand military rulers
                 //======================================
-                double maxLen = (double)(loading.Length);
+                double maxLen = (double)(loading?.Length ?? 0);
 
                 // The intercept scale uses ExternalLength when it is set, matching GetDepthY.
                 if (_ExtLength > 0)
