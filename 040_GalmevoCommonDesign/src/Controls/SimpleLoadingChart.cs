@@ -373,6 +373,8 @@ namespace Galmevo.CommonDesign.Controls
         {
             // The bitmap matches the current client size. A zero-width or zero-height client area
             // makes the Bitmap constructor throw.
+            if (Loading == null)
+                return;
             Bitmap bm = new Bitmap(ClientRectangle.Width, ClientRectangle.Height);
             using (Graphics gr = Graphics.FromImage(bm))
             {
@@ -383,6 +385,8 @@ namespace Galmevo.CommonDesign.Controls
 
         public void CopyMetafileToClipboard()
         {
+            if (Loading == null)
+                return;
             Metafile mf = GetMetafile();
             Calnoza.Utils.ClipboardMetafileHelper.PutEnhMetafileOnClipboard(this.Handle, mf);
         }
@@ -1408,6 +1412,7 @@ namespace Galmevo.CommonDesign.Controls
             Printing = true;
             _Loading = source._Loading;
             _HoleData = source._HoleData;
+            _IsActual = source._IsActual;
             _ShowDiam = source._ShowDiam;
             _ShowExpl = source._ShowExpl;
             _ShowGrade = source._ShowGrade;
