@@ -212,7 +212,10 @@ namespace Galmevo.CommonDesign.Controls
         // measured as |dx| + |dy|. For example, a move of 3 across and 3 down (total 6) starts a
         // drag; 2 and 2 (total 4) does not.
         if (Math.Abs(e.X - _StartCoords.X) + Math.Abs(e.Y - _StartCoords.Y) > DRAG_TOL)
+        {
           _MouseState = HotspotMouseStates.Drag;
+          _MouseLoc = new Point(-1, 0);
+        }
         else
           Cursor = Cursors.VSplit;
         break;
@@ -244,7 +247,7 @@ namespace Galmevo.CommonDesign.Controls
 			_ViewDepth		 = (float)SchemeAlternative.RoundUp(Convert.ToDouble((_MouseLoc.X -graphics.LeftPt.X) / graphics.XScale), true);
 			// Depths on or outside (0, Height) are reported as -1. Listeners use this to tell that
 			// the cursor is off the hole.
-			if(_ViewDepth>0 && _ViewDepth<_Scheme.Height && OnTestLoading!=null)
+			if(_Scheme != null && _ViewDepth>0 && _ViewDepth<_Scheme.Height && OnTestLoading!=null)
 				OnTestLoading.Invoke(this, new LoadingSchemeTestLoadingEventArgs(){Depth=_ViewDepth});  
 			else
 				OnTestLoading?.Invoke(this, new LoadingSchemeTestLoadingEventArgs(){Depth=-1});
@@ -266,12 +269,12 @@ namespace Galmevo.CommonDesign.Controls
           // position was recorded.
           float depth = (_MouseLoc.X - graphics.LeftPt.X) / graphics.XScale;
 
-          if (_ActiveHotSpot.ViewObj is SERangeViewObj)
+          if (_MouseLoc.X != -1 && _ActiveHotSpot.ViewObj is SERangeViewObj)
           {
             LoadingSchemeRange range = (_ActiveHotSpot.ViewObj as SERangeViewObj).Range as LoadingSchemeRange;
             _Scheme.MoveRange(range, depth + 0.1);
           }
-          else if (_ActiveHotSpot.ViewObj is SEVariationPtViewObj)
+          else if (_MouseLoc.X != -1 && _ActiveHotSpot.ViewObj is SEVariationPtViewObj)
           {
             LoadingSchemeRange range = (_ActiveHotSpot.ViewObj as SEVariationPtViewObj).Range as LoadingSchemeRange;
             LoadingSchemeItem item  = (_ActiveHotSpot.ViewObj as SEVariationPtViewObj).VarPt as LoadingSchemeItem;
@@ -357,7 +360,7 @@ namespace Galmevo.CommonDesign.Controls
 		float depth = (float)(SchemeAlternative.RoundUp(Convert.ToDouble((x - graphics.LeftPt.X) / graphics.XScale), true));
 		// Only points below the collar line and within 0..Height count. The first range whose
 		// EndDepth exceeds the depth wins, which relies on ranges being ordered by depth.
-		if(depth>=0 && depth<_Scheme.Height && y>graphics.LeftPt.Y)
+		if(_Scheme != null && depth>=0 && depth<_Scheme.Height && y>graphics.LeftPt.Y)
 		{
 			foreach (LoadingSchemeRange range in _Scheme.Ranges)
 			{
