@@ -76,7 +76,7 @@ namespace Galmevo.CommonDesign.Controls
 
                 }
                 UpdatedLoadingChart.SetHoleData(_HoleLoading.IsDesignMode ? null : _HoleLoading.Loading);
-                if (!_HoleLoading.IsDesignMode)
+                if (!_HoleLoading.IsDesignMode && holeLoading is Galmevo.CommonDesign.Interfaces.IBlastHoleData)
                 {
                     UpdatedLoadingChart.WaterAmt = (holeLoading as Galmevo.CommonDesign.Interfaces.IBlastHoleData).AmtWater.GetValueOrDefault();
                     UpdatedLoadingChart.WaterStart = (holeLoading as Galmevo.CommonDesign.Interfaces.IBlastHoleData).WaterStart;
