@@ -19,7 +19,7 @@ namespace Galmevo.CommonDesign.Controls
         public bool ChargesOnly
         {
             get { return _ChargesOnly; }
-            set { _ChargesOnly = value; }
+            set { _ChargesOnly = value; SetDeckCount(_DeckCount); }
         }
 
         public int DeckCount
