@@ -94,6 +94,8 @@ namespace Galmevo.CommonDesign.Controls
             _DataList = value;
 
             _MaxLength = 0;
+            _MaxCollar = -1e30;
+            _MinToe = 1e30;
             if (_DataList != null)
             {
                 foreach (var h in _DataList)
@@ -199,7 +201,7 @@ namespace Galmevo.CommonDesign.Controls
 
                 for (int i = _FirstHole; i < _FirstHole + _NSlots; i++)
                 {
-                    if (i <= _DataList.Count - 1 && i >= 0)
+                    if (_DataList != null && i <= _DataList.Count - 1 && i >= 0)
                     {
                         int x = (i - _FirstHole) * HOLE_FRAME_WIDTH;
 
