@@ -1250,10 +1250,9 @@ namespace Galmevo.CommonDesign
 
         /// <summary>
         /// Copies another DefaultValues into this one for undo and Clone. The four name lists are
-        /// refilled in place, so other references to them stay attached. Marker IDs, hole log
-        /// source, horizon colours, HorizonIsCoal, QuantitiesIncludeBlastLevel and
-        /// EnableWetSidesLoading are not copied here, so those keep whatever this instance loaded
-        /// from preferences.
+        /// refilled in place, so other references to them stay attached. Hole log source and
+        /// QuantitiesIncludeBlastLevel are not copied here, so those keep whatever this instance
+        /// loaded from preferences.
         /// </summary>
         public void AssignData(object anObj, UndoManager.AssignDataType assignType)
         {
@@ -1282,10 +1281,15 @@ namespace Galmevo.CommonDesign
             _AutoConnectDist = objValues._AutoConnectDist;
             _EBSUseNotionalCoords = objValues._EBSUseNotionalCoords;
             _DefaultCollarRL = objValues._DefaultCollarRL;
+            _LeftMarkerID = objValues._LeftMarkerID;
+            _RightMarkerID = objValues._RightMarkerID;
+            _HorizonIsCoal = new List<bool>(objValues._HorizonIsCoal);
+            _EnableWetSidesLoading = objValues._EnableWetSidesLoading;
             _UseLayerColor = objValues.UseLayerColor;
             _HolesAreVertical = objValues.HolesAreVertical;
             _GammaChartMaxScaleValue = objValues._GammaChartMaxScaleValue;
             _StrataDefinedColours = (UserDefinedColours)objValues._StrataDefinedColours.Clone();
+            _HorizonDefinedColours = (UserDefinedColours)objValues._HorizonDefinedColours.Clone();
             _LoadingChartPrefs = (Galmevo.CommonDesign.Classes.LoadingChartPrefs)objValues._LoadingChartPrefs.Clone();
             _LoadingVisualisationPrefs = (Galmevo.CommonDesign.Classes.LoadingVisualisationPrefs)objValues._LoadingVisualisationPrefs.Clone();
         }
