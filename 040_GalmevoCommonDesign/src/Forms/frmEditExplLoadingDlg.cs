@@ -752,7 +752,7 @@ namespace Galmevo.CommonDesign.Forms
 			if (_Loading.ContainsMixedInitModes())
 			{
 				XtraMessageBox.Show(StrResources.stMixedEBSWarn);
-				if (!BlastContext.Context.SPDesignData.EnableHybridIS)
+				if (BlastContext.Context.SPDesignData?.EnableHybridIS != true)
 				{
 					e.Cancel = true;
 				}
