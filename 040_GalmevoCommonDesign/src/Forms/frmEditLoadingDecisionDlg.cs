@@ -424,7 +424,7 @@ namespace Galmevo.CommonDesign.Forms
         if( cbxHoleTypeValue.Properties.Items.Count == 0 )
         {
           double hole;
-          if( ( !double.TryParse( editValue.Text, out hole ) ) && ( ( hole > 8 ) || ( hole < 1 ) ) )
+          if( ( !double.TryParse( editValue.Text, out hole ) ) || ( ( hole > CDDefinitions.MAX_HOLE_TYPES ) || ( hole < 1 ) ) )
           {
             XtraMessageBox.Show( string.Format( Properties.StrResources.stValueNotValid, editValue.Text ),
                                  Properties.StrResources.stInvalidData, MessageBoxButtons.OK, MessageBoxIcon.Warning );
@@ -447,7 +447,7 @@ namespace Galmevo.CommonDesign.Forms
         if( cbxMaterialTypeValue.Properties.Items.Count == 0 )
         {
           double mat;
-          if( ( !double.TryParse( editValue.Text, out mat ) ) && ( ( mat > 8 ) || ( mat < 1 ) ) )
+          if( ( !double.TryParse( editValue.Text, out mat ) ) || ( ( mat > CDDefinitions.MAX_MATERIAL_TYPES ) || ( mat < 1 ) ) )
           {
             XtraMessageBox.Show( string.Format( Properties.StrResources.stValueNotValid, editValue.Text ),
                                  Properties.StrResources.stInvalidData, MessageBoxButtons.OK, MessageBoxIcon.Warning );
@@ -736,7 +736,7 @@ namespace Galmevo.CommonDesign.Forms
         if( SPFeatures.UseMWD )
         {
           string logdata = Properties.StrResources.stHoleLogData;
-          if( BlastContext.Context != null )
+          if( ( BlastContext.Context != null ) && ( BlastContext.Context.SPDefaultValues != null ) )
           {
             // HoleLogDataSource is one-based, e.g. 2 picks LogDataNames[1]; 0 or a value past the
             // list end keeps the generic log data label.
@@ -763,6 +763,7 @@ namespace Galmevo.CommonDesign.Forms
       if( cbxParameter.SelectedIndex == -1 )
       {
         cbxParameter.SelectedIndex = 0;
+        _Param = (RuleDataValue)( cbxParameter.SelectedItem as ListItemHelper<int> ).Payload;
         XtraMessageBox.Show( Properties.StrResources.stParamReset );
       }
       UpdateCondition();
@@ -866,6 +867,14 @@ namespace Galmevo.CommonDesign.Forms
         cbxCondition.Properties.Items.Add( Properties.StrResources.stInclindedLess );
         cbxCondition.Properties.Items.Add( Properties.StrResources.stEqual );
         cbxCondition.Properties.Items.Add( Properties.StrResources.stInclindedMore );
+        if( _Condition == RuleCondition.rcMatches )
+        {
+          _Condition = RuleCondition.rcEqual;
+        }
+        else if( _Condition == RuleCondition.rcIncludes )
+        {
+          _Condition = RuleCondition.rcLessThan;
+        }
         // The three angle entries map straight onto the condition values, so the combo index is
         // the enum value.
         cbxCondition.SelectedIndex = (int)_Condition;
