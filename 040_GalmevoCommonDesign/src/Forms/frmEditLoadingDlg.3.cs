@@ -171,9 +171,9 @@ namespace Galmevo.CommonDesign.Forms {
         private void cbxFirstIntercept_SelectedIndexChanged(object sender, EventArgs e) {
             if (_Loading.StrataCount + cbxFirstIntercept.SelectedIndex > _MaxStrata) {
               XtraMessageBox.Show(StrResources.stTooManyStrataOffset, StrResources.stLoadingEdit, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                // This restores using FirstIntercept itself, which is one higher than the index it
-                // was stored from.
-                cbxFirstIntercept.SelectedIndex = _Loading.FirstIntercept;
+                // This restores the index that FirstIntercept was stored from, which is one lower
+                // than FirstIntercept itself.
+                cbxFirstIntercept.SelectedIndex = _Loading.FirstIntercept - 1;
             }
             else {
               _Loading.FirstIntercept = cbxFirstIntercept.SelectedIndex + 1;
