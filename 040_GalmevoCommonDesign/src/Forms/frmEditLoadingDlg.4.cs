@@ -32,9 +32,9 @@ namespace Galmevo.CommonDesign.Forms
       // The row handle is a view position, so it is mapped back to a data-source index before
       // indexing InitPoints; sorting or filtering would otherwise pick the wrong point.
       int handle = gridISView.GetDataSourceRowIndex(e.RowHandle);
-      // New-item and other rows with no backing init point yield an index past the list and are
+      // New-item and other rows with no backing init point yield an index outside the list and are
       // left to default drawing.
-      if (handle >= _Loading.InitPoints.Count)
+      if (handle < 0 || handle >= _Loading.InitPoints.Count)
         return;
       // A cord-initiated selector is exempt from the red marking even when IsValidCosmos fails.
       if (e.Column.AbsoluteIndex == 1 && handle < _Loading.InitPoints.Count && !_Loading.InitPoints[handle].Selector.IsValidCosmos() && !_Loading.InitPoints[handle].Selector.IsCordInit())
