@@ -178,7 +178,7 @@ namespace Galmevo.CommonDesign.Forms
 		/// <summary>
 		/// Opens the dialog modally over the given rules and returns true only when the user closes
 		/// it with OK. With readOnly false and an undo manager supplied, edits are wrapped in an
-		/// undo transaction, and on cancel they are rolled back from a snapshot.
+		/// undo transaction. With readOnly false, on cancel they are rolled back from a snapshot.
 		/// </summary>
 		public static bool Execute(IWin32Window owner, OldHoleLoadingRules loadingRules, IUndoManager undoMgr, bool readOnly, double preferedDia, double preferedLength, double preferedGrade)
 		{
@@ -219,9 +219,12 @@ namespace Galmevo.CommonDesign.Forms
 				}
 				// On cancel the transaction is aborted and the snapshot is assigned back. Without
 				// the assign, edits made in place through the form would survive the cancel.
-				if (!readOnly && undoMgr != null)
+				if (!readOnly)
 				{
-					undoMgr.AbortTransaction();
+					if (undoMgr != null)
+					{
+						undoMgr.AbortTransaction();
+					}
 					loadingRules.AssignData(loadingRules2, UndoManager.AssignDataType.Undo);
 				}
 				return false;
@@ -488,8 +491,8 @@ namespace Galmevo.CommonDesign.Forms
 			this.btnEditRange.Enabled = false;
 			if (this._LoadingRules.InitiationRules.InitRules[dataSourceRowIndex].Ranges.Count > 0)
 			{
-				this.btnDeleteRange.Enabled = true;
-				this.btnEditRange.Enabled = true;
+				this.btnDeleteRange.Enabled = !this._ReadOnly;
+				this.btnEditRange.Enabled = !this._ReadOnly;
 			}
 			this.InitChart1.Rule = this._LoadingRules.InitiationRules.InitRules[dataSourceRowIndex];
 			if (this.gridViewRanges.FocusedRowHandle != -2147483648)
@@ -787,7 +790,7 @@ namespace Galmevo.CommonDesign.Forms
 		/// </summary>
 		private void btnTest_Click(object sender, EventArgs e)
 		{
-			if (this._PreferedDia == 0.0)
+			if (this._PreferedDia == 0.0 && !this._LoadingRules.UseGUIRules && this._SelectedRule > -1 && this._SelectedRule < this._LoadingRules.Rules.Count)
 			{
 				this._PreferedDia = this._LoadingRules.Rules[this._SelectedRule].Loading.Diameter;
 			}
