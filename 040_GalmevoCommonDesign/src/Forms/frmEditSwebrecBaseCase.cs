@@ -285,8 +285,13 @@ namespace Galmevo.CommonDesign.Forms {
 			// The flag stops the ratio change from feeding back into spacing through
 			// spinRatio_EditValueChanged.
 			_ManualSet = true;
-			// A zero burden shows a ratio of 0 instead of dividing by zero.
-			spinRatio.EditValue = (burden == 0 ? 0 : (spacing / burden));
+			if (checkRatio.Checked) {
+				spinSpacing.EditValue = ((double)spinRatio.Value * burden);
+			}
+			else {
+				// A zero burden shows a ratio of 0 instead of dividing by zero.
+				spinRatio.EditValue = (burden == 0 ? 0 : (spacing / burden));
+			}
 			_ManualSet = false;
 		}
 
