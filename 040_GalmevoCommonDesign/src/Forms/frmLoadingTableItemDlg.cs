@@ -358,8 +358,8 @@ namespace Galmevo.CommonDesign.Forms
             {
                 // The charge takes the rest of the required length, so stem plus charge always
                 // equals totalLength and the remaining length becomes zero.
-                _Data.Rows[0][1] = stemLength;
-                _Data.Rows[1][1] = totalLength - stemLength;
+                _Data.Rows[0][1] = QuateLio.UnitsMgr.Convert(stemLength, QuateLio.UnitType.Length);
+                _Data.Rows[1][1] = QuateLio.UnitsMgr.Convert(totalLength - stemLength, QuateLio.UnitType.Length);
                 ShowSdobSuccess();
             }
             else
@@ -403,9 +403,9 @@ namespace Galmevo.CommonDesign.Forms
                 // requires a pad longer than 1.0.
                 if (pad > 10.0 * _Loading.Diameter / 1000.0)
                 {
-                    _Data.Rows[0][1] = stemAbove;
-                    _Data.Rows[1][1] = pad;
-                    _Data.Rows[2][1] = stemBelow;
+                    _Data.Rows[0][1] = QuateLio.UnitsMgr.Convert(stemAbove, QuateLio.UnitType.Length);
+                    _Data.Rows[1][1] = QuateLio.UnitsMgr.Convert(pad, QuateLio.UnitType.Length);
+                    _Data.Rows[2][1] = QuateLio.UnitsMgr.Convert(stemBelow, QuateLio.UnitType.Length);
                     ShowSdobSuccess();
                     return;
                 }
@@ -426,9 +426,9 @@ namespace Galmevo.CommonDesign.Forms
             stemBelow = totalLength - pad;
             stemBelow = stemBelow * chargeBelow / (chargeAbove + chargeBelow);
 
-            _Data.Rows[0][1] = stemAbove;
-            _Data.Rows[1][1] = pad;
-            _Data.Rows[2][1] = stemBelow;
+            _Data.Rows[0][1] = QuateLio.UnitsMgr.Convert(stemAbove, QuateLio.UnitType.Length);
+            _Data.Rows[1][1] = QuateLio.UnitsMgr.Convert(pad, QuateLio.UnitType.Length);
+            _Data.Rows[2][1] = QuateLio.UnitsMgr.Convert(stemBelow, QuateLio.UnitType.Length);
             ShowSdobSuccess();
         }
 
