@@ -101,6 +101,7 @@ namespace Galmevo.CommonDesign.Forms
 			// keeps the dialog open.
 			if (this.DialogResult == DialogResult.OK)
 			{
+				this.GetControls();
 				if (!IsValid())
 				{
 					DevExpress.XtraEditors.XtraMessageBox.Show(this, this._Error, string.Format(StrResources.stInvProRule, this._ErrorRule), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -226,6 +227,7 @@ namespace Galmevo.CommonDesign.Forms
 			this._Alternative.TriggerDist = UnitsMgr.ConvertExternal(Convert.ToDouble(this.editMinTrigger.Value), UnitType.Length);
 			this._Alternative.SdobTarget = UnitsMgr.ConvertExternal(Convert.ToDouble(this.spinScaledDepthOfBurial.Value), UnitType.ScaledDepthOfBurial);
 			this._Alternative.SetStemmingFromSdob = this.checkSetFromSdob.Checked;
+			this._Alternative.IsDefault = this.chkDefault.Checked;
 			// Reorder keeps the rule's loadings in its own order after edits.
 			this._Alternative.Reorder();
 		}
@@ -278,6 +280,8 @@ namespace Galmevo.CommonDesign.Forms
 			AlternateItem item = this._Alternates[inx];
 			this._Alternates.RemoveAt(inx);
 			this._Alternates.Insert(inx + 1, item);
+			this._Alternative.AlternateRuleLoadings.Remove(item.LoadingRec);
+			this._Alternative.AlternateRuleLoadings.Insert(inx + 1, item.LoadingRec);
 		}
 
 		private void btnUp_Click(object sender, EventArgs e)
@@ -347,8 +351,8 @@ namespace Galmevo.CommonDesign.Forms
 				return;
 			}
 
-			this.btnUp.Enabled = this._Alternatives.Count > 1 && this.gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle) != 0;
-			this.btnDown.Enabled = this._Alternatives.Count > 1 && this.gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle) < this._Alternates.Count - 1;
+			this.btnUp.Enabled = this._Alternates.Count > 1 && this.gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle) != 0;
+			this.btnDown.Enabled = this._Alternates.Count > 1 && this.gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle) < this._Alternates.Count - 1;
 			this.labelControl1.Enabled = this.checkSetFromSdob.Checked;
 			this.spinScaledDepthOfBurial.Enabled = this.checkSetFromSdob.Checked;
 			this.labelUnitStr3.Enabled = this.checkSetFromSdob.Checked;
