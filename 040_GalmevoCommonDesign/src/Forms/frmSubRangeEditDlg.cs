@@ -45,13 +45,13 @@ namespace Galmevo.CommonDesign.Forms
 			using(var f = new frmSubRangeEditDlg())
 			{
 				// Copy parameters
-				f._Lengths = lengths;
+				f._Lengths = (double[])lengths.Clone();
 				f._Edit = edit;
 				f.btnDelete.Visible = edit && canDelete;
 				f.btnAddAnother.Visible = !edit;
 				// The loading is cloned, so changes made in the dialog never reach the caller's
-				// loading object. The lengths array is not copied, so anything written into
-				// _Lengths is seen by the caller.
+				// loading object. The lengths array is copied too, and written back to the
+				// caller's array only when the dialog returns OK.
 				f._Loading = (HoleLoading)loading.Clone();
 				f._Alternative = alternative;
 				f._MaxValue = maxDepth;
@@ -59,6 +59,10 @@ namespace Galmevo.CommonDesign.Forms
 				f._Depth = depth;
 
 				var result = f.ShowDialog(parent) == DialogResult.OK;
+				if(result)
+				{
+					Array.Copy(f._Lengths, lengths, lengths.Length);
+				}
 
 				// Copy properties back
 				if(edit) 
@@ -307,7 +311,7 @@ namespace Galmevo.CommonDesign.Forms
                 // display. Without it the handler would clear the loading and re-solve it,
                 // throwing away the decks just dragged on the diagram.
                 _Setup = true;
-				spinRequiredLength.EditValue = tot;
+				spinRequiredLength.EditValue = UnitsMgr.Convert(tot, UnitType.Length);
                 _Setup = false;
             }
 
@@ -361,6 +365,11 @@ namespace Galmevo.CommonDesign.Forms
 
         private void spinRequiredLength_EditValueChanged(object sender, EventArgs e)
         {
+            if (_Data == null)
+            {
+                return;
+            }
+
             // Make sure we've created our model, gets called too early otherwise.
             if (_Alternative != null)
             {
@@ -371,7 +380,7 @@ namespace Galmevo.CommonDesign.Forms
                 {
                     // Clear the editor loading, the re-calculate stuff
                     _Loading.Clear();
-                    _Alternative.SetLoading(_Loading, 0, (double)spinRequiredLength.Value, 0);
+                    _Alternative.SetLoading(_Loading, 0, UnitsMgr.ConvertExternal((double)spinRequiredLength.Value, UnitType.Length), 0);
 
                     // Copy new decks, then get ready to update the whole display
                     for (int i = 0; i < _Data.Rows.Count; i++)
