@@ -206,9 +206,10 @@ namespace Galmevo.CommonDesign.Forms
             _Setup = false;
             UpdateControlState();
             // The handler also overwrites editMaxTime with the selected model's hardware maximum,
-            // so the max time just loaded from preferences or the blast is replaced whenever a
-            // model is selected.
+            // so the max time just loaded from preferences or the blast is put back afterwards.
+            var loadedMaxTime = editMaxTime.Value;
             cbxBlaster_SelectedIndexChanged(this, null);
+            editMaxTime.Value = loadedMaxTime;
         }
 
         /// <summary>
