@@ -161,16 +161,16 @@ namespace Galmevo.CommonDesign.Forms
         private void PopulateGrid()
         {
             var _ExplPickList = BlastContext.Context.PickLists.GetPickList(RMPickListMgr.GetExplosives | RMPickListMgr.GetCosmosOnly, false, false);
-            _CustomColours.Clear();
             if (_Settings != null)
             {
+                _CustomColours.Clear();
                 // Keeps only stored records whose explosive is still in the site explosive pick
-                // list. These are the same record objects as in _Settings, not copies.
+                // list. These are copies, so grid edits do not touch the records in _Settings.
                 _CustomColours.AddRange(
                     from x in _Settings.CustomColours.Values
                     where _ExplPickList.ContainsRID(x.GRID)
                     orderby x.Explosive
-                    select x);
+                    select (LoadingVisualisationRecord)x.Clone());
             }
             foreach (var item in _ExplPickList.Items)
             {
