@@ -328,16 +328,16 @@ namespace Galmevo.CommonDesign.Forms
             colorEdit23.Visible = show24Horizons;
             colorEdit24.Visible = show24Horizons;
 
-            // Horizon colour edits and coal checkboxes are toggled only for rows 7 to 24. Rows 1
-            // to 6 and row 25 keep their designer visibility.
-            EditHorzColor7.Visible = show12Horizons;
+            // Horizon colour edits and coal checkboxes are toggled only for rows 8 to 25. Rows 1
+            // to 7 keep their designer visibility.
+            EditHorzColor13.Visible = show12Horizons;
             EditHorzColor8.Visible = show12Horizons;
             EditHorzColor9.Visible = show12Horizons;
             EditHorzColor10.Visible = show12Horizons;
             EditHorzColor11.Visible = show12Horizons;
             EditHorzColor12.Visible = show12Horizons;
 
-            EditHorzColor13.Visible = show24Horizons;
+            EditHorzColor25.Visible = show24Horizons;
             EditHorzColor14.Visible = show24Horizons;
             EditHorzColor15.Visible = show24Horizons;
             EditHorzColor16.Visible = show24Horizons;
@@ -350,14 +350,14 @@ namespace Galmevo.CommonDesign.Forms
             EditHorzColor23.Visible = show24Horizons;
             EditHorzColor24.Visible = show24Horizons;
 
-            chkIsCoal7.Visible = show12Horizons;
+            chkIsCoal13.Visible = show12Horizons;
             chkIsCoal8.Visible = show12Horizons;
             chkIsCoal9.Visible = show12Horizons;
             chkIsCoal10.Visible = show12Horizons;
             chkIsCoal11.Visible = show12Horizons;
             chkIsCoal12.Visible = show12Horizons;
 
-            chkIsCoal13.Visible = show24Horizons;
+            chkIsCoal25.Visible = show24Horizons;
             chkIsCoal14.Visible = show24Horizons;
             chkIsCoal15.Visible = show24Horizons;
             chkIsCoal16.Visible = show24Horizons;
