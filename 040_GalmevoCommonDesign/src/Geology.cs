@@ -68,8 +68,8 @@ namespace Galmevo.CommonDesign
             }
             set
             {
-                // Assigning null throws InvalidOperationException here. The depth stored by
-                // SetDepth is then recomputed by the strata from the thicknesses.
+                // Assigning null throws InvalidOperationException here. SetDepth derives this
+                // layer's thickness from the depth, and the strata then recomputes the depths.
                 SetDepth(value.Value);
             }
         }
@@ -231,6 +231,9 @@ namespace Galmevo.CommonDesign
             {
                 _Depth = 0;
             }
+            int index = _Strata._Layers.IndexOf(this);
+            double top = index > 0 ? _Strata._Layers[index - 1]._Position : -_Strata.GeologyOffset;
+            _Thickness = Math.Max(_Depth.Value * Math.Cos(_Strata.DipAngle) - top, 0);
             _Strata.UpdateThicknesses();
         }
 
