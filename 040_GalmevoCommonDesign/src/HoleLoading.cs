@@ -1055,6 +1055,7 @@ namespace Galmevo.CommonDesign
                 deck._Length = 0;
                 // adjust varying deck to ensure tolerances maintained
                 deck.UpdateDeckWeightNitems();
+                aVaryingDeck.UpdateDeckWeightNitems();
             }
 
             UpdatePositions();
@@ -4830,7 +4831,7 @@ namespace Galmevo.CommonDesign
 
             // can't find Air deck
             return (Decks[NumDecks - 1].DeckType == HoleDeckType.BackFill ||
-                    Decks[NumDecks - 1].DeckType == HoleDeckType.BackFill);
+                    Decks[NumDecks - 1].DeckType == HoleDeckType.CoalBackFill);
 
         } //HasBackFill
 
