@@ -51,9 +51,9 @@ namespace Galmevo.CommonDesign.Initiation
 
 		internal InitiationRulesHoleData(IInitiationRulesHoleData source)
 		{
-			// Copies only diameter, hole type and temperature; Intercepts stays null, so
-			// GetIntercept on such a copy throws.
+			// Copies diameter, hole type and temperature, plus the 12 intercept values.
 			AssignData(source);
+			Intercepts = (source as InitiationRulesHoleData)?.Intercepts?.ToArray() ?? Enumerable.Range(0, 12).Select(source.GetIntercept).ToArray();
 		}
 
 		private void AssignData(IInitiationRulesHoleData source)
