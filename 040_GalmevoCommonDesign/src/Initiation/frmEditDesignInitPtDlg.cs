@@ -222,7 +222,8 @@ namespace Galmevo.CommonDesign.Initiation
 		private void GetControls()
 		{
             _Point.Selector = BlastContext.Context.Resources.GetSelector((cbxSelector.SelectedItem as PickListItem).XRID, true);
-            _Point.Primer = (ExplResource)BlastContext.Context.Resources.GetResource((cbxBooster.SelectedItem as PickListItem).XRID);
+            if (cbxBooster.SelectedItem != null)
+                _Point.Primer = (ExplResource)BlastContext.Context.Resources.GetResource((cbxBooster.SelectedItem as PickListItem).XRID);
             _Point.PrimerCount = (int)editNumBoosters.Value;
 
             if (cbxPosition.SelectedIndex == 0)
