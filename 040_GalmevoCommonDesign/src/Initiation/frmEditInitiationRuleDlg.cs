@@ -216,6 +216,14 @@ namespace Galmevo.CommonDesign.Initiation
                 }
                 else
                 {
+                    var oldHoleType = this._Rule.HoleType;
+                    var oldHorizon = this._Rule.Horizon;
+                    var oldMaxDiameter = this._Rule.MaxDiameter;
+                    var oldMinDiameter = this._Rule.MinDiameter;
+                    var oldTemperature = this._Rule.Temperature;
+                    var oldNumberCharges = this._Rule.NumberCharges;
+                    var oldCollarTieUp = this._Rule.CollarTieUp;
+                    var oldCordTracing = this._Rule.CordTracing;
                     this._Rule.HoleType = (this.cbxHoleType.SelectedItem as ListItemHelper<int>).Payload;
                     this._Rule.Horizon = (this.cbxHorizon.SelectedItem as ListItemHelper<int>).Payload;
                     // Each value is cleared first, so an emptied editor stores null rather than
@@ -263,6 +271,14 @@ namespace Galmevo.CommonDesign.Initiation
                     {
                         XtraMessageBox.Show(StrResources.stBadRuleValues);
                         e.Cancel = true;
+                        this._Rule.HoleType = oldHoleType;
+                        this._Rule.Horizon = oldHorizon;
+                        this._Rule.MaxDiameter = oldMaxDiameter;
+                        this._Rule.MinDiameter = oldMinDiameter;
+                        this._Rule.Temperature = oldTemperature;
+                        this._Rule.NumberCharges = oldNumberCharges;
+                        this._Rule.CollarTieUp = oldCollarTieUp;
+                        this._Rule.CordTracing = oldCordTracing;
                     }
                     else
                     {
