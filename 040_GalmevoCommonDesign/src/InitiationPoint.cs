@@ -1230,7 +1230,7 @@ namespace Galmevo.CommonDesign
                 return _Selector.ExplWieght ();
 
             // when priming something where there is deck to be consumed.
-            return _Selector.CordResource.Cordwt / 1000 * BlastContext.Context.BaseDesignData.InholeWastePC / 100 * _Depth;
+            return _Selector.CordResource.Cordwt / 1000 * (1 + BlastContext.Context.BaseDesignData.InholeWastePC / 100) * _Depth;
             }
 
         /// <summary>
@@ -1242,7 +1242,7 @@ namespace Galmevo.CommonDesign
 
             if (_Selector != null)
                 {
-                cost += _Selector.CordCost * BlastContext.Context.BaseDesignData.InholeWastePC / 100 * _Depth;
+                cost += _Selector.CordCost * (1 + BlastContext.Context.BaseDesignData.InholeWastePC / 100) * _Depth;
                 }
             return cost;
             }
@@ -1396,7 +1396,7 @@ namespace Galmevo.CommonDesign
                                 int deepestInx = inx;
                                 for (int i = 0; i < _Loading.NumInitPoints; i++)
                                     {
-                                    if (i != inx && _Loading.InitPoints [i].Selector == _Loading.InitPoints [inx].Selector &&
+                                    if (_Loading.InitPoints [i].Selector == _Loading.InitPoints [inx].Selector &&
                                        _Loading.InitPoints [i].Depth > deepest)
                                         {
                                         deepest = _Loading.InitPoints [i].Depth;
