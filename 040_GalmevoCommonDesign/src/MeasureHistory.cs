@@ -222,13 +222,15 @@ namespace Galmevo.CommonDesign
         {
             bool removed = false;
             // Walks backwards so RemoveAt does not shift indexes still to be visited. The ignore
-            // marker is not adjusted here.
+            // marker moves down for each entry removed at or before it.
             for (int i = _Measurements.Count - 1; i >= 0; i--)
             {
                 if (_Measurements[i] is MeasureHistoryItem<DeckTransType> &&
                     (_Measurements[i] as MeasureHistoryItem<DeckTransType>).DataItem.PropertyName == propertyName &&
                     (_Measurements[i] as MeasureHistoryItem<DeckTransType>).DataItem.Deck == ideck)
                 {
+                    if (_LastIgnoreInx > -1 && i <= _LastIgnoreInx)
+                        _LastIgnoreInx--;
                     _Measurements.RemoveAt(i);
                     removed = true;
                 }
