@@ -86,7 +86,7 @@ namespace Galmevo.CommonDesign
         #endregion
 
         #region ICloneable Members
-        public object Clone()
+        public virtual object Clone()
         {
             DeckTransType newObj = new DeckTransType();
             newObj.AssignData(this, AssignDataType.Clone);
@@ -297,10 +297,10 @@ namespace Galmevo.CommonDesign
 
         #region ICloneable Members
         /// <summary>
-        /// Hides the base Clone in the same way; only a call through this type keeps
+        /// Overrides the base Clone, so a call through any reference keeps
         /// LoadingDesignVersion.
         /// </summary>
-        public object Clone()
+        public override object Clone()
         {
             DeckDesignTransType newObj = new DeckDesignTransType();
             newObj.AssignData(this, AssignDataType.Clone);
