@@ -53,7 +53,7 @@ namespace Galmevo.CommonDesign
                     // seeds the default.
                     length   = UnitsMgr.ConvertExternal(Convert.ToDouble(dlg.editLength.Value), UnitType.Length);
                     isPillow = dlg.chkPillow.Checked;
-                    isDecouped = dlg.chkDecoupled.Checked;
+                    isDecouped = dlg.chkDecoupled.Enabled && dlg.chkDecoupled.Checked;
                     return true;
                 }
                 return false;
@@ -113,8 +113,7 @@ namespace Galmevo.CommonDesign
             }
 
             // Decoupled is offered only for a packaged product that also supports decoupling; the
-            // check state itself is kept as it was, so a value ticked earlier is still returned on
-            // OK.
+            // check state itself is kept as it was, but it is returned on OK only while enabled.
             chkDecoupled.Enabled = resource.Packaged && resource.Decoupled;
 
             // The red background warns that the chosen product is not in the central catalogue,
