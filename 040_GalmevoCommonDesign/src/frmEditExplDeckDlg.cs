@@ -136,7 +136,7 @@ namespace Galmevo.CommonDesign
 
       // The tolerances are set before UpdateWeights raises the _Updating guard, so their change
       // handlers write the same values back to the deck.
-      editTol.Value = Convert.ToDecimal(_Deck.Tolerance);
+      editTol.Value = Convert.ToDecimal(_Deck.DisplayTolerance);
       editWeightTol.Value = Convert.ToDecimal(_Deck.DisplayWeightTolerance);
 
       UpdateWeights();
