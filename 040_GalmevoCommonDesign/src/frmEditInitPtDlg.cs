@@ -128,6 +128,14 @@ namespace Galmevo.CommonDesign
 
       // The delay is stored rounded to a whole number. If the undefined-delay marker is still
       // showing, the EBS_UNDEF_TIME value is written back as is, so the point stays unprogrammed.
+      var oldProgramTime = _InitPt.ProgramTime;
+      var oldPrimer = _InitPt.Primer;
+      var oldPrimerCount = _InitPt.PrimerCount;
+      var oldSelector = _InitPt.Selector;
+      var oldDrx = _InitPt.Drx;
+      var oldDLineExt = _InitPt.DLineExt;
+      var oldAutoTime = _InitPt.AutoTime;
+      var oldEditted = _InitPt.Editted;
       _InitPt.ProgramTime = Math.Round(Convert.ToDouble(editDelay.Value));
       if (((PickListItem)cbxPrimer.SelectedItem).XRID == "")
       {
@@ -144,15 +152,24 @@ namespace Galmevo.CommonDesign
       _InitPt.Selector = BlastContext.Context.Resources.GetSelector(((PickListItem)cbxIS.SelectedItem).XRID, true);
 
       // Add DRX to Initiation Point
-      _InitPt.Drx = (ISResource)BlastContext.Context.Resources.GetResource(((PickListItem)cbxDRX.SelectedItem).XRID);
+      if (cbxDRX.SelectedItem != null)
+        _InitPt.Drx = (ISResource)BlastContext.Context.Resources.GetResource(((PickListItem)cbxDRX.SelectedItem).XRID);
 
 
       // This check runs after the point has already been changed. Cancelling here keeps the dialog
-      // open, but the new selector, primer, delay and DRX stay on the point.
+      // open and puts the previous selector, primer, delay and DRX back on the point.
       if (_InitPt.Loading.ContainsMixedInitModes())
       {
         XtraMessageBox.Show(Properties.StrResources.stMixedEBSWarn);
         e.Cancel = true;
+        _InitPt.Selector = oldSelector;
+        _InitPt.ProgramTime = oldProgramTime;
+        _InitPt.Primer = oldPrimer;
+        _InitPt.PrimerCount = oldPrimerCount;
+        _InitPt.Drx = oldDrx;
+        _InitPt.DLineExt = oldDLineExt;
+        _InitPt.AutoTime = oldAutoTime;
+        _InitPt.Editted = oldEditted;
       }
     }
 
