@@ -283,8 +283,8 @@ namespace Galmevo.CommonDesign
         #region Public methods
         public void InvalidateData()
         {
-            _HoleLength = _Hole.Loading.Length;
-            _Diameter = _Hole.Loading.Diameter;
+            _HoleLength = GetLoading().Length;
+            _Diameter = GetLoading().Diameter;
             Invalidate();
         }
 
@@ -1683,9 +1683,9 @@ namespace Galmevo.CommonDesign
                                     {
                                         x1 = _HoleOutline.Left;
                                         string strataName = (Convert.ToChar(Convert.ToInt32('A') + deck.Strata - 1)).ToString();
-                                        if (BlastContext.Context.SPDefaultValues.InterceptNames[deck.Strata].Length < TAPE_WIDTH)
-                                            strataName = BlastContext.Context.SPDefaultValues.InterceptNames[deck.Strata];
-                                        if ((_StrataStar != null) && (_StrataStar[i]))
+                                        if (BlastContext.Context.SPDefaultValues.InterceptNames[deck.Strata - 1].Length < TAPE_WIDTH)
+                                            strataName = BlastContext.Context.SPDefaultValues.InterceptNames[deck.Strata - 1];
+                                        if ((_StrataStar != null) && (_StrataStar[deck.Strata - 1]))
                                             strataName += "*";
                                         g.FillPolygon(Brushes.Blue, new Point[] { new Point(x1 - 1, y1), new Point(x1 - 4, y1 - 4), new Point(x1 - 4, y1 + 4) });
                                         _Hotspots.Add(new HotSpot(1, deck, new Rectangle(x1 - 4, y1 - 4, 8, 8), _HoleOutline, HotSpotMovementDir.None, 0, StrResources.stTiedToIntercept + strataName));
@@ -2002,7 +2002,7 @@ namespace Galmevo.CommonDesign
                         SizeF sz = g.MeasureString("1.1", Font);
 
                         // The insert guide shows the depth that a click at this point would use.
-                        double depth = YFromScreen(_MouseLoc.Y) * _HoleLength;
+                        double depth = UnitsMgr.Convert(YFromScreen(_MouseLoc.Y) * _HoleLength, UnitType.Length);
                         g.DrawString(depth.ToString("F1"), Font, Brushes.Red, _HoleOutline.Right + TAPE_WIDTH * 0.5f, _MouseLoc.Y - sz.Height / 2);
                     }
                 // Sorts by Rank, highest first, so the first-match loops in the mouse handlers
@@ -2035,7 +2035,7 @@ namespace Galmevo.CommonDesign
                         {
                             int y1 = Convert.ToInt32((section._Start - xStart) * xScale);
                             int y2 = Convert.ToInt32((Math.Min(xMax, section._End) - xStart) * xScale);
-                            gr.FillRectangle(br, rect.Left, rect.Top + y1, rect.Right, rect.Top + y2);
+                            gr.FillRectangle(br, rect.Left, rect.Top + y1, rect.Width, y2 - y1);
                         }
                     }
                 }
@@ -2155,7 +2155,7 @@ namespace Galmevo.CommonDesign
             // carry down string above the stemming, if adding a new deck above a stemming
             if ((insertPos < loading.Decks.Count - 1) && loading.Decks[insertPos + 1].Strata != 0)
             {
-                int str = deck.Strata;
+                int str = loading.Decks[insertPos + 1].Strata;
                 loading.Decks[insertPos + 1].Strata = 0;
                 newDeck.Strata = str;
             }
