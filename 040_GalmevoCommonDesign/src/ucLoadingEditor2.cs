@@ -2989,7 +2989,7 @@ namespace Galmevo.CommonDesign
 				if (loading.Decks[newInx + 1].Strata != 0)
 				{
 					// it is tied, take over the tie
-					int inx = hv.Strata;
+					int inx = loading.Decks[newInx + 1].Strata;
 					loading.Decks[newInx + 1].Strata = 0;
 					newDeck.Strata = inx;
 				}
