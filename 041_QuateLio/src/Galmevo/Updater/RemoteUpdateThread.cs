@@ -84,7 +84,7 @@ namespace Galmevo.Updater
         {
             _UpdateThread.SetApartmentState(ApartmentState.STA);
             _UpdateThread.Start();
-            do { } while (!_UpdateThread.IsAlive);
+            do { } while (!_UpdateThread.IsAlive && (_UpdateThread.ThreadState & (ThreadState.Stopped | ThreadState.Aborted)) == 0);
 
             _RemoteUpdateStatus = RemoteUpdateThreadStatus.rutStarted;
             _UpdateTimer.Enabled = true;
