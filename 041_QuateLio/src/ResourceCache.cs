@@ -99,7 +99,7 @@ namespace QuateLio
                 {
                     using (XmlTextReader tr = new XmlTextReader(fi.FullName))
                     {
-                        tr.Read();
+                        tr.MoveToContent();
                         cacheRec.fResType = Convert.ToInt32(tr.GetAttribute("REC_TYPE"));
 
                         tr.ReadToFollowing("FLAGS");
