@@ -182,7 +182,7 @@ namespace QuateLio
                         // resource folder, such as one containing "..\", is skipped.
                         if (!IsInResourceFolder(DataFilePath)) continue;
 
-                        MemoryStream msTempIn = new MemoryStream(Encoding.ASCII.GetBytes(DataXML));
+                        MemoryStream msTempIn = new MemoryStream(Encoding.UTF8.GetBytes(DataXML));
                         // FileMode.Create overwrites any existing file for the same GUID.
                         FileStream MyFileStream = new FileStream(DataFilePath, FileMode.Create);
                         msTempIn.Position = 0;
