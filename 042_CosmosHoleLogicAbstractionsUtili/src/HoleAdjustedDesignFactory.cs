@@ -84,6 +84,7 @@ namespace Cosmos.HoleLogic.Abstractions.Utilities
                     Angle = this.holeAngleCalculator.BestAngle(
                         processedHole.Design?.Angle,
                         
+                        processedHole.MeasuredActual?.Angle,
                         processedHole.DrillAdjustedDesign?.Angle,
                         processedHole.DrillActual?.Angle),
 
