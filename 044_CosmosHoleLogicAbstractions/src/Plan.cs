@@ -19,10 +19,12 @@ namespace Cosmos.HoleLogic.Abstractions
             // A null Rules list stays null, and null rules inside it are copied as null.
             return new Plan
             {
+                IsUnderground = IsUnderground,
                 Rules = Rules?.Select(x => x?.DeepCopy()).ToList(),
                 DisableRules = DisableRules,
                 HasStrataDefinitions = HasStrataDefinitions,
-                Settings = Settings?.DeepCopy()
+                Settings = Settings?.DeepCopy(),
+                Tolerances = Tolerances?.ToList()
             };
         }
     }
