@@ -75,6 +75,8 @@ namespace Cosmos.HoleLogic.Abstractions
                 DesignDecks = DesignDecks.Select(x => x.DeepCopy()).ToList(),
                 DesignInitiators = DesignInitiators.Select(x => x.DeepCopy()).ToList(),
                 AdjustedDesignLength = AdjustedDesignLength,
+                AdjustedDesignDecks = AdjustedDesignDecks.Select(x => x.DeepCopy()).ToList(),
+                AdjustedDesignInitiators = AdjustedDesignInitiators.Select(x => x.DeepCopy()).ToList(),
                 DrillActual = DrillActual?.DeepCopy(),
                 Measured = Measured?.DeepCopy(),
                 MeasuredDecks = MeasuredDecks.Select(x => x.DeepCopy()).ToList(),
