@@ -55,7 +55,8 @@ namespace Cosmos.XApi
                     return spMaterialTypes[value].ToString();
 
                 case HoleProperty.ToeTolerance:
-                    // Toe tolerance goes from metres back to millimetres, e.g. "0.25" gives "250".
+                case HoleProperty.OverdrillLength:
+                    // Toe tolerance and subdrill go from metres back to millimetres, e.g. "0.25" gives "250".
                     var toeTol = double.Parse(value, CultureInfo.InvariantCulture) * 1000.0;
                     return toeTol.ToString(CultureInfo.InvariantCulture);
 
