@@ -191,9 +191,9 @@ namespace Cosmos.XApi
             }
 
             // With mixed forms, both sides are reduced to a toe position and compared within
-            // 0.001. This assumes the stored angle and bearing have values.
+            // 0.001. A stored record missing its angle or bearing is not equal.
             Cosmos.Holes.Contracts.Get.Position dataPosn;
-            if (data is Holes.Contracts.Get.CollarBearingDrillData b1 && data.Collar != null)
+            if (data is Holes.Contracts.Get.CollarBearingDrillData b1 && data.Collar != null && b1.Angle.HasValue && b1.Bearing.HasValue)
                 dataPosn = ToeFromData(data.Collar, (double)b1.Length, (double)b1.Angle.Value, (double)b1.Bearing.Value);
             else if (data is Holes.Contracts.Get.CollarToeDrillData b2)
                 dataPosn = b2.Toe;
