@@ -26,10 +26,10 @@ namespace Cosmos.XApi
                     TimeOccurred = comment.TimeOccured
                 };
 
-                // The count is checked after the yield, so up to MAX_COMMENTS_PER_HOLE + 1
-                // comments are emitted; with a limit of 10, eleven come out before the break.
+                // The count is checked after the yield, so up to MAX_COMMENTS_PER_HOLE
+                // comments are emitted; with a limit of 10, ten come out before the break.
                 count++;
-                if (count > MultipleHoleComments.MAX_COMMENTS_PER_HOLE)
+                if (count >= MultipleHoleComments.MAX_COMMENTS_PER_HOLE)
                     break;
             }
         }
