@@ -12,7 +12,7 @@ namespace Cosmos.XApi
         /// </summary>
         public static double? BestElevation(this Hole cosHole)
         {
-            if (cosHole.Design != null && cosHole.Design.Collar != null) return (double)cosHole.Design.Collar.Z;
+            if (cosHole.Design != null && cosHole.Design.Collar != null) return (double?)cosHole.Design.Collar.Z;
             if (cosHole.AdjustedDesign?.Collar != null 
                 && cosHole.AdjustedDesign.Collar.Z.HasValue)
                 return (double)cosHole.AdjustedDesign.Collar.Z.Value;
