@@ -59,7 +59,7 @@ namespace Cosmos.XApi
                         Property = HoleMeasurementProperty.DepthToWater,
                         TimeOccurred = timeOccurred,
                         UserName = userName,
-                        Value = hole.DepthToWater.Value.ToString(CultureInfo.InvariantCulture)
+                        Value = hole.DepthToWaterEx.Value.ToString(CultureInfo.InvariantCulture)
                     };
                 }
             }
