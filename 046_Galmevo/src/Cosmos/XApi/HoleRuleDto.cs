@@ -68,6 +68,7 @@ namespace Cosmos.XApi
                 // tables.
                 for (var deckInx = firstTableRow.NumDecks - 1; deckInx >= 0; deckInx--)
                 {
+                    if (deckInx >= loading.NumDecks) continue;
                     var variableDeck = loading.Decks[deckInx].Variable;
 
                     if (!variableDeck)
@@ -131,13 +132,14 @@ namespace Cosmos.XApi
             // to 100 m.
             for (var deckInx = lastRow.NumDecks - 1; deckInx >= 0; deckInx--)
             {
-                if (!loading.Decks[deckInx].Variable)
+                if (deckInx < loading.NumDecks && !loading.Decks[deckInx].Variable)
                     fixedLength += lastRow[deckInx];
             }
 
             decks = new List<ChangeDesignRangeDeck>();
             for (var deckInx = lastRow.NumDecks - 1; deckInx >= 0; deckInx--)
             {
+                if (deckInx >= loading.NumDecks) continue;
                 var variableDeck = loading.Decks[deckInx].Variable;
 
                 if (deckInx < loading.NumDecks)
