@@ -160,8 +160,8 @@ namespace Cosmos.XApi
         private static IEnumerable<HoleRule> GetCosmosLoadingRules(SPBlast blast, List<string> holeTypes, List<string> materialTypes)
         {
             // MWD use is read only from the first profile alternative; a null or empty list means
-            // false, though an empty list would fail on the index.
-            var UsesMWD = blast.LoadingRules.ProfileAlternatives != null && blast.LoadingRules.ProfileAlternatives[0] != null && blast.LoadingRules.ProfileAlternatives[0].InUse;
+            // false.
+            var UsesMWD = blast.LoadingRules.ProfileAlternatives != null && blast.LoadingRules.ProfileAlternatives.Any() && blast.LoadingRules.ProfileAlternatives[0] != null && blast.LoadingRules.ProfileAlternatives[0].InUse;
             if (blast.LoadingRules.UseGUIRules)
             {
                 return blast.LoadingRules.LoadingRules.Rules.Where(x => (HoleRuleDto.IsValidToExport(x, UsesMWD)))
