@@ -212,10 +212,10 @@ namespace Cosmos.XApi
         {
             if (Blast.LoadingRules.UseGUIRules)
             {
-                // In GUI rules mode this passes only if some rule range loads a packaged product
+                // In GUI rules mode this passes only if no rule range loads a packaged product
                 // and no rule has a packaged wet product; in the other mode it passes only when no
                 // rule loads a packaged product.
-                return Blast.LoadingRules.LoadingRules.Rules.SelectMany(x => x.Schemes).SelectMany(x => x.Alternates).SelectMany(x => x.Ranges).Any(x => x.Loading.Decks.Any(y => y.Explosive?.Packaged ?? false))
+                return !Blast.LoadingRules.LoadingRules.Rules.SelectMany(x => x.Schemes).SelectMany(x => x.Alternates).SelectMany(x => x.Ranges).Any(x => x.Loading.Decks.Any(y => y.Explosive?.Packaged ?? false))
                     && !Blast.LoadingRules.LoadingRules.Rules.Any(x => x.WetProduct?.Packaged ?? false);
             }
             else
