@@ -242,7 +242,7 @@ namespace Cosmos.XApi
                 return;
             }
 
-            cmbSite.Properties.DataSource = sites.Sites;
+            cmbSite.Properties.DataSource = sites?.Sites;
             if (sites?.Sites?.Count > 0)
             {
                 if (selectedSiteID.HasValue)
