@@ -374,8 +374,8 @@ namespace Cosmos.XApi {
           // A null status is treated as not ready rather than as an error.
           isReady = status?.IsReady ?? false;
           Console.WriteLine( $"PlanReadyStatus: {isReady}" );
-        } catch( System.Web.HttpException httpException ) {
-          if( httpException.ErrorCode != 404 ) {
+        } catch( ApiException apiException ) {
+          if( apiException.ErrorCode != 404 ) {
             throw;
           }
         }
@@ -424,8 +424,8 @@ namespace Cosmos.XApi {
       splashScreenManager.SetWaitFormDescription(Properties.StrResources.stCosmosExporting2);
       splashScreenManager.Invalidate();
 
-      // The ContinueWith handler reports faults itself and completes normally, so this catch only
-      // sees exceptions thrown while the batch task is being started.
+      // The ContinueWith handler reports faults other than a 503 itself and completes normally; a
+      // 503 is rethrown so this catch handles it.
       try
       {
         await UploadDrillDataBatches(drillPlan.DrillData)
@@ -434,6 +434,9 @@ namespace Cosmos.XApi {
             if (exception == null && t.IsCanceled) exception = new TaskCanceledException();
             if (exception != null)
             {
+              var inner = exception;
+              while (inner is AggregateException && inner.InnerException != null) inner = inner.InnerException;
+              if (inner is ApiException unavailable && unavailable.ErrorCode == 503) throw unavailable;
               splashScreenManager.CloseWaitForm();
               HandleException(exception, true, this, _SelectedSiteID, _SelectedSiteName, _SelectedPlanName, false);
             }
@@ -479,7 +482,11 @@ namespace Cosmos.XApi {
       while (true)
       {
         var planReady = await WaitForPlanIsReady(plansApi);
-        if (!planReady) continue;
+        if (!planReady)
+        {
+          _ExportNotReady = true;
+          return;
+        }
 
         // Skip and Take re-enumerate drillData from the start on every pass, so a lazy sequence is
         // re-evaluated per batch. With 2,500 records the batches hold 1000, 1000 and 500, and the
