@@ -173,7 +173,7 @@ namespace Cosmos.XApi
 
             int skip = 0;
             int batchSize = 1000;
-            // The loop can only exit once a batch comes back empty, and readiness is checked again
+            // The loop exits once a batch comes back empty or the plan is not ready, and readiness is checked again
             // before every batch. For example, 2500 measurements go up as 1000, 1000 and 500, and
             // the loop stops at skip 3000.
             while (true)
@@ -191,6 +191,11 @@ namespace Cosmos.XApi
 
                     await UploadHoleMeasurements(holeMeasurementApi, holeBatch);
                     skip += batchSize;
+                }
+                else
+                {
+                    _ExportNotReady = true;
+                    break;
                 }
             }
         }
