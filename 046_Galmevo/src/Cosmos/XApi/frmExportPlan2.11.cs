@@ -12,6 +12,8 @@ using SHOTPlus.Services;
 
 namespace Cosmos.XApi {
     public partial class frmExportPlan2 : XtraForm, IFormTranslationCheck {
+        private int _planNameCheckVersion;
+
         private void SetPlanNameFromCloud(string planName) {
             void SetPlanName(string value) {
                 txtPlanName.EditValue = value;
@@ -40,8 +42,12 @@ namespace Cosmos.XApi {
         private void txtPlanName_EditValueChanged(object sender, EventArgs e) {
             var planId = Blast?.BlastHeader.CosmosSettings?.PlanID;
             var planName = txtPlanName.Text;
+            var checkVersion = ++_planNameCheckVersion;
 
             void SetValidationErrors(string validationError = null) {
+                if (checkVersion != _planNameCheckVersion) {
+                    return;
+                }
                 // Trailing full stops are trimmed so the tooltip shows the message without one; a
                 // null or blank message clears the error.
                 txtPlanName.ErrorText = validationError?.Trim()?.TrimEnd('.');
