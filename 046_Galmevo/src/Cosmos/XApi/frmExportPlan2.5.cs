@@ -133,8 +133,8 @@ namespace Cosmos.XApi
             if (Blast.LoadingRules.UseGUIRules)
                 return true;
             // Only the first loading table of each rule is looked at. The rule fails when that
-            // table has a single segment.
-            return !Blast.LoadingRules.Rules.Any(x => x.Loading.LoadingTables.Count > 0 && x.Loading.LoadingTables[0].HasOnlySingleSegment());
+            // table has more than one segment.
+            return !Blast.LoadingRules.Rules.Any(x => x.Loading.LoadingTables.Count > 0 && !x.Loading.LoadingTables[0].HasOnlySingleSegment());
         }
 
         private bool ValidateDesignData()
