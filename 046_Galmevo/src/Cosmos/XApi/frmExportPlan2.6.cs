@@ -187,13 +187,13 @@ namespace Cosmos.XApi
                 {
                     valid &= CheckResources(sb, StrResources.stLoadingRulesContain,
                         Blast.LoadingRules.LoadingRules.Rules.SelectMany(x => x.Schemes).SelectMany(x => x.Alternates)
-                            .SelectMany(x => x.Ranges).SelectMany(x => x.Loading.Decks).Select(x => x.ExplosiveGRID)
+                            .SelectMany(x => x.Ranges).Where(x => x.Loading?.Decks != null).SelectMany(x => x.Loading.Decks).Select(x => x.ExplosiveGRID)
                             .Distinct());
                 }
                 else
                 {
                     valid &= CheckResources(sb, StrResources.stLoadingRulesContain,
-                        Blast.LoadingRules.Rules.SelectMany(x => x.Loading.Decks).Select(x => x.ExplosiveGRID)
+                        Blast.LoadingRules.Rules.Where(x => x.Loading?.Decks != null).SelectMany(x => x.Loading.Decks).Select(x => x.ExplosiveGRID)
                             .Distinct());
                 }
             }
@@ -222,21 +222,21 @@ namespace Cosmos.XApi
                     // index.
                     var rightRID = rid.Substring(slashIndex + 2);
                     //check if there is something for overriden FCT
-                    var isRes = (ISResource)BlastContext.Context.Resources.GetResource(rightRID);
-                    var leftIsRes = (ISResource) BlastContext.Context.Resources.GetResource(leftRID);
+                    var isRes = BlastContext.Context.Resources.GetResource(rightRID) as ISResource;
+                    var leftIsRes = BlastContext.Context.Resources.GetResource(leftRID) as ISResource;
                     // Both halves are always checked, so a composite ID with two invalid products
                     // adds two messages.
-                    if (!isRes.IsValidCosmos)
+                    if (isRes == null || !isRes.IsValidCosmos)
                     {
                         valid = false;
                         // The site name shown prefers the site picked on this form, then the
                         // blast's stored site, then "unknown".
-                        sb.Add(source + " " + StrResources.stCosmosExportMissingProduct + " " + (string.IsNullOrEmpty(_SelectedSiteName)?Blast?.BlastHeader.CosmosSettings?.SiteName??"unknown":_SelectedSiteName) + " : " + isRes.PackName + " "+rightRID);
+                        sb.Add(source + " " + StrResources.stCosmosExportMissingProduct + " " + (string.IsNullOrEmpty(_SelectedSiteName)?Blast?.BlastHeader.CosmosSettings?.SiteName??"unknown":_SelectedSiteName) + " : " + isRes?.PackName + " "+rightRID);
                     }
-                    if (!leftIsRes.IsValidCosmos)
+                    if (leftIsRes == null || !leftIsRes.IsValidCosmos)
                     {
                         valid = false;
-                        sb.Add(source + " " + StrResources.stCosmosExportMissingProduct + " " + (string.IsNullOrEmpty(_SelectedSiteName)?Blast?.BlastHeader.CosmosSettings?.SiteName??"unknown":_SelectedSiteName) + " : " + leftIsRes.PackName + " "+leftRID);
+                        sb.Add(source + " " + StrResources.stCosmosExportMissingProduct + " " + (string.IsNullOrEmpty(_SelectedSiteName)?Blast?.BlastHeader.CosmosSettings?.SiteName??"unknown":_SelectedSiteName) + " : " + leftIsRes?.PackName + " "+leftRID);
                     }
                     continue;
                 }
