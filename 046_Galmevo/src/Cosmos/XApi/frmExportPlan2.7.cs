@@ -351,7 +351,7 @@ namespace Cosmos.XApi
                 {
                     splashScreenManager.CloseWaitForm();
                 }
-            });            
+            }).Wait();
         }
 
         /// <summary>
@@ -437,6 +437,11 @@ namespace Cosmos.XApi
                             shotplusHole.CosmosGuid = hole.Id;
                         }
                     }
+                }
+                else
+                {
+                    _ExportNotReady = true;
+                    return;
                 }
             }
             else
@@ -571,7 +576,7 @@ namespace Cosmos.XApi
         /// <summary>
         /// Polls the plan's ready flag about once a second for up to 150 seconds and returns false
         /// on timeout instead of throwing. A 404 from the check is treated as not ready yet and
-        /// polling continues, while any other HttpException propagates to the caller.
+        /// polling continues, while any other ApiException propagates to the caller.
         /// </summary>
         private async Task<bool> WaitForPlanIsReady()
         {
@@ -592,7 +597,7 @@ namespace Cosmos.XApi
                     isReady = (await planApi.IsReadyAsync(_SelectedSiteID, _SelectedPlanID))?.IsReady ?? false;
                     Console.WriteLine($"PlanReadyStatus: {isReady}");
                 }
-                catch(HttpException e)
+                catch(ApiException e)
                 {
                     if (e.ErrorCode != 404)
                         throw;
