@@ -97,10 +97,14 @@ namespace Cosmos.XApi
                     if (ex != null)
                     {
                         // The wait form is closed before the error is shown, so it cannot stay on
-                        // top of the error dialog.
-                        splashScreenManager.CloseWaitForm();
-                        var owner = (IWin32Window)this;
-                        HandleException(ex, true, owner, _SelectedSiteID, _SelectedSiteName, _SelectedPlanName);
+                        // top of the error dialog. The continuation runs on a pool thread, so both
+                        // are done on the UI thread.
+                        InvokeOnUiThread(() =>
+                        {
+                            splashScreenManager.CloseWaitForm();
+                            var owner = (IWin32Window)this;
+                            HandleException(ex, true, owner, _SelectedSiteID, _SelectedSiteName, _SelectedPlanName);
+                        });
                     }
                 });
             }
@@ -183,8 +187,8 @@ namespace Cosmos.XApi
                 while (ex is AggregateException && ex.InnerException != null)
                     ex = ex.InnerException;
                 var ex2 = ex as Galmevo.SPCosmos.Client.ApiException;
-                // A 503 on one batch is only logged, and the loop goes on to the next batch, so a
-                // busy reply can leave gaps in the upload.
+                // A 503 on one batch is logged and then passed on, so the upload stops instead of
+                // going on to the next batch.
                 if (ex2 != null && ex2.ErrorCode == 503)
                 {
                     _ExportNotReady = true;
@@ -198,7 +202,7 @@ namespace Cosmos.XApi
                         sb.AppendLine(error.message.Value);
                     }
                     AppUtils.LogWarning(sb.ToString());
-                    return;
+                    throw;
                 }
                 else
                 {
