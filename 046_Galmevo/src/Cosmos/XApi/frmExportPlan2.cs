@@ -242,7 +242,7 @@ namespace Cosmos.XApi
                             stringBuilder.AppendLine(string.Format("Resource name: {0}", error.displayResourceName.Value));
                             stringBuilder.AppendLine(error.message.Value);
                         }
-                        if (content.code > DECKS_BATCH_SIZE)
+                        if (content.code >= 500)
                         {
                             message = Properties.StrResources.stCosmosApiUnhandledException;
                             Calnoza.WinForms.AppUtils.LogWarning(stringBuilder.ToString());
