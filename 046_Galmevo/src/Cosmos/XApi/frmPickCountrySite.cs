@@ -74,7 +74,7 @@ namespace Cosmos.XApi
                 // the blast's country resources flag.
                 frm._UseCountry = blast.BlastHeader.CosmosSettings?.SiteID == null
                                       ? blast.Resources.UseCountryResources
-                                      : true;
+                                      : false;
 
                 frm._SelectedCountryCode = CountrySupport.CountryCode;
 
@@ -124,10 +124,13 @@ namespace Cosmos.XApi
             }
             catch (Exception ex)
             {
+                if (splashScreenManager.IsSplashFormVisible)
+                    splashScreenManager.CloseWaitForm();
                 CosmosHandleException.HandleException(ex, true, ExceptionSource, this);
-                // The error is reported and then rethrown, and from an async void method the
-                // rethrow ends up on the UI synchronization context.
-                throw;
+                // The error is reported and the dialog closes as Cancel, as for a failed sign-in.
+                DialogResult = DialogResult.Cancel;
+                Close();
+                return;
             }
 
             // On a failed or cancelled sign-in the dialog closes as Cancel; a message is shown
