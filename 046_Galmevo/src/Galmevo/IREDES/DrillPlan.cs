@@ -38,7 +38,11 @@ namespace Galmevo.IREDES
             }
             d._BoomSeq = BoomSeq.Create(me);
             d._LineTable = LineTable.Create(me);
-            d._EquipmentData = IROptionType.Create(me);
+            XmlElement equipment = me["EquipmentData"];
+            if (equipment != null)
+            {
+                d._EquipmentData = IROptionType.Create(equipment);
+            }
             return d;
         }
 
