@@ -30,7 +30,7 @@ namespace Galmevo.IREDES
             p._TMatrix = IR4x4Matrix.Create(me);
             p._CSysType = IredesHelpers.GetValue(me, "CsysType") == "L" ? CSysType.Left : CSysType.Right;
             // A ChildCSys element makes the method recurse, building a chain of nested systems.
-            XmlElement c = IredesHelpers.Get(parent, "ChildCSys");
+            XmlElement c = IredesHelpers.Get(me, "ChildCSys");
             if (c != null)
             {
                 p._ChildSys = IRCoordSysType.Create(c,version);
