@@ -52,7 +52,7 @@ namespace Galmevo.IREDES
         public static Sequence Create(XmlElement parent)
         {
             Sequence p = new Sequence();
-            XmlElement me = IredesHelpers.Get(parent, "ScreenInfo");
+            XmlElement me = IredesHelpers.Get(parent, "Sequence");
             if (me != null)
             {
                 p._SeqNum = new SeqNum(System.Convert.ToInt32(IredesHelpers.GetValue(me, "SeqNum")));
@@ -80,7 +80,7 @@ namespace Galmevo.IREDES
         public static BoomSeq Create(XmlElement parent)
         {
             BoomSeq p = new BoomSeq();
-            XmlElement me = IredesHelpers.Get(parent, "ScreenInfo");
+            XmlElement me = IredesHelpers.Get(parent, "BoomSeq");
             if (me != null)
             {
                 p._BoomID = new DRBoomID(System.Convert.ToInt32(IredesHelpers.GetValue(me, "BoomID")));
