@@ -289,13 +289,12 @@ namespace Galmevo.IREDES
             XmlElement child = Get(element, name);
             if (child == null) return defaultValue;
 
-            // The format argument is not used; the text is always checked against the VERSION
-            // pattern.
-            string errorType = IredesStringFormat.VERSION.Validate(child.InnerText);
+            // The text is checked against the given format.
+            string errorType = format.Validate(child.InnerText);
             if (errorType != null)
             {
                 LogFile.Instance.AddActiveLog(errorType);
-                return IredesStringFormat.VERSION.Convert(child.InnerText);
+                return format.Convert(child.InnerText);
             }
             return child.InnerText;
         }
@@ -322,14 +321,15 @@ namespace Galmevo.IREDES
         {
             if (element == null) return defaultValue;
 
-            // A missing attribute becomes "" before the check, so it is reported as a version
-            // error.
-            string valueStr = (element.Attributes[attributeName] == null) ? "" : element.Attributes[attributeName].Value;
-            string errorType = IredesStringFormat.VERSION.Validate(valueStr);
+            // A missing attribute gives the default; a present one is checked against the given
+            // format.
+            if (element.Attributes[attributeName] == null) return defaultValue;
+            string valueStr = element.Attributes[attributeName].Value;
+            string errorType = format.Validate(valueStr);
             if (errorType != null)
             {
                 LogFile.Instance.AddActiveLog(errorType);
-                return IredesStringFormat.VERSION.Convert(valueStr);
+                return format.Convert(valueStr);
             }
             return valueStr;
         }
