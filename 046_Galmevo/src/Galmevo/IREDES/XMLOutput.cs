@@ -371,7 +371,9 @@ namespace Galmevo.IREDES
             IXMLWriter ret = Create(parent, name, ns, IredesStringFormat.FLOAT);
             if (ret is IredesString)
             {
-                return double.Parse((ret as IredesString)._Value, CultureInfo.InvariantCulture);
+                string value = (ret as IredesString)._Value;
+                if (value.IndexOf('.') < 0) value = value.Replace(',', '.');
+                return double.Parse(value, CultureInfo.InvariantCulture);
             }
             else // shouldn't happen
             {
