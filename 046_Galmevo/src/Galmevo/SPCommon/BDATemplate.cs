@@ -105,13 +105,13 @@ namespace Galmevo.SPCommon
 
         /// <summary>
         /// Distance from the crest to the baseline row: zero for a crest reference, otherwise all
-        /// domains but the last at full depth plus the first domain's rows less one. Example:
-        /// domains of 3 rows at 4 and 2 rows at 5 give 3*4 + (3-1)*4 = 20.
+        /// domains but the last at full depth plus the last domain's rows less one. Example:
+        /// domains of 3 rows at 4 and 2 rows at 5 give 3*4 + (2-1)*5 = 17.
         /// </summary>
         public double GetBaselineOffset()
         {
             // Needs Bench and Bench.Baseline set; a non-crest reference also needs at least one
-            // domain, or _Domains[0] throws.
+            // domain, or the last-domain lookup throws.
             if (this.Bench.Baseline.Reference == BDABaselineReference.Crest)
             {
                 return 0;
@@ -124,7 +124,7 @@ namespace Galmevo.SPCommon
                     dist = dist + _Domains[i].NRows * _Domains[i].Burden;
                 }
 
-                return dist + (_Domains[0].NRows - 1) * _Domains[0].Burden;
+                return dist + (_Domains[_Domains.Count - 1].NRows - 1) * _Domains[_Domains.Count - 1].Burden;
             }
         }
 
