@@ -137,9 +137,8 @@ namespace Galmevo.SPCommon.Blis
                 SetStatus(StrResources.stBlisDownloadBlastFileFailed + message);
                 return null;
             }
-            // Called directly rather than through SetProgress, so this line needs a progress
-            // control to have been supplied.
-            _ProgressControl.SetProgress(0);
+            // Goes through SetProgress, so a progress control need not have been supplied.
+            SetProgress(0);
             SetStatus(StrResources.stBlisDownloadToBlisSuccess);
 
             return _FileBytes;
@@ -272,7 +271,7 @@ namespace Galmevo.SPCommon.Blis
                 return false;
             }
             XtraMessageBox.Show(StrResources.stBlisUploadToBlisSuccess);
-            _ProgressControl.SetProgress(0);
+            SetProgress(0);
             SetStatus(StrResources.stBlisUploadToBlisSuccess);
 
             return true;
