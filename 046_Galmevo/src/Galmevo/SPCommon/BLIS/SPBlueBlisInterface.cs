@@ -96,10 +96,16 @@ namespace Galmevo.SPCommon.Blis
             try
             {
                 totalBytes = client.DownloadBlastFileStream(BLUEBLIS_REQUESTER, selectedBlast, false, out filename, out result, out stream);
-                // A non-zero service code returns straight away, before the stream is read and
-                // before EndAction runs.
+                // A non-zero service code returns straight away, before the stream is read; the
+                // stream is disposed and EndAction runs first, keeping the current message.
                 if (result != 0)
+                {
+                    if (stream != null)
+                        stream.Dispose();
+                    string endMessage;
+                    BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out endMessage);
                     return false;
+                }
             }
             catch (System.Exception ex)
             {
