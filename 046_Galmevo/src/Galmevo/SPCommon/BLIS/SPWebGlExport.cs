@@ -120,9 +120,9 @@ namespace Galmevo.SPCommon.BLIS
 
 					// Hole.Diameter is divided by 1000, so it is treated as millimetres going to
 					// metres. The result feeds radiusTop and radiusBottom, so the cylinder's width
-					// on screen is 2 * Diameter / 1000. Example: a 100 mm hole gives a radius of
-					// 0.2, which draws the cylinder four times wider than the hole.
-					float diameter = (float)(hole.Diameter * 2 / 1000.0);
+					// on screen is Diameter / 1000. Example: a 100 mm hole gives a radius of
+					// 0.05, which draws the cylinder as wide as the hole.
+					float diameter = (float)(hole.Diameter / 2.0 / 1000.0);
 					var geometry0 = new CylinderGeometry(diameter, diameter, (float)deck.Length, 8, true);
 
 					MaterialType materialType;
