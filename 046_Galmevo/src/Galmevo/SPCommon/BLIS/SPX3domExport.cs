@@ -370,7 +370,7 @@ namespace Galmevo.SPCommon.Blis
                 // An X3D Cylinder is centred on its Transform, so translating to the deck centre
                 // spans the deck's full length. With top and bottom off, it renders as an open
                 // tube.
-                sb.AppendLine(string.Format(@"          <Cylinder radius=""{0:f3}"" height=""{1:f2}"" top=""false"" bottom=""false"" solid=""true""></Cylinder>", hole.Diameter * 2.0 / 1000.0, deck.Length));
+                sb.AppendLine(string.Format(@"          <Cylinder radius=""{0:f3}"" height=""{1:f2}"" top=""false"" bottom=""false"" solid=""true""></Cylinder>", hole.Diameter / 2.0 / 1000.0, deck.Length));
                 sb.AppendLine(@"        </Shape>");
                 sb.AppendLine(@"      </Transform>");
 
