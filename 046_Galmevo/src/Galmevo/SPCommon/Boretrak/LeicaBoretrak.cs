@@ -28,6 +28,8 @@ namespace Galmevo.SPCommon.Boretrak
 			bool bGotFile = false;
 
 			lb._RawBoretrakData.Clear();
+			try
+			{
 			using (StreamReader sReader = System.IO.File.OpenText(_CDUFile))
 			{
 				bGotFile = lb.ReadLeicaFile(sReader);
@@ -39,6 +41,14 @@ namespace Galmevo.SPCommon.Boretrak
 				}
 
 				sReader.Close();
+			}
+			}
+			catch (Exception)
+			{
+				bGotFile = false;
+				lb._RawBoretrakData.Clear();
+				lb._ProcessedInfoData.Clear();
+				DevExpress.XtraEditors.XtraMessageBox.Show(String.Format(Properties.StrResources.stFileAccessError,_CDUFile));
 			}
 			return bGotFile;
 		}
