@@ -60,7 +60,12 @@ namespace Galmevo.SPCommon.Classes
         public PolylineClass ReferenceLine
         {
             get { return _ReferenceLine; }
-            set { _ReferenceLine = value; }
+            set
+            {
+                _ReferenceLine = value;
+                if (value != null && value.CoordsList.Count >= 2)
+                    _LineBearing = (value.CoordsList[1] - value.CoordsList[0]).HorzAngle();
+            }
         }
 
         public double Bearing
