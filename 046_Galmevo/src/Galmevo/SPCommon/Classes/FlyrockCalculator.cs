@@ -681,8 +681,8 @@ namespace Galmevo.SPCommon.Classes
                    direction, 0.5 * Math.PI, HIRES_SWEEP_ANGLE_DELTA);
                 var coords1 = GetSweepArc(centre,
                     _SafetyFactorPolygon * stemmingRange,
-                    direction + Math.PI, 0.5 * Math.PI, HIRES_SWEEP_ANGLE_DELTA);
-                var coords = coords0.Concat(coords1);
+                    direction + Math.PI, 2 * Math.PI, HIRES_SWEEP_ANGLE_DELTA);
+                var coords = EVGeometricAlgor.CreateConvexHull(coords0.Concat(coords1));
 
                 return new EVPolyline(true, coords);
             }
