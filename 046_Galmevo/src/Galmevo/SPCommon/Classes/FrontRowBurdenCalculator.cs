@@ -242,7 +242,7 @@ namespace Galmevo.SPCommon.Classes
 		{
 			elevation = 0;
 			// With no holes there is no reference contour and the elevation stays zero.
-			if (holeList.Count() == 0)
+			if (holeList.Count() == 0 || null == faceSurface)
 				return null;
 			var bottomElev = holeList.Min(x => x.Coords.Z);
 			var topElev = holeList.Max(x => x.ToePt.Z);
@@ -306,6 +306,8 @@ namespace Galmevo.SPCommon.Classes
 		private static List<SPHole> FindOrderedHoleList(IEnumerable<SPHole> holeList, bool useBoretrak, SPSurfaceClass faceSurface)
 		{
 			var reference = FindReferenceContour(holeList, useBoretrak, faceSurface, out var elevation);
+			if (null == reference)
+				return holeList.ToList();
 
 			// order the holes by position along the contour
 			return holeList.OrderBy(x => reference.FindDistanceAlongToClosestApproach(x.CalculatePointAtElevation(elevation, useBoretrak))).ToList();
