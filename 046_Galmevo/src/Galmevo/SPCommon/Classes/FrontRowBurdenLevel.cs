@@ -388,7 +388,7 @@ namespace Galmevo.SPCommon.Classes
 				else if (segmentStartPrev == -1)
 				{
 					// no segments for this hole so use everything back to the next holes' segment
-					retval.InsertRange(retval.Count - 1, contour.CoordsList.Take(segmentStartNext));
+					retval.InsertRange(retval.Count - 2, contour.CoordsList.Take(segmentStartNext));
 				}
 				else
 				{
