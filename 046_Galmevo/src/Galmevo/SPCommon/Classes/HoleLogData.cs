@@ -166,6 +166,9 @@ namespace Galmevo.SPCommon.Classes
             // Items are deep copied so the clone shares no HoleLogDataItem with the source.
             CalnozaUtils.DeepCopyList(Data, holeLogData.Data);
             _DataSource = holeLogData._DataSource;
+            _MinValue = holeLogData._MinValue;
+            _MaxValue = holeLogData._MaxValue;
+            _AverageValue = holeLogData._AverageValue;
         }
         #endregion
         #region Methods
