@@ -373,7 +373,7 @@ namespace Galmevo.SPCommon.Classes
             if (bfdeck == 1 && HorizonState[0] == PropertyState.Unknown)
             {
 
-                BackfillActualHorizon = _Hole.FinalLoading.DecksFromBottom(0).DeckStart;
+                BackfillActualHorizon = _Hole.FinalLoading.DecksFromBottom(0).DeckStart.Convert(UnitType.Length);
             }
 
             // The product is filled only when the design has a deck at this height. The flags are
@@ -1490,9 +1490,12 @@ namespace Galmevo.SPCommon.Classes
             }
 
 
-            // Indexed by deck number, so ideck must be 0 to MAX_DECKS.
-            IsDesignPackaged[ideck] = deck.Explosive.Packaged;
-            IsDesignStemming[ideck] = deck.Explosive.Stemming;
+            // Indexed by deck number, so numbers above MAX_DECKS set no flags.
+            if (ideck <= LoadingGridRecord.MAX_DECKS)
+            {
+                IsDesignPackaged[ideck] = deck.Explosive.Packaged;
+                IsDesignStemming[ideck] = deck.Explosive.Stemming;
+            }
         }
 
 
