@@ -32,7 +32,7 @@ namespace Galmevo.SPCommon.Classes
 			{
 				var xmlDoc = new XmlDocument();
 #pragma warning disable SEC0115	// false positive
-				using (var strm = new System.IO.FileStream(filename, System.IO.FileMode.Open))
+				using (var strm = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
 				{
 					xmlDoc.Load(strm);
 					strm.Close();
