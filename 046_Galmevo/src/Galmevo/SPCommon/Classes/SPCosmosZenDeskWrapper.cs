@@ -72,6 +72,7 @@ namespace Galmevo.SPCommon.Classes
                         // instead of sending.
                         do
                         {
+                            attachmentConfirmed = true;
                             if (!QuateLio.ZenDesk.frmZenDeskCosmosCreateRequest.Execute(
                                     parentWindow,
                                     blast != null,
@@ -247,9 +248,9 @@ namespace Galmevo.SPCommon.Classes
                             if (attachmentTotalSize > Galmevo.SPCosmos.Services.NotificationService.MAX_TOTAL_ATTACHMENT_SIZE)
                             {
                                 XtraMessageBox.Show(Properties.StrResources.stZenDeskAttachmentTotalTooLarge);
-                                // attachmentConfirmed is never set back to true in the loop, so
-                                // after one rejection the loop only ends by cancelling the form or
-                                // by a return.
+                                // attachmentConfirmed is set back to true at the start of each
+                                // pass, so the form is shown again and the new choices are checked
+                                // afresh.
                                 attachmentConfirmed = false;
                             }
                         } while (!attachmentConfirmed);
