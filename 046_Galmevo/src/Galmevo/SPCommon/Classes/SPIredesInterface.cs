@@ -177,7 +177,7 @@ namespace Galmevo.SPCommon.Classes
         {
             // This goes through ImportIredesMWD, so the file must have a DRMWD root.
             DRMWDWrapper wrapper = ImportIredesMWD(filename);
-            DRMWDType root = wrapper.Root;
+            DRMWDType root = wrapper != null ? wrapper.Root : null;
             return root;
         }
         #endregion
