@@ -214,9 +214,9 @@ namespace Galmevo.SPCommon.Classes
         public void SetFromStation(SPSurveyStationClass station)
         {
             _Name = station.Name;
-            // The coordinates are assigned into the existing vector, so this needs a non-null
-            // _Station. It is null after the default constructor.
-            _Station.AssignData(station.Coords);
+            // The coordinates are copied into a new vector, so this also works after the default
+            // constructor, when _Station is null.
+            _Station = new T3DVector(station.Coords);
             _TargetHeight = station.TargetHeight3;
         }
 
@@ -310,10 +310,10 @@ namespace Galmevo.SPCommon.Classes
 
             _Disabled = obj._Disabled;
             _Name = obj._Name;
-            // Station and Reading are cloned rather than shared, so both must be non-null in the
-            // source.
+            // Station and Reading are cloned rather than shared. Station must be non-null in the
+            // source; a null Reading stays null.
             _Station = (T3DVector)obj._Station.Clone();
-            _Reading = (SurveyReading)obj._Reading.Clone();
+            _Reading = obj._Reading == null ? null : (SurveyReading)obj._Reading.Clone();
             _TargetHeight = obj._TargetHeight;
         }
     }
