@@ -214,9 +214,7 @@ namespace Galmevo.SPCommon.Classes
 
             // DETERMINE STATION FROM POINT 1
             T3DVector statPly1 = CalcPoint(_P1.Station, EVGeometricAlgor.AngleAdd(_Base.HorzAngle(), adjust * theta2), EVGeometricAlgor.PI - _P1.Reading.VertAngle(), _P1.Reading.Length, _P1.TargetHeight);
-            // CalcPoint has already subtracted the instrument height, and this line subtracts it
-            // again.
-            statPly1.Z -= _InstrumentHeight;
+            // CalcPoint has already subtracted the instrument height.
             if ( !silent )
                 AddLogEvent(StrResources.stResections1929, statPly1);
 
@@ -224,13 +222,12 @@ namespace Galmevo.SPCommon.Classes
 
             // DETERMINE STATION FROM POINT 2
             T3DVector statPly2 = CalcPoint(_P2.Station, EVGeometricAlgor.AngleAdd(inverseAngle, adjust * -theta3), EVGeometricAlgor.PI - _P2.Reading.VertAngle(), _P2.Reading.Length, _P2.TargetHeight);
-            statPly2.Z -= _InstrumentHeight;
             if ( !silent )
                 AddLogEvent(StrResources.stResections1930, statPly2);
 
             // Compares each computed bearing to the station with the reading's horizontal angle.
             // The offset between them is the orientation correction for that point.
-            inverseAngle = EVGeometricAlgor.AngleAdd(_Base.HorzAngle() + adjust * theta1 + Math.PI, -(_P1.Reading.HorzAngle()));
+            inverseAngle = EVGeometricAlgor.AngleAdd(_Base.HorzAngle() + adjust * theta2 + Math.PI, -(_P1.Reading.HorzAngle()));
             double inverseAngle1 = EVGeometricAlgor.AngleAdd(_Base.HorzAngle() - adjust * theta3, -(_P2.Reading.HorzAngle()));
             if ( Math.Abs(inverseAngle) < SMALL_ANGLE )
                 inverseAngle = 0.0;
