@@ -243,7 +243,7 @@ namespace Galmevo.SPCommon.Classes
             {
                 var pts = GetDepthPoints(holes, _DownHoleValue);
 
-                if (_SliceInterpolate != null)
+                if (_SliceInterpolate != null && pts.Any())
                 {
                     var polyline = _SliceInterpolate.GetInterpolatedSlice(pts.Average(x => x.Z));
                     _DownHoleArea = new SPVoronoiArea(pts, new List<EVPolyline> { polyline });
