@@ -405,9 +405,9 @@ namespace Galmevo.SPCommon.Cosmos.XApi
             locationJsonData.Converters = (IList<JsonConverter>)new JsonConverter[4]
             {
                 (JsonConverter) new Iso8601TimeSpanConverter(),
-                (JsonConverter) new StringEnumConverter(),
+                (JsonConverter) new UnknownStringEnumConverter(),
                 (JsonConverter) new global::Cosmos.Products.Contracts.Serialization.ProductJsonCreationConverter(),
-                (JsonConverter) new UnknownStringEnumConverter()
+                (JsonConverter) new StringEnumConverter()
             };
             return locationJsonData;
         }
