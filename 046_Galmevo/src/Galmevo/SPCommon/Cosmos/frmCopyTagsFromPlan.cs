@@ -189,9 +189,12 @@ namespace Galmevo.SPCommon.Cosmos
             // covers the list until the results arrive.
             PopulatePlans(_SiteId).ConfigureAwait(false);
             // Only categories that are not deleted are offered for individual selection.
-            foreach (var category in _PlanTagConfig?.Categories?.Where(x => !x.IsDeleted))
+            if (_PlanTagConfig?.Categories != null)
             {
-                chkListCategories.Items.Add(new CheckedListBoxItem() { Description = category.Name, Value = category.Name });
+                foreach (var category in _PlanTagConfig.Categories.Where(x => !x.IsDeleted))
+                {
+                    chkListCategories.Items.Add(new CheckedListBoxItem() { Description = category.Name, Value = category.Name });
+                }
             }
         }
         private void UpdateEnableState()
