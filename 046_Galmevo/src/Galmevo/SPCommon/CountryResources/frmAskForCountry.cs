@@ -142,7 +142,7 @@ namespace Galmevo.SPCommon.CountryResources
 
         private void comboBoxEdit1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            codeOK = true;
+            codeOK = cbxCountries.SelectedItem is ListItemHelper<Country>;
             UpdateEnableState();
         }
     }
