@@ -273,8 +273,8 @@ namespace Galmevo.SPCommon
         public Galmevo.CommonDesign.BaseNode FirstNode()
         {
             var blast = Owner as SPBlast;
-            // Unlike the walk above, the id is passed here without subtracting one.
-            var info = blast?.GetEncoderInfo(EncoderId);
+            // As in the walk above, the id is passed here after subtracting one.
+            var info = blast?.GetEncoderInfo(EncoderId - 1);
             foreach (var loc in info.Locations)
             {
                 int chargeNum;
