@@ -26,8 +26,7 @@ namespace Galmevo.SPCommon
         }
 
         /// <summary>
-        /// Equality uses EncoderId alone, but the hash is by reference, so equal items may hash
-        /// differently in sets and dictionaries.
+        /// Equality and the hash use EncoderId alone.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -36,7 +35,7 @@ namespace Galmevo.SPCommon
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.EncoderId.GetHashCode();
         }
 
         ///<summary>
