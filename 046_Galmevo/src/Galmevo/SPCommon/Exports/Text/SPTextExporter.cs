@@ -1497,12 +1497,12 @@ namespace Galmevo.SPCommon.Exports.Text
 
                 lengths.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(FMT_DECK_LENGTH));
                 weights.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_LENGTH));
-                expStr.Add(deck.Explosive.Name);
+                expStr.Add(deck.Explosive?.Name ?? "");
 
                 fullDeckStr.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(FMT_DECK_LENGTH));
                 fullDeckStr.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
                 fullDeckStr.Add(UnitsMgr.Convert(deck.DeckStart, UnitType.Length).ToString(FMT_DECK_LENGTH));
-                fullDeckStr.Add(deck.Explosive.Name);
+                fullDeckStr.Add(deck.Explosive?.Name ?? "");
             }
             results.Add(Properties.StrResources.stExportUpdatedDeckLength, setArrayLength(lengths, _MaxDecks, ""));
             results.Add(Properties.StrResources.stExportUpdatedDeckWeight, setArrayLength(weights, _MaxDecks, ""));
@@ -1521,12 +1521,12 @@ namespace Galmevo.SPCommon.Exports.Text
 
                 lengths2.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(FMT_DECK_LENGTH));
                 weights2.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_LENGTH));
-                expStr2.Add(deck.Explosive.Name);
+                expStr2.Add(deck.Explosive?.Name ?? "");
 
                 fullDeckStr2.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(FMT_DECK_LENGTH));
                 fullDeckStr2.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(FMT_DECK_WEIGHT));
                 fullDeckStr2.Add(UnitsMgr.Convert(deck.DeckStart, UnitType.Length).ToString(FMT_DECK_LENGTH));
-                fullDeckStr2.Add(deck.Explosive.Name);
+                fullDeckStr2.Add(deck.Explosive?.Name ?? "");
             }
             results.Add(Properties.StrResources.stExportDeckLength, setArrayLength(lengths2, _MaxDecks, ""));
             results.Add(Properties.StrResources.stExportDeckWeight, setArrayLength(weights2, _MaxDecks, ""));
@@ -1958,6 +1958,7 @@ namespace Galmevo.SPCommon.Exports.Text
                                 {
                                     if (!first)
                                         writer.Write(format.delimiter);
+                                    first = false;
                                     var detTypeValue = new List<string>();
                                     foreach (string value in fields[_FieldConverter.Display(detTypes[j])] as ArrayList)
                                     {
