@@ -53,7 +53,7 @@ namespace Galmevo.SPCommon.Forms
             radioGroupEnergyFactorMode.SelectedIndex = Math.Max(0, _DataOwner.UserSettings.ExceptionEnergyFactorMode);
 
             // Collar Proximity
-            spinThreshold.Value = (decimal)(_DataOwner?.ExceptionCollarAccuracyThreshold ?? 5d);
+            spinThreshold.Value = (decimal)UnitsMgr.Convert(_DataOwner?.ExceptionCollarAccuracyThreshold ?? 5d, UnitType.Length);
 
             // Recharge
             spinRechargeMin.Value = (decimal)UnitsMgr.Convert(_DataOwner.UserSettings.ExceptionRechargeMin, UnitType.Length);
@@ -187,10 +187,9 @@ namespace Galmevo.SPCommon.Forms
             _DataOwner.UserSettings.ExceptionTemperatureTrendRelativeTemp = UnitsMgr.ConvertExternal(Convert.ToDouble(spinTrendRelativeTemperature.Value), UnitType.Temperature);
 
             _DataOwner.UserSettings.ExceptionTemperatureTrendMinMeasurements = Convert.ToInt32(spinTempTrendMinMeasurements.Value);
-            // This line uses Convert where the other temperature settings use ConvertExternal, so
-            // the stored value and the one SetControls shows are not converted in the same
-            // direction.
-            _DataOwner.UserSettings.ExceptionTemperatureTrendDegrees = UnitsMgr.Convert(Convert.ToDouble(spinTempTrendTempChange.Value), UnitType.Temperature);
+            // Like the other temperature settings, this value is converted back with
+            // ConvertExternal, the inverse of the Convert call in SetControls.
+            _DataOwner.UserSettings.ExceptionTemperatureTrendDegrees = UnitsMgr.ConvertExternal(Convert.ToDouble(spinTempTrendTempChange.Value), UnitType.Temperature);
             _DataOwner.UserSettings.ExceptionTemperatureTrendPeriod = Convert.ToInt32(spinTempTrendTimePeriod.Value);
 
             _DataOwner.UserSettings.ExceptionTemperatureTrendAmbientColor = colorTempTrendColorAmbient.Color;
@@ -259,6 +258,11 @@ namespace Galmevo.SPCommon.Forms
 
         private void chkShowTolerance_CheckedChanged(object sender, EventArgs e)
         {
+            if (_Loading)
+            {
+                return;
+            }
+
             GetControls();
             SetUnits();
             SetHoleExceptions();
@@ -268,6 +272,11 @@ namespace Galmevo.SPCommon.Forms
 
         private void chkShowHorizonTolerances_CheckedChanged(object sender, EventArgs e)
         {
+            if (_Loading)
+            {
+                return;
+            }
+
             GetControls();
             SetUnits();
             SetHoleExceptions();
