@@ -367,11 +367,11 @@ namespace Galmevo.SPCommon.Forms
 			spinEditStemming.Value = Convert.ToDecimal(UnitsMgr.Convert(data.Stemming, UnitType.Length));
 			spinEditSubdrill.Value = Convert.ToDecimal(UnitsMgr.Convert(data.Subdrill, UnitType.Length));
 			spinEditHoleAngle.Value = Convert.ToDecimal(UnitsMgr.Convert(data.Angle, UnitType.Angle));
-			spinEditMIC.Value = Convert.ToDecimal(_Project.CalculateMIC(8));
+			spinEditMIC.Value = Convert.ToDecimal(UnitsMgr.Convert(_Project.CalculateMIC(8), UnitType.DeckWeight));
 			// Powder factor is not derived here; both columns are reset to 0 for the user to
 			// enter.
 			spinEditPowderFactor.Value = 0m;
-			spinEditBlastVolume.Value = Convert.ToDecimal(volume);
+			spinEditBlastVolume.Value = Convert.ToDecimal(UnitsMgr.Convert(volume, UnitType.Volume));
 
 			spinEditBlastholesAct.Value = Convert.ToDecimal(_Project.HoleCount);
 			spinEditBlastholeDiameterAct.Value = Convert.ToDecimal(UnitsMgr.Convert(data.DrillDiameter, UnitType.Diameter));
@@ -384,7 +384,7 @@ namespace Galmevo.SPCommon.Forms
 			// The actual MIC copies the design value just computed, so both start out equal.
 			spinEditMICAct.Value = spinEditMIC.Value;
 			spinEditPowderFactorAct.Value = 0m;
-			spinEditBlastVolumeAct.Value = Convert.ToDecimal(volume);
+			spinEditBlastVolumeAct.Value = Convert.ToDecimal(UnitsMgr.Convert(volume, UnitType.Volume));
 
 			// Design and actual drill metres both take the project's total drilled length.
 			spinEditDrillMetres.Value = Convert.ToDecimal(UnitsMgr.Convert(_Project.DrilledLength(), UnitType.Length));
