@@ -357,13 +357,13 @@ public partial class frmEditHoleDlg : DevExpress.XtraEditors.XtraForm, IFormTran
 
             SPHole spHole = _Entities[0] as SPHole;
 
-            SPEBSLeadin spebsLeadin = spHole.Leadin as SPEBSLeadin;
+            SPEBSLeadin spebsLeadin = spHole?.Leadin as SPEBSLeadin;
             EBSLoggerType? holeLeadInLoggerType = null;
             // If the hole has no EBS lead-in of its own, the blast lead-ins are searched for one
             // whose DetData references this hole's Guid. The first match wins.
             if (spebsLeadin == null)
             {
-                var holeGuid = spHole.Guid;
+                var holeGuid = spHole?.Guid;
                 foreach (var leadin in _SPBlast.Leadins)
                 {
                     // The exact type is compared, so subclasses of SPEBSLeadin are skipped.
@@ -428,7 +428,7 @@ public partial class frmEditHoleDlg : DevExpress.XtraEditors.XtraForm, IFormTran
             }
             // Grade RL may equal the collar Z but not exceed it. For example, with a collar Z of
             // 100, an RL of 100 is accepted and 100.5 is rejected.
-            if (!editDesignRL.IsNull && spHole.DesignCoords != null && editDesignRL.Value > spHole.DesignCoords.Z)
+            if (!editDesignRL.IsNull && spHole?.DesignCoords != null && editDesignRL.Value > spHole.DesignCoords.Z)
             {
                 XtraMessageBox.Show(Galmevo.SPCommon.Properties.StrResources.stInvalidGradeRL2, Galmevo.SPCommon.Properties.StrResources.stInvalidGradeRL, MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
