@@ -298,30 +298,30 @@ namespace Galmevo.SPCommon.Forms
             editInterceptX.Enabled = chkManual.Checked &&
                                         (hole == null || !hole.CosmosIntercepts[23]);
             // chkImported1 to chkImported24 map to the same indices 0 to 23.
-            chkImported1.Enabled = chkManual.Checked && !hole.CosmosIntercepts[0];
-            chkImported2.Enabled = chkManual.Checked && !hole.CosmosIntercepts[1];
-            chkImported3.Enabled = chkManual.Checked && !hole.CosmosIntercepts[2];
-            chkImported4.Enabled = chkManual.Checked && !hole.CosmosIntercepts[3];
-            chkImported5.Enabled = chkManual.Checked && !hole.CosmosIntercepts[4];
-            chkImported6.Enabled = chkManual.Checked && !hole.CosmosIntercepts[5];
-            chkImported7.Enabled = chkManual.Checked && !hole.CosmosIntercepts[6];
-            chkImported8.Enabled = chkManual.Checked && !hole.CosmosIntercepts[7];
-            chkImported9.Enabled = chkManual.Checked && !hole.CosmosIntercepts[8];
-            chkImported10.Enabled = chkManual.Checked && !hole.CosmosIntercepts[9];
-            chkImported11.Enabled = chkManual.Checked && !hole.CosmosIntercepts[10];
-            chkImported12.Enabled = chkManual.Checked && !hole.CosmosIntercepts[11];
-            chkImported13.Enabled = chkManual.Checked && !hole.CosmosIntercepts[12];
-            chkImported14.Enabled = chkManual.Checked && !hole.CosmosIntercepts[13];
-            chkImported15.Enabled = chkManual.Checked && !hole.CosmosIntercepts[14];
-            chkImported16.Enabled = chkManual.Checked && !hole.CosmosIntercepts[15];
-            chkImported17.Enabled = chkManual.Checked && !hole.CosmosIntercepts[16];
-            chkImported18.Enabled = chkManual.Checked && !hole.CosmosIntercepts[17];
-            chkImported19.Enabled = chkManual.Checked && !hole.CosmosIntercepts[18];
-            chkImported20.Enabled = chkManual.Checked && !hole.CosmosIntercepts[19];
-            chkImported21.Enabled = chkManual.Checked && !hole.CosmosIntercepts[20];
-            chkImported22.Enabled = chkManual.Checked && !hole.CosmosIntercepts[21];
-            chkImported23.Enabled = chkManual.Checked && !hole.CosmosIntercepts[22];
-            chkImported24.Enabled = chkManual.Checked && !hole.CosmosIntercepts[23];
+            chkImported1.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[0]);
+            chkImported2.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[1]);
+            chkImported3.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[2]);
+            chkImported4.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[3]);
+            chkImported5.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[4]);
+            chkImported6.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[5]);
+            chkImported7.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[6]);
+            chkImported8.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[7]);
+            chkImported9.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[8]);
+            chkImported10.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[9]);
+            chkImported11.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[10]);
+            chkImported12.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[11]);
+            chkImported13.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[12]);
+            chkImported14.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[13]);
+            chkImported15.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[14]);
+            chkImported16.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[15]);
+            chkImported17.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[16]);
+            chkImported18.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[17]);
+            chkImported19.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[18]);
+            chkImported20.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[19]);
+            chkImported21.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[20]);
+            chkImported22.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[21]);
+            chkImported23.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[22]);
+            chkImported24.Enabled = chkManual.Checked && (hole == null || !hole.CosmosIntercepts[23]);
         }
 
         /// <summary>
