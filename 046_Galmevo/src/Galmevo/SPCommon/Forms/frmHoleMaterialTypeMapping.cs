@@ -139,13 +139,13 @@ namespace Galmevo.SPCommon.Forms
         {
             var newMapped = new List<Tuple<int, int>>();
 
-            // A right item can match more than one left entry with the same name, so the same
-            // right index may be recorded twice. Each recorded pair is then added and removed
-            // once.
+            // A right item can match more than one left entry with the same name; only the first
+            // such left entry is paired with it, so each right index is recorded once. Each
+            // recorded pair is then added and removed once.
             for (var i = 0; i < _LeftUnmapped.Count; i++)
             {
                 var index = IndexOfString(_RightUnmapped, _LeftUnmapped[i].DisplayStr);
-                if (index != -1)
+                if (index != -1 && !newMapped.Any(x => x.Item2 == index))
                 {
                     newMapped.Add(new Tuple<int, int>(i, index));
                 }
@@ -172,6 +172,7 @@ namespace Galmevo.SPCommon.Forms
             {
                 _RightUnmapped.RemoveAt(item);
             }
+            UpdateEnableState();
         }
 
         private void AddMapped(MappedClass mapped)
@@ -238,6 +239,7 @@ namespace Galmevo.SPCommon.Forms
             listLeft.Refresh();
             listRight.Refresh();
             listMapped.Refresh();
+            UpdateEnableState();
         }
 
         /// <summary>
