@@ -234,7 +234,12 @@ namespace Galmevo.SPCommon.Forms
 			
 			tableLayoutPanel1.SuspendLayout();
 			
+			var tOldControls = tableLayoutPanel1.Controls.Cast<Control>().ToList();
 			tableLayoutPanel1.Controls.Clear();
+			foreach (var tOldControl in tOldControls)
+			{
+				tOldControl.Dispose();
+			}
 			tableLayoutPanel1.ColumnStyles.Clear();
 			for (int index = 0; index < tableLayoutPanel1.ColumnCount; index++)
 			{
