@@ -400,7 +400,7 @@ namespace Galmevo.SPCommon.Forms
             // Cleared before the owner check so that losing the owner also empties the list.
             checkListHoleTypes.Items.Clear();
 
-            if (_HoleOwner == null)
+            if (Blast == null)
                 return;
 
             // Hole types are numbered from 1, while the blast's HoleDefaults array is indexed from
@@ -408,9 +408,8 @@ namespace Galmevo.SPCommon.Forms
             // 3 are read.
             for (int i = 1; i <= CDDefinitions.MAX_HOLE_TYPES; i++)
             {
-                // _HoleOwner is cast to SPBlast without a check. An owner that implements
-                // IHoleVisibilityOwner but is not an SPBlast makes this cast yield null and the
-                // property access throw.
+                // _HoleOwner is cast to SPBlast. An owner that is not an SPBlast has already
+                // returned above, leaving the list empty.
                 ListBoxHoleType item = new ListBoxHoleType(i, (_HoleOwner as SPBlast).SPDesignData.HoleDefaults[i - 1].Name);
                 // Items with no flags visibility type are always shown unchecked, which keeps the
                 // "all" checkbox cleared.
@@ -427,7 +426,7 @@ namespace Galmevo.SPCommon.Forms
             // Cleared first for the same reason as the hole type list.
             checkListMaterialTypes.Items.Clear();
 
-            if (_HoleOwner == null)
+            if (Blast == null)
                 return;
 
             // Material types are also numbered from 1 against a 0-based MaterialTypes array.
