@@ -133,6 +133,7 @@ namespace Galmevo.SPCommon.Fragmentation
         }
         catch (Exception ex)
         {
+          StopCalculating();
           XtraMessageBox.Show(ex.Message);
           _CalculationsOK = false;
         }
