@@ -375,6 +375,9 @@ namespace Galmevo.SPCommon.Fragmentation
                 EVOpenGLControl.activateMask(maskvalue: 1);
             }
 
+            foreach (var result in mapResults)
+                DrawMapResult(result);
+
             // The mask is switched off before this returns, so it only covers drawing done between
             // activateMask and disableMask.
             if (maskWithBlastBounds)
@@ -389,6 +392,7 @@ namespace Galmevo.SPCommon.Fragmentation
             bool showCustomerBlastLabels = false;
             bool showDiameter = _ModelData.Results.MappingDisplayMode == FragmentationMappingDisplayMode.ZoneOfInfluence;
             // Only visible holes get labels, so holes hidden in the design stay hidden here.
+            if (_Blast != null)
             foreach (var hole in _Blast.Holes().OfType<SPHole>().Where(h => h.IsVisible()))
             {
                 new SPFragmentationHoleViewObj(hole, openGLControl, showDiameter, showLayerAndNATFlags, showCustomerBlastLabels, SPFragmentationHoleViewObj.DrawElements.Label, Color.Transparent).DrawLabel();
