@@ -403,7 +403,7 @@ namespace Galmevo.SPCommon.Fragmentation
             spinSpacing.EditValue = UnitsMgr.Convert(_Domain.Spacing, UnitType.Length);
             // Shows spacing divided by burden from the domain. For example, spacing 5 over burden
             // 4 gives 1.25.
-            spinRatio.EditValue = _Domain.Spacing / _Domain.Burden;
+            spinRatio.EditValue = (_Domain.Burden == 0) ? 0 : _Domain.Spacing / _Domain.Burden;
             chkStaggered.Checked = _Domain.Staggered;
             spinHoleAngle.EditValue = UnitsMgr.Convert(_Domain.Angle, UnitType.Angle);
             spinSubdrill.EditValue = UnitsMgr.Convert(_Domain.Subdrill, UnitType.Length);
