@@ -227,7 +227,7 @@ namespace Galmevo.SPCommon.Fragmentation
 			// SetIndicatorSize. The track bar does not hold the raw setting.
 			clickableTrackBarControl1.Value = SetIndicatorSize(_Blast.UserSettings.HoleFlagsIndicatorSize);
 			loadingChart1.SetOptions(BlastContext.Context.SPDefaultValues.LoadingChartPrefs);
-			loadingChart1.Loading = _Domain?.Loading;
+			loadingChart1.Loading = _BaseCase?.Domain?.Loading;
 			// This needs loadingChart1.Loading to be assigned first. When the domain is null,
 			// Loading is null.
 			SetLoadingChartLength();
