@@ -451,11 +451,11 @@ namespace Galmevo.SPCommon
 
             _UIPrefs.Save();
 
-            // The close is always cancelled and the form only hidden, so the same instance is
+            // A user close is cancelled and the form only hidden, so the same instance is
             // reused for the next session. Because of this, FormClosed is not reached by a user
             // close, and the GL resources freed there stay alive while the window is merely
             // hidden.
-            e.Cancel = true;
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             Hide();
 
             // The active view tool and the profile tool are closed only after the form is hidden,
@@ -465,7 +465,7 @@ namespace Galmevo.SPCommon
 
             // This assumes the form was shown with an owner; a form shown without one has a null
             // Owner here.
-            Owner.Focus();
+            if (e.Cancel) Owner.Focus();
         }
 
         private void frmProfileToolWorkbox_FormClosed(object sender, FormClosedEventArgs e)
