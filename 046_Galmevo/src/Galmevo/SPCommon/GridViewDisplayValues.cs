@@ -70,9 +70,9 @@ namespace Galmevo.SPCommon
         {
             var underlyingType = Nullable.GetUnderlyingType(type) ?? type;
 
-            if (value == null)
+            if (value == null || (value.Length == 0 && underlyingType != type))
             {
-                // When type is Nullable<T>, a null value gives a null of that type.
+                // When type is Nullable<T>, a null or empty value gives a null of that type.
                 if (underlyingType != type)
                 {
                     return Activator.CreateInstance(type);
