@@ -363,8 +363,8 @@ namespace Galmevo.SPCommon.HoleTracking
         {
             foreach (var snap in _Snapshots)
             {
-                // Both loadings are dereferenced here without null checks.
-                snap.ActualLoading.ApplyProductSubstitutions(substitutions);
+                // Loading is expected on every snapshot, while ActualLoading may be null.
+                snap.ActualLoading?.ApplyProductSubstitutions(substitutions);
                 snap.Loading.ApplyProductSubstitutions(substitutions);
             }
         }
@@ -373,7 +373,7 @@ namespace Galmevo.SPCommon.HoleTracking
         {
             foreach (var snap in _Snapshots)
             {
-                snap.ActualLoading.FindProductSubstitutions(substitutions);
+                snap.ActualLoading?.FindProductSubstitutions(substitutions);
                 snap.Loading.FindProductSubstitutions(substitutions);
             }
         }
