@@ -969,8 +969,9 @@ namespace Galmevo.SPCommon
             /// <param name="bs"></param>
             public void WriteByteStream(ByteArrayStream bs, int format)
             {
-                // The IKONII write mirrors the read layout, field for field and word for word, so
-                // the two must be changed together.
+                // The IKONII write is the download record (64 bytes). The logger's log record that
+                // ReadByteStream parses is laid out differently (76 bytes, with skip words and a
+                // second status word), so the two are not mirrors.
                 if (format == (int)DataFormat.IKONII)
                 {
                     bs.WriteUInt32(DetID);
@@ -1051,7 +1052,7 @@ namespace Galmevo.SPCommon
             {
                 // The copy shares the logger II flags object with the source, so changing the
                 // flags through one record affects the other. DeletedHole, DeckNum, Depth,
-                // DetPosition, ChargeNum, DetIndex and LoggerType are not copied.
+                // DetPosition, ChargeNum and DetIndex are not copied.
                 IkonDetUpData temp = new IkonDetUpData();
                 temp.AssignData(this);
                 return temp;
@@ -1084,6 +1085,7 @@ namespace Galmevo.SPCommon
                 _Sequence = temp._Sequence;
                 _ProgramStatus = temp._ProgramStatus;
                 _Format = temp._Format;
+                _loggerType = temp._loggerType;
                 _Notes = temp._Notes;
                 // This copies through the HoleString property, so a hole string derived from the
                 // row and hole becomes a stored value in the copy.
@@ -1241,9 +1243,9 @@ namespace Galmevo.SPCommon
                 w.WriteValue("WgExceptionComment", _WgExceptionComment);
                 w.WriteValue("WgExceptionReason", _WgExceptionReason);
                 w.WriteValue("WgExceptionType", _WgExceptionType);
-                // This element name ends in a space, while ReadXml reads "WgTestResult"; both must
+                // This element name matches the one ReadXml reads, "WgTestResult"; both must
                 // match for the value to load.
-                w.WriteValue("WgTestResult ", _WgTestResult);
+                w.WriteValue("WgTestResult", _WgTestResult);
             }
 
             #endregion
