@@ -106,7 +106,7 @@ namespace Galmevo.SPCommon.IkonDigital
                             using (var tr = new StringReader(allText))
                             {
                                 var data = GetImportBytes(tr);
-                                fingerprint = data.Fingerprint.Value = "";
+                                fingerprint = data.Fingerprint.Value;
                                 return;
                             }
                         }
