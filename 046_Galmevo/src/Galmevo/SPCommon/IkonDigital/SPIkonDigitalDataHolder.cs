@@ -11,7 +11,7 @@ namespace Galmevo.SPCommon.IkonDigital
         {
         }
 
-        public List<IkonDetUpData> UploadedData { get; set; }
+        public List<IkonDetUpData> UploadedData { get { return _UploadedData; } set { _UploadedData = value; } }
         public EBSLoggerType LoggerType { get { return EBSLoggerType.Brick; } set { } }
         public int  Programmed { get; set; }
         public int Format { get; set; }
