@@ -398,6 +398,8 @@ namespace Galmevo.SPCommon.IkonDigital
                 
                 foreach (var leadin in _Blast.Leadins.OfType<SPEBSLeadin>())
                 {
+                    if (!(leadin.Node is SPHole leadinHole) || !_NodeList.TryGetValue(leadinHole.Guid, out var leadinHoleIndex))
+                        continue;
                     var data = new IkonDigitalLeadin
                     {
                         LeadinType = IkonDigitalLeadinLeadinType.nonelControlled,
@@ -406,7 +408,7 @@ namespace Galmevo.SPCommon.IkonDigital
                         EbsType = DefaultValues.EBSBlasterModelNames(_Blast.SPDefaultValues.EBSBlasterModel),
                         LoggerType = DefaultValues.EBSLoggerModelNames(leadin.LoggerType),
                         Identifier = _Blast.SPDefaultValues.EBSLoggerAbbrev(leadin.ID),
-                        HoleIndex = _NodeList[(leadin.Node as SPHole).Guid]
+                        HoleIndex = leadinHoleIndex
                     };
                     leadins.Add(data);
                 }
