@@ -37,6 +37,7 @@ namespace Galmevo.SPCommon.IkonDigital
 		private Guid? _SelectedPlanID;
 		private HelixFileList _FileList;
 		private byte[] _DataFromFile;
+		private bool _DownloadDone;
 		private readonly UserInterfacePrefsMgr _UIPrefs;
 
 		/// <summary>
@@ -138,17 +139,24 @@ namespace Galmevo.SPCommon.IkonDigital
 		}
 
 		/// <summary>
-		/// The download runs while the form closes after OK. The handler is async void, so closing
-		/// does not wait for it. Execute can read _DataFromFile before the download completes.
+		/// The download runs when the form closes after OK. Closing is held back until the
+		/// download completes, and the form is then closed again with OK.
 		/// </summary>
 		private async void frmIkonDigitalSelectSite_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			if (DialogResult == DialogResult.OK)
+			if (DialogResult == DialogResult.OK && !_DownloadDone)
 			{
+				e.Cancel = true;
 				await DownloadFile();
+				_DownloadDone = true;
+				if (!IsDisposed && DialogResult == DialogResult.None)
+				{
+					DialogResult = DialogResult.OK;
+				}
+				return;
 			}
 		 
-			// Preferences are saved once the download has started or been skipped.
+			// Preferences are saved once the download has finished or been skipped.
 			_UIPrefs.Save();
 		}
 
