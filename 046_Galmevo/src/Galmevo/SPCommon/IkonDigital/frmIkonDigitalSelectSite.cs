@@ -556,7 +556,16 @@ namespace Galmevo.SPCommon.IkonDigital
             {
                 planName = textPlanName.Text.Trim();
             }
-            bool planNameExists = await PlanNameExists(planName);
+            bool planNameExists;
+            try
+            {
+                planNameExists = await PlanNameExists(planName);
+            }
+            catch (Exception ex)
+            {
+                HandleExportException(ex);
+                return;
+            }
             // A clashing name is only rejected when creating a plan. When a plan is already
             // linked, the export updates it whatever the name match says.
             if (planNameExists && !_SelectedPlanID.HasValue)
