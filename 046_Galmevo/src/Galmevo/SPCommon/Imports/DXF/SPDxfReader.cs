@@ -1890,9 +1890,9 @@ namespace Galmevo.SPCommon.Imports.DXF
 					if (igroup == 1)
 					{          // decode the text
 						text = Value;
-						// The result of Add is not assigned here, unlike the other calls that add
+						// The result of Add is assigned here, like the other calls that add
 						// to a code set.
-						codes.Add(CodesToRead.TextCode);
+						codes = codes.Add(CodesToRead.TextCode);
 					}
 					else if (igroup == 8 && LastBlockValue != "INSERT")
 					{
@@ -2237,7 +2237,7 @@ namespace Galmevo.SPCommon.Imports.DXF
 							if (_Blocks[i].Name == Value)
 							{
 								blockIndexValue = i;
-								codes.Add(CodesToRead.BlockName);
+								codes = codes.Add(CodesToRead.BlockName);
 							}
 						}
 					}
