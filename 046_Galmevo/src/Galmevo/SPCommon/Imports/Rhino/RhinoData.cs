@@ -160,7 +160,7 @@ namespace Galmevo.SPCommon.Imports.Rhino
         private static void AddProfileData(SPHole spHole, RhinoHole hole)
         {
             if(spHole.GammaLog == null) spHole.SPGammaLog = new SPGammaLog();
-            foreach (RhinoProfileData t in hole.ProfileData.Profile)
+            foreach (RhinoProfileData t in hole.ProfileData?.Profile ?? new RhinoProfileData[0])
             {
                 var logData = spHole.SPGammaLog.FindByName(t.TraceName);
                 if (logData == null)
