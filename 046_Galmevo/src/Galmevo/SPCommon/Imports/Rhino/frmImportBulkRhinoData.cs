@@ -191,12 +191,18 @@ namespace Galmevo.SPCommon.Imports.Rhino
 			int countUpdate = 0;
 			int countSurfaces = 0;
 
-			foreach (var item in _FolderInformation)
+			try
 			{
-				var data = RhinoData.FromFile(item.FullFileName);
-				ApplyData(data, importOptions, ref countAdd, ref countUpdate, ref countSurfaces);
+				foreach (var item in _FolderInformation)
+				{
+					var data = RhinoData.FromFile(item.FullFileName);
+					ApplyData(data, importOptions, ref countAdd, ref countUpdate, ref countSurfaces);
+				}
 			}
-			_Blast.UndoManager.CommitTransaction();
+			finally
+			{
+				_Blast.UndoManager.CommitTransaction();
+			}
 			DevExpress.XtraEditors.XtraMessageBox.Show ($"Added {countAdd} new holes, updated {countUpdate} holes, add {countSurfaces} surfaces");
 		}
 		
@@ -448,6 +454,7 @@ namespace Galmevo.SPCommon.Imports.Rhino
 			resources.ApplyResources(this.checkSurfaces, "checkSurfaces");
 			this.checkSurfaces.Name = "checkSurfaces";
 			this.checkSurfaces.Properties.Caption = resources.GetString("checkSurfaces.Properties.Caption");
+			this.checkSurfaces.CheckedChanged += new System.EventHandler(this.checkHoleLocation_CheckedChanged);
 			// 
 			// checkProfileData
 			// 
