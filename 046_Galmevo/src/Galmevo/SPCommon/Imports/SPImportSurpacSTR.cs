@@ -371,7 +371,7 @@ namespace Galmevo.SPCommon.Imports
 								_HoleData.Angle = UnitsMgr.ConvertExternal(Angle, UnitType.Angle);
 								_HoleData.Bearing = UnitsMgr.ConvertExternal(Bearing, UnitType.Bearing);
 								_HoleData.Length = UnitsMgr.ConvertExternal(Length, UnitType.Length);
-								SPHole newHole = SPHole.AddHole(_Blast, newPoint, _HoleData, Guid.NewGuid(), false);
+								SPHole newHole = SPHole.AddHole(_Blast, pointCol[0], _HoleData, Guid.NewGuid(), false);
 								if (newHole != null)
 								{
 									// An empty ID takes the blast's next hole ID and advances it
@@ -422,8 +422,8 @@ namespace Galmevo.SPCommon.Imports
 
 								// With ReverseHoleCoordinates set, the toe-column point is passed
 								// first and the string point second.
-								SPHole newHole = ReverseHoleCoordinates ? SPHole.AddHole(_Blast, from, newPoint, _HoleData, Guid.NewGuid())
-																						  : SPHole.AddHole(_Blast, newPoint, from, _HoleData, Guid.NewGuid());
+								SPHole newHole = ReverseHoleCoordinates ? SPHole.AddHole(_Blast, from, pointCol[0], _HoleData, Guid.NewGuid())
+																						  : SPHole.AddHole(_Blast, pointCol[0], from, _HoleData, Guid.NewGuid());
 								if (newHole != null)
 								{
 									if (_HoleID == "")
