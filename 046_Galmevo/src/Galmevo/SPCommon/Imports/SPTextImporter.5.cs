@@ -42,7 +42,7 @@ namespace Galmevo.SPCommon.Imports
 			if (String.IsNullOrEmpty(sCell))
 				return defaultValue;
 
-			if (sCell.ToUpper().Trim() == "YES" || sCell.ToUpper().Trim() == "X" || sCell.Trim() == "1" || sCell.ToUpper() == "Y")
+			if (sCell.ToUpper().Trim() == "YES" || sCell.ToUpper().Trim() == "X" || sCell.Trim() == "1" || sCell.ToUpper().Trim() == "Y" || sCell.ToUpper().Trim() == "TRUE")
 				return true;
 
 			return false;
