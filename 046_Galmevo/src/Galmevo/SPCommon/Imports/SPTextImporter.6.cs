@@ -151,14 +151,14 @@ namespace Galmevo.SPCommon.Imports
 
 				// If any of angle, bearing or length is blank, this step is skipped and the code
 				// falls through to the hole's own design values below.
-				if (angle != null && bearing != null && designLength != null)
+				if (toe != null && angle != null && bearing != null && designLength != null)
 				{
 					// Unit direction from collar to toe: angle is measured from vertical and
 					// bearing clockwise from +Y. For example, angle 0 gives (0, 0, -1), straight
 					// down, so the collar sits designLength above the toe.
 					var input = new T3DVector(Math.Sin(bearing.Value) * Math.Sin(angle.Value), Math.Cos(bearing.Value) * Math.Sin(angle.Value), -Math.Cos(angle.Value));
-					// A null toe reaches this subtraction when a toe cell is blank or does not
-					// parse.
+					// A blank or unparseable toe cell skips this step, so the toe here is never
+					// null.
 					return toe - designLength.Value * input;
 				}
 			}
