@@ -1253,9 +1253,8 @@ namespace Galmevo.SPCommon.Imports
                                 double? items = null;
                                 if (_Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckQty1, i)) != null)
                                 {
-                                    // The quantity is rounded to a whole count after unit
-                                    // conversion.
-                                    items = Math.Round(UnitsMgr.ConvertExternal(LocalParse(_Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckQty1, i))), UnitType.Length));
+                                    // The quantity is rounded to a whole count.
+                                    items = Math.Round(LocalParse(_Parser.Cell(row, DeckField(SPTextImporterFieldType.ActualDeckQty1, i))));
                                 }
 
                                 // Eliminate negative lengths or quantities.
@@ -1410,9 +1409,9 @@ namespace Galmevo.SPCommon.Imports
                                 }
                             }
                             double shortenDifference = hole.ActualLoading.Length - hole.Length;
-                            // Only reached when the loading already exceeds the hole length, so
-                            // this branch seems not to run.
-                            if (shortenDifference < 0)
+                            // The reflowable decks cannot absorb an overrun longer than
+                            // themselves.
+                            if (shortenDifference > reflowLength)
                             {
                                 // Everything has been fixed too long.
                                 hole.ActualLoading.EmptyHole();
