@@ -189,7 +189,7 @@ namespace Galmevo.SPCommon.Imports.Text
             {
                 // A row is a redrill when its reference cell holds anything but whitespace; its ID
                 // is trimmed and upper-cased for matching.
-                if (idCol < x.Length && refCol < x.Length && !string.IsNullOrWhiteSpace(x[refCol]))
+                if (idCol >= 0 && refCol >= 0 && idCol < x.Length && refCol < x.Length && !string.IsNullOrWhiteSpace(x[refCol]))
                 {
                     redrills.Add(x[idCol].Trim().ToUpper());
                 }
@@ -305,7 +305,7 @@ namespace Galmevo.SPCommon.Imports.Text
             // Runs of spaces are squeezed to one so that space-aligned columns split as one
             // delimiter, e.g. "a   b" becomes "a b". Leading and trailing single spaces remain and
             // still produce empty fields.
-            if (format.Delimiter == " ")
+            if (format.Delimiter == " " && line.Length > 0)
             {
                 //This method does not support multiple delimiters, such as "  "
                 //  So copy the line but streamline extra whitespace into single whitespace
@@ -318,7 +318,7 @@ namespace Galmevo.SPCommon.Imports.Text
                     }
                 }
                 // The loop stops before the last character, so it is added here unconditionally;
-                // an empty line would index out of range here.
+                // empty lines never reach this block.
                 newLine += line[line.Length - 1];
                 line = newLine;
             }
