@@ -90,12 +90,13 @@ namespace Galmevo.SPCommon.MSW
 
                     // Index is the rounded number of steps from the range start, e.g. min 20, step
                     // 5, delay 35 gives (35-20)/5 = 3. A result outside the current spin range
-                    // gives a negative or too-large index and throws out of the loop, leaving the
-                    // map without data.
+                    // gives a negative or too-large index and is skipped.
                     int xIndex =
                         (Convert.ToInt32(Math.Round((result.InterRowDelay - minInterRowDelay) / stepInterRowDelay)));
                     int yIndex =
                         (Convert.ToInt32(Math.Round((result.IntraRowDelay - minIntraRowDelay) / stepIntraRowDelay)));
+                    if (xIndex < 0 || xIndex >= xCount || yIndex < 0 || yIndex >= yCount)
+                        continue;
                     // Cells with no matching result stay at 0, which the map shows as a real value
                     // rather than as missing.
                     heatmapData[xIndex, yIndex] = (radioGroupHeatmapData.SelectedIndex == 0) ? result.DMFMean : result.PPVMean;
@@ -346,9 +347,9 @@ namespace Galmevo.SPCommon.MSW
                 return true;
             }
 
-            // A first plain delete is tried, and the attribute is only cleared if the file
-            // survives it. Delete on a read-only file throws rather than leaving it, so in that
-            // case the exception reaches the caller before the retry.
+            // The read-only attribute is cleared before the first delete, and cleared again
+            // before a retry if the file survives it.
+            File.SetAttributes(aFileName, File.GetAttributes(aFileName) & ~FileAttributes.ReadOnly);
             File.Delete(aFileName);
             if (File.Exists(aFileName))
             {
@@ -476,10 +477,14 @@ namespace Galmevo.SPCommon.MSW
                             ? DevExpress.Utils.DefaultBoolean.True
                             : DevExpress.Utils.DefaultBoolean.False;
 
-            // The update blocks above stay open when there is no data because this return skips
-            // the EndUpdate and EndInit calls.
+            // The update blocks above are closed before returning when there is no data.
             if (_Seed.SeedData._Data.Count == 0)
             {
+                chartSeedWaveform.Series[(int)ChartComponentType.Radial].Points.EndUpdate();
+                chartSeedWaveform.Series[(int)ChartComponentType.Transverse].Points.EndUpdate();
+                chartSeedWaveform.Series[(int)ChartComponentType.Vertical].Points.EndUpdate();
+                chartSeedWaveform.Series[(int)ChartComponentType.VectorSum].Points.EndUpdate();
+                chartSeedWaveform.EndInit();
                 return;
             }
             for (int i = 0; i < _Seed.SeedData._Data.Count; i++)
