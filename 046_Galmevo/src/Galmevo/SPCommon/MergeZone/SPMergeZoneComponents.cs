@@ -259,10 +259,10 @@ namespace Galmevo.SPCommon.MergeZone
                         h.VoronoiColor = Utilities.GetColorInRange(area, _MinArea, _MaxArea, Color.Red, Color.Blue);
 
                         // For example, with min 10, max 30, 10 bins and area 30, this gives 10,
-                        // which is clamped to 9 on the next line. Convert.ToInt32 rounds to
-                        // nearest, so bin edges sit half a bin off. When all areas are equal,
+                        // which is clamped to 9 on the next line. The index is truncated, so
+                        // each bin covers its own range. When all areas are equal,
                         // every hole falls in bin 0.
-                        int index = _MaxArea > _MinArea ? Convert.ToInt32((area - _MinArea) * numBins / (_MaxArea - _MinArea)) : 0;
+                        int index = _MaxArea > _MinArea ? (int)Math.Floor((area - _MinArea) * numBins / (_MaxArea - _MinArea)) : 0;
                         index = Math.Max(0, Math.Min(index, numBins - 1));
                         _AreaBins[index] += 1;
                     }
