@@ -42,7 +42,7 @@ namespace Galmevo.SPCommon.MergeZone {
     }
 
     private void mnuLockHoles_Click(object sender, System.EventArgs e) {
-      if (_Manager.EntityOwner == null) {
+      if (_EntityOwner == null) {
         return;
       }
 
@@ -52,7 +52,7 @@ namespace Galmevo.SPCommon.MergeZone {
     }
 
     private void mnuUnlockHoles_Click(object sender, System.EventArgs e) {
-      if (_Manager.EntityOwner == null) {
+      if (_EntityOwner == null) {
         return;
       }
 
