@@ -236,7 +236,7 @@ namespace Galmevo.SPCommon
             T3DVector transformedCoords = new T3DVector(coords);
             _Transform.ApplyTransform(transformedCoords);
 
-            double yPrint = (-transformedCoords.X - _MidPt.X) * _PrintScale;
+            double yPrint = (_MidPt.X - transformedCoords.X) * _PrintScale;
             double xPrint = (transformedCoords.Z - _MidPt.Z) * _PrintScale;
 
             return new Point(Convert.ToInt32(yPrint + (rect.Left + rect.Right) / 2),
