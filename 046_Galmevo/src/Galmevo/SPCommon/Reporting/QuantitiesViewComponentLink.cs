@@ -1269,8 +1269,10 @@ namespace Galmevo.SPCommon.Reporting
 			Dictionary<string , List<HoleTypeSummaryRecord>> sections = new Dictionary<string , List<HoleTypeSummaryRecord>>();
 			foreach (BaseHole hole in _Blast.Holes())
 			{
-				// numHoles rises once per non-air deck. A hole with two decks of the same
-				// explosive therefore adds 2 to numHoles, and both deck weights go into quantity.
+				// numHoles rises once per hole for each non-air explosive GRID. A hole with two
+				// decks of the same explosive therefore adds 1 to numHoles, and both deck weights
+				// go into quantity.
+				HashSet<string> countedExplosives = new HashSet<string>();
 				foreach (HoleLoadingDeck deck in hole.Loading.Decks)
 				{
 					string GRID = deck.ExplosiveGRID;
@@ -1289,7 +1291,11 @@ namespace Galmevo.SPCommon.Reporting
 						}
 						HoleTypeSummaryRecord rec = sections[GRID].Find( x => { return x.holeTypeId == hole.HoleType; } );
 						rec.section = Galmevo.SPCommon.Properties.StrResources.stExplosives;
-						rec.numHoles++;					// increment number of holes of this type
+						if (!countedExplosives.Contains( GRID ))
+						{
+							rec.numHoles++;					// increment number of holes of this type
+							countedExplosives.Add( GRID );
+						}
 						rec.quantity += weight;
 					}
 				}
