@@ -409,10 +409,10 @@ namespace Galmevo.SPCommon.Reporting
 
         private string GetString2()
         {
-            // Converts the density with the area unit conversion so the number matches the area
-            // unit printed after it.
+            // Divides the density by the area unit conversion factor so the number matches the
+            // area unit printed after it.
             var dens = GetDelaunay()?.PointDensity() ?? 0;
-            return string.Format("{0:F0} points/{1}", UnitsMgr.Convert(dens, UnitType.Area),
+            return string.Format("{0:F0} points/{1}", dens / UnitsMgr.Convert(1.0, UnitType.Area),
                     UnitsMgr.UnitStr(UnitType.Area));
         }
 
