@@ -54,6 +54,7 @@ namespace Galmevo.SPCommon.Reporting
                     }
                     // Each boundary goes in as its own open figure; SetClip fills the path, so the
                     // clip covers the area inside every boundary.
+                    clipPath.StartFigure();
                     clipPath.AddLines(pts.ToArray());
                 }
             }
