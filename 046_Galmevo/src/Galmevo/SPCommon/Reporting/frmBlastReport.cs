@@ -824,6 +824,7 @@ namespace Galmevo.SPCommon.Reporting
 			{
 				case 0:
 					_PrintScale = 0;
+					_LastPaperScale = 0f;
 					UpdateScale();
 					break;
 				case 1:
@@ -870,6 +871,8 @@ namespace Galmevo.SPCommon.Reporting
 			if (radioScale.SelectedIndex == 6)
 			{
 				_PrintScale = (float)spinCustomScale.Value;
+				_PaperScale = _PrintScale;
+				labPrintScale.Text = $"(1:{_PrintScale:F0})";
 			}
 
 			SetPrintArea();
