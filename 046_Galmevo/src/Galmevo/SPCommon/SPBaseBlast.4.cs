@@ -236,7 +236,7 @@ namespace Galmevo.SPCommon
                     {
                         foreach (T3DVector vertex in plLine.CoordsList)
                         {
-                            newPoly.CoordsList.Add(vertex);
+                            newPoly.CoordsList.Add(new T3DVector(vertex));
                             polyCreated = true;
                         }
                     }
@@ -300,8 +300,9 @@ namespace Galmevo.SPCommon
                 return;
             }
             UndoManager.BeginTransaction(StrResources.stGroupEntities);
-            foreach (BaseEntity e in points)
-                e.Delete(true, false);
+            if (deleteOld)
+                foreach (BaseEntity e in points)
+                    e.Delete(true, false);
             PolylineClass newPoly = new PolylineClass(lineType);
             // The layer comes from the last list, which is group1 whenever points were selected.
             // group1 has no layer, so the default layer is used then.
@@ -313,7 +314,8 @@ namespace Galmevo.SPCommon
             BaseEntity ent0 = coordLists[0];
             for (int i = 0; i < (ent0 as ICoordinateList).CoordsList.Count; i++)
                 newPoly.CoordsList.Add(new T3DVector((ent0 as ICoordinateList).CoordsList[i]));
-            ent0.Delete(true, false);
+            if (deleteOld)
+                ent0.Delete(true, false);
             coordLists.RemoveAt(0);
             while (coordLists.Count > 0)
             {
@@ -385,9 +387,9 @@ namespace Galmevo.SPCommon
                     for (int i = nextVertexList1.Count - 1; i >= 0; i--)
                         newPoly.CoordsList.Insert(insertIndices, new T3DVector(nextVertexList1[i]));
                 }
-                // group1 was never added to the document, so it is skipped. The real points it
-                // came from were already deleted above.
-                if (coordLists[nextList] != group1)
+                // group1 was never added to the document, so it is skipped. When deleteOld is set,
+                // the real points it came from were already deleted above.
+                if (deleteOld && coordLists[nextList] != group1)
                     coordLists[nextList].Delete(true, false);
                 coordLists.RemoveAt(nextList);
             }
