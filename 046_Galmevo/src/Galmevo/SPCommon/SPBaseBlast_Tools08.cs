@@ -93,8 +93,8 @@ namespace Galmevo.SPCommon
 						{
 							continue;
 						}
-						spHole.Guid = Guid.NewGuid();
-						spHole.CosmosGuid = null;
+						((SPHole)newEntity).Guid = Guid.NewGuid();
+						((SPHole)newEntity).CosmosGuid = null;
 					}
 					this.AddEntity(newEntity, false);
 					// The copy is added first and moved afterwards, so the undo entry records it
@@ -285,6 +285,8 @@ namespace Galmevo.SPCommon
 			// ring is applied.
 			if (outLine.Count != 1)
 			{
+				this.UndoManager.AbortTransaction();
+				this.RefreshViews();
 				return;
 			}
 
@@ -581,7 +583,7 @@ namespace Galmevo.SPCommon
 			}
 			//add last hole?
 			if (useEntire && line.PolylineType == PolylineClassType.Polyline &&
-				EVGeometricAlgor.Distance3D(lastHolePoint, modLine.CoordsList[modLine.CoordsList.Count - 1]) > 0.1)
+				(lastHolePoint == null || EVGeometricAlgor.Distance3D(lastHolePoint, modLine.CoordsList[modLine.CoordsList.Count - 1]) > 0.1))
 			{
 				T3DVector p = modLine.FindPointAlong(modLine.LineLength(), out result);
 				BaseHole hole = this.MakeHoleAtPoint(p, holeData);
