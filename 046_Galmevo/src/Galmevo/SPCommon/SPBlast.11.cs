@@ -60,10 +60,9 @@ namespace Galmevo.SPCommon
             if (newLayer != null)
             {
                 newLayer.Visible = true;
+                // Labels are hidden on the target layer so the many toe points don't clutter the view.
+                newLayer.ShowLabels = false;
             }
-            newLayer.Visible = true;
-            // Labels are hidden on the target layer so the many toe points don't clutter the view.
-            newLayer.ShowLabels = false;
 
             // The transaction is opened only after the dialog succeeds, so cancelling leaves the
             // undo stack untouched.
