@@ -86,6 +86,11 @@ namespace Galmevo.SPCommon
 			if (floorline)
 			{
 				EV.ISurface progSurface = SurfaceMgr.SurfaceByID(EV.SPSurfaceType.ProgramGrid);
+				if (progSurface == null)
+				{
+					XtraMessageBox.Show(StrResources.stProjectPolylineNoneSelected);
+					return;
+				}
 				foreach (var t3DVector in poly.CoordsList)
 				{
 					// A return of 0 means an intercept was found. Vertices with no grid intercept
@@ -608,7 +613,7 @@ namespace Galmevo.SPCommon
 				UnitsMgr.Convert(bulkDefault.BackfillTolerance ?? 0, UnitType.Length),
 				UnitsMgr.Convert(bulkDefault.RedrillTolerance ?? 0, UnitType.Length),
 				Galmevo.RMLibrary.Properties.StrResources.stDrill,
-				UnitsMgr.Convert(designData.DrillDiameter, UnitType.Diameter),
+				UnitsMgr.Convert(bulkDefault.DrillDiameter, UnitType.Diameter),
 				_UserSettings.ExceptionLoadingTolerancePc,
 				BlastContext.Context.BaseDesignData.NewDeckTolerance
 				));
