@@ -222,6 +222,8 @@ namespace Galmevo.SPCommon
                 drillingMeters[i] = UnitsMgr.Convert(drillingMeters[i], UnitType.Length);
                 BlastHoleVolumeExc[i] = UnitsMgr.Convert(BlastHoleVolumeExc[i], UnitType.Volume);
                 BlastHoleVolumeBlasted[i] = UnitsMgr.Convert(BlastHoleVolumeBlasted[i], UnitType.Volume);
+                blastHoleDesignVolume[i] = UnitsMgr.Convert(blastHoleDesignVolume[i], UnitType.Volume);
+                blastHoleDrilledVolume[i] = UnitsMgr.Convert(blastHoleDrilledVolume[i], UnitType.Volume);
                 averBenchHeight[i] = UnitsMgr.Convert(averBenchHeight[i], UnitType.Length);
                 pfExc[i] = UnitsMgr.Convert(pfExc[i], UnitType.PF);
                 pfBlasted[i] = UnitsMgr.Convert(pfBlasted[i], UnitType.PF);
@@ -636,8 +638,8 @@ namespace Galmevo.SPCommon
                             bt.RodOffset = UnitsMgr.Convert(hole.Boretrack.RodOffset, UnitType.Length);
                             bt.RawID = hole.Boretrack.ID;
 
-                            // Pitch and roll are angles and are stored as returned. Only the max
-                            // and min deviations pass through the length conversion.
+                            // Pitch and roll are angles and are stored as returned. The
+                            // deviations pass through the length conversion.
                             hole.Boretrack.GetMetrics(
                                     out double MaxPitch, out double MinPitch, out double AverPitch,
                                     out double MaxRoll, out double MinRoll, out double AverRoll,
@@ -646,9 +648,9 @@ namespace Galmevo.SPCommon
                                     out double MaxZdev, out double MinZdev, out double AverZdev);
                             bt.AverPitch = AverPitch;
                             bt.AverRoll = AverRoll;
-                            bt.AverXdev = AverXdev;
-                            bt.AverYdev = AverYdev;
-                            bt.AverZdev = AverZdev;
+                            bt.AverXdev = UnitsMgr.Convert(AverXdev, UnitType.Length);
+                            bt.AverYdev = UnitsMgr.Convert(AverYdev, UnitType.Length);
+                            bt.AverZdev = UnitsMgr.Convert(AverZdev, UnitType.Length);
 
                             bt.MaxPitch = MaxPitch;
                             bt.MaxRoll = MaxRoll;
@@ -711,7 +713,7 @@ namespace Galmevo.SPCommon
                 maxVal = Math.Max(maxVal, dip);
             }
             // calculate max possible answer so we can set the array size
-            int bins = Convert.ToInt32((maxVal - minVal) / binWidth) + 1;
+            int bins = Convert.ToInt32(Math.Round(maxVal / binWidth) - Math.Round(minVal / binWidth)) + 1;
             int[] histogram = new int[bins];
             // Create the histogram
             for (int i = 0; i < histogram.Length; i++)
