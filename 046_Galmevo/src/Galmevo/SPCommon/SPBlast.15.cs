@@ -237,7 +237,7 @@ namespace Galmevo.SPCommon
                         curDetNum--;
                     }
                     if (testInitPt == null)
-                        initPt = new InitiationPoint(testInitPt.Selector, lasthole.Length - 0.01);
+                        initPt = new InitiationPoint(lasthole.Loading.InitPoints.FirstOrDefault(x => x.Selector.IsEBS())?.Selector ?? Resources.Selectors.FirstOrDefault(x => x.IsEBS()), lasthole.Length - 0.01);
                     else
                         initPt = new InitiationPoint(testInitPt.Selector, testInitPt.Depth - 0.01);
                     // The det is added first and its depth is then clamped so it never goes above
@@ -249,7 +249,7 @@ namespace Galmevo.SPCommon
                     }
                     else
                     {
-                        initPt.Depth = testInitPt.Depth - 0.01;
+                        initPt.Depth = testInitPt == null ? lasthole.Length - 0.01 : testInitPt.Depth - 0.01;
                     }
                 }
                 newHole = lasthole;
