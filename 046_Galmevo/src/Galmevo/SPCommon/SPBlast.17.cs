@@ -196,7 +196,7 @@ namespace Galmevo.SPCommon
         {
             // The start point is kept fixed at the first track point. Each term is the bearing
             // from the collar to a later point, not between neighbouring points.
-            if (_TrakPolyline.Count == 0)
+            if (_TrakPolyline.Count < 2)
                 return 0;
 
             PolarVector v = new PolarVector();
@@ -208,12 +208,12 @@ namespace Galmevo.SPCommon
                 v.AssignEnd(pt2);
                 sum += v.HorzAngle();
             }
-            return sum / _TrakPolyline.Count;
+            return sum / (_TrakPolyline.Count - 1);
         }
 
         public double AverageAngle()
         {
-            if (_TrakPolyline.Count == 0)
+            if (_TrakPolyline.Count < 2)
                 return 0;
 
             PolarVector v = new PolarVector();
@@ -226,7 +226,7 @@ namespace Galmevo.SPCommon
                 // Each term is taken from PI, so a value of zero for VertAngle counts as PI here.
                 sum += Math.PI - v.VertAngle();
             }
-            return sum / _TrakPolyline.Count;
+            return sum / (_TrakPolyline.Count - 1);
         }
 
         /// <summary>
