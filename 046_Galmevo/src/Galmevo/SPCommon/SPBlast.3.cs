@@ -247,13 +247,13 @@ namespace Galmevo.SPCommon
                         {
                             Version v = new Version(Application.ProductVersion);
                             // A file whose major version is newer than the running application is
-                            // refused by throwing. Any other major version except 6 opens
-                            // read-only, with a warning.
+                            // refused by throwing. A major version below 6 opens read-only, with
+                            // a warning.
                             if (version.Major > v.Major)
                             { //Future version from beta 16.7 - don't open 
                                 throw new FileSavedByAMoreRecentVersionException(version);
                             }
-                            else if (version.Major != 6) //Old version from 5
+                            else if (version.Major < 6) //Old version from 5
                             {
                                 DataFileMgr.ReadOnly = true;
                                 OldFileFormat = true;
@@ -536,9 +536,11 @@ namespace Galmevo.SPCommon
             }
 
             HoleDesignData holeData;
-            // The dialog result is ignored, so holes are still created with whatever holeData the
-            // dialog returns when it is cancelled.
-            frmDefaultHoleProps.Execute(AppUtils.MainForm, out holeData, false);
+            // Nothing is created when the dialog is cancelled.
+            if (!frmDefaultHoleProps.Execute(AppUtils.MainForm, out holeData, false))
+            {
+                return 0;
+            }
 
             UndoManager.BeginTransaction(Properties.StrResources.stConvertDummyHoles);
             foreach (SPConnectionPoint point in points)
