@@ -244,7 +244,7 @@ namespace Galmevo.SPCommon
                 }
 
                 //output EBS, check for next contact        
-                if (p.ContainsEBS() && (p.NextValue != 0))
+                if (p.ContainsEBS(designState) && (p.NextValue != 0))
                 {
                     sw.AppendLine(String.Join(",", (p.NextValue).ToString(Invariant), tWT.ToString("f", Invariant), tWT.ToString("f", Invariant)));
                 }
@@ -430,7 +430,7 @@ namespace Galmevo.SPCommon
 
                 string nodelabel = (p + 1).ToString();
                 if ((n is BaseHole) && (holeN.HoleID != ""))
-                    nodelabel = holeN.HoleID.Replace(' ', ',');
+                    nodelabel = holeN.HoleID.Replace(',', ' ');
 
                 // As in the other export, the tie count must match the link lines written below.
                 numForwardTies = 0;
