@@ -156,6 +156,12 @@ namespace Galmevo.SPCommon
 
             var lrgList = EVVoronoiArea.GetBlastBoundary(points, minExtent);
             var blastBoundaries = lrgList?.Select(x => new EVPolyline(true, x)).ToList();
+            if (blastBoundaries == null || blastBoundaries.Count == 0)
+            {
+                UndoManager.CommitTransaction();
+                RefreshViews();
+                return;
+            }
             // Only the first boundary is kept; any further boundary returned is dropped.
             var blastBoundary = blastBoundaries[0];
 
