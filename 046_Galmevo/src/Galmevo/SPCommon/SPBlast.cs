@@ -244,6 +244,15 @@ namespace Galmevo.SPCommon
 			AttachCalculation(_TimingCalc);
 			AttachCalculation(_ISDelaunayCalc);
 			AttachCalculation(_ConsumptionCalc);
+			if (SPFeatures.AdvLoadingRules)
+			{
+				AttachCalculation(_StrataSurfaceCalc);
+				AttachCalculation(_StrataCalc);
+			}
+			if (SPFeatures.AdvDrilling)
+			{
+				AttachCalculation(_DrillingCalc);
+			}
 			AttachCalculation(_ProximityCalc);
 			AttachCalculation(_VolumeCalc);
 			AttachCalculation(_MarkoutDelaunayCalc);
