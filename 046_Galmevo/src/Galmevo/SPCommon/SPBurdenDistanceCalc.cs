@@ -71,8 +71,7 @@ namespace Galmevo.SPCommon
         public List<DistanceLineToVertexResultVal> GetDistanceFromLineToVertex(SPHole hole)
         {
             // Returns the cached samples only while the hole still has its calced flag set.
-            // Otherwise it recomputes, and Add throws if the Guid is already in the dictionary
-            // with the flag cleared.
+            // Otherwise it recomputes and replaces any entry already stored for the Guid.
             if (_DistLineToVertex.ContainsKey(hole.Guid) && hole.DistToFaceIsCalced) return _DistLineToVertex[hole.Guid];
             // The search reaches MaxBurden times ProfileSearch ahead of the hole; for example, a 4
             // m maximum burden with a multiple of 1.5 searches 6 m.
@@ -80,7 +79,7 @@ namespace Galmevo.SPCommon
             List<DistanceLineToVertexResultVal> samples;
             _Face.Delaunay.DistanceFromLineToVertex(hole.Coords, hole.ToePt, distForward, out samples);
             hole.DistToFaceIsCalced = true;
-            _DistLineToVertex.Add(hole.Guid, samples);
+            _DistLineToVertex[hole.Guid] = samples;
             return samples;
         }
 
@@ -91,6 +90,10 @@ namespace Galmevo.SPCommon
             _DistToFace.Clear();
             _DistLineToVertex.Clear();
             _MinDeviationBurden.Clear();
+            foreach (SPHole calcedHole in _Blast.Holes().OfType<SPHole>())
+            {
+                calcedHole.DistToFaceIsCalced = false;
+            }
 
             // Face 
             _Face = _Blast.SurfaceMgr.SurfaceByID(SPSurfaceType.BlastFace) as SPSurfaceClass;
