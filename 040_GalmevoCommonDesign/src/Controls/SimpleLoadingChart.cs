@@ -1023,10 +1023,11 @@ namespace Galmevo.CommonDesign.Controls
                             // joining cord
                             if (point.Selector != null && point.Selector.ItemType == SelectorType.ISPAL_CORD)
                             {
-                                // Cord tracing reads _Loading, not the local loading. The red line
-                                // runs from the nearest upline down to the point, and only when
-                                // the point's own deck is not an upline.
-                                if (_Loading?.CordTracing != null && !_Loading.Decks[point.DeckInx].Upline && point.GetNearestUpline() > 0.0)
+                                // Cord tracing reads _Loading; the point's deck is taken from the
+                                // loading being drawn. The red line runs from the nearest upline
+                                // down to the point, and only when the point's own deck is not an
+                                // upline.
+                                if (_Loading?.CordTracing != null && !loading.Decks[point.DeckInx].Upline && point.GetNearestUpline() > 0.0)
                                 {
                                     gr.DrawLine(alertPen, _HoleLeft + 3, GetDepthY(point.GetNearestUpline()), _HoleLeft + 3, yCoord);
                                 }
