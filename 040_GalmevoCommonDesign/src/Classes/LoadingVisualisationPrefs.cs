@@ -33,7 +33,7 @@ namespace Galmevo.CommonDesign.Classes
 
         /// <summary>
         /// Keys must match each record's GRID. ReadXml, AfterLoad and ApplyProductSubstitutions all
-        /// add by that key, and Dictionary.Add throws on a duplicate.
+        /// add by that key; a migrated old record replaces one already held under its GRID.
         /// </summary>
         private Dictionary<string, LoadingVisualisationRecord> _CustomColours = new Dictionary<string, LoadingVisualisationRecord>(); // Key is GRID, values are custom display colours for charts
 
@@ -141,7 +141,7 @@ namespace Galmevo.CommonDesign.Classes
                     // After this the record's GRID field holds the GRID and becomes the key, while
                     // the RID field is left as it was.
                     rec.GRID = expl.GetGRID();
-                    _CustomColours.Add(rec.GRID, rec);
+                    _CustomColours[rec.GRID] = rec;
                 }
             }
         }
