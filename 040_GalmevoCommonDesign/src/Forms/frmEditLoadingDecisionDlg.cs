@@ -860,6 +860,10 @@ namespace Galmevo.CommonDesign.Forms
       {
         // The single equal entry stands for the one condition allowed for these parameters.
         cbxCondition.Properties.Items.Add( Properties.StrResources.stEqual );
+        if( ( _Condition == RuleCondition.rcMatches ) || ( _Condition == RuleCondition.rcIncludes ) )
+        {
+          _Condition = RuleCondition.rcEqual;
+        }
         cbxCondition.SelectedIndex = 0;
       }
       else if( _Param == RuleDataValue.HoleAngle )
