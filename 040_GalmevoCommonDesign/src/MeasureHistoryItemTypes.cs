@@ -225,10 +225,10 @@ namespace Galmevo.CommonDesign
 
         #region ICloneable Members
         /// <summary>
-        /// Hides DeckTransType.Clone rather than overriding it, so a call through a DeckTransType
-        /// reference makes a DeckTransType and drops InitPt.
+        /// Overrides DeckTransType.Clone, so a call through a DeckTransType reference keeps
+        /// InitPt.
         /// </summary>
-        public object Clone()
+        public override object Clone()
         {
             InitTransType newObj = new InitTransType();
             newObj.AssignData(this, AssignDataType.Clone);
