@@ -1969,7 +1969,7 @@ namespace Galmevo.CommonDesign
 							Point p2 = new Point(_HoleOutline.Right, _MouseLoc.Y);
 							g.DrawLine(penRDot, p1, p2);
 							SizeF sz = g.MeasureString("1.1", this.Font);
-							double yfract = YFromScreen(_MouseLoc.Y, _HoleOutline) * _HoleLength;
+							double yfract = UnitsMgr.Convert(YFromScreen(_MouseLoc.Y, _HoleOutline) * _HoleLength, UnitType.Length);
 							g.DrawString(yfract.ToString("F1"), this.Font, Brushes.Red, _HoleOutline.Right + 5, _MouseLoc.Y - sz.Height / 2);
 						}
 					}
