@@ -1244,7 +1244,7 @@ namespace Galmevo.CommonDesign
                             Point p2 = new Point(_HoleOutline.Right, _MouseLoc.Y);
                             g.DrawLine(capPenDashed, p1, p2);
                             SizeF TextSize = g.MeasureString("1.1", this.Font);
-                            double d = YFromScreen(_MouseLoc.Y) * holeLoading.Length;
+                            double d = UnitsMgr.Convert(YFromScreen(_MouseLoc.Y) * holeLoading.Length, UnitType.Length);
                             g.DrawString(d.ToString("F1"), this.Font, Brushes.Red, _HoleOutline.Right + 5, _MouseLoc.Y - TextSize.Height / 2);
                         }
                     }
