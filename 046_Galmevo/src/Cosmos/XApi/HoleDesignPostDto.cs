@@ -172,7 +172,7 @@ namespace Cosmos.XApi
             // throws.
             var blast = hole.Owner as SPBlast;
             // Only the first profile alternative is checked.
-            var hasProfileAlternatives = blast.LoadingRules.ProfileAlternatives != null && blast.LoadingRules.ProfileAlternatives[0] != null && blast.LoadingRules.ProfileAlternatives[0].InUse;
+            var hasProfileAlternatives = blast.LoadingRules.ProfileAlternatives != null && blast.LoadingRules.ProfileAlternatives.Any() && blast.LoadingRules.ProfileAlternatives[0] != null && blast.LoadingRules.ProfileAlternatives[0].InUse;
             if (blast.LoadingRules.UseGUIRules)
             {
                 // With GUI rules the hole's rule is found by GUID; if no rule matches, the design
