@@ -43,7 +43,7 @@ namespace Cosmos.XApi
             try
             {
                 // The continuation sees both faults and cancellation, so the await itself does not
-                // throw for them; only exceptions from the continuation reach the catch below.
+                // throw for them; only a 503, which the continuation rethrows, reaches the catch below.
                 await UploadDrillDataBatches(drillPlan.DrillData)
                 .ContinueWith(t =>
                 {
@@ -94,6 +94,10 @@ namespace Cosmos.XApi
                         }
                     }
                     
+                    Exception inner = ex;
+                    while (inner is AggregateException && inner.InnerException != null) inner = inner.InnerException;
+                    if (inner is ApiException unavailable && unavailable.ErrorCode == 503) throw unavailable;
+
                     if (ex != null)
                     {
                         // The wait form is closed before the error is shown, so it cannot stay on
@@ -151,9 +155,8 @@ namespace Cosmos.XApi
             drillDataApi.Configuration.AccessToken = CosmosAuthenticator.Instance.ActiveLogin.AccessToken;
             int skip = 0;
             const int batchSize = 1000;
-            // The loop ends only when a batch comes back empty. While the plan reports not ready
-            // it keeps polling and never gives up, so WaitForPlanIsReady controls how long this
-            // can run.
+            // The loop ends when a batch comes back empty, or when the plan does not become ready
+            // in time, which marks the export as not ready.
             while (true)
             {
                 var ready = await WaitForPlanIsReady();
@@ -165,6 +168,11 @@ namespace Cosmos.XApi
                     if (!batch.Any()) break;
                     await UploadDrillData(drillDataApi, batch);
                     skip += batchSize;
+                }
+                else
+                {
+                    _ExportNotReady = true;
+                    return;
                 }
             }
         }
