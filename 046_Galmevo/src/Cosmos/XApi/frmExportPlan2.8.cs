@@ -295,6 +295,11 @@ namespace Cosmos.XApi
                     await UploadHoleMeasurements(holeMeasurementApi, batch);
                     skip += batchSize;
                 }
+                else
+                {
+                    _ExportNotReady = true;
+                    break;
+                }
             }
         }
 
