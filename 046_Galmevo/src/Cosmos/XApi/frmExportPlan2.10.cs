@@ -145,9 +145,8 @@ namespace Cosmos.XApi
             {
                 var index = 0;
                 var batchSize = DECKS_BATCH_SIZE;
-                // The loop ends only when a batch comes back empty; while WaitForPlanIsReady
-                // returns false it retries without advancing the index, so a plan that never
-                // becomes ready keeps this loop running.
+                // The loop ends when a batch comes back empty, or when the plan does not become
+                // ready in time, which marks the export as not ready.
                 while (true)
                 {
                     // Every batch waits for the plan to be ready first, so a batch is not posted
@@ -172,6 +171,11 @@ namespace Cosmos.XApi
                         // empty query that ends the loop. With 250 decks and a batch size of 100,
                         // three calls send 100, 100 and 50 decks.
                         index += batchSize;
+                    }
+                    else
+                    {
+                        _ExportNotReady = true;
+                        break;
                     }
                 }
             }
