@@ -169,8 +169,8 @@ namespace Cosmos.XApi
                 while (true)
                 {
                     // Readiness is checked again before every batch, because a site crew change
-                    // can start between batches. When the plan is not ready, the loop goes round
-                    // and checks again without sending anything.
+                    // can start between batches. When the plan does not become ready in time, the
+                    // export is marked as not ready and the loop ends.
                     var planIsReady = await WaitForPlanIsReady(plansApi);
 
                     if (planIsReady)
@@ -183,8 +183,7 @@ namespace Cosmos.XApi
                             .Skip(skip)
                             .Take(batchSize);
 
-                        // An empty batch means every deck has been sent, and this is the only way
-                        // out of the loop.
+                        // An empty batch means every deck has been sent.
                         if (!batch.Any())
                         {
                             break;
@@ -198,6 +197,11 @@ namespace Cosmos.XApi
                         // skip is only advanced after the import call returns, so a batch that
                         // throws is not counted as sent.
                         skip += batchSize;
+                    }
+                    else
+                    {
+                        _ExportNotReady = true;
+                        break;
                     }
                 }
             }
