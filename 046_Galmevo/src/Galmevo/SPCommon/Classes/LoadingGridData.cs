@@ -235,7 +235,7 @@ namespace Galmevo.SPCommon.Classes
                     Console.WriteLine($"PlanReadyStatus: {isReady}");
 
                 }
-                catch (System.Web.HttpException http)
+                catch (Galmevo.SPCosmos.Client.ApiException http)
                 {
                     if (http.ErrorCode != 404) throw;
                 }
