@@ -523,7 +523,7 @@ namespace Galmevo.SPCommon.IkonDigital
             var startTime = DateTime.Now;
 
             // Polls about once a second for up to 150 seconds. A 404 means the new plan is not
-            // visible yet and counts as not ready. Any other HttpException is rethrown and ends
+            // visible yet and counts as not ready. Any other ApiException is rethrown and ends
             // the export.
             while (!isReady && DateTime.Now.Subtract(startTime).TotalSeconds < 150)
             {
@@ -533,7 +533,7 @@ namespace Galmevo.SPCommon.IkonDigital
                     isReady = readyStatus?.IsReady ?? false;
                     Console.WriteLine($"PlanReadyStatus: {isReady}");
                 }
-                catch (HttpException ex)
+                catch (Galmevo.SPCosmos.Client.ApiException ex)
                 {
                     if (ex.ErrorCode != 404)
                         throw;
