@@ -205,10 +205,10 @@ namespace Cosmos.XApi
                             errorMessageBuilder.AppendLine(item.message.Value);
                         }
 
-                        // Codes above 500 are replaced by a generic message, and the full decoded
-                        // detail goes only to the warning log; codes of 500 or below show the
+                        // Codes of 500 and above are replaced by a generic message, and the full
+                        // decoded detail goes only to the warning log; codes below 500 show the
                         // decoded detail to the user.
-                        if (error.code > DECKS_BATCH_SIZE)
+                        if (error.code >= 500)
                         {
                             errorMessage = StrResources.stCosmosApiUnhandledException;
                             AppUtils.LogWarning(errorMessageBuilder.ToString());
