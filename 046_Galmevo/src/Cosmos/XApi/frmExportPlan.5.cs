@@ -110,7 +110,7 @@ namespace Cosmos.XApi
         }
 
         /// <summary>
-        /// Returns true if GUI rules are used or no rule's first loading table has only a single segment
+        /// Returns true if GUI rules are used or no rule's first loading table has more than one segment
         /// </summary>
         /// <returns></returns>
         private bool ValidateLoadingTables()
@@ -120,7 +120,7 @@ namespace Cosmos.XApi
                 return true;
             }
             // Only each rule's first loading table is examined. Rules with no tables pass.
-            return !Blast.LoadingRules.Rules.Any(x => (x.Loading.LoadingTables.Count > 0 && x.Loading.LoadingTables[0].HasOnlySingleSegment()));
+            return !Blast.LoadingRules.Rules.Any(x => (x.Loading.LoadingTables.Count > 0 && !x.Loading.LoadingTables[0].HasOnlySingleSegment()));
         }
 
         private bool ValidateDesignData()
