@@ -198,7 +198,7 @@ namespace QuateLio
       }
 
       // Save the file
-      _ZipFileStream = new FileStream(_Filename, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+      _ZipFileStream = new FileStream(_Filename, FileMode.Create, FileAccess.ReadWrite);
       _ZipFile = new ZipArchive(_ZipFileStream, ZipArchiveMode.Update);
       _RecoverySave = false;
       _SaveFilename = _Filename;
@@ -344,7 +344,7 @@ namespace QuateLio
       else
       {
         _ZipFileStream = new FileStream(_Filename, FileMode.CreateNew, FileAccess.ReadWrite);
-        _ZipFile = new ZipArchive(_ZipFileStream, ZipArchiveMode.Create);
+        _ZipFile = new ZipArchive(_ZipFileStream, ZipArchiveMode.Update);
       }
       _RecoverySave = false;
       _SaveFilename = _Filename;
@@ -382,8 +382,8 @@ namespace QuateLio
       ZipArchiveEntry e = _ZipFile.GetEntry(aname);
       if (e == null) return null;
       MemoryStream s = new MemoryStream();
-      Stream f = e.Open();
-      f.CopyTo(s);
+      using (Stream f = e.Open())
+        f.CopyTo(s);
       s.Position = 0;
       return s;
     }
@@ -506,7 +506,7 @@ namespace QuateLio
     /// <returns></returns>
     public IEnumerable<MemoryStream> IterateFolderFiles(string filename, string folderName, string matching)
     {
-      using (FileStream zipToOpen = new FileStream(filename, FileMode.Open))
+      using (FileStream zipToOpen = new FileStream(filename, FileMode.Open, FileAccess.Read))
       {
         using (ZipArchive z = new ZipArchive(zipToOpen, ZipArchiveMode.Read))
         {
@@ -808,7 +808,7 @@ namespace QuateLio
       _RecoverySave = true;
       try
       {
-        _ZipFileStream = new FileStream(_RecoveryFilename, FileMode.OpenOrCreate);
+        _ZipFileStream = new FileStream(_RecoveryFilename, FileMode.Create);
         _ZipFile = new ZipArchive(_ZipFileStream, ZipArchiveMode.Update);
         if (_SaveEvent(this, true))
         {
