@@ -235,7 +235,7 @@ namespace QuateLio
                 Thread.Sleep(0);
             }
 
-            _ZipFileStream = new FileStream(_Filename, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            _ZipFileStream = new FileStream(_Filename, FileMode.Create, FileAccess.ReadWrite);
             _ZipFile = new ZipArchive(_ZipFileStream, ZipArchiveMode.Update);
 
             _RecoverySave = false;
@@ -278,7 +278,7 @@ namespace QuateLio
             else
             {
                 _ZipFileStream = new FileStream(_Filename, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-                _ZipFile = new ZipArchive(_ZipFileStream, ZipArchiveMode.Create);
+                _ZipFile = new ZipArchive(_ZipFileStream, ZipArchiveMode.Update);
             }
 
             _RecoverySave = false;
@@ -380,7 +380,7 @@ namespace QuateLio
             else
             {
                 _ZipFileStream = new FileStream(_Filename, FileMode.CreateNew, FileAccess.ReadWrite);
-                _ZipFile = new ZipArchive(_ZipFileStream, ZipArchiveMode.Create);
+                _ZipFile = new ZipArchive(_ZipFileStream, ZipArchiveMode.Update);
             }
 
             _RecoverySave = false;
@@ -420,9 +420,8 @@ namespace QuateLio
             // position is reset to 0 for reading.
             var ms = new MemoryStream();
 
-            var st = anEntry.Open();
-
-            st.CopyTo(ms);
+            using (var st = anEntry.Open())
+                st.CopyTo(ms);
 
             ms.Position = 0;
 
@@ -531,7 +530,7 @@ namespace QuateLio
         /// </summary>
         public IEnumerable<MemoryStream> IterateFolderFiles(string filename, string folderName, string matching)
         {
-            using (var zipToOpen = new FileStream(filename, FileMode.Open))
+            using (var zipToOpen = new FileStream(filename, FileMode.Open, FileAccess.Read))
             using (var z = new ZipArchive(zipToOpen, ZipArchiveMode.Read))
             {
                 foreach (var e in z.Entries)
@@ -791,7 +790,7 @@ namespace QuateLio
             _RecoverySave = true;
             try
             {
-                _ZipFileStream = new FileStream(_RecoveryFilename, FileMode.OpenOrCreate);
+                _ZipFileStream = new FileStream(_RecoveryFilename, FileMode.Create);
                 _ZipFile = new ZipArchive(_ZipFileStream, ZipArchiveMode.Update);
                 // The file is registered as a recovery file only when the callback reports
                 // success.
