@@ -358,6 +358,9 @@ namespace Galmevo.SPCommon.Classes
 				segmentStartPrev = holeIntercepts.SegmentStart;
 			}
 
+			// The face vertices go after the previous side's points.
+			var insertAt = retval.Count;
+
 			if (next != -1)
 			{
 				if (null != nextHoleIntercepts)
@@ -375,20 +378,20 @@ namespace Galmevo.SPCommon.Classes
 				segmentStartNext = holeIntercepts.SegmentStart;
 			}
 
-			// The face vertices between the two side intercepts are inserted ahead of the closing
-			// intercept and source, so the polygon runs around its boundary without crossing
-			// itself.
+			// The face vertices between the two side intercepts are inserted between the previous
+			// side's points and the next side's, so the polygon runs around its boundary without
+			// crossing itself.
 			if (segmentStartNext != -1 || segmentStartPrev != -1)
 			{
 				if (segmentStartNext == -1)
 				{
 					// no segments for hole ahead so use everything from this holes' segment until the preceeding holes' segment
-					retval.InsertRange(retval.Count - 2, contour.CoordsList.Skip(segmentStartPrev + 1));
+					retval.InsertRange(insertAt, contour.CoordsList.Skip(segmentStartPrev + 1));
 				}
 				else if (segmentStartPrev == -1)
 				{
 					// no segments for this hole so use everything back to the next holes' segment
-					retval.InsertRange(retval.Count - 2, contour.CoordsList.Take(segmentStartNext));
+					retval.InsertRange(insertAt, contour.CoordsList.Take(segmentStartNext));
 				}
 				else
 				{
@@ -397,12 +400,12 @@ namespace Galmevo.SPCommon.Classes
 					if (segmentStartNext < segmentStartPrev)
 					{
 						// this hole crosses part of the face and the list needs to be reversed
-						retval.InsertRange(retval.Count - 2,
+						retval.InsertRange(insertAt,
 							contour.CoordsList.Skip(segmentStartNext + 1).Take(segmentStartPrev - segmentStartNext).Reverse());
 					}
 					else
 					{
-						retval.InsertRange(retval.Count - 2,
+						retval.InsertRange(insertAt,
 							contour.CoordsList.Skip(segmentStartPrev + 1).Take(segmentStartNext - segmentStartPrev));
 					}
 				}
