@@ -101,7 +101,7 @@ namespace Galmevo.SPCommon.Classes
             XmlDocument xml = new XmlDocument();
 
             // FileMode.Open throws if the file does not exist. That exception reaches the caller.
-            using (var fs = new FileStream(filename, FileMode.Open))
+            using (var fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 xml.Load(fs);
                 fs.Close();
@@ -124,7 +124,7 @@ namespace Galmevo.SPCommon.Classes
         {
             XmlDocument xml = new XmlDocument();
 
-            using (var fs = new FileStream(filename, FileMode.Open))
+            using (var fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 xml.Load(fs);
                 fs.Close();
@@ -141,7 +141,7 @@ namespace Galmevo.SPCommon.Classes
         {
             XmlDocument xml = new XmlDocument();
 
-            using (FileStream fs = new FileStream(filename, FileMode.Open))
+            using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 xml.Load(fs);
                 fs.Close();
@@ -160,7 +160,7 @@ namespace Galmevo.SPCommon.Classes
         {
             XmlDocument xml = new XmlDocument();
 
-            using (FileStream fs = new FileStream(filename, FileMode.Open))
+            using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 xml.Load(fs);
                 fs.Close();
