@@ -1165,6 +1165,8 @@ namespace Galmevo.SPCommon.Forms
                     }
                     catch (Exception ex)
                     {
+                        splashScreenManager.CloseWaitForm();
+                        SplashClosed = true;
                         CosmosHandleException.HandleException(ex, true, "RefreshProucts", this,
                            siteName: _Blast.BlastHeader.CosmosSettings?.SiteName, planName: _Blast.BlastHeader.CosmosSettings?.PlanName);
                         XtraMessageBox.Show(this, StrResources.stUnableToLogin, StrResources.stCosmosProducts, MessageBoxButtons.OK, MessageBoxIcon.Error);
