@@ -614,9 +614,9 @@ namespace Galmevo.SPTunnels
                 ContractResolver = new Microsoft.Rest.Serialization.ReadOnlyJsonContractResolver(),
                 Converters = new JsonConverter[] { 
                     new Microsoft.Rest.Serialization.Iso8601TimeSpanConverter(),
-                    new Newtonsoft.Json.Converters.StringEnumConverter(),
+                    new UnknownStringEnumConverter(),
                     new ProductJsonCreationConverter(),
-                    new UnknownStringEnumConverter()    // Must be last!
+                    new Newtonsoft.Json.Converters.StringEnumConverter()
                 }
             };
             return settings;
