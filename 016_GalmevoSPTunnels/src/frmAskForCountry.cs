@@ -117,9 +117,8 @@ namespace Galmevo.SPTunnels
 
         private void comboBoxEdit1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Any selection enables OK; there is no way to clear the choice that would disable it
-            // again.
-            codeOK = true;
+            // OK is enabled only while a country from the list is selected.
+            codeOK = cbxCountries.SelectedItem is ListItemHelper<Country>;
             UpdateEnableState();
         }
 
