@@ -366,11 +366,11 @@ internal class SPTextExporter {
             Galmevo.CommonDesign.HoleLoadingDeck deck = hole.Loading.Decks[deckCount];
             lenArrList.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(deckLengthFormat));
             wgtArrList.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(deckWeightFormat));
-            contentArrList.Add(deck.Explosive.Name);
+            contentArrList.Add(deck.Explosive?.Name ?? "");
             deckArrList.Add(UnitsMgr.Convert(deck.Length, UnitType.Length).ToString(deckLengthFormat));
             deckArrList.Add(UnitsMgr.Convert(deck.Weight, UnitType.DeckWeight).ToString(deckWeightFormat));
             deckArrList.Add(UnitsMgr.Convert(deck.DeckStart, UnitType.Length).ToString(deckLengthFormat));
-            deckArrList.Add(deck.Explosive.Name);
+            deckArrList.Add(deck.Explosive?.Name ?? "");
         }
         table.Add(strResources.stExportDeckLength, setArrayLength(lenArrList, _MaxDecks, ""));
         table.Add(strResources.stExportDeckWeight, setArrayLength(wgtArrList, _MaxDecks, ""));
