@@ -109,9 +109,6 @@ namespace Galmevo.SPCommon.Imports.DXF
         foreach (var polyline in doc.Entities.Polylines2D)
           AddLwPolyline(polyline);
 
-        foreach (var line in doc.Entities.Lines)
-          AddLine(line);
-
         foreach (var solid in doc.Entities.Solids)
           AddSolid(solid);
 
@@ -229,17 +226,22 @@ namespace Galmevo.SPCommon.Imports.DXF
         if (!dictionary.ContainsKey(layerName))
             dictionary.Add(layerName, new List<EVPolyline>());
 
-        // Each face becomes a closed four-corner polyline. The fourth vertex is appended after
-        // construction. When a face repeats its third vertex, the polyline still gets four
-        // coordinates.
-        var polyline = new EVPolyline(true, new[]
-        {
-          FromVector3(face3d.Vertexes[0]),
-          FromVector3(face3d.Vertexes[1]),
-          FromVector3(face3d.Vertexes[2])
-        });
-        polyline.CoordsList.Add(FromVector3(face3d.Vertexes[3]));
-        dictionary[layerName].Add(polyline);
+        // Each mesh cell becomes a closed four-corner polyline. The fourth vertex is appended
+        // after construction. The vertexes come M rows of N, so cell (i, j) has corners
+        // i*N+j, i*N+j+1, (i+1)*N+j+1 and (i+1)*N+j.
+        var n = face3d.N;
+        for (var i = 0; i < face3d.M - 1; i++)
+          for (var j = 0; j < n - 1; j++)
+          {
+            var polyline = new EVPolyline(true, new[]
+            {
+              FromVector3(face3d.Vertexes[i * n + j]),
+              FromVector3(face3d.Vertexes[i * n + j + 1]),
+              FromVector3(face3d.Vertexes[(i + 1) * n + j + 1])
+            });
+            polyline.CoordsList.Add(FromVector3(face3d.Vertexes[(i + 1) * n + j]));
+            dictionary[layerName].Add(polyline);
+          }
       }
 
       foreach (var keyValuePair in dictionary)
@@ -261,27 +263,27 @@ namespace Galmevo.SPCommon.Imports.DXF
       foreach (var face in polyfaceMesh.Faces)
         if (face.VertexIndexes.Length == 3)
         {
-          // Face indexes are one-based. A face with any non-positive index among its first three
-          // is dropped.
-          if (face.VertexIndexes[0] > 0 && face.VertexIndexes[1] > 0 && face.VertexIndexes[2] > 0)
-            tris.Add(new EVMeshTriRef(face.VertexIndexes[0] - 1, face.VertexIndexes[1] - 1,
-              face.VertexIndexes[2] - 1));
+          // Face indexes are one-based; a negative index marks an invisible edge and its absolute
+          // value is used. A face with any zero index among its first three is dropped.
+          if (face.VertexIndexes[0] != 0 && face.VertexIndexes[1] != 0 && face.VertexIndexes[2] != 0)
+            tris.Add(new EVMeshTriRef(Math.Abs(face.VertexIndexes[0]) - 1, Math.Abs(face.VertexIndexes[1]) - 1,
+              Math.Abs(face.VertexIndexes[2]) - 1));
         }
         else if (face.VertexIndexes.Length == 4)
         {
-          if (face.VertexIndexes[0] > 0 &&
-              face.VertexIndexes[1] > 0 &&
-              face.VertexIndexes[2] > 0)
+          if (face.VertexIndexes[0] != 0 &&
+              face.VertexIndexes[1] != 0 &&
+              face.VertexIndexes[2] != 0)
           {
-            tris.Add(new EVMeshTriRef(face.VertexIndexes[0] - 1, face.VertexIndexes[1] - 1,
-              face.VertexIndexes[2] - 1));
+            tris.Add(new EVMeshTriRef(Math.Abs(face.VertexIndexes[0]) - 1, Math.Abs(face.VertexIndexes[1]) - 1,
+              Math.Abs(face.VertexIndexes[2]) - 1));
             // A quad is split along its 0–2 diagonal. For example, indexes 1,2,3,4 give triangles
-            // (0,1,2) and (0,2,3). When the fourth index repeats the first, or is not positive,
+            // (0,1,2) and (0,2,3). When the fourth index repeats the first, or is zero,
             // only the first triangle is kept.
-            if (face.VertexIndexes[0] != face.VertexIndexes[3] &&
-                face.VertexIndexes[3] > 0)
-              tris.Add(new EVMeshTriRef(face.VertexIndexes[0] - 1, face.VertexIndexes[2] - 1,
-                face.VertexIndexes[3] - 1));
+            if (Math.Abs(face.VertexIndexes[0]) != Math.Abs(face.VertexIndexes[3]) &&
+                face.VertexIndexes[3] != 0)
+              tris.Add(new EVMeshTriRef(Math.Abs(face.VertexIndexes[0]) - 1, Math.Abs(face.VertexIndexes[2]) - 1,
+                Math.Abs(face.VertexIndexes[3]) - 1));
           }
         }
 
