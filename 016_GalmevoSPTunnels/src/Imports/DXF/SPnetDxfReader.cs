@@ -204,9 +204,10 @@ namespace Galmevo.SPTunnels.Imports.DXF {
 
         private void AddPolyfaceMesh(PolyfaceMesh polyfaceMesh) {
             List<T3DVector> vertices = polyfaceMesh.Vertexes.Select(x => FromVector3(x.Location)).ToList();
-            // DXF face vertex indexes are 1-based and the mesh uses 0-based indexes. Only the
-            // first three indexes of each face are used, so each face becomes one triangle.
-            var faces = polyfaceMesh.Faces.Select(x => new EVMeshTriRef(x.VertexIndexes[0] - 1, x.VertexIndexes[1] - 1, x.VertexIndexes[2] - 1)).ToList();
+            // DXF face vertex indexes are 1-based and the mesh uses 0-based indexes; a negative
+            // index marks an invisible edge and its absolute value is used. Only the first three
+            // indexes of each face are used, so each face becomes one triangle.
+            var faces = polyfaceMesh.Faces.Select(x => new EVMeshTriRef(Math.Abs(x.VertexIndexes[0]) - 1, Math.Abs(x.VertexIndexes[1]) - 1, Math.Abs(x.VertexIndexes[2]) - 1)).ToList();
             EVConnectedMesh mesh = new EVConnectedMesh(vertices, faces);
             mesh.Layer = SetLayer(polyfaceMesh.Layer.Name);
             _Owner.AddEntity(mesh, true);
