@@ -58,10 +58,10 @@ namespace Galmevo.SPCommon.Imports
 			if (String.IsNullOrEmpty(sCell))
 				return null;
 
-			if (sCell.ToUpper().Trim() == "YES" || sCell.ToUpper().Trim() == "X" || sCell.Trim() == "1" || sCell.ToUpper() == "Y" || sCell.ToUpper() == "TRUE")
+			if (sCell.ToUpper().Trim() == "YES" || sCell.ToUpper().Trim() == "X" || sCell.Trim() == "1" || sCell.ToUpper().Trim() == "Y" || sCell.ToUpper().Trim() == "TRUE")
 				return true;
 
-			if (sCell.ToUpper().Trim() == "NO" || sCell.Trim() == "0" || sCell.ToUpper() == "N" || sCell.ToUpper() == "FALSE")
+			if (sCell.ToUpper().Trim() == "NO" || sCell.Trim() == "0" || sCell.ToUpper().Trim() == "N" || sCell.ToUpper().Trim() == "FALSE")
 				return false;
 
 			return null;
