@@ -754,7 +754,7 @@ namespace Galmevo.SPCommon.Imports
 
             // Accepted redrill markers are YES, X, REDRILL, 1 and Y, matched without regard to
             // case. Anything else, including an empty cell, counts as not redrilled.
-            if (value.ToUpper().Trim() == "YES" || value.ToUpper().Trim() == "X" || value.ToUpper().Trim() == "REDRILL" || value.Trim() == "1" || value.ToUpper() == "Y")
+            if (value.ToUpper().Trim() == "YES" || value.ToUpper().Trim() == "X" || value.ToUpper().Trim() == "REDRILL" || value.Trim() == "1" || value.ToUpper().Trim() == "Y")
             {
                 return true;
             }
