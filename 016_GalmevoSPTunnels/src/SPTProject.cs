@@ -2576,9 +2576,12 @@ namespace Galmevo.SPTunnels
 
             UndoManager.BeginTransaction(Galmevo.SPTunnels.Properties.strResources.stGroupEntities);
 
-            foreach (BaseEntity entity in listPoints)
+            if (deleteOld)
             {
-                entity.Delete(true, false);
+                foreach (BaseEntity entity in listPoints)
+                {
+                    entity.Delete(true, false);
+                }
             }
 
             PolylineClass newPolyline = new PolylineClass(lineType);
@@ -2590,7 +2593,7 @@ namespace Galmevo.SPTunnels
             {
                 newPolyline.CoordsList.Add(new T3DVector((e2 as ICoordinateList).CoordsList[i]));
             }
-            e2.Delete(true, false);
+            if (deleteOld) { e2.Delete(true, false); }
             allPoints.RemoveAt(0);
 
             while (allPoints.Count > 0)
@@ -2654,8 +2657,8 @@ namespace Galmevo.SPTunnels
                     }
                 }
                 // The list built from loose points is not in the project, so it is not deleted;
-                // the loose points were already removed above.
-                if (allPoints[index] != singlesList)
+                // the loose points were already removed above when deleteOld is set.
+                if (deleteOld && allPoints[index] != singlesList)
                 {
                     allPoints[index].Delete(true, false);
                 }
