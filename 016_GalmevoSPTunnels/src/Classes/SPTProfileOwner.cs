@@ -1241,7 +1241,7 @@ namespace Galmevo.SPTunnels.Classes
         /// Joins the selected polylines and loose points into one polyline of lineType. Loose
         /// points first form a temporary chain that is never added. Pieces are then attached
         /// greedily, nearest end first, to either end of the growing chain, reversing a piece where
-        /// needed. The originals are always deleted, whatever deleteOld says.
+        /// needed. The originals are deleted when deleteOld is set.
         /// </summary>
         public void FormPolyline(PolylineClassType lineType, bool deleteOld)
         {
@@ -1281,8 +1281,9 @@ namespace Galmevo.SPTunnels.Classes
             }
 
             UndoManager.BeginTransaction(strResources.stJoinToPolyline);
-            foreach (BaseEntity entity in coords)
-                entity.Delete(true);
+            if (deleteOld)
+                foreach (BaseEntity entity in coords)
+                    entity.Delete(true);
 
             PolylineClass newLine = new PolylineClass(lineType);
             // The layer comes from the last collected piece; that is the point chain when there
@@ -1294,7 +1295,8 @@ namespace Galmevo.SPTunnels.Classes
             BaseEntity testEntity = oldEntities[0];
             for (int i = 0; i < (testEntity as ICoordinateList).CoordsList.Count; ++i )    
                 newLine.CoordsList.Add(new T3DVector((testEntity as ICoordinateList).CoordsList[i]));
-            testEntity.Delete(true);
+            if (deleteOld)
+                testEntity.Delete(true);
             oldEntities.RemoveAt(0);
 
             while (oldEntities.Count > 0)
@@ -1360,7 +1362,7 @@ namespace Galmevo.SPTunnels.Classes
                         newLine.CoordsList.Insert(listEnd, new T3DVector(verts[i]));
                     }
                 }
-                if (oldEntities[nearest] != popupLine)
+                if (deleteOld && oldEntities[nearest] != popupLine)
                     oldEntities[nearest].Delete(true);
                 oldEntities.RemoveAt(nearest);
             }
