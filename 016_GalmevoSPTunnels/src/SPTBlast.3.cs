@@ -534,7 +534,10 @@ namespace Galmevo.SPTunnels
             }
 
             SPTHoleDesignData holeData;
-            frmDefaultSPTHoleProps.Execute(AppUtils.MainForm, out holeData);
+            if (!frmDefaultSPTHoleProps.Execute(AppUtils.MainForm, out holeData))
+            {
+                return 0;
+            }
 
             UndoManager.BeginTransaction(strResources.stConvertDummyHoles);
 
