@@ -156,6 +156,119 @@ namespace Galmevo.Tests
             Assert.Equal(133, bottomDeckHigh.ProgramTime);
         }
 
+        // A strata rule for dry holes (water state 1, as in the ordinary rules) loads a dry hole
+        // that crosses intercept A at 5 m, and leaves a wet one to the other rules.
+        [Fact]
+        public void StrataRuleForDryHolesLoadsADryHoleAndNotAWetOne()
+        {
+            var rules = new LoadingRules();
+            var rule = new HoleLoadingRule2 { RuleName = "Dry strata", WaterState = 1, FirstIntercept = 1, LastIntercept = 1 };
+            rules.AddStrataRule(rule);
+
+            var dry = new StrataHole { Length = 12, Wet = false };
+            var dryLoading = new HoleLoading { Diameter = 127, Length = 12 };
+            Assert.True(rules.ApplyLoadingRules(dry, dryLoading, null));
+            Assert.True(dry.RuleWasApplied);
+            Assert.Equal("Dry strata", dryLoading.TemplateName);
+
+            var wet = new StrataHole { Length = 12, Wet = true };
+            var wetLoading = new HoleLoading { Diameter = 127, Length = 12 };
+            rules.ApplyLoadingRules(wet, wetLoading, null);
+            Assert.False(wet.RuleWasApplied);
+            Assert.NotEqual("Dry strata", wetLoading.TemplateName);
+        }
+
+        // A 10 m depth record with decks of 2, 3 and 5 m: lengthening the last deck to 9 m takes
+        // the 4 m from the decks above it, the middle deck first, then the collar deck, so the
+        // decks still add up to the depth.
+        [Fact]
+        public void LengtheningTheLastDeckTakesTheLengthFromTheDecksAbove()
+        {
+            var range = new LoadingSchemeRange();
+            range.DeckVariations.Add(new LoadingSchemeItem(10) { DeckLengths = new[] { 2.0, 3.0, 5.0 } });
+
+            range.SetDeckLength(0, 2, 9);
+
+            Assert.Equal(new[] { 1.0, 0.0, 9.0 }, range.DeckVariations[0].DeckLengths.Select(l => Math.Round(l, 3)));
+        }
+
+        // A loading chart with no loading set, as copied or exported before a hole is chosen,
+        // draws the empty hole instead of failing.
+        [Fact]
+        public void LoadingChartWithoutALoadingDrawsTheEmptyHole()
+        {
+            using (var chart = new Galmevo.CommonDesign.Controls.LoadingChart())
+            using (var bmp = new System.Drawing.Bitmap(300, 500))
+            using (var gr = System.Drawing.Graphics.FromImage(bmp))
+            {
+                chart.Draw(gr, new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height));
+            }
+        }
+
+        // Detonating cord down a 10 m hole to a primer 8 m deep: 10 g/m cord at $2/m with 10%
+        // in-hole waste weighs 0.01 kg/m x 1.1 x 8 m and costs $2 x 1.1 x 8 m, the length plus
+        // its waste, not the waste alone.
+        [Fact]
+        public void CordToAPrimerWeighsAndCostsItsLengthPlusTheInholeWaste()
+        {
+            var loading = new HoleLoading { Diameter = 127, Length = 10 };
+            loading.Decks[0].Explosive = Product("Stemming");
+            loading.Decks[0].LengthSetter = 3;
+            var charge = loading.AddDeck(1, HoleDeckType.Standard);
+            charge.Explosive = Product("ANFO");
+            charge.LengthSetter = 7;
+            loading.UpdatePositions();
+            var resources = BlastContext.Context.Resources;
+            var cord = resources.Resources().OfType<ISResource>().First(r => r.Name == "Cord");
+            cord.Cordwt = 10;
+            cord.Cost = 2;
+            BlastContext.Context.BaseDesignData.InholeWastePC = 10;
+            var point = new InitiationPoint(resources.GetSelector(cord), InitPointPosition.Custom);
+            loading.AddInitPt(point, 1);
+            point.Depth = 8;
+
+            Assert.Equal(8, point.Depth, 3);
+            Assert.Equal(0.01 * 1.1 * 8, point.ExplWeight(), 6);
+            Assert.Equal(2 * 1.1 * 8, point.CordCost(), 6);
+        }
+
+        // Three layers 3, 5 and 2 m thick under a level bench: typing a depth of 10 m for the
+        // second layer's bottom makes it 7 m thick and leaves the layer below its 2 m.
+        [Fact]
+        public void TypingALayerDepthKeepsThatDepth()
+        {
+            var strata = new GeologyStrata();
+            strata.AddLayer(0, new RMRockClass(), 3);
+            strata.AddLayer(1, new RMRockClass(), 5);
+            strata.AddLayer(2, new RMRockClass(), 2);
+
+            strata[1].Depth = 10;
+
+            Assert.Equal(new double?[] { 3, 10, 12 }, strata.Layers.Select(l => l.Depth));
+            Assert.Equal(new[] { 3.0, 7.0, 2.0 }, strata.Layers.Select(l => l.Thickness));
+        }
+
+        // Three deck measurements are marked old, then a fourth comes in. Clearing the first
+        // deck's length removes an old one, so the one new measurement still counts as valid.
+        [Fact]
+        public void ClearingAnOldMeasurementKeepsTheNewOnesValid()
+        {
+            var history = new MeasureHistory<DeckTransType>();
+            var time = new DateTime(2024, 3, 1, 8, 0, 0);
+            history.AddMeasurement(null, time, "Loader", new DeckTransType(1, "Length", "4.0"));
+            history.AddMeasurement(null, time.AddMinutes(1), "Loader", new DeckTransType(2, "Length", "3.0"));
+            history.AddMeasurement(null, time.AddMinutes(2), "Loader", new DeckTransType(2, "Weight", "120"));
+            history.IgnoreOldMeasurements();
+            history.AddMeasurement(null, time.AddMinutes(3), "Loader", new DeckTransType(1, "Weight", "90"));
+            Assert.Equal(1, history.ValidCount);
+
+            Assert.True(history.ClearMeasurement(1, "Length"));
+
+            Assert.Equal(3, history.Count);
+            Assert.Equal(1, history.ValidCount);
+            Assert.Equal("90", history[history.LastIgnoreInx + 1].PropertyValue);
+        }
+
         // The hole as the rules see it: type, length and diameter; no water, strata or profile.
         private class RuleHole : ILoadingRulesHoleData
         {
@@ -188,6 +301,41 @@ namespace Galmevo.Tests
             public void RuleApplied() { RuleWasApplied = true; }
             public double? Temperature => null;
             public double GetIntercept(int intercept) => 0;
+        }
+
+        // A hole that crosses intercept A at 5 m and no other, wet or dry as set.
+        private class StrataHole : ILoadingRulesHoleData
+        {
+            public bool RuleWasApplied;
+            public bool Wet;
+            public double Length { get; set; }
+            public int HoleType => 1;
+            public double Diameter => 127;
+            public double? DesignLength => Length;
+            public double Angle => 0;
+            public double Burden => 4;
+            public double Spacing => 5;
+            public double HoleArea => 20;
+            public double Grade => -1;
+            public double? AmtWater => Wet ? 2 : (double?)null;
+            public double? WetSides => null;
+            public double Backfill => 0;
+            public int RowNum => 1;
+            public int RevRowNum => 1;
+            public int MaterialType => 0;
+            public int GetFirstInterceptBelowCollar() => 1;
+            public double HorizonArea(double depth) => 0;
+            public string HoleID => "S1";
+            public double? SpecificEnergy => null;
+            public HoleDesignData GetDesignData() => BlastContext.Context.SPDesignData.HoleDefaults.HoleTypes[HoleType];
+            public bool ProfileAvailable => false;
+            public double GetProfile(double depth) => 0;
+            public void GetProfileStats(out double max, out double min, out double average) { max = min = average = -1; }
+            public double MaxProfileDepth() => 0;
+            public bool IsWet => Wet;
+            public void RuleApplied() { RuleWasApplied = true; }
+            public double? Temperature => null;
+            public double GetIntercept(int intercept) => intercept == 1 ? 5 : 0;
         }
     }
 }

@@ -231,6 +231,33 @@ namespace Galmevo.Tests
             }
         }
 
+        // Pattern tool, 2 holes in each of 3 rows: counted from the last row, the holes of the
+        // first row are in row 3 and those of the last row in row 1, as loading rules read them.
+        [Fact]
+        public void PatternHolesCountTheirRowFromTheLastRow()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                SPBlast blast = Blast(form);
+                Click(form, "mnuPatternTool");
+                Form workbox = Workbox("frmAddPatternDlg");
+                Number(workbox, "Burden").Value = 4;
+                Number(workbox, "Holes a row").Value = 2;
+                Number(workbox, "Rows").Value = 3;
+                var view = (EVOpenGLControl)MainProgramTests.Field(form, "glControl1");
+                ClickAt(view, new T3DVector(0, 0, 0));
+                ClickAt(view, new T3DVector(30, 0, 0));
+                Assert.Equal(6, blast.Holes().Count());
+                Assert.Equal(new[] { 1, 2, 3 }, blast.Holes().Select(h => h.GetRowNum()).Distinct().OrderBy(n => n));
+                Assert.All(blast.Holes(), h => Assert.Equal(4 - h.GetRowNum(), h.GetReverseRowNum()));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // Edit > Edit on a pattern's baseline: a first row offset of 2 m moves its rows and holes
         // 2 m out from the baseline.
         [Fact]

@@ -222,6 +222,35 @@ namespace Galmevo.Tests
         }
 
         [Fact]
+        public void FileSavedAgainWithoutBackupCopiesHoldsTheNewData()
+        {
+            TestPreferences.Fresh("QuateLioTests");
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".spb");
+            string text = null;
+            var mgr = new DataFileMgr(null, false, 10, 0, (m, recovery) =>
+            {
+                m.SaveStream("Data.Xml", new MemoryStream(Encoding.UTF8.GetBytes(text)));
+                return true;
+            });
+            try
+            {
+                mgr.Filename = file;
+                text = "first";
+                mgr.SaveFile(false);
+                text = "second";
+                mgr.SaveFile(false);
+
+                using (var reader = new StreamReader(mgr.GetStreamFromFile("Data.Xml")))
+                    Assert.Equal("second", reader.ReadToEnd());
+            }
+            finally
+            {
+                mgr.CloseFile();
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void WaveHeaderDeclaresTheBytesItHolds()
         {
             // Four 16-bit stereo frames: 16 bytes of data

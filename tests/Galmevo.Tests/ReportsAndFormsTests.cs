@@ -159,6 +159,42 @@ namespace Galmevo.Tests
             }
         }
 
+        // The quantities by hole type count a hole loaded with two decks of ANFO once in the
+        // ANFO row, beside both decks' weight.
+        [Fact]
+        public void QuantitiesByHoleTypeCountAHoleWithTwoDecksOfOneProductOnce()
+        {
+            var blast = new SPBlast();
+            BlastContext.Context = blast;
+            blast.Resources.AddTestResources();
+            ExplResource Product(string name) => blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+            blast.UndoManager.BeginTransaction("Add holes");
+            foreach (double x in new[] { 0.0, 5.0 })
+            {
+                var hole = (SPHole)blast.AddHole(new T3DVector(x, 0, 100), new T3DVector(x, 0, 90), new HoleDesignData(), Guid.Empty);
+                hole.Loading.Decks[0].Explosive = Product("Stemming");
+                hole.Loading.Decks[0].LengthSetter = 3;
+                foreach (var (product, length) in new[] { ("ANFO", 3.0), ("Stemming", 1.0), ("ANFO", 3.0) })
+                {
+                    var deck = hole.Loading.AddDeck(hole.Loading.Decks.Count, HoleDeckType.Standard);
+                    deck.Explosive = Product(product);
+                    deck.LengthSetter = length;
+                }
+                hole.Loading.Decks.ForEach(d => d.UpdateDeckWeightNitems());
+                hole.Loading.UpdatePositions();
+            }
+            blast.UndoManager.CommitTransaction();
+            blast.Invalidate(SPInvalidationSet.INVLD_QUANTITIES);
+
+            var link = new PrintableComponentLink(new PrintingSystem()) { Component = new QuantitiesViewComponentLink(blast, true), Landscape = true };
+            link.CreateDocument();
+            List<string> texts = link.PrintingSystem.Pages.Cast<Page>().SelectMany(Texts).ToList();
+
+            double anfo = Math.PI / 4 * 0.089 * 0.089 * 6 * 800 * 2;
+            string anfoCell = texts.Single(t => t.EndsWith(Environment.NewLine + QuateLio.UnitsMgr.DisplayStrWithUnits(anfo, QuateLio.UnitType.DeckWeight, "N0")));
+            Assert.Equal("2", anfoCell.Substring(0, anfoCell.IndexOf(Environment.NewLine)));
+        }
+
         /// <summary>
         /// Runs a call that opens one dialog, answering the first dialog opened after it starts
         /// (windows other tests left open are not touched).

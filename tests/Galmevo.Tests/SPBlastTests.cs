@@ -94,5 +94,58 @@ namespace Galmevo.Tests
             hole.AddInformation(info, -1);
             Assert.Contains(info, l => l.Contains("89mm"));
         }
+
+        // Blast summary report in imperial units: the design and drilled hole volumes are in
+        // cubic feet like the blasted and excavated volumes, not in cubic metres.
+        [Fact]
+        public void BlastSummaryGivesTheHoleVolumesInTheDisplayUnit()
+        {
+            SPBlast blast = NewBlast();
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 3; j++)
+                    Add(blast, new T3DVector(4 * i, 4 * j, 100), new T3DVector(4 * i, 4 * j, 90)).Diameter = 100;
+            Galmevo.SPReporting.Classes.RPTBlastSummary Summary()
+            {
+                // As the main window does before a report.
+                blast.VolumeCalc.ForceCalculationIfRequired();
+                blast.BeginReportingSession();
+                var data = new System.Collections.Generic.List<Galmevo.SPReporting.ReportDataCollection>();
+                blast.GetReportDataSources("RPTBlastSummary", data, false, null);
+                return (Galmevo.SPReporting.Classes.RPTBlastSummary)data[0].Data.Cast<object>().First();
+            }
+
+            var metric = Summary();
+            Assert.True(metric.BlastHoleDesignVolume > 0);
+            QuateLio.UnitsMgr.SetUnitsDirect(false);
+            try
+            {
+                var imperial = Summary();
+                Assert.Equal(QuateLio.UnitsMgr.Convert(metric.BlastHoleDesignVolume, QuateLio.UnitType.Volume), imperial.BlastHoleDesignVolume, 6);
+                Assert.Equal(QuateLio.UnitsMgr.Convert(metric.BlastHoleDrilledVolume, QuateLio.UnitType.Volume), imperial.BlastHoleDrilledVolume, 6);
+            }
+            finally
+            {
+                QuateLio.UnitsMgr.SetUnitsDirect(true);
+            }
+        }
+
+        // A second burden calculation with the holes unchanged, against a face 3 m east of a row
+        // of vertical holes, keeps the face distances of the first one.
+        [Fact]
+        public void BurdenDistancesStayAfterASecondCalculation()
+        {
+            SPBlast blast = NewBlast();
+            for (int j = 0; j < 4; j++)
+                Add(blast, new T3DVector(0, 4 * j, 100), new T3DVector(0, 4 * j, 90));
+            blast.SPDesignData.HoleDefaults[0].MaxBurden = 5;
+            var face = new[] { -10, 3, 6, 20 }.SelectMany(x => new[] { new T3DVector(x, -10, x < 5 ? 100 : 88), new T3DVector(x, 30, x < 5 ? 100 : 88) });
+            ((SPSurfaceMgr)blast.SurfaceMgr).RegisterSurface(SPSurfaceType.BlastFace, new SPSurfaceClass { Delaunay = new EVDelaunay(face.ToArray(), true) }, null);
+
+            blast.ForceBurdenCalculation();
+            int first = blast.BurdenDistanceCalc.DistToFace.Count;
+            Assert.True(first > 0);
+            blast.BurdenDistanceCalc.ForceCalculation(new System.Collections.Generic.List<string>());
+            Assert.Equal(first, blast.BurdenDistanceCalc.DistToFace.Count);
+        }
     }
 }

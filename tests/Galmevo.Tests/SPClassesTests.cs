@@ -1,6 +1,7 @@
 using System.IO;
 using System.Text;
 using Calnoza.Utils.IO;
+using Galmevo.EVLibrary;
 using Galmevo.SPCommon.Classes;
 using Xunit;
 
@@ -79,6 +80,22 @@ namespace Galmevo.Tests
             Assert.Equal(6, read.MaxDepth());
         }
 
+        // A copy of a log (as copying a hole makes) keeps the log's smallest and largest values.
+        [Fact]
+        public void HoleLogCopyKeepsItsRanges()
+        {
+            var log = new HoleLogData("Gamma", SPGammaLog.GammaLogDataSource.LAS);
+            log.Data.Add(new HoleLogDataItem(2, 10));
+            log.Data.Add(new HoleLogDataItem(4, 20));
+            log.Data.Add(new HoleLogDataItem(6, 30));
+            log.SetRanges();
+
+            var copy = (HoleLogData)log.Clone();
+
+            Assert.Equal(10, copy.MinValue);
+            Assert.Equal(30, copy.MaxValue);
+        }
+
         [Fact]
         public void HoleLogRangeLeavesOutValuesBelowTheNegatedLargest()
         {
@@ -91,6 +108,33 @@ namespace Galmevo.Tests
 
             Assert.Equal(-3, log.MinValue);
             Assert.Equal(5, log.MaxValue);
+        }
+
+        // A resection from two control points: a station 1.5 m instrument height below its
+        // theodolite, with the readings turned 0.1 rad from true bearings, is found at its own
+        // height and with that orientation correction.
+        [Fact]
+        public void ResectionTriangleFindsTheStationHeightAndTheOrientationCorrection()
+        {
+            var station = new T3DVector(100, 200, 50);
+            const double instrumentHeight = 1.5;
+            const double correction = 0.1;
+            SPResectionPrimitive Sighted(string name, T3DVector point, double targetHeight)
+            {
+                var sight = new PolarVector(station + new T3DVector(0, 0, instrumentHeight), point + new T3DVector(0, 0, targetHeight));
+                var reading = new SurveyReading();
+                reading.AssignStart(sight.StartPt);
+                reading.AssignFromAngles(sight.HorzAngle() - correction, sight.VertAngle(), sight.Length);
+                return new SPResectionPrimitive(point, name, reading, targetHeight);
+            }
+            var triangle = new SPResectionTriangle(Sighted("A", new T3DVector(150, 230, 60), 1.2), Sighted("B", new T3DVector(90, 260, 45), 1.8), instrumentHeight);
+
+            T3DVector found = triangle.GetMeanStationEstimate(true);
+
+            Assert.Equal(100, found.X, 3);
+            Assert.Equal(200, found.Y, 3);
+            Assert.Equal(50, found.Z, 3);
+            Assert.Equal(correction, triangle.HorizCorr, 6);
         }
     }
 }

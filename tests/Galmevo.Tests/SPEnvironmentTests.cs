@@ -113,5 +113,32 @@ namespace Galmevo.Tests
             Assert.Equal(new[] { "Emulsion 80", "Booster 400" }, cached.Products.Products.Select(p => p.Name));
             Assert.Equal("AU", cached.CountryCode);
         }
+
+        // A cached product file holding a detonator type this build does not know is still read;
+        // the type comes back as Unknown.
+        [Fact]
+        public void CachedDetonatorOfATypeThisBuildDoesNotKnowIsReadAsUnknown()
+        {
+            Guid siteId = Guid.NewGuid();
+            Directory.CreateDirectory(CosmosProductMgr.GetProductCacheFolderName());
+            var products = new global::Cosmos.Products.Contracts.Get.SiteProductsArray();
+            products.Products.Add(new global::Cosmos.Products.Contracts.Get.Detonator { Name = "Det 500", DetonatorType = global::Cosmos.Products.Contracts.DetonatorType.Electric });
+            CosmosProductMgr.SaveProducts(siteId, "East Pit", products, "AU");
+            string file = Path.Combine(CosmosProductMgr.GetProductCacheFolderName(), siteId + "." + CosmosProductMgr.PRODUCT_FILE_EXT);
+            try
+            {
+                File.WriteAllText(file, File.ReadAllText(file).Replace("\"Electric\"", "\"Laser\""));
+
+                var cached = CosmosProductMgr.GetCosmosProducts(siteId);
+
+                var det = Assert.IsType<global::Cosmos.Products.Contracts.Get.Detonator>(Assert.Single(cached.Products.Products));
+                Assert.Equal("Det 500", det.Name);
+                Assert.Equal(global::Cosmos.Products.Contracts.DetonatorType.Unknown, det.DetonatorType);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }

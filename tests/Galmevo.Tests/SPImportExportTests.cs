@@ -10,6 +10,7 @@ using Calnoza.Utils.IO;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.EVLibrary.Classes;
+using Galmevo.RMLibrary;
 using Galmevo.SPCommon.Exports.DXF;
 using Galmevo.SPCommon.Imports.DXF;
 using Galmevo.SPCommon;
@@ -110,6 +111,41 @@ namespace Galmevo.Tests
             Assert.Equal(2, shown.Count);
         }
 
+        // A hole row placed by its toe, whose toe cells are blank, is left out of the import
+        // instead of ending it; the other row comes in with its collar above its toe.
+        [Fact]
+        public void ToePlacedRowWithBlankToeIsLeftOutAndTheOtherRowsImport()
+        {
+            var blast = NewBlast();
+            var fields = new[] { SPTextImporterFieldType.ID, SPTextImporterFieldType.ToeX, SPTextImporterFieldType.ToeY, SPTextImporterFieldType.ToeZ,
+                SPTextImporterFieldType.Angle, SPTextImporterFieldType.Bearing, SPTextImporterFieldType.DesignLength, SPTextImporterFieldType.Diameter };
+            var importer = new SPTextImporter(blast, new MemoryStream(Encoding.UTF8.GetBytes(
+                "id,toex,toey,toez,angle,bearing,length,diameter\n" +
+                "T1,100,200,40,0,0,10,115\n" +
+                "T2,,,,0,0,10,115\n")), null);
+            importer.Parse(new SPTextImporterFormat(SPTextImporter.ImportType.blastholes, ",", ".", "", 1, 0, false, fields));
+            AnsweringOk(() => importer.Import(blast, DateTime.Now, "csv", true, false, false, out _, out _), new List<string>());
+
+            var hole = blast.Holes().Single();
+            Assert.Equal("T1", hole.HoleID);
+            Assert.Equal(100, hole.Coords.X, 3);
+            Assert.Equal(200, hole.Coords.Y, 3);
+            Assert.Equal(50, hole.Coords.Z, 3);
+        }
+
+        // Lines given as text, space delimited, with a blank line among them parse into their rows.
+        [Fact]
+        public void SpaceDelimitedLinesWithABlankLineParse()
+        {
+            var parser = new SPTextImporterParser(new[] { "id x y z", "A1 100  200 50", "", "A2 105 200 50" });
+            parser.Parse(new SPTextImporterFormat(SPTextImporter.ImportType.blastholes, " ", ".", "", 1, 0, false, HoleFields));
+
+            Assert.Equal(3, parser.MaxRows);
+            Assert.Equal(new[] { "A1", "100", "200", "50" }, parser.Rows[0]);
+            Assert.Empty(parser.Rows[1]);
+            Assert.Equal("A2", parser.Cell(2, 0));
+        }
+
         // Issue 17: the blast's holes exported to text (as the export dialog does) and read back.
         [Fact]
         public void HolesExportedToTextReadBackWithTheirValues()
@@ -138,6 +174,38 @@ namespace Galmevo.Tests
             Assert.Equal(Math.PI, hole.Bearing, 4);
             Assert.Equal(9, hole.Length, 2);
             Assert.Equal(89, hole.Diameter, 2);
+        }
+
+        // A detonator field chosen as the first column: each detonator value and the hole ID get
+        // their own delimited cells.
+        [Fact]
+        public void DetonatorFieldAsFirstColumnIsDelimitedFromTheNextField()
+        {
+            var blast = NewBlast();
+            ImportCsv(blast, "id,x,y,z,angle,bearing,length,diameter\nB7,10.5,20.25,3,0,180,10,89\n", new List<string>());
+            var det = new ISResource { Name = "Det", PackName = "9m", Source = "AUS", DelayNum = "17/500", Nom1 = 17, Mean1 = 17, Nom2 = 500, Mean2 = 500,
+                TieType = ISResource.TTGOLDDET, UnitLength = 9, CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid() };
+            blast.Resources.AddResource(det);
+            blast.Resources.SelectAt(det.GetGRID(), 1);
+            var hole = (SPHole)blast.Holes().Single();
+            blast.UndoManager.BeginTransaction("Detonator");
+            blast.UndoManager.MarkForEditUndo(hole);
+            hole.Loading.AddInitPt(new InitiationPoint { Selector = blast.Resources.GetSelector(1), Depth = 9 }, 0);
+            blast.UndoManager.CommitTransaction();
+
+            var fields = new[] { SPTextExporterFieldType.Depth, SPTextExporterFieldType.ID };
+            var text = new MemoryStream();
+            using (var writer = new StreamWriter(text))
+            {
+                object exporter = Activator.CreateInstance(typeof(SPBlast).Assembly.GetType("Galmevo.SPCommon.Exports.Text.SPTextExporter"), blast);
+                exporter.GetType().GetMethod("Save").Invoke(exporter, new object[] { writer, new SPTextExporterFormat("", fields, ",", SPTextExporterEuroFormat.None, false, true) });
+            }
+            string[] lines = Encoding.UTF8.GetString(text.ToArray()).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+
+            string[] cells = lines.Last().Split(',');
+            Assert.Equal(lines[0].Split(',').Length, cells.Length);
+            Assert.Equal(9, double.Parse(cells[0].Trim('"'), CultureInfo.InvariantCulture), 2);
+            Assert.Equal("B7", cells[1].Trim('"'));
         }
 
         // Issue 17: a Surpac string file (version line, title line, then code,y,x,z rows with code 0
@@ -174,6 +242,65 @@ namespace Galmevo.Tests
             var spot = owner.Entities().OfType<PolylineClass>().Single();
             Assert.Equal(PolylineClassType.Polyline, spot.PolylineType);
             Assert.Equal(50, spot.CoordsList.Single().Z, 3);
+        }
+
+        // A Surpac string of one point closed by a row with the angle, bearing and length columns
+        // becomes a hole collared at that point, not at the zero point of the closing row.
+        [Fact]
+        public void SurpacOnePointStringImportsAHoleAtItsPoint()
+        {
+            var blast = NewBlast();
+            string file = TempFile(".str");
+            File.WriteAllLines(file, new[] { "pit,01-Jan-26,,", "0,0.000,0.000,0.000,", "1,200.0,100.0,50.0,0.115,0,0,10", "0,0,0,0,0,0,0,10" });
+            var template = new SurpacImportTemplate("holes", new[]
+            {
+                SPTextImporterFieldType.StringNumber, SPTextImporterFieldType.Y, SPTextImporterFieldType.X, SPTextImporterFieldType.Z,
+                SPTextImporterFieldType.Diameter, SPTextImporterFieldType.Angle, SPTextImporterFieldType.Bearing, SPTextImporterFieldType.Length
+            });
+            new SPImportSurpacSTR(template).ImportSurpacStrFileAsHoles(blast, file, out int holes, out _, out _, out _);
+            Assert.Equal(1, holes);
+            var hole = blast.Holes().OfType<SPHole>().Single();
+            Assert.Equal(100, hole.Coords.X, 3);
+            Assert.Equal(200, hole.Coords.Y, 3);
+            Assert.Equal(50, hole.Coords.Z, 3);
+        }
+
+        private static string NetDxfFile(params string[] entities)
+        {
+            string file = TempFile(".dxf");
+            File.WriteAllLines(file, new[] { "0", "SECTION", "2", "HEADER", "9", "$ACADVER", "1", "AC1015", "0", "ENDSEC", "0", "SECTION", "2", "ENTITIES" }.Concat(entities).Concat(new[] { "0", "ENDSEC", "0", "EOF" }));
+            return file;
+        }
+
+        // The netDxf import (tunnel scans, project overview) adds each LINE of the drawing once.
+        [Fact]
+        public void NetDxfImportAddsEachLineOnce()
+        {
+            NewBlast();
+            string file = NetDxfFile("0", "LINE", "8", "Crest", "10", "0.0", "20", "0.0", "30", "5.0", "11", "10.0", "21", "20.0", "31", "5.0");
+            var owner = new SmallEntityOwner();
+            Assert.True(SPnetDxfReader.ReadDXF(file, owner, false, false, null, out int entities, out _, out _, out _));
+            var line = owner.Entities().OfType<PolylineClass>().Single();
+            Assert.Equal(1, entities);
+            Assert.Equal(20, line.CoordsList[1].Y, 3);
+        }
+
+        // A polyface mesh face whose index is negative (an invisible edge, as many programs write
+        // them) keeps its triangle, made from the absolute indexes.
+        [Fact]
+        public void NetDxfImportKeepsPolyfaceFacesWithInvisibleEdges()
+        {
+            NewBlast();
+            string file = NetDxfFile("0", "POLYLINE", "8", "Face", "66", "1", "70", "64",
+                "0", "VERTEX", "8", "Face", "10", "0.0", "20", "0.0", "30", "0.0", "70", "192",
+                "0", "VERTEX", "8", "Face", "10", "10.0", "20", "0.0", "30", "0.0", "70", "192",
+                "0", "VERTEX", "8", "Face", "10", "0.0", "20", "10.0", "30", "0.0", "70", "192",
+                "0", "VERTEX", "8", "Face", "10", "0.0", "20", "0.0", "30", "0.0", "70", "128", "71", "1", "72", "2", "73", "-3",
+                "0", "SEQEND", "8", "Face");
+            var owner = new SmallEntityOwner();
+            Assert.True(SPnetDxfReader.ReadDXF(file, owner, false, false, null, out _, out _, out _, out _));
+            var mesh = owner.Entities().OfType<EVConnectedMesh>().Single();
+            Assert.Equal(1, mesh.TriCount);
         }
 
         // Issue 17: the KML export writes each hole as a placemark named after the hole.

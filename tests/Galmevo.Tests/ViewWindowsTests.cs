@@ -297,6 +297,29 @@ namespace Galmevo.Tests
             }
         }
 
+        // View > Front Row Volume View on a blast with holes but no face surface lists the holes.
+        [Fact]
+        public void FrontRowVolumeViewListsTheHolesOfABlastWithoutAFace()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                blast.UndoManager.BeginTransaction("Add holes");
+                for (int i = 0; i < 4; i++)
+                    blast.AddHole(new T3DVector(0, 4 * i, 100), new T3DVector(0, 4 * i, 90), new HoleDesignData(), Guid.NewGuid());
+                blast.UndoManager.CommitTransaction();
+                Click(form, "mnuViewFrontRowVolumeView");
+                Application.DoEvents();
+                var grid = (DevExpress.XtraGrid.Views.Grid.GridView)Field(MainProgramTests.Field(form, "_FrontRowBurdenView"), "gridView1");
+                Assert.Equal(4, grid.RowCount);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
         // Tools > Project Line To Surface projects the selected polygon's points at the angle from
         // vertical typed in degrees: 30 degrees from 10 m above a flat surface lands 10 tan 30 m aside.
         [Fact]

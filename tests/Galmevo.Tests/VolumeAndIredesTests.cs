@@ -176,6 +176,24 @@ namespace Galmevo.Tests
             }
         });
 
+        // A left-handed coordinate system written with a left-handed child system reads back with
+        // both, the child included.
+        [Fact]
+        public void IredesCoordinateSystemReadsBackItsChildSystem()
+        {
+            var system = new IRCoordSysType { _CSysType = CSysType.Left, _ChildSys = new IRCoordSysType { _CSysType = CSysType.Left } };
+            var doc = new XmlDocument();
+            XmlElement position = doc.CreateElement("PositionData");
+            doc.AppendChild(position);
+            system.Generate(doc, position, Versions.Version_1_2);
+
+            IRCoordSysType read = IRCoordSysType.Create(position, Versions.Version_1_2);
+
+            Assert.Equal(CSysType.Left, read._CSysType);
+            Assert.NotNull(read._ChildSys);
+            Assert.Equal(CSysType.Left, read._ChildSys._CSysType);
+        }
+
         // A drill plan of 115 mm holes (the blast's default is another) imports 115 mm holes.
         [Fact]
         public void IredesPlanImportsItsHolesDiameter() => WithMainWindow((form, blast) =>
