@@ -676,7 +676,8 @@ namespace Galmevo.SPCommon
             {
                 if (!BaseHole.IsValidLoggerIIHoleName(ref holeId, out string outBlastName, out uint outHoleInRow, true))
                     result = false;
-                result = true;
+                else
+                    result = true;
             }
             else if (leadin.LoggerType == CDDefinitions.EBSLoggerType.GolttliSureFire)
             {
