@@ -38,9 +38,8 @@ namespace Galmevo.SPCommon
         /// </summary>
         public override void DrawForPicking()
         {
-            // Hidden nodes are not pickable. Node must not be null here, because only Draw checks
-            // it.
-            if (Blast == null || !_Leadin.Node.IsVisible()) return;
+            // Hidden nodes are not pickable, and nothing is picked when there is no node.
+            if (Blast == null || _Leadin.Node == null || !_Leadin.Node.IsVisible()) return;
 
             if (!Entity.Layer.Frozen)
             {
@@ -212,7 +211,8 @@ namespace Galmevo.SPCommon
         {
             // Only the node's position counts toward the extents, not the label box drawn above
             // it.
-            rect.Include(_Leadin.Node.Coords);
+            if (_Leadin.Node != null)
+                rect.Include(_Leadin.Node.Coords);
         } // GetExtents
     } // SPEBSLeadinViewObj
 } // Galmevo.SPCommon
