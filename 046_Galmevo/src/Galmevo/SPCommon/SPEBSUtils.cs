@@ -362,8 +362,8 @@ namespace Galmevo.SPCommon
                                 {
                                     firing = new FiringEvent();
                                     firing.Hole = hole;
-                                    firing.Time = time;
                                     firing.SetCharge(leftoverCharge, hole.InitPoints, monitorPoint);
+                                    firing.Move(time - firing.Time);
                                     charges.Add(firing);
                                 }
                             }
@@ -508,6 +508,11 @@ namespace Galmevo.SPCommon
                             {
                                 for (int next = icharge + 1; next < charges.Count; next++)
                                 {
+                                    if (!charges[next].IsMoveable)
+                                    {
+                                        bInterferesWithanother = true;
+                                        break;
+                                    }
                                     charges[next].Move(dDelta);
                                     if (charges[next].Time > 30000)
                                     {
@@ -531,6 +536,10 @@ namespace Galmevo.SPCommon
                                             bDisplacementProb = true;
                                         }
                                     }
+                                }
+                                if (bInterferesWithanother)
+                                {
+                                    break;
                                 }
                             }
                         }
