@@ -8,7 +8,7 @@ namespace Galmevo.SPCommon
 {
 	public class SPEasyRanger : SPLaserReader
 	{
-		private char[] _SightType = new char[2]; // this is the sight type which is 3 chars in length (A0E)
+		private char[] _SightType = new char[3]; // this is the sight type which is 3 chars in length (A0E)
 
 		public SPEasyRanger()
 			: base() { }
@@ -59,7 +59,7 @@ namespace Galmevo.SPCommon
 		protected void CalcProfile()
 		{
 			bool profileByInt = false;
-			char[] profile = new char[] { '0', '0' };
+			string profile = "0";
 			char ch;
 			#region Calculate profile
 			int prof = 0;
@@ -72,7 +72,7 @@ namespace Galmevo.SPCommon
 				/// Numbers mean we have the profile id and can convert directly
 				if (char.IsDigit(ch)) // profile identifier can be longer then one char
 				{ // we have a single digit profile
-					profile[1] = ch; // profile just made up of 0..9
+					profile += ch; // profile just made up of 0..9
 					profileByInt = true;
 				}
 				else
@@ -112,7 +112,7 @@ namespace Galmevo.SPCommon
 
 				ch = _SightType[2];
 				if (char.IsDigit(ch))
-					profile[2] = ch;
+					profile += ch;
 				else if (ch == 'e' || ch == 'E')
 				{
 					// ignore error any characters for now
@@ -133,7 +133,7 @@ namespace Galmevo.SPCommon
 				if (profileByInt)
 				{
 					// easyRanger only measure profiels less then 100
-					if (!int.TryParse(profile.ToString(), out prof))
+					if (!int.TryParse(profile, out prof))
 						_ErrorStatus = 3;
 				}
 			}
@@ -302,9 +302,10 @@ namespace Galmevo.SPCommon
 				// process the data
 				str = sr.ReadLine();
 				_LineNum++;
-				// Only the first two characters are stored in _SightType.
+				// The first three characters are stored in _SightType.
 				_SightType[0] = str[0];
 				_SightType[1] = str[1];
+				_SightType[2] = str[2];
 				CalcProfile();
 				if (!_NeedToStop)
 					CalcVal(str);
