@@ -616,11 +616,11 @@ namespace Galmevo.SPCommon
                     {
                         PointF arrowBase = new PointF(node1.X + xArrow, node1.Y + yArrow);
                         PointF arrowTip = new PointF(node2.X - xArrow, node2.Y - yArrow);
-                        // The triangle's base points are offset by ±perp. The signs on Y flip the
-                        // perpendicular's Y so the two base points straddle the line.
+                        // The triangle's base points are offset by ±perp. Both components take the
+                        // same sign so the two base points straddle the line.
                         Point[] pts = { new Point(Convert.ToInt32(arrowTip.X), Convert.ToInt32(arrowTip.Y)),
-                                         new Point(Convert.ToInt32(arrowBase.X + xPerp), Convert.ToInt32(arrowBase.Y - yPerp)),
-                                         new Point(Convert.ToInt32(arrowBase.X - xPerp), Convert.ToInt32(arrowBase.Y + yPerp))  };
+                                         new Point(Convert.ToInt32(arrowBase.X + xPerp), Convert.ToInt32(arrowBase.Y + yPerp)),
+                                         new Point(Convert.ToInt32(arrowBase.X - xPerp), Convert.ToInt32(arrowBase.Y - yPerp))  };
                         gr.FillPolygon(aBrush, pts);
                         gr.DrawPolygon(aPen, pts);
                     }
