@@ -449,8 +449,9 @@ namespace Galmevo.SPCommon
         /// <param name="rect">Rectangle that the extents will be added to</param>
         public override void GetExtents(T3DRectPrism rect)
         {
-            // Node1 is read without a null test. Node2 adds to the extents only when present.
-            rect.Include(_Link.Node1.Coords);
+            // Node1 and Node2 each add to the extents only when present.
+            if (_Link.Node1 != null)
+                rect.Include(_Link.Node1.Coords);
 
             if (_Link.Node2 != null)
                 rect.Include(_Link.Node2.Coords);
