@@ -223,10 +223,15 @@ namespace Galmevo.SPCommon
 							var userSettings = (hole.Owner as SPBlast).UserSettings;
 							var prActual = hole.PenetrationRate;
 
-							// prActual.Value throws if the hole has no penetration rate, because
+							// A hole without a penetration rate draws an empty collar, because
 							// HoleException being above zero does not guarantee one is set.
-							var colour = GetColorFromRange(userSettings.ExceptionPenetrationRateMin, userSettings.ExceptionPenetrationRateMax, prActual.Value, BaseHole.ExceptionColoursBlastIQ);
-							PrintCollarIndicator(g, rect, viewport, hole, size, Translucent(colour), outterColor, zoneOfInfluence);
+							if (prActual.HasValue)
+							{
+								var colour = GetColorFromRange(userSettings.ExceptionPenetrationRateMin, userSettings.ExceptionPenetrationRateMax, prActual.Value, BaseHole.ExceptionColoursBlastIQ);
+								PrintCollarIndicator(g, rect, viewport, hole, size, Translucent(colour), outterColor, zoneOfInfluence);
+							}
+							else
+								PrintCollarIndicator(g, rect, viewport, hole, size, Color.Transparent, outterColor, zoneOfInfluence);
 						}
 						else
 						{
