@@ -73,9 +73,9 @@ namespace Galmevo.SPCommon
                             grad.Offset(0, radius);
                             DrawCircle(gr, vp, grad, blastUserSettings.DipTemperatureWarmColor);
                             grad.Offset(0, radius);
-                            DrawCircle(gr, vp, grad, blastUserSettings.DipTemperatureColdColor);
-                            grad.Offset(0, radius);
                             DrawCircle(gr, vp, grad, blastUserSettings.DipTemperatureHotColor);
+                            grad.Offset(0, radius);
+                            DrawCircle(gr, vp, grad, blastUserSettings.DipTemperatureExtremeColor);
                             grad.Offset(0, radius);
                             gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempAll, UnitsMgr.DisplayStrWithUnits(0.0, UnitType.Temperature, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + 0 * radius);
                             gr.DrawString(string.Format(Galmevo.SPCommon.Properties.StrResources.stExceptionTempWarm, UnitsMgr.DisplayStrWithUnits(blastUserSettings.DipTemperatureWarm, UnitType.Temperature, "f0")), vp.TextPrintFont, Brushes.Black, endX, y + 1 * radius);
