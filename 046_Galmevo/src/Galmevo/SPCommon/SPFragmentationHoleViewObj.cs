@@ -120,7 +120,7 @@ namespace Galmevo.SPCommon
             // visible.
             if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDeviation) && _Hole.HasBoretrakData())
             {
-                GL.Begin(PrimitiveType.Lines);
+                GL.Begin(PrimitiveType.LineStrip);
                 GL.Vertex3(glControl.WorldToVector3(_Hole.Coords));
                 if (_Hole.Boretrack.TrakPolyline != null)
                 {
@@ -448,8 +448,8 @@ namespace Galmevo.SPCommon
             {
                 GL.Color3(glControl.GetColor(Color.Blue));
                 GL.LineWidth(2f);
-                GL.Begin(PrimitiveType.Lines);
-                // Lines mode pairs up vertices, so with an odd total the last vertex is dropped.
+                GL.Begin(PrimitiveType.LineStrip);
+                // LineStrip joins each vertex to the next, so the track is drawn as one connected polyline.
                 GL.Vertex3(glControl.WorldToVector3(_Hole.Coords));
                 if (_Hole.Boretrack.TrakPolyline != null)
                 {
