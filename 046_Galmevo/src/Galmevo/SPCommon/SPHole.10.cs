@@ -179,10 +179,10 @@ namespace Galmevo.SPCommon
                         // read them as absolute kg.
                         var Underweight = SPBlast.UserSettings.ExceptionLoadingUserTolerances ? (IsPc ? SPBlast.UserSettings.ExceptionLoadingTolerancePc : SPBlast.UserSettings.ExceptionLoadingToleranceKg) :
                             IsPc ? SPBlast.SPDesignData.HoleDefaults[HoleType].UnderweightPCTolerance : SPBlast.SPDesignData.HoleDefaults[HoleType].UnderweightKgTolerance;
-                        // Overweight takes the same values as Underweight, so the over limit
-                        // always equals the under limit here.
+                        // With user tolerances, Overweight takes the same values as Underweight;
+                        // otherwise it uses the hole type's overweight limits.
                         var Overweight = SPBlast.UserSettings.ExceptionLoadingUserTolerances ? (IsPc ? SPBlast.UserSettings.ExceptionLoadingTolerancePc : SPBlast.UserSettings.ExceptionLoadingToleranceKg) :
-                            IsPc ? SPBlast.SPDesignData.HoleDefaults[HoleType].UnderweightPCTolerance : SPBlast.SPDesignData.HoleDefaults[HoleType].UnderweightKgTolerance;
+                            IsPc ? SPBlast.SPDesignData.HoleDefaults[HoleType].OverweightPCTolerance : SPBlast.SPDesignData.HoleDefaults[HoleType].OverweightKgTolerance;
 
                         switch (submode)
                         {
