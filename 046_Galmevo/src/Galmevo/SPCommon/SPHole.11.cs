@@ -129,7 +129,8 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 				return ExceptionColoursFull[(_HoleException - 1) % ExceptionColoursFull.Length];
 
 			case SPHoleException.DrillingDrillToMethod:
-				return ExceptionColoursFull[(_HoleException - 1) % ExceptionColoursFull.Length];
+				if (_HoleException > 0) return ExceptionColoursFull[(_HoleException - 1) % ExceptionColoursFull.Length];
+				break;
 
 			case SPHoleException.DrillingVarianceXY:
 			case SPHoleException.DrillingVarianceZ:
@@ -352,7 +353,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 								int cidx = dcs.Length - value - 1;
 								int aidx = acs.Length - value - 1;
 
-								if (value >= 0 && value <= acs.Length - 1 && value <= Charges.Length - 1)
+								if (value >= 0 && value <= acs.Length - 1 && value <= dcs.Length - 1)
 								{
 									var allDecksActualEntered = true;
 									for (int i = acs[aidx].FirstDeck; i <= acs[aidx].LastDeck; i++)
