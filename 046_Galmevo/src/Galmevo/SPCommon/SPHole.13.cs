@@ -137,11 +137,10 @@ namespace Galmevo.SPCommon
         public bool HoleStateIsPartiallyLoaded => _CosmosMeasurements?.IsPartiallyLoaded ?? HasActualChargingData();
 
         /// <summary>
-        /// When there are no actual decks, All returns true, so the fallback reports the hole as
-        /// fully loaded.
+        /// When there are no actual decks, the fallback reports the hole as not fully loaded.
         /// </summary>
         public bool HoleStateIsFullyLoaded => _CosmosMeasurements?.IsFullyLoaded
-                ?? base.ActualLoading.Decks.All(x => x.ActualsEnteredForProperties != DeckProperties.None);
+                ?? base.ActualLoading.NumDecks > 0 && base.ActualLoading.Decks.All(x => x.ActualsEnteredForProperties != DeckProperties.None);
 
         public bool HoleStateIsRedrilled => _CosmosMeasurements?.IsRedrilled ?? base.IsRedrilled;
         public bool HoleStateIsRedrillRequired
@@ -184,11 +183,11 @@ namespace Galmevo.SPCommon
                 ?? ActualLoading.NumDecks > 0 && ActualLoading.Decks[ActualLoading.NumDecks - 1].Explosive.GetGRID() == ExplResource.GRID_BACKFILL;
 
         /// <summary>
-        /// This fallback reads Decks[0] without checking NumDecks, unlike the backfilled check
-        /// above.
+        /// This fallback checks NumDecks before reading Decks[0], as the backfilled check above
+        /// does.
         /// </summary>
         public bool HoleStateIsStemmed => _CosmosMeasurements?.IsStemmed
-                ?? ActualLoading.Decks[0].ActualsEnteredForProperties.HasFlag(DeckProperties.Stemming)
+                ?? ActualLoading.NumDecks > 0 && ActualLoading.Decks[0].ActualsEnteredForProperties.HasFlag(DeckProperties.Stemming)
                 && ActualLoading.Decks[0].IsStemming && ActualLoading.Decks[0].ExplosiveGRID != ExplResource.GRID_AIR;
 
         public bool HoleStateIsWet => IsWet;
