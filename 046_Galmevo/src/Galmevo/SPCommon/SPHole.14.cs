@@ -285,9 +285,9 @@ namespace Galmevo.SPCommon
                 _ActualIntercepts[interceptIndex] = true;
             }
 
-            // Slots from interceptIndex + 1 up to max - 3 are reset to MAX_INTERCEPT; the loop
-            // stops before max - 2.
-            for (int i = interceptIndex + 1; i < max - 2; i++)
+            // Slots from interceptIndex + 1 up to max - 2, the last intercept slot, are reset to
+            // MAX_INTERCEPT.
+            for (int i = interceptIndex + 1; i < max - 1; i++)
             {
                 _Intercepts[i] = MAX_INTERCEPT;
                 _ActualIntercepts[i] = false;
