@@ -306,8 +306,8 @@ namespace Galmevo.SPCommon
                 rt.Add(UIEditControlsMgr.DecimalFormatStr("BEARING", this.Bearing, Utils.UnitType.Bearing), foreColor, backColor);
             if (visMgr != null && visMgr.IsVisible(SPHoleVisibilityType.Subdrill))
             {
-                // The check is on DesignLength, but the value shown is DesignSubDrill.Value.
-                if (this.DesignLength != null)
+                // The check is on DesignSubDrill, and the value shown is DesignSubDrill.Value.
+                if (this.DesignSubDrill != null)
                     rt.Add(UIEditControlsMgr.DecimalFormatStr("HOLE_LENGTH", this.DesignSubDrill.Value, Utils.UnitType.Length), foreColor, backColor);
                 else rt.Add("", foreColor, backColor);
             }
@@ -877,10 +877,10 @@ namespace Galmevo.SPCommon
         #region Cosmos
 
         /// <summary>
-        /// The setter stores the value times 3600, but the getter returns the stored value as it
-        /// is, so a value read back is not the value that was written.
+        /// The setter takes the Cosmos rate per second and stores it times 3600, per hour (m/hr),
+        /// the unit the getter returns and the exception colours compare.
         /// </summary>
-        public double? PenetrationRate { get { return _CosmosMeasurements?.AveragePenetrationRate; } set { _CosmosMeasurements.AveragePenetrationRate = value * 3600.0; } }
+        public double? PenetrationRate { get { return _CosmosMeasurements?.AveragePenetrationRate; } set { if (_CosmosMeasurements != null) _CosmosMeasurements.AveragePenetrationRate = value * 3600.0; } }
 
         #endregion
 
