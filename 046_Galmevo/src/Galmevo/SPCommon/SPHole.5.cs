@@ -58,7 +58,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         private void ApplyMarkoutRowOffset(BaseLineObj line, ref double distance, ref double offset, ref double elevation)
         {
-            double rowOffset = AppUtils.UserData.asDouble("Surveying/MarkoutOffsetAlongRow", 1);
+            double rowOffset = AppUtils.UserData.asDouble("Surveying/MarkoutOffsetAlongRow", 0);
             // A zero offset leaves the markout at the hole coordinates with no drape.
             if (rowOffset == 0) return;
 
@@ -223,9 +223,15 @@ namespace Galmevo.SPCommon
             {
                 EndPnt.SubVector( _Coords );
                 // Tilt from vertical is asin(horizontal offset of the end point from the collar /
-                // measured length), e.g. offset 3 and length 6 gives asin(0.5) = 30°. Unlike
-                // AddBoreTrakData there is no check for a zero length or a ratio above 1 here.
-                MeasuredAngle = Math.Asin( Math.Sqrt( EndPnt.X * EndPnt.X + EndPnt.Y * EndPnt.Y ) / MeasuredLength.Value );
+                // measured length), e.g. offset 3 and length 6 gives asin(0.5) = 30°. As in
+                // AddBoreTrakData, a zero length or a ratio above 1 is taken as vertical.
+                if ( MeasuredLength.Value == 0 )
+                    MeasuredAngle = 0;
+                else
+                {
+                    double sinTemp = Math.Sqrt( EndPnt.X * EndPnt.X + EndPnt.Y * EndPnt.Y ) / MeasuredLength.Value;
+                    MeasuredAngle = Math.Abs( sinTemp ) > 1 ? 0 : Math.Asin( sinTemp );
+                }
                 // Converts the math angle (counter-clockwise from +X) to a compass bearing
                 // (clockwise from +Y, north): an end point due east (Y=0, X>0) gives π/2.
                 MeasuredBearing = ( Math.PI / 2 - Math.Atan2( EndPnt.Y, EndPnt.X ) );
