@@ -524,7 +524,7 @@ namespace Galmevo.SPCommon
         }
 
         /// <summary>
-        /// Shifts the design collar back along the slice direction by the target burden and resets
+        /// Shifts the design collar forward along the slice direction by the target burden and resets
         /// length to bench height over cos(angle) plus subdrill. Holes with bore-track data or no
         /// design data are left unchanged.
         /// </summary>
@@ -717,8 +717,8 @@ namespace Galmevo.SPCommon
             _DevProfile = null;
             _PositionOptimized = false;
             ActualLoading.EmptyHole( );
-            _CosmosMeasurements.Initiators.Clear();
-            _CosmosMeasurements.DeckMeasurements.Clear();
+            _CosmosMeasurements?.Initiators.Clear();
+            _CosmosMeasurements?.DeckMeasurements.Clear();
             _Tracking.Clear( );
             _GammaLog = null;
             _IsAbandoned = false;
