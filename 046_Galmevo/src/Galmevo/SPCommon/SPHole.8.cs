@@ -659,9 +659,9 @@ namespace Galmevo.SPCommon
       case SPVolumeInstance.VolumeMode.Adjusted:
         return ToePt;
       case SPVolumeInstance.VolumeMode.Actual:
-        // In Actual mode the toe also falls back to the actual coordinates when they exist, the
-        // same value that is used for the collar.
-        return GetActualCoords() ?? ToePt;
+        // In Actual mode the toe is the actual toe when it is known, as the collar is the actual
+        // collar.
+        return GetActualToeCoords() ?? ToePt;
       }
       return null;
     }
