@@ -379,7 +379,7 @@ namespace Galmevo.SPCommon
             }
             set
             {
-                _EbsHoleProperties = new SPEbsHoleProperties();
+                _EbsHoleProperties = value;
             }
         }
 
