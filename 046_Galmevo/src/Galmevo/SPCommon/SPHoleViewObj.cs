@@ -1013,7 +1013,7 @@ namespace Galmevo.SPCommon
 
                 DrawHoleCircle(glControl, pt, Color.Empty);
 
-                leftTopLegendOffset += Convert.ToInt32(Math.Max(v2.Items.Count, v1.Items.Count) + 2 * extents.Height) + 20;
+                leftTopLegendOffset += Convert.ToInt32((Math.Max(v2.Items.Count, v1.Items.Count) + 2) * extents.Height) + 20;
             }
             catch (Exception e)
             {
