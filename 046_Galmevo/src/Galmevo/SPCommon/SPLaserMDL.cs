@@ -447,7 +447,7 @@ namespace Galmevo.SPCommon
 
 			// A reading with zero length is taken off the end of RawData and is not counted.
 			if (_CurrentSurveyRead.Length == 0)
-				_CurrentSurveyStation.RawData.RemoveAt(_CurrentSurveyStation.RawData.Count - 1);
+				_CurrentSurveyStation.RawData.Remove(_CurrentSurveyRead);
 			else
 				_PointCount++;
 		}
