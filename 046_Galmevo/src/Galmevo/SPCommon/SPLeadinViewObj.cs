@@ -35,7 +35,7 @@ namespace Galmevo.SPCommon
             System.Drawing.Point p = new System.Drawing.Point();
 
             // Frozen layers are left out of picking, so their lead-ins cannot be selected.
-            if (!_Leadin.Layer.Frozen)
+            if (Blast != null && _Leadin.Node != null && _Leadin.Node.IsVisible() && !_Leadin.Layer.Frozen)
             {
                 // Nothing is pickable when the node does not project onto the screen.
                 if (glControl.WorldToGLScreen(_Leadin.Node.Coords.X, _Leadin.Node.Coords.Y, _Leadin.Node.Coords.Z, out p))
