@@ -278,6 +278,8 @@ namespace Galmevo.SPCommon
                     if (!double.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dist))
                         _ErrorValue = 3.0;
                 }
+                if (_ErrorValue != 0.0)
+                    _ErrorStatus = 1;
 
                 if (_ErrorValue == 0.0)
                 {
