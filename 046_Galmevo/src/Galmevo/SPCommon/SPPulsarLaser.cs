@@ -88,6 +88,10 @@ namespace Galmevo.SPCommon
          do
          {
             String aString = sr.ReadLine();
+            if (aString == null)
+            {
+               break;
+            }
             _LineNum++;
             switch (GetPulsarDataType(ref aString))
             {
@@ -239,8 +243,12 @@ namespace Galmevo.SPCommon
                //set the previous station to have a baseline
                _CurrentSurveyStation.SetHasBaseline();
             }
-            // The face number is parsed as a float and rounded, so "3.0" gives face 3. This
-            // dereferences _CurrentSurveyStation even when no station has been created yet.
+            else
+            {
+               NewStation();
+            }
+            // The face number is parsed as a float and rounded, so "3.0" gives face 3. A
+            // station is created first when none exists yet.
             _CurrentSurveyStation.FaceCode = Convert.ToInt32(Math.Round(fld));
             _CurrentSurveyStation.Name = String.Format(Properties.StrResources.stFaceStation,
                _CurrentSurveyStation.FaceCode);
