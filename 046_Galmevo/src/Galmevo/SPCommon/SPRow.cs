@@ -613,7 +613,7 @@ namespace Galmevo.SPCommon
                     // Without adjustment, the chainage follows the real hole. After the loop it
                     // therefore holds the last hole's X plus one spacing, and both the extra-hole
                     // code and the end-point update rely on that.
-                    chainageAlongRow = node.Coords.X;
+                    chainageAlongRow = node.Coords.X + spaceAlongRow;
                 }
             }
 
@@ -995,9 +995,9 @@ namespace Galmevo.SPCommon
             double sa, sb;
             sb = 0;
             sa = 0;
-            // The end of the hole is used when the elevation is within 0.01 of the hole's
-            // Coords.Z. Otherwise spacings are measured at depth 0.
-            bool holeEnd = System.Math.Abs(eleva - aHole.Coords.Z) < 0.01 ? true : false;
+            // Spacings are measured at depth 0 when the elevation is within 0.01 of the hole's
+            // Coords.Z. Otherwise the end of the hole is used.
+            bool holeEnd = System.Math.Abs(eleva - aHole.Coords.Z) < 0.01 ? false : true;
             GetSpacingDownHole(aHole, holeEnd, ref sb);
             if ((LeftHole != null) && GetSpacingDownHole(LeftHole, holeEnd, ref sa))
                 rSpace = System.Math.Abs(sa - sb);
