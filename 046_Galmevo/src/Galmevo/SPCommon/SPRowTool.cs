@@ -387,10 +387,12 @@ namespace Galmevo.SPCommon
                     else if (_HoleData.DrillMethod == DrillingMethodType.InclinedBench)
                     {
                         // Inclined bench: the offset is the bench height along the slope, height /
-                        // cos(angle), e.g. 10 at 0.3 rad gives about 10.47. At angle 0 the unit
-                        // vector is used unscaled.
+                        // cos(angle), e.g. 10 at 0.3 rad gives about 10.47. At angle 0 the offset
+                        // is the bench height.
                         if (_HoleData.Angle != 0)
                             offVect.Scale(_HoleData.BenchHeight.Value / Math.Cos(_HoleData.Angle));
+                        else
+                            offVect.Scale(_HoleData.BenchHeight.Value);
                         //
                         row.EndCoords.AddVector(offVect);
                         row.StartCoords.AddVector(offVect);
