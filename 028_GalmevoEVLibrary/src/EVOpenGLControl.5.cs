@@ -525,6 +525,24 @@ namespace Galmevo.EVLibrary {
         public bool WorldToScreen(T3DVector coords, out float xs, out float ys) {
             return WorldToScreen(coords.X, coords.Y, coords.Z, out xs, out ys);
         }
+        /// <summary>
+        /// The fraction along the world segment a to b whose projection lies at fraction t of the
+        /// screen segment between the projections of a and b. A perspective view does not space
+        /// points evenly along a line, so the two fractions differ there.
+        /// </summary>
+        public double WorldFraction(T3DVector a, T3DVector b, double t) {
+            WorldToScreen(a, out float sx, out float sy);
+            WorldToScreen(b, out float ex, out float ey);
+            double dx = ex - sx, dy = ey - sy, len2 = dx * dx + dy * dy;
+            if (len2 == 0.0) return t;
+            double lo = 0.0, hi = 1.0;
+            for (int i = 0; i < 30; i++) {
+                double u = (lo + hi) / 2.0;
+                WorldToScreen(a.X + u * (b.X - a.X), a.Y + u * (b.Y - a.Y), a.Z + u * (b.Z - a.Z), out float px, out float py);
+                if (((px - sx) * dx + (py - sy) * dy) / len2 < t) lo = u; else hi = u;
+            }
+            return (lo + hi) / 2.0;
+        }
         public void GLScreenToWorld(int xs, int ys, out double x, out double y, out double z) {
             if (_Viewport.Perspective) {
                 Vector3 point1, point2, point3, point4;

@@ -128,10 +128,11 @@ namespace Galmevo.SPCommon
                 T3DVector vDP = new T3DVector(mouseX, mouseY, 0.0);
                 T3DVector clp = new T3DVector(0.0, 0.0, 0.0);
                 double t;
-                // t is the fraction along the screen segment. It is reused on the world end
-                // points, which is exact along the row because a perspective view can only change
-                // spacing, not which point lies under the mouse.
+                // t is the fraction along the screen segment. A perspective view does not space
+                // points evenly along the row, so the world fraction whose projection lies at t
+                // is searched for before it is applied to the world end points.
                 EVGeometricAlgor.FindClosestApproachSegment(vDP, lSP, lEP, coords, out t);
+                t = glControl.WorldFraction(_Row.StartCoords, _Row.EndCoords, t);
                 coords.X = _Row.StartCoords.X + t * (_Row.EndCoords.X - _Row.StartCoords.X);
                 coords.Y = _Row.StartCoords.Y + t * (_Row.EndCoords.Y - _Row.StartCoords.Y);
                 coords.Z = _Row.StartCoords.Z + t * (_Row.EndCoords.Z - _Row.StartCoords.Z);
