@@ -256,6 +256,12 @@ namespace Galmevo.SPCommon
                 return;
             }
 
+            if ((coords - _Point1).Magnitude() == 0)
+            {
+                XtraMessageBox.Show(StrResources.stNoPattern);
+                return;
+            }
+
 
             _Manager.EntityOwner.UndoManager.BeginTransaction(StrResources.stUndoAddRow);
             try
