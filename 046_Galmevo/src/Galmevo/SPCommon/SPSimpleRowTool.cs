@@ -225,6 +225,7 @@ namespace Galmevo.SPCommon
             }
             // All holes of the row share one undo transaction, so a single undo removes the whole
             // row.
+            var DialogAngle = _HoleData.Angle;
             _Manager.EntityOwner.UndoManager.BeginTransaction(StrResources.stUndoAddRow);
             try
             {
@@ -269,6 +270,7 @@ namespace Galmevo.SPCommon
             }
             finally
             {
+                _HoleData.Angle = DialogAngle;
                 if (_Manager.EntityOwner.UndoManager.InTransaction())
                     _Manager.EntityOwner.UndoManager.CommitTransaction();
             }
