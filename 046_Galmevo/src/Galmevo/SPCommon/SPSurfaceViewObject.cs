@@ -900,7 +900,7 @@ namespace Galmevo.SPCommon
                 // Each TextureOffsets entry is the first triangle drawn with texture i. A
                 // segment's size is the gap to the next offset. Example: offsets 0, 100 and 250
                 // give 100 triangles, then 150.
-                int tricount = i == _Mesh.TextureOffsets.Count - 1 ? _Mesh.Triangles.Length - 1 - _Mesh.TextureOffsets[i] : _Mesh.TextureOffsets[i + 1] - _Mesh.TextureOffsets[i];
+                int tricount = i == _Mesh.TextureOffsets.Count - 1 ? _Mesh.Triangles.Length - _Mesh.TextureOffsets[i] : _Mesh.TextureOffsets[i + 1] - _Mesh.TextureOffsets[i];
                 // The element offset is in bytes, so the triangle start is multiplied by the
                 // ObjTriangle size.
                 GL.DrawElements(PrimitiveType.Triangles, tricount * 3, DrawElementsType.UnsignedInt, _Mesh.TextureOffsets[i] * System.Runtime.InteropServices.Marshal.SizeOf(typeof(ObjTriangle)));
