@@ -76,7 +76,7 @@ namespace Galmevo.SPCommon
                 Rectangle rect = new Rectangle(location.X - HOLE_RADIUS, location.Y - HOLE_RADIUS, HOLE_RADIUS * 2, HOLE_RADIUS * 2);
                 glControl.DrawSelectionRectangle(rect);
             }
-            if (_VisibilityOptions.Contains(SPHoleVisibilityType.HoleDesignTrack) || Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack))
+            if (_VisibilityOptions.Contains(SPHoleVisibilityType.HoleDesignTrack) || (null != Blast && Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack)))
             {
                 // draw the design track for this hole
                 GL.Begin(PrimitiveType.Lines);
