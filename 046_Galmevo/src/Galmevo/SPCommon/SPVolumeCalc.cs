@@ -62,17 +62,17 @@ namespace Galmevo.SPCommon
 
         public bool CalculateAtDepth
         {
-            get => GetInstance().AreaInstance.CalculateAtDepth;
-            set => GetInstance().AreaInstance.CalculateAtDepth = value;
+            get => (GetInstance() ?? _DesignVolume).AreaInstance.CalculateAtDepth;
+            set => (GetInstance() ?? _DesignVolume).AreaInstance.CalculateAtDepth = value;
         }
 
         public double DownHoleValue
         {
-            get => GetInstance().AreaInstance.DownHoleValue;
+            get => (GetInstance() ?? _DesignVolume).AreaInstance.DownHoleValue;
             set
             {
                 // Sets all three instances directly, because GetInstance returns null in
-                // simple-volume mode and the getter would then fail.
+                // simple-volume mode.
                 _DesignVolume.AreaInstance.DownHoleValue = value;
                 _AdjustedVolume.AreaInstance.DownHoleValue = value;
                 _ActualVolume.AreaInstance.DownHoleValue = value;
