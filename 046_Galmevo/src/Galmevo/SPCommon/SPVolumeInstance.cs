@@ -376,7 +376,7 @@ namespace Galmevo.SPCommon
             var startLength = topIntercept == -1 ? 0 : hole.Intercepts[topIntercept];
             startLength = Math.Max(0, startLength);
 
-            if (startLength > hole.Length)
+            if (startLength > holeLength)
             {
                 return 0;
             }
@@ -387,8 +387,8 @@ namespace Galmevo.SPCommon
                 return 0.0;
             }
             // Clamping to holeLength keeps sub-drill out of the layer when it is excluded. The
-            // start is not clamped, so a layer lying wholly in the sub-drill can give a negative
-            // share.
+            // start was checked against holeLength above, so a layer lying wholly in the sub-drill
+            // gives no share.
             endLength = Math.Min(endLength, holeLength);
 
             if (holeLength != 0.0)
@@ -449,9 +449,8 @@ namespace Galmevo.SPCommon
 
         private double GetBlastVolume(int topIntercept, VolumeCalculationDepthType calcDepth)
         {
-            // This uses every SPHole in the blast, while the totals use only the active hole list,
-            // so the layer sum can differ from BlastVolume.
-            return _Blast.Holes().OfType<SPHole>().Select(x => GetHoleVolume(x, topIntercept, calcDepth)).Sum();
+            // This uses the active hole list, as the totals do.
+            return _Blast.GetActiveHoleList(false).Select(x => GetHoleVolume(x, topIntercept, calcDepth)).Sum();
         }
 
         private double GetBlastVolumeNoIntercepts(VolumeCalculationDepthType calcDepth)
