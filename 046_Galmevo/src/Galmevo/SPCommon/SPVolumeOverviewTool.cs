@@ -63,7 +63,7 @@ namespace Galmevo.SPCommon
         {
             // Reuses the existing workbox, so repeated clicks show the same window and never stack
             // copies.
-            _Workbox = _Workbox ?? new frmVolumeOverview();
+            _Workbox = (_Workbox == null || _Workbox.IsDisposed) ? new frmVolumeOverview() : _Workbox;
             // The owner is set again on every click, so a reused workbox stays tied to the current
             // main form.
             _Workbox.Owner = AppUtils.MainForm;
