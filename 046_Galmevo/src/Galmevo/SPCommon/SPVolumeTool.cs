@@ -101,9 +101,9 @@ namespace Galmevo.SPCommon
         //-------------------------------------------------------------------------------
         protected override void SelectionChanged()
         {
-            // The workbox exists only after the first OnClick, so this call fails if the selection
-            // changes before the tool has been clicked.
-            _Workbox.UpdateSelection();
+            // The workbox exists only after the first OnClick, so there is nothing to update if the
+            // selection changes before the tool has been clicked.
+            _Workbox?.UpdateSelection();
         } // SelectionChanged
 
 
