@@ -207,7 +207,7 @@ namespace Galmevo.SPCommon
                     return _Hole.ToePt;
 
                 case SPVolumeInstance.VolumeMode.Actual:
-					return _Hole.GetActualCoords() ?? _Hole.ToePt;
+					return _Hole.GetActualToeCoords() ?? _Hole.ToePt;
 			}
 
 			return _Hole.ToePt;
