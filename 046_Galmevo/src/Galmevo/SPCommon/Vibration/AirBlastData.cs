@@ -191,7 +191,7 @@ namespace Galmevo.SPCommon.Vibration
             var lastTime = time[0];
             for (var i = 1; i < time.Length; i++)
             {
-                if (time[i] == lastTime)
+                if (time[i] != null && time[i] == lastTime)
                 {
                     error = Properties.StrResources.stSeedDuplicateTime;
                     return false;
