@@ -72,7 +72,7 @@ namespace Galmevo.SPCommon.Vibration
         {
             if (!base.SettingsAreEqual(compare)) return false;
             var c = compare as AirblastModelling;
-            if (Math.Abs(_ChargeScalingA - c._ChargeScalingA) > 1.0) return false;
+            if (c != null && Math.Abs(_ChargeScalingA - c._ChargeScalingA) > 1.0) return false;
             return true;
         }
     }
