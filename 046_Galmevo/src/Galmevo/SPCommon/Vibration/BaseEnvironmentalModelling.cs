@@ -157,8 +157,8 @@ namespace Galmevo.SPCommon.Vibration
             _Results.Clear();
             using (TextReader rdr = new StreamReader(filename))
             {
-                // Grid centred on the origin, e.g. side 500 gives x0 = -250 and step 12.5; the (j
-                // - 1) and (i - 1) terms move every point back one step.
+                // Grid centred on the origin, e.g. side 500 gives x0 = -250 and step 12.5; column j
+                // and row i sit at x0 + j * step and y0 + i * step.
                 var x0 = -_LengthOfSide / 2.0;
                 var y0 = -_LengthOfSide / 2.0;
                 var step = _LengthOfSide / 40.0;
@@ -176,7 +176,7 @@ namespace Galmevo.SPCommon.Vibration
                             // A value that cannot be parsed becomes 0, and a short row throws and
                             // returns false with _Results partly filled.
                             double.TryParse(parts[j + 1], NumberStyles.Float, ci, out double v);
-                            _Results.Add(new T3DVector(x0 + (j - 1) * step, y0 + (i - 1) * step, v));
+                            _Results.Add(new T3DVector(x0 + j * step, y0 + i * step, v));
                         }
                     }
                     rdr.Close();
