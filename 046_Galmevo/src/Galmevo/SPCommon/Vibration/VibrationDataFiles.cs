@@ -404,7 +404,7 @@ namespace Galmevo.SPCommon.Vibration
 
             var idx = data._Data.Count - 1;
 
-            while (data._Data[idx]._VectorSum < scatterLimit*maxAmp && idx > 0)
+            while (idx > 0 && data._Data[idx]._VectorSum < scatterLimit*maxAmp)
                 idx--;
             // If only the first sample reaches the threshold, the record passes.
             if (idx == 0)
