@@ -28,7 +28,7 @@ namespace Galmevo.SPCommon.Vibration
                 XmlElement element = null;
 
                 // find an explicit child of this name (ignore implied as it causes too many problems with nodes impicit within the Template.vtp file)
-                foreach (XmlElement xe in aParent.ChildNodes)
+                foreach (XmlElement xe in aParent.ChildNodes.OfType<XmlElement>())
                 {
                     // Only the first match is updated; later duplicates with the same name keep
                     // their old text.
