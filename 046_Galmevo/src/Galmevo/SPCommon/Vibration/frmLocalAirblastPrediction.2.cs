@@ -123,8 +123,8 @@ namespace Galmevo.SPCommon.Vibration
 
             bool showDbs = radioGroupPressureDisplay.SelectedIndex == 0;
 
-            double minDisplay = showDbs ? _MonteMinValue : PaToDB(_MonteMinValue);
-            double maxDisplay = showDbs ? _MonteMaxValue : PaToDB(_MonteMaxValue);
+            double minDisplay = showDbs ? PaToDB(_MonteMinValue) : _MonteMinValue;
+            double maxDisplay = showDbs ? PaToDB(_MonteMaxValue) : _MonteMaxValue;
 
             // calculate how the number of bins
             double binDelta = Math.Round((maxDisplay - minDisplay) * 0.2);
@@ -225,7 +225,7 @@ namespace Galmevo.SPCommon.Vibration
                 // Values are scaled by bpr before rounding, so each integer step is one bin. For
                 // example, with bpr = 10 a value of 123.47 becomes 1234.7, which rounds to 1235.
                 // That lands in the bin later shown as 123.5.
-                double dValue = showDbs ? _MonteResultArray[i] * bpr : PaToDB(_MonteResultArray[i]) * bpr;
+                double dValue = showDbs ? PaToDB(_MonteResultArray[i]) * bpr : _MonteResultArray[i] * bpr;
                 binaryList.Add(Math.Round(dValue));
                 min_Mean_dB_or_pa = Math.Min(min_Mean_dB_or_pa, dValue);
                 max_Mean_dB_or_pa = Math.Max(max_Mean_dB_or_pa, dValue);
