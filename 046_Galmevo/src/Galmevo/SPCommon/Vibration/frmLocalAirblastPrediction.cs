@@ -508,7 +508,7 @@ namespace Galmevo.SPCommon.Vibration
 					UnitsMgr.Convert(System.Convert.ToDouble(spinChargeScalingA.Value), UnitType.Impulse).ToString("f4", Culture),
 					UnitsMgr.Convert(System.Convert.ToDouble(spinChargeScalingB.Value), UnitType.Impulse).ToString("f6", Culture),
 					"0",
-					UnitsMgr.Convert(System.Convert.ToDouble(spinPWaveVelocity.Value), UnitType.Impulse).ToString("f3", Culture),
+					UnitsMgr.ConvertExternal(System.Convert.ToDouble(spinPWaveVelocity.Value), UnitType.Length).ToString("f3", Culture),
 					UnitsMgr.Convert(System.Convert.ToDouble(spinDesignSpacing.Value), UnitType.Length).ToString("f3", Culture)));
 				// Fixed values written on every run, not taken from the screen.
 				paramStream.WriteLine(String.Format("{0},{1},{2},{3}", (1).ToString("f1", Culture), (1).ToString("f1", Culture), (1).ToString("f1", Culture), "0"));
