@@ -191,6 +191,8 @@ namespace Galmevo.SPCommon.Vibration
             char[] sep = [' ', '\t'];
             string line;
             double val1, val2, val3, val4, val5, val6;
+            var ns = System.Globalization.NumberStyles.Float;
+            var ci = System.Globalization.CultureInfo.InvariantCulture;
 
             DoUpdateStatus(string.Format(Properties.StrResources.stVibrationReadingFile, "WAVE.TXT"));
             if (!System.IO.File.Exists(_WorkingDir + "WAVE.TXT"))
@@ -213,9 +215,9 @@ namespace Galmevo.SPCommon.Vibration
                     string[] sLine = line.Split(sep, System.StringSplitOptions.RemoveEmptyEntries);
                     if (sLine.Length >= 6)
                     {
-                        if (double.TryParse(sLine[0], out val1) && double.TryParse(sLine[1], out val2) &&
-                           double.TryParse(sLine[2], out val3) && double.TryParse(sLine[3], out val4) &&
-                           double.TryParse(sLine[4], out val5) && double.TryParse(sLine[5], out val6))
+                        if (double.TryParse(sLine[0], ns, ci, out val1) && double.TryParse(sLine[1], ns, ci, out val2) &&
+                           double.TryParse(sLine[2], ns, ci, out val3) && double.TryParse(sLine[3], ns, ci, out val4) &&
+                           double.TryParse(sLine[4], ns, ci, out val5) && double.TryParse(sLine[5], ns, ci, out val6))
                         {
                             _BlastWaveform.Add(new WaveformRecord(val1, val2, val3, val4, val5, val6));
                         }
@@ -530,13 +532,15 @@ namespace Galmevo.SPCommon.Vibration
             for (int i = 0; i < 6; i++)
                 chartBlastWaveform.Series[i].Points.Clear();
             chartBlastWaveform.EndInit();
-            // The points are filled on the worker thread. The completed handler sets series
+            // The worker fills the points on the window's thread. The completed handler sets series
             // visibility and clears _Refreshing.
             backgroundWorker1.RunWorkerAsync();
         }
 
         private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
+            this.Invoke((System.Action)(() =>
+            {
             chartBlastWaveform.BeginInit();
             for (int i = 0; i < 6; i++)
                 chartBlastWaveform.Series[i].Points.BeginUpdate();
@@ -562,6 +566,7 @@ namespace Galmevo.SPCommon.Vibration
             for (int i = 0; i < 6; i++)
                 chartBlastWaveform.Series[i].Points.EndUpdate();
             chartBlastWaveform.EndInit();
+            }));
         }
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
@@ -604,6 +609,8 @@ namespace Galmevo.SPCommon.Vibration
         {
             string line;
             char[] sep = [' ', '\t'];
+            var ns = System.Globalization.NumberStyles.Float;
+            var ci = System.Globalization.CultureInfo.InvariantCulture;
 
             DoUpdateStatus(string.Format(Properties.StrResources.stVibrationReadingFile, "MONTE.TXT"));
 
@@ -629,7 +636,7 @@ namespace Galmevo.SPCommon.Vibration
                     // running mean. Lines that don't parse, such as headers, are dropped.
                     if (sLine.Length >= 3)
                     {
-                        if (double.TryParse(sLine[1], out double dResult) && double.TryParse(sLine[2], out double dCumul))
+                        if (double.TryParse(sLine[1], ns, ci, out double dResult) && double.TryParse(sLine[2], ns, ci, out double dCumul))
                         {
                             _MonteResultArray.Add(dResult);
                             _MonteCumulArray.Add(dCumul);
@@ -647,6 +654,8 @@ namespace Galmevo.SPCommon.Vibration
         {
             string line;
             char[] cSeps = [' ', '\t'];
+            var ns = System.Globalization.NumberStyles.Float;
+            var ci = System.Globalization.CultureInfo.InvariantCulture;
 
             DoUpdateStatus(string.Format(Properties.StrResources.stVibrationReadingFile, "MeanPSD.TXT"));
 
@@ -664,7 +673,7 @@ namespace Galmevo.SPCommon.Vibration
                     string[] sLine = line.Split(cSeps, System.StringSplitOptions.RemoveEmptyEntries);
                     if (sLine.Length >= 2)
                     {
-                        if (double.TryParse(sLine[0], out double dFreq) && double.TryParse(sLine[1], out double dAmpl))
+                        if (double.TryParse(sLine[0], ns, ci, out double dFreq) && double.TryParse(sLine[1], ns, ci, out double dAmpl))
                         {
                             _SpectrumResults.Add(new SpectrumRecord(dFreq, dAmpl));
                         }
