@@ -46,11 +46,11 @@ namespace Galmevo.SPCommon.Vibration
                 if (!String.IsNullOrEmpty(_SelectedMonitorPoint.VibSeedFileName))
                 {
                     // A copy with the same file name in the executable's folder takes precedence
-                    // over the stored full path. That copy is read with a scale of 1.0 whatever
-                    // the seed type.
+                    // over the stored full path. That copy is scaled the same way as the stored
+                    // path read.
                     if (File.Exists(dir + Path.GetFileName(_SelectedMonitorPoint.VibSeedFileName)))
                     {
-                        ReadSeedDataFile(dir + Path.GetFileName(_SelectedMonitorPoint.VibSeedFileName), _SelectedMonitorPoint.VibSeedData, 1.0);
+                        ReadSeedDataFile(dir + Path.GetFileName(_SelectedMonitorPoint.VibSeedFileName), _SelectedMonitorPoint.VibSeedData, _SelectedMonitorPoint.SeedType == MonitorSeedType.SeedInDisplacement ? 1.0 : _PPScale);
                     }
                     else
                     {
