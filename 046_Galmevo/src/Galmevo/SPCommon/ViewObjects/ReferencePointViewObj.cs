@@ -97,8 +97,8 @@ namespace Galmevo.SPCommon.ViewObjects
             rect.Include(_Point.Coords.Sub(p));
         }
         /// <summary>
-        /// Offset is not added to the circle centre or the cross vertices here, so drag and move
-        /// previews draw at the stored coordinates.
+        /// Offset is added to the circle centre and the cross vertices here, so drag and move
+        /// previews draw at the offset coordinates.
         /// </summary>
         private void DrawReferencePoint(T3DVector offset, double newBearing)
         {
@@ -114,7 +114,7 @@ namespace Galmevo.SPCommon.ViewObjects
             // draw a circle 
             glControl.SetLineStyle(BaseLayer.LayerLineStyle.Solid);
             GL.PolygonMode(MaterialFace.FrontAndBack, PolygonMode.Line);
-            glControl.DrawWorldCircle(glControl.WorldToVector3(_Point.Coords), RADIUS);
+            glControl.DrawWorldCircle(glControl.WorldToVector3(_Point.Coords + offset), RADIUS);
 
             // The short side ticks from 1.0 to 1.2 start just outside the circle.
             var arrow1 = new { x1 = 0.0, y1 = 1.4, x2 = 0.0, y2 = -1.2 };
@@ -123,14 +123,14 @@ namespace Galmevo.SPCommon.ViewObjects
 
             // Each pair of vertices forms one separate line segment under PrimitiveType.Lines.
             GL.Begin(PrimitiveType.Lines);
-            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + transPt(arrow1.x1, arrow1.y1)));
-            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + transPt(arrow1.x2, arrow1.y2)));
+            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + offset + transPt(arrow1.x1, arrow1.y1)));
+            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + offset + transPt(arrow1.x2, arrow1.y2)));
 
-            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + transPt(arrow2.x1, arrow2.y1)));
-            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + transPt(arrow2.x2, arrow2.y2)));
+            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + offset + transPt(arrow2.x1, arrow2.y1)));
+            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + offset + transPt(arrow2.x2, arrow2.y2)));
 
-            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + transPt(arrow3.x1, arrow3.y1)));
-            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + transPt(arrow3.x2, arrow3.y2)));
+            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + offset + transPt(arrow3.x1, arrow3.y1)));
+            GL.Vertex3(glControl.WorldToVector3(_Point.Coords + offset + transPt(arrow3.x2, arrow3.y2)));
             GL.End();
         }
     }
