@@ -158,6 +158,7 @@ namespace Galmevo.SPCommon
         private void SetBlast(SPBlast blast)
         {
             _Blast = blast;
+            _FrontFace = null;
 
             // The limits come from the first hole default. With no blast they fall back to 3 and 5
             // in internal units, before conversion for display.
@@ -252,8 +253,8 @@ namespace Galmevo.SPCommon
                 _DataOwner.AddEntity(holeClone, false);
             }
 
-            // The front face is costly to build, so it is cached. Update, a change of hole track
-            // and Shown set it to null to force a rebuild. A change to a limit keeps the cached
+            // The front face is costly to build, so it is cached. Update, a new blast, a change of
+            // hole track and Shown set it to null to force a rebuild. A change to a limit keeps the cached
             // face and only refreshes its limits below.
             if (_FrontFace == null)
             {
