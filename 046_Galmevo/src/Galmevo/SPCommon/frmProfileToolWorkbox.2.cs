@@ -223,23 +223,23 @@ namespace Galmevo.SPCommon
 
         /// <summary>
         /// Holes with actual data cannot be nudged or re-angled here; the buttons are disabled and
-        /// the warning shown instead. This runs last in UpdateEnableState so it overrides the
-        /// enable states set there.
+        /// the warning shown instead. This runs last in UpdateEnableState so it can only further
+        /// disable the controls enabled there.
         /// </summary>
         private void LockControlsNonDesign()
         {
             var hl = SelectedHole;
             bool d = hl == null || !hl.HasActualData();
-            btnMoveUp.Enabled = d;
-            btnMoveDown.Enabled = d;
-            btnMoveHoleLeft.Enabled = d;
-            btnMoveHoleLeftLarge.Enabled = d;
-            btnMoveHoleRight.Enabled = d;
-            btnMoveHoleRightLarge.Enabled = d;
-            btnMoveAngleLeft.Enabled = d;
-            btnMoveAngleLeftLarge.Enabled = d;
-            btnMoveAngleRight.Enabled = d;
-            btnMoveAngleRightLarge.Enabled = d;
+            btnMoveUp.Enabled &= d;
+            btnMoveDown.Enabled &= d;
+            btnMoveHoleLeft.Enabled &= d;
+            btnMoveHoleLeftLarge.Enabled &= d;
+            btnMoveHoleRight.Enabled &= d;
+            btnMoveHoleRightLarge.Enabled &= d;
+            btnMoveAngleLeft.Enabled &= d;
+            btnMoveAngleLeftLarge.Enabled &= d;
+            btnMoveAngleRight.Enabled &= d;
+            btnMoveAngleRightLarge.Enabled &= d;
             labelNonDesignWarning.Visible = !d;
 
         }
