@@ -289,7 +289,7 @@ partial class frmProfileToolWorkbox
         minBurdenDepth = 0.0;
         maxBurden = double.MinValue;
         maxBurdenDepth = 0.0;
-        List<BurdenValRec> burdens = (hole.DevProfile != null) ? hole.DevProfile.EditVertBurdenArray : hole.BaseProfile.EditVertBurdenArray;
+        List<BurdenValRec> burdens = (hole.DevProfile != null) ? hole.DevProfile.EditVertBurdenArray : hole.BaseProfile?.EditVertBurdenArray ?? new List<BurdenValRec>();
         foreach (BurdenValRec val in burdens)
         {
             if (val.Dist >= stemVal && val.Dist <= gradeVal)
@@ -306,6 +306,10 @@ partial class frmProfileToolWorkbox
                 }
             }
         }
+        if (minBurden == double.MaxValue)
+            minBurden = 0.0;
+        if (maxBurden == double.MinValue)
+            maxBurden = 0.0;
     }
 
     private double GetAtDepth()
