@@ -34,14 +34,14 @@ namespace Galmevo.Fragmentation.Fitting.Linear
             }
 
             // if the size is larger than the largest bin size will return 100% by default.
-            if (size.Value >= _binSizes.Last().Value)
+            if (_binSizes.Any() && size.Value >= _binSizes.Last().Value)
             {
                 return new Percent(1);
             }
 
             // Starts from (0, 0), so sizes below the first bin interpolate from the origin.
             double previousBinSize = 0, previousCumulativePercent = 0;
-            for (var index = 0; index <= _binSizes.Count(); index++)
+            for (var index = 0; index < _binSizes.Count(); index++)
             {
                 var binSize = _binSizes.ElementAt(index).Value;
                 var cumulativePercent = _cumulativePercents.ElementAt(index).Value;
