@@ -25,6 +25,9 @@ namespace Galmevo.Fragmentation.Fitting.RosinRammler.LinearLog
 
         public Percent CalculatePercentPassing(Size size)
         {
+            // Non-positive index or negative size marks a fit that could not be solved, so zero is
+            // returned.
+            if (UniformityIndex <= 0 || CharacteristicSize < 0) return new Percent(0);
             return new Percent(1 - Math.Exp(-Math.Pow(size.Value / CharacteristicSize, UniformityIndex)));
         }
 
