@@ -153,11 +153,12 @@ namespace Calnoza.Utils
     {
         /// <summary>
         /// L, U and the row permutation are built lazily on first use and cached. Writing elements
-        /// afterwards does not clear them, so later solves use the old factors.
+        /// afterwards is detected against a copy taken when they were built, and they are rebuilt.
         /// </summary>
         MatrixOfDouble _L;
         MatrixOfDouble _U;
         int[] _Pi;
+        double[,] _LUSource;  //copy of elements the factors were built from
         /// <summary>
         /// Starts at 1 and flips sign on every real row swap in MakeLU. After three swaps it is -1.
         /// </summary>
@@ -314,7 +315,7 @@ namespace Calnoza.Utils
                 throw new InvalidOperationException("The matrix is not square!");
             if (_Nrows != v.Length)
                 throw new InvalidOperationException("Wrong number of results in solution vector!");
-            if (_L == null)
+            if (!FactorsCurrent())
                 MakeLU();
             double[] b = new double[_Nrows];
             // Reorders the right-hand side by the row permutation from MakeLU so it matches the
@@ -353,7 +354,7 @@ namespace Calnoza.Utils
         /// <returns></returns>
         public double Determinant()
         {
-            if (_L == null)
+            if (!FactorsCurrent())
                 MakeLU();
             // The determinant is the permutation sign times the product of U's diagonal; L has a
             // unit diagonal, so it adds nothing.
@@ -490,6 +491,16 @@ namespace Calnoza.Utils
         }
 
         #region Helper methods for LU decomposition
+        private bool FactorsCurrent()
+        {
+            if (_LUSource == null)
+                return false;
+            for (int i = 0; i < _Nrows; i++)
+                for (int j = 0; j < _Ncols; j++)
+                    if (!_M[i, j].Equals(_LUSource[i, j]))
+                        return false;
+            return true;
+        }
         /// <summary>
         /// Perform LU decomp on the matrix.
         /// Used by routines that solve Ax=b
@@ -500,6 +511,8 @@ namespace Calnoza.Utils
             // as 0..n-1.
             if (!IsSquareMatrix())
                 throw new InvalidOperationException("The matrix is not square!");
+            _LUSource = null;
+            _DetOfP = 1;
             _L = IdentityMatrix(_Nrows, _Ncols);
             _U = this.Duplicate(); //just take a copy
             _Pi = new int[_Nrows];
@@ -570,6 +583,7 @@ namespace Calnoza.Utils
                 }
 
             }
+            _LUSource = (double[,])_M.Clone();
         }
         #endregion
 
