@@ -428,11 +428,11 @@ namespace Galmevo.EVLibrary.Classes
         // give two triangles which are known to be adjacent, return the index of the edge
         private int WhichEdgeAdjacent(EVMeshTriRef t1, EVMeshTriRef t2)
         {
-            // The _Faces lookup here throws if one of t1's edges is -1 and is checked before the
-            // match, because _Faces[-1] is out of range.
-            if (_Faces[t1._Edges[0]].Equals(t2)) return 0;
-            if (_Faces[t1._Edges[1]].Equals(t2)) return 1;
-            if (_Faces[t1._Edges[2]].Equals(t2)) return 2;
+            // Open edges (-1) are skipped before the _Faces lookup, because _Faces[-1] is out of
+            // range.
+            if (t1._Edges[0] != -1 && _Faces[t1._Edges[0]].Equals(t2)) return 0;
+            if (t1._Edges[1] != -1 && _Faces[t1._Edges[1]].Equals(t2)) return 1;
+            if (t1._Edges[2] != -1 && _Faces[t1._Edges[2]].Equals(t2)) return 2;
             throw new Exception("invalid adjacency");
         }
 
@@ -552,12 +552,12 @@ namespace Galmevo.EVLibrary.Classes
             }
 
             // The lists are deep cloned so that the copy and the source can be edited
-            // independently. _Extents and the hull are not recomputed here, so a clone keeps
-            // whatever extents it held before.
+            // independently. _Extents and the hull are rebuilt from the copied lists.
             base.AssignData(anObj, assignType);
             _Vertices = CalnozaUtils.DeepCloneList(item._Vertices);
             _Faces = CalnozaUtils.DeepCloneList(item._Faces);
             DisplayMode = item.DisplayMode;
+            SetExtents(_Extents);
         }
 
         /// <summary>  Enumerate extent points. </summary>
@@ -645,12 +645,12 @@ namespace Galmevo.EVLibrary.Classes
                     // Each edge is drawn only from the face where its start index is the greater
                     // of the two. In a consistently wound mesh the neighbouring face holds the
                     // same edge in reverse order and skips it, so each shared edge is drawn once.
-                    // An open edge whose start index is smaller is never drawn.
-                    if (triRef._Vertices[0] > triRef._Vertices[1])
+                    // An open edge has no twin, so it is always drawn.
+                    if (triRef._Vertices[0] > triRef._Vertices[1] || triRef._Edges[0] == -1)
                         gr.DrawLine(pen, points[triRef._Vertices[0]], points[triRef._Vertices[1]]);
-                    if (triRef._Vertices[1] > triRef._Vertices[2])
+                    if (triRef._Vertices[1] > triRef._Vertices[2] || triRef._Edges[1] == -1)
                         gr.DrawLine(pen, points[triRef._Vertices[1]], points[triRef._Vertices[2]]);
-                    if (triRef._Vertices[2] > triRef._Vertices[0])
+                    if (triRef._Vertices[2] > triRef._Vertices[0] || triRef._Edges[2] == -1)
                         gr.DrawLine(pen, points[triRef._Vertices[2]], points[triRef._Vertices[0]]);
                 }
             }
@@ -1411,10 +1411,16 @@ namespace Galmevo.EVLibrary.Classes
             tri2._Edges[(whichEdge1 + 2) % 3] = it1;
 
             // change adjacents
-            EVMeshTriRef t = _Faces[tri1._Edges[whichEdge]];
-            t._Edges[WhichEdgeAdjacent(t, it2)] = it1;
-            t = _Faces[tri2._Edges[whichEdge1]];
-            t._Edges[WhichEdgeAdjacent(t, it1)] = it2;
+            if (tri1._Edges[whichEdge] != -1)
+            {
+                EVMeshTriRef t = _Faces[tri1._Edges[whichEdge]];
+                t._Edges[WhichEdgeAdjacent(t, it2)] = it1;
+            }
+            if (tri2._Edges[whichEdge1] != -1)
+            {
+                EVMeshTriRef t = _Faces[tri2._Edges[whichEdge1]];
+                t._Edges[WhichEdgeAdjacent(t, it1)] = it2;
+            }
         }
 
         /// <summary>
@@ -1433,7 +1439,7 @@ namespace Galmevo.EVLibrary.Classes
                 {
                     for (int j = 0; j < 3; j++)
                     {
-                        if (NeedSwap(i, _Faces[i]._Edges[j]))
+                        if (_Faces[i]._Edges[j] >= _CountPredefinedTriangle && NeedSwap(i, _Faces[i]._Edges[j]))
                         {
                             SwapTriangles(i, _Faces[i]._Edges[j]);
                             flipCount++;
@@ -1705,8 +1711,9 @@ namespace Galmevo.EVLibrary.Classes
             EVMeshTriRef myTri = _triRef;
             int inEdge = _inEdge;
             // Circles the neighbours across the edge after inEdge looking for one that the plane
-            // crosses. Note that newTri is recomputed from _triRef and not advanced, so it repeats
-            // the same face.
+            // crosses. Each step moves on from newTri to its next neighbour around the shared
+            // vertex.
+            EVMeshTriRef prevTri = myTri;
             EVMeshTriRef newTri = _Faces[myTri._Edges[(inEdge + 1) % 3]];
             SimpleTriangle triCalc = GetSimpleTriangle(newTri);
             while (newTri != myTri)
@@ -1718,7 +1725,9 @@ namespace Galmevo.EVLibrary.Classes
                     return output;
                 }
 
-                newTri = _Faces[_triRef._Edges[(_inEdge + 1) % 3]];
+                int adjEdge = WhichEdgeAdjacent(newTri, prevTri);
+                prevTri = newTri;
+                newTri = _Faces[newTri._Edges[(adjEdge + 1) % 3]];
                 triCalc = GetSimpleTriangle(newTri);
             }
 
