@@ -727,7 +727,10 @@ namespace Galmevo.EVLibrary.Classes
                             // material. A bitmap is loaded only to test it.
                             Bitmap newImage = SelectMaterial(splitBitmap[1]);
                             if (newImage != null)
+                            {
                                 imageCount++;
+                                newImage.Dispose();
+                            }
                             else
                                 invalidImages = true;
                         }
