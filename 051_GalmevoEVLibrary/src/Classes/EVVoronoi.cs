@@ -236,11 +236,11 @@ namespace Galmevo.EVLibrary.Classes
         {
             foreach (var boundary in _Boundary)
             {
-                // A point counts as outside if it lies outside any single boundary polygon. With
-                // several disjoint boundaries, almost every point is outside at least one of them.
-                if (!EVGeometricAlgor.Is2DPtInside(boundary.CoordsList, p, EVDelStruct.ISPOINTINSIDE_TOLERANCE)) return true;
+                // A point counts as outside only if it lies outside every boundary polygon, so
+                // several disjoint boundaries are treated as one combined area.
+                if (EVGeometricAlgor.Is2DPtInside(boundary.CoordsList, p, EVDelStruct.ISPOINTINSIDE_TOLERANCE)) return false;
             }
-            return false;
+            return true;
         }
 
         private static EVDelaunay ExpandDelaunay(EVDelaunay delaunay, double distance, double minExtent)
