@@ -87,8 +87,8 @@ namespace Galmevo.EVLibrary.Classes
                 // Page now exists for sure
                 Dictionary<TKey, TObject> page = _Pages[(int)pageIndex];
 
-                // Add throws when the key already exists, so this setter cannot overwrite a value.
-                page.Add(key, value);
+                // Assigning through the page indexer adds the key or overwrites an existing value.
+                page[key] = value;
             }
         }
 
