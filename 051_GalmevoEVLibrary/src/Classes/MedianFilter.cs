@@ -30,7 +30,7 @@ namespace Galmevo.EVLibrary.Classes
                 for (int j = 0; j < numInWindow; j++)
                 {
                     // for each element in each window
-                    int index = i + j - windowOffset - 1;
+                    int index = i + j - windowOffset;
 
                     // Reflect at boundaries
                     if (index < 0)
@@ -76,7 +76,7 @@ namespace Galmevo.EVLibrary.Classes
                 for (int j = 0; j < numInWindow; j++)
                 {
                     // for each element in each window
-                    int index = i + j - windowOffset - 1;
+                    int index = i + j - windowOffset;
 
                     // Reflect at boundaries
                     if (index < 0)
