@@ -176,7 +176,11 @@ namespace Galmevo.EVLibrary.Classes
             if (openSolution.Count == 0)
             return null;
 
-            return new EVPolyline(false, FromPathD(openSolution[0]));
+            var result = FromPathD(openSolution[0]);
+            var avg = polyline.CoordsList.Average(x => x.Z);
+            foreach (var p in result)
+                p.Z = avg;
+            return new EVPolyline(false, result);
         }
 
         public static EVPolyline CreateLineLegacy(EVPolyline _Polyline, double distance, bool buildRight)
