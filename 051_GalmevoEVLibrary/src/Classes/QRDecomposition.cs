@@ -82,6 +82,9 @@ namespace Galmevo.EVLibrary.Classes
                     z[k++] = rWork[i, c];
 
                 double normVec = VecNorm(z);
+                // A zero column is already reduced; the reflector for it is the identity.
+                if (normVec == 0)
+                    continue;
                 // The sign of the norm follows z[0] so the Householder vector is not formed by
                 // subtracting two values of about the same size.
                 if (z[0] < 0)
