@@ -124,6 +124,7 @@ namespace Galmevo.EVLibrary.Classes
         // Reads this object from a binary input stream.  See ISerialize for more details on Reading/Writing Xml.
         public override void ReadBinary(BinaryReader br)
         {
+            base.ReadBinary(br);
             // read EVField
             int size = br.ReadInt32();
             this._FieldIds = new DelPointID[size];
@@ -138,6 +139,7 @@ namespace Galmevo.EVLibrary.Classes
         // Write this object to a binary output stream.  See ISerialize for more details on Reading/Writing Xml.
         public override void WriteBinary(BinaryWriter bw)
         {
+            base.WriteBinary(bw);
             bw.Write(this._FieldIds.Length);
             for (int i = 0; i < this._FieldIds.Length; i++)
             {
