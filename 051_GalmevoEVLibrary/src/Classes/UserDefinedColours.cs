@@ -161,11 +161,11 @@ namespace Galmevo.EVLibrary.Classes
                 return Color.Black;
             }
 
-            // This pads the list up to index i. Every added entry gets the palette colour of i: an
-            // empty list read at 3 gains four copies of palette entry 3.
+            // This pads the list up to index i. Every added entry gets the palette colour of its own
+            // index: an empty list read at 3 gains palette entries 0 to 3.
             for (; i >= this._Colors.Count; )
             {
-                this._Colors.Add(this.MyPalette[i % this.MyPalette.Length]);
+                this._Colors.Add(this.MyPalette[this._Colors.Count % this.MyPalette.Length]);
             }
 
             return this._Colors[i];
