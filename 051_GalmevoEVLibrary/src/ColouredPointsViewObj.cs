@@ -127,6 +127,7 @@ namespace Galmevo.EVLibrary
                 {
                     if (!iter.IsValid() || !iter.IsVisible())
                         continue;
+                    int start = k;
                     for (int i = 0; i < 3; i++)
                     {
                         // GetV is 1-based, hence i + 1.
@@ -138,12 +139,13 @@ namespace Galmevo.EVLibrary
                             T3DVectorColor col = payload._Payload as T3DVectorColor;
                             if (col != null) c = col.Colour;
                         }
-                        // A corner with Color.Empty is skipped without advancing k, so the
-                        // triangle built below then takes indices from earlier vertices.
+                        // A corner with Color.Empty is skipped without advancing k, and the
+                        // triangle is then dropped below.
                         if (c == Color.Empty) continue;
                         _Vertices[k] = new ObjColor4Vertex { Vertex = glControl.WorldToVector3(p), Color = new Byte4(c, 255)};
                         k++;
                     }
+                    if (k - start < 3) { k = start; continue; }
                     _Triangles[numTriangles] = new ObjTriangle(k - 3, k - 2, k - 1);
                     numTriangles++;
                 }
