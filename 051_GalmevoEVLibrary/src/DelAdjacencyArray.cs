@@ -37,7 +37,7 @@ namespace Galmevo.EVLibrary
                 // this class has been modified, 
                 //so that it dynamically resizes itself if needed
                 if (vertIndex >= _Adjacency.Length)
-                    ResizeArray(2 * _Adjacency.Length);
+                    ResizeArray(Math.Max(2 * _Adjacency.Length, vertIndex + 1));
                 _Adjacency[vertIndex] = triIndex;
             }
             else if (vertIndex == -1)
