@@ -121,9 +121,10 @@ namespace Galmevo.EVLibrary.Entities
             }
 
             base.AssignData(anObj, assignType);
-            // Coordinates are deep copied, but the triangulation is not rebuilt here, so a clone's
-            // Delaunay stays null until something calls MakeDelaunay.
+            // Coordinates are deep copied, and the triangulation is rebuilt from the copied
+            // coordinates.
             _Coords = CalnozaUtils.DeepCloneList(aPts._Coords);
+            MakeDelaunay();
         }
 
         public override Object Clone()
