@@ -396,12 +396,12 @@ namespace Galmevo.EVLibrary.FileImport3D
                 Z = reader.ReadInt32();
                 Intensity = reader.ReadUInt16(); // 16-bit unsigned integer, The pulse return magnitude.
                 byte byte_1 = reader.ReadByte();
-                // The masks split the flag byte from the high bit down: 3 bits, then 3 bits, then
-                // 1 bit, then 1 bit. For example, 0x49 gives 2, 2, 0 and 1.
-                Return_Number = (byte)((byte_1 & 0xE0) >> 5); // Return Number:  3 bits (bits 0, 1, 2)
-                Number_of_Returns = (byte)((byte_1 & 0x1C) >> 2);  // 3 bits (bits 3, 4, 5)
-                Scan_Direction_Flag = (byte)((byte_1 & 0x02) >> 1);  // 1 bit (bit 6)
-                Edge_of_Flight_Line = (byte)(byte_1 & 0x01);  // 1 bit (bit 7)
+                // The masks split the flag byte from the low bit up: 3 bits, then 3 bits, then
+                // 1 bit, then 1 bit. For example, 0x49 gives 1, 1, 1 and 0.
+                Return_Number = (byte)(byte_1 & 0x07); // Return Number:  3 bits (bits 0, 1, 2)
+                Number_of_Returns = (byte)((byte_1 & 0x38) >> 3);  // 3 bits (bits 3, 4, 5)
+                Scan_Direction_Flag = (byte)((byte_1 & 0x40) >> 6);  // 1 bit (bit 6)
+                Edge_of_Flight_Line = (byte)((byte_1 & 0x80) >> 7);  // 1 bit (bit 7)
                 Classification = reader.ReadByte();  // uint8_t
                 Scan_Angle_Rank = reader.ReadByte();
                 User_Data = reader.ReadByte();  // uint8_t
@@ -621,17 +621,17 @@ namespace Galmevo.EVLibrary.FileImport3D
             Intensity = reader.ReadUInt16(); // 16-bit unsigned integer, The pulse return magnitude.
 
             byte byte_1 = reader.ReadByte();
-            // The high nibble is the return number and the low nibble is the return count. For
-            // example, 0x23 gives 2 and 3.
-            Return_Number = (byte)((byte_1 & 0xF0) >> 4); // Return Number: 4 bits (bits 0, 1, 2, 3)
-            Number_of_Returns = (byte)(byte_1 & 0x0F); // 4 bits (bits 4, 5, 6, 7)
+            // The low nibble is the return number and the high nibble is the return count. For
+            // example, 0x23 gives 3 and 2.
+            Return_Number = (byte)(byte_1 & 0x0F); // Return Number: 4 bits (bits 0, 1, 2, 3)
+            Number_of_Returns = (byte)((byte_1 & 0xF0) >> 4); // 4 bits (bits 4, 5, 6, 7)
 
             byte byte_2 = reader.ReadByte();
-            // The masks split the byte into 4 bits, 2 bits, 1 bit and 1 bit from the high end.
-            Classification_Flags = (byte)((byte_2 & 0xf0) >> 4);  // (bits 0, 1, 2, 3)
-            Scanner_Channel = (byte)((byte_2 & 0x0C) >> 2);  // (bits 4, 5)
-            Scan_Direction_Flag = (byte)((byte_2 & 0x02) >> 1);  // (bit 6)
-            Edge_of_Flight_Line = (byte)(byte_2 & 0x01);  // (bit 7)
+            // The masks split the byte into 4 bits, 2 bits, 1 bit and 1 bit from the low end.
+            Classification_Flags = (byte)(byte_2 & 0x0F);  // (bits 0, 1, 2, 3)
+            Scanner_Channel = (byte)((byte_2 & 0x30) >> 4);  // (bits 4, 5)
+            Scan_Direction_Flag = (byte)((byte_2 & 0x40) >> 6);  // (bit 6)
+            Edge_of_Flight_Line = (byte)((byte_2 & 0x80) >> 7);  // (bit 7)
 
             Classification = reader.ReadByte(); // uint8_t
             User_Data = reader.ReadByte(); // uint8_t
