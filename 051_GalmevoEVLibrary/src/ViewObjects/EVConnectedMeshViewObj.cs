@@ -636,7 +636,7 @@ namespace Galmevo.EVLibrary.ViewObjects
         public override void FreeGlResources()
         {
             // Each delete is guarded on its own, so one failing call does not stop the rest from
-            // being freed. Buffer ids are not deleted here.
+            // being freed.
             base.FreeGlResources();
 
             try
@@ -664,6 +664,26 @@ namespace Galmevo.EVLibrary.ViewObjects
             {
                 if (_TextTexture != -1)
                     GL.DeleteTexture(_TextTexture);
+            }
+            catch { }
+
+            try
+            {
+                if (_VerticesBufferId != 0)
+                {
+                    GL.DeleteBuffers(1, ref _VerticesBufferId);
+                    _VerticesBufferId = 0;
+                }
+            }
+            catch { }
+
+            try
+            {
+                if (_TrianglesBufferId != 0)
+                {
+                    GL.DeleteBuffers(1, ref _TrianglesBufferId);
+                    _TrianglesBufferId = 0;
+                }
             }
             catch { }
         }
