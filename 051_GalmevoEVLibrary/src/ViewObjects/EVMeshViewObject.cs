@@ -132,10 +132,10 @@ namespace Galmevo.EVLibrary.ViewObjects
             for (int mm = 0; mm < _Surface.ObjectMesh.TextureOffsets.Count; mm++)
             {
                 GL.BindTexture(TextureTarget.Texture2D, _ImageTextureId[mm]);
-                // Each run ends where the next one starts; the last run ends one triangle before
-                // the array end. For example, with 100 triangles and offsets {0, 40}, the runs are
-                // 40 and 59 triangles.
-                int tc = (mm == _Surface.ObjectMesh.TextureOffsets.Count - 1) ? _Surface.ObjectMesh.Triangles.Length - 1 - _Surface.ObjectMesh.TextureOffsets[mm] : _Surface.ObjectMesh.TextureOffsets[mm + 1] - _Surface.ObjectMesh.TextureOffsets[mm];
+                // Each run ends where the next one starts; the last run ends at the array end.
+                // For example, with 100 triangles and offsets {0, 40}, the runs are
+                // 40 and 60 triangles.
+                int tc = (mm == _Surface.ObjectMesh.TextureOffsets.Count - 1) ? _Surface.ObjectMesh.Triangles.Length - _Surface.ObjectMesh.TextureOffsets[mm] : _Surface.ObjectMesh.TextureOffsets[mm + 1] - _Surface.ObjectMesh.TextureOffsets[mm];
                 // The byte offset is the triangle index times the size of ObjTriangle, and each
                 // triangle supplies three unsigned int indices.
                 GL.DrawElements(PrimitiveType.Triangles, tc * 3, DrawElementsType.UnsignedInt, _Surface.ObjectMesh.TextureOffsets[mm] * Marshal.SizeOf(typeof(ObjTriangle)));
@@ -152,6 +152,11 @@ namespace Galmevo.EVLibrary.ViewObjects
 
         private void DrawAllTriangles()
         {
+            if (!_SupportsTextures)
+            {
+                DrawTriangles(false);
+                return;
+            }
             GL.PushClientAttrib(ClientAttribMask.ClientVertexArrayBit);
             GL.EnableClientState(ArrayCap.VertexArray);
 
