@@ -23,7 +23,7 @@ namespace MonteCarloLib
         /// </summary>
         public override void ToFile(string workingDir)
         {
-            using (TextWriter output = File.CreateText(Path.Combine(workingDir, "bparams.txt")))
+            using (TextWriter output = new InvariantStreamWriter(Path.Combine(workingDir, "bparams.txt")))
             {
                 output.Write(_NHOLE);
                 output.Write(",");
@@ -107,5 +107,15 @@ namespace MonteCarloLib
         }
 
         private static char[] bParamsSeparator = new[] { ' ', '\t', ',' };
+
+        private sealed class InvariantStreamWriter : StreamWriter
+        {
+            public InvariantStreamWriter(string path) : base(path) { }
+
+            public override IFormatProvider FormatProvider
+            {
+                get { return CultureInfo.InvariantCulture; }
+            }
+        }
     }
 }
