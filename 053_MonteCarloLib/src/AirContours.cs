@@ -432,7 +432,7 @@ namespace MonteCarloLib
             if(ABSVECA == 0.0)
                throw new Exception("ABSVECA ZERO");
 
-            for(int I = 0; I < IB-1; I++)
+            for(int I = 0; I < IB; I++)
             {
                double XCI = XC[I];
                double YCI = YC[I];
@@ -472,7 +472,7 @@ namespace MonteCarloLib
 
                //' otherwise we have to account for the effect of the hole
                int NDECKI = 0;
-               for(int J = 1 ; J < IB-1; J++)
+               for(int J = 0 ; J < IB; J++)
                {
                   double XCJ = XC[J];
                   double YCJ = YC[J];
