@@ -575,7 +575,7 @@ namespace MonteCarloLib
                 if (ABSVECA == 0) { throw new System.Exception("ABSVECA ZERO"); }
 
                 //INNER LOOP I-1
-                for (int J = 0; J < I - 1; J++)
+                for (int J = 0; J < I; J++)
                 {
                     var X = XC[J];
                     var Y = YC[J];
@@ -602,7 +602,7 @@ namespace MonteCarloLib
                         if (Math.Sqrt(Math.Abs(ABSVECC * ABSVECC + ABSVECD * ABSVECD - ABSVECF)) > SPACING1)
                         {
                             NDIHI = 0;
-                            for (int ici = 1; ici < I - 1; ici++)
+                            for (int ici = 0; ici < I; ici++)
                             {
                                 var XCIC = XC[ici];
                                 var YCIC = YC[ici];
