@@ -520,9 +520,9 @@ namespace MonteCarloLib
         }
 
         /// <summary>
-        /// Hilbert transform: each packed frequency pair (re, im) is rotated to (-im, re), the
-        /// Nyquist slot is cleared, and the result is inverted. HWAVE must hold NFFT values and
-        /// WAVE no more than that.
+        /// Hilbert transform: each packed frequency pair (re, im) above DC is rotated to (-im, re),
+        /// the DC and Nyquist slots are cleared, and the result is inverted. HWAVE must hold NFFT
+        /// values and WAVE no more than that.
         /// </summary>
         public static void FHILB(double[] WAVE, double[] HWAVE, int NFFT)
         {
@@ -533,7 +533,7 @@ namespace MonteCarloLib
 
             realft(HWAVE, NFFT, 1);
 
-            for (int i = 0; i < NFFT / 2; i++)
+            for (int i = 1; i < NFFT / 2; i++)
             {
                 double im = HWAVE[2 * i];
                 double ip = HWAVE[2 * i + 1];
@@ -543,6 +543,8 @@ namespace MonteCarloLib
 
             // Slot 1 holds the Nyquist term, which is zeroed rather than rotated.
             HWAVE[1] = 0;
+            // Slot 0 holds the DC term, whose transform is zero.
+            HWAVE[0] = 0;
 
             realft(HWAVE, NFFT, -1);
 
