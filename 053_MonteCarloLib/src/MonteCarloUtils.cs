@@ -10,12 +10,14 @@ namespace MonteCarloLib
     }
 
 		/// <summary>
-		/// Heap sort over ra[1..n] with n = Length - 1; slot 0 is never read or written. Needs at
-		/// least two usable elements, or the --ir == 1 exit is never reached.
+		/// Heap sort over ra[1..n] with n = Length - 1; slot 0 is never read or written. Fewer
+		/// than two usable elements are already sorted and left as they are.
 		/// </summary>
 		public static void OneBased(double[] ra)
 		{
 			int n = ra.Length - 1;
+			if (n < 2)
+				return;
 
 			// Sort array ra[1...n] into ascending order.
 			int l = n / 2 + 1;
@@ -63,7 +65,7 @@ namespace MonteCarloLib
 				if (l > 0) {
 					rra = arr[--l];
 				} else {
-					if (--n == 0) {
+					if (--n <= 0) {
 						return;
 					}
 					rra = arr[n];
