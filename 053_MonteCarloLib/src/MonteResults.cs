@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 
 namespace MonteCarloLib
 {
@@ -18,7 +19,7 @@ namespace MonteCarloLib
 
         public override string ToString()
         {
-            return string.Format("{0:d}\t{1:f3}\t{2:f3}", _RunNumber, _PPV, _RunMean);
+            return string.Format(CultureInfo.InvariantCulture, "{0:d}\t{1:f3}\t{2:f3}", _RunNumber, _PPV, _RunMean);
         }
 
         /// <summary>
@@ -57,7 +58,7 @@ namespace MonteCarloLib
 
         public override string ToString()
         {
-            return string.Format("{0:d}\t{1:f3}\t{2:f3}\t{3:f4}", _RunNumber, _Peak, _RunMean, _PeakToDb);
+            return string.Format(CultureInfo.InvariantCulture, "{0:d}\t{1:f3}\t{2:f3}\t{3:f4}", _RunNumber, _Peak, _RunMean, _PeakToDb);
         }
 
         /// <summary>
@@ -95,7 +96,7 @@ namespace MonteCarloLib
 
         public override string ToString()
         {
-            return string.Format("{0:f4}\t{1:f4}", _Time, _Weight);
+            return string.Format(CultureInfo.InvariantCulture, "{0:f4}\t{1:f4}", _Time, _Weight);
         }
 
         public static TimeWeightsResult FromString(string s)
@@ -127,7 +128,7 @@ namespace MonteCarloLib
 
         public override string ToString()
         {
-            return string.Format("{0:f8}\t{1:f8}", Freq, Amp);
+            return string.Format(CultureInfo.InvariantCulture, "{0:f8}\t{1:f8}", Freq, Amp);
         }
 
         public static MeanPsdResult FromString(string s)
@@ -163,7 +164,7 @@ namespace MonteCarloLib
 
         public override string ToString()
         {
-            return string.Format("{0:f6}\t{1:f7}\t{2:f7}\t{3:f7}\t{4:f7}\t{5:f7}", _Time, _Longitude, _Transverse, _Vertical, _GenVel, _PeakEnv);
+            return string.Format(CultureInfo.InvariantCulture, "{0:f6}\t{1:f7}\t{2:f7}\t{3:f7}\t{4:f7}\t{5:f7}", _Time, _Longitude, _Transverse, _Vertical, _GenVel, _PeakEnv);
         }
 
         /// <summary>
@@ -203,7 +204,7 @@ namespace MonteCarloLib
 
         public override string ToString()
         {
-            return string.Format("{0:f4}\t{1:f3}\t{2:f5}\t{3:f5}", _Time, _Amplitude, _GenVel, _PeakEnv);
+            return string.Format(CultureInfo.InvariantCulture, "{0:f4}\t{1:f3}\t{2:f5}\t{3:f5}", _Time, _Amplitude, _GenVel, _PeakEnv);
         }
 
         public static AirWaveResults FromString(string s)
