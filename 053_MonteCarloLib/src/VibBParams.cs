@@ -65,50 +65,51 @@ namespace MonteCarloLib
         }
 
         /// <summary>
-        /// Writes with the current culture, so on a locale using comma decimals the output will not
-        /// split back into the same fields when read.
+        /// Writes with the invariant culture, so the output splits back into the same fields when
+        /// read on any machine locale.
         /// </summary>
         public override void ToFile(string workingDir)
         {
             using (TextWriter output = File.CreateText(Path.Combine(workingDir, "bparams.txt")))
             {
+                var inv = CultureInfo.InvariantCulture;
                 output.Write(_NHOLE);
                 output.Write(",");
                 output.Write(_NDECK);
                 output.Write(",");
-                output.Write(_AW);
+                output.Write(_AW.ToString(inv));
                 output.Write(",");
-                output.Write(_BW);
+                output.Write(_BW.ToString(inv));
                 output.Write(",");
                 output.Write(_JSCREEN);
                 output.Write(",");
-                output.Write(_VP);
+                output.Write(_VP.ToString(inv));
                 output.Write(",");
-                output.Write(_SP);
+                output.Write(_SP.ToString(inv));
                 output.Write(",");
-                output.Write(_DAMPAR);
+                output.Write(_DAMPAR.ToString(inv));
                 output.Write(",");
-                output.Write(_CS);
+                output.Write(_CS.ToString(inv));
                 output.Write(",");
-                output.Write(_PHI);
+                output.Write(_PHI.ToString(inv));
                 output.WriteLine();
-                output.Write(_SIDE);
+                output.Write(_SIDE.ToString(inv));
                 output.Write(",");
-                output.Write(_XCEN);
+                output.Write(_XCEN.ToString(inv));
                 output.Write(",");
-                output.Write(_YCEN);
+                output.Write(_YCEN.ToString(inv));
                 output.Write(",");
                 output.Write(_JFILT);
                 output.WriteLine();
-                output.Write(_XM);
+                output.Write(_XM.ToString(inv));
                 output.Write(",");
-                output.Write(_YM);
+                output.Write(_YM.ToString(inv));
                 output.Write(",");
-                output.Write(_ZM);
+                output.Write(_ZM.ToString(inv));
                 output.Write(",");
-                output.Write(_FU);
+                output.Write(_FU.ToString(inv));
                 output.Write(",");
-                output.Write(_DFREQ);
+                output.Write(_DFREQ.ToString(inv));
                 output.Write(",");
                 output.Write(_JSCAT);
                 output.Write(",");
@@ -116,9 +117,9 @@ namespace MonteCarloLib
                 output.Write(",");
                 output.Write(_JR);
                 output.Write(",");
-                output.Write(_COV);
+                output.Write(_COV.ToString(inv));
                 output.Write(",");
-                output.Write(_DT);
+                output.Write(_DT.ToString(inv));
                 output.WriteLine();
             }
         }
