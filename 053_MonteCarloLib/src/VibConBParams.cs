@@ -17,9 +17,8 @@ namespace MonteCarloLib
     }
 
     /// <summary>
-    /// Writes three comma-separated lines whose field order must match InternalFromFile. Numbers
-    /// are written in the current culture, but they are read back invariant, so a comma decimal
-    /// separator would corrupt a round trip.
+    /// Writes three comma-separated lines whose field order must match InternalFromFile. Decimal
+    /// numbers are written in the invariant culture, matching how they are read back.
     /// </summary>
     public override void ToFile(string workingDir)
     {
@@ -31,58 +30,58 @@ namespace MonteCarloLib
         tw.Write(this._NDECK);
         tw.Write(",");
 
-        tw.Write(this._AW);
+        tw.Write(this._AW.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._BW);
+        tw.Write(this._BW.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
         tw.Write(this._JSCREEN);
         tw.Write(",");
 
-        tw.Write(this._VP);
+        tw.Write(this._VP.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._SP);
+        tw.Write(this._SP.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._DAMPAR);
+        tw.Write(this._DAMPAR.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._CS);
+        tw.Write(this._CS.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._PHI);
+        tw.Write(this._PHI.ToString(CultureInfo.InvariantCulture));
         tw.WriteLine();
 
-        tw.Write(this._SIDE);
+        tw.Write(this._SIDE.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._XCEN);
+        tw.Write(this._XCEN.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._YCEN);
+        tw.Write(this._YCEN.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
         tw.Write(this._JFILT);
         tw.Write(",");
 
-        tw.Write(this._Q);
+        tw.Write(this._Q.ToString(CultureInfo.InvariantCulture));
         tw.WriteLine();
 
-        tw.Write(this._XM);
+        tw.Write(this._XM.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._YM);
+        tw.Write(this._YM.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._ZM);
+        tw.Write(this._ZM.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._FU);
+        tw.Write(this._FU.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._DFREQ);
+        tw.Write(this._DFREQ.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
         tw.Write(this._JSCAT);
@@ -94,10 +93,10 @@ namespace MonteCarloLib
         tw.Write(this._JR);
         tw.Write(",");
 
-        tw.Write(this._COV);
+        tw.Write(this._COV.ToString(CultureInfo.InvariantCulture));
         tw.Write(",");
 
-        tw.Write(this._DT);
+        tw.Write(this._DT.ToString(CultureInfo.InvariantCulture));
         tw.WriteLine();
       }
     }
