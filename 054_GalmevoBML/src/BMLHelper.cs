@@ -1130,7 +1130,7 @@ if (recursive) {
 		{
 			MemoryStream compressed = new MemoryStream();
 			Compress(plainText, compressed, null);
-			return compressed;
+			return new MemoryStream(compressed.ToArray());
 		}
 		/// <summary>
 		///   Compresses a stream of data.
