@@ -101,7 +101,8 @@ namespace Galmevo.BML
             // events after it.
             OnElementDeserialised("blast", blast);
             // after processing the blast element, move to the next element within blast
-            while (_reader.Read()) {
+            int blastDepth = _reader.Depth;
+            while (_reader.Read() && _reader.Depth > blastDepth) {
                 // Names not listed here, including end tags and text nodes, are skipped while the
                 // reader keeps advancing.
                 switch (_reader.Name) {
