@@ -97,10 +97,10 @@ namespace Galmevo.Common.IO.INI
                             }
                             else if (section != null)
                             {
-                                // Only the first two parts are used, so text after a second "=" is
-                                // lost. A line with no "=" throws IndexOutOfRange, which is
+                                // The line is split at the first "=" only, so the value keeps any
+                                // further "=". A line with no "=" throws IndexOutOfRange, which is
                                 // wrapped below.
-                                string[] parts = line.Split('=');
+                                string[] parts = line.Split(new[] { '=' }, 2);
                                 string key = parts[0].Trim();
                                 string value = parts[1].Trim();
 
