@@ -83,7 +83,7 @@ namespace Galmevo.Common.Net
             {
                 response = request.GetResponse();
                 using (var responseStream = response.GetResponseStream())
-                using (TextReader reader = new StreamReader(responseStream, Encoding.UTF7))
+                using (TextReader reader = new StreamReader(responseStream, Encoding.UTF8))
                 {
                     String line;
                     while ((line = reader.ReadLine()) != null)
