@@ -60,8 +60,11 @@ namespace Galmevo.Common.Net
 
                 var month = MONTH_INDEX[match.Groups[3].Value];
                 var day = Int32.Parse(match.Groups[4].Value);
-                // Lines that show a time carry no year, so the current year is assumed.
-                var year = DateTime.Today.Year;
+                // Lines that show a time carry no year, so the current year is assumed, or the
+                // previous year when the month and day lie after tomorrow (the server's clock
+                // may run up to a day ahead of ours).
+                var tomorrow = DateTime.Today.AddDays(1);
+                var year = tomorrow.Year;
                 TimeSpan time = default(TimeSpan);
 
                 // "14:05" gives 14h 5m on the assumed year. A year form such as " 2019" gives
@@ -69,6 +72,10 @@ namespace Galmevo.Common.Net
                 if (match.Groups[6].Success)
                 {
                     time = TimeSpan.Parse(match.Groups[6].Value);
+                    if (month > tomorrow.Month || (month == tomorrow.Month && day > tomorrow.Day))
+                    {
+                        year--;
+                    }
                 }
                 else if (match.Groups[7].Success)
                 {
