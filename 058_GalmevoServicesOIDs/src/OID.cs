@@ -22,7 +22,7 @@ namespace Galmevo.Services.OIDs
         /// </summary>
         public OID()
         {
-            // Both are empty, so equality and hashing fall back to the name.
+            // Both are empty, so equality falls back to the name.
             _name = String.Empty;
             _guid = Guid.Empty;
         }
@@ -70,12 +70,8 @@ namespace Galmevo.Services.OIDs
 
         public override int GetHashCode()
         {
-            // An OID with no GUID hashes by name, matching how Equals compares it.
-            if(Guid == Guid.Empty)
-            {
-                return Name.GetHashCode();
-            }
-            return Guid.GetHashCode();
+            // Equals may match by name or by GUID, so neither field can be hashed on its own.
+            return 0;
         }
 
         public override bool Equals(object obj)
