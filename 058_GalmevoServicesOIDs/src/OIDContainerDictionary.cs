@@ -404,9 +404,20 @@ namespace Galmevo.Services.OIDs
 			}
 
 			var item = Items[index];
-			base.SetItem(index, newItem);
+			if (newItem == null)
+			{
+				throw new ArgumentNullException("newItem");
+			}
+
 			_indices.Remove(item.OID);
-			// This Add throws if newItem's OID already belongs to another item in the collection.
+			// The list is left untouched if newItem's OID already belongs to another item in the collection.
+			if (_indices.ContainsKey(newItem.OID))
+			{
+				_indices.Add(item.OID, index);
+				throw new ArgumentException("An item with the same OID already exists.", "newItem");
+			}
+
+			base.SetItem(index, newItem);
 			_indices.Add(newItem.OID, index);
 			CheckSortOrder(index);
 
