@@ -146,8 +146,8 @@ namespace Galmevo.Services.OIDs
 			if (t2 == null)
 			{
 				// The order-preserving checks below test for != 1, which depends on Compare
-				// returning exactly -1, 0 or 1. PartCompare returns the result of string.Compare
-				// or int.CompareTo, and neither promises exactly 1.
+				// returning exactly -1, 0 or 1. PartCompare returns the result of string.Compare,
+				// which does not promise exactly 1, or -1, 0 or 1 for two digit runs.
 				throw new ArgumentNullException("t2");
 			}
 			else if (t1 == null && t3 == null)

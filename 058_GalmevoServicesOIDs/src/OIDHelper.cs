@@ -66,9 +66,9 @@ namespace Galmevo.Services.OIDs
 			switch( lastLetterOrDigit )
 			{
 				case 'Z':
-					if( String.IsNullOrEmpty( first ) )
+					if( String.IsNullOrEmpty( first ) || !char.IsLetter( first[first.Length - 1] ) )
 					{
-						return "AA";
+						return first + "AA";
 					}
 					else
 					{
@@ -77,9 +77,9 @@ namespace Galmevo.Services.OIDs
 						return Increment( first) + "A";
 					}
 				case 'z':
-					if( String.IsNullOrEmpty( first ) )
+					if( String.IsNullOrEmpty( first ) || !char.IsLetter( first[first.Length - 1] ) )
 					{
-						return "aa";
+						return first + "aa";
 					}
 					else
 					{
@@ -96,8 +96,8 @@ namespace Galmevo.Services.OIDs
 		/// <summary>
 		/// Compares two strings according to whether or not either or both strings are numeric in content,
 		/// or not. If the strings are not sequences of numbers, they are compared as plain vanilla strings.
-		/// If the two strings are both sequences of numbers, they are assumed to actually be stringified
-		/// representations of Int32 objects and are converted and compared as such. If only one string is found
+		/// If the two strings are both sequences of numbers, they are compared by their numeric value,
+		/// whatever their length. If only one string is found
 		/// to be a sequence of numbers, both are compared as plain vanilla strings (subject to CurrentCulture
 		/// comparison rules).
 		///
@@ -133,13 +133,18 @@ namespace Galmevo.Services.OIDs
 				return string.Compare(s1, s2, StringComparison.CurrentCulture);
 			}
 
-			// case 3. Number to number => convert to int type then compare:
-			var i1 = int.Parse(s1);
-			// A digit run too large for Int32 makes int.Parse throw an OverflowException. Two
-			// empty strings would also pass IsDigitsOnly and then fail to parse.
-			var i2 = int.Parse(s2);
+			// case 3. Number to number => compare by value, without leading zeros:
+			var i1 = s1.TrimStart('0');
+			// A longer digit run without leading zeros is the larger number, so no parsing is
+			// needed and any length of digits can be compared.
+			var i2 = s2.TrimStart('0');
 
-			return i1.CompareTo(i2);
+			if (i1.Length != i2.Length)
+			{
+				return i1.Length.CompareTo(i2.Length);
+			}
+
+			return Math.Sign(string.CompareOrdinal(i1, i2));
 		}
 
 		/// <summary>
