@@ -83,10 +83,10 @@ namespace Galmevo.RMLibrary.Classes
         {
             _Rocks.Remove(rock);
 
-            // Deletes from the folder given by GetFileName(rock), which differs from the folder
-            // SaveRock writes to.
-            if (File.Exists(GetFileName(rock)))
-                File.Delete(GetFileName(rock));
+            // Deletes from the same folder SaveRock writes to.
+            var fileName = GetFileName(CalnozaWinUtils.AppDataFolder(ROCKS_FOLDER, false), rock);
+            if (File.Exists(fileName))
+                File.Delete(fileName);
             
             if (_Updated.IndexOf(rock) != -1)
                 _Updated.Remove(rock);
