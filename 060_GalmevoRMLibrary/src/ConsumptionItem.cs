@@ -399,10 +399,9 @@ namespace Galmevo.RMLibrary
                 return -1;
             if (con1._Type > con2._Type)
                 return 1;
-            // Drill items carry no resource, so two of them are ordered by diameter alone. A null
-            // resource paired with a non-null one of the same type reaches the name comparison
-            // below and dereferences null.
-            if (con1.Resource == null && con2.Resource == null)
+            // Drill items carry no resource, so when either resource is missing the items are
+            // ordered by diameter alone.
+            if (con1.Resource == null || con2.Resource == null)
                 return con1.DrillDiameter.CompareTo(con2.DrillDiameter);
             // then by name
             int res = con1._Resource.Name.CompareTo(con2._Resource.Name);
