@@ -25,7 +25,7 @@ namespace Galmevo.RMLibrary.Forms
 		/// <param name="fromRID">Holds the from RID on exit</param>
 		/// <param name="toRID">Holds the to RID on exit</param>
 		/// <param name="allRules">True (on exit) if the product is being swapped for all rules</param>
-		/// <param name="rulesType">The rules type to swap -1 for primers, 0 for explosives, 1 for inhole, 2 for ebs and 3 for surface</param>
+		/// <param name="rulesType">The rules type to swap -1 for any explosive, 0 for primers, 1 for inhole, 2 for ebs and 3 for surface</param>
 		/// <returns>True if user clicked OK</returns>
 		public static bool Execute(IWin32Window parent, RMPickListMgr pickListMgr,
 			out string fromRID, out string toRID, out bool allRules, int rulesType, WebGenType webGenType)
@@ -91,11 +91,11 @@ namespace Galmevo.RMLibrary.Forms
 		private void SetupLists()
 		{
 			// The branch depends on both the selected type entry and the rules type. Positive
-			// rules types with the first entry selected list primers; zero or negative list any
-			// explosive.
+			// rules types with the first entry selected list primers, as does zero; negative list
+			// any explosive.
 			if (cbxType.SelectedIndex == 0)
 			{
-				if (_RulesType > 0) // products
+				if (_RulesType >= 0) // products
 				{
 					_FromPick = _PickListMgr.GetPickList(RMPickListMgr.GetPrimers, false, false);
 					_ToPick = _PickListMgr.GetPickList(RMPickListMgr.GetPrimers, false, false);
