@@ -127,8 +127,8 @@ namespace Galmevo.RMLibrary
         /// <returns>True if there is a resource with a wild match in the list</returns>
         public bool ContainsWildRID(string rid)
         {
-            // Each cached RID is compared with rid as the wild side, so only a trailing "*" in rid
-            // widens the match.
+            // Each cached RID is compared with rid as the wild side, so only "*" terms in a wild
+            // rid widen the match.
             return _Resources.Values.Any(x => CheckWildMatch(rid, x.GetRID()));
         }
 
@@ -354,8 +354,8 @@ namespace Galmevo.RMLibrary
         {
             string[] terms = SplitRID(RID);
             int termCount = terms.Length;
-            // Only a trailing "*" (spaces ignored) makes a RID wild. A "*" in any other position
-            // is compared literally by CheckWildMatch.
+            // Only a trailing "*" (spaces ignored) makes a RID wild. In a wild RID, a "*" in any
+            // other position matches any term in CheckWildMatch.
             return (termCount > 0 && terms[termCount - 1].Trim() == "*");
         }
 
@@ -381,7 +381,7 @@ namespace Galmevo.RMLibrary
                 if (terms2.Length != termCount) return false;
                 for (int j=0;j<(termCount-1);j++)
                 {
-                    if (terms1[j]!=terms2[j]) return false;
+                    if (terms1[j].Trim() != "*" && terms1[j]!=terms2[j]) return false;
                 }
                 return true;
             }
