@@ -194,6 +194,7 @@ namespace Galmevo.RMLibrary
                     if(DataType == "LIST")
                     {
                         reader.ReadStartElement("Values");
+                        reader.MoveToContent();
                         // Values are read until the closing Values tag. MoveToContent skips
                         // whitespace so the end-element test sees the next real node.
                         while(reader.NodeType != XmlNodeType.EndElement)
