@@ -315,9 +315,9 @@ namespace SabFrag
             if (length <= Stemming)
                continue;
             // Only the part of the deck between Stemming and faceLength counts.
-            double effective = Math.Min(length, faceLength) - Math.Max(Stemming, length - deck.Length);
+            double effective = Math.Max(0, Math.Min(length, faceLength) - Math.Max(Stemming, length - deck.Length));
             // Non-charge decks count with density 0.
-            double density = (deck is Charge c ? c.Explosive.Density : 0) / 1000;
+            double density = deck is Charge c ? c.Explosive.Density * Area * c.MassLoadFactor : 0;
             sum += Math.Abs(mean - density) * effective / mean / charge;
          }
 
