@@ -53,8 +53,8 @@ namespace SabFrag
                result.Rx += br.Rx;
                result.Bb += br.Bb;
 
-               // Overwritten every row, so only the last row's SizeMax remains.
-               sizeMax = br.SizeMax;
+               // Keeps the largest SizeMax among all rows.
+               sizeMax = Math.Max(sizeMax, br.SizeMax);
 
                // Each following row breaks the face the previous row left, so the order of Holes
                // changes the results.
