@@ -131,15 +131,15 @@ namespace Galmevo.SHOTPlusUG
 
             bool sendErrorReports = frmCEIP.Execute(this);
 
-            // Enabled is set just before it is tested, so the session is always logged here.
-            AnalyticsService.Instance.Enabled = true;
+            // Enabled follows the user's choice in the usage-data dialog.
+            AnalyticsService.Instance.Enabled = sendErrorReports;
             AnalyticsService.Instance.UserID = Program.GetApplicationInsightsUserId();
             if (AnalyticsService.Instance.Enabled)
             {
                 AppUtils.LogInfo("Begin Application Insights Session: " + AnalyticsService.Instance.SessionID);
                 AppUtils.LogSession("Begin Application Insights Session: " + AnalyticsService.Instance.SessionID);
+                AnalyticsService.Instance.TrackSystemInfo();
             }
-            AnalyticsService.Instance.TrackSystemInfo();
             TrackUpdates();
 
             // Recovery is offered only when this is the single running instance, so a second
