@@ -52,6 +52,9 @@ namespace Galmevo.SHOTPlusUG
 
         private void mnuToolsEbsRemoveTiming_ItemClick(object sender, ItemClickEventArgs e)
         {
+            if (_Project == null)
+                return;
+
             // Timing is removed only if the user confirms the dialog. allHoles chooses between
             // every hole and only the selected ones.
             if (frmAllOrSelectedDlg.Execute(this, out bool allHoles, Properties.strResources.stEmptyHoles, Properties.strResources.stHoles, false))
@@ -64,6 +67,9 @@ namespace Galmevo.SHOTPlusUG
 
         private void mnuToolsEbsFindHolesInTimeWindow_ItemClick(object sender, ItemClickEventArgs e)
         {
+            if (_Project == null)
+                return;
+
             if (frmEnterTimeWindow.Execute(this, out double startValue, out double endValue))
             {
                 // Both ends of the time window are inclusive, and only EBS charges count. With a
