@@ -59,7 +59,7 @@ namespace Galmevo.SPCosmos.Api
                     // The "o" round-trip format gives ISO 8601 with fractional seconds. The time
                     // zone part depends on the value's Kind: "Z" for UTC, an offset for Local, and
                     // none for Unspecified.
-                    queryParameters.Add("receivedSince=" + ((DateTime)receivedSince).ToString("o"));
+                    queryParameters.Add("receivedSince=" + Uri.EscapeDataString(((DateTime)receivedSince).ToString("o")));
                 }
                 // "?" is added only when at least one parameter exists, so a call without filters
                 // requests the bare notes path.
