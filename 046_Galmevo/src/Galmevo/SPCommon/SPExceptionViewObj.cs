@@ -84,7 +84,7 @@ namespace Galmevo.SPCommon
             }
             if (Blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDeviation)) {
                 if (_Hole.HasBoretrakData()) {
-                    GL.Begin(PrimitiveType.Lines);
+                    GL.Begin(PrimitiveType.LineStrip);
                     GL.Vertex3(glControl.WorldToVector3(_Hole.Coords));
                     foreach (T3DVector l in _Hole.Boretrack.TrakPolyline) {
                         GL.Vertex3(glControl.WorldToVector3(l));
