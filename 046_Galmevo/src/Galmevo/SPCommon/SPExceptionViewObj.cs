@@ -275,7 +275,7 @@ namespace Galmevo.SPCommon
                                 doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                                 labelPt.Offset(0, rp - 5);
                             } else if (_Mode == SPHoleException.PenetrationRate) {
-                                DrawCollarIndicator(radius, (Color)GetColorFromRange(ius.ExceptionPenetrationRateMin, ius.ExceptionPenetrationRateMax,
+                                DrawCollarIndicator(radius, !_Hole.PenetrationRate.HasValue ? glControl.GetBackgroundColor() : (Color)GetColorFromRange(ius.ExceptionPenetrationRateMin, ius.ExceptionPenetrationRateMax,
                                     _Hole.PenetrationRate.Value, BaseHole.ExceptionColoursBlastIQ));
 
                                 doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
