@@ -128,7 +128,8 @@ namespace Galmevo.SPCommon
         /// </summary>
         public override void GetExtents(T3DRectPrism rect)
         {
-            rect.Include(_Leadin.Node.Coords);
+            if (_Leadin.Node != null)
+                rect.Include(_Leadin.Node.Coords);
         }
 
         #endregion
