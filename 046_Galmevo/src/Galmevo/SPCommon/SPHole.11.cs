@@ -287,7 +287,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 						: (isPercentage ? blast.SPDesignData.HoleDefaults[HoleType].UnderweightPCTolerance : blast.SPDesignData.HoleDefaults[HoleType].UnderweightKgTolerance);
 					var oTol = (blast.UserSettings.ExceptionLoadingUserTolerances)
 						? (isPercentage ? blast.UserSettings.ExceptionLoadingTolerancePc : blast.UserSettings.ExceptionLoadingToleranceKg)
-						: (isPercentage ? blast.SPDesignData.HoleDefaults[HoleType].UnderweightPCTolerance : blast.SPDesignData.HoleDefaults[HoleType].UnderweightKgTolerance);
+						: (isPercentage ? blast.SPDesignData.HoleDefaults[HoleType].OverweightPCTolerance : blast.SPDesignData.HoleDefaults[HoleType].OverweightKgTolerance);
 					var displayString = (string)null;
 
 					switch (submode)
