@@ -126,8 +126,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 			case SPHoleException.DrillingDiameter:
 				// Exception codes start at 1, so code 1 takes the first colour and higher codes
 				// wrap round the palette. With 8 colours, for example, code 10 gives index 1.
-				return ExceptionColoursFull[(_HoleException - 1) % ExceptionColoursFull.Length];
-
+				// Code 0 has no colour and draws black.
 			case SPHoleException.DrillingDrillToMethod:
 				if (_HoleException > 0) return ExceptionColoursFull[(_HoleException - 1) % ExceptionColoursFull.Length];
 				break;
