@@ -294,7 +294,7 @@ namespace Galmevo.SPCommon.Vibration
             {
                 // Only neighbouring entries are compared, so a time that repeats but not
                 // consecutively passes.
-                if (firstTimes[i] == curTime)
+                if (firstTimes[i] != null && firstTimes[i] == curTime)
                 {
                     error = Properties.StrResources.stSeedDuplicateTime;
                     return false;
