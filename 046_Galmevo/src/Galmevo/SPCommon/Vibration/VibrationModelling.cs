@@ -83,13 +83,13 @@ namespace Galmevo.SPCommon.Vibration
         #endregion
 
         /// <summary>
-        /// compare must be a VibrationModelling, because the cast gives null for other types and
-        /// the following field reads then throw.
+        /// For a compare of another type, such as a base-type clone, only the base settings count.
         /// </summary>
         public override bool SettingsAreEqual(BaseEnvironmentalModelling compare)
         {
             if (!base.SettingsAreEqual(compare)) return false;
             var c = compare as VibrationModelling;
+            if (c == null) return true;
             if (Math.Abs(_ChargeScalingA - c._ChargeScalingA) > 1.0) return false;
             // Q factor and damage parameter count as equal within 0.1; screening must match
             // exactly.
