@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Calnoza.Utils;
@@ -55,10 +56,10 @@ namespace Galmevo.SPCommon.Vibration
                     double maxEnvelope;
                     string[] fields = sLine.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
                     if (fields.Length >= 4 &&
-                        double.TryParse(fields[0], out time) &&
-                        double.TryParse(fields[1], out pressure) &&
-                        double.TryParse(fields[2], out avgEnvelope) &&
-                        double.TryParse(fields[3], out maxEnvelope))
+                        double.TryParse(fields[0], NumberStyles.Float, CultureInfo.InvariantCulture, out time) &&
+                        double.TryParse(fields[1], NumberStyles.Float, CultureInfo.InvariantCulture, out pressure) &&
+                        double.TryParse(fields[2], NumberStyles.Float, CultureInfo.InvariantCulture, out avgEnvelope) &&
+                        double.TryParse(fields[3], NumberStyles.Float, CultureInfo.InvariantCulture, out maxEnvelope))
                     {
                         aryAirWave.Add(new AirWaveformRecord(time, pressure, avgEnvelope, maxEnvelope));
                     }
@@ -374,7 +375,7 @@ namespace Galmevo.SPCommon.Vibration
                     double cm;
                     // Only columns 1 and 2 are used: the simulation result and the running mean.
                     // Lines that are short or not numeric, such as headers, are skipped.
-                    if (fields.Length >= 3 && double.TryParse(fields[1], out rv) && double.TryParse(fields[2], out cm))
+                    if (fields.Length >= 3 && double.TryParse(fields[1], NumberStyles.Float, CultureInfo.InvariantCulture, out rv) && double.TryParse(fields[2], NumberStyles.Float, CultureInfo.InvariantCulture, out cm))
                     {
                         // add to results list
                         _MonteResultArray.Add(rv);
@@ -432,7 +433,7 @@ namespace Galmevo.SPCommon.Vibration
                     double freq;
                     double spec;
                     string[] fields = sLine.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
-                    if (fields.Length >= 2 && double.TryParse(fields[0], out freq) && double.TryParse(fields[1], out spec))
+                    if (fields.Length >= 2 && double.TryParse(fields[0], NumberStyles.Float, CultureInfo.InvariantCulture, out freq) && double.TryParse(fields[1], NumberStyles.Float, CultureInfo.InvariantCulture, out spec))
                     {
                         chartSpectrum.Series[0].Points.Add(new SeriesPoint(freq, new double[] { spec }));
                     }
