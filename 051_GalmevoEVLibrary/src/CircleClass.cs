@@ -122,6 +122,7 @@ namespace Galmevo.EVLibrary
 			set
 			{
 				_StartAngle = value;
+				UpdateGripLocations();
 			}
 		}
 
@@ -131,6 +132,7 @@ namespace Galmevo.EVLibrary
 			set
 			{
 				_EndAngle = value;
+				UpdateGripLocations();
 			}
 		}
 
@@ -329,9 +331,9 @@ namespace Galmevo.EVLibrary
 			base.TransformMove(aMoveTrans, scale, angle, rotate, provUndo);
 			_Radius *= scale;
 
-			// Start and end angles only shift with the rotation when the start is non-zero or the
-			// end is near 2π. Other arcs keep their angles.
-			if (_StartAngle != 0.0 || Math.Abs(_EndAngle - 2.0 * Math.PI) < 0.001)
+			// Start and end angles shift with the rotation when the start is non-zero or the end
+			// is not near 2π. Full circles keep their angles.
+			if (_StartAngle != 0.0 || Math.Abs(_EndAngle - 2.0 * Math.PI) >= 0.001)
 			{
 				_StartAngle += angle;
 				_EndAngle += angle;
