@@ -151,12 +151,9 @@ namespace Galmevo.EVLibrary
             set { _Radius = value; UpdateGripLocations(); }
         }
 
-        /// <summary>
-        /// Setting an angle does not rebuild the stored grips; call UpdateLocation afterwards.
-        /// </summary>
-        public double StartAngle { get { return _StartAngle; } set { _StartAngle = value; } }
+        public double StartAngle { get { return _StartAngle; } set { _StartAngle = value; UpdateGripLocations(); } }
 
-        public double EndAngle { get { return _EndAngle; } set { _EndAngle = value; } }
+        public double EndAngle { get { return _EndAngle; } set { _EndAngle = value; UpdateGripLocations(); } }
 
         public bool IsComplete { get { return _IsComplete; } }
 
