@@ -182,7 +182,7 @@ namespace Galmevo.EVLibrary.Classes
 
             for (; i >= this._Colors.Count; )
             {
-                this._Colors.Add(this.MyPalette[i % this.MyPalette.Length]);
+                this._Colors.Add(this.MyPalette[this._Colors.Count % this.MyPalette.Length]);
             }
 
             this._Colors[i] = color;
