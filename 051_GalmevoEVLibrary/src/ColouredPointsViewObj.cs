@@ -232,10 +232,13 @@ namespace Galmevo.EVLibrary
             Console.WriteLine($@"Make display list {_DisplayList}");
             GL.Begin(PrimitiveType.Triangles);
 
-            // Only valid, visible DelTriangle entries are drawn; negative vertex indices are
-            // skipped below.
+            // Only valid, visible DelTriangle entries are drawn; a triangle with a negative vertex
+            // index is skipped below.
             foreach (DelTriangle iter in _Points.Delaunay.Triangles.OfType<DelTriangle>().Where(x => x.IsValid() && x.IsVisible()))
             {
+                var corners = new T3DVector[3];
+                var colours = new Color[3];
+                int n = 0;
                 for (int i = 1; i < 4; i++)
                 {
                     if (iter.GetV(i) >= 0)
@@ -250,10 +253,18 @@ namespace Galmevo.EVLibrary
                         }
                         if (c != Color.Empty)
                         {
-                            GL.Color4(c);
-                            GL.Vertex3(glControl.WorldToVector3(p));
+                            corners[n] = p;
+                            colours[n++] = c;
                         }
                     }
+                }
+                // A triangle with a skipped corner is dropped whole, so the following triangles
+                // keep their own corners.
+                if (n < 3) continue;
+                for (int i = 0; i < 3; i++)
+                {
+                    GL.Color4(colours[i]);
+                    GL.Vertex3(glControl.WorldToVector3(corners[i]));
                 }
             }
             GL.End();
