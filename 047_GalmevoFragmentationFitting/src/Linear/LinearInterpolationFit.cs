@@ -70,7 +70,7 @@ namespace Galmevo.Fragmentation.Fitting.Linear
             }
 
             // if percentage is 100% then returns the max bin size.
-            if (percent.Value == 1)
+            if (percent.Value == 1 && _binSizes.Any())
             {
                 return _binSizes.Last();
             }
