@@ -28,6 +28,7 @@ namespace Galmevo.Fragmentation.Fitting.RosinRammler.Ols
 
         public Percent CalculatePercentPassing(Size size)
         {
+            if (UniformityIndex <= 0 || CharacteristicSize < 0) return new Percent(0);
             return new Percent(1 - Math.Exp(-Math.Pow(size.Value / CharacteristicSize, UniformityIndex)));
         }
 
