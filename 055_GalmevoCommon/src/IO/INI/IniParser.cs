@@ -14,10 +14,10 @@ namespace Galmevo.Common.IO.INI
         private static readonly Regex Comment = new Regex(@"^\;(.*)$");
         private static readonly Regex Section = new Regex(@"^\[([^\]]*)\]$");
         /// <summary>
-        /// The key must not begin with ";", "[" or "=", and the line must contain exactly one "=".
-        /// Key and value keep their surrounding spaces.
+        /// The key must not begin with ";", "[" or "=", and ends at the first "=", so the value keeps
+        /// any further "=". Key and value keep their surrounding spaces.
         /// </summary>
-        private static readonly Regex KeyValuePair = new Regex(@"^([^\;\[=][^=]*)=([^=]*)$");
+        private static readonly Regex KeyValuePair = new Regex(@"^([^\;\[=][^=]*)=(.*)$");
 
         public static void Parse(string filePath, IniHandler handler)
         {
