@@ -431,6 +431,9 @@ namespace Galmevo.SHOTPlusUG
          **********************************************************************************************/
         private void MnuToolsHolesRemoveTiming_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
+            if (_Project == null)
+                return;
+
             if (frmAllOrSelectedDlg.Execute(this,
                                             out var allbHoles,
                                             Properties.strResources.stEmptyHoles,
