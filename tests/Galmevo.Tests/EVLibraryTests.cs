@@ -363,5 +363,34 @@ namespace Galmevo.Tests
             Assert.True(arc.GetVertex(0).Equals(new T3DVector(50, 0, 0), 1e-3), arc.GetVertex(0).ToString());
             Assert.Equal(50 * Math.Sqrt(2), T3DVector.Distance3D(arc.GetVertex(0), arc.GetVertex(arc.VertexCount - 1)), 3);
         }
+
+        // A steady rise has no spikes to remove: each filtered value stays the sample's own.
+        [Fact]
+        public void MedianFilterLeavesASteadyRiseInPlace()
+        {
+            double[] raw = { 1, 2, 3, 4, 5, 6, 7, 8 };
+
+            Assert.Equal(raw, MedianFilter.Filter(raw, 2));
+            // Without reflection the two end samples see a mirrored window; the inner ones keep their value.
+            Assert.Equal(raw.Skip(1).Take(6), MedianFilter.FilterNoReflection(raw, 1).Skip(1).Take(6));
+        }
+
+        // A copy of a surface (as copy and paste makes it) spans the same box as the surface.
+        [Fact]
+        public void CopiedMeshHasTheExtentsOfItsSource()
+        {
+            var vertices = new System.Collections.Generic.List<T3DVector> { new T3DVector(0, 0, 1), new T3DVector(10, 0, 2), new T3DVector(10, 20, 3), new T3DVector(0, 20, 4) };
+            var faces = new System.Collections.Generic.List<EVMeshTriRef> { new EVMeshTriRef(0, 1, 2), new EVMeshTriRef(0, 2, 3) };
+            var mesh = new EVConnectedMesh(vertices, faces);
+
+            var copy = (EVConnectedMesh)mesh.Clone();
+
+            var box = new T3DRectPrism();
+            copy.GetExtents(box);
+            Assert.True(box.Valid);
+            Assert.True(box.MinPt.Equals(new T3DVector(0, 0, 1), 1e-9), box.MinPt.ToString());
+            Assert.True(box.MaxPt.Equals(new T3DVector(10, 20, 4), 1e-9), box.MaxPt.ToString());
+            Assert.Equal(4, copy.GetConvexHull().Count);
+        }
 }
 }

@@ -10,6 +10,7 @@ using Galmevo.Fragmentation.DataExchange;
 using Bin = Galmevo.Fragmentation.BinAggregation.Bin;
 using SwebrecFit = Galmevo.Fragmentation.Fitting.Swebrec.SwebrecFit;
 using Galmevo.Fragmentation.Fitting.Common;
+using Galmevo.Fragmentation.Fitting.Linear;
 using Galmevo.Fragmentation.Fitting.RosinRammler.LinearLog;
 using Galmevo.Fragmentation.Fitting.RosinRammler.Ols;
 using MonteCarloLib;
@@ -70,6 +71,19 @@ namespace Galmevo.Tests
             Assert.Equal(0.4, result.X50, 10);
         }
 
+        // A hole charged evenly from its stemming down past the face, with stemming below the
+        // face, loads the face evenly: its mass deviation is nil.
+        [Fact]
+        public void SabFragEvenlyChargedHoleHasNoMassDeviation()
+        {
+            var hole = new SabFrag.Hole
+            {
+                Diameter = 0.2,
+                Decks = new SabFrag.IDeck[] { new SabFrag.Stemming { Length = 3 }, new SabFrag.Charge(new SabFrag.Explosive { Density = 800 }) { Length = 8 }, new SabFrag.Stemming { Length = 2 } }
+            };
+            Assert.Equal(0, hole.GetMassDeviation(10), 10);
+        }
+
         [Fact]
         public void RockQualityAddsMassDensityAndHardness()
         {
@@ -114,6 +128,25 @@ namespace Galmevo.Tests
             Assert.Equal(0.25, ols.CharacteristicSize, 2);
             Assert.Equal(1.4, ols.UniformityIndex, 1);
             Assert.True(SquaredError(ols) < SquaredError(linearLog));
+        }
+
+        [Fact]
+        public void RosinRammlerFitsOfTooFewBinsPassNothing()
+        {
+            // Two bins are too few to solve either fit, so no size passes.
+            var bins = new[] { new Bin(0.1, 0, 0.3), new Bin(0.5, 0, 0.9) };
+
+            Assert.Equal(0, LinearLogInterpolationFit.CalculateFit(bins).CalculatePercentPassing(new Size(0.3)).Value);
+            Assert.Equal(0, OlsFit.CalculateFit(bins).CalculatePercentPassing(new Size(0.3)).Value);
+        }
+
+        [Fact]
+        public void LinearFitOfNoBinsFallsBackToZero()
+        {
+            var fit = LinearInterpolationFit.CalculateFit(new Size[0], new Percent[0]);
+
+            Assert.Equal(0, fit.CalculatePercentPassing(new Size(0.3)).Value);
+            Assert.Equal(0, fit.CalculatePassingSize(new Percent(1)).Value);
         }
 
         [Fact]

@@ -112,6 +112,19 @@ namespace Galmevo.Tests
             Assert.Equal(new[] { "001000A1/100", "001000A2/125", "001000A3/150", "001000A4/175" }, written.Select(h => h.Det.Single().RimId + "/" + h.Det.Single().DelaySP5));
         });
 
+        // The check the window makes before writing the file: a hole named past the Logger II's
+        // eight characters of row and hole is reported as the bad ID.
+        [Fact]
+        public void LoggerIIIdCheckReportsAHoleNameTooLongForTheLogger() => WithLoggers((panel, blast, holes, folder) =>
+        {
+            SPEBSLeadin leadin = blast.Leadins.OfType<SPEBSLeadin>().Single();
+            Assert.True(leadin.ValidEBSIds(out string bad));
+
+            holes[2].HoleID = "ABCDEFGH9";
+            Assert.False(leadin.ValidEBSIds(out bad));
+            Assert.Equal("ABCDEFGH9", bad);
+        });
+
         // The file the window writes passes the fingerprint check of the window's reader (the
         // upload's SPLogger.ReadXmlData) and reads back with the same holes and detonators.
         [Fact]

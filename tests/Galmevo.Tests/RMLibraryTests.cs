@@ -249,6 +249,30 @@ namespace Galmevo.Tests
             Assert.Contains("C" + tag, library.GetRegionCodes());
         }
 
+        // A list flag with no values, its Values element holding only line breaks, is read as
+        // empty; the region list that follows is read as well.
+        [Fact]
+        public void ResourceLibraryReadsAFlagsFileWithAnEmptyValueList()
+        {
+            string folder = CalnozaWinUtils.AppDataFolder("Resources", false) + "\\";
+            string flags = folder + RMDefinitions.RMFlagOffset + RMDefinitions.RMFlagCacheFile;
+            Directory.CreateDirectory(Path.GetDirectoryName(flags));
+            string region = "R" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            File.WriteAllText(flags, "<RequestDataManagerFlags>\r\n<Result>OK</Result>\r\n<Reason></Reason>\r\n<Flags>\r\n" +
+                "<Flag><PK_FLAGGROUPSID>1</PK_FLAGGROUPSID><FLAGNAME>STATUS</FLAGNAME><DATATYPE>LIST</DATATYPE><DEFAULTVALUE></DEFAULTVALUE>" +
+                "<Values>\r\n</Values></Flag>\r\n" +
+                "<Flag><PK_FLAGGROUPSID>2</PK_FLAGGROUPSID><FLAGNAME>REGION</FLAGNAME><DATATYPE>LIST</DATATYPE><DEFAULTVALUE></DEFAULTVALUE>" +
+                "<Values>\r\n<Value>" + region + "</Value>\r\n</Values></Flag>\r\n</Flags>\r\n</RequestDataManagerFlags>");
+            try
+            {
+                Assert.Equal(new[] { region }, new RMXMLInterface(region).GetRegionCodes());
+            }
+            finally
+            {
+                File.Delete(flags);
+            }
+        }
+
         private static ISResource NewDetonator(string name)
         {
             return new ISResource
@@ -282,6 +306,23 @@ namespace Galmevo.Tests
 
             Assert.Equal(newDet.GetGRID(), selectors.GetSelector(0).GetGRID());
             Assert.Same(newDet, selectors.GetSelector(0).Resources[0]);
+        }
+
+        // Drill lengths carry no drill resource, while one kept with its drill resource (as a
+        // saved blast may hold) carries one; a consumption list holding both sorts by diameter.
+        [Fact]
+        public void DrillConsumptionsWithAndWithoutADrillResourceSortByDiameter()
+        {
+            var consumption = new RMConsumption();
+            consumption.AddDrillLength(89, 120, false, 4);
+            consumption.AddDrillLength(115, 60, false, 2);
+            var items = consumption.Consumption.Values.ToList();
+            items.Add(new ConsumptionItem(new DrillResource { Name = "Drill 102", Diameter = 102 }, 80, RMConsumptionType.DrillLength, false, 3));
+
+            items.Sort(ConsumptionItem.Compare);
+
+            Assert.Equal(3, items.Count);
+            Assert.Equal(items.Select(x => x.DrillDiameter).OrderBy(d => d), items.Select(x => x.DrillDiameter));
         }
 
         // The cost records made from a blast's products are keyed as consumptions are, so the

@@ -82,6 +82,54 @@ namespace Galmevo.Tests
             }
         }
 
+        // Exceptions > Loading accuracy (mass) with the hole type's tolerances: a hole loaded about
+        // 20 kg over plan is within an overweight tolerance of 50 kg, though the underweight one is 5 kg.
+        [Fact]
+        public void MassAccuracyJudgesOverweightByTheHoleTypesOverweightTolerance()
+        {
+            SPBlast blast = NewBlast();
+            ((Galmevo.RMLibrary.RMResourceMgr)blast.Resources).AddTestResources();
+            var anfo = blast.Resources.Resources().OfType<Galmevo.RMLibrary.ExplResource>().First(r => r.Name == "ANFO");
+            var hole = Add(blast, new T3DVector(10, 20, 100), new T3DVector(10, 20, 88));
+            HoleLoading Charged(double length)
+            {
+                var loading = new HoleLoading { Diameter = 127, Length = 12 };
+                var charge = loading.AddDeck(1, HoleDeckType.Standard);
+                charge.Explosive = anfo;
+                charge.Length = length;
+                loading.UpdatePositions();
+                return loading;
+            }
+            hole.Loading = Charged(7);
+            hole.ActualLoading = Charged(9);
+            foreach (var deck in hole.ActualLoading.Decks)
+                deck.ActualsEnteredForProperties = DeckProperties.Weight;
+            blast.SPDesignData.HoleDefaults[hole.HoleType].UnderweightKgTolerance = 5;
+            blast.SPDesignData.HoleDefaults[hole.HoleType].OverweightKgTolerance = 50;
+
+            blast.SetHoleExceptions(Galmevo.SPCommon.Classes.SPHoleException.LoadingAccuracyMass, 0, 0);
+            Assert.InRange(hole.ActualLoading.ExplosiveWeight - hole.Loading.ExplosiveWeight, 15, 25);
+            Assert.Equal(4, hole.HoleException);
+        }
+
+        // Exceptions > Drill-to method on a hole drilled direct to a surface, and Drilling diameter
+        // on a hole whose diameter is not in the blast's list: neither has a code, and both are
+        // drawn black.
+        [Fact]
+        public void DrillToAndDiameterExceptionsDrawAHoleWithoutACodeBlack()
+        {
+            SPBlast blast = NewBlast();
+            var hole = Add(blast, new T3DVector(10, 20, 100), new T3DVector(10, 20, 90));
+            hole.DrillMethod = DrillingMethodType.DirectToSurface;
+
+            foreach (var mode in new[] { Galmevo.SPCommon.Classes.SPHoleException.DrillingDrillToMethod, Galmevo.SPCommon.Classes.SPHoleException.DrillingDiameter })
+            {
+                blast.SetHoleExceptions(mode, 0, 0);
+                Assert.Equal(0, hole.HoleException);
+                Assert.Equal(System.Drawing.Color.Black, hole.ExceptionColour((int)mode));
+            }
+        }
+
         // Hovering a hole with the select tool shows its information: a line gives its 89 mm diameter.
         [Fact]
         public void HoleInformationGivesItsDiameterInMillimetres()
@@ -146,6 +194,34 @@ namespace Galmevo.Tests
             Assert.True(first > 0);
             blast.BurdenDistanceCalc.ForceCalculation(new System.Collections.Generic.List<string>());
             Assert.Equal(first, blast.BurdenDistanceCalc.DistToFace.Count);
+        }
+
+        // A layer that lies wholly in the sub-drill of a 12 m hole with 2 m sub-drill, volumes
+        // without sub-drill: the layer has no volume, not a negative one.
+        [Fact]
+        public void LayerInTheSubDrillHasNoVolumeWithoutSubDrill()
+        {
+            SPBlast blast = NewBlast();
+            var hole = Add(blast, new T3DVector(0, 0, 100), new T3DVector(0, 0, 88));
+            hole.DesignSubDrill = 2;
+            blast.UserSettings.UseSubDrillInVolumes = false;
+            hole.Intercepts[0] = 11;
+            hole.Intercepts[1] = 12;
+            var volume = blast.VolumeCalc.DesignVolume;
+            var depth = SPVolumeInstance.VolumeCalculationDepthType.DesignBurdenAndSpacing;
+            Assert.True(volume.HoleVolume(hole, depth) > 0);
+            Assert.Equal(0.0, volume.GetHoleVolume(hole, 0, depth));
+        }
+
+        // The profile tool in absolute burden mode on a hole with no profile: no burden, so no
+        // burden line, and no exception.
+        [Fact]
+        public void AbsoluteBurdensOfAHoleWithoutProfileAreZero()
+        {
+            SPBlast blast = NewBlast();
+            var hole = Add(blast, new T3DVector(0, 0, 100), new T3DVector(0, 0, 88));
+            frmProfileToolWorkbox.SetAbsoluteMaxMinValues(hole, out double max, out double maxDepth, out double min, out double minDepth, 2, 10);
+            Assert.Equal(new[] { 0.0, 0.0, 0.0, 0.0 }, new[] { max, maxDepth, min, minDepth });
         }
     }
 }

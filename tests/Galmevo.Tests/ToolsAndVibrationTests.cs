@@ -243,6 +243,38 @@ namespace Galmevo.Tests
             }
         });
 
+        // Row tool designing at grade, inclined bench method, vertical holes, 10 m bench: the row
+        // clicked at grade is raised one bench, 10 m, not one unit.
+        [Fact]
+        public void RowToolAtGradeOnAnInclinedBenchRaisesAVerticalRowOneBench() => Premium(blast =>
+        {
+            using (var form = new Form())
+            using (var bars = new DevExpress.XtraBars.BarManager())
+            {
+                ToolManager manager = ShowPlan(form, blast, bars);
+                var view = (EVOpenGLControl)manager.EditView;
+                var tool = new SPRowTool();
+                manager.AddTool(tool);
+                var before = Application.OpenForms.Cast<Form>().ToList();
+                manager.CurrentTool = tool;
+                Form workbox = Application.OpenForms.Cast<Form>().Single(f => !before.Contains(f));
+                Field<NumericUpDown>(workbox, "Spacing").Value = 4;
+                tool.GetType().GetField("_HoleData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(tool,
+                    new HoleDesignData { DesignAtGrade = true, DrillMethod = DrillingMethodType.InclinedBench, BenchHeight = 10, Angle = 0 });
+
+                Point a = view.WorldToScreen(new T3DVector(20, 50, 100));
+                Point b = view.WorldToScreen(new T3DVector(80, 50, 100));
+                double grade = WorldAt(view, a).Z;
+                Click(view, a);
+                Click(view, b);
+
+                SPRow row = blast.Rows.Cast<SPRow>().Single();
+                Assert.Equal(grade + 10, row.StartCoords.Z, 4);
+                Assert.Equal(grade + 10, row.EndCoords.Z, 4);
+                manager.CurrentTool = null;
+            }
+        });
+
         // Section tool: two clicks across a row draw a section named from its workbox (S1, then
         // S2); of the row's holes the section cuts only the one within its thickness of the line,
         // halfway along it. One undo takes the section away.

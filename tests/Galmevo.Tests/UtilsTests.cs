@@ -127,6 +127,31 @@ namespace Galmevo.Tests
         }
 
         [Fact]
+        public void IniFileKeepsEqualsSignsInAValue()
+        {
+            var ini = IniFile.FromString("[Cloud]\r\nToken=YWJj==\r\n");
+
+            Assert.Equal("YWJj==", ini["Cloud"]["Token"]);
+            Assert.Contains("Token=YWJj==", ini.ToString());
+        }
+
+        [Fact]
+        public void OidsWithLongDigitRunsSortByValue()
+        {
+            var comparer = new OIDComparer<Item>();
+            Assert.True(comparer.Compare(new Item("A12345678901"), new Item("A2")) > 0);
+            Assert.True(new OID("12345678901").CompareTo(new OID("012345678902")) < 0);
+            Assert.False(comparer.AreInSequence(new Item("A5"), new Item("A3"), null));
+        }
+
+        [Fact]
+        public void OidWithoutGuidIsFoundBySameNamedOidInASet()
+        {
+            var set = new System.Collections.Generic.HashSet<OID> { new OID("B1", Guid.Empty) };
+            Assert.True(set.Contains(new OID("B1")));
+        }
+
+        [Fact]
         public void BlisFileIsLoadedFromItsZip()
         {
             const string xml =
@@ -162,6 +187,24 @@ namespace Galmevo.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        // x + 3y = 4, 2x + y = 3 has x = y = 1 and determinant -5; with the second row changed to
+        // 4x + y = 5 it still has x = y = 1, and the determinant becomes -11.
+        [Fact]
+        public void MatrixSolvesAgainAfterAnElementChanges()
+        {
+            var a = new MatrixOfDouble(2, 2);
+            a.SetRow(0, new double[] { 1, 3 });
+            a.SetRow(1, new double[] { 2, 1 });
+            Assert.Equal(-5, a.Determinant(), 9);
+
+            a[1, 0] = 4;
+            double[] x = a.SolveWith(new double[] { 4, 5 });
+
+            Assert.Equal(1, x[0], 9);
+            Assert.Equal(1, x[1], 9);
+            Assert.Equal(-11, a.Determinant(), 9);
         }
     }
 }

@@ -166,6 +166,70 @@ namespace Galmevo.Tests
         }
 
         [Fact]
+        public void SeedFileOfFewerThanTenLinesIsAccepted()
+        {
+            var file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllLines(file, new[] { "time x y z" }.Concat(Enumerable.Range(0, 5).Select(i => string.Format(Inv, "{0:f3} {1} 0 0", i * 0.001, i))));
+                Assert.True(VibrationDataFiles.TestSeedFile(file, out var error), error);
+                Assert.True(AirblastDataFiles.TestSeedFile(file, out error), error);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void AirblastWithScreeningRunsWhenEarlierHolesLieOnTheLineToTheMonitor()
+        {
+            var dir = NewWorkingDir();
+            try
+            {
+                var model = new AirblastModelling();
+                model.SetDefaults();
+                // Screening on (fifth field) and a design spacing of 5 m.
+                File.WriteAllLines(Path.Combine(dir, "bparams.txt"), new[]
+                {
+                    string.Format(Inv, "{0}, {1}, {2}, {3}, {4}, {5}, {6}", 3, 3,
+                        model._ChargeScalingA.ToString("f4", Inv), model._ChargeScalingB.ToString("f6", Inv), "1",
+                        model._PWaveVelocity.ToString("f3", Inv), 5.0.ToString("f3", Inv)),
+                    "1.0,1.0,1.0,0",
+                    string.Format(Inv, "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}",
+                        "125.000", "0.000", "0.000", 250, 0.5.ToString("f1", Inv), "0", 2, "0", 0.0.ToString("f4", Inv), 0.001.ToString("f6", Inv))
+                });
+                File.WriteAllLines(Path.Combine(dir, "seed.txt"), Enumerable.Range(0, 64).Select(i =>
+                {
+                    var t = i * 0.001;
+                    return string.Format(Inv, "{0:f8},{1:f8}", t, 30 * Math.Exp(-40 * t) * Math.Sin(2 * Math.PI * 15 * t));
+                }));
+                // Three holes on the X axis fire 200 ms apart, from the one nearest the monitor
+                // point outward, so each later hole has the earlier ones between it and the monitor.
+                File.WriteAllLines(Path.Combine(dir, "linklist.txt"), new[]
+                {
+                    "1 3 5",
+                    "1 1 1", "2 200 0", "100 0 0 1 64 0 0",
+                    "2 1 1", "3 200 0", "50 0 0 1 8 0 0",
+                    "3 0 1", "0 0 0 1 8 0 0"
+                });
+
+                var calc = new AirblastCalculator(dir, true);
+                Assert.True(calc.Execute());
+
+                // The first hole is not screened: 25 m / 64^(1/3) = 6.25 governs.
+                var expected = model._ChargeScalingA * Math.Pow(6.25, -model._ChargeScalingB);
+                Assert.Equal(2, calc._MonteResults.Count);
+                foreach (var r in calc._MonteResults)
+                    Assert.Equal(expected, r._Peak, 2);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void SeedThatDiesOutInItsFirstHalfFailsTheContentsCheck()
         {
             var seed = new VibrationArray();
