@@ -556,6 +556,8 @@ namespace Galmevo.SPCommon
 							// m.
 							calcVector.Scale(data.BenchHeight.Value / Math.Cos(hole.DesignAngle.Value));
 						}
+						else
+							calcVector.Scale(data.BenchHeight.Value);
 
 						hole.DesignCoords.AddVector(calcVector);
 					}
