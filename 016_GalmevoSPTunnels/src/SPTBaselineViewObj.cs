@@ -259,11 +259,11 @@ namespace Galmevo.SPTunnels
 
                 // Closest approach
                 double u;
-                // u is the position along the segment in screen space, and it is used to
-                // interpolate in world space. Example: with u=0.5 and X going from 0 to 10, X
-                // becomes 5. This matches the world point only where the projection keeps ratios
-                // along the line.
+                // u is the position along the segment in screen space; the world fraction whose
+                // projection lies there is used to interpolate in world space. Example: with 0.5
+                // and X going from 0 to 10, X becomes 5.
                 EVGeometricAlgor.FindClosestApproachSegment(mp, sp, ep, cp, out u);
+                u = glControl.WorldFraction(_Baseline.StartCoords, _Baseline.EndCoords, u);
                 coords.X = _Baseline.StartCoords.X + (u * (_Baseline.EndCoords.X - _Baseline.StartCoords.X));
                 coords.Y = _Baseline.StartCoords.Y + (u * (_Baseline.EndCoords.Y - _Baseline.StartCoords.Y));
                 coords.Z = _Baseline.StartCoords.Z + (u * (_Baseline.EndCoords.Z - _Baseline.StartCoords.Z));
