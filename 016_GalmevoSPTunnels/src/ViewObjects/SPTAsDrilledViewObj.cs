@@ -224,8 +224,9 @@ namespace Galmevo.SPTunnels.ViewObjects
                 // Only the segment fraction u is used from this call; coords is overwritten below
                 // with world values.
                 EVGeometricAlgor.FindClosestApproachSegment( mousePt, tmpS1, tmpE1, coords, out u );
-                // Applying u to the world ends maps the screen position back onto the 3D hole
-                // line. Example: u = 0.25 gives the point a quarter of the way from collar to toe.
+                // u is turned into the fraction along the 3D hole line whose projection lies
+                // there. Example: 0.25 gives the point a quarter of the way from collar to toe.
+                u = glControl.WorldFraction( _Hole.Coords, _Hole.ToePt, u );
                 coords.X = _Hole.Coords.X + u * ( _Hole.ToePt.X - _Hole.Coords.X );
                 coords.Y = _Hole.Coords.Y + u * ( _Hole.ToePt.Y - _Hole.Coords.Y );
                 coords.Z = _Hole.Coords.Z + u * ( _Hole.ToePt.Z - _Hole.Coords.Z );
