@@ -207,13 +207,14 @@ namespace Galmevo.SPTunnels.ViewObjects
                         out miP);
                     ptr1.AssignValues(winP.X, winP.Y, 0);
                     ptr2.AssignValues(miP.X, miP.Y, 0);
-                    // t is the mouse's position along the edge on screen, and the same fraction is
-                    // applied to the world endpoints. For example, t = 0.25 between (0,0,0) and
-                    // (4,8,0) gives (1,2,0).
+                    // t is the mouse's position along the edge on screen, and the world fraction
+                    // whose projection lies there is applied to the world endpoints: 0.25 between
+                    // (0,0,0) and (4,8,0) gives (1,2,0).
                     d = EVGeometricAlgor.FindClosestApproachSegment(ptr, ptr1, ptr2, q, out t);
                     if (d < d1)
                     {
                         d1 = d;
+                        t = glControl.WorldFraction(_Profile.CoordsList[i], _Profile.CoordsList[k], t);
                         coords.X = _Profile.CoordsList[i].X + t * (_Profile.CoordsList[k].X - _Profile.CoordsList[i].X);
                         coords.Y = _Profile.CoordsList[i].Y + t * (_Profile.CoordsList[k].Y - _Profile.CoordsList[i].Y);
                         coords.Z = _Profile.CoordsList[i].Z + t * (_Profile.CoordsList[k].Z - _Profile.CoordsList[i].Z);
