@@ -128,11 +128,13 @@ namespace Galmevo.SPTunnels.ViewObjects
                     double dist = EVGeometricAlgor.FindClosestApproachSegment(temp, P1, P2,
                         nearest, out double rel_u);
 
-                    // The on-screen fraction rel_u is applied to the world endpoints. For example,
-                    // rel_u 0.25 between (0,0,0) and (4,0,8) gives (1,0,2).
+                    // The world fraction whose projection lies at the on-screen fraction rel_u is
+                    // applied to the world endpoints: 0.25 between (0,0,0) and (4,0,8) gives
+                    // (1,0,2).
                     if (dist < closest)
                     {
                         closest = dist;
+                        rel_u = glControl.WorldFraction(_Profile.CoordsList[i], _Profile.CoordsList[next], rel_u);
                         coords.X = _Profile.CoordsList[i].X +
                             rel_u * (_Profile.CoordsList[next].X - _Profile.CoordsList[i].X);
                         coords.Y = _Profile.CoordsList[i].Y +
