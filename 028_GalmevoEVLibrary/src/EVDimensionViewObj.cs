@@ -162,6 +162,7 @@ namespace Galmevo.EVLibrary
 				// The closest point is found in screen space, and frac is its position along the
 				// segment from the first to the second point.
 				EVGeometricAlgor.FindClosestApproachSegment(clientCoordsMousepos, clientCoords1, clientCoords2, coords, out frac);
+				frac = glControl.WorldFraction(_Dimension.Coords, _Dimension.EndCoords, frac);
 				// Uses frac to interpolate in world space, so the result lies on the 3D segment.
 				// For example frac 0.25 from X 10 to X 30 gives X 15.
 				coords.X = _Dimension.Coords.X + frac * (_Dimension.EndCoords.X - _Dimension.Coords.X);
