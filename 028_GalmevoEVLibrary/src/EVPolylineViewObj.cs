@@ -661,9 +661,10 @@ namespace Galmevo.EVLibrary
                     if (distToLine < closest)
                     {
                         closest = distToLine;
-                        // The screen-space parameter t is applied to the world endpoints. For t =
-                        // 0.5 on an edge from (0,0,0) to (10,0,4), this gives (5,0,2), the
-                        // midpoint of the world edge.
+                        // The screen-space parameter t is turned into the world fraction whose
+                        // projection lies there and applied to the world endpoints. A fraction of
+                        // 0.5 on an edge from (0,0,0) to (10,0,4) gives (5,0,2), the midpoint.
+                        t = glControl.WorldFraction(_Polyline.CoordsList[i], _Polyline.CoordsList[next], t);
                         coords.X = _Polyline.CoordsList[i].X + t * (_Polyline.CoordsList[next].X - _Polyline.CoordsList[i].X);
                         coords.Y = _Polyline.CoordsList[i].Y + t * (_Polyline.CoordsList[next].Y - _Polyline.CoordsList[i].Y);
                         coords.Z = _Polyline.CoordsList[i].Z + t * (_Polyline.CoordsList[next].Z - _Polyline.CoordsList[i].Z);
