@@ -140,6 +140,7 @@ namespace Galmevo.EVLibrary
                 // Only t is used from this call. coords is overwritten right after with the world
                 // point at t.
                 EVGeometricAlgor.FindClosestApproachSegment(test_pt, pt1, pt2, coords, out t);
+                t = glControl.WorldFraction(_SimpleLine.StartCoords, _SimpleLine.EndCoords, t);
                 coords.X = _SimpleLine.StartCoords.X + t * (_SimpleLine.EndCoords.X - _SimpleLine.StartCoords.X);
                 coords.Y = _SimpleLine.StartCoords.Y + t * (_SimpleLine.EndCoords.Y - _SimpleLine.StartCoords.Y);
                 coords.Z = _SimpleLine.StartCoords.Z + t * (_SimpleLine.EndCoords.Z - _SimpleLine.StartCoords.Z);
