@@ -152,6 +152,7 @@ namespace Galmevo.EVLibrary
                 T3DVector current = new T3DVector(mouseX, mouseY, 0);
                 double ratio;
                 EVGeometricAlgor.FindClosestApproachSegment(current, start, end, coords, out ratio);
+                ratio = glControl.WorldFraction(_TaggedLine.Coords, _TaggedLine.EndCoords, ratio);
 
                 // now have ratio, so record it
                 coords.X = _TaggedLine.Coords.X + ratio * (_TaggedLine.EndCoords.X - _TaggedLine.Coords.X);
