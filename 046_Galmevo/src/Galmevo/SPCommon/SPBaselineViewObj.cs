@@ -236,10 +236,11 @@ namespace Galmevo.SPCommon
                 T3DVector NewPointV = new T3DVector(0.0, 0.0, 0.0);
 
                 double NewPointGrade;
-                // NewPointGrade is the fraction along the segment from start to end. It is then
-                // applied to the world coordinates: 0.25 on a line from (0,0,0) to (100,40,8)
-                // gives (25,10,2).
+                // NewPointGrade is the fraction along the screen segment; the world fraction whose
+                // projection lies there is applied to the world coordinates: 0.25 on a line from
+                // (0,0,0) to (100,40,8) gives (25,10,2).
                 EVGeometricAlgor.FindClosestApproachSegment(MouseV,SPV,EPV,NewPointV,out NewPointGrade);
+                NewPointGrade = glControl.WorldFraction(_Baseline.StartCoords, _Baseline.EndCoords, NewPointGrade);
 
                 //update position
                 coords.X = _Baseline.StartCoords.X + NewPointGrade * (_Baseline.EndCoords.X - _Baseline.StartCoords.X);
