@@ -862,9 +862,11 @@ namespace Galmevo.SPCommon
             T3DVector p1 = new T3DVector(glPt.X, glPt.Y, 0);
             T3DVector p2 = new T3DVector(endPt.X, endPt.Y, 0);
             T3DVector closest = new T3DVector();
-            // dist is used as the fraction along the collar-to-toe segment on screen. 0 gives the
-            // collar, 1 the toe, and 0.25 a point a quarter of the way down the 3D track.
+            // dist is the fraction along the collar-to-toe segment on screen; it is turned into
+            // the fraction along the 3D track whose projection lies there. 0 gives the collar, 1
+            // the toe.
             EVGeometricAlgor.FindClosestApproachSegment(ray, p1, p2, closest, out double dist);
+            dist = glControl.WorldFraction(_Hole.Coords, pt, dist);
 
             // Interpolate along the hole by the found distance
             coords.X = _Hole.Coords.X + dist * (pt.X - _Hole.Coords.X);
