@@ -122,10 +122,11 @@ namespace Galmevo.SPCommon
                 T3DVector closestApproach = new T3DVector(0.0, 0.0, 0.0);
                 // compute the closest approach
                 double t;
-                // The parameter t from the screen-space projection is applied to the world
+                // The world fraction whose projection lies at t is applied to the world
                 // endpoints. For example, t = 0.25 on a line from (0,0,0) to (100,0,20) gives
                 // (25,0,5), including the interpolated Z.
                 EVGeometricAlgor.FindClosestApproachSegment(pickPoint, p1, p2, closestApproach, out t);
+                t = glControl.WorldFraction(_Section.StartCoords, _Section.EndCoords, t);
                 // assign the joining point to the correct location
                 coords.X = _Section.StartCoords.X + t * (_Section.EndCoords.X - _Section.StartCoords.X);
                 coords.Y = _Section.StartCoords.Y + t * (_Section.EndCoords.Y - _Section.StartCoords.Y);
