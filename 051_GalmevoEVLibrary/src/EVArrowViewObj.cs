@@ -138,6 +138,7 @@ namespace Galmevo.EVLibrary
                 // dist is used below as a 0..1 parameter along start to end, and the screen-space
                 // point written to coords is then overwritten by world coordinates.
                 EVGeometricAlgor.FindClosestApproachSegment(p2, p0, p1, coords, out dist);
+                dist = glControl.WorldFraction(_Arrow.StartCoords, _Arrow.EndCoords, dist);
 
                 // adjust sc by dist
                 coords.X = _Arrow.StartCoords.X + dist * (_Arrow.EndCoords.X - _Arrow.StartCoords.X);
