@@ -347,8 +347,8 @@ namespace Galmevo.RMLibrary
             }
             if (TieType == TTGOLDDET)
             {
-                // Gold detonators show two times, the secondary Nom2 first and then the primary
-                // Nom1, for example "Name ( 25/ 500ms)".
+                // Gold detonators show two times, the primary Nom1 first and then the secondary
+                // Nom2, for example "Name ( 25/ 500ms)".
                 return string.Format("{0} ({2,3:F0}/{1,4:F0}ms)", Name, Nom2, Nom1);
             }
             return string.Format("{0} ({1,5:F0}ms)#{2}", Name, Nom1, DelayNum);
