@@ -353,20 +353,20 @@ namespace Calnoza.Utils
         }
 
         /// <summary>
-        /// text2 is placed after a tab, so its position comes from the tab stops of styleName.
+        /// tabbedText is placed after a tab, so its position comes from the tab stops of styleName.
         /// Without a tab stop in the style, Word's default stops apply.
         /// </summary>
-        public void WriteTabbedSingleLine(string text1, string text2, string styleName)
+        public void WriteTabbedSingleLine(string leftText, string tabbedText, string styleName)
         {
             writer.WriteStartElement("w", "p", null);
             writer.WriteStartElement("w", "pPr", null);
             WriteSingleAttribute("w", "pStyle", "w", "val", styleName);
             writer.WriteEndElement();
             writer.WriteStartElement("w", "r", null);
-            writer.WriteElementString("w", "t", null, text1);
+            writer.WriteElementString("w", "t", null, leftText);
             writer.WriteStartElement("w", "tab", null);
             writer.WriteEndElement();
-            writer.WriteElementString("w", "t", null, text2);
+            writer.WriteElementString("w", "t", null, tabbedText);
             writer.WriteEndElement();
             writer.WriteEndElement();
         }

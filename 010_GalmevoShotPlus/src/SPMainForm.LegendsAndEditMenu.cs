@@ -293,9 +293,9 @@ namespace Galmevo.ShotPlus
             // items with out-of-date tags are removed first.
             popupMenuUndoMenu.ClearLinks();
             var i = 0;
-            foreach (var S in _Project.UndoManager.Last20UndoDescriptions())
+            foreach (var description in _Project.UndoManager.Last20UndoDescriptions())
             {
-                BarItem Item = new BarButtonItem(barManager1, S);
+                BarItem Item = new BarButtonItem(barManager1, description);
                 Item.ItemClick += popupMenuUndo_ItemClick;
                 // The tag is read back as an int when the item is clicked, so it must stay a boxed
                 // int that matches the item's place in the list.
@@ -424,9 +424,9 @@ namespace Galmevo.ShotPlus
             // delete. The per-hole choice below is never offered in that case.
             if (list.OfType<SPBaseline>().SelectMany(x => x.Rows).SelectMany(y => y.Holes.OfType<SPHole>()).Any(z => z.IsPartiallyLoaded()))
             {
-                var result1 = XtraMessageBox.Show(this, StrResources.stConfirmRemoveBaselinesWithLoadedHoles, StrResources.stConfirmation, MessageBoxButtons.OKCancel,
+                var result = XtraMessageBox.Show(this, StrResources.stConfirmRemoveBaselinesWithLoadedHoles, StrResources.stConfirmation, MessageBoxButtons.OKCancel,
                     MessageBoxIcon.Question);
-                return result1 == DialogResult.OK;
+                return result == DialogResult.OK;
             }
 
             // The count starts with loaded holes that are selected on their own, and loaded holes

@@ -522,8 +522,7 @@ namespace Galmevo.ShotPlus
 				analyticsDataBuilder.Add("UseBlastBearing", this._Project.UseBlastBearing);
 			}
 
-			IDictionary<string, string> dictionary = analyticsDataBuilder.ToDictionary();
-			return dictionary;
+			return analyticsDataBuilder.ToDictionary();
 		}
 
 		private IDictionary<string, string> GetSettingsInfoForAnalytics()
@@ -623,8 +622,7 @@ namespace Galmevo.ShotPlus
 				analyticsDataBuilder.AddUserDataDouble(SPUserSettings.PREF_NODENAME3, SPUserSettings.PREF_ExceptionPowderFactorMin);
 			}
 
-			IDictionary<string, string> dictionary = analyticsDataBuilder.ToDictionary();
-			return dictionary;
+			return analyticsDataBuilder.ToDictionary();
 		}
 
 		#endregion

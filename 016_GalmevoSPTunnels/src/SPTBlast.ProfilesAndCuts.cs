@@ -613,9 +613,7 @@ namespace Galmevo.SPTunnels
 
         public override BaseHole CreateHole(T3DVector p, IHoleDesignData holeData)
         {
-            SPTHole hole = new SPTHole(p, holeData as SPTHoleDesignData);
-
-            return hole;
+            return new SPTHole(p, holeData as SPTHoleDesignData);
         }
 
         public override bool GetHoleDesignData(out IHoleDesignData holeDataObject, bool useRules = false)

@@ -90,7 +90,7 @@ namespace Galmevo.SPTunnels
                 // direction. If no projection is found, the raw as-drilled collar is used.
                 if (!ProjectPointOnBench(hole.AsDrilledCoords, aVec, out proj))
                     proj = new T3DVector(hole.AsDrilled.Coords);
-                SPTHole blastHole = AddHole(proj, hole.AsDrilled.ToePt, (double)size, hole.AsDrilled.HoleID, type, false);
+                SPTHole blastHole = AddHole(proj, hole.AsDrilled.ToePt, size, hole.AsDrilled.HoleID, type, false);
                 if (hole.AsDrilled.DrillToSurface)
                     blastHole.DrillMethod = DrillingMethodType.DirectToSurface;
                 hole.Delete(true, true);

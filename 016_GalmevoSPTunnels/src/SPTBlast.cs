@@ -518,21 +518,21 @@ namespace Galmevo.SPTunnels
     {
       get
       {
-        int num1 = 0;
-        double num2 = 0.0;
+        int count = 0;
+        double diameterSum = 0.0;
         // Averages over at most six holes, not five: the count is tested after the increment, so
         // the loop breaks only once six diameters are summed. Example: holes of 45, 45, 45, 45,
         // 45, 51 and 64 give (5 × 45 + 51) / 6 = 46, and the seventh hole is ignored.
         foreach (SPTHole sptHole in this._Nodes.OfType<SPTHole>().Where<SPTHole>((Func<SPTHole, bool>) (x => !x.IsVoidHole())))
         {
-          ++num1;
-          num2 += sptHole.Diameter;
-          if (num1 > 5)
+          ++count;
+          diameterSum += sptHole.Diameter;
+          if (count > 5)
             break;
         }
         // Returns 0 when every hole is a void hole or there are no holes, which avoids dividing by
         // zero.
-        return num1 == 0 ? 0.0 : num2 / (double) num1;
+        return count == 0 ? 0.0 : diameterSum / count;
       }
     }
 

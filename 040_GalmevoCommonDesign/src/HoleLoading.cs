@@ -2198,7 +2198,7 @@ namespace Galmevo.CommonDesign
 
             int igroup = 0;
             int ihor = -1;
-            int num = 0;
+            int chargeIndex = 0;
             var sorted = GetSortedInitPoints();
 
             for (int i = sorted.Count - 1; i >= 0; i--)
@@ -2217,11 +2217,11 @@ namespace Galmevo.CommonDesign
                 sorted[i].ChargeNum = (Decks[sorted[i].DeckInx].ChargeInx * 100) +
                                       (Decks[sorted[i].DeckInx].Horizon * 10000);
 
-                if (i < sorted.Count - 1 && sorted[i].ChargeNum != sorted[i + 1].ChargeNum) { num = 0; }
+                if (i < sorted.Count - 1 && sorted[i].ChargeNum != sorted[i + 1].ChargeNum) { chargeIndex = 0; }
 
-                num++;
+                chargeIndex++;
 
-                sorted[i].ChargeIndex = num;
+                sorted[i].ChargeIndex = chargeIndex;
                 DesignHasChanged();
             }
 
@@ -2977,7 +2977,7 @@ namespace Galmevo.CommonDesign
         public HoleLoadingDeck GetExplosiveDeck(int deck)
         {
             int i = _Decks.Count - 1;
-            int num = 0;
+            int explosiveCount = 0;
 
             while (i >= 0 && _Decks[i].Explosive.Stemming)
             {
@@ -2986,16 +2986,16 @@ namespace Galmevo.CommonDesign
 
             if (i < 0) { return null; }
 
-            num++;
+            explosiveCount++;
 
-            if (num == deck)
+            if (explosiveCount == deck)
             {
                 return Decks[i];
             }
 
             i--;
 
-            while (num < deck)
+            while (explosiveCount < deck)
             {
                 while (i >= 0 && _Decks[i].Explosive.Stemming)
                 {
@@ -3004,8 +3004,8 @@ namespace Galmevo.CommonDesign
 
                 if (i < 0) { return null; }
 
-                num++;
-                if (num == deck)
+                explosiveCount++;
+                if (explosiveCount == deck)
                 {
                     return Decks[i];
                 }
@@ -3105,16 +3105,16 @@ namespace Galmevo.CommonDesign
 
         public int GetNumberIkon()
         {
-            int num = 0;
+            int ebsCount = 0;
             for (int i = NumInitPoints - 1; i >= 0; i--)
             {
                 if (InitPointsByDepth(i).Selector.IsEBS())
                 {
-                    num++;
+                    ebsCount++;
                 }
             }
 
-            return num;
+            return ebsCount;
 
         } //GetNumberIkon
 
@@ -5483,15 +5483,15 @@ namespace Galmevo.CommonDesign
             // Charges are numbered from the bottom starting at 1; non-explosive decks give -1.
             if (_Decks[deckInx].IsNonExplosive) { return -1; }
 
-            int num = 0;
+            int chargeNumber = 0;
             for (int i = _Decks.Count - 1; i >= 0; i--)
             {
                 if (!_Decks[i].IsNonExplosive)
                 {
-                    num++;
+                    chargeNumber++;
                     if (deckInx == i)
                     {
-                        return num;
+                        return chargeNumber;
                     }
                 }
             }
@@ -6057,10 +6057,10 @@ namespace Galmevo.CommonDesign
             {
                 GetSegmentFromIndex(idx, out int itop, out int ibottom, out int ivar);
 
-                int num = ibottom - itop + 1;
+                int deckCount = ibottom - itop + 1;
 
                 // Rebalance tables to actual values
-                _LoadingTables[iseg].SetNDecks(num);
+                _LoadingTables[iseg].SetNDecks(deckCount);
                 idx = ibottom + 1;
                 iseg++;
             }

@@ -15,7 +15,7 @@ using Xunit;
 namespace Galmevo.Tests
 {
     /// <summary>
-    /// Issue 34: the importers File > Import runs (text, CBlast, IKN), on a new blast of a premium
+    /// The importers File > Import runs (text, CBlast, IKN), on a new blast of a premium
     /// session, whose licence brings the drilling methods; the variant is put back after.
     /// </summary>
     public class ImportMenuTests : IDisposable

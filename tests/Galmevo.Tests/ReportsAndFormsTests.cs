@@ -93,10 +93,10 @@ namespace Galmevo.Tests
             }
         }
 
-        // Issue 18: the blast report of a small blast, its sections laid out as BlastReportManager's
+        // The blast report of a small blast, its sections laid out as BlastReportManager's
         // CreateDocument lays them: the front page (portrait), then each chosen section on its own
         // printing system (landscape for the quantities) with its pages appended (the manager itself
-        // takes the report wizard as its print viewport). Issue 43: exported as the wizard exports
+        // takes the report wizard as its print viewport). Exported as the wizard exports
         // it, the PDF's page images show the texts where their bricks stand.
         [Fact]
         public void BlastReportOfASmallBlastHasItsPagesWithTheBlastsNameOnTheFirst()
@@ -132,7 +132,7 @@ namespace Galmevo.Tests
             }
         }
 
-        // Issue 18: the quantities window, opened and attached to the blast as the main window's
+        // The quantities window, opened and attached to the blast as the main window's
         // Quantities command does, lists each product the blast consumes and the drilling.
         [Fact]
         public void QuantitiesWindowListsTheBlastsProductsAndDrilling()
@@ -263,7 +263,7 @@ namespace Galmevo.Tests
             }
         }
 
-        // Issue 43: File > Print Reports (behind its licence check) lists the templates the build
+        // File > Print Reports (behind its licence check) lists the templates the build
         // ships in Reports (beside the exe; here the test host is the exe, so the report folder is
         // pointed there); the blast holes report, ticked and printed on the default printer (the PDF
         // queue .ci/run sets up), comes out with the blast's name and a line per hole.
@@ -370,7 +370,7 @@ namespace Galmevo.Tests
             return boxes;
         }
 
-        // Issue 43: File > Print > Blast Report from its item on the main window's blast, with a map
+        // File > Print > Blast Report from its item on the main window's blast, with a map
         // section ticked: Finish writes the PDF without an error box, and its map page shows the holes
         // of the plan.
         [Fact]
@@ -413,7 +413,7 @@ namespace Galmevo.Tests
             }
         }
 
-        // Issue 50: BlastIQ > Blast Report of a blast linked to its plan on the local service writes
+        // BlastIQ > Blast Report of a blast linked to its plan on the local service writes
         // the BlastIQ report: after its front page, the notes page with a sub-heading band (user,
         // device, time) over each of the plan's two notes.
         [Fact]
@@ -468,7 +468,7 @@ namespace Galmevo.Tests
             }
         }
 
-        // Issue 50: File > Print View from its item on the main window's 3 x 3 grid of holes, printed
+        // File > Print View from its item on the main window's 3 x 3 grid of holes, printed
         // from the preview's Print button on the PDF queue: the page is landscape, as the print asks,
         // and holds every hole's label, the top row's too (the view fills the page's printable area,
         // not cut at its margin).
@@ -535,7 +535,7 @@ namespace Galmevo.Tests
             }
         }
 
-        // Issue 18: dialogs of SPCommon/Forms the main window opens, each through its Execute as the
+        // Dialogs of SPCommon/Forms the main window opens, each through its Execute as the
         // main window calls it: each shows the values it is given and gives back what was entered.
         [Fact]
         public void DialogsOfTheMainWindowShowTheirDataAndGiveBackWhatWasEntered()

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Galmevo.Tests
 {
-    /// <summary>The jobs of issues 15, 19 and 20 run on a blast made as the main window makes it.</summary>
+    /// <summary>Drill plan exports and the product cache, run on a blast made as the main window makes it.</summary>
     [Collection("Cloud")]
     public class SPEnvironmentTests : IClassFixture<CloudServiceFixture>
     {

@@ -84,7 +84,7 @@ namespace Galmevo.Tests
             return AnsweringOk(() => importer.Import(blast, DateTime.Now, "csv", true, false, false, out _, out _), shown);
         }
 
-        // Issue 17: holes of a small CSV file come into the blast with their values; the row whose
+        // Holes of a small CSV file come into the blast with their values; the row whose
         // easting is missing is reported and left out.
         [Fact]
         public void CsvHolesImportWithTheirValuesAndARowMissingAFieldIsReported()
@@ -146,7 +146,7 @@ namespace Galmevo.Tests
             Assert.Equal("A2", parser.Cell(2, 0));
         }
 
-        // Issue 17: the blast's holes exported to text (as the export dialog does) and read back.
+        // The blast's holes exported to text (as the export dialog does) and read back.
         [Fact]
         public void HolesExportedToTextReadBackWithTheirValues()
         {
@@ -208,7 +208,7 @@ namespace Galmevo.Tests
             Assert.Equal("B7", cells[1].Trim('"'));
         }
 
-        // Issue 17: a Surpac string file (version line, title line, then code,y,x,z rows with code 0
+        // A Surpac string file (version line, title line, then code,y,x,z rows with code 0
         // ending each string) is read as its polylines.
         [Fact]
         public void SurpacStringFileIsReadAsItsPolylines()
@@ -303,7 +303,7 @@ namespace Galmevo.Tests
             Assert.Equal(1, mesh.TriCount);
         }
 
-        // Issue 17: the KML export writes each hole as a placemark named after the hole.
+        // The KML export writes each hole as a placemark named after the hole.
         [Fact]
         public void KmlExportWritesEachHoleAsAPlacemark()
         {
@@ -324,7 +324,7 @@ namespace Galmevo.Tests
             Assert.Equal(new[] { "K1", "K2" }, names);
         }
 
-        // Issue 17: a line and a point written to DXF as the main window's export does (AutoCAD
+        // A line and a point written to DXF as the main window's export does (AutoCAD
         // 2000, through netDxf) and read back into an owner as its DXF import does.
         [Fact]
         public void LinesAndPointsWrittenToDxfReadBack()
@@ -350,7 +350,7 @@ namespace Galmevo.Tests
             Assert.Equal("CREST", pointBack.Layer.Name.ToUpperInvariant());
         }
 
-        // Issue 77: in the tunnel DXF import, a circle that is the last entity of a block is placed
+        // In the tunnel DXF import, a circle that is the last entity of a block is placed
         // at the insert point, though the block's end clears the insert offset while it is read.
         [Fact]
         public void TunnelDxfImportPlacesTheLastEntityOfABlockAtTheInsertPoint()
@@ -374,7 +374,7 @@ namespace Galmevo.Tests
             Assert.Equal(206, circle.Coords.Y, 3);
         }
 
-        // Issue 18: the design data dialog (the blast's design data pages, registered as the blast
+        // The design data dialog (the blast's design data pages, registered as the blast
         // does when it is attached) shows the blast's lock-design flag and writes the edited one back.
         [Fact]
         public void DesignDataDialogShowsTheBlastsValueAndWritesBackTheEditedOne()

@@ -103,7 +103,7 @@ namespace Galmevo.Tests
             return world;
         }
 
-        // ---- Issue 14: design tools ----
+        // ---- Design tools ----
 
         // The hole tool asks for the hole design when it starts, then a click on the plan view adds
         // a hole there, at the design's RL, with the blast's next hole ID, in one undo step.
@@ -322,7 +322,7 @@ namespace Galmevo.Tests
             }
         });
 
-        // ---- Issue 19: vibration, airblast, fragmentation ----
+        // ---- Vibration, airblast, fragmentation ----
 
         /// <summary>
         /// Two holes 5 m apart on the X axis, each 3 m of stemming over 9 m of ANFO fired by an

@@ -71,7 +71,7 @@ namespace Galmevo.Tests
             }
         }
 
-        // Issue 21: the custom profile editor opened on a profile file shows that profile; a
+        // The custom profile editor opened on a profile file shows that profile; a
         // polyline picked and converted becomes the profile (the old one goes, as does the
         // polyline), and Save then closing gives back the file, which holds the edited profile.
         [Fact]
@@ -140,7 +140,7 @@ namespace Galmevo.Tests
             Assert.NotEqual(-1, saved.StartPoint);
             Assert.NotEqual(-1, saved.EndPoint);
         }
-        // Issue 21: Expand Polygon as the main window runs it: the tunnel dialog's distance,
+        // Expand Polygon as the main window runs it: the tunnel dialog's distance,
         // expansion and keep choice go to the blast, whose selected square grows by the distance
         // on every side, the original kept beside it.
         [Fact]
@@ -164,7 +164,7 @@ namespace Galmevo.Tests
             Assert.Equal(11, grown.CoordsList.Max(p => p.Y), 6);
         }
 
-        // Issue 21: Move / Copy Entities as the main window runs it: with Copy ticked the selected
+        // Move / Copy Entities as the main window runs it: with Copy ticked the selected
         // square is copied by the dialog's offset and the original stays where it was.
         [Fact]
         public void MoveCopyDialogCopiesTheSelectedSquareByTheOffset()

@@ -20,7 +20,7 @@ namespace Galmevo.Tests
     {
         private static object Field(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
-        // Issue 54: in View > Visibility Manager, the flag type picked in the Flags group enables the
+        // In View > Visibility Manager, the flag type picked in the Flags group enables the
         // check boxes of its page (and those of the other types stay disabled).
         [Fact]
         public void PickingAFlagTypeEnablesTheCheckBoxesOfItsPage()

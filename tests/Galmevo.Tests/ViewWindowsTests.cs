@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Galmevo.Tests
 {
-    // Issue 36: the main window's hole table, text export, hole edit, loading editor and view windows
+    // The main window's hole table, text export, hole edit, loading editor and view windows
     // on a blast of four holes.
     [Collection("Cloud")]
     public class ViewWindowsTests

@@ -1385,7 +1385,7 @@ namespace Galmevo.SPTunnels.Classes
             if (!GetHoleDesignData(out holeData))
                 return;
 
-            int num = 0;
+            int holesAdded = 0;
             UndoManager.BeginTransaction(strResources.stAddAtPoints);
 
             BaseHole hole;
@@ -1408,7 +1408,7 @@ namespace Galmevo.SPTunnels.Classes
                     UndoManager.MarkForAddUndo(hole);
                     hole.Invalidate(UndoOperation.UndoOperationType.Add);
                     hole.Selected = true;
-                    num++;
+                    holesAdded++;
                 }
                 else if (item is ICoordinateList)
                 {
@@ -1420,17 +1420,17 @@ namespace Galmevo.SPTunnels.Classes
                         UndoManager.MarkForAddUndo(hole);
                         hole.Invalidate(UndoOperation.UndoOperationType.Add);
                         hole.Selected = true;
-                        num++;
+                        holesAdded++;
                     }
                 }
 
             }
 
-            if (num > 0)
+            if (holesAdded > 0)
             {
                 UndoManager.CommitTransaction();
                 LayerManager.LayerByID(StandardLayerID.Holes).Visible = true;
-                DevExpress.XtraEditors.XtraMessageBox.Show(string.Format(strResources.stHolesAddedAtPoints, num));
+                DevExpress.XtraEditors.XtraMessageBox.Show(string.Format(strResources.stHolesAddedAtPoints, holesAdded));
             }
             else
             {
@@ -1585,7 +1585,7 @@ namespace Galmevo.SPTunnels.Classes
         /// <param name="numHoles">number of holes</param>
         protected void AddHolesAlongCircle(object holeData, CircleClass circle, Int32 numHoles, double startAngle, frmAddHolesToLines.CircleAngleMode circleAngleMode)
         {
-            int num = 0;
+            int holesAdded = 0;
             UndoManager.BeginTransaction(strResources.stAddHolesToCircle);
             BaseHole hole;
 
@@ -1616,13 +1616,13 @@ namespace Galmevo.SPTunnels.Classes
                 hole.InvalidateDisplay();
                 angle += (Math.PI * 2) / numHoles;
 
-                num++;
+                holesAdded++;
             }
-            if (num > 0)
+            if (holesAdded > 0)
             {
                 UndoManager.CommitTransaction();
                 LayerManager.LayerByID((int)StandardLayerID.Holes).Visible = true;
-                DevExpress.XtraEditors.XtraMessageBox.Show(string.Format(strResources.stHolesAdded, num));
+                DevExpress.XtraEditors.XtraMessageBox.Show(string.Format(strResources.stHolesAdded, holesAdded));
                 RefreshViews();
             }
             else
@@ -1799,7 +1799,7 @@ namespace Galmevo.SPTunnels.Classes
         /// </summary>
         public void AddHolesAlongSelectedLines(object holeData, double spacing)
         {
-            int num = 0;
+            int holesAdded = 0;
 
             // Add holes along selected lines as desired
             UndoManager.BeginTransaction(strResources.stAddAlongLine);
@@ -1842,7 +1842,7 @@ namespace Galmevo.SPTunnels.Classes
                     UndoManager.MarkForAddUndo(hole);
                     hole.Invalidate(UndoOperation.UndoOperationType.Add);
                     hole.Selected = true;
-                    num++;
+                    holesAdded++;
 
                     // Work through the rest of the line
                     double tDone = 0;
@@ -1882,7 +1882,7 @@ namespace Galmevo.SPTunnels.Classes
                             UndoManager.MarkForAddUndo(hole);
                             hole.Invalidate(UndoOperation.UndoOperationType.Add);
                             hole.Selected = true;
-                            num++;
+                            holesAdded++;
 
                             lastHoleP.AssignData(sP);
                         }
@@ -1890,11 +1890,11 @@ namespace Galmevo.SPTunnels.Classes
                     }
                 }
             }
-            if (num > 0)
+            if (holesAdded > 0)
             {
                 UndoManager.CommitTransaction();
                 LayerManager.LayerByID((int)StandardLayerID.Holes).Visible = true;
-                DevExpress.XtraEditors.XtraMessageBox.Show(string.Format(strResources.stHolesAdded, num));
+                DevExpress.XtraEditors.XtraMessageBox.Show(string.Format(strResources.stHolesAdded, holesAdded));
             }
             else
             {
@@ -1912,7 +1912,7 @@ namespace Galmevo.SPTunnels.Classes
             if (!GetHoleDesignData(out holeData))
                 return;
             (holeData as SPTHoleDesignData).DrillMethod = DrillingMethodType.Rotary;
-            int num = 0;
+            int holesAdded = 0;
             PolarVector holeVector;
 
             UndoManager.BeginTransaction(strResources.stDrillHolesAlignedWithLines);
@@ -1983,14 +1983,14 @@ namespace Galmevo.SPTunnels.Classes
                 hole.InvalidateDisplay();
                 hole.Invalidate(UndoOperation.UndoOperationType.Add);
                 hole.Selected = true;
-                num++;
+                holesAdded++;
             }
-            if (num > 0)
+            if (holesAdded > 0)
             {
 
                 UndoManager.CommitTransaction();
                 LayerManager.LayerByID((int)StandardLayerID.Holes).Visible = true;
-                DevExpress.XtraEditors.XtraMessageBox.Show(string.Format(strResources.stHolesAdded, num));
+                DevExpress.XtraEditors.XtraMessageBox.Show(string.Format(strResources.stHolesAdded, holesAdded));
             }
             else
             {

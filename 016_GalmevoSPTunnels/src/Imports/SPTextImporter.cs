@@ -999,10 +999,10 @@ namespace Galmevo.SPTunnels.Imports
 
             if (_Parser.Format.HasField(strResources.stExportWetDry))
             {
-                var text2 = _Parser.Cell(row, strResources.stExportWetDry);
+                var wetDryText = _Parser.Cell(row, strResources.stExportWetDry);
                 // "true" is taken as dry, and "false" or "wet" as not dry. A not-dry hole becomes
                 // hybrid when a water measurement column is mapped, even if that cell is empty.
-                var val = (bool.TryParse(text2, out var parsed) && parsed) || string.Equals(text2, "dry", StringComparison.OrdinalIgnoreCase);
+                var val = (bool.TryParse(wetDryText, out var parsed) && parsed) || string.Equals(wetDryText, "dry", StringComparison.OrdinalIgnoreCase);
                 if (val)
                 {
                     hole.SetWetStateWithHistory(WetStateType.NoWater, dateOfMeasurement);
@@ -1045,11 +1045,11 @@ namespace Galmevo.SPTunnels.Imports
             
             if (_Parser.Format.HasField(strResources.stExportSpecificEnergy))
             {
-                var text2 = _Parser.Cell(row, strResources.stExportSpecificEnergy);
+                var energyText = _Parser.Cell(row, strResources.stExportSpecificEnergy);
 
                 // An empty cell clears the specific energy instead of setting it to 0.
-                hole.SpecificEnergy = !string.IsNullOrEmpty(text2)
-                    ? (double?)UnitsMgr.ConvertExternal(LocalParse(text2), UnitType.EnergyFactor)
+                hole.SpecificEnergy = !string.IsNullOrEmpty(energyText)
+                    ? (double?)UnitsMgr.ConvertExternal(LocalParse(energyText), UnitType.EnergyFactor)
                     : null;
             }
 

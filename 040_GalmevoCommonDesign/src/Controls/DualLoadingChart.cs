@@ -782,52 +782,52 @@ namespace Galmevo.CommonDesign.Controls
                             // Limits use sentinels: -1 means no limit, -2 the deck length itself,
                             // -3 the deck length less (min) or plus (max) a percentage. Example:
                             // length 4, MinLimitPC 25 gives a minimum of 3.
-                            double f1 = UnitsMgr.Convert(deck.MinLimit, UnitType.Length);
+                            double minLimit = UnitsMgr.Convert(deck.MinLimit, UnitType.Length);
                             if (deck.MinLimit == -2)
-                                f1 = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                                minLimit = UnitsMgr.Convert(deck.Length, UnitType.Length);
                             else if (deck.MinLimit == -3)
-                                f1 = UnitsMgr.Convert(deck.Length * (1.0 - deck.MinLimitPC / 100), UnitType.Length);
+                                minLimit = UnitsMgr.Convert(deck.Length * (1.0 - deck.MinLimitPC / 100), UnitType.Length);
                             else if (deck.MinLimit == -1)
-                                f1 = -1;
-                            string text1 = f1.ToString("F1");
+                                minLimit = -1;
+                            string minText = minLimit.ToString("F1");
                             // Plan loadings show a sentinel limit as its rule ("D", "D-25%")
                             // rather than the computed number; actual loadings show the number.
                             if (loading.LoadingType == HoleLoadingType.Design)
                             {
                                 if (deck.MinLimit == -2)
-                                    text1 = "D";
+                                    minText = "D";
                                 else if (deck.MinLimit == -3)
-                                    text1 = "D-" + deck.MinLimitPC.ToString("F0") + "%";
+                                    minText = "D-" + deck.MinLimitPC.ToString("F0") + "%";
                                 else if (deck.MinLimit == -1)
-                                    text1 = "";
+                                    minText = "";
                             }
 
-                            double f2 = UnitsMgr.Convert(deck.MaxLimit, UnitType.Length);
+                            double maxLimit = UnitsMgr.Convert(deck.MaxLimit, UnitType.Length);
                             if (deck.MaxLimit == -2)
-                                f2 = UnitsMgr.Convert(deck.Length, UnitType.Length);
+                                maxLimit = UnitsMgr.Convert(deck.Length, UnitType.Length);
                             else if (deck.MaxLimit == -3)
-                                f2 = UnitsMgr.Convert(deck.Length * (1.0 + deck.MaxLimitPC / 100), UnitType.Length);
+                                maxLimit = UnitsMgr.Convert(deck.Length * (1.0 + deck.MaxLimitPC / 100), UnitType.Length);
                             else if (deck.MaxLimit == -1)
-                                f2 = -1;
-                            string text2 = f2.ToString("F1");
+                                maxLimit = -1;
+                            string maxText = maxLimit.ToString("F1");
                             if (loading.LoadingType == HoleLoadingType.Design)
                             {
                                 if (deck.MaxLimit == -2)
-                                    text2 = "D";
+                                    maxText = "D";
                                 else if (deck.MaxLimit == -3)
-                                    text2 = "D+" + deck.MaxLimitPC.ToString("F0") + "%";
+                                    maxText = "D+" + deck.MaxLimitPC.ToString("F0") + "%";
                                 else if (deck.MaxLimit == -1)
-                                    text2 = "";
+                                    maxText = "";
                             }
 
                             // A limit set to -1 becomes -1 after the sentinel mapping and is left
                             // out of the text; if both are -1 the third line stays empty.
-                            if ((f1 >= 0) && (f2 >= 0))
-                                _StrDeckDescrip[2] = string.Format("(Min{0} Max{1})", text1, text2);
-                            else if (f1 >= 0)
-                                _StrDeckDescrip[2] = string.Format("(Min{0})", text1);
-                            else if (f2 >= 0)
-                                _StrDeckDescrip[2] = string.Format("(Max{0})", text2);
+                            if ((minLimit >= 0) && (maxLimit >= 0))
+                                _StrDeckDescrip[2] = string.Format("(Min{0} Max{1})", minText, maxText);
+                            else if (minLimit >= 0)
+                                _StrDeckDescrip[2] = string.Format("(Min{0})", minText);
+                            else if (maxLimit >= 0)
+                                _StrDeckDescrip[2] = string.Format("(Max{0})", maxText);
 
                             if (deck.AutoLimit)
                                 _StrDeckDescrip[2] += "*";

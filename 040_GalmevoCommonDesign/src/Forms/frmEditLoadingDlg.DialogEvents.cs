@@ -90,7 +90,7 @@ namespace Galmevo.CommonDesign.Forms {
         /// </summary>
         private void gridISView_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e) {
             if (gridISView.FocusedColumn == colDelay && (double)gridISView.FocusedValue < 0.0) {
-                gridISView.SetRowCellValue(gridISView.FocusedRowHandle, colDelay, (double)0.0);
+                gridISView.SetRowCellValue(gridISView.FocusedRowHandle, colDelay, 0.0);
             }
             // don't allow to edit the number of the last init point (don't allow it to be moved)
             if (gridISView.FocusedRowHandle != int.MinValue) {
@@ -274,7 +274,7 @@ namespace Galmevo.CommonDesign.Forms {
                 double dVal;
                 // Only a number above SMALL_DIFF and below 1000, in the displayed minor length
                 // unit, is accepted; it is converted to internal units before being stored.
-                if (double.TryParse(strVal, out dVal) && dVal > CDDefinitions.SMALL_DIFF && dVal < (double)1000.0) {
+                if (double.TryParse(strVal, out dVal) && dVal > CDDefinitions.SMALL_DIFF && dVal < 1000.0) {
                     _Loading.Diameter = UnitsMgr.ConvertExternal(dVal, UnitType.Diameter);
                     gridExpl.RefreshDataSource();
                     loadingChart1.Refresh();

@@ -535,8 +535,8 @@ namespace Galmevo.CommonDesign.Forms
 		private void btnNewRule_Click(object sender, EventArgs e)
 		{
 			HoleLoadingRule holeLoadingRule = this._LoadingRules.AddRule();
-			bool flag = false;
-			if (this._SelectedRule > -1 && frmConfirmNewLoadingRuleDlg.Execute(this, out flag))
+			bool belowSelected = false;
+			if (this._SelectedRule > -1 && frmConfirmNewLoadingRuleDlg.Execute(this, out belowSelected))
 			{
 				holeLoadingRule.AssignData(this._LoadingRules.Rules[this._SelectedRule], UndoManager.AssignDataType.Undo);
 				holeLoadingRule.Description = string.Format(StrResources.stCopyOfItem, this._LoadingRules.Rules[this._SelectedRule].Description);
@@ -546,17 +546,17 @@ namespace Galmevo.CommonDesign.Forms
 				// Default names are tried in the order base, "base 2", "base 3", and so on,
 				// compared case-insensitively, so a new rule never collides with an existing name.
 				string name = StrResources.stNewRuleDescrirption;
-				int num = 2;
+				int nameNumber = 2;
 				while (Enumerable.Any<HoleLoadingRule>(this._LoadingRules.Rules, (HoleLoadingRule x) => string.Equals(x.Description, name, StringComparison.OrdinalIgnoreCase)))
 				{
-					name = string.Format("{0} {1}", StrResources.stNewRuleDescrirption, num++);
+					name = string.Format("{0} {1}", StrResources.stNewRuleDescrirption, nameNumber++);
 				}
 				holeLoadingRule.Description = name;
 			}
-			// When flag is set, the appended rule is moved to just after the selected rule. Rule
+			// When belowSelected is set, the appended rule is moved to just after the selected rule. Rule
 			// order matters for the legacy rules. If the selection is already the last rule, the
 			// rule stays where it is.
-			if (flag && this._SelectedRule != this._LoadingRules.Rules.Count - 1)
+			if (belowSelected && this._SelectedRule != this._LoadingRules.Rules.Count - 1)
 			{
 				this._LoadingRules.Rules.RemoveAt(this._LoadingRules.Rules.Count - 1);
 				this._LoadingRules.Rules.Insert(this._SelectedRule + 1, holeLoadingRule);
@@ -646,29 +646,29 @@ namespace Galmevo.CommonDesign.Forms
 				return;
 			}
 			int dataSourceRowIndex = this.gridViewLoadingRules.GetDataSourceRowIndex(this.gridViewLoadingRules.FocusedRowHandle);
-			int num = 0;
+			int options = 0;
 			if (SPFeatures.AdvLoadingRules)
 			{
-				num |= 256;
+				options |= 256;
 			}
 			if (SPFeatures.UseMWD)
 			{
-				num |= 512;
+				options |= 512;
 			}
 			if (SPFeatures.UseHorizons)
 			{
-				num = (num | 2 | 128 | 256);
+				options = (options | 2 | 128 | 256);
 			}
 			if (SPFeatures.UseBML)
 			{
-				num |= 1024;
+				options |= 1024;
 			}
 			if (this._ReadOnly)
 			{
-				num |= 1;
+				options |= 1;
 			}
 			MwdProfileAlternative mwdProfileAlternative;
-			if (frmEditExplLoadingDlg.Execute(this, this._LoadingRules.Rules[dataSourceRowIndex].Loading, num, (List<BaseEntity>)null, out mwdProfileAlternative, this._LoadingRules.Rules[dataSourceRowIndex].Description, (IBlastHoleData)null, false, this._LoadingRules.Rules[dataSourceRowIndex].ProfileLoading, this._LoadingRules.ProfileAlternatives))
+			if (frmEditExplLoadingDlg.Execute(this, this._LoadingRules.Rules[dataSourceRowIndex].Loading, options, (List<BaseEntity>)null, out mwdProfileAlternative, this._LoadingRules.Rules[dataSourceRowIndex].Description, (IBlastHoleData)null, false, this._LoadingRules.Rules[dataSourceRowIndex].ProfileLoading, this._LoadingRules.ProfileAlternatives))
 			{
 				// The MWD profile loading returned by the editor is kept only while profile
 				// alternatives exist. Otherwise the rule's profile link is cleared.
@@ -949,12 +949,12 @@ namespace Galmevo.CommonDesign.Forms
 				}
 				else
 				{
-					int num = 0;
-					if (!frmEditRulesTypeDlg.Execute(this, ref num))
+					int rulesType = 0;
+					if (!frmEditRulesTypeDlg.Execute(this, ref rulesType))
 					{
 						return;
 					}
-					NewRule.RulesType = num;
+					NewRule.RulesType = rulesType;
 					if (NewRule.RulesType == InitiationRules.RULE_TYPE_DRX)
 					{
 						// The DRX type is still accepted when no WebGen blaster is configured. The
@@ -1181,7 +1181,7 @@ namespace Galmevo.CommonDesign.Forms
 		}
 
 		/// <summary>
-		/// frmSwapProducts sets flag when the swap should apply to every rule. It is passed on as
+		/// frmSwapProducts sets allRules when the swap should apply to every rule. It is passed on as
 		/// index -1. Otherwise only the focused rule is changed, or rule 0 when nothing is focused.
 		/// </summary>
 		private void btnSwap_Click(object sender, EventArgs e)
@@ -1193,10 +1193,10 @@ namespace Galmevo.CommonDesign.Forms
 			}
 			string productType;
 			string productTypeToSwap;
-			bool flag;
-			if (Galmevo.RMLibrary.Forms.frmSwapProducts.Execute(this, BlastContext.Context.PickLists, out productType, out productTypeToSwap, out flag, -1, this._WebGenType))
+			bool allRules;
+			if (Galmevo.RMLibrary.Forms.frmSwapProducts.Execute(this, BlastContext.Context.PickLists, out productType, out productTypeToSwap, out allRules, -1, this._WebGenType))
 			{
-				if (flag)
+				if (allRules)
 				{
 					dataSourceRowIndex = -1;
 				}
@@ -1255,12 +1255,12 @@ namespace Galmevo.CommonDesign.Forms
 			int dataSourceRowIndex = this.gridViewInitRules.GetDataSourceRowIndex(this.gridViewInitRules.FocusedRowHandle);
 			string productType;
 			string productTypeToSwap;
-			bool flag;
+			bool allRules;
 			// The swap list is filtered by the focused rule's RulesType, unlike the loading swaps,
 			// which pass -1.
-			if (Galmevo.RMLibrary.Forms.frmSwapProducts.Execute(this, BlastContext.Context.PickLists, out productType, out productTypeToSwap, out flag, this._LoadingRules.InitiationRules.InitRules[dataSourceRowIndex].RulesType, this._WebGenType))
+			if (Galmevo.RMLibrary.Forms.frmSwapProducts.Execute(this, BlastContext.Context.PickLists, out productType, out productTypeToSwap, out allRules, this._LoadingRules.InitiationRules.InitRules[dataSourceRowIndex].RulesType, this._WebGenType))
 			{
-				if (flag)
+				if (allRules)
 				{
 					dataSourceRowIndex = -1;
 				}
@@ -1454,33 +1454,33 @@ namespace Galmevo.CommonDesign.Forms
 		/// </summary>
 		private void btnSwapGUIProducts_Click(object sender, EventArgs e)
 		{
-			int num = 0;
+			int ruleIndex = 0;
 			bool strataRule = false;
 			if (this.xtraTabControl1.SelectedTabPageIndex == 1)
 			{
 				if (this.gridViewGUIRules.FocusedRowHandle != -2147483648)
 				{
-					num = this.gridViewGUIRules.GetDataSourceRowIndex(this.gridViewGUIRules.FocusedRowHandle);
+					ruleIndex = this.gridViewGUIRules.GetDataSourceRowIndex(this.gridViewGUIRules.FocusedRowHandle);
 				}
 			}
 			else
 			{
 				if (this.gridViewStrataRules.FocusedRowHandle != -2147483648)
 				{
-					num = this.gridViewStrataRules.GetDataSourceRowIndex(this.gridViewStrataRules.FocusedRowHandle);
+					ruleIndex = this.gridViewStrataRules.GetDataSourceRowIndex(this.gridViewStrataRules.FocusedRowHandle);
 				}
 				strataRule = true;
 			}
 			string productType;
 			string productTypeToSwap;
-			bool flag;
-			if (Galmevo.RMLibrary.Forms.frmSwapProducts.Execute(this, BlastContext.Context.PickLists, out productType, out productTypeToSwap, out flag, -1, this._WebGenType))
+			bool allRules;
+			if (Galmevo.RMLibrary.Forms.frmSwapProducts.Execute(this, BlastContext.Context.PickLists, out productType, out productTypeToSwap, out allRules, -1, this._WebGenType))
 			{
-				if (flag)
+				if (allRules)
 				{
-					num = -1;
+					ruleIndex = -1;
 				}
-				this._LoadingRules.LoadingRules.SwapProducts(productType, productTypeToSwap, num, strataRule);
+				this._LoadingRules.LoadingRules.SwapProducts(productType, productTypeToSwap, ruleIndex, strataRule);
 				this._Updated = true;
 			}
 			if (this.gridViewGUIRules.FocusedRowHandle != -2147483648)
@@ -1627,20 +1627,20 @@ namespace Galmevo.CommonDesign.Forms
 		/// </summary>
 		private void btnMaxDepth_Click(object sender, EventArgs e)
 		{
-			double num = 50.0;
+			double maxDepth = 50.0;
 			if (this._LoadingRules.LoadingRules.Rules.Count > 0)
 			{
-				num = this._LoadingRules.LoadingRules.Rules[0].GetLoadingExample().Length;
+				maxDepth = this._LoadingRules.LoadingRules.Rules[0].GetLoadingExample().Length;
 			}
-			if (frmDoubleInput.Execute(this, "Max hole depth", "HOLE_LENGTH", ref num))
+			if (frmDoubleInput.Execute(this, "Max hole depth", "HOLE_LENGTH", ref maxDepth))
 			{
-				num = QuateLio.UnitsMgr.ConvertExternal(num, QuateLio.UnitType.Length);
-				if (num <= 0.0 || num > 500.0)
+				maxDepth = QuateLio.UnitsMgr.ConvertExternal(maxDepth, QuateLio.UnitType.Length);
+				if (maxDepth <= 0.0 || maxDepth > 500.0)
 				{
 					XtraMessageBox.Show(this, StrResources.stInvalidDepthRange, StrResources.stInvalidDepth);
 					return;
 				}
-				this._LoadingRules.LoadingRules.SetMaxDepth(num);
+				this._LoadingRules.LoadingRules.SetMaxDepth(maxDepth);
 				this._Updated = true;
 				this.gridGUIRules.DataSource = this._LoadingRules.LoadingRules.Rules;
 				this.gridGUIRules.RefreshDataSource();

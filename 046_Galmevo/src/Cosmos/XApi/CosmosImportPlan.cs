@@ -122,7 +122,7 @@ public class CosmosImportPlan
             result.HolesImported = new NotifyHolesImported();
             // Only named plan holes take part in matching, adding and removal. If the plan has no
             // named holes, no holes are deleted, even with RemoveHoles.All.
-            if (plan?.Holes?.Where((Hole x) => x?.Name != null) is { } source3 && source3.Any())
+            if (plan?.Holes?.Where((Hole x) => x?.Name != null) is { } namedPlanHoles && namedPlanHoles.Any())
             {
                 // Existing holes grouped by HoleID, compared case-insensitively. A name can map to
                 // several local holes; name matching uses only the first, but removal deletes them
@@ -132,15 +132,15 @@ public class CosmosImportPlan
                 result.HolesImported.HolesMissingCollarZDraped = 0;
                 result.HolesImported.HolesMissingCollarZPlane = 0;
                 result.HolesImported.HolesMissingCollarZNoElevation = 0;
-                foreach (Hole cosHole in source3)
+                foreach (Hole cosHole in namedPlanHoles)
                 {
                     // Taken once per plan hole, so the design and adjusted-design loading of a new
                     // hole get the same DesignTime.
                     DateTime now = DateTime.Now;
-                    string value = "BIQUSR";
-                    bool flag3 = false;
-                    bool flag4 = false;
-                    bool flag5 = false;
+                    string remoteClientName = "BIQUSR";
+                    bool holeAdded = false;
+                    bool holeChanged = false;
+                    bool alreadyInvalid = false;
                     bool HasHoleMeasurements()
                     {
                         return holeMeasurements?.Measurements?.Any((HoleMeasurement x) => x.HoleName == cosHole.Name) ?? false;
@@ -176,9 +176,9 @@ public class CosmosImportPlan
                     SPHole spHole = Blast.NodesOfType<SPHole>(selectedOnly: false).FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.Id);
                     if (spHole == null)
                     {
-                        if (spHoles.TryGetValue(cosHole.Name, out var value2))
+                        if (spHoles.TryGetValue(cosHole.Name, out var sameNamedHoles))
                         {
-                            spHole = value2.First();
+                            spHole = sameNamedHoles.First();
                         }
                         if (spHole?.CosmosGuid != null && spHole.CosmosGuid != cosHole.Id)
                         {
@@ -193,7 +193,7 @@ public class CosmosImportPlan
                         // Records whether the hole was already invalid before this import. Line
                         // 822 then does not count an already-broken hole as one this import made
                         // invalid.
-                        flag5 = !((BaseEntity)spHole).Verify(new List<string>());
+                        alreadyInvalid = !((BaseEntity)spHole).Verify(new List<string>());
                         Blast.UndoManager.MarkForEditUndo(spHole);
                         spHole.CosmosGuid = cosHole.Id;
                         spHole.SaveIkonProperties();
@@ -203,12 +203,12 @@ public class CosmosImportPlan
                         if (overwriteShotplusHoleType && !string.IsNullOrEmpty(cosHole.HoleType) && spHoleTypes.ContainsKey(cosHole.HoleType) && spHole.HoleType != spHoleTypes[cosHole.HoleType])
                         {
                             spHole.HoleType = spHoleTypes[cosHole.HoleType];
-                            flag4 = true;
+                            holeChanged = true;
                         }
                         if (overwriteShotplusMaterialType && !string.IsNullOrEmpty(cosHole.MaterialType) && spMaterialTypes.ContainsKey(cosHole.MaterialType) && spHole.MaterialType != spMaterialTypes[cosHole.MaterialType])
                         {
                             spHole.MaterialType = spMaterialTypes[cosHole.MaterialType];
-                            flag4 = true;
+                            holeChanged = true;
                         }
                         // Blocks rule reapplication while the import edits the hole. The flag is
                         // cleared for this hole at line 759 and for every hole after the loop,
@@ -216,19 +216,19 @@ public class CosmosImportPlan
                         spHole._CosmosPreventReapplyRules = spHole.CosmosDisableChangeDesignRules || spHole.Loading.IsInvalidCosmosRule();
                         if (cosHole.DrillActual != null)
                         {
-                            bool flag6 = false;
+                            bool drillDataChanged = false;
                             // Drilled values change only when they differ from the current value
                             // by more than 0.1 after unit conversion, so a re-import of the same
                             // data does not mark the hole modified.
                             if (cosHole.DrillActual.Angle.HasValue && (!spHole.DrilledAngle.HasValue || Math.Abs(spHole.DrilledAngle.Value - UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Angle.Value, UnitType.Angle)) > 0.1))
                             {
                                 spHole.DrilledAngle = UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Angle.Value, UnitType.Angle);
-                                flag6 = true;
+                                drillDataChanged = true;
                             }
                             if (cosHole.DrillActual.Bearing.HasValue && (!spHole.DrilledBearing.HasValue || Math.Abs(spHole.DrilledBearing.Value - UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Bearing.Value, UnitType.Angle)) > 0.1))
                             {
                                 spHole.DrilledBearing = UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Bearing.Value, UnitType.Angle);
-                                flag6 = true;
+                                drillDataChanged = true;
                             }
                             if (cosHole.DrillActual.Collar != null && (spHole.DrilledCoords == null || T3DVector.Distance3D(cosHole.DrillActual.Collar.ToT3DVector(), spHole.DrilledCoords) > 0.1))
                             {
@@ -240,32 +240,32 @@ public class CosmosImportPlan
                                 {
                                     ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_STRATA_SURF);
                                 }
-                                flag6 = true;
+                                drillDataChanged = true;
                             }
                             if (cosHole.DrillActual.Diameter.HasValue && (!spHole.DrilledDiameter.HasValue || Math.Abs(spHole.DrilledDiameter.Value - cosHole.DrillActual.DiameterMM()) > 0.1))
                             {
                                 spHole.DrilledDiameter = cosHole.DrillActual.DiameterMM();
-                                flag6 = true;
+                                drillDataChanged = true;
                             }
                             // DrilledLength is not nullable on the plan side, so a DrillActual
                             // always provides a length to compare.
                             if (!spHole.DrilledLength.HasValue || Math.Abs(spHole.DrilledLength.Value - (double)cosHole.DrillActual.Length) > 0.1)
                             {
                                 spHole.DrilledLength = (double)cosHole.DrillActual.Length;
-                                flag6 = true;
+                                drillDataChanged = true;
                             }
                             // Penetration rate is written whenever present, without any change
                             // test, so it always marks the hole modified.
                             if (cosHole.DrillActual.AveragePenetrationRate.HasValue)
                             {
                                 spHole.PenetrationRate = (double)cosHole.DrillActual.AveragePenetrationRate.Value;
-                                flag6 = true;
+                                drillDataChanged = true;
                             }
-                            if (flag6)
+                            if (drillDataChanged)
                             {
                                 spHole.DrillDataUtc = DateTime.UtcNow;
                                 spHole.UpdateBestAvailableData(withUpdate: false, alwaysUpdate: false);
-                                flag4 = true;
+                                holeChanged = true;
                             }
                         }
                         // Redrill links resolve only against holes already in the blast. A parent
@@ -341,9 +341,7 @@ public class CosmosImportPlan
                             Bearing = UnitsMgr.ConvertExternal(Convert.ToDouble(cosHole.Design?.Bearing ?? cosHole.AdjustedDesign?.Bearing ?? 0m), UnitType.Angle),
                             Length = (double)(cosHole.Design?.Length ?? cosHole.AdjustedDesign?.Length ?? cosHole.DrillActual?.Length ?? cosHole.Actual?.Length ?? 0m)
                         };
-                        HoleDesignData holeDesignData2 = holeDesignData;
-                        holeDesignData2.HoleType = Blast.SPDesignData.HoleDefaults.PrimaryHoleType;
-                        HoleDesignData holeDesignData3 = holeDesignData2;
+                        holeDesignData.HoleType = Blast.SPDesignData.HoleDefaults.PrimaryHoleType;
                         if (!string.IsNullOrEmpty(cosHole.HoleType))
                         {
                             // New holes trim the type name before the lookup. The overwrite path
@@ -351,7 +349,7 @@ public class CosmosImportPlan
                             // primary hole type.
                             if (spHoleTypes.ContainsKey(cosHole.HoleType.Trim()))
                             {
-                                holeDesignData3.HoleType = spHoleTypes[cosHole.HoleType.Trim()];
+                                holeDesignData.HoleType = spHoleTypes[cosHole.HoleType.Trim()];
                             }
                         }
                         else
@@ -364,7 +362,7 @@ public class CosmosImportPlan
                         {
                             if (spMaterialTypes.ContainsKey(cosHole.MaterialType.Trim()))
                             {
-                                holeDesignData3.MaterialType = spMaterialTypes[cosHole.MaterialType.Trim()];
+                                holeDesignData.MaterialType = spMaterialTypes[cosHole.MaterialType.Trim()];
                             }
                         }
                         else
@@ -377,7 +375,7 @@ public class CosmosImportPlan
                         {
                             continue;
                         }
-                        spHole = SPHole.AddHole(Blast, collarPosition, holeDesignData3, Guid.NewGuid(), false);
+                        spHole = SPHole.AddHole(Blast, collarPosition, holeDesignData, Guid.NewGuid(), false);
                         // Cleared here and set again only if the plan carries GradeZ.
                         spHole.DesignGradeRL = null;
                         spHole.HoleID = cosHole.Name;
@@ -430,10 +428,10 @@ public class CosmosImportPlan
                         if (cosHole.GradeZ.HasValue)
                         {
                             spHole.DesignGradeRL = (double)cosHole.GradeZ.Value;
-                            double result2 = ((BasePoint)spHole).Coords.Z - (double)cosHole.GradeZ.Value;
-                            if (result2 > 0.0 && result2 < 100.0)
+                            double heightAboveGrade = ((BasePoint)spHole).Coords.Z - (double)cosHole.GradeZ.Value;
+                            if (heightAboveGrade > 0.0 && heightAboveGrade < 100.0)
                             {
-                                spHole.DesignSubDrill = -result2 / Math.Cos(spHole.Angle) + spHole.Length;
+                                spHole.DesignSubDrill = -heightAboveGrade / Math.Cos(spHole.Angle) + spHole.Length;
                             }
                         }
                         // The design snapshot is taken before any drilled or actual data is
@@ -442,16 +440,16 @@ public class CosmosImportPlan
                         spHole.UpdateBestAvailableData(withUpdate: true, alwaysUpdate: false);
                         if (cosHole.DrillActual != null)
                         {
-                            bool flag7 = false;
+                            bool drillDataChanged = false;
                             if (cosHole.DrillActual.Angle.HasValue && (!spHole.DrilledAngle.HasValue || Math.Abs(spHole.DrilledAngle.Value - UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Angle.Value, UnitType.Angle)) > 0.1))
                             {
                                 spHole.DrilledAngle = UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Angle.Value, UnitType.Angle);
-                                flag7 = true;
+                                drillDataChanged = true;
                             }
                             if (cosHole.DrillActual.Bearing.HasValue && (!spHole.DrilledBearing.HasValue || Math.Abs(spHole.DrilledBearing.Value - UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Bearing.Value, UnitType.Angle)) > 0.1))
                             {
                                 spHole.DrilledBearing = UnitsMgr.ConvertExternal((double)cosHole.DrillActual.Bearing.Value, UnitType.Angle);
-                                flag7 = true;
+                                drillDataChanged = true;
                             }
                             if (cosHole.DrillActual.Collar != null && (spHole.DrilledCoords == null || T3DVector.Distance3D(cosHole.DrillActual.Collar.ToT3DVector(), spHole.DrilledCoords) > 0.1))
                             {
@@ -461,24 +459,24 @@ public class CosmosImportPlan
                                 {
                                     ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_STRATA_SURF);
                                 }
-                                flag7 = true;
+                                drillDataChanged = true;
                             }
                             if (cosHole.DrillActual.Diameter.HasValue && (!spHole.DrilledDiameter.HasValue || Math.Abs(spHole.DrilledDiameter.Value - cosHole.DrillActual.DiameterMM()) > 0.1))
                             {
                                 spHole.DrilledDiameter = cosHole.DrillActual.DiameterMM();
-                                flag7 = true;
+                                drillDataChanged = true;
                             }
                             if (!spHole.DrilledLength.HasValue || Math.Abs(spHole.DrilledLength.Value - (double)cosHole.DrillActual.Length) > 0.1)
                             {
                                 spHole.DrilledLength = (double)cosHole.DrillActual.Length;
-                                flag7 = true;
+                                drillDataChanged = true;
                             }
                             if (cosHole.DrillActual.AveragePenetrationRate.HasValue)
                             {
                                 spHole.PenetrationRate = (double)cosHole.DrillActual.AveragePenetrationRate.Value;
-                                flag7 = true;
+                                drillDataChanged = true;
                             }
-                            if (flag7)
+                            if (drillDataChanged)
                             {
                                 spHole.DrillDataUtc = DateTime.UtcNow;
                                 spHole.UpdateBestAvailableData(withUpdate: false, alwaysUpdate: false);
@@ -508,11 +506,11 @@ public class CosmosImportPlan
                         {
                             spHole.MakeSnapshot(HoleUpdateSource.Cosmos, null, null, null, true);
                         }
-                        // flag3 marks a hole added by this import. It suppresses the update
+                        // holeAdded marks a hole added by this import. It suppresses the update
                         // snapshot, the modified count and the rule reapplication for manual
-                        // loading. flag4 marks a change.
-                        flag3 = true;
-                        flag4 = true;
+                        // loading. holeChanged marks a change.
+                        holeAdded = true;
+                        holeChanged = true;
                         result.HolesImported.HolesAdded++;
                         if (cosHole.Design?.Decks?.Count > 0 || cosHole.AdjustedDesign?.Decks?.Count > 0)
                         {
@@ -525,15 +523,15 @@ public class CosmosImportPlan
                             result.HolesImported.HolesAddedWithNoLocation++;
                         }
                         // A hole with no design, no adjusted design and no actual diameter is
-                        // counted invalid here. flag5 then stops it from being counted a second
+                        // counted invalid here. alreadyInvalid then stops it from being counted a second
                         // time at line 822.
                         if (cosHole.Design == null && cosHole.AdjustedDesign == null && (cosHole.Actual == null || !cosHole.Actual.Diameter.HasValue))
                         {
                             result.HolesImported.HolesGivenInvalidPropertyValues++;
-                            flag5 = true;
+                            alreadyInvalid = true;
                         }
                     }
-                    bool flag8 = false;
+                    bool initiatorsAdded = false;
                     if (importActualsWherePresent && cosHole.Actual != null)
                     {
                         // Water placement is reset before reading actuals. Holes marked not
@@ -551,14 +549,14 @@ public class CosmosImportPlan
                             intercepts[0] = (double)cosHole.Actual.DepthToFirstIntercept.Value;
                             if (spHole.ImportIntercepts(intercepts, ref didCalculate, ref outIsJoint))
                             {
-                                flag4 = true;
+                                holeChanged = true;
                                 recalculateMissingStrata = true;
                             }
                         }
                         if (cosHole.Actual?.Comment != null && spHole.LoadingComment != cosHole.Actual.Comment)
                         {
                             spHole.LoadingComment = cosHole.Actual.Comment;
-                            flag4 = true;
+                            holeChanged = true;
                         }
                         if (cosHole.Actual.DiameterMM().HasValue)
                         {
@@ -594,7 +592,7 @@ public class CosmosImportPlan
                             {
                                 if (!spHole.DepthToWater.HasValue || Math.Abs(spHole.DepthToWater.Value - (double)cosHole.Actual.DepthToWater.Value) > 0.01)
                                 {
-                                    flag4 = true;
+                                    holeChanged = true;
                                 }
                                 spHole.EnterUpdatedMode(reapplyrules: false);
                                 spHole.DepthToWaterEx = (double)cosHole.Actual.DepthToWater.Value;
@@ -603,7 +601,7 @@ public class CosmosImportPlan
                             else if (spHole.DepthToWaterEx.HasValue)
                             {
                                 spHole.DepthToWaterEx = null;
-                                flag4 = true;
+                                holeChanged = true;
                             }
                             if (cosHole.Actual.DepthToWetSides.HasValue)
                             {
@@ -614,7 +612,7 @@ public class CosmosImportPlan
                                 // whenever DepthToWetSides is.
                                 if (!spHole.WetSides.HasValue || Math.Abs(Math.Min(Math.Max(0.0, spHole.Length - spHole.WetSides.Value), spHole.Length) - (double)cosHole.Actual.DepthToWetSides.Value) > 0.01)
                                 {
-                                    flag4 = true;
+                                    holeChanged = true;
                                 }
                                 spHole.EnterUpdatedMode(reapplyrules: false);
                                 spHole.WetSidesEx = (double)cosHole.Actual.LengthOfWetSides;
@@ -622,7 +620,7 @@ public class CosmosImportPlan
                             else if (spHole.WetSidesEx.HasValue)
                             {
                                 spHole.WetSidesEx = null;
-                                flag4 = true;
+                                holeChanged = true;
                             }
                             if (cosHole.Actual.Collar != null)
                             {
@@ -641,7 +639,7 @@ public class CosmosImportPlan
                                 spHole.EnterUpdatedMode(reapplyrules: false);
                                 spHole.MeasuredLength = (double)cosHole.Actual.Length.Value;
                                 spHole.ActualLoading.Length = (double)cosHole.Actual.Length.Value;
-                                flag4 = true;
+                                holeChanged = true;
                             }
                             else
                             {
@@ -649,14 +647,14 @@ public class CosmosImportPlan
                                 // the actual loading takes the hole's design length.
                                 spHole.ActualLoading.Length = spHole.Length;
                             }
-                            bool flag9 = false;
+                            bool firstDeckIsBackfill = false;
                             if (cosHole.Actual.Decks != null && cosHole.Actual.Decks.Any())
                             {
-                                // Actual decks replace the actual loading completely. num2 is the
+                                // Actual decks replace the actual loading completely. deckNumber is the
                                 // 1-based number of the next deck to fill, and the first deck
                                 // reuses the deck that EmptyHole leaves.
                                 spHole.EnterActualsMode();
-                                int num2 = 1;
+                                int deckNumber = 1;
                                 spHole.ActualLoading.EmptyHole();
                                 spHole.ActualLoading.Inconsistent = false;
                                 spHole.ActualLoading.Diameter = spHole.Diameter;
@@ -666,39 +664,39 @@ public class CosmosImportPlan
                                 spHole.ActualLoading.Length = loadedLength;
                                 // If the plan marks the first deck as backfill, that deck becomes
                                 // stemming and the backfill length rules below apply.
-                                flag9 = cosHole.Actual.Decks[0].IsBackfill;
-                                bool flag10 = false;
-                                double num3 = 0.0;
-                                foreach (DeckActual item2 in cosHole.Actual.Decks)
+                                firstDeckIsBackfill = cosHole.Actual.Decks[0].IsBackfill;
+                                bool holeFilledToCollar = false;
+                                double placedLength = 0.0;
+                                foreach (DeckActual deckActual in cosHole.Actual.Decks)
                                 {
                                     // A deck numbered 0 with no product, variant or measured
                                     // length is a placeholder. It creates no deck and cancels
                                     // backfill handling.
-                                    if (item2.Number == 0 && !item2.ProductId.HasValue && !item2.VariantId.HasValue && (!item2.Length.HasValue || item2.IsLengthInferred))
+                                    if (deckActual.Number == 0 && !deckActual.ProductId.HasValue && !deckActual.VariantId.HasValue && (!deckActual.Length.HasValue || deckActual.IsLengthInferred))
                                     {
-                                        flag9 = false;
+                                        firstDeckIsBackfill = false;
                                     }
                                     else
                                     {
                                         // Decks that were not loaded are skipped without advancing
-                                        // num2. If the first deck is not loaded, backfill handling
+                                        // deckNumber. If the first deck is not loaded, backfill handling
                                         // is cancelled.
-                                        if (item2.NotLoaded)
+                                        if (deckActual.NotLoaded)
                                         {
-                                            if (num2 == 1)
+                                            if (deckNumber == 1)
                                             {
-                                                flag9 = false;
+                                                firstDeckIsBackfill = false;
                                             }
                                             continue;
                                         }
                                         // Once a deck ends at horizon 0, the hole is full to the
                                         // collar and later plan decks are ignored.
-                                        if (!flag10)
+                                        if (!holeFilledToCollar)
                                         {
-                                            BaseResource product = GetProduct(item2?.ProductId, item2?.VariantId);
-                                            HoleLoadingDeck holeLoadingDeck = ((num2 == 1) ? spHole.ActualLoading.Decks[0] : spHole.ActualLoading.AddDeck(0, HoleDeckType.Standard));
+                                            BaseResource product = GetProduct(deckActual?.ProductId, deckActual?.VariantId);
+                                            HoleLoadingDeck holeLoadingDeck = ((deckNumber == 1) ? spHole.ActualLoading.Decks[0] : spHole.ActualLoading.AddDeck(0, HoleDeckType.Standard));
                                             holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.Horizon;
-                                            if (num2 == 1 && flag9)
+                                            if (deckNumber == 1 && firstDeckIsBackfill)
                                             {
                                                 holeLoadingDeck.DeckType = HoleDeckType.BackFill;
                                             }
@@ -706,118 +704,117 @@ public class CosmosImportPlan
                                             {
                                                 holeLoadingDeck.DeckType = HoleDeckType.Standard;
                                             }
-                                            double? num4;
-                                            if (flag9)
+                                            double? deckLength;
+                                            if (firstDeckIsBackfill)
                                             {
                                                 // Deck length precedence: a measured (not inferred)
                                                 // length, then loadedLength minus horizon minus the
                                                 // length already placed, then values derived from
                                                 // the adjusted design. The backfill branches read
                                                 // Design and AdjustedDesign without null checks.
-                                                if (item2.Length.HasValue && !item2.IsLengthInferred)
+                                                if (deckActual.Length.HasValue && !deckActual.IsLengthInferred)
                                                 {
-                                                    num4 = (double?)item2.Length;
+                                                    deckLength = (double?)deckActual.Length;
                                                 }
-                                                else if (item2.Horizon.HasValue)
+                                                else if (deckActual.Horizon.HasValue)
                                                 {
                                                     // Example: loadedLength 12, horizon 4 and 5 m
                                                     // already placed give a deck of 3 m.
-                                                    num4 = loadedLength - (double)item2.Horizon.Value - num3;
+                                                    deckLength = loadedLength - (double)deckActual.Horizon.Value - placedLength;
                                                 }
-                                                else if (num2 == 1)
+                                                else if (deckNumber == 1)
                                                 {
-                                                    num4 = (double)cosHole.Actual.Length.GetValueOrDefault() - (double)cosHole.Design.Length;
+                                                    deckLength = (double)cosHole.Actual.Length.GetValueOrDefault() - (double)cosHole.Design.Length;
                                                 }
-                                                else if (num2 == 2)
+                                                else if (deckNumber == 2)
                                                 {
-                                                    num4 = (double)cosHole.AdjustedDesign.Length - cosHole.AdjustedDesign.Horizon(num2 - 2);
+                                                    deckLength = (double)cosHole.AdjustedDesign.Length - cosHole.AdjustedDesign.Horizon(deckNumber - 2);
                                                 }
-                                                else if (num2 > cosHole.AdjustedDesign.Decks.Count)
+                                                else if (deckNumber > cosHole.AdjustedDesign.Decks.Count)
                                                 {
-                                                    num4 = cosHole.AdjustedDesign.Horizon(num2 - 3);
+                                                    deckLength = cosHole.AdjustedDesign.Horizon(deckNumber - 3);
                                                 }
                                                 else
                                                 {
-                                                    num4 = cosHole.AdjustedDesign.Horizon(num2 - 2) - cosHole.AdjustedDesign.Horizon(num2 - 1);
+                                                    deckLength = cosHole.AdjustedDesign.Horizon(deckNumber - 2) - cosHole.AdjustedDesign.Horizon(deckNumber - 1);
                                                 }
                                             }
-                                            else if (item2.Length.HasValue && !item2.IsLengthInferred)
+                                            else if (deckActual.Length.HasValue && !deckActual.IsLengthInferred)
                                             {
-                                                num4 = (double?)item2.Length;
+                                                deckLength = (double?)deckActual.Length;
                                             }
-                                            else if (item2.Horizon.HasValue)
+                                            else if (deckActual.Horizon.HasValue)
                                             {
-                                                double num7;
-                                                if (num2 == 1)
+                                                double lengthFromHorizon;
+                                                if (deckNumber == 1)
                                                 {
-                                                    num7 = loadedLength - (double)item2.Horizon.Value;
+                                                    lengthFromHorizon = loadedLength - (double)deckActual.Horizon.Value;
                                                 }
                                                 else
                                                 {
-                                                    num7 = loadedLength - (double)item2.Horizon.Value - num3;
+                                                    lengthFromHorizon = loadedLength - (double)deckActual.Horizon.Value - placedLength;
                                                 }
-                                                num4 = num7;
+                                                deckLength = lengthFromHorizon;
                                             }
                                             else
                                             {
-                                                double value3 = ((num2 == 1) ? ((double)cosHole.AdjustedDesign.Length - cosHole.AdjustedDesign.Horizon(num2)) : (cosHole.AdjustedDesign.Horizon(num2 - 1) - cosHole.AdjustedDesign.Horizon(num2)));
-                                                num4 = value3;
+                                                deckLength = ((deckNumber == 1) ? ((double)cosHole.AdjustedDesign.Length - cosHole.AdjustedDesign.Horizon(deckNumber)) : (cosHole.AdjustedDesign.Horizon(deckNumber - 1) - cosHole.AdjustedDesign.Horizon(deckNumber)));
                                             }
-                                            // Negative derived lengths become 0. num3 is the
+                                            // Negative derived lengths become 0. placedLength is the
                                             // running total of placed deck lengths, used by the
                                             // next horizon calculation.
-                                            holeLoadingDeck.Length = Math.Max(num4.GetValueOrDefault(), 0.0);
-                                            num3 += holeLoadingDeck.Length;
+                                            holeLoadingDeck.Length = Math.Max(deckLength.GetValueOrDefault(), 0.0);
+                                            placedLength += holeLoadingDeck.Length;
                                             if (product != null)
                                             {
                                                 // Weight and item count are recorded only when the
                                                 // product is known locally.
-                                                if (item2.Weight.HasValue)
+                                                if (deckActual.Weight.HasValue)
                                                 {
-                                                    holeLoadingDeck.Weight = (double)item2.Weight.Value;
+                                                    holeLoadingDeck.Weight = (double)deckActual.Weight.Value;
                                                     holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.Weight;
-                                                    flag4 = true;
+                                                    holeChanged = true;
                                                 }
-                                                if (item2.ItemCount.HasValue)
+                                                if (deckActual.ItemCount.HasValue)
                                                 {
-                                                    holeLoadingDeck.NItems = (double)item2.ItemCount.Value;
+                                                    holeLoadingDeck.NItems = (double)deckActual.ItemCount.Value;
                                                     holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.NItems;
-                                                    flag4 = true;
+                                                    holeChanged = true;
                                                 }
                                             }
-                                            if (item2.Horizon.HasValue)
+                                            if (deckActual.Horizon.HasValue)
                                             {
                                                 // Only a horizon that was measured is flagged as
                                                 // entered. An inferred horizon still marks the hole
                                                 // changed.
-                                                if (!item2.IsHorizonInferred)
+                                                if (!deckActual.IsHorizonInferred)
                                                 {
                                                     holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.Horizon;
                                                 }
-                                                flag4 = true;
+                                                holeChanged = true;
                                             }
                                             if (product != null)
                                             {
                                                 holeLoadingDeck.Explosive = product as ExplResource;
                                                 holeLoadingDeck.ActualsEnteredForProperties |= DeckProperties.NameExpl;
-                                                flag4 = true;
+                                                holeChanged = true;
                                             }
-                                            num2++;
-                                            if (item2.Horizon.HasValue)
+                                            deckNumber++;
+                                            if (deckActual.Horizon.HasValue)
                                             {
-                                                flag10 = item2.Horizon.Value == decimal.Zero;
+                                                holeFilledToCollar = deckActual.Horizon.Value == decimal.Zero;
                                             }
-                                            holeLoadingDeck.CosmosNotLoaded = item2.NotLoaded;
-                                            holeLoadingDeck.CosmosLoadedNotMeasured = item2.LoadedNotMeasured;
+                                            holeLoadingDeck.CosmosNotLoaded = deckActual.NotLoaded;
+                                            holeLoadingDeck.CosmosLoadedNotMeasured = deckActual.LoadedNotMeasured;
                                         }
                                     }
                                 }
                                 // If the decks fall short of the expected length by more than
                                 // 0.001, one extra explosive deck fills the gap. Example: decks
                                 // totalling 9.5 against an expected 10 add a 0.5 deck.
-                                double num8 = spHole.ActualLoading.Length + 0.001;
+                                double loadingLengthWithTolerance = spHole.ActualLoading.Length + 0.001;
                                 double expectedLength = (double?)cosHole.Actual.Length ?? (double?)cosHole.AdjustedDesign?.Length ?? (double?)cosHole.Design?.Length ?? spHole.Length;
-                                if (num8 < expectedLength)
+                                if (loadingLengthWithTolerance < expectedLength)
                                 {
                                     spHole.ActualLoading.AddDeck(0, HoleDeckType.Standard).Length = expectedLength - spHole.ActualLoading.Length;
                                 }
@@ -843,15 +840,15 @@ public class CosmosImportPlan
                                     // the bottom deck. Example: WaterAfterDeck 1, no backfill, 3
                                     // decks: index 0 is the last deck, and WaterStart = loading
                                     // length - that deck's start. Out-of-range values are ignored.
-                                    int num9 = cosHole.Actual.WaterAfterDeck.Value;
-                                    if (!flag9)
+                                    int waterDeckIndex = cosHole.Actual.WaterAfterDeck.Value;
+                                    if (!firstDeckIsBackfill)
                                     {
-                                        num9--;
+                                        waterDeckIndex--;
                                     }
-                                    if (num9 < spHole.ActualLoading.Decks.Count)
+                                    if (waterDeckIndex < spHole.ActualLoading.Decks.Count)
                                     {
                                         spHole.WaterAfter = cosHole.Actual.WaterAfterDeck;
-                                        spHole.WaterStart = spHole.ActualLoading.Length - spHole.ActualLoading.Decks[spHole.ActualLoading.Decks.Count - 1 - num9].DeckStart;
+                                        spHole.WaterStart = spHole.ActualLoading.Length - spHole.ActualLoading.Decks[spHole.ActualLoading.Decks.Count - 1 - waterDeckIndex].DeckStart;
                                     }
                                 }
                             }
@@ -867,7 +864,7 @@ public class CosmosImportPlan
                             {
                                 spHole.EnterUpdatedMode(reapplyrules: false);
                                 spHole.Temperature = (double?)cosHole.Actual.Temperature;
-                                flag4 = true;
+                                holeChanged = true;
                             }
                             if (cosHole.Actual?.Accessories != null)
                             {
@@ -875,7 +872,7 @@ public class CosmosImportPlan
                                 // which lives across calls on this instance.
                                 if (spHole.CosmosMeasurements.AddInitiators(cosHole.Actual.Accessories, out var missingProducts))
                                 {
-                                    flag8 = true;
+                                    initiatorsAdded = true;
                                 }
                                 foreach (MissingProduct item in missingProducts)
                                 {
@@ -907,7 +904,7 @@ public class CosmosImportPlan
                             }
                         }
                     }
-                    if (flag4)
+                    if (holeChanged)
                     {
                         // Strata and intercepts are invalidated only when intercepts were
                         // imported, the blast has strata surfaces and the import reported a joint.
@@ -936,7 +933,7 @@ public class CosmosImportPlan
                     if (spHole.Loading.ManuallyEditted)
                     {
                         result.HolesImported.HolesExportedAsManuallyLoaded++;
-                        if (!flag3)
+                        if (!holeAdded)
                         {
                             spHole.ReapplyRules(true, true);
                         }
@@ -955,14 +952,14 @@ public class CosmosImportPlan
                     }
                     spHole.RestoreIkonProperties();
                     spHole.CalcInholeTiming();
-                    bool flag11 = false;
-                    if (!flag3)
+                    bool holeUpdated = false;
+                    if (!holeAdded)
                     {
                         // The non-short-circuit | makes sure MakeSnapshot always runs; a new
                         // initiator also counts as a change even when the snapshot reports none.
-                        flag11 = spHole.MakeSnapshot(HoleUpdateSource.CosmosUpdated, null, null, null, false) | flag8;
+                        holeUpdated = spHole.MakeSnapshot(HoleUpdateSource.CosmosUpdated, null, null, null, false) | initiatorsAdded;
                     }
-                    if (flag11)
+                    if (holeUpdated)
                     {
                         ((BaseEntity)spHole).Invalidate(SPInvalidationSet.INVLD_VOLUME_CALC);
                     }
@@ -972,7 +969,7 @@ public class CosmosImportPlan
                                                                                                 where x.HoleName == spHole.HoleID
                                                                                                 select x))
                     {
-                        flag11 = true;
+                        holeUpdated = true;
                         if (spHole.Loading.ManuallyEditted)
                         {
                             result.HolesImported.HolesReceiveMeasurement.Add(spHole.CosmosGuid.Value);
@@ -986,31 +983,31 @@ public class CosmosImportPlan
                                                                                   where x.HoleId == spHole.CosmosGuid
                                                                                   select x))
                     {
-                        flag11 = true;
+                        holeUpdated = true;
                     }
                     // Added holes are counted only as added, never as modified.
-                    if ((flag11 || flag4) && !flag3)
+                    if ((holeUpdated || holeChanged) && !holeAdded)
                     {
                         result.HolesImported.HolesModified++;
                     }
                     // Added holes get a default comment naming how they were added, unless the
                     // actuals carry their own comment. This overwrites any design comment.
-                    if (flag3 && Blast.UserSettings.DipImportHoleComment && cosHole.Actual?.Comment == null)
+                    if (holeAdded && Blast.UserSettings.DipImportHoleComment && cosHole.Actual?.Comment == null)
                     {
-                        string text2 = (PositionIsValid(cosHole.Design?.Collar) || PositionIsValidOptionalZ(cosHole.Actual?.Collar) ? Galmevo.SPCommon.Properties.StrResources.stDipHoleAddedByRemoteClient : Galmevo.SPCommon.Properties.StrResources.stDipHoleAddedByRemoteClientWithoutLocation);
-                        string comment = text2 + " " + value;
+                        string addedByText = (PositionIsValid(cosHole.Design?.Collar) || PositionIsValidOptionalZ(cosHole.Actual?.Collar) ? Galmevo.SPCommon.Properties.StrResources.stDipHoleAddedByRemoteClient : Galmevo.SPCommon.Properties.StrResources.stDipHoleAddedByRemoteClientWithoutLocation);
+                        string comment = addedByText + " " + remoteClientName;
                         spHole.Comment = comment;
                     }
                     // A hole is counted invalid here only if it was added or changed, was not
                     // already counted or invalid beforehand, and now fails verification.
-                    if ((flag3 || flag4) && !flag5 && !((BaseEntity)spHole).Verify(new List<string>()))
+                    if ((holeAdded || holeChanged) && !alreadyInvalid && !((BaseEntity)spHole).Verify(new List<string>()))
                     {
                         result.HolesImported.HolesGivenInvalidPropertyValues++;
                     }
                 }
                 // Local holes whose name does not appear among the named plan holes, compared
                 // case-insensitively. Every hole sharing such a name is included.
-                List<SPHole> list3 = (from x in spHoles.Keys.Except(from x in source3
+                List<SPHole> list3 = (from x in spHoles.Keys.Except(from x in namedPlanHoles
                                                                     select x.Name, StringComparer.OrdinalIgnoreCase).SelectMany((string x) => spHoles[x])
                                       select x).ToList();
                 // RemoveHoles.None is 0. WithoutActuals keeps any hole that is partially loaded;
@@ -1191,10 +1188,10 @@ public class CosmosImportPlan
     /// </summary>
     private T3DVector ToeFromHole(T3DVector pos, double length, double angle, double bearing)
     {
-        double num = angle * Math.PI / 180.0;
-        double num2 = bearing * Math.PI / 180.0;
-        double num3 = length * Math.Sin(num);
-        return new T3DVector(pos.X + num3 * Math.Sin(num2), pos.Y + num3 * Math.Cos(num2), pos.Z - length * Math.Cos(num));
+        double angleRadians = angle * Math.PI / 180.0;
+        double bearingRadians = bearing * Math.PI / 180.0;
+        double horizontalLength = length * Math.Sin(angleRadians);
+        return new T3DVector(pos.X + horizontalLength * Math.Sin(bearingRadians), pos.Y + horizontalLength * Math.Cos(bearingRadians), pos.Z - length * Math.Cos(angleRadians));
     }
 
     private T3DVector PositionToVector(Position position)
@@ -1367,7 +1364,7 @@ public class CosmosImportPlan
     /// </summary>
     private void BuildLoading(double? length, double? diameterMM, IEnumerable<CosmosLoadingDeck> decks, HoleLoading loading)
     {
-        int num = 1;
+        int deckNumber = 1;
         HoleLoadingDeck holeLoadingDeck = null;
         loading.Length = length.GetValueOrDefault(10.0);
         loading.Diameter = diameterMM.GetValueOrDefault(100.0);
@@ -1382,9 +1379,9 @@ public class CosmosImportPlan
         foreach (CosmosLoadingDeck decks2 in decks)
         {
             // The first deck reuses the deck left by EmptyHole. A backfill deck with no product,
-            // variant or length stays as the empty stemming first deck without advancing num, so
+            // variant or length stays as the empty stemming first deck without advancing deckNumber, so
             // the next deck is inserted rather than reusing it.
-            HoleLoadingDeck holeLoadingDeck2 = ((num == 1) ? loading.Decks[0] : loading.AddDeck(0, HoleDeckType.Standard));
+            HoleLoadingDeck holeLoadingDeck2 = ((deckNumber == 1) ? loading.Decks[0] : loading.AddDeck(0, HoleDeckType.Standard));
             if (decks2.IsBackfill ?? false)
             {
                 holeLoadingDeck2.DeckType = HoleDeckType.BackFill;
@@ -1416,7 +1413,7 @@ public class CosmosImportPlan
             {
                 holeLoadingDeck = holeLoadingDeck2;
             }
-            num++;
+            deckNumber++;
             holeLoadingDeck2.UpdateDeckWeightNitems();
         }
         if (holeLoadingDeck != null)
@@ -1428,10 +1425,10 @@ public class CosmosImportPlan
         // absorb it is used instead. Example: decks 9.4 in a 10 hole add 0.6.
         if (loading.LoadingType == HoleLoadingType.MIXED)
         {
-            double num2 = loading.Decks.Sum((HoleLoadingDeck x) => x.Length);
-            if (Math.Abs(num2 - loading.Length) > 0.01)
+            double deckTotal = loading.Decks.Sum((HoleLoadingDeck x) => x.Length);
+            if (Math.Abs(deckTotal - loading.Length) > 0.01)
             {
-                double amountToAdjust = loading.Length - num2;
+                double amountToAdjust = loading.Length - deckTotal;
                 HoleLoadingDeck holeLoadingDeck3 = loading.Decks.FirstOrDefault((HoleLoadingDeck x) => x.Variable);
                 if (holeLoadingDeck3 != null && holeLoadingDeck3.Length + amountToAdjust >= 0.1)
                 {

@@ -74,12 +74,12 @@ namespace Cosmos.XApi
 
             public override bool Equals(object obj)
             {
-                var obj2 = obj as MissingProduct;
-                if (obj2 == null)
+                var other = obj as MissingProduct;
+                if (other == null)
                     return false;
                 // Guid?.Equals treats two nulls as equal, so entries with null ids still compare
                 // correctly.
-                return ProductId.Equals(obj2.ProductId) && VariantId.Equals(obj2.VariantId);
+                return ProductId.Equals(other.ProductId) && VariantId.Equals(other.VariantId);
             }
         }
 

@@ -322,8 +322,7 @@ namespace Cosmos.XApi
             // _IsQuarry keeps its previous value.
             _IsQuarry = site.Type == SiteType.Quarry;
 
-            var products = await ProductService.GetProducts(_SelectedSiteID);
-            return products;
+            return await ProductService.GetProducts(_SelectedSiteID);
         }
 
         private void backgroundWorkerDeckActuals_DoWork(object sender, DoWorkEventArgs e)

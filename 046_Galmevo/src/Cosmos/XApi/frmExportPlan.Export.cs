@@ -338,9 +338,7 @@ namespace Cosmos.XApi
         return (Guid) Invoke(new Func<Guid>(GetSiteID));
 
       // The unboxing cast assumes the site combo's EditValue is always a Guid when set.
-      var ret = cmbSite.EditValue == null ? Guid.Empty : (Guid) cmbSite.EditValue;
-
-      return ret;
+      return cmbSite.EditValue == null ? Guid.Empty : (Guid) cmbSite.EditValue;
     }
 
     private string GetSiteName() => InvokeRequired ? (string) Invoke(new Func<string>(GetSiteName)) : cmbSite.Text;

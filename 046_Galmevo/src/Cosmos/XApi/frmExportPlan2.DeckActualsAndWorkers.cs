@@ -293,8 +293,7 @@ namespace Cosmos.XApi
             // set whenever products come back.
             _IsQuarry = site.Type == SiteType.Quarry;
 
-            var products = await Galmevo.SPCosmos.Services.ProductService.GetProducts(_SelectedSiteID);
-            return products;
+            return await Galmevo.SPCosmos.Services.ProductService.GetProducts(_SelectedSiteID);
         }
 
         private void backgroundWorkerDeckActuals_DoWork(object sender, DoWorkEventArgs e)

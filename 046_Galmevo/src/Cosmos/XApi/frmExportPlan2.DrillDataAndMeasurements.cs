@@ -118,16 +118,16 @@ namespace Cosmos.XApi
                 // check sees the API exception itself.
                 while (ex is AggregateException && ex.InnerException != null)
                     ex = ex.InnerException;
-                var ex2 = ex as Galmevo.SPCosmos.Client.ApiException;
+                var apiException = ex as Galmevo.SPCosmos.Client.ApiException;
                 // A 503 means the service is busy. It is logged as a warning, and the export is
                 // flagged as not ready instead of failing; any other error is rethrown.
-                if (ex2 != null && ex2.ErrorCode == 503)
+                if (apiException != null && apiException.ErrorCode == 503)
                 {
                     _ExportNotReady = true;
                     var sb = new StringBuilder();
                     // The reply body is read as dynamic JSON with code, message and an errors
                     // list. A body without an errors list would fail in the foreach.
-                    dynamic json = Newtonsoft.Json.JsonConvert.DeserializeObject(ex2.ErrorContent);
+                    dynamic json = Newtonsoft.Json.JsonConvert.DeserializeObject(apiException.ErrorContent);
                     sb.AppendLine(string.Format("Error code: {0}", json.code));
                     sb.AppendLine(string.Format("Error message: {0}", json.message));
                     foreach (dynamic error in (System.Collections.IEnumerable) json.errors)
@@ -194,14 +194,14 @@ namespace Cosmos.XApi
             {
                 while (ex is AggregateException && ex.InnerException != null)
                     ex = ex.InnerException;
-                var ex2 = ex as Galmevo.SPCosmos.Client.ApiException;
+                var apiException = ex as Galmevo.SPCosmos.Client.ApiException;
                 // A 503 on one batch is logged and then passed on, so the upload stops instead of
                 // going on to the next batch.
-                if (ex2 != null && ex2.ErrorCode == 503)
+                if (apiException != null && apiException.ErrorCode == 503)
                 {
                     _ExportNotReady = true;
                     var sb = new StringBuilder();
-                    dynamic json = Newtonsoft.Json.JsonConvert.DeserializeObject(ex2.ErrorContent);
+                    dynamic json = Newtonsoft.Json.JsonConvert.DeserializeObject(apiException.ErrorContent);
                     sb.AppendLine(string.Format("Error code: {0}", json.code));
                     sb.AppendLine(string.Format("Error message: {0}", json.message));
                     foreach (dynamic error in (System.Collections.IEnumerable)json.errors)

@@ -416,8 +416,7 @@ namespace Cosmos.XApi
 				return (Guid)this.Invoke(new Func<Guid>(GetSiteID));
 			}
 			// An empty selection becomes Guid.Empty, which Export treats as no site chosen.
-			var siteID = cmbSite.EditValue == null ? Guid.Empty : (Guid)cmbSite.EditValue;
-			return siteID;
+			return cmbSite.EditValue == null ? Guid.Empty : (Guid)cmbSite.EditValue;
 		}
 
 		private string GetSiteName()

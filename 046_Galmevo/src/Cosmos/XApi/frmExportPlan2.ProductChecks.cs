@@ -262,8 +262,8 @@ namespace Cosmos.XApi
 
                 // An ID that resolves to neither an explosive nor an initiator is passed over and
                 // adds no message.
-                var isRes2 = BlastContext.Context.Resources.GetResource(rid) as ISResource;
-                if (isRes2 != null)
+                var initiatorRes = BlastContext.Context.Resources.GetResource(rid) as ISResource;
+                if (initiatorRes != null)
                 {
                     // When the ID names a selector, the selector is invalid as soon as any one of
                     // its resources is invalid, and the message shows its first resource's pack
@@ -271,10 +271,10 @@ namespace Cosmos.XApi
                     var sel = BlastContext.Context.Resources.GetSelector(rid, true);
                     if (sel == null)
                     {
-                        if (!isRes2.IsValidCosmos)
+                        if (!initiatorRes.IsValidCosmos)
                         {
                             valid = false;
-                            sb.Add(source + " " + StrResources.stCosmosExportMissingProduct + " " + (string.IsNullOrEmpty(_SelectedSiteName)?Blast?.BlastHeader.CosmosSettings?.SiteName??"unknown":_SelectedSiteName) + " : " + isRes2.PackName + " "+rid);
+                            sb.Add(source + " " + StrResources.stCosmosExportMissingProduct + " " + (string.IsNullOrEmpty(_SelectedSiteName)?Blast?.BlastHeader.CosmosSettings?.SiteName??"unknown":_SelectedSiteName) + " : " + initiatorRes.PackName + " "+rid);
                         }
                     }
                     else

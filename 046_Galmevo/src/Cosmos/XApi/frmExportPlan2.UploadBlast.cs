@@ -545,8 +545,8 @@ namespace Cosmos.XApi
             }            
 
             // Always upload hole measurements.
-            var ready2 = await WaitForPlanIsReady();
-            if (ready2)
+            var readyForMeasurements = await WaitForPlanIsReady();
+            if (readyForMeasurements)
             {
                 await UploadHoleMeasurements();
                 await UploadHoleComments();

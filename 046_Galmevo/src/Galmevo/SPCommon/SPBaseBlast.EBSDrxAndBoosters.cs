@@ -19,8 +19,7 @@ namespace Galmevo.SPCommon
             // Init points not flagged EBS, and those with a null or empty DRX ID, are dropped;
             // duplicate IDs are kept. The query is lazy, so it reads hole.InitPoints when
             // enumerated, not when this is called.
-            var drxs = hole.InitPoints.Where(y => y.EBS).Where(y => !string.IsNullOrEmpty(y.InitPt.DrxID)).Select(y => y.InitPt.DrxID);
-            return drxs;
+            return hole.InitPoints.Where(y => y.EBS).Where(y => !string.IsNullOrEmpty(y.InitPt.DrxID)).Select(y => y.InitPt.DrxID);
         }
 
         /// <summary>
@@ -30,8 +29,7 @@ namespace Galmevo.SPCommon
         {
             // Same filter as EBSDrx but on BoosterID, so a point can contribute a DRX ID without a
             // booster ID or the reverse.
-            var drxs = hole.InitPoints.Where(y => y.EBS).Where(y => !string.IsNullOrEmpty(y.InitPt.BoosterID)).Select(y => y.InitPt.BoosterID);
-            return drxs;
+            return hole.InitPoints.Where(y => y.EBS).Where(y => !string.IsNullOrEmpty(y.InitPt.BoosterID)).Select(y => y.InitPt.BoosterID);
         }
     }
 }

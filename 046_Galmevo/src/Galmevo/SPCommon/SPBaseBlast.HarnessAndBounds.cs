@@ -323,7 +323,7 @@ namespace Galmevo.SPCommon {
             if( !collarOnly ) pts = pts.Concat( Holes().Select( x => x.ToePt ) );
             // The minimum extent is 30 hole diameters turned from millimetres to metres, using the
             // first hole. A 100 mm hole gives 3 m.
-            double minExtent = Holes().FirstOrDefault() is BaseHole h ? (double)(h.Diameter * 30) / 1000 : EVVoronoiArea.DEF_MIN_EXTENT;
+            double minExtent = Holes().FirstOrDefault() is BaseHole h ? (h.Diameter * 30) / 1000 : EVVoronoiArea.DEF_MIN_EXTENT;
             List<List<T3DVector>> polylines = EVVoronoiArea.GetBlastBoundary( pts, minExtent );
             return polylines == null ? null : polylines.Select( x => new EVPolyline( true, x ) ).ToList();
         }

@@ -51,12 +51,12 @@ namespace Galmevo.SPCommon
 
       // Every initiation point on every hole then has its BoosterID, Drx and DrxID cleared, so no
       // hole keeps a reference to a wireless initiator.
-      List<InitiationPoint> ewtemp = Holes().SelectMany(x => x.InitPoints.Select(y => y.InitPt)).Where(x => x.BoosterID != null || x.Drx != null || x.DrxID != null).ToList();
-      foreach (InitiationPoint ewtemp2 in ewtemp)
+      List<InitiationPoint> wirelessInitPoints = Holes().SelectMany(x => x.InitPoints.Select(y => y.InitPt)).Where(x => x.BoosterID != null || x.Drx != null || x.DrxID != null).ToList();
+      foreach (InitiationPoint initPoint in wirelessInitPoints)
       {
-        ewtemp2.BoosterID = null;
-        ewtemp2.Drx = null;
-        ewtemp2.DrxID = null;
+        initPoint.BoosterID = null;
+        initPoint.Drx = null;
+        initPoint.DrxID = null;
       }
     }
 

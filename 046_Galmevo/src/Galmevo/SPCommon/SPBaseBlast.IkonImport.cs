@@ -29,18 +29,16 @@ namespace Galmevo.SPCommon
         private List<BaseHole> FindHolesWithUnprogrammedEBSInits(IEnumerable<BaseHole> restrictedSet = null,
             bool visibleOnly = false)
         {
-            List<BaseHole> selected = FindMatchingHoles(x => x.InitPoints
+            return FindMatchingHoles(x => x.InitPoints
                 .Where(y => y.EBS)
                 .Where(y => y.InitPt.ProgramTime == ISResource.EBS_UNDEF_TIME)
                 .Any(), restrictedSet, visibleOnly);
-            return selected;
         }
 
         private List<BaseHole> FindHolesWithNoInitiators(IEnumerable<BaseHole> restrictedSet = null,
             bool visibleOnly = false)
         {
-            List<BaseHole> selected = FindMatchingHoles(x => !x.InitPoints.Any(), restrictedSet, visibleOnly);
-            return selected;
+            return FindMatchingHoles(x => !x.InitPoints.Any(), restrictedSet, visibleOnly);
         }
 
         /// <summary>

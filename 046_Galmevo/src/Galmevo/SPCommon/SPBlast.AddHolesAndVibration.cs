@@ -121,8 +121,7 @@ namespace Galmevo.SPCommon
         /// <returns></returns>
         public override BaseHole AddHole(T3DVector location, T3DVector toeLocation, object holeData, Guid guid)
         {
-            SPHole holeInfo = SPHole.AddHole(this, location, toeLocation, holeData as HoleDesignData, guid);
-            return holeInfo;
+            return SPHole.AddHole(this, location, toeLocation, holeData as HoleDesignData, guid);
         }
 
         /// <summary>

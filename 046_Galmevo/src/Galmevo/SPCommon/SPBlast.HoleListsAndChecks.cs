@@ -398,20 +398,20 @@ namespace Galmevo.SPCommon
             // each hole; the hole's ties are then pointed at the detonators of its new loading.
             for (int index = 1; index < edit.Count; index++)
             {
-                SPHole hole1 = (SPHole)edit[index];
+                SPHole otherHole = (SPHole)edit[index];
 
-                UndoManager.MarkForEditUndo(hole1);
-                hole1.SaveInitiatorTimes();
-                hole1.MarkForSnapshot();
-                hole1.Loading.AssignTemplate(hole.Loading, hole1, 0.001, false);
-                hole1.AddUserSnapShot(StrResources.stUndoAddLoading);
-                hole1.Loading.SetManualLoading(false);
-                hole1.LoadingTemplate = hole1.Loading;
+                UndoManager.MarkForEditUndo(otherHole);
+                otherHole.SaveInitiatorTimes();
+                otherHole.MarkForSnapshot();
+                otherHole.Loading.AssignTemplate(hole.Loading, otherHole, 0.001, false);
+                otherHole.AddUserSnapShot(StrResources.stUndoAddLoading);
+                otherHole.Loading.SetManualLoading(false);
+                otherHole.LoadingTemplate = otherHole.Loading;
 
-                hole1.RestoreInitiatorTimes();
-                hole1.SetUnassignedTimes();
-                hole1.UpdateGolddetsAfterEdit(true);
-                hole1.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
+                otherHole.RestoreInitiatorTimes();
+                otherHole.SetUnassignedTimes();
+                otherHole.UpdateGolddetsAfterEdit(true);
+                otherHole.Invalidate(QuateLio.UndoOperation.UndoOperationType.Edit);
             }
             UndoManager.CommitTransaction();
             Invalidate(SPInvalidationSet.INVLD_QUANTITIES);

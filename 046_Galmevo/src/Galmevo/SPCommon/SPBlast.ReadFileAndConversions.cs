@@ -141,8 +141,7 @@ namespace Galmevo.SPCommon
         {
             // The count of existing sections, so numbering is zero-based. Deleting a section can
             // make a later call reuse a number.
-            int result = Entities().OfType<SPSectionClass>().Count();
-            return result;
+            return Entities().OfType<SPSectionClass>().Count();
         }
         #endregion
 
@@ -748,8 +747,7 @@ namespace Galmevo.SPCommon
         /// </summary>
         public override BaseHole CreateHole(T3DVector p, IHoleDesignData holeData)
         {
-            SPHole hole = new SPHole(p, holeData as HoleDesignData);
-            return hole;
+            return new SPHole(p, holeData as HoleDesignData);
         }
 
         public void CreateSurface()

@@ -267,17 +267,17 @@ namespace Galmevo.SPCommon
                         {
                             // Primers are counted in packs, so the weight is pack weight times the
                             // number of packs.
-                            primedExpl += UnitsMgr.Convert(item.PackWeight * (double)item.Quantity, UnitType.ProductWeight);
+                            primedExpl += UnitsMgr.Convert(item.PackWeight * item.Quantity, UnitType.ProductWeight);
                         }
                         else if (explRes.Packaged == true)
                         {
-                            packagedExpl += UnitsMgr.Convert(item.PackWeight * (double)item.Quantity, UnitType.ProductWeight);
+                            packagedExpl += UnitsMgr.Convert(item.PackWeight * item.Quantity, UnitType.ProductWeight);
                         }
                         else
                         {
                             // For bulk product, Quantity is already a weight and is converted
                             // directly.
-                            packagedExpl += UnitsMgr.Convert((double)item.Quantity, UnitType.ProductWeight);
+                            packagedExpl += UnitsMgr.Convert(item.Quantity, UnitType.ProductWeight);
                         }
                     }
                 }
@@ -582,7 +582,7 @@ namespace Galmevo.SPCommon
                                 bt.Zoff = UnitsMgr.Convert(processRecStart.ZOffset, UnitType.Length);
                                 // The polyline may hold fewer points than the raw data. Rows past
                                 // its end leave easting, northing and elevation at their defaults.
-                                if ((hole.Boretrack.TrakPolyline.Count > 0) && ((int)i < hole.Boretrack.TrakPolyline.Count))
+                                if ((hole.Boretrack.TrakPolyline.Count > 0) && (i < hole.Boretrack.TrakPolyline.Count))
                                 {
                                     T3DVector Point = hole.Boretrack.TrakPolyline[i];
                                     bt.Easting = UnitsMgr.Convert(Point.X, UnitType.Length);

@@ -412,8 +412,8 @@ namespace Galmevo.SPCommon
 					// to show which half of the hole marker holds which value.
 					glControl.DrawCircle2D(topLeft.X, topLeft.Y - HOLE_RADIUS, indicatorRadius, false);
 					GL.Begin(PrimitiveType.Lines);
-					GL.Vertex2((float)topLeft.X - indicatorRadius, (float)topLeft.Y - 2f);
-					GL.Vertex2((float)topLeft.X + indicatorRadius, (float)topLeft.Y - 2f);
+					GL.Vertex2(topLeft.X - indicatorRadius, topLeft.Y - 2f);
+					GL.Vertex2(topLeft.X + indicatorRadius, topLeft.Y - 2f);
 					GL.End();
 					glControl.End2DGraphics();
 					TextBlock tb = TextBlock.CreateRightBlock();
@@ -428,8 +428,8 @@ namespace Galmevo.SPCommon
 					GL.Color3(glControl.GetColor(Color.Black));
 					glControl.DrawCircle2D(topLeft.X, topLeft.Y - HOLE_RADIUS, indicatorRadius, false);
 					GL.Begin(PrimitiveType.Lines);
-					GL.Vertex2((float)topLeft.X - indicatorRadius, (float)topLeft.Y - 2f);
-					GL.Vertex2((float)topLeft.X + indicatorRadius, (float)topLeft.Y - 2f);
+					GL.Vertex2(topLeft.X - indicatorRadius, topLeft.Y - 2f);
+					GL.Vertex2(topLeft.X + indicatorRadius, topLeft.Y - 2f);
 					GL.End();
 					glControl.End2DGraphics();
 					TextBlock tb2 = TextBlock.CreateRightBlock();

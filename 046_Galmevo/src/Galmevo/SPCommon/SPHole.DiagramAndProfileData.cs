@@ -159,16 +159,16 @@ namespace Galmevo.SPCommon
                         // collar, so the water column is measured up from the toe and shifted by
                         // WaterStart. The outer light blue box is 5 pixels wider on each side than
                         // the hole and 5 pixels taller than the water column.
-                        canvas.FillRectangle(brush, tabs[2] - 5, vtabs[2] + (float) ((Length - (double) AmtWater - (double) WaterStart) * lenScale), 
+                        canvas.FillRectangle(brush, tabs[2] - 5, vtabs[2] + (float) ((Length - (double) AmtWater - WaterStart) * lenScale), 
                             tabs[3] - tabs[2] + 10, (float) ((double) AmtWater * lenScale) + 5);
-                        canvas.DrawRectangle(pen, tabs[2] - 5, vtabs[2] + (float) ((Length - (double) AmtWater - (double) WaterStart) * lenScale), 
+                        canvas.DrawRectangle(pen, tabs[2] - 5, vtabs[2] + (float) ((Length - (double) AmtWater - WaterStart) * lenScale), 
                             tabs[3] - tabs[2] + 10, (float) ((double) AmtWater * lenScale) + 5);
 
                         // The white inner box is inset by one pixel so the blue edge stays visible
                         // around the hole outline.
-                        canvas.FillRectangle(Brushes.White, tabs[2] + 1, vtabs[2] + (float) ((Length - (double) AmtWater - (double) WaterStart) * lenScale) + 1, 
+                        canvas.FillRectangle(Brushes.White, tabs[2] + 1, vtabs[2] + (float) ((Length - (double) AmtWater - WaterStart) * lenScale) + 1, 
                             tabs[3] - tabs[2 ] - 2, (float) ((double) AmtWater * lenScale) - 1);
-                        canvas.DrawRectangle(Pens.Black, tabs[2] + 1, vtabs[2] + (float) ((Length - (double) AmtWater - (double) WaterStart) * lenScale) + 1, 
+                        canvas.DrawRectangle(Pens.Black, tabs[2] + 1, vtabs[2] + (float) ((Length - (double) AmtWater - WaterStart) * lenScale) + 1, 
                             tabs[3] - tabs[2 ] - 2, (float) ((double) AmtWater * lenScale) - 1);
                         canvas.DrawLine(Pens.Black, tabs[0],vtabs[2]+(float)((Length-(double)AmtWater-WaterStart)*lenScale), tabs[5], vtabs[2]+(float)((Length-(double)AmtWater-WaterStart)*lenScale) );
                         // The "water" caption is positioned from Length - AmtWater without

@@ -217,7 +217,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 				if (submode == 0)
 				{
 					string s;
-					bool flag;
+					bool outOfTolerance;
 					// Stemming is measured at the end of deck 0, so both loadings need at least
 					// two decks and deck 1 must have an actual position entered.
 					if (actual.NumDecks >= 2 && design.NumDecks >= 2 && actual.Decks[1].ActualsEnteredForProperties.HasFlag(DeckProperties.Horizon))
@@ -227,16 +227,16 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 						// end of 4.0 and an actual of 4.35 against an overstemmed tolerance of 0.3
 						// gives 0.35, which is flagged and displayed as -0.35.
 						var diff = Math.Round(actual.Decks[0].DeckEnd - design.Decks[0].DeckEnd, 3);
-						flag = (
+						outOfTolerance = (
 							    (overstemmedTolerance != null && diff > overstemmedTolerance)
 							    ||
 							    (understemmedTolerance != null && diff < -understemmedTolerance)
 						    );
-						if (flag)
+						if (outOfTolerance)
 						{
-							s = QuateLio.UnitsMgr.DisplayStrWithUnits((double)-diff, UnitType.Length, "f1");
+							s = QuateLio.UnitsMgr.DisplayStrWithUnits(-diff, UnitType.Length, "f1");
 							if (settingsBlast.UserSettings.ExceptionLoadingShowHorzTols)
-								s += " [" + QuateLio.UnitsMgr.DisplayStrWithUnits((double)design.Decks[1].Tolerance, UnitType.Length, "f1") + "]";
+								s += " [" + QuateLio.UnitsMgr.DisplayStrWithUnits(design.Decks[1].Tolerance, UnitType.Length, "f1") + "]";
 							tb.Add(s, foreColor, backColor);
 						}
 					}
@@ -254,14 +254,14 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 						// both indexes are valid.
 						var diff = actual.Decks[(actual.NumDecks) - lastDeckInx - 1].DeckStart - design.Decks[(design.NumDecks) - lastDeckInx - 1].DeckStart;
 
-						bool flag = (
+						bool outOfTolerance = (
 							(overstemmedTolerance != null && diff > overstemmedTolerance) ||
 							(understemmedTolerance != null && diff < -understemmedTolerance)
 						);
 
-						if (flag)
+						if (outOfTolerance)
 						{
-							var s = QuateLio.UnitsMgr.DisplayStrWithUnits((double)-diff, UnitType.Length, "f1");
+							var s = QuateLio.UnitsMgr.DisplayStrWithUnits(-diff, UnitType.Length, "f1");
 							if (settingsBlast.UserSettings.ExceptionLoadingShowHorzTols)
 							{
 								var lower = QuateLio.UnitsMgr.DisplayStr(understemmedTolerance ?? 0, UnitType.Length, "f1");
@@ -306,20 +306,20 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 										break;
 									}
 
-								bool flag;
+								bool outOfTolerance;
 								// A hole is judged only when every explosive deck has an entered
 								// actual weight and at least 0.001 of explosive is recorded.
 								// Non-explosive decks do not need an entered weight.
 								if (allDecksActualEntered && ActualLoading.ExplosiveWeight >= 0.001)
 								{
 									if (!isPercentage)
-										flag = (oTol != null && diff > oTol) || (tol != null && diff < -tol);
+										outOfTolerance = (oTol != null && diff > oTol) || (tol != null && diff < -tol);
 									else
-										flag = (oTol != null && diff > (oTol * designWeight)) || (tol != null && diff < (-tol * designWeight));
+										outOfTolerance = (oTol != null && diff > (oTol * designWeight)) || (tol != null && diff < (-tol * designWeight));
 
-									if (flag)
+									if (outOfTolerance)
 									{
-										displayString = QuateLio.UnitsMgr.DisplayStrWithUnits((double)diff, UnitType.ProductWeight, "f1");
+										displayString = QuateLio.UnitsMgr.DisplayStrWithUnits(diff, UnitType.ProductWeight, "f1");
 										if (blast.UserSettings.ExceptionLoadingShowTols)
 										{
 											if (isPercentage)
@@ -369,10 +369,10 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 
 										// The same rule as the whole-hole check, but applied to
 										// the single charge's design weight.
-										bool flag = (isPercentage) ? ((oTol != null && diff > (oTol * designWeight)) || ((tol != null) && diff < (-tol * designWeight)))
+										bool outOfTolerance = (isPercentage) ? ((oTol != null && diff > (oTol * designWeight)) || ((tol != null) && diff < (-tol * designWeight)))
 										: ((oTol != null && diff > oTol) || ((tol != null) && diff < -tol));
 
-										if (flag)
+										if (outOfTolerance)
 										{
 											displayString = QuateLio.UnitsMgr.DisplayStrWithUnits(diff, UnitType.ProductWeight, "f1");
 											if (blast.UserSettings.ExceptionLoadingShowTols)
@@ -436,10 +436,10 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 					// Mode 0 shows design only, mode 1 shows actual only, and any other value
 					// shows "design/actual".
 					double designFactor = DesignPowderFactor();
-					string str1 = (designFactor > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(designFactor, UnitType.PF, "f2");
+					string designText = (designFactor > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(designFactor, UnitType.PF, "f2");
 					double actualFactor = ActualPowderFactor();
-					string str2 = (actualFactor > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(actualFactor, UnitType.PF, "f2");
-					string str = str1 + "/" + str2;
+					string actualText = (actualFactor > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(actualFactor, UnitType.PF, "f2");
+					string str = designText + "/" + actualText;
 					tb.Add(str, foreColor, backColor);
 				}
 				break;
@@ -462,10 +462,10 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 					// Same mode rule as powder factor: 0 is design, 1 is actual, otherwise
 					// "design/actual".
 					double de = DesignEnergyFactor();
-					string str1 = (de > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(de, UnitType.EnergyFactor, "f2");
+					string designText = (de > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(de, UnitType.EnergyFactor, "f2");
 					double ae = ActualEnergyFactor();
-					string str2 = (ae > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(ae, UnitType.EnergyFactor, "f2");
-					string str = str1 + "/" + str2;
+					string actualText = (ae > 900) ? "?? " : QuateLio.UnitsMgr.DisplayStr(ae, UnitType.EnergyFactor, "f2");
+					string str = designText + "/" + actualText;
 					tb.Add(str, foreColor, backColor);
 				}
 				break;
@@ -476,7 +476,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 				var h = horz ?? default;
 				if (h != 0)
 				{
-					string s = QuateLio.UnitsMgr.DisplayStrWithUnits((double)h, UnitType.Length, "f1");
+					string s = QuateLio.UnitsMgr.DisplayStrWithUnits(h, UnitType.Length, "f1");
 					tb.Add(s, foreColor, backColor);
 				}
 				break;
@@ -486,15 +486,15 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 				// The distance is only shown when it is closer than the proximity factor times the
 				// burden.
 				if (nearest < EXCEPTION_COLLAR_PROXIMITY * Burden)
-					tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits((double)nearest, UnitType.Length, "f1"), foreColor, backColor);
+					tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits(nearest, UnitType.Length, "f1"), foreColor, backColor);
 				break;
 
 			case SPHoleException.DrillingBearing:
-				tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits((double)Bearing, UnitType.Angle, "F0"), foreColor, backColor);
+				tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits(Bearing, UnitType.Angle, "F0"), foreColor, backColor);
 				break;
 
 			case SPHoleException.DrillingDiameter:
-				tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits((double)Diameter, UnitType.Diameter, UIEditControlsMgr.DecimalFormatStr("DIAMETER")), foreColor, backColor);
+				tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits(Diameter, UnitType.Diameter, UIEditControlsMgr.DecimalFormatStr("DIAMETER")), foreColor, backColor);
 				break;
 
 			case SPHoleException.DrillingDrillToMethod:
@@ -516,7 +516,7 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 						T3DVector.Distance2D(_DesignCoords, DrilledCoords) :
 						T3DVector.Distance2D(_DesignToe, DrilledToe);
 
-					tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits((double)dist, UnitType.Length, "f1"), foreColor, backColor);
+					tb.Add(QuateLio.UnitsMgr.DisplayStrWithUnits(dist, UnitType.Length, "f1"), foreColor, backColor);
 				}
 				break;
 
@@ -546,17 +546,17 @@ public partial class SPHole : BaseHole, Galmevo.CommonDesign.Interfaces.ILoading
 
 	public override bool Verify(List<string> messages)
 	{
-		bool flag = base.Verify(messages);
+		bool isValid = base.Verify(messages);
 		// A hole that points to a group must also be listed in that group's nodes.
 		if (_HoleGroup != null && !_HoleGroup.Nodes.Contains(this))
 		{
 			messages.Add(string.Format("{0} HoleGroup missing hole", HoleID));
-			flag = false;
+			isValid = false;
 		}
 		// The tracking check is short-circuited, so it only runs, and only adds messages, when
 		// every earlier check passed.
-		flag = flag && _Tracking.Verify(messages, HoleID);
-		return flag;
+		isValid = isValid && _Tracking.Verify(messages, HoleID);
+		return isValid;
 	}
 
 	//################################################################################

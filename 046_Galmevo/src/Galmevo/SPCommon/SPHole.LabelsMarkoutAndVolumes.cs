@@ -536,9 +536,7 @@ namespace Galmevo.SPCommon
 
 
             // #24042 - Blasts are disconnected when opened the first time
-            var designData = BlastContext.Context?.SPDesignData?.HoleDefaults[HoleType];
-
-            return designData;
+            return BlastContext.Context?.SPDesignData?.HoleDefaults[HoleType];
         }
 
         public bool HasProfile() => _BaseProfile != null;

@@ -35,36 +35,36 @@ namespace Galmevo.SPCommon
             {
                 return false;
             }
-            int num = base.FirstFiringCharge;
+            int chargeIndex = base.FirstFiringCharge;
             // With strata blasting and a non-zero horizon mask, the base first firing charge is
             // replaced by the earliest charge whose horizon is in the mask; if no charge
-            // qualifies, num stays -1 and the method returns false.
+            // qualifies, chargeIndex stays -1 and the method returns false.
             if (SPFeatures.StrataBlasting && BlastContext.Context.HorizonCalculationMask != 0)
             {
-                num = -1;
+                chargeIndex = -1;
                 // Seeded with the maximum firing time so only charges that fire strictly earlier
                 // can be chosen; on equal mean times the lower index wins.
-                double num2 = BaseNode.MAX_FIRING_TIME;
+                double earliestTime = BaseNode.MAX_FIRING_TIME;
                 for (int i = 0; i < base.Charges.Length; i++)
                 {
-                    int num3 = DepthToHorizon(base.Charges[i].MidDepth);
-                    if (base.Charges[i].MeanTime < num2 && (BlastContext.Context.HorizonCalculationMask & SPBlast.GetHorizonMask(num3)) != 0)
+                    int horizon = DepthToHorizon(base.Charges[i].MidDepth);
+                    if (base.Charges[i].MeanTime < earliestTime && (BlastContext.Context.HorizonCalculationMask & SPBlast.GetHorizonMask(horizon)) != 0)
                     {
-                        num = i;
-                        num2 = base.Charges[i].MeanTime;
+                        chargeIndex = i;
+                        earliestTime = base.Charges[i].MeanTime;
                     }
                 }
             }
-            if (num == -1)
+            if (chargeIndex == -1)
             {
                 return false;
             }
-            charge = base.Charges[num];
+            charge = base.Charges[chargeIndex];
             double midLocation = charge.MidLocation;
-            double num4 = 1.0 - midLocation;
+            double collarWeight = 1.0 - midLocation;
             // Interpolates linearly between collar (Coords) and toe by the charge's MidLocation
             // fraction; e.g. MidLocation 0.25 gives 75% collar plus 25% toe.
-            location = new T3DVector(base.Coords.X * num4 + base.ToePt.X * midLocation, base.Coords.Y * num4 + base.ToePt.Y * midLocation, base.Coords.Z * num4 + base.ToePt.Z * midLocation);
+            location = new T3DVector(base.Coords.X * collarWeight + base.ToePt.X * midLocation, base.Coords.Y * collarWeight + base.ToePt.Y * midLocation, base.Coords.Z * collarWeight + base.ToePt.Z * midLocation);
             return true;
         }
 
@@ -111,31 +111,31 @@ namespace Galmevo.SPCommon
         {
             // Iterates backwards because Delete with useCollection removes the tie from
             // _ForwardTies, shifting later indices.
-            for (int num = _ForwardTies.Count - 1; num >= 0; num--)
+            for (int tieIndex = _ForwardTies.Count - 1; tieIndex >= 0; tieIndex--)
             {
-                if (_ForwardTies[num] is SPTie && ((_ForwardTies[num] as SPTie).Selector == selector))
+                if (_ForwardTies[tieIndex] is SPTie && ((_ForwardTies[tieIndex] as SPTie).Selector == selector))
                 {
-                    _ForwardTies[num].Delete(true);
+                    _ForwardTies[tieIndex].Delete(true);
                 }
             }
             // The undo mark is taken only when at least one initiation point uses the selector, so
             // holes left unchanged record no edit.
-            bool flag = false;
+            bool usesSelector = false;
             foreach (InitiationPoint initPoint in base.Loading.InitPoints)
             {
                 if (initPoint.Selector == selector)
                 {
-                    flag = true;
+                    usesSelector = true;
                     break;
                 }
             }
-            if (flag)
+            if (usesSelector)
             {
                 BlastContext.Context.UndoManager.MarkForEditUndo(this);
                 // Backwards again, since DeleteInitPt shrinks InitPoints.
-                for (int num2 = base.Loading.InitPoints.Count - 1; num2 >= 0; num2--)
+                for (int initIndex = base.Loading.InitPoints.Count - 1; initIndex >= 0; initIndex--)
                 {
-                    InitiationPoint initiationPoint = base.Loading.InitPoints[num2];
+                    InitiationPoint initiationPoint = base.Loading.InitPoints[initIndex];
                     if (initiationPoint.Selector == selector)
                     {
                         base.Loading.DeleteInitPt(initiationPoint);
@@ -152,94 +152,94 @@ namespace Galmevo.SPCommon
             }
             // Collar radius of 2.5 mm in display units; when screenPrint is zero it is scaled by
             // 3.5.
-            float num = GraphicsUnitConverter.Convert(2.5f, GraphicsUnit.Millimeter, GraphicsUnit.Display);
+            float collarRadius = GraphicsUnitConverter.Convert(2.5f, GraphicsUnit.Millimeter, GraphicsUnit.Display);
             if (screenPrint == 0f)
             {
-                num *= 3.5f;
+                collarRadius *= 3.5f;
             }
-            float num2 = GraphicsUnitConverter.Convert(1.5f, GraphicsUnit.Millimeter, GraphicsUnit.Display);
+            float gradeMarkSize = GraphicsUnitConverter.Convert(1.5f, GraphicsUnit.Millimeter, GraphicsUnit.Display);
             float[] pattern = new float[2] { 10f, 10f };
-            SPHoleVisibility sPHoleVisibility = (base.Owner as IHoleVisibilityOwner)?.HoleVisibilityMgr;
+            SPHoleVisibility holeVisibilityMgr = (base.Owner as IHoleVisibilityOwner)?.HoleVisibilityMgr;
             Color color = viewport.CheckPrintColor(base.Layer.LayerColor);
             // Holes on a locked layer are outlined in red whatever the layer colour.
             if (base.Layer.Locked)
             {
                 color = viewport.CheckPrintColor(Color.Red);
             }
-            Color color2 = Color.White;
+            Color collarFill = Color.White;
             // Collar fill: white for an empty hole, green when loading was edited manually, aqua
             // otherwise.
             if (!base.Loading.IsHoleEmpty())
             {
-                color2 = (base.Loading.ManuallyEditted ? Color.Green : Color.Aqua);
+                collarFill = (base.Loading.ManuallyEditted ? Color.Green : Color.Aqua);
             }
-            if (sPHoleVisibility != null && sPHoleVisibility.IsVisible(SPHoleVisibilityType.HoleCollar))
+            if (holeVisibilityMgr != null && holeVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar))
             {
                 // The flag circle is drawn before the collar so the collar ellipse sits on top of
                 // it.
                 PrintRenderHoleColourCircle(gr, rect, viewport, screenPrint);
             }
             using Pen pen = new Pen(color);
-            if (sPHoleVisibility != null && sPHoleVisibility.IsVisible(SPHoleVisibilityType.HoleCollar))
+            if (holeVisibilityMgr != null && holeVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar))
             {
                 Point point = viewport.WorldToRect(_Coords, rect);
-                using Brush brush = new SolidBrush(viewport.CheckPrintColor(color2));
+                using Brush brush = new SolidBrush(viewport.CheckPrintColor(collarFill));
                 // Width and height add one pixel so the ellipse is centred on the point, from X -
-                // num to X + num inclusive.
-                gr.FillEllipse(brush, (float)point.X - num, (float)point.Y - num, 2f * num + 1f, 2f * num + 1f);
-                gr.DrawEllipse(pen, (float)point.X - num, (float)point.Y - num, 2f * num + 1f, 2f * num + 1f);
+                // collarRadius to X + collarRadius inclusive.
+                gr.FillEllipse(brush, (float)point.X - collarRadius, (float)point.Y - collarRadius, 2f * collarRadius + 1f, 2f * collarRadius + 1f);
+                gr.DrawEllipse(pen, (float)point.X - collarRadius, (float)point.Y - collarRadius, 2f * collarRadius + 1f, 2f * collarRadius + 1f);
             }
-            if (sPHoleVisibility != null && sPHoleVisibility.IsVisible(SPHoleVisibilityType.GradePoint))
+            if (holeVisibilityMgr != null && holeVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint))
             {
-                using Pen pen2 = new Pen(viewport.CheckPrintColor(Color.Black));
-                Point point2 = viewport.WorldToRect(base.GradePt, rect);
-                gr.DrawLine(pen2, (float)point2.X - num2, point2.Y, (float)point2.X + num2, point2.Y);
-                gr.DrawLine(pen2, point2.X, (float)point2.Y - num2, point2.X, (float)point2.Y + num2);
+                using Pen gradePen = new Pen(viewport.CheckPrintColor(Color.Black));
+                Point gradePoint = viewport.WorldToRect(base.GradePt, rect);
+                gr.DrawLine(gradePen, (float)gradePoint.X - gradeMarkSize, gradePoint.Y, (float)gradePoint.X + gradeMarkSize, gradePoint.Y);
+                gr.DrawLine(gradePen, gradePoint.X, (float)gradePoint.Y - gradeMarkSize, gradePoint.X, (float)gradePoint.Y + gradeMarkSize);
             }
-            if (sPHoleVisibility != null && sPHoleVisibility.IsVisible(SPHoleVisibilityType.HoleDesignTrack) && base.DesignCoords != null && base.DesignToe != null)
+            if (holeVisibilityMgr != null && holeVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDesignTrack) && base.DesignCoords != null && base.DesignToe != null)
             {
-                using Pen pen3 = new Pen(viewport.CheckPrintColor(Color.Black));
-                pen3.DashStyle = DashStyle.Custom;
-                pen3.DashPattern = pattern;
-                gr.DrawLine(pen3, viewport.WorldToRect(base.DesignCoords, rect), viewport.WorldToRect(base.DesignToe, rect));
+                using Pen designTrackPen = new Pen(viewport.CheckPrintColor(Color.Black));
+                designTrackPen.DashStyle = DashStyle.Custom;
+                designTrackPen.DashPattern = pattern;
+                gr.DrawLine(designTrackPen, viewport.WorldToRect(base.DesignCoords, rect), viewport.WorldToRect(base.DesignToe, rect));
             }
-            if (sPHoleVisibility != null && sPHoleVisibility.IsVisible(SPHoleVisibilityType.DippedTrack) && base.MeasuredLength.HasValue)
+            if (holeVisibilityMgr != null && holeVisibilityMgr.IsVisible(SPHoleVisibilityType.DippedTrack) && base.MeasuredLength.HasValue)
             {
-                using Pen pen4 = new Pen(viewport.CheckPrintColor(Color.Blue));
-                pen4.DashStyle = DashStyle.Custom;
-                pen4.DashPattern = pattern;
-                gr.DrawLine(pen4, viewport.WorldToRect(_Coords, rect), viewport.WorldToRect(base.ToePt, rect));
+                using Pen dippedTrackPen = new Pen(viewport.CheckPrintColor(Color.Blue));
+                dippedTrackPen.DashStyle = DashStyle.Custom;
+                dippedTrackPen.DashPattern = pattern;
+                gr.DrawLine(dippedTrackPen, viewport.WorldToRect(_Coords, rect), viewport.WorldToRect(base.ToePt, rect));
             }
-            if (sPHoleVisibility != null && base.Charges.Length != 0 && sPHoleVisibility.IsVisible(SPHoleVisibilityType.Charges))
+            if (holeVisibilityMgr != null && base.Charges.Length != 0 && holeVisibilityMgr.IsVisible(SPHoleVisibilityType.Charges))
             {
                 // Deck lines use the layer line weight only when it exceeds 3; otherwise 2.
                 pen.Width = ((base.Layer.LineWeight > 3) ? ((float)base.Layer.LineWeight) : 2f);
                 foreach (HoleLoadingDeck deck in base.Loading.Decks)
                 {
                     pen.Color = viewport.CheckPrintColor(LoadingColourLookup.GetDeckColor(deck));
-                    T3DVector pointDownHole = GetPointDownHole(deck.DeckStart);
-                    T3DVector pointDownHole2 = GetPointDownHole(deck.DeckEnd);
-                    gr.DrawLine(pen, viewport.WorldToRect(pointDownHole, rect), viewport.WorldToRect(pointDownHole2, rect));
+                    T3DVector deckStartPoint = GetPointDownHole(deck.DeckStart);
+                    T3DVector deckEndPoint = GetPointDownHole(deck.DeckEnd);
+                    gr.DrawLine(pen, viewport.WorldToRect(deckStartPoint, rect), viewport.WorldToRect(deckEndPoint, rect));
                 }
             }
-            if (sPHoleVisibility != null && base.Charges.Length != 0 && sPHoleVisibility.IsVisible(SPHoleVisibilityType.ActualChargeTrack))
+            if (holeVisibilityMgr != null && base.Charges.Length != 0 && holeVisibilityMgr.IsVisible(SPHoleVisibilityType.ActualChargeTrack))
             {
-                using Pen pen5 = new Pen(viewport.CheckPrintColor(Color.Red), 2f);
-                foreach (HoleLoadingDeck deck2 in base.ActualLoading.Decks)
+                using Pen actualChargePen = new Pen(viewport.CheckPrintColor(Color.Red), 2f);
+                foreach (HoleLoadingDeck actualDeck in base.ActualLoading.Decks)
                 {
                     // Only explosive decks of the actual loading are traced, in red.
-                    if (!deck2.IsNonExplosive)
+                    if (!actualDeck.IsNonExplosive)
                     {
-                        T3DVector pointDownHole3 = GetPointDownHole(deck2.DeckStart);
-                        T3DVector pointDownHole4 = GetPointDownHole(deck2.DeckEnd);
-                        gr.DrawLine(pen5, viewport.WorldToRect(pointDownHole3, rect), viewport.WorldToRect(pointDownHole4, rect));
+                        T3DVector actualStartPoint = GetPointDownHole(actualDeck.DeckStart);
+                        T3DVector actualEndPoint = GetPointDownHole(actualDeck.DeckEnd);
+                        gr.DrawLine(actualChargePen, viewport.WorldToRect(actualStartPoint, rect), viewport.WorldToRect(actualEndPoint, rect));
                     }
                 }
             }
-            if (sPHoleVisibility != null && sPHoleVisibility.IsVisible(SPHoleVisibilityType.HoleDeviation) && HasBoretrakData() && _Boretrack.TrakPolyline.Count > 0)
+            if (holeVisibilityMgr != null && holeVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleDeviation) && HasBoretrakData() && _Boretrack.TrakPolyline.Count > 0)
             {
-                using Pen pen6 = new Pen(viewport.CheckPrintColor(Color.Blue), 2f);
-                pen6.DashStyle = DashStyle.Solid;
+                using Pen deviationPen = new Pen(viewport.CheckPrintColor(Color.Blue), 2f);
+                deviationPen.DashStyle = DashStyle.Solid;
                 List<Point> list = new List<Point>();
                 list.Add(viewport.WorldToRect(_Coords, rect));
                 // The deviation polyline starts at the collar, so DrawLines always receives at
@@ -248,34 +248,34 @@ namespace Galmevo.SPCommon
                 {
                     list.Add(viewport.WorldToRect(item, rect));
                 }
-                gr.DrawLines(pen6, list.ToArray());
+                gr.DrawLines(deviationPen, list.ToArray());
             }
-            if (!_Layer.ShowLabels || sPHoleVisibility == null)
+            if (!_Layer.ShowLabels || holeVisibilityMgr == null)
             {
                 return;
             }
             Color black = Color.Black;
             TextBlock leftTextBlock = GetLeftTextBlock(viewport.CheckPrintColor(black), Color.White, viewport.CheckPrintColor(Color.Blue), viewport.CheckPrintColor(Color.Purple), viewport.CheckPrintColor(Color.Red));
             TextBlock rightTextBlock = GetRightTextBlock(viewport.CheckPrintColor(black), Color.White, viewport.CheckPrintColor(Color.Blue));
-            Point point5;
+            Point labelAnchor;
             // Labels anchor at the grade point only when the collar is hidden and the grade point
             // is shown.
-            if (!sPHoleVisibility.IsVisible(SPHoleVisibilityType.HoleCollar) && sPHoleVisibility.IsVisible(SPHoleVisibilityType.GradePoint))
+            if (!holeVisibilityMgr.IsVisible(SPHoleVisibilityType.HoleCollar) && holeVisibilityMgr.IsVisible(SPHoleVisibilityType.GradePoint))
             {
-                point5 = viewport.WorldToRect(base.GradePt, rect);
+                labelAnchor = viewport.WorldToRect(base.GradePt, rect);
             }
             else
             {
-                point5 = viewport.WorldToRect(base.Coords, rect);
+                labelAnchor = viewport.WorldToRect(base.Coords, rect);
             }
             SizeF sizeF = gr.MeasureString("A", viewport.TextPrintFont);
             // Text offsets are in half-character units of the print font; e.g. a 10-wide "A" and
             // TextXOffset 3 give 15.
-            int xOffset = Convert.ToInt32((float)sizeF.Width * Convert.ToSingle(sPHoleVisibility.TextXOffset) / 2f);
-            int yOffset = Convert.ToInt32((float)sizeF.Height * Convert.ToSingle(sPHoleVisibility.TextYOffset) / 2f);
-            leftTextBlock.PrintRender(gr, viewport, point5, xOffset, yOffset, sPHoleVisibility.TextAngle, screenPrint);
+            int xOffset = Convert.ToInt32(sizeF.Width * Convert.ToSingle(holeVisibilityMgr.TextXOffset) / 2f);
+            int yOffset = Convert.ToInt32(sizeF.Height * Convert.ToSingle(holeVisibilityMgr.TextYOffset) / 2f);
+            leftTextBlock.PrintRender(gr, viewport, labelAnchor, xOffset, yOffset, holeVisibilityMgr.TextAngle, screenPrint);
             // The right block uses the negated X offset so both blocks mirror around the anchor.
-            rightTextBlock.PrintRender(gr, viewport, point5, -xOffset, yOffset, sPHoleVisibility.TextAngle, screenPrint);
+            rightTextBlock.PrintRender(gr, viewport, labelAnchor, -xOffset, yOffset, holeVisibilityMgr.TextAngle, screenPrint);
         }
 
         /// <summary>
@@ -285,74 +285,74 @@ namespace Galmevo.SPCommon
         private int CountSegments()
         {
             SPHoleVisibility holeVisibilityMgr = (base.Owner as IHoleVisibilityOwner).HoleVisibilityMgr;
-            int num = 0;
+            int count = 0;
             if (holeVisibilityMgr.IsVisible(SPHoleVisibilityType.FlagBlue) && _Flags[0])
             {
-                num++;
+                count++;
             }
             if (holeVisibilityMgr.IsVisible(SPHoleVisibilityType.FlagGreen) && _Flags[1])
             {
-                num++;
+                count++;
             }
             if (holeVisibilityMgr.IsVisible(SPHoleVisibilityType.FlagOrange) && _Flags[2])
             {
-                num++;
+                count++;
             }
             if (holeVisibilityMgr.IsVisible(SPHoleVisibilityType.FlagRed) && _Flags[3])
             {
-                num++;
+                count++;
             }
-            return num;
+            return count;
         }
 
         private void PrintRenderHoleColourCircle(Graphics gr, Rectangle rect, IScalePrintViewport viewport, float screenPrint)
         {
             SPHoleVisibility holeVisibilityMgr = (base.Owner as IHoleVisibilityOwner).HoleVisibilityMgr;
-            SPBlast sPBlast = (base.Owner as SPBlast) ?? (BlastContext.Context as SPBlast);
+            SPBlast blast = (base.Owner as SPBlast) ?? (BlastContext.Context as SPBlast);
             // Flag radius: indicator size times 2.5, then times 50 when screenPrint is zero or
             // times 13 otherwise; e.g. size 1 gives 125 or 32.5.
-            double num = sPBlast.UserSettings.HoleFlagsIndicatorSize * 2.5;
-            float num2 = (float)num * 50f;
+            double indicatorScale = blast.UserSettings.HoleFlagsIndicatorSize * 2.5;
+            float flagRadius = (float)indicatorScale * 50f;
             if (screenPrint != 0f)
             {
-                num2 = (float)num * 13f;
+                flagRadius = (float)indicatorScale * 13f;
             }
-            int num3 = CountSegments();
+            int segmentCount = CountSegments();
             Point point = viewport.WorldToRect(_Coords, rect);
-            RectangleF rectangleF = new RectangleF((float)point.X - num2, (float)point.Y - num2, 2f * num2, 2f * num2);
+            RectangleF rectangleF = new RectangleF((float)point.X - flagRadius, (float)point.Y - flagRadius, 2f * flagRadius, 2f * flagRadius);
             if (holeVisibilityMgr.IsVisible(SPHoleVisibilityType.FlagsUseGeneric))
             {
-                if (num3 == 0)
+                if (segmentCount == 0)
                 {
                     return;
                 }
-                int num4 = 0;
+                int segmentIndex = 0;
                 for (int i = 0; i < _Flags.Length; i++)
                 {
                     // Assumes flag visibility types are consecutive from 61, in the same order as
                     // _Flags.
-                    SPHoleVisibilityType sPHoleVisibilityType = (SPHoleVisibilityType)(61 + i);
-                    if (!holeVisibilityMgr.IsVisible(sPHoleVisibilityType) || !_Flags[i])
+                    SPHoleVisibilityType flagType = (SPHoleVisibilityType)(61 + i);
+                    if (!holeVisibilityMgr.IsVisible(flagType) || !_Flags[i])
                     {
                         continue;
                     }
                     // A single visible flag is drawn as a full circle instead of a one-segment
                     // pie.
-                    if (num3 == 1)
+                    if (segmentCount == 1)
                     {
-                        using Brush brush3 = new SolidBrush(viewport.CheckPrintColor(holeVisibilityMgr.HoleColors[sPHoleVisibilityType]));
-                        gr.FillEllipse(brush3, rectangleF);
+                        using Brush flagBrush = new SolidBrush(viewport.CheckPrintColor(holeVisibilityMgr.HoleColors[flagType]));
+                        gr.FillEllipse(flagBrush, rectangleF);
                         break;
                     }
                     // Equal slices in degrees; e.g. three flags give 120-degree slices starting at
                     // 0, 120 and 240.
-                    float num5 = 360f * (float)num4 / (float)num3;
-                    float num6 = 360f / (float)num3;
-                    using (Brush brush2 = new SolidBrush(viewport.CheckPrintColor(holeVisibilityMgr.HoleColors[sPHoleVisibilityType])))
+                    float startAngle = 360f * (float)segmentIndex / (float)segmentCount;
+                    float sweepAngle = 360f / (float)segmentCount;
+                    using (Brush sliceBrush = new SolidBrush(viewport.CheckPrintColor(holeVisibilityMgr.HoleColors[flagType])))
                     {
-                        gr.FillPie(brush2, Rectangle.Truncate(rectangleF), num5, num6);
+                        gr.FillPie(sliceBrush, Rectangle.Truncate(rectangleF), startAngle, sweepAngle);
                     }
-                    num4++;
+                    segmentIndex++;
                 }
                 return;
             }
@@ -360,44 +360,44 @@ namespace Galmevo.SPCommon
             {
                 // Hole-type colours are looked up at visibility type 137 plus HoleType; material
                 // types use 162 plus MaterialType below.
-                SPHoleVisibilityType sPHoleVisibilityType2 = (SPHoleVisibilityType)(137 + base.HoleType);
-                if (holeVisibilityMgr.IsVisible(sPHoleVisibilityType2))
+                SPHoleVisibilityType holeTypeFlag = (SPHoleVisibilityType)(137 + base.HoleType);
+                if (holeVisibilityMgr.IsVisible(holeTypeFlag))
                 {
-                    using Brush brush4 = new SolidBrush(viewport.CheckPrintColor(holeVisibilityMgr.HoleColors[sPHoleVisibilityType2]));
-                    gr.FillEllipse(brush4, rectangleF);
+                    using Brush holeTypeBrush = new SolidBrush(viewport.CheckPrintColor(holeVisibilityMgr.HoleColors[holeTypeFlag]));
+                    gr.FillEllipse(holeTypeBrush, rectangleF);
                 }
                 return;
             }
             if (holeVisibilityMgr.IsVisible(SPHoleVisibilityType.FlagsUseMaterialTypes))
             {
-                SPHoleVisibilityType sPHoleVisibilityType3 = (SPHoleVisibilityType)(162 + base.MaterialType);
-                if (holeVisibilityMgr.IsVisible(sPHoleVisibilityType3))
+                SPHoleVisibilityType materialTypeFlag = (SPHoleVisibilityType)(162 + base.MaterialType);
+                if (holeVisibilityMgr.IsVisible(materialTypeFlag))
                 {
-                    using Brush brush5 = new SolidBrush(viewport.CheckPrintColor(holeVisibilityMgr.HoleColors[sPHoleVisibilityType3]));
-                    gr.FillEllipse(brush5, rectangleF);
+                    using Brush materialTypeBrush = new SolidBrush(viewport.CheckPrintColor(holeVisibilityMgr.HoleColors[materialTypeFlag]));
+                    gr.FillEllipse(materialTypeBrush, rectangleF);
                 }
                 return;
             }
             if (holeVisibilityMgr.IsVisible(SPHoleVisibilityType.FlagsUseEbsExceptions))
             {
-                // Triangle centred on the origin with vertices on a circle of radius num2; 0.87
+                // Triangle centred on the origin with vertices on a circle of radius flagRadius; 0.87
                 // and 0.5 approximate cos and sin of 30 degrees.
                 PointF[] points = new PointF[3]
                 {
                     new PointF
                     {
                         X = 0f,
-                        Y = 0f - num2
+                        Y = 0f - flagRadius
                     },
                     new PointF
                     {
-                        X = num2 * 0.87f,
-                        Y = num2 * 0.5f
+                        X = flagRadius * 0.87f,
+                        Y = flagRadius * 0.5f
                     },
                     new PointF
                     {
-                        X = (0f - num2) * 0.87f,
-                        Y = num2 * 0.5f
+                        X = (0f - flagRadius) * 0.87f,
+                        Y = flagRadius * 0.5f
                     }
                 };
                 // The original transform is saved so each triangle starts from the collar and the
@@ -500,7 +500,7 @@ namespace Galmevo.SPCommon
             {
                 list.Add(SPHoleVisibility.LoadingStateFlagColors[7]);
             }
-            GDIGraphicsUtils.DrawPie(gr, point, num2, list.Count, list.ToArray());
+            GDIGraphicsUtils.DrawPie(gr, point, flagRadius, list.Count, list.ToArray());
         }
 
         public bool LoadingStateDesigned => HoleStateIsDesigned;
@@ -746,63 +746,63 @@ namespace Galmevo.SPCommon
             {
                 charge = 1;
             }
-            int num = -1;
-            for (int num2 = base.Charges.Length - 1; num2 >= 0; num2--)
+            int deepestIndex = -1;
+            for (int i = base.Charges.Length - 1; i >= 0; i--)
             {
-                if (base.Charges[num2].Horizon == horizon)
+                if (base.Charges[i].Horizon == horizon)
                 {
-                    num = num2;
+                    deepestIndex = i;
                     break;
                 }
             }
             // An out-of-range charge or unknown horizon leaves length 0, giving the collar
             // position.
-            if (num > -1 && num - charge + 1 >= 0)
+            if (deepestIndex > -1 && deepestIndex - charge + 1 >= 0)
             {
-                length = base.Charges[num - charge + 1].MidLocation * Length;
+                length = base.Charges[deepestIndex - charge + 1].MidLocation * Length;
             }
             return GetPointDownHole(length, false);
         }
 
         public static SPHole AddHole(IEntityOwner owner, T3DVector location, HoleDesignData holeData, Guid guid, bool useRL)
         {
-            SPHole sPHole = new SPHole(location, holeData, guid);
-            sPHole.Layer = owner.LayerManager.LayerByID(2);
-            sPHole.HoleID = BlastContext.Context.SPDesignData.NextHoleID;
+            SPHole hole = new SPHole(location, holeData, guid);
+            hole.Layer = owner.LayerManager.LayerByID(2);
+            hole.HoleID = BlastContext.Context.SPDesignData.NextHoleID;
             // The next hole ID is advanced right after being used, so consecutive adds receive
             // distinct IDs.
             BlastContext.Context.SPDesignData.NextHoleID = ChangeHoleIDHole(BlastContext.Context.SPDesignData.NextHoleID, 1);
             if (SPFeatures.AdvDrilling && useRL)
             {
-                sPHole.Coords.Z = holeData.RL;
+                hole.Coords.Z = holeData.RL;
             }
-            owner.AddEntity(sPHole, false);
-            if (sPHole.DrillMethod != DrillingMethodType.DrillToRL)
+            owner.AddEntity(hole, false);
+            if (hole.DrillMethod != DrillingMethodType.DrillToRL)
             {
                 // Grade RL is the collar height less the vertical drop of the length without
                 // subdrill, capped at the collar height.
-                sPHole.DesignGradeRL = Math.Min(sPHole.Coords.Z, sPHole.Coords.Z - Math.Cos(sPHole.DesignAngle.Value) * (sPHole.DesignLength.Value - (sPHole.DesignSubDrill ?? 0.0)));
+                hole.DesignGradeRL = Math.Min(hole.Coords.Z, hole.Coords.Z - Math.Cos(hole.DesignAngle.Value) * (hole.DesignLength.Value - (hole.DesignSubDrill ?? 0.0)));
             }
             // Drilled once with bench drilling and track maintenance off, then again with both on,
             // so the second pass starts from a hole already drilled.
             if (holeData.MaintainTrack && holeData.DrillFromBench)
             {
-                sPHole.DrillFromBench = false;
-                sPHole.MaintainTrack = false;
-                sPHole.DrillHole();
-                sPHole.DrillFromBench = true;
-                sPHole.MaintainTrack = true;
-                sPHole.DrillHole();
+                hole.DrillFromBench = false;
+                hole.MaintainTrack = false;
+                hole.DrillHole();
+                hole.DrillFromBench = true;
+                hole.MaintainTrack = true;
+                hole.DrillHole();
             }
             else
             {
-                sPHole.DrillHole();
+                hole.DrillHole();
             }
             // Invalidate and the add undo mark come last, after drilling has set the final
             // geometry.
-            sPHole.Invalidate(UndoOperation.UndoOperationType.Add);
-            owner.UndoManager.MarkForAddUndo(sPHole);
-            return sPHole;
+            hole.Invalidate(UndoOperation.UndoOperationType.Add);
+            owner.UndoManager.MarkForAddUndo(hole);
+            return hole;
         }
     }
 }

@@ -722,24 +722,24 @@ namespace Galmevo.SPCommon
             Color txtCol = glControl.GetColor(Color.White);
 
             // Charge 0 stands for all charges and is labelled with the "all" resource text.
-            var str1 = $"H{horizon} C{charge}";
+            var horizonLabel = $"H{horizon} C{charge}";
             if(charge == 0)
             {
-                str1 = $"H{horizon} {ProperCase(StrResources.stAll)}";
+                horizonLabel = $"H{horizon} {ProperCase(StrResources.stAll)}";
             }
             // Encoders are shown 1-based, while numConnected is shown as returned.
-            var str2 = string.Format("{0} {1} {2}", BlastContext.Context.GIDName, encoder + 1, numConnected);
+            var encoderLabel = string.Format("{0} {1} {2}", BlastContext.Context.GIDName, encoder + 1, numConnected);
 
             var extents = glControl.MeasureString("fg");
             int height = Convert.ToInt32(extents.Height);
             int heightOff = height / 2;
 
-            var w1 = glControl.MeasureString(str1).Width;
-            var w2 = glControl.MeasureString(str2).Width;
+            var horizonWidth = glControl.MeasureString(horizonLabel).Width;
+            var encoderWidth = glControl.MeasureString(encoderLabel).Width;
 
             // The label box is as wide as the longer line plus a quarter of the sample text width,
             // which keeps a margin around the text.
-            int halfWidth = Convert.ToInt32(Math.Max(w1, w2) / 2);
+            int halfWidth = Convert.ToInt32(Math.Max(horizonWidth, encoderWidth) / 2);
             int width = Convert.ToInt32(extents.Width) / 4 + halfWidth;
 
             if (glControl.WorldToGLScreen(loc.X, loc.Y, loc.Z, out Point pt))
@@ -757,8 +757,8 @@ namespace Galmevo.SPCommon
                 GL.Vertex2(pt.X - width, pt.Y - heightOff - height * 2);
                 GL.Vertex2(pt.X - width, pt.Y - heightOff);
                 GL.End();
-                glControl.DrawString(str1, new Point(pt.X - (int)w1 / 2, pt.Y - heightOff), txtCol);
-                glControl.DrawString(str2, new Point(pt.X - (int)w2 / 2, pt.Y - heightOff - height), txtCol);
+                glControl.DrawString(horizonLabel, new Point(pt.X - (int)horizonWidth / 2, pt.Y - heightOff), txtCol);
+                glControl.DrawString(encoderLabel, new Point(pt.X - (int)encoderWidth / 2, pt.Y - heightOff - height), txtCol);
                 glControl.End2DGraphics();
                 GL.LineWidth(1);
             }

@@ -114,8 +114,8 @@ namespace Galmevo.Blis.Coordinates
         /// </summary>
         public bool Parallel(Vector3D aVector, double Tolerance)
         {
-            double num = aVector.Magnitude() * this.Magnitude();
-            return num != 0.0d && Math.Abs(Math.Abs(this.DotProduct((ICoordinate)aVector) / num) - 1.0d) < Tolerance;
+            double magnitudeProduct = aVector.Magnitude() * this.Magnitude();
+            return magnitudeProduct != 0.0d && Math.Abs(Math.Abs(this.DotProduct(aVector) / magnitudeProduct) - 1.0d) < Tolerance;
         }
 
         /// <summary>
@@ -124,8 +124,8 @@ namespace Galmevo.Blis.Coordinates
         /// </summary>
         public bool Perpendicular(Vector3D aVector, double Tolerance)
         {
-            double num = aVector.Magnitude() * this.Magnitude();
-            return num != 0.0d && Math.Abs(this.DotProduct((ICoordinate)aVector) / num) < Tolerance;
+            double magnitudeProduct = aVector.Magnitude() * this.Magnitude();
+            return magnitudeProduct != 0.0d && Math.Abs(this.DotProduct(aVector) / magnitudeProduct) < Tolerance;
         }
 
         public void AddVector(ICoordinate VectorToAdd)
@@ -183,7 +183,7 @@ namespace Galmevo.Blis.Coordinates
         public Vector3D Sub(Vector3D vect)
         {
             Vector3D vector3D = new Vector3D(this);
-            vector3D.SubVector((ICoordinate)vect);
+            vector3D.SubVector(vect);
             return vector3D;
         }
 
@@ -220,7 +220,7 @@ namespace Galmevo.Blis.Coordinates
 
         public Vector3D Multiply(double ScaleFactor)
         {
-            Vector3D vector3D = new Vector3D((ICoordinate)this);
+            Vector3D vector3D = new Vector3D(this);
             vector3D.X *= ScaleFactor;
             vector3D.Y *= ScaleFactor;
             vector3D.Z *= ScaleFactor;
@@ -252,10 +252,10 @@ namespace Galmevo.Blis.Coordinates
         /// </summary>
         public void Normalize()
         {
-            double num = Magnitude();
-            if (num == 0.0d)
+            double magnitude = Magnitude();
+            if (magnitude == 0.0d)
                 return;
-            this.Scale(1.0d / num);
+            this.Scale(1.0d / magnitude);
         }
 
         /// <summary>
@@ -264,10 +264,10 @@ namespace Galmevo.Blis.Coordinates
         /// </summary>
         public void Normalize(double scale)
         {
-            double num = this.Magnitude();
-            if (num == 0.0d)
+            double magnitude = this.Magnitude();
+            if (magnitude == 0.0d)
                 return;
-            this.Scale(scale / num);
+            this.Scale(scale / magnitude);
         }
 
         /// <summary>
@@ -276,18 +276,18 @@ namespace Galmevo.Blis.Coordinates
         public Vector3D UnitVector()
         {
             Vector3D vector3D = new Vector3D(this);
-            double num = this.Magnitude();
-            if (num != 0.0d)
-                vector3D.Scale(1.0d / num);
+            double magnitude = this.Magnitude();
+            if (magnitude != 0.0d)
+                vector3D.Scale(1.0d / magnitude);
             return vector3D;
         }
 
         public Vector3D UnitVector(double scale)
         {
             Vector3D vector3D = new Vector3D(this);
-            double num = this.Magnitude();
-            if (num != 0.0d)
-                vector3D.Scale(scale / num);
+            double magnitude = this.Magnitude();
+            if (magnitude != 0.0d)
+                vector3D.Scale(scale / magnitude);
             return vector3D;
         }
 
@@ -330,28 +330,28 @@ namespace Galmevo.Blis.Coordinates
             Vector3D vector3D3 = new Vector3D();
             vector3D1.AssignData(axis);
             vector3D1.Normalize();
-            vector3D3.AssignData((ICoordinate)vector3D1);
-            double num = vector3D1.DotProduct((ICoordinate)this);
-            vector3D1.Scale(num);
-            vector3D2.AssignData((ICoordinate)this);
-            vector3D2.SubVector((ICoordinate)vector3D1);
+            vector3D3.AssignData(vector3D1);
+            double axisComponent = vector3D1.DotProduct(this);
+            vector3D1.Scale(axisComponent);
+            vector3D2.AssignData(this);
+            vector3D2.SubVector(vector3D1);
             vector3D2.Scale(Math.Cos(angle));
-            Vector3D vector3D4 = vector3D3.CrossProduct((ICoordinate)this);
+            Vector3D vector3D4 = vector3D3.CrossProduct(this);
             vector3D4.Scale(Math.Sin(angle));
             // This is replaced only after every term has been built from the original value.
-            this.AssignData((ICoordinate)vector3D1);
-            this.AddVector((ICoordinate)vector3D2);
-            this.AddVector((ICoordinate)vector3D4);
+            this.AssignData(vector3D1);
+            this.AddVector(vector3D2);
+            this.AddVector(vector3D4);
         }
 
         public void SetUnitVector(ICoordinate Result)
         {
-            double num = this.Magnitude();
-            if (num != 0.0d)
+            double magnitude = this.Magnitude();
+            if (magnitude != 0.0d)
             {
-                Result.X = this._X / num;
-                Result.Y = this._Y / num;
-                Result.Z = this._Z / num;
+                Result.X = this._X / magnitude;
+                Result.Y = this._Y / magnitude;
+                Result.Z = this._Z / magnitude;
             }
             else
             {
@@ -367,17 +367,17 @@ namespace Galmevo.Blis.Coordinates
         /// </summary>
         public void ProjectOnto(Vector3D aVector, Vector3D Result)
         {
-            double num1 = aVector.Magnitude();
-            if (num1 > 0.0d)
+            double magnitude = aVector.Magnitude();
+            if (magnitude > 0.0d)
             {
-                double num2 = aVector.X / num1;
-                double num3 = aVector.Y / num1;
-                double num4 = aVector.Z / num1;
-                double num5 = this.X * num2 + this.Y * num3 + this.Z * num4;
-                Result.AssignValues(num2 * num5, num3 * num5, num4 * num5);
+                double unitX = aVector.X / magnitude;
+                double unitY = aVector.Y / magnitude;
+                double unitZ = aVector.Z / magnitude;
+                double component = this.X * unitX + this.Y * unitY + this.Z * unitZ;
+                Result.AssignValues(unitX * component, unitY * component, unitZ * component);
             }
             else
-                Result.AssignData((ICoordinate)this);
+                Result.AssignData(this);
         }
 
         /// <summary>
@@ -386,16 +386,16 @@ namespace Galmevo.Blis.Coordinates
         /// </summary>
         public static Vector3D Project(Vector3D aVector, Vector3D bVector)
         {
-            double num1 = bVector.Magnitude();
-            if (num1 > 0.0d)
+            double magnitude = bVector.Magnitude();
+            if (magnitude > 0.0d)
             {
-                double num2 = bVector.X / num1;
-                double num3 = bVector.Y / num1;
-                double num4 = bVector.Z / num1;
-                double num5 = aVector.X * num2 + aVector.Y * num3 + aVector.Z * num4;
-                return new Vector3D(num2 * num5, num3 * num5, num4 * num5);
+                double unitX = bVector.X / magnitude;
+                double unitY = bVector.Y / magnitude;
+                double unitZ = bVector.Z / magnitude;
+                double component = aVector.X * unitX + aVector.Y * unitY + aVector.Z * unitZ;
+                return new Vector3D(unitX * component, unitY * component, unitZ * component);
             }
-            return new Vector3D((ICoordinate)aVector);
+            return new Vector3D(aVector);
         }
 
         /// <summary>
@@ -405,14 +405,14 @@ namespace Galmevo.Blis.Coordinates
         /// </summary>
         public void NormalTo(Vector3D aVector, Vector3D Result)
         {
-            double num1 = aVector.Magnitude();
-            if (num1 > 0.0d)
+            double magnitude = aVector.Magnitude();
+            if (magnitude > 0.0d)
             {
-                double num2 = aVector.X / num1;
-                double num3 = aVector.Y / num1;
-                double num4 = aVector.Z / num1;
-                double num5 = this.X * num2 + this.Y * num3 + this.Z * num4;
-                Result.AssignValues(this.X - num2 * num5, this.Y - num3 * num5, this.Z - num4 * num5);
+                double unitX = aVector.X / magnitude;
+                double unitY = aVector.Y / magnitude;
+                double unitZ = aVector.Z / magnitude;
+                double component = this.X * unitX + this.Y * unitY + this.Z * unitZ;
+                Result.AssignValues(this.X - unitX * component, this.Y - unitY * component, this.Z - unitZ * component);
             }
             else
                 Result.Zero();
@@ -445,9 +445,9 @@ namespace Galmevo.Blis.Coordinates
         /// </summary>
         public static Vector3D FindIntermediateAtStep(Vector3D apt, Vector3D bpt, double step)
         {
-            double num1 = Vector3D.Distance3D((ICoordinate)apt, (ICoordinate)bpt);
-            double num2 = num1 < 1E-06d ? 0.0d : step / num1;
-            return Vector3D.FindIntermediate(apt, bpt, num2);
+            double distance = Vector3D.Distance3D(apt, bpt);
+            double alpha = distance < 1E-06d ? 0.0d : step / distance;
+            return Vector3D.FindIntermediate(apt, bpt, alpha);
         }
 
         public string asTextFmt(string FormatStr) => string.Format(FormatStr, this._X, this._Y, this._Z);

@@ -210,12 +210,12 @@ namespace Galmevo.Blis.Coordinates
 
         public void ApplyTo(Vector3D aVector)
         {
-            double num1 = this._Coef[0, 0] * aVector.X + this._Coef[1, 0] * aVector.Y + this._Coef[2, 0] * aVector.Z + this._Coef[3, 0];
-            double num2 = this._Coef[0, 1] * aVector.X + this._Coef[1, 1] * aVector.Y + this._Coef[2, 1] * aVector.Z + this._Coef[3, 1];
-            double num3 = this._Coef[0, 2] * aVector.X + this._Coef[1, 2] * aVector.Y + this._Coef[2, 2] * aVector.Z + this._Coef[3, 2];
-            aVector.X = num1;
-            aVector.Y = num2;
-            aVector.Z = num3;
+            double x = this._Coef[0, 0] * aVector.X + this._Coef[1, 0] * aVector.Y + this._Coef[2, 0] * aVector.Z + this._Coef[3, 0];
+            double y = this._Coef[0, 1] * aVector.X + this._Coef[1, 1] * aVector.Y + this._Coef[2, 1] * aVector.Z + this._Coef[3, 1];
+            double z = this._Coef[0, 2] * aVector.X + this._Coef[1, 2] * aVector.Y + this._Coef[2, 2] * aVector.Z + this._Coef[3, 2];
+            aVector.X = x;
+            aVector.Y = y;
+            aVector.Z = z;
         }
 
         /// <summary>
@@ -224,12 +224,12 @@ namespace Galmevo.Blis.Coordinates
         /// </summary>
         public void Transform(ICoordinate aVector, ICoordinate Result)
         {
-            double num1 = this._Coef[0, 0] * aVector.X + this._Coef[1, 0] * aVector.Y + this._Coef[2, 0] * aVector.Z + this._Coef[3, 0];
-            double num2 = this._Coef[0, 1] * aVector.X + this._Coef[1, 1] * aVector.Y + this._Coef[2, 1] * aVector.Z + this._Coef[3, 1];
-            double num3 = this._Coef[0, 2] * aVector.X + this._Coef[1, 2] * aVector.Y + this._Coef[2, 2] * aVector.Z + this._Coef[3, 2];
-            Result.X = num1;
-            Result.Y = num2;
-            Result.Z = num3;
+            double x = this._Coef[0, 0] * aVector.X + this._Coef[1, 0] * aVector.Y + this._Coef[2, 0] * aVector.Z + this._Coef[3, 0];
+            double y = this._Coef[0, 1] * aVector.X + this._Coef[1, 1] * aVector.Y + this._Coef[2, 1] * aVector.Z + this._Coef[3, 1];
+            double z = this._Coef[0, 2] * aVector.X + this._Coef[1, 2] * aVector.Y + this._Coef[2, 2] * aVector.Z + this._Coef[3, 2];
+            Result.X = x;
+            Result.Y = y;
+            Result.Z = z;
         }
 
         /// <summary>
@@ -237,12 +237,12 @@ namespace Galmevo.Blis.Coordinates
         /// </summary>
         public void Inverse(ICoordinate aVector, ICoordinate Result)
         {
-            double num1 = this._InvCoef[0, 0] * aVector.X + this._InvCoef[1, 0] * aVector.Y + this._InvCoef[2, 0] * aVector.Z + this._InvCoef[3, 0];
-            double num2 = this._InvCoef[0, 1] * aVector.X + this._InvCoef[1, 1] * aVector.Y + this._InvCoef[2, 1] * aVector.Z + this._InvCoef[3, 1];
-            double num3 = this._InvCoef[0, 2] * aVector.X + this._InvCoef[1, 2] * aVector.Y + this._InvCoef[2, 2] * aVector.Z + this._InvCoef[3, 2];
-            Result.X = num1;
-            Result.Y = num2;
-            Result.Z = num3;
+            double x = this._InvCoef[0, 0] * aVector.X + this._InvCoef[1, 0] * aVector.Y + this._InvCoef[2, 0] * aVector.Z + this._InvCoef[3, 0];
+            double y = this._InvCoef[0, 1] * aVector.X + this._InvCoef[1, 1] * aVector.Y + this._InvCoef[2, 1] * aVector.Z + this._InvCoef[3, 1];
+            double z = this._InvCoef[0, 2] * aVector.X + this._InvCoef[1, 2] * aVector.Y + this._InvCoef[2, 2] * aVector.Z + this._InvCoef[3, 2];
+            Result.X = x;
+            Result.Y = y;
+            Result.Z = z;
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace Galmevo.Blis.Coordinates
                 for (int index4 = 0; index4 < 4; ++index4)
                     this._InvCoef[index3, index4] = this._Coef[index3, index4];
             }
-            double num1 = 1.0d;
+            double determinant = 1.0d;
             for (int index5 = 0; index5 < 4; ++index5)
                 index1[index5] = 0;
             for (int index6 = 0; index6 < 4; ++index6)
@@ -295,7 +295,7 @@ namespace Galmevo.Blis.Coordinates
                 // for the column unscrambling at the end.
                 if (index8 != index7)
                 {
-                    num1 = -num1;
+                    determinant = -determinant;
                     for (int index11 = 0; index11 < 4; ++index11)
                     {
                         num2 = this._InvCoef[index8, index11];
@@ -307,7 +307,7 @@ namespace Galmevo.Blis.Coordinates
                 numArray[index6, 1] = index7;
                 index2[index6] = this._InvCoef[index7, index7];
                 // Tracks the determinant, but the value is never stored.
-                num1 *= index2[index6];
+                determinant *= index2[index6];
                 this._InvCoef[index7, index7] = 1d;
                 for (int index12 = 0; index12 < 4; ++index12)
                     this._InvCoef[index7, index12] /= index2[index6];
@@ -333,9 +333,9 @@ namespace Galmevo.Blis.Coordinates
                     int index18 = numArray[index16, 1];
                     for (int index19 = 0; index19 < 4; ++index19)
                     {
-                        double num3 = this._InvCoef[index19, index17];
+                        double swap = this._InvCoef[index19, index17];
                         this._InvCoef[index19, index17] = this._InvCoef[index19, index18];
-                        this._InvCoef[index19, index18] = num3;
+                        this._InvCoef[index19, index18] = swap;
                     }
                 }
             }

@@ -68,36 +68,34 @@ namespace Galmevo.SPCommon.Imports
             public string DisplayText;
             public SPBaseBlast project;
     }
-        private static void AddPointOrPolyline(Galmevo.EVLibrary.ILayer aLayer, ref SPTextImporter.EntityContext a, ref SPTextImporter.CoordsState b)
+        private static void AddPointOrPolyline(Galmevo.EVLibrary.ILayer aLayer, ref SPTextImporter.EntityContext context, ref SPTextImporter.CoordsState coords)
         {
             if (aLayer != null)
             {
                 // A single coordinate becomes a point and two or more become a polyline; an empty
                 // list adds nothing.
-                if (b.coordsList.Count == 1)
+                if (coords.coordsList.Count == 1)
                 {
-                    Galmevo.EVLibrary.PointClass pointClass = new Galmevo.EVLibrary.PointClass(b.coordsList[0], aLayer);
-                    pointClass.DisplayText = a.DisplayText;
+                    Galmevo.EVLibrary.PointClass pointClass = new Galmevo.EVLibrary.PointClass(coords.coordsList[0], aLayer);
+                    pointClass.DisplayText = context.DisplayText;
                     // Each entity is registered for undo right after it is added so the import can
                     // be reversed.
-                    a.project.AddEntity((Galmevo.EVLibrary.BaseEntity)pointClass, false);
-                    a.project.UndoManager.MarkForAddUndo((QuateLio.IUndoDataObject)pointClass);
-                    int num = b.pointsAdded;
-                    b.pointsAdded = num + 1;
+                    context.project.AddEntity((Galmevo.EVLibrary.BaseEntity)pointClass, false);
+                    context.project.UndoManager.MarkForAddUndo((QuateLio.IUndoDataObject)pointClass);
+                    coords.pointsAdded++;
                 }
                 else
                 {
-                    if (b.coordsList.Count <= 1)
+                    if (coords.coordsList.Count <= 1)
                     {
                         return;
                     }
                     Galmevo.EVLibrary.PolylineClass polylineClass = new Galmevo.EVLibrary.PolylineClass(Galmevo.EVLibrary.PolylineClassType.Polyline, aLayer);
-                    ((Galmevo.EVLibrary.BasePolyline)polylineClass).CoordsList = b.coordsList;
-                    polylineClass.DisplayText = a.DisplayText;
-                    a.project.AddEntity((Galmevo.EVLibrary.BaseEntity)polylineClass, false);
-                    a.project.UndoManager.MarkForAddUndo((QuateLio.IUndoDataObject)polylineClass);
-                    int num = b.linesAdded;
-                    b.linesAdded = num + 1;
+                    ((Galmevo.EVLibrary.BasePolyline)polylineClass).CoordsList = coords.coordsList;
+                    polylineClass.DisplayText = context.DisplayText;
+                    context.project.AddEntity((Galmevo.EVLibrary.BaseEntity)polylineClass, false);
+                    context.project.UndoManager.MarkForAddUndo((QuateLio.IUndoDataObject)polylineClass);
+                    coords.linesAdded++;
                 }
             }
             
@@ -155,28 +153,28 @@ namespace Galmevo.SPCommon.Imports
             /// Adds one actual backfill deck at the bottom of the hole from the row's product,
             /// length and horizon cells. Returns false when the row must be rejected.
             /// </summary>
-            internal bool AddActualBackfillDeck(ref SPTextImporter.HorizonState a)
+            internal bool AddActualBackfillDeck(ref SPTextImporter.HorizonState horizonState)
             {
                 Galmevo.RMLibrary.ExplResource explResource = ((Galmevo.RMLibrary.RMResourceMgr)this.importer._Project.Resources).GetResource(((Galmevo.CommonDesign.IBaseDesignContext)this.importer._Project.SPDesignData).BackfillRID) as Galmevo.RMLibrary.ExplResource;
-                double? num = null;
-                double? num2 = null;
-                string text = null;
+                double? backfillLength = null;
+                double? backfillHorizon = null;
+                string productName = null;
                 // The resource fetched from the project's default backfill is discarded here, so a
                 // deck is added only when the row names its own product.
                 explResource = null;
                 if (this.importer._Parser.Format.HasField(Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillProduct))
                 {
-                    text = this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillProduct) ;
+                    productName = this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillProduct) ;
                     // A missing product cell is treated as success with no deck added, unlike a
                     // blank one, which fails below.
-                    if (text == null)
+                    if (productName == null)
                     {
                         return true;
                     }
-                    text = text.Trim() ;
-                    if (!string.IsNullOrWhiteSpace(text))
+                    productName = productName.Trim() ;
+                    if (!string.IsNullOrWhiteSpace(productName))
                     {
-                        explResource = ((Galmevo.RMLibrary.RMResourceMgr)this.importer._Project.Resources).GetResource(this.importer._Lookup.GetLookup(text)) as Galmevo.RMLibrary.ExplResource;
+                        explResource = ((Galmevo.RMLibrary.RMResourceMgr)this.importer._Project.Resources).GetResource(this.importer._Lookup.GetLookup(productName)) as Galmevo.RMLibrary.ExplResource;
                     }
                     // An empty product cell or a name with no matching explosive resource fails
                     // the row without adding an error message.
@@ -192,21 +190,21 @@ namespace Galmevo.SPCommon.Imports
                         return false;
                     }
                 }
-                num = null;
+                backfillLength = null;
                 if (this.importer._Parser.Format.HasField(Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillLength) && this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillLength) != null)
                 {
                     // Lengths are read in the file's units and converted to internal units before
                     // use.
-                    num=new double?( QuateLio.UnitsMgr.ConvertExternal(this.importer.LocalParse(this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillLength)), QuateLio.UnitType.Length));
+                    backfillLength=new double?( QuateLio.UnitsMgr.ConvertExternal(this.importer.LocalParse(this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillLength)), QuateLio.UnitType.Length));
                 }
-                num2 = null;
+                backfillHorizon = null;
                 if (this.importer._Parser.Format.HasField(Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillHorizon) && this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillHorizon) != null)
                 {
-                    num2 = new double?(QuateLio.UnitsMgr.ConvertExternal(this.importer.LocalParse(this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillHorizon)), QuateLio.UnitType.Length));
+                    backfillHorizon = new double?(QuateLio.UnitsMgr.ConvertExternal(this.importer.LocalParse(this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillHorizon)), QuateLio.UnitType.Length));
                 }
                 // A horizon at or beyond the hole length would give a zero or negative deck, so it
                 // is ignored; an explicit length always takes precedence over the horizon.
-                if (explResource != null && (num.HasValue || (num2.HasValue && num2.Value < this.hole.Length)))
+                if (explResource != null && (backfillLength.HasValue || (backfillHorizon.HasValue && backfillHorizon.Value < this.hole.Length)))
                 {
                     // Deck index 0 puts the backfill at the toe, below any charge decks.
                     Galmevo.CommonDesign.HoleLoadingDeck holeLoadingDeck = this.hole.ActualLoading.AddDeck(0, Galmevo.CommonDesign.HoleDeckType.BackFill);
@@ -214,21 +212,21 @@ namespace Galmevo.SPCommon.Imports
                     // Flags mark which deck properties came from actual data rather than the
                     // design.
                     holeLoadingDeck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.NameExpl;
-                    if (num.HasValue)
+                    if (backfillLength.HasValue)
                     {
-                        holeLoadingDeck.Length = num.Value;
+                        holeLoadingDeck.Length = backfillLength.Value;
                         holeLoadingDeck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Length;
                     }
-                    else if (num2.HasValue)
+                    else if (backfillHorizon.HasValue)
                     {
                         // The horizon is a depth from the collar, so the deck fills from there to
                         // the toe: hole length 12 and horizon 9 give a 3 long deck.
-                        holeLoadingDeck.Length = this.hole.Length - num2.Value;
+                        holeLoadingDeck.Length = this.hole.Length - backfillHorizon.Value;
                         holeLoadingDeck.ActualsEnteredForProperties |= Galmevo.CommonDesign.DeckProperties.Length;
                     }
                     // The caller's horizon moves up by the deck length so later decks are placed
                     // above this backfill.
-                    a.currentHorizon -= holeLoadingDeck.Length;
+                    horizonState.currentHorizon -= holeLoadingDeck.Length;
                 }
                 return true;
             }

@@ -130,8 +130,8 @@ namespace Galmevo.SPCommon.Vibration
             // calculate how the number of bins
             double binDelta = Math.Round((maxDisplay - minDisplay) * 0.2);
             binDelta = Math.Max(binDelta, 5);
-            minDisplay = (double)Math.Round(minDisplay) - binDelta;
-            maxDisplay = (double)Math.Round(maxDisplay) + binDelta;
+            minDisplay = Math.Round(minDisplay) - binDelta;
+            maxDisplay = Math.Round(maxDisplay) + binDelta;
             double bins = Math.Truncate(maxDisplay - minDisplay);
             if (bins <= 0)
             {
@@ -239,8 +239,8 @@ namespace Galmevo.SPCommon.Vibration
             {
                 binDelta = 5;
             }
-            min_Mean_dB_or_pa = (double)Math.Round(min_Mean_dB_or_pa) - binDelta; // We extend each bar by 1 at each end to provide a gap to differentiate between values.
-            max_Mean_dB_or_pa = (double)Math.Round(max_Mean_dB_or_pa) + binDelta;
+            min_Mean_dB_or_pa = Math.Round(min_Mean_dB_or_pa) - binDelta; // We extend each bar by 1 at each end to provide a gap to differentiate between values.
+            max_Mean_dB_or_pa = Math.Round(max_Mean_dB_or_pa) + binDelta;
 
             // Array of range: range = max - min
             // array 0: binned value = min...max

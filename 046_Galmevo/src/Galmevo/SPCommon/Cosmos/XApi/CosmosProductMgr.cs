@@ -72,11 +72,10 @@ namespace Galmevo.SPCommon.Cosmos.XApi
                 foreach (string fileName in files)
                 {
                     DateTime lastWriteTime = File.GetLastWriteTime(fileName);
-                    string str1 = File.ReadAllText(fileName);
+                    string json = File.ReadAllText(fileName);
                     JsonSerializerSettings settings = CosmosProductMgr.getJsonSerializerSettingsRead();
-                    string str2 = str1;
                     CachedSite cachedSite = new CachedSite();
-                    ProductsCacheData productsCacheData = JsonConvert.DeserializeObject<ProductsCacheData>(str2, settings);
+                    ProductsCacheData productsCacheData = JsonConvert.DeserializeObject<ProductsCacheData>(json, settings);
                     cachedSite.SiteId = productsCacheData.SiteID;
                     // The last write time is appended to the display name, so SiteName here is a
                     // label, not the bare site name.
