@@ -94,7 +94,7 @@ namespace Calnoza.Utils {
             // N is the last index, not the size: a 3x3 matrix gives N = 2.
             int N = UpperBound1;
             double det = 1;
-            double tmp, factor;
+            double swapValue, factor;
 
             for (k = 0; k <= N; k++) {
                 // On a zero pivot, the row is searched for a nonzero entry in a later column, that
@@ -111,9 +111,9 @@ namespace Calnoza.Utils {
                     }
 
                     for (i = k; i <= N; i++) {
-                        tmp = MatCopy[i, j];
+                        swapValue = MatCopy[i, j];
                         MatCopy[i, j] = MatCopy[i, k];
-                        MatCopy[i, k] = tmp;
+                        MatCopy[i, k] = swapValue;
                     }
                     det = -det;
                 }
@@ -217,10 +217,10 @@ namespace Calnoza.Utils {
                 }
                 // Scale the pivot column to 1, then clear column K from every other column,
                 // applying the same operations to invrs.
-                double tmp = 1 / A[K, K];
+                double pivotInverse = 1 / A[K, K];
                 for (J = 0; J <= N; J++) {
-                    A[J, K] = tmp * A[J, K];
-                    invrs[J, K] = tmp * invrs[J, K];
+                    A[J, K] = pivotInverse * A[J, K];
+                    invrs[J, K] = pivotInverse * invrs[J, K];
                 }
                 for (I = 0; I <= N; I++) {
                     if (I != K) {

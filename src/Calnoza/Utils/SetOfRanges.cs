@@ -38,9 +38,9 @@ namespace Calnoza.Utils
 		{
 			if (_Start > _End)
 			{
-				int tmp = _Start;
+				int oldStart = _Start;
 				_Start = _End;
-				_End = tmp;
+				_End = oldStart;
 			}
 		}
 	}

@@ -270,9 +270,9 @@ public class CosmosImportPlan
                         }
                         // Redrill links resolve only against holes already in the blast. A parent
                         // that appears later in the same plan is not linked on this pass.
-                        if (cosHole.RedrillOfHoleId.HasValue && Blast.Holes().OfType<SPHole>().FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.RedrillOfHoleId) is SPHole sPHole2 && spHole.RedrillOf != sPHole2)
+                        if (cosHole.RedrillOfHoleId.HasValue && Blast.Holes().OfType<SPHole>().FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.RedrillOfHoleId) is SPHole redrillParent && spHole.RedrillOf != redrillParent)
                         {
-                            spHole.RedrillOf = sPHole2;
+                            spHole.RedrillOf = redrillParent;
                         }
                         // The adjusted design is applied to an existing hole only when hole
                         // measurements exist for that hole name. Each value fills in only where
@@ -418,9 +418,9 @@ public class CosmosImportPlan
                         {
                             spHole.Loading.SetManualLoading(force: false);
                         }
-                        if (cosHole.RedrillOfHoleId.HasValue && Blast.Holes().OfType<SPHole>().FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.RedrillOfHoleId) is SPHole sPHole3 && spHole.RedrillOf != sPHole3)
+                        if (cosHole.RedrillOfHoleId.HasValue && Blast.Holes().OfType<SPHole>().FirstOrDefault((SPHole x) => x.CosmosGuid == cosHole.RedrillOfHoleId) is SPHole redrillParent && spHole.RedrillOf != redrillParent)
                         {
-                            spHole.RedrillOf = sPHole3;
+                            spHole.RedrillOf = redrillParent;
                         }
                         // Subdrill from grade. Example: collar Z 105 and GradeZ 100 give 5; with
                         // Angle 0 and Length 12, subdrill = -5 / cos 0 + 12 = 7. It is only
@@ -874,11 +874,11 @@ public class CosmosImportPlan
                                 {
                                     initiatorsAdded = true;
                                 }
-                                foreach (MissingProduct item in missingProducts)
+                                foreach (MissingProduct missingProduct in missingProducts)
                                 {
-                                    if (item != null && !_MissingProducts.Contains(item))
+                                    if (missingProduct != null && !_MissingProducts.Contains(missingProduct))
                                     {
-                                        _MissingProducts.Add(item);
+                                        _MissingProducts.Add(missingProduct);
                                     }
                                 }
                             }
@@ -1007,20 +1007,20 @@ public class CosmosImportPlan
                 }
                 // Local holes whose name does not appear among the named plan holes, compared
                 // case-insensitively. Every hole sharing such a name is included.
-                List<SPHole> list3 = (from x in spHoles.Keys.Except(from x in namedPlanHoles
+                List<SPHole> holesNotInPlan = (from x in spHoles.Keys.Except(from x in namedPlanHoles
                                                                     select x.Name, StringComparer.OrdinalIgnoreCase).SelectMany((string x) => spHoles[x])
                                       select x).ToList();
                 // RemoveHoles.None is 0. WithoutActuals keeps any hole that is partially loaded;
                 // removed holes lose their snapshots and drill data.
-                if (list3.Any() && removeHolesNotPresentInPlan != 0)
+                if (holesNotInPlan.Any() && removeHolesNotPresentInPlan != 0)
                 {
                     if (removeHolesNotPresentInPlan == RemoveHoles.WithoutActuals)
                     {
-                        list3.RemoveAll((SPHole x) => ((BaseNode)x).IsPartiallyLoaded());
+                        holesNotInPlan.RemoveAll((SPHole x) => ((BaseNode)x).IsPartiallyLoaded());
                     }
-                    foreach (SPHole item3 in list3)
+                    foreach (SPHole holeToRemove in holesNotInPlan)
                     {
-                        ((BaseEntity)item3).Delete(true, true);
+                        ((BaseEntity)holeToRemove).Delete(true, true);
                         result.HolesImported.HolesRemoved++;
                     }
                 }
@@ -1081,40 +1081,40 @@ public class CosmosImportPlan
     {
         List<T3DVector> results = new List<T3DVector>();
         // plan or plan.Holes being null makes Where throw; this method expects both.
-        foreach (Hole item in plan?.Holes?.Where((Hole x) => x?.Name != null))
+        foreach (Hole cosHole in plan?.Holes?.Where((Hole x) => x?.Name != null))
         {
             if (importCollars)
             {
-                if (item.Actual?.Collar != null)
+                if (cosHole.Actual?.Collar != null)
                 {
-                    results.Add(PositionToVector(item.Actual.Collar));
+                    results.Add(PositionToVector(cosHole.Actual.Collar));
                 }
-                else if (item.AdjustedDesign?.Collar != null)
+                else if (cosHole.AdjustedDesign?.Collar != null)
                 {
-                    results.Add(PositionToVector(item.AdjustedDesign?.Collar));
+                    results.Add(PositionToVector(cosHole.AdjustedDesign?.Collar));
                 }
-                else if (item.Design != null)
+                else if (cosHole.Design != null)
                 {
-                    results.Add(PositionToVector(item.Design.Collar));
+                    results.Add(PositionToVector(cosHole.Design.Collar));
                 }
             }
             if (!importToes)
             {
                 continue;
             }
-            if (item.Actual?.Collar != null && item.Actual.Length.HasValue)
+            if (cosHole.Actual?.Collar != null && cosHole.Actual.Length.HasValue)
             {
                 // Angle and bearing come from the adjusted design, then the design; a hole with
                 // actuals but neither of those throws.
-                results.Add(ToeFromHole(item.Actual.Collar, (double)item.Actual.Length.Value, (double)(item.AdjustedDesign?.Angle ?? item.Design.Angle), (double)(item.AdjustedDesign?.Bearing ?? item.Design.Bearing)));
+                results.Add(ToeFromHole(cosHole.Actual.Collar, (double)cosHole.Actual.Length.Value, (double)(cosHole.AdjustedDesign?.Angle ?? cosHole.Design.Angle), (double)(cosHole.AdjustedDesign?.Bearing ?? cosHole.Design.Bearing)));
             }
-            else if (item.AdjustedDesign != null)
+            else if (cosHole.AdjustedDesign != null)
             {
-                results.Add(ToeFromHole(item.AdjustedDesign.Collar, (double)item.AdjustedDesign.Length, (double)(item.AdjustedDesign?.Angle ?? item.Design.Angle), (double)(item.AdjustedDesign?.Bearing ?? item.Design.Bearing)));
+                results.Add(ToeFromHole(cosHole.AdjustedDesign.Collar, (double)cosHole.AdjustedDesign.Length, (double)(cosHole.AdjustedDesign?.Angle ?? cosHole.Design.Angle), (double)(cosHole.AdjustedDesign?.Bearing ?? cosHole.Design.Bearing)));
             }
-            else if (item.Design != null)
+            else if (cosHole.Design != null)
             {
-                results.Add(ToeFromHole(item.Design.Collar, (double)item.Design.Length, (double)item.Design.Angle, (double)item.Design.Bearing));
+                results.Add(ToeFromHole(cosHole.Design.Collar, (double)cosHole.Design.Length, (double)cosHole.Design.Angle, (double)cosHole.Design.Bearing));
             }
         }
         return results;
@@ -1365,60 +1365,60 @@ public class CosmosImportPlan
     private void BuildLoading(double? length, double? diameterMM, IEnumerable<CosmosLoadingDeck> decks, HoleLoading loading)
     {
         int deckNumber = 1;
-        HoleLoadingDeck holeLoadingDeck = null;
+        HoleLoadingDeck variableDeck = null;
         loading.Length = length.GetValueOrDefault(10.0);
         loading.Diameter = diameterMM.GetValueOrDefault(100.0);
         bool manuallyEditted = loading.ManuallyEditted;
         string templateName = loading.TemplateName;
-        List<InitiationPoint> list = null;
+        List<InitiationPoint> loggedInitPoints = null;
         if (loading.ContainsLoggedDets())
         {
-            list = loading.InitPoints.Select((InitiationPoint x) => (InitiationPoint)x.Clone()).ToList();
+            loggedInitPoints = loading.InitPoints.Select((InitiationPoint x) => (InitiationPoint)x.Clone()).ToList();
         }
         loading.EmptyHole();
-        foreach (CosmosLoadingDeck decks2 in decks)
+        foreach (CosmosLoadingDeck cosDeck in decks)
         {
             // The first deck reuses the deck left by EmptyHole. A backfill deck with no product,
             // variant or length stays as the empty stemming first deck without advancing deckNumber, so
             // the next deck is inserted rather than reusing it.
-            HoleLoadingDeck holeLoadingDeck2 = ((deckNumber == 1) ? loading.Decks[0] : loading.AddDeck(0, HoleDeckType.Standard));
-            if (decks2.IsBackfill ?? false)
+            HoleLoadingDeck deck = ((deckNumber == 1) ? loading.Decks[0] : loading.AddDeck(0, HoleDeckType.Standard));
+            if (cosDeck.IsBackfill ?? false)
             {
-                holeLoadingDeck2.DeckType = HoleDeckType.BackFill;
-                if (!decks2.ProductId.HasValue && !decks2.VariantId.HasValue && !decks2.Length.HasValue)
+                deck.DeckType = HoleDeckType.BackFill;
+                if (!cosDeck.ProductId.HasValue && !cosDeck.VariantId.HasValue && !cosDeck.Length.HasValue)
                 {
                     continue;
                 }
             }
-            BaseResource product = GetProduct(decks2?.ProductId, decks2?.VariantId);
+            BaseResource product = GetProduct(cosDeck?.ProductId, cosDeck?.VariantId);
             if (product != null)
             {
-                holeLoadingDeck2.Explosive = product as ExplResource;
-                holeLoadingDeck2.Explosive.AddRef();
+                deck.Explosive = product as ExplResource;
+                deck.Explosive.AddRef();
             }
             else
             {
                 ((RMResourceMgr)Blast.Resources).GetAirResource();
             }
-            if (holeLoadingDeck2.Explosive.Packaged)
+            if (deck.Explosive.Packaged)
             {
-                holeLoadingDeck2._Decoupled = true;
+                deck._Decoupled = true;
             }
-            if (decks2.Length.HasValue)
+            if (cosDeck.Length.HasValue)
             {
-                holeLoadingDeck2.LengthSetter = decks2.Length.Value;
+                deck.LengthSetter = cosDeck.Length.Value;
             }
             // Only the first variable deck becomes the loading's variable deck.
-            if ((decks2.IsVariable ?? false) && holeLoadingDeck == null)
+            if ((cosDeck.IsVariable ?? false) && variableDeck == null)
             {
-                holeLoadingDeck = holeLoadingDeck2;
+                variableDeck = deck;
             }
             deckNumber++;
-            holeLoadingDeck2.UpdateDeckWeightNitems();
+            deck.UpdateDeckWeightNitems();
         }
-        if (holeLoadingDeck != null)
+        if (variableDeck != null)
         {
-            loading.SetVariableDeck(holeLoadingDeck);
+            loading.SetVariableDeck(variableDeck);
         }
         // For mixed loading, a deck total that differs from the hole length by more than 0.01 is
         // absorbed by the variable deck. If that would leave it under 0.1, the last deck that can
@@ -1429,17 +1429,17 @@ public class CosmosImportPlan
             if (Math.Abs(deckTotal - loading.Length) > 0.01)
             {
                 double amountToAdjust = loading.Length - deckTotal;
-                HoleLoadingDeck holeLoadingDeck3 = loading.Decks.FirstOrDefault((HoleLoadingDeck x) => x.Variable);
-                if (holeLoadingDeck3 != null && holeLoadingDeck3.Length + amountToAdjust >= 0.1)
+                HoleLoadingDeck absorbingDeck = loading.Decks.FirstOrDefault((HoleLoadingDeck x) => x.Variable);
+                if (absorbingDeck != null && absorbingDeck.Length + amountToAdjust >= 0.1)
                 {
-                    holeLoadingDeck3.LengthSetter = holeLoadingDeck3.Length + amountToAdjust;
+                    absorbingDeck.LengthSetter = absorbingDeck.Length + amountToAdjust;
                 }
                 else
                 {
-                    holeLoadingDeck3 = loading.Decks.LastOrDefault((HoleLoadingDeck x) => x.Length + amountToAdjust >= 0.1);
-                    if (holeLoadingDeck3 != null)
+                    absorbingDeck = loading.Decks.LastOrDefault((HoleLoadingDeck x) => x.Length + amountToAdjust >= 0.1);
+                    if (absorbingDeck != null)
                     {
-                        holeLoadingDeck3.LengthSetter = holeLoadingDeck3.Length + amountToAdjust;
+                        absorbingDeck.LengthSetter = absorbingDeck.Length + amountToAdjust;
                     }
                 }
             }
@@ -1452,9 +1452,9 @@ public class CosmosImportPlan
         {
             loading.TemplateName = templateName;
         }
-        if (list != null)
+        if (loggedInitPoints != null)
         {
-            OldHoleLoadingRules.RestoreIS(loading, list);
+            OldHoleLoadingRules.RestoreIS(loading, loggedInitPoints);
         }
         loading.UpdatePositions();
     }
@@ -1553,16 +1553,16 @@ public class CosmosImportPlan
     /// </summary>
     private void LoadTolerances(Plan plan, NotifyCosmosImport result)
     {
-        bool flag = true;
+        bool tolerancesChanged = true;
         if (plan.Tolerances.Any())
         {
             bool hasChange = false;
-            Guid? id2 = plan.Tolerances.Select(delegate (HoleTypeTolerances x)
+            Guid? firstBackfillProductId = plan.Tolerances.Select(delegate (HoleTypeTolerances x)
             {
                 Guid? backfillProductId = x.BackfillProductId;
                 return backfillProductId.HasValue ? new Guid?(backfillProductId.GetValueOrDefault()) : ((Guid?)null);
             }).FirstOrDefault((Guid? x) => x.HasValue);
-            BaseResource product = GetProduct(id2, null, stemmingOnly: true);
+            BaseResource product = GetProduct(firstBackfillProductId, null, stemmingOnly: true);
             string expectedBackfillRID;
             if (product == null)
             {
@@ -1573,10 +1573,10 @@ public class CosmosImportPlan
                 string gRID = product.GetGRID();
                 expectedBackfillRID = ((gRID != null) ? gRID : null);
             }
-            string text = expectedBackfillRID;
-            if (text != null && !string.Equals(text, ((IBaseDesignContext)Blast.SPDesignData).BackfillRID))
+            string backfillRID = expectedBackfillRID;
+            if (backfillRID != null && !string.Equals(backfillRID, ((IBaseDesignContext)Blast.SPDesignData).BackfillRID))
             {
-                ((IBaseDesignContext)Blast.SPDesignData).BackfillRID = text;
+                ((IBaseDesignContext)Blast.SPDesignData).BackfillRID = backfillRID;
                 hasChange = true;
             }
             // Each setting takes the first non-null value among entries whose hole type name
@@ -1585,7 +1585,7 @@ public class CosmosImportPlan
             for (int holeTypeIndex = 0; holeTypeIndex < CDDefinitions.MAX_HOLE_TYPES; holeTypeIndex++)
             {
                 HoleDesignData holeType = Blast.SPDesignData.HoleDefaults.HoleTypes[holeTypeIndex];
-                double? num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                double? tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? backfill = x.Backfill;
                     return backfill.HasValue ? new double?((double)backfill) : ((double?)null);
@@ -1593,204 +1593,204 @@ public class CosmosImportPlan
                 // Backfill is always written when present, even if unchanged, so
                 // TolerancesImported becomes true. It is cleared only for hole types that use
                 // backfill.
-                if (num.HasValue)
+                if (tolerance.HasValue)
                 {
-                    if (!holeType.BackfillTolerance.HasValue || Math.Abs(holeType.BackfillTolerance.Value - num.Value) > 0.09)
+                    if (!holeType.BackfillTolerance.HasValue || Math.Abs(holeType.BackfillTolerance.Value - tolerance.Value) > 0.09)
                     {
-                        result.TolerancesChanged |= flag;
+                        result.TolerancesChanged |= tolerancesChanged;
                     }
-                    holeType.BackfillTolerance = num.Value;
+                    holeType.BackfillTolerance = tolerance.Value;
                     hasChange = true;
                 }
                 else if (holeType.UseBackfill)
                 {
                     if (holeType.BackfillTolerance.HasValue)
                     {
-                        result.TolerancesChanged |= flag;
+                        result.TolerancesChanged |= tolerancesChanged;
                     }
                     holeType.BackfillTolerance = null;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? redrill = x.Redrill;
                     return redrill.HasValue ? new double?((double)redrill) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
-                if (ValueDifferenceExceedsTolerance(num, holeType.RedrillTolerance, 0.09))
+                if (ValueDifferenceExceedsTolerance(tolerance, holeType.RedrillTolerance, 0.09))
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.RedrillTolerance = num;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.RedrillTolerance = tolerance;
                     hasChange = true;
                 }
-                else if (!num.HasValue && holeType.RedrillTolerance.HasValue)
+                else if (!tolerance.HasValue && holeType.RedrillTolerance.HasValue)
                 {
-                    result.TolerancesChanged |= flag;
+                    result.TolerancesChanged |= tolerancesChanged;
                     holeType.RedrillTolerance = null;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? wet = x.Wet;
                     return wet.HasValue ? new double?((double)wet) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
                 // Wet tolerance is only ever raised or lowered, never cleared, because it is not
                 // nullable.
-                if (num.HasValue && Math.Abs(num.Value - holeType.WetStateTolerance) > 0.09)
+                if (tolerance.HasValue && Math.Abs(tolerance.Value - holeType.WetStateTolerance) > 0.09)
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.WetStateTolerance = num.Value;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.WetStateTolerance = tolerance.Value;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? overdrill = x.Overdrill;
                     return overdrill.HasValue ? new double?((double)overdrill) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
-                if (ValueDifferenceExceedsTolerance(num, holeType.OverdrillTolerance, 0.09))
+                if (ValueDifferenceExceedsTolerance(tolerance, holeType.OverdrillTolerance, 0.09))
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.OverdrillTolerance = num;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.OverdrillTolerance = tolerance;
                     hasChange = true;
                 }
-                else if (!num.HasValue && holeType.OverdrillTolerance.HasValue)
+                else if (!tolerance.HasValue && holeType.OverdrillTolerance.HasValue)
                 {
-                    result.TolerancesChanged |= flag;
+                    result.TolerancesChanged |= tolerancesChanged;
                     holeType.OverdrillTolerance = null;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? underdrill = x.Underdrill;
                     return underdrill.HasValue ? new double?((double)underdrill) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
-                if (ValueDifferenceExceedsTolerance(num, holeType.UnderdrillTolerance, 0.09))
+                if (ValueDifferenceExceedsTolerance(tolerance, holeType.UnderdrillTolerance, 0.09))
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.UnderdrillTolerance = num;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.UnderdrillTolerance = tolerance;
                     hasChange = true;
                 }
-                else if (!num.HasValue && holeType.UnderdrillTolerance.HasValue)
+                else if (!tolerance.HasValue && holeType.UnderdrillTolerance.HasValue)
                 {
-                    result.TolerancesChanged |= flag;
+                    result.TolerancesChanged |= tolerancesChanged;
                     holeType.UnderdrillTolerance = null;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? collarXY = x.CollarXY;
                     return collarXY.HasValue ? new double?((double)collarXY) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
-                if (ValueDifferenceExceedsTolerance(num, holeType.CollarXYTolerance, 0.09))
+                if (ValueDifferenceExceedsTolerance(tolerance, holeType.CollarXYTolerance, 0.09))
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.CollarXYTolerance = num;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.CollarXYTolerance = tolerance;
                     hasChange = true;
                 }
-                else if (!num.HasValue && holeType.CollarXYTolerance.HasValue)
+                else if (!tolerance.HasValue && holeType.CollarXYTolerance.HasValue)
                 {
-                    result.TolerancesChanged |= flag;
+                    result.TolerancesChanged |= tolerancesChanged;
                     holeType.CollarXYTolerance = null;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? overweight = x.Overweight;
                     return overweight.HasValue ? new double?((double)overweight) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
-                if (ValueDifferenceExceedsTolerance(num, holeType.OverweightKgTolerance, 0.09))
+                if (ValueDifferenceExceedsTolerance(tolerance, holeType.OverweightKgTolerance, 0.09))
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.OverweightKgTolerance = num;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.OverweightKgTolerance = tolerance;
                     hasChange = true;
                 }
-                else if (!num.HasValue && holeType.OverweightKgTolerance.HasValue)
+                else if (!tolerance.HasValue && holeType.OverweightKgTolerance.HasValue)
                 {
-                    result.TolerancesChanged |= flag;
+                    result.TolerancesChanged |= tolerancesChanged;
                     holeType.OverweightKgTolerance = null;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? underweight = x.Underweight;
                     return underweight.HasValue ? new double?((double)underweight) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
-                if (ValueDifferenceExceedsTolerance(num, holeType.UnderweightKgTolerance, 0.009))
+                if (ValueDifferenceExceedsTolerance(tolerance, holeType.UnderweightKgTolerance, 0.009))
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.UnderweightKgTolerance = num;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.UnderweightKgTolerance = tolerance;
                     hasChange = true;
                 }
-                else if (!num.HasValue && holeType.UnderweightKgTolerance.HasValue)
+                else if (!tolerance.HasValue && holeType.UnderweightKgTolerance.HasValue)
                 {
-                    result.TolerancesChanged |= flag;
+                    result.TolerancesChanged |= tolerancesChanged;
                     holeType.UnderweightKgTolerance = null;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? overweightPercentage = x.OverweightPercentage;
                     return overweightPercentage.HasValue ? new double?((double)overweightPercentage) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
-                if (ValueDifferenceExceedsTolerance(num, holeType.OverweightPCTolerance, 0.009))
+                if (ValueDifferenceExceedsTolerance(tolerance, holeType.OverweightPCTolerance, 0.009))
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.OverweightPCTolerance = num;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.OverweightPCTolerance = tolerance;
                     hasChange = true;
                 }
-                else if (!num.HasValue && holeType.OverweightPCTolerance.HasValue)
+                else if (!tolerance.HasValue && holeType.OverweightPCTolerance.HasValue)
                 {
-                    result.TolerancesChanged |= flag;
+                    result.TolerancesChanged |= tolerancesChanged;
                     holeType.OverweightPCTolerance = null;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? underweightPercentage = x.UnderweightPercentage;
                     return underweightPercentage.HasValue ? new double?((double)underweightPercentage) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
-                if (ValueDifferenceExceedsTolerance(num, holeType.UnderweightPCTolerance, 0.09))
+                if (ValueDifferenceExceedsTolerance(tolerance, holeType.UnderweightPCTolerance, 0.09))
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.UnderweightPCTolerance = num;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.UnderweightPCTolerance = tolerance;
                     hasChange = true;
                 }
-                else if (!num.HasValue && holeType.UnderweightPCTolerance.HasValue)
+                else if (!tolerance.HasValue && holeType.UnderweightPCTolerance.HasValue)
                 {
-                    result.TolerancesChanged |= flag;
+                    result.TolerancesChanged |= tolerancesChanged;
                     holeType.UnderweightPCTolerance = null;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? understemmed = x.Understemmed;
                     return understemmed.HasValue ? new double?((double)understemmed) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
-                if (ValueDifferenceExceedsTolerance(num, holeType.UnderstemmedTolerance, 0.09))
+                if (ValueDifferenceExceedsTolerance(tolerance, holeType.UnderstemmedTolerance, 0.09))
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.UnderstemmedTolerance = num;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.UnderstemmedTolerance = tolerance;
                     hasChange = true;
                 }
-                else if (!num.HasValue && holeType.UnderstemmedTolerance.HasValue)
+                else if (!tolerance.HasValue && holeType.UnderstemmedTolerance.HasValue)
                 {
-                    result.TolerancesChanged |= flag;
+                    result.TolerancesChanged |= tolerancesChanged;
                     holeType.UnderstemmedTolerance = null;
                     hasChange = true;
                 }
-                num = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
+                tolerance = plan.Tolerances.Where((HoleTypeTolerances x) => x.HoleType == holeType.Name).Select(delegate (HoleTypeTolerances x)
                 {
                     decimal? overstemmed = x.Overstemmed;
                     return overstemmed.HasValue ? new double?((double)overstemmed) : ((double?)null);
                 }).FirstOrDefault((double? x) => x.HasValue);
-                if (ValueDifferenceExceedsTolerance(num, holeType.OverstemmedTolerance, 0.09))
+                if (ValueDifferenceExceedsTolerance(tolerance, holeType.OverstemmedTolerance, 0.09))
                 {
-                    result.TolerancesChanged |= flag;
-                    holeType.OverstemmedTolerance = num;
+                    result.TolerancesChanged |= tolerancesChanged;
+                    holeType.OverstemmedTolerance = tolerance;
                     hasChange = true;
                 }
-                else if (!num.HasValue && holeType.OverstemmedTolerance.HasValue)
+                else if (!tolerance.HasValue && holeType.OverstemmedTolerance.HasValue)
                 {
-                    result.TolerancesChanged |= flag;
+                    result.TolerancesChanged |= tolerancesChanged;
                     holeType.OverstemmedTolerance = null;
                     hasChange = true;
                 }

@@ -251,8 +251,8 @@ namespace Cosmos.XApi
             else
             {
                 cmbSite.Properties.DataSource = sites;
-                var num = sites?.Count ?? 0;
-                if (num > 0)
+                var siteCount = sites?.Count ?? 0;
+                if (siteCount > 0)
                 {
                     if (selectedSiteID != null)
                     {
@@ -262,7 +262,7 @@ namespace Cosmos.XApi
                         if (sites.Any(x => x.Id == selectedSiteID))
                             cmbSite.EditValue = selectedSiteID.Value;
                     }
-                    else if (num == 1)
+                    else if (siteCount == 1)
                         cmbSite.EditValue = sites.First().Id;
                 }
 

@@ -199,8 +199,8 @@ namespace Calnoza.Utils.IO
 
         public Object ReadEnum(Type enumType)
         {
-            Int32 num = (Int32)Read();
-            return Enum.ToObject(enumType, num);
+            Int32 enumValue = (Int32)Read();
+            return Enum.ToObject(enumType, enumValue);
         }
 
         public Object Read()

@@ -303,9 +303,9 @@ namespace Calnoza.Utils.IO
         {
           if (string.Compare(fileList[j], fileList[i]) > 0)
           {
-            string tmp = fileList[i];
+            string lowerPath = fileList[i];
             fileList[i] = fileList[j];
-            fileList[j] = tmp;
+            fileList[j] = lowerPath;
           }
         }
       }
@@ -316,14 +316,14 @@ namespace Calnoza.Utils.IO
         if (index >= 0)
         {
           string suffix = iFile.Substring(index + 1);
-          int num = 1;
-          if (Int32.TryParse(suffix, out num))
+          int backupNumber = 1;
+          if (Int32.TryParse(suffix, out backupNumber))
           {
-            if (num >= _MaxFiles)
+            if (backupNumber >= _MaxFiles)
               File.Delete(iFile);
             else
             {
-              suffix = string.Format(".{0:D3}", num + 1);
+              suffix = string.Format(".{0:D3}", backupNumber + 1);
               newName += suffix;
               File.Move(iFile, _FilePath + newName);
             }
