@@ -1053,9 +1053,9 @@ namespace Galmevo.SPCommon
                 // The copy shares the logger II flags object with the source, so changing the
                 // flags through one record affects the other. DeletedHole, DeckNum, Depth,
                 // DetPosition, ChargeNum and DetIndex are not copied.
-                IkonDetUpData temp = new IkonDetUpData();
-                temp.AssignData(this);
-                return temp;
+                IkonDetUpData copy = new IkonDetUpData();
+                copy.AssignData(this);
+                return copy;
             }
 
             /// <summary>
@@ -1064,49 +1064,49 @@ namespace Galmevo.SPCommon
             /// <param name="anObj"></param>
             public void AssignData(object anObj)
             {
-                IkonDetUpData temp = anObj as IkonDetUpData;
-                if (temp == null)
+                IkonDetUpData other = anObj as IkonDetUpData;
+                if (other == null)
                 {
                     throw new ArgumentException("IkonDetUpData.AssignData anObj is not a IkonDetUpData");
                 }
 
-                _Flag = temp._Flag;
-                _ExtraFlag = temp._ExtraFlag;
-                _RowID = temp._RowID;
-                _HoleID = temp._HoleID;
-                _HoleGuid = temp._HoleGuid;
-                _DetNum = temp._DetNum;
-                _DetNr = temp._DetNr;
-                _DetID = temp._DetID;
-                _Delay = temp._Delay;
-                _DetStatus = temp._DetStatus;
-                _DetStatus2 = temp._DetStatus2;
-                _Leakage = temp._Leakage;
-                _Sequence = temp._Sequence;
-                _ProgramStatus = temp._ProgramStatus;
-                _Format = temp._Format;
-                _loggerType = temp._loggerType;
-                _Notes = temp._Notes;
+                _Flag = other._Flag;
+                _ExtraFlag = other._ExtraFlag;
+                _RowID = other._RowID;
+                _HoleID = other._HoleID;
+                _HoleGuid = other._HoleGuid;
+                _DetNum = other._DetNum;
+                _DetNr = other._DetNr;
+                _DetID = other._DetID;
+                _Delay = other._Delay;
+                _DetStatus = other._DetStatus;
+                _DetStatus2 = other._DetStatus2;
+                _Leakage = other._Leakage;
+                _Sequence = other._Sequence;
+                _ProgramStatus = other._ProgramStatus;
+                _Format = other._Format;
+                _loggerType = other._loggerType;
+                _Notes = other._Notes;
                 // This copies through the HoleString property, so a hole string derived from the
                 // row and hole becomes a stored value in the copy.
-                _HoleString = temp.HoleString;
-                _Latitude = temp.Latitude;
-                _Longitude = temp.Longitude;
-                _Timestamp = temp.Timestamp;
-                _HoleSID = temp.HoleSID;
+                _HoleString = other.HoleString;
+                _Latitude = other.Latitude;
+                _Longitude = other.Longitude;
+                _Timestamp = other.Timestamp;
+                _HoleSID = other.HoleSID;
 
-                _loggerIIDetStatus = temp.LoggerIIDetStatus;
-                _loggerIIDetFlags = temp.LoggerIIDetFlags;
-                _loggerIIDetTestResult = temp.LoggerIIDetTestResult;
-                _loggerIIDetExtraHole = temp.LoggerIIDetExtraHole;
+                _loggerIIDetStatus = other.LoggerIIDetStatus;
+                _loggerIIDetFlags = other.LoggerIIDetFlags;
+                _loggerIIDetTestResult = other.LoggerIIDetTestResult;
+                _loggerIIDetExtraHole = other.LoggerIIDetExtraHole;
 
-                _DrxID = temp._DrxID;
-                _BoosterID = temp._BoosterID;
+                _DrxID = other._DrxID;
+                _BoosterID = other._BoosterID;
 
-                _WgExceptionComment = temp._WgExceptionComment;
-                _WgExceptionReason = temp._WgExceptionReason;
-                _WgExceptionType = temp._WgExceptionType;
-                _WgTestResult = temp._WgTestResult;
+                _WgExceptionComment = other._WgExceptionComment;
+                _WgExceptionReason = other._WgExceptionReason;
+                _WgExceptionType = other._WgExceptionType;
+                _WgTestResult = other._WgTestResult;
             }
 
             public override string ToString()

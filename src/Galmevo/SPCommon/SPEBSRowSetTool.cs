@@ -270,10 +270,10 @@ namespace Galmevo.SPCommon
             {
                 bool strata = SPFeatures.StrataBlasting && blast.SPDesignData.EBSStrataTiming && blast.ActiveHorizon != 0;
 
-                int num = blast.Nodes.Count;
+                int nodeCount = blast.Nodes.Count;
                 // Holds at most every node plus the two ends; since both ends are left out of the
-                // loop, found never exceeds num.
-                double[] dists = new double[num];
+                // loop, found never exceeds nodeCount.
+                double[] dists = new double[nodeCount];
                 List<BaseNode> list = new List<BaseNode>();
                 int found = 1;
                 double xd = node2.Coords.X - node1.Coords.X;
@@ -304,7 +304,7 @@ namespace Galmevo.SPCommon
                 // The tolerance is squared so it can be compared with the squared cross-product
                 // distance, with no square root.
                 double distTol = BlastContext.Context.SPDefaultValues.AutoConnectDist * BlastContext.Context.SPDefaultValues.AutoConnectDist;
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < nodeCount; i++)
                 {
                     BaseNode node = blast.Nodes[i];
                     if ((node != node1) && (node != node2)
@@ -355,14 +355,14 @@ namespace Galmevo.SPCommon
                             }
                         }
 
-                        double temp = dists[x];
+                        double swapDist = dists[x];
                         dists[x] = dists[imin];
-                        dists[imin] = temp;
+                        dists[imin] = swapDist;
 
 
-                        BaseNode temp2 = list[x];
+                        BaseNode swapNode = list[x];
                         list[x] = list[imin];
-                        list[imin] = temp2;
+                        list[imin] = swapNode;
                     }
                 }
                 

@@ -652,7 +652,7 @@ namespace Galmevo.SPCommon
 
         public bool HasManualTimes()
         {
-            bool flag = false;
+            bool isManual = false;
 
             foreach (BaseNode node in ((SPBlast)Owner).Nodes)
             {
@@ -671,17 +671,17 @@ namespace Galmevo.SPCommon
                         {
                             if (state == HoleProgramState.Manual)
                             {
-                                flag = true;
+                                isManual = true;
                                 break;
                             }
                         }
                     }
                     else
                     {
-                        flag = (hole.HorizonProgramState[i] == HoleProgramState.Manual);
+                        isManual = (hole.HorizonProgramState[i] == HoleProgramState.Manual);
                     }
 
-                    if (hole.ContainsEBS() && flag && (PolyOrder == hole.PolyOrder))
+                    if (hole.ContainsEBS() && isManual && (PolyOrder == hole.PolyOrder))
                         if ((Polygon == null) || (EVGeometricAlgor.Is2DPtInside(Polygon.CoordsList, hole.Coords, 0.000001)))
                         {
                             return true;
@@ -785,14 +785,14 @@ namespace Galmevo.SPCommon
             }
 
             // check whether undo manager has transaction...
-            bool flag = false;
+            bool ownsTransaction = false;
             // A transaction is only opened here if none is already running, so a caller's
             // transaction takes in these marks and is committed by that caller.
             if (holesToProgram.Count > 0)
             {
                 if (!Owner.UndoManager.InTransaction())
                 {
-                    flag = true;
+                    ownsTransaction = true;
                     Owner.UndoManager.BeginTransaction(StrResources.stUndoManualTiming);
                 }
 
@@ -802,7 +802,7 @@ namespace Galmevo.SPCommon
                 }
 
                 // end Undo transaction...
-                if (flag)
+                if (ownsTransaction)
                     Owner.UndoManager.CommitTransaction();
             }
 

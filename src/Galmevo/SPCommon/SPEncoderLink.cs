@@ -324,9 +324,9 @@ namespace Galmevo.SPCommon
         public void Flip()
         {
             Unlink();
-            SPHole tmp = Node1;
+            SPHole oldNode1 = Node1;
             Node1 = Node2;
-            Node2 = tmp;
+            Node2 = oldNode1;
             Link();
         }
 

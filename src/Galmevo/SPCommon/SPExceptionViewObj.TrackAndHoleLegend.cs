@@ -197,10 +197,10 @@ namespace Galmevo.SPCommon
 
 		private void DrawToe(T3DVector p) {
 			this.glControl.Prepare2DGraphics();
-			Point tmp = default(Point);
+			Point screenPt = default(Point);
 			// If the toe does not project onto the screen the 2D mode opened above must still be
 			// ended before returning.
-			if (!this.glControl.WorldToGLScreen(p.X, p.Y, p.Z, out tmp)) {
+			if (!this.glControl.WorldToGLScreen(p.X, p.Y, p.Z, out screenPt)) {
 				this.glControl.End2DGraphics(); 
 				return;
 			}
@@ -210,7 +210,7 @@ namespace Galmevo.SPCommon
 			GL.PointSize(2 * HOLE_RADIUS - 4);
 			GL.Begin(PrimitiveType.Points);
 			// The half-pixel offset centres the point on the pixel.
-			GL.Vertex2(tmp.X + 0.5, tmp.Y + 0.5);
+			GL.Vertex2(screenPt.X + 0.5, screenPt.Y + 0.5);
 			GL.End();
 			GL.PointSize(1);
 			this.glControl.End2DGraphics();
@@ -325,21 +325,21 @@ namespace Galmevo.SPCommon
 					tb.Add(StrResources.stExceptMwdValue, textColor, glControl.BackColor);
 					break;
 				case SPHoleException.LoadingAccuracy:
-					var temp=StrResources.stExceptTolLoadValue;
+					var loadingLabel=StrResources.stExceptTolLoadValue;
 					if ((BlastContext.Context as SPBlast).UserSettings.ExceptionLoadingShowHorzTols)
 					{
-						temp += StrResources.stExceptTolValue;
+						loadingLabel += StrResources.stExceptTolValue;
 					}
 
-					tb.Add(temp, textColor, glControl.BackColor);
+					tb.Add(loadingLabel, textColor, glControl.BackColor);
 					break;
 				case SPHoleException.LoadingAccuracyMass:
-					var temp2=StrResources.stExceptTolMassValue;
+					var massLabel=StrResources.stExceptTolMassValue;
 					if ((BlastContext.Context as SPBlast).UserSettings.ExceptionLoadingShowTols)
 					{
-						temp2 += StrResources.stExceptTolValue;
+						massLabel += StrResources.stExceptTolValue;
 					}
-					tb.Add(temp2, textColor, glControl.BackColor);
+					tb.Add(massLabel, textColor, glControl.BackColor);
 					break;
 			}
 			glControl.SaveTextPrintFont();

@@ -220,10 +220,10 @@ namespace Galmevo.SPCommon
                             if (doLabel)
                                 labelPt.Offset(0, (int)diameter / 2 - 5);
                         } else if (_Mode >= SPHoleException.MisfireGTZeroSec && _Mode <= SPHoleException.MisfireLT20Sec) {
-                            int num = _Hole.HoleException;
-                            if (num != -1) {
+                            int exceptionIndex = _Hole.HoleException;
+                            if (exceptionIndex != -1) {
                                 glControl.Prepare2DGraphics();
-                                DrawBitmap(glControl, _Hole.Coords, h, num);
+                                DrawBitmap(glControl, _Hole.Coords, h, exceptionIndex);
                                 glControl.End2DGraphics();
                                 doLabel &= glControl.WorldToGLScreen(_Hole.Coords, out labelPt);
                                 if (doLabel)

@@ -1889,12 +1889,12 @@ namespace Galmevo.SPCommon
                             end = _Hole.Intercepts[i];
                         if (end > _Hole.Length) end = _Hole.Length;
                         if (start > end) continue;
-                        var tmp = GetPointDownHole(start);
-                        var tmp2 = GetPointDownHole(end);
+                        var intervalTop = GetPointDownHole(start);
+                        var intervalBottom = GetPointDownHole(end);
                         GL.Disable(EnableCap.DepthTest);
                         GL.Begin(PrimitiveType.Lines);
-                        GL.Vertex3(glControl.WorldToVector3(tmp));
-                        GL.Vertex3(glControl.WorldToVector3(tmp2));
+                        GL.Vertex3(glControl.WorldToVector3(intervalTop));
+                        GL.Vertex3(glControl.WorldToVector3(intervalBottom));
                         GL.End();
                         GL.Enable(EnableCap.DepthTest);
                     }

@@ -458,7 +458,7 @@ namespace Galmevo.SPCommon
 					_Manager.EntityOwner.AddEntity(row, false);
 					_Manager.EntityOwner.UndoManager.MarkForAddUndo(row);
 
-					BaseHole.SplitHoleID(realID, out var pre, out var num, out string post);
+					BaseHole.SplitHoleID(realID, out var pre, out var separator, out string post);
 					row.ID = pre;
 					row.RevLabelOrder = (_Manager.EntityOwner as SPBlast).SPDesignData.LabelFromRight;
 					row.LabelStep = (_Manager.EntityOwner as SPBlast).SPDesignData.LabelStep;

@@ -857,12 +857,12 @@ namespace Galmevo.SPCommon
 							minIndex = k;
 						}
 					}
-					T3DVector value = offsets[j];
+					T3DVector swapOffset = offsets[j];
 					offsets[j] = offsets[minIndex];
-					offsets[minIndex] = value;
-					BaseNode value2 = candidates[j];
+					offsets[minIndex] = swapOffset;
+					BaseNode swapCandidate = candidates[j];
 					candidates[j] = candidates[minIndex];
-					candidates[minIndex] = value2;
+					candidates[minIndex] = swapCandidate;
 				}
 			}
 			candidates.Insert(0, startNode);

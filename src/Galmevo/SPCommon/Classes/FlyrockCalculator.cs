@@ -274,16 +274,16 @@ namespace Galmevo.SPCommon.Classes
                 return 0;
             }
 
-            var tmp = k * k * Math.Pow(Math.Sqrt(chargeMassPerMetre.Value) / stemmingHeight.Value, 2.6);
+            var velocitySquared = k * k * Math.Pow(Math.Sqrt(chargeMassPerMetre.Value) / stemmingHeight.Value, 2.6);
             // When the hole leans no more than the dispersion angle, the path can be vertical, so
             // the height reaches its full v²/2g.
             if (holeAngle <= dispersionAngle)
-                return tmp / (2.0 * GRAVITATIONAL_CONSTANT);
+                return velocitySquared / (2.0 * GRAVITATIONAL_CONSTANT);
 
             var angle = Math.PI / 2 - (holeAngle.Value - dispersionAngle);
             // Apex height v²sin²θ/2g, with the launch tilted back toward vertical by the
             // dispersion angle.
-            return tmp * Math.Pow(Math.Sin(angle), 2) / (2.0 * GRAVITATIONAL_CONSTANT);
+            return velocitySquared * Math.Pow(Math.Sin(angle), 2) / (2.0 * GRAVITATIONAL_CONSTANT);
         }
         public double CrateringControlledVertical()
         {
@@ -299,12 +299,12 @@ namespace Galmevo.SPCommon.Classes
                 return 0;
             }
 
-            var tmp = k * k * Math.Pow(Math.Sqrt(chargeMassPerMetre.Value) / stemmingHeight.Value, 2.6);
+            var velocitySquared = k * k * Math.Pow(Math.Sqrt(chargeMassPerMetre.Value) / stemmingHeight.Value, 2.6);
             if (holeAngle <= dispersionAngle)
-                return tmp / (2.0 * GRAVITATIONAL_CONSTANT);
+                return velocitySquared / (2.0 * GRAVITATIONAL_CONSTANT);
 
             var angle = Math.PI / 2 - (holeAngle.Value - dispersionAngle);
-            return tmp * Math.Pow(Math.Sin(angle), 2) / (2.0 * GRAVITATIONAL_CONSTANT);
+            return velocitySquared * Math.Pow(Math.Sin(angle), 2) / (2.0 * GRAVITATIONAL_CONSTANT);
         }
 
         public double BurdenControlledRange()
@@ -325,8 +325,8 @@ namespace Galmevo.SPCommon.Classes
                 return 0;
             }
 
-            var tmp = k * k * Math.Pow(Math.Sqrt(chargeMassPerMetre.Value) / burden.Value, 2.6);
-            var range = tmp;
+            var velocitySquared = k * k * Math.Pow(Math.Sqrt(chargeMassPerMetre.Value) / burden.Value, 2.6);
+            var range = velocitySquared;
             // Face burst is treated as a 45-degree launch, where sin2θ = 1, giving range v²/g.
             return range / GRAVITATIONAL_CONSTANT;
         }
@@ -348,10 +348,10 @@ namespace Galmevo.SPCommon.Classes
                 return 0;
             }
 
-            var tmp = k * k * Math.Pow(Math.Sqrt(chargeMassPerMetre.Value) / burden.Value, 2.6);
+            var velocitySquared = k * k * Math.Pow(Math.Sqrt(chargeMassPerMetre.Value) / burden.Value, 2.6);
             // With a 45-degree launch the apex would be v²/4g; here v²/2g is used, which is the
             // straight-up height.
-            return tmp / (2.0 * GRAVITATIONAL_CONSTANT);
+            return velocitySquared / (2.0 * GRAVITATIONAL_CONSTANT);
         }
 
         public List<EVPolyline> GetExclusionZone(
@@ -662,8 +662,8 @@ namespace Galmevo.SPCommon.Classes
 
             // Converts the blast bearing to a math angle and turns it back by 45 degrees, so the
             // quarter sweep of π/2 is centred on the blast direction.
-            var tmp = _BlastDirection + Math.PI / 4;
-            var direction = Math.PI / 2.0 - tmp;
+            var rotatedBearing = _BlastDirection + Math.PI / 4;
+            var direction = Math.PI / 2.0 - rotatedBearing;
 
             if (stemmingRange >= burdenRange)
             {
@@ -731,8 +731,8 @@ namespace Galmevo.SPCommon.Classes
             stemmingVertical = StemmingControlledVertical(k_ejection, chargeMassPerMetre, stemmingHeight, holeAngle, dispersionAngle);
             crateringVertical = CrateringControlledVertical(k_cratering, chargeMassPerMetre, stemmingHeight, holeAngle, dispersionAngle);
 
-            var tmp = blastDirection + Math.PI / 4;
-            var direction = Math.PI / 2.0 - tmp;
+            var rotatedBearing = blastDirection + Math.PI / 4;
+            var direction = Math.PI / 2.0 - rotatedBearing;
 
             switch (calculationBasis)
             {
@@ -891,8 +891,8 @@ namespace Galmevo.SPCommon.Classes
                 return Enumerable.Empty<T3DVector>();
             }
 
-            var tmp = blastDirection + Math.PI / 4;
-            var direction = Math.PI / 2.0 - tmp;
+            var rotatedBearing = blastDirection + Math.PI / 4;
+            var direction = Math.PI / 2.0 - rotatedBearing;
 
             switch (calculationBasis)
             {

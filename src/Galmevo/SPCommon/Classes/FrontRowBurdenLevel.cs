@@ -68,17 +68,17 @@ namespace Galmevo.SPCommon.Classes
 			/// </summary>
 			public void Swap(HoleFaceIntercepts other)
 			{
-				var temp = other.Intercept;
+				var otherIntercept = other.Intercept;
 				other.Intercept = Intercept;
-				Intercept = temp;
+				Intercept = otherIntercept;
 
-				var temp2 = other.SegmentStart;
+				var otherSegmentStart = other.SegmentStart;
 				other.SegmentStart = SegmentStart;
-				SegmentStart = temp2;
+				SegmentStart = otherSegmentStart;
 
-				var temp3 = other.SegmentFraction;
+				var otherSegmentFraction = other.SegmentFraction;
 				other.SegmentFraction = SegmentFraction;
-				SegmentFraction = temp3;
+				SegmentFraction = otherSegmentFraction;
 			}
 		}
 
@@ -224,13 +224,13 @@ namespace Galmevo.SPCommon.Classes
 
 				for (var i = 0; i < this._HoleFaceIntercepts.Count - 1; i++)
 				{
-					var item1 = this._HoleFaceIntercepts[i];
-					var item2 = this._HoleFaceIntercepts[i + 1];
+					var intercept = this._HoleFaceIntercepts[i];
+					var nextIntercept = this._HoleFaceIntercepts[i + 1];
 
-					if (item1.CompareTo(item2) >= 0)
+					if (intercept.CompareTo(nextIntercept) >= 0)
 						continue;
 
-					item1.Swap(item2);
+					intercept.Swap(nextIntercept);
 
 					affected = true;
 				}

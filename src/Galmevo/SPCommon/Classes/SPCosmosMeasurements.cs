@@ -474,12 +474,12 @@ namespace Galmevo.SPCommon.Classes
                 .ForEach(x =>
                 {
                     if (x.TimeOccurredLocal.HasValue && !string.IsNullOrWhiteSpace(x.Value) &&
-                        Double.TryParse(x.Value, out double num))
+                        Double.TryParse(x.Value, out double temperature))
                     {
                         result.Add(new ExceptionHistoryItem()
                         {
                             _Timestamp = x.TimeOccurredLocal.Value,
-                            _Value = num
+                            _Value = temperature
                         });
                     }
                 });
@@ -497,12 +497,12 @@ namespace Galmevo.SPCommon.Classes
                 .ForEach(x =>
                 {
                     if (x.TimeOccurredLocal.HasValue && !string.IsNullOrWhiteSpace(x.Value) &&
-                        Double.TryParse(x.Value, out double num))
+                        Double.TryParse(x.Value, out double length))
                     {
                         result.Add(new ExceptionHistoryItem()
                         {
                             _Timestamp = x.TimeOccurredLocal.Value,
-                            _Value = num
+                            _Value = length
                         });
                     }
                 });
@@ -520,12 +520,12 @@ namespace Galmevo.SPCommon.Classes
                 .ForEach(x =>
                 {
                     if (x.TimeOccurredLocal.HasValue && !string.IsNullOrWhiteSpace(x.Value) &&
-                        Double.TryParse(x.Value, out double num))
+                        Double.TryParse(x.Value, out double depthToWater))
                     {
                         result.Add(new ExceptionHistoryItem()
                         {
                             _Timestamp = x.TimeOccurredLocal.Value,
-                            _Value = num
+                            _Value = depthToWater
                         });
                     }
                 });

@@ -575,7 +575,7 @@ namespace Galmevo.SPCommon.Exports
                 return finalLoading.NumDecks;
             else
             {
-                int num = 0;
+                int deckCount = 0;
                 bool wasSeenBackfill = true;
 
                 for (int i = 0; i < finalLoading.NumDecks; i++)
@@ -595,11 +595,11 @@ namespace Galmevo.SPCommon.Exports
                     }
                     else
                     {
-                        num++;
+                        deckCount++;
                     }
                 }
 
-                return num;
+                return deckCount;
             }
         }
 

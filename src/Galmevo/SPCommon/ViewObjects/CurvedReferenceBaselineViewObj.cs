@@ -90,12 +90,12 @@ public class CurvedReferenceBaselineViewObj : EVBaseViewObject, IViewObject
 
 	/// <summary>
 	/// Grip indices run in order: reference point (if any) first, then reference line vertices,
-	/// then polygon vertices. num holds the index where the current part starts.
+	/// then polygon vertices. partStartIndex holds the index where the current part starts.
 	/// </summary>
 	public override void DrawStretchOutline(int gripIndex, T3DVector offset)
 	{
 		GL.Color3(base.glControl.GetColor(base.Entity.GetColor(base.glControl.BlackAndWhite, base.glControl.UseLayerColor)));
-		int num = 0;
+		int partStartIndex = 0;
 		if (_Baseline.ReferencePoint != null)
 		{
 			// This vertex is emitted outside any GL.Begin/GL.End pair.
@@ -107,42 +107,42 @@ public class CurvedReferenceBaselineViewObj : EVBaseViewObject, IViewObject
 			{
 				GL.Vertex3(base.glControl.WorldToVector3(_Baseline.ReferencePoint));
 			}
-			num++;
+			partStartIndex++;
 		}
 		if (_Baseline.ReferenceLine != null)
 		{
 			GL.Begin(PrimitiveType.LineStrip);
 			for (int i = 0; i < _Baseline.ReferenceLine.CoordsList.Count; i++)
 			{
-				T3DVector t3DVector = _Baseline.ReferenceLine.CoordsList[i];
+				T3DVector lineVertex = _Baseline.ReferenceLine.CoordsList[i];
 				// With a reference point, line vertex i is grip i + 1; for example, grip 3 moves
 				// line vertex 2.
-				if (i + num == gripIndex)
+				if (i + partStartIndex == gripIndex)
 				{
-					GL.Vertex3(base.glControl.WorldToVector3(t3DVector + offset));
+					GL.Vertex3(base.glControl.WorldToVector3(lineVertex + offset));
 				}
 				else
 				{
-					GL.Vertex3(base.glControl.WorldToVector3(t3DVector));
+					GL.Vertex3(base.glControl.WorldToVector3(lineVertex));
 				}
 			}
 			GL.End();
 			// Polygon grips follow on after all reference line vertices.
-			num += _Baseline.ReferenceLine.CoordsList.Count;
+			partStartIndex += _Baseline.ReferenceLine.CoordsList.Count;
 		}
 		if (_Baseline.Polygon != null)
 		{
 			GL.Begin(PrimitiveType.LineLoop);
 			for (int j = 0; j < _Baseline.Polygon.CoordsList.Count; j++)
 			{
-				T3DVector t3DVector2 = _Baseline.Polygon.CoordsList[j];
-				if (j + num == gripIndex)
+				T3DVector polygonVertex = _Baseline.Polygon.CoordsList[j];
+				if (j + partStartIndex == gripIndex)
 				{
-					GL.Vertex3(base.glControl.WorldToVector3(t3DVector2 + offset));
+					GL.Vertex3(base.glControl.WorldToVector3(polygonVertex + offset));
 				}
 				else
 				{
-					GL.Vertex3(base.glControl.WorldToVector3(t3DVector2));
+					GL.Vertex3(base.glControl.WorldToVector3(polygonVertex));
 				}
 			}
 			GL.End();
@@ -175,9 +175,9 @@ public class CurvedReferenceBaselineViewObj : EVBaseViewObject, IViewObject
 		{
 			GL.LineWidth(2f);
 			GL.Begin(PrimitiveType.LineLoop);
-			foreach (T3DVector coords2 in _Baseline.Polygon.CoordsList)
+			foreach (T3DVector polygonCoords in _Baseline.Polygon.CoordsList)
 			{
-				GL.Vertex3(base.glControl.WorldToVector3(coords2));
+				GL.Vertex3(base.glControl.WorldToVector3(polygonCoords));
 			}
 			GL.End();
 		}

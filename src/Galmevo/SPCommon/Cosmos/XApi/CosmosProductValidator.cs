@@ -16,13 +16,13 @@ namespace Galmevo.SPCommon.Cosmos.XApi
         /// </summary>
         private static bool ValidateBaseData(Product product, List<string> problems)
         {
-            bool flag = true;
+            bool isValid = true;
             if (string.IsNullOrEmpty(product.Name))
             {
                 problems.Add(string.Format("Product {0} has no name", product.Id));
-                flag = false;
+                isValid = false;
             }
-            return flag;
+            return isValid;
         }
 
         public static bool ValidateAccessory(Accessory product, List<string> problems) => CosmosProductValidator.ValidateBaseData((Product)product, problems);

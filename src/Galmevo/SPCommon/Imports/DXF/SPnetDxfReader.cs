@@ -554,12 +554,12 @@ namespace Galmevo.SPCommon.Imports.DXF
         default:
           // Every value not matched above lands here. Values up to 50, negative ones included,
           // give 1, and anything above 158 also gives 1.
-          var num = (int)weight;
-          if (num <= 50)
+          var weightValue = (int)weight;
+          if (weightValue <= 50)
             return 1;
-          if (num <= 100)
+          if (weightValue <= 100)
             return 2;
-          if (num <= 158)
+          if (weightValue <= 158)
             return 3;
           return 1;
       }
