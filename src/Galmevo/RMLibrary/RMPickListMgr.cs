@@ -465,9 +465,9 @@ namespace Galmevo.RMLibrary
                             foreach (KeyValuePair<string, ISResource> field in cordList)
                             {
                                 string gridData = ebs.GetResourceData();
-                                string[] tmp = gridData.Split('|');
-                                tmp[0] = ebs.Name + " " + field.Value.Name;
-                                gridData = CalnozaUtils.MakeListStr(tmp, "|");
+                                string[] dataFields = gridData.Split('|');
+                                dataFields[0] = ebs.Name + " " + field.Value.Name;
+                                gridData = CalnozaUtils.MakeListStr(dataFields, "|");
                                 list.AddItem(FormatISCordTie(ebs, field.Value), ebs.GetGRID() + @"\\" + field.Value.GetGRID(), ebs.CosmosRID + @"\\" + field.Value.CosmosRID,
                                     ebs.Nom1.ToString("F0"), ebs.IsValidCosmos, false);
                             }
@@ -563,9 +563,9 @@ namespace Galmevo.RMLibrary
                                 foreach (KeyValuePair<string, ISResource> field in cordList)
                                 {
                                     gridData = initSys.GetResourceData();
-                                    string[] tmp = gridData.Split('|');
-                                    tmp[0] = initSys.Name + " " + field.Value.Name;
-                                    gridData = CalnozaUtils.MakeListStr(tmp, "|");
+                                    string[] dataFields = gridData.Split('|');
+                                    dataFields[0] = initSys.Name + " " + field.Value.Name;
+                                    gridData = CalnozaUtils.MakeListStr(dataFields, "|");
                                     result.AddItem(FormatISCordTie(initSys, field.Value),
                                                    initSys.GetGRID() + @"\\" + field.Value.GetGRID(), gridData,
                                                    initSys.EbsFamily.ToString(),
@@ -624,9 +624,9 @@ namespace Galmevo.RMLibrary
                                 foreach (KeyValuePair<string, ISResource> field in cordList)
                                 {
                                     gridData = initSys.GetResourceData();
-                                    string[] tmp = gridData.Split('|');
-                                    tmp[0] = initSys.Name + " " + field.Value.Name;
-                                    gridData = CalnozaUtils.MakeListStr(tmp, "|");
+                                    string[] dataFields = gridData.Split('|');
+                                    dataFields[0] = initSys.Name + " " + field.Value.Name;
+                                    gridData = CalnozaUtils.MakeListStr(dataFields, "|");
                                     result.AddItem(FormatISCordTie(initSys, field.Value), initSys.GetGRID() + @"\\" + field.Value.GetGRID(), gridData,
                                                     initSys.EbsFamily.ToString(),
                                                     initSys.IsValidCosmos, false);

@@ -445,7 +445,7 @@ namespace Galmevo.SPTunnels
                 return false;
             }
 
-            int flag = -1;
+            int triFound = -1;
             // The hole angle is turned into the polar angle π - angle along the given bearing,
             // with unit length. The intercept search looks for where that line meets the face
             // plane.
@@ -453,7 +453,7 @@ namespace Galmevo.SPTunnels
 
             // Only SURF_NO_ERROR counts as a hit. Any other code from the plane means no
             // projection, and the caller gets false.
-            return aBench.FindLineIntercept(p, false, out result, ref flag) == (int)SurfaceError.SURF_NO_ERROR;
+            return aBench.FindLineIntercept(p, false, out result, ref triFound) == (int)SurfaceError.SURF_NO_ERROR;
         }
 
         public bool ProjectPointOnBench(T3DVector point, PolarVector p, out T3DVector result)
@@ -466,8 +466,8 @@ namespace Galmevo.SPTunnels
                 return false;
             }
 
-            int flag = -1;
-            return aBench.FindLineIntercept(p, false, out result, ref flag) == (int)SurfaceError.SURF_NO_ERROR;
+            int triFound = -1;
+            return aBench.FindLineIntercept(p, false, out result, ref triFound) == (int)SurfaceError.SURF_NO_ERROR;
         }
 
 
@@ -477,9 +477,9 @@ namespace Galmevo.SPTunnels
             // end plane.
             PolarVector p = new PolarVector(point, bearing, Math.PI - angle, 1);
 
-            int flag = 0;
+            int triFound = 0;
             // The boolean passed here is true, while the face-plane projections pass false.
-            if (_EndPlane.FindLineIntercept(p, true, out result, ref flag) == (int)SurfaceError.SURF_NO_ERROR)
+            if (_EndPlane.FindLineIntercept(p, true, out result, ref triFound) == (int)SurfaceError.SURF_NO_ERROR)
                 return true;
             return false;
         }
@@ -487,8 +487,8 @@ namespace Galmevo.SPTunnels
 
         public bool DrapePointOnFloor(PolarVector vec, out T3DVector result, int floor)
         {
-            int flag = 0;
-            if (_EndPlane.FindLineIntercept(vec, true, out result, ref flag) == (int)SurfaceError.SURF_NO_ERROR)
+            int triFound = 0;
+            if (_EndPlane.FindLineIntercept(vec, true, out result, ref triFound) == (int)SurfaceError.SURF_NO_ERROR)
                 return true;
             return false;
         }

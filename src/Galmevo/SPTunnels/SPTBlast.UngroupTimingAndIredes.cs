@@ -332,7 +332,7 @@ namespace Galmevo.SPTunnels
         {
             UndoManager.BeginTransaction(strResources.stImportIredesFile);
             IREDESType root = wrapper.Root;
-            int num = 0;
+            int duplicateHoles = 0;
             // The closeness setting is lowered only for the length of the import loop and restored
             // afterwards. With a 0.05 threshold, CheckHoleLocation rejects only holes that almost
             // exactly duplicate an existing collar, not holes that are merely close.
@@ -367,15 +367,15 @@ namespace Galmevo.SPTunnels
                     }
                     else
                     {
-                        num++;
+                        duplicateHoles++;
                     }
                 }
             }
             // Restored after the loop, including when the loop was left early with break, so the
             // user's closeness setting is unchanged once the import ends.
             AppUtils.MachineData.SetDouble("TunnelHoleMinCloseness", savedValue);
-            if (num > 0)
-                XtraMessageBox.Show(string.Format(strResources.stImportIredesErrorDuplicate, num));
+            if (duplicateHoles > 0)
+                XtraMessageBox.Show(string.Format(strResources.stImportIredesErrorDuplicate, duplicateHoles));
             if (root._DrillPlan._LineTable._Line.Count > 0 && XtraMessageBox.Show(strResources.stImportIredesProfileAvailable, strResources.stConfirmation, MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 SPTCustomProfileObject profileObj = new SPTCustomProfileObject();

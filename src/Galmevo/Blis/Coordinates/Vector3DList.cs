@@ -60,11 +60,11 @@ namespace Galmevo.Blis.Coordinates
         public virtual void BinaryLoad(BinaryReader br, int format)
         {
             this._Items.Clear();
-            int num = br.ReadInt32();
+            int count = br.ReadInt32();
             // A negative count stored in the stream makes setting Capacity throw before any item
             // is read.
-            this._Items.Capacity = num;
-            for (int index = 0; index < num; ++index)
+            this._Items.Capacity = count;
+            for (int index = 0; index < count; ++index)
             {
                 Vector3D aVector = new Vector3D();
                 aVector.BinaryLoad(br, format);
@@ -79,8 +79,8 @@ namespace Galmevo.Blis.Coordinates
                 BinaryWriter bw = new BinaryWriter((Stream)output);
                 // Format number written at the start of the array; the byte[] constructor reads it
                 // and passes it to BinaryLoad.
-                int num = 1;
-                bw.Write(num);
+                int format = 1;
+                bw.Write(format);
                 this.BinarySave(bw);
                 return output.ToArray();
             }

@@ -265,7 +265,7 @@ namespace Galmevo.Blis.Coordinates
                 index1[index5] = 0;
             for (int index6 = 0; index6 < 4; ++index6)
             {
-                double num2 = 0.0d;
+                double element = 0.0d;
                 int index7 = -1;
                 int index8 = -1;
                 for (int index9 = 0; index9 < 4; ++index9)
@@ -276,11 +276,11 @@ namespace Galmevo.Blis.Coordinates
                         {
                             if (index1[index10] < 1)
                             {
-                                if (Math.Abs(num2) < Math.Abs(this._InvCoef[index9, index10]))
+                                if (Math.Abs(element) < Math.Abs(this._InvCoef[index9, index10]))
                                 {
                                     index8 = index9;
                                     index7 = index10;
-                                    num2 = this._InvCoef[index9, index10];
+                                    element = this._InvCoef[index9, index10];
                                 }
                             }
                             else if (index1[index10] > 1)
@@ -298,9 +298,9 @@ namespace Galmevo.Blis.Coordinates
                     determinant = -determinant;
                     for (int index11 = 0; index11 < 4; ++index11)
                     {
-                        num2 = this._InvCoef[index8, index11];
+                        element = this._InvCoef[index8, index11];
                         this._InvCoef[index8, index11] = this._InvCoef[index7, index11];
-                        this._InvCoef[index7, index11] = num2;
+                        this._InvCoef[index7, index11] = element;
                     }
                 }
                 numArray[index6, 0] = index8;
@@ -315,10 +315,10 @@ namespace Galmevo.Blis.Coordinates
                 {
                     if (index13 != index7)
                     {
-                        num2 = this._InvCoef[index13, index7];
+                        element = this._InvCoef[index13, index7];
                         this._InvCoef[index13, index7] = 0.0d;
                         for (int index14 = 0; index14 < 4; ++index14)
-                            this._InvCoef[index13, index14] -= this._InvCoef[index7, index14] * num2;
+                            this._InvCoef[index13, index14] -= this._InvCoef[index7, index14] * element;
                     }
                 }
             }

@@ -231,21 +231,21 @@ namespace Galmevo.SPTunnels.Classes
             if (points.Count == 0) return;
 
             // create a copy of the main void points, which is used to create the convex hull
-            List<T3DVector> tmp = new List<T3DVector>();
+            List<T3DVector> hullPoints = new List<T3DVector>();
             foreach (T3DVector pp in _Points)
             {
-                tmp.Add(pp);
+                hullPoints.Add(pp);
             }
 
             // add a general polyline to the list of main void points.  this general polyline
             // is what the next breakout loop will be calculated from
             foreach (BreakoutVertex pp in points)
             {
-                tmp.Add(new T3DVector(pp.x, pp.y, pp.z));
+                hullPoints.Add(new T3DVector(pp.x, pp.y, pp.z));
             }
 
             // get the convex hull for this new combination. 
-            global::SPTunnels.Classes.GeometricCalculations.CreateConvexHull(tmp, poly);
+            global::SPTunnels.Classes.GeometricCalculations.CreateConvexHull(hullPoints, poly);
         }
 
         // return the area of the undelying polygon

@@ -149,19 +149,19 @@ namespace Galmevo.SPTunnels.Classes
             return null;
 
          double offset = 0;
-         int num = 0;
+         int profileCount = 0;
          foreach (SPTTunnelScanProfile profile in profiles)
          {
             if (profile != null && profile.Profile != null)
             {
                offset += TransformedCentroid(profile.Profile).Y;
-               ++num;
+               ++profileCount;
             }
          }
-         if (num == 0)
+         if (profileCount == 0)
             return null;
 
-         double avgY = offset / num;
+         double avgY = offset / profileCount;
          List<T3DVector> cyls = new List<T3DVector>();
 
          foreach (SPTTunnelScanProfile profile in profiles)

@@ -128,13 +128,13 @@ namespace Galmevo.SPTunnels.Entities
 
             if (ret == false)
             {
-                T3DVector tmp = new T3DVector();
+                T3DVector closestPoint = new T3DVector();
                 for (int i = 0; i < _Points.Count; ++i)
                 {
                     double dummy;
                     // The modulo closes the polygon by testing the segment from the last point
                     // back to the first.
-                    if (EVGeometricAlgor.FindClosestApproachSegment(aPt, _Points[(i + 1) % _Points.Count], _Points[i], tmp, out dummy) < PTINSIDE_TOLERANCE)
+                    if (EVGeometricAlgor.FindClosestApproachSegment(aPt, _Points[(i + 1) % _Points.Count], _Points[i], closestPoint, out dummy) < PTINSIDE_TOLERANCE)
                     {
                         return true;
                     }

@@ -189,11 +189,11 @@ namespace Galmevo.SPTunnels.Forms
                             {
                                 if (i >= 0 && i < _y.Length)
                                 {
-                                    var tmp = _plotAbsValues ? Math.Abs(_y[i]) : _y[i];
-                                    if (tmp > yMax)
-                                        yMax = tmp;
-                                    if (tmp < yMin)
-                                        yMin = tmp;
+                                    var sampleValue = _plotAbsValues ? Math.Abs(_y[i]) : _y[i];
+                                    if (sampleValue > yMax)
+                                        yMax = sampleValue;
+                                    if (sampleValue < yMin)
+                                        yMin = sampleValue;
                                 }
                             }
 

@@ -91,21 +91,21 @@ namespace Galmevo.SPTunnels.Tools
                     // older or equal versions are read with the current layout.
                     if (version > CACHE_FILE_VERSION) return false;
 
-                    int num = sr.ReadInt32();
+                    int entryCount = sr.ReadInt32();
                     // The marker strings check alignment between sections; a mismatch returns
                     // false, leaving _Data without any cached entries, and the background scan
                     // rebuilds them.
                     if (sr.ReadString() != "FileData begins") return false;
 
-                    CutEntry[] data = new CutEntry[num];
-                    for (int i = 0; i < num; i++)
+                    CutEntry[] data = new CutEntry[entryCount];
+                    for (int i = 0; i < entryCount; i++)
                         data[i] = new CutEntry(sr.ReadString(), Guid.Empty, sr.ReadString(), sr.ReadString(), sr.ReadString(), null, false);
 
                     if (sr.ReadString() != "Thumbnails begin") return false;
                     // The thumbnail section follows all text records and uses the same count, so
                     // entry i's image belongs to text record i; each image is a 32-bit byte length
                     // followed by that many JPEG bytes.
-                    for (int i = 0; i < num; i++)
+                    for (int i = 0; i < entryCount; i++)
                     {
                         int numBytes = sr.ReadInt32();
                         using (MemoryStream ms = new MemoryStream(sr.ReadBytes(numBytes)))
@@ -147,13 +147,13 @@ namespace Galmevo.SPTunnels.Tools
                     sr.Write(CACHE_FILE_VERSION);
                     // Only file-based entries are counted and written; project cuts come from the
                     // project on each open, so caching them would list them twice.
-                    int num = 0;
+                    int fileEntryCount = 0;
                     foreach (CutEntry ce in _Data)
                     {
                         if (ce.FromProject == false)
-                            num++;
+                            fileEntryCount++;
                     }
-                    sr.Write(num);
+                    sr.Write(fileEntryCount);
                     sr.Write("FileData begins");
                     foreach (CutEntry ce in _Data)
                     {

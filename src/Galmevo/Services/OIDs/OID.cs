@@ -99,11 +99,11 @@ namespace Galmevo.Services.OIDs
             var postfix = String.Join("", nameParts.Take(nameParts.Count - 1).ToArray());
 
             string newSuffix;
-            int num;
-            if (ParseHelper.TryParseInt(lastPart, out num))
+            int number;
+            if (ParseHelper.TryParseInt(lastPart, out number))
             {
-                num++;
-                newSuffix = num.ToString(NumberFormatInfo.CurrentInfo);
+                number++;
+                newSuffix = number.ToString(NumberFormatInfo.CurrentInfo);
             }
             else
             {

@@ -650,12 +650,12 @@ namespace Galmevo.SPTunnels.Imports.DXF
                             }
                             else if (igroup == 70)
                             {
-                                if (!int.TryParse(this.Value, out int flag))
+                                if (!int.TryParse(this.Value, out int vertexFlags))
                                     throw new EDXFIOerror(string.Format(strResources.stDXFInvalidNumber, this.Value));
                                 // The mask keeps bits 128 and 64. Only a vertex with 128 set and
                                 // 64 clear is treated as a face record that refers to earlier
                                 // vertices. Any other vertex adds a coordinate to the mesh.
-                                virtualVertex = (flag & 192) == 128;
+                                virtualVertex = (vertexFlags & 192) == 128;
                             }
                             else if (igroup == 71)
                             {
