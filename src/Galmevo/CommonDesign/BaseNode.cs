@@ -240,16 +240,16 @@ namespace Galmevo.CommonDesign
 
 		public bool HasManualTimes()
 		{
-			bool flag = false;
+			bool hasManualTimes = false;
 			for (int hzn = 0; hzn < CDDefinitions.MAX_HORIZONS; hzn++)
 			{
 				if (_HorizonProgramState[hzn] == HoleProgramState.Manual)
 				{
-					flag = true;
+					hasManualTimes = true;
 					break;
 				}
 			}
-			return flag;
+			return hasManualTimes;
 		}
 
 		public int CountTies()

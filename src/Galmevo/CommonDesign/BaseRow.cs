@@ -246,10 +246,10 @@ namespace Galmevo.CommonDesign
         {
             if (_Baseline != null)
             {
-                int num = Baseline.Rows.IndexOf(this);
-                if (num > -1)
+                int rowIndex = Baseline.Rows.IndexOf(this);
+                if (rowIndex > -1)
                 {
-                    return Baseline.Rows.Count - num;
+                    return Baseline.Rows.Count - rowIndex;
                 }
             }
             return -1;
@@ -262,10 +262,10 @@ namespace Galmevo.CommonDesign
         {
             if (_Baseline != null)
             {
-                int num = Baseline.Rows.IndexOf(this);
-                if (num > -1)
+                int rowIndex = Baseline.Rows.IndexOf(this);
+                if (rowIndex > -1)
                 {
-                    return num + 1;
+                    return rowIndex + 1;
                 }
             }
             return -1;

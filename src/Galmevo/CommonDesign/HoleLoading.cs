@@ -3535,10 +3535,10 @@ namespace Galmevo.CommonDesign
             // Shorter results are padded with zeros so every deck in the segment gets a length.
             if (ibot - itop + 1 > result.Length)
             {
-                double[] tmp = result;
+                double[] shortResult = result;
                 result = new double[ibot - itop + 1];
-                tmp.CopyTo(result, 0);
-                for (int i = tmp.Length; i < result.Length; i++)
+                shortResult.CopyTo(result, 0);
+                for (int i = shortResult.Length; i < result.Length; i++)
                 {
                     result[i] = 0;
                 }

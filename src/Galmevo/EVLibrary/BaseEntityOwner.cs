@@ -262,8 +262,8 @@ namespace Galmevo.EVLibrary
 
 		public virtual bool IsSelected(BaseEntity entity)
 		{
-			bool flag = entity != null && _SelectedEntities.Contains(entity);
-			return flag;
+			bool isSelected = entity != null && _SelectedEntities.Contains(entity);
+			return isSelected;
 		}
 
 		public virtual bool SelectNone(bool? redraw = null)
@@ -600,17 +600,17 @@ namespace Galmevo.EVLibrary
 		
 		public virtual bool PasteAvailable()
 		{
-			bool flag;
+			bool available;
 			try
 			{
-				flag = Clipboard.ContainsData("EntityStream");
+				available = Clipboard.ContainsData("EntityStream");
 			}
 			catch
 			{
-				flag = false;
+				available = false;
 			}
 
-			return flag;
+			return available;
 		}
 
 		public void Copy()

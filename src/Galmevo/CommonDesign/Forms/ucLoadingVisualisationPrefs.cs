@@ -76,8 +76,8 @@ namespace Galmevo.CommonDesign.Forms
             {
                 rgColourSource.SelectedIndex = 0;
 
-                var tmp = AppUtils.UserData.asBool(LoadingVisualisationPrefs.PREF_NODENAME + "/" + LoadingVisualisationPrefs.PREF_EnableCustomColours, LoadingVisualisationPrefs.DEF_EnableCustomColours);
-                if (tmp) { rgColourSource.SelectedIndex = 1; }
+                var enableCustomColours = AppUtils.UserData.asBool(LoadingVisualisationPrefs.PREF_NODENAME + "/" + LoadingVisualisationPrefs.PREF_EnableCustomColours, LoadingVisualisationPrefs.DEF_EnableCustomColours);
+                if (enableCustomColours) { rgColourSource.SelectedIndex = 1; }
                 // When the PREF_CustomColours2 key exists it is used, and PREF_CustomColours is
                 // read only when it is absent. Saving always writes PREF_CustomColours2.
                 if (AppUtils.UserData.DoesChildExist(LoadingVisualisationPrefs.PREF_NODENAME + "/" + LoadingVisualisationPrefs.PREF_CustomColours2))

@@ -62,14 +62,14 @@ namespace Galmevo.CommonDesign.Initiation
         /// </summary>
         public static bool Execute(IWin32Window parent, HoleInitiationRule rule, IList<HoleInitiationRule> rules)
         {
-            bool flag = false;
+            bool accepted = false;
             using (frmEditInitiationRuleDlg ruleDlg = new frmEditInitiationRuleDlg())
             {
                 ruleDlg._Rules = rules;
                 ruleDlg._Rule = rule;
-                flag = ruleDlg.ShowDialog(parent) == DialogResult.OK;
+                accepted = ruleDlg.ShowDialog(parent) == DialogResult.OK;
             }
-            return flag;
+            return accepted;
         }
 
         public frmEditInitiationRuleDlg()

@@ -1404,10 +1404,10 @@ namespace Galmevo.EVLibrary.Classes
             tri2._Vertices[whichEdge1] = tri1._Vertices[(whichEdge + 2) % 3];
 
             // change the edges over
-            int tmp = tri1._Edges[(whichEdge + 2) % 3];
+            int tri1Neighbour = tri1._Edges[(whichEdge + 2) % 3];
             tri1._Edges[whichEdge] = tri2._Edges[(whichEdge1 + 2) % 3];
             tri1._Edges[(whichEdge + 2) % 3] = it2;
-            tri2._Edges[whichEdge1] = tmp;
+            tri2._Edges[whichEdge1] = tri1Neighbour;
             tri2._Edges[(whichEdge1 + 2) % 3] = it1;
 
             // change adjacents

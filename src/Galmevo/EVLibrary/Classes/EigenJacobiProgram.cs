@@ -17,13 +17,13 @@ namespace Galmevo.EVLibrary.Classes
 
         private static double Symschur2(double[,] A, int p, int q, out double c, out double s)
         {
-            double num = A[p, q];
-            if (num != 0d)
+            double apq = A[p, q];
+            if (apq != 0d)
             {
                 // For the symmetric 2x2 block, tau = (Aqq - App) / (2Apq), and t is the smaller
                 // root of t^2 + 2 tau t - 1 = 0, which keeps the rotation angle at no more than 45
                 // degrees.
-                double tau = (A[q, q] - A[p, p]) / (2f * num);
+                double tau = (A[q, q] - A[p, p]) / (2f * apq);
                 double t;
                 if (tau >= 0d)
                     t = 1d / (tau + Hypot(1d, tau));
@@ -40,7 +40,7 @@ namespace Galmevo.EVLibrary.Classes
             }
             // The size of the element before rotation is returned so the caller can add up how
             // much was removed.
-            return Math.Abs(num);
+            return Math.Abs(apq);
         }
 
         private static double Hypot(double x, double y)
@@ -103,8 +103,8 @@ namespace Galmevo.EVLibrary.Classes
             int n = A.GetLength(0);
             int m = A.GetLength(1);
 
-            double tmp1 = 0d;
-            double tmp2 = 1d;
+            double scale = 0d;
+            double scaledSum = 1d;
             for (int i = 0; i < n; i++)
             {
                 for (int j = 0; j < m; j++)
@@ -113,22 +113,22 @@ namespace Galmevo.EVLibrary.Classes
                     if (i != j && Aij != 0d)
                     {
                         double absAij = Math.Abs(Aij);
-                        if (tmp1 < absAij)
+                        if (scale < absAij)
                         {
                             // This is a running scaled sum of squares of the off-diagonal
                             // elements, giving their Frobenius norm without overflow.
-                            tmp2 = 1d + tmp2 * (tmp1 / absAij) * (tmp1 / absAij);
-                            tmp1 = absAij;
+                            scaledSum = 1d + scaledSum * (scale / absAij) * (scale / absAij);
+                            scale = absAij;
                         }
                         else
                         {
-                            tmp2 += ((absAij / tmp1) * (absAij / tmp1));
+                            scaledSum += ((absAij / scale) * (absAij / scale));
                         }
                     }
                 }
             }
 
-            double norm = tmp1 * Math.Sqrt(tmp2);
+            double norm = scale * Math.Sqrt(scaledSum);
             return norm;
         }
 

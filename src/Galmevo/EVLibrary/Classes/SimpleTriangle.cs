@@ -306,7 +306,7 @@ namespace Galmevo.EVLibrary.Classes
             T3DVector pp1 = p - this._p1;
 
             double denom = T3DVector.DotProduct(this.Normal, eyeDirection);
-            double num = -T3DVector.DotProduct(this.Normal, pp1);
+            double numerator = -T3DVector.DotProduct(this.Normal, pp1);
 
             // With an eye direction parallel to the plane, no projection exists and the point is
             // reported visible.
@@ -317,7 +317,7 @@ namespace Galmevo.EVLibrary.Classes
 
             // t moves p along eyeDirection onto the triangle's plane. Points whose projection
             // misses the triangle are visible.
-            double t = num / denom;
+            double t = numerator / denom;
 
             T3DVector pt = p + (t * eyeDirection);
             if (!this.IsWithin(pt))

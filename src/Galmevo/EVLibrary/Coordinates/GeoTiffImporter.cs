@@ -42,10 +42,10 @@ namespace Galmevo.EVLibrary.Coordinates
                 width = image.GetField(TiffTag.IMAGEWIDTH)[0].ToInt();
                 height = image.GetField(TiffTag.IMAGELENGTH)[0].ToInt();
 
-                FieldValue[] value2 = image.GetField(TiffTag.GEOTIFF_MODELTIEPOINTTAG);
-                if (value2 != null)
+                FieldValue[] valueTiePoint = image.GetField(TiffTag.GEOTIFF_MODELTIEPOINTTAG);
+                if (valueTiePoint != null)
                 {
-                    byte[] tagVal = value2[1].GetBytes();
+                    byte[] tagVal = valueTiePoint[1].GetBytes();
 
                     coord1 = new T3DVector(BitConverter.ToDouble(tagVal, 24), BitConverter.ToDouble(tagVal, 32), 0);
                 }
