@@ -173,5 +173,43 @@ namespace Galmevo.Tests
                 File.Delete(file);
             }
         }
+
+        private class Ping : NotificationMessage { }
+
+        private class PingObserver : INotifyObserver
+        {
+            public bool Throws;
+            public readonly System.Threading.ManualResetEventSlim Got = new System.Threading.ManualResetEventSlim();
+
+            public void Notification(NotificationMessage anObject)
+            {
+                Got.Set();
+                if (Throws) throw new System.InvalidOperationException("observer fails");
+            }
+        }
+
+        // With no invoker the dispatch thread calls observers itself: one that throws leaves the
+        // thread (and the process) running, and the next posted message still arrives.
+        [Fact]
+        public void PostedNotificationStillArrivesAfterAnObserverThrows()
+        {
+            var failing = new PingObserver { Throws = true };
+            var other = new PingObserver();
+            NotificationMgr.Initialize(null);
+            try
+            {
+                NotificationMgr.RegisterObserver(failing, typeof(Ping));
+                NotificationMgr.PostNotification(new Ping());
+                Assert.True(failing.Got.Wait(5000));
+
+                NotificationMgr.RegisterObserver(other, typeof(Ping));
+                NotificationMgr.PostNotification(new Ping());
+                Assert.True(other.Got.Wait(5000));
+            }
+            finally
+            {
+                NotificationMgr.ShutDown();
+            }
+        }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Xml.Linq;
 using Calnoza.Utils;
 using Calnoza.Utils.IO;
 using Galmevo.Common.IO.INI;
@@ -182,6 +184,43 @@ namespace Galmevo.Tests
                 Assert.Equal(12.5, data.Holes.Hole[0].DesignLength);
                 // The polygon streams as X, Y, Z doubles per coordinate.
                 Assert.Equal(3 * 3 * sizeof(double), BlisDataHelpers.BlisPolygonToStream(data.BlastBounds).Length);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        // ReadXml begins on the list's wrapper element, as an IXmlSerializable read does.
+        [Fact]
+        public void StringKeyListReadsItsPairsFromTheWrapperElement()
+        {
+            string xml = "<StringKeyList><KVP Key=\"a\" Val=\"1\" /><KVP Key=\"b\" Val=\"2\" /></StringKeyList>";
+            var reader = new XmlExtendedReader(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+            var list = new StringKeyList();
+
+            Assert.True(System.Threading.Tasks.Task.Run(() => list.ReadXml(reader)).Wait(5000), "ReadXml returns");
+            Assert.Equal("a=1;b=2", list.Text);
+        }
+
+        // The built-in "para" style is 10 pt (size 20) Arial: its run properties stand beside its
+        // paragraph properties, where text takes them from.
+        [Fact]
+        public void WordStyleFontAndSizeStandBesideTheParagraphProperties()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                var exporter = new WordExporter(file);
+                exporter.BeginFile("Title", "Subject", "Author");
+                exporter.EndFile();
+
+                XNamespace w = "http://schemas.microsoft.com/office/word/2003/wordml";
+                XElement para = XDocument.Load(file).Descendants(w + "style").Single(s => (string)s.Attribute(w + "styleId") == "para");
+                XElement rPr = para.Element(w + "rPr");
+                Assert.NotNull(rPr);
+                Assert.Equal("Arial", (string)rPr.Element(w + "rFonts").Attribute(w + "ascii"));
+                Assert.Equal("20", (string)rPr.Element(w + "sz").Attribute(w + "val"));
             }
             finally
             {

@@ -133,6 +133,8 @@ namespace Calnoza.Utils
 					xr.Read();
 					xr.MoveToContent();
 				}
+				else
+					xr.Read();
 			}
 		}
 

@@ -299,6 +299,7 @@ namespace Calnoza.Utils
                 }
                 writer.WriteEndElement();
             }
+            writer.WriteEndElement();
             
             // Bold and italic are written only inside this block. A style that sets IsBold or
             // IsItalic but has neither fontName nor fontSize loses them.
@@ -330,9 +331,6 @@ namespace Calnoza.Utils
                 }
                 writer.WriteEndElement();
             }
-
-
-            writer.WriteEndElement();
 
             writer.WriteEndElement();
         }

@@ -18,8 +18,8 @@ namespace Calnoza.WinForms
   }
 
   /// <summary>
-  /// Observers may throw this from Notification to reject data. The dispatch thread swallows it
-  /// only when the call went through the invoker, not when the observer is called directly.
+  /// Observers may throw this from Notification to reject data. The dispatch thread swallows it,
+  /// as it does any exception from an observer.
   /// </summary>
   public class DataVerifyException : Exception
   {
@@ -283,7 +283,8 @@ namespace Calnoza.WinForms
                 catch (Exception) { }
               }
               else
-                (aKeys[ix] as INotifyObserver).Notification(message);
+                try { (aKeys[ix] as INotifyObserver).Notification(message); }
+                catch (Exception) { }
             }
           }
         }
