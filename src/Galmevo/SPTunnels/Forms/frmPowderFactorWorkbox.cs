@@ -180,7 +180,7 @@ namespace Galmevo.SPTunnels.Forms
         private void UpdateScreenData()
         {
             labelExplosiveMass.Text = UnitsMgr.Convert(_ExplosiveMass, UnitType.DeckWeight).ToString("f3");
-            labelRockVolume.Text = UnitsMgr.Convert(_RockVolume, UnitType.DeckWeight).ToString("f3");
+            labelRockVolume.Text = UnitsMgr.Convert(_RockVolume, UnitType.Volume).ToString("f3");
 
             // A near-zero volume shows a message instead of dividing. Otherwise the ratio is mass
             // over volume in stored units, e.g. 120 / 60 gives "2.00".
