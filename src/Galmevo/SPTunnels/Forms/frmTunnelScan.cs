@@ -702,6 +702,7 @@ namespace Galmevo.SPTunnels.Forms
             if (!frmDXFImportOptions.Execute(this, out doFacets, out tolerance))
                 return;
 
+            var existing = new List<BaseEntity>(_DataOwner.Entities());
             // The facet option selects the reader. Both readers add what they read straight into
             // _DataOwner with the chosen tolerance.
             if (doFacets)
@@ -709,11 +710,11 @@ namespace Galmevo.SPTunnels.Forms
             else
                 SPnetDxfReader.ReadDXF(filename, _DataOwner, true, false, null, out _, out _, out _, out _, tolerance);
 
-            // Only the first points-only polyline found is moved to the scan layer and added to
-            // the scan. Any further point sets in the file stay where the reader placed them and
-            // are not part of the scan.
+            // Only the first points-only polyline the reader added is moved to the scan layer and
+            // added to the scan. Any further point sets in the file stay where the reader placed
+            // them and are not part of the scan.
             foreach (BaseEntity o in _DataOwner.Entities()) {
-                if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.Points) {
+                if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.Points && !existing.Contains(o)) {
                     o.Layer = pointLayer;
                     scan.AddPoints((o as PolylineClass).CoordsList);
                     MakeConnectedFacets(o as PolylineClass);
@@ -727,9 +728,10 @@ namespace Galmevo.SPTunnels.Forms
 
         private void ImportLAS(string filename, ScanData scan, ILayer pointLayer) {
             // The E57 import receives the file name, but the LAS import is given an empty one.
+            var existing = new List<BaseEntity>(_DataOwner.Entities());
             if (SPImportLasFile.Execute(this, _DataOwner, "")) {
                 foreach (BaseEntity o in _DataOwner.Entities()) {
-                    if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.Points) {
+                    if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.Points && !existing.Contains(o)) {
                         o.Layer = pointLayer;
                         scan.AddPoints((o as PolylineClass).CoordsList);
                         MakeConnectedFacets(o as PolylineClass);
@@ -744,11 +746,12 @@ namespace Galmevo.SPTunnels.Forms
         }
 
         private void ImportE57(string filename, ScanData scan, ILayer pointLayer) {
-            // As with the other imports, only the first points-only polyline is taken into the
-            // scan.
+            // As with the other imports, only the first points-only polyline the import added is
+            // taken into the scan.
+            var existing = new List<BaseEntity>(_DataOwner.Entities());
             if (SPImportE57File.Execute(this, _DataOwner, filename)) {
                 foreach (BaseEntity o in _DataOwner.Entities()) {
-                    if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.Points) {
+                    if (o is PolylineClass && (o as PolylineClass).PolylineType == PolylineClassType.Points && !existing.Contains(o)) {
                         o.Layer = pointLayer;
                         scan.AddPoints((o as PolylineClass).CoordsList);
                         MakeConnectedFacets(o as PolylineClass);
