@@ -403,7 +403,8 @@ namespace Galmevo.SPTunnels.Forms
             _xOffset = 0.0;
             _yOffset = 0.0;
 
-            _TrackingLine = polyline;
+            // A line of fewer than two points (a project with no tunnel line) is no line to track.
+            _TrackingLine = polyline?.CoordsList.Count > 1 ? polyline : null;
 
             if (_TrackingLine == null)
                 {
@@ -508,6 +509,9 @@ namespace Galmevo.SPTunnels.Forms
 
         private void SetSegment() // Changed position, update PolyPoints into display coordinates
             {
+            if (_TrackingLine == null)
+                return;
+
             int segment;
             double distanceAlongSegment, x, y;
             // Only the segment index is used here. The other outputs from GetAngles are ignored.
