@@ -257,10 +257,16 @@ namespace Galmevo.SPTunnels.Forms
             }
 
             //Draw the chainage label
+            if (_Project == null)
+            {
+                return;
+            }
+
             using (Font font = new Font("Tahoma", 10))
             {
-                // The label is drawn on every paint at the control's top-left corner, with the
-                // chainage given to two decimals in the current distance unit.
+                // Once a project is set, the label is drawn on every paint at the control's
+                // top-left corner, with the chainage given to two decimals in the current distance
+                // unit.
                 e.Graphics.DrawString(string.Format(strResources.stChainageFormat,
                     UnitsMgr.Convert(_AtDistance + _Project.TunnelCoordinates.StartingChainage, UnitType.Length).ToString("f2"), UnitsMgr.UnitStr(UnitType.Length)),
                     font, Brushes.Red, new Point());
