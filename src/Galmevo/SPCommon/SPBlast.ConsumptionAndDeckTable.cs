@@ -170,10 +170,8 @@ namespace Galmevo.SPCommon
 						ExplResource lExp = lItem.Resource as ExplResource;
                         lStrList.Append(string.Format("{0:d},{1:d},\"{2}\",", lItemNum, (int)lItem.Type, lExp.PackName));
                         lStrList.Append(string.Format("\"{0} g/cc\",", lExp.Density.ToString("f2", lCultureInfo)));
-						// This is the only amount in the export formatted without the invariant
-						// culture, so its decimal separator follows the current culture.
 						lStrList.AppendLine(string.Format("{0},\"{1}\"", 
-										UnitsMgr.Convert(lItem.Quantity, UnitType.ProductWeight).ToString("f1"), UnitsMgr.UnitStr(UnitType.ProductWeight)));
+										UnitsMgr.Convert(lItem.Quantity, UnitType.ProductWeight).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(UnitType.ProductWeight)));
 						lItemNum++;
 					}
 					else if (lItem.Type == RMConsumptionType.ExplItems)
@@ -212,12 +210,12 @@ namespace Galmevo.SPCommon
 				{
 					if (lItem.Type == RMConsumptionType.DrillLength)
 					{
-						// The amount is passed as a double with no format, so it prints at full
-						// precision under the current culture, unlike the other columns.
+						// The amount is written at full precision, in the invariant culture like
+						// the other columns.
 						lStrList.AppendLine(string.Format("{0:d},{1:d},\"{2}\",\"{3}{4}\",{5},\"{6}\"", 
 								lItemNum, (int)lItem.Type, 
 								RMLibrary.Properties.StrResources.stDrill, UnitsMgr.Convert(lItem.DrillDiameter, QuateLio.UnitType.Diameter).ToString("f1", lCultureInfo), UnitsMgr.UnitStr(QuateLio.UnitType.Diameter),
-								UnitsMgr.Convert(lItem.Quantity, UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
+								UnitsMgr.Convert(lItem.Quantity, UnitType.Length).ToString(lCultureInfo), UnitsMgr.UnitStr(UnitType.Length)));
 						lItemNum++;
 					}
 				}

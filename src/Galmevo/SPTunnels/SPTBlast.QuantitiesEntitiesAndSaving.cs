@@ -187,7 +187,7 @@ namespace Galmevo.SPTunnels
                             // Density is written with two decimals and a fixed "g/cc" label, for
                             // example 1.2 becomes "1.20 g/cc".
                             builder.Append(string.Format("\"{0} g/cc\",", bemulExpl.Density.ToString("f2", culture)));
-                            builder.AppendLine(string.Format("{0},\"{1}\"", UnitsMgr.Convert(record.Quantity, UnitType.DeckWeight).ToString("f1"), UnitsMgr.UnitStr(UnitType.DeckWeight)));
+                            builder.AppendLine(string.Format("{0},\"{1}\"", UnitsMgr.Convert(record.Quantity, UnitType.DeckWeight).ToString("f1", culture), UnitsMgr.UnitStr(UnitType.DeckWeight)));
                             count++;
                             break;
                         case RMConsumptionType.EMULSION_CARTRIDGE:
@@ -230,7 +230,8 @@ namespace Galmevo.SPTunnels
                     switch (record.Type)
                     {
                         case RMConsumptionType.DrillLength:
-                            // DRILLING records are expected to carry a DrillResource.
+                            // Drill records made from the holes carry no resource, only the drill
+                            // diameter; such a row is named as a drill.
                             DrillResource drillRes = record.Resource as DrillResource;
                             // The drill's diameter, formatted with the DIAMETER decimal setting
                             // and its unit, forms the subtype cell. The drilled amount is shown in
@@ -239,10 +240,10 @@ namespace Galmevo.SPTunnels
                                 "{0:d},{1:d},\"{2}\",\"{3}{4}\",{5},\"{6}\"",
                                 count,
                                 (int)record.Type,
-                                drillRes.Name,
-                                UnitsMgr.Convert(drillRes.Diameter, UnitType.Diameter).ToString(UIEditControlsMgr.DecimalFormatStr("DIAMETER"), culture),
+                                drillRes?.Name ?? RMLibrary.Properties.StrResources.stDrill,
+                                UnitsMgr.Convert(record.DrillDiameter, UnitType.Diameter).ToString(UIEditControlsMgr.DecimalFormatStr("DIAMETER"), culture),
                                 UnitsMgr.UnitStr(UnitType.Diameter),
-                                UnitsMgr.Convert(record.Quantity, UnitType.Length),
+                                UnitsMgr.Convert(record.Quantity, UnitType.Length).ToString(culture),
                                 UnitsMgr.UnitStr(UnitType.Length)
                            ));
                             count++;
