@@ -223,5 +223,36 @@ namespace Galmevo.Tests
             frmProfileToolWorkbox.SetAbsoluteMaxMinValues(hole, out double max, out double maxDepth, out double min, out double minDepth, 2, 10);
             Assert.Equal(new[] { 0.0, 0.0, 0.0, 0.0 }, new[] { max, maxDepth, min, minDepth });
         }
+
+        // File > Export > Quantities under a locale whose decimal mark is a comma: the kilograms of
+        // a bulk product and the metres drilled keep the point, so each row keeps its six cells.
+        [Fact]
+        public void QuantitiesKeepTheDecimalPointUnderACommaLocale()
+        {
+            SPBlast blast = NewBlast();
+            ((Galmevo.RMLibrary.RMResourceMgr)blast.Resources).AddTestResources();
+            var hole = Add(blast, new T3DVector(0, 0, 100), new T3DVector(0, 0, 89.5));
+            var loading = new HoleLoading { Diameter = 127, Length = 10.5 };
+            loading.Decks[0].Explosive = blast.Resources.Resources().OfType<Galmevo.RMLibrary.ExplResource>().First(r => r.Name == "ANFO");
+            loading.Decks[0].LengthSetter = 8;
+            loading.Decks.ForEach(d => d.UpdateDeckWeightNitems());
+            loading.UpdatePositions();
+            hole.Loading = loading;
+            blast.RefreshViews();
+            var before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                blast.ExportQuantitiesList(out System.IO.MemoryStream stream);
+                var rows = new System.IO.StreamReader(stream).ReadToEnd().Split('\n').Where(l => l.StartsWith("1,4,") || l.StartsWith("1,6,")).ToList();
+                Assert.Equal(2, rows.Count);
+                Assert.All(rows, r => Assert.Equal(6, r.Trim().Split(',').Length));
+                Assert.EndsWith(",10.5,\"m\"", rows[1].Trim());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = before;
+            }
+        }
     }
 }

@@ -25,6 +25,8 @@ namespace Galmevo.Tests
             };
         }
 
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
         /// <summary>Clicks the named menu item of the editor, as the user does.</summary>
         private static void Click(Form editor, string item)
         {
@@ -186,6 +188,131 @@ namespace Galmevo.Tests
             Assert.Equal(0, square.CoordsList.Min(p => p.X));
             var copied = polygons.Single(p => p != square);
             Assert.Equal(new[] { (3.0, 4.0), (13.0, 4.0), (13.0, 14.0), (3.0, 14.0) }, copied.CoordsList.Select(p => (p.X, p.Y)));
+        }
+
+        // The powder factor workbox in feet: four corner holes picked round a 4 x 3 face of a round
+        // advancing 3.5 m give 42 m3 of rock, shown in cubic feet, the unit its label names.
+        [Fact]
+        public void PowderFactorWorkboxShowsTheRockVolumeInTheVolumeUnit()
+        {
+            TestPreferences.Fresh("TunnelsFormsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            var cut = new SPTCutOwner(null, false) { RequiredAdvance = 3.5 };
+            BlastContext.Context = cut;
+            foreach (var p in new[] { (0, 0), (4, 0), (4, 3), (0, 3) })
+            {
+                var hole = new SPTHole(new T3DVector(p.Item1, p.Item2, 0), new SPTHoleDesignData()) { Layer = cut.LayerManager.LayerByID(2) };
+                cut.AddEntity(hole, false);
+                cut.Select(hole);
+            }
+            QuateLio.UnitsMgr.SetUnits(false);
+            try
+            {
+                using (var workbox = new frmPowderFactorWorkbox { Blast = cut })
+                {
+                    Control Of(string name) => (Control)typeof(frmPowderFactorWorkbox).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(workbox);
+                    ((DevExpress.XtraEditors.CheckEdit)Of("checkEdit2")).Checked = true;
+                    workbox.Notification(new NotificationSelectionChanged());
+                    Assert.Equal(QuateLio.UnitsMgr.Convert(42.0, QuateLio.UnitType.Volume).ToString("f3"), Of("labelRockVolume").Text);
+                }
+            }
+            finally
+            {
+                QuateLio.UnitsMgr.SetUnits(true);
+            }
+        }
+
+        // A second point file imported into the tunnel scan (the shotcrete scan after the blasted
+        // one) gives the scan the points it holds, not those of the earlier import.
+        [Fact]
+        public void TunnelScanShotcreteImportTakesTheNewFilesPoints()
+        {
+            TestPreferences.Fresh("TunnelsFormsTests");
+            string folder = BlastFilesMenuTests.DialogFolder(), file = Path.Combine(folder, "shotcrete.las");
+            using (var w = new BinaryWriter(File.Create(file), System.Text.Encoding.ASCII))
+            {
+                w.Write(System.Text.Encoding.ASCII.GetBytes("LASF"));
+                w.Write(new byte[20]); w.Write((byte)1); w.Write((byte)2); w.Write(new byte[68]);
+                w.Write((ushort)227); w.Write((uint)227); w.Write((uint)0); w.Write((byte)1); w.Write((ushort)28); w.Write((uint)2); w.Write(new byte[20]);
+                foreach (double d in new[] { 0.01, 0.01, 0.01, 0, 0, 0, 0, 0, 0, 0, 0, 0 }) w.Write(d);
+                for (int i = 0; i < 2; i++) { w.Write(100 * i); w.Write(0); w.Write(0); w.Write(new byte[16]); }
+            }
+            var project = new Galmevo.SPTunnels.SPTProject(false, false);
+            project.TunnelCoordinates.ProjectLine.AddRange(new[] { new T3DVector(0, 0, 0), new T3DVector(0, 100, 0) });
+            using (var scanForm = new frmTunnelScan())
+            {
+                scanForm.TunnelScan.SetCoordinates(project.TunnelCoordinates, new SPTBlastCoordinates { DistanceAlongLine = 10 });
+                object Of(string name) => typeof(frmTunnelScan).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(scanForm);
+                // As Execute and Load link them.
+                typeof(frmTunnelScan).GetField("_Blast", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(scanForm, new Galmevo.SPTunnels.SPTBlast(false, false, 3.0));
+                ((ucTunnelScanTools)Of("ucTunnelScanTools1")).TunnelScanForm = scanForm;
+                ((ucTunnelScanResults)Of("ucTunnelScanResults1")).TunnelScanForm = scanForm;
+                var owner = (TunnelScanEntityOwner)Of("_DataOwner");
+                // The blasted scan's points, as its import left them.
+                var blasted = new PolylineClass(PolylineClassType.Points, owner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_BLASTED_POINTS));
+                blasted.CoordsList.AddRange(Rectangle(4, 4));
+                owner.AddEntity(blasted, false);
+
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != scanForm
+                            && All(f).OfType<Button>().Any(b => b.Text.Replace("&", "") == "Open"));
+                        if (dialog == null)
+                            return;
+                        All(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                        All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                    };
+                    timer.Start();
+                    typeof(frmTunnelScan).GetMethod("ImportLAS", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(scanForm,
+                        new object[] { "", scanForm.TunnelScan.ShotcreteScan, owner.LayerManager.LayerByID(TunnelScanEntityOwner.LAYER_SHOTCRETE_POINTS) });
+                }
+
+                Assert.Equal(2, scanForm.TunnelScan.ShotcreteScan.PointCount());
+                Assert.Equal(TunnelScanEntityOwner.LAYER_BLASTED_POINTS, blasted.Layer.ID);
+            }
+            Directory.Delete(folder, true);
+        }
+
+        // The tunnel view of a project with no tunnel line shows no data, and moving along the
+        // line (as picking a scan in the section list does) leaves it so.
+        [Fact]
+        public void TunnelViewOfAProjectWithNoTunnelLineTakesADistance()
+        {
+            TestPreferences.Fresh("TunnelsFormsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetDefault("General/BlackBackground", (object)"false");
+            var errors = new List<Exception>();
+            System.Threading.ThreadExceptionEventHandler caught = (s, e) => errors.Add(e.Exception);
+            Application.ThreadException += caught;
+            try
+            {
+                using (var view = new frmTunnelView { DataOwner = new Galmevo.SPTunnels.SPTProject(false, false) })
+                {
+                    view.Show();
+                    Application.DoEvents();
+                    view.SetDistance(5);
+                    view.Close();
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= caught;
+            }
+            Assert.Empty(errors);
+        }
+
+        // The long section of the tunnel line draws before a project is given to it.
+        [Fact]
+        public void TunnelLineOverviewPaintsWithoutAProject()
+        {
+            using (var overview = new ucTunnelLineOverview { Size = new Size(300, 120) })
+            using (var image = new Bitmap(300, 120))
+            {
+                var chart = (Control)typeof(ucTunnelLineOverview).GetField("chartTunnel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(overview);
+                chart.DrawToBitmap(image, new System.Drawing.Rectangle(0, 0, 300, 120));
+            }
         }
 
         /// <summary>Heat map data whose values are all the same, 0.3 in every cell.</summary>

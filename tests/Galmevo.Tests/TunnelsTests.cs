@@ -380,6 +380,52 @@ namespace Galmevo.Tests
             Assert.True(cut.IsDirty);
         }
 
+        /// <summary>The quantities list of a tunnel round with one hole (drill 89 mm by default) drilled 10.5 m, under the given culture.</summary>
+        private static string[] TunnelQuantities(string culture)
+        {
+            TestPreferences.Fresh("TunnelsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            var blast = new Galmevo.SPTunnels.SPTBlast(false, false, 3.0);
+            Galmevo.CommonDesign.BlastContext.Context = blast;
+            var hole = new Galmevo.SPTunnels.Entities.SPTHole(new Galmevo.EVLibrary.T3DVector(0, 0, 0), new Galmevo.SPTunnels.Classes.SPTHoleDesignData())
+                { Layer = blast.LayerManager.LayerByID(2) };
+            blast.AddEntity(hole);
+            hole.Loading = new Galmevo.CommonDesign.HoleLoading { Diameter = 45, Length = 10.5 };
+            var before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(culture);
+            try
+            {
+                blast.ExportQuantitiesList(out System.IO.MemoryStream stream);
+                return new System.IO.StreamReader(stream).ReadToEnd().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = before;
+            }
+        }
+
+        // The quantities list of a tunnel round with a hole has its drilling row: the drill, its
+        // diameter and the metres drilled (the holes' drill entries carry no product).
+        [Fact]
+        public void TunnelQuantitiesListTheDrillingOfTheHoles()
+        {
+            string row = System.Linq.Enumerable.Single(TunnelQuantities("en-US"), l => l.StartsWith("1,6,"));
+            Assert.StartsWith("1,6,\"Drill\",\"89", row);
+            Assert.EndsWith(",10.5,\"m\"", row);
+        }
+
+        // Under a locale whose decimal mark is a comma, the metres drilled keep the point, so the
+        // row keeps its six cells.
+        [Fact]
+        public void TunnelQuantitiesKeepTheDecimalPointUnderACommaLocale()
+        {
+            string row = System.Linq.Enumerable.Single(TunnelQuantities("de-DE"), l => l.StartsWith("1,6,"));
+            Assert.EndsWith(",10.5,\"m\"", row);
+            Assert.Equal(6, row.Split(',').Length);
+        }
+
         private static Galmevo.RMLibrary.ExplResource TunnelProduct(string name)
         {
             return System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<Galmevo.RMLibrary.ExplResource>(Galmevo.CommonDesign.BlastContext.Context.Resources.Resources()), r => r.Name == name);
