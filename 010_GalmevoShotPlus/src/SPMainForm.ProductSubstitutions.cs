@@ -376,10 +376,9 @@ namespace Galmevo.ShotPlus
                     {
                         if (t.Exception == null && t.Result)
                         {
-                            UndoStateChanged();
-
                             BeginInvoke((MethodInvoker)(() =>
                             {
+                                UndoStateChanged();
                                 SetBlastIQUIAccess(true);
                             }));
                         }

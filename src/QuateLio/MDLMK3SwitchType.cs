@@ -17,8 +17,8 @@ namespace QuateLio
 
 		/// <summary>
 		/// Each 7-character block starting with 'R' is moved after the 12 characters that follow
-		/// it, e.g. "R123456ABCDEFGHIJKL" becomes "ABCDEFGHIJKLR123456". The input must hold 19
-		/// characters from each 'R' onward.
+		/// it, e.g. "R123456ABCDEFGHIJKL" becomes "ABCDEFGHIJKLR123456". An 'R' with fewer than 19
+		/// characters from it onward is copied as it came.
 		/// </summary>
 		public override void PostProcess(ref string incomingData)
 		{
@@ -27,7 +27,7 @@ namespace QuateLio
 
 			for (int i = 0; i < incomingData.Length; i++)
 			{
-				if (incomingData[i] == 'R')
+				if (incomingData[i] == 'R' && i + 19 <= incomingData.Length)
 				{
 					int j = 0;
 					while (j < 7)

@@ -46,8 +46,8 @@ namespace QuateLio
             for (int i = 0; i < incomingData.Length; i++)
             {
                 // Needs at least 19 characters from the 'R' onward; a record cut short near the
-                // end of the data makes the indexing throw.
-                if (incomingData[i] == 'R')
+                // end of the data is copied as it came.
+                if (incomingData[i] == 'R' && i + 19 <= incomingData.Length)
                 {
                     int j = 0;
                     while (j < 7)

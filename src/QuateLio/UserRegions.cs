@@ -406,10 +406,8 @@ namespace QuateLio
                 return Properties.StrResources.stKAZAKHSTAN;
             if (region == "KEN")
                 return Properties.StrResources.stKENYA;
-            // "PRK" and "KOR" both return the same resource string, so both list entries show the
-            // same name and differ only by code.
             if (region == "PRK")
-                return Properties.StrResources.stKOREAREPUBLIC;
+                return Properties.StrResources.stKOREADEMOCRATIC;
             if (region == "KOR")
                 return Properties.StrResources.stKOREAREPUBLIC;
             if (region == "KWT")

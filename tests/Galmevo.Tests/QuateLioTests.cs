@@ -62,6 +62,16 @@ namespace Galmevo.Tests
             Assert.Equal("xABCDEFGHIJKLR123456y", data);
         }
 
+        // A record cut short at the end of a download is kept as it came.
+        [Fact]
+        public void QuarrymanSwitchRecordCutShortIsKeptAsItCame()
+        {
+            var device = MakeDevice("MDLMK3SwitchType", new MainFormWithStatus());
+            string data = "xR123456ABC";
+            device.PostProcess(ref data);
+            Assert.Equal("xR123456ABC", data);
+        }
+
         private class UndoOwner : IUndoOwnerState
         {
             public UndoOwnerState GetSystemState() { return new UndoOwnerState(); }

@@ -273,6 +273,24 @@ namespace Galmevo.Tests
             }
         }
 
+        // A cord-with-delay selector set from its XRID (the delay, then the cord) has the cord as
+        // its cord and gives the same XRID back as its GRID.
+        [Fact]
+        public void CordWithDelaySelectorGivesBackTheXridItWasSetFrom()
+        {
+            var selectors = new RMSelectorMgr();
+            var delay = new ISResource { Name = "Cord tie", PackName = "25ms", Source = "AUS", DelayNum = "1", Nom1 = 25, TieType = ISResource.TTCORDTIE, CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid() };
+            var cord = new ISResource { Name = "Cord", PackName = "500m", Source = "AUS", DelayNum = "0", TieType = ISResource.TTCORD, CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid() };
+            selectors.AddResource(delay);
+            selectors.AddResource(cord);
+            string xrid = delay.GetGRID() + @"\\" + cord.GetGRID();
+
+            selectors.SelectAt(xrid, 0);
+
+            Assert.Same(cord, selectors.GetSelector(0).CordResource);
+            Assert.Equal(xrid, selectors.GetSelector(0).GetGRID());
+        }
+
         private static ISResource NewDetonator(string name)
         {
             return new ISResource

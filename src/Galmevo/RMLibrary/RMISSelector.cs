@@ -204,11 +204,11 @@ namespace Galmevo.RMLibrary
         //returns the resource's product ID
         public string GetGRID()
         {
-            // A cord-with-delay selector joins two "id,variant" pairs with a double backslash; the
-            // first pair is whatever sits in slot 0.
+            // A cord-with-delay selector joins two "id,variant" pairs with a double backslash, the
+            // delay (slot 1) first and the cord (slot 0) second, as SetByXRID reads them.
             if (_ResPtrs.Count > 1 && _SelType == SelectorType.ISPAL_CORDDEL)
-                return _ResPtrs[0].CosmosID.Value.ToString() + "," + _ResPtrs[0].CosmosVariantID.Value.ToString() + "\\\\" +
-						_ResPtrs[1].CosmosID.Value.ToString() + "," + _ResPtrs[1].CosmosVariantID.Value.ToString();
+                return _ResPtrs[1].CosmosID.Value.ToString() + "," + _ResPtrs[1].CosmosVariantID.Value.ToString() + "\\\\" +
+						_ResPtrs[0].CosmosID.Value.ToString() + "," + _ResPtrs[0].CosmosVariantID.Value.ToString();
 
             // Wireless, cord-primed and programmable products are keyed by ID alone, with no
             // variant.
@@ -309,10 +309,11 @@ namespace Galmevo.RMLibrary
                     return;
                 string p1 = xrid.Substring(0, p);
                 string p2 = xrid.Substring(p + 2);
-                // The XRID holds cord then delay, but the list stores delay in slot 0 and cord in
-                // slot 1; a missing part returns early with the list empty and Active unchanged.
-                ISResource rd2 = (ISResource)mgr.GetResource(p2);   //the delay comes second
-                ISResource rc = (ISResource)mgr.GetResource(p1);    //the cord first
+                // The XRID holds delay then cord, and the list stores the cord in slot 0 and the
+                // delay in slot 1; a missing part returns early with the list empty and Active
+                // unchanged.
+                ISResource rd2 = (ISResource)mgr.GetResource(p2);   //the cord comes second
+                ISResource rc = (ISResource)mgr.GetResource(p1);    //the delay first
                 if (rd2 == null || rc == null)
                     return;
                 _ResPtrs.Add(rd2);
@@ -683,7 +684,7 @@ namespace Galmevo.RMLibrary
         }
 
         /// <summary>
-        /// For cord with delay this is slot 0, which SetByXRID fills with the delay, not the cord.
+        /// For cord with delay this is slot 0, which SetByXRID fills with the cord.
         /// </summary>
         private ISResource GetCordResource()
         {
@@ -696,8 +697,7 @@ namespace Galmevo.RMLibrary
 					_SelType == SelectorType.ISPAL_ELECTRIC || _SelType == SelectorType.ISPAL_EBS || 
 					_SelType == SelectorType.ISPAL_WIRELESS)
                     return _ResPtrs[0];
-                // For cord with delay the delay part is slot 1, opposite to the layout SetByXRID
-                // builds.
+                // For cord with delay the delay part is slot 1, as SetByXRID builds it.
                 if (_SelType == SelectorType.ISPAL_CORDDEL)
                     return _ResPtrs[1];
 
