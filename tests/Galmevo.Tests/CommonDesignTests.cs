@@ -269,6 +269,79 @@ namespace Galmevo.Tests
             Assert.Equal("90", history[history.LastIgnoreInx + 1].PropertyValue);
         }
 
+        // Cord tracing at 1 ms/m in a 10 m hole (2 m stemming, two 4 m ANFO decks): the 100 ms
+        // detonator at 5 m reaches the cord at 5.5 m at 100.5 ms; the 99 ms detonator at 9.5 m in
+        // the deck below would reach it at 103 ms, so the cord keeps 100.5.
+        [Fact]
+        public void CordTracedPointKeepsItsEarlierTimeFromADeckBelow()
+        {
+            var loading = new HoleLoading { Diameter = 127, Length = 10 };
+            loading.Decks[0].Explosive = Product("Stemming");
+            loading.Decks[0].LengthSetter = 2;
+            for (int i = 1; i < 3; i++)
+            {
+                var deck = loading.AddDeck(i, HoleDeckType.Standard);
+                deck.Explosive = Product("ANFO");
+                deck.LengthSetter = 4;
+            }
+            loading.UpdatePositions();
+            var resources = BlastContext.Context.Resources;
+            var cord = resources.Resources().OfType<ISResource>().First(r => r.Name == "Cord");
+            cord.PropDel = 1;
+            loading.CordTracing = cord;
+            var ebs = resources.Resources().OfType<ISResource>().Select(r => resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+            var top = new InitiationPoint(ebs, InitPointPosition.Custom);
+            var cordPoint = new InitiationPoint(resources.GetSelector(cord), InitPointPosition.Custom);
+            var bottom = new InitiationPoint(ebs, InitPointPosition.Custom);
+            loading.AddInitPt(top, 1);
+            top.Depth = 5;
+            top.ProgramTime = 100;
+            loading.AddInitPt(cordPoint, 1);
+            cordPoint.Depth = 5.5;
+            loading.AddInitPt(bottom, 2);
+            bottom.Depth = 9.5;
+            bottom.ProgramTime = 99;
+
+            double mean = 0, nominal = 0, variance = 0;
+            BaseHole.CalcInholeTiming(loading, false, new HoleProgramState[CDDefinitions.MAX_HORIZONS], ref mean, ref nominal, ref variance,
+                out _, out InitPointInfo[] points, out _, out _, out _, out _, out _);
+
+            Assert.Equal(100.5, points.First(p => p.InitPt == cordPoint).MeanTime, 6);
+        }
+
+        // A cloned header gets its own Cosmos settings: naming the clone's site leaves the source's.
+        [Fact]
+        public void ClonedBlastHeaderHasItsOwnCosmosSettings()
+        {
+            var header = new BlastHeader { CosmosSettings = new BlastCosmosSettings { SiteName = "North Pit" } };
+            var clone = (BlastHeader)header.Clone();
+
+            clone.CosmosSettings.SiteName = "South Pit";
+
+            Assert.Equal("North Pit", header.CosmosSettings.SiteName);
+        }
+
+        // Test rules in feet: a loading factor of 1.5 has no unit and stays 1.5.
+        [Fact]
+        public void TestRulesLoadingFactorIsNotConvertedAsALength()
+        {
+            using (var dlg = new Galmevo.CommonDesign.Forms.frmTestRulesDlg())
+            {
+                var edit = (DevExpress.XtraEditors.SpinEdit)typeof(Galmevo.CommonDesign.Forms.frmTestRulesDlg)
+                    .GetField("editLoadingFactor", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dlg);
+                edit.Value = 1.5m;
+                QuateLio.UnitsMgr.SetUnitsDirect(false);
+                try
+                {
+                    Assert.Equal(1.5, dlg.LoadingFactor, 6);
+                }
+                finally
+                {
+                    QuateLio.UnitsMgr.SetUnitsDirect(true);
+                }
+            }
+        }
+
         // The hole as the rules see it: type, length and diameter; no water, strata or profile.
         private class RuleHole : ILoadingRulesHoleData
         {

@@ -4330,7 +4330,7 @@ namespace Galmevo.CommonDesign
                                     ipi2.InitPt.DeckInx == i)
                                 {
                                     if (ipi2.MeanTime == ISResource.EBS_UNDEF_TIME ||
-                                        ipi2.MeanTime > ipi.MeanTime)
+                                        ipi2.MeanTime > time)
                                     {
                                         ipi2.NomTime = ipi.NomTime;
                                         ipi2.MeanTime = time;

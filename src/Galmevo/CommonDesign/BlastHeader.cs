@@ -365,9 +365,7 @@ namespace Galmevo.CommonDesign
 			_SiteId = newHeader._SiteId;
 			_Descriptor1 = newHeader._Descriptor1;
 			_Descriptor2 = newHeader._Descriptor2;
-			// This is a reference copy, so both headers share one settings object; later edits to
-			// it show in both.
-			_CosmosSettings = newHeader._CosmosSettings;
+			_CosmosSettings = (BlastCosmosSettings)newHeader._CosmosSettings?.Clone();
 		}
 		
 		public void Link() {}

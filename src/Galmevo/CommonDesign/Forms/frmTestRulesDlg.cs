@@ -316,14 +316,14 @@ namespace Galmevo.CommonDesign.Forms
         }
 
         /// <summary>
-        /// The loading factor edit has a range from 0.01 to 100 and shows two decimals. It is
-        /// converted as a Distance, and the same value is copied into the loading in DataUpdated.
+        /// The loading factor edit has a range from 0.01 to 100 and shows two decimals. It has no
+        /// unit, and the same value is copied into the loading in DataUpdated.
         /// </summary>
         public double LoadingFactor
         {
             get
             {
-                return UnitsMgr.ConvertExternal(Convert.ToDouble(editLoadingFactor.Value), UnitType.Length);
+                return Convert.ToDouble(editLoadingFactor.Value);
             }
         }
 
