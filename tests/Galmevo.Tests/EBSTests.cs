@@ -58,6 +58,13 @@ namespace Galmevo.Tests
             Assert.Equal("Reaming", IredesConversions.DrBitTypeStr(DrBitType.Reaming));
         }
 
+        // The bit type a tunnel hole export writes has its text, read back as the same type.
+        [Fact]
+        public void IredesConcentricCasingBitTypeHasItsText()
+        {
+            Assert.Equal(DrBitType.eDTT_ConcentricCasing, IredesConversions.IredesDrillTypeLookup(IredesConversions.DrBitTypeStr(DrBitType.eDTT_ConcentricCasing)));
+        }
+
         [Fact]
         public void IredesLineTableArcGivesPolylineAlongTheArc()
         {

@@ -188,6 +188,56 @@ namespace Galmevo.Tests
             Assert.Equal(new[] { (3.0, 4.0), (13.0, 4.0), (13.0, 14.0), (3.0, 14.0) }, copied.CoordsList.Select(p => (p.X, p.Y)));
         }
 
+        // The cut editor opened for a new cut has the project it was given while it is shown.
+        [Fact]
+        public void NewCutEditorHasItsProjectWhileShown()
+        {
+            TestPreferences.Fresh("TunnelsFormsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetDefault("General/BlackBackground", (object)"false");
+            var project = new Galmevo.SPTunnels.SPTProject(false, false);
+            object shownProject = null;
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 300 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var header = Application.OpenForms.OfType<frmEditCutHeader>().FirstOrDefault(f => f.Visible);
+                    var editor = Application.OpenForms.OfType<frmCutEditor>().FirstOrDefault(f => f.Visible && !before.Contains(f));
+                    if (editor == null)
+                        return;
+                    if (header != null)
+                    {
+                        shownProject = typeof(frmCutEditor).GetField("_Project", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
+                        header.DialogResult = DialogResult.Cancel;
+                        return;
+                    }
+                    timer.Stop();
+                    editor.Close();
+                };
+                timer.Start();
+                frmCutEditor.ExecuteNew(null, out string name, project);
+            }
+            Assert.Same(project, shownProject);
+        }
+
+        // The tunnel exception window can be shown with no blast attached, as its Shown allows.
+        [Fact]
+        public void ExceptionViewIsShownWithNoBlast()
+        {
+            TestPreferences.Fresh("TunnelsFormsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetDefault("General/BlackBackground", (object)"false");
+            var view = new frmExceptionView();
+            try
+            {
+                view.Show();
+                typeof(frmExceptionView).GetMethod("frmExceptionView_Shown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { view, EventArgs.Empty });
+            }
+            finally
+            {
+                view.ForceClose();
+            }
+        }
+
         /// <summary>Heat map data whose values are all the same, 0.3 in every cell.</summary>
         private class FlatHeatMapData : Galmevo.SPTunnels.Controls.IHeatMapData
         {

@@ -380,6 +380,56 @@ namespace Galmevo.Tests
             Assert.True(cut.IsDirty);
         }
 
+        // A tilted planar end plane: a ray's hit lies on the plane as it is drawn (draped).
+        [Fact]
+        public void TiltedEndPlaneHitLiesOnTheDrapedPlane()
+        {
+            var plane = new SPTEndPlane(false) { XAngle = 0.3, YAngle = 0.4 };
+            int tri = -1;
+            plane.FindLineIntercept(new Galmevo.EVLibrary.PolarVector(new Galmevo.EVLibrary.T3DVector(1, 2, 0), new Galmevo.EVLibrary.T3DVector(1, 2, -1)), true, out var hit, ref tri);
+            var draped = new Galmevo.EVLibrary.T3DVector(hit.X, hit.Y, 0);
+            plane.DrapePointOnSurface(draped);
+            Assert.Equal(draped.Z, hit.Z, 6);
+        }
+
+        // IREDES export with hole IDs as names: IDs that are not whole numbers are not used as names.
+        [Fact]
+        public void IredesExportKeepsHolePositionsAsNamesForTextIDs()
+        {
+            TestPreferences.Fresh("TunnelsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            var blast = new Galmevo.SPTunnels.SPTBlast(false, false, 3.0);
+            Galmevo.CommonDesign.BlastContext.Context = blast;
+            foreach (string id in new[] { "A1", "A2" })
+                blast.AddEntity(new Galmevo.SPTunnels.Entities.SPTHole(new Galmevo.EVLibrary.T3DVector(id[1] - '0', 0, 0), new SPTHoleDesignData())
+                    { HoleID = id, Length = 3, Layer = blast.LayerManager.LayerByID(2) });
+            blast.BlastHeader.MaxDrillLength = 10;
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            SPTIredesInterface.ExportIredesDataSPT(blast, file, Galmevo.IREDES.Versions.Version_1_2, DateTime.Now, null, true);
+            string text = System.IO.File.ReadAllText(file);
+            Assert.Contains(">1</HoleName>", text);
+            Assert.DoesNotContain(">A1</HoleName>", text);
+        }
+
+        // The hole diagram of a tunnel hole whose loading has a deck with no product draws it.
+        [Fact]
+        public void HoleDiagramDrawsADeckWithNoProduct()
+        {
+            TestPreferences.Fresh("TunnelsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            var blast = new Galmevo.SPTunnels.SPTBlast(false, false, 3.0);
+            Galmevo.CommonDesign.BlastContext.Context = blast;
+            var hole = new Galmevo.SPTunnels.Entities.SPTHole(new Galmevo.EVLibrary.T3DVector(0, 0, 0), new SPTHoleDesignData()) { Length = 3, Layer = blast.LayerManager.LayerByID(2) };
+            blast.AddEntity(hole);
+            hole.Loading.Decks[0].Explosive = null;
+            using (var image = hole.GetHoleDiagramBitmapStream(200, 400, 8f, null))
+                Assert.Equal(400, image.Width);
+        }
+
         private static Galmevo.RMLibrary.ExplResource TunnelProduct(string name)
         {
             return System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<Galmevo.RMLibrary.ExplResource>(Galmevo.CommonDesign.BlastContext.Context.Resources.Resources()), r => r.Name == name);

@@ -12,7 +12,7 @@ namespace Galmevo.IREDES
 
         private static string[] _CSysTypeStr = { "L", "R" };
 
-        public static string[] _DrBitTypeStr = { "Button", "Cross", "Reaming", "Others","Undefined" };
+        public static string[] _DrBitTypeStr = { "Button", "Cross", "Reaming", "Others","Undefined", "ConcentricCasing" };
 
         public static string[] _TypeOfHoleStr = { "Reference", "CutHole", "ReamingHole", "EasersHole", "BoltHole", "InjectionHole", "SecondContour", "Bottom", "Contour", "Casing", "Probe", "Grout", "Spiling", "Cleaning", "Others","Undefined" };
 

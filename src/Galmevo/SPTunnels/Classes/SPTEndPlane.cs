@@ -237,9 +237,9 @@ namespace Galmevo.SPTunnels.Classes
       {
         double a = -Math.Sin(_YAngle);
         double b = Math.Sin(_XAngle);
-        // Normal components are the sines of the tilt angles with c chosen so the normal has unit
-        // length, which needs a² + b² ≤ 1.
-        double c = Math.Sqrt(1.0 - a * a - b * b);
+        // Normal components are the sines of the tilt angles with c = 1, the plane that
+        // DrapePointOnSurface drapes onto.
+        double c = 1.0;
         // Solves the ray parameter where the ray meets the plane; a ray parallel to the plane
         // makes the divisor zero.
         double t = (-_ZOffset - (a * Vec.StartPt.X + b * Vec.StartPt.Y + c * Vec.StartPt.Z)) / (a * Vec.a + b * Vec.b + c * Vec.c);

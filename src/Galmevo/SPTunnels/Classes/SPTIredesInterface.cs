@@ -41,9 +41,9 @@ namespace Galmevo.SPTunnels.Classes {
                 iredes._DrillPosPlan._Comment = new IRTextLong(blast.BlastHeader.Comment);
 
 
-                // When holeIdToName is set, hole IDs are exported as integers. CanUseHoleIdAsName
-                // is the check that all IDs parse as integers.
-                bool holeIDIsInt = holeIdToName;
+                // When holeIdToName is set and CanUseHoleIdAsName finds that all IDs parse as
+                // integers, hole IDs are exported as the hole names.
+                bool holeIDIsInt = holeIdToName && CanUseHoleIdAsName(blast);
 
                 bool zeroHoleLengths = false;
                 int longHoles = 0;
@@ -101,7 +101,7 @@ namespace Galmevo.SPTunnels.Classes {
                 iredes._DrillPosPlan._Comment = new IRTextLong(blast.BlastHeader.Comment);
 
 
-                bool holeIDIsInt = holeIdToName;
+                bool holeIDIsInt = holeIdToName && CanUseHoleIdAsName(blast);
 
                 bool zeroHoleLengths = false;
                 int longHoles = 0;

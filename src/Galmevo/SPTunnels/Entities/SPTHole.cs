@@ -1872,8 +1872,12 @@ namespace Galmevo.SPTunnels.Entities
 			int OffsetYStart = vtabs[0] + Convert.ToInt32(deck.DeckStart * lengthScale);
 			int OffsetYEnd = vtabs[0] + Convert.ToInt32(deck.DeckEnd * lengthScale);
 
+			if (deck.Explosive == null)
+				{
+				// A deck with no explosive gets no fill; its outline and labels are drawn below.
+				}
 			// Draw Stemming separtion
-			if (deck.Explosive.Stemming && !deck.Explosive.Packaged &&
+			else if (deck.Explosive.Stemming && !deck.Explosive.Packaged &&
 					deck.Explosive.GetRID() != ExplResource.RID_AIR)
 					gr.FillRectangle(Brushes.Gray, OffsetYStart + 1, LabelsStart + 1, OffsetYEnd - OffsetYStart - 1, LabelsHeight - 2);
 

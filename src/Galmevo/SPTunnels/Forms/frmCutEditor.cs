@@ -36,11 +36,10 @@ namespace Galmevo.SPTunnels.Forms
                 try
                 {
                     form._NewMode = true;
-                    form.ShowDialog(owner);
-                    // The project is assigned only after ShowDialog has returned, so the editor
-                    // runs without a project in new mode; in edit mode it is assigned before
-                    // showing.
+                    // The project must be set before ShowDialog, since it is read while the form
+                    // is shown.
                     form._Project = project;
+                    form.ShowDialog(owner);
                     newFilename = form._FileName;
                     return true;
                 }

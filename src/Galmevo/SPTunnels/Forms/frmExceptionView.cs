@@ -167,7 +167,8 @@ namespace Galmevo.SPTunnels.Forms
 
         /// <summary>
         /// Runs after Load. It fills the options, then selects the first entry, which fires
-        /// listBoxSelection_SelectedIndexChanged and sets _ExceptionType and the tab page.
+        /// listBoxSelection_SelectedIndexChanged and sets the tab page and, with a blast attached,
+        /// _ExceptionType.
         /// </summary>
         private void frmExceptionView_Shown(object sender, EventArgs e)
         {
@@ -837,8 +838,8 @@ namespace Galmevo.SPTunnels.Forms
 
             ListBoxControl lb = sender as ListBoxControl;
             // The index is -1 when the selection is cleared. The exception type is then left
-            // unchanged.
-            if (lb.SelectedIndex == -1)
+            // unchanged, as it is when no blast is attached.
+            if (lb.SelectedIndex == -1 || _DataOwner == null)
                 return;
             _ExceptionType = (lb.Items[lb.SelectedIndex] as ListItemHelper<SPHoleException>).Payload;
             _DataOwner.SetHoleExceptions(_ExceptionType, 0, 0);
