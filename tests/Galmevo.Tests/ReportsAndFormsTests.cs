@@ -596,5 +596,66 @@ namespace Galmevo.Tests
             Assert.NotEqual(first.HoleID, second.HoleID);
             Assert.Equal(first.HoleID + ">" + second.HoleID, shown[0]);
         }
+
+        // The front row report of a selection of holes (no rows) puts its summary block in the
+        // bottom right corner of the first page, over the plan view, and its texts show there.
+        [Fact]
+        public void FrontRowReportOfSelectedHolesShowsItsSummaryBlock()
+        {
+            var blast = SmallLoadedBlast();
+            blast.BlastHeader.Mine = "Mount Keith";
+            var ps = new PrintingSystem();
+            Activator.CreateInstance(typeof(SPBlast).Assembly.GetType("Galmevo.SPCommon.Printing.FrontRowReportPrintManager"),
+                ps, null, blast, new SPRow[0], blast.Holes().OfType<SPHole>().ToList(), 500.0, 3.5, false, false, 1.0, true, false, 3.0, 6.0, false, false);
+
+            string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FrontRow" + Guid.NewGuid().ToString("N") + ".pdf");
+            try
+            {
+                ps.ExportToPdf(pdf);
+                Assert.True(InkWhereTheTextStands(pdf, ps.Pages[0], 1, "Mount Keith") > 20);
+            }
+            finally
+            {
+                foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(pdf) + "*"))
+                    System.IO.File.Delete(file);
+            }
+        }
+
+        // Four profiles share a page when one profile per page is off: five holes take two pages,
+        // each with profiles on it.
+        [Fact]
+        public void ProfilePrintOfFiveHolesFourToAPageTakesTwoPages()
+        {
+            var blast = SmallLoadedBlast();
+            blast.UndoManager.BeginTransaction("Add holes");
+            foreach (double x in new[] { 10.0, 15.0, 20.0 })
+                blast.AddHole(new T3DVector(x, 0, 100), new T3DVector(x, 0, 90), new HoleDesignData(), Guid.Empty);
+            blast.UndoManager.CommitTransaction();
+            var ps = new PrintingSystem();
+
+            new ProfilePrintManager(ps, null, false, 500, 3.5, false, false, blast.Holes().OfType<SPHole>().ToList(), new Calnoza.Utils.Set<Galmevo.SPCommon.Printing.ProfilePrintOptions>());
+
+            Assert.Equal(2, ps.Pages.Count);
+            Assert.All(ps.Pages, page => Assert.NotEmpty(Texts(page)));
+        }
+
+        // The EMEA profile print of two holes with their profiles to a face lays its front page
+        // and hole pages out on landscape paper.
+        [Fact]
+        public void EmeaProfilePrintLaysItsPagesOutInLandscape()
+        {
+            var blast = SmallLoadedBlast();
+            var face = new List<T3DVector>();
+            for (int y = -10; y <= 10; y += 5)
+                face.AddRange(new[] { new T3DVector(9, y, 100), new T3DVector(11, y, 88) });
+            foreach (SPHole hole in blast.Holes())
+                hole.CalculateProfile(new EVDelaunay(face, true), false, true);
+            var ps = new PrintingSystem();
+
+            new ProfilePrintManagerEmea(ps, null, 3.5, false, false, blast.Holes().OfType<SPHole>().ToList(), blast, new List<EVPolyline>(), new Calnoza.Utils.Set<Galmevo.SPCommon.Printing.ProfilePrintOptions>());
+
+            var paper = (System.Drawing.Size)typeof(Page).GetProperty("PaperSizeHundredths", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ps.Pages.Last());
+            Assert.True(paper.Width > paper.Height);
+        }
     }
 }

@@ -208,7 +208,7 @@ namespace Galmevo.SPCommon
             numCols = 1;
             fLeft = 0;
             destinationPageRect.Offset(0, pageRect.Height);
-            destinationPageRect.Location = new Point(pageRect.Left, destinationPageRect.Bottom);
+            destinationPageRect.Location = new Point(pageRect.Left, destinationPageRect.Top);
           }
           else
           {

@@ -109,7 +109,7 @@ namespace Galmevo.SPCommon {
                 _PrintingSystem.PageSettings.RightMargin = 40;
                 _PrintingSystem.PageSettings.BottomMargin = 40;
                 _PrintingSystem.PageSettings.LeftMargin = 40;
-                _PrintingSystem.PageSettings.Landscape = false;
+                _PrintingSystem.PageSettings.Landscape = true;
             }
             SettingsChanged();
         }

@@ -188,9 +188,9 @@ namespace Galmevo.SPCommon.Printing
                 _BestRow = _Holes.Last().Coords - _Holes.First().Coords;
 
                 FrontRowViewEntityOwner model = BuildBaselineModel(_Holes);
-                DrawSummaryBlock(bg);
                 DrawBaselineFromSide(bg, Rectangle.Round(new RectangleF(_DrawRect.Left, _DrawRect.Top, _DrawRect.Width, _DrawRect.Height / 2)), model, _Holes);
                 DrawBaselineFromTop(bg, Rectangle.Round(new RectangleF(_DrawRect.Left, _DrawRect.Top + _DrawRect.Height/2, _DrawRect.Width, _DrawRect.Height / 2)), model, _Holes);
+                DrawSummaryBlock(bg);
                 // The page break goes at the current bottom, then _DrawRect is moved down a page
                 // height so the distance table starts on the next page.
                 _PrintingSystem.InsertPageBreak(_DrawRect.Bottom);
