@@ -333,8 +333,8 @@ namespace Galmevo.SPCommon.Reporting
 
             if ( benchHeight )
             {
-                // Enumerable.Average throws on an empty sequence. This cell needs the blast to
-                // have at least one hole, and the design hole length cell below has the same need.
+                // The average of these nullable lengths is null for a blast with no holes, and this
+                // cell and the design hole length cell below then show the unit alone.
                 tbDataOut = gr.DrawString(
                     $"{UnitsMgr.Convert( _Blast.Holes().Average( x => x.DesignBenchHeight ), UnitType.Length ):n1}{UnitsMgr.UnitStr( UnitType.Length )}",
                     GetRect( drawRect, iCol, cellWidth, y, titleSize ) );
