@@ -266,5 +266,37 @@ namespace Galmevo.Tests
             Assert.True(result.Result, result.Error);
             Assert.False(string.IsNullOrEmpty(result.TicketId));
         }
-    }
+    
+        // When the system proxy cannot reach the BlastIQ web service, the connection is tried again
+        // through the fallback proxy's host and port.
+        [Fact]
+        public void BlastIQConnectionIsRetriedThroughTheFallbackProxy()
+        {
+            var credentials = QuateLio.InternetConnection.Instance.ProxyCredentials;
+            var accessType = credentials.ProxyAccessType;
+            string fallback = credentials.FallBackProxy;
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            try
+            {
+                credentials.ProxyAccessType = QuateLio.ProxyCredentialType.AutoRemoteProxy;
+                credentials.FallBackProxy = "127.0.0.1:" + port;
+
+                Galmevo.SPCommon.Blis.BlueBlisWebServiceConnector.CheckProxy();
+
+                // the retry's proxy is the one left in place; the settings go back as both failed
+                Assert.Equal(port, Assert.IsType<WebProxy>(WebRequest.DefaultWebProxy).Address.Port);
+                Assert.Equal(QuateLio.ProxyCredentialType.AutoRemoteProxy, credentials.ProxyAccessType);
+            }
+            finally
+            {
+                credentials.ProxyAccessType = accessType;
+                credentials.FallBackProxy = fallback;
+                WebRequest.DefaultWebProxy = proxy;
+            }
+        }
+}
 }

@@ -95,5 +95,26 @@ namespace Galmevo.Tests
             Assert.Equal(2, poly.Count);
             Assert.Equal(4, poly[1].X, 6);
         }
-    }
+    
+        // A rig's own option data on a hole, read with the plan, is written back with the hole.
+        [Fact]
+        public void IredesHoleEquipmentDataIsWrittenBack()
+        {
+            IREDESType plan = new IREDESType();
+            DRHoleType hole = new DRHoleType();
+            hole._HoleID = new DRHoleID("3");
+            hole._HoleName = new IRTextShort("A3");
+            plan._DrillPlan._Holes.Add(hole);
+            XmlDocument doc = WritePlan(plan, Versions.Version_1_2);
+            XmlElement feed = doc.CreateElement(Namespaces.OPT.Name, "Feed", Namespaces.OPT.URL);
+            feed.InnerText = "12";
+            doc.GetElementsByTagName("Hole")[0].AppendChild(feed);
+
+            XmlDocument again = WritePlan(IREDESType.Create(doc.DocumentElement), Versions.Version_1_2);
+
+            XmlNode written = again.GetElementsByTagName("Hole")[0].LastChild;
+            Assert.Equal("opt:Feed", written.Name);
+            Assert.Equal("12", written.InnerText);
+        }
+}
 }

@@ -140,5 +140,18 @@ namespace Galmevo.Tests
                 File.Delete(file);
             }
         }
-    }
+    
+        // A hole marked not drilled is sent to the service as a not-drilled measurement.
+        [Fact]
+        public void NotDrilledHoleIsSentAsANotDrilledMeasurement()
+        {
+            SPBlast blast = SmallBlast();
+            SPHole hole = blast.Nodes.OfType<SPHole>().First();
+            hole.NotDrilled = true;
+
+            var sent = HoleMeasurementPostArrayDto.GetMeasurementData(blast).Where(m => m.HoleName == hole.HoleID);
+
+            Assert.Contains(sent, m => m.Property == global::Cosmos.Holes.Contracts.HoleMeasurementProperty.NotDrilled && m.Value == "True");
+        }
+}
 }

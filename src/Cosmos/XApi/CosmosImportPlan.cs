@@ -1398,7 +1398,7 @@ public class CosmosImportPlan
             }
             else
             {
-                ((RMResourceMgr)Blast.Resources).GetAirResource();
+                deck.Explosive = ((RMResourceMgr)Blast.Resources).GetAirResource();
             }
             if (deck.Explosive.Packaged)
             {

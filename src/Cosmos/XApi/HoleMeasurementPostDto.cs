@@ -204,7 +204,7 @@ namespace Cosmos.XApi
                     {
                         DeviceName = deviceName,
                         HoleName = hole.HoleID,
-                        Property = HoleMeasurementProperty.TriggerLengthSent,
+                        Property = HoleMeasurementProperty.NotDrilled,
                         TimeOccurred = timeOccurred,
                         UserName = userName,
                         Value = hole.HoleStateIsNotDrilled.ToString()

@@ -84,6 +84,7 @@ namespace Galmevo.IREDES
             {
                 me.AppendChild(IredesHelpers.CreateElementWithText(doc, "MwdOn", Namespaces.NONE, _MwdOn ? "1" : "0"));
             }
+            _EquipmentData.Generate(doc, me, version);
         }
 
         public override string ToString()

@@ -538,10 +538,10 @@ namespace Galmevo.SPCommon.Blis
         string hostcurrent = InternetConnection.Instance.ProxyCredentials.ProxyHost;
         int portcurrent = InternetConnection.Instance.ProxyCredentials.ProxyPort;
 
-        // Both access types are cleared before the retry, so the fallback is tried without proxy
-        // authentication. If the second test succeeds, these fallback values stay in the in-memory
-        // settings.
-        InternetConnection.Instance.ProxyCredentials.ProxyAccessType = ProxyCredentialType.NoRemoteProxy;
+        // The fallback host and port are used as a set proxy with no credentials, so it is tried
+        // without proxy authentication. If the second test succeeds, these fallback values stay in
+        // the in-memory settings.
+        InternetConnection.Instance.ProxyCredentials.ProxyAccessType = ProxyCredentialType.RemoteProxyNewCredentials;
         InternetConnection.Instance.ProxyCredentials.ProxyAccessType2 = ProxyCredentialType2.NoCredentials;
         if (InternetConnection.Instance.ProxyCredentials.FallBackProxy.Contains(":"))
         {
