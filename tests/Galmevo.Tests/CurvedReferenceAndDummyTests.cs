@@ -7,6 +7,7 @@ using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
 using Galmevo.ShotPlus;
 using Galmevo.SPCommon;
+using Galmevo.SPCommon.Classes;
 using Galmevo.SPCommon.Forms;
 using Xunit;
 
@@ -87,6 +88,36 @@ namespace Galmevo.Tests
             finally
             {
                 MainProgramTests.Dispose(form);
+            }
+        }
+
+        // A bent reference line with two rows built on its outer side: the reference point lies
+        // past the bend, nearer the start of each row, so no row is reversed, and the second row
+        // is longer. Each row's holes are laid from where the reference point falls square on
+        // that row, so one hole stands at that foot.
+        [Fact]
+        public void CurvedReferenceRowsStartAtTheReferencePointOnEachRow()
+        {
+            TestPreferences.Fresh("CurvedReferenceAndDummyTests");
+            QuateLio.UnitsMgr.Initialize();
+            var blast = new SPBlast();
+            BlastContext.Context = blast;
+            blast.SPDesignData.HoleDefaults[0].Burden = 4;
+            blast.SPDesignData.HoleDefaults[0].Spacing = 3;
+            var calculator = new CurvedReferenceCalculator(new CurvedReferenceSettings { NumRows = 2, ReverseDirection = true })
+            {
+                Polygon = new EVPolyline(true, new List<T3DVector> { new T3DVector(-200, -50, 0), new T3DVector(100, -50, 0), new T3DVector(100, 100, 0), new T3DVector(-200, 100, 0) }),
+                ReferenceLine = new EVPolyline(false, new List<T3DVector> { new T3DVector(0, 0, 0), new T3DVector(20, 0, 0), new T3DVector(20, 20, 0), new T3DVector(-100, 20, 0) }),
+                ReferencePoint = new T3DVector(25, 10, 0)
+            };
+
+            calculator.CalculateHolePositions();
+
+            Assert.Equal(2, calculator.Rows.Count);
+            foreach (EVPolyline row in calculator.Rows)
+            {
+                T3DVector foot = row.FindClosestApproach(calculator.ReferencePoint, out _);
+                Assert.Contains(calculator.Holes, h => T3DVector.Distance2D(h._Coords, foot) < 0.01);
             }
         }
     }

@@ -428,5 +428,41 @@ namespace Galmevo.Tests
             Assert.True(EVGeometricAlgor.Is2DPtInside(region, surface.GetPt(corner)));
             Assert.True(EVGeometricAlgor.Get2DArea(region) > 100);
         }
+
+        // Summary block with only the average actual hole length shown, on a blast whose one hole
+        // is not drilled yet: the block is still drawn in full, the value row included.
+        [Fact]
+        public void SummaryBlockDrawsTheAverageActualLengthRowBeforeAnyHoleIsDrilled()
+        {
+            TestPreferences.Fresh("LoadingValuesTests");
+            QuateLio.UnitsMgr.Initialize();
+            var blast = new SPBlast();
+            BlastContext.Context = blast;
+            blast.UndoManager.BeginTransaction("Add hole");
+            blast.AddHole(new T3DVector(0, 0, 100), new T3DVector(0, 0, 90), new HoleDesignData(), Guid.Empty);
+            blast.UndoManager.CommitTransaction();
+            SPUserSettings settings = blast.UserSettings;
+            settings.SummaryBlockPosition = 1;
+            settings.SummaryBlockShowVolumes = settings.SummaryBlockShowTonnage = settings.SummaryBlockShowHoleTypeData = false;
+            settings.SummaryBlockShowDesignChargeWeight = settings.SummaryBlockShowAverageBenchHeight = false;
+            settings.SummaryBlockShowAverageDesignHoleLength = settings.SummaryBlockShowNumHoles = settings.SummaryBlockShowDrilledMetres = false;
+            settings.SummaryBlockShowAverageActualHoleLength = true;
+
+            using (var page = new System.Drawing.Bitmap(1000, 400))
+            {
+                using (var g = System.Drawing.Graphics.FromImage(page))
+                {
+                    g.Clear(System.Drawing.Color.White);
+                    new Galmevo.SPCommon.Classes.SPSummaryBlock(blast).Print(g, new System.Drawing.RectangleF(0, 0, 1000, 400));
+                }
+                // one column 281 wide from x 360, three rows 50 high from y 10: the values are the third row
+                int dark = 0;
+                for (int x = 365; x < 636; x++)
+                    for (int y = 112; y < 156; y++)
+                        if (page.GetPixel(x, y).GetBrightness() < 0.5)
+                            dark++;
+                Assert.True(dark > 20, "dark pixels in the value row: " + dark);
+            }
+        }
     }
 }

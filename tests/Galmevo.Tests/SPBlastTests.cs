@@ -254,5 +254,56 @@ namespace Galmevo.Tests
                 System.Threading.Thread.CurrentThread.CurrentCulture = before;
             }
         }
+
+        // A profile's burden exceedance record copied with Clone keeps its depth, burden and
+        // point, the point as a copy of its own.
+        [Fact]
+        public void BurdenExceedanceCloneCopiesDepthBurdenAndPoint()
+        {
+            var record = new BurdenExceedanceRec { Depth = 3, Burden = 2.5, BurdenPoint = new T3DVector(1, 2, 97) };
+
+            var copy = (BurdenExceedanceRec)record.Clone();
+
+            Assert.Equal(3.0, copy.Depth);
+            Assert.Equal(2.5, copy.Burden);
+            Assert.Equal(97.0, copy.BurdenPoint.Z);
+            Assert.NotSame(record.BurdenPoint, copy.BurdenPoint);
+        }
+
+        // Create strata surfaces with 24 intercepts on four holes that have a manual 10th intercept
+        // (strata J): strata J is made, and the blast's drill floor B, which is no strata surface,
+        // stays as it was.
+        [Fact]
+        public void StrataSurfacesLeaveTheDrillFloorsAlone()
+        {
+            var variant = QuateLio.SPFeatures.Variant;
+            QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+            try
+            {
+                SPBlast blast = NewBlast();
+                foreach (var corner in new[] { new T3DVector(0, 0, 100), new T3DVector(20, 0, 100), new T3DVector(20, 20, 100), new T3DVector(0, 20, 100) })
+                {
+                    var hole = Add(blast, corner, new T3DVector(corner.X, corner.Y, 90));
+                    hole.UseManualIntercepts = true;
+                    hole.Intercepts[9] = 5;
+                    hole.ActualIntercepts[9] = true;
+                }
+                var floor = new SPSurfaceClass(blast.LayerManager.LayerByID(50)) { Delaunay = new EVDelaunay(new[] { new T3DVector(-10, -10, 85), new T3DVector(30, -10, 85), new T3DVector(30, 30, 85), new T3DVector(-10, 30, 85) }, true) };
+                blast.UndoManager.BeginTransaction("Add floor");
+                blast.AddEntity(floor);
+                blast.SurfaceMgr.RegisterSurface(SPSurfaceType.DrillFloor2, floor, blast.UndoManager);
+                blast.UndoManager.CommitTransaction();
+
+                blast.CreateStrataSurfaces();
+
+                Assert.NotNull(blast.SurfaceMgr.SurfaceByID(SPSurfaceType.SurfaceJ));
+                Assert.Same(floor, blast.SurfaceMgr.SurfaceByID(SPSurfaceType.DrillFloor2));
+                Assert.Contains(floor, blast.Entities());
+            }
+            finally
+            {
+                QuateLio.SPFeatures.Variant = variant;
+            }
+        }
     }
 }

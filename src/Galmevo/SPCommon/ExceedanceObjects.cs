@@ -148,6 +148,7 @@ namespace Galmevo.SPCommon
       public object Clone()
       {
          BurdenExceedanceRec myBurdenExceedanceRec = new BurdenExceedanceRec();
+         myBurdenExceedanceRec.BurdenPoint = new T3DVector();
          myBurdenExceedanceRec.AssignData(this, UndoManager.AssignDataType.Clone);
          return myBurdenExceedanceRec;
       }

@@ -166,11 +166,12 @@ namespace Galmevo.SPCommon
             else if (SPFeatures.Allow12Intercepts)
                 maxSurf = SPSurfaceType.SurfaceL;
 
-            // Iterates the enum by integer value, so it relies on the surface types between
-            // SurfaceA and maxSurf being consecutive.
+            // Iterates the enum by integer value from SurfaceA to maxSurf, skipping the drill
+            // floors between SurfaceL and PostStrataM, which are not strata surfaces.
             for (int i = (int)SPSurfaceType.SurfaceA; i <= (int)maxSurf; i++)
             {
                 var surf = (SPSurfaceType)i;
+                if (surf > SPSurfaceType.SurfaceL && surf < SPSurfaceType.PostStrataM) continue;
                 var points = GetPoints(surf);
                 // A surface needs at least four points here; with three or fewer, any existing
                 // surface of that type is left untouched rather than removed.

@@ -155,14 +155,13 @@ namespace Galmevo.SPCommon.Classes
                 if (rowLine != null)
                 {
                     // Each row is oriented so it starts nearest the reference point, and the
-                    // distance along is measured again on the reversed line. If no reversal
-                    // happens, the distance from the previous measurement carries over.
+                    // distance along is measured again on the row's own line.
                     if (T3DVector.Distance2D(_ReferencePoint, rowLine.CoordsList.First()) >
                         T3DVector.Distance2D(_ReferencePoint, rowLine.CoordsList.Last()))
                     {
                         rowLine.CoordsList.Reverse();
-                        rowLine.FindClosestApproach(_ReferencePoint, out dDistAlong);
                     }
+                    rowLine.FindClosestApproach(_ReferencePoint, out dDistAlong);
 
                     double spacingOffset = _Settings.SwitchLineStart ? dDistAlong - _Settings.SpacingOffset : dDistAlong + _Settings.SpacingOffset;
                     if ((isEvenRow && _Settings.Stagger == CurvedReferenceSettings.StaggerType.Odd) ||

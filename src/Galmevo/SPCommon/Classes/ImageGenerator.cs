@@ -2109,13 +2109,15 @@ namespace Galmevo.SPCommon.Classes
                 BlisActualLoadingData actLoad = hole.ActualLoading;
 
                 PointF holePtTrack = holePt;
+                BlisCoordinates actualCollar = hole.DesignCoordinates;
                 if (hole.ActualCoordinates != null)
                 {
-                    holePtTrack = new PointF(GetX(hole.DesignCoordinates.X), GetY(hole.DesignCoordinates.Y));
+                    actualCollar = hole.ActualCoordinates;
+                    holePtTrack = new PointF(GetX(actualCollar.X), GetY(actualCollar.Y));
                 }
 
-                PointF bottom = new PointF(GetX(hole.DesignCoordinates.X + (hole.ActualLength * Math.Sin(hole.ActualAngle * Pi180) * Math.Sin(hole.ActualBearing * Pi180))),
-                        GetY(hole.DesignCoordinates.Y + (hole.ActualLength * Math.Sin(hole.ActualAngle * Pi180) * Math.Cos(hole.ActualBearing * Pi180))));
+                PointF bottom = new PointF(GetX(actualCollar.X + (hole.ActualLength * Math.Sin(hole.ActualAngle * Pi180) * Math.Sin(hole.ActualBearing * Pi180))),
+                        GetY(actualCollar.Y + (hole.ActualLength * Math.Sin(hole.ActualAngle * Pi180) * Math.Cos(hole.ActualBearing * Pi180))));
 
                 // When the actual track differs from the design, both are drawn, and the design
                 // track loses its charge colouring if actual decks exist. Otherwise only the

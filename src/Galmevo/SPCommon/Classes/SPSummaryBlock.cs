@@ -453,7 +453,7 @@ namespace Galmevo.SPCommon.Classes
                 {
                     drawer.DrawString(column, row, StrResources.stSummaryBlockAverageActualHoleLength);
                     drawer.DrawString(column, row + 1, string.Format(@"{0:n1}{1}",
-                        UnitsMgr.Convert(_Blast.Holes().OfType<SPHole>().Where(x => x.ActualLength.HasValue).Average(x => x.ActualLength.Value), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
+                        UnitsMgr.Convert(_Blast.Holes().OfType<SPHole>().Average(x => x.ActualLength), UnitType.Length), UnitsMgr.UnitStr(UnitType.Length)));
                     column++;
                 }
 
