@@ -121,5 +121,37 @@ namespace Galmevo.Tests
                 Assert.Equal(holes[i].ToePt.ToString(), back[i].ToePt.ToString());
             }
         });
+
+        // File > Export > ELS: a leading stemming deck and the Backfill deck after it make one
+        // backfill group whose length is their sum (2 + 1.5).
+        [Fact]
+        public void ElsExportSumsAStemmingDeckAndTheBackfillDeckAfterIt() => WithMainWindow((form, blast) =>
+        {
+            ((Galmevo.RMLibrary.RMResourceMgr)blast.Resources).AddTestResources();
+            var products = blast.Resources.Resources().OfType<Galmevo.RMLibrary.ExplResource>().ToList();
+            blast.UndoManager.BeginTransaction("Add hole");
+            var hole = (SPHole)blast.AddHole(new T3DVector(1000, 2000, 100), new T3DVector(1000, 2000, 88), new HoleDesignData(), Guid.Empty);
+            hole.HoleID = "E1";
+            var loading = new HoleLoading { Diameter = 115, Length = 12 };
+            loading.AddDeck(0, HoleDeckType.Standard).Explosive = products.First(r => r.Name == "ANFO");
+            loading.AddDeck(1, HoleDeckType.BackFill).Explosive = products.First(r => r.Name == "Stemming");
+            loading.AddDeck(2, HoleDeckType.Standard).Explosive = products.First(r => r.Name == "Air bag");
+            loading.Decks[0].Length = 8.5;
+            loading.Decks[1].Length = 1.5;
+            loading.Decks[2].Length = 2;
+            loading.UpdatePositions();
+            hole.Loading = loading;
+            blast.UndoManager.CommitTransaction();
+            string folder = BlastFilesMenuTests.DialogFolder(), file = Path.Combine(folder, "els.txt");
+            try
+            {
+                ClickAnswering(form, "mnuFileExportEls", file);
+                Assert.Equal(new[] { "E1", "12.000", "3.500" }, File.ReadAllLines(file)[2].Split('|').Take(3));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        });
     }
 }

@@ -177,5 +177,17 @@ namespace Galmevo.Tests
             Assert.Contains(_Shown, s => s.Contains("The 'firingTime' attribute is invalid"));
             Assert.Empty(blast.Holes());
         }
+
+        // An IKN plan whose blaster type is unknown is refused and leaves no undo transaction open.
+        [Fact]
+        public void IknPlanWithAnUnknownBlasterLeavesNoTransactionOpen()
+        {
+            SPBlast blast = NewBlast();
+
+            Assert.Throws<KeyNotFoundException>(() => ImportIkn(blast, Plan.Replace("Blaster 2400S / SURBS", "Blaster 9000"), "Yes", "OK"));
+
+            Assert.False(blast.UndoManager.InTransaction());
+            Assert.Empty(blast.Holes());
+        }
     }
 }

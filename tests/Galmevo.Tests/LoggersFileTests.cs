@@ -156,5 +156,17 @@ namespace Galmevo.Tests
 
             Assert.Equal(new uint[] { 0x1000A1, 0x1000A2, 0x1000A3, 0x1000A4 }, blast.Leadins.OfType<SPEBSLeadin>().Single().UploadedData.Select(d => d.DetID));
         });
+
+        // The upload report marks a detonator that reported leakage with a star before its ID.
+        [Fact]
+        public void UploadReportMarksALeakingDetonator() => WithLoggers((panel, blast, holes, folder) =>
+        {
+            SPEBSLeadin leadin = blast.Leadins.OfType<SPEBSLeadin>().Single();
+            leadin.UploadedData.Add(new IkonDetUpData { DetID = 0x1000A1, Leakage = 1, RowID = "A", HoleID = 1 });
+
+            typeof(ucEBSFiringSummary).GetMethod("GetImportReport_Ebs", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { leadin.ID });
+
+            Assert.Equal("*1000A1", ((List<Galmevo.SPReporting.Classes.RPTEBSLogger>)Part(panel, "_ReportData")).Single().DetID);
+        });
     }
 }

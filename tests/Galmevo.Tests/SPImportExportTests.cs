@@ -404,5 +404,26 @@ namespace Galmevo.Tests
             Assert.True(changed);
             Assert.False(blast.SPDesignData.LockDesign);
         }
+
+        // A file with an actual backfill length column but no backfill product column: the hole
+        // gets an actual backfill deck of that length, of the blast's default backfill.
+        [Fact]
+        public void BackfillLengthWithoutAProductColumnAddsTheDefaultBackfill()
+        {
+            var blast = NewBlast();
+            var fill = new ExplResource { Name = "Test fill", Stemming = true, Density = 1.8, CosmosID = Guid.NewGuid() };
+            blast.Resources.AddResource(fill);
+            blast.Resources.AddResource(new ExplResource { Name = "Test ANFO", Density = 0.8, CosmosID = Guid.NewGuid() });
+            blast.SPDesignData.BackfillRID = fill.GetGRID();
+            var fields = HoleFields.Concat(new[] { SPTextImporterFieldType.ActualBackfillLength, SPTextImporterFieldType.ActualDeckProduct1, SPTextImporterFieldType.ActualDeckLength1 }).ToArray();
+            var importer = new SPTextImporter(blast, new MemoryStream(Encoding.UTF8.GetBytes(
+                "id,x,y,z,angle,bearing,length,diameter,backfill,deck1,length1\nF1,100,200,50,0,0,12,115,2.5,Test ANFO,5\n")), new ExplosivesLookupMgr((RMResourceMgr)blast.Resources));
+            importer.Parse(new SPTextImporterFormat(SPTextImporter.ImportType.blastholes, ",", ".", "", 1, 0, false, fields));
+            AnsweringOk(() => importer.Import(blast, DateTime.Now, "csv", true, true, false, out _, out _), new List<string>());
+
+            HoleLoadingDeck deck = blast.Holes().Single().ActualLoading.Decks.Single(d => d.DeckType == HoleDeckType.BackFill);
+            Assert.Same(fill, deck.Explosive);
+            Assert.Equal(2.5, deck.Length, 3);
+        }
     }
 }

@@ -478,10 +478,10 @@ namespace Galmevo.SPCommon.Exports
                 if (!isc.IsStemming)
                     wasSeenBackfill = false;
 
-                if (isc.DeckType == HoleDeckType.BackFill && wasSeenBackfill && isc.IsStemming)
+                if (isc.DeckType == HoleDeckType.BackFill && wasSeenBackfill && isc.IsStemming && backfill == null)
                 {
-                    // A Backfill-type deck replaces any backfill already gathered. It does not add
-                    // to it.
+                    // A Backfill-type deck starts the backfill only when none is gathered yet;
+                    // otherwise the next branch adds its length, as the report mode does.
                     backfill = new HoleData();
                     backfill._Product = isc.Explosive.Name;
                     backfill._IsStemming = true;

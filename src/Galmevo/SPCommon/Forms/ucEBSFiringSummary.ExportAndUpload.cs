@@ -106,11 +106,11 @@ namespace Galmevo.SPCommon.Forms
                 }
 
                 //set the last values of control variables
+                if (Ikon.Leakage == 1) ikonID = "*" + ikonID;
                 logDet.DetID = ikonID;
                 logDet.Delay = RPTEBSLogger.DisplayDelay(Ikon.Delay);
                 logDet.Detpos = Ikon.DetNum.ToString();
                 logDet.Seqnum = Ikon.SequenceNum;
-                if (Ikon.Leakage == 1) ikonID = "*" + ikonID;
                 // When there is no row and the hole number is 0, the trimmed HoleString is used,
                 // and a null HoleString stays null. Otherwise the row and number are joined, so
                 // "B" and 12 give "B12".

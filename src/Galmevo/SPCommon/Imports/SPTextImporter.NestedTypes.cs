@@ -159,11 +159,11 @@ namespace Galmevo.SPCommon.Imports
                 double? backfillLength = null;
                 double? backfillHorizon = null;
                 string productName = null;
-                // The resource fetched from the project's default backfill is discarded here, so a
-                // deck is added only when the row names its own product.
-                explResource = null;
+                // The project's default backfill is used unless the file has a backfill product
+                // column, in which case the row must name its own product.
                 if (this.importer._Parser.Format.HasField(Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillProduct))
                 {
+                    explResource = null;
                     productName = this.importer._Parser.Cell(this.row, Galmevo.SPCommon.Imports.Text.SPTextImporterFieldType.ActualBackfillProduct) ;
                     // A missing product cell is treated as success with no deck added, unlike a
                     // blank one, which fails below.

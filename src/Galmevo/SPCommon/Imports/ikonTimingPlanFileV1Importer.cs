@@ -200,10 +200,11 @@ namespace Galmevo.SPCommon.Imports
             if (missingTypes.Any())
                 throw new MissingResourceException(missingTypes);
 
+            EBSBlasterType requiredBlasterType = blasterTypeXrefs[loggers.First().Type];
+
             blast.UndoManager.BeginTransaction(StrResources.stAddHole);
 
             // Update blaster type on the design default values
-            EBSBlasterType requiredBlasterType = blasterTypeXrefs[loggers.First().Type];
             if (blast.SPDefaultValues.EBSBlasterModel != requiredBlasterType)
             {
                 blast.UndoManager.MarkForEditUndo(blast.SPDefaultValues as DefaultValues);
