@@ -410,5 +410,50 @@ namespace Galmevo.Tests
             public double? Temperature => null;
             public double GetIntercept(int intercept) => intercept == 1 ? 5 : 0;
         }
+
+        // Edit > Options with no blast, Tolerances: an overdrill tolerance of 0.7 typed for the
+        // second hole type is what OK stores in the user defaults.
+        [Fact]
+        public void DefaultTolerancesPageStoresTheEditedTolerance()
+        {
+            using (var page = new Galmevo.CommonDesign.Forms.ucTolerancePrefs())
+            {
+                page.SetDataContainer(null);
+                var rows = (System.Collections.Generic.List<Galmevo.CommonDesign.Forms.DesignTolerances>)typeof(Galmevo.CommonDesign.Forms.ucTolerancePrefs)
+                    .GetField("_Tolerances", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(page);
+                rows.Single(r => r.HoleTypeNumber == 1).Overdrill = 0.7;
+                bool restart = false;
+
+                Assert.True(page.AcceptChanges(ref restart));
+            }
+
+            Assert.Equal(0.7, PreferenceMgr.UserData.asDouble("SPDesignData/HoleTypeDefs2/OverdrillTolerance", 0), 6);
+        }
+
+        // Initiation rule dialog: the cord picked in the cord tracing list is the rule's cord after OK.
+        [Fact]
+        public void EditInitiationRuleDialogKeepsTheChosenCord()
+        {
+            var rule = new Galmevo.CommonDesign.Initiation.HoleInitiationRule();
+            string picked = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var dlg = System.Windows.Forms.Application.OpenForms.OfType<Galmevo.CommonDesign.Initiation.frmEditInitiationRuleDlg>().FirstOrDefault(f => f.Visible);
+                    if (dlg == null) return;
+                    timer.Stop();
+                    var combo = (DevExpress.XtraEditors.ComboBoxEdit)dlg.Controls.Find("cbxCordTracing", true)[0];
+                    combo.SelectedIndex = combo.Properties.Items.Count - 1;
+                    picked = (combo.SelectedItem as PickListItem)?.XRID;
+                    ((System.Windows.Forms.Button)dlg.Controls.Find("btnOK", true)[0]).PerformClick();
+                };
+                timer.Start();
+                Assert.True(Galmevo.CommonDesign.Initiation.frmEditInitiationRuleDlg.Execute(null, rule, new System.Collections.Generic.List<Galmevo.CommonDesign.Initiation.HoleInitiationRule>()));
+            }
+
+            Assert.False(string.IsNullOrEmpty(picked));
+            Assert.Equal(picked, rule.CordTracing?.GetGRID());
+        }
     }
 }

@@ -56,9 +56,10 @@ namespace Galmevo.CommonDesign.Forms
             {
                 // The preference defaults to true when it has never been stored.
                 checkCalcTolerancesUsingAdjDesignLength.Checked = PreferenceMgr.UserData.asBool( "SPDesignData/CalcTolerancesUsingAdjDesignLength", true );
-                // This writes the current contents of _Tolerances into the user defaults, one
-                // entry per row.
-                SaveDefaults();
+                // This reads the user defaults into _Tolerances, one row per hole type, and shows
+                // them in the grid.
+                GetDefaults();
+                gridTolerances.DataSource = _Tolerances;
                 return;
             }
             checkCalcTolerancesUsingAdjDesignLength.Checked = _Settings.CalcTolerancesUsingAdjDesignLength;
@@ -74,7 +75,7 @@ namespace Galmevo.CommonDesign.Forms
             if ( _Settings == null )
             {
                 PreferenceMgr.UserData.SetValue( "SPDesignData/CalcTolerancesUsingAdjDesignLength", (object)checkCalcTolerancesUsingAdjDesignLength.Checked );
-                GetDefaults();
+                SaveDefaults();
                 return;
             }
             _Settings.CalcTolerancesUsingAdjDesignLength = checkCalcTolerancesUsingAdjDesignLength.Checked;

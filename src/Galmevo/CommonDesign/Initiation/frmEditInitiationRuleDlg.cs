@@ -263,7 +263,8 @@ namespace Galmevo.CommonDesign.Initiation
                     {
                         this._Rule.CollarTieUp = CollarTieMethod.TopDown;
                     }
-                    this._Rule.CordTracing = null;
+                    // The blank first entry has an empty id, for which GetResource returns null.
+                    this._Rule.CordTracing = BlastContext.Context.Resources.GetResource((this.cbxCordTracing.SelectedItem as PickListItem)?.XRID) as ISResource;
                     // The duplicate test runs after all fields are written, so it compares the
                     // edited values. When a match is found, the close is cancelled and the user
                     // can change the values.
