@@ -392,5 +392,93 @@ namespace Galmevo.Tests
             Assert.True(box.MaxPt.Equals(new T3DVector(10, 20, 4), 1e-9), box.MaxPt.ToString());
             Assert.Equal(4, copy.GetConvexHull().Count);
         }
+
+        // A point just outside the first edge (p1 to p2) is outside that edge, as the out-edge
+        // overload names it, and inside the other two.
+        [Fact]
+        public void PointOutsideATriangleEdgeIsOutsideThatEdgeOnly()
+        {
+            var tri = new SimpleTriangle(new T3DVector(0, 0, 0), new T3DVector(10, 0, 0), new T3DVector(0, 10, 0));
+            var p = new T3DVector(5, -1, 0);
+
+            Assert.False(tri.IsWithin(p, out int edge));
+            Assert.Equal(0, edge);
+            Assert.False(tri.IsWithin(p, edge));
+            Assert.True(tri.IsWithin(p, 1));
+            Assert.True(tri.IsWithin(p, 2));
+        }
+
+        // An arc saved into map data and loaded back keeps its start and sweep angles.
+        [Fact]
+        public void MapArcKeepsItsAnglesThroughSaveAndLoad()
+        {
+            var map = new Galmevo.Blis.Coordinates.MapData();
+            map.Add("Arcs", new Galmevo.Blis.Coordinates.CircleObject(new Galmevo.Blis.Coordinates.Vector3D(0, 0, 0), Color.Red,
+                new Galmevo.Blis.Coordinates.Vector3D(0, 0, 1), 5, Galmevo.Blis.Coordinates.LineType.Solid, 1, 30, 90));
+            var stream = new System.IO.MemoryStream();
+            map.BinarySave(new System.IO.BinaryWriter(stream));
+            stream.Position = 0;
+
+            var loaded = new Galmevo.Blis.Coordinates.MapData();
+            loaded.BinaryLoad(new System.IO.BinaryReader(stream));
+
+            var arc = (Galmevo.Blis.Coordinates.CircleObject)loaded["Arcs"].Items[0];
+            Assert.Equal(30, arc.StartAngle);
+            Assert.Equal(90, arc.SweepAngle);
+            Assert.Equal(5, arc.Radius);
+        }
+
+        // Moving the origin to (100, 0, 0) at scale 2 puts a point 10 m east of the origin 20 m
+        // east of the new place.
+        [Fact]
+        public void TransformCoordinatesScalesAboutTheNewLocation()
+        {
+            var owner = new BaseEntityOwner();
+            var point = new PointClass(new T3DVector(10, 0, 0), owner.LayerManager.DefaultLayer);
+            owner.AddEntity(point, true);
+            owner.Select(point, true, false);
+
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<Galmevo.EVLibrary.Forms.frmTransformCoordsDlg>().FirstOrDefault();
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    TextBox[] boxes = dialog.Controls.OfType<TextBox>().ToArray();
+                    boxes[0].Text = "100";
+                    boxes[4].Text = "2";
+                    dialog.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                owner.TransformCoordinates(new T3DVector(0, 0, 0));
+            }
+
+            Assert.True(point.Coords.Equals(new T3DVector(120, 0, 0), 1e-9), point.Coords.ToString());
+        }
+
+        // Of two points one above the other, a pick from above takes the upper one, nearer the eye.
+        [Fact]
+        public void PickTakesTheNearerOfTwoStackedPoints()
+        {
+            var owner = new BaseEntityOwner();
+            ILayer layer = owner.LayerManager.DefaultLayer;
+            var low = new PointClass(new T3DVector(10, 10, 0), layer);
+            var high = new PointClass(new T3DVector(10, 10, 20), layer);
+            owner.AddEntity(low, true);
+            owner.AddEntity(high, true);
+            owner.AddEntity(new PointClass(new T3DVector(90, 80, 0), layer), true);
+            owner.SelectNone(false);
+
+            using (var form = new Form())
+            {
+                EVOpenGLControl view = ShowView(form, owner);
+                Point at = view.WorldToScreen(high.Coords);
+
+                Assert.True(view.TestPickObject(at.X, at.Y, out object picked, out _, false));
+                Assert.Same(high, ((EVBaseViewObject)picked).Entity);
+            }
+        }
 }
 }

@@ -908,8 +908,8 @@ namespace Galmevo.EVLibrary
 				T3DTransform transform = new T3DTransform();
 				transform.Translate(-origin.X, -origin.Y, -origin.Z);
 				transform.RotateAboutZ(rotation);
-                transform.Translate(newLocation.X, newLocation.Y, newLocation.Z);
 				transform.Scale(scale, scale, scale);
+                transform.Translate(newLocation.X, newLocation.Y, newLocation.Z);
                 transform.ReadyToUse();
                 
                 //  Create the rotation only transform

@@ -129,13 +129,13 @@ public partial class EVOpenGLControl : GLControl, IEditView, IDataView, IScalePr
         uint minDepth = uint.MaxValue;
         for (var i = 0; i < hitCount; i++)
         {
-            // Each hit record is read as 4 ints with the name at offset 3, so this assumes one
-            // name per hit; the smallest name seen wins, not the nearest depth value.
-            var depth = _SelectBuffer[i * 4 + 3];
+            // Each hit record is read as 4 ints with the nearest depth at offset 1 and the name at
+            // offset 3, so this assumes one name per hit; the hit nearest the eye wins.
+            var depth = (uint)_SelectBuffer[i * 4 + 1];
             if (minDepth >= depth)
             {
-                minDepth = (uint)depth;
-                picked = depth;
+                minDepth = depth;
+                picked = _SelectBuffer[i * 4 + 3];
             }
         }
         return picked;

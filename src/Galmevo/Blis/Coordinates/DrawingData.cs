@@ -283,7 +283,8 @@ namespace Galmevo.Blis.Coordinates
 		private Dictionary<string, MapLayer> _Layers = new Dictionary<string, MapLayer>();
 
 		// Version 2, adds the text field to Points, Circles, and PolyPoints
-		public static int LATEST_FORMAT = 2;
+		// Version 3, adds the start and sweep angles to Circles
+		public static int LATEST_FORMAT = 3;
 
 		public MapData()
 		{
@@ -1245,6 +1246,8 @@ namespace Galmevo.Blis.Coordinates
 			bw.Write((int)this.DrawLine);
 			bw.Write(this.LineThickness);
 			bw.Write((int)this.FillStyle);
+			bw.Write(this.StartAngle);
+			bw.Write(this.SweepAngle);
 		}
 
 		/// <summary>
@@ -1258,6 +1261,11 @@ namespace Galmevo.Blis.Coordinates
 			this.DrawLine = (LineType)br.ReadInt32();
 			this.LineThickness = br.ReadDouble();
 			this.FillStyle = (FillType)br.ReadInt32();
+			if (format > 2)
+			{
+				this.StartAngle = br.ReadDouble();
+				this.SweepAngle = br.ReadDouble();
+			}
 			return 0;
 		}
 

@@ -194,18 +194,18 @@ namespace Galmevo.EVLibrary.Classes
             double u, v, w;
             this.GetBarycentricCoordinates(p, out u, out v, out w);
 
-            // Edge 0 maps to u, 1 to v, and any other value to w. A zero weight counts as inside.
+            // Edge 0 (p1-p2) maps to w, 1 (p2-p3) to u, and any other value to v. A zero weight counts as inside.
             if (edge == 0)
             {
-                return u >= 0;
+                return w >= 0;
             }
 
             if (edge == 1)
             {
-                return v >= 0;
+                return u >= 0;
             }
 
-            return w >= 0;
+            return v >= 0;
         }
 
         public bool IsWithin(T3DVector p, out int edge)
