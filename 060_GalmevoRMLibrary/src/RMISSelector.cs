@@ -371,19 +371,18 @@ namespace Galmevo.RMLibrary
 				// The resource is dereferenced without a null check, so an unknown programmable
 				// code throws here instead of returning as the other branches do.
 				ISResource res = (ISResource)mgr.GetResource( xrid );
-				_XRID = "IS," + ISResource.RID_PROGRAMMABLE + "," + res.DelayNum + "," + System.Xml.XmlConvert.ToString( res.Mean1 );
 				_ResPtrs.Add( res );
 
 				//add in delay time in seconds if supplied.
 				string[] words = xrid.Split(',');
 				double iMean;
 				// Only the original xrid is split here, so a mean of 0.025 in the fourth field
-				// sets the user mean to 0.025 even though the rebuilt _XRID is formed from the
-				// resource's previous mean.
+				// sets the user mean to 0.025, and the _XRID rebuilt below carries it.
 				if( words.Length > 3 && CalnozaUtils.TryParseDoubleAU(words[3], out iMean ) )
 				{
 					res.SetUserMean( iMean );
 				}
+				_XRID = "IS," + ISResource.RID_PROGRAMMABLE + "," + res.DelayNum + "," + System.Xml.XmlConvert.ToString( res.Mean1 );
             } 
 			else if (xrid.IndexOf(ISResource.RID_INSTANTANEOUS) > -1)
 			{
@@ -920,16 +919,11 @@ namespace Galmevo.RMLibrary
 			_XRID = xr.ReadString("XRID");
 			_SelType = ( SelectorType )xr.ReadEnum( "SelType", typeof( SelectorType ) );
 			xr.ReadList("Resources", _ResPtrs);
-			foreach (BaseResource res in _ResPtrs)
-			{
-				BaseResource.AddRef(res);
-			}
 			_Manager = (RMSelectorMgr)xr.ReadObjectValue("Manager");
 
 			//assume reference count 0 to begin with
 			_Usage = 0;
-			// References are counted twice on load: once through BaseResource.AddRef and once
-			// through IncResourceRefs.
+			// References are counted once on load, through IncResourceRefs.
 			IncResourceRefs();
 			// Files without an Active value treat the selector as active when it has resources.
 			_Active = xr.ReadBool("Active", _ResPtrs.Count > 0 );

@@ -360,5 +360,33 @@ namespace Galmevo.Tests
             Assert.Equal(1.25, costs.GetCost(consumption[bulk]));
             Assert.Equal(0.0, costs.GetCost(consumption[other]));
         }
+
+        // A blast's selectors are written to XML and read back; a product held by one selector
+        // is counted once as in use.
+        [Fact]
+        public void ProductOfASelectorReadFromXmlIsCountedOnce()
+        {
+            var selectors = new RMSelectorMgr();
+            var det = NewDetonator("Test det");
+            selectors.AddResource(det);
+            selectors.SelectAt(det.GetGRID(), 0);
+
+            var stream = new MemoryStream();
+            var writer = new XmlExtendedWriter(stream, Encoding.UTF8) { XmlRootName = "Blast" };
+            writer.BeginDoc();
+            writer.WriteValue("ResourceMgr", selectors);
+            writer.EndDoc();
+            writer.Flush();
+
+            stream.Position = 0;
+            var reader = new XmlExtendedReader(stream);
+            reader.AddDefaultClasses(typeof(RMSelectorMgr).Assembly);
+            reader.XmlRootName = "Blast";
+            reader.BeginDoc();
+            var read = (RMSelectorMgr)reader.ReadObjectValue("ResourceMgr");
+            reader.EndDoc();
+
+            Assert.Equal(1, read.GetSelector(0).Resources[0].Usage);
+        }
     }
 }

@@ -296,9 +296,9 @@ namespace Galmevo.BML
 			using (var fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 			{
 				isCompressed = BMLHelper.Decompress(fs, out decompressedStream);
+				FromXmlStreamUsingManualDeserialisation(decompressedStream, fileName, true);
 			}
 
-			FromXmlStreamUsingManualDeserialisation(decompressedStream, fileName, true);
 			if (isCompressed)
 				BMLHelper.CloseDecompressedStream(decompressedStream);
 		}

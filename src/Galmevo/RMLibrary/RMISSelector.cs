@@ -604,13 +604,12 @@ namespace Galmevo.RMLibrary
             for (int i = 0; i < _ResPtrs.Count; i++)
             {
                 // Each read resource is swapped for the manager's own copy so selectors share
-                // instances, and a reference is counted for it.
+                // instances.
                 _ResPtrs[i] = (ISResource)Manager.EnsureFromResources(_ResPtrs[i]);
-                BaseResource.AddRef(_ResPtrs[i]);
             }
             _Usage = 0;
 
-            // Usage is reset after the loop, and IncResourceRefs adds a second reference to each
+            // Usage is reset after the loop, and IncResourceRefs counts one reference to each
             // resource.
             IncResourceRefs();
 
