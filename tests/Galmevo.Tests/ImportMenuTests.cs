@@ -189,5 +189,23 @@ namespace Galmevo.Tests
             Assert.False(blast.UndoManager.InTransaction());
             Assert.Empty(blast.Holes());
         }
+
+        // Text import of a hole type that is no number asks to skip the row; the other rows come in.
+        [Fact]
+        public void TextImportAsksToSkipAHoleTypeThatIsNoNumber()
+        {
+            SPBlast blast = NewBlast();
+            string csv = "ID,X,Y,Z,Type\nT1,100,200,50,2\nT2,105,200,50,cut\n";
+            var importer = new Galmevo.SPTunnels.Imports.SPTextImporter(blast, new MemoryStream(Encoding.UTF8.GetBytes(csv)));
+            importer.Parse(new Galmevo.SPTunnels.Imports.SPTextImporterFormat(Galmevo.SPTunnels.Imports.SPTextImporter.ImportType.blastholes,
+                ",", ".", "", 1, 0.01, new[] { "ID", "X", "Y", "Z", "Export hole type" }));
+
+            Assert.True(Answering(() => importer.Import(blast, DateTime.Now), "OK", "Yes"));
+
+            Assert.Equal(new[] { "T1" }, blast.Holes().Select(h => h.HoleID));
+            Assert.Equal(1, blast.Holes().Single().HoleType);
+            Assert.Contains(_Shown, s => s.Contains("Import validation error: 2, Import invalid field: Export hole type"));
+            Assert.False(blast.UndoManager.InTransaction());
+        }
     }
 }

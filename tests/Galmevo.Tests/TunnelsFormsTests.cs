@@ -388,5 +388,119 @@ namespace Galmevo.Tests
             using (Bitmap image = heatMap.GetBitmap(new Size(40, 40), new FlatHeatMapData()))
                 Assert.Equal(image.GetPixel(5, 5), image.GetPixel(30, 30));
         }
+
+        // The tunnel view in feet: dragging the slider shows the distance in feet in the spin box,
+        // and a distance set in metres puts the slider at its feet.
+        [Fact]
+        public void TunnelViewSliderAndSpinBoxKeepToTheDisplayUnits()
+        {
+            TestPreferences.Fresh("TunnelsFormsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetDefault("General/BlackBackground", (object)"false");
+            QuateLio.UnitsMgr.SetUnitsDirect(false);
+            try
+            {
+                using (var view = new frmTunnelView { DataOwner = new Galmevo.SPTunnels.SPTProject(false, false) })
+                {
+                    const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                    view.Show();
+                    Application.DoEvents();
+                    // A 100 m line, as SetBaseline leaves it: the slider runs to its 328 ft.
+                    typeof(frmTunnelView).GetField("_LineLength", flags).SetValue(view, 100.0);
+                    var slider = new DevExpress.XtraEditors.TrackBarControl();
+                    slider.Properties.Maximum = 328;
+                    typeof(frmTunnelView).GetMethod("repositoryItemTrackBar1_EditValueChanging", flags)
+                        .Invoke(view, new object[] { slider, new DevExpress.XtraEditors.Controls.ChangingEventArgs(0, 164) });
+                    var spin = (DevExpress.XtraBars.BarEditItem)typeof(frmTunnelView).GetField("barSpinDepth", flags).GetValue(view);
+                    Assert.Equal(164.04, Convert.ToDouble(spin.EditValue), 2);
+
+                    view.SetDistance(30);
+                    var track = (DevExpress.XtraBars.BarEditItem)typeof(frmTunnelView).GetField("mnuTrackBar", flags).GetValue(view);
+                    Assert.Equal(98, Convert.ToInt32(track.EditValue));
+                }
+            }
+            finally
+            {
+                QuateLio.UnitsMgr.SetUnitsDirect(true);
+            }
+        }
+
+        // Deleting a project cut from the cut tool's list deletes it from the project, so it does
+        // not come back when the project is read again.
+        [Fact]
+        public void CutToolDeletesAProjectCutFromTheProject()
+        {
+            TestPreferences.Fresh("TunnelsFormsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("Recovery/RecoveryFiles", "");
+            // The templates' cache folder, which the list's cache is written to.
+            Directory.CreateDirectory(Path.Combine(Calnoza.WinForms.AppUtils.GetAppDataSubfolder("CutTemplates"), "Cache"));
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".stz");
+            var project = new Galmevo.SPTunnels.SPTProject(false, false);
+            project.DataFileMgr.Filename = file;
+            project.SaveFile();
+            var cut = new SPTCutOwner(null, false);
+            cut.DataFileMgr.Thumbnail = new Bitmap(16, 16);
+            Assert.True(project.AddCut(cut));
+            var shown = new List<string>();
+            using (var workbox = new Galmevo.SPTunnels.Tools.frmCutToolWorkbox { Blast = new Galmevo.SPTunnels.SPTBlast(false, false, 3.0) { Project = project } })
+            using (var timer = new Timer { Interval = 200 })
+            {
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                object Of(string name) => typeof(Galmevo.SPTunnels.Tools.frmCutToolWorkbox).GetField(name, flags).GetValue(workbox);
+                // As its Shown lists the project's cuts and selects the first.
+                typeof(Galmevo.SPTunnels.Tools.frmCutToolWorkbox).GetMethod("LoadProjectCuts", flags).Invoke(workbox, null);
+                ((DevExpress.XtraGrid.GridControl)Of("gridControl1")).DataSource = Of("_Data");
+                ((DevExpress.XtraGrid.Views.Grid.GridView)Of("gridView1")).FocusedRowHandle = 0;
+                // The confirmation is answered Yes, as is any other box.
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.AcceptButton != null).ToList())
+                    {
+                        // Mono's message box draws its text, which it keeps in msgbox_text.
+                        shown.Add(box.GetType().GetField("msgbox_text", flags)?.GetValue(box) as string);
+                        ((Button)box.AcceptButton).PerformClick();
+                    }
+                };
+                timer.Start();
+                typeof(Galmevo.SPTunnels.Tools.frmCutToolWorkbox).GetMethod("btnDeleteTemplate_Click", flags).Invoke(workbox, new object[] { null, EventArgs.Empty });
+            }
+            Assert.Single(shown);
+            Assert.Empty(project.Cuts);
+            var read = new Galmevo.SPTunnels.SPTProject(false, false);
+            read.DataFileMgr.Filename = file;
+            read.ReadFile(false);
+            Assert.Empty(read.Cuts);
+            File.Delete(file);
+        }
+
+        // The hole legend of a cut that shows each hole's number of charges labels it as charges.
+        [Fact]
+        public void HoleLegendLabelsTheNumberOfChargesAsCharges()
+        {
+            TestPreferences.Fresh("TunnelsFormsTests");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSInterDeckMethod", "0");
+            Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("SPDesignData/EBSIntraDeckMethod", "0");
+            var cut = new SPTCutOwner(null, false);
+            BlastContext.Context = cut;
+            cut.HoleVisibilityMgr.SetVisible(Galmevo.SPCommon.SPHoleVisibilityType.NUMBER_OF_CHARGES, true);
+            var printed = new List<string>();
+            using (var form = new Form { ClientSize = new Size(300, 200) })
+            {
+                var view = new EVOpenGLControl { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                Application.DoEvents();
+                cut.AttachView(view);
+                view.AfterRender = gl => Galmevo.SPTunnels.SPTHoleViewObj.DrawHoleLegend(cut, gl);
+                view.DoPaint();
+                // The texts drawn, as the view's text printer keeps them.
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                object printer = typeof(EVOpenGLControl).GetField("_TextPrinter", flags).GetValue(view);
+                var cache = (System.Collections.IDictionary)printer.GetType().GetField("_Cache", flags).GetValue(printer);
+                printed.AddRange(cache.Keys.Cast<string>().Select(k => k.Split('\u0001')[0]));
+            }
+            Assert.Contains("Charges", printed);
+        }
     }
 }

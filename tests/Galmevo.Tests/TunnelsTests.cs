@@ -480,5 +480,26 @@ namespace Galmevo.Tests
         {
             return System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<Galmevo.RMLibrary.ExplResource>(Galmevo.CommonDesign.BlastContext.Context.Resources.Resources()), r => r.Name == name);
         }
+
+        // A blast summary saved and read back keeps the scan height from floor the user set.
+        [Fact]
+        public void BlastSummaryReadBackKeepsItsScanHeightFromFloor()
+        {
+            var summary = new BlastSummary { _Name = "R12", _Coordinates = new SPTBlastCoordinates { DistanceAlongLine = 10 }, _ScanHeightFromFloor = 2.5 };
+            var stream = new System.IO.MemoryStream();
+            var writer = new Calnoza.Utils.IO.XmlExtendedWriter(stream, System.Text.Encoding.UTF8) { XmlRootName = "Project" };
+            writer.BeginDoc();
+            writer.WriteValue("Summary", summary);
+            writer.EndDoc();
+            writer.Flush();
+            var reader = new Calnoza.Utils.IO.XmlExtendedReader(new System.IO.MemoryStream(stream.ToArray()));
+            reader.AddDefaultClasses(typeof(BlastSummary).Assembly);
+            reader.XmlRootName = "Project";
+            reader.BeginDoc();
+            var read = (BlastSummary)reader.ReadObjectValue("Summary");
+            reader.EndDoc();
+            Assert.Equal("R12", read._Name);
+            Assert.Equal(2.5, read._ScanHeightFromFloor);
+        }
     }
 }

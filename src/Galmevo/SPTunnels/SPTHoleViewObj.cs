@@ -566,7 +566,7 @@ namespace Galmevo.SPTunnels
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendDecks, info, glControl.BackColor);
 
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.NUMBER_OF_CHARGES))
-                txt.Add(SPTunnels.Properties.strResources.stHoleLegendSequence, info, glControl.BackColor);
+                txt.Add(SPCommon.Properties.StrResources.stCharges, info, glControl.BackColor);
 
             if (blast.HoleVisibilityMgr.IsVisible(SPHoleVisibilityType.InholeDelayNumbers))
                 txt.Add(SPTunnels.Properties.strResources.stHoleLegendDelayNum, info, glControl.BackColor);

@@ -23,8 +23,7 @@ namespace Galmevo.SPTunnels.Classes
         public List<T3DVector> _Profile = new List<T3DVector>();
         public SPTBlastCoordinates _Coordinates;
         /// <summary>
-        /// Defaults to 1.0. It is never written or read in XML, so a deserialised summary always
-        /// has 1.0.
+        /// Defaults to 1.0, which a summary read from XML that does not hold it keeps.
         /// </summary>
         public double _ScanHeightFromFloor = 1.0;
         public string _RoundType = "";
@@ -76,6 +75,7 @@ namespace Galmevo.SPTunnels.Classes
             xmlreader.ReadList("Profile", _Profile);
             _Coordinates = (SPTBlastCoordinates)xmlreader.ReadObjectValue("Coordinates");
             _RoundType = xmlreader.ReadString("RoundType", _RoundType);
+            _ScanHeightFromFloor = xmlreader.ReadDouble("ScanHeightFromFloor", _ScanHeightFromFloor);
         }
 
         /// <summary>
@@ -89,6 +89,7 @@ namespace Galmevo.SPTunnels.Classes
             xmlwriter.WriteList("Profile", _Profile);
             xmlwriter.WriteValue("Coordinates", _Coordinates);
             xmlwriter.WriteValue("RoundType", _RoundType);
+            xmlwriter.WriteValue("ScanHeightFromFloor", _ScanHeightFromFloor);
         }
 
         /// <summary>

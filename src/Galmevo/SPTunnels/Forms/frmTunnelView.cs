@@ -634,7 +634,7 @@ namespace Galmevo.SPTunnels.Forms
             _ThisChangeValue = true;
             // The slider is set while the flag is on, so its handler does not recompute the
             // distance from the rounded slider value.
-            mnuTrackBar.EditValue = Convert.ToInt32(_AtDistance);
+            mnuTrackBar.EditValue = Convert.ToInt32(UnitsMgr.Convert(_AtDistance, UnitType.Length));
             _ThisChangeValue = false;
             SetClipPlanes();
             PrepareScreenObjects();
@@ -660,7 +660,7 @@ namespace Galmevo.SPTunnels.Forms
             SetSegment();
 
             _ThisChangeValue = true;
-            barSpinDepth.EditValue = _AtDistance;
+            barSpinDepth.EditValue = UnitsMgr.Convert(_AtDistance, UnitType.Length);
             _ThisChangeValue = false;
             SetClipPlanes();
             PrepareScreenObjects();
@@ -739,7 +739,7 @@ namespace Galmevo.SPTunnels.Forms
 
             SetSegment();
             _ThisChangeValue = true;
-            mnuTrackBar.EditValue = Convert.ToInt32(_AtDistance);
+            mnuTrackBar.EditValue = Convert.ToInt32(UnitsMgr.Convert(_AtDistance, UnitType.Length));
             _ThisChangeValue = false;
             SetClipPlanes();
             PrepareScreenObjects();
@@ -756,7 +756,7 @@ namespace Galmevo.SPTunnels.Forms
 
             SetSegment();
             _ThisChangeValue = true;
-            mnuTrackBar.EditValue = Convert.ToInt32(_AtDistance);
+            mnuTrackBar.EditValue = Convert.ToInt32(UnitsMgr.Convert(_AtDistance, UnitType.Length));
             _ThisChangeValue = false;
             SetClipPlanes();
             PrepareScreenObjects();

@@ -257,6 +257,7 @@ namespace Galmevo.SPTunnels.Imports
                 strResources.stExportDepthToWater,strResources.stExportAmountOfWater,
                 strResources.stExportTemperature,strResources.stExportSpecificEnergy,
                 strResources.stExportActualDeckWeight,strResources.stExportActualStemming,
+                strResources.stExportHoleType,strResources.stExportMaterialType,
             };
 
             switch (_Parser.Format.ImportType)
@@ -1027,15 +1028,15 @@ namespace Galmevo.SPTunnels.Imports
             if (_Parser.Format.HasField(strResources.stExportHoleType))
             {
                 // Hole types are 1 to 8 in the file and are clamped to that range, then stored
-                // zero-based: 0 becomes 0, and 12 becomes 7. Convert.ToInt32 throws on non-numeric
-                // text, because this field is not validated.
-                hole.HoleType = Math.Min(Math.Max(1, Convert.ToInt32(_Parser.Cell(row, strResources.stExportHoleType))), 8) - 1; //-1 to convert to 0 based
+                // zero-based: 0 becomes 0, and 12 becomes 7. The field is validated as a number
+                // with the others, and a decimal is rounded to a whole type.
+                hole.HoleType = Math.Min(Math.Max(1, Convert.ToInt32(LocalParse(_Parser.Cell(row, strResources.stExportHoleType)))), 8) - 1; //-1 to convert to 0 based
             }
 
             if (_Parser.Format.HasField(strResources.stExportMaterialType))
             {
-                // Material type is also converted without prior validation.
-                hole.SetMaterialTypeWithHistory(Convert.ToInt32(_Parser.Cell(row, strResources.stExportMaterialType)));
+                // Material type is validated and rounded in the same way.
+                hole.SetMaterialTypeWithHistory(Convert.ToInt32(LocalParse(_Parser.Cell(row, strResources.stExportMaterialType))));
             }
             
             if (_Parser.Format.HasField(strResources.stExportTemperature))

@@ -618,9 +618,16 @@ namespace Galmevo.SPTunnels.Tools
             {
                 try
                 {
-                    // The row is removed and the cache rewritten only after the file delete
-                    // succeeds, so a failure leaves the list and cache as they were.
-                    File.Delete(SelectedTemplate);
+                    // The row is removed and the cache rewritten only after the delete succeeds, so
+                    // a failure leaves the list and cache as they were. A project cut is deleted
+                    // from the project, a template from its file.
+                    if (_Data[i].FromProject)
+                    {
+                        _Blast.Project.DeleteCut(_Blast.Project.IndexOfCut(_Data[i].Guid));
+                        NotificationMgr.PostNotification(new NotificationUpdateProjectManager());
+                    }
+                    else
+                        File.Delete(SelectedTemplate);
                     _Data.RemoveAt(i);
                     gridControl1.RefreshDataSource();
                     SaveCutCache();
