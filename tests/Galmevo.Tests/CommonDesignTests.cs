@@ -455,5 +455,26 @@ namespace Galmevo.Tests
             Assert.False(string.IsNullOrEmpty(picked));
             Assert.Equal(picked, rule.CordTracing?.GetGRID());
         }
+
+        // A design saved with hybrid initiation systems on reads back with them on.
+        [Fact]
+        public void DesignDataKeepsHybridISThroughSaveAndLoad()
+        {
+            var design = new DesignData { EnableHybridIS = true };
+            var stream = new System.IO.MemoryStream();
+            var writer = new XmlExtendedWriter(stream, System.Text.Encoding.UTF8) { XmlRootName = "Blast" };
+            writer.BeginDoc();
+            writer.WriteValue("SPDesignData", design);
+            writer.EndDoc();
+            writer.Flush();
+            var reader = new XmlExtendedReader(new System.IO.MemoryStream(stream.ToArray()));
+            reader.AddDefaultClasses(typeof(DesignData).Assembly);
+            reader.XmlRootName = "Blast";
+            reader.BeginDoc();
+            var read = (DesignData)reader.ReadObjectValue("SPDesignData");
+            reader.EndDoc();
+
+            Assert.True(read.EnableHybridIS);
+        }
     }
 }

@@ -305,5 +305,40 @@ namespace Galmevo.Tests
                 QuateLio.SPFeatures.Variant = variant;
             }
         }
+
+        // Strata intercepts with strata A under the second hole only: the first hole misses it,
+        // and the second, drilled to strata A, is still re-drilled to it (15 m from the collar).
+        [Fact]
+        public void StrataCalcReDrillsAHoleToItsStrataAfterAnEarlierHoleMissesIt()
+        {
+            var variant = QuateLio.SPFeatures.Variant;
+            QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+            try
+            {
+                SPBlast blast = NewBlast();
+                var holes = new[] { Add(blast, new T3DVector(0, 0, 100), new T3DVector(0, 0, 90)), Add(blast, new T3DVector(20, 0, 100), new T3DVector(20, 0, 90)) };
+                foreach (var hole in holes)
+                {
+                    hole.DrillMethod = DrillingMethodType.DrillToFloor;
+                    hole.DrillSurface = 5;
+                    hole.DesignSubDrill = 0;
+                }
+                var strata = new SPSurfaceClass(blast.LayerManager.LayerByID(50)) { Delaunay = new EVDelaunay(new[] { new T3DVector(15, -5, 85), new T3DVector(25, -5, 85), new T3DVector(25, 5, 85), new T3DVector(15, 5, 85) }, true) };
+                blast.UndoManager.BeginTransaction("Add strata");
+                blast.AddEntity(strata);
+                blast.SurfaceMgr.RegisterSurface(SPSurfaceType.SurfaceA, strata, blast.UndoManager);
+                blast.UndoManager.CommitTransaction();
+
+                var problems = new System.Collections.Generic.List<string>();
+                new SPStrataInterceptCalc { Owner = blast }.ForceCalculation(problems);
+
+                Assert.Single(problems);
+                Assert.Equal(15.0, holes[1].DesignLength.Value, 6);
+            }
+            finally
+            {
+                QuateLio.SPFeatures.Variant = variant;
+            }
+        }
     }
 }

@@ -115,5 +115,59 @@ namespace Galmevo.Tests
                 MainProgramTests.Dispose(form);
             }
         }
+
+        // Tying again from a hole whose only detonator already starts the tie to the next hole,
+        // with the same product: the tie is drawn again and still starts at that detonator.
+        [Fact]
+        public void RetyingWithTheSameDetonatorKeepsItsInitiationPoint()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                var det = new ISResource { Name = "Det", PackName = "9m", Source = "AUS", DelayNum = "17/500", Nom1 = 17, Mean1 = 17, Nom2 = 500, Mean2 = 500,
+                    TieType = ISResource.TTGOLDDET, UnitLength = 9, CosmosID = Guid.NewGuid(), CosmosVariantID = Guid.NewGuid() };
+                blast.Resources.AddResource(det);
+                blast.Resources.SelectAt(det.GetGRID(), 1);
+                RMISSelector inhole = blast.Resources.GetSelector(1);
+                blast.UndoManager.BeginTransaction("Add holes");
+                SPHole[] holes = Enumerable.Range(0, 2).Select(i => (SPHole)blast.AddHole(new T3DVector(5 * i, 0, 100), new T3DVector(5 * i, 0, 90), new HoleDesignData(), Guid.Empty)).ToArray();
+                holes[0].Loading.AddInitPt(new InitiationPoint { Selector = inhole, Depth = 9 }, 0);
+                blast.UndoManager.CommitTransaction();
+                blast.UndoManager.BeginTransaction("Tie");
+                SPTie.AddTie(holes[0], holes[1], inhole, SPTie.BendType.None);
+                SPTie again = SPTie.AddTie(holes[0], holes[1], inhole, SPTie.BendType.Clockwise);
+                blast.UndoManager.CommitTransaction();
+
+                InitiationPoint point = Assert.Single(holes[0].Loading.InitPoints);
+                Assert.Same(again, SPTie.GetTie(holes[0], holes[1]));
+                Assert.Same(point, again.InitiationPt);
+                Assert.Same(again, point.DLineExt);
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
+
+        // The main window's tie legend drawn while no blast context is set shows its warning
+        // and does not throw.
+        [Fact]
+        public void TieLegendDrawnWithNoBlastContextDoesNotThrow()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            IBlastContext context = BlastContext.Context;
+            try
+            {
+                var view = (EVOpenGLControl)MainProgramTests.Field(form, "glControl1");
+                BlastContext.Context = null;
+                SPTieLegend.DrawTieLegend(null, view);
+            }
+            finally
+            {
+                BlastContext.Context = context;
+                MainProgramTests.Dispose(form);
+            }
+        }
     }
 }

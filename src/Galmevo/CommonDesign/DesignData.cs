@@ -501,13 +501,13 @@ namespace Galmevo.CommonDesign
 			_LabelFromRight = xr.ReadBool(PREF_LABELFROMRIGHT,_LabelFromRight);
 			_LabelStep = xr.ReadInt(PREF_LABELSTEP,_LabelStep);
             PrependRedrillID = xr.ReadBool("PrependRedrill", PrependRedrillID);
+			// Unlike the other reads, the fallback here is a literal false, not the current field
+			// value.
+			_EnableHybridIS = xr.ReadBool(PREF_ENABLEHYBRIDIS,false);
 			xr.EndWrapper();
 			
 			xr.ReadWrapper(); //reblast
 			_RedrillOnSurfaceUpdate = xr.ReadBool("RedrillObSurfUpdate",_RedrillOnSurfaceUpdate);
-			// Unlike the other reads, the fallback here is a literal false, not the current field
-			// value.
-			_EnableHybridIS = xr.ReadBool(PREF_ENABLEHYBRIDIS,false);
 			xr.EndWrapper();
 
 		}

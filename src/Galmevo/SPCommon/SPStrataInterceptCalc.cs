@@ -28,12 +28,12 @@ namespace Galmevo.SPCommon
                 // The hole is marked before intercepts change so the later snapshot can capture
                 // the change.
                 hole.MarkForSnapshot();
-                if (!hole.CalcIntercepts())
+                bool bInterceptsOK = hole.CalcIntercepts();
+                if (!bInterceptsOK)
                     bHasProblem = true;
 
-                // Once any hole has failed, re-drill checks are skipped for all later holes,
-                // because the flag is never reset inside the loop.
-                if (!bHasProblem && (hole.DrillMethod == DrillingMethodType.DrillToFloor) &&
+                // Only a hole whose own intercepts were calculated is checked for re-drill.
+                if (bInterceptsOK && (hole.DrillMethod == DrillingMethodType.DrillToFloor) &&
                     SPSurfaceMgr.IsStrataSurface(SPSurfaceMgr.DrillSurfIndexToID(hole.DrillSurface)))
                     hole.CheckForReDrill(true);
 

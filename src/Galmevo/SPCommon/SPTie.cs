@@ -1017,7 +1017,8 @@ namespace Galmevo.SPCommon
             SPTie existingTie = SPTie.GetTie(aNode1, aNode2);
             InitiationPoint initPt = null;
             // An in-hole detonator needs a hole with a free initiation point. If there is none,
-            // the existing tie with the same selector is kept and the call returns null.
+            // an existing tie with the same selector gives its initiation point to the new tie;
+            // otherwise the call returns null.
             if (selector.ItemType == SelectorType.ISPAL_GOLDDET)
             {
                 // get first unallocated detonator
@@ -1025,10 +1026,11 @@ namespace Galmevo.SPCommon
                     return null;
 
                 initPt = (aNode1 as BaseHole).GetUnassignedGolddet(selector);
-                if (initPt == null) // need to keep existing tie
+                if (initPt == null) // need to keep existing tie's detonator
                 {
                     if ((existingTie == null) || (existingTie.Selector != selector))
                         return null;
+                    initPt = existingTie.InitiationPt;
                 }
             }
 

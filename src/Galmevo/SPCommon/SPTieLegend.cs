@@ -165,16 +165,19 @@ namespace Galmevo.SPCommon
             // size gives 240 pixels instead of 120.
             float tieLength = 120 * openGLControl.PrintFontSize / EVOpenGLControl.DEFAULT_TEXT_PRINT_FONT_SIZE; //header tie width
             int tLTop = openGLControl.Height - margin;
-            // The legend is as wide as the tie or the widest caption, whichever is larger. It is
-            // right-aligned to the margin and centred on that width.
-            var maxTieWidth = Math.Max(MeasureTieLegendWidth(owner, openGLControl), tieLength);
-            var calculatedCenter = openGLControl.Width - maxTieWidth / 2 - margin;
-
-            var fromPoint = new Point((int)(calculatedCenter - tieLength / 2), tLTop);
-            var toPoint = new Point((int)(calculatedCenter + tieLength / 2), tLTop);
+            // Until the legend is measured, a warning is right-aligned to the margin.
+            var toPoint = new Point(openGLControl.Width - margin, tLTop);
 
             try
             {
+                // The legend is as wide as the tie or the widest caption, whichever is larger. It
+                // is right-aligned to the margin and centred on that width.
+                var maxTieWidth = Math.Max(MeasureTieLegendWidth(owner, openGLControl), tieLength);
+                var calculatedCenter = openGLControl.Width - maxTieWidth / 2 - margin;
+
+                var fromPoint = new Point((int)(calculatedCenter - tieLength / 2), tLTop);
+                toPoint = new Point((int)(calculatedCenter + tieLength / 2), tLTop);
+
                 var viewMode = new Set<ViewObjectMode>(ViewObjectMode.Full);
 
                 var tie = new SPTie();

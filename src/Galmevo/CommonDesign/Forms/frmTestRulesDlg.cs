@@ -187,8 +187,8 @@ namespace Galmevo.CommonDesign.Forms
         {
             get
             {
-                // Converted as a Distance. In FormInitialize the preferred length is converted to
-                // display units as a Length.
+                // Converted as a Length, as FormInitialize converts the preferred length to
+                // display units.
                 return UnitsMgr.ConvertExternal(Convert.ToDouble(editLength.Value), UnitType.Length);
             }
         }
@@ -234,8 +234,8 @@ namespace Galmevo.CommonDesign.Forms
         }
 
         /// <summary>
-        /// Converted as a Distance. In FormInitialize the preferred grade is converted to display
-        /// units as a Length.
+        /// Converted as a Length, as FormInitialize converts the preferred grade to display
+        /// units.
         /// </summary>
         public double Grade
         {
