@@ -632,5 +632,41 @@ namespace Galmevo.Tests
                 Assert.True(calculator.HasCRCChanged(blast));
             }
         });
+
+        // Under imperial units the prediction windows show the design spacing in feet and give
+        // the calculator its 5 m in metres.
+        [Fact]
+        public void PredictionWindowsGiveTheDesignSpacingInMetresUnderImperialUnits() => Premium(blast =>
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "vibu-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            bool wasMetric = QuateLio.UnitsMgr.IsMetric;
+            try
+            {
+                blast.DataFileMgr.Filename = Path.Combine(dir, "imperial.spb");
+                SPMonitorPointClass monitor = SmallTimedBlast(blast, new T3DVector(105, 0, 100));
+                monitor.VibSeedFileName = Path.Combine(dir, "seed.txt");
+                File.WriteAllLines(monitor.VibSeedFileName, new[] { "time s, radial, transverse, vertical" }.Concat(Enumerable.Range(0, 32).Select(i =>
+                    string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},0,0", i * 0.001, Math.Sin(2 * Math.PI * 40 * i * 0.001)))));
+                monitor.SeedType = MonitorSeedType.SeedInVelocity;
+                monitor.ABSeedFileName = Path.Combine(dir, "airseed.txt");
+                File.WriteAllLines(monitor.ABSeedFileName, new[] { "time,pressure" }.Concat(Enumerable.Range(0, 32).Select(i =>
+                    string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1}", i * 0.001, 30 * Math.Sin(2 * Math.PI * 15 * i * 0.001)))));
+                monitor.VibModelData.VIB_DesignSp = 5;
+                QuateLio.UnitsMgr.SetUnitsDirect(false);
+                // The spacing is the seventh field of the first BPARAMS line.
+                double Spacing() => double.Parse(File.ReadAllLines(Path.Combine(dir, "BPARAMS.TXT"))[0].Split(',')[6], System.Globalization.CultureInfo.InvariantCulture);
+
+                RunPrediction<frmLocalVibrationPrediction>(() => frmLocalVibrationPrediction.Execute(null, blast, false), new List<string>());
+                Assert.Equal(5, Spacing(), 2);
+                RunPrediction<frmLocalAirblastPrediction>(() => frmLocalAirblastPrediction.Execute(null, blast), new List<string>());
+                Assert.Equal(5, Spacing(), 2);
+            }
+            finally
+            {
+                QuateLio.UnitsMgr.SetUnitsDirect(wasMetric);
+                Directory.Delete(dir, true);
+            }
+        });
     }
 }

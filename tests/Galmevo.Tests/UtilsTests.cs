@@ -245,5 +245,18 @@ namespace Galmevo.Tests
             Assert.Equal(1, x[1], 9);
             Assert.Equal(-11, a.Determinant(), 9);
         }
+
+        // "12 -5A": the next number is 12, read up to the letter, which is left in c.
+        [Fact]
+        public void NextNumberBeforeASecondSignedNumberIsTheFirst()
+        {
+            char c = ' ';
+            using (var sr = new StreamReader(new MemoryStream(Encoding.ASCII.GetBytes("12 -5A"))))
+            {
+                Assert.True(StreamReaderUtils.GetNextNum(sr, out int num, ref c));
+                Assert.Equal(12, num);
+                Assert.Equal('A', c);
+            }
+        }
     }
 }

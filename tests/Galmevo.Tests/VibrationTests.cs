@@ -252,5 +252,33 @@ namespace Galmevo.Tests
             Assert.True(model.IsInvalid(SPInvalidationSet.INVLD_LAYERPROPS | SPInvalidationSet.INVLD_COORDS));
             Assert.False(model.IsInvalid(SPInvalidationSet.INVLD_LAYERS | SPInvalidationSet.INVLD_SELECTION));
         }
+
+        // A template point whose vibration seed is in g is still in g when the template file is read back.
+        [Fact]
+        public void TemplatePointKeepsASeedInGThroughItsFile()
+        {
+            var dir = NewWorkingDir();
+            try
+            {
+                var poi = new SPVibPointOfInterest { GUID = Guid.NewGuid(), VibSeedInG = true };
+                poi.VibSeedData._Data.Add(new VibrationData(0, 0.5, 0, 0.2, 0.5, 0));
+                poi.VibSeedData._Data.Add(new VibrationData(0.001, 0.3, 0, 0.1, 0.3, 0));
+                var template = new SPVibrationTemplate { Customer = "C", Site = "S" };
+                template.AddPOI(poi);
+                template.Bounds.Add(new T3DVector(0, 0, 0));
+                var file = Path.Combine(dir, Guid.NewGuid().ToString() + SPVibrationTemplate.DOT_EXTENSION);
+                template.WriteToFile(file);
+
+                var read = new SPVibrationTemplate();
+                read.ReadXML(file, false);
+
+                Assert.Equal(2, read.POIs[0].VibSeedData._Data.Count);
+                Assert.True(read.POIs[0].VibSeedInG);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }

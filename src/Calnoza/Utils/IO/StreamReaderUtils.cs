@@ -108,9 +108,9 @@ namespace Calnoza.Utils.IO
 		}
 
 		/// <summary>
-		/// Collects digits and signs, skipping other characters; a letter or ':' stops the read,
-		/// and that character is left in c. Returns true only when a non-digit came after at least
-		/// one digit.
+		/// Collects the first run of digits and signs, skipping other characters; a letter or ':'
+		/// stops the read, and that character is left in c. Later runs before it, as "-5" in
+		/// "12 -5A", are skipped. Returns true only when a non-digit came after at least one digit.
 		/// </summary>
 		public static bool	GetAllDigits(StreamReader sr, out string str, ref char c) 
 		{
@@ -124,7 +124,7 @@ namespace Calnoza.Utils.IO
 			{
 				sr.Read(cc, 0, 1);
 				c = cc[0];
-				if (Char.IsNumber(c) || c == '+' || c == '-') 
+				if ((Char.IsNumber(c) || c == '+' || c == '-') && !hasdigits) 
 				{
 					str += c.ToString();
 				}

@@ -949,6 +949,7 @@ namespace Galmevo.SPCommon.Vibration
 
                 FVibSeedFName = point.SEEDFILENAME;
                 FABSeedFname = point.ABSEEDFILENAME;
+                FVibSeedInG = point.SEEDTYPE == MonitorSeedType.SeedInG.ToString();
 
                 // The seeds are loaded through the public properties, so they fill whatever arrays
                 // are assigned at the time. The _HasAirblast and _HasVibration flags are not
@@ -1011,6 +1012,7 @@ namespace Galmevo.SPCommon.Vibration
 
                 writer.WriteElementString("SEEDFILENAME", FVibSeedFName);
                 writer.WriteElementString("ABSEEDFILENAME", FABSeedFname);
+                writer.WriteElementString("SEEDTYPE", (FVibSeedInG ? MonitorSeedType.SeedInG : MonitorSeedType.SeedInVelocity).ToString());
 
                 writer.WriteStartElement("SEED");
 
@@ -1028,7 +1030,7 @@ namespace Galmevo.SPCommon.Vibration
 
                 writer.WriteElementString("TIMESTEP", lStep.ToString("g", ci));
 
-                //vibration data can always be in velocity
+                //vibration data is in velocity, or in g when SEEDTYPE says so
                 foreach(VibrationData lData in FVibSeedData._Data)
                     {
                     // Only the three components are written per VAL, with no time or vector sum;

@@ -178,6 +178,8 @@ namespace Galmevo.SPCommon.Vibration {
         
         private string aBSEEDFILENAMEField;
         
+        private string sEEDTYPEField;
+        
         private VIBTEMPLATEPOINTSEED sEEDField;
 
         private VIBTEMPLATEPOINTABSEED aBSEEDField;
@@ -512,6 +514,16 @@ namespace Galmevo.SPCommon.Vibration {
             }
             set {
                 this.aBSEEDFILENAMEField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string SEEDTYPE {
+            get {
+                return this.sEEDTYPEField;
+            }
+            set {
+                this.sEEDTYPEField = value;
             }
         }
         

@@ -509,7 +509,7 @@ namespace Galmevo.SPCommon.Vibration
 					UnitsMgr.Convert(System.Convert.ToDouble(spinChargeScalingB.Value), UnitType.Impulse).ToString("f6", Culture),
 					"0",
 					UnitsMgr.ConvertExternal(System.Convert.ToDouble(spinPWaveVelocity.Value), UnitType.Length).ToString("f3", Culture),
-					UnitsMgr.Convert(System.Convert.ToDouble(spinDesignSpacing.Value), UnitType.Length).ToString("f3", Culture)));
+					UnitsMgr.ConvertExternal(System.Convert.ToDouble(spinDesignSpacing.Value), UnitType.Length).ToString("f3", Culture)));
 				// Fixed values written on every run, not taken from the screen.
 				paramStream.WriteLine(String.Format("{0},{1},{2},{3}", (1).ToString("f1", Culture), (1).ToString("f1", Culture), (1).ToString("f1", Culture), "0"));
 				// The monitor point coordinates come first, then fixed values, the scatter flag as

@@ -602,7 +602,7 @@ namespace Galmevo.SPCommon.Vibration
                     Convert.ToDouble(spinChargeScalingB.Value).ToString("f6", cultInfo),
                     checkBlastholeScreening.Checked ? "1" : "0",
                     QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinPWaveVelocity.Value), UnitType.PWaveVelocity).ToString("f3", cultInfo),
-                    QuateLio.UnitsMgr.Convert(Convert.ToDouble(spinDesignSpacing.Value), UnitType.Length).ToString("f3", cultInfo),
+                    QuateLio.UnitsMgr.ConvertExternal(Convert.ToDouble(spinDesignSpacing.Value), UnitType.Length).ToString("f3", cultInfo),
                     Convert.ToDouble(spinDamageParameter.Value).ToString("f3", cultInfo),
                     Convert.ToDouble(spinScreeningParameter.Value).ToString("f3", cultInfo),
                     Convert.ToDouble(spinScreeningAngle.Value).ToString("f3", cultInfo)));
