@@ -641,6 +641,9 @@ namespace Galmevo.Tests
             string dir = Path.Combine(Path.GetTempPath(), "vibu-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             bool wasMetric = QuateLio.UnitsMgr.IsMetric;
+            // The airblast calculation fails here after its inputs are written, and the window
+            // then leaves the console on its closed memo: it is put back for the tests after this.
+            TextWriter console = Console.Out;
             try
             {
                 blast.DataFileMgr.Filename = Path.Combine(dir, "imperial.spb");
@@ -664,6 +667,7 @@ namespace Galmevo.Tests
             }
             finally
             {
+                Console.SetOut(console);
                 QuateLio.UnitsMgr.SetUnitsDirect(wasMetric);
                 Directory.Delete(dir, true);
             }
