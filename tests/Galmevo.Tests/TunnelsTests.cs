@@ -501,5 +501,14 @@ namespace Galmevo.Tests
             Assert.Equal("R12", read._Name);
             Assert.Equal(2.5, read._ScanHeightFromFloor);
         }
+
+        // The tunnel end plane lies 5 below the origin, so each draped outline point is 5 below it
+        // along an upward vector, and the largest projected distance is -5.
+        [Fact]
+        public void EndPlaneBelowTheOriginGivesANegativeLargestProjectedDistance()
+        {
+            var plane = new SPTEndPlane(false);
+            Assert.Equal(-5, plane.MaxDistanceToProjectedPoint(null, new Galmevo.EVLibrary.T3DVector(0, 0, 1)), 9);
+        }
     }
 }

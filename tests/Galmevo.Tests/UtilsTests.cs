@@ -258,5 +258,26 @@ namespace Galmevo.Tests
                 Assert.Equal('A', c);
             }
         }
+
+        // A matrix whose first column is all zero is singular, so its determinant is 0.
+        [Fact]
+        public void DeterminantOfASingularMatrixIsZero()
+        {
+            var a = new MatrixOfDouble(2, 2);
+            a.SetRow(0, new double[] { 0, 1 });
+            a.SetRow(1, new double[] { 0, 2 });
+            Assert.Equal(0, a.Determinant(), 9);
+        }
+
+        // A string array is no IXmlSerializable class, so writing it as a value fails with the
+        // writer's own error, which names its type.
+        [Fact]
+        public void WritingAStringArrayValueFailsWithTheWritersErrorNamingItsType()
+        {
+            var writer = new XmlExtendedWriter(new MemoryStream(), Encoding.UTF8);
+            writer.BeginDoc();
+            var ex = Assert.Throws<InvldXSerialXmlException>(() => writer.WriteValue("Names", new[] { "a", "b" }));
+            Assert.Contains("System.String[]", ex.Message);
+        }
     }
 }

@@ -354,8 +354,10 @@ namespace Calnoza.Utils
         /// <returns></returns>
         public double Determinant()
         {
+            // MakeLU throws for a singular matrix, whose determinant is 0.
             if (!FactorsCurrent())
-                MakeLU();
+                try { MakeLU(); }
+                catch (MatrixException) { return 0; }
             // The determinant is the permutation sign times the product of U's diagonal; L has a
             // unit diagonal, so it adds nothing.
             double ans = _DetOfP;

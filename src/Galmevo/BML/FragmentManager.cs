@@ -272,11 +272,18 @@ namespace Galmevo.BML
                     // the blast explorer process tries to read the fragment folder - in that case,
                     // it won't pick up this fragment
                     string tmpFile = Path.ChangeExtension(fragmentFile, "tmp");
-                    // CreateNew throws if a .tmp file was left behind by an earlier failed save.
-                    using (Stream stream = new FileStream(tmpFile, FileMode.CreateNew, FileAccess.Write)) {
-                        bml.WriteTo(stream);
+                    // A failed write or rename deletes the .tmp file, so CreateNew does not throw
+                    // on a later save of the same fragment.
+                    try {
+                        using (Stream stream = new FileStream(tmpFile, FileMode.CreateNew, FileAccess.Write)) {
+                            bml.WriteTo(stream);
+                        }
+                        File.Move(tmpFile, fragmentFile);
                     }
-                    File.Move(tmpFile, fragmentFile);
+                    catch {
+                        File.Delete(tmpFile);
+                        throw;
+                    }
 
                     // copy the any new fragment to the fragments backup folder
                     CopyToBackupFolder(fragmentFile);

@@ -318,8 +318,8 @@ namespace Calnoza.Utils.IO
         #region ============ WritingValues ============
         /// <summary>
         /// Falls through a chain of type tests; any class not matched by an earlier branch is
-        /// written as a nested element through WriteObject, and a struct with no branch of its own
-        /// throws.
+        /// written as a nested element through WriteObject (which throws for one that is not
+        /// IXmlSerializable), and a struct with no branch of its own throws.
         /// </summary>
         public void WriteValue(string name, Object value)
         {
@@ -607,6 +607,8 @@ namespace Calnoza.Utils.IO
                     }
                     this.WriteAttributeString("id", refID);
 
+                    if (!(anObject is IXmlSerializable))
+                        throw new InvldXSerialXmlException(string.Format("Unable to serialize {0} of type {1}.", itemName, anObject.GetType().FullName));
                     (anObject as IXmlSerializable).WriteXml(this);
                     this.WriteEndElement();
                 }

@@ -207,8 +207,9 @@ namespace Galmevo.SPTunnels.Classes
     {
       if (profile == null)
         profile = new TunnelProfileSquare(5.0, 5.0);
-      // Maximum starts at 0, so a result below 0 is never returned.
-      double maxDist = 0.0;
+      // Maximum of each draped outline point's dot product with vec, starting from
+      // Double.MinValue.
+      double maxDist = Double.MinValue;
       foreach (var p in profile.CoordsList)
       {
         T3DVector v = new T3DVector(p);
