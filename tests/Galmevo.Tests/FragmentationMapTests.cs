@@ -128,5 +128,20 @@ namespace Galmevo.Tests
                 MainProgramTests.Dispose(form);
             }
         }
+
+        // A copy of a blast's fragmentation keeps the map colours picked in the mapping settings
+        // (green for the finest, black for the coarsest), not the default blue and red.
+        [Fact]
+        public void CopiedFragmentationKeepsTheMapColoursPicked()
+        {
+            var modelling = new FragmentationModelling();
+            modelling.Results.MappingFinestColor = System.Drawing.Color.Green.ToArgb();
+            modelling.Results.MappingCoarsestColor = System.Drawing.Color.Black.ToArgb();
+
+            var copy = (FragmentationModelling)modelling.Clone();
+
+            Assert.Equal(System.Drawing.Color.Green.ToArgb(), copy.Results.MappingFinestColor);
+            Assert.Equal(System.Drawing.Color.Black.ToArgb(), copy.Results.MappingCoarsestColor);
+        }
     }
 }

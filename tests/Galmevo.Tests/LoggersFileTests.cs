@@ -168,5 +168,21 @@ namespace Galmevo.Tests
 
             Assert.Equal("*1000A1", ((List<Galmevo.SPReporting.Classes.RPTEBSLogger>)Part(panel, "_ReportData")).Single().DetID);
         });
+
+        // The blast's blaster changed to a WebGen 100 (wireless encoders) while the upload direction
+        // was chosen: encoders can only be exported to, so the window goes back to export and its
+        // encoder button says export.
+        [Fact]
+        public void WirelessBlastCaptionsTheEncoderButtonForTheForcedExport() => WithLoggers((panel, blast, holes, folder) =>
+        {
+            var direction = (DevExpress.XtraEditors.RadioGroup)Part(panel, "rg_UpDown");
+            direction.SelectedIndex = 1;
+            blast.SPDefaultValues.EBSBlasterModel = CDDefinitions.EBSBlasterType.WEBGEN_100;
+
+            panel.RefreshView();
+
+            Assert.Equal(0, direction.SelectedIndex);
+            Assert.Equal("Export encoder", ((Control)Part(panel, "btnImportExportForEncoder")).Text);
+        });
     }
 }

@@ -657,5 +657,24 @@ namespace Galmevo.Tests
             var paper = (System.Drawing.Size)typeof(Page).GetProperty("PaperSizeHundredths", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ps.Pages.Last());
             Assert.True(paper.Width > paper.Height);
         }
+
+        // The blast summary page of the blast report for the small blast: its title, the hole type
+        // table and the totals table follow each other down the page with no gap of 10 mm or more
+        // (the gap before the totals is 25 pixels, 6.6 mm).
+        [Fact]
+        public void BlastSummaryPageKeepsTheTotalsCloseBelowTheHoleTypeTable()
+        {
+            var blast = SmallLoadedBlast();
+            var link = new PrintableComponentLink(new PrintingSystem()) { Component = new BlastReportBlastSummaryViewComponentLink(blast), Landscape = false };
+            link.CreateDocument();
+
+            var rows = TextBricks(link.PrintingSystem.Pages[0]).Select(b => b.Value).GroupBy(r => r.Top).OrderBy(g => g.Key).ToList();
+            Assert.True(rows.Count >= 4, "rows: " + rows.Count);
+            for (int i = 1; i < rows.Count; i++)
+            {
+                float gap = rows[i].Key - rows[i - 1].Max(r => r.Bottom);
+                Assert.True(gap < BlastReportBlastSummaryViewComponentLink.MM(10), "gap above row " + i + ": " + gap);
+            }
+        }
     }
 }

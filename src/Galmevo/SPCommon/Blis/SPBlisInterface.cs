@@ -161,6 +161,7 @@ namespace Galmevo.SPCommon.Blis
                 entry.TieTypeIndex = tie.Selector.BlisIndex;
                 entry.Bend = tie.Bent == SPTie.BendType.Clockwise ? BlisTieTableTypeBend.Clockwise
                     : tie.Bent == SPTie.BendType.AntiClockwise ? BlisTieTableTypeBend.Anticlockwise : BlisTieTableTypeBend.None;
+                entry.BendSpecified = tie.Bent != SPTie.BendType.None;
                 if (tie.Selector.IsEBS())
                 {
                     entry.ProgramTime = tie.ProgramDelay;

@@ -763,12 +763,13 @@ namespace Galmevo.SPCommon.Classes
             float dx = pt2.X - pt1.X;
             float dy = pt2.Y - pt1.Y;
             float length = (float)Math.Sqrt(Convert.ToDouble(dx * dx) + Convert.ToDouble(dy * dy));
-            // (nx, ny) is the unit direction from pt1 to pt2, and (upx, upy) is that direction
-            // turned a quarter turn. The bend offsets are applied along this perpendicular.
+            // (nx, ny) is the unit direction from pt1 to pt2, and (upx, upy) is pt1 to pt2 turned
+            // a quarter turn. It is not normalised, so its length is the tie length and the bend
+            // offsets, fractions of the tie length, are applied along this perpendicular.
             float nx = (length == 0) ? 0 : dx / length;
             float ny = (length == 0) ? 0 : dy / length;
-            float upx = -ny;
-            float upy = nx;
+            float upx = -dy;
+            float upy = dx;
 
             int segments = 6;
             if (length == 0)

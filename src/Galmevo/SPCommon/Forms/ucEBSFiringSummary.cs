@@ -100,8 +100,8 @@ namespace Galmevo.SPCommon.Forms
                 _EncoderInfos = _Blast.GetEncoderInfo();
             }
 
-            // Read before rg_UpDown is reset further down, so the encoder button caption reflects
-            // the direction selected on entry, not the forced export.
+            // Read before rg_UpDown is reset further down; the reset to export for wireless
+            // encoders clears it too, so the encoder button caption follows the forced export.
             bool importEncoder = rg_UpDown.SelectedIndex == 1;
 
             rg_UpDown.Visible = isDragon == false;
@@ -183,6 +183,7 @@ namespace Galmevo.SPCommon.Forms
             {
                 rg_UpDown.Properties.Items[1].Enabled = false;
                 rg_UpDown.SelectedIndex = 0;
+                importEncoder = false;
             }
             else
             {

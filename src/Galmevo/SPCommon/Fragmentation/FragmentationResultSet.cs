@@ -328,6 +328,8 @@ namespace Galmevo.SPCommon.Fragmentation
             _MappingPercentagePassing = or._MappingPercentagePassing;
             _MappingSizePassing = or._MappingSizePassing;
             _MappingDisplayMode = or._MappingDisplayMode;
+            _MappingFinestColor = or._MappingFinestColor;
+            _MappingCoarsestColor = or._MappingCoarsestColor;
             _MappingFinestSize = or._MappingFinestSize;
             _MappingCoarsestSize = or._MappingCoarsestSize;
         }

@@ -109,7 +109,7 @@ namespace Galmevo.SPCommon.Reporting
             float titleStart = xStart + xWidth * 2;
             float xEnd = drawRect.Right - xWidth;
 
-            var gapHeight = GraphicsUnitConverter.Convert( 25, System.Drawing.GraphicsUnit.Pixel, System.Drawing.GraphicsUnit.Document );
+            var gapHeight = GraphicsUnitConverter.Convert( 25, System.Drawing.GraphicsUnit.Pixel, System.Drawing.GraphicsUnit.Millimeter );
 
             var y = drawRect.Top;
             var centreX = ( drawRect.Left + drawRect.Right ) / 2;
