@@ -104,6 +104,8 @@ namespace Galmevo.Tests
         {
             _service = service;
             service.PointSettingsAtHost();
+            // the BlastIQ connection reads its internet settings from the program's preferences
+            TestPreferences.Fresh("CloudTests");
         }
 
         private static async Task<string> SignIn()
@@ -297,6 +299,38 @@ namespace Galmevo.Tests
                 credentials.FallBackProxy = fallback;
                 WebRequest.DefaultWebProxy = proxy;
             }
+        }
+
+        // The code, message and errors of a service's JSON error body are found as its keys.
+        [Fact]
+        public void ErrorBodyFieldsAreFoundByTheirKeys()
+        {
+            dynamic parsed = Newtonsoft.Json.JsonConvert.DeserializeObject("{\"code\":\"PlanLocked\",\"errors\":[{\"message\":\"Plan is locked\"}]}");
+
+            Assert.True(Cosmos.XApi.CosmosHandleException.HasProperty(parsed, "code"));
+            Assert.True(Cosmos.XApi.CosmosHandleException.HasProperty(parsed, "errors"));
+            Assert.False(Cosmos.XApi.CosmosHandleException.HasProperty(parsed, "message"));
+        }
+
+        // A site type the service has added since this build is read as Unknown.
+        [Fact]
+        public void SiteOfATypeThisBuildDoesNotKnowIsReadAsUnknown()
+        {
+            var site = (Cosmos.ExternalApi.Contracts.Get.Site)ExternalApiService.Deserialize("{\"name\":\"West Tunnel\",\"type\":\"Tunnel\"}", typeof(Cosmos.ExternalApi.Contracts.Get.Site));
+
+            Assert.Equal("West Tunnel", site.Name);
+            Assert.Equal(Cosmos.ExternalApi.Contracts.SiteType.Unknown, site.Type);
+        }
+
+        // A BlastIQ call that fails still ends its action: the operation context it opened is closed.
+        [Fact]
+        public async Task FailedBlastIQCallClosesItsOperationContext()
+        {
+            await SignIn();
+
+            Assert.False(Galmevo.SPCommon.Blis.SPBlueBlisInterface.GetBlasts(out _, false, out string message));
+            Assert.NotEmpty(message);
+            Assert.Null(System.ServiceModel.OperationContext.Current);
         }
 }
 }

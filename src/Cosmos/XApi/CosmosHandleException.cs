@@ -185,6 +185,8 @@ namespace Cosmos.XApi
         {
             // A null value has no properties, so it reports false instead of failing on GetType.
             if (dyn == null) return false;
+            // A parsed JSON object holds its fields as keys, not as properties of its type.
+            if (dyn is Newtonsoft.Json.Linq.JObject jObject) return jObject.ContainsKey(propertyName);
 
             Type type = dyn.GetType();
             return type.GetProperties().Where(p => p.Name.Equals(propertyName)).Any();

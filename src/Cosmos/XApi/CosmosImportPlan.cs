@@ -1379,7 +1379,7 @@ public class CosmosImportPlan
         foreach (CosmosLoadingDeck cosDeck in decks)
         {
             // The first deck reuses the deck left by EmptyHole. A backfill deck with no product,
-            // variant or length stays as the empty stemming first deck without advancing deckNumber, so
+            // variant or length stays as the empty stemming first deck and still advances deckNumber, so
             // the next deck is inserted rather than reusing it.
             HoleLoadingDeck deck = ((deckNumber == 1) ? loading.Decks[0] : loading.AddDeck(0, HoleDeckType.Standard));
             if (cosDeck.IsBackfill ?? false)
@@ -1387,6 +1387,7 @@ public class CosmosImportPlan
                 deck.DeckType = HoleDeckType.BackFill;
                 if (!cosDeck.ProductId.HasValue && !cosDeck.VariantId.HasValue && !cosDeck.Length.HasValue)
                 {
+                    deckNumber++;
                     continue;
                 }
             }

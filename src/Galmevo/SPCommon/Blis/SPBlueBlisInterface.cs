@@ -59,6 +59,7 @@ namespace Galmevo.SPCommon.Blis
                 // message; the raw exception text is used only when it declines.
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -111,6 +112,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 result = -1;
                 return false;
             }
@@ -183,6 +185,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -218,6 +221,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return false;
             }
 
@@ -245,6 +249,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return false;
             }
 
@@ -275,6 +280,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -305,6 +311,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -333,6 +340,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -358,6 +366,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -383,6 +392,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -419,6 +429,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -449,6 +460,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -482,6 +494,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -511,6 +524,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -540,6 +554,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 
@@ -569,6 +584,7 @@ namespace Galmevo.SPCommon.Blis
             {
                 if (!QuateLio.InternetConnection.CheckServiceException(ex, out message))
                     message = ex.Message;
+                BlueBlisWebServiceConnector.Instance.EndAction(client, scope, out _);
                 return -1;
             }
 

@@ -268,13 +268,17 @@ namespace Galmevo.SPCommon.Cosmos
 
         private static void DisplayException(Form parentForm, Exception exception, bool isServerError)
         {
-            // Checks the runtime type's properties by exact, case-sensitive name before the
-            // dynamic JSON members are read.
+            // Checks the parsed JSON object's keys, or else the runtime type's properties, by
+            // exact, case-sensitive name before the dynamic JSON members are read.
             bool HasProperty(dynamic dyn, string propertyName)
             {
                 if (dyn == null)
                 {
                     return false;
+                }
+                if (dyn is Newtonsoft.Json.Linq.JObject jObject)
+                {
+                    return jObject.ContainsKey(propertyName);
                 }
 
                 Type dynType = dyn.GetType();

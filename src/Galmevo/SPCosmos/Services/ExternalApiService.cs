@@ -15,8 +15,8 @@ namespace Galmevo.SPCosmos.Services
 		public const string ISO8601_DATETIME_FORMAT = "o";
 		/// <summary>
 		/// Inbound settings used by Deserialize. Converter order matters to Newtonsoft: the first
-		/// converter whose CanConvert accepts a type handles it, so the general StringEnumConverter
-		/// is consulted before UnknownStringEnumConverter.
+		/// converter whose CanConvert accepts a type handles it, so UnknownStringEnumConverter is
+		/// consulted before the general StringEnumConverter.
 		/// </summary>
 		private static JsonSerializerSettings serializerSettings = new JsonSerializerSettings
 		{
@@ -30,8 +30,8 @@ namespace Galmevo.SPCosmos.Services
 						{
 							new Microsoft.Rest.Serialization.Iso8601TimeSpanConverter(),
 							new Cosmos.HoleLogic.DesignAdjustments.Json.HoleActionConverter(),
-							new Newtonsoft.Json.Converters.StringEnumConverter(),
 							new Galmevo.SPCosmos.Classes.UnknownStringEnumConverter(),
+							new Newtonsoft.Json.Converters.StringEnumConverter(),
 							new Cosmos.Products.Contracts.Serialization.ProductJsonCreationConverter(),
 						}
 		};
