@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Galmevo.CommonDesign;
 using Galmevo.EVLibrary;
+using Galmevo.RMLibrary;
 using Galmevo.SPCommon;
 using Xunit;
 
@@ -334,6 +335,83 @@ namespace Galmevo.Tests
 
                 Assert.Single(problems);
                 Assert.Equal(15.0, holes[1].DesignLength.Value, 6);
+            }
+            finally
+            {
+                QuateLio.SPFeatures.Variant = variant;
+            }
+        }
+
+        // Strata in use: the blast's last intercept is the highest stratum set in any hole, not
+        // that of the last hole (C on the first hole and A on the second give index 2).
+        [Fact]
+        public void LastInterceptInBlastIsTheHighestStratumSetInAnyHole()
+        {
+            SPBlast blast = NewBlast();
+            var holes = new[] { Add(blast, new T3DVector(0, 0, 100), new T3DVector(0, 0, 90)), Add(blast, new T3DVector(20, 0, 100), new T3DVector(20, 0, 90)) };
+            foreach (var hole in holes)
+                for (int i = 0; i < hole.Intercepts.Length; i++)
+                    hole.Intercepts[i] = SPHole.MIN_INTERCEPT;
+            holes[0].Intercepts[2] = 6;
+            holes[1].Intercepts[0] = 3;
+
+            Assert.Equal(2, blast.LastInterceptInBlast());
+        }
+
+        // A hole drilled 1 m short of its 10 m design, with a 0.5 m redrill and a 2 m backfill
+        // tolerance, is under-drilled: shortness is judged by the redrill tolerance.
+        [Fact]
+        public void HoleShortOfItsDesignByMoreThanTheRedrillToleranceIsUnderdrilled()
+        {
+            SPBlast blast = NewBlast();
+            var hole = Add(blast, new T3DVector(0, 0, 100), new T3DVector(0, 0, 90));
+            blast.SPDesignData.HoleDefaults[hole.HoleType].RedrillTolerance = 0.5;
+            blast.SPDesignData.HoleDefaults[hole.HoleType].BackfillTolerance = 2;
+            hole.DesignLength = 10;
+            hole.DrilledLength = 9;
+
+            Assert.True(hole.HoleStateUnderdrilled);
+        }
+
+        // Linked list of the actual loading with strata horizon B: a hole of 12 m dipped at 10 m,
+        // 7 m of ANFO under 3 m of stemming and intercepts at 6.2 m and 7 m, writes the one charge
+        // its record counts (the window is taken on the dipped length for both).
+        [Fact]
+        public void ActualsLinkedListWritesTheChargesItsHoleRecordCounts()
+        {
+            var variant = QuateLio.SPFeatures.Variant;
+            QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusGalmevo;
+            try
+            {
+                SPBlast blast = NewBlast();
+                ((Galmevo.RMLibrary.RMResourceMgr)blast.Resources).AddTestResources();
+                ExplResource Product(string name) => blast.Resources.Resources().OfType<ExplResource>().First(r => r.Name == name);
+                var ebs = blast.Resources.Resources().OfType<ISResource>().Select(r => blast.Resources.GetSelector(r)).First(x => x != null && x.IsEBS());
+                HoleLoading Loaded(double length)
+                {
+                    var loading = new HoleLoading { Diameter = 127, Length = length };
+                    loading.Decks[0].Explosive = Product("Stemming");
+                    var charge = loading.AddDeck(1, HoleDeckType.Standard);
+                    charge.Explosive = Product("ANFO");
+                    charge.Length = length - 3;
+                    charge.ActualsEnteredForProperties = DeckProperties.Weight;
+                    loading.AddInitPt(new InitiationPoint(ebs, InitPointPosition.Bottom) { ProgramTime = 100 }, 1);
+                    loading.UpdatePositions();
+                    return loading;
+                }
+                var hole = Add(blast, new T3DVector(0, 0, 100), new T3DVector(0, 0, 88));
+                hole.Loading = Loaded(12);
+                hole.ActualLoading = Loaded(10);
+                hole.MeasuredLength = 10;
+                hole.SetHorizonProgramTime(100, 0);
+                hole.Intercepts[1] = 6.2;
+                hole.Intercepts[2] = 7;
+                blast.LinkListHorizon = 2;
+
+                string[] lines = blast.WriteTimingLinkedList(out int _, out int charges, false, 0, true, true).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+                Assert.Equal("1", lines[1].Split(',')[2]);
+                Assert.Equal(1, charges);
             }
             finally
             {

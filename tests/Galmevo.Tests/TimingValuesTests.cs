@@ -298,5 +298,29 @@ namespace Galmevo.Tests
                 Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue(DesignData.PREF_NODENAME + "/" + DesignData.PREF_EBSSUBMSTIMES, false);
             }
         }
+
+        // EBS timing line over all horizons, applied to a hole timed by hand at 300 ms: undo of
+        // its timing gives the hole back its 300 ms.
+        [Fact]
+        public void UndoOfATimingLineOverAManuallyTimedHoleRestoresItsTime() => WithMainWindow((form, blast) =>
+        {
+            SPHole[] holes = EbsHoles(blast);
+            holes[0].SetHorizonProgramTime(300, 0);
+            holes[0].SetHorizonToManual(0);
+            var line = new SPEBSTimingLine { Layer = blast.LayerManager.LayerByID(9), ApplyToManuallyTimed = true, RequiresReCalc = true };
+            line.CoordsList.Add(new T3DVector(-2.5, 2.5, 100));
+            line.CoordsList.Add(new T3DVector(17.5, 2.5, 100));
+            line.Data.Add(new SPEBSTimingLineItem(8, 8, 0, line.Data));
+            blast.UndoManager.BeginTransaction("Add timing line");
+            blast.AddEntity(line);
+            blast.UndoManager.MarkForAddUndo(line);
+            blast.UndoManager.CommitTransaction();
+            line.ProgramBlast(new List<string>());
+            Assert.NotEqual(300.0, ProgramTimes(holes)[0]);
+
+            Assert.True(blast.UndoManager.Undo());
+
+            Assert.Equal(300.0, ProgramTimes(holes)[0]);
+        });
     }
 }

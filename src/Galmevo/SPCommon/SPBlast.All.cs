@@ -297,12 +297,11 @@ namespace Galmevo.SPCommon
                 for (int i = CDDefinitions.MAX_STRATA - 1; i >= 0; i--)
                 {
                     // Intercept values at or beyond plus or minus 999 are treated as unset. The
-                    // highest set stratum is searched per hole, but the result is the value for
-                    // the last hole in the list, not the maximum across holes; -1 when that hole
-                    // has none.
+                    // highest set stratum is searched per hole, and the result is the highest
+                    // across all holes; -1 when no hole has one.
                     if (hole.Intercepts[i] < 999 && hole.Intercepts[i] > -999)
                     {
-                        lastintercept = i;
+                        lastintercept = Math.Max(lastintercept, i);
                         break;
                     }
                 }

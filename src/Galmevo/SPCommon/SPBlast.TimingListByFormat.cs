@@ -313,10 +313,10 @@ namespace Galmevo.SPCommon
                             if (_LinkListHorizon != 0 && SPFeatures.StrataBlasting)
                             {
                                 if (_LinkListHorizon == 1) { borThick = 0; }
-                                else { borThick = (n as SPHole).Intercepts[_LinkListHorizon - 1] / sp.Length; }
+                                else { borThick = (n as SPHole).Intercepts[_LinkListHorizon - 1] / cp; }
 
                                 if (_LinkListHorizon == CDDefinitions.MAX_STRATA + 1) { ampStart = 1.0; }
-                                else { ampStart = (n as SPHole).Intercepts[_LinkListHorizon] / sp.Length; }
+                                else { ampStart = (n as SPHole).Intercepts[_LinkListHorizon] / cp; }
 
                                 if (borThick < 0) { borThick = 0; }
                                 if (ampStart > 1) { ampStart = 1; }

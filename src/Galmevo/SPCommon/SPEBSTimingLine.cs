@@ -775,11 +775,6 @@ namespace Galmevo.SPCommon
                         if (Polygon == null || EVGeometricAlgor.Is2DPtInside(Polygon.CoordsList, hole.Coords, 0.000001))
                         {
                             holes.Add(hole);
-
-                            // With Horizon 0, covered holes lose their existing EBS programming
-                            // before they are retimed.
-                            if (Horizon == 0)
-                                hole.UnProgramEBS();
                         }
                 }
             }
@@ -805,6 +800,12 @@ namespace Galmevo.SPCommon
                 if (ownsTransaction)
                     Owner.UndoManager.CommitTransaction();
             }
+
+            // With Horizon 0, covered holes lose their existing EBS programming before they are
+            // retimed, once the manual holes' state has been marked for undo.
+            if (Horizon == 0)
+                foreach (SPHole hole in holes)
+                    hole.UnProgramEBS();
 
 
             //Advanced timed burnline

@@ -199,7 +199,7 @@ namespace Galmevo.SPCommon
                 // The drilled length is used first, then the measured length, then the current
                 // length.
                 var l = DrilledLength ?? MeasuredLength ?? Length;
-                var tol = _DesignLength - BlastContext.Context.SPDesignData.GetBackfillTolerance(HoleType);
+                var tol = _DesignLength - BlastContext.Context.SPDesignData.GetRedrillTolerance(HoleType);
                 // If there is no design length, tol is null and the lifted comparison gives null,
                 // so "== true" turns that into false.
                 return l < tol == true;
@@ -211,8 +211,8 @@ namespace Galmevo.SPCommon
             {
                 var l = DrilledLength ?? MeasuredLength ?? Length;
                 var tol = _DesignLength + BlastContext.Context.SPDesignData.GetBackfillTolerance(HoleType);
-                // As with under-drill, a missing design length makes this false. Both checks use
-                // the backfill tolerance.
+                // As with under-drill, a missing design length makes this false. Over-drill uses
+                // the backfill tolerance, under-drill the redrill tolerance.
                 return l > tol == true;
             }
         }
