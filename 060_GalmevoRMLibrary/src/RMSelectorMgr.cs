@@ -383,8 +383,8 @@ namespace Galmevo.RMLibrary
 
             ApplyAvailList();
 
-            // Indices are rebuilt and a change is posted only for surface positions. In-hole
-            // appends through AddProduct get neither.
+            // Indices are rebuilt and a change is posted here only for surface positions.
+            // AddProduct does both for in-hole appends.
             if (iselection < NUMBER_SURFITEMS) // not really necessary as surface tiers can never change number...
             {
                 UpdateTieIndex();
@@ -520,6 +520,8 @@ namespace Galmevo.RMLibrary
         private RMISSelector AddProduct(string xrid)
         {
             SelectAt(xrid, SelectorCount);
+            UpdateTieIndex();
+            NotificationMgr.PostNotification(new Notify_SelectorChg());
             // SelectAt always appends when the index equals the count, so the new slot is the last
             // one.
             return _Selectors[SelectorCount - 1];

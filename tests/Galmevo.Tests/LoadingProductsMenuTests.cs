@@ -130,5 +130,39 @@ namespace Galmevo.Tests
                 MainProgramTests.Dispose(form);
             }
         }
+
+        // Swap products in holes, explosives: both lists offer the blast's explosives, so Centra
+        // Gold 1.2 for ANFO passes OK (the lists were never put into the combos, which stayed empty).
+        [Fact]
+        public void SwapProductsInHoleListsTheExplosivesAndTakesAPick()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            try
+            {
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                ((RMResourceMgr)blast.Resources).AddTestResources();
+                OnWindow("frmSwapProductsInHole", f =>
+                {
+                    ((ComboBoxEdit)Field(f, "cbxType")).SelectedIndex = 0;
+                    int Index(string field, string name) => ((ComboBoxEdit)Field(f, field)).Properties.Items.Cast<object>().ToList().FindIndex(x => x.ToString().StartsWith(name));
+                    int from = Index("cbxFromResource", "Centra Gold 1.2"), to = Index("cbxToResource", "ANFO");
+                    if (from < 0 || to < 0)
+                        f.DialogResult = DialogResult.Cancel;
+                    else
+                    {
+                        ((ComboBoxEdit)Field(f, "cbxFromResource")).SelectedIndex = from;
+                        ((ComboBoxEdit)Field(f, "cbxToResource")).SelectedIndex = to;
+                        f.DialogResult = DialogResult.OK;
+                    }
+                    return true;
+                });
+
+                Assert.True(Galmevo.RMLibrary.Forms.frmSwapProductsInHole.Execute(form, blast));
+            }
+            finally
+            {
+                MainProgramTests.Dispose(form);
+            }
+        }
     }
 }

@@ -122,5 +122,52 @@ namespace Galmevo.Tests
                 MainProgramTests.Dispose(form);
             }
         }
+
+        // Add Range on the Initiation tab, in feet, copies the focused range of 10..30 ft; OK on
+        // the copy is refused as an overlap (the feet were compared with the stored metres).
+        [Fact]
+        public void AddedRangeOverlappingAnotherInFeetIsRefused()
+        {
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            var cancel = new Timer { Interval = 300 };
+            try
+            {
+                UnitsMgr.SetUnits(false);
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                var rule = new HoleInitiationRule { RulesType = InitiationRules.RULE_TYPE_PYRO };
+                rule.Ranges.Add(new DesignInitiationRange { MinLength = 3.048, MaxLength = 9.144 });
+                blast.LoadingRules.InitiationRules.AddRule(rule);
+                int ranges = 0;
+                OnWindow<frmEditOldLoadingRules>(f =>
+                {
+                    ((XtraTabControl)Field(f, "xtraTabControl1")).SelectedTabPage = (XtraTabPage)Field(f, "xtraTabPage2");
+                    ((GridView)Field(f, "gridViewInitRules")).FocusedRowHandle = 0;
+                    ((GridView)Field(f, "gridViewRanges")).FocusedRowHandle = 0;
+                    OnWindow<frmEditDesignRangeDlg>(r =>
+                    {
+                        // The refusal's message is answered, then the range dialog is cancelled.
+                        OnWindow<Form>(m =>
+                        {
+                            m.DialogResult = DialogResult.OK;
+                            cancel.Tick += (s, e) => { if (r.Visible) r.DialogResult = DialogResult.Cancel; };
+                            cancel.Start();
+                        });
+                        ((SimpleButton)Field(r, "btnOk")).PerformClick();
+                    });
+                    ((Button)Field(f, "btnAddRange")).PerformClick();
+                    ranges = ((OldHoleLoadingRules)Field(f, "_LoadingRules")).InitiationRules.InitRules[0].Ranges.Count;
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                ((BarItem)MainProgramTests.Field(form, "mnuLoadingRules")).PerformClick();
+
+                Assert.Equal(1, ranges);
+            }
+            finally
+            {
+                cancel.Dispose();
+                UnitsMgr.SetUnits(true);
+                MainProgramTests.Dispose(form);
+            }
+        }
     }
 }

@@ -388,5 +388,20 @@ namespace Galmevo.Tests
 
             Assert.Equal(1, read.GetSelector(0).Resources[0].Usage);
         }
+
+        // A detonator that must go in the hole gets a new selector after the 12 surface slots;
+        // being the blast's only detonator it is numbered 1 (it kept its list position, 12).
+        [Fact]
+        public void InHoleDetonatorAddedAfterTheSurfaceSlotsIsNumberedFirstOfItsKind()
+        {
+            var selectors = new RMSelectorMgr();
+            var det = NewDetonator("Test det");
+            selectors.AddResource(det);
+
+            RMISSelector selector = selectors.GetSelector(det.GetGRID(), true);
+
+            Assert.Equal(RMSelectorMgr.NUMBER_SURFITEMS + 1, selectors.SelectorCount);
+            Assert.Equal(1, selector.Index);
+        }
     }
 }

@@ -168,5 +168,30 @@ namespace Galmevo.Tests
                 MainProgramTests.Dispose(form);
             }
         }
+
+        // Edit > Properties, Restore Defaults: the blast takes the user's default wet-sides minimum
+        // deck length of 0.7 m (it took the RMLibrary node's minimum deck length instead).
+        [Fact]
+        public void RestoreDefaultsGivesTheBlastTheDefaultWetSidesMinimumDeckLength()
+        {
+            var variant = QuateLio.SPFeatures.Variant;
+            QuateLio.SPFeatures.Variant = QuateLio.SPFeatures.SPVariant.ShotplusPrem;
+            SPMainForm form = MainProgramTests.ShowWithNewBlast(new List<string>());
+            double old = Calnoza.Utils.IO.PreferenceMgr.UserData.asDouble("HoleLoadingRules/MinWSDeckLength", 0.2);
+            try
+            {
+                Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("HoleLoadingRules/MinWSDeckLength", 0.7);
+                EditPage<ucLoadingRulesPrefs>(form, "mnuEditProperties", page =>
+                    All(page.FindForm()).OfType<Button>().First(b => b.Name == "btnRestore").PerformClick());
+                var blast = (SPBlast)MainProgramTests.Field(form, "_Project");
+                Assert.Equal(0.7, blast.BaseDesignData.MinWetSidesDeckLength, 6);
+            }
+            finally
+            {
+                Calnoza.Utils.IO.PreferenceMgr.UserData.SetValue("HoleLoadingRules/MinWSDeckLength", old);
+                MainProgramTests.Dispose(form);
+                QuateLio.SPFeatures.Variant = variant;
+            }
+        }
     }
 }

@@ -431,8 +431,8 @@ namespace Galmevo.RMLibrary
                 sel.UpdateResources(this);
             }
 
-            // Only surface changes renumber and notify here; in-hole additions leave indexes until
-            // the next UpdateTieIndex call.
+            // Only surface changes renumber and notify here; AddProduct does both for in-hole
+            // additions.
             if (iselection < NUMBER_SURFITEMS)
             {
                 UpdateTieIndex();
@@ -581,6 +581,8 @@ namespace Galmevo.RMLibrary
             // Passing SelectorCount forces the append branch of SelectAt, so the new selector is
             // always last.
             SelectAt(xrid, SelectorCount);
+            UpdateTieIndex();
+            NotificationMgr.PostNotification(new Notify_SelectorChg());
             return _Selectors[SelectorCount - 1];
         }
 

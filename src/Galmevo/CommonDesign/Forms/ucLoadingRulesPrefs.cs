@@ -276,9 +276,9 @@ namespace Galmevo.CommonDesign.Forms
 
             chkCoalBackfill.Checked = Calnoza.Utils.IO.PreferenceMgr.UserData.asBool(OldHoleLoadingRules.PREF_NODENAME + "/" + OldHoleLoadingRules.PREF_USEALTBACKFILL, false);
             chkMergeDry.Checked = Calnoza.Utils.IO.PreferenceMgr.UserData.asBool(OldHoleLoadingRules.PREF_NODENAME + "/" + OldHoleLoadingRules.PREF_MERGELOADING, false);
-            editWaterBuffer.Value = Convert.ToDecimal(Calnoza.Utils.IO.PreferenceMgr.UserData.asDouble(OldHoleLoadingRules.PREF_NODENAME + "/" + OldHoleLoadingRules.PREF_DRYBUFFER, 2.0));
-            editTolerance.Value = Convert.ToDecimal(Calnoza.Utils.IO.PreferenceMgr.UserData.asDouble(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_DECKTOLERANCE, 0.1));
-            editWSMindeckLength.Value = Convert.ToDecimal(Calnoza.Utils.IO.PreferenceMgr.UserData.asDouble(RMResourceMgr.PREF_NODENAME + "/" + OldHoleLoadingRules.PREF_MINDECKLENGTH, 0.2));
+            editWaterBuffer.Value = Convert.ToDecimal(UnitsMgr.Convert(Calnoza.Utils.IO.PreferenceMgr.UserData.asDouble(OldHoleLoadingRules.PREF_NODENAME + "/" + OldHoleLoadingRules.PREF_DRYBUFFER, 2.0), UnitType.Length));
+            editTolerance.Value = Convert.ToDecimal(UnitsMgr.Convert(Calnoza.Utils.IO.PreferenceMgr.UserData.asDouble(RMResourceMgr.PREF_NODENAME + "/" + RMSelectorMgr.PREF_DECKTOLERANCE, 0.1), UnitType.Length));
+            editWSMindeckLength.Value = Convert.ToDecimal(UnitsMgr.Convert(Calnoza.Utils.IO.PreferenceMgr.UserData.asDouble(OldHoleLoadingRules.PREF_NODENAME + "/" + OldHoleLoadingRules.PREF_MINWSDECKLENGTH, 0.2), UnitType.Length));
         }
 
         /// <summary>

@@ -136,9 +136,9 @@ namespace Galmevo.CommonDesign.Initiation
             int numOverlaps = 0;
             _Ranges.ForEach(x =>
             {
-                // The spin values pass through float before reaching Overlaps, so they match the
-                // precision of the stored float lengths.
-                if (x.Overlaps((double)(float)editMinLength.Value, (double)(float)editMaxLength.Value) &&
+                // The spin values hold display units. They are turned into stored units the same
+                // way as the write-back below, so they compare with the stored lengths.
+                if (x.Overlaps(UnitsMgr.ConvertExternal((float)editMinLength.Value, UnitType.Length), UnitsMgr.ConvertExternal((float)editMaxLength.Value, UnitType.Length)) &&
                     x.ChargeInx == (_MaxCharges - (int)editChargeInx.Value))
                 {
                     numOverlaps++;

@@ -24,12 +24,13 @@ namespace Galmevo.RMLibrary.Forms
 
     /// <summary>
     /// Returns true only when the dialog closes with OK, which the closing checks allow only after
-    /// valid picks. The blast argument is not used here.
+    /// valid picks. The pick lists come from the blast's products.
     /// </summary>
     public static bool Execute(IWin32Window parent, SPBlast blast)
     {
       using (var f = new frmSwapProductsInHole())
       {
+        f._PickListMgr = blast.PickLists;
         if (f.ShowDialog(parent) == DialogResult.OK)
         {
           return true;
@@ -82,6 +83,8 @@ namespace Galmevo.RMLibrary.Forms
         _ToPick = _PickListMgr.GetPickList ( RMPickListMgr.GetPrimers, false, false );
       }
 
+      _FromPick.FillList ( cbxFromResource.Properties.Items );
+      _ToPick.FillList ( cbxToResource.Properties.Items );
       // Clearing here also makes the closing check ask again after a type change.
       cbxFromResource.SelectedIndex = -1;
       cbxToResource.SelectedIndex = -1;
